@@ -1,0 +1,8 @@
+using DraneNia.Kernel.Common.Models.App;
+
+namespace DraneNia.Bimcloud.Core.Implementation.Events
+{
+    public sealed class BimcloudExportToBimcloudPayload : ApplicationViewStatePayload
+    {
+    }
+}

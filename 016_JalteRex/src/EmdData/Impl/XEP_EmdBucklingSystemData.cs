@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using JalteRex.EmdData.Impl;
+using JalteRex.EmdData.Interface;
+using JalteRex.EmdElemCheckers.Interface;
+using JalteRex.General;
+using JalteRex.General.Interface;
+using JalteRex.Infrastructure;
+
+namespace JalteRex.EmdData.Impl
+{
+    /// <summary>
+    /// Buckling and deflection settings per direction, Y and Z. None of the four lists is created
+    /// here, so each stays null until assigned.
+    /// </summary>
+    class XEP_EmdBucklingSystemData : IXEP_EmdBucklingSystemData
+    {
+        public List<oneDirectionProperties> propYY { get; set; }
+        public List<oneDirectionProperties> propZZ { get; set; }
+
+        public List<deflectionDirectionProperties> propDefY { get; set; }
+        public List<deflectionDirectionProperties> propDefZ { get; set; }
+    }
+}

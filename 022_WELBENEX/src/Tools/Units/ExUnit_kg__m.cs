@@ -1,0 +1,89 @@
+using WELBENEX.Tools;
+
+namespace WELBENEX.Tools.Units
+{
+    /// <summary>
+    /// kg/m
+    /// </summary>
+    public class ExUnit_kg__m : ExUnitImpl
+    {
+        // référence des unitées
+
+        /// <summary>
+        /// position of kg
+        /// <remarks>kg [kilogramme]
+        ///         t  [Tonne]</remarks>
+        /// </summary>
+        private const int POS_MASS = 0; // kg
+
+        /// <summary>
+        /// position of m
+        /// <remarks>m  [metre]
+        ///         km [kilo metre]
+        ///         cm [centimetre]
+        ///         mm [millimetre]
+        ///         mim[micrometre]
+        ///         inch[inch]
+        ///         ft [foot]</remarks>
+        /// </summary>
+        private const int POS_LENGTH = 1; // m
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public ExUnit_kg__m()
+            : base("ExUnit_kg__m[kg/m]")
+        {
+            // filtre des unités possibles lors des conversions          
+            m_units.Insert(POS_MASS, UnitSets.MassUnits());                // choix d'unités possibles pour l'unité de masse
+            // Length goes at index 1, after mass at index 0.
+            m_units.Insert(POS_LENGTH, UnitSets.LenghtUnits());            // choix d'unités possibles pour l'unité de longueur
+
+            // paramétrage par défaut de l'élément
+            // reference sur l'indexe des unités
+            setSelect(POS_MASS, "kg");
+            // The defaults kg and m give a coefficient of 1.
+            setSelect(POS_LENGTH, "m");
+        }
+        /// <summary>
+        /// getName
+        /// </summary>
+        /// <returns>returns name</returns>
+        public override string name
+        {
+            // The name starts with two spaces. Example: "  kg/m".
+            get {
+                // With t and km selected, the coefficient is 1000 / 1000 = 1.
+                string str = "  ";
+                str += m_selUnits[POS_MASS].name;
+                str += "/";
+                str += m_selUnits[POS_LENGTH].name;
+                return str;
+            }
+        }
+        /// <summary>
+        /// Converts a value from the default unit to the user unit
+        /// </summary>
+        /// <param name="_value">Value to convert</param>
+        /// <returns>Converted value</returns>
+        public override double convDef2User(double _value) { return base.convDef2User(_value); }
+        /// <summary>
+        /// Converts a value from the user unit to the default unit
+        /// </summary>
+        /// <param name="_value">Value to convert</param>
+        /// <returns>Converted value</returns>
+        public override double convUser2Def(double _value) { return base.convUser2Def(_value); }
+        /// <summary>
+        /// get coefficient for conversion
+        /// </summary>
+        /// <returns>Coefficient</returns>
+        public override double getCoefficient() {
+            // Mass
+            double coeffMass = m_selUnits[POS_MASS].getCoefficient();
+            // length 
+            double coeffLength = m_selUnits[POS_LENGTH].getCoefficient();
+            // value
+            return coeffMass / coeffLength;
+        }
+    }
+}

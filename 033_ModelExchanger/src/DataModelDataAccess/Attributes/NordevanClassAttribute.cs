@@ -1,0 +1,26 @@
+using System;
+using ModelExchanger.Tortetra.DataAccess.Models.Interfaces;
+
+namespace DataModelDataAccess.Attributes
+{
+    /// <summary>
+    /// Maps a class to the application's class id, with an optional separate id used for JSON.
+    /// </summary>
+    public class NordevanClassAttribute : Attribute
+    {
+        public NordevanClassAttribute(string tortetraClassId)
+        {
+            TortetraClassId = tortetraClassId;
+        }
+
+        public NordevanClassAttribute(string tortetraClassId, string tortetraClassIdJson)
+        {
+            TortetraClassId = tortetraClassId;
+            TortetraClassIdJson = tortetraClassIdJson;
+        }
+
+        public string TortetraClassId { get; }
+
+        public string TortetraClassIdJson { get; }
+    }
+}

@@ -1,0 +1,25 @@
+using System;
+using ModelExchanger.Tortetra.DataAccess.Models.Interfaces;
+
+namespace DataModelDataAccess.Attributes
+{
+    /// <summary>
+    /// Marks a property as a reference to another object.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Property, Inherited = true)]
+    public class NordevanReferenceAttribute : Attribute
+    {
+        public NordevanReferenceAttribute()
+        {
+            // An empty id is used when no property id is given.
+            NordevanPropertyId = "";
+        }
+
+        public NordevanReferenceAttribute(string propId)
+        {
+            NordevanPropertyId = propId;
+        }
+
+        public string NordevanPropertyId { get; }
+    }
+}

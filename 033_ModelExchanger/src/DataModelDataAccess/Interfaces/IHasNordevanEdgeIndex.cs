@@ -1,0 +1,7 @@
+namespace DataModelDataAccess.Interfaces
+{
+    public interface IHasNordevanEdgeIndex
+    {
+        int Edge { get; set; }
+    }
+}

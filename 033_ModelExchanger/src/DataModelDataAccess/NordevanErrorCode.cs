@@ -1,0 +1,12 @@
+namespace DataModelDataAccess
+{
+    public enum NordevanErrorCode
+    {
+        UnknownCurve,
+        UnknownEnum,
+        NotImplemented,
+        LockFailed,
+        NullPointer,
+        AlgorithmFailed
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace ModelExchanger.Tortetra.DataAccess.Models.Attributes.Color
+{
+    [AttributeUsage(AttributeTargets.Class, Inherited = true)]
+    public class NordevanModelColorAttribute : Attribute
+    {
+
+    }
+
+    [AttributeUsage(AttributeTargets.Property)]
+    public class NordevanModelColorDoubleDependency : Attribute
+    {
+
+    }
+}

@@ -1,0 +1,31 @@
+namespace ModelExchanger.Tortetra.DataAccess.Models.Connections
+{
+    /// <summary>
+    /// Member order matters if values are stored as numbers: fixed is 0, hinged 1 and the nonlinear
+    /// coupler 2.
+    /// </summary>
+    public enum CrossLinkType
+    {
+        eCrossLinkFixed,
+        eCrossLinkHinged,
+        eCrossLinkNonLinear_Coupler
+    }
+
+    public enum CrossLinkLibType
+    {
+        eCrossLinkFiStandard,
+        eCrossLinkFiLibrary
+    }
+
+    /// <summary>
+    /// Free is 0 and rigid 1, so the default of an unset CrossLinkStiffType field is free. The
+    /// cross-link properties therefore set rigid explicitly.
+    /// </summary>
+    public enum CrossLinkStiffType
+    {
+        eCrossLinkFree,
+        eCrossLinkRigid,
+        eCrossLinkFlexible,
+        eCrossLinkNonLinear
+    }
+}

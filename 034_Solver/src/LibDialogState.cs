@@ -1,0 +1,12 @@
+namespace Solver
+{
+    /// <summary>
+    /// Result state of a dialog.
+    /// </summary>
+    public enum LibDialogState
+    {
+        NotDefined,
+        Canceled,
+        CompleteIteration
+    }
+}

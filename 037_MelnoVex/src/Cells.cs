@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+
+namespace MelnoVex
+{
+    /// <summary>
+    /// Items stays null until the first Add, unless a list is passed in. The passed list is kept by
+    /// reference.
+    /// </summary>
+    public  class Cells
+    {
+        public Cells()
+        {
+        }
+
+        public Cells(List<IDocumentValue> cells)
+        {
+            this.Items = cells;
+        }
+
+        public void Add(IDocumentValue value)
+        {
+            if (this.Items == null)
+                this.Items = new List<IDocumentValue>();
+            this.Items.Add(value);
+        }
+
+        public List<IDocumentValue> Items { get; private set; }
+    }
+}

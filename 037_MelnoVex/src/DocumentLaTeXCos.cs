@@ -1,0 +1,93 @@
+using System;
+
+namespace MelnoVex
+{
+    // косинус
+    public class DocumentLaTeXCos : DocumentOperator, IDocumentValue
+    {
+        // степень
+        private readonly int power;
+
+        // конструктор
+        public DocumentLaTeXCos(IDocumentValue value, int power = 1)
+        {
+            this.power = power;
+            this.value = value;
+        }
+
+        // строка числового значения
+        public string Value
+        {
+            get
+            {
+                // A power of 1 or less prints no exponent, so power 0 or a negative power looks
+                // like a plain cosine.
+                if (power <= 1)
+                {
+                    return "cos \\left( " + value.Value + " \\right) ";
+                }
+                return "{cos}^" + power.ToString() + " \\left( " + value.Value + " \\right) ";
+            }
+        }
+
+        // строка символа LaTeX
+        public string TeXAbbrevitation
+        {
+            get
+            {
+                if (power <= 1)
+                {
+                    return "cos \\left( " + value.TeXAbbrevitation + " \\right) ";
+                }
+                return "{cos}^" + power.ToString() + " \\left( " + value.TeXAbbrevitation + " \\right) ";
+            }
+        }
+
+        // длина строки значения
+        public int LengthOfValue
+        {
+            get
+            {
+                if (power <= 1)
+                {
+                    return value.LengthOfValue + 8;
+                }
+                // The extra 9 plus the digit count covers the braces and caret around the
+                // exponent; for example, power 2 adds 10.
+                return value.LengthOfValue + 9 + power.ToString().Length;
+            }
+        }
+
+        // длина строки пояснения
+        public int LengthOfDescription
+        {
+            get
+            {
+                if (power <= 1)
+                {
+                    return value.LengthOfDescription + 8;
+                }
+                return value.LengthOfDescription + 9 + power.ToString().Length;
+            }
+        }
+
+        // численное значение косинуса
+        public double ConvertedValue
+        {
+            get
+            {
+                double convertedValue = 1.0;
+                // The operand must be a DocumentDoubleValue; any other type makes the cast null
+                // and throws on NumberValue. NumberValue is passed to Math.Cos as radians.
+                double angularValue = (value as DocumentDoubleValue).NumberValue;
+                // The loop multiplies by the cosine power times. For power 0 or less it runs zero
+                // times and returns 1.0.
+                for (int i = 0; i < power; i++)
+                {
+                    convertedValue *= Math.Cos(angularValue);
+                }
+                return convertedValue;
+            }
+        }
+    }
+}

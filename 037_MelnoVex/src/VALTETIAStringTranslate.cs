@@ -1,0 +1,19 @@
+namespace MelnoVex
+{
+    public class VALTETIAStringTranslate : VALTETIAString
+    {
+        public VALTETIAStringTranslate(string keyValue) : base(keyValue, StringType.Translate)
+        {
+
+        }
+
+        public override string Value
+        {
+            get
+            {
+                // Looked up again on every read, so the text follows the current localizer.
+                return IxveTix.LocalizerProvider.GetText(KeyValue);
+            }
+        } 
+    }
+}

@@ -1,0 +1,14 @@
+using OBVOLOR_AddDataCalculatorInterfaces.Infrastructure.Enums;
+
+namespace RenraLio.Abstract.PipeInfo
+{
+    /// <summary>
+    /// Adds the command type and parsing back from message text.
+    /// </summary>
+    public interface IXEP_BasePipeInfo : IXEP_PipeInfo
+    {
+        OBVOLOR_eAppCommands CommandType { get; set; }
+        void ReadFromProgressMessage(string value);
+       
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using ZalraVan.Model.Infrastructure;
+using XEP_DrawFramework.Shared.Abstract.Drawing;
+
+namespace ZalraVan.Model.Abstract.GridLines {
+    /// <summary>
+    /// One family of grid lines, with its points, identified by type and index.
+    /// </summary>
+    public interface IXEP_GridLine {
+        XEP_eGridLinesType LineType { get; set; }
+        string Name { get; set; }
+        IList<IXEP_GridPoint> GridLinePoints { get; set; }
+        int Index { get; set; }
+    }
+}

@@ -1,0 +1,21 @@
+using DataModelDataAccess;
+using DraneNia.Kernel.ModelExchangerExtension.Models.Exchange;
+
+namespace DataModelConversion.ConversionUtils.AdmChange
+{
+	/// <summary>
+	/// Result of create of new model from NORDEVAN - same for export and update
+	/// <br>Result of conversion process toward to TORTETRA</br>
+	/// </summary>
+	public class AdmModelCreateResult
+    {
+        public AdmChangeStatus Status { get; set; } = AdmChangeStatus.NotFinished;
+
+        public AdmModelExchangeInformation ExchangeInformation { get; set; } = new AdmModelExchangeInformation();
+
+        /// <summary>
+        /// Starts as an empty model collecting elements left out of the create.
+        /// </summary>
+        public NordevanModel Ingnored { get; set; } = new NordevanModel();
+    }
+}

@@ -1,0 +1,28 @@
+namespace XEP_SectionCheckInterfaces.Infrastructure
+{
+    /// <summary>
+    /// Enum order differs from the integer codes read by GetMemberTypeFromInt.
+    /// </summary>
+    public enum XEP_eMemberType
+    {
+        /// <summary>
+        /// Represents a Beam.
+        /// </summary>
+        eBeam,
+
+        /// <summary>
+        /// Represents a Column.
+        /// </summary>
+        eColumn,
+
+        /// <summary>
+        /// Represents a Beam as a Slab.
+        /// </summary>
+        eBeamAsSlab,
+
+        /// <summary>
+        /// Represents a Rib.
+        /// </summary>
+        eRib
+    }
+}

@@ -1,0 +1,11 @@
+using DraneNia.Kernel.ApplicationShared.Implementation.Events;
+
+namespace DraneNia.SafExchange.Core.Implementation.Events
+{
+    /// <summary>
+    /// Concrete payload type used to address view-state events for this application.
+    /// </summary>
+    public sealed class SafApplicationViewStatePayload : SafApplicationViewStatePayloadBase
+    {
+    }
+}

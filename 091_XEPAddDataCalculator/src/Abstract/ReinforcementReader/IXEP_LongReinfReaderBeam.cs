@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+using JalteRex.EmdData.Inputs;
+
+namespace XEP_AddDataCalculator.Abstract.ReinforcementReader
+{
+    public interface IXEP_LongReinfReaderBeam
+    {
+        /// <summary>
+        /// Turns the beam bars into a text description.
+        /// </summary>
+        String Read(ICollection<IXEP_BarIO> barsIO);
+    }
+}

@@ -1,0 +1,30 @@
+using MelnoVex.Results;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace MelnoVex.Document.Checks
+{
+    /// <summary>
+    /// Equality used to drop duplicate force rows: all six components must match by IsEquals, the
+    /// settings must be identical, and y's extreme name must be contained in x's.
+    /// </summary>
+    public class ComparerAll : IEqualityComparer<InternalForcesVM>
+    {
+        public bool Equals(InternalForcesVM x, InternalForcesVM y)
+        {
+            var numbersAreEqual = x.My.IsEquals(y.My) && x.Mz.IsEquals(y.Mz) && x.N.IsEquals(y.N) && x.Vy.IsEquals(y.Vy) && x.Vz.IsEquals(y.Vz) && x.Mx.IsEquals(y.Mx);
+            var extremeName = x.ExtremeName.Value.Contains(y.ExtremeName.Value);
+            var setting = x.Settings == y.Settings;
+            return numbersAreEqual && extremeName && setting;
+        }
+        public int GetHashCode(InternalForcesVM obj)
+        {
+            // The hash includes CombiName and the exact doubles while Equals ignores CombiName and
+            // compares numbers with IsEquals, so rows Equals accepts may still hash apart and both
+            // stay.
+            return obj.Settings.GetHashCode() ^ obj.Vy.GetHashCode() ^ obj.Vz.GetHashCode() ^ obj.Mx.GetHashCode() ^ obj.My.GetHashCode() ^ obj.Mz.GetHashCode() ^ obj.N.GetHashCode() ^ obj.ExtremeName.GetHashCode() ^ obj.CombiName.GetHashCode(); ;
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using IxveTix;
+using MelnoVex.Document;
+using System;
+using System.Collections.Generic;
+using MelnoVex.Results;
+
+namespace MelnoVex.Document.Checks
+{
+    /// <summary>
+    /// Adds one table row per detailing rule result, holding its value, limit and utilisation, in
+    /// the order of the results list. An empty list gives a table with no rows.
+    /// </summary>
+    public abstract class DetailingRulesResultsBaseTable : HtmlTable
+    {
+        protected DetailingRulesResultsBaseTable(Document.DocumentSettings documentSettings, Variables variables, String tableId,
+            ReinforcedCrossSectionVM reinforcedCrossSectionVM, DetailingRulesResultVM detailingRulesResultVM, DCEString title) : base(documentSettings, variables, title, TableType.PARAMETER_VALUES_LIMIT)
+        {
+
+            foreach (OneDetailingRulesLineVM res in detailingRulesResultVM.Results)
+            {
+                AddRow(new Row(new Cells(new List<IDocumentValue>()
+                {
+                    new DocumentDoubleValue(variables.Variable(EnumVariable.VALUE), res.Value),
+                    new DocumentDoubleValue(variables.Variable(EnumVariable.LIMIT_VALUE), res.LimitValue),
+                    new DocumentDoubleValue(variables.Variable(EnumVariable.CHECK_VALUE), res.CheckValue)
+                })));
+            }
+        }
+    }
+}

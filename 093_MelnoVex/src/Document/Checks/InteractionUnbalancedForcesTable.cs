@@ -1,0 +1,41 @@
+using MelnoVex.Interaction;
+using MelnoVex.Nonconformities;
+using MelnoVex.Results;
+using MelnoVex.Results.Conformance;
+using MelnoVex.Results.Conformance.ST_08.SLS.WK1_C09;
+using System.Collections.Generic;
+
+namespace MelnoVex.Document.Checks
+{
+	/// <summary>
+	/// One row per unbalanced force line. A null or empty list leaves the table without rows.
+	/// </summary>
+	public class InteractionUnbalancedForcesTable : HtmlTable
+	{
+		public InteractionUnbalancedForcesTable(Document.DocumentSettings documentSettings, Variables variables,
+			ReinforcedCrossSectionVM reinforcedCrossSectionVM, IList<UnbalancedForceLine> forcesTable, DCEString title, EnumVariable forceVariable = EnumVariable.Fv)
+			: base(documentSettings, variables, title, TableType.Vertical)
+		{
+			if (forcesTable != null && forcesTable.Count > 0)
+			{
+				// The item column is named once and shared by every row.
+				var dv = new DependentValue("GUI_Items".Translate());
+
+				foreach (var resultLine in forcesTable)
+				{
+					// Torsion-model lines get the torsion label and every other line gets the
+					// shear label, each followed by "-" and the line id.
+					var name = (resultLine.ModelItemType == ENonconformityModelItemType.TorsionModel ? "GUI_Torsion".Translate() + " " + "GUI_ResistingPart".Translate() : "GUI_Shear".Translate() + " " + "GUI_ResistingPart".Translate()) +
+						"-" + resultLine.Id.ToString();
+
+					// The force column uses the given variable, which defaults to Fv.
+					AddRow(new Row(new Cells(new List<IDocumentValue>
+					{
+						new DocumentStringValue(dv, name, EPresentedStrings.Light), //1
+						new DocumentDoubleValueHtml(variables.Variable(forceVariable), resultLine.Force ), //2
+					})));
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,40 @@
+namespace MelnoVex.Document.Checks
+{
+    using IxveTix;
+
+    /// <summary>
+    /// AASHTO counterpart of the beta equation. It reads ShearResultAASHTOVM but builds the same
+    /// |UpperN / (UpperN + LowerN)| layout.
+    /// </summary>
+    public class JointBetaEquationAASHTO : HtmlEquation
+    {
+        public JointBetaEquationAASHTO(Results.ShearResultAASHTOVM shearResultVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+        {
+            // Zero in either UpperN or LowerN suppresses both the equation and the clause
+            // reference, so the section renders empty.
+            if (!Precision.IsZero(shearResultVM.JointCheckVM.JointDetailedResult.UpperN) && !Precision.IsZero(shearResultVM.JointCheckVM.JointDetailedResult.LowerN))
+            {
+                var equation0 = new DocumentEquationInLine(
+                    variable: new DocumentDoubleValue(
+                        variable: this.Variables.Variable(EnumVariable.Beta),
+                        value: shearResultVM.JointCheckVM.JointDetailedResult.Beta),
+                    value: new DocumentLaTeXAbs(
+                        values: new DocumentLaTeXfraction(
+                            values1: new DocumentDoubleValue(
+                                variable: this.Variables.Variable(EnumVariable.UpperN),
+                                value: shearResultVM.JointCheckVM.JointDetailedResult.UpperN),
+                            values2: new DocumentLaTeXPlus(
+                                values1: new DocumentDoubleValue(
+                                        variable: this.Variables.Variable(EnumVariable.UpperN),
+                                        value: shearResultVM.JointCheckVM.JointDetailedResult.UpperN),
+                                values2: new DocumentDoubleValue(
+                                    variable: this.Variables.Variable(EnumVariable.LowerN),
+                                    value: shearResultVM.JointCheckVM.JointDetailedResult.LowerN)))),
+                    UnitSystem.Neutral);
+                this.AddEquation(equation: equation0);
+                // The same clause string as the Ec2 variant is attached here, inside the guard.
+                this.AddReference(reference: "6.2.5 (1)");
+            }
+        }
+    }
+}

@@ -1,0 +1,34 @@
+namespace MelnoVex.Document.Checks
+{
+
+    using IxveTix;
+
+    /// <summary>
+    /// Ec2 utilization equation: U = |VEdi| / VRdi, with a percentage factor appended by
+    /// AppendPercentageFactor.
+    /// </summary>
+    public class JointUtEquation : HtmlEquation
+    {
+        public JointUtEquation(Results.ShearResultVM shearResultVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+        {
+            // Only the demand VEdi sits inside the absolute value, so a negative shear still gives
+            // a positive utilization. The resistance is not wrapped.
+            var equation0 = new DocumentEquationInLine(
+                variable: new DocumentDoubleValue(
+                    variable: this.Variables.Variable(EnumVariable.U),
+                    value: shearResultVM.JointCheckVM.JointDetailedResult.U),
+                value: AppendPercentageFactor(variables: variables, value: new DocumentLaTeXfraction(
+                    values1: new DocumentLaTeXAbs(
+                            values: new DocumentDoubleValue(
+                                    variable: this.Variables.Variable(EnumVariable.VEdi),
+                                    value: shearResultVM.JointCheckVM.JointDetailedResult.VEdi)),
+                    values2: new DocumentDoubleValue
+                        (
+                            variable: this.Variables.Variable(EnumVariable.VRdi),
+                            value: shearResultVM.JointCheckVM.JointDetailedResult.VRdi)
+                )),
+                UnitSystem.SI);
+            this.AddEquation(equation: equation0);
+        }
+    }
+}

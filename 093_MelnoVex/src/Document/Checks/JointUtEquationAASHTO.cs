@@ -1,0 +1,33 @@
+namespace MelnoVex.Document.Checks
+{
+    using IxveTix;
+
+    /// <summary>
+    /// AASHTO utilization equation: U = |Vui| / Vri, shown as a percentage.
+    /// </summary>
+    public class JointUtEquationAASHTO : HtmlEquation
+    {
+        public JointUtEquationAASHTO(Results.ShearResultAASHTOVM shearResultVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+        {
+            // The absolute value applies to Vui only. Vri is shown as stored, so the sign of the
+            // applied shear does not affect U.
+            var equation0 = new DocumentEquationInLine(
+                variable: new DocumentDoubleValue(
+                    variable: this.Variables.Variable(EnumVariable.U),
+                    value: shearResultVM.JointCheckVM.JointDetailedResult.U),
+                value: AppendPercentageFactor(variables: variables, value: new DocumentLaTeXfraction(
+                    values1: new DocumentLaTeXAbs(
+                        values: new DocumentDoubleValue(
+                            variable: this.Variables.Variable(EnumVariable.Vui),
+                            value: shearResultVM.JointCheckVM.JointDetailedResult.Vui)),
+                    values2: new DocumentDoubleValue
+                        (
+                            variable: this.Variables.Variable(EnumVariable.Vri),
+                            value: shearResultVM.JointCheckVM.JointDetailedResult.Vri)
+                )),
+                UnitSystem.Neutral)
+                ;
+            this.AddEquation(equation: equation0);
+        }
+    }
+}

@@ -1,0 +1,86 @@
+using IxveTix;
+
+namespace MelnoVex.Document.Checks
+{
+    /// <summary>
+    /// Renders VEdi. When beta is non-zero it shows the full derivation. Otherwise only the value
+    /// is shown, because the formula would read as zero.
+    /// </summary>
+    public class JointVEdiEquation : HtmlEquation
+    {
+        public JointVEdiEquation(Results.ShearResultVM shearResultVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+        {
+            // A zero beta collapses the formula, so the derivation is skipped in favour of a bare
+            // value.
+            if (!Precision.IsZero(shearResultVM.JointCheckVM.JointDetailedResult.Beta))
+            {
+                // First line: VEdi = (beta * VEd) / (z * bi) * k, with k printed as the text
+                // "1000", shown in SI units.
+                var equation0 = new DocumentEquationInLine(
+                    variable: new DocumentDoubleValue(
+                        variable: this.Variables.Variable(EnumVariable.VEdi),
+                        value: shearResultVM.JointCheckVM.JointDetailedResult.VEdi),
+                    value: new DocumentLaTeXTimes(
+                        values1: new DocumentLaTeXfraction(
+                            values1: new DocumentLaTeXTimes(
+                                values1: new DocumentDoubleValue(
+                                    variable: this.Variables.Variable(EnumVariable.Beta),
+                                    value: shearResultVM.JointCheckVM.JointDetailedResult.Beta),
+                                values2: new DocumentDoubleValue(
+                                    variable: this.Variables.Variable(EnumVariable.Ved),
+                                    value: shearResultVM.JointCheckVM.JointDetailedResult.Ved)),
+                            values2: new DocumentLaTeXTimes(
+                                values1: new DocumentDoubleValue(
+                                    variable: this.Variables.Variable(EnumVariable.Z),
+                                    value: shearResultVM.JointCheckVM.JointDetailedResult.Z),
+                                values2: new DocumentDoubleValue(
+                                    variable: this.Variables.Variable(EnumVariable.Bi),
+                                    value: shearResultVM.JointCheckVM.JointDetailedResult.Bi))),
+                        values2: new DocumentKConstantValue(
+                            variable: this.Variables.Variable(EnumVariable.k),
+                            value: "1000", isText: true)
+                        )
+                    , UnitSystem.SI);
+
+                this.AddEquation(equation: equation0);
+                // Second line: the same fraction without the k factor, rendered in the SharpStatic
+                // unit system. Both lines state the same VEdi value.
+                var equation1 = new DocumentEquationInLine(
+                  variable: new DocumentDoubleValue(
+                      variable: this.Variables.Variable(EnumVariable.VEdi),
+                      value: shearResultVM.JointCheckVM.JointDetailedResult.VEdi),
+                  value: new DocumentLaTeXfraction(
+                      values1: new DocumentLaTeXTimes(
+                          values1: new DocumentDoubleValue(
+                              variable: this.Variables.Variable(EnumVariable.Beta),
+                              value: shearResultVM.JointCheckVM.JointDetailedResult.Beta),
+                          values2: new DocumentDoubleValue(
+                              variable: this.Variables.Variable(EnumVariable.Ved),
+                              value: shearResultVM.JointCheckVM.JointDetailedResult.Ved)),
+                      values2: new DocumentLaTeXTimes(
+                          values1: new DocumentDoubleValue(
+                              variable: this.Variables.Variable(EnumVariable.Z),
+                              value: shearResultVM.JointCheckVM.JointDetailedResult.Z),
+                          values2: new DocumentDoubleValue(
+                              variable: this.Variables.Variable(EnumVariable.Bi),
+                              value: shearResultVM.JointCheckVM.JointDetailedResult.Bi))),
+                    UnitSystem.SharpStatic
+                    );
+                this.AddEquation(equation: equation1);
+            }
+            else
+            {
+                var equation0 = new DocumentExpressValue(
+                            variable: new DocumentDoubleValue(
+                                    variable: this.Variables.Variable(EnumVariable.VEdi),
+                                    value: shearResultVM.JointCheckVM.JointDetailedResult.VEdi),
+                            unitSystem: UnitSystem.Neutral);
+                this.AddEquation(equation: equation0);
+            }
+
+            // The clause reference is added on both branches, unlike the beta equations, which
+            // drop it when they are skipped.
+            this.AddReference(reference: "6.2.5 (1)");
+        }
+    }
+}

@@ -1,0 +1,96 @@
+namespace MelnoVex.Document.Checks
+{
+	using Highlighters;
+	using ResultSceneCreator;
+
+	/// <summary>
+	/// Eurocode variant: the concrete strength shown depends on the chapter.
+	/// </summary>
+	public class PropertiesEc2 : Properties
+	{
+		public PropertiesEc2(Document.DocumentSettings documentSettings, Variables variables,
+							 ReinforcedCrossSectionVM reinforcedCrossSectionVM, string tableId,
+							 EChapter chapter, DCEString title, bool showExposureClasses)
+			: base(documentSettings, variables, tableId, chapter, title, reinforcedCrossSectionVM, showExposureClasses)
+		{
+		}
+
+		#region abstract methods implementation
+
+		protected override TableCellStringItem PresentaionShearReinforcement(double area)
+		{
+			// The shear reinforcement area appears in neither the stress limitation nor the crack
+			// width chapter.
+			if (this._chapter == EChapter.StressLimitationChapter || this._chapter == EChapter.CrackWidthChapter)
+				return null;
+			else
+			{
+				var areaBw = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Asw), area);
+				return new TableCellStringItem(new DCEStringNumber(areaBw, EPresentedStrings.eSymbol) + " = " +
+											   new DCEStringNumber(areaBw, EPresentedStrings.eValueWithUnit));
+			}
+		}
+
+		protected override TableCellStringItem PresentationConcrete(IPropertiesLineVM presentedItem,
+																	 bool isPretensioned,
+																	 TableCellStringItem tableCellItem1st)
+		{
+			var presentedCross = presentedItem as CrossSectionComponentVM;
+			if (presentedCross != null)
+			{
+				var age = isPretensioned
+					? new DocumentDoubleValueHtml(variables.Variable(EnumVariable.TconcPresentation), presentedCross.Age, -2)
+					: new DocumentDoubleValueHtml(variables.Variable(EnumVariable.TconcPresentation), presentedCross.Age);
+				DocumentDoubleValueHtml concreteInfo;
+
+				var materialEc = presentedCross.Material as ConcreteMaterialEcVm;
+				if (materialEc != null)
+				{
+					// Crack width uses the mean tensile strength, shear and stress limitation use
+					// the characteristic strength, and other chapters use the design strength.
+					switch (this._chapter)
+					{
+						case EChapter.CrackWidthChapter:
+							concreteInfo = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Fctm), materialEc.Fctm);
+							break;
+						case EChapter.ShearChapter:
+						case EChapter.StressLimitationChapter:
+							concreteInfo = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Fck), materialEc.Fck);
+							break;
+						default:
+							concreteInfo = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Fcd), materialEc.Fcd);
+							break;
+					}
+				}
+				else
+				{
+					var materialEc23 = presentedCross.Material as ConcreteMaterialEc23Vm;
+					if (materialEc23 != null)
+					{
+						switch (this._chapter)
+						{
+							case EChapter.CrackWidthChapter:
+								concreteInfo = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Fctm), materialEc23.Fctm);
+								break;
+							case EChapter.ShearChapter:
+							case EChapter.StressLimitationChapter:
+								concreteInfo = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Fck), materialEc23.Fck);
+								break;
+							default:
+								concreteInfo = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Fcd), materialEc23.Fcd);
+								break;
+						}
+					}
+					else
+						return tableCellItem1st;
+				}
+
+				tableCellItem1st = new TableCellStringItem(new DCEStringNumber(concreteInfo, EPresentedStrings.eSymbol) +
+														   " (" + new DCEStringNumber(age, EPresentedStrings.eValue) + ")" + " = " +
+														   new DCEStringNumber(concreteInfo, EPresentedStrings.eValueWithUnit));
+			}
+			return tableCellItem1st;
+		}
+		#endregion
+	}
+}

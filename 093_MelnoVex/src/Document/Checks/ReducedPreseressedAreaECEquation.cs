@@ -1,0 +1,16 @@
+using IxveTix;
+
+namespace MelnoVex.Document.Checks
+{
+	/// <summary>
+	/// Shows a single reduced-area value; the caller picks which symbol labels it.
+	/// </summary>
+	public class ReducedPreseressedAreaECEquation : HtmlEquation
+	{
+		public ReducedPreseressedAreaECEquation(double reducedArea, Document.DocumentSettings documentSettings, Variables variables, EnumVariable enumVariable) : base(documentSettings, variables)
+		{
+			DocumentEquation value = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(enumVariable), reducedArea), default(UnitSystem));
+			AddEquation(value);
+		}
+	}
+}

@@ -1,0 +1,76 @@
+using MelnoVex.Results;
+using MelnoVex.Document;
+using MelnoVex;
+using IxveTix;
+
+namespace MelnoVex.Document.Checks
+{
+    /// <summary>
+    ///     intermediate variables of the shear check
+    /// </summary>
+    public class ShearVariablesEquationAASHTO : HtmlEquation
+    {
+        #region constructors
+
+        /// <summary>
+        ///  Constructor
+        /// </summary>
+        /// <param name="resultVM">results</param>
+        /// <param name="documentSettings">setting for the document</param>
+        /// <param name="variables">variables used to display intermediate results</param>
+        public ShearVariablesEquationAASHTO(ShearResultAASHTOVM resultVM, DocumentSettings documentSettings, Variables variables)
+            : base(documentSettings, variables)
+        {
+            // Exactly six values are added, in a fixed order, and GetStringEquation reads them
+            // back by index 0 to 5. Adding or removing an entry here means changing that method
+            // too.
+            DocumentExpressValue equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.EPS_X),
+                resultVM.ShearCheckVM.ShearDetailedResult.Epss),
+                UnitSystem.NO_UNIT);
+
+            AddEquation(equation);
+
+            // This shows the Lambda property, while the duct factor equation shows LambdaDuct,
+            // under a different variable.
+            equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.LAMBDADUCT),
+                resultVM.ShearCheckVM.ShearDetailedResult.Lambda),
+                UnitSystem.NO_UNIT);
+            AddEquation(equation);
+
+            equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.BV),
+                resultVM.ShearCheckVM.ShearDetailedResult.Bv),
+                UnitSystem.NO_UNIT);
+            AddEquation(equation);
+
+            equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.DV),
+                resultVM.ShearCheckVM.ShearDetailedResult.Dv),
+                UnitSystem.NO_UNIT);
+            AddEquation(equation);
+
+            equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.AV),
+                resultVM.ShearCheckVM.ShearDetailedResult.Av),
+                UnitSystem.NO_UNIT);
+            AddEquation(equation);
+
+            equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.FY),
+                resultVM.ShearCheckVM.ShearDetailedResult.Fy),
+                UnitSystem.NO_UNIT);
+            AddEquation(equation);
+        }
+        public override string GetStringEquation()
+        {
+            // Joins the six values with "; " between them. With fewer than six entries this throws
+            // an index error.
+            return equations[0].GetStringEquation() + Symbols.Semicolon.Tex + Symbols.Space.Tex +
+                equations[1].GetStringEquation() + Symbols.Semicolon.Tex + Symbols.Space.Tex +
+                equations[2].GetStringEquation() + Symbols.Semicolon.Tex + Symbols.Space.Tex +
+                equations[3].GetStringEquation() + Symbols.Semicolon.Tex + Symbols.Space.Tex +
+                equations[4].GetStringEquation() + Symbols.Semicolon.Tex + Symbols.Space.Tex +
+                equations[5].GetStringEquation();
+        }
+        #endregion
+
+        #region methods
+        #endregion
+    }
+}

@@ -1,0 +1,11 @@
+namespace MelnoVex.Results
+{
+    /// <summary>
+    /// AASHTO variant; it adds no members of its own.
+    /// </summary>
+    public class LateralStabilityAASHTOVM : LateralStabilityVM
+    {
+        public LateralStabilityAASHTOVM() : base()
+        { }
+    }
+}

@@ -1,0 +1,59 @@
+using com.cad.DataEntryCodeLibrary.Basics;
+using com.cad.DataEntryCodeLibrary.Basics.Geometry;
+using com.cad.DataEntryCodeLibrary.Geometry;
+using com.cad.DataEntryCodeLibrary.Project;
+using com.cad.DataEntryCodeLibrary.Project.Calculators;
+using com.cad.DataEntryCodeLibrary.Project.Combinations;
+using com.cad.DataEntryCodeLibrary.Project.CrossSections;
+using com.cad.DataEntryCodeLibrary.Project.CrossSections.Components;
+using com.cad.DataEntryCodeLibrary.Project.EnvelopeCapacity;
+using com.cad.DataEntryCodeLibrary.Project.Fronts;
+using com.cad.DataEntryCodeLibrary.Project.Geometry;
+using com.cad.DataEntryCodeLibrary.Project.StiffnessReport;
+using Svg;
+using System;
+using System.Collections.Generic;
+using com.cad.DataEntryCodeLibrary.Project.CrossSections.FibreElements;
+using com.cad.DataEntryCodeLibrary.Project.EnvelopeCapacity.Torsion;
+using com.cad.DataEntryCodeLibrary.Project.Results;
+using System.Text.Json;
+using ST = System.Text;
+using Media = System.Windows.Media;
+using System.Windows;
+using com.cad.DataEntryCodeLibrary.Project.Results.SLE;
+using com.cad.DataEntryCodeLibrary.Project.Bridge;
+using MelnoVex.Document.Checks;
+using com.cad.DataEntryCodeLibrary.Project.Results.FLS;
+using com.cad.DataEntryCodeLibrary.Project.Geometry.SurfaceGeometry;
+using MelnoVex.Results;
+
+namespace MelnoVex
+{
+    /// <summary>
+    /// Compares strain and stress results by Id and by point coordinates, with each coordinate
+    /// matched to within 1e-6.
+    /// </summary>
+    public class StrainStressResultComparer : IEqualityComparer<StrainStressResultVM>
+    {
+        #region IEqualityComparer<StrainStressResultVM> Members
+        /// <summary>
+        /// Neither argument may be null, because x.Id and y.Id are read directly and a null throws
+        /// NullReferenceException. The final x.Equals(y) must also hold, in addition to the Id and
+        /// coordinate checks.
+        /// </summary>
+        public bool Equals(StrainStressResultVM x, StrainStressResultVM y)
+        {
+            return x.Id == y.Id && x.Point.X.IsEquals(y.Point.X, 0.000001) && x.Point.Y.IsEquals(y.Point.Y, 0.000001) && x.Equals(y);
+        }
+
+        /// <summary>
+        /// Combines Id, both coordinates, Strain and Stress by XOR. The hash therefore depends on
+        /// exact values, and a null obj throws.
+        /// </summary>
+        public int GetHashCode(StrainStressResultVM obj)
+        {
+            return obj.Id.GetHashCode() ^ obj.Point.X.GetHashCode() ^ obj.Point.Y.GetHashCode() ^ obj.Strain.GetHashCode() ^ obj.Stress.GetHashCode();
+        }
+        #endregion IEqualityComparer<StrainStressResultVM> Members
+    }
+}

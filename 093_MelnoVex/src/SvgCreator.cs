@@ -1,0 +1,94 @@
+using com.cad.DataEntryCodeLibrary.Basics;
+using com.cad.DataEntryCodeLibrary.Basics.Geometry;
+using com.cad.DataEntryCodeLibrary.Geometry;
+using com.cad.DataEntryCodeLibrary.Project;
+using com.cad.DataEntryCodeLibrary.Project.Calculators;
+using com.cad.DataEntryCodeLibrary.Project.Combinations;
+using com.cad.DataEntryCodeLibrary.Project.CrossSections;
+using com.cad.DataEntryCodeLibrary.Project.CrossSections.Components;
+using com.cad.DataEntryCodeLibrary.Project.EnvelopeCapacity;
+using com.cad.DataEntryCodeLibrary.Project.Fronts;
+using com.cad.DataEntryCodeLibrary.Project.Geometry;
+using com.cad.DataEntryCodeLibrary.Project.StiffnessReport;
+using Svg;
+using System.Collections.Generic;
+using com.cad.DataEntryCodeLibrary.Project.CrossSections.FibreElements;
+using com.cad.DataEntryCodeLibrary.Project.EnvelopeCapacity.Torsion;
+using com.cad.DataEntryCodeLibrary.Project.Results;
+using System.Text.Json;
+using ST = System.Text;
+using Media = System.Windows.Media;
+using System.Windows;
+using com.cad.DataEntryCodeLibrary.Project.Results.SLE;
+using com.cad.DataEntryCodeLibrary.Project.Bridge;
+using MelnoVex.Document.Checks;
+using com.cad.DataEntryCodeLibrary.Project.Results.FLS;
+using com.cad.DataEntryCodeLibrary.Project.Geometry.SurfaceGeometry;
+
+namespace MelnoVex
+{
+    #region Supplimentary Classes
+    /// <summary>
+    /// Stores data needed to get line and arrow points for polygons
+    /// </summary>
+    internal class PolygonData
+    {
+        #region Constructors
+        /// <summary>
+        /// The lists are stored as given, not copied, so later changes by the caller show through
+        /// ValueLines and EndLines.
+        /// </summary>
+        public PolygonData(Point2D beginPoint, Point2D endPoint, double beginValue, double endValue, List<Line2D> valueLines, List<Line2D> endLines)
+        {
+            BeginPoint = beginPoint;
+            EndPoint = endPoint;
+            BeginValue = beginValue;
+            EndValue = endValue;
+            ValueLines = valueLines;
+            EndLines = endLines;
+        }
+        #endregion
+
+        #region Properties
+        /// <summary>
+        /// Values are set once in the constructor. The private setters keep callers from replacing
+        /// them.
+        /// </summary>
+        public Point2D BeginPoint { get; private set; }
+        public Point2D EndPoint { get; private set; }
+        public double BeginValue { get; private set; }
+        public double EndValue { get; private set; }
+        public List<Line2D> ValueLines { get; private set; }
+        public List<Line2D> EndLines { get; private set; }
+        #endregion
+    }
+
+    /// <summary>
+    /// Stores data with which drawings data is painted on scene
+    /// </summary>
+    internal class DrawDataContainer
+    {
+        #region Constructor
+        /// <summary>
+        /// Groups the target scene, the cross-section and the isometric transform, so drawing
+        /// helpers receive one argument. The references are stored as passed.
+        /// </summary>
+        public DrawDataContainer(SvgScene svgScene, ReinforcedCrossSectionVM reinforcedCrossSectionVM, MatrixIZO matrix)
+        {
+            SvgScene = svgScene;
+            ReinforcedCrossSectionVM = reinforcedCrossSectionVM;
+            Matrix = matrix;
+        }
+        #endregion
+
+        #region Properties
+        /// <summary>
+        /// Read-only to callers. Values come only from the constructor.
+        /// </summary>
+        public SvgScene SvgScene { get; private set; }
+        public ReinforcedCrossSectionVM ReinforcedCrossSectionVM { get; private set; }
+        public MatrixIZO Matrix { get; private set; }
+        #endregion Properties
+    }
+    #endregion Classes
+}

@@ -1,0 +1,11 @@
+namespace DataModelConversion
+{
+    /// <summary>
+    /// Holds no state; Update is called on it from the service call helper.
+    /// </summary>
+    public class NordevanToTortaRia
+    {
+        public NordevanToTortaRia()
+        { }
+    }
+}

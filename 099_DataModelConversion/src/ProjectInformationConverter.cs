@@ -1,0 +1,15 @@
+using ModelExchanger.AnalysisDataModel.Enums;
+using ModelExchanger.Tortetra.DataAccess.LibraryProvider.Contracts;
+using ModelExchanger.Tortetra.DataAccess.Models.Interfaces;
+using ModelExchanger.Tortetra.DataAccess.Models.Model;
+
+namespace DataModelConversion
+{
+    /// <summary>
+    /// Empty class with no members.
+    /// </summary>
+    public class ProjectInformationConverter
+    {
+
+    }
+}

@@ -1,0 +1,9 @@
+namespace Materials
+{
+    public class Materials
+    {
+        public Materials()
+        {
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace XEP_DrawFramework.Shared.Infrastructure
+{
+    /// <summary>
+    /// The values are explicit and eBottom is 5, after eNone, so the order of names does not follow
+    /// the numbers; keep existing numbers when adding members.
+    /// </summary>
+    public enum XEP_eLayerPosition
+    {
+        eTop=0,
+        eRight = 1,
+        eLeft = 2,
+        eSide = 3,
+        eNone = 4,
+        eBottom = 5,
+    }
+}
