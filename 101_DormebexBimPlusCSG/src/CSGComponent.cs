@@ -23,10 +23,10 @@ namespace Dormebex.BimPlus.CSG
     public CSGComponent()
     {
       this.m_CSGHierarchy       = String.Empty;
-      this.m_operator           = eCSGOperator.NONE;
+      this.m_operator           = eCSGOperator.Unknown;
       this.m_Object_ID          = Guid.Empty;
       this.m_GeometryObjectID   = Guid.Empty;
-      this.m_eGeometryType      = eGeometryObjects.UNKNOWN;
+      this.m_eGeometryType      = eGeometryObjects.UnknownGeometry;
       this.m_geometryTemplateExist = false;
     }
 

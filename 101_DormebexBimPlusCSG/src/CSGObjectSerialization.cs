@@ -32,9 +32,9 @@ namespace Dormebex.BimPlus.CSG
         public static byte[] SerializeCSGObject(CBaseCSG_Union_Object csgobjectunion, BinaryCompress bcompress)
         {
             bool compress = false;
-            if (bcompress == BinaryCompress.Compress)
+            if (bcompress == BinaryCompress.GZipStream)
                 compress = true;
-            else if (bcompress == BinaryCompress.SimpleBuildInOperation)
+            else if (bcompress == BinaryCompress.ProtoBuf)
                 throw new NotSupportedException();
 
             byte[] picture = null;
@@ -96,9 +96,9 @@ namespace Dormebex.BimPlus.CSG
         public static CBaseCSG_Union_Object DeserializeCSGObject(byte[] picture, BinaryCompress compress)
         {
             bool uncompress = false;
-            if (compress == BinaryCompress.Compress)
+            if (compress == BinaryCompress.GZipStream)
                 uncompress = true;
-            else if (compress == BinaryCompress.SimpleBuildInOperation)
+            else if (compress == BinaryCompress.ProtoBuf)
                 throw new NotSupportedException();
 
             BinaryFormatter binaryFormatter = new BinaryFormatter();
