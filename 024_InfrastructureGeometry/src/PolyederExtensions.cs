@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using GarveNor.CodeContracts;
 using Infrastructure.Geometry.Curves;
-using Infrastructure.Geometry.Curves.Base;
 using UnitsNet;
 
 namespace Infrastructure.Geometry

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using GarveNor.CodeContracts;
-using Infrastructure.Geometry.Curves.Base;
 using MathNet.Spatial.Euclidean;
 
 namespace Infrastructure.Geometry.Curves
@@ -52,8 +51,8 @@ namespace Infrastructure.Geometry.Curves
                 (Point3D) second.GetUnderlyingObject(),
                 (Point3D) third.GetUnderlyingObject());
 
-            //our points are not necessarily in clockwise direction so distance could be negative, as the point would be *inside* the Plane from the constructors' points
-            if (plane.SignedDistanceTo((Point3D) point.GetUnderlyingObject()) < Precision)
+            //our points are not necessarily in clockwise direction, so the signed distance is taken by its size
+            if (System.Math.Abs(plane.SignedDistanceTo((Point3D) point.GetUnderlyingObject())) < Precision)
             {
                 var potentialRadius = potentialCenter.Length();
 

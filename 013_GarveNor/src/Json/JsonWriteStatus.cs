@@ -1,0 +1,12 @@
+namespace GarveNor.Json
+{
+    public enum JsonWriteStatus
+    {
+        NotSet,
+        Ok,
+        InvalidInput,
+        EmptyData,
+        Error,
+        ErrorWhileConversion
+    }
+}

@@ -1,0 +1,9 @@
+namespace Infrastructure.Geometry.Enums
+{
+    public enum Axis
+    {
+        X,
+        Y,
+        Z
+    }
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Infrastructure.Geometry;
+using Infrastructure.Geometry.Curves;
+using UnitsNet;
+using Xunit;
+
+namespace Infrastructure.Tests.Geometry
+{
+    public class PolyederTests
+    {
+        [Fact]
+        public void CubeHasSixFacesTwelveSharedEdgesAndAxisNormalsOfItsArea()
+        {
+            var cube = new Polyeder(0);
+            cube.AddThreeDCube(new CoordinateSystem(), Length.FromMeters(2));
+
+            Assert.Equal(8, cube.VerticesCount);
+            Assert.All(cube.Vertices, vertex => Assert.Equal(3, Math.Abs(vertex.X.Meters) + Math.Abs(vertex.Y.Meters) + Math.Abs(vertex.Z.Meters), 6));
+            Assert.Equal(6, cube.FacesCount);
+
+            var edges = cube.Faces
+                .SelectMany(face => face.VertexIndexes.Select((index, i) => (index, next: face.VertexIndexes[(i + 1) % face.VertexIndexes.Count])))
+                .GroupBy(edge => (Math.Min(edge.index, edge.next), Math.Max(edge.index, edge.next)))
+                .ToList();
+            Assert.Equal(12, edges.Count);
+            Assert.All(edges, edge => Assert.Equal(2, edge.Count()));
+
+            var normals = cube.Faces.Select(face => ToLoop(cube.Vertices, face.VertexIndexes).Normal).ToList();
+            Assert.All(normals, normal => Assert.Equal(4, ~normal, 6));
+            Assert.Equal(2, normals.Count(normal => Math.Abs(normal.X.Meters) > 3.99));
+            Assert.Equal(2, normals.Count(normal => Math.Abs(normal.Y.Meters) > 3.99));
+            Assert.Equal(2, normals.Count(normal => Math.Abs(normal.Z.Meters) > 3.99));
+            Assert.Equal(4, ToLoop(cube.Vertices, cube.Faces[0].VertexIndexes).Area().SquareMeters, 6);
+        }
+
+        [Fact]
+        public void CircularLoopNormalIsTheAreaOfItsSixteenSidedApproximation()
+        {
+            var loop = new Loop(new Circle3Points(new[] { new Point(1, 0, 0), new Point(0, 1, 0), new Point(-1, 0, 0) }));
+
+            Assert.Equal(16, loop.Points.Count);
+            Assert.Equal(new Vector(0, 0, 8 * Math.Sin(Math.PI / 8)), loop.Normal);
+        }
+
+        private static Loop ToLoop(IReadOnlyList<Point> vertices, IReadOnlyList<int> indexes)
+        {
+            return new Loop(indexes.Select((index, i) => (Curve)new Line(vertices[index], vertices[indexes[(i + 1) % indexes.Count]])).ToArray());
+        }
+    }
+}
