@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using ModelContextProtocol.Server;
-using Results64Bind;
 using System;
 using System.Runtime.CompilerServices;
 
@@ -165,10 +164,10 @@ namespace JalteZa.Tools
         }
 
         /// <summary>
-        /// Turns "C:/Program Files/X/" into "C:\Program Files\X" so Path.Combine and error messages
-        /// see one form.
+        /// Turns "C:/Program Files/X/" into "C:\Program Files\X" (on Windows) so Path.Combine and
+        /// error messages see one form.
         /// </summary>
         private static string NormalizePath(string path) =>
-            path.Replace('/', '\\').TrimEnd('\\');
+            path.Replace('/', Path.DirectorySeparatorChar).TrimEnd(Path.DirectorySeparatorChar);
     }
 }

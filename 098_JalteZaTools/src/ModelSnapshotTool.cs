@@ -1,7 +1,6 @@
 using ModelContextProtocol;
 using ModelContextProtocol.Protocol;
 using ModelContextProtocol.Server;
-using Results64Bind;
 using EvleNor.ModelSnapshot;
 using EvleNor.ModelView;
 using System;
@@ -85,7 +84,7 @@ public class ModelSnapshotTool
 				"rapi_structural_model_snapshot_availability failed",
 				ex,
 				errorCode: "TOOL_EXECUTION_FAILED",
-				nextStep: "Inspect server logs and retry.");
+				possibleSolution: "Inspect server logs and retry.");
 		}
 	}
 
@@ -133,7 +132,7 @@ public class ModelSnapshotTool
 					return RapiMcpToolResponse.Fail(
 						"The snapshot job queue is full.",
 						errorCode: "QUEUE_FULL",
-						nextStep: "Wait for queued or running jobs to finish before starting another. " +
+						possibleSolution: "Wait for queued or running jobs to finish before starting another. " +
 								  "Poll rapi_get_structural_model_snapshot_status for existing jobs.");
 				// Any status other than AlreadyExists and QueueFull is handled as a new job, so a
 				// new enum member would be reported as success.
@@ -147,7 +146,7 @@ public class ModelSnapshotTool
 				"rapi_start_structural_model_snapshot failed",
 				ex,
 				errorCode: "TOOL_EXECUTION_FAILED",
-				nextStep: "Inspect server logs and retry.");
+				possibleSolution: "Inspect server logs and retry.");
 		}
 	}
 
@@ -189,7 +188,7 @@ public class ModelSnapshotTool
 				return RapiMcpToolResponse.Fail(
 					"jobId parameter is required.",
 					errorCode: "JOB_ID_REQUIRED",
-					nextStep: "Pass the jobId returned by rapi_start_structural_model_snapshot.");
+					possibleSolution: "Pass the jobId returned by rapi_start_structural_model_snapshot.");
 			}
 
 			var job = jobs.TryGet(jobId);
@@ -200,7 +199,7 @@ public class ModelSnapshotTool
 				return RapiMcpToolResponse.Fail(
 					$"No snapshot job found with id '{jobId}'.",
 					errorCode: "JOB_NOT_FOUND",
-					nextStep: "The job may have been pruned (finished jobs are kept for 1 hour) or the server may have restarted (the job queue is in-memory). Start a new snapshot job with rapi_start_structural_model_snapshot.");
+					possibleSolution: "The job may have been pruned (finished jobs are kept for 1 hour) or the server may have restarted (the job queue is in-memory). Start a new snapshot job with rapi_start_structural_model_snapshot.");
 			}
 
 			return RapiMcpToolResponse.Ok(BuildStatus(job));
@@ -211,7 +210,7 @@ public class ModelSnapshotTool
 				"rapi_get_structural_model_snapshot_status failed",
 				ex,
 				errorCode: "TOOL_EXECUTION_FAILED",
-				nextStep: "Inspect server logs and retry.");
+				possibleSolution: "Inspect server logs and retry.");
 		}
 	}
 
@@ -241,7 +240,7 @@ public class ModelSnapshotTool
 				return RapiMcpToolResponse.Fail(
 					"jobId parameter is required.",
 					errorCode: "JOB_ID_REQUIRED",
-					nextStep: "Pass the jobId returned by rapi_start_structural_model_snapshot.");
+					possibleSolution: "Pass the jobId returned by rapi_start_structural_model_snapshot.");
 			}
 
 			var result = jobs.TryCancel(jobId);
@@ -251,15 +250,15 @@ public class ModelSnapshotTool
 					return RapiMcpToolResponse.Fail(
 						$"No snapshot job found with id '{jobId}'.",
 						errorCode: "JOB_NOT_FOUND",
-						nextStep: "The job may have been pruned (finished jobs are kept for 1 hour) or the server may have restarted (the job queue is in-memory). Nothing to cancel.");
+						possibleSolution: "The job may have been pruned (finished jobs are kept for 1 hour) or the server may have restarted (the job queue is in-memory). Nothing to cancel.");
 				// Result.Job is taken as non-null here so the caller gets the job's current state
 				// alongside the error.
 				case CancelStatus.NotCancellable:
 					return RapiMcpToolResponse.Fail(
 						"The job is already running or processing and cannot be interrupted; it will run to completion.",
 						errorCode: "JOB_ALREADY_RUNNING",
-						data: BuildStatus(result.Job!),
-						nextStep: "Keep polling rapi_get_structural_model_snapshot_status until it reaches 'ready' or 'failed', or simply ignore the result.");
+						context: BuildStatus(result.Job!),
+						possibleSolution: "Keep polling rapi_get_structural_model_snapshot_status until it reaches 'ready' or 'failed', or simply ignore the result.");
 				// Covers both a queued job just cancelled and a job already finished, which is
 				// reported as it stands.
 				default:
@@ -272,7 +271,7 @@ public class ModelSnapshotTool
 				"rapi_cancel_structural_model_snapshot failed",
 				ex,
 				errorCode: "TOOL_EXECUTION_FAILED",
-				nextStep: "Inspect server logs and retry.");
+				possibleSolution: "Inspect server logs and retry.");
 		}
 	}
 

@@ -87,7 +87,7 @@ public class RapiTool
             return RapiMcpToolResponse.Fail(
                 $"{toolName} failed — RAPI worker is stuck",
                 ex,
-                possiblePossibleSolution: "The worker has been busy for an abnormally long time. Restart JalvaVex / the MCP server.",
+                possibleSolution: "The worker has been busy for an abnormally long time. Restart JalvaVex / the MCP server.",
                 errorCode: "RAPI_STUCK");
         }
         catch (TimeoutException ex)
@@ -97,7 +97,7 @@ public class RapiTool
             return RapiMcpToolResponse.Fail(
                 $"{toolName} failed — server is busy",
                 ex,
-                possiblePossibleSolution: "Another results query is still running. Wait for it to finish and retry.",
+                possibleSolution: "Another results query is still running. Wait for it to finish and retry.",
                 errorCode: "GATE_TIMEOUT");
         }
         catch (ObjectDisposedException ex)
@@ -105,7 +105,7 @@ public class RapiTool
             return RapiMcpToolResponse.Fail(
                 $"{toolName} failed — server is shutting down",
                 ex,
-                possiblePossibleSolution: "The MCP server is stopping. Restart the server and retry.",
+                possibleSolution: "The MCP server is stopping. Restart the server and retry.",
                 errorCode: "SERVER_SHUTTING_DOWN");
         }
         catch (InvalidOperationException ex) when (ex.Message.Contains("worker thread has stopped"))
@@ -115,7 +115,7 @@ public class RapiTool
             return RapiMcpToolResponse.Fail(
                 $"{toolName} failed — RAPI worker thread is dead",
                 ex,
-                possiblePossibleSolution: "Restart JalvaVex / the MCP server.",
+                possibleSolution: "Restart JalvaVex / the MCP server.",
                 errorCode: "RAPI_WORKER_DEAD");
         }
     }
@@ -138,14 +138,14 @@ public class RapiTool
             return RapiMcpToolResponse.Fail(
                 $"{toolName} failed — project {manager.PendingProjectId} is registered in JalvaVex but has no calculation results yet.",
                 initFailure,
-                possiblePossibleSolution: NotCalculatedSolution,
+                possibleSolution: NotCalculatedSolution,
                 errorCode: "PROJECT_NOT_CALCULATED");
         }
 
         return RapiMcpToolResponse.Fail(
             $"{toolName} failed — no calculated project is selected. Project selection is controlled by JalvaVex.",
             null,
-            possiblePossibleSolution: NotCalculatedSolution,
+            possibleSolution: NotCalculatedSolution,
             errorCode: "NO_PROJECT_SELECTED");
     }
 
@@ -229,7 +229,7 @@ public class RapiTool
                 return RapiMcpToolResponse.Fail(
                     "rapi_get_info_about_calculated_project failed",
                     ex,
-                    possiblePossibleSolution: "Check the exception message for details and verify project state, then retry. Inspect server logs if the failure persists.",
+                    possibleSolution: "Check the exception message for details and verify project state, then retry. Inspect server logs if the failure persists.",
                     errorCode: "TOOL_EXECUTION_FAILED");
             }
         }, cancellationToken);
@@ -279,7 +279,7 @@ public class RapiTool
                 return RapiMcpToolResponse.Fail(
                     "rapi_get_load_cases failed",
                     ex,
-                    possiblePossibleSolution: "Check the exception message for details and verify project state, then retry. Inspect server logs if the failure persists.",
+                    possibleSolution: "Check the exception message for details and verify project state, then retry. Inspect server logs if the failure persists.",
                     errorCode: "TOOL_EXECUTION_FAILED");
             }
         }, cancellationToken);
@@ -323,7 +323,7 @@ public class RapiTool
                 return RapiMcpToolResponse.Fail(
                     "rapi_get_nodes failed",
                     ex,
-                    possiblePossibleSolution: "Check the exception message for details and verify project state, then retry. Inspect server logs if the failure persists.",
+                    possibleSolution: "Check the exception message for details and verify project state, then retry. Inspect server logs if the failure persists.",
                     errorCode: "TOOL_EXECUTION_FAILED");
             }
         }, cancellationToken);
@@ -367,7 +367,7 @@ public class RapiTool
                 return RapiMcpToolResponse.Fail(
                     "rapi_get_beams failed",
                     ex,
-                    possiblePossibleSolution: "Check the exception message for details and verify project state, then retry. Inspect server logs if the failure persists.",
+                    possibleSolution: "Check the exception message for details and verify project state, then retry. Inspect server logs if the failure persists.",
                     errorCode: "TOOL_EXECUTION_FAILED");
             }
         }, cancellationToken);
@@ -411,7 +411,7 @@ public class RapiTool
                 return RapiMcpToolResponse.Fail(
                     "rapi_get_slabs failed",
                     ex,
-                    possiblePossibleSolution: "Check the exception message for details and verify project state, then retry. Inspect server logs if the failure persists.",
+                    possibleSolution: "Check the exception message for details and verify project state, then retry. Inspect server logs if the failure persists.",
                     errorCode: "TOOL_EXECUTION_FAILED");
             }
         }, cancellationToken);
@@ -448,7 +448,7 @@ public class RapiTool
             {
                 // Lookup is by exact name within result-beam elements only. Null means the name
                 // does not exist in this category, and that is reported as ENTITY_NOT_FOUND.
-                var beamId = manager.FindElementId(beamName, eDsElementType.I_ET_RES_BEAM);
+                var beamId = manager.FindElementId(beamName, eDsElementType.eDsElementType_Beam);
                 if (beamId is null)
                 {
                     return RapiMcpToolResponse.Fail(
@@ -456,7 +456,7 @@ public class RapiTool
                         null,
                         new { beamName },
                         errorCode: "ENTITY_NOT_FOUND",
-                        possiblePossibleSolution:
+                        possibleSolution:
                             "Call rapi_get_beams and retry with one of the returned beam names (case-sensitive).");
                 }
 
@@ -471,7 +471,7 @@ public class RapiTool
                         null,
                         new { beamName },
                         errorCode: "RESULT_LOAD_FAILED",
-                        possiblePossibleSolution:
+                        possibleSolution:
                             "Verify the project has calculated results for the requested entity and load case combination.");
                 }
 
@@ -505,7 +505,7 @@ public class RapiTool
                     "rapi_get_beam_section_positions failed",
                     ex,
                     new { beamName },
-                    possiblePossibleSolution: "Check the exception message for details and verify the supplied parameters, then retry.",
+                    possibleSolution: "Check the exception message for details and verify the supplied parameters, then retry.",
                     errorCode: "TOOL_EXECUTION_FAILED");
             }
         }, cancellationToken);
@@ -555,10 +555,10 @@ public class RapiTool
                         null,
                         new { beamName, loadCaseNames },
                         errorCode: validation.ErrorCode,
-                        possiblePossibleSolution: validation.PossibleSolution);
+                        possibleSolution: validation.PossibleSolution);
                 }
 
-                var beamId = manager.FindElementId(beamName, eDsElementType.I_ET_RES_BEAM);
+                var beamId = manager.FindElementId(beamName, eDsElementType.eDsElementType_Beam);
                 if (beamId is null)
                 {
                     return RapiMcpToolResponse.Fail(
@@ -566,7 +566,7 @@ public class RapiTool
                         null,
                         new { beamName },
                         errorCode: "ENTITY_NOT_FOUND",
-                        possiblePossibleSolution:
+                        possibleSolution:
                             "Call rapi_get_beams and retry with one of the returned beam names (case-sensitive).");
                 }
 
@@ -624,7 +624,7 @@ public class RapiTool
                     "rapi_get_beam_internal_forces failed",
                     ex,
                     new { beamName, loadCaseNames },
-                    possiblePossibleSolution: "Check the exception message for details and verify the supplied parameters, then retry.",
+                    possibleSolution: "Check the exception message for details and verify the supplied parameters, then retry.",
                     errorCode: "TOOL_EXECUTION_FAILED");
             }
         }, cancellationToken);
@@ -672,10 +672,10 @@ public class RapiTool
                         null,
                         new { beamName, loadCaseNames },
                         errorCode: validation.ErrorCode,
-                        possiblePossibleSolution: validation.PossibleSolution);
+                        possibleSolution: validation.PossibleSolution);
                 }
 
-                var beamId = manager.FindElementId(beamName, eDsElementType.I_ET_RES_BEAM);
+                var beamId = manager.FindElementId(beamName, eDsElementType.eDsElementType_Beam);
                 if (beamId is null)
                 {
                     return RapiMcpToolResponse.Fail(
@@ -683,7 +683,7 @@ public class RapiTool
                         null,
                         new { beamName },
                         errorCode: "ENTITY_NOT_FOUND",
-                        possiblePossibleSolution:
+                        possibleSolution:
                             "Call rapi_get_beams and retry with one of the returned beam names (case-sensitive).");
                 }
 
@@ -731,7 +731,7 @@ public class RapiTool
                     "rapi_get_beam_deformations failed",
                     ex,
                     new { beamName, loadCaseNames },
-                    possiblePossibleSolution: "Check the exception message for details and verify the supplied parameters, then retry.",
+                    possibleSolution: "Check the exception message for details and verify the supplied parameters, then retry.",
                     errorCode: "TOOL_EXECUTION_FAILED");
             }
         }, cancellationToken);
@@ -778,7 +778,7 @@ public class RapiTool
                         null,
                         new { loadCaseNames },
                         errorCode: validation.ErrorCode,
-                        possiblePossibleSolution: validation.PossibleSolution);
+                        possibleSolution: validation.PossibleSolution);
                 }
 
                 var resolutions = LoadCaseBatch.Resolve(loadCaseNames, manager.FindLoadCaseNumber);
@@ -809,7 +809,7 @@ public class RapiTool
                     "rapi_get_all_beams_internal_forces_extreme_values failed",
                     ex,
                     new { loadCaseNames },
-                    possiblePossibleSolution: "Check the exception message for details and verify the supplied parameters, then retry.",
+                    possibleSolution: "Check the exception message for details and verify the supplied parameters, then retry.",
                     errorCode: "TOOL_EXECUTION_FAILED");
             }
         }, cancellationToken);
@@ -854,7 +854,7 @@ public class RapiTool
                         null,
                         new { loadCaseNames },
                         errorCode: validation.ErrorCode,
-                        possiblePossibleSolution: validation.PossibleSolution);
+                        possibleSolution: validation.PossibleSolution);
                 }
 
                 var resolutions = LoadCaseBatch.Resolve(loadCaseNames, manager.FindLoadCaseNumber);
@@ -881,7 +881,7 @@ public class RapiTool
                     "rapi_get_all_beams_deformations_extreme_values failed",
                     ex,
                     new { loadCaseNames },
-                    possiblePossibleSolution: "Check the exception message for details and verify the supplied parameters, then retry.",
+                    possibleSolution: "Check the exception message for details and verify the supplied parameters, then retry.",
                     errorCode: "TOOL_EXECUTION_FAILED");
             }
         }, cancellationToken);
@@ -917,7 +917,7 @@ public class RapiTool
             {
                 // The count comes from a load without any load case, so it is known before any
                 // paging or budget check.
-                var slabId = manager.FindElementId(slabName, eDsElementType.I_ET_RES_SLAB);
+                var slabId = manager.FindElementId(slabName, eDsElementType.eDsElementType_Slab);
                 if (slabId is null)
                 {
                     return RapiMcpToolResponse.Fail(
@@ -925,7 +925,7 @@ public class RapiTool
                         null,
                         new { slabName },
                         errorCode: "ENTITY_NOT_FOUND",
-                        possiblePossibleSolution:
+                        possibleSolution:
                             "Call rapi_get_slabs and retry with one of the returned slab names (case-sensitive).");
                 }
 
@@ -940,7 +940,7 @@ public class RapiTool
                         null,
                         new { slabName },
                         errorCode: "RESULT_LOAD_FAILED",
-                        possiblePossibleSolution:
+                        possibleSolution:
                             "Verify the project has calculated results for the requested entity and load case combination.");
                 }
 
@@ -959,7 +959,7 @@ public class RapiTool
                     "rapi_get_slab_mesh_element_count failed",
                     ex,
                     new { slabName },
-                    possiblePossibleSolution: "Check the exception message for details and verify the supplied parameters, then retry.",
+                    possibleSolution: "Check the exception message for details and verify the supplied parameters, then retry.",
                     errorCode: "TOOL_EXECUTION_FAILED");
             }
         }, cancellationToken);
@@ -1002,7 +1002,7 @@ public class RapiTool
         {
             try
             {
-                var slabId = manager.FindElementId(slabName, eDsElementType.I_ET_RES_SLAB);
+                var slabId = manager.FindElementId(slabName, eDsElementType.eDsElementType_Slab);
                 if (slabId is null)
                 {
                     return RapiMcpToolResponse.Fail(
@@ -1010,7 +1010,7 @@ public class RapiTool
                         null,
                         new { slabName },
                         errorCode: "ENTITY_NOT_FOUND",
-                        possiblePossibleSolution:
+                        possibleSolution:
                             "Call rapi_get_slabs and retry with one of the returned slab names (case-sensitive).");
                 }
 
@@ -1023,7 +1023,7 @@ public class RapiTool
                         null,
                         new { slabName },
                         errorCode: "RESULT_LOAD_FAILED",
-                        possiblePossibleSolution:
+                        possibleSolution:
                             "Verify the project has calculated results for the requested entity and load case combination.");
                 }
 
@@ -1078,7 +1078,7 @@ public class RapiTool
                     "rapi_get_slab_mesh_element_positions failed",
                     ex,
                     new { slabName, startIndex, count },
-                    possiblePossibleSolution: "Check the exception message for details and verify the supplied parameters, then retry.",
+                    possibleSolution: "Check the exception message for details and verify the supplied parameters, then retry.",
                     errorCode: "TOOL_EXECUTION_FAILED");
             }
         }, cancellationToken);
@@ -1135,10 +1135,10 @@ public class RapiTool
                         null,
                         new { slabName, loadCaseNames },
                         errorCode: validation.ErrorCode,
-                        possiblePossibleSolution: validation.PossibleSolution);
+                        possibleSolution: validation.PossibleSolution);
                 }
 
-                var slabId = manager.FindElementId(slabName, eDsElementType.I_ET_RES_SLAB);
+                var slabId = manager.FindElementId(slabName, eDsElementType.eDsElementType_Slab);
                 if (slabId is null)
                 {
                     return RapiMcpToolResponse.Fail(
@@ -1146,7 +1146,7 @@ public class RapiTool
                         null,
                         new { slabName },
                         errorCode: "ENTITY_NOT_FOUND",
-                        possiblePossibleSolution:
+                        possibleSolution:
                             "Call rapi_get_slabs and retry with one of the returned slab names (case-sensitive).");
                 }
 
@@ -1160,7 +1160,7 @@ public class RapiTool
                         null,
                         new { slabName },
                         errorCode: "RESULT_LOAD_FAILED",
-                        possiblePossibleSolution: "Verify the project has calculated results for this slab, then retry.");
+                        possibleSolution: "Verify the project has calculated results for this slab, then retry.");
                 }
 
                 // Validated BEFORE resolving load cases: the cost is predictable from the request + model,
@@ -1180,7 +1180,7 @@ public class RapiTool
                         null,
                         new { slabName, loadCaseNames, startIndex, count },
                         errorCode: budget.ErrorCode,
-                        possiblePossibleSolution: budget.PossibleSolution);
+                        possibleSolution: budget.PossibleSolution);
                 }
 
                 // Names are resolved only after the budget passes, so an over-budget request does
@@ -1227,7 +1227,7 @@ public class RapiTool
                     "rapi_get_slab_internal_forces failed",
                     ex,
                     new { slabName, loadCaseNames, startIndex, count },
-                    possiblePossibleSolution: "Check the exception message for details and verify the supplied parameters, then retry.",
+                    possibleSolution: "Check the exception message for details and verify the supplied parameters, then retry.",
                     errorCode: "TOOL_EXECUTION_FAILED");
             }
         }, cancellationToken);
@@ -1284,10 +1284,10 @@ public class RapiTool
                         null,
                         new { slabName, loadCaseNames },
                         errorCode: validation.ErrorCode,
-                        possiblePossibleSolution: validation.PossibleSolution);
+                        possibleSolution: validation.PossibleSolution);
                 }
 
-                var slabId = manager.FindElementId(slabName, eDsElementType.I_ET_RES_SLAB);
+                var slabId = manager.FindElementId(slabName, eDsElementType.eDsElementType_Slab);
                 if (slabId is null)
                 {
                     return RapiMcpToolResponse.Fail(
@@ -1295,7 +1295,7 @@ public class RapiTool
                         null,
                         new { slabName },
                         errorCode: "ENTITY_NOT_FOUND",
-                        possiblePossibleSolution:
+                        possibleSolution:
                             "Call rapi_get_slabs and retry with one of the returned slab names (case-sensitive).");
                 }
 
@@ -1309,7 +1309,7 @@ public class RapiTool
                         null,
                         new { slabName },
                         errorCode: "RESULT_LOAD_FAILED",
-                        possiblePossibleSolution: "Verify the project has calculated results for this slab, then retry.");
+                        possibleSolution: "Verify the project has calculated results for this slab, then retry.");
                 }
 
                 // Validated BEFORE resolving load cases: the cost is predictable from the request + model,
@@ -1329,7 +1329,7 @@ public class RapiTool
                         null,
                         new { slabName, loadCaseNames, startIndex, count },
                         errorCode: budget.ErrorCode,
-                        possiblePossibleSolution: budget.PossibleSolution);
+                        possibleSolution: budget.PossibleSolution);
                 }
 
                 var resolutions = LoadCaseBatch.Resolve(loadCaseNames, manager.FindLoadCaseNumber);
@@ -1373,7 +1373,7 @@ public class RapiTool
                     "rapi_get_slab_deformations failed",
                     ex,
                     new { slabName, loadCaseNames, startIndex, count },
-                    possiblePossibleSolution: "Check the exception message for details and verify the supplied parameters, then retry.",
+                    possibleSolution: "Check the exception message for details and verify the supplied parameters, then retry.",
                     errorCode: "TOOL_EXECUTION_FAILED");
             }
         }, cancellationToken);
@@ -1420,12 +1420,12 @@ public class RapiTool
                         null,
                         new { nodeName, loadCaseNames },
                         errorCode: validation.ErrorCode,
-                        possiblePossibleSolution: validation.PossibleSolution);
+                        possibleSolution: validation.PossibleSolution);
                 }
 
                 // Node lookup only checks that the name exists. Whether the node is supported is
                 // found out per load case through a null read.
-                var nodeId = manager.FindElementId(nodeName, eDsElementType.I_ET_RES_NODE);
+                var nodeId = manager.FindElementId(nodeName, eDsElementType.eDsElementType_Node);
                 if (nodeId is null)
                 {
                     return RapiMcpToolResponse.Fail(
@@ -1433,7 +1433,7 @@ public class RapiTool
                         null,
                         new { nodeName },
                         errorCode: "ENTITY_NOT_FOUND",
-                        possiblePossibleSolution:
+                        possibleSolution:
                             "Call rapi_get_nodes to list all node names and retry with an exact returned name (case-sensitive). rapi_get_nodes lists every structural node, not only supported ones — a node that exists but carries no support produces a per-entry failure instead.");
                 }
 
@@ -1466,7 +1466,7 @@ public class RapiTool
                     "rapi_get_reactions failed",
                     ex,
                     new { nodeName, loadCaseNames },
-                    possiblePossibleSolution: "Check the exception message for details and verify the supplied parameters, then retry.",
+                    possibleSolution: "Check the exception message for details and verify the supplied parameters, then retry.",
                     errorCode: "TOOL_EXECUTION_FAILED");
             }
         }, cancellationToken);
@@ -1520,7 +1520,7 @@ public class RapiTool
                         null,
                         new { loadCaseNames },
                         errorCode: validation.ErrorCode,
-                        possiblePossibleSolution: validation.PossibleSolution);
+                        possibleSolution: validation.PossibleSolution);
                 }
 
                 var resolutions = LoadCaseBatch.Resolve(loadCaseNames, manager.FindLoadCaseNumber);
@@ -1547,7 +1547,7 @@ public class RapiTool
                     "rapi_get_all_nodes_reactions_extreme_values failed",
                     ex,
                     new { loadCaseNames },
-                    possiblePossibleSolution: "Check the exception message for details and verify the supplied parameters, then retry.",
+                    possibleSolution: "Check the exception message for details and verify the supplied parameters, then retry.",
                     errorCode: "TOOL_EXECUTION_FAILED");
             }
         }, cancellationToken);

@@ -1,5 +1,3 @@
-using evlenor.Clients;
-
 namespace evlenor.Adapters;
 
 /// <summary>

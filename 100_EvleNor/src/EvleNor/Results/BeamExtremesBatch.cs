@@ -19,8 +19,8 @@ public static class BeamExtremesBatch
     /// </summary>
     public static (List<BeamExtremesLoadCaseResult<TExtremes>> Results, int ErrorCount) Build<TExtremes>(
         IReadOnlyList<LoadCaseResolution> resolutions,
-        Func<uint, List<TExtremes>?> search,
-        Func<string, string> loadFailedMessage)
+        Func<uint, List<TExtremes>?> buildResults,
+        Func<string, string> failureMessage)
     {
         // Exactly one entry per resolution, in request order, so callers can match results to
         // requested names by position.
@@ -55,7 +55,7 @@ public static class BeamExtremesBatch
                 // InvalidOperationException signals model-level state the session
                 // cannot recover from — let it propagate instead of turning it
                 // into a per-load-case RESULT_LOAD_FAILED entry.
-                beams = search(resolution.LoadCaseNumber!.Value);
+                beams = buildResults(resolution.LoadCaseNumber!.Value);
             }
             catch (InvalidOperationException)
             {
@@ -68,7 +68,7 @@ public static class BeamExtremesBatch
                 beams = null;
                 // RequestedName is assumed non-null here; the exception message is appended for
                 // diagnosis.
-                loadError = loadFailedMessage(resolution.RequestedName!) + ". Details: " + ex.Message;
+                loadError = failureMessage(resolution.RequestedName!) + ". Details: " + ex.Message;
             }
 
             if (beams is null)

@@ -20,21 +20,21 @@ public static class MultiLoadCaseResults
     /// marked with a <c>RESULT_LOAD_FAILED</c> error.
     /// </summary>
     /// <param name="resolutions">Per-name resolution of the request, in request order.</param>
-    /// <param name="dataKey">Key under which a loaded member's data slice is emitted.</param>
-    /// <param name="emptyData">The data gap emitted alongside a member's error.</param>
-    /// <param name="loadData">Loads one member by its resolved load case number. May throw — caught per member.</param>
-    /// <param name="loadFailedMessage">
-    /// Per-member error message when <paramref name="loadData"/> returned nothing, given the
+    /// <param name="resultsPropertyName">Key under which a loaded member's data slice is emitted.</param>
+    /// <param name="emptyResults">The data gap emitted alongside a member's error.</param>
+    /// <param name="buildResults">Loads one member by its resolved load case number. May throw — caught per member.</param>
+    /// <param name="failureMessage">
+    /// Per-member error message when <paramref name="buildResults"/> returned nothing, given the
     /// requested name. When the load throws, the exception detail is appended to this message;
     /// an <see cref="InvalidOperationException"/> is rethrown instead of being reported per member.
     /// </param>
     /// <returns>The members and the count of members carrying an error.</returns>
     public static (List<Dictionary<string, object?>> Items, int MemberErrorCount) Build(
         IReadOnlyList<LoadCaseResolution> resolutions,
-        string dataKey,
-        object? emptyData,
-        Func<uint, object?> loadData,
-        Func<string, string> loadFailedMessage)
+        string resultsPropertyName,
+        object? emptyResults,
+        Func<uint, object?> buildResults,
+        Func<string, string> failureMessage)
     {
         // The count of errored members is returned alongside the items so the caller can report
         // partial failure without scanning them.
@@ -50,7 +50,7 @@ public static class MultiLoadCaseResults
             // name still reports LOAD_CASE_NOT_FOUND rather than a load failure.
             if (!resolution.IsResolved)
             {
-                item[dataKey] = emptyData;
+                item[resultsPropertyName] = emptyResults;
                 item["error"] = resolution.Error;
                 item["errorCode"] = resolution.ErrorCode;
                 ++memberErrorCount;
@@ -64,7 +64,7 @@ public static class MultiLoadCaseResults
             {
                 // IsResolved guarantees the number is present here, so the null-forgiving Value
                 // cannot throw.
-                data = loadData(resolution.LoadCaseNumber!.Value);
+                data = buildResults(resolution.LoadCaseNumber!.Value);
             }
             catch (InvalidOperationException)
             {
@@ -77,21 +77,21 @@ public static class MultiLoadCaseResults
                 data = null;
                 // Exception detail is appended to the caller's message, e.g. "Failed for 'LC1'.
                 // Details: timeout".
-                memberError = $"{loadFailedMessage(resolution.RequestedName)} Details: {ex.Message}";
+                memberError = $"{failureMessage(resolution.RequestedName)} Details: {ex.Message}";
             }
 
             if (data is null)
             {
-                item[dataKey] = emptyData;
+                item[resultsPropertyName] = emptyResults;
                 // A load that returned null without throwing has no exception detail, so only the
                 // plain message is used.
-                item["error"] = memberError ?? loadFailedMessage(resolution.RequestedName);
+                item["error"] = memberError ?? failureMessage(resolution.RequestedName);
                 item["errorCode"] = "RESULT_LOAD_FAILED";
                 ++memberErrorCount;
             }
             else
             {
-                item[dataKey] = data;
+                item[resultsPropertyName] = data;
             }
             items.Add(item);
         }

@@ -111,7 +111,7 @@ public static class NodeReactionsExtremesBatch
     /// </summary>
     public static (List<NodeReactionsExtremesLoadCaseResult> Members, int MemberErrorCount) Build(
         IReadOnlyList<LoadCaseResolution> resolutions,
-        Func<uint, NodeReactionsExtremes> search)
+        Func<uint, NodeReactionsExtremes> buildResults)
     {
         var members = new List<NodeReactionsExtremesLoadCaseResult>(resolutions.Count);
         int memberErrorCount = 0;
@@ -135,7 +135,7 @@ public static class NodeReactionsExtremesBatch
             string? memberError = null;
             try
             {
-                extremes = search(resolution.LoadCaseNumber!.Value);
+                extremes = buildResults(resolution.LoadCaseNumber!.Value);
             }
             catch (InvalidOperationException)
             {

@@ -754,7 +754,7 @@ public class RapiManager : IDisposable
     /// <param name="result">Result object from LoadSlabResultForMeshInfo</param>
     /// <param name="elementIndex">0-based mesh element index</param>
     /// <returns>(X, Y, Z), or null when unresolvable</returns>
-    public (double X, double Y, double Z)? GetMeshElementPosition(
+    public (double x, double y, double z)? GetMeshElementPosition(
         ExternalResultsAPI.CXEP_Result result,
         uint elementIndex)
     {
