@@ -6,7 +6,7 @@ namespace XEP_SectionCheckCommonLibrary.Conventors
     /// Bar position var conversion
     /// </summary>
     [ValueConversion(typeof(double), typeof(string))]
-    public class XEP_BarPositionConventor : PrideLor.Converters.XEP_Double2StringRatioConverter
+    public class XEP_BarPositionConventor : PrideLor.Converters.OBVOLOR_Double2StringRatioConverter
     {
         /// <summary>
         /// Ctor

@@ -3,7 +3,7 @@ namespace XEP_SectionCheckCommonLibrary.Conventors
     /// <summary>
     /// Converts units and numbers of decimals.
     /// </summary>
-    public class XEP_CrossSectionLenghtConventor : PrideLor.Converters.XEP_Double2StringRatioConverter
+    public class XEP_CrossSectionLenghtConventor : PrideLor.Converters.OBVOLOR_Double2StringRatioConverter
     {
         /// <summary>
         /// Ctor.

@@ -17,14 +17,14 @@ namespace XEP_SectionCheckCommonLibrary.Conventors
         {
             // A default range converter is created here so Convert works even when XAML never sets
             // ConHelp.
-            m_conHelp = new XEP_Double2StringRangeConverter();
+            m_conHelp = new OBVOLOR_Double2StringRangeConverter();
         }
 
-        private XEP_Double2StringRangeConverter m_conHelp;
+        private OBVOLOR_Double2StringRangeConverter m_conHelp;
         /// <summary>
         /// ConHelp
         /// </summary>
-        public XEP_Double2StringRangeConverter ConHelp
+        public OBVOLOR_Double2StringRangeConverter ConHelp
         {
             get { return m_conHelp; }
             // Setting this to null makes Convert throw once the value is marked as calculated.

@@ -18,14 +18,14 @@ namespace XEP_SectionCheckCommonLibrary.Conventors
         {
             // A default brush converter is created here so Convert works even when XAML never sets
             // BrushCon.
-            m_brushCon = new XEP_DoubleToBrushConverter();
+            m_brushCon = new OBVOLOR_DoubleToBrushConverter();
         }
 
-        private XEP_DoubleToBrushConverter m_brushCon;
+        private OBVOLOR_DoubleToBrushConverter m_brushCon;
         /// <summary>
         /// BrushCon
         /// </summary>
-        public XEP_DoubleToBrushConverter BrushCon
+        public OBVOLOR_DoubleToBrushConverter BrushCon
         {
             get { return m_brushCon; }
             // Setting this to null makes Convert throw once the value is marked as calculated.

@@ -18,14 +18,14 @@ namespace XEP_SectionCheckCommonLibrary.Conventors
         {
             // A default picture converter is created here so Convert works even when XAML never
             // sets PictCon.
-            m_pictCon = new XEP_DoubleToPictConverter();
+            m_pictCon = new OBVOLOR_DoubleToPictConverter();
         }
 
-        private XEP_DoubleToPictConverter m_pictCon;
+        private OBVOLOR_DoubleToPictConverter m_pictCon;
         /// <summary>
         /// PictCon
         /// </summary>
-        public XEP_DoubleToPictConverter PictCon
+        public OBVOLOR_DoubleToPictConverter PictCon
         {
             get { return m_pictCon; }
             // Setting this to null makes Convert throw once the value is marked as calculated.

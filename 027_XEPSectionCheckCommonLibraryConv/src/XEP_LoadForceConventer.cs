@@ -6,7 +6,7 @@ namespace XEP_SectionCheckCommonLibrary.Conventors
     /// Converts units and numbers of decimals.
     /// </summary>
     [ValueConversion(typeof(double), typeof(string))]
-    public class XEP_LoadForceConventer : PrideLor.Converters.XEP_Double2StringRatioConverter
+    public class XEP_LoadForceConventer : PrideLor.Converters.OBVOLOR_Double2StringRatioConverter
     {
         /// <summary>
         /// Ctor.

@@ -25,13 +25,13 @@ namespace XEP_SectionCheckCommonLibrary.Conventors
             string typeStr = string.Empty;
             switch (memberType)
             {
-                case XEP_eMemberType.Beam:
+                case XEP_eMemberType.eBeam:
                     typeStr = Language.BEAM;
                     break;
-                case XEP_eMemberType.Column:
+                case XEP_eMemberType.eColumn:
                     typeStr = Language.COLUMN;
                     break;
-                case XEP_eMemberType.BeamAssLab:
+                case XEP_eMemberType.eBeamAsSlab:
                     typeStr = Language.BEAMASSLAB;
                     break;
                 default:
@@ -58,21 +58,21 @@ namespace XEP_SectionCheckCommonLibrary.Conventors
             var strType = value.ToString();
             if (Language.BEAM == strType)
             {
-                return XEP_eMemberType.Beam;
+                return XEP_eMemberType.eBeam;
             }
             if(Language.COLUMN == strType)
             {
-                return XEP_eMemberType.Column;
+                return XEP_eMemberType.eColumn;
             }
             if(Language.BEAMASSLAB == strType)
             {
-                return XEP_eMemberType.BeamAssLab;
+                return XEP_eMemberType.eBeamAsSlab;
             }
 
             // Text that does not match is reported as ArgumentException; if CheckBool returns,
             // Beam is given as the fallback.
             XEP_Exceptions.CheckBool<ArgumentException>(Language.MEMBER_TYPE_CONVERTOR_CONVERT, true);
-            return XEP_eMemberType.Beam;
+            return XEP_eMemberType.eBeam;
         }
         #endregion
     }

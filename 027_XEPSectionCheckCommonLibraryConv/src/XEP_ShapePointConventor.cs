@@ -6,7 +6,7 @@ namespace XEP_SectionCheckCommonLibrary.Conventors
     /// Point position var conversion
     /// </summary>
     [ValueConversion(typeof(double), typeof(string))]
-    public class XEP_ShapePointConventor : PrideLor.Converters.XEP_Double2StringRatioConverter
+    public class XEP_ShapePointConventor : PrideLor.Converters.OBVOLOR_Double2StringRatioConverter
     {
         /// <summary>
         /// Ctor

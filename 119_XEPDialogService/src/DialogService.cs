@@ -45,7 +45,7 @@ namespace XEP_DialogService
             string e = " - auto - ";
             // A box appears when DisplayDialog is true or the call forces Show, and NoShow always
             // suppresses it; any other state follows DisplayDialog.
-            if ( (DisplayDialog || state == XEP_DialogDisplayState.Show) && (state != XEP_DialogDisplayState.NoShow))
+            if ( (DisplayDialog || state == XEP_DialogDisplayState.eShowAlways) && (state != XEP_DialogDisplayState.eShowNo))
             {
                 // Invoke marshals onto the UI thread and blocks until the box closes, so callers
                 // on worker threads still get the user's answer in res.
@@ -65,15 +65,15 @@ namespace XEP_DialogService
         }
         #endregion
         #region ComandHandlers
-        public MessageBoxResult ShowInform(string message, XEP_DialogDisplayState state = XEP_DialogDisplayState.DefaultState)
+        public MessageBoxResult ShowInform(string message, XEP_DialogDisplayState state = XEP_DialogDisplayState.eShowDefault)
         {
             return ShowDialog(message,state, MessageBoxButton.OK, MessageBoxImage.None);
         }
-        public MessageBoxResult ShowError(string message, XEP_DialogDisplayState state = XEP_DialogDisplayState.DefaultState)
+        public MessageBoxResult ShowError(string message, XEP_DialogDisplayState state = XEP_DialogDisplayState.eShowDefault)
         {            
             return ShowDialog(message, state, MessageBoxButton.OK, MessageBoxImage.Error);
         }
-        public MessageBoxResult ShowQuestion(string message, XEP_DialogDisplayState state = XEP_DialogDisplayState.DefaultState)
+        public MessageBoxResult ShowQuestion(string message, XEP_DialogDisplayState state = XEP_DialogDisplayState.eShowDefault)
         {            
             return ShowDialog(message, state, MessageBoxButton.YesNo, MessageBoxImage.Question);
         }

@@ -35,7 +35,7 @@ namespace PrideLor.Converters
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            OBVOLOR_Exceptions.Throw<NotSupportedException>(Language.NOT_SUPPORTED_EXCEPTION);
+            XEP_Exceptions.Throw<NotSupportedException>(Language.NOT_SUPPORTED_EXCEPTION);
             return null;
         }
 

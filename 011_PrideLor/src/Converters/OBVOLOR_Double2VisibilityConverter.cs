@@ -20,7 +20,7 @@ namespace PrideLor.Converters
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            Exceptions.OBVOLOR_Exceptions.Throw<NotImplementedException>(ResTrans.Language.NOT_IMPLEMENTED_EXCEPTION);
+            Exceptions.XEP_Exceptions.Throw<NotImplementedException>(ResTrans.Language.NOT_IMPLEMENTED_EXCEPTION);
             return null;
         }
     #endregion

@@ -16,7 +16,7 @@ namespace PrideLor.Converters
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             var valueInRad = (double)value;
-            var valueInDeg = OBVOLOR_MathUtils.ToDeg(valueInRad);
+            var valueInDeg = XEP_MathUtils.ToDeg(valueInRad);
             // Only the displayed degrees are rounded, so reading back gives the radians of the
             // rounded value, not the original.
             var rounded = System.Math.Round(valueInDeg, Digits);
@@ -27,7 +27,7 @@ namespace PrideLor.Converters
         {
             // ConvertBack expects a double, so a string coming from a text box fails this cast.
             var valueInDeg = (double) value;
-            var valueInRad = OBVOLOR_MathUtils.ToRad(valueInDeg);
+            var valueInRad = XEP_MathUtils.ToRad(valueInDeg);
             return valueInRad;
         }
 

@@ -56,7 +56,7 @@ namespace PrideLor.Extensions
         /// </summary>
         public static double GetMaxBound(this Rect bounds)
         {
-            var maxValue = Math.Max(bounds.Width, bounds.Height);
+            var maxValue = System.Math.Max(bounds.Width, bounds.Height);
 
             return maxValue;
         }

@@ -36,7 +36,7 @@ namespace PrideLor.Infrastructure
         /// <returns></returns>
         public static IXEP_AplicationInfo CreateAplicationInfo(bool isUnitTest, bool isConsoleRun, bool isDebugRun)
         {
-            return new OBVOLOR_AplicationInfo(isUnitTest, isConsoleRun, isDebugRun);
+            return new XEP_AplicationInfo(isUnitTest, isConsoleRun, isDebugRun);
         }
 
         /// <summary>

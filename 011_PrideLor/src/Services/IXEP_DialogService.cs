@@ -9,11 +9,11 @@ namespace PrideLor.Services
         /// Defaults to full exception detail. The string overload defaults to the error image
         /// instead.
         /// </summary>
-        OBVOLOR_eDialogResponse ShowException(Exception ex, OBVOLOR_eExceptionDegree degreee = OBVOLOR_eExceptionDegree.eFull);
+        XEP_eDialogResponse ShowException(Exception ex, OBVOLOR_eExceptionDegree degreee = OBVOLOR_eExceptionDegree.eFull);
 
-        OBVOLOR_eDialogResponse ShowException(string message, OBVOLOR_eDialogImage image = OBVOLOR_eDialogImage.Error);
+        XEP_eDialogResponse ShowException(string message, OBVOLOR_eDialogImage image = OBVOLOR_eDialogImage.Error);
 
-        OBVOLOR_eDialogResponse ShowMessage(string message, string caption, 
+        XEP_eDialogResponse ShowMessage(string message, string caption, 
             OBVOLOR_eDialogButton button, OBVOLOR_eDialogImage image);
     }
 

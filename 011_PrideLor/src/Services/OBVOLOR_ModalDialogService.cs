@@ -29,7 +29,7 @@ namespace PrideLor.Services
                 case OBVOLOR_eDialogButton.YesNo: return MessageBoxButton.YesNo;
                 case OBVOLOR_eDialogButton.YesNoCancel: return MessageBoxButton.YesNoCancel;
                 default:
-                    OBVOLOR_Exceptions.Throw<ArgumentOutOfRangeException>(ResTrans.Language.INVALID_BUTTON);
+                    XEP_Exceptions.Throw<ArgumentOutOfRangeException>(ResTrans.Language.INVALID_BUTTON);
                     return MessageBoxButton.OK;
             }
         }
@@ -51,7 +51,7 @@ namespace PrideLor.Services
                 case OBVOLOR_eDialogImage.Stop: return MessageBoxImage.Stop;
                 case OBVOLOR_eDialogImage.Warning: return MessageBoxImage.Warning;
                 default:
-                    OBVOLOR_Exceptions.Throw<ArgumentOutOfRangeException>(ResTrans.Language.INVALID_IMAGE);
+                    XEP_Exceptions.Throw<ArgumentOutOfRangeException>(ResTrans.Language.INVALID_IMAGE);
                     return MessageBoxImage.Hand;
             }
         }
@@ -60,37 +60,37 @@ namespace PrideLor.Services
         /// MessageBoxResult defines only these five members. The default branch is reached only by
         /// undefined values cast into the enum.
         /// </summary>
-        private static OBVOLOR_eDialogResponse GetResponse(MessageBoxResult result)
+        private static XEP_eDialogResponse GetResponse(MessageBoxResult result)
         {
             switch (result)
             {
-                case MessageBoxResult.Cancel: return OBVOLOR_eDialogResponse.Cancel;
-                case MessageBoxResult.No: return OBVOLOR_eDialogResponse.No;
-                case MessageBoxResult.None: return OBVOLOR_eDialogResponse.None;
-                case MessageBoxResult.OK: return OBVOLOR_eDialogResponse.OK;
-                case MessageBoxResult.Yes: return OBVOLOR_eDialogResponse.Yes;
+                case MessageBoxResult.Cancel: return XEP_eDialogResponse.Cancel;
+                case MessageBoxResult.No: return XEP_eDialogResponse.No;
+                case MessageBoxResult.None: return XEP_eDialogResponse.None;
+                case MessageBoxResult.OK: return XEP_eDialogResponse.OK;
+                case MessageBoxResult.Yes: return XEP_eDialogResponse.Yes;
                 default:
-                    OBVOLOR_Exceptions.Throw<ArgumentOutOfRangeException>(ResTrans.Language.INVALID_RESULT);
+                    XEP_Exceptions.Throw<ArgumentOutOfRangeException>(ResTrans.Language.INVALID_RESULT);
                     // can not pass from here
-                    return OBVOLOR_eDialogResponse.Cancel;
+                    return XEP_eDialogResponse.Cancel;
 
             }
         }
         #endregion Convertors
 
         ///<inheritdoc cref="OBVOLOR_ModalDialogService" />
-        public virtual OBVOLOR_eDialogResponse ShowException(string message, OBVOLOR_eDialogImage image = OBVOLOR_eDialogImage.Error)
+        public virtual XEP_eDialogResponse ShowException(string message, OBVOLOR_eDialogImage image = OBVOLOR_eDialogImage.Error)
         {
             // The caption is always "Error" and there is only an OK button, so the result is
             // always OK whatever the user does.
             MessageBox.Show(message, "Error", MessageBoxButton.OK, GetImage(image));
 
-            return OBVOLOR_eDialogResponse.OK;
+            return XEP_eDialogResponse.OK;
         }
 
 
         ///<inheritdoc cref="OBVOLOR_ModalDialogService" />
-        public virtual OBVOLOR_eDialogResponse ShowException(Exception ex, OBVOLOR_eExceptionDegree degree = OBVOLOR_eExceptionDegree.eFull) 
+        public virtual XEP_eDialogResponse ShowException(Exception ex, OBVOLOR_eExceptionDegree degree = OBVOLOR_eExceptionDegree.eFull) 
         {
             // Optional parameter defaults are bound by the compile-time type. This eFull applies
             // only when the call is made through this class.
@@ -99,11 +99,11 @@ namespace PrideLor.Services
             // The icon is always Error here, independent of degree.
             MessageBox.Show(builder.ToString(), "Error", MessageBoxButton.OK, GetImage(OBVOLOR_eDialogImage.Error));
 
-            return OBVOLOR_eDialogResponse.OK;
+            return XEP_eDialogResponse.OK;
         }
 
         ///<inheritdoc cref="OBVOLOR_ModalDialogService" />
-        public virtual OBVOLOR_eDialogResponse ShowMessage(string message, string caption, OBVOLOR_eDialogButton button, OBVOLOR_eDialogImage image)
+        public virtual XEP_eDialogResponse ShowMessage(string message, string caption, OBVOLOR_eDialogButton button, OBVOLOR_eDialogImage image)
         {
             // The button the user pressed is mapped back to the library response. A value outside
             // the mapping goes to Throw with INVALID_RESULT.

@@ -45,35 +45,35 @@ namespace PrideLor.Services
         /// <summary>
         /// The message is stored verbatim, and the image is ignored.
         /// </summary>
-        public override OBVOLOR_eDialogResponse ShowException(string message, OBVOLOR_eDialogImage image = OBVOLOR_eDialogImage.Error)
+        public override XEP_eDialogResponse ShowException(string message, OBVOLOR_eDialogImage image = OBVOLOR_eDialogImage.Error)
         {
             m_erros.Add(message);
 
-            return OBVOLOR_eDialogResponse.OK;
+            return XEP_eDialogResponse.OK;
         }
 
         /// <summary>
         /// The default here is eBrief, but calls through the base type or an interface bind that
         /// type's default instead.
         /// </summary>
-        public override OBVOLOR_eDialogResponse ShowException(Exception ex, OBVOLOR_eExceptionDegree degree = OBVOLOR_eExceptionDegree.eBrief)
+        public override XEP_eDialogResponse ShowException(Exception ex, OBVOLOR_eExceptionDegree degree = OBVOLOR_eExceptionDegree.eBrief)
         {
             StringBuilder builder = PrepareBuilder(ex, degree);
 
             m_erros.Add(builder.ToString());
 
-            return OBVOLOR_eDialogResponse.OK;
+            return XEP_eDialogResponse.OK;
         }
 
         /// <summary>
         /// Always answers OK whatever buttons are requested. In tests, code that branches on Yes,
         /// No or Cancel only ever sees OK.
         /// </summary>
-        public override OBVOLOR_eDialogResponse ShowMessage(string message, string caption, OBVOLOR_eDialogButton button, OBVOLOR_eDialogImage image)
+        public override XEP_eDialogResponse ShowMessage(string message, string caption, OBVOLOR_eDialogButton button, OBVOLOR_eDialogImage image)
         {
             m_messages.Add(message);
 
-            return OBVOLOR_eDialogResponse.OK;
+            return XEP_eDialogResponse.OK;
         }
         #endregion Methods
     }

@@ -30,7 +30,7 @@ namespace PrideLor.UnitTest
         public DirectoryInfo GetUTDirectory(string defaultTestDirectory)
         {
             // UnitTestPath must be set before any search.
-            OBVOLOR_Exceptions.CheckNull<InvalidOperationException>(Language.UT_PATH_HAS_TO_BE_SET, UnitTestPath);
+            XEP_Exceptions.CheckNull<InvalidOperationException>(Language.UT_PATH_HAS_TO_BE_SET, UnitTestPath);
             string defaultDirectory = defaultTestDirectory;
 
             // Only the empty string selects the current directory.

@@ -43,7 +43,7 @@ namespace PrideLor.Utility
                         // creator is checked only when an instance is actually needed.
                         if (creator == null)
                         {
-                            OBVOLOR_Exceptions.Throw<NotImplementedException>(Language.NOT_IMPLEMENTED_EXCEPTION);
+                            XEP_Exceptions.Throw<NotImplementedException>(Language.NOT_IMPLEMENTED_EXCEPTION);
                         }
 
                         // If creator throws, the field stays null and the next call tries again.

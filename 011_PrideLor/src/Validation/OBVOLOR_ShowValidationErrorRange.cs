@@ -99,7 +99,7 @@ namespace PrideLor.Validation
         {
             // Validate compares against the raw Min and Max, never the converted text, and passes
             // a tolerance of 1e-06.
-            return OBVOLOR_MathUtils.IsOnInterval(value, Min, Max, 1e-06);
+            return XEP_MathUtils.IsOnInterval(value, Min, Max, 1e-06);
         }
 
         #region Convertors

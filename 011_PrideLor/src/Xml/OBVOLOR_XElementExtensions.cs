@@ -53,7 +53,7 @@ namespace PrideLor.Xml
 
                 if (!string.IsNullOrEmpty(sValue))
                 {
-                    return OBVOLOR_Parser.GetDouble(sValue);
+                    return XEP_Parser.GetDouble(sValue);
                 }
             }
             return defaultValue;

@@ -54,7 +54,7 @@ namespace PrideLor.Xml
         /// <exception cref="ArgumentException"></exception>
         public OBVOLOR_XmlItemsReader(Func<T> creator, string elemName, string xmlItemElemName, string errorMessage)
         {
-            OBVOLOR_Exceptions.CheckNull<ArgumentException>(creator, elemName, errorMessage, xmlItemElemName);
+            XEP_Exceptions.CheckNull<ArgumentException>(creator, elemName, errorMessage, xmlItemElemName);
             m_creator = creator;
             Items = new List<T>();
             m_xmlElemName = elemName;
@@ -90,7 +90,7 @@ namespace PrideLor.Xml
                 // child gives null, which is checked with m_errorMessage followed by the element
                 // name.
                 XElement el = elemXmlInput.Element(m_xmlElemName);
-                OBVOLOR_Exceptions.CheckNull<ArgumentException>(m_errorMessage + m_xmlElemName, el);
+                XEP_Exceptions.CheckNull<ArgumentException>(m_errorMessage + m_xmlElemName, el);
                 // Only direct children with the item name are read, in document order, and other
                 // children are skipped. No matches leaves Items empty without an error.
                 var lst = el.Elements(m_xmlItemElemName);
@@ -106,7 +106,7 @@ namespace PrideLor.Xml
             {
                 // Every exception, including the null check above, is passed on through Throw as
                 // an ArgumentException, using a message built for this element name.
-                OBVOLOR_Exceptions.Throw<ArgumentException>(ex.CreateXmlError( m_xmlElemName));
+                XEP_Exceptions.Throw<ArgumentException>(ex.CreateXmlError( m_xmlElemName));
             }
         }
         #endregion Methods

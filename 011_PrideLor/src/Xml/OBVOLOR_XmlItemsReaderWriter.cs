@@ -52,7 +52,7 @@ namespace PrideLor.Xml
         /// <exception cref="ArgumentException"></exception>
         public OBVOLOR_XmlItemsReaderWriter(Func<T> creator, string elemName, string xmlItemElemName, string errorMessage)
         {
-            OBVOLOR_Exceptions.CheckNull<ArgumentException>(creator, elemName, errorMessage, xmlItemElemName);
+            XEP_Exceptions.CheckNull<ArgumentException>(creator, elemName, errorMessage, xmlItemElemName);
             m_creator = creator;
             Items = new List<T>();
             m_xmlElemName = elemName;
@@ -87,7 +87,7 @@ namespace PrideLor.Xml
                 XElement el = elemXmlInput.Element(m_xmlElemName);
                 // Only a direct child is looked up. A missing one is reported with m_errorMessage
                 // followed by the element name.
-                OBVOLOR_Exceptions.CheckNull<ArgumentException>(m_errorMessage + m_xmlElemName, el);
+                XEP_Exceptions.CheckNull<ArgumentException>(m_errorMessage + m_xmlElemName, el);
                 // Only direct children with the item name are read, in document order. Zero
                 // matches gives an empty Items with no error.
                 var lst = el.Elements(m_xmlItemElemName);
@@ -103,7 +103,7 @@ namespace PrideLor.Xml
             {
                 // Any exception from the lookup or from an item's own read is passed on as an
                 // ArgumentException built for this element name.
-                OBVOLOR_Exceptions.Throw<ArgumentException>(ex.CreateXmlError(m_xmlElemName));
+                XEP_Exceptions.Throw<ArgumentException>(ex.CreateXmlError(m_xmlElemName));
             }
         }
 

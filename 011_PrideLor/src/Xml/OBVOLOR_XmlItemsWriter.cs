@@ -46,7 +46,7 @@ namespace PrideLor.Xml
         public OBVOLOR_XmlItemsWriter(string elemName)
         {
             // Only the element name is checked. Items starts as an empty list.
-            OBVOLOR_Exceptions.CheckNull<System.ArgumentException>(elemName);
+            XEP_Exceptions.CheckNull<System.ArgumentException>(elemName);
 
             m_xmlElemName = elemName;
             Items = new List<T>();

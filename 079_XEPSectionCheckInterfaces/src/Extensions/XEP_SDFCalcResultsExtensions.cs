@@ -54,12 +54,12 @@ namespace XEP_SectionCheckInterfaces.Extensions
             if (myresults.CatchedException != null)
             {
                 myresults.CatchedException.WriteExceptionInfo();
-                diaSer.ShowException(myresults.CatchedException, XEP_eExceptionDegree.eUncatchable);
+                diaSer.ShowException(myresults.CatchedException, OBVOLOR_eExceptionDegree.eFull);
             }
             // Throws if ResultsMap is null.
             if (myresults.ResultsMap.Count == 0)
             {
-                diaSer.ShowMessage("Results were not calculated !", "Calculation problem");
+                diaSer.ShowMessage("Results were not calculated !", "Calculation problem", OBVOLOR_eDialogButton.OK, OBVOLOR_eDialogImage.Warning);
             }
             else
             {
@@ -73,7 +73,7 @@ namespace XEP_SectionCheckInterfaces.Extensions
                 }
                 catch (System.Exception e)
                 {
-                    diaSer.ShowException(e, XEP_eExceptionDegree.eUncatchable);
+                    diaSer.ShowException(e, OBVOLOR_eExceptionDegree.eFull);
                 }
 
                 WriteParralelDebugFile();

@@ -48,7 +48,7 @@ public class OBVOLOR_ThreadSleeper
 
     public void Sleep(Func<bool> waitCondition)
     {
-        OBVOLOR_Exceptions.CheckNull<ArgumentNullException>(waitCondition);
+        XEP_Exceptions.CheckNull<ArgumentNullException>(waitCondition);
 
         // Ticks restarts at zero on every call, so it reports the ticks of the latest Sleep only.
         Ticks = 0;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using PrideLor.IO;
 using PrideLor.Xml;
 
 using XEP_SectionCheckInterfaces.Input;

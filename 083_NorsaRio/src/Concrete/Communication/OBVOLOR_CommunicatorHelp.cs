@@ -41,7 +41,7 @@ public class OBVOLOR_CommunicatorHelp : Abstract.Communication.IXEP_Communicator
     {
         // Both delegates are required; the logger is called on every routed message and the maker
         // on every registration.
-        OBVOLOR_Exceptions.CheckNull<ArgumentException>(logger, contextRes);
+        XEP_Exceptions.CheckNull<ArgumentException>(logger, contextRes);
 
         m_logger = logger;
         m_contextRes = contextRes;
@@ -95,7 +95,7 @@ public class OBVOLOR_CommunicatorHelp : Abstract.Communication.IXEP_Communicator
     {
         // The check throws when the name was never added, so the indexer below always finds an
         // entry.
-        OBVOLOR_Exceptions.CheckBool<ArgumentException>($"{ResTrans.Language.MESSAGE_NOT_ADDED}{msgName}", !m_messages.ContainsKey(msgName));
+        XEP_Exceptions.CheckBool<ArgumentException>($"{ResTrans.Language.MESSAGE_NOT_ADDED}{msgName}", !m_messages.ContainsKey(msgName));
 
         m_messages[msgName].MessageHandler = handlerPure;
     }
