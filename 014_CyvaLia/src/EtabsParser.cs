@@ -765,7 +765,7 @@ namespace CyvaLia
                             }
                             else
                             {//prozatimni reseni invalidace
-                                CrossSection defCss = new CrossSection(removeUnsupportChars(entiteParser.Data[1]), CrossSection.CssGeometryType.SquareBar);
+                                CrossSection defCss = new CrossSection(removeUnsupportChars(entiteParser.Data[1]), CrossSection.CssGeometryType.Rectangle);
                                 // mapMaterials[0] is the fallback material everywhere in this
                                 // class, so the caller must pass a non-empty material list.
                                 defCss.material = this.data.mapMaterials[0];
@@ -779,7 +779,7 @@ namespace CyvaLia
                         }
                         else
                         {
-                            CrossSection defCss = new CrossSection(removeUnsupportChars(entiteParser.Data[1]), CrossSection.CssGeometryType.SquareBar);
+                            CrossSection defCss = new CrossSection(removeUnsupportChars(entiteParser.Data[1]), CrossSection.CssGeometryType.Rectangle);
                             defCss.material = this.data.mapMaterials[0];
                             defCss.H = 0.5;
                             defCss.B = 0.3;
@@ -800,7 +800,7 @@ namespace CyvaLia
 
             // A tiny circular "NONE" section is always added last. readBeam puts beams using it on
             // the null-beam layer.
-            CrossSection noneCss = new CrossSection("NONE", CrossSection.CssGeometryType.CircularBar);
+            CrossSection noneCss = new CrossSection("NONE", CrossSection.CssGeometryType.Circle);
             noneCss.D = 0.001;
             noneCss.material = this.data.mapMaterials[0];
             data.crossSections.Add(noneCss);
@@ -818,7 +818,7 @@ namespace CyvaLia
             string cssType = conParser.Data[5];
             if (cssType == "I/Wide Flange")
             {
-                tmpCss = new CrossSection(conParser.Data[1], CrossSection.CssGeometryType.IGeometry);
+                tmpCss = new CrossSection(conParser.Data[1], CrossSection.CssGeometryType.I_ng);
                 tmpCss.H = UnitCoversion.toTortetraUnitLen(parseDoubleString(conParser.Data[7]), m_unitLenSystem);
                 // The file gives one flange width and one flange thickness. Both the top and
                 // bottom flange get the same value (fields 9 and 11).
@@ -830,7 +830,7 @@ namespace CyvaLia
             }
             else if (cssType == "Channel")
             {
-                tmpCss = new CrossSection(conParser.Data[1], CrossSection.CssGeometryType.UGeometry);
+                tmpCss = new CrossSection(conParser.Data[1], CrossSection.CssGeometryType.U_g);
                 tmpCss.H = UnitCoversion.toTortetraUnitLen(parseDoubleString(conParser.Data[7]), m_unitLenSystem);
                 tmpCss.B = UnitCoversion.toTortetraUnitLen(parseDoubleString(conParser.Data[9]), m_unitLenSystem);
                 tmpCss.th = UnitCoversion.toTortetraUnitLen(parseDoubleString(conParser.Data[11]), m_unitLenSystem);
@@ -838,7 +838,7 @@ namespace CyvaLia
             }
             else if (cssType == "Tee")
             {
-                tmpCss = new CrossSection(conParser.Data[1], CrossSection.CssGeometryType.TGeometry);
+                tmpCss = new CrossSection(conParser.Data[1], CrossSection.CssGeometryType.T_g);
                 tmpCss.H = UnitCoversion.toTortetraUnitLen(parseDoubleString(conParser.Data[7]), m_unitLenSystem);
                 tmpCss.B = UnitCoversion.toTortetraUnitLen(parseDoubleString(conParser.Data[9]), m_unitLenSystem);
                 tmpCss.th = UnitCoversion.toTortetraUnitLen(parseDoubleString(conParser.Data[11]), m_unitLenSystem);
@@ -846,7 +846,7 @@ namespace CyvaLia
             }
             else if (cssType == "Angle")
             {
-                tmpCss = new CrossSection(conParser.Data[1], CrossSection.CssGeometryType.LGeometry);
+                tmpCss = new CrossSection(conParser.Data[1], CrossSection.CssGeometryType.L_g);
                 tmpCss.H = UnitCoversion.toTortetraUnitLen(parseDoubleString(conParser.Data[7]), m_unitLenSystem);
                 tmpCss.B = UnitCoversion.toTortetraUnitLen(parseDoubleString(conParser.Data[9]), m_unitLenSystem);
                 tmpCss.th = UnitCoversion.toTortetraUnitLen(parseDoubleString(conParser.Data[11]), m_unitLenSystem);
@@ -854,7 +854,7 @@ namespace CyvaLia
             }
             else if (cssType == "Box/Tube")
             {
-                tmpCss = new CrossSection(conParser.Data[1], CrossSection.CssGeometryType.ClosedUGeometry);
+                tmpCss = new CrossSection(conParser.Data[1], CrossSection.CssGeometryType.O);
                 tmpCss.A = UnitCoversion.toTortetraUnitLen(parseDoubleString(conParser.Data[7]), m_unitLenSystem);
                 tmpCss.B = UnitCoversion.toTortetraUnitLen(parseDoubleString(conParser.Data[9]), m_unitLenSystem);
                 tmpCss.tha = UnitCoversion.toTortetraUnitLen(parseDoubleString(conParser.Data[11]), m_unitLenSystem);
@@ -862,19 +862,19 @@ namespace CyvaLia
             }
             else if (cssType == "Pipe")
             {
-                tmpCss = new CrossSection(conParser.Data[1], CrossSection.CssGeometryType.PipeGeometry);
+                tmpCss = new CrossSection(conParser.Data[1], CrossSection.CssGeometryType.Tube);
                 tmpCss.D = UnitCoversion.toTortetraUnitLen(parseDoubleString(conParser.Data[7]), m_unitLenSystem);
                 tmpCss.t = UnitCoversion.toTortetraUnitLen(parseDoubleString(conParser.Data[9]), m_unitLenSystem);
             }
             else if (cssType == "Rectangular")
             {
-                tmpCss = new CrossSection(conParser.Data[1], CrossSection.CssGeometryType.SquareBar);
+                tmpCss = new CrossSection(conParser.Data[1], CrossSection.CssGeometryType.Rectangle);
                 tmpCss.H = UnitCoversion.toTortetraUnitLen(parseDoubleString(conParser.Data[7]), m_unitLenSystem);
                 tmpCss.B = UnitCoversion.toTortetraUnitLen(parseDoubleString(conParser.Data[9]), m_unitLenSystem);
             }
             else if (cssType == "Circle")
             {
-                tmpCss = new CrossSection(conParser.Data[1], CrossSection.CssGeometryType.CircularBar);
+                tmpCss = new CrossSection(conParser.Data[1], CrossSection.CssGeometryType.Circle);
                 tmpCss.D = UnitCoversion.toTortetraUnitLen(parseDoubleString(conParser.Data[7]), m_unitLenSystem);
             }
             else if (cssType == "General")
@@ -896,12 +896,12 @@ namespace CyvaLia
                 }
                 if (tmpMapCss != null)
                 {
-                    tmpCss = new CrossSection(conParser.Data[1], CrossSection.CssGeometryType.GeometryInXmlFile);
+                    tmpCss = new CrossSection(conParser.Data[1], CrossSection.CssGeometryType.Library);
                     tmpCss.crossSectionMap = tmpMapCss;
                 }
                 else
                 {
-                    tmpCss = new CrossSection(conParser.Data[1], CrossSection.CssGeometryType.SquareBar);
+                    tmpCss = new CrossSection(conParser.Data[1], CrossSection.CssGeometryType.Rectangle);
                     tmpCss.H = 0.5;
                     tmpCss.B = 0.3;
 
@@ -978,32 +978,32 @@ namespace CyvaLia
                         // These checks are substring tests on the RESTRAINT value, so "UX UY"
                         // fixes X and Y and leaves the rest free.
                         if (supportData.Contains("UX"))
-                            support.xType = SupportForceType.Fixed;
+                            support.xType = SupportForceType.Rigid;
                         else
                             support.xType = SupportForceType.Free;
 
                         if (supportData.Contains("UY"))
-                            support.yType = SupportForceType.Fixed;
+                            support.yType = SupportForceType.Rigid;
                         else
                             support.yType = SupportForceType.Free;
 
                         if (supportData.Contains("UZ"))
-                            support.zType = SupportForceType.Fixed;
+                            support.zType = SupportForceType.Rigid;
                         else
                             support.zType = SupportForceType.Free;
 
                         if (supportData.Contains("RX"))
-                            support.rxType = SupportForceType.Fixed;
+                            support.rxType = SupportForceType.Rigid;
                         else
                             support.rxType = SupportForceType.Free;
 
                         if (supportData.Contains("RY"))
-                            support.ryType = SupportForceType.Fixed;
+                            support.ryType = SupportForceType.Rigid;
                         else
                             support.ryType = SupportForceType.Free;
 
                         if (supportData.Contains("RZ"))
-                            support.rzType = SupportForceType.Fixed;
+                            support.rzType = SupportForceType.Rigid;
                         else
                             support.rzType = SupportForceType.Free;
 
@@ -1232,52 +1232,52 @@ namespace CyvaLia
                         if (hingeLine.Contains("PI"))
                             beginHinge.uXType = HingeForceType.Fixed;
                         else
-                            beginHinge.uXType = HingeForceType.Free;
+                            beginHinge.uXType = HingeForceType.Fixed;
                         if (hingeLine.Contains("V2I"))
                             beginHinge.uYType = HingeForceType.Fixed;
                         else
-                            beginHinge.uYType = HingeForceType.Free;
+                            beginHinge.uYType = HingeForceType.Fixed;
                         if (hingeLine.Contains("V3I"))
                             beginHinge.uZType = HingeForceType.Fixed;
                         else
-                            beginHinge.uZType = HingeForceType.Free;
+                            beginHinge.uZType = HingeForceType.Fixed;
                         if (hingeLine.Contains("TI"))
                             beginHinge.fiXType = HingeForceType.Fixed;
                         else
-                            beginHinge.fiXType = HingeForceType.Free;
+                            beginHinge.fiXType = HingeForceType.Fixed;
                         if (hingeLine.Contains("M2I"))
                             beginHinge.fiYType = HingeForceType.Fixed;
                         else
-                            beginHinge.fiYType = HingeForceType.Free;
+                            beginHinge.fiYType = HingeForceType.Fixed;
                         if (hingeLine.Contains("M3I"))
                             beginHinge.fiZType = HingeForceType.Fixed;
                         else
-                            beginHinge.fiZType = HingeForceType.Free;
+                            beginHinge.fiZType = HingeForceType.Fixed;
 
                         if (hingeLine.Contains("PJ"))
                             endHinge.uXType = HingeForceType.Fixed;
                         else
-                            endHinge.uXType = HingeForceType.Free;
+                            endHinge.uXType = HingeForceType.Fixed;
                         if (hingeLine.Contains("V2J"))
                             endHinge.uYType = HingeForceType.Fixed;
                         else
-                            endHinge.uYType = HingeForceType.Free;
+                            endHinge.uYType = HingeForceType.Fixed;
                         if (hingeLine.Contains("V3J"))
                             endHinge.uZType = HingeForceType.Fixed;
                         else
-                            endHinge.uZType = HingeForceType.Free;
+                            endHinge.uZType = HingeForceType.Fixed;
                         if (hingeLine.Contains("TJ"))
                             endHinge.fiXType = HingeForceType.Fixed;
                         else
-                            endHinge.fiXType = HingeForceType.Free;
+                            endHinge.fiXType = HingeForceType.Fixed;
                         if (hingeLine.Contains("M2J"))
                             endHinge.fiYType = HingeForceType.Fixed;
                         else
-                            endHinge.fiYType = HingeForceType.Free;
+                            endHinge.fiYType = HingeForceType.Fixed;
                         if (hingeLine.Contains("M3J"))
                             endHinge.fiZType = HingeForceType.Fixed;
                         else
-                            endHinge.fiZType = HingeForceType.Free;
+                            endHinge.fiZType = HingeForceType.Fixed;
 
                         // Partial-fixity values for the same beam are searched in the line-assign
                         // section. Each PARFIX key found turns the matching hinge freedom into a
@@ -1300,84 +1300,84 @@ namespace CyvaLia
                                     if (hingeLineIdx != -1)
                                     {//begin fix parameters
                                         
-                                        beginHinge.uXType = HingeForceType.Stifness;
+                                        beginHinge.uXType = HingeForceType.Flexible;
                                         beginHinge.uX = parseDoubleString(assignPropertiesParser.Data[hingeLineIdx + 1]);
                                     }
 
                                     hingeLineIdx = assignPropertiesParser.findPropertyIndex("PARFIXV2I");
                                     if (hingeLineIdx != -1)
                                     {
-                                        beginHinge.uYType = HingeForceType.Stifness;
+                                        beginHinge.uYType = HingeForceType.Flexible;
                                         beginHinge.uY = parseDoubleString(assignPropertiesParser.Data[hingeLineIdx + 1]);
                                     }
 
                                     hingeLineIdx = assignPropertiesParser.findPropertyIndex("PARFIXV3I");
                                     if (hingeLineIdx != -1)
                                     {
-                                        beginHinge.uZType = HingeForceType.Stifness;
+                                        beginHinge.uZType = HingeForceType.Flexible;
                                         beginHinge.uZ = parseDoubleString(assignPropertiesParser.Data[hingeLineIdx + 1]);
                                     }
 
                                     hingeLineIdx = assignPropertiesParser.findPropertyIndex("PARFIXTI");
                                     if (hingeLineIdx != -1)
                                     {
-                                        beginHinge.fiXType = HingeForceType.Stifness;
+                                        beginHinge.fiXType = HingeForceType.Flexible;
                                         beginHinge.fiX = parseDoubleString(assignPropertiesParser.Data[hingeLineIdx + 1]);
                                     }
 
                                     hingeLineIdx = assignPropertiesParser.findPropertyIndex("PARFIXM2I");
                                     if (hingeLineIdx != -1)
                                     {
-                                        beginHinge.fiYType = HingeForceType.Stifness;
+                                        beginHinge.fiYType = HingeForceType.Flexible;
                                         beginHinge.fiY = parseDoubleString(assignPropertiesParser.Data[hingeLineIdx + 1]);
                                     }
 
                                     hingeLineIdx = assignPropertiesParser.findPropertyIndex("PARFIXM3I");
                                     if (hingeLineIdx != -1)
                                     {
-                                        beginHinge.fiZType = HingeForceType.Stifness;
+                                        beginHinge.fiZType = HingeForceType.Flexible;
                                         beginHinge.fiZ = parseDoubleString(assignPropertiesParser.Data[hingeLineIdx + 1]);
                                     }
 
                                     hingeLineIdx = assignPropertiesParser.findPropertyIndex("PARFIXPJ");
                                     if (hingeLineIdx != -1)
                                     {
-                                        endHinge.uXType = HingeForceType.Stifness;
+                                        endHinge.uXType = HingeForceType.Flexible;
                                         endHinge.uX = parseDoubleString(assignPropertiesParser.Data[hingeLineIdx + 1]);
                                     }
 
                                     hingeLineIdx = assignPropertiesParser.findPropertyIndex("PARFIXV2J");
                                     if (hingeLineIdx != -1)
                                     {
-                                        endHinge.uYType = HingeForceType.Stifness;
+                                        endHinge.uYType = HingeForceType.Flexible;
                                         endHinge.uY = parseDoubleString(assignPropertiesParser.Data[hingeLineIdx + 1]);
                                     }
 
                                     hingeLineIdx = assignPropertiesParser.findPropertyIndex("PARFIXV3J");
                                     if (hingeLineIdx != -1)
                                     {
-                                        endHinge.uZType = HingeForceType.Stifness;
+                                        endHinge.uZType = HingeForceType.Flexible;
                                         endHinge.uZ = parseDoubleString(assignPropertiesParser.Data[hingeLineIdx + 1]);
                                     }
 
                                     hingeLineIdx = assignPropertiesParser.findPropertyIndex("PARFIXTJ");
                                     if (hingeLineIdx != -1)
                                     {
-                                        endHinge.fiXType = HingeForceType.Stifness;
+                                        endHinge.fiXType = HingeForceType.Flexible;
                                         endHinge.fiX = parseDoubleString(assignPropertiesParser.Data[hingeLineIdx + 1]);
                                     }
 
                                     hingeLineIdx = assignPropertiesParser.findPropertyIndex("PARFIXM2J");
                                     if (hingeLineIdx != -1)
                                     {
-                                        endHinge.fiYType = HingeForceType.Stifness;
+                                        endHinge.fiYType = HingeForceType.Flexible;
                                         endHinge.fiY = parseDoubleString(assignPropertiesParser.Data[hingeLineIdx + 1]);
                                     }
 
                                     hingeLineIdx = assignPropertiesParser.findPropertyIndex("PARFIXM3J");
                                     if (hingeLineIdx != -1)
                                     {
-                                        endHinge.fiZType = HingeForceType.Stifness;
+                                        endHinge.fiZType = HingeForceType.Flexible;
                                         endHinge.fiZ = parseDoubleString(assignPropertiesParser.Data[hingeLineIdx + 1]);
                                     }
 
@@ -1846,8 +1846,8 @@ namespace CyvaLia
         private void readLoads()
         {
             //create the groupload. There are two static, others are considered to by variable
-            LoadGroup loadDGroup = new LoadGroup("DEAD", LoadRelation.Variable, LoadGroupType.StaticPermanent);
-            LoadGroup loadLGroup = new LoadGroup("LIVE", LoadRelation.Variable, LoadGroupType.StaticTransient);
+            LoadGroup loadDGroup = new LoadGroup("DEAD", LoadRelation.Standard, LoadGroupType.Permanent);
+            LoadGroup loadLGroup = new LoadGroup("LIVE", LoadRelation.Standard, LoadGroupType.Variable);
             this.data.loadgroups.Add(loadDGroup);
             this.data.loadgroups.Add(loadLGroup);
 
@@ -1875,38 +1875,42 @@ namespace CyvaLia
                     {
                         // A dead case is Permanent only when field 5 is "1". This flag is the one
                         // that later keeps or drops its loads.
-                        LoadType type = (loadCaseParser.Data[5] == "1") ? LoadType.Permanent : LoadType.Temporary;
+                        LoadType type = (loadCaseParser.Data[5] == "1") ? LoadType.SelfWeight : LoadType.Standard;
 
                         LoadCase tmpLoadCase = new LoadCase(loadCaseParser.Data[1],
                             loadDGroup,
-                            ActionType.STATIC,
-                            type);
+                            ActionType.Permanent,
+                            type,
+                            null);
                         this.data.loadCases.Add(tmpLoadCase);
                     }
                     else if (loadCaseParser.Data[3] == "LIVE" || loadCaseParser.Data[3] == "REDUCELIVE")
                     {
                         LoadCase tmpLoadCase = new LoadCase(loadCaseParser.Data[1],
                             loadLGroup,
-                            ActionType.STATIC,
-                            LoadType.Temporary);
+                            ActionType.Permanent,
+                            LoadType.Standard,
+                            null);
                         this.data.loadCases.Add(tmpLoadCase);
                     }
                     else if (loadCaseParser.Data[3] == "QUAKE")
                     {
                         LoadCase tmpLoadCase = new LoadCase(loadCaseParser.Data[1],
                             loadLGroup,
-                            ActionType.DYNAMIC,
-                            LoadType.Temporary);
-                        tmpLoadCase.duration = LoadDuration.QUICK_S;
+                            ActionType.Variable,
+                            LoadType.Standard,
+                            null);
+                        tmpLoadCase.duration = LoadDuration.Short;
                         this.data.loadCases.Add(tmpLoadCase);
                     }
                     else if (loadCaseParser.Data[3] == "WIND" || loadCaseParser.Data[3] == "SNOW" || loadCaseParser.Data[3] == "OTHER")
                     {
                         LoadCase tmpLoadCase = new LoadCase(loadCaseParser.Data[1],
                             loadLGroup,
-                            ActionType.DYNAMIC,
-                            LoadType.Temporary);
-                        tmpLoadCase.duration = LoadDuration.MEDIUM_S;
+                            ActionType.Variable,
+                            LoadType.Standard,
+                            null);
+                        tmpLoadCase.duration = LoadDuration.Medium;
                         this.data.loadCases.Add(tmpLoadCase);
                     }
                     else
@@ -2086,7 +2090,7 @@ namespace CyvaLia
 
                     // Loads in permanent cases are not imported, and neither are loads whose case
                     // name is unknown.
-                    if (lCase != null && lCase.loadType != LoadType.Permanent)
+                    if (lCase != null && lCase.loadType != LoadType.SelfWeight)
                     {
                         //force X
                         int fXIndex = ptLoadParser.findPropertyIndex("FX");
@@ -2128,7 +2132,7 @@ namespace CyvaLia
                             string lName = "M" + this.data.loadPMP.Count.ToString();
                             double lValue = parseDoubleString(ptLoadParser.Data[fXIndex + 1]);
                             lValue = UnitCoversion.toTortetraUnitForceMoment(lValue, m_unitForceSystem, m_unitLenSystem);
-                            PointMomentPoint lForce = new PointMomentPoint(lName, node, lCase, MomentDirection.X, lValue);
+                            PointMomentPoint lForce = new PointMomentPoint(lName, node, lCase, MomentDirection.Mx, lValue);
                             this.data.loadPMP.Add(lForce);
                         }
                         //moment Y
@@ -2138,7 +2142,7 @@ namespace CyvaLia
                             string lName = "M" + this.data.loadPMP.Count.ToString();
                             double lValue = parseDoubleString(ptLoadParser.Data[fXIndex + 1]);
                             lValue = UnitCoversion.toTortetraUnitForceMoment(lValue, m_unitForceSystem, m_unitLenSystem);
-                            PointMomentPoint lForce = new PointMomentPoint(lName, node, lCase, MomentDirection.Y, lValue);
+                            PointMomentPoint lForce = new PointMomentPoint(lName, node, lCase, MomentDirection.My, lValue);
                             this.data.loadPMP.Add(lForce);
                         }
                         //moment Z
@@ -2148,7 +2152,7 @@ namespace CyvaLia
                             string lName = "M" + this.data.loadPMP.Count.ToString();
                             double lValue = parseDoubleString(ptLoadParser.Data[fXIndex + 1]);
                             lValue = UnitCoversion.toTortetraUnitForceMoment(lValue, m_unitForceSystem, m_unitLenSystem);
-                            PointMomentPoint lForce = new PointMomentPoint(lName, node, lCase, MomentDirection.Z, lValue);
+                            PointMomentPoint lForce = new PointMomentPoint(lName, node, lCase, MomentDirection.Mz, lValue);
                             this.data.loadPMP.Add(lForce);
                         }
                     }
@@ -2236,19 +2240,19 @@ namespace CyvaLia
 
 
             PointMomentLine tmp = new PointMomentLine(name, connector, load, val);
-            tmp.origin = Origin.BEGIN;//our member
-            tmp.coorDefinition = CoordinateDefinition.RELATIVE;//from 0 to 1
+            tmp.origin = Origin.FromStart;//our member
+            tmp.coorDefinition = CoordinateDefinition.Relative;//from 0 to 1
             // RDIST is a relative position along the member, from 0 to 1, counted from its start.
             tmp.position = parseDoubleString(_parser.Data[_parser.findPropertyIndex("RDIST") + 1]);
             tmp.direction = converMomentDirection(_parser.Data[_parser.findPropertyIndex("DIR") + 1]);
             tmp.coorSystem = converCoorSystem(_parser.Data[_parser.findPropertyIndex("DIR") + 1]);
             // Global Z (gravity) and local axis 2 loads change sign, so the internal convention
             // differs from the file's. The writers apply the same flips in reverse.
-            if (tmp.direction == MomentDirection.Z && tmp.coorSystem == CoordinateSystem.glob)
+            if (tmp.direction == MomentDirection.Mz && tmp.coorSystem == CoordinateSystem.GCS)
             {
                 tmp.force = tmp.force * (-1);
             }
-            else if (tmp.direction == MomentDirection.Y && tmp.coorSystem == CoordinateSystem.loc)
+            else if (tmp.direction == MomentDirection.My && tmp.coorSystem == CoordinateSystem.LCS)
             {
                 tmp.force = tmp.force * (-1);
             }
@@ -2269,16 +2273,16 @@ namespace CyvaLia
 
 
             PointForceLine tmp = new PointForceLine(name, connector, load, val);
-            tmp.origin = Origin.BEGIN; //our member
-            tmp.coorDefinition = CoordinateDefinition.RELATIVE;//from 0 to 1
+            tmp.origin = Origin.FromStart; //our member
+            tmp.coorDefinition = CoordinateDefinition.Relative;//from 0 to 1
             tmp.position1 = parseDoubleString(_parser.Data[_parser.findPropertyIndex("RDIST") + 1]);
             tmp.direction = converForceDirection(_parser.Data[_parser.findPropertyIndex("DIR") + 1]);
             tmp.coorSystem = converCoorSystem(_parser.Data[_parser.findPropertyIndex("DIR") + 1]);
-            if (tmp.direction == Direction.Z && tmp.coorSystem == CoordinateSystem.glob)
+            if (tmp.direction == Direction.Z && tmp.coorSystem == CoordinateSystem.GCS)
             {
                 tmp.force = tmp.force * (-1);
             }
-            else if (tmp.direction == Direction.Y && tmp.coorSystem == CoordinateSystem.loc)
+            else if (tmp.direction == Direction.Y && tmp.coorSystem == CoordinateSystem.LCS)
             {
                 tmp.force = tmp.force * (-1);
             }
@@ -2299,7 +2303,7 @@ namespace CyvaLia
 
             LineThermalLine tmp = new LineThermalLine(name, connector, load, val);
             // As with point loads, loads in permanent cases are not kept.
-            if (load.loadType != LoadType.Permanent)
+            if (load.loadType != LoadType.SelfWeight)
             {//convert patermanet load to variable - not necessary to add to container
                 data.loadLTL.Add(tmp);
             }
@@ -2322,24 +2326,24 @@ namespace CyvaLia
 
 
             LineMomentLine tmp = new LineMomentLine(name, connector, load,val1,val2);
-            tmp.origin = Origin.BEGIN; //our member
-            tmp.coorDefinition = CoordinateDefinition.RELATIVE;//from 0 to 1
+            tmp.origin = Origin.FromStart; //our member
+            tmp.coorDefinition = CoordinateDefinition.Relative;//from 0 to 1
             tmp.position1 = parseDoubleString(_parser.Data[_parser.findPropertyIndex("RDSTART") + 1]);
             tmp.position2 = parseDoubleString(_parser.Data[_parser.findPropertyIndex("RDEND") + 1]);
             tmp.direction = converMomentDirection(_parser.Data[_parser.findPropertyIndex("DIR") + 1]);
             tmp.coorSystem = converCoorSystem(_parser.Data[_parser.findPropertyIndex("DIR") + 1]);
-            if (tmp.direction == MomentDirection.Z && tmp.coorSystem == CoordinateSystem.glob)
+            if (tmp.direction == MomentDirection.Mz && tmp.coorSystem == CoordinateSystem.GCS)
             {
                 tmp.m1 = tmp.m1 * (-1);
                 tmp.m2 = tmp.m2 * (-1);
             }
-            else if (tmp.direction == MomentDirection.Y && tmp.coorSystem == CoordinateSystem.loc)
+            else if (tmp.direction == MomentDirection.My && tmp.coorSystem == CoordinateSystem.LCS)
             {
                 tmp.m1 = tmp.m1 * (-1);
                 tmp.m2 = tmp.m2 * (-1);
             }
 
-            if (load.loadType != LoadType.Permanent)
+            if (load.loadType != LoadType.SelfWeight)
             {//convert patermanet load to variable - not necessary to add to container
                 data.loadLML.Add(tmp);
             }
@@ -2360,15 +2364,15 @@ namespace CyvaLia
             LineMomentLine tmp = new LineMomentLine(name, connector, load,val);
             tmp.direction = converMomentDirection(_parser.Data[_parser.findPropertyIndex("DIR") + 1]);
             tmp.coorSystem = converCoorSystem(_parser.Data[_parser.findPropertyIndex("DIR") + 1]);
-            if (tmp.direction == MomentDirection.Z && tmp.coorSystem == CoordinateSystem.glob)
+            if (tmp.direction == MomentDirection.Mz && tmp.coorSystem == CoordinateSystem.GCS)
             {
                 tmp.m1 = tmp.m1 * (-1);
             }
-            else if (tmp.direction == MomentDirection.Y && tmp.coorSystem == CoordinateSystem.loc)
+            else if (tmp.direction == MomentDirection.My && tmp.coorSystem == CoordinateSystem.LCS)
             {
                 tmp.m1 = tmp.m1 * (-1);
             }
-            if (load.loadType != LoadType.Permanent)
+            if (load.loadType != LoadType.SelfWeight)
             {//convert patermanet load to variable - not necessary to add to container
                 data.loadLML.Add(tmp);
             }
@@ -2391,27 +2395,27 @@ namespace CyvaLia
 
 
             LineForceLine tmp = new LineForceLine(name, connector, load,val1,val2);
-            tmp.origin = Origin.BEGIN; //our member
-            tmp.coorDefinition = CoordinateDefinition.RELATIVE;//from 0 to 1
+            tmp.origin = Origin.FromStart; //our member
+            tmp.coorDefinition = CoordinateDefinition.Relative;//from 0 to 1
             tmp.position1 = parseDoubleString(_parser.Data[_parser.findPropertyIndex("RDSTART") + 1]);
             tmp.position2 = parseDoubleString(_parser.Data[_parser.findPropertyIndex("RDEND") + 1]);
             int subIndex = _parser.findPropertyIndex("DIR") + 1;
             tmp.direction = converForceDirection(_parser.Data[subIndex]);
             tmp.coorSystem = converCoorSystem(_parser.Data[subIndex]);
-            // The *PROJ directions mark projected loads and set Location.Proj. Any other direction
+            // The *PROJ directions mark projected loads and set Location.Projection. Any other direction
             // is global.
             tmp.location = converLocation(_parser.Data[subIndex]);
-            if (tmp.direction == Direction.Z && tmp.coorSystem == CoordinateSystem.glob)
+            if (tmp.direction == Direction.Z && tmp.coorSystem == CoordinateSystem.GCS)
             {
                 tmp.p1 = tmp.p1 * (-1);
                 tmp.p2 = tmp.p2 * (-1);
             }
-            else if (tmp.direction == Direction.Y && tmp.coorSystem == CoordinateSystem.loc)
+            else if (tmp.direction == Direction.Y && tmp.coorSystem == CoordinateSystem.LCS)
             {
                 tmp.p1 = tmp.p1 * (-1);
                 tmp.p2 = tmp.p2 * (-1);
             }
-            if (load.loadType != LoadType.Permanent)
+            if (load.loadType != LoadType.SelfWeight)
             {//convert patermanet load to variable - not necessary to add to container
                 data.loadLFL.Add(tmp);
             }
@@ -2435,14 +2439,14 @@ namespace CyvaLia
             tmp.direction = converForceDirection(_parser.Data[subIndex]);
             tmp.coorSystem = converCoorSystem(_parser.Data[subIndex]);
             tmp.location = converLocation(_parser.Data[subIndex]);
-            if (tmp.direction == Direction.Z && tmp.coorSystem == CoordinateSystem.glob)
+            if (tmp.direction == Direction.Z && tmp.coorSystem == CoordinateSystem.GCS)
             {
                 tmp.p1 = tmp.p1 * (-1);
-            }else if( tmp.direction == Direction.Y && tmp.coorSystem == CoordinateSystem.loc)
+            }else if( tmp.direction == Direction.Y && tmp.coorSystem == CoordinateSystem.LCS)
             {
                 tmp.p1 = tmp.p1 * (-1);
             }
-            if (load.loadType != LoadType.Permanent)
+            if (load.loadType != LoadType.SelfWeight)
             {//convert patermanet load to variable - not necessary to add to container
                 data.loadLFL.Add(tmp);
             }
@@ -2498,7 +2502,7 @@ namespace CyvaLia
 
 
             SurfaceThermalSurface tmp = new SurfaceThermalSurface(name, connector, load, val);
-            if (load.loadType != LoadType.Permanent)
+            if (load.loadType != LoadType.SelfWeight)
             {//convert patermanet load to variable - not necessary to add to container
                 data.loadSTS.Add(tmp);
             }
@@ -2524,11 +2528,11 @@ namespace CyvaLia
             if(tmp.direction == Direction.Z)
             {
                 tmp.force = tmp.force * (-1);
-            }else if( tmp.direction == Direction.Y && tmp.coorSystem == CoordinateSystem.loc)
+            }else if( tmp.direction == Direction.Y && tmp.coorSystem == CoordinateSystem.LCS)
             {
                 tmp.force = tmp.force * (-1);
             }
-            if (load.loadType != LoadType.Permanent)
+            if (load.loadType != LoadType.SelfWeight)
             {//convert patermanet load to variable - not necessary to add to container
                 data.loadSFS.Add(tmp);
             }
@@ -2539,20 +2543,20 @@ namespace CyvaLia
         /// </summary>
         private MomentDirection converMomentDirection(string _dir)
         {
-            MomentDirection mDir = MomentDirection.X;
+            MomentDirection mDir = MomentDirection.Mx;
             if (_dir.CompareTo("1") == 0 || _dir.CompareTo("X") == 0 ||_dir.CompareTo("XPROJ") == 0)
             {
-                mDir = MomentDirection.X;
+                mDir = MomentDirection.Mx;
             }else if(_dir.CompareTo("3") == 0 || _dir.CompareTo("Y") == 0 ||_dir.CompareTo("YPROJ") == 0)
             {
-                mDir = MomentDirection.Y;
+                mDir = MomentDirection.My;
             }else if(_dir.CompareTo("2") == 0 || _dir.CompareTo("GRAV") == 0 || _dir.CompareTo("GRAVPROJ")==0)
             {
-                mDir = MomentDirection.Z;
+                mDir = MomentDirection.Mz;
             }else
             {
                 LogDefs.logger.Warn("Unknow dir '" + _dir + "'. Used default Mx");
-                mDir = MomentDirection.X;
+                mDir = MomentDirection.Mx;
             }
             return mDir;
         }
@@ -2583,27 +2587,27 @@ namespace CyvaLia
         /// </summary>
         private CoordinateSystem converCoorSystem(string _dir)
         {
-            CoordinateSystem cSys = CoordinateSystem.glob;
+            CoordinateSystem cSys = CoordinateSystem.GCS;
             if (_dir.CompareTo("1") == 0 || _dir.CompareTo("2") == 0 || _dir.CompareTo("3") == 0)
             {
-                cSys = CoordinateSystem.loc;
+                cSys = CoordinateSystem.LCS;
             }
             else
             {
-                cSys = CoordinateSystem.glob;
+                cSys = CoordinateSystem.GCS;
             }
             return cSys;
         }
         private Location converLocation(string _location)
         {
-            Location loc = Location.Glob;
+            Location loc = Location.Length;
             if (_location.CompareTo("XPROJ") == 0 || _location.CompareTo("YPROJ") == 0 || _location.CompareTo("GRAVPROJ")==0)
             {
-                loc = Location.Proj;
+                loc = Location.Projection;
             }
             else
             {
-                loc = Location.Glob;
+                loc = Location.Length;
             }
             return loc;
         }
@@ -2792,7 +2796,7 @@ namespace CyvaLia
                                        " A " + mat.thermaExpansion);
                 // Concrete writes FC and FYS instead of FU. Specific heat fills the FC value and
                 // ultimate strength fills FYS, so the fields are not read back symmetrically.
-                if (mat.type != Material.MaterialType.CONCRETE)
+                if (mat.type != Material.MaterialType.Concrete)
                 {
                     _tw.WriteLine("  MATERIAL  \"" + name +
                                        "\" DESIGNTYPE \"" + convertMtrlTypeToStr(mat.type) +
@@ -2860,7 +2864,7 @@ namespace CyvaLia
             {
                 string shellName = Lang.RemoveDiacritics( removeUnsupportChars(item.name));
                 materialName = Lang.RemoveDiacritics (removeUnsupportChars(((item.dbMaterial) as Material).name));
-                if (item.type == SlabType.WALL)
+                if (item.type == SlabType.wall)
                 {
                     _tw.WriteLine("SHELLPROP  \"" + shellName +
                                                         "\"  MATERIAL \"" + materialName +
@@ -3116,7 +3120,7 @@ namespace CyvaLia
                     supports = supports + " SPUX " + item.x;
                     writePoints = true;
                 }
-                else if (item.xType == SupportForceType.Fixed)
+                else if (item.xType == SupportForceType.Rigid)
                 {
                     restrain += " UX ";
                     writeSupport = true;
@@ -3127,7 +3131,7 @@ namespace CyvaLia
                     supports = supports + " SPUY " + item.y;
                     writePoints = true;
                 }
-                else if (item.yType == SupportForceType.Fixed)
+                else if (item.yType == SupportForceType.Rigid)
                 {
                     restrain += " UY ";
                     writeSupport = true;
@@ -3138,7 +3142,7 @@ namespace CyvaLia
                     supports = supports + " SPUZ " + item.z;
                     writePoints = true;
                 }
-                else if (item.zType == SupportForceType.Fixed)
+                else if (item.zType == SupportForceType.Rigid)
                 {
                     restrain += " UZ ";
                     writeSupport = true;
@@ -3149,7 +3153,7 @@ namespace CyvaLia
                     supports = supports + " SPRX " + item.rx;
                     writePoints = true;
                 }
-                else if (item.rxType == SupportForceType.Fixed)
+                else if (item.rxType == SupportForceType.Rigid)
                 {
                     restrain += " RX ";
                     writeSupport = true;
@@ -3160,7 +3164,7 @@ namespace CyvaLia
                     supports = supports + " SPRY " + item.ry;
                     writePoints = true;
                 }
-                else if (item.ryType == SupportForceType.Fixed)
+                else if (item.ryType == SupportForceType.Rigid)
                 {
                     restrain += " RY ";
                     writeSupport = true;
@@ -3171,7 +3175,7 @@ namespace CyvaLia
                     supports = supports + " SPRZ " + item.rz;
                     writePoints = true;
                 }
-                else if (item.rzType == SupportForceType.Fixed)
+                else if (item.rzType == SupportForceType.Rigid)
                 {
                     restrain += " RZ ";
                     writeSupport = true;
@@ -3226,7 +3230,7 @@ namespace CyvaLia
                                 rpRow += " PJ ";
                             wHinge = true;
                         }
-                        else if (pItem.uXType == HingeForceType.Stifness)
+                        else if (pItem.uXType == HingeForceType.Flexible)
                         {
                             if (pItem.position != HingePosition.End)
                                 rpParRow = rpParRow + " PARFIXPI " + pItem.uX;
@@ -3243,7 +3247,7 @@ namespace CyvaLia
                                 rpRow += " V2J ";
                             wHinge = true;
                         }
-                        else if (pItem.uYType == HingeForceType.Stifness)
+                        else if (pItem.uYType == HingeForceType.Flexible)
                         {
                             if (pItem.position != HingePosition.End)
                                 rpParRow = rpParRow + " PARFIXV2I " + pItem.uY;
@@ -3260,7 +3264,7 @@ namespace CyvaLia
                                 rpRow += " V3J ";
                             wHinge = true;
                         }
-                        else if (pItem.uZType == HingeForceType.Stifness)
+                        else if (pItem.uZType == HingeForceType.Flexible)
                         {
                             if (pItem.position != HingePosition.End)
                                 rpParRow = rpParRow + " PARFIXV3I " + pItem.uZ;
@@ -3277,7 +3281,7 @@ namespace CyvaLia
                                 rpRow += " TJ ";
                             wHinge = true;
                         }
-                        else if (pItem.fiXType == HingeForceType.Stifness)
+                        else if (pItem.fiXType == HingeForceType.Flexible)
                         {
                             if (pItem.position != HingePosition.End)
                                 rpParRow = rpParRow + " PARFIXTI " + pItem.fiX;
@@ -3294,7 +3298,7 @@ namespace CyvaLia
                                 rpRow += " M2J ";
                             wHinge = true;
                         }
-                        else if (pItem.fiYType == HingeForceType.Stifness)
+                        else if (pItem.fiYType == HingeForceType.Flexible)
                         {
                             if (pItem.position != HingePosition.End)
                                 rpParRow = rpParRow + " PARFIXM2I " + pItem.fiY;
@@ -3311,7 +3315,7 @@ namespace CyvaLia
                                 rpRow += " M3J ";
                             wHinge = true;
                         }
-                        else if (pItem.fiZType == HingeForceType.Stifness)
+                        else if (pItem.fiZType == HingeForceType.Flexible)
                         {
                             if (pItem.position != HingePosition.End)
                                 rpParRow = rpParRow + " PARFIXM3I " + pItem.fiZ;
@@ -3480,8 +3484,8 @@ namespace CyvaLia
             _tw.WriteLine("$ STATIC LOADS");
             foreach (LoadCase item in this.data.loadCases)
             {
-                string att = " TYPE " + ((item.loadType == LoadType.Permanent && item.type == ActionType.STATIC) ? " \"DEAD\" " : " \"LIVE\" ");
-                att +=" SELFWEIGHT " + ( (item.loadType == LoadType.Permanent)? "1" : "0");
+                string att = " TYPE " + ((item.loadType == LoadType.SelfWeight && item.type == ActionType.Permanent) ? " \"DEAD\" " : " \"LIVE\" ");
+                att +=" SELFWEIGHT " + ( (item.loadType == LoadType.SelfWeight)? "1" : "0");
 
                 _tw.WriteLine("  LOADCASE  \"" + Lang.RemoveDiacritics(item.name) + "\"" + att);
             }
@@ -3561,13 +3565,13 @@ namespace CyvaLia
                 row += " LC \"" + Lang.RemoveDiacritics(item.loadCase.name) + "\"";
                 switch (item.direction)
                 {
-                    case MomentDirection.X:
+                    case MomentDirection.Mx:
                         row += " MX " + item.moment;
                         break;
-                    case MomentDirection.Y:
+                    case MomentDirection.My:
                         row += " MY " + item.moment;
                         break;
-                    case MomentDirection.Z:
+                    case MomentDirection.Mz:
                     default:
                         row += " MZ " + item.moment;
                         break;
@@ -3595,14 +3599,14 @@ namespace CyvaLia
             {
                 sbyte mode = 1;
                 double actRDIST = item.position1;
-                if (item.coorDefinition == CoordinateDefinition.ABSOLUTE)
+                if (item.coorDefinition == CoordinateDefinition.Absolute)
                 {
                     // An absolute position is turned into a percentage of the member length. For
                     // example, 2 m on a 4 m member gives 50, while relative positions elsewhere
                     // run from 0 to 1.
                     actRDIST = 100.0 * actRDIST / item.refMember.geometry.getLenght();
                 }
-                if (item.origin == Origin.END)
+                if (item.origin == Origin.FromEnd)
                 {
                     mode = -1;
                     // A position measured from the end is flipped, so 0.25 from the end becomes
@@ -3627,17 +3631,17 @@ namespace CyvaLia
                 for (uint uCur = 0; uCur < item.repeat; ++uCur)
                 {
                     double lValue = item.force;
-                    if (item.direction == Direction.Z && item.coorSystem == CoordinateSystem.glob)
+                    if (item.direction == Direction.Z && item.coorSystem == CoordinateSystem.GCS)
                     {
                         lValue = lValue * (-1);
                     }
-                    else if (item.direction == Direction.Y && item.coorSystem == CoordinateSystem.loc)
+                    else if (item.direction == Direction.Y && item.coorSystem == CoordinateSystem.LCS)
                     {
                         lValue = lValue * (-1);
                     }
                     string row = "LINELOAD \"" + Lang.RemoveDiacritics(item.refMember.name) + "\"" + storeyName +
                                         " TYPE \"POINTF\"";
-                    row +=" DIR " + converForceDirectionToString(item.direction, Location.Glob ,item.coorSystem);
+                    row +=" DIR " + converForceDirectionToString(item.direction, Location.Length ,item.coorSystem);
                     row += " LC \"" + Lang.RemoveDiacritics(item.loadCase.name) + "\"";
                     row += " FVAL " + lValue + " RDIST " + (actRDIST + (uCur * item.delta * mode));
                     _tw.WriteLine(row);
@@ -3649,11 +3653,11 @@ namespace CyvaLia
             {
                 sbyte mode = 1;
                 double actRDIST = item.position;
-                if (item.coorDefinition == CoordinateDefinition.ABSOLUTE)
+                if (item.coorDefinition == CoordinateDefinition.Absolute)
                 {
                     actRDIST = 100.0 * actRDIST / item.refMember.geometry.getLenght();
                 }
-                if (item.origin == Origin.END)
+                if (item.origin == Origin.FromEnd)
                 {
                     mode = -1;
                     actRDIST = 1.0 - actRDIST;
@@ -3680,16 +3684,16 @@ namespace CyvaLia
                 for (uint uCur = 0; uCur < item.repeat; ++uCur)
                 {
                     double lValue = item.force;
-                    if (item.direction == MomentDirection.Z && item.coorSystem == CoordinateSystem.glob)
+                    if (item.direction == MomentDirection.Mz && item.coorSystem == CoordinateSystem.GCS)
                     {
                         lValue = lValue * (-1);
                     }
-                    else if (item.direction == MomentDirection.Y && item.coorSystem == CoordinateSystem.loc)
+                    else if (item.direction == MomentDirection.My && item.coorSystem == CoordinateSystem.LCS)
                     {
                         lValue = lValue * (-1);
                     }
                     string row = "LINELOAD \"" + Lang.RemoveDiacritics(item.refMember.name) + "\" "+storeyName+" TYPE \"POINTM\"";
-                    row += " DIR " + converMomentDirectionToString (item.direction, Location.Glob ,item.coorSystem);
+                    row += " DIR " + converMomentDirectionToString (item.direction, Location.Length ,item.coorSystem);
                     row += " LC \"" + Lang.RemoveDiacritics(item.loadCase.name) + "\"";
                     row += " MVAL " + lValue + " RDIST " + (actRDIST + (uCur * item.delta * mode));
                     _tw.WriteLine(row);
@@ -3716,12 +3720,12 @@ namespace CyvaLia
                 string row = "LINELOAD \"" + Lang.RemoveDiacritics( item.refMember.name) + "\" "+storeyName+" TYPE ";
                 double lValue1 = item.p1;
                 double lValue2 = item.p2;
-                if (item.direction == Direction.Z && item.coorSystem == CoordinateSystem.glob)
+                if (item.direction == Direction.Z && item.coorSystem == CoordinateSystem.GCS)
                 {
                     lValue1 = lValue1 * (-1);
                     lValue2 = lValue2 * (-1);
                 }
-                else if (item.direction == Direction.Y && item.coorSystem == CoordinateSystem.loc)
+                else if (item.direction == Direction.Y && item.coorSystem == CoordinateSystem.LCS)
                 {
                     lValue1 = lValue1 * (-1);
                     lValue2 = lValue2 * (-1);
@@ -3729,14 +3733,14 @@ namespace CyvaLia
                 
                 double actR1 = item.position1;
                 double actR2 = item.position2;
-                if (item.coorDefinition == CoordinateDefinition.ABSOLUTE)
+                if (item.coorDefinition == CoordinateDefinition.Absolute)
                 {
                     double lenOfBeam = item.refMember.geometry.getLenght();
                     actR1 = (100.0 * actR1) / lenOfBeam;
                     actR2 = (100.0 * actR2) / lenOfBeam;
                     
                 }
-                if (item.origin == Origin.END)
+                if (item.origin == Origin.FromEnd)
                 {
                     //our member is reversed
                     actR1 = 1.0 - actR1;
@@ -3747,7 +3751,7 @@ namespace CyvaLia
                     actR1 = actR2;
                     actR2 = swin;
                     
-                    if (item.distribution == Distribution.TRAPEZE)
+                    if (item.distribution == Distribution.Trapez)
                     {//force1 force2 need to be swing
                         swin = lValue1;
                         lValue1 = lValue2;
@@ -3755,14 +3759,14 @@ namespace CyvaLia
                     }
                 }
 
-                if (item.distribution == Distribution.TRAPEZE)
+                if (item.distribution == Distribution.Trapez)
                 {
                     row += "\"TRAPF\" DIR " + converForceDirectionToString(item.direction, item.location, item.coorSystem);
                     row += " LC \"" + Lang.RemoveDiacritics(item.loadCase.name) + "\"";
                     row += " FSTART " + lValue1 + " FEND " + lValue2;
                     row += " RDSTART " + actR1 + " RDEND " + actR2;
                 }
-                else if (item.distribution == Distribution.UNIF && ((actR1 == 0 && actR2 == 1) || (actR1 == 1 && actR2 == 0)))
+                else if (item.distribution == Distribution.Uniform && ((actR1 == 0 && actR2 == 1) || (actR1 == 1 && actR2 == 0)))
                 {//uniform on full legth
                     row += "\"UNIFF\" DIR " + converForceDirectionToString(item.direction, item.location, item.coorSystem);
                     row += " LC \"" + Lang.RemoveDiacritics(item.loadCase.name) + "\"";
@@ -3799,12 +3803,12 @@ namespace CyvaLia
                 double lValue1 = item.m1;
                 double lValue2 = item.m2;
 
-                if (item.direction == MomentDirection.Z && item.coorSystem == CoordinateSystem.glob)
+                if (item.direction == MomentDirection.Mz && item.coorSystem == CoordinateSystem.GCS)
                 {
                     lValue1 = lValue1 * (-1);
                     lValue2 = lValue2 * (-1);
                 }
-                else if (item.direction == MomentDirection.Y && item.coorSystem == CoordinateSystem.loc)
+                else if (item.direction == MomentDirection.My && item.coorSystem == CoordinateSystem.LCS)
                 {
                     lValue1 = lValue1 * (-1);
                     lValue2 = lValue2 * (-1);
@@ -3812,14 +3816,14 @@ namespace CyvaLia
 
                 double actR1 = item.position1;
                 double actR2 = item.position2;
-                if (item.coorDefinition == CoordinateDefinition.ABSOLUTE)
+                if (item.coorDefinition == CoordinateDefinition.Absolute)
                 {
                     double lenOfBeam = item.refMember.geometry.getLenght();
                     actR1 = (100.0 * actR1) / lenOfBeam;
                     actR2 = (100.0 * actR2) / lenOfBeam;
 
                 }
-                if (item.origin == Origin.END)
+                if (item.origin == Origin.FromEnd)
                 {
                     //our member is reversed
                     actR1 = 1.0 - actR1;
@@ -3830,7 +3834,7 @@ namespace CyvaLia
                     actR1 = actR2;
                     actR2 = swin;
                     
-                    if (item.distribution == Distribution.TRAPEZE)
+                    if (item.distribution == Distribution.Trapez)
                     {//force1 force2 need to be swing
                         swin = lValue1;
                         lValue1 = lValue2;
@@ -3839,22 +3843,22 @@ namespace CyvaLia
                 }
 
 
-                if (item.distribution == Distribution.TRAPEZE)
+                if (item.distribution == Distribution.Trapez)
                 {
-                    row += "\"TRAPM\" DIR " + converMomentDirectionToString(item.direction, Location.Glob, item.coorSystem);
+                    row += "\"TRAPM\" DIR " + converMomentDirectionToString(item.direction, Location.Length, item.coorSystem);
                     row += " LC \"" + Lang.RemoveDiacritics(item.loadCase.name) + "\"";
                     row += " MSTART " + lValue1 + " MEND " + lValue2;
                     row += " RDSTART " + actR1 + " RDEND " + actR2;
                 }
-                else if (item.distribution == Distribution.UNIF && ((actR1 == 0 && actR2 == 1) || (actR1 == 1 && actR2 == 0)))
+                else if (item.distribution == Distribution.Uniform && ((actR1 == 0 && actR2 == 1) || (actR1 == 1 && actR2 == 0)))
                 {//uniform on full legth
-                    row += "\"UNIFM\" DIR " + converMomentDirectionToString(item.direction, Location.Glob, item.coorSystem);
+                    row += "\"UNIFM\" DIR " + converMomentDirectionToString(item.direction, Location.Length, item.coorSystem);
                     row += " LC \"" + Lang.RemoveDiacritics(item.loadCase.name) + "\"";
                     row += " MVAL " + lValue1;
                 }
                 else
                 {//partial
-                    row += "\"TRAPM\" DIR " + converMomentDirectionToString(item.direction, Location.Glob, item.coorSystem);
+                    row += "\"TRAPM\" DIR " + converMomentDirectionToString(item.direction, Location.Length, item.coorSystem);
                     row += " LC \"" + Lang.RemoveDiacritics(item.loadCase.name) + "\"";
                     row += " MSTART " + lValue1 + " MEND " + lValue1;
                     row += " RDSTART " + actR1 + " RDEND " + actR2;
@@ -3866,7 +3870,7 @@ namespace CyvaLia
             // Only uniform thermal loads are written. The temperature delta is written as T.
             foreach (LineThermalLine item in this.data.loadLTL)
             {
-                if (item.distribution == ThermalDistribution.UNIFORM)
+                if (item.distribution == ThermalDistribution.Constant)
                 {
                     string storeyName = "\"BASE\"";
                     if (data.hasStoreys() == true)
@@ -3925,13 +3929,13 @@ namespace CyvaLia
                 // On write, only local Z surface forces are negated, while readSurfaceForceSurface
                 // negated every Z. A read-then-write round trip therefore changes the sign of
                 // global Z area loads.
-                if (item.direction == Direction.Z && item.coorSystem == CoordinateSystem.loc)
+                if (item.direction == Direction.Z && item.coorSystem == CoordinateSystem.LCS)
                 {
                     lValue = lValue * (-1);
                 }
 
                 string row = "AREALOAD \"" + slabName + "\" " + storeyName + " TYPE \"UNIFF\" ";
-                row += " DIR " + converForceDirectionToString(item.direction, Location.Glob, item.coorSystem);
+                row += " DIR " + converForceDirectionToString(item.direction, Location.Length, item.coorSystem);
                 row += " LC \"" + Lang.RemoveDiacritics(item.loadCase.name) + "\" FVAL " + lValue;
 
                 _tw.WriteLine(row);
@@ -3942,7 +3946,7 @@ namespace CyvaLia
             foreach (SurfaceThermalSurface item in this.data.loadSTS)
             {
                 string storeyName = "\"BASE\"";
-                if (item.distribution == ThermalDistributionSurface.UNIFORM)
+                if (item.distribution == ThermalDistributionSurface.Constant)
                 {
                     string slabName = "";
                     if (item.isOnSubRegion)
@@ -3988,31 +3992,31 @@ namespace CyvaLia
             string row;
             switch (_css.cssType)
             {
-                case CrossSection.CssGeometryType.IGeometry:
+                case CrossSection.CssGeometryType.I_ng:
                     row ="\"I/Wide Flange\"" +" D " + _css.H + " B " + _css.Bh + " TF " + _css.ts + " TW " + _css.s ;
                     break;
-                case CrossSection.CssGeometryType.UGeometry:
+                case CrossSection.CssGeometryType.U_g:
                     row = "\"Channel\"" + " D " + _css.H + " B " + _css.B + " TF " + _css.th + " TW " + _css.sh;    
                     break;
-                case CrossSection.CssGeometryType.TGeometry:
+                case CrossSection.CssGeometryType.T_g:
                     row = "\"Tee\"" + " D " + _css.H + " B " + _css.B + " TF " + _css.th + " TW " + _css.sh;    
                     break;
-                case CrossSection.CssGeometryType.LGeometry:
+                case CrossSection.CssGeometryType.L_g:
                     row = "\"Angle\"" + " D " + _css.H + " B " + _css.B + " TF " + _css.th + " TW " + _css.sh;    
                     break;
-                case CrossSection.CssGeometryType.ClosedUGeometry:
+                case CrossSection.CssGeometryType.O:
                     row = "\"Box/Tube\"" + " D " + _css.A + " B " + _css.B + " TF " + _css.tha + " TW " + _css.thb;    
                     break;
-                case CrossSection.CssGeometryType.PipeGeometry:
+                case CrossSection.CssGeometryType.Tube:
                     row = "\"Pipe\"" + " D " + _css.D + " T "+_css.t;
                     break;
-                case CrossSection.CssGeometryType.SquareBar:
+                case CrossSection.CssGeometryType.Rectangle:
                     row = "\"Rectangular\"" + " D " + _css.H + " B " + _css.B;
                     break;
-                case CrossSection.CssGeometryType.CircularBar:
+                case CrossSection.CssGeometryType.Circle:
                     row = "\"Circle\"" + " D " + _css.D;
                     break;
-                case CrossSection.CssGeometryType.GeometryInXmlFile:
+                case CrossSection.CssGeometryType.Library:
                 case CrossSection.CssGeometryType.CrossSectionGeometry:
                 case CrossSection.CssGeometryType.TrapezGeometry:
                 case CrossSection.CssGeometryType.GeometryWithRoundEdges:
@@ -4280,33 +4284,33 @@ namespace CyvaLia
         {
             if (_type == "WALL")
             {
-                return SlabType.WALL;
+                return SlabType.wall;
             }
             else if (_type == "FLOOR")
             {
-                return SlabType.SLAB;
+                return SlabType.plate;
             }
             else if (_type == "RAMP")
             {
-                return SlabType.SLAB;
+                return SlabType.plate;
             }
             else if (_type == "AREA")
             {
-                return SlabType.SLAB;
+                return SlabType.plate;
             }
             else
-                return SlabType.SLAB;
+                return SlabType.plate;
         }
         private string convSlabTypeToStr(SlabType _type)
         {
             string rStr = "";
             switch (_type)
             {
-                case SlabType.WALL:
+                case SlabType.wall:
                     rStr = "PANEL";
                     break;
-                case SlabType.SLAB:
-                case SlabType.DEFORMABLE_FLOOR:
+                case SlabType.plate:
+                case SlabType.shell:
                 default:
                     rStr = "FLOOR";
                     break;
@@ -4317,19 +4321,19 @@ namespace CyvaLia
         {
             if (_type == "BEAM")
             {
-                return Beam.BeamType.BEAM;
+                return Beam.BeamType.beam;
             }
             else if (_type == "COLUMN")
             {
-                return Beam.BeamType.COLUMN;
+                return Beam.BeamType.column;
             }
             else if (_type == "BRACE")
             {
-                return Beam.BeamType.DIAGONAL;
+                return Beam.BeamType.truss_diagonal;
             }
             else
             {
-                return Beam.BeamType.GENERAL;
+                return Beam.BeamType.general;
             }
         }
         /// <summary>
@@ -4340,9 +4344,9 @@ namespace CyvaLia
         {
             switch (_type)
             {
-                case Beam.BeamType.BEAM:
+                case Beam.BeamType.beam:
                     return "BEAM";
-                case Beam.BeamType.COLUMN:
+                case Beam.BeamType.column:
                     return "COLUMN";
                 default:
                     return "BRACE";
@@ -4401,17 +4405,17 @@ namespace CyvaLia
         string converMomentDirectionToString(MomentDirection _dir, Location _location, CoordinateSystem _coorSys)
         {
             string dir;
-            if (_location == Location.Proj)
+            if (_location == Location.Projection)
             {
                 switch (_dir)
                 {
-                    case MomentDirection.X:
+                    case MomentDirection.Mx:
                         dir = "\"XPROJ\"";
                         break;
-                    case MomentDirection.Y:
+                    case MomentDirection.My:
                         dir = "\"YPROJ\"";
                         break;
-                    case MomentDirection.Z:
+                    case MomentDirection.Mz:
                     default:
                         dir = "\"GRAVPROJ\"";
                         break;
@@ -4422,21 +4426,21 @@ namespace CyvaLia
             {
                 switch (_dir)
                 {
-                    case MomentDirection.X:
-                        if (_coorSys == CoordinateSystem.loc)
+                    case MomentDirection.Mx:
+                        if (_coorSys == CoordinateSystem.LCS)
                             dir = "\"1\"";
                         else
                             dir = "\"X\"";
                         break;
-                    case MomentDirection.Y:
-                        if (_coorSys == CoordinateSystem.loc)
+                    case MomentDirection.My:
+                        if (_coorSys == CoordinateSystem.LCS)
                             dir = "\"3\"";
                         else
                             dir = "\"Y\"";
                         break;
-                    case MomentDirection.Z:
+                    case MomentDirection.Mz:
                     default:
-                        if (_coorSys == CoordinateSystem.loc)
+                        if (_coorSys == CoordinateSystem.LCS)
                             dir = "\"2\"";
                         else
                             dir = "\"GRAV\"";
@@ -4450,7 +4454,7 @@ namespace CyvaLia
         string converForceDirectionToString(Direction _dir, Location _location, CoordinateSystem _coorSys)
         {
             string dir;
-            if (_location == Location.Proj)
+            if (_location == Location.Projection)
             {
                 switch (_dir)
                 {
@@ -4472,20 +4476,20 @@ namespace CyvaLia
                 switch (_dir)
                 {
                     case Direction.X:
-                        if (_coorSys == CoordinateSystem.loc)
+                        if (_coorSys == CoordinateSystem.LCS)
                             dir = "\"1\"";
                         else
                             dir = "\"X\"";
                         break;
                     case Direction.Y:
-                        if (_coorSys == CoordinateSystem.loc)
+                        if (_coorSys == CoordinateSystem.LCS)
                             dir = "\"3\"";
                         else
                             dir = "\"Y\"";
                         break;
                     case Direction.Z:
                     default:
-                        if (_coorSys == CoordinateSystem.loc)
+                        if (_coorSys == CoordinateSystem.LCS)
                             dir = "\"2\"";
                         else
                             dir = "\"GRAV\"";
@@ -4534,14 +4538,14 @@ namespace CyvaLia
             string retStr = "OTHER";
             switch (_type)
             {
-                case Material.MaterialType.STEEL:
+                case Material.MaterialType.Steel:
                     retStr = "STEEL";
                     break;
-                case Material.MaterialType.CONCRETE:
+                case Material.MaterialType.Concrete:
                     retStr = "CONCRETE";
                     break;
-                case Material.MaterialType.WOOD:
-                case Material.MaterialType.OTHER:
+                case Material.MaterialType.Timber:
+                case Material.MaterialType.Other:
                 default:
                     retStr = "OTHER";
                     break;
@@ -4607,39 +4611,39 @@ namespace CyvaLia
         /// </summary>
         private ElementCoordSys convCardToMemberSystem(string _value)
         {
-            ElementCoordSys cStr = ElementCoordSys.CENTER;
+            ElementCoordSys cStr = ElementCoordSys.center;
             switch (Convert.ToInt32(_value))
             {
                 case 1: 
-                    cStr = ElementCoordSys.TOP_LEFT;
+                    cStr = ElementCoordSys.upper_left;
                     break;
                 case 2: 
-                    cStr = ElementCoordSys.TOP_CENTER;
+                    cStr = ElementCoordSys.upper;
                     break;
                 case 3: 
-                    cStr = ElementCoordSys.TOP_RIGHT;
+                    cStr = ElementCoordSys.upper_right;
                     break;
                 case 4: 
-                    cStr = ElementCoordSys.LEFT;
+                    cStr = ElementCoordSys.left;
                     break;
                 case 5: 
-                    cStr = ElementCoordSys.CENTER;
+                    cStr = ElementCoordSys.center;
                     break;
                 case 6: 
-                    cStr = ElementCoordSys.RIGHT;
+                    cStr = ElementCoordSys.right;
                     break;
                 case 7: 
-                    cStr = ElementCoordSys.BOTTOM_LEFT;
+                    cStr = ElementCoordSys.bottom_left;
                     break;
                 case 8: 
-                    cStr = ElementCoordSys.BOTTOM_CENTER;
+                    cStr = ElementCoordSys.bottom;
                     break;
                 case 9: 
-                    cStr = ElementCoordSys.BOTTOM_RIGHT;
+                    cStr = ElementCoordSys.bottom_right;
                     break;
                 case 11:
                 default:
-                    cStr = ElementCoordSys.CENTER;
+                    cStr = ElementCoordSys.center;
                     break;
             }
             
@@ -4655,31 +4659,31 @@ namespace CyvaLia
             string cStr = "1";
             switch (_value)
             {
-                case ElementCoordSys.TOP_LEFT:
+                case ElementCoordSys.upper_left:
                     cStr = "1";
                     break;
-                case ElementCoordSys.TOP_CENTER:
+                case ElementCoordSys.upper:
                     cStr = "2";
                     break;
-                case ElementCoordSys.TOP_RIGHT: 
+                case ElementCoordSys.upper_right: 
                     cStr = "3";
                     break;
-                case ElementCoordSys.LEFT: 
+                case ElementCoordSys.left: 
                     cStr = "4";
                     break;
-                case ElementCoordSys.CENTER: 
+                case ElementCoordSys.center: 
                     cStr = "5";
                     break;
-                case ElementCoordSys.RIGHT: 
+                case ElementCoordSys.right: 
                     cStr = "6";
                     break;
-                case ElementCoordSys.BOTTOM_LEFT: 
+                case ElementCoordSys.bottom_left: 
                     cStr = "7";
                     break;
-                case ElementCoordSys.BOTTOM_CENTER: 
+                case ElementCoordSys.bottom: 
                     cStr = "8";
                     break;
-                case ElementCoordSys.BOTTOM_RIGHT: 
+                case ElementCoordSys.bottom_right: 
                     cStr = "9";
                     break;
                 default:
@@ -4695,14 +4699,14 @@ namespace CyvaLia
         /// </summary>
         private CombinationType convertLCombTypeFromString(string _value)
         {
-            CombinationType retVal = CombinationType.ADD;
+            CombinationType retVal = CombinationType.Linear_ultimate;
             if (_value.CompareTo("ADD") == 0)
             {
-                retVal = CombinationType.ADD;
+                retVal = CombinationType.Linear_ultimate;
             }
             else if (_value.CompareTo("ENVE") == 0)
             {
-                retVal = CombinationType.ENVELOP;
+                retVal = CombinationType.Envelope_ultimate;
             }
             else if (_value.CompareTo("ABS") == 0)
             {
@@ -4714,7 +4718,7 @@ namespace CyvaLia
             }
             else
             {
-                retVal = CombinationType.ADD;
+                retVal = CombinationType.Linear_ultimate;
             }
             
             return retVal;
@@ -4725,10 +4729,10 @@ namespace CyvaLia
             string retVal = "ADD";
             switch (_value)
             {
-                case CombinationType.ADD:
+                case CombinationType.Linear_ultimate:
                     retVal = "ADD";
                     break;
-                case CombinationType.ENVELOP:
+                case CombinationType.Envelope_ultimate:
                     retVal = "ENVE";
                     break;
                 case CombinationType.ABSOLUTE:
@@ -4995,7 +4999,13 @@ namespace CyvaLia
                     {
                         case ' ':
                             {
-                                if ((beginString == true) || (beginBrek == true))
+                                if (beginString == true)
+                                {
+                                    // A space inside quotes belongs to the value, as in "I/Wide Flange".
+                                    actBytes.Add(Convert.ToByte(' '));
+                                    break;
+                                }
+                                if (beginBrek == true)
                                 {
                                     break;
                                 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Net;
 using System.Windows.Forms;
 using System.Xml;
 using System.Drawing;
@@ -17,6 +18,7 @@ namespace CyvaLia
             m_validator = _validator;
             InitializeComponent();
             InitData();
+            Load += ReportDlg_Load;
         }
 
         /// <summary>
@@ -65,9 +67,10 @@ namespace CyvaLia
                     }
 
                     // gui part
+                    m_reportText += strippedStr + Environment.NewLine;
                     guiString +=
                         "<div class=\"logEvent\">" +
-                         strippedStr +
+                         WebUtility.HtmlEncode(strippedStr) +
                         "</div>";
                 }
             }
@@ -85,7 +88,7 @@ namespace CyvaLia
             if (sfd.ShowDialog() == DialogResult.OK)
             {
                 // Saves the body's plain text, so the HTML markup is not written.
-                File.WriteAllText(sfd.FileName, ReportLogWebBox.Document.Body.InnerText);
+                File.WriteAllText(sfd.FileName, m_reportBox != null ? m_reportBox.Text : ReportLogWebBox.Document.Body.InnerText);
             }
         }
 
@@ -116,6 +119,28 @@ namespace CyvaLia
             }
         }
      
+        /// <summary>
+        /// Without a browser engine (Mono) the web box stays empty: the report then shows as
+        /// plain text in a read-only box in its place.
+        /// </summary>
+        private void ReportDlg_Load(object sender, EventArgs e)
+        {
+            if (ReportLogWebBox.Document == null)
+            {
+                m_reportBox = new TextBox();
+                m_reportBox.Multiline = true;
+                m_reportBox.ReadOnly = true;
+                m_reportBox.ScrollBars = ScrollBars.Both;
+                m_reportBox.Bounds = ReportLogWebBox.Bounds;
+                m_reportBox.Anchor = ReportLogWebBox.Anchor;
+                m_reportBox.Text = m_reportText;
+                Controls.Add(m_reportBox);
+                m_reportBox.BringToFront();
+            }
+        }
+
         readonly Validator m_validator;
+        private string m_reportText = "";
+        private TextBox m_reportBox;
     }
 }

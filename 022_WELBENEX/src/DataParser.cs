@@ -5,7 +5,6 @@ using System.Xml;
 using WELBENEX.Structure;
 using WELBENEX.Structure.Loads;
 using WELBENEX.Tools.DBC;
-using WELBENEX.Tools.Math;
 
 namespace WELBENEX
 {

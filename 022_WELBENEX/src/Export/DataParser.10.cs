@@ -13,8 +13,6 @@ using System.Runtime.CompilerServices;
 using WELBENEX.Tools;
 using WELBENEX.Structure;
 using WELBENEX.Tools.DBC;
-using WELBENEX.Tools.TraceControl;
-using WELBENEX.Tools.Debug;
 using WELBENEX.Structure.Loads;
 
 namespace WELBENEX.Export

@@ -4,13 +4,11 @@ using System.Linq;
 using System.Xml;
 using WELBENEX.Tools.DBC;
 using WELBENEX.Structure;
-using WELBENEX.Structure.Model;
 using WELBENEX.Geometry;
 using log4net;
 using WELBENEX.Tools.Logger;
 using WELBENEX.Structure.Loads;
 using WELBENEX.Structure.AddData;
-using WELBENEX.Reader.Externals;
 
 namespace WELBENEX.Export
 {

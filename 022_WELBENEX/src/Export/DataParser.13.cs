@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using WELBENEX.Structure.Loads;
-using LogicalLoad = WELBENEX.Structure.Loads.LogicalLoad;
 using WELBENEX.Geometry;
 using WELBENEX.Structure;
 using WELBENEX.Structure.AddData;

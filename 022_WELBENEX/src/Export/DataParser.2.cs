@@ -153,6 +153,10 @@ namespace WELBENEX.Export
             string v = string.Format("{0} - {1}", supPoint.refMember.name, TortetraSymbolsDef.MEMBER_TYPE);
             eProp.SetAttribute(TortetraDef.V_ATTR, v);
           }
+          else if(TortetraSymbolsDef.P_REFTABLE_PROP == prop.id)
+          {
+            writeReferenceTable(ref eProp, new List<CommonRef> { new CommonRef(supPoint.refMember) }, prop.subTable);
+          }
           else if(TortetraSymbolsDef.P_ESA_SUPPORTTYPE_PROP == prop.id)
           {
             // The support type is always exported as "0", whatever the support object holds.
@@ -725,7 +729,8 @@ namespace WELBENEX.Export
             {
               eProp.SetAttribute(TortetraDef.I_ATTR, beam.crossSection.index.ToString());
             }
-            eProp.SetAttribute(TortetraDef.N_ATTR, beam.crossSection.name);
+            // The name is followed by " - ", as readBeam looks the section up by the text before it.
+            eProp.SetAttribute(TortetraDef.N_ATTR, string.Format("{0} - {1}", beam.crossSection.name, def.LOOKUP_DELMITER));
           }
           else if(TortetraSymbolsDef.P_ELEMENTCOORDSYS_PROP == prop.id)
           {

@@ -10,11 +10,9 @@ namespace WELBENEX.Export
     /// <summary>
     /// Parsovani dat
     /// </summary>
-    internal sealed class DataParser
+    internal sealed partial class DataParser
         : DefParser
     {
-        private readonly ProjectInfo m_data;
-        private readonly XmlDocument m_doc;
 
         /// <summary>
         /// Writes every hinge as one row of the container's first table. Each row has a cell for

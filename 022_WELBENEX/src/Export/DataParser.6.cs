@@ -5,10 +5,9 @@ using System.Xml;
 using System.Reflection.Emit;
 using WELBENEX.Tools;
 using WELBENEX.Tools.Logger;
-using WELBENEX.Tools.XmlHelper;
 using WELBENEX.Tools.DBC;
 using WELBENEX.Geometry;
-using WELBENEX.Geometry.Line;
+using static WELBENEX.Geometry.Line;
 using WELBENEX;
 using WELBENEX.Structure.AddData;
 

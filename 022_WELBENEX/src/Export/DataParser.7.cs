@@ -1,15 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using WELBENEX.Export.Geom;
 using WELBENEX.Geometry;
 using WELBENEX.Structure;
 using WELBENEX.Structure.AddData;
-using WELBENEX.Structure.Cs;
-using WELBENEX.Structure.LoadCase;
-using WELBENEX.Structure.LoadCase.Load;
-using WELBENEX.Structure.Mesh;
-using WELBENEX.Structure.Tapered;
 using WELBENEX.Tools.DBC;
 using WELBENEX.Tools.Logger;
 using Exception = System.Exception;
@@ -222,7 +216,7 @@ namespace WELBENEX.Export
 			DBCCond.Invariant (readedParams != null, "Invalid readed params");
 
 			//Read all subelements
-			var haunch = new Haunch (name, refbeam, refcs, position, Alignment.Default, CoordDef.Absolute, 1d);
+			var haunch = new Haunch (name, refbeam, refcs, position, Alignment.Default, CoordDef.Abso, 1d);
 
 			// Parameters are applied in table order. A repeated name is set again, and whatever
 			// setParam does with it applies.

@@ -6,8 +6,8 @@ using WELBENEX.Structure;
 using WELBENEX.Structure.AddData;
 using WELBENEX.Tools.DBC;
 using WELBENEX.Tools.Logger;
-using WELBENEX.Structure.AddData.ArbitraryProfile;
-using WELBENEX.Structure.AddData.Haunch;
+using static WELBENEX.Structure.AddData.ArbitraryProfile;
+using static WELBENEX.Structure.AddData.Haunch;
 
 namespace WELBENEX.Export
 {

@@ -5,9 +5,6 @@ using System.Xml;
 
 using WELBENEX.Structure;
 using WELBENEX.Structure.Loads;
-using WELBENEX.Structure.Members;
-using WELBENEX.Structure.Support;
-using WELBENEX.Structure.Materials;
 using WELBENEX.Tools.Logger;
 using WELBENEX.Tools.DBC;
 
@@ -289,7 +286,7 @@ namespace WELBENEX.Export
 					{
 						// Permanent load groups get no relation property. The continue skips
 						// AppendChild, so the element is omitted rather than written empty.
-						if (ActionType.Permanent == tmpLd.type)
+						if (LoadGroupType.Permanent == tmpLd.type)
 							continue;
 
 						// Enumerations are written as their numeric value narrowed to a byte.
@@ -302,10 +299,11 @@ namespace WELBENEX.Export
 					}
 					else if (TortetraSymbolsDef.P_COEFF2_PROP == p.id)
 					{
+						prop.SetAttribute(DefTag.ATTR_VALUE, ((Byte)(tmpLd.additionType)).ToString());
 					}
 
-					// Properties not matched above, and the empty coefficient branch, are still
-					// appended as elements without a value attribute.
+					// Properties not matched above are still appended as elements without a value
+					// attribute.
 					obj.AppendChild(prop);
 				}
 
@@ -416,7 +414,7 @@ namespace WELBENEX.Export
 					}
 					else if(TortetraSymbolsDef.P_ESA_DIRECTION_PROP == p.id)
 					{
-						if(ActionType.Permanent != tmpLc.loadType) continue;
+						if(LoadType.SelfWeight != tmpLc.loadType) continue;
 						prop.SetAttribute(DefTag.ATTR_VALUE, ((Byte)(tmpLc.direction)).ToString());
 					}
 					obj.AppendChild(prop);

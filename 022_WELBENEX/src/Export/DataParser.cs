@@ -4,30 +4,11 @@ using System.Xml;
 using System.Text;
 using System.Collections.Generic;
 using System.Globalization;
-using WELBENEX.Flags;
-using WELBENEX.Tools.Error;
 using WELBENEX.Tools.Logger;
 using WELBENEX.Tools.DBC;
-using WELBENEX.Tools.Helpers.String;
-using WELBENEX.Tools.Structure;
-using WELBENEX.Tools.Type.Numeric;
-using WELBENEX.Tools.Inventor;
 using WELBENEX.Structure;
-using WELBENEX.Structure.SectionData;
-using WELBENEX.Structure.SetData;
-using WELBENEX.Structure.Project;
-using WELBENEX.Structure.Loading;
 using WELBENEX.Structure.Steel;
-using WELBENEX.Structure.Verification;
 using WELBENEX.Structure.AddData;
-using WELBENEX.Structure.Connection;
-using WELBENEX.Structure.Project.ScaffoldProject;
-using WELBENEX.Structure.Project.ScaffoldProject.Attributes;
-using WELBENEX.Structure.Project.ScaffoldProject.Components;
-using WELBENEX.Structure.Project.ScaffoldProject.Templates;
-using WELBENEX.Factory;
-using WELBENEX.Flags.Loading;
-using WELBENEX.Flags.Connection;
 
 namespace WELBENEX.Export {
     internal sealed partial class DataParser:DefParser {

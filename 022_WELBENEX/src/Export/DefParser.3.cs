@@ -1,5 +1,4 @@
 using log4net;
-using WELBENEX.Structure.ConcreteBlock;
 using System;
 
 namespace WELBENEX.Export
@@ -128,15 +127,14 @@ namespace WELBENEX.Export
 			defProperty.setReferece(new DefRef(TortetraSymbolsDef.CONTAINER_MATERIAL, "EP_Material.EP_Material.1"));
 			defProperty.flag = 131072;
 			tbl.addPropertie(defProperty);
-			// Thickness properties in this file all use DbThickness with th6 as the default. The
-			// enum lives in the ConcreteBlock namespace, which is why that using is needed.
+			// Thickness properties in this file all use DbThickness with th6 as the default.
 			defProperty = new DefProperty(TortetraSymbolsDef.P_EP_THICKNESS_PROP, "_STEEL_THICKNESS_", num, DefProperty.PropType.ENUM);
 			num += 1u;
-			defProperty.setEnum(new DefEnum(DbThickness.th6, typeof(global::WELBENEX.Structure.ConcreteBlock.DbThickness)));
+			defProperty.setEnum(new DefEnum(DbThickness.th6, typeof(DbThickness)));
 			tbl.addPropertie(defProperty);
 			defProperty = new DefProperty(TortetraSymbolsDef.P_EP_INPUT_PROP, "_EP_INPUT_", num, DefProperty.PropType.ENUM);
 			num += 1u;
-			defProperty.setEnum(new DefEnum(DbThickness.th6, typeof(global::WELBENEX.Structure.ConcreteBlock.DbThickness)));
+			defProperty.setEnum(new DefEnum(DbThickness.th6, typeof(DbThickness)));
 			tbl.addPropertie(defProperty);
 			tbl.addPropertie(new DefProperty(TortetraSymbolsDef.P_EP_TOP_PROP, "_EP_TOP_", num, DefProperty.PropType.REAL));
 			num += 1u;
@@ -169,7 +167,7 @@ namespace WELBENEX.Export
 			num += 1u;
 			defProperty = new DefProperty(TortetraSymbolsDef.P_FW_THICKNESS_PROP, "_STEEL_THICKNESS_", num, DefProperty.PropType.ENUM);
 			num += 1u;
-			defProperty.setEnum(new DefEnum(DbThickness.th6, typeof(global::WELBENEX.Structure.ConcreteBlock.DbThickness)));
+			defProperty.setEnum(new DefEnum(DbThickness.th6, typeof(DbThickness)));
 			tbl.addPropertie(defProperty);
 			tbl.addPropertie(new DefProperty(TortetraSymbolsDef.P_FW_LENGTH_PROP, "_FW_LENGTH_", num, DefProperty.PropType.REAL));
 			num += 1u;
@@ -260,7 +258,7 @@ namespace WELBENEX.Export
 
 			defProperty = new DefProperty(TortetraSymbolsDef.P_PP_THICKNESS_PROP, "_STEEL_THICKNESS_", num, DefProperty.PropType.ENUM);
 			num += 1u;
-			defProperty.setEnum(new DefEnum(DbThickness.th6, typeof(global::WELBENEX.Structure.ConcreteBlock.DbThickness)));
+			defProperty.setEnum(new DefEnum(DbThickness.th6, typeof(DbThickness)));
 			tbl.addPropertie(defProperty);
 
 			tbl.addPropertie(new DefProperty(TortetraSymbolsDef.P_PP_B_PROP, "_PP_B_", num, DefProperty.PropType.REAL));
@@ -352,7 +350,7 @@ namespace WELBENEX.Export
 			tbl.addPropertie(defProperty);
 			defProperty = new DefProperty(TortetraSymbolsDef.P_ST_THICKNESS_PROP, "_STEEL_THICKNESS_", num, DefProperty.PropType.ENUM);
 			num += 1u;
-			defProperty.setEnum(new DefEnum(DbThickness.th6, typeof(global::WELBENEX.Structure.ConcreteBlock.DbThickness)));
+			defProperty.setEnum(new DefEnum(DbThickness.th6, typeof(DbThickness)));
 			tbl.addPropertie(defProperty);
 			defProperty = new DefProperty(TortetraSymbolsDef.P_ST_LOCATION_PROP, "_ST_LOCATION_", num, DefProperty.PropType.ENUM);
 			num += 1u;
@@ -382,7 +380,7 @@ namespace WELBENEX.Export
 			num += 1u;
 			defProperty = new DefProperty(TortetraSymbolsDef.P_WB_THICKNESS_PROP, "_STEEL_THICKNESS_", num, DefProperty.PropType.ENUM);
 			num += 1u;
-			defProperty.setEnum(new DefEnum(DbThickness.th6, typeof(global::WELBENEX.Structure.ConcreteBlock.DbThickness)));
+			defProperty.setEnum(new DefEnum(DbThickness.th6, typeof(DbThickness)));
 			tbl.addPropertie(defProperty);
 			defProperty = new DefProperty(TortetraSymbolsDef.P_WB_MTRLREF_PROP, "_MATERIAL_", num, DefProperty.PropType.REF);
 			num += 1u;

@@ -3,6 +3,7 @@ using WELBENEX.Structure.Steel;
 using System;
 using System.Text;
 using System.Xml;
+using DBC = WELBENEX.Tools.DBC;
 using WELBENEX.Tools;
 
 namespace WELBENEX.Export

@@ -196,6 +196,7 @@ namespace WELBENEX.Export
                                         "EP_DSG_Elements.EP_DataLayer.1",
                                         "EP_DSG_Elements.EP_DataLayer.1",
                                         DefBaseTable.TableType.vertical);
+            tabLayer.addPropertie(new DefProperty(TortetraSymbolsDef.NAME_PROP, "_NAME_", i++));
             prop = new DefProperty(TortetraSymbolsDef.P_LDESCRIPTION_PROP,
                                         "_DESCRIPTION_",
                                         i++);
@@ -270,12 +271,13 @@ namespace WELBENEX.Export
             DefProperty prop = null;
             DefProperty propRef = null;
             DefSubTable subTabCoss = null;
-            // The ESA guid property is stored under the _NAME_ label.
+            tabCross.addPropertie(new DefProperty(TortetraSymbolsDef.NAME_PROP, "_NAME_", i++));
+            // The ESA guid property is stored under the _NAME_ label too.
             tabCross.addPropertie(new DefProperty(TortetraSymbolsDef.P_ESAGUID_PROP, "_NAME_", i++));
             tabCross.addPropertie(new DefProperty(TortetraSymbolsDef.P_ESA_CATALOGID_PROP, "_CATALOG_ID_", i++));
             tabCross.addPropertie(new DefProperty(TortetraSymbolsDef.P_ESA_CATALOGITEM_PROP, "_CATALOG_ITEM_", i++, DefProperty.PropType.INTEGER));
             tabCross.addPropertie(new DefProperty(TortetraSymbolsDef.P_ESA_TYPE_PROP, "_TYPE_", i++));
-            // The fifth outer column (index 4) is itself a table. Its rows are described by the
+            // The sixth outer column (index 5) is itself a table. Its rows are described by the
             // sub-table built below.
             prop = new DefProperty(TortetraSymbolsDef.P_ESA_PARAMETRS_PROP,
                                             "_PARAMETERS_",
@@ -315,7 +317,8 @@ namespace WELBENEX.Export
                                         "EP_DSG_Elements.EP_StructNode.1",
                                         "EP_DSG_Elements.EP_StructNode.1",
                                         DefBaseTable.TableType.vertical);
-            // Node coordinates are PARAM properties at columns 0, 1 and 2, in X, Y, Z order.
+            contTable.addPropertie(new DefProperty(TortetraSymbolsDef.NAME_PROP, "_NAME_", i++));
+            // Node coordinates are PARAM properties at columns 1, 2 and 3, in X, Y, Z order.
             contTable.addPropertie(new DefProperty(TortetraSymbolsDef.P_ESA_COORDX_PROP, "_CoordX_", i++,
                                                     DefProperty.PropType.PARAM));
             contTable.addPropertie(new DefProperty(TortetraSymbolsDef.P_ESA_COORDY_PROP, "_CoordY_", i++,
@@ -341,11 +344,8 @@ namespace WELBENEX.Export
                                             DefBaseTable.TableType.vertical);
             DefProperty prop = null;
             contTable.addPropertie(new DefProperty(TortetraSymbolsDef.NAME_PROP, "_NAME_", i++));
-            // The node column is a reference into the node container, matched by the node table's
-            // class string.
-            prop = new DefProperty(TortetraSymbolsDef.MEMBER_PROP, "_NODE_", i++, DefProperty.PropType.REF);
-            prop.setReferece(new DefRef(TortetraSymbolsDef.CONTAINER_NODE, "EP_DSG_Elements.EP_StructNode.1"));
-            contTable.addPropertie(prop);
+            // The node is given in the reference table, as readNodeSupport reads it.
+            createDefReferenceTable(ref contTable, i++);
             prop = new DefProperty(TortetraSymbolsDef.P_ESA_SUPPORTTYPE_PROP, "_TYPE_", i++, DefProperty.PropType.ENUM);
             prop.flag = 0x00040000;
             // A new support defaults to the Standard support type.

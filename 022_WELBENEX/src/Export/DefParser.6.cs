@@ -2,7 +2,6 @@ using log4net;
 using WELBENEX.Geometry;
 using System;
 
-using static WELBENEX.Export.Path2UniInfo;
 using static WELBENEX.Export.TortetraSymbolsDef;
 using static WELBENEX.Export.DefBaseTable;
 using static WELBENEX.Export.DefProperty;
@@ -406,6 +405,8 @@ namespace WELBENEX.Export
             // reference.
             DefProperty property = null;
 
+            tableBeam.addPropertie(new DefProperty(NAME_PROP, "_NAME_", definationCount++, DefProperty.PropType.STRING));
+
             //P_ELEMENT_TYPE_PROP
             property = new DefProperty(P_ELEMENT_TYPE_PROP, "_TYPE_", definationCount++, DefProperty.PropType.ENUM);
             // The element type defaults to general.
@@ -436,9 +437,9 @@ namespace WELBENEX.Export
 
             //P_ELEMENTCOORDSYS_PROP
             property = new DefProperty(P_ELEMENTCOORDSYS_PROP, "_ELM_COOR_SYS_", definationCount++, DefProperty.PropType.ENUM);
-            // The element coordinate system defaults to MemberCoordSys, and the LCS enum further
+            // The element coordinate system defaults to center, and the LCS enum further
             // down defaults to standard.
-            property.setEnum(new DefEnum(ElementCoordSys.MemberCoordSys, typeof(ElementCoordSys)));
+            property.setEnum(new DefEnum(ElementCoordSys.center, typeof(ElementCoordSys)));
             tableBeam.addPropertie(property);
 
             //P_ESA_EY_PROP

@@ -115,7 +115,7 @@ namespace WELBENEX.Export
             prop.setEnum(new DefEnum(ThicknessType.constant, typeof(ThicknessType)));
             table.addPropertie(prop);
             prop = new DefProperty(TortetraSymbolsDef.P_MEMBER_SYSTEM_PLANE_AT_PROP, "_MEMBER_SYSTEM_PLANE_AT_PROP_", currentImporPoint++, DefProperty.PropType.ENUM);
-            prop.setEnum(new DefEnum(MemberSysPlat.Top, typeof(MemberSysPlat)));
+            prop.setEnum(new DefEnum(MemberSysPlat.top, typeof(MemberSysPlat)));
             table.addPropertie(prop);
             param = new DefProperty(TortetraSymbolsDef.P_ECCENTRICITY_Z_PROP, "_ECCENTRICITY_Z_", currentImporPoint++, DefProperty.PropType.PARAM);
             // The parameter properties here all share the same flag value.

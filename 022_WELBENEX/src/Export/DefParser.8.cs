@@ -76,7 +76,7 @@ namespace WELBENEX.Export
             propBeam = new DefProperty(gMemberSystemPlaneAt, strPropNameMemberSystemPlaneAt,
                                                   iOrderMemberSystemPlaneAt,
                                                   DefProperty.PropType.ENUM);
-            propBeam.setEnum(new DefEnum(MemberSysPlat.begin, typeof(MemberSysPlat)));
+            propBeam.setEnum(new DefEnum(MemberSysPlat.centre, typeof(MemberSysPlat)));
             tableBeam.addPropertie(propBeam);
 
             // EccentricityZ

@@ -2,12 +2,9 @@ using System;
 using System.Xml;
 using log4net;
 using WELBENEX.Structure.Steel;
-using WELBENEX.Structure.Steel.Section.Database;
-using WELBENEX.Common;
 
 namespace WELBENEX.Export
 {
-    [Serializable]
     abstract partial class DefParser
     {
         /// <summary>

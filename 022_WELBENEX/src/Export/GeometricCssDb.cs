@@ -1,8 +1,8 @@
 using System;
 
 using WELBENEX.Structure;
-using WELBENEX.Structure.CrossSection;
-using WELBENEX.Structure.Material;
+using static WELBENEX.Structure.CrossSection;
+using static WELBENEX.Structure.Material;
 
 namespace WELBENEX.Export
 {

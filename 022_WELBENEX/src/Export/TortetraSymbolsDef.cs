@@ -1612,5 +1612,15 @@ namespace WELBENEX.Export
 		/// apart.
 		/// </summary>
 		public const int OPENING_FLAG = 167772160;
+
+		/// <summary>
+		/// Guid format of container ids: 32 hex digits with hyphens, in braces.
+		/// </summary>
+		public const string CBRACKET_FORMAT = "B";
+
+		/// <summary>
+		/// Type shown after the member name of a point support on a beam.
+		/// </summary>
+		public const string MEMBER_TYPE = TBLNAME_BEAM;
 	}
 }

@@ -348,7 +348,8 @@ namespace WELBENEX.Export
         Parabolic_arc = 2,
         Bezier_curve = 3,
         Spline = 4,
-        Polyline = 5
+        Polyline = 5,
+        POINT = 6
     }
     //Type of slab
     public enum SlabType : byte
@@ -362,13 +363,20 @@ namespace WELBENEX.Export
     {
         Free = 0,
         Rigid = 1,
-        Flexible = 2
+        Flexible = 2,
+        StaticMove = 3
     }
     //Definition of support line type
     public enum SupportLineType : byte
     {
         Line = 0,
         Wall = 2
+    }
+    //Support types that are not imported on beams
+    public enum SupportType : byte
+    {
+        Mte = 1,
+        OffSet = 2
     }
     //Definition of support node type
     public enum SupportNodeType : byte

@@ -187,6 +187,19 @@ namespace WELBENEX.Structure
             U_w,
             T_w,
             L_w,
+            // Kinds of the ETABS link that have no parametric catalogue entry.
+            CrossSectionGeometry,
+            TrapezGeometry,
+            GeometryWithRoundEdges,
+            SymetricalIGeometry,
+            AUConstGeometry,
+            RoundPerimeterEdge,
+            PolygonOfB1OrE3,
+            Storey,
+            SquaredPipeOfBeaxPlus,
+            SquaredPipeOfBeaxMinus,
+            C30,
+            Wood,
         }
         #region Properties
         public string name

@@ -11,16 +11,16 @@ namespace WELBENEX.Structure {
 		/// <summary>
 		/// Tests if node support optionaly is valid such that can be parsed to XML and passed to Dsi.
 		/// </summary>
-		/// <returns>Returns false is value of each degree of freedom is set to none (SupportForceType.None), otherwise true.</returns>
+		/// <returns>Returns false is value of each degree of freedom is set to none (SupportForceType.Free), otherwise true.</returns>
 		public bool isValid() {
-			// A support counts as valid when at least one direction is not None; since all six
-			// start Rigid, a new support is valid until every type is set to None.
-			return (this.m_rxType != SupportForceType.None)
-				|| (this.m_ryType != SupportForceType.None)
-				|| (this.m_rzType != SupportForceType.None)
-				|| (this.m_xType != SupportForceType.None)
-				|| (this.m_yType != SupportForceType.None)
-				|| (this.m_zType != SupportForceType.None);
+			// A support counts as valid when at least one direction is not Free; since all six
+			// start Rigid, a new support is valid until every type is set to Free.
+			return (this.m_rxType != SupportForceType.Free)
+				|| (this.m_ryType != SupportForceType.Free)
+				|| (this.m_rzType != SupportForceType.Free)
+				|| (this.m_xType != SupportForceType.Free)
+				|| (this.m_yType != SupportForceType.Free)
+				|| (this.m_zType != SupportForceType.Free);
 		}
 		// **************************************************************
 		// Private data

@@ -1,6 +1,5 @@
 using System;
 using WELBENEX.Geometry;
-using WELBENEX.Structure.Enumerations;
 
 namespace WELBENEX.Structure {
 	/// <summary>

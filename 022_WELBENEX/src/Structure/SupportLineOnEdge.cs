@@ -1,7 +1,6 @@
 using System;
 using WELBENEX.Geometry;
 using WELBENEX.Structure.AddData;
-using WELBENEX.Structure.Enumerations;
 using WELBENEX.Tools.DBC;
 
 namespace WELBENEX.Structure {

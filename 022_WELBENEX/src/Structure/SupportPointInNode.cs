@@ -1,7 +1,6 @@
 using System;
 using WELBENEX.Export;
 using WELBENEX.Geometry;
-using WELBENEX.Structure.Enumerations;
 
 namespace WELBENEX.Structure {
 	/// <summary>

@@ -1,7 +1,6 @@
 using System;
 using WELBENEX.Geometry;
 using WELBENEX.Export;
-using WELBENEX.Structure.Enumerations;
 
 namespace WELBENEX.Structure {
 	/// <summary>

@@ -1,4 +1,4 @@
-namespace WELBENEX.WELBENEX
+namespace WELBENEX
 {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
     [System.Diagnostics.DebuggerNonUserCodeAttribute()]

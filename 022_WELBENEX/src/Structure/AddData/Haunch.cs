@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using WELBENEX.Tools.DBC;
 using WELBENEX.Export;
 using WELBENEX.Geometry;
-using WELBENEX.Tools.Loader;
 
 namespace WELBENEX.Structure.AddData
 {

@@ -125,7 +125,7 @@ namespace WELBENEX.Structure.Loads
             set
             {
                 m_select = value;
-                if (m_select == SelectType.Automatic) m_selectedItems.Clear();
+                if (m_select == SelectType.Auto) m_selectedItems.Clear();
             }
             get { return m_select; }
         }

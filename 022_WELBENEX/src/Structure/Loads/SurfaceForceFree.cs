@@ -147,7 +147,7 @@ namespace WELBENEX.Structure.Loads
                 m_select = value;
                 // Clearing here keeps the list empty whenever selection is automatic, so slab
                 // counts never report stale manual picks.
-                if (m_select == SelectType.Automatically)
+                if (m_select == SelectType.Auto)
                 {
                     m_selectedItems.Clear();
                 }

@@ -23,7 +23,9 @@ namespace WELBENEX.Structure.Loads
         EN_Seismic = 7,
         EN_SLS_Char = 8,
         EN_SLS_Freq = 9,
-        EN_SLS_Quasi = 10
+        EN_SLS_Quasi = 10,
+        ABSOLUTE = 11,
+        SRSS = 12
     }
 
     //Definition of distribution

@@ -1,7 +1,6 @@
 using System;
 using WELBENEX.Tools.DBC;
 using WELBENEX.Export;
-using WELBENEX.Tools.Math;
 
 namespace WELBENEX.Structure.Steel
 {

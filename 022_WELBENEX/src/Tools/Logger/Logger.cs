@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using System.Text;
 using log4net;
 using log4net.Layout;
@@ -34,9 +35,9 @@ namespace WELBENEX.Tools.Logger
 
             if (_text != null)
             {
-                // Text and parameter values are inserted without XML escaping, so characters such
-                // as < or & end up in the output as written.
-                str += string.Format(TEXT, _text);
+                // Text and parameter values are escaped, so a text such as "Imported beams <{0}>."
+                // keeps the report well-formed XML.
+                str += string.Format(TEXT, SecurityElement.Escape(_text));
             }
 
             if (_params != null)
@@ -45,7 +46,7 @@ namespace WELBENEX.Tools.Logger
                 // param id 0 "a" and param id 1 5.
                 for (Int32 i = 0; i < _params.GetLength(0); ++i)
                 {
-                    str += string.Format(PARAM, i, _params[i]);
+                    str += string.Format(PARAM, i, SecurityElement.Escape(Convert.ToString(_params[i])));
                 }
             }
             str += MESSAGE_END;
@@ -65,14 +66,14 @@ namespace WELBENEX.Tools.Logger
 
             if (_text != null)
             {
-                str += string.Format(TEXT, _text);
+                str += string.Format(TEXT, SecurityElement.Escape(_text));
             }
 
             if (_params != null)
             {
                 for (Int32 i = 0; i < _params.GetLength(0); ++i)
                 {
-                    str += string.Format(PARAM, i, _params[i]);
+                    str += string.Format(PARAM, i, SecurityElement.Escape(Convert.ToString(_params[i])));
                 }
             }
             str += MESSAGE_END;
@@ -90,14 +91,14 @@ namespace WELBENEX.Tools.Logger
 
             if (_text != null)
             {
-                str += string.Format(TEXT, _text);
+                str += string.Format(TEXT, SecurityElement.Escape(_text));
             }
 
             if (_params != null)
             {
                 for (Int32 i = 0; i < _params.GetLength(0); ++i)
                 {
-                    str += string.Format(PARAM, i, _params[i]);
+                    str += string.Format(PARAM, i, SecurityElement.Escape(Convert.ToString(_params[i])));
                 }
             }
             str += MESSAGE_END;

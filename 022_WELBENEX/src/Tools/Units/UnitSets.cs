@@ -45,9 +45,9 @@ namespace WELBENEX.Tools.Units
 
         public static UnitImpl[] ForceUnits() 
         {
-            // The force set begins with Unit_MW, and "N", which compound units select by default,
+            // The force set begins with Unit_N: "N", which compound units select by default,
             // must be the name of one of these entries for setSelect to succeed.
-            return new UnitImpl[]{new Unit_MW(),
+            return new UnitImpl[]{new Unit_N(),
                                     new Unit_daN(),
                                     new Unit_kN(),
                                     new Unit_tonf(),

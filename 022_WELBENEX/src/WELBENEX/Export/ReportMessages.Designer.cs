@@ -1,4 +1,4 @@
-namespace WELBENEX.WELBENEX.Export
+namespace WELBENEX.Export
 {
     using System.CodeDom.Compiler;
     using System.Diagnostics.CodeAnalysis;

@@ -1,0 +1,131 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Links.Tests.Tekla;
+using WELBENEX.Mapping;
+using Xunit;
+
+namespace Links.Tests
+{
+    public class CyvaLiaTests
+    {
+        private static readonly XNamespace Ns = "http://www.tortetra.cz";
+
+        private static string Model()
+        {
+            return File.ReadAllText(HostRun.Data("frame.e2k"));
+        }
+
+        private static string[] Names(string _folder)
+        {
+            XDocument doc = XDocument.Load(Path.Combine(_folder, "CyvaLia.import.xml"));
+            return doc.Descendants(Ns + "obj").Select(o => (string)o.Attribute("nm") ?? "").ToArray();
+        }
+
+        /// <summary>
+        /// Turns the import's exchange file into the file the application writes back
+        /// (CyvaLia.export.xml): with its material table.
+        /// </summary>
+        private static void HostFile(string _folder)
+        {
+            string file = Path.Combine(_folder, "CyvaLia.export.xml");
+            File.Copy(Path.Combine(_folder, "CyvaLia.import.xml.def"), file + ".def");
+            File.Copy(Path.Combine(_folder, "CyvaLia.import.xml"), file);
+            HostExchangeFile.AddMaterials(file, new MaterialMapImpl[] { new EtabsMaterialMap { esaMaterial = "S 235", esaCatalogId = 1 } });
+        }
+
+        [Fact]
+        public void PoirotImportWritesTheExchangeFileWithoutDialogs()
+        {
+            string folder = HostRun.Folder(Model());
+
+            string[] seen = HostRun.Start("-poirot", folder);
+
+            Assert.Empty(seen);
+            string[] names = Names(folder);
+            Assert.Equal(6, names.Count(n => n.StartsWith("B") && n.Length == 2));
+            Assert.Contains("COL", names);
+            Assert.Contains("GIRDER", names);
+            Assert.Contains("S0", names);
+            Assert.Contains("DEAD", names);
+            Assert.Contains("LIVE", names);
+            Assert.Contains("COMB1", names);
+        }
+
+        [Fact]
+        public void ImportThroughDialogsMapsMaterialsAndShowsTheReport()
+        {
+            string folder = HostRun.Folder(Model());
+
+            string[] seen = HostRun.Start("-import", folder);
+
+            Assert.Equal("ImportDlg: Link tests (ETABS ver.9.7.4)", seen[0]);
+            Assert.Equal("MaterialSelectEqDlg: S 355, C30/37", seen[1]);
+            Assert.StartsWith("ReportDlg: ", seen[2]);
+            Assert.Contains("INFO : Imported beams <6>.", seen[2]);
+            string xml = File.ReadAllText(Path.Combine(folder, "CyvaLia.import.xml"));
+            Assert.Contains("n=\"S 355\"", xml);
+        }
+    
+        [Fact]
+        public void ExportWritesTheExchangeFileAsAnEtabsModel()
+        {
+            // The exchange file comes from the import of the frame without its slab.
+            string frame = string.Join("\n", Model().Split('\n').Where(l => !l.TrimStart().StartsWith("AREA")));
+            string folder = HostRun.Folder(frame, "sections.xml");
+            HostRun.Start("-poirot", folder);
+            HostFile(folder);
+            File.WriteAllText(Path.Combine(folder, "cfg.xml"),
+                "<Configuration><MappingInfo><CssMap file=\"" + Path.Combine(folder, "sections.xml") + "\"/></MappingInfo></Configuration>");
+
+            string[] seen = HostRun.Start("-export", folder);
+
+            Assert.StartsWith("ExportDlg", seen[0]);
+            Assert.StartsWith("ReportDlg: INFO : Export from JalvaVex to ETABS", seen[1]);
+            string etabs = File.ReadAllText(Path.Combine(folder, "model.e2k"));
+            Assert.Contains("FRAMESECTION  \"COL\"  MATERIAL \"S235\"  SHAPE \"I/Wide Flange\"", etabs);
+            Assert.Contains("LOADCASE  \"LIVE\"", etabs);
+            Assert.Equal(6, etabs.Split('\n').Count(l => l.TrimStart().StartsWith("LINEASSIGN")));
+        }
+    
+        [Fact]
+        public void UnreadableSectionIsReportedAndReplaced()
+        {
+            string folder = HostRun.Folder(Model().Replace("SHAPE \"I/Wide Flange\"  D 0.45", "SHAPE \"Castellated\"  D 0.45"));
+
+            string[] seen = HostRun.Start("-import", folder);
+
+            Assert.Contains("WARNING : Profile <GIRDER> referenced in <{1}> couldn't be converted.", seen.Last());
+            Assert.Contains("GIRDER", Names(folder));
+        }
+
+        [Fact]
+        public void OversizedModelAsksBeforeImporting()
+        {
+            string[] lines = Model().Split('\n');
+            var points = Enumerable.Range(0, 2002).Select(i => string.Format("  POINT \"P{0}\"  {0}  0\r", i));
+            var beams = Enumerable.Range(0, 2001).Select(i => string.Format("  LINE  \"L{0}\"  BEAM  \"P{0}\"  \"P{1}\"  0\r", i, i + 1));
+            var assigns = Enumerable.Range(0, 2001).Select(i => string.Format("  LINEASSIGN  \"L{0}\"  \"STORY1\"  SECTION \"GIRDER\"\r", i));
+            string model = string.Join("\n", lines.SelectMany(l =>
+                l.StartsWith("$ POINT COORDINATES") ? new[] { l }.Concat(points)
+                : l.StartsWith("$ LINE CONNECTIVITIES") ? new[] { l }.Concat(beams)
+                : l.StartsWith("$ LINE ASSIGNS") ? new[] { l }.Concat(assigns)
+                : new[] { l }));
+            string folder = HostRun.Folder(model);
+
+            string[] seen = HostRun.Start("-import", folder, "Abort");
+
+            Assert.Equal("ImportLimitErrorDlg", seen[2]);
+            Assert.DoesNotContain("L0", Names(folder));
+        }
+    
+        [Fact]
+        public void UnknownActionShowsTheStartErrorDialog()
+        {
+            string[] seen = HostRun.Start("-convert", HostRun.Folder(Model()));
+
+            Assert.Equal(new[] { "ErrorMessageDlg: CyvaLia - Error" }, seen);
+        }
+    }
+}
