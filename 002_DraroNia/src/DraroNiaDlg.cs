@@ -52,9 +52,10 @@ namespace DraroNia
                     xmlReportTxt = layout.Header;
                     foreach (LoggingEvent evt in evtLst)
                     {
-                        if ((evt.Level == Level.Info && _showInfo == true) ||
-                            (evt.Level == Level.Warn && _showWarn == true) ||
-                            (evt.Level == Level.Error && _showError == true))
+                        Level level = reportLevel(evt);
+                        if ((level == Level.Info && _showInfo == true) ||
+                            (level == Level.Warn && _showWarn == true) ||
+                            (level == Level.Error && _showError == true))
                         {
                             layout.Format(tmpWriter, evt);
                         }
@@ -68,6 +69,23 @@ namespace DraroNia
                     LogDefs.logger.Error("Invalid appender class.");
                 }
                 return doc;
+            }
+            /// <summary>
+            /// Report writes every message at Info level; the message's type attribute tells
+            /// warnings and errors apart.
+            /// </summary>
+            private static Level reportLevel(LoggingEvent _evt)
+            {
+                string message = _evt.RenderedMessage;
+                if (message.Contains("type=\"" + ReportDefs.MESSAGE_WARN_VAL + "\""))
+                {
+                    return Level.Warn;
+                }
+                if (message.Contains("type=\"" + ReportDefs.MESSAGE_ERROR_VAL + "\""))
+                {
+                    return Level.Error;
+                }
+                return _evt.Level;
             }
             /// <summary>
             /// Drops all collected events, so the next report shows only messages logged after this
@@ -486,15 +504,14 @@ namespace DraroNia
         }
 
         /// <summary>
-        /// The editor is looked for next to this executable. The lowered path has "draronia.exe"
-        /// cut out, so this works only while the executable keeps that name. Otherwise the user is
+        /// The editor is looked for next to this executable. The path has "draronia.exe" cut out,
+        /// in any case, so this works only while the executable keeps that name. Otherwise the user is
         /// asked to locate the editor, and cancelling launches nothing.
         /// </summary>
         private void openMapEditor(string _fileName)
         {
             string mapEditor = System.Windows.Forms.Application.ExecutablePath;
-            mapEditor = mapEditor.ToLower();
-            mapEditor = mapEditor.Replace("draronia.exe", "");
+            mapEditor = System.Text.RegularExpressions.Regex.Replace(mapEditor, "draronia\\.exe", "", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             mapEditor += MAPEDITOR_FILENAME;
             if (File.Exists(mapEditor) == false)
             {
@@ -675,6 +692,7 @@ namespace DraroNia
             this.groupBox2.Controls.Add(this.ReportLogWebBox);
             this.groupBox2.Controls.Add(this.label6);
             this.groupBox2.Controls.Add(this.LogFileNameEdt);
+            this.groupBox2.Controls.Add(this.SelLogFileBtn);
             this.groupBox2.Controls.Add(this.LogErrorCheck);
             this.groupBox2.Controls.Add(this.LogWarningCheck);
             this.groupBox2.Controls.Add(this.LogInfoCheck);

@@ -82,11 +82,9 @@ namespace CyvaLia
         private void openMapEditor(String _fileName)
         {
             String mapEditorPath = Application.ExecutablePath;
-            // Replace is case-sensitive, hence the lowering: C:\Tools\CyvaLia.exe becomes
-            // c:\tools\, then c:\tools\NordeVanMapDbEditor.exe. Under any other executable name nothing
-            // is removed, and the user is asked instead.
-            mapEditorPath = mapEditorPath.ToLower();
-            mapEditorPath = mapEditorPath.Replace("cyvalia.exe", "");
+            // "cyvalia.exe" is cut out in any case, so the editor is looked for beside this program;
+            // under any other executable name nothing is removed, and the user is asked instead.
+            mapEditorPath = System.Text.RegularExpressions.Regex.Replace(mapEditorPath, "cyvalia\\.exe", "", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             mapEditorPath += MAPEDITOR_FILENAME;
 
             if (!File.Exists(mapEditorPath))

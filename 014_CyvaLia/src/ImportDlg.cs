@@ -90,10 +90,9 @@ namespace CyvaLia
         private void openMapEditor(String _fileName)
         {
             String mapEditorPath = Application.ExecutablePath;
-            // Lowered because Replace is case-sensitive; D:\App\CyvaLia.exe becomes
-            // d:\app\NordeVanMapDbEditor.exe.
-            mapEditorPath = mapEditorPath.ToLower();
-            mapEditorPath = mapEditorPath.Replace("cyvalia.exe", "");
+            // "cyvalia.exe" is cut out in any case, so the editor is looked for beside this program;
+            // under any other executable name nothing is removed, and the user is asked instead.
+            mapEditorPath = System.Text.RegularExpressions.Regex.Replace(mapEditorPath, "cyvalia\\.exe", "", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             mapEditorPath += MAPEDITOR_FILENAME;
 
             if (!File.Exists(mapEditorPath))

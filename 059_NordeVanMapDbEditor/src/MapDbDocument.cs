@@ -648,7 +648,7 @@ namespace NordeVanMapDbEditor
 				{
 					newCss = new TeklaCrossSection(_crossSection);
 				}
-				else if (_newType == "Etabs")
+				else if (_newType == "ETABS")
 				{
 					newCss = new EtabsCrossSection(_crossSection);
 				}

@@ -2,7 +2,6 @@ namespace ObvoVo
 {
     using System;
     using System.Windows.Forms;
-    using WELBENEX.Tools.Exceptions;
     using WELBENEX.Tools.Logger;
 
     /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using WELBENEX.Tools.Logger;
-using WELBENEX.Tools.RegEx;
 using System.Globalization;
 
 namespace DraroNia
@@ -49,13 +48,13 @@ namespace DraroNia
 				
 				System.Reflection.Assembly dll2 = typeof(Tekla.Structures.Model.Model).Assembly;
 			
-                title = (System.Reflection.AssemblyTitleAttribute)System.Attribute.GetCustomAttribute(dll,
+                title = (System.Reflection.AssemblyTitleAttribute)System.Attribute.GetCustomAttribute(dll2,
                     typeof(System.Reflection.AssemblyTitleAttribute));
-                version = (System.Reflection.AssemblyFileVersionAttribute)System.Attribute.GetCustomAttribute(dll,
+                version = (System.Reflection.AssemblyFileVersionAttribute)System.Attribute.GetCustomAttribute(dll2,
                     typeof(System.Reflection.AssemblyFileVersionAttribute));
-                company = (System.Reflection.AssemblyCompanyAttribute)System.Attribute.GetCustomAttribute(dll,
+                company = (System.Reflection.AssemblyCompanyAttribute)System.Attribute.GetCustomAttribute(dll2,
                     typeof(System.Reflection.AssemblyCompanyAttribute));
-                copyright = (System.Reflection.AssemblyCopyrightAttribute)System.Attribute.GetCustomAttribute(dll,
+                copyright = (System.Reflection.AssemblyCopyrightAttribute)System.Attribute.GetCustomAttribute(dll2,
                     typeof(System.Reflection.AssemblyCopyrightAttribute));
                 LogDefs.logger.Info("*************************************************************");
                 LogDefs.logger.Info("***** " + title.Title + "  v." + version.Version);

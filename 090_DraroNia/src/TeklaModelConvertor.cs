@@ -144,7 +144,7 @@ namespace DraroNia
 					// The map file is consulted only for sections of type Various that already
 					// carry a crossSectionMap. The found Tekla entry replaces that value, and
 					// convertCssToTekla later uses its teklaName.
-					if (css.cssType == WELBENEX.Structure.CrossSection.CssGeometryType.Various && css.crossSectionMap != null)
+					if (css.cssType == WELBENEX.Structure.CrossSection.CssGeometryType.Library && css.crossSectionMap != null)
 					{
 						CssMapPredicate p = new CssMapPredicate();
 						p.esaCss = css;
@@ -188,12 +188,12 @@ namespace DraroNia
                     // Only the two HQ haunch profiles have tapered support. Any other haunch
                     // profile is built as a prismatic beam using the beam's own section, after a
                     // warning.
-                    if (haunch.crossSection.cssType == WELBENEX.Structure.CrossSection.CssGeometryType.HQhaunchWithConstantBb ||
-                        haunch.crossSection.cssType == WELBENEX.Structure.CrossSection.CssGeometryType.HQhaunchWithConstantBc)
+                    if (haunch.crossSection.cssType == WELBENEX.Structure.CrossSection.CssGeometryType.I_w ||
+                        haunch.crossSection.cssType == WELBENEX.Structure.CrossSection.CssGeometryType.I_wn)
                     {
                         // Haunch splitting measures lengths along the straight line from begin
                         // point to end point, so it is limited to straight geometry.
-                        if (beam.geometry.getGeneralShape() == WELBENEX.Export.Shape.Straight)
+                        if (beam.geometry.getGeneralShape() == WELBENEX.Export.Shape.Line)
                         {
                             convertHaunchedBeam(beam, haunch);
                         }
@@ -225,7 +225,7 @@ namespace DraroNia
 
             // Only Top and Bottom alignment are handled. Any other alignment skips the beam
             // completely, with no fallback part.
-            if (_haunch.aligment != WELBENEX.Export.Alignment.Bottom && _haunch.aligment != WELBENEX.Export.Alignment.Top)
+            if (_haunch.aligment != WELBENEX.Export.Alignment.bottom_surface && _haunch.aligment != WELBENEX.Export.Alignment.top_surface)
             {
                 Report.Warn(1, "Beam {0} has unsupported type of Haunch and were not loaded", _beam.name);
                 return;
@@ -250,13 +250,13 @@ namespace DraroNia
             // haunchLength is set only for the positions that need a split point. For LeftTotal,
             // RightTotal and Axial it stays 0 and is not used.
             double haunchLength = 0.0;
-            if (_haunch.position == WELBENEX.Export.HaunchPosition.Left || _haunch.position == WELBENEX.Export.HaunchPosition.Serial
-                || _haunch.position == WELBENEX.Export.HaunchPosition.Right)
+            if (_haunch.position == WELBENEX.Export.HaunchPosition.Begin || _haunch.position == WELBENEX.Export.HaunchPosition.Both
+                || _haunch.position == WELBENEX.Export.HaunchPosition.End)
             {
                 haunchLength = _haunch.length;
                 // A relative length is a fraction of the beam length. For example, 0.25 on a 12 m
                 // beam gives a 3 m haunch.
-                if (_haunch.coordinate == WELBENEX.Export.CoordDef.Relative)
+                if (_haunch.coordinate == WELBENEX.Export.CoordDef.Rela)
                 {
                     haunchLength *= _beam.geometry.getLenght();
                 }
@@ -265,7 +265,7 @@ namespace DraroNia
             // Left haunch: the split point lies haunchLength along the unit vector from begin to
             // end. For example, begin (0,0,0), end (10,0,0) and length 3 give split (3,0,0), so
             // the haunch covers 0–3 and the prismatic part covers 3–10.
-            if (_haunch.position == WELBENEX.Export.HaunchPosition.Left)
+            if (_haunch.position == WELBENEX.Export.HaunchPosition.Begin)
             {
                 WELBENEX.Geometry.Vector origin = new WELBENEX.Geometry.Vector(_beam.geometry.beginPoint);
                 WELBENEX.Geometry.Vector split = new WELBENEX.Geometry.Vector(_beam.geometry.endPoint);
@@ -284,7 +284,7 @@ namespace DraroNia
                 normalBeam.geometry = new WELBENEX.Geometry.Polyline(new WELBENEX.Geometry.Line(new WELBENEX.Geometry.Point(split.x, split.y, split.z), _beam.geometry.endPoint));
                 normalBeam.crossSection = _haunch.crossSection;
             }
-            else if (_haunch.position == WELBENEX.Export.HaunchPosition.Right)
+            else if (_haunch.position == WELBENEX.Export.HaunchPosition.End)
             {
                 // Right haunch mirrors the left case: the split point is measured back from the
                 // end point. For example, length 3 on 0–10 splits at (7,0,0), so the haunch covers
@@ -304,24 +304,24 @@ namespace DraroNia
                 normalBeam.geometry = new WELBENEX.Geometry.Polyline(new WELBENEX.Geometry.Line(_beam.geometry.beginPoint, new WELBENEX.Geometry.Point(split.x, split.y, split.z)));
                 normalBeam.crossSection = _haunch.crossSection;
             }
-            else if (_haunch.position == WELBENEX.Export.HaunchPosition.LeftTotal)
+            else if (_haunch.position == WELBENEX.Export.HaunchPosition.Begin_total_length)
             {
                 // A Total haunch covers the whole beam, so the geometry is copied unchanged and no
                 // prismatic part is created.
                 leftHaunch = new WELBENEX.Structure.Beam(_beam);
                 leftHaunch.crossSection = _haunch.crossSection;
             }
-            else if (_haunch.position == WELBENEX.Export.HaunchPosition.RightTotal)
+            else if (_haunch.position == WELBENEX.Export.HaunchPosition.End_total_length)
             {
                 rightHaunch = new WELBENEX.Structure.Beam(_beam);
                 rightHaunch.crossSection = _haunch.crossSection;
             }
-            else if (_haunch.position == WELBENEX.Export.HaunchPosition.Serial || _haunch.position == WELBENEX.Export.HaunchPosition.Axial)
+            else if (_haunch.position == WELBENEX.Export.HaunchPosition.Both || _haunch.position == WELBENEX.Export.HaunchPosition.Both_total_length)
             {
                 // Axial haunches, and serial haunches at least half the span long, are split
                 // exactly at mid-span into two haunch pieces with no middle part. This keeps the
                 // two haunch lengths from overlapping.
-                bool splitInMiddle = _haunch.position == WELBENEX.Export.HaunchPosition.Axial
+                bool splitInMiddle = _haunch.position == WELBENEX.Export.HaunchPosition.Both_total_length
                     || haunchLength >= _beam.geometry.getLenght() / 2.0;
 
                 if (splitInMiddle)
@@ -387,7 +387,7 @@ namespace DraroNia
                 // RightTotal. The suffixes "L" and "R" keep the part names apart.
                 WELBENEX.Structure.AddData.Haunch leftPartHaunch = new WELBENEX.Structure.AddData.Haunch(_haunch);
                 leftPartHaunch.name += "L";
-                leftPartHaunch.position = WELBENEX.Export.HaunchPosition.LeftTotal;
+                leftPartHaunch.position = WELBENEX.Export.HaunchPosition.Begin_total_length;
                 convertHaunchPartBeam(leftHaunch, leftPartHaunch);
             }
 
@@ -395,7 +395,7 @@ namespace DraroNia
             {
                 WELBENEX.Structure.AddData.Haunch rightPartHaunch = new WELBENEX.Structure.AddData.Haunch(_haunch);
                 rightPartHaunch.name += "R";
-                rightPartHaunch.position = WELBENEX.Export.HaunchPosition.RightTotal;
+                rightPartHaunch.position = WELBENEX.Export.HaunchPosition.End_total_length;
                 convertHaunchPartBeam(rightHaunch, rightPartHaunch);
             }
         }
@@ -407,8 +407,8 @@ namespace DraroNia
 		{
 			switch (_beam.crossSection.cssType)
 			{
-				case WELBENEX.Structure.CrossSection.CssGeometryType.HQhaunchWithConstantBb :
-				case WELBENEX.Structure.CrossSection.CssGeometryType.HQhaunchWithConstantBc :
+				case WELBENEX.Structure.CrossSection.CssGeometryType.I_w :
+				case WELBENEX.Structure.CrossSection.CssGeometryType.I_wn :
 					if (Math.Abs(_haunch.getParam("Bb") - _beam.crossSection.Bb) <= 0.00001)//0.01 mm
 					{
 						return true;
@@ -428,19 +428,19 @@ namespace DraroNia
         {
             switch (beam.crossSection.cssType)
             {
-				case WELBENEX.Structure.CrossSection.CssGeometryType.HQhaunchWithConstantBb :
+				case WELBENEX.Structure.CrossSection.CssGeometryType.I_w :
                     this.convertBeamIWeldedLib(beam);
                     break;
-				case WELBENEX.Structure.CrossSection.CssGeometryType.HQhaunchWithConstantBc:
+				case WELBENEX.Structure.CrossSection.CssGeometryType.I_wn:
                     this.convertBeamInWeldedLib(beam);
                     break;
-				case WELBENEX.Structure.CrossSection.CssGeometryType.YUhaunch:
+				case WELBENEX.Structure.CrossSection.CssGeometryType.U_w:
                     this.convertBeamUWelded(beam);
                     break;
 				case WELBENEX.Structure.CrossSection.CssGeometryType.T:
                     this.convertBeamTWeldedLib(beam);
                     break;
-				case WELBENEX.Structure.CrossSection.CssGeometryType.YLhaunch:
+				case WELBENEX.Structure.CrossSection.CssGeometryType.L_w:
 					this.convertBeamLWelded(beam);
 					break;
                 default:
@@ -455,7 +455,7 @@ namespace DraroNia
         {
             // Callers must pass a Total-type haunch. Left and Right positions have already been
             // turned into Total pieces by convertHaunchedBeam.
-            DBCCond.Require(_haunch.position == WELBENEX.Export.HaunchPosition.LeftTotal || _haunch.position == WELBENEX.Export.HaunchPosition.RightTotal, "Haunch must be on total length type");
+            DBCCond.Require(_haunch.position == WELBENEX.Export.HaunchPosition.Begin_total_length || _haunch.position == WELBENEX.Export.HaunchPosition.End_total_length, "Haunch must be on total length type");
 
             Unit_mm unit = new Unit_mm();
             
@@ -463,7 +463,7 @@ namespace DraroNia
 
             // A haunch piece is a single straight beam, so polyline and curved geometry are
             // rejected with a warning.
-            if (beamGeom.getGeneralShape() == WELBENEX.Export.Shape.ContinuosCurves)
+            if (beamGeom.getGeneralShape() == WELBENEX.Export.Shape.Polyline)
             {
                 Report.Warn(1, "Beam {0} has unsupported type of geometry and were not loaded", _beam.name);
                 return;
@@ -495,7 +495,7 @@ namespace DraroNia
 
 			// Building models add the rafter/purlin offsets to the eccentricities. Other model
 			// types use the eccentricities alone. Start and end always get the same offset.
-			if (Program.manager.modelType == DraroNia.Program.ModelTypeKind.Building)
+			if (Program.manager.modelType == PluginManager.NordeVanModel.Structural)
 			{
 				tBeam.StartPointOffset.Dy = tBeam.EndPointOffset.Dy = unit.convDef2User(_beam.eccentricityY + _beam.cadRafterPurilingOffsetY);
 				tBeam.StartPointOffset.Dz = tBeam.EndPointOffset.Dz = unit.convDef2User(_beam.eccentricityZ + _beam.cadRafterPurilingOffsetZ);
@@ -556,7 +556,7 @@ namespace DraroNia
             {
                 // Only a horizontal left piece whose depth decreases turns on swapAxes. The exact
                 // comparison with 0 means a beam with even a tiny slope never triggers it.
-                if (isDecreaseCss && _haunch.position == WELBENEX.Export.HaunchPosition.LeftTotal)
+                if (isDecreaseCss && _haunch.position == WELBENEX.Export.HaunchPosition.Begin_total_length)
                 {
                     swapAxes = true;
                 }
@@ -566,7 +566,7 @@ namespace DraroNia
             // flange side fixed after the start and end points have been exchanged.
             switch (_haunch.aligment)
             {
-                case WELBENEX.Export.Alignment.Top :
+                case WELBENEX.Export.Alignment.top_surface :
 					if (swapAxes || swapStartEnd)
 					{
 						tBeam.Position.Rotation = Tekla.Structures.Model.Position.RotationEnum.TOP;
@@ -576,10 +576,10 @@ namespace DraroNia
                         tBeam.Position.Rotation = Tekla.Structures.Model.Position.RotationEnum.BELOW;
 					}
                     break;
-                case WELBENEX.Export.Alignment.Left :
+                case WELBENEX.Export.Alignment.left_surface :
                     tBeam.Position.Rotation = Tekla.Structures.Model.Position.RotationEnum.FRONT;
                     break;
-                case WELBENEX.Export.Alignment.Right :
+                case WELBENEX.Export.Alignment.right_surface :
                     tBeam.Position.Rotation = Tekla.Structures.Model.Position.RotationEnum.BACK;
                     break;
                 default:
@@ -616,23 +616,23 @@ namespace DraroNia
 
             switch (_haunch.aligment)
             {
-                case WELBENEX.Export.Alignment.Top:
+                case WELBENEX.Export.Alignment.top_surface:
                     tBeam.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.MIDDLE;
 					tBeam.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.MIDDLE;
                     break;
-                case WELBENEX.Export.Alignment.Left:
+                case WELBENEX.Export.Alignment.left_surface:
 					tBeam.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.MIDDLE;
                     tBeam.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.MIDDLE;
                     break;
-                case WELBENEX.Export.Alignment.Right:
+                case WELBENEX.Export.Alignment.right_surface:
 					tBeam.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.MIDDLE;
                     tBeam.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.MIDDLE;
                     break;
-                case WELBENEX.Export.Alignment.Bottom:
+                case WELBENEX.Export.Alignment.bottom_surface:
                     tBeam.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.MIDDLE;
 					tBeam.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.MIDDLE;
                     break;
-                case WELBENEX.Export.Alignment.Serial:
+                case WELBENEX.Export.Alignment.centre_line:
                     tBeam.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.MIDDLE;
 					tBeam.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.MIDDLE;
                     break;
@@ -724,7 +724,7 @@ namespace DraroNia
                                "-" + unit.convDef2User(_crossSection.ta).ToString() +
                                "*" + unit.convDef2User(_crossSection.B).ToString();
                 }
-                else if (_crossSection.cssType == WELBENEX.Structure.CrossSection.CssGeometryType.L)
+                else if (_crossSection.cssType == WELBENEX.Structure.CrossSection.CssGeometryType.L_g)
                 {
                     csString = "L" + unit.convDef2User(_crossSection.H).ToString() +
                         "*" + unit.convDef2User(_crossSection.B).ToString() +
@@ -750,7 +750,7 @@ namespace DraroNia
                         Report.Warn(1, "Z profile {0} with different tha,thb and thb1 param. Tekla profile allow only set tha.", _crossSection.name);
                     }
                 }
-                else if (_crossSection.cssType == WELBENEX.Structure.CrossSection.CssGeometryType.U)
+                else if (_crossSection.cssType == WELBENEX.Structure.CrossSection.CssGeometryType.U_g)
                 {
                     csString = "U" + unit.convDef2User(_crossSection.B).ToString() +
 							   "*" + unit.convDef2User(_crossSection.H).ToString() +
@@ -761,7 +761,7 @@ namespace DraroNia
                         Report.Warn(1, "U profile {0} with different sh and th param. Tekla profile allow only set sh.", _crossSection.name);
                     }
                 }
-                else if (_crossSection.cssType == WELBENEX.Structure.CrossSection.CssGeometryType.Round)
+                else if (_crossSection.cssType == WELBENEX.Structure.CrossSection.CssGeometryType.Full_circle)
                 {
                     csString = "D" + unit.convDef2User(_crossSection.D).ToString();
                 }
@@ -804,25 +804,21 @@ namespace DraroNia
             {
                 case WELBENEX.Structure.CrossSection.CssGeometryType.Circle:
                 case WELBENEX.Structure.CrossSection.CssGeometryType.I:
-                case WELBENEX.Structure.CrossSection.CssGeometryType.L:
+                case WELBENEX.Structure.CrossSection.CssGeometryType.L_g:
                 case WELBENEX.Structure.CrossSection.CssGeometryType.O:
                 case WELBENEX.Structure.CrossSection.CssGeometryType.Rectangle:
-                case WELBENEX.Structure.CrossSection.CssGeometryType.Round:
+                case WELBENEX.Structure.CrossSection.CssGeometryType.Full_circle:
                 case WELBENEX.Structure.CrossSection.CssGeometryType.T:
-                case WELBENEX.Structure.CrossSection.CssGeometryType.U:
-                case WELBENEX.Structure.CrossSection.CssGeometryType.HQhaunchWithConstantBb:
-                case WELBENEX.Structure.CrossSection.CssGeometryType.HQhaunchWithConstantBc:
-				case WELBENEX.Structure.CrossSection.CssGeometryType.YUhaunch:
-				case WELBENEX.Structure.CrossSection.CssGeometryType.YLhaunch:
+                case WELBENEX.Structure.CrossSection.CssGeometryType.U_g:
+                case WELBENEX.Structure.CrossSection.CssGeometryType.I_w:
+                case WELBENEX.Structure.CrossSection.CssGeometryType.I_wn:
+				case WELBENEX.Structure.CrossSection.CssGeometryType.U_w:
+				case WELBENEX.Structure.CrossSection.CssGeometryType.L_w:
                 case WELBENEX.Structure.CrossSection.CssGeometryType.Z:
                     retVal = true;
                     break;
-                case WELBENEX.Structure.CrossSection.CssGeometryType.H:
-                case WELBENEX.Structure.CrossSection.CssGeometryType.OVAL:
-                case WELBENEX.Structure.CrossSection.CssGeometryType.T_SA:
-                case WELBENEX.Structure.CrossSection.CssGeometryType.U_SA:
-                case WELBENEX.Structure.CrossSection.CssGeometryType.V:
-                case WELBENEX.Structure.CrossSection.CssGeometryType.Various:
+                case WELBENEX.Structure.CrossSection.CssGeometryType.Oval:
+                case WELBENEX.Structure.CrossSection.CssGeometryType.Library:
                 default:
                     retVal = false;
                     break;
@@ -841,7 +837,7 @@ namespace DraroNia
 
             Part part = null;
 
-            if (beamGeom.getGeneralShape() == WELBENEX.Export.Shape.ContinuosCurves)
+            if (beamGeom.getGeneralShape() == WELBENEX.Export.Shape.Polyline)
             {
                 part = new PolyBeam();
                 PolyBeam tBeam = part as PolyBeam;
@@ -931,7 +927,7 @@ namespace DraroNia
 
                 tBeam.EndPoint = new Point(x, y, z);
 
-                if (Program.manager.modelType == DraroNia.Program.ModelTypeKind.Building)
+                if (Program.manager.modelType == PluginManager.NordeVanModel.Structural)
                 {
                     tBeam.StartPointOffset.Dy = tBeam.EndPointOffset.Dy = unit.convDef2User(_tortetraBeam.eccentricityY + _tortetraBeam.cadRafterPurilingOffsetY);
                     tBeam.StartPointOffset.Dz = tBeam.EndPointOffset.Dz = unit.convDef2User(_tortetraBeam.eccentricityZ + _tortetraBeam.cadRafterPurilingOffsetZ);
@@ -971,35 +967,35 @@ namespace DraroNia
             // Unknown values centre the profile.
             switch (_tortetraBeam.memberSystemLineAt)
             {
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefCE:
+                case WELBENEX.Export.ElementCoordSys.bottom:
                     part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.FRONT;
                     part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.MIDDLE;
                     break;
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefME:
+                case WELBENEX.Export.ElementCoordSys.bottom_left:
                     part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.FRONT;
                     part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.RIGHT;
                     break;
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefME1:
+                case WELBENEX.Export.ElementCoordSys.bottom_right:
                     part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.FRONT;
                     part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.LEFT;
                     break;
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefME2:
+                case WELBENEX.Export.ElementCoordSys.left:
                     part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.RIGHT;
                     part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.MIDDLE;
                     break;
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefME1M:
+                case WELBENEX.Export.ElementCoordSys.right:
                     part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.LEFT;
                     part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.MIDDLE;
                     break;
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefBE:
+                case WELBENEX.Export.ElementCoordSys.upper_left:
                     part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.BEHIND;
                     part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.RIGHT;
                     break;
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefBM:
+                case WELBENEX.Export.ElementCoordSys.upper:
                     part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.BEHIND;
                     part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.MIDDLE;
                     break;
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefBM1:
+                case WELBENEX.Export.ElementCoordSys.upper_right:
                     part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.BEHIND;
                     part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.LEFT;
                     break;
@@ -1027,7 +1023,7 @@ namespace DraroNia
 
             Part part = null;
 
-            if (beamGeom.getGeneralShape() == WELBENEX.Export.Shape.ContinuosCurves)
+            if (beamGeom.getGeneralShape() == WELBENEX.Export.Shape.Polyline)
             {
                 part = new PolyBeam();
                 PolyBeam tBeam = part as PolyBeam;
@@ -1109,7 +1105,7 @@ namespace DraroNia
 
                 tBeam.EndPoint = new Point(x, y, z);
 
-                if (Program.manager.modelType == DraroNia.Program.ModelTypeKind.Building)
+                if (Program.manager.modelType == PluginManager.NordeVanModel.Structural)
                 {
                     tBeam.StartPointOffset.Dy = tBeam.EndPointOffset.Dy = unit.convDef2User(_tortetraBeam.eccentricityY + _tortetraBeam.cadRafterPurilingOffsetY);
                     tBeam.StartPointOffset.Dz = tBeam.EndPointOffset.Dz = unit.convDef2User(_tortetraBeam.eccentricityZ + _tortetraBeam.cadRafterPurilingOffsetZ);
@@ -1154,35 +1150,35 @@ namespace DraroNia
 
             switch (_tortetraBeam.memberSystemLineAt)
             {
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefCE:
+                case WELBENEX.Export.ElementCoordSys.bottom:
                     part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.FRONT;
                     part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.MIDDLE;
                     break;
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefME:
+                case WELBENEX.Export.ElementCoordSys.bottom_left:
                     part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.FRONT;
                     part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.RIGHT;
                     break;
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefME1:
+                case WELBENEX.Export.ElementCoordSys.bottom_right:
                     part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.FRONT;
                     part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.LEFT;
                     break;
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefME2:
+                case WELBENEX.Export.ElementCoordSys.left:
                     part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.RIGHT;
                     part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.MIDDLE;
                     break;
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefME1M:
+                case WELBENEX.Export.ElementCoordSys.right:
                     part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.LEFT;
                     part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.MIDDLE;
                     break;
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefBE:
+                case WELBENEX.Export.ElementCoordSys.upper_left:
                     part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.BEHIND;
                     part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.RIGHT;
                     break;
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefBM:
+                case WELBENEX.Export.ElementCoordSys.upper:
                     part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.BEHIND;
                     part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.MIDDLE;
                     break;
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefBM1:
+                case WELBENEX.Export.ElementCoordSys.upper_right:
                     part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.BEHIND;
                     part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.LEFT;
                     break;
@@ -1210,7 +1206,7 @@ namespace DraroNia
 
 			Part part = null;
 
-			if (beamGeom.getGeneralShape() == WELBENEX.Export.Shape.ContinuosCurves)
+			if (beamGeom.getGeneralShape() == WELBENEX.Export.Shape.Polyline)
 			{
 				part = new PolyBeam();
 				PolyBeam tBeam = part as PolyBeam;
@@ -1292,7 +1288,7 @@ namespace DraroNia
 
 				tBeam.EndPoint = new Point(x, y, z);
 
-				if (Program.manager.modelType == DraroNia.Program.ModelTypeKind.Building)
+				if (Program.manager.modelType == PluginManager.NordeVanModel.Structural)
 				{
 					tBeam.StartPointOffset.Dy = tBeam.EndPointOffset.Dy = unit.convDef2User(_tortetraBeam.eccentricityY + _tortetraBeam.cadRafterPurilingOffsetY);
 					tBeam.StartPointOffset.Dz = tBeam.EndPointOffset.Dz = unit.convDef2User(_tortetraBeam.eccentricityZ + _tortetraBeam.cadRafterPurilingOffsetZ);
@@ -1335,35 +1331,35 @@ namespace DraroNia
 
 			switch (_tortetraBeam.memberSystemLineAt)
 			{
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefCE:
+                case WELBENEX.Export.ElementCoordSys.bottom:
 					part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.FRONT;
 					part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.MIDDLE;
 					break;
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefME:
+                case WELBENEX.Export.ElementCoordSys.bottom_left:
 					part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.FRONT;
 					part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.RIGHT;
 					break;
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefME1:
+                case WELBENEX.Export.ElementCoordSys.bottom_right:
 					part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.FRONT;
 					part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.LEFT;
 					break;
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefME2:
+                case WELBENEX.Export.ElementCoordSys.left:
 					part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.RIGHT;
 					part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.MIDDLE;
 					break;
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefME1M:
+                case WELBENEX.Export.ElementCoordSys.right:
 					part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.LEFT;
 					part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.MIDDLE;
 					break;
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefBE:
+                case WELBENEX.Export.ElementCoordSys.upper_left:
 					part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.BEHIND;
 					part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.RIGHT;
 					break;
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefBM:
+                case WELBENEX.Export.ElementCoordSys.upper:
 					part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.BEHIND;
 					part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.MIDDLE;
 					break;
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefBM1:
+                case WELBENEX.Export.ElementCoordSys.upper_right:
 					part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.BEHIND;
 					part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.LEFT;
 					break;
@@ -1414,7 +1410,7 @@ namespace DraroNia
 			
 			string retValue = "";
 
-            if (_crossSection.cssType == WELBENEX.Structure.CrossSection.CssGeometryType.HQhaunchWithConstantBb)
+            if (_crossSection.cssType == WELBENEX.Structure.CrossSection.CssGeometryType.I_w)
             {
 				// Haunch end height = web height Hw + two equal flanges. For example, Hw 0.5 and
 				// thb 0.02 give 0.54.
@@ -1469,7 +1465,7 @@ namespace DraroNia
 
 					// Right-hand pieces run the other way along the beam, so both flags are
 					// inverted.
-					if (_haunch.position == WELBENEX.Export.HaunchPosition.Right || _haunch.position == WELBENEX.Export.HaunchPosition.RightTotal)
+					if (_haunch.position == WELBENEX.Export.HaunchPosition.End || _haunch.position == WELBENEX.Export.HaunchPosition.End_total_length)
 					{
 						_isSwapStartEnd = !_isSwapStartEnd;
                         _isUpsideDown = !_isUpsideDown;
@@ -1485,7 +1481,7 @@ namespace DraroNia
 					_haunchOffset = unit.convDef2User(css_1 - css_2);
 				}
             }
-            else if (_crossSection.cssType == WELBENEX.Structure.CrossSection.CssGeometryType.HQhaunchWithConstantBc)
+            else if (_crossSection.cssType == WELBENEX.Structure.CrossSection.CssGeometryType.I_wn)
             {
 				// With unequal flanges, the haunch height is Hw + thb + thc.
 				double css_1 = _haunch.getParam("Hw") + (_crossSection.thb) + (_crossSection.thc);
@@ -1552,7 +1548,7 @@ namespace DraroNia
 
 					// Only the start/end swap is inverted for right pieces here. The flip depends
 					// on the flange order below.
-					if (_haunch.position == WELBENEX.Export.HaunchPosition.Right || _haunch.position == WELBENEX.Export.HaunchPosition.RightTotal)
+					if (_haunch.position == WELBENEX.Export.HaunchPosition.End || _haunch.position == WELBENEX.Export.HaunchPosition.End_total_length)
 					{
 						_isSwapStartEnd = !_isSwapStartEnd;
 					}
@@ -1772,7 +1768,7 @@ namespace DraroNia
 			tBeam3.EndPoint = new Tekla.Structures.Geometry3d.Point(unit.convDef2User(point.x), unit.convDef2User(point.y), unit.convDef2User(point.z));
 
 			// All three plates get the same Dy/Dz offsets, so the assembly moves as one.
-			if (Program.manager.modelType == DraroNia.Program.ModelTypeKind.Building)
+			if (Program.manager.modelType == PluginManager.NordeVanModel.Structural)
 			{
                 double startTop = unit.convDef2User(_tortetraBeam.eccentricityY + _tortetraBeam.cadRafterPurilingOffsetY);
                 double startBottom = unit.convDef2User(_tortetraBeam.eccentricityZ + _tortetraBeam.cadRafterPurilingOffsetZ);
@@ -1914,7 +1910,7 @@ namespace DraroNia
 
 			Part part = null;
 
-			if (beamGeom.getGeneralShape() == WELBENEX.Export.Shape.ContinuosCurves)
+			if (beamGeom.getGeneralShape() == WELBENEX.Export.Shape.Polyline)
 			{
 				part = new PolyBeam();
 				PolyBeam tBeam = part as PolyBeam;
@@ -1996,7 +1992,7 @@ namespace DraroNia
 
 				tBeam.EndPoint = new Point(x, y, z);
 
-				if (Program.manager.modelType == DraroNia.Program.ModelTypeKind.Building)
+				if (Program.manager.modelType == PluginManager.NordeVanModel.Structural)
 				{
 					tBeam.StartPointOffset.Dy = tBeam.EndPointOffset.Dy = unit.convDef2User(_tortetraBeam.eccentricityY + _tortetraBeam.cadRafterPurilingOffsetY);
 					tBeam.StartPointOffset.Dz = tBeam.EndPointOffset.Dz = unit.convDef2User(_tortetraBeam.eccentricityZ + _tortetraBeam.cadRafterPurilingOffsetZ);
@@ -2038,35 +2034,35 @@ namespace DraroNia
 
 			switch (_tortetraBeam.memberSystemLineAt)
 			{
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefCE:
+                case WELBENEX.Export.ElementCoordSys.bottom:
 					part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.FRONT;
 					part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.MIDDLE;
 					break;
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefME:
+                case WELBENEX.Export.ElementCoordSys.bottom_left:
 					part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.FRONT;
 					part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.RIGHT;
 					break;
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefME1:
+                case WELBENEX.Export.ElementCoordSys.bottom_right:
 					part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.FRONT;
 					part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.LEFT;
 					break;
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefME2:
+                case WELBENEX.Export.ElementCoordSys.left:
 					part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.RIGHT;
 					part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.MIDDLE;
 					break;
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefME1M:
+                case WELBENEX.Export.ElementCoordSys.right:
 					part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.LEFT;
 					part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.MIDDLE;
 					break;
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefBE:
+                case WELBENEX.Export.ElementCoordSys.upper_left:
 					part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.BEHIND;
 					part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.RIGHT;
 					break;
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefBM:
+                case WELBENEX.Export.ElementCoordSys.upper:
 					part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.BEHIND;
 					part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.MIDDLE;
 					break;
-                case WELBENEX.Export.ElementCoordSys.ElmCooSDefBM1:
+                case WELBENEX.Export.ElementCoordSys.upper_right:
 					part.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.BEHIND;
 					part.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.LEFT;
 					break;
@@ -2200,7 +2196,7 @@ namespace DraroNia
 			point = beamLcs2.transPointToGCS(new WELBENEX.Geometry.Point(x, y, z));
 			tBeam.EndPoint = new Tekla.Structures.Geometry3d.Point(unit.convDef2User(point.x), unit.convDef2User(point.y), unit.convDef2User(point.z));
 			
-			if (Program.manager.modelType == DraroNia.Program.ModelTypeKind.Building)
+			if (Program.manager.modelType == PluginManager.NordeVanModel.Structural)
 			{
                 double startBottom = unit.convDef2User(_tortetraBeam.eccentricityY + _tortetraBeam.cadRafterPurilingOffsetY);
                 double startTop = unit.convDef2User(_tortetraBeam.eccentricityZ + _tortetraBeam.cadRafterPurilingOffsetZ);

@@ -164,7 +164,7 @@ namespace NordeVanMapDbEditor.data
 				{
 					// Etabs output holds only details and cross-sections; SDNF and Tekla also
 					// write materials, always before cross-sections.
-					case MappingDbAppType.Etabs:
+					case MappingDbAppType.ETABS:
 						{
 							EtabsMapParser parser = new EtabsMapParser();
 
@@ -191,7 +191,7 @@ namespace NordeVanMapDbEditor.data
 							parser.document.Save(stream);
 						}
 						break;
-					case MappingDbAppType.Tekla:
+					case MappingDbAppType.TEKLA:
 						{
 							TeklaMapParser parser = new TeklaMapParser();
 
@@ -224,7 +224,7 @@ namespace NordeVanMapDbEditor.data
 
 					switch (_document.dbDetail.appType())
 					{
-						case MappingDbAppType.Etabs:
+						case MappingDbAppType.ETABS:
 							{
 								EtabsMapParser parser = new EtabsMapParser();
 
@@ -249,7 +249,7 @@ namespace NordeVanMapDbEditor.data
 								parser.document.Save(stream);
 							}
 							break;
-						case MappingDbAppType.Tekla:
+						case MappingDbAppType.TEKLA:
 							{
 								TeklaMapParser parser = new TeklaMapParser();
 
@@ -312,7 +312,7 @@ namespace NordeVanMapDbEditor.data
 
 				switch (_document.dbDetail.appType())
 				{
-					case MappingDbAppType.Etabs:
+					case MappingDbAppType.ETABS:
 						{
 							EtabsMapParser parser = new EtabsMapParser();
 
@@ -335,7 +335,7 @@ namespace NordeVanMapDbEditor.data
 							parser.document.Save(stream);
 						}
 						break;
-					case MappingDbAppType.Tekla:
+					case MappingDbAppType.TEKLA:
 						{
 							TeklaMapParser parser = new TeklaMapParser();
 
@@ -423,7 +423,7 @@ namespace NordeVanMapDbEditor.data
 				// reads the sections and materials.
 				mapDbDetails = new MapDbParser(_doc.stream).getDetails();
 
-				if (mapDbDetails.appType() == MappingDbAppType.Etabs)
+				if (mapDbDetails.appType() == MappingDbAppType.ETABS)
 				{
 					// MapDbParser has already read from the stream to get the details, so the
 					// stream is rewound before the format-specific parser reads the whole file
@@ -435,7 +435,7 @@ namespace NordeVanMapDbEditor.data
 					crossSectionCollection = parser.readCssContainer();
 					materialsCollection = parser.readMtrlContainer();
 				}
-				else if (mapDbDetails.appType() == MappingDbAppType.Tekla)
+				else if (mapDbDetails.appType() == MappingDbAppType.TEKLA)
 				{
 					_doc.stream.Seek(0, System.IO.SeekOrigin.Begin);
 					TeklaMapParser parser = new TeklaMapParser(_doc.stream);
