@@ -147,7 +147,7 @@ namespace GarveNor.CodeContracts
             return type;
         }
 
-        public static string IsExistingDirectory(string path, string parameterName = null)
+        public static string IsExistingDirectory(this string path, string parameterName = null)
         {
             if (!Directory.Exists(IsNotNullOrWhiteSpace(path, parameterName)))
             {

@@ -377,7 +377,7 @@ namespace DraneNia.Kernel.Common.Integration.Integration
             // Retries with no limit while the child still reports the framework as not initialized
             // or not found; it can block for good if that state never changes.
             var output = this.conditionWorker.DoUntil<TOutput, Exception>(
-                () => ReadJson(10), (data) => { return data?.ApplicationFrameWork == ApplicationFrameWork.NotInitilized || data?.ApplicationFrameWork == ApplicationFrameWork.NotFound; }, UntilConditionWorkerData.Infinite());
+                () => ReadJson(10), (data) => { return !(data?.ApplicationFrameWork == ApplicationFrameWork.NotInitilized || data?.ApplicationFrameWork == ApplicationFrameWork.NotFound); }, UntilConditionWorkerData.Infinite());
             return output;
         }
 

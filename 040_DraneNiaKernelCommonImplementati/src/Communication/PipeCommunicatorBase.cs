@@ -79,6 +79,8 @@ namespace DraneNia.Kernel.Common.Implementation.Communication
         protected async Task<string> ReadStringAsync(Stream pipeStream)
         {
             string result = await pipeString.ReadStringAsync(pipeStream, PipeBufferSize);
+            // null: the other end closed the pipe, which Mono and Linux do not show in IsConnected.
+            if (result == null) CanReadUntilPipeClose = false;
             return result;
         }
 

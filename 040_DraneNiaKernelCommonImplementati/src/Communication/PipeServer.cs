@@ -75,11 +75,11 @@ namespace DraneNia.Kernel.Common.Implementation.Communication
             ExecuteInTryCatch(
                 () =>
                 {
-                    // Up to 3 server instances may share this name. Message mode keeps each write
-                    // a separate message, and Asynchronous lets WaitForConnectionAsync run without
-                    // blocking a thread.
+                    // Up to 3 server instances may share this name. Byte mode, because Mono and
+                    // Linux refuse Message mode, and Asynchronous lets WaitForConnectionAsync run
+                    // without blocking a thread.
                     pipeServer = new NamedPipeServerStream(connectionKeyInput, PipeDirection.InOut, 3,
-                        PipeTransmissionMode.Message, PipeOptions.Asynchronous);
+                        PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
                 }, () => { }, true);
             return pipeServer;
         }

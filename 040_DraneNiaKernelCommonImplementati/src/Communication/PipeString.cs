@@ -37,20 +37,31 @@ namespace DraneNia.Kernel.Common.Implementation.Communication
         {
             Guard.IsNotNull(stream, nameof(stream));
 
-            // The buffer size is in bytes. UTF-16 uses two bytes per character, so the default of
-            // 256 holds up to 128 characters.
-            var bufferIn = new byte[pipeBufferSize];
-            
-            await stream.ReadAsync(bufferIn, 0, pipeBufferSize);
-            // Encoding.Unicode is UTF-16 little-endian and must match the encoding used by
-            // WriteString and WriteStringAsync.
-            var result = Encoding.Unicode.GetString(bufferIn);
+            // Byte mode pipes (Mono and Linux refuse Message mode) keep no message bounds, so each
+            // message ends with '\0' and one call reads up to it, one UTF-16 character (two bytes)
+            // at a time; pipeBufferSize is not needed for that. A pipe closed before any character
+            // gives null.
+            var bufferIn = new byte[2];
+            var result = new StringBuilder();
+            bool isOpen;
+            while ((isOpen = await ReadCharacterAsync(stream, bufferIn)) && (bufferIn[0] != 0 || bufferIn[1] != 0))
+            {
+                // Encoding.Unicode is UTF-16 little-endian and must match the encoding used by
+                // WriteString and WriteStringAsync.
+                result.Append(Encoding.Unicode.GetString(bufferIn));
+            }
 
-            // Unfilled buffer bytes stay zero and decode to '\0' characters. Trimming them means a
-            // short message comes back without padding.
-            result = result.Trim('\0');
+            return isOpen || result.Length > 0 ? result.ToString() : null;
+        }
 
-            return result;
+        /// <summary>
+        /// Reads the two bytes of one character; false when the pipe closed.
+        /// </summary>
+        private static async Task<bool> ReadCharacterAsync(Stream stream, byte[] buffer)
+        {
+            var read = await stream.ReadAsync(buffer, 0, 2);
+            if (read == 1) read += await stream.ReadAsync(buffer, 1, 1);
+            return read == 2;
         }
 
         /// <inheritdoc />
@@ -64,7 +75,14 @@ namespace DraneNia.Kernel.Common.Implementation.Communication
             // not written on top of unread data.
             if (pipeStream?.IsConnected == true)
             {
-                pipeStream.WaitForPipeDrain();
+                try
+                {
+                    pipeStream.WaitForPipeDrain();
+                }
+                catch (PlatformNotSupportedException)
+                {
+                    // Mono and Linux cannot drain a pipe; the '\0' after each message keeps it apart
+                }
             }
 
             // The connection is checked again because the other end may disconnect while draining.
@@ -72,7 +90,7 @@ namespace DraneNia.Kernel.Common.Implementation.Communication
             // failed send.
             if(pipeStream?.IsConnected == true) ExecuteInTryCatch(() =>
             {
-                var bufOut = Encoding.Unicode.GetBytes(outString);
+                var bufOut = Encoding.Unicode.GetBytes(outString + "\0");
                 pipeStream.Write(bufOut, 0, bufOut.Length);
                 pipeStream.Flush();
             }, () =>
@@ -89,7 +107,7 @@ namespace DraneNia.Kernel.Common.Implementation.Communication
 
             // Unlike WriteString, this path neither drains nor checks the connection, and write
             // errors reach the caller.
-            var bufOut = Encoding.Unicode.GetBytes(outString);
+            var bufOut = Encoding.Unicode.GetBytes(outString + "\0");
             await pipeStream.WriteAsync(bufOut, 0, bufOut.Length);
             pipeStream.Flush();
         }

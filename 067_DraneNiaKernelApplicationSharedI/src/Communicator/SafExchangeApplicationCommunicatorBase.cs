@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Threading;
 using System.Threading.Tasks;
 using DraneNia.Kernel.Common.Contracts.Application;
-using DraneNia.Kernel.Common.Contracts.Application.Communication;
 using DraneNia.Kernel.Common.Contracts.Application.Store;
 using DraneNia.Kernel.Common.Contracts.Communication;
 using DraneNia.Kernel.Common.Contracts.Integration;

@@ -2,17 +2,12 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using DraneNia.Bimcloud.Business.Contracts.Exceptions;
 using DraneNia.Bimcloud.Business.Contracts.Manager;
-using DraneNia.Bimcloud.Business.Contracts.Mapping;
-using DraneNia.Bimcloud.Business.Implementation.MapToWebApi.Http;
-using DraneNia.Bimcloud.Business.Implementation.MapToWebApi.WebApi;
 using DraneNia.Bimcloud.Business.Implementation.Setting;
 using DraneNia.Bimcloud.Business.Implementation.WebApi;
 using DraneNia.Bimcloud.Business.Models.Manager;
 using DraneNia.Bimcloud.Business.Models.Request;
 using DraneNia.Bimcloud.Business.Models.Setting;
-using DraneNia.Bimcloud.Business.Models.Useability;
 using DraneNia.Bimcloud.Business.Models.WebApi;
 using Newtonsoft.Json;
 

@@ -1,0 +1,11 @@
+using System;
+
+namespace DraneNia.Kernel.Common.Contracts.CallBacks
+{
+    public interface ICallBackHolderAction
+    {
+        void RegisterCallBack(Action callback);
+
+        void ApplyCallBacks();
+    }
+}

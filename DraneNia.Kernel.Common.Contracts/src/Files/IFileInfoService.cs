@@ -1,0 +1,7 @@
+namespace DraneNia.Kernel.Common.Contracts.Files
+{
+    public interface IFileInfoService
+    {
+        bool IsFileLocked(string fileFullPath);
+    }
+}

@@ -1,0 +1,9 @@
+namespace DraneNia.Kernel.Common.Models.App
+{
+    /// <summary>
+    /// result of one event handler
+    /// </summary>
+    public class ApplicationCallBackResult
+    {
+    }
+}

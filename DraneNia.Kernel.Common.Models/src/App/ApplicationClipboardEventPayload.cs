@@ -1,0 +1,7 @@
+namespace DraneNia.Kernel.Common.Models.App
+{
+    public class ApplicationClipboardEventPayload : ApplicationPayload
+    {
+        public string Content { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DraneNia.Kernel.Common.Models.App
+{
+    public class ApplicationDimensionChangePayLoad : ApplicationPayload
+    {
+        public double DeafultWidthPercentage { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace DraneNia.Kernel.Common.Models.App
+{
+    public class ApplicationReloadEventPayload : ApplicationPayload
+    {
+    }
+}

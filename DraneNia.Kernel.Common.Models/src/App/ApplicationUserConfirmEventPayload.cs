@@ -1,0 +1,7 @@
+namespace DraneNia.Kernel.Common.Models.App
+{
+    public class ApplicationUserConfirmEventPayload : ApplicationPayload
+    {
+        public string Content { get; set; }
+    }
+}

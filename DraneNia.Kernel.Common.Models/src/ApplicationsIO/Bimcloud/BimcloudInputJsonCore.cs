@@ -1,0 +1,8 @@
+using DraneNia.Kernel.Common.Models.ApplicationsIO.Shared;
+
+namespace DraneNia.Kernel.Common.Models.ApplicationsIO.Bimcloud
+{
+    public class BimcloudInputJsonCore : SafExchangeInputJsonCoreBase
+    {
+    }
+}

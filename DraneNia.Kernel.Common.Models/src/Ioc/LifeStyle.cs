@@ -1,0 +1,8 @@
+namespace DraneNia.Kernel.Common.Models.Ioc
+{
+    public enum LifeStyle
+    {
+        Transient,
+        Singleton,
+    }
+}
