@@ -31,6 +31,15 @@ namespace GarveNor.DataBuilders
 
         public static T CreateWithName(string name) => Setup().WithName(name).Build();
 
+        /// <summary>Builds <paramref name="count"/> objects with a new builder's default settings.</summary>
+        public static IReadOnlyList<T> QuickCreate(int count) => Setup().QuickBuild(count);
+
+        /// <summary>Sets up the builder of another type, for builders that build their parts.</summary>
+        public static TOtherBuilder Setup<TOther, TOtherBuilder>() where TOtherBuilder : BuilderBase<TOther, TOtherBuilder>, new() => BuilderBase<TOther, TOtherBuilder>.Setup();
+
+        /// <summary>Builds an object of another type with its builder's default settings.</summary>
+        public static TOther Create<TOther, TOtherBuilder>() where TOtherBuilder : BuilderBase<TOther, TOtherBuilder>, new() => BuilderBase<TOther, TOtherBuilder>.Create();
+
         public TBuilder WithName(string name)
         {
             explicitName = name;

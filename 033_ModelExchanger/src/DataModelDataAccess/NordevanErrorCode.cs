@@ -7,6 +7,9 @@ namespace DataModelDataAccess
         NotImplemented,
         LockFailed,
         NullPointer,
-        AlgorithmFailed
+        AlgorithmFailed,
+        DM_ERR,
+        DM_DATAERROR,
+        DM_ERROR = DM_ERR
     }
 }

@@ -8,9 +8,9 @@ namespace DataModelDataAccess.Attributes
     /// </summary>
     public class NordevanClassAttribute : Attribute
     {
-        public NordevanClassAttribute(string tortetraClassId)
+        public NordevanClassAttribute(string guid)
         {
-            TortetraClassId = tortetraClassId;
+            TortetraClassId = guid;
         }
 
         public NordevanClassAttribute(string tortetraClassId, string tortetraClassIdJson)

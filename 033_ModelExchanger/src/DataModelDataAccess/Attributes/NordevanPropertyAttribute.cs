@@ -15,9 +15,16 @@ namespace DataModelDataAccess.Attributes
         /// Maps a property to the application's property id; it is written by default with Normal
         /// priority.
         /// </summary>
-        public NordevanPropertyAttribute(string tortetraPropertyId)
+        public NordevanPropertyAttribute(string guid)
         {
-            TortetraPropertyId = tortetraPropertyId;
+            TortetraPropertyId = guid;
+        }
+
+        /// <summary>
+        /// No property id: an empty id, as for NordevanReference.
+        /// </summary>
+        public NordevanPropertyAttribute() : this("")
+        {
         }
 
         /// <summary>

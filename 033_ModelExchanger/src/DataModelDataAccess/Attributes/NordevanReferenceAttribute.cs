@@ -15,9 +15,9 @@ namespace DataModelDataAccess.Attributes
             NordevanPropertyId = "";
         }
 
-        public NordevanReferenceAttribute(string propId)
+        public NordevanReferenceAttribute(string guid)
         {
-            NordevanPropertyId = propId;
+            NordevanPropertyId = guid;
         }
 
         public string NordevanPropertyId { get; }

@@ -21,5 +21,9 @@ namespace DataModelDataAccess.Subtypes
         public Curve(CurveGeometricalShape shape, IEnumerable<NordevanStructuralPointConnection> nodes) : base(shape, nodes)
         {
         }
+
+        public Curve(CurveGeometricalShape shape, params NordevanStructuralPointConnection[] nodes) : base(shape, nodes)
+        {
+        }
     }
 }

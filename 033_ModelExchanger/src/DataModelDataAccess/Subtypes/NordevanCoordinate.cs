@@ -1,5 +1,4 @@
 using GarveNor;
-using GarveNor.Serialization;
 using ModelExchanger.Shared.Models.Interfaces;
 using UnitsNet;
 using UnitsNet.Units;

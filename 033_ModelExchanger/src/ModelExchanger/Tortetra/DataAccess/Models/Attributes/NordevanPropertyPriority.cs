@@ -6,6 +6,8 @@ namespace ModelExchanger.Tortetra.DataAccess.Models.Attributes
     public enum NordevanPropertyPriority
     {
         Normal,
-        Low
+        Low,
+        Zero = Normal,
+        AfterSetters = Low
     }
 }

@@ -8,13 +8,19 @@ namespace ModelExchanger.Tortetra.DataAccess.Models.Connections
     {
         eCrossLinkFixed,
         eCrossLinkHinged,
-        eCrossLinkNonLinear_Coupler
+        eCrossLinkNonLinear_Coupler,
+        Hinged_v21,
+        Hinged_v22,
+        Both_no_size_change_v22,
+        StiffCross = eCrossLinkFixed,
+        HingedCross = eCrossLinkHinged
     }
 
     public enum CrossLinkLibType
     {
         eCrossLinkFiStandard,
-        eCrossLinkFiLibrary
+        eCrossLinkFiLibrary,
+        Hinge = eCrossLinkFiLibrary
     }
 
     /// <summary>
@@ -26,6 +32,10 @@ namespace ModelExchanger.Tortetra.DataAccess.Models.Connections
         eCrossLinkFree,
         eCrossLinkRigid,
         eCrossLinkFlexible,
-        eCrossLinkNonLinear
+        eCrossLinkNonLinear,
+        Free = eCrossLinkFree,
+        Stiff = eCrossLinkRigid,
+        Locked = eCrossLinkRigid,
+        Flexible = eCrossLinkFlexible
     }
 }

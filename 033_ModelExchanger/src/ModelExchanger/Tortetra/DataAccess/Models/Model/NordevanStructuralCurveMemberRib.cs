@@ -82,6 +82,6 @@ namespace ModelExchanger.Tortetra.DataAccess.Models.Model
         /// This is the only property here with no format identifier. It is kept as a typed Length
         /// and starts at zero.
         /// </summary>
-        public Length EccentricityEz { get; set; } = Length.Zero;
+        public Length EccentricityEz { get; set; } = UnitsNet.Length.Zero;
     }
 }

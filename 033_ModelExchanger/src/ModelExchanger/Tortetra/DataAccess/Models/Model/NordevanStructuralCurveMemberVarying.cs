@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using GarveNor.Attributes;
 using DataModelDataAccess.Attributes;
@@ -24,5 +25,10 @@ namespace ModelExchanger.Tortetra.DataAccess.Models.Model
         /// Guid.Empty means no parent beam has been set.
         /// </summary>
         public Guid ParentBeamId { get; set; } = Guid.Empty;
+
+        /// <summary>
+        /// Importable when it has segments and each segment has both of its cross-sections.
+        /// </summary>
+        public bool IsValidForImport() => Segments != null && Segments.Count > 0 && Segments.All(segment => segment.CrossSectionBegin != null && segment.CrossSectionEnd != null);
     }
 }

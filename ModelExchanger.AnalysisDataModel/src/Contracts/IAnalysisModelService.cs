@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using ModelExchanger.AnalysisDataModel.Models;
+
+namespace ModelExchanger.AnalysisDataModel.Contracts
+{
+    /// <summary>
+    /// Changes the objects of an analysis model and validates it.
+    /// </summary>
+    public interface IAnalysisModelService
+    {
+        void AddItemToModel(AnalysisModel model, IAnalysisObject item);
+
+        void AddItemsToModel(AnalysisModel model, IEnumerable<IAnalysisObject> items);
+
+        /// <summary>
+        /// Puts the item in place of the model's object with the same Id.
+        /// </summary>
+        void Update(AnalysisModel model, IAnalysisObject item);
+
+        void RemoveItemFromModel(AnalysisModel model, IAnalysisObject item);
+
+        /// <summary>
+        /// Validates the model; the result stands in its Errors and Warnings.
+        /// </summary>
+        void ValidateModel(AnalysisModel model);
+    }
+}

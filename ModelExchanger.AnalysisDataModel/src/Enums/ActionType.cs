@@ -1,0 +1,10 @@
+namespace ModelExchanger.AnalysisDataModel.Enums
+{
+    public enum ActionType
+    {
+        Permanent,
+        Accidental,
+        Variable,
+        Nothing
+    }
+}

@@ -1,0 +1,30 @@
+namespace ModelExchanger.AnalysisDataModel.Enums
+{
+    public enum ConstraintType
+    {
+        Fixed,
+        Free,
+        InfinitePositive,
+        Custom,
+        BodyContact,
+        InfiniteNegative,
+        LinearRelease,
+        NonLinearRelease,
+        Elastic,
+        Rigid,
+        Stiffness,
+        ctPinned,
+        ctRigid,
+        ctRigidRotHinged,
+        ctRigidRotWorking,
+        ctRigidRotWorkingHinged,
+        ctUser,
+        ctWorking,
+        ctWorkingHinged,
+        Flexible,
+        Locked,
+        Nonlinear,
+        FlexibleTensionOnly,
+        FlexibleCompressionOnly
+    }
+}

@@ -1,0 +1,7 @@
+namespace ModelExchanger.AnalysisDataModel.Enums
+{
+    public enum GlobalCoordinateSystem
+    {
+        Gravity
+    }
+}

@@ -1,0 +1,11 @@
+namespace ModelExchanger.AnalysisDataModel.Enums
+{
+    public enum IgnoredGroups
+    {
+        Load,
+        SupportsAndHinges,
+        StructuralElements,
+        Results,
+        Actions
+    }
+}

@@ -1,0 +1,9 @@
+namespace ModelExchanger.AnalysisDataModel.Enums
+{
+    public enum LoadCaseCombinationType
+    {
+        Quasi_Permament,
+        Envelope,
+        LinearCombination
+    }
+}

@@ -1,0 +1,12 @@
+namespace ModelExchanger.AnalysisDataModel.Enums
+{
+    public enum LoadCaseType
+    {
+        Others,
+        lctPermanent,
+        lctTemperature,
+        lctPreStress,
+        lctEQMember,
+        lctExternal
+    }
+}

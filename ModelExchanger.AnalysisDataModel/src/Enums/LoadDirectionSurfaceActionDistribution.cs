@@ -1,0 +1,10 @@
+namespace ModelExchanger.AnalysisDataModel.Enums
+{
+    public enum LoadDirectionSurfaceActionDistribution
+    {
+        eDirX,
+        x,
+        y,
+        z
+    }
+}

@@ -1,0 +1,19 @@
+namespace ModelExchanger.AnalysisDataModel.Enums
+{
+    public enum LoadGroupType
+    {
+        Permanent,
+        Accidental,
+        PermanentNonStructural,
+        Epsilon,
+        Footfall,
+        LgtStandard,
+        LgtPermanent,
+        LgtExclusive,
+        LgtTransient,
+        LgtTortetraPermanent,
+        LgtTortetraExclusive,
+        LgtTortetraTransient,
+        Variable
+    }
+}

@@ -1,0 +1,14 @@
+namespace ModelExchanger.AnalysisDataModel.Enums
+{
+    public enum MaterialType
+    {
+        Steel,
+        Concrete,
+        Other,
+        User,
+        Aluminium,
+        Timber,
+        Glass,
+        Stone
+    }
+}

@@ -1,0 +1,10 @@
+namespace ModelExchanger.AnalysisDataModel.Enums
+{
+    public enum Member1DType
+    {
+        ColumnWall,
+        Rib,
+        MRib,
+        Null
+    }
+}

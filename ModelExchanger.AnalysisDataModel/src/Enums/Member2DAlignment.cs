@@ -1,0 +1,11 @@
+namespace ModelExchanger.AnalysisDataModel.Enums
+{
+    public enum Member2DAlignment
+    {
+        Top,
+        Bottom,
+        Middle,
+        Left,
+        Right
+    }
+}

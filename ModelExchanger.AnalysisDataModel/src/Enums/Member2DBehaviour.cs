@@ -1,0 +1,11 @@
+namespace ModelExchanger.AnalysisDataModel.Enums
+{
+    public enum Member2DBehaviour
+    {
+        Stochastic,
+        Plane,
+        Slab,
+        PlaneStress,
+        Axissymmetric
+    }
+}

@@ -1,0 +1,14 @@
+namespace ModelExchanger.AnalysisDataModel.Enums
+{
+    public enum Origin
+    {
+        Start,
+        End,
+        LowHeigth,
+        HighHeigth,
+        NormalToNormal,
+        Centre,
+        Default,
+        Begin = Start
+    }
+}

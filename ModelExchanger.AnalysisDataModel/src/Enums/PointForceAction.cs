@@ -1,0 +1,10 @@
+namespace ModelExchanger.AnalysisDataModel.Enums
+{
+    public enum PointForceAction
+    {
+        Fixed,
+        Free,
+        OnBeam,
+        Static
+    }
+}

@@ -1,0 +1,9 @@
+namespace ModelExchanger.AnalysisDataModel.Enums
+{
+    public enum Position
+    {
+        Start,
+        End,
+        Centric
+    }
+}

@@ -1,0 +1,10 @@
+namespace ModelExchanger.AnalysisDataModel.Enums.Results
+{
+    public enum LoadGroup
+    {
+        ActionLoad,
+        Unknown,
+        Live,
+        SingleLoad
+    }
+}

@@ -1,0 +1,7 @@
+namespace ModelExchanger.AnalysisDataModel.Enums.Results
+{
+    public enum ReinforcementValueType
+    {
+        Unknown
+    }
+}

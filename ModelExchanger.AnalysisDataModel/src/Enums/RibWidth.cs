@@ -1,0 +1,13 @@
+namespace ModelExchanger.AnalysisDataModel.Enums
+{
+    public enum RibWidth
+    {
+        OneAndHalf,
+        WithoutWidth,
+        WithWidth,
+        RwLeft,
+        RwRight,
+        EffectiveWidth,
+        WidthAtTransparentStage
+    }
+}

@@ -1,0 +1,9 @@
+namespace ModelExchanger.AnalysisDataModel.Enums
+{
+    public enum SurfaceActionDistributionType
+    {
+        Area,
+        Beam,
+        Line
+    }
+}

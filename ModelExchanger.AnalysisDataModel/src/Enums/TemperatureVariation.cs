@@ -1,0 +1,8 @@
+namespace ModelExchanger.AnalysisDataModel.Enums
+{
+    public enum TemperatureVariation
+    {
+        Linear,
+        Constant
+    }
+}

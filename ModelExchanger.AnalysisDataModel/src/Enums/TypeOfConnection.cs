@@ -1,0 +1,14 @@
+namespace ModelExchanger.AnalysisDataModel.Enums
+{
+    public enum TypeOfConnection
+    {
+        BasePoint,
+        ConnectedToSurface,
+        CoupledByContact,
+        RigidLink,
+        SlabTangentialStiffness,
+        Continuous,
+        Hinge,
+        Rigid
+    }
+}

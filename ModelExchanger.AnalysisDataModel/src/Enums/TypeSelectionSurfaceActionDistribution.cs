@@ -1,0 +1,11 @@
+namespace ModelExchanger.AnalysisDataModel.Enums
+{
+    public enum TypeSelectionSurfaceActionDistribution
+    {
+        eSelectionAll,
+        eSelectionByType,
+        All,
+        NONE,
+        LIST
+    }
+}

@@ -1,0 +1,49 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using DataModelDataAccess.Attributes;
+using GarveNor.Attributes;
+using GarveNor.Helpers;
+using ModelExchanger.AnalysisDataModel.Loads;
+using ModelExchanger.AnalysisDataModel.StructuralReferences.Points;
+using ModelExchanger.Tortetra.DataAccess.DataBuilders;
+using ModelExchanger.Tortetra.DataAccess.Models.Interfaces;
+using ModelExchanger.Tortetra.DataAccess.Models.Libraries;
+using ModelExchanger.Tortetra.DataAccess.Models.Loads;
+using ModelExchanger.Tortetra.DataAccess.Models.Model;
+using Xunit;
+
+namespace ModelExchange.Tests
+{
+    public class NordevanModelTests
+    {
+        [Fact]
+        public void Sample_model_is_found_by_id_and_name_ordered_by_dependencies_and_read_by_attributes()
+        {
+            var model = new NordevanModelBuilder().CreateModel(addModelInfo: true);
+
+            var beam = model.AllObjects.OfType<NordevanStructuralCurveMember>().First();
+            Assert.Same(beam, model.GetItemForGuid(beam.Id));
+            Assert.Same(beam, model.GetItemModelNameStorage(typeof(NordevanStructuralCurveMember), beam.Name));
+            Assert.NotNull(model.ModelInformation);
+            Assert.Equal(2, model.Subsoils.Count);
+            // The model's own dependency model hands the objects out type by type, in the order they came in.
+            Assert.All(model.DependencyModel.GetElementsAndDequeue(), item => Assert.IsType<NordevanLayer>(item));
+            Assert.Equal(2, model.DependencyModel.GetElementsAndDequeue().OfType<NordevanStructuralMaterial>().Count());
+
+            // Ordered as the exchange orders all object types of the Nordevan model.
+            var objectTypes = typeof(INordevanObject).Assembly.ExportedTypes.Where(x => typeof(INordevanObject).IsAssignableFrom(x) && x.IsClass && !x.IsAbstract);
+            var order = new DependsOnAttributeHelper().GetTypeDependencyTree(objectTypes).ToList();
+            Assert.True(order.IndexOf(typeof(NordevanStructuralMaterial)) < order.IndexOf(typeof(NordevanStructuralCrossSection)));
+            Assert.True(order.IndexOf(typeof(NordevanStructuralCrossSection)) < order.IndexOf(typeof(NordevanStructuralCurveMember)));
+            Assert.True(order.IndexOf(typeof(NordevanStructuralCurveMember)) < order.IndexOf(typeof(NordevanStructuralCurveActionOnBeam)));
+            Assert.True(order.IndexOf(typeof(NordevanStructuralLoadCase)) < order.IndexOf(typeof(NordevanStructuralCurveActionOnBeam)));
+            Assert.True(order.IndexOf(typeof(NordevanStructuralSurfaceMemberRegion)) < order.IndexOf(typeof(NordevanStructuralSurfaceAction)));
+
+            Assert.Equal("77705284-EEB9-11D4-B450-00104BC3B531", typeof(NordevanStructuralMaterial).GetCustomAttribute<NordevanClassAttribute>().TortetraClassId);
+            Assert.Equal("FD667020-AB1A-11D4-A0DA-0001029E5330", typeof(NordevanStructuralMaterial).GetProperty(nameof(NordevanStructuralMaterial.UnitMass)).GetCustomAttribute<NordevanPropertyAttribute>().TortetraPropertyId);
+            Assert.Equal(string.Empty, typeof(NordevanStructuralMaterial).GetProperty(nameof(NordevanStructuralMaterial.Type)).GetCustomAttribute<NordevanPropertyAttribute>().TortetraPropertyId);
+            Assert.Equal(typeof(StructuralPointAction<PointStructuralReferenceOnBeam>), typeof(NordevanStructuralPointActionOnBeam).GetCustomAttribute<ResemblesAttribute>().Resembles);
+        }
+    }
+}
