@@ -182,7 +182,7 @@ namespace CalcExe
             CreateREINF(IO, Member, Place);
         }
 
-        public static IEnumerable<TStructure> GetItems(TMember Member, string ChildName)
+        public static IEnumerable<TStructure> GetItems(this TMember Member, string ChildName)
         {
             // A child may be either a single structure or a list of them, and both cases are
             // enumerated the same way.

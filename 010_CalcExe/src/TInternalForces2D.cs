@@ -4,7 +4,6 @@ using System.Linq;
 using System.IO;
 using System.Windows.Forms;
 using System.Security.Cryptography;
-using DesignForms_Equations4;
 using System.Collections;
 
 namespace CalcExe

@@ -17,7 +17,7 @@ namespace CalcExe
         internal bool IsSwappedOnDisk { get { return !String.IsNullOrEmpty(MemberFile); } }
 
         private string MemberFile = null;
-        private eMemberType _MemberType = eMemberType.UnknownType;
+        private eMemberType _MemberType = eMemberType.Undefined;
         public eMemberType MemberType
         {
             get
@@ -25,7 +25,7 @@ namespace CalcExe
                 // The type is worked out lazily from the key prefix and then cached. LoadFromDisk
                 // also restores it from the swap file. Tendon keys map to Member1D, and support
                 // keys map to Member0D.
-                if (_MemberType == eMemberType.UnknownType)
+                if (_MemberType == eMemberType.Undefined)
                 {
                     if (this.Key.StartsWith(EMDReader.Member1DTag)) _MemberType = eMemberType.Member1D;
                     else if (this.Key.StartsWith(EMDReader.Tendon1DTag)) _MemberType = eMemberType.Member1D;
@@ -730,6 +730,11 @@ namespace CalcExe
                 case eMemberType.Member2D: this.LoadDeformations2D(Data); break;
                 default: throw new Exception("TMember.LoadDeformations - unsupported member type + '" + this.MemberType.ToString() + "' !");
             }
+        }
+
+        private void LoadDeformations2D(string Data)
+        {
+            throw new NotSupportedException("Deformation2D is not supported yet.");
         }
 
         private void LoadDeformations(DirectoryInfo DI)

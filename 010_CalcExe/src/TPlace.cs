@@ -105,7 +105,7 @@ namespace CalcExe
         bool IStructure.ContainsKey(string Key)
         {
             return Key == nameof(ID) ||
-                   Key == nameof(Equations4.IStructure.Key) ||
+                   Key == nameof(Key) ||
                    Key == nameof(X) ||
                    Key == nameof(Y) ||
                    Key == nameof(Z) ||

@@ -1,4 +1,3 @@
-using DesignForms_CalcExe.Common;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

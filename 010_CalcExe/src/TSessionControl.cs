@@ -1,5 +1,3 @@
-using DesignForms_CalcExe;
-using DesignForms_CalcExe.Common;
 using System;
 using System.ComponentModel;
 using System.Drawing;
