@@ -79,9 +79,7 @@ namespace Equations4
         {
             try
             {
-                object Node = this;
-                foreach (string Step in Path.Split('.'))
-                    Node = GetStep(Node, Step, false, Path);
+                object Node = this[Path, false];
                 return true;
             }
             catch (Exception) { return false; }
