@@ -1,6 +1,7 @@
 // Stand-in for a BIMcloud server (the cloud host the BIMcloud client talks to): starts the server of
 // BimcloudServerStandIn.cs. Arguments: port, storage folder, user name, password.
 using System;
+using System.Threading;
 
 namespace BimcloudServer
 {
@@ -11,8 +12,8 @@ namespace BimcloudServer
             using (var server = new BimcloudServerStandIn(args[1], args[2], args[3]))
             {
                 server.Start(int.Parse(args[0]));
-                Console.WriteLine($"BIMcloud stand-in on {server.BaseUrl}, Enter ends it");
-                Console.ReadLine();
+                Console.WriteLine($"BIMcloud stand-in on {server.BaseUrl}, runs until it is ended");
+                Thread.Sleep(Timeout.Infinite);
             }
         }
     }

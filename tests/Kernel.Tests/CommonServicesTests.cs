@@ -8,6 +8,7 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using DraneNia.Kernel.Common.Contracts.CallBacks;
+using DraneNia.Kernel.Common.Contracts.Communication;
 using DraneNia.Kernel.Common.Contracts.Files;
 using DraneNia.Kernel.Common.Contracts.Http;
 using DraneNia.Kernel.Common.Contracts.Ioc;
@@ -18,14 +19,17 @@ using DraneNia.Kernel.Common.Contracts.ProcessHelp;
 using DraneNia.Kernel.Common.Implementation.App;
 using DraneNia.Kernel.Common.Implementation.CallBacks;
 using DraneNia.Kernel.Common.Implementation.Http;
+using DraneNia.Kernel.Common.Implementation.Ioc;
 using DraneNia.Kernel.Common.Integration.Modules;
 using DraneNia.Kernel.Common.Models.App;
+using DraneNia.Kernel.Common.Models.Communication;
 using DraneNia.Kernel.Common.Models.ApplicationsIO.SafExchange;
 using DraneNia.Kernel.Common.Models.Http;
 using DraneNia.Kernel.Common.Models.Logs;
 using NLog;
 using NLog.Config;
 using NLog.Targets;
+using SimpleInjector;
 using Xunit;
 using ILogger = DraneNia.Kernel.Common.Contracts.Logs.ILogger;
 
@@ -54,6 +58,45 @@ namespace Kernel.Tests
 
             Assert.Equal(new[] { "Warning:hello" }, logged);
             Assert.Same(container.Resolve<ILogger>(), container.Resolve<ILogger>());
+        }
+
+        public class Note : FileShareCommunicationPayload, ICloneable
+        {
+            public string Text { get; set; }
+
+            public object Clone() => MemberwiseClone();
+        }
+
+        [Fact]
+        public void FileShareReadRetriesUntilTheFileIsWrittenAndGivesUpOnAnEmptyOne()
+        {
+            var share = container.Resolve<IFileShareCommunicator<Note>>();
+            var data = new FileShareCommunicationData { WorkingDirectoryFullPath = KernelTestFolder.Create(), FileName = "note.json" };
+            var file = Path.Combine(data.WorkingDirectoryFullPath, data.FileName);
+            File.WriteAllText(file, string.Empty);
+            var writer = Task.Run(async () =>
+            {
+                await Task.Delay(300);
+                return share.TryWrite(data, new Note { Text = "ready" });
+            });
+
+            Assert.Equal("ready", share.Read(data).Text);
+            Assert.True(writer.Result);
+            File.WriteAllText(file, string.Empty);
+            Assert.Null(share.Read(data));
+        }
+
+        [Fact]
+        public void ContainerTakesOnlyModuleTypes()
+        {
+            using (var wrapper = new SimpleInjectorContainerWrapper(new Container()))
+            {
+                wrapper.AddModuleRegistration(typeof(CommonIntegrationModule));
+
+                Assert.True(wrapper.IsModuleRegistered(typeof(CommonIntegrationModule)));
+                Assert.StartsWith("Type has to be module", Assert.Throws<ArgumentException>(() => wrapper.AddModuleRegistration(typeof(string))).Message);
+                Assert.Equal("module", Assert.Throws<ArgumentNullException>(() => wrapper.IsModuleRegistered(null)).ParamName);
+            }
         }
 
         [Fact]

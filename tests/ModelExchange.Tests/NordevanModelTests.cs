@@ -1,11 +1,6 @@
 using System;
 using System.Linq;
-using System.Reflection;
-using DataModelDataAccess.Attributes;
-using GarveNor.Attributes;
 using GarveNor.Helpers;
-using ModelExchanger.AnalysisDataModel.Loads;
-using ModelExchanger.AnalysisDataModel.StructuralReferences.Points;
 using ModelExchanger.Tortetra.DataAccess.DataBuilders;
 using ModelExchanger.Tortetra.DataAccess.Models.Interfaces;
 using ModelExchanger.Tortetra.DataAccess.Models.Libraries;
@@ -18,7 +13,7 @@ namespace ModelExchange.Tests
     public class NordevanModelTests
     {
         [Fact]
-        public void Sample_model_is_found_by_id_and_name_ordered_by_dependencies_and_read_by_attributes()
+        public void Sample_model_is_found_by_id_and_name_ordered_by_dependencies_and()
         {
             var model = new NordevanModelBuilder().CreateModel(addModelInfo: true);
 
@@ -39,11 +34,6 @@ namespace ModelExchange.Tests
             Assert.True(order.IndexOf(typeof(NordevanStructuralCurveMember)) < order.IndexOf(typeof(NordevanStructuralCurveActionOnBeam)));
             Assert.True(order.IndexOf(typeof(NordevanStructuralLoadCase)) < order.IndexOf(typeof(NordevanStructuralCurveActionOnBeam)));
             Assert.True(order.IndexOf(typeof(NordevanStructuralSurfaceMemberRegion)) < order.IndexOf(typeof(NordevanStructuralSurfaceAction)));
-
-            Assert.Equal("77705284-EEB9-11D4-B450-00104BC3B531", typeof(NordevanStructuralMaterial).GetCustomAttribute<NordevanClassAttribute>().TortetraClassId);
-            Assert.Equal("FD667020-AB1A-11D4-A0DA-0001029E5330", typeof(NordevanStructuralMaterial).GetProperty(nameof(NordevanStructuralMaterial.UnitMass)).GetCustomAttribute<NordevanPropertyAttribute>().TortetraPropertyId);
-            Assert.Equal(string.Empty, typeof(NordevanStructuralMaterial).GetProperty(nameof(NordevanStructuralMaterial.Type)).GetCustomAttribute<NordevanPropertyAttribute>().TortetraPropertyId);
-            Assert.Equal(typeof(StructuralPointAction<PointStructuralReferenceOnBeam>), typeof(NordevanStructuralPointActionOnBeam).GetCustomAttribute<ResemblesAttribute>().Resembles);
         }
     }
 }

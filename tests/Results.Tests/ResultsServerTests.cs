@@ -106,6 +106,8 @@ public sealed class ResultsServerTests : IClassFixture<ServerFixture>
         Assert.True(positions.GetProperty("hasMore").GetBoolean());
         Assert.Equal(3, positions.GetProperty("nextStartIndex").GetInt32());
         Assert.Equal(1.5, positions.GetProperty("positions")[0].GetProperty("x").GetDouble());
+        var (single, _) = await _server.CallAsync("rapi_get_slab_mesh_element_positions", new { slabName = "S1", startIndex = 1, count = 0 });
+        Assert.Equal(2, single.GetProperty("nextStartIndex").GetInt32());
 
         var (forces, _) = await _server.CallAsync("rapi_get_slab_internal_forces", new { slabName = "S1", loadCaseNames = new[] { "LC1", "LC2" }, startIndex = 2, count = 5 });
         Assert.Equal(2, forces.GetProperty("returnedCount").GetInt32());
@@ -153,6 +155,8 @@ public sealed class ResultsServerTests : IClassFixture<ServerFixture>
         Assert.Equal(new[] { "B1", "B2" }, items.GetProperty("items").EnumerateArray().Select(i => i.GetProperty("name").GetString()));
         var (item, _) = await _server.CallAsync("rapi_get_structural_model_item", new { id = "b27db1ad-a6e8-476e-8494-56e98bf2dcf5" });
         Assert.Equal("test", item.GetProperty("items")[0].GetProperty("author").GetString());
+        var (byName, _) = await _server.CallAsync("rapi_get_structural_model_item", new { analysisObjectType = "<StructuralCurveMember>", name = "b2" });
+        Assert.Equal(1, byName.GetProperty("matchCount").GetInt32());
     }
 
     [Theory]

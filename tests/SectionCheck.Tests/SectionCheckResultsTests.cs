@@ -1,7 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Microsoft.Practices.Prism.Events;
 using PrideLor.Services;
+using Unity;
+using XEP_Prism.Interfaces;
+using XEP_Prism.Module;
+using XEP_SectionCheckInterfaces;
 using XEP_SectionCheckInterfaces.Extensions;
 using XEP_SectionCheckInterfaces.Infrastructure;
 using XEP_SectionCheckInterfaces.Sdf.Results;
@@ -52,6 +57,28 @@ namespace SectionCheck.Tests
             Assert.Equal(1, runs);
             Assert.Same(result, results.GetResult4Calc());
             Assert.Contains("bad layout", dialogs.Erros.Last());
+        }
+
+        [Fact]
+        public void OneCheckEndEventFromTheEventResolverReachesTheCheckEndJob()
+        {
+            var container = new UnityContainer();
+            new XEP_PrismModule(container).Initialize();
+            var dialogs = new OBVOLOR_ModalDialogServiceMoq();
+            var done = new List<IXEP_SDFCalcResults>();
+            var token = container.Resolve<IXEP_EventResolver<XEP_OneCheckEndEvent>>().Resolve()
+                .Subscribe(r => r.SubcscribeOneCheckEnd(dialogs, done.Add), ThreadOption.PublisherThread, true);
+            var results = new CalcResults();
+            var result = new XEP_SDFResult(XEP_SectionCheckInterfacesFactory.CreateResultContext(1, 1, 1, 1));
+            results.ResultsMap.Add(result.ResID, result);
+
+            var ev = container.Resolve<IXEP_EventResolver<XEP_OneCheckEndEvent>>().Resolve();
+            ev.Publish(results);
+            ev.Unsubscribe(token);
+            ev.Publish(results);
+
+            Assert.Same(results, done.Single());
+            Assert.Empty(dialogs.Messages);
         }
     }
 }

@@ -15,7 +15,7 @@ public sealed record PageRange(long StartIndex, int Count, long TotalCount)
     public long? NextStartIndex => HasMore ? EndExclusive : null;
 
     /// <summary>
-    /// Clamps the requested window: a negative start becomes 0, the count is kept between 0 and
+    /// Clamps the requested window: a negative start becomes 0, the count is kept between 1 and
     /// <paramref name="maxPageSize"/>, and the window ends at the last item, so a start past the end
     /// gives an empty page.
     /// </summary>
@@ -23,6 +23,6 @@ public sealed record PageRange(long StartIndex, int Count, long TotalCount)
     {
         long start = Math.Max(0, startIndex);
         long available = Math.Max(0, totalCount - start);
-        return new PageRange(start, (int)Math.Min(Math.Clamp(count, 0, maxPageSize), available), totalCount);
+        return new PageRange(start, (int)Math.Min(Math.Clamp(count, 1, maxPageSize), available), totalCount);
     }
 }

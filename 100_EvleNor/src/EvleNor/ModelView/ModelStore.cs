@@ -59,7 +59,7 @@ public sealed class LoadedModel
     public ModelObjectEntry? FindById(string id) => _byId.GetValueOrDefault(id.Trim());
 
     public IReadOnlyList<ModelObjectEntry> FindByGroupAndName(string analysisObjectType, string name) =>
-        GetGroupItems(analysisObjectType)?.Where(e => e.Name == name).ToList() ?? new List<ModelObjectEntry>();
+        GetGroupItems(analysisObjectType)?.Where(e => string.Equals(e.Name, name, StringComparison.OrdinalIgnoreCase)).ToList() ?? new List<ModelObjectEntry>();
 }
 
 /// <summary>

@@ -33,8 +33,10 @@ public static class ProjectDiscovery
             if (!File.Exists(solverFile))
                 continue;
             var root = XDocument.Load(solverFile).Root!;
+            if ((int?)root.Attribute("ProjectId") is not int projectId)
+                continue;
             projects.Add(new ProjectInfo(
-                (int)root.Attribute("ProjectId")!,
+                projectId,
                 (string?)root.Attribute("ProjectName") ?? Path.GetFileName(folder),
                 folder,
                 File.GetLastWriteTime(solverFile),
