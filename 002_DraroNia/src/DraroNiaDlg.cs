@@ -107,6 +107,7 @@ namespace DraroNia
         }
         private const string MAPEDITOR_FILENAME = "NordeVanMapDbEditor.exe";
         private Validator m_validator;
+        private TextBox m_reportBox;
 
         private System.ComponentModel.IContainer components;
         private Label label1;
@@ -475,6 +476,7 @@ namespace DraroNia
             ReportLogWebBox.DocumentText = "";
             String xmlReport = null;
             String reportText = null;
+            String plainReport = "";
             XmlDocument doc = m_validator.createReportXml(LogInfoCheck.Checked, LogWarningCheck.Checked, LogErrorCheck.Checked);
             XmlNode doctRoot = doc.SelectSingleNode("report");
             // create the log text
@@ -497,10 +499,32 @@ namespace DraroNia
                         }
                     }
                     xmlReport += "<div class=\"logEvent\">" + reportText +"</dev>";
+                    plainReport += reportText + Environment.NewLine;
                 }
             }
             xmlReport += "</body></html>";
             ReportLogWebBox.DocumentText = xmlReport;
+            if (ReportLogWebBox.Document == null)
+            {
+                // Without a browser engine (Mono) the web box stays blank and DocumentCompleted
+                // never fires: the report shows as plain text in its place and the log is written here.
+                if (m_reportBox == null)
+                {
+                    m_reportBox = new TextBox();
+                    m_reportBox.Multiline = true;
+                    m_reportBox.ReadOnly = true;
+                    m_reportBox.ScrollBars = ScrollBars.Both;
+                    m_reportBox.Bounds = ReportLogWebBox.Bounds;
+                    m_reportBox.Anchor = ReportLogWebBox.Anchor;
+                    ReportLogWebBox.Parent.Controls.Add(m_reportBox);
+                    m_reportBox.BringToFront();
+                }
+                m_reportBox.Text = plainReport;
+                if (LogFileNameEdt.Text.Length > 0)
+                {
+                    System.IO.File.WriteAllText(LogFileNameEdt.Text, plainReport);
+                }
+            }
         }
 
         /// <summary>

@@ -473,7 +473,8 @@ namespace CyvaLia
             data = _data;
             // Encoding.ASCII replaces non-ASCII characters with '?', which is why names pass
             // through Lang.RemoveDiacritics before being written.
-            TextWriter tw = new StreamWriter(m_stream, Encoding.ASCII);
+            // Lines end in CRLF as in an ETABS file, whatever the platform.
+            TextWriter tw = new StreamWriter(m_stream, Encoding.ASCII) { NewLine = "\r\n" };
             
             // The cross-section map file is optional. If it cannot be loaded, m_loadedMapCss stays
             // null, and writeFrameSection then writes no FRAMESECTION lines at all.
@@ -1226,56 +1227,56 @@ namespace CyvaLia
                         Hinge endHinge = new Hinge("H"+tmpBeam.name+"E", tmpBeam, HingePosition.End);
                         string hingeLine = entiteParser.Data[ridigityIndex + 1];
 
-                        // Release codes are substring tests. A code listed in RELEASE sets that
-                        // degree of freedom to Fixed on the hinge, which is the inverse of the
-                        // file's meaning as a released end.
+                        // Release codes are substring tests. A code listed in RELEASE frees that
+                        // degree of freedom (Rigid, the value 0 that stands for free); an unlisted
+                        // one stays Fixed.
                         if (hingeLine.Contains("PI"))
-                            beginHinge.uXType = HingeForceType.Fixed;
+                            beginHinge.uXType = HingeForceType.Rigid;
                         else
                             beginHinge.uXType = HingeForceType.Fixed;
                         if (hingeLine.Contains("V2I"))
-                            beginHinge.uYType = HingeForceType.Fixed;
+                            beginHinge.uYType = HingeForceType.Rigid;
                         else
                             beginHinge.uYType = HingeForceType.Fixed;
                         if (hingeLine.Contains("V3I"))
-                            beginHinge.uZType = HingeForceType.Fixed;
+                            beginHinge.uZType = HingeForceType.Rigid;
                         else
                             beginHinge.uZType = HingeForceType.Fixed;
                         if (hingeLine.Contains("TI"))
-                            beginHinge.fiXType = HingeForceType.Fixed;
+                            beginHinge.fiXType = HingeForceType.Rigid;
                         else
                             beginHinge.fiXType = HingeForceType.Fixed;
                         if (hingeLine.Contains("M2I"))
-                            beginHinge.fiYType = HingeForceType.Fixed;
+                            beginHinge.fiYType = HingeForceType.Rigid;
                         else
                             beginHinge.fiYType = HingeForceType.Fixed;
                         if (hingeLine.Contains("M3I"))
-                            beginHinge.fiZType = HingeForceType.Fixed;
+                            beginHinge.fiZType = HingeForceType.Rigid;
                         else
                             beginHinge.fiZType = HingeForceType.Fixed;
 
                         if (hingeLine.Contains("PJ"))
-                            endHinge.uXType = HingeForceType.Fixed;
+                            endHinge.uXType = HingeForceType.Rigid;
                         else
                             endHinge.uXType = HingeForceType.Fixed;
                         if (hingeLine.Contains("V2J"))
-                            endHinge.uYType = HingeForceType.Fixed;
+                            endHinge.uYType = HingeForceType.Rigid;
                         else
                             endHinge.uYType = HingeForceType.Fixed;
                         if (hingeLine.Contains("V3J"))
-                            endHinge.uZType = HingeForceType.Fixed;
+                            endHinge.uZType = HingeForceType.Rigid;
                         else
                             endHinge.uZType = HingeForceType.Fixed;
                         if (hingeLine.Contains("TJ"))
-                            endHinge.fiXType = HingeForceType.Fixed;
+                            endHinge.fiXType = HingeForceType.Rigid;
                         else
                             endHinge.fiXType = HingeForceType.Fixed;
                         if (hingeLine.Contains("M2J"))
-                            endHinge.fiYType = HingeForceType.Fixed;
+                            endHinge.fiYType = HingeForceType.Rigid;
                         else
                             endHinge.fiYType = HingeForceType.Fixed;
                         if (hingeLine.Contains("M3J"))
-                            endHinge.fiZType = HingeForceType.Fixed;
+                            endHinge.fiZType = HingeForceType.Rigid;
                         else
                             endHinge.fiZType = HingeForceType.Fixed;
 
@@ -1287,12 +1288,12 @@ namespace CyvaLia
                         do
                         {
                             tmpPos = readEntityLine(tmpPos, out aRow);
-                            if (lineData =="\r" || (aRow != null && aRow.Length >0))
+                            if (aRow.Trim().Length == 0)
                             {//this is the end of lines Assigns section 
                                 break;
                             }
                             EntiteParser assignPropertiesParser = new EntiteParser(aRow);
-                            if (assignPropertiesParser.Data[1] != lineName)
+                            if (assignPropertiesParser.Data[1] == lineName)
                             {
                                 if (assignPropertiesParser.Data[3] != "SECTION")
                                 {
@@ -1888,7 +1889,7 @@ namespace CyvaLia
                     {
                         LoadCase tmpLoadCase = new LoadCase(loadCaseParser.Data[1],
                             loadLGroup,
-                            ActionType.Permanent,
+                            ActionType.Variable,
                             LoadType.Standard,
                             null);
                         this.data.loadCases.Add(tmpLoadCase);
@@ -2769,13 +2770,12 @@ namespace CyvaLia
 
         #region write material
         /// <summary>
-        /// Writes an isotropic definition line and a design line for every material. gModulus is
-        /// written as E, and unitMass is written as both mass and weight.
+        /// Writes an isotropic definition line and a design line for every material, in the file's
+        /// units N and M: E from eModulus, mass from unitMass and weight as mass times g.
         /// </summary>
         private void writeMaterials (TextWriter _tw)
         {
             
-            Unit_kN__m2 univ = new Unit_kN__m2();
             ExUnit_J__kgK specHeat =new ExUnit_J__kgK();
             _tw.WriteLine("$ MATERIAL PROPERTIES");
             foreach (MaterialMapImpl item in data.mapMaterials)
@@ -2783,15 +2783,15 @@ namespace CyvaLia
                 Material mat = item as Material;
                 string name = Lang.RemoveDiacritics( removeUnsupportChars (mat.name));
                 
-                double yieldStrenth = univ.convDef2User(mat.yieldStrength);
-                double ultStrenth = univ.convDef2User(mat.ultimateStrength);
+                double yieldStrenth = mat.yieldStrength;
+                double ultStrenth = mat.ultimateStrength;
                 double heatCap = specHeat.convDef2User(mat.specificHeat);
 
                 _tw.WriteLine("  MATERIAL  \"" + name +
                                        "\" M " + mat.unitMass +
-                                       " W " + mat.unitMass +
+                                       " W " + mat.unitMass * new Unit_kgf().getCoefficient() +
                                        " TYPE ISOTROPIC " +
-                                       " E " + mat.gModulus +
+                                       " E " + mat.eModulus +
                                        " U " + mat.poissonCoeff +
                                        " A " + mat.thermaExpansion);
                 // Concrete writes FC and FYS instead of FU. Specific heat fills the FC value and
@@ -3222,7 +3222,7 @@ namespace CyvaLia
                 {
                     if (pItem.refMember.name == item.name)
                     {
-                        if (pItem.uXType == HingeForceType.Fixed)
+                        if (pItem.uXType == HingeForceType.Rigid)
                         {
                             if (pItem.position != HingePosition.End)
                                 rpRow += " PI ";
@@ -3239,7 +3239,7 @@ namespace CyvaLia
                             wPHinge = true;
                         }
 
-                        if (pItem.uYType == HingeForceType.Fixed)
+                        if (pItem.uYType == HingeForceType.Rigid)
                         {
                             if (pItem.position != HingePosition.End)
                                 rpRow += " V2I ";
@@ -3256,7 +3256,7 @@ namespace CyvaLia
                             wPHinge = true;
                         }
 
-                        if (pItem.uZType == HingeForceType.Fixed)
+                        if (pItem.uZType == HingeForceType.Rigid)
                         {
                             if (pItem.position != HingePosition.End)
                                 rpRow += " V3I ";
@@ -3273,7 +3273,7 @@ namespace CyvaLia
                             wPHinge = true;
                         }
 
-                        if (pItem.fiXType == HingeForceType.Fixed)
+                        if (pItem.fiXType == HingeForceType.Rigid)
                         {
                             if (pItem.position != HingePosition.End)
                                 rpRow += " TI ";
@@ -3290,7 +3290,7 @@ namespace CyvaLia
                             wPHinge = true;
                         }
 
-                        if (pItem.fiYType == HingeForceType.Fixed)
+                        if (pItem.fiYType == HingeForceType.Rigid)
                         {
                             if (pItem.position != HingePosition.End)
                                 rpRow += " M2I ";
@@ -3307,7 +3307,7 @@ namespace CyvaLia
                             wPHinge = true;
                         }
 
-                        if (pItem.fiZType == HingeForceType.Fixed)
+                        if (pItem.fiZType == HingeForceType.Rigid)
                         {
                             if (pItem.position != HingePosition.End)
                                 rpRow += " M3I ";
@@ -3476,15 +3476,17 @@ namespace CyvaLia
 
         #region write load
         /// <summary>
-        /// Each case is written as DEAD only when it is both permanent and static; everything else
-        /// is written as LIVE. Self-weight is 1 exactly for permanent cases.
+        /// Each case is written with the type that the reader takes for it: a permanent case as DEAD
+        /// (with self-weight) or SUPERDEAD, a variable one of medium duration as WIND, any other as LIVE.
         /// </summary>
         private void writeStaticLoad(TextWriter _tw)
         {
             _tw.WriteLine("$ STATIC LOADS");
             foreach (LoadCase item in this.data.loadCases)
             {
-                string att = " TYPE " + ((item.loadType == LoadType.SelfWeight && item.type == ActionType.Permanent) ? " \"DEAD\" " : " \"LIVE\" ");
+                string etabsType = item.type == ActionType.Permanent ? (item.loadType == LoadType.SelfWeight ? "DEAD" : "SUPERDEAD")
+                    : item.duration == LoadDuration.Medium ? "WIND" : "LIVE";
+                string att = " TYPE  \"" + etabsType + "\" ";
                 att +=" SELFWEIGHT " + ( (item.loadType == LoadType.SelfWeight)? "1" : "0");
 
                 _tw.WriteLine("  LOADCASE  \"" + Lang.RemoveDiacritics(item.name) + "\"" + att);
@@ -3926,10 +3928,8 @@ namespace CyvaLia
                 }
 
                 double lValue = item.force;
-                // On write, only local Z surface forces are negated, while readSurfaceForceSurface
-                // negated every Z. A read-then-write round trip therefore changes the sign of
-                // global Z area loads.
-                if (item.direction == Direction.Z && item.coorSystem == CoordinateSystem.LCS)
+                // Negated as readSurfaceForceSurface negates: every Z and local Y.
+                if (item.direction == Direction.Z || (item.direction == Direction.Y && item.coorSystem == CoordinateSystem.LCS))
                 {
                     lValue = lValue * (-1);
                 }

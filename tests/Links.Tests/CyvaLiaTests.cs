@@ -3,7 +3,11 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Links.Tests.Tekla;
+using WELBENEX.Export;
+using WELBENEX.Geometry;
 using WELBENEX.Mapping;
+using WELBENEX.Structure;
+using WELBENEX.Structure.Loads;
 using Xunit;
 
 namespace Links.Tests
@@ -89,6 +93,55 @@ namespace Links.Tests
             Assert.Equal(6, etabs.Split('\n').Count(l => l.TrimStart().StartsWith("LINEASSIGN")));
         }
     
+        /// <summary>The project of an import's exchange file, read with the material table the host adds.</summary>
+        private static ProjectInfo Imported(string _folder)
+        {
+            string file = Path.Combine(Directory.CreateDirectory(Path.Combine(_folder, Guid.NewGuid().ToString("N"))).FullName, "CyvaLia.import.xml");
+            File.Copy(Path.Combine(_folder, "CyvaLia.import.xml.def"), file + ".def");
+            File.Copy(Path.Combine(_folder, "CyvaLia.import.xml"), file);
+            HostExchangeFile.AddMaterials(file, new MaterialMapImpl[] { new EtabsMaterialMap { esaMaterial = "S 235", esaCatalogId = 1 } });
+            ProjectInfo project = null;
+            ExportMgr.importFromXml(ref project, file);
+            return project;
+        }
+
+        private static string[] Releases(ProjectInfo _project)
+        {
+            return _project.hinges.Where(h => h.isValid()).Select(h => string.Join(" ", h.position, h.uXType, h.uYType, h.uZType, h.fiXType, h.fiYType, h.fiZType)).ToArray();
+        }
+
+        [Fact]
+        public void ExportIsReadBackWithItsReleasesMaterialsLoadsAndCaseTypes()
+        {
+            string model = Model()
+                .Replace("LINEASSIGN  \"B1\"  \"STORY1\"  SECTION \"GIRDER\"", "LINEASSIGN  \"B1\"  \"STORY1\"  SECTION \"GIRDER\"  RELEASE \"M2J M3J\"")
+                .Replace("  LOADCASE \"LIVE\"  TYPE  \"LIVE\"  SELFWEIGHT  0", "  LOADCASE \"LIVE\"  TYPE  \"LIVE\"  SELFWEIGHT  0\r\n  LOADCASE \"WIND\"  TYPE  \"WIND\"  SELFWEIGHT  0");
+            string folder = HostRun.Folder(model, "sections.xml");
+            HostRun.Start("-poirot", folder);
+            ProjectInfo imported = Imported(folder);
+            HostFile(folder);
+            File.WriteAllText(Path.Combine(folder, "cfg.xml"),
+                "<Configuration><MappingInfo><CssMap file=\"" + Path.Combine(folder, "sections.xml") + "\"/></MappingInfo></Configuration>");
+
+            HostRun.Start("-export", folder);
+            string etabs = File.ReadAllText(Path.Combine(folder, "model.e2k"));
+            HostRun.Start("-poirot", folder);
+            ProjectInfo back = Imported(folder);
+
+            Assert.DoesNotContain("\n", etabs.Replace("\r\n", ""));
+            Assert.Contains("MATERIAL  \"S235\" M 7850 W 76982.2025 TYPE ISOTROPIC  E 210000000000 ", etabs);
+            Assert.Contains("FY 235000000 FU 360000000", etabs);
+            Assert.Equal(new[] { "End Fixed Fixed Fixed Fixed Rigid Rigid" }, Releases(imported));
+            Assert.Equal(Releases(imported), Releases(back));
+            Assert.Equal(new[] { "DEAD Permanent SelfWeight", "LIVE Variable Standard", "WIND Variable Standard" },
+                back.loadCases.Select(c => string.Join(" ", c.name, c.type, c.loadType)));
+            Assert.Equal(LoadDuration.Medium, back.loadCases[2].duration);
+            SurfaceForceSurface load = Assert.Single(back.loadSFS);
+            Assert.Equal(Direction.Z, load.direction);
+            Assert.Equal(Assert.Single(imported.loadSFS).force, load.force, 6);
+            Assert.True(load.force < 0);
+        }
+
         [Fact]
         public void UnreadableSectionIsReportedAndReplaced()
         {

@@ -74,13 +74,24 @@ namespace Links.Tests
         public void ImportReadsBackAnExportedProject()
         {
             string file = TempFile();
-            ExportMgr.exportToXml(NodesAndLoads(), file, ExportMgr.ActionType.ACTION_IMPORT);
+            ProjectInfo project = NodesAndLoads();
+            MaterialMapImpl concrete = new EtabsMaterialMap { esaMaterial = "C30/37", esaCatalogId = 2 };
+            project.mapMaterials.Add(concrete);
+            Node n3 = project.addNode(new Point(6, 5, 3));
+            Node n4 = project.addNode(new Point(0, 5, 3));
+            project.slabs.Add(new Slab("S1", SlabType.plate, concrete, 0.2, new Loop(project.nodes[0], project.nodes[1], n3, n4)));
+            Tekla.HostExchangeFile.Write(project, file);
 
             ProjectInfo read = null;
             ExportMgr.importFromXml(ref read, file);
 
+            Slab slab = Assert.Single(read.slabs);
+            Assert.Equal("S1", slab.name);
+            Assert.Equal(0.2, slab.thickness, 6);
+            Assert.Equal("C30/37", slab.dbMaterial.esaMaterial);
+            Assert.Equal(LoadType.Standard, read.loadCases[0].loadType);
             Assert.Equal("Hall", read.project);
-            Assert.Equal(2, read.nodes.Count);
+            Assert.Equal(4, read.nodes.Count);
             Assert.Equal(6.0, read.nodes[1].x, 6);
             Assert.Equal(3.0, read.nodes[1].z, 6);
             Assert.Equal(read.nodes[0].name, Assert.Single(read.supportPointInNode).refMember.name);

@@ -75,6 +75,11 @@ namespace WELBENEX.Export
                 // A name that matches no group leaves group null and fails here, not at the
                 // lookup.
                 DBCCond.Invariant(group != null, "LoadGroup must exist");
+                // A variable case's load type is written one lower (DataParser.9); add it back.
+                if (action == ActionType.Variable)
+                {
+                    loadType++;
+                }
                 
 
                 // The last argument is passed as null; the second pass only sets description,

@@ -365,7 +365,8 @@ namespace WELBENEX.Export
 
                 data.index += i + 1;
 
-                // Slab rows get no "id" attribute here, only a name.
+                // The reader keeps the row's id as the slab index.
+                obj.SetAttribute("id", data.index.ToString());
                 obj.SetAttribute("nm", data.name);
 
                 // bunky

@@ -94,6 +94,7 @@ namespace WELBENEX.Export
             DefProperty prop = null, param = null;
             DefSubTable subTable = null;
 
+            table.addPropertie(new DefProperty(TortetraSymbolsDef.NAME_PROP, "_NAME_", currentImporPoint++, DefProperty.PropType.STRING));
             prop = new DefProperty(TortetraSymbolsDef.P_MATERIAL_REF_PROP, "_MATERIAL_", currentImporPoint++, DefProperty.PropType.REF);
             prop.setReferece(new DefRef(TortetraSymbolsDef.CONTAINER_MATERIAL, "EP_Material.EP_Material.1"));
             // Reference properties to other containers (material, layer, cross-section) carry this

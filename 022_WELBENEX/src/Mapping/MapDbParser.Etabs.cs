@@ -7,8 +7,7 @@ using WELBENEX.Tools.DBC;
 namespace WELBENEX.Mapping
 {
 	/// <summary>
-	/// Parser for ETABS mapping databases. It can read and write cross sections; materials can only
-	/// be read.
+	/// Parser for ETABS mapping databases. It reads and writes cross sections and materials.
 	/// </summary>
 	public class EtabsMapParser : MapDbParser
 	{
@@ -103,11 +102,25 @@ namespace WELBENEX.Mapping
 		}
 		
 		/// <summary>
-		/// Always throws, so ETABS databases never get a material list written.
+		/// Writes the common fields of each material, as readMtrlContainer reads them; an empty list
+		/// adds no MaterialsMapping.
 		/// </summary>
 		public void writeMtrlContainer (List<MaterialMapImpl> _mtrlList)
 		{
-		    throw new MapParserException ("Not supported") ;
+		    DBCCond.Require (_mtrlList != null, "Invalid object") ;
+
+		    XmlElement dstDBElem = m_doc.SelectSingleNode ("Database") as XmlElement ;
+		    XmlElement dstMtrlRoot = m_doc.CreateElement ("MaterialsMapping") ;
+		    foreach (MaterialMapImpl mtrl in _mtrlList)
+		    {
+		        XmlElement mtrlElem = m_doc.CreateElement ("Material") ;
+		        base.writeMaterial (mtrl, mtrlElem) ;
+		        dstMtrlRoot.AppendChild (mtrlElem) ;
+		    }
+		    if (_mtrlList.Count > 0)
+		    {
+		        dstDBElem.AppendChild (dstMtrlRoot) ;
+		    }
 		}
 
 		// ********************   PRIVATE SECTION   ***************************

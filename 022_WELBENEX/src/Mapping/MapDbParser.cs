@@ -152,8 +152,7 @@ namespace WELBENEX.Mapping
 		            else if ("Type" == node.Name)
 		            {
 		                // Only the exact text "master" makes a MASTER database; anything else is
-		                // USER. writeDetail writes a "type" attribute, not "dbType", so written
-		                // files read back as USER.
+		                // USER.
 		                string valType = (node as XmlElement).GetAttribute ("dbType") ;
 		                if ("master" == valType)
 		                {
@@ -293,8 +292,8 @@ namespace WELBENEX.Mapping
 		    nameElem.InnerText = _detail.name ;
 		    _dst.AppendChild (nameElem) ;
 		    
-		    // Writes the enum name under "type", which readDetail does not look at.
-		    typeElem.SetAttribute ("type", _detail.type.ToString()) ;
+		    // Written as readDetail reads it: "master" or "user" under "dbType".
+		    typeElem.SetAttribute ("dbType", _detail.type.ToString().ToLowerInvariant()) ;
 		    _dst.AppendChild (typeElem) ;
 		    
 		    // Uses the invariant "." format, so the values read back the same way in readDetail.

@@ -162,13 +162,13 @@ namespace NordeVanMapDbEditor.data
 
 				switch (_document.dbDetail.appType())
 				{
-					// Etabs output holds only details and cross-sections; SDNF and Tekla also
-					// write materials, always before cross-sections.
+					// Every format writes its materials before its cross-sections.
 					case MappingDbAppType.ETABS:
 						{
 							EtabsMapParser parser = new EtabsMapParser();
 
 							parser.writeMapDbDetails(_document.dbDetail);
+							parser.writeMtrlContainer(_document.getMaterials());
 							parser.writeCssContainer(_document.getCrossSections());
 
 							// Truncating before saving keeps stale trailing bytes from an older,
@@ -229,6 +229,7 @@ namespace NordeVanMapDbEditor.data
 								EtabsMapParser parser = new EtabsMapParser();
 
 								parser.writeMapDbDetails(_document.dbDetail);
+								parser.writeMtrlContainer(_document.getMaterials());
 								parser.writeCssContainer(_document.getCrossSections());
 
 								stream.SetLength(0);
@@ -317,6 +318,7 @@ namespace NordeVanMapDbEditor.data
 							EtabsMapParser parser = new EtabsMapParser();
 
 							parser.writeMapDbDetails(_document.dbDetail);
+							parser.writeMtrlContainer(_document.getMaterials());
 							parser.writeCssContainer(_document.getCrossSections());
 
 							stream.SetLength(0);

@@ -86,10 +86,25 @@ namespace Links.Tests.MapEditor
             MapDbDocument read = reopened.activeDocument;
             Assert.Equal(_application, read.dbDetail.application);
             Assert.Equal(new[] { "HEB300", "IPE300" }, read.getCrossSections().Select(c => c.esaSectionName));
-            // ETABS databases hold no materials.
+            // The editor adds no material to an ETABS database.
             Assert.Equal(_application == "ETABS" ? new string[0] : new[] { "S 355" }, read.getMaterials().Select(m => m.esaMaterial));
             Assert.Equal(2, _application == "Tekla Structures" ? read.teklaCrossSections.Count
                 : _application == "SDNF" ? read.sdnfCrossSections.Count : read.etabsCrossSections.Count);
+            reopened.Close();
+        }
+
+        [Fact]
+        public void EtabsMasterMaterialMapKeepsItsMaterialsAndTypeWhenSaved()
+        {
+            string file = TempFile();
+            File.WriteAllText(file, File.ReadAllText(HostRun.Data("materials.xml")).Replace("dbType=\"user\"", "dbType=\"master\""));
+            NordeVanMapDbEditorDlg dlg = Start("\"" + file + "\"");
+            Click(dlg, "&Save");
+            dlg.Close();
+
+            NordeVanMapDbEditorDlg reopened = Start("\"" + file + "\"");
+            Assert.Equal(MappingDbType.MASTER, reopened.activeDocument.dbDetail.type);
+            Assert.Equal(new[] { "S 355", "C30/37" }, reopened.activeDocument.getMaterials().Select(m => m.esaMaterial));
             reopened.Close();
         }
 

@@ -209,7 +209,7 @@ Packet 20: Plates
             Assert.Equal("Rectangle", Value(angle, 4));
             XElement plate = Assert.Single(Objects(data, "EP_DSG_Elements.EP_Plane.1"));
             Assert.Equal("P1", (string)plate.Attribute("nm"));
-            Assert.Equal("0.02", Value(plate, 7));
+            Assert.Equal("0.02", Value(plate, 8));
         }
 
         [Fact]
@@ -245,6 +245,31 @@ Packet 20: Plates
             Assert.EndsWith("\"A36\"", lines[members + 2]);
             Assert.StartsWith("\"W12X26\"", lines[members + 3]);
             Assert.Equal("0 0 3 5 0 3", lines[members + 4]);
+        }
+
+        [Fact]
+        public void ExportIsReadBackByTheImport()
+        {
+            string dir = TempDir();
+            string cfg = WriteConfig(dir);
+            string sdnf = Path.Combine(dir, "hall.sdnf");
+            File.WriteAllText(sdnf, SDNF);
+            Assert.Null(RunMain("-import", sdnf, cfg, dir));
+            string export = InTemp(dir, Translator.EXPORT_FILE_NAME);
+            File.Copy(InTemp(dir, Translator.IMPORT_FILE_NAME) + ".def", export + ".def");
+            File.Copy(InTemp(dir, Translator.IMPORT_FILE_NAME), export);
+            HostExchangeFile.AddMaterials(export, new[] { Material("S 235"), Material("A36") });
+            XDocument first = XDocument.Load(InTemp(dir, Translator.IMPORT_FILE_NAME));
+
+            string back = Path.Combine(dir, "back.sdnf");
+            Assert.Null(RunMain("-export", back, cfg, dir));
+            Assert.Null(RunMain("-import", back, cfg, dir));
+
+            XDocument again = XDocument.Load(InTemp(dir, Translator.IMPORT_FILE_NAME));
+            foreach (string table in new[] { "EP_DSG_Elements.EP_StructNode.1", "EP_DSG_Elements.EP_Beam.1", "EP_DSG_Elements.EP_Plane.1" })
+            {
+                Assert.Equal(Objects(first, table).Select(o => string.Join(" ", Values(o))), Objects(again, table).Select(o => string.Join(" ", Values(o))));
+            }
         }
 
         [Fact]

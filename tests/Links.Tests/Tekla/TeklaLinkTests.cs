@@ -88,15 +88,12 @@ namespace Links.Tests.Tekla
         }
 
         /// <summary>
-        /// The report as the check boxes filter it. (Mono's browser control has no engine here and
-        /// shows nothing, so the report is read from the dialog's report collector.)
+        /// The report as the dialog shows it, filtered by the check boxes. (Mono's browser control
+        /// has no engine here, so the dialog shows it as plain text in the browser's place.)
         /// </summary>
         private string ReportText()
         {
-            object validator = Field<object>("m_validator");
-            XmlDocument report = (XmlDocument)validator.GetType().GetMethod("createReportXml").Invoke(validator, new object[] {
-                Field<CheckBox>("LogInfoCheck").Checked, Field<CheckBox>("LogWarningCheck").Checked, Field<CheckBox>("LogErrorCheck").Checked });
-            return report.OuterXml;
+            return Field<TextBox>("m_reportBox").Text;
         }
 
         private void Click(string _button)
@@ -272,21 +269,23 @@ namespace Links.Tests.Tekla
         }
 
         [Fact]
-        public void ReportIsFilteredByLevel()
+        public void ReportIsShownAndLoggedFilteredByLevel()
         {
             string dir = TempDir();
             ImportIntoTekla(dir);
+            Type("LogFileNameEdt", Path.Combine(dir, "report.txt"));
             string all = ReportText();
-            Assert.Contains("type=\"info\"", all);
-            Assert.Contains("type=\"warning\"", all);
+            Assert.Contains("INFO : ", all);
+            Assert.Contains("WARNING : ", all);
 
             Field<CheckBox>("LogInfoCheck").Checked = false;
             string warnings = ReportText();
-            Assert.DoesNotContain("type=\"info\"", warnings);
-            Assert.Contains("type=\"warning\"", warnings);
+            Assert.DoesNotContain("INFO : ", warnings);
+            Assert.Contains("WARNING : ", warnings);
+            Assert.Equal(warnings, File.ReadAllText(Path.Combine(dir, "report.txt")));
 
             Field<CheckBox>("LogWarningCheck").Checked = false;
-            Assert.DoesNotContain("type=\"warning\"", ReportText());
+            Assert.DoesNotContain("WARNING : ", ReportText());
             Field<CheckBox>("LogInfoCheck").Checked = true;
             Field<CheckBox>("LogWarningCheck").Checked = true;
         }
