@@ -17,7 +17,7 @@ namespace Dormebex.Functions
         public CElementPolyederEx(CElementPolyederEx polyeder, Guid Key)
         {
             MinMaxBox = polyeder.MinMaxBox;
-            SetBasePolyeder(polyeder.ShallowClone());
+            SetBasePolyeder((CBaseElementPolyeder)polyeder.ShallowClone());
             SetMinMaxBox();
             this.Key = Key;
         }

@@ -171,7 +171,7 @@ namespace Dormebex.NUtilLibrary
     /// Owns a native GLU tessellator released by Dispose. GetVertexIndex disposes it right after
     /// Tesselate.
     /// </summary>
-    public class CTessellation : IDisposable
+    public partial class CTessellation : IDisposable
     {
         unsafe global::GLUtesselator* tessobj;
 
