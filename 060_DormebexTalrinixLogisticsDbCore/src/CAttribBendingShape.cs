@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 
 using Dormebex.Talrinix.Logistics.DbTools;
-using Dormebex.Talrinix.Logistics.Resource;
 
 namespace Dormebex.Talrinix.Logistics.DbCore
 {

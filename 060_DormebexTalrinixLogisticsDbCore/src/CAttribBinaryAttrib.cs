@@ -2,7 +2,6 @@
 using System;
 using System.Data;
 using Dormebex.Talrinix.Logistics.DbTools;
-using Dormebex.Talrinix.Logistics.Resource;
 
 namespace Dormebex.Talrinix.Logistics.DbCore
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using Dormebex.Talrinix.Logistics.DbAttribs;
 using System.Windows.Forms;
 using Dormebex.Talrinix.Logistics.DbTools;
 

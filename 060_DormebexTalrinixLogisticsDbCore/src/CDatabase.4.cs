@@ -11,7 +11,6 @@ using System.Security.Cryptography;
 using System.Web.Services.Configuration;
 using System.Windows.Forms;
 using Microsoft.SqlServer.Types;
-using APIEnvironment;
 
 namespace Dormebex.Talrinix.Logistics.DbCore
 {

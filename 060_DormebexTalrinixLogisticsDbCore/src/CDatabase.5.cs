@@ -8,11 +8,8 @@ using System.Reflection;
 using System.Data.SqlTypes;
 using Microsoft.SqlServer.Types;
 
-using Dormebex.Talrinix.Logistics.CoreDataType;
-using PPGlobal;
 
 using Dormebex.Talrinix.Logistics.DbTools;
-using PPTable = PPResource.Resources.Table.PPTable;
 using Newtonsoft.Json;
 
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Data;
 using System.Text;
-using PPResource;
 using Microsoft.SqlServer.Types;
 
 //--------------------------------------------------------------------------------

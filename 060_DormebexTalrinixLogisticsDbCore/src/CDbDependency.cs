@@ -9,7 +9,6 @@ namespace Dormebex.Talrinix.Logistics.DbCore
     using System.Security.Permissions;
     using System.Windows.Forms;
     using System.ComponentModel;
-    using Dormebex.Talrinix.Logistics.DbModel;
     using Dormebex.Talrinix.Logistics.DbTools;
 
     /// <summary>

@@ -4,7 +4,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Linq;
 using System.Data.SqlClient;
-using Dormebex.Talrinix.Logistics.DbConfig;
 using Dormebex.Talrinix.Logistics.DbTools;
 
 namespace Dormebex.Talrinix.Logistics.DbCore

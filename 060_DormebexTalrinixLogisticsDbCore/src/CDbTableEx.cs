@@ -1,8 +1,6 @@
 using System;
 using System.Data;
 using Dormebex.Talrinix.Logistics.DbCore.Catalogs;
-using Dormebex.Talrinix.Logistics.ObjectSystem;
-using Dormebex.Talrinix.Logistics.ObjectSystem.Objects;
 
 namespace Dormebex.Talrinix.Logistics.DbCore
 {

@@ -1,4 +1,3 @@
-using Dormebex.PP;
 using System;
 using System.Data;
 using System.Linq;

@@ -8,8 +8,6 @@ namespace Dormebex.Talrinix.Logistics.DbCore
   using System.Xml;
   using System.Linq;
   using Dormebex.Talrinix.Logistics.DbTools;
-  using Dormebex.Talrinix.Logistics.DbObject;
-  using Dormebex.Talrinix.Logistics.DbStore;
   using Dormebex.Talrinix.Logistics.Locking;
 
   /// <summary>

@@ -1,8 +1,6 @@
 using System;
 using System.Data;
-using Dormebex.Talrinix.Logistics.ObjectSystem.Filter.CClassFilter;
 using Dormebex.Talrinix.Logistics.DbCore.Catalogs;
-using Dormebex.Talrinix.Logistics.Globalization;
 
 namespace Dormebex.Talrinix.Logistics.DbCore
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 
-using Dormebex.PackagesPlanner.Resource;
 
 namespace Dormebex.Talrinix.Logistics.DbCore
 {

@@ -4,9 +4,6 @@ using System.Data.SqlClient;
 
 using Dormebex.Talrinix.Logistics.DbTools;
 using Dormebex.Talrinix.Logistics.Resources;
-using Dormebex.Talrinix.Logistics.DbCore.View;
-using Dormebex.Talrinix.Logistics.DbCore.ValuesStructure;
-using Dormebex.Talrinix.Logistics.Values;
 
 namespace Dormebex.Talrinix.Logistics.DbCore
 {

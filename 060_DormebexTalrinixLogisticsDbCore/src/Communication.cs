@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Web.Services.Protocols;
-using PP;
 using Newtonsoft.Json.Linq;
 namespace Dormebex.Talrinix.Logistics.DbCore
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using Dormebex.GeneralFunctions;
 
 namespace Dormebex.Talrinix.Logistics.DbCore
 {

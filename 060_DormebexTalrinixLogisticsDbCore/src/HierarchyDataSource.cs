@@ -5,10 +5,7 @@ using System.Data.SqlClient;
 
 using Dormebex.Talrinix.Logistics.DbTools;
 using Dormebex.Talrinix.Logistics.Resources;
-using Dormebex.Talrinix.Logistics.Values;
-using Dormebex.Talrinix.Logistics.DbCore.ValuesStructure;
 using Dormebex.Talrinix.Logistics.DataSets;
-using Dormebex.Talrinix.Logistics.DbCore.View;
 
 namespace Dormebex.Talrinix.Logistics.DbCore
 {

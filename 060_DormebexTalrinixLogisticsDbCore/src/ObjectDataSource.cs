@@ -5,8 +5,6 @@ using System.Data;
 using System.Data.SqlClient;
 
 using Dormebex.Talrinix.Logistics.DbTools;
-using Dormebex.Talrinix.Logistics.DbCore.View;
-using Dormebex.Talrinix.Logistics.DbCore.ValuesStructure;
 using Dormebex.Talrinix.Logistics.Resources;
 
 namespace Dormebex.Talrinix.Logistics.DbCore

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Dormebex.Talrinix.Logistics.DbCore.Profitability;
 
 namespace Dormebex.Talrinix.Logistics.DbCore
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PPResource;
 
 namespace Dormebex.Talrinix.Logistics.DbCore
 {

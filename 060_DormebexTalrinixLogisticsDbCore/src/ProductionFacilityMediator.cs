@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using PPResource;
 using Dormebex.Talrinix.Logistics.DbCore.Catalogs;
 using System.Linq;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Dormebex.Talrinix.Logistics.Resources;
-using PPResource;
 
 namespace Dormebex.Talrinix.Logistics.DbCore
 {

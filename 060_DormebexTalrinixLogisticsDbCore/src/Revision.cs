@@ -4,7 +4,6 @@ using Dormebex.Talrinix.Logistics.Resources;
 using Dormebex.Talrinix.Logistics.DbCore.Catalogs;
 using Dormebex.Talrinix.Logistics.DbTools;
 using Microsoft.SqlServer.Types;
-using Dormebex.Talrinix.Logistics.GlobalService;
 
 namespace Dormebex.Talrinix.Logistics.DbCore
 {

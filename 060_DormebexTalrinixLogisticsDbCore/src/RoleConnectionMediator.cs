@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using Dormebex.Talrinix.Logistics.DbTools;
-using Dormebex.Talrinix.Logistics.GlobalService;
 
 namespace Dormebex.Talrinix.Logistics.DbCore
 {

@@ -7,8 +7,6 @@ using System.Data;
 using System.Web.Services;
 using Microsoft.SqlServer.Types;
 using Dormebex.Talrinix.Logistics.Resources;
-using Dormebex.Talrinix.Logistics.Common;
-using Dormebex.Talrinix.Logistics.DbCore.Exceptions;
 using Dormebex.Talrinix.Logistics.DbCore.Catalogs;
 namespace Dormebex.Talrinix.Logistics.DbCore
 {

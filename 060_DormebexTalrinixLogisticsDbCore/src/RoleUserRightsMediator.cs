@@ -5,7 +5,6 @@ using System.Data.SqlTypes;
 using System.Web.Services;
 using Microsoft.SqlServer.Types;
 using Dormebex.Talrinix.Logistics.Resources;
-using Dormebex.Talrinix.Logistics.Common;
 
 namespace Dormebex.Talrinix.Logistics.DbCore
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Dormebex.Talrinix.Logistics.Resources;
 using Dormebex.Talrinix.Logistics.DbCore.Catalogs;
-using Dormebex.Talrinix.Logistics.DbCore.Exceptions;
 using Dormebex.Talrinix.Logistics.DbCore.Helpers;
 namespace Dormebex.Talrinix.Logistics.DbCore
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Dormebex.Talrinix.Logistics.DbCore.Catalogs;
-using Dormebex.Talrinix.Logistics.DbCore.ResourcePlanning;
 
 namespace Dormebex.Talrinix.Logistics.DbCore
 {

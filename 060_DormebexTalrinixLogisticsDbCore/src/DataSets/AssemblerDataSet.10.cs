@@ -7,7 +7,6 @@ using System.Data.SqlClient;
 using System.Drawing.Drawing2D;
 using System.Runtime.Remoting.Messaging;
 using Dormebex.Talrinix.Logistics.DbTools;
-using Dormebex.Talrinix.Logistics.Svc.PPDataPool;
 
 namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Dormebex.Talrinix.Logistics.DbTools;
-using Dormebex.Talrinix.Logistics.DbTools.AssemblerHelper;
 using Dormebex.Talrinix.Logistics.DbCore.Views;
 using System.Drawing;
 

@@ -5,7 +5,6 @@ using System.Data;
 using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
-using Dormebex.Talrinix.Logistics.DbCore.ConstructionLog;
 
 namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
 {

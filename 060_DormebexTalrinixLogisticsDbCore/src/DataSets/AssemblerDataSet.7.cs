@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using Dormebex.Talrinix.Logistics.DbCore.Klassen;
 using Dormebex.Talrinix.Logistics.DbCore;
 using NDB = Dormebex.Talrinix.Logistics.DbCore.DataSets;
 
-using Dormebex.Talrinix.Logistics.DbCore.Datasets;
 
 
 namespace Dormebex.Talrinix.Logistics.DbCore.DataSets

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using PPResource;
 using System.Runtime.CompilerServices;
  
 namespace Dormebex.Talrinix.Logistics.DbCore.DataSets

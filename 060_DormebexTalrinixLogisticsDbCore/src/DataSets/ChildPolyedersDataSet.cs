@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data.SqlClient;
 using System.Data;
-using Dormebex.Talrinix.Logistics.Svc.PPDataPool;
 using Dormebex.Talrinix.Logistics.DbTools;
 
 namespace Dormebex.Talrinix.Logistics.DbCore.DataSets

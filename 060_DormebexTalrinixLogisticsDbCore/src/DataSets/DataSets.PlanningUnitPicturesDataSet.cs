@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using Dormebex.Talrinix.Logistics.DbCore.DbCore;
 using Dormebex.Talrinix.Logistics.DbTools;
 
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Dormebex.Talrinix.Logistics.DataSets;
-using Dormebex.Talrinix.Logistics.DbCore.DbCore;
 using Dormebex.Talrinix.Logistics.DbTools;
 
 namespace Dormebex.Talrinix.Logistics.DbCore.DataSets

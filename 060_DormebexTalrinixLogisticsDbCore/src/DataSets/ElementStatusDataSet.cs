@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Threading;
 using Dormebex.Talrinix.Helpers;
 using System.Linq;
-using Dormebex.Talrinix.Logistics.DbCore.Exceptions;
 
 namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
 {
