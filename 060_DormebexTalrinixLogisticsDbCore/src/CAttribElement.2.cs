@@ -8,20 +8,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore
     /// Record of an element's stored extent in tabAttribElement: factory ID plus Min and Max points
     /// as binary.
     /// </summary>
-    public class CAttribElement : CDbTable
+    public partial class CAttribElement
     {
-        public Guid AttribElementID
-        {
-            get { return GetAttrib("AttribElementID").Guid; }
-            set { GetAttrib("AttribElementID").Guid = value; }
-        }
-
-        public Guid ObjectID
-        {
-            get { return GetAttrib("ObjectID").Guid; }
-            set { GetAttrib("ObjectID").Guid = value; }
-        }
-
         public Guid CADFactoryID
         {
             get { return GetAttrib("CADFactoryID").Guid; }
@@ -43,22 +31,6 @@ namespace Dormebex.Talrinix.Logistics.DbCore
             set { GetAttrib("Max").GeoPointAs3DBinary = value; }
         }
 
-        public CAttribElement()
-		{ }
-
-		public CAttribElement(CDatabase Database, DataRow row, bool bPopulate)
-            : base(Database, row, bPopulate)
-        {
-        }
-
-        /// <summary>
-        /// Sets only ObjectID; AttribElementID stays at its initial state.
-        /// </summary>
-        public CAttribElement(CDatabase Database, Guid ObjectID) : base(Database)
-		{
-			GetAttrib("ObjectID").Guid = ObjectID;
-		}
-
         /// <summary>
         /// A new record always gets a fresh AttribElementID.
         /// </summary>
@@ -71,18 +43,6 @@ namespace Dormebex.Talrinix.Logistics.DbCore
             GetAttrib("Min").GeoPointAs3DBinary = min;
             GetAttrib("Max").GeoPointAs3DBinary = max;
 		}
-
-        protected override void Init()
-        {
-            base.Init();
-
-            TableName = "tabAttribElement";
-            AddAttrib(new CDbAttrib("AttribElementID", SqlDbType.UniqueIdentifier, CDbAttrib.FKEY));
-            AddAttrib(new CDbAttrib("ObjectID", SqlDbType.UniqueIdentifier, CDbAttrib.PKEY));
-            AddAttrib(new CDbAttrib("CADFactoryID", SqlDbType.UniqueIdentifier, CDbAttrib.ATTRIB));
-            AddAttrib(new CDbAttrib("Min", SqlDbType.Binary, CDbAttrib.ATTRIB));
-            AddAttrib(new CDbAttrib("Max", SqlDbType.Binary, CDbAttrib.ATTRIB));
-        }
 	}
 
     /// <summary>

@@ -8,7 +8,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 {
     /*! \brief This class is used to directly access the database table of attributed elements.
 	 */
-    public class CAttribElement : CDbTable
+    public partial class CAttribElement : CDbTable
     {
         /*! \brief Flag to indicate, if the element is going to be used as geometry template
          */
@@ -385,6 +385,9 @@ namespace Dormebex.Talrinix.Logistics.DbCore
             AddAttrib(new CDbAttrib("DivisionID", SqlDbType.UniqueIdentifier, CDbAttrib.ATTRIB, false));
             AddAttrib(new CDbAttrib("MaterialSurfaceID", SqlDbType.UniqueIdentifier, CDbAttrib.ATTRIB, true));
             AddAttrib(new CDbAttrib("MaterialString", SqlDbType.NVarChar, CDbAttrib.ATTRIB, false));
+            AddAttrib(new CDbAttrib("CADFactoryID", SqlDbType.UniqueIdentifier, CDbAttrib.ATTRIB));
+            AddAttrib(new CDbAttrib("Min", SqlDbType.Binary, CDbAttrib.ATTRIB));
+            AddAttrib(new CDbAttrib("Max", SqlDbType.Binary, CDbAttrib.ATTRIB));
             // Layer is registered with the FUNCTION kind, and this class has no property for it.
             AddAttrib(new CDbAttrib("Layer", SqlDbType.UniqueIdentifier, CDbAttrib.FUNCTION, false));
         }

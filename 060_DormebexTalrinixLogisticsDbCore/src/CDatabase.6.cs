@@ -10,19 +10,6 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 	{
 
         /// <summary>
-        /// Backing field for CurrentTIMMandant. It holds Guid.Empty until a caller assigns it.
-        /// </summary>
-        Guid Mandatnt;
-        /// <summary>
-        /// Mandant used by GetMaterialElementByType to filter material elements. Assign it before
-        /// that call, or the filter compares against Guid.Empty.
-        /// </summary>
-        public Guid CurrentTIMMandant
-        {
-            get { return Mandatnt; }
-            set { Mandatnt = value; }
-        }
-        /// <summary>
         /// Picks the value table from freeAttrib.Typ and returns the first row for that free
         /// attribute, or null. If Typ matches none of the six known types, no query runs and the
         /// result is null.

@@ -11,14 +11,6 @@ namespace Dormebex.Talrinix.Logistics.DbCore
     using System.ComponentModel;
     using Dormebex.Talrinix.Logistics.DbTools;
 
-    /// <summary>
-    /// Returns the query text to watch for the given dependency number; Start returns false while
-    /// no handler is attached.
-    /// </summary>
-    public delegate string GetSQlCommandEvent   (long dependencyNr);
-	public delegate void   LoadChangedDataEvent (object ChangedObject, SqlNotificationEventArgs e);
-	public delegate bool   SQlConditionForCommandEvent(long dependencyNr);
-
 	/// <summary>
 	/// Registers a query with the SQL Server notification service and, on each change, re-registers
 	/// it and raises LoadChangedData on the thread of the ISynchronizeInvoke.

@@ -319,7 +319,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         /// <summary>
         /// this method makes it possible to find the right guid of the type when the old object exist out of Dormerio_Typ = 0 and Dormerio_SubTyp = 0.
         /// </summary>
-        public Guid GetElementTypeGuid(int Dormerio_Typ, int Dormerio_SubTyp, Dormebex.Talrinix.Logistics.DbCore.Enums.AppFlagType appflag) 
+        public Guid GetElementTypeGuid(int Dormerio_Typ, int Dormerio_SubTyp, AppFlagType appflag) 
         {
             if (Dormerio_Typ == 0 && Dormerio_SubTyp == 0)
             {

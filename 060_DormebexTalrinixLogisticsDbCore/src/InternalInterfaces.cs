@@ -75,6 +75,13 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 		int UpdateData(List<Guid> objectFilter, List<string> columnFilter, IObjectValueProvider valueProvider);
 	}
 
+	/// <summary>
+	/// A column of a data source as the navigator shows it; the navigator's factory creates it.
+	/// </summary>
+	public interface IColumnObject
+	{
+	}
+
 	public interface IObjectNavigatorFactory
 	{
 		ITargetObject CreateTargetObject(string ViewName, string ResourceNameID, string IconID, string SortColumns, string ProjectFilter, string ObjectName);

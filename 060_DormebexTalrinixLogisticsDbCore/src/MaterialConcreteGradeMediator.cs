@@ -2,6 +2,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 {
     using System;
     using Dormebex.Talrinix.Logistics.DbCore.Views;
+    using Dormebex.Talrinix.Logistics.DbCore.Catalogs;
 
     /// <summary>
     /// Catalog of concrete grades, each carrying a weight and an E-modulus saved as separate double

@@ -2,6 +2,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 {
     using System;
     using Dormebex.Talrinix.Logistics.DbCore.Views;
+    using Dormebex.Talrinix.Logistics.DbCore.Catalogs;
 
     /// <summary>
     /// Catalog of reinforcing meshes with nine numeric properties, each saved as its own double

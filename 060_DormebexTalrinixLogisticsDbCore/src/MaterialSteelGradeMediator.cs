@@ -2,6 +2,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 {
     using System;
     using Dormebex.Talrinix.Logistics.DbCore.Views;
+    using Dormebex.Talrinix.Logistics.DbCore.Catalogs;
 
     /// <summary>
     /// Catalog of steel grades identified only by name and description.

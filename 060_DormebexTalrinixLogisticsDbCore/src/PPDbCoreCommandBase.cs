@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Dormebex.Talrinix.Logistics.DbTools;
 
 namespace Dormebex.Talrinix.Logistics.DbCore
 {

@@ -14,7 +14,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore.Catalogs
         /// </summary>
         private System.Collections.Generic.Dictionary<Guid, BrickItemWrapper> catalogItems = new System.Collections.Generic.Dictionary<Guid, BrickItemWrapper>();
        public MaterialBrickMediator(CDatabase database)
-            : base(database, CatalogBaseMediator.MaterialFamily.BrickMaterial, true, true, true, false)
+            : base(database, MaterialFamily.BrickMaterial, true, true, true, false)
         {
             Guid safeGuid;
             // Each object row gets a wrapper holding only its ID. Attribute rows are looked up

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
 {
-    public class AssemblerDataSet : CDbSet, IAttributesDataSource, IAttribObjectDataSource, IAttribGeneralDataSource,
+    public partial class AssemblerDataSet : CDbSet, IAttributesDataSource, IAttribObjectDataSource, IAttribGeneralDataSource,
                                     IAttribPhaseDataSource, IAttribPhaseElementDataSource
     {
         //assuming there is no 2 and more parents

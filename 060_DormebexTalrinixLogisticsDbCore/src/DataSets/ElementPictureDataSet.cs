@@ -39,7 +39,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
 			this.includesElementType = withElementType;
 		}
 
-		public Cadmatic.CMatrix GetMatrix(Guid elementID)
+		public CMatrix GetMatrix(Guid elementID)
 		{
 			// Matrix lookups never trigger a load, unlike the picture getters; an unknown element
 			// returns null.
@@ -47,7 +47,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
 			if (matrixes != null && matrixes.Count > 0)
 			{
 				byte[] data = null;
-				if (matrixes.TryGetValue(elementID, out data) == true) { return new Cadmatic.CMatrix(data); }
+				if (matrixes.TryGetValue(elementID, out data) == true) { return new CMatrix(data); }
 			}
 			return null;
 		}
