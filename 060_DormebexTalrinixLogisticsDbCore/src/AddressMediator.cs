@@ -492,7 +492,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
             {
                 SqlDataAdapter dataAdapter = (SqlDataAdapter)CDbConnection.NewSqlDataAdapter();
 
-                dataAdapter.InsertCommand = CDbConnection.NewSqlCommand(Database);
+                dataAdapter.InsertCommand = (SqlCommand)CDbConnection.NewSqlCommand(Database);
                 dataAdapter.InsertCommand.CommandType = CommandType.Text;
                 dataAdapter.InsertCommand.CommandText = "INSERT INTO [dbo].[" + "tabObject" + "] ([ObjectID], [ObjectName]) "
                                                         + "VALUES (@ObjectID, @ObjectName)";
@@ -509,7 +509,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
             {
                 SqlDataAdapter dataAdapter = (SqlDataAdapter)CDbConnection.NewSqlDataAdapter();
 
-                dataAdapter.InsertCommand = CDbConnection.NewSqlCommand(Database);
+                dataAdapter.InsertCommand = (SqlCommand)CDbConnection.NewSqlCommand(Database);
                 dataAdapter.InsertCommand.CommandType = CommandType.Text;
                 dataAdapter.InsertCommand.CommandText = "INSERT INTO [dbo].[" + "tabAttribAddress" 
                                                         + "] ([AttribAddressID], [ObjectID], [Name], [Address], [Street], [Country], [Phone1], [Phone2], [Phone3], [Email], [Fax], [Zip], [Web], [City]) "
@@ -529,7 +529,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
                 dataAdapter.InsertCommand.Parameters.Add(new SqlParameter("@Web", SqlDbType.NVarChar, 0, ParameterDirection.Input, 0, 0, "Web", DataRowVersion.Current, false, null, "", "", ""));
                 dataAdapter.InsertCommand.Parameters.Add(new SqlParameter("@City", SqlDbType.NVarChar, 0, ParameterDirection.Input, 0, 0, "City", DataRowVersion.Current, false, null, "", "", ""));
 
-                dataAdapter.UpdateCommand = CDbConnection.NewSqlCommand(Database);
+                dataAdapter.UpdateCommand = (SqlCommand)CDbConnection.NewSqlCommand(Database);
                 dataAdapter.UpdateCommand.CommandType = System.Data.CommandType.Text;
                 dataAdapter.UpdateCommand.CommandText = "UPDATE [dbo].[" + "tabAttribAddress" + "] "
                                                         + "SET [ObjectID] = @ObjectID, [Name] = @Name, [Address] = @Address, [Street] = @Street, [Country] = @Country, [Phone1] = @Phone1, "

@@ -300,7 +300,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
                 cmd.CommandText = "SELECT TOP (1) tabObject.ObjectName " +
                     "FROM tabObject RIGHT OUTER JOIN " +
                     viewName + " ON tabObject.ObjectID = " + viewName + ".ObjectID";
-                Timp.Profiling.TIMStackFrame.WriteLine(cmd.CommandText);
+                TIMStackFrame.WriteLine(cmd.CommandText);
 
                 // The first query takes the object name of any one row of the view. The right join
                 // keeps view rows without a matching object, so the result can be empty.
@@ -315,7 +315,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
                         "dbo.tabAttribPlanningUnit ON " + viewName + ".ObjectID = dbo.tabAttribPlanningUnit.ObjectID INNER JOIN " +
                         "dbo.tabAttribProductionFacility ON dbo.tabAttribPlanningUnit.ProductionFacilityID = dbo.tabAttribProductionFacility.ObjectID " +
                         "WHERE (dbo.tabAttribProductionFacility.ProductionFacilityTyp = '0fc909b4-ece4-433f-918d-a5b602f561fc')";
-                    Timp.Profiling.TIMStackFrame.WriteLine(cmd.CommandText);
+                    TIMStackFrame.WriteLine(cmd.CommandText);
 
                     int count = CDbTools.GetSafeInt(cmd.ExecuteScalar());
 
@@ -332,7 +332,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
                             "WHERE  " +
                             "(dbo.tabAttribProductionFacility.ProductionFacilityTyp = '27c8b6dd-09eb-4071-b5e3-ffa001eae855') OR " +
                             "(dbo.tabAttribProductionFacility.ProductionFacilityTyp = '9548fc2a-2c09-4e84-8570-7f1721c89d83')";
-                        Timp.Profiling.TIMStackFrame.WriteLine(cmd.CommandText);
+                        TIMStackFrame.WriteLine(cmd.CommandText);
                         count = CDbTools.GetSafeInt(cmd.ExecuteScalar());
                         if (count > 0)
                         {
@@ -426,7 +426,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
             dbAdapter.TableMappings.Add("Table", TABLE_COLUMNS);
             dbAdapter.SelectCommand = CDbConnection.NewSqlCommand(Database);
             dbAdapter.SelectCommand.CommandText = SelectCommand_Columns( ViewName );
-            Timp.Profiling.TIMStackFrame.WriteLine(dbAdapter.SelectCommand.CommandText);
+            TIMStackFrame.WriteLine(dbAdapter.SelectCommand.CommandText);
             dbAdapter.Fill(DataSet);
         }
 

@@ -587,12 +587,12 @@ namespace Dormebex.Talrinix.Logistics.DbCore
       {
         if (this.attribFileExportSortingSet_ReinfMain == null)
         {
-          this.attribFileExportSortingSet_ReinfMain = this.Database.GetAttribFileExportSortingSet(this.ObjectID, (int)EMainOrTypeSorting.Main, (int)EReinfOrGirdSorting.Reinf);
+          this.attribFileExportSortingSet_ReinfMain = this.Database.GetAttribFileExportSortingSet(this.ObjectID, (int)FileExport_Sorting.Main, (int)FileExport_Sorting.Reinforcement);
           if (this.attribFileExportSortingSet_ReinfMain.Count == 0)
           {
             for (int i = 0; i < ReinfMain_Size; i++)
             {
-              CAttribFileExportSorting gdm = new CAttribFileExportSorting(this.Database, this.ObjectID, i, i + 1, (int)EMainOrTypeSorting.Main, (int)EReinfOrGirdSorting.Reinf);
+              CAttribFileExportSorting gdm = new CAttribFileExportSorting(this.Database, this.ObjectID, i, i + 1, (int)FileExport_Sorting.Main, (int)FileExport_Sorting.Reinforcement);
               this.attribFileExportSortingSet_ReinfMain.InsertUpdateDataRow(gdm);
             }
           }
@@ -604,12 +604,12 @@ namespace Dormebex.Talrinix.Logistics.DbCore
       {
         if (this.attribFileExportSortingSet_ReinfMain == null)
         {
-          this.attribFileExportSortingSet_ReinfMain = this.Database.GetAttribFileExportSortingSet(this.ObjectID, (int)EMainOrTypeSorting.Main, (int)EReinfOrGirdSorting.Reinf);
+          this.attribFileExportSortingSet_ReinfMain = this.Database.GetAttribFileExportSortingSet(this.ObjectID, (int)FileExport_Sorting.Main, (int)FileExport_Sorting.Reinforcement);
           if (this.attribFileExportSortingSet_ReinfMain.Count == 0)
           {
             for (int i = 0; i < ReinfMain_Size; i++)
             {
-              CAttribFileExportSorting gdm = new CAttribFileExportSorting(this.Database, this.ObjectID, i, i + 1, (int)EMainOrTypeSorting.Main, (int)EReinfOrGirdSorting.Reinf);
+              CAttribFileExportSorting gdm = new CAttribFileExportSorting(this.Database, this.ObjectID, i, i + 1, (int)FileExport_Sorting.Main, (int)FileExport_Sorting.Reinforcement);
               this.attribFileExportSortingSet_ReinfMain.InsertUpdateDataRow(gdm);
             }
           }
@@ -640,12 +640,12 @@ namespace Dormebex.Talrinix.Logistics.DbCore
       {
         if (this.attribFileExportSortingSet_GirdMain == null)
         {
-          this.attribFileExportSortingSet_GirdMain = this.Database.GetAttribFileExportSortingSet(this.ObjectID, (int)EMainOrTypeSorting.Main, (int)EReinfOrGirdSorting.Gird);
+          this.attribFileExportSortingSet_GirdMain = this.Database.GetAttribFileExportSortingSet(this.ObjectID, (int)FileExport_Sorting.Main, (int)FileExport_Sorting.Girder);
           if (this.attribFileExportSortingSet_GirdMain.Count == 0)
           {
             for (int i = 0; i < GirdMain_Size; i++)
             {
-              CAttribFileExportSorting gdm = new CAttribFileExportSorting(this.Database, this.ObjectID, i, i + 1, (int)EMainOrTypeSorting.Main, (int)EReinfOrGirdSorting.Gird);
+              CAttribFileExportSorting gdm = new CAttribFileExportSorting(this.Database, this.ObjectID, i, i + 1, (int)FileExport_Sorting.Main, (int)FileExport_Sorting.Girder);
 
               this.attribFileExportSortingSet_GirdMain.InsertUpdateDataRow(gdm);
             }
@@ -658,12 +658,12 @@ namespace Dormebex.Talrinix.Logistics.DbCore
       {
         if (this.attribFileExportSortingSet_GirdMain == null)
         {
-          this.attribFileExportSortingSet_GirdMain = this.Database.GetAttribFileExportSortingSet(this.ObjectID, (int)EMainOrTypeSorting.Main, (int)EReinfOrGirdSorting.Gird);
+          this.attribFileExportSortingSet_GirdMain = this.Database.GetAttribFileExportSortingSet(this.ObjectID, (int)FileExport_Sorting.Main, (int)FileExport_Sorting.Girder);
           if (this.attribFileExportSortingSet_GirdMain.Count == 0)
           {
             for (int i = 0; i < GirdMain_Size; i++)
             {
-              CAttribFileExportSorting gdm = new CAttribFileExportSorting(this.Database, this.ObjectID, i, i + 1, (int)EMainOrTypeSorting.Main, (int)EReinfOrGirdSorting.Gird);
+              CAttribFileExportSorting gdm = new CAttribFileExportSorting(this.Database, this.ObjectID, i, i + 1, (int)FileExport_Sorting.Main, (int)FileExport_Sorting.Girder);
               this.attribFileExportSortingSet_GirdMain.InsertUpdateDataRow(gdm);
             }
           }
@@ -689,14 +689,14 @@ namespace Dormebex.Talrinix.Logistics.DbCore
       {
         if (this.attribFileExportSortingSet_ReinfType == null)
         {
-          this.attribFileExportSortingSet_ReinfType = this.Database.GetAttribFileExportSortingSet(this.ObjectID, (int)EMainOrTypeSorting.Type, (int)EReinfOrGirdSorting.Reinf);
+          this.attribFileExportSortingSet_ReinfType = this.Database.GetAttribFileExportSortingSet(this.ObjectID, (int)FileExport_Sorting.Type, (int)FileExport_Sorting.Reinforcement);
           if (this.attribFileExportSortingSet_ReinfType.Count == 0)
           {
             // Seeding uses ReinfMain_Size here, while the setter for the same set uses
             // ReinfType_Size. Both constants are currently 8.
             for (int i = 0; i < ReinfMain_Size; i++) // default: all 8 fields
             {
-              CAttribFileExportSorting gdm = new CAttribFileExportSorting(this.Database, this.ObjectID, i, i + 1, (int)EMainOrTypeSorting.Type, (int)EReinfOrGirdSorting.Reinf);
+              CAttribFileExportSorting gdm = new CAttribFileExportSorting(this.Database, this.ObjectID, i, i + 1, (int)FileExport_Sorting.Type, (int)FileExport_Sorting.Reinforcement);
               this.attribFileExportSortingSet_ReinfType.InsertUpdateDataRow(gdm);
             }
           }
@@ -708,12 +708,12 @@ namespace Dormebex.Talrinix.Logistics.DbCore
       {
         if (this.attribFileExportSortingSet_ReinfType == null)
         {
-          this.attribFileExportSortingSet_ReinfType = this.Database.GetAttribFileExportSortingSet(this.ObjectID, (int)EMainOrTypeSorting.Type, (int)EReinfOrGirdSorting.Reinf);
+          this.attribFileExportSortingSet_ReinfType = this.Database.GetAttribFileExportSortingSet(this.ObjectID, (int)FileExport_Sorting.Type, (int)FileExport_Sorting.Reinforcement);
           if (this.attribFileExportSortingSet_ReinfType.Count == 0)
           {
             for (int i = 0; i < ReinfType_Size; i++)
             {
-              CAttribFileExportSorting gdm = new CAttribFileExportSorting(this.Database, this.ObjectID, i, i + 1, (int)EMainOrTypeSorting.Type, (int)EReinfOrGirdSorting.Reinf);
+              CAttribFileExportSorting gdm = new CAttribFileExportSorting(this.Database, this.ObjectID, i, i + 1, (int)FileExport_Sorting.Type, (int)FileExport_Sorting.Reinforcement);
 
               this.attribFileExportSortingSet_ReinfType.InsertUpdateDataRow(gdm);
             }
@@ -743,12 +743,12 @@ namespace Dormebex.Talrinix.Logistics.DbCore
       {
         if (this.attribFileExportSortingSet_GirdType == null)
         {
-          this.attribFileExportSortingSet_GirdType = this.Database.GetAttribFileExportSortingSet(this.ObjectID, (int)EMainOrTypeSorting.Type, (int)EReinfOrGirdSorting.Gird);
+          this.attribFileExportSortingSet_GirdType = this.Database.GetAttribFileExportSortingSet(this.ObjectID, (int)FileExport_Sorting.Type, (int)FileExport_Sorting.Girder);
           if (this.attribFileExportSortingSet_GirdType.Count == 0)
           {
             for (int i = 0; i < GirdType_Size; i++)
             {
-              CAttribFileExportSorting gdm = new CAttribFileExportSorting(this.Database, this.ObjectID, i, i + 1, (int)EMainOrTypeSorting.Type, (int)EReinfOrGirdSorting.Gird);
+              CAttribFileExportSorting gdm = new CAttribFileExportSorting(this.Database, this.ObjectID, i, i + 1, (int)FileExport_Sorting.Type, (int)FileExport_Sorting.Girder);
               this.attribFileExportSortingSet_GirdType.InsertUpdateDataRow(gdm);
             }
           }
@@ -760,12 +760,12 @@ namespace Dormebex.Talrinix.Logistics.DbCore
       {
         if (this.attribFileExportSortingSet_GirdType == null)
         {
-          this.attribFileExportSortingSet_GirdType = this.Database.GetAttribFileExportSortingSet(this.ObjectID, (int)EMainOrTypeSorting.Type, (int)EReinfOrGirdSorting.Gird);
+          this.attribFileExportSortingSet_GirdType = this.Database.GetAttribFileExportSortingSet(this.ObjectID, (int)FileExport_Sorting.Type, (int)FileExport_Sorting.Girder);
           if (this.attribFileExportSortingSet_GirdType.Count == 0)
           {
             for (int i = 0; i < GirdType_Size; i++)
             {
-              CAttribFileExportSorting gdm = new CAttribFileExportSorting(this.Database, this.ObjectID, i, i + 1, (int)EMainOrTypeSorting.Type, (int)EReinfOrGirdSorting.Gird);
+              CAttribFileExportSorting gdm = new CAttribFileExportSorting(this.Database, this.ObjectID, i, i + 1, (int)FileExport_Sorting.Type, (int)FileExport_Sorting.Girder);
               this.attribFileExportSortingSet_GirdType.InsertUpdateDataRow(gdm);
             }
           }
@@ -795,10 +795,10 @@ namespace Dormebex.Talrinix.Logistics.DbCore
       {
         if (this.attribFileExportSortingAdditionalParametersSet_Reinf == null)
         {
-          this.attribFileExportSortingAdditionalParametersSet_Reinf = this.Database.GetAttribFileExportSortingAdditionalParametersSet(this.ObjectID, (int)EReinfOrGirdSorting.Reinf);
+          this.attribFileExportSortingAdditionalParametersSet_Reinf = this.Database.GetAttribFileExportSortingAdditionalParametersSet(this.ObjectID, (int)FileExport_Sorting.Reinforcement);
           if (this.attribFileExportSortingAdditionalParametersSet_Reinf.Count == 0)
           {
-            this.attribFileExportSortingAdditionalParametersSet_Reinf.InsertUpdateDataRow(new CAttribFileExportSortingAdditionalParameters(this.Database, this.ObjectID, (int)EReinfOrGirdSorting.Reinf));
+            this.attribFileExportSortingAdditionalParametersSet_Reinf.InsertUpdateDataRow(new CAttribFileExportSortingAdditionalParameters(this.Database, this.ObjectID, (int)FileExport_Sorting.Reinforcement));
           }
         }
 
@@ -808,10 +808,10 @@ namespace Dormebex.Talrinix.Logistics.DbCore
       {
         if (this.attribFileExportSortingAdditionalParametersSet_Reinf == null)
         {
-          this.attribFileExportSortingAdditionalParametersSet_Reinf = this.Database.GetAttribFileExportSortingAdditionalParametersSet(this.ObjectID, (int)EReinfOrGirdSorting.Reinf);
+          this.attribFileExportSortingAdditionalParametersSet_Reinf = this.Database.GetAttribFileExportSortingAdditionalParametersSet(this.ObjectID, (int)FileExport_Sorting.Reinforcement);
           if (this.attribFileExportSortingAdditionalParametersSet_Reinf.Count == 0)
           {
-            this.attribFileExportSortingAdditionalParametersSet_Reinf.InsertUpdateDataRow(new CAttribFileExportSortingAdditionalParameters(this.Database, this.ObjectID, (int)EReinfOrGirdSorting.Reinf));
+            this.attribFileExportSortingAdditionalParametersSet_Reinf.InsertUpdateDataRow(new CAttribFileExportSortingAdditionalParameters(this.Database, this.ObjectID, (int)FileExport_Sorting.Reinforcement));
           }
         }
 
@@ -837,10 +837,10 @@ namespace Dormebex.Talrinix.Logistics.DbCore
       {
         if (this.attribFileExportSortingAdditionalParametersSet_Gird == null)
         {
-          this.attribFileExportSortingAdditionalParametersSet_Gird = this.Database.GetAttribFileExportSortingAdditionalParametersSet(this.ObjectID, (int)EReinfOrGirdSorting.Gird);
+          this.attribFileExportSortingAdditionalParametersSet_Gird = this.Database.GetAttribFileExportSortingAdditionalParametersSet(this.ObjectID, (int)FileExport_Sorting.Girder);
           if (this.attribFileExportSortingAdditionalParametersSet_Gird.Count == 0)
           {
-            this.attribFileExportSortingAdditionalParametersSet_Gird.InsertUpdateDataRow(new CAttribFileExportSortingAdditionalParameters(this.Database, this.ObjectID, (int)EReinfOrGirdSorting.Gird));
+            this.attribFileExportSortingAdditionalParametersSet_Gird.InsertUpdateDataRow(new CAttribFileExportSortingAdditionalParameters(this.Database, this.ObjectID, (int)FileExport_Sorting.Girder));
           }
         }
 
@@ -850,10 +850,10 @@ namespace Dormebex.Talrinix.Logistics.DbCore
       {
         if (this.attribFileExportSortingAdditionalParametersSet_Gird == null)
         {
-          this.attribFileExportSortingAdditionalParametersSet_Gird = this.Database.GetAttribFileExportSortingAdditionalParametersSet(this.ObjectID, (int)EReinfOrGirdSorting.Gird);
+          this.attribFileExportSortingAdditionalParametersSet_Gird = this.Database.GetAttribFileExportSortingAdditionalParametersSet(this.ObjectID, (int)FileExport_Sorting.Girder);
           if (this.attribFileExportSortingAdditionalParametersSet_Gird.Count == 0)
           {
-            this.attribFileExportSortingAdditionalParametersSet_Gird.InsertUpdateDataRow(new CAttribFileExportSortingAdditionalParameters(this.Database, this.ObjectID, (int)EReinfOrGirdSorting.Gird));
+            this.attribFileExportSortingAdditionalParametersSet_Gird.InsertUpdateDataRow(new CAttribFileExportSortingAdditionalParameters(this.Database, this.ObjectID, (int)FileExport_Sorting.Girder));
           }
         }
 

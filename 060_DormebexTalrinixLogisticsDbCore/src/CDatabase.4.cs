@@ -466,12 +466,12 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         }
         /// <summary>
         /// Returns null unless exactly one row matches, so duplicates are treated the same as a
-        /// missing project. The AccessType column is filled with the constant Access.File_READ,
+        /// missing project. The AccessType column is filled with the constant AccessTypes.View,
         /// cast to smallint, and is not read from the database.
         /// </summary>
         public CProject GetProject(Guid objectID)
         {
-            string sqlQuery = "SELECT *, cast(" + (Int16)Access.File_READ + " as smallint) as AccessType " +
+            string sqlQuery = "SELECT *, cast(" + AccessTypes.View + " as smallint) as AccessType " +
                             "FROM " + "viewProject" + " WHERE ObjectID='" + objectID + "'" +
                             " ORDER BY Name";
 

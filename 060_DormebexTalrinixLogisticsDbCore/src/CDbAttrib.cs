@@ -40,7 +40,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         ///<summary>
         ///Standard constructor for the CDbAttrib class.
         ///</summary>
-        public CDbAttrib(string csName, SqlDbType DataType, byte nAttribType, bool propertyIgnore = false)
+        public CDbAttrib(string csName, SqlDbType DataType, byte nAttribType = 0x04 /* ATTRIB */, bool propertyIgnore = false)
         {
             this.csName = csName;
 
@@ -293,6 +293,20 @@ namespace Dormebex.Talrinix.Logistics.DbCore
                 // DateTime.MinValue stands for null, so storing it marks the attribute as null.
                 bIsNull = ((DateTime)objectValue == DateTime.MinValue);
             }
+        }
+
+        /// <summary>
+        /// A 3D point in the binary form of a SQL Server geometry: a value read as geometry is serialized, a byte
+        /// array is kept as it is.
+        /// </summary>
+        public byte[] GeoPointAs3DBinary
+        {
+            get
+            {
+                Microsoft.SqlServer.Types.SqlGeometry geometry = objectValue as Microsoft.SqlServer.Types.SqlGeometry;
+                return geometry != null ? geometry.Serialize().Value : (byte[])objectValue;
+            }
+            set { Binary = value; }
         }
 
         public byte[] Binary

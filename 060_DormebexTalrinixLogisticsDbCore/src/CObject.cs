@@ -217,9 +217,27 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         }
     }
 
-    /// <summary>One row of tabObjectType: an object name that the model knows.</summary>
+    /// <summary>
+    /// One row of tabObjectType: an object name that the model knows, with its attribute flags, the resource id of
+    /// its display name and its bit number among the free attributes.
+    /// </summary>
     public class CObjectType : CDbTable
     {
+        public string AttributeFlag
+        {
+            get { return GetAttrib("AttributeFlag").String; }
+        }
+
+        public string ResourceNameID
+        {
+            get { return GetAttrib("ResourceNameID").String; }
+        }
+
+        public int FreeAttribBitNumber
+        {
+            get { return GetAttrib("FreeAttribBitNumber").Int; }
+        }
+
         public string ObjectName
         {
             get { return GetAttrib("ObjectName").String; }
@@ -241,6 +259,9 @@ namespace Dormebex.Talrinix.Logistics.DbCore
             base.Init();
             TableName = "tabObjectType";
             AddAttrib(new CDbAttrib("ObjectName", SqlDbType.NVarChar, CDbAttrib.PKEY, false));
+            AddAttrib(new CDbAttrib("AttributeFlag", SqlDbType.NVarChar, CDbAttrib.ATTRIB, false));
+            AddAttrib(new CDbAttrib("ResourceNameID", SqlDbType.NVarChar, CDbAttrib.ATTRIB, false));
+            AddAttrib(new CDbAttrib("FreeAttribBitNumber", SqlDbType.Int, CDbAttrib.ATTRIB, false));
         }
     }
 
@@ -269,9 +290,14 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         }
     }
 
-    /// <summary>One row of tabRelationType: a relation name "From-To" that the model knows.</summary>
+    /// <summary>One row of tabRelationType: a relation name "From-To" that the model knows, with its kind.</summary>
     public class CRelationType : CDbTable
     {
+        public byte Relationship
+        {
+            get { return GetAttrib("Relationship").Byte; }
+        }
+
         public string RelationName
         {
             get { return GetAttrib("RelationName").String; }
@@ -293,6 +319,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
             base.Init();
             TableName = "tabRelationType";
             AddAttrib(new CDbAttrib("RelationName", SqlDbType.NVarChar, CDbAttrib.PKEY, false));
+            AddAttrib(new CDbAttrib("Relationship", SqlDbType.TinyInt, CDbAttrib.ATTRIB, false));
         }
     }
 

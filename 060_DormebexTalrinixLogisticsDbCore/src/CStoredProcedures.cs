@@ -4177,4 +4177,17 @@ namespace Dormebex.Talrinix.Logistics.DbCore
     }
 
   }
+
+  /// <summary>An element id with its division id, as GetDivisionIDsForElements reads them.</summary>
+  internal class hs<TElement, TDivision>
+  {
+    public TElement elem;
+    public TDivision divi;
+
+    public hs(TElement elem, TDivision divi)
+    {
+      this.elem = elem;
+      this.divi = divi;
+    }
+  }
 }

@@ -51,6 +51,12 @@ namespace Dormebex.Talrinix.Logistics.DbCore
             set { GetAttrib("UpdateDate").DateTime = value; }
         }
 
+        /// <summary>True for the all-zero version that stands for a script that was never run (not read from the table).</summary>
+        public bool IsNull
+        {
+            get { return !IsPopulated; }
+        }
+
         public CTemplateVersion()
             : base()
         {

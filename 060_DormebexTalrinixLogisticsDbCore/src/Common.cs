@@ -183,7 +183,9 @@ namespace Dormebex.Talrinix.Logistics.DbCore {
     AssemblyPhase = 1,
     DeliveryPhase = 2,
     ProductionPhase = 3,
-    ContractRulePhase = 4
+    ContractRulePhase = 4,
+    GeoMap = 5,
+    GeoLine = 6
   }
 
   /// <summary>

@@ -546,16 +546,16 @@ namespace Dormebex.Talrinix.Logistics.DbCore
             {
                 // Any value other than Girder selects the reinforcement sets, and any value other
                 // than Type selects the Main set.
-                if (isGird == (int)FileExport_SortingGirdReinforcement.Girder)
+                if (isGird == (int)FileExport_Sorting.Girder)
                 {
-                    if (isType == (int)FileExport_SortingMainOrType.Type)
+                    if (isType == (int)FileExport_Sorting.Type)
                         return obj.AttribFileExportSortingSet_GirdType;
                     else
                         return obj.AttribFileExportSortingSet_GirdMain;
                 }
                 else
                 {
-                    if (isType == (int)FileExport_SortingMainOrType.Type)
+                    if (isType == (int)FileExport_Sorting.Type)
                         return obj.AttribFileExportSortingSet_ReinfType;
                     else
                         return obj.AttribFileExportSortingSet_ReinfMain;
@@ -573,16 +573,16 @@ namespace Dormebex.Talrinix.Logistics.DbCore
                 // The first row decides which of the four slots the set goes into. The set must
                 // hold at least one row, and all its rows are taken to share the same ReinfOrGird
                 // and MainOrType.
-                if (attribSet[0].ReinfOrGird == (int)FileExport_SortingGirdReinforcement.Girder)
+                if (attribSet[0].ReinfOrGird == (int)FileExport_Sorting.Girder)
                 {
-                    if (attribSet[0].MainOrType == (int)FileExport_SortingMainOrType.Type)
+                    if (attribSet[0].MainOrType == (int)FileExport_Sorting.Type)
                         obj.AttribFileExportSortingSet_GirdType = attribSet;
                     else
                         obj.AttribFileExportSortingSet_GirdMain = attribSet;
                 }
                 else
                 {
-                    if (attribSet[0].MainOrType == (int)FileExport_SortingMainOrType.Type)
+                    if (attribSet[0].MainOrType == (int)FileExport_Sorting.Type)
                         obj.AttribFileExportSortingSet_ReinfType = attribSet;
                     else
                         obj.AttribFileExportSortingSet_ReinfMain = attribSet;
@@ -596,7 +596,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 
             if (TablesEx.TryGetValue(objectID, out obj))
             {
-                if (isGird == (int)FileExport_SortingGirdReinforcement.Girder)
+                if (isGird == (int)FileExport_Sorting.Girder)
                     return obj.AttribFileExportSortingAdditionalParametersSet_Gird;
                 else
                     return obj.AttribFileExportSortingAdditionalParametersSet_Reinf;
@@ -612,7 +612,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
             {
                 // As with the sorting sets, the first row's ReinfOrGird picks the girder or
                 // reinforcement slot. An empty set cannot be placed.
-                if (attribSet[0].ReinfOrGird == (int)FileExport_SortingGirdReinforcement.Girder)
+                if (attribSet[0].ReinfOrGird == (int)FileExport_Sorting.Girder)
                     obj.AttribFileExportSortingAdditionalParametersSet_Gird = attribSet;
                 else
                     obj.AttribFileExportSortingAdditionalParametersSet_Reinf = attribSet;
@@ -923,7 +923,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 
                     // The contract-origin sets are saved only when NCOrigin is Contract. This
                     // matches the copy step, which copies those sets only when NCOrigin is 1.
-                    if (item.AttribFileExport.NCOrigin == (int)FileExport_NCOrigin.Contract)
+                    if (item.AttribFileExport.NCOrigin == (int)EPreparementNCMode.Predefined)
                     {
                         item.AttribFileExportElementGeometrySet.Update(isNewTable);
                         item.AttribFileExportLineAttributesSet.Update(isNewTable);

@@ -212,7 +212,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         /// </summary>
         public override bool CanRemove(Guid objectID)
         {
-            CDbTableSet set = m_Database.GetOppositeRelationSet(objectID, "ResourceInstance-Resource");
+            CRelationSet set = m_Database.GetOppositeRelationSet(objectID, "ResourceInstance-Resource");
             if (set.Count > 0)
             {
                 return false;

@@ -132,7 +132,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 
 		public override String GetIconID(System.Guid TypeID)
 		{
-            if (TypeID == ResourcePlanning.ResourcePlanning.Team)
+            if (TypeID == ResourcePlanning.Team)
             {
                 return "IconTeam";
             }

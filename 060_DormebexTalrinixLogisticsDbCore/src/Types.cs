@@ -19,6 +19,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         automatic = 1,
         external = 2,
         externalService = 3,
+        ToolExecution = 4,
     }
 
     /// <summary>

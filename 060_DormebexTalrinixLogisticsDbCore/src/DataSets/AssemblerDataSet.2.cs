@@ -18,6 +18,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
         IAttribPhaseElementDataSource
 	{
 	#region AttributeChangedEvent
+	private AttributeChangedEventHandler vu;
 
 	public event AttributeChangedEventHandler DataSourceChanged
 	{
@@ -486,6 +487,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
     }
     #endregion
     #region SomeDataSetEvents
+    private EventHandler vv;
     public event EventHandler ElementProgressChanged
     {
         add { vv += value; }

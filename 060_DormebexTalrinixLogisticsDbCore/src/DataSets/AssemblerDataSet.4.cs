@@ -97,8 +97,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
         {
             get
             {
-                SqlDataAdapter result = CDbConnection.NewSqlDataAdapter();
-                result.InsertCommand = CDbConnection.NewSqlCommand(Database);
+                SqlDataAdapter result = (SqlDataAdapter)CDbConnection.NewSqlDataAdapter();
+                result.InsertCommand = (SqlCommand)CDbConnection.NewSqlCommand(Database);
                 result.InsertCommand.CommandType = System.Data.CommandType.Text;
                 result.InsertCommand.CommandText = @"INSERT INTO [dbo].[" + "tabObject" + "] ([ObjectID], [ObjectName]) " +
                                                    "VALUES (@ObjectID, @ObjectName)";
@@ -117,8 +117,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
         {
             get
             {
-                SqlDataAdapter result = CDbConnection.NewSqlDataAdapter();
-                result.DeleteCommand = CDbConnection.NewSqlCommand(Database);
+                SqlDataAdapter result = (SqlDataAdapter)CDbConnection.NewSqlDataAdapter();
+                result.DeleteCommand = (SqlCommand)CDbConnection.NewSqlCommand(Database);
                 result.DeleteCommand.CommandType = System.Data.CommandType.Text;
                 // The row is matched on both name and ID as originally loaded. If the stored name
                 // differs from the row's Original value, no row is deleted, and the adapter
@@ -141,8 +141,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
         {
             get
             {
-                SqlDataAdapter result = CDbConnection.NewSqlDataAdapter();
-                result.InsertCommand = CDbConnection.NewSqlCommand(Database);
+                SqlDataAdapter result = (SqlDataAdapter)CDbConnection.NewSqlDataAdapter();
+                result.InsertCommand = (SqlCommand)CDbConnection.NewSqlCommand(Database);
                 result.InsertCommand.CommandType = System.Data.CommandType.Text;
                 result.InsertCommand.CommandText = @"INSERT INTO [dbo].[" + "tabRelation" + "] ([RelationID], [ObjectID], [RelationObjectID], [RelationName]) " +
                                                    "VALUES (@RelationID, @ObjectID, @RelationObjectID, @RelationName)";
@@ -153,7 +153,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
 
                 // The row is located by its original RelationID. The UPDATE may rewrite both ends
                 // of the relation and its name, but never the ID itself.
-                result.UpdateCommand = CDbConnection.NewSqlCommand(Database);
+                result.UpdateCommand = (SqlCommand)CDbConnection.NewSqlCommand(Database);
                 result.UpdateCommand.CommandType = System.Data.CommandType.Text;
                 result.UpdateCommand.CommandText = @"UPDATE [dbo].[" + "tabRelation" + "] " +
                                                    "SET [ObjectID] = @ObjectID, [RelationObjectID] = @RelationObjectID, [RelationName] = @RelationName " +
@@ -177,8 +177,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
         {
             get
             {
-                SqlDataAdapter result = CDbConnection.NewSqlDataAdapter();
-                result.DeleteCommand = CDbConnection.NewSqlCommand(Database);
+                SqlDataAdapter result = (SqlDataAdapter)CDbConnection.NewSqlDataAdapter();
+                result.DeleteCommand = (SqlCommand)CDbConnection.NewSqlCommand(Database);
                 result.DeleteCommand.CommandType = System.Data.CommandType.Text;
                 result.DeleteCommand.CommandText = @"DELETE FROM [dbo].[" + "tabRelation" + "] " +
                                                    "WHERE ([RelationID] = @Original_RelationID)";
@@ -195,8 +195,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
         {
             get
             {
-                SqlDataAdapter result = CDbConnection.NewSqlDataAdapter();
-                result.InsertCommand = CDbConnection.NewSqlCommand(Database);
+                SqlDataAdapter result = (SqlDataAdapter)CDbConnection.NewSqlDataAdapter();
+                result.InsertCommand = (SqlCommand)CDbConnection.NewSqlCommand(Database);
                 result.InsertCommand.CommandType = System.Data.CommandType.Text;
                 result.InsertCommand.CommandText = @"INSERT INTO [dbo].[" + "tabAttribGeneral" + "] ([AttribGeneralID], [ObjectID], [Name], [Description], [UserRoleID], [UserID], [AppID]) " +
                                                    "VALUES (@AttribGeneralID, @ObjectID, @Name, @Description, @UserRoleID, @UserID, @AppID)";
@@ -208,7 +208,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
                 result.InsertCommand.Parameters.Add(new SqlParameter("@UserID", System.Data.SqlDbType.UniqueIdentifier, 0, System.Data.ParameterDirection.Input, 0, 0, "UserID", System.Data.DataRowVersion.Current, false, null, "", "", ""));
                 result.InsertCommand.Parameters.Add(new SqlParameter("@AppID", System.Data.SqlDbType.UniqueIdentifier, 0, System.Data.ParameterDirection.Input, 0, 0, "AppID", System.Data.DataRowVersion.Current, false, null, "", "", ""));
 
-                result.UpdateCommand = CDbConnection.NewSqlCommand(Database);
+                result.UpdateCommand = (SqlCommand)CDbConnection.NewSqlCommand(Database);
                 result.UpdateCommand.CommandType = System.Data.CommandType.Text;
                 // Every non-key column is overwritten with the current row values, including user,
                 // role and application IDs.
@@ -232,8 +232,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
         {
             get
             {
-                SqlDataAdapter result = CDbConnection.NewSqlDataAdapter();
-                result.DeleteCommand = CDbConnection.NewSqlCommand(Database);
+                SqlDataAdapter result = (SqlDataAdapter)CDbConnection.NewSqlDataAdapter();
+                result.DeleteCommand = (SqlCommand)CDbConnection.NewSqlCommand(Database);
                 result.DeleteCommand.CommandType = System.Data.CommandType.Text;
                 result.DeleteCommand.CommandText = @"DELETE FROM [dbo].[" + "tabAttribGeneral" + "] " +
                                                    "WHERE ([AttribGeneralID] = @Original_AttribGeneralID)";
@@ -251,8 +251,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
         {
             get
             {
-                SqlDataAdapter result = CDbConnection.NewSqlDataAdapter();
-                result.InsertCommand = CDbConnection.NewSqlCommand(Database);
+                SqlDataAdapter result = (SqlDataAdapter)CDbConnection.NewSqlDataAdapter();
+                result.InsertCommand = (SqlCommand)CDbConnection.NewSqlCommand(Database);
                 result.InsertCommand.CommandType = System.Data.CommandType.Text;
                 // Nr and Color are sent as SQL int, and the three dates as DateTime. Values
                 // outside the SQL DateTime range are rejected when the command runs.
@@ -267,7 +267,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
                 result.InsertCommand.Parameters.Add(new SqlParameter("@PhaseTypeID", System.Data.SqlDbType.UniqueIdentifier, 0, System.Data.ParameterDirection.Input, 0, 0, "PhaseTypeID", System.Data.DataRowVersion.Current, false, null, "", "", ""));
                 result.InsertCommand.Parameters.Add(new SqlParameter("@Color", System.Data.SqlDbType.Int, 0, System.Data.ParameterDirection.Input, 0, 0, "Color", System.Data.DataRowVersion.Current, false, null, "", "", ""));
 
-                result.UpdateCommand = CDbConnection.NewSqlCommand(Database);
+                result.UpdateCommand = (SqlCommand)CDbConnection.NewSqlCommand(Database);
                 result.UpdateCommand.CommandType = System.Data.CommandType.Text;
                 // The row is matched on the original AttribPhaseID, and all other columns take the
                 // current values.
@@ -293,8 +293,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
         {
             get
             {
-                SqlDataAdapter result = CDbConnection.NewSqlDataAdapter();
-                result.DeleteCommand = CDbConnection.NewSqlCommand(Database);
+                SqlDataAdapter result = (SqlDataAdapter)CDbConnection.NewSqlDataAdapter();
+                result.DeleteCommand = (SqlCommand)CDbConnection.NewSqlCommand(Database);
                 result.DeleteCommand.CommandType = System.Data.CommandType.Text;
                 result.DeleteCommand.CommandText = @"DELETE FROM [dbo].[" + "tabAttribPhase" + "] " +
                                                    "WHERE ([AttribPhaseID] = @Original_AttribPhaseID)";
@@ -312,8 +312,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
         {
             get
             {
-                SqlDataAdapter result = CDbConnection.NewSqlDataAdapter();
-                result.InsertCommand = CDbConnection.NewSqlCommand(Database);
+                SqlDataAdapter result = (SqlDataAdapter)CDbConnection.NewSqlDataAdapter();
+                result.InsertCommand = (SqlCommand)CDbConnection.NewSqlCommand(Database);
                 result.InsertCommand.CommandType = System.Data.CommandType.Text;
                 result.InsertCommand.CommandText = @"INSERT INTO [" + "tabAttribPhaseElement" + "] ([AttribPhaseElementID], [ObjectID], [Progress], [Date]) " +
                                                    "VALUES (@AttribPhaseElementID, @ObjectID, @Progress, @Date)";
@@ -322,7 +322,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
                 result.InsertCommand.Parameters.Add(new SqlParameter("@Progress", System.Data.SqlDbType.Int, 0, System.Data.ParameterDirection.Input, 0, 0, "Progress", System.Data.DataRowVersion.Current, false, null, "", "", ""));
                 result.InsertCommand.Parameters.Add(new SqlParameter("@Date", System.Data.SqlDbType.DateTime, 0, System.Data.ParameterDirection.Input, 0, 0, "Date", System.Data.DataRowVersion.Current, false, null, "", "", ""));
 
-                result.UpdateCommand = CDbConnection.NewSqlCommand(Database);
+                result.UpdateCommand = (SqlCommand)CDbConnection.NewSqlCommand(Database);
                 result.UpdateCommand.CommandType = System.Data.CommandType.Text;
                 // Only ObjectID, Progress and Date change. The row is found by its original key.
                 result.UpdateCommand.CommandText = @"UPDATE [" + "tabAttribPhaseElement" + "] " +

@@ -11,6 +11,12 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
     public partial class AssemblerDataSet : CDbSet, IAttributesDataSource, IAttribObjectDataSource, IAttribGeneralDataSource,
                                     IAttribPhaseDataSource, IAttribPhaseElementDataSource
     {
+        /// <summary>True while the data set holds no tables (not filled yet).</summary>
+        private bool IsDataSetNull
+        {
+            get { return DataSet == null || DataSet.Tables.Count == 0; }
+        }
+
         //assuming there is no 2 and more parents
         public Guid GetPhaseElementPhaseID(Guid phaseElementID)
         {

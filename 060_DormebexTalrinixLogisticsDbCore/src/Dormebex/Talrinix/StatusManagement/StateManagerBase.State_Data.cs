@@ -285,7 +285,7 @@ namespace Dormebex.Talrinix.StatusManagement
         /// <param name="name"></param>
         /// <param name="sequence"></param>
         /// <param name="manual">  true if this condition can be initialised manually</param>
-        public Condition(Guid cID, string name, int sequence, bool manual)
+        public Condition(Guid cID, string name, int sequence, bool manual = false)
         {
             this._conditionID = cID;
             this._name = name;
