@@ -47,13 +47,6 @@ namespace Dormebex.Talrinix.Logistics.DbCore
             GetAttrib("ObjectName").String = ObjectName;
         }
 
-        public CObject(CDatabase Database, Guid ObjectID, string ObjectName)
-            : base(Database)
-        {
-            GetAttrib("ObjectID").Guid = ObjectID;
-            GetAttrib("ObjectName").String = ObjectName;
-        }
-
         protected override void Init()
         {
             base.Init();
@@ -79,12 +72,6 @@ namespace Dormebex.Talrinix.Logistics.DbCore
             : base(Database)
         {
             CommandText = csSqlCommand;
-        }
-
-        public CObjectSet(CDatabase Database)
-            : base(Database)
-        {
-            CommandText = "SELECT * FROM " + TableName;
         }
 
         internal CObjectSet(CDatabase Database, int nCount)
@@ -145,12 +132,6 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         {
         }
 
-        public CRelation(CDatabase Database, Guid RelationID)
-            : base(Database)
-        {
-            GetAttrib("RelationID").Guid = RelationID;
-        }
-
         /// <summary>
         /// A new relation with a new id from ObjectID to RelationObjectID.
         /// </summary>
@@ -190,12 +171,6 @@ namespace Dormebex.Talrinix.Logistics.DbCore
             : base(Database)
         {
             CommandText = csSqlCommand;
-        }
-
-        public CRelationSet(CDatabase Database)
-            : base(Database)
-        {
-            CommandText = "SELECT * FROM " + TableName;
         }
 
         internal CRelationSet(CDatabase Database, int nCount)
