@@ -8,8 +8,6 @@ namespace Dormebex.Talrinix.Logistics.DbCore
   using System.Xml;
   using System.Linq;
   using Dormebex.Talrinix.Logistics.DbTools;
-  using Dormebex.Talrinix.Logistics.DbObject;
-  using Dormebex.Talrinix.Logistics.DbStore;
   using Dormebex.Talrinix.Logistics.Locking;
 
   /// <summary>
@@ -4178,5 +4176,18 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 
     }
 
+  }
+
+  /// <summary>An element id with its division id, as GetDivisionIDsForElements reads them.</summary>
+  internal class hs<TElement, TDivision>
+  {
+    public TElement elem;
+    public TDivision divi;
+
+    public hs(TElement elem, TDivision divi)
+    {
+      this.elem = elem;
+      this.divi = divi;
+    }
   }
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Dormebex.Talrinix.Logistics.DbCore.Profitability;
+using Dormebex.Talrinix.Logistics.DbTools;
 
 namespace Dormebex.Talrinix.Logistics.DbCore
 {

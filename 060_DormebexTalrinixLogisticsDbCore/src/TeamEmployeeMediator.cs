@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Dormebex.Talrinix.Logistics.DbCore.Catalogs;
-using Dormebex.Talrinix.Logistics.DbCore.ResourcePlanning;
 
 namespace Dormebex.Talrinix.Logistics.DbCore
 {
@@ -133,7 +132,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 
 		public override String GetIconID(System.Guid TypeID)
 		{
-            if (TypeID == ResourcePlanning.ResourcePlanning.Team)
+            if (TypeID == ResourcePlanning.Team)
             {
                 return "IconTeam";
             }

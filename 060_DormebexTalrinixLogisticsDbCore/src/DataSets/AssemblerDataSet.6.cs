@@ -5,13 +5,18 @@ using System.Data;
 using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
-using Dormebex.Talrinix.Logistics.DbCore.ConstructionLog;
 
 namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
 {
-    public class AssemblerDataSet : CDbSet, IAttributesDataSource, IAttribObjectDataSource, IAttribGeneralDataSource,
+    public partial class AssemblerDataSet : CDbSet, IAttributesDataSource, IAttribObjectDataSource, IAttribGeneralDataSource,
                                     IAttribPhaseDataSource, IAttribPhaseElementDataSource
     {
+        /// <summary>True while the data set holds no tables (not filled yet).</summary>
+        private bool IsDataSetNull
+        {
+            get { return DataSet == null || DataSet.Tables.Count == 0; }
+        }
+
         //assuming there is no 2 and more parents
         public Guid GetPhaseElementPhaseID(Guid phaseElementID)
         {
