@@ -1,0 +1,348 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Xml;
+
+namespace Equations4
+{
+    /// <summary>
+    /// A compiled calculation (the ParentCalc of an instance): its variables, functions, classes
+    /// and properties, its program, languages and texts, layouts, visual components, the variables
+    /// whose values are its results, and its C# form when it was compiled to one.
+    /// </summary>
+    [Serializable]
+    public class TCalculation : TClass
+    {
+        public TCalcHeader Header = new TCalcHeader();
+        public TProgram Program = new TProgram();
+        public Dictionary<string, TUserClass> UserClasses = new Dictionary<string, TUserClass>();
+        public TVCCollection VisualComponents = new TVCCollection();
+        public TUserStyles UserStyles = new TUserStyles();
+        public TNormRefSettings NormRefSettings = new TNormRefSettings();
+        public List<TLayout> Layouts = new List<TLayout>();
+        public TCalcResults Results;
+        /// <summary>Texts of the script by their first-language text, one per language.</summary>
+        public Dictionary<string, string[]> Texts = new Dictionary<string, string[]>();
+        /// <summary>The compiled form: an assembly, and the operations whose Calc its code calls.</summary>
+        public byte[] CompiledAssembly;
+        public List<TOperation> CompiledOps;
+
+        public TCalculation() { Results = new TCalcResults(this); }
+
+        public string Translate(string Text, int Language)
+        {
+            return Language > 0 && Texts.TryGetValue(Text, out string[] T) && Language < T.Length && T[Language] != "" ? T[Language] : Text;
+        }
+
+        #region CLS
+        /// <summary>
+        /// Reads the calculation part of a CLS file: languages, layouts, texts, variables' ESA ids
+        /// and descriptions, prerequisites, styles and visual components. Lists of per-language
+        /// texts are separated by '|'. The CLT translation document is not used by this version.
+        /// </summary>
+        public void LoadFromXml(XmlNode Node, XmlDocument CLT, int Version)
+        {
+            if (Node == null) return;
+            string[] Split(string S) { return S.Split('|'); }
+            if (Node["Languages"] != null) Header.Languages = Split(Node["Languages"].InnerText);
+            if (Node["Layouts"] != null)
+                foreach (XmlNode L in Node["Layouts"].ChildNodes) Layouts.Add(new TLayout { Name = Split(L.InnerText) });
+            if (Node["Texts"] != null)
+                foreach (XmlNode T in Node["Texts"].ChildNodes) { string[] Langs = Split(T.InnerText); Texts[Langs[0]] = Langs; }
+            if (Node["Variables"] != null)
+                foreach (XmlNode V in Node["Variables"].ChildNodes)
+                {
+                    TVariable Var = CF.CreateVariable(V.Attributes["Name"].Value, (eOpType)Enum.Parse(typeof(eOpType), V.Attributes["Type"]?.Value ?? "otNumeric"));
+                    Var.ESA_ID = V.Attributes["ESA_ID"]?.Value ?? "";
+                    if (V.Attributes["Description"] != null) Var.Description = Split(V.Attributes["Description"].Value);
+                    Variables.AddVariable(Var);
+                }
+            if (Node["Prerequisites"] != null)
+                foreach (XmlNode P in Node["Prerequisites"].ChildNodes)
+                    Header.Prerequisities.Add(new TPrerequisite { CLC = P.Attributes["CLC"].Value, ResultKey = P.Attributes["ResultKey"].Value, Type = (ePrerequisiteType)Enum.Parse(typeof(ePrerequisiteType), P.Attributes["Type"].Value) });
+            if (Node["Styles"] != null) UserStyles.LoadFromXML(Node["Styles"]);
+            if (Node["VisualComponents"] != null)
+                foreach (XmlNode VC in Node["VisualComponents"].ChildNodes) VisualComponents[VC.Attributes["ID"].Value] = new VisualComponent(VC, UserStyles);
+        }
+        #endregion
+
+        #region CLC
+        /// <summary>The calculation in a stream: a .NET binary-formatter graph of this object.</summary>
+        public void SaveToStream(BinaryWriter BW, TSaveContext Context)
+        {
+            BW.Flush();
+            new BinaryFormatter().Serialize(BW.BaseStream, this);
+        }
+
+        /// <summary>Reads what SaveToStream wrote into this calculation.</summary>
+        public void LoadFromStream(TLoadContext Context)
+        {
+            var Loaded = (TCalculation)new BinaryFormatter().Deserialize(Context.BR.BaseStream);
+            for (Type T = typeof(TCalculation); T != typeof(object); T = T.BaseType)
+                foreach (FieldInfo F in T.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    F.SetValue(this, F.GetValue(Loaded));
+            Results.Calculation = this;
+        }
+
+        /// <summary>The CLC content (version and calculation) as base64 text.</summary>
+        public string SaveToString()
+        {
+            using (var MS = new MemoryStream())
+            using (var BW = new BinaryWriter(MS))
+            {
+                BW.Write(TMasterCLC.CLCVersion);
+                SaveToStream(BW, new TSaveContext(eExternCLCReferenceType.ID));
+                BW.Flush();
+                return Convert.ToBase64String(MS.ToArray());
+            }
+        }
+        #endregion
+
+        #region Visiting
+        public delegate bool TVisitAction(object Op, TStack<TOperation> Parents, params object[] ActionParams);
+
+        /// <summary>
+        /// Calls Action for every operation of the program, the functions, properties and classes,
+        /// with the stack of operations above it (the operation itself at depth 0). Returning false
+        /// skips the operations below.
+        /// </summary>
+        public void Visit(TVisitAction Action, params object[] ActionParams)
+        {
+            var Parents = new TStack<TOperation>();
+            foreach (TOperation Op in AllStatements())
+                Visit(Op, Parents, Action, ActionParams);
+        }
+
+        IEnumerable<TOperation> AllStatements()
+        {
+            IEnumerable<TInstructionList> Lists(TClass C) => C.UserFunctions.Values.Select(F => F.Body)
+                .Concat(C.Properties.Values.SelectMany(P => new[] { P.Getter, P.Setter }).Where(F => F != null).Select(F => F.Body));
+            var All = new[] { Program.IL }.Concat(Lists(this)).Concat(UserClasses.Values.SelectMany(C => Lists(C).Concat(new[] { C.Init })));
+            return All.SelectMany(L => L.Instructions).Select(I => I.Op);
+        }
+
+        static void Visit(TOperation Op, TStack<TOperation> Parents, TVisitAction Action, object[] ActionParams)
+        {
+            Parents.Push(Op);
+            if (Action(Op, Parents, ActionParams))
+                foreach (TOperation Child in Op.Children) Visit(Child, Parents, Action, ActionParams);
+            Parents.Pop();
+        }
+        #endregion
+
+        /// <summary>
+        /// The IO paths the script reads or writes (IO.Beam.Section[].A, indexes written as []), also
+        /// those of the extern calculations it loads by a constant path.
+        /// </summary>
+        public IEnumerable<string> GetListOfESAIDs(TMasterCLC Instance)
+        {
+            var IDs = new SortedSet<string>();
+            var Externs = new List<string>();
+            Visit((Op, Parents, P) =>
+            {
+                string Path = IOPath(Op);
+                TOperation Parent = Parents.GetStackItem(1);
+                if (Path != null && !(Parent != null && IOPath(Parent) != null && (Parent is GetField || Parent is ArrayPointer)))
+                    IDs.Add(Path);
+                if (Op is OE_Calculation E && E.Params[0] is StringLiteral S) Externs.Add((string)S.Result);
+                return true;
+            }, null);
+            foreach (string E in Externs.Distinct())
+                IDs.UnionWith(OE_Calculation.Load(Instance.Context, E).ParentCalc.GetListOfESAIDs(Instance));
+            return IDs;
+        }
+
+        static string IOPath(object Op)
+        {
+            if (Op is IOPointer IO) return System.Text.RegularExpressions.Regex.Replace(IO.FullPath, @"\[\d+\]", "[]");
+            if (Op is GetField F && IOPath(F.Parent) is string P) return P + "." + F.Name;
+            if (Op is ArrayPointer A && IOPath(A.Parent) is string PA) return PA + "[]";
+            return null;
+        }
+
+        #region C#
+        /// <summary>
+        /// Writes the calculation as a C# class and compiles it; on success CompiledAssembly and
+        /// CompiledOps hold the compiled form.
+        /// </summary>
+        public TCompileResult Compile()
+        {
+            TCompileResult Result = new TCompileResult();
+            TCSWriter W = new TCSWriter(this);
+            try
+            {
+                W.Line("public class TCompiled : global::Equations4.TCompiledBase {");
+                WriteMembers(W, this);
+                W.Line("public override void Body() {");
+                W.Line(Program.IL.CS(W));
+                W.Line("}");
+                foreach (TUserClass C in UserClasses.Values) WriteClass(W, C);
+                W.Line("}");
+            }
+            catch (NotSupportedException E)
+            {
+                Result.Errors.Add(E.Message);
+                return Result;
+            }
+            Result.Code = W.Code.ToString();
+            string Output = Path.Combine(Path.GetTempPath(), "SDF_" + Guid.NewGuid().ToString("N") + ".dll");
+            var Options = new CompilerParameters { OutputAssembly = Output, GenerateInMemory = false };
+            Options.ReferencedAssemblies.Add("System.dll");
+            Options.ReferencedAssemblies.Add("System.Core.dll");
+            Options.ReferencedAssemblies.Add(typeof(TCalculation).Assembly.Location);
+            using (var Provider = new Microsoft.CSharp.CSharpCodeProvider())
+            {
+                CompilerResults R = Provider.CompileAssemblyFromSource(Options, Result.Code);
+                foreach (CompilerError E in R.Errors)
+                    if (!E.IsWarning) Result.Errors.Add("C# line " + E.Line + ": " + E.ErrorText);
+            }
+            if (Result.Errors.Count == 0)
+            {
+                CompiledAssembly = File.ReadAllBytes(Output);
+                CompiledOps = W.Ops;
+            }
+            if (File.Exists(Output)) File.Delete(Output);
+            return Result;
+        }
+
+        static string Initial(eOpType T)
+        {
+            switch (T)
+            {
+                case eOpType.otNumeric: return "0d";
+                case eOpType.otString: return "\"\"";
+                case eOpType.otBool: return "false";
+                default: return "null";
+            }
+        }
+
+        static void WriteMembers(TCSWriter W, TClass C)
+        {
+            foreach (TVariable V in C.Variables.Values)
+                W.Line("public " + TCSWriter.TypeName(V.VariableType) + " " + W.VarName(V) + " = " + Initial(V.VariableType) + ";");
+            foreach (TFunction F in C.UserFunctions.Values) WriteFunction(W, F, TCSWriter.FunctionName(F));
+            foreach (TProperty P in C.Properties.Values)
+            {
+                string T = TCSWriter.TypeName(P.PropertyType), Name = TCSWriter.Id(P.Name);
+                if (P.Getter != null) WriteFunction(W, P.Getter, "g_" + Name);
+                if (P.Setter != null) WriteFunction(W, P.Setter, "s_" + Name);
+                W.Line("public " + T + " p_" + Name + " { get { " + (P.Getter != null ? "return " + TCSWriter.Cast("g_" + Name + "()", P.ValueType) + ";" : "throw new global::System.Exception(\"No get\");") +
+                       " } set { " + (P.Setter != null ? "s_" + Name + "(value);" : "throw new global::System.Exception(\"No set\");") + " } }");
+            }
+        }
+
+        static void WriteFunction(TCSWriter W, TFunction F, string Name)
+        {
+            TFunction Old = W.Function;
+            W.Function = F;
+            string Returns = W.FunctionType == null ? "void" : TCSWriter.TypeName(W.FunctionType);
+            W.Line("public " + Returns + " " + Name + "(" + string.Join(", ", F.ParamNames.Select(P => TCSWriter.TypeName(F.Variables[P].VariableType) + " " + W.VarName(F.Variables[P]))) + ") {");
+            foreach (TVariable V in F.Variables.Values.Where(V => !F.ParamNames.Contains(V.Name)))
+                W.Line(TCSWriter.TypeName(V.VariableType) + " " + W.VarName(V) + " = " + Initial(V.VariableType) + ";");
+            W.Line(F.Body.CS(W));
+            if (W.FunctionType != null) W.Line("return default(" + Returns + ");");
+            W.Line("}");
+            W.Function = Old;
+        }
+
+        static void WriteClass(TCSWriter W, TUserClass C)
+        {
+            W.Class = C;
+            string Name = TCSWriter.ClassName(C);
+            W.Line("public class " + Name + " : global::Equations4.TCompiledObject {");
+            W.Line("TCompiled _calc; global::Equations4.TContext Context { get { return _calc.Context; } } global::System.Collections.Generic.List<global::Equations4.TOperation> Ops { get { return _calc.Ops; } }");
+            WriteMembers(W, C);
+            W.Line("public " + Name + "(TCompiled calc, object[] args) {");
+            W.Line("_calc = calc;");
+            W.Line(C.Init.CS(W));
+            foreach (TFunction F in C.UserFunctions.Values.Where(F => F.Name == C.Name))
+                W.Line("if (args.Length == " + F.ParamNames.Count + ") " + TCSWriter.FunctionName(F) + "(" + string.Join(", ", F.ParamNames.Select((P, i) => TCSWriter.Cast("args[" + i + "]", F.Variables[P].ValueType))) + ");");
+            W.Line("} }");
+            W.Class = null;
+        }
+        #endregion
+    }
+
+    public class TCompileResult
+    {
+        public string Code = "";
+        public List<string> Errors = new List<string>();
+        public bool Succeded { get { return Errors.Count == 0; } }
+    }
+
+    /// <summary>The file, languages and prerequisites of a calculation.</summary>
+    [Serializable]
+    public class TCalcHeader
+    {
+        public string GUID = "";
+        public string FileName = "";
+        /// <summary>The codes of the languages of the texts, e.g. EN, DE-DE; the first is the script's own.</summary>
+        public string[] Languages = { "EN" };
+        public List<TPrerequisite> Prerequisities = new List<TPrerequisite>();
+        public List<string> URLs = new List<string>();
+
+        /// <summary>The index of the language: its code, else the first of the same language (DE for DE-AT), else 0.</summary>
+        public int GetLanguageIndex(string LangCode)
+        {
+            if (string.IsNullOrEmpty(LangCode)) return 0;
+            int I = Array.FindIndex(Languages, L => string.Equals(L, LangCode, StringComparison.OrdinalIgnoreCase));
+            if (I < 0) I = Array.FindIndex(Languages, L => L.Split('-')[0].Equals(LangCode.Split('-')[0], StringComparison.OrdinalIgnoreCase));
+            return Math.Max(I, 0);
+        }
+    }
+
+    /// <summary>A layout of the report: its name in each language.</summary>
+    [Serializable]
+    public class TLayout { public string[] Name; }
+
+    /// <summary>The variables whose values are the calculation's results: those with an ESA id, in their order.</summary>
+    [Serializable]
+    public class TCalcResults
+    {
+        public TCalculation Calculation;
+        public List<TVariable> ResultVariables = new List<TVariable>();
+
+        public TCalcResults(TCalculation Calculation) { this.Calculation = Calculation; }
+
+        public void Refresh()
+        {
+            ResultVariables = Calculation.Variables.InOrder.Where(V => V.ESA_ID != "").ToList();
+        }
+    }
+
+    public enum ePrerequisiteType { Member, Combination, Section, SectionCombination }
+
+    /// <summary>A calculation that must have run on the member before this one.</summary>
+    [Serializable]
+    public class TPrerequisite
+    {
+        public string CLC;
+        public string ResultKey;
+        public ePrerequisiteType Type;
+    }
+
+    public enum eExternCLCReferenceType { ID, Path }
+
+    /// <summary>How a calculation is saved.</summary>
+    public class TSaveContext
+    {
+        public eExternCLCReferenceType ReferenceType;
+        public bool OptimiseMethodCall;
+
+        public TSaveContext(eExternCLCReferenceType ReferenceType) { this.ReferenceType = ReferenceType; }
+    }
+
+    /// <summary>The reader and file version a calculation is loaded with.</summary>
+    public class TLoadContext
+    {
+        public TMasterCLC MasterCLC;
+        public BinaryReader BR;
+        public int Version;
+
+        public TLoadContext(TMasterCLC MasterCLC) { this.MasterCLC = MasterCLC; }
+    }
+}

@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Equations4
+{
+    /// <summary>
+    /// A variable of a calculation, class or function: its name and kind, its descriptions (one
+    /// per language), the ESA id under which its value is exchanged, and its current value.
+    /// </summary>
+    [Serializable]
+    public abstract class TVariable
+    {
+        public string Name;
+        public eModifier Modifier = eModifier.Private;
+        public string[] Description = new[] { "" };
+        public string ESA_ID = "";
+        protected object _Value;
+
+        protected TVariable(string Name) { this.Name = Name; }
+
+        public abstract eOpType VariableType { get; }
+
+        public virtual object Value
+        {
+            get { return _Value; }
+            set { _Value = TRuntime.ToType(value, VariableType); }
+        }
+
+        /// <summary>The type of the value as an expression reports it.</summary>
+        public Type ValueType
+        {
+            get
+            {
+                switch (VariableType)
+                {
+                    case eOpType.otNumeric: return typeof(double);
+                    case eOpType.otString: return typeof(string);
+                    case eOpType.otBool: return typeof(bool);
+                    default: return typeof(object);
+                }
+            }
+        }
+
+        /// <summary>The description in a language; the first language's when it has none.</summary>
+        public string GetDescription(int Language)
+        {
+            string D = Language < Description.Length ? Description[Language] : "";
+            return string.IsNullOrEmpty(D) ? Description[0] : D;
+        }
+
+        /// <summary>The value as the report writes it.</summary>
+        public virtual string ValueText { get { return TRuntime.ToStr(Value); } }
+
+        public override string ToString() { return Name + " = " + ValueText; }
+    }
+
+    /// <summary>
+    /// A number. Value is in SI base units; Unit (with Precision decimals) is how it is shown,
+    /// DimValue the value in that unit.
+    /// </summary>
+    [Serializable]
+    public class TDouble : TVariable
+    {
+        public TUnit Unit = new TUnit(SIUnit.Empty, 1, "");
+        public int _Precision = 3;
+
+        public TDouble(string Name) : base(Name) { _Value = 0.0; }
+
+        public override eOpType VariableType { get { return eOpType.otNumeric; } }
+
+        public int Precision { get { return _Precision; } set { _Precision = value; } }
+
+        public double DimValue
+        {
+            get { return (double)Value / Unit.Coef; }
+            set { Value = value * Unit.Coef; }
+        }
+
+        public override string ValueText
+        {
+            get { return CF.DoubleToStr(DimValue, Precision) + (Unit.Text != "" ? " " + Unit.Text : ""); }
+        }
+    }
+
+    [Serializable]
+    public class TString : TVariable
+    {
+        public TString(string Name) : base(Name) { _Value = ""; }
+        public override eOpType VariableType { get { return eOpType.otString; } }
+        public string DefaultValue { get { return (string)Value; } set { Value = value; } }
+    }
+
+    [Serializable]
+    public class TBoolean : TVariable
+    {
+        public TBoolean(string Name) : base(Name) { _Value = false; }
+        public override eOpType VariableType { get { return eOpType.otBool; } }
+        public bool DefaultValue { get { return (bool)Value; } set { Value = value; } }
+    }
+
+    /// <summary>Any other value: a structure, a list, a point, an instance of a script class.</summary>
+    [Serializable]
+    public class TObject : TVariable
+    {
+        public TObject(string Name) : base(Name) { }
+        public override eOpType VariableType { get { return eOpType.otObject; } }
+    }
+
+    /// <summary>Variables by name, in the order they were added.</summary>
+    [Serializable]
+    public class TVariableList : Dictionary<string, TVariable>
+    {
+        readonly List<string> Order = new List<string>();
+
+        public TVariableList() { }
+        protected TVariableList(System.Runtime.Serialization.SerializationInfo Info, System.Runtime.Serialization.StreamingContext Context) : base(Info, Context)
+        {
+            Order = (List<string>)Info.GetValue("Order", typeof(List<string>));
+        }
+
+        public override void GetObjectData(System.Runtime.Serialization.SerializationInfo Info, System.Runtime.Serialization.StreamingContext Context)
+        {
+            base.GetObjectData(Info, Context);
+            Info.AddValue("Order", Order);
+        }
+
+        /// <summary>Adds the variable, or puts it in the place of one of the same name.</summary>
+        public void AddVariable(TVariable V)
+        {
+            if (!ContainsKey(V.Name)) Order.Add(V.Name);
+            this[V.Name] = V;
+        }
+
+        public new void Clear() { base.Clear(); Order.Clear(); }
+
+        public IEnumerable<TVariable> InOrder { get { return Order.Where(ContainsKey).Select(N => this[N]); } }
+    }
+}

@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Equations4
+{
+    /// <summary>TEXT(text [; arguments]): a line of text in the report, translated to the language of the run.</summary>
+    [Serializable]
+    public class TText : TStatement
+    {
+        public ExpressionList Params;
+
+        public TText(ExpressionList Params) { this.Params = Params; }
+
+        public override IEnumerable<TOperation> Children { get { return Params; } }
+
+        public override object GetResult(TContext Context)
+        {
+            if (Context.Report == null || Context.CallDepth > 0) return null;
+            object[] Args = Params.Evaluate(Context);
+            string Text = Context.Translate(TRuntime.ToStr(Args[0]));
+            if (Args.Length > 1) Text = string.Format(System.Globalization.CultureInfo.InvariantCulture, Text, Args.Skip(1).ToArray());
+            Context.Report.Add(Context, "TText", Text);
+            return null;
+        }
+
+        public override string CSStatement(TCSWriter W) { return ";"; }
+    }
+
+    /// <summary>IMG(name): an image of the calculation's library in the report.</summary>
+    [Serializable]
+    public class TImage : TStatement
+    {
+        public TSDFExpression Name;
+
+        public TImage(TSDFExpression Name) { this.Name = Name; }
+
+        public override IEnumerable<TOperation> Children { get { yield return Name; } }
+
+        public override object GetResult(TContext Context)
+        {
+            if (Context.Report != null && Context.CallDepth == 0)
+                Context.Report.Add(Context, "TImage", TRuntime.ToStr(Name.GetResult(Context)));
+            return null;
+        }
+
+        public override string CSStatement(TCSWriter W) { return ";"; }
+    }
+
+    /// <summary>BLOCK(title) { ... }: statements whose report output stands under a heading.</summary>
+    [Serializable]
+    public class TBlock : TStatement
+    {
+        public TSDFExpression Title;
+        public TInstructionList Body;
+
+        public TBlock(TSDFExpression Title, TInstructionList Body)
+        {
+            this.Title = Title;
+            this.Body = Body;
+        }
+
+        public override IEnumerable<TOperation> Children { get { if (Title != null) yield return Title; foreach (var I in Body.Instructions) yield return I.Op; } }
+
+        public override object GetResult(TContext Context)
+        {
+            bool Drawn = Context.Report != null && Context.CallDepth == 0;
+            if (Drawn) Context.Report.BeginBlock(Context, Title == null ? "" : Context.Translate(TRuntime.ToStr(Title.GetResult(Context))));
+            try { Body.Run(Context); }
+            finally { if (Drawn) Context.Report.EndBlock(); }
+            return null;
+        }
+
+        public override string CSStatement(TCSWriter W) { return "{\n" + Body.CS(W) + "\n}"; }
+    }
+
+    /// <summary>PAGEBREAK(): the report goes on on a new page.</summary>
+    [Serializable]
+    public class TPageBreak : TStatement
+    {
+        public override object GetResult(TContext Context)
+        {
+            if (Context.Report != null && Context.CallDepth == 0) Context.Report.AddPageBreak(Context);
+            return null;
+        }
+
+        public override string CSStatement(TCSWriter W) { return ";"; }
+    }
+}
