@@ -71,7 +71,7 @@ namespace Parser
         /// </summary>
         error = 8594, EOF = 8595, ID = 8596, STRING = 8597, TYPE = 8598, MODIFIER = 8599, NUMBER = 8600, BOOL = 8601, NEW = 8602, THIS = 8603, IF = 8604, ELSE = 8605, FOR = 8606, FOREACH = 8607, IN = 8608, WHILE = 8609, SWITCH = 8610,
         CASE = 8611, DEFAULT = 8612, RETURN = 8613, CLASS = 8614, OUT = 8615, IO = 8616, SET = 8617, GET = 8618, TEXT = 8619, IMG = 8620, BLOCK = 8621, PAGEBREAK = 8622, REF = 8623,
-        PlusEq = 8624, MinusEq = 8625, MultiEq = 8626, DivEq = 8627, Lambda = 8628, AND = 8629, OR = 8630, XOR = 8631, GE = 8632, LE = 8633, EE = 8634, NE = 8635, PP = 8636, MM = 8637, UMINUS = 8638,
+        PlusEq = 8624, MinusEq = 8625, MultiEq = 8626, DivEq = 8627, Lambda = 8628, AND = 8629, OR = 8630, XOR = 8631, GE = 8632, LE = 8633, EE = 8634, NE = 8635, PP = 8636, MM = 8637, UMINUS = 8638, UNKNOWN = 8639,
     }
 
     /// <summary>

@@ -304,7 +304,7 @@ namespace Parser
                         else
                         {
                             TUnit U;
-                            if (UnitParser.UnitParser.Parse(args[0], out U))
+                            if (Equations4.UnitParser.UnitParser.Parse(args[0], out U))
                                 Var = new TDouble(Name) { Unit = U, Precision = Convert.ToInt32(args[1]) };
                             else
                                 throw new Exception("Unknow unit '" + args[0] + "' !");

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Text.RegularExpressions;
 
-using Token = ControlsLibrary.Token;
-
 using ControlsLibrary;
 
 namespace Parser
@@ -75,22 +73,22 @@ namespace Parser
 			// 1, skipping the whole-match group 0.
 			GroupNames = LexerRegex.GetGroupNames();
 
-			TokenMap.Add("==", (int)Tokens.EQUALS);
-			TokenMap.Add("!=", (int)Tokens.NOTEQUAL);
-			TokenMap.Add("<=", (int)Tokens.LESSEQUAL);
-			TokenMap.Add(">=", (int)Tokens.MOREEQUAL);
-			TokenMap.Add("&&", (int)Tokens.ANDCOND);
-			TokenMap.Add("||", (int)Tokens.ORCOND);
+			TokenMap.Add("==", (int)Tokens.EE);
+			TokenMap.Add("!=", (int)Tokens.NE);
+			TokenMap.Add("<=", (int)Tokens.LE);
+			TokenMap.Add(">=", (int)Tokens.GE);
+			TokenMap.Add("&&", (int)Tokens.AND);
+			TokenMap.Add("||", (int)Tokens.OR);
 			// Only multi-character operators need entries; single-character ones are returned as
 			// their character code.
-			TokenMap.Add("&|", (int)Tokens.XORCOND);
+			TokenMap.Add("&|", (int)Tokens.XOR);
 			TokenMap.Add("++", (int)Tokens.PP);
 			TokenMap.Add("--", (int)Tokens.MM);
-			TokenMap.Add("+=", (int)Tokens.PLUS_ASSIGN);
-			TokenMap.Add("-=", (int)Tokens.MINUS_ASSIGN);
-			TokenMap.Add("*=", (int)Tokens.MULT_ASSIGN);
-			TokenMap.Add("/=", (int)Tokens.DIVIDE_ASSIGN);
-			TokenMap.Add("=>", (int)Tokens.FROM);
+			TokenMap.Add("+=", (int)Tokens.PlusEq);
+			TokenMap.Add("-=", (int)Tokens.MinusEq);
+			TokenMap.Add("*=", (int)Tokens.MultiEq);
+			TokenMap.Add("/=", (int)Tokens.DivEq);
+			TokenMap.Add("=>", (int)Tokens.Lambda);
 		}
 
 		public int GetNextToken()
