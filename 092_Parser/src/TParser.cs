@@ -88,7 +88,7 @@ namespace Parser
             R("StmtList", "StmtList Stmt", P => { var L = List(P.V(1).O); L.AddRange(List(P.V(2).O)); P.SetO(L); });
 
             // Statements; the value of a statement is a list of instructions.
-            R("Stmt", "Expr ';'", P => P.SetInst(P.E(1), P.Line(2)));
+            R("Stmt", "Expr ';'", P => P.SetInst(P.V(1).Op, P.Line(2)));
             R("Stmt", "Assign ';'", P => P.SetO(P.V(1).O));
             R("Stmt", "Decl ';'", P => P.SetO(P.V(1).O));
             R("Stmt", "Block", P => P.SetO(P.V(1).O));

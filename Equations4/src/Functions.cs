@@ -45,7 +45,7 @@ namespace Equations4
         {
             string Name = GetType().Name;
             Name = Name.Substring(Name.IndexOf("Op", StringComparison.Ordinal) + 2).TrimStart('_');
-            return Name + "(" + string.Join("; ", Params.Select(P => P.Text(Context))) + ")";
+            return Name + "(" + string.Join(", ", Params.Select(P => P.Text(Context))) + ")";
         }
     }
 

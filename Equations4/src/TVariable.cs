@@ -79,7 +79,7 @@ namespace Equations4
 
         public override string ValueText
         {
-            get { return CF.DoubleToStr(DimValue, Precision) + (Unit.Text != "" ? " " + Unit.Text : ""); }
+            get { return DimValue.ToString("F" + Math.Max(0, Precision), System.Globalization.CultureInfo.InvariantCulture) + (Unit.Text != "" ? " " + Unit.Text : ""); }
         }
     }
 

@@ -107,7 +107,7 @@ namespace Equations4.UnitParser
             foreach (var T in new[] { ("s", 1.0), ("min", 60.0), ("h", 3600.0), ("d", 86400.0) }) Add(T.Item1, T.Item2, 0, 0, 1);
             foreach (var F in new[] { ("N", 1.0), ("kN", 1e3), ("MN", 1e6) }) Add(F.Item1, F.Item2, 1, 1, -2);
             foreach (var P in new[] { ("Pa", 1.0), ("kPa", 1e3), ("MPa", 1e6), ("GPa", 1e9) }) Add(P.Item1, P.Item2, -1, 1, -2);
-            foreach (var J in new[] { ("J", 1.0), ("kJ", 1e3) }) Add(J.Item1, J.Item2, 2, 1, -2);
+            foreach (var J in new[] { ("J", 1.0), ("kJ", 1e3), ("Nm", 1.0), ("kNm", 1e3), ("MNm", 1e6) }) Add(J.Item1, J.Item2, 2, 1, -2);
             Add("A", 1, 0, 0, 0, 1);
             Add("K", 1, 0, 0, 0, 0, 1);
             Add("°C", 1, 0, 0, 0, 0, 1);

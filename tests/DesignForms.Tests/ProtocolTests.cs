@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using CalcExe;
 using Xunit;
 
@@ -75,18 +76,34 @@ namespace DesignForms.Tests
         }
 
         [Fact]
-        public void CalculationRequests_ReportTheMissingEngine()
+        public void CalculationRequests_RunACompiledForm()
         {
+            string CLC = FormsTests.Compile("Check");
             using (var C = new CalcExeConnection(Server.Port))
             {
-                string R = C.Request("000000001 LOADCLC 0║" + Path.Combine(Cache, "Check.clc"));
-                Assert.StartsWith("ERROR║000000001║Cannot load calculation", R);
-                Assert.Contains("calculation engine", R);
-                Assert.StartsWith("DONE", C.Request("000000002 INITMEMBER 0║Beam.B7║(:Section :ID 0 :X 1 :Y 0 :Z 0 )\n"));
-                Assert.StartsWith("ERROR║000000003║", C.Request("000000003 CALCULATE 0║1║Beam.B7║0"));
-                Assert.StartsWith("ERROR║000000004║", C.Request("000000004 GENERATEMFS 0║1║Beam.B7║0║1║0║EN║0║FALSE"));
-                Assert.StartsWith("DONE", C.Request("000000005 LOADDATACACHE_EMD 0║" + Cache + "║Setup.emd"));
-                Assert.Equal("ERROR║000000006║Invalid file name '../escaped.results' !", C.Request("000000006 CALCULATE_EMD 0║1║Beam.B7║1║../escaped"));
+                Assert.StartsWith("DONE", C.Request("000000001 LOADDATACACHE_EMD 0║" + Cache + "║Setup.emd"));
+                Assert.StartsWith("DONE", C.Request("000000002 LOADMATERIAL_EMD 0║Materials.emd"));
+                Assert.StartsWith("DONE", C.Request("000000003 INITMEMBER_EMD 0║Beam.B1║Beam.B1/Places.emd"));
+                Assert.StartsWith("DONE", C.Request("000000004 LOADFORCES_EMD 0║Beam.B1║Beam.B1/InternalForces.emd"));
+                Assert.StartsWith("DONE", C.Request("000000005 LOADMEMBER_EMD 0║Beam.B1║Beam.B1/Beam.emd"));
+                Assert.StartsWith("DONE", C.Request("000000006 LOADCLC 0║" + CLC));
+
+                Assert.Equal("RESULT║000000007║Vollständig|Kurz", C.Request("000000007 GETLAYOUTNAMES 6║DE"));
+                Assert.Equal("RESULT║000000008║IO.CS.Material.EC.fck|IO.CS.Name|IO.InternalForces.My|IO.Setup.Year", C.Request("000000008 GETESAIDS 6"));
+
+                string[] Pages = C.Request("000000009 GENERATEMFS 6║6║Beam.B1║0║1║0║EN║0║FALSE").Split('║').Skip(2).ToArray();
+                Assert.Equal(2, Pages.Length);
+                using (var Page = new System.Drawing.Bitmap(new MemoryStream(Convert.FromBase64String(Pages[1])))) Assert.Equal(794, Page.Width);
+
+                string Results = C.Request("000000010 CALCULATE 9║6║Beam.B1║EN║0");
+                string[] Lines = Results.Split(new[] { "\r\n" }, StringSplitOptions.None);
+                Assert.Equal(4, Lines.Length);
+                Assert.Contains("\uFDD2V\uFDD40.705\uFDD3\uFDD4\uFDD2VS\uFDD4\"RECT (300x500)\"\uFDD3\uFDD4\uFDD2EWN\uFDD4|W1\uFDD3", Lines[0]);
+                Assert.Contains("\uFDD2V\uFDD40\uFDD3", Lines[1]);
+                Assert.Contains("\uFDD2V\uFDD40.1\uFDD3", Lines[2]);
+
+                Assert.StartsWith("DONE", C.Request("000000011 LOADDATACACHE_EMD 0║" + Cache + "║Setup.emd"));
+                Assert.Equal("ERROR║000000012║Invalid file name '../escaped.results' !", C.Request("000000012 CALCULATE_EMD 0║6║Beam.B1║1║../escaped"));
             }
         }
     }
