@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Equations4
 {
@@ -83,6 +84,25 @@ namespace Equations4
                 return true;
             }
             catch (Exception) { return false; }
+        }
+
+        /// <summary>
+        /// A copy of the structure, with copies of the structures in it. A change made meanwhile
+        /// by another thread makes it copy again.
+        /// </summary>
+        public TStructure Clone()
+        {
+            while (true)
+            {
+                try
+                {
+                    TStructure Copy = new TStructure(Key);
+                    foreach (KeyValuePair<string, object> Item in this.ToArray())
+                        Copy[Item.Key] = Item.Value is TStructure S ? S.Clone() : Item.Value;
+                    return Copy;
+                }
+                catch (Exception E) when (E is InvalidOperationException || E is ArgumentException || E is IndexOutOfRangeException) { }
+            }
         }
 
         public void AddChild(TStructure Child) { AddChild(Child.Key, Child); }
