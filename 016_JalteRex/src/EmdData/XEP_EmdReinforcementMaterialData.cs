@@ -3,7 +3,6 @@ using JalteRex.EmdData.Inputs;
 using JalteRex.General.Interface;
 using JalteRex.EmdElemCheckers.Interface;
 using JalteRex.Infrastructure;
-using JalteRex.General.Events;
 using Tortetra.Win32.IO;
 using System.Resources;
 using JalteRex.General;
@@ -149,6 +148,18 @@ namespace JalteRex.EmdData
                 return 0;
             }
             return att.GetIntValue();
+        }
+        /// <summary>
+        /// This data is only read from the host's file by its file class; it is never converted
+        /// or checked as one element.
+        /// </summary>
+        public JalteRex.General.Interface.IXEP_EmdElement CreateEmdElement()
+        {
+            throw new System.NotSupportedException(JalteRex.ResTrans.Resources.NOT_SUPPORTED_EXCEPTION);
+        }
+        public JalteRex.EmdElemCheckers.Interface.IXEP_ElemChecker CheckElemStructure(JalteRex.General.Interface.IXEP_EmdElement elem, string emdFileName)
+        {
+            throw new System.NotSupportedException(JalteRex.ResTrans.Resources.NOT_SUPPORTED_EXCEPTION);
         }
     }
 }

@@ -28,22 +28,22 @@ namespace JalteRex.Infrastructure
 
         /// <summary>
         /// Only 2002, 2003, 2009 and 2010 yield a usable kind. Every other code, including 0 and
-        /// negatives, gives NOT_VALID rather than throwing.
+        /// negatives, gives eUnrecognized rather than throwing.
         /// </summary>
         public static XEP_eCrossSectionType GetSectionTypeFromFormCode(int formCode)
         {
             switch (formCode)
             {
                 case 2002:
-                    return XEP_eCrossSectionType.Round;
+                    return XEP_eCrossSectionType.eCircle;
                 case 2003:
-                    return XEP_eCrossSectionType.Rectangular;
+                    return XEP_eCrossSectionType.eRectangle;
                 case 2009:
-                    return XEP_eCrossSectionType.Custom;
+                    return XEP_eCrossSectionType.eGeneral;
                 case 2010:
-                    return XEP_eCrossSectionType.HollowRound;
+                    return XEP_eCrossSectionType.eTube;
                 // Codes 2004 to 2008, 2011 to 2014 and 3000 are known but have no section kind.
-                // They break out to NOT_VALID just like any unlisted code.
+                // They break out to eUnrecognized just like any unlisted code.
                 case 2004:
                     break;
                 case 2005:
@@ -66,23 +66,23 @@ namespace JalteRex.Infrastructure
                     break;
             }
 
-            return XEP_eCrossSectionType.NOT_VALID;
+            return XEP_eCrossSectionType.eUnrecognized;
         }
 
         public static int GetFormCodeFromSectionType(XEP_eCrossSectionType sectionType)
         {
             switch (sectionType)
             {
-                case XEP_eCrossSectionType.Round:
+                case XEP_eCrossSectionType.eCircle:
                     return 2002;
-                case XEP_eCrossSectionType.Rectangular:
+                case XEP_eCrossSectionType.eRectangle:
                     return 2003;
-                case XEP_eCrossSectionType.Custom:
+                case XEP_eCrossSectionType.eGeneral:
                     return 2009;
-                case XEP_eCrossSectionType.HollowRound:
+                case XEP_eCrossSectionType.eTube:
                     return 2010;
-                case XEP_eCrossSectionType.NOT_VALID:
-                    // NOT_VALID maps to 3000, but 3000 maps back to NOT_VALID only through the
+                case XEP_eCrossSectionType.eUnrecognized:
+                    // eUnrecognized maps to 3000, but 3000 maps back to eUnrecognized only through the
                     // fall-through, so this pair still round-trips.
                     return 3000;
                 default:

@@ -9,6 +9,11 @@ namespace XEP_SectionCheckInterfaces.Infrastructure
         eRectangle,
         eCircle,
         eTShape,
-        eLShape
+        eLShape,
+        /// <summary>
+        /// Any other solid shape, given by its outline.
+        /// </summary>
+        eGeneral,
+        eTube
     }
 }

@@ -5,7 +5,6 @@ namespace JalteRex.EmdData.Impl
     using JalteRex.EmdElemCheckers;
     using JalteRex.EmdElemCheckers.Interface;
     using JalteRex.EmdFiles.Impl;
-    using JalteRex.Enums;
     using JalteRex.General.Interface;
     using JalteRex.Infrastructure;
 
@@ -552,5 +551,21 @@ namespace JalteRex.EmdData.Impl
         /// Value type.
         /// </summary>
         public string TypeOfValue { get; set; }
+        /// <summary>
+        /// This data is only read from the host's file by its file class; it is never converted
+        /// or checked as one element.
+        /// </summary>
+        public void CreateFromEmdElement(JalteRex.General.Interface.IXEP_EmdElement elem)
+        {
+            throw new System.NotSupportedException(JalteRex.ResTrans.Resources.NOT_SUPPORTED_EXCEPTION);
+        }
+        public JalteRex.General.Interface.IXEP_EmdElement CreateEmdElement()
+        {
+            throw new System.NotSupportedException(JalteRex.ResTrans.Resources.NOT_SUPPORTED_EXCEPTION);
+        }
+        public JalteRex.EmdElemCheckers.Interface.IXEP_ElemChecker CheckElemStructure(JalteRex.General.Interface.IXEP_EmdElement elem, string emdFileName)
+        {
+            throw new System.NotSupportedException(JalteRex.ResTrans.Resources.NOT_SUPPORTED_EXCEPTION);
+        }
     }
 }

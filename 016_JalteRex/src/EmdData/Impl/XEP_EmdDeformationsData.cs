@@ -5,7 +5,6 @@ namespace JalteRex.EmdData.Impl
     using JalteRex.EmdElemCheckers;
     using JalteRex.EmdElemCheckers.Interface;
     using JalteRex.EmdFiles.Impl;
-    using JalteRex.Enums;
     using JalteRex.General.Interface;
     using JalteRex.Infrastructure;
 

@@ -656,6 +656,22 @@ namespace JalteRex.EmdData.Impl
         public List<IXEP_WLimTableCoeff> wLimTableNoPrestress { get; set; }
 
         public double Wlim_cal { get; set; }
+        /// <summary>
+        /// This data is only read from the host's file by its file class; it is never converted
+        /// or checked as one element.
+        /// </summary>
+        public void CreateFromEmdElement(JalteRex.General.Interface.IXEP_EmdElement elem)
+        {
+            throw new System.NotSupportedException(JalteRex.ResTrans.Resources.NOT_SUPPORTED_EXCEPTION);
+        }
+        public JalteRex.General.Interface.IXEP_EmdElement CreateEmdElement()
+        {
+            throw new System.NotSupportedException(JalteRex.ResTrans.Resources.NOT_SUPPORTED_EXCEPTION);
+        }
+        public JalteRex.EmdElemCheckers.Interface.IXEP_ElemChecker CheckElemStructure(JalteRex.General.Interface.IXEP_EmdElement elem, string emdFileName)
+        {
+            throw new System.NotSupportedException(JalteRex.ResTrans.Resources.NOT_SUPPORTED_EXCEPTION);
+        }
     }
 
     /// <summary>
@@ -858,5 +874,21 @@ namespace JalteRex.EmdData.Impl
         public List<double> EC_1992_2_w_max_BridgesPrestressed_Quasi_X0_XC1_lst { get; set; }
 
         public List<double> EC_1992_2_k_dec_lst { get; set; }
+        /// <summary>
+        /// This data is only read from the host's file by its file class; it is never converted
+        /// or checked as one element.
+        /// </summary>
+        public void CreateFromEmdElement(JalteRex.General.Interface.IXEP_EmdElement elem)
+        {
+            throw new System.NotSupportedException(JalteRex.ResTrans.Resources.NOT_SUPPORTED_EXCEPTION);
+        }
+        public JalteRex.General.Interface.IXEP_EmdElement CreateEmdElement()
+        {
+            throw new System.NotSupportedException(JalteRex.ResTrans.Resources.NOT_SUPPORTED_EXCEPTION);
+        }
+        public JalteRex.EmdElemCheckers.Interface.IXEP_ElemChecker CheckElemStructure(JalteRex.General.Interface.IXEP_EmdElement elem, string emdFileName)
+        {
+            throw new System.NotSupportedException(JalteRex.ResTrans.Resources.NOT_SUPPORTED_EXCEPTION);
+        }
     }
 }

@@ -130,5 +130,21 @@ namespace JalteRex.EmdData.Impl
         public double PrestressingLimFacAfter { get; set; }
         public double PrestressingLimFacAfter01 { get; set; }
 
+        /// <summary>
+        /// This data is only read from the host's file by its file class; it is never converted
+        /// or checked as one element.
+        /// </summary>
+        public void CreateFromEmdElement(JalteRex.General.Interface.IXEP_EmdElement elem)
+        {
+            throw new System.NotSupportedException(JalteRex.ResTrans.Resources.NOT_SUPPORTED_EXCEPTION);
+        }
+        public JalteRex.General.Interface.IXEP_EmdElement CreateEmdElement()
+        {
+            throw new System.NotSupportedException(JalteRex.ResTrans.Resources.NOT_SUPPORTED_EXCEPTION);
+        }
+        public JalteRex.EmdElemCheckers.Interface.IXEP_ElemChecker CheckElemStructure(JalteRex.General.Interface.IXEP_EmdElement elem, string emdFileName)
+        {
+            throw new System.NotSupportedException(JalteRex.ResTrans.Resources.NOT_SUPPORTED_EXCEPTION);
+        }
     }
 }

@@ -13,7 +13,6 @@ using PrideLor.Exceptions;
 
 using JalteRex.Infrastructure;
 using JalteRex.EmdDirectory.Interface;
-using JalteRex.EmdBaseClasses.Interface;
 using JalteRex.EmdData.Interface;
 using JalteRex.EmdData.Inputs;
 using JalteRex.EmdFiles.Interface;

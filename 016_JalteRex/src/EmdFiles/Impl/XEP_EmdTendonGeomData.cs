@@ -73,5 +73,17 @@ namespace JalteRex.EmdFiles.Impl
 
         public IXEP_EmdPrestressLcData PrestressLcData { get; set; }
         public IXEP_EmdStageRemovingData StageRemovingData { get; set; }
+        /// <summary>
+        /// This data is only read from the host's file by its file class; it is never converted
+        /// or checked as one element.
+        /// </summary>
+        public JalteRex.General.Interface.IXEP_EmdElement CreateEmdElement()
+        {
+            throw new System.NotSupportedException(JalteRex.ResTrans.Resources.NOT_SUPPORTED_EXCEPTION);
+        }
+        public JalteRex.EmdElemCheckers.Interface.IXEP_ElemChecker CheckElemStructure(JalteRex.General.Interface.IXEP_EmdElement elem, string emdFileName)
+        {
+            throw new System.NotSupportedException(JalteRex.ResTrans.Resources.NOT_SUPPORTED_EXCEPTION);
+        }
     }
 }

@@ -1,7 +1,6 @@
 using Tortetra.Win32.IO;
 using System;
 using PrideLor.Exceptions;
-using PrideLor.Utils;
 using JalteRex.EmdFiles.Interface;
 
 namespace JalteRex.General.Impl

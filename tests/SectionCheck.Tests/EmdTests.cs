@@ -1,0 +1,96 @@
+using System;
+using System.IO;
+using System.Linq;
+using JalteRex.EmdDirectory.Interface;
+using JalteRex.EmdFiles.Interface;
+using JalteRex.Infrastructure;
+using Xunit;
+
+namespace SectionCheck.Tests
+{
+    /// <summary>
+    /// A copy of Data/Emd (setups, and the member folder B1) in a new temporary folder.
+    /// </summary>
+    internal static class EmdTestData
+    {
+        public static string CopyEmdRoot()
+        {
+            string target = Path.Combine(Path.GetTempPath(), "emd_" + Guid.NewGuid().ToString("N"));
+            string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Emd");
+            foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
+            {
+                string copy = Path.Combine(target, file.Substring(source.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+            return target;
+        }
+    }
+
+    public class EmdTests
+    {
+        [Fact]
+        public void EmdDirectory_WrittenByTheLibrary_ReadsBackEqual()
+        {
+            string root = EmdTestData.CopyEmdRoot();
+            string source = Path.Combine(root, "B1");
+            string target = Path.Combine(root, "B1copy");
+            Directory.CreateDirectory(target);
+
+            try
+            {
+                WriteAndReadBack(source, target);
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+        }
+
+        private static void WriteAndReadBack(string source, string target)
+        {
+            IXEP_EmdDirectory emd = XEP_EmdFactory.CreateEmdDirectory();
+            emd.Load(source);
+            var files = new (string Name, IXEP_BaseEmdFile File)[]
+            {
+                ("MemberInfo.emd", emd.MemberInfoFile), ("1DMemberInfo.emd", emd.MemberInfo1DFile),
+                ("Places.emd", emd.PlaceFile), ("Materials.emd", emd.MaterialEmdFile), ("Load.emd", emd.LoadFile),
+                ("InternalForces.emd", emd.InternalForcesFile), ("SLSInternalForces.emd", emd.SLSInternalForcesFile),
+                ("Tendons.emd", emd.TendonFile)
+            };
+            foreach (var file in files)
+            {
+                using (Stream stream = File.Create(Path.Combine(target, file.Name)))
+                {
+                    file.File.Save(stream);
+                }
+            }
+            emd.Save(target);
+
+            IXEP_EmdDirectory back = XEP_EmdFactory.CreateEmdDirectory();
+            back.Load(target);
+
+            Assert.Equal("B1", back.MemberInfoFile.GetMemberName());
+            Assert.Equal(5.0, back.MemberInfo1DFile.GetMemberLength());
+            Assert.Equal(new long[] { 0, 1, 2 }, back.PlaceFile.GetSectionsData().Select(s => s.ID));
+            Assert.Equal(2.5, back.PlaceFile.GetSectionPos(1));
+
+            var forces = back.InternalForcesFile.GetInternalForces(1);
+            Assert.Equal(new[] { 1, 2 }, forces.Select(f => f.ID));
+            Assert.Equal(-100500.0, forces[0].N);
+            Assert.Equal(35250.0, forces[0].My);
+            Assert.Equal(1, forces[0].IsCritical);
+            Assert.Equal(-80000.0, forces[0].InternalForceSubCombiData.Single(s => s.Name == "LongTerm").N);
+
+            var loads = back.LoadFile.GetLoad();
+            Assert.Equal(new[] { 1, 2 }, loads.Select(l => l.ID));
+            Assert.Equal(2, loads[1].CombiType);
+            Assert.Equal(new[] { 1.35, 1.5 }, loads[0].LoadCombiSubData.Select(s => s.Factor));
+
+            back.CrossSectionFile.PrepareDocument(1);
+            Assert.Equal(2003, back.CrossSectionFile.GetFormCode());
+            Assert.Equal(4, back.CrossSectionFile.GetShape().Count);
+            Assert.Equal("B500B", back.MaterialEmdFile.GetMaterialName4MaterialIDOrName(back.MaterialEmdFile.GetBaseMaterial("eRsteel")));
+        }
+    }
+}
