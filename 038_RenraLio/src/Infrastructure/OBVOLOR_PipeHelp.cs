@@ -1,3 +1,6 @@
+using System;
+using System.IO.Pipes;
+
 namespace RenraLio.Infrastructure
 {
     /// <summary>
@@ -65,5 +68,23 @@ namespace RenraLio.Infrastructure
         /// The end of the command result message is "<--"
         /// </summary>
         public const string c_pipeMessageEnd = "<--";
+
+        /// <summary>
+        /// Pipes keep each write a message on Windows; where the platform has byte pipes only,
+        /// they are byte streams.
+        /// </summary>
+        public static PipeTransmissionMode TransmissionMode =>
+            Environment.OSVersion.Platform == PlatformID.Win32NT ? PipeTransmissionMode.Message : PipeTransmissionMode.Byte;
+
+        /// <summary>
+        /// Waits until the other end has read everything written, where the platform can tell.
+        /// </summary>
+        public static void WaitForPipeDrain(PipeStream pipe)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+            {
+                pipe.WaitForPipeDrain();
+            }
+        }
     }
 }

@@ -1,15 +1,15 @@
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using RenraLio.Abstract.PipeInfo;
 using RenraLio.Abstract.Pipe;
 using RenraLio.Concrete.PipeInfo;
 using RenraLio.Concrete.Pipe;
-using OBVOLOR_Prism.Implementation;
+using XEP_Prism.Implementation;
 
 namespace RenraLio.Module
 {
     [Microsoft.Practices.Prism.Modularity.Module(ModuleName = "RenraLioModule")]
-    public class RenraLioModule : OBVOLOR_Module
+    public class RenraLioModule : XEP_Module
     {
         public RenraLioModule(IUnityContainer container)
             :

@@ -18,6 +18,14 @@ namespace XEP_Prism.Extension
         }
 
         /// <summary>
+        /// Logs the message with its source and the exception, inner exceptions included.
+        /// </summary>
+        public static void LogException(this ILoggerFacade logger, string source, string message, System.Exception exception)
+        {
+            logger.Log(source + ": " + message + " -> " + exception, Category.Exception, Priority.High);
+        }
+
+        /// <summary>
         /// Logs the message followed by whether the value is null.
         /// </summary>
         public static void LogNull(this ILoggerFacade logger, string message, object value)

@@ -1,5 +1,5 @@
 using System;
-using OBVOLOR_AddDataCalculatorInterfaces.Infrastructure.Enums;
+using XEP_AddDataCalculatorInterfaces.Infrastructure.Enums;
 
 namespace RenraLio.Abstract.Pipe
 {
@@ -9,7 +9,7 @@ namespace RenraLio.Abstract.Pipe
     public interface IXEP_StopMessagePipeServer
     {
         void Kill();
-        void RegistrStopCallBack(Func<OBVOLOR_eAppCommandResultsAsync> isCalcRunnigCallback);
+        void RegistrStopCallBack(Func<XEP_eAppCommandResultsAsync> isCalcRunnigCallback);
         int PipeBufferSize { set; }
         string PipeName { set; }
 

@@ -1,4 +1,4 @@
-using OBVOLOR_AddDataCalculatorInterfaces.Infrastructure.Enums;
+using XEP_AddDataCalculatorInterfaces.Infrastructure.Enums;
 
 namespace RenraLio.Abstract.PipeInfo
 {
@@ -7,7 +7,7 @@ namespace RenraLio.Abstract.PipeInfo
     /// </summary>
     public interface IXEP_BasePipeInfo : IXEP_PipeInfo
     {
-        OBVOLOR_eAppCommands CommandType { get; set; }
+        XEP_eAppCommands CommandType { get; set; }
         void ReadFromProgressMessage(string value);
        
     }

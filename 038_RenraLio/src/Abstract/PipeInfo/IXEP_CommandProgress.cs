@@ -1,4 +1,4 @@
-using OBVOLOR_AddDataCalculatorInterfaces.Infrastructure.Enums;
+using XEP_AddDataCalculatorInterfaces.Infrastructure.Enums;
 
 namespace RenraLio.Abstract.PipeInfo
 {
@@ -8,7 +8,7 @@ namespace RenraLio.Abstract.PipeInfo
     public interface IXEP_CommandProgress : IXEP_PipeInfo
     {
         void ReadFromProgressMessage(string value);
-        OBVOLOR_eAppCommands CommandType { get; set; }
+        XEP_eAppCommands CommandType { get; set; }
         int ProgressPercentage { get; set; }
      
     }

@@ -4,11 +4,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Pipes;
 using RenraLio.Abstract.PipeInfo;
-using Microsoft.Practices.Unity;
+using Unity;
 using RenraLio.Abstract.Pipe;
-using OBVOLOR_Prism.Extension;
+using RenraLio.Infrastructure;
+using XEP_Prism.Extension;
 using PrideLor.Extensions;
-using OBVOLOR_Prism.Interfaces;
+using XEP_Prism.Interfaces;
 
 namespace RenraLio.Concrete.Pipe
 {
@@ -98,7 +99,7 @@ namespace RenraLio.Concrete.Pipe
                 {                      
                     if(m_pipeServer != null)
                     {
-                        m_pipeServer.WaitForPipeDrain();
+                        OBVOLOR_PipeHelp.WaitForPipeDrain(m_pipeServer);
                     }
                 }
 
@@ -174,7 +175,7 @@ namespace RenraLio.Concrete.Pipe
 
                     try
                     {
-                        m_pipeServer.WaitForPipeDrain();
+                        OBVOLOR_PipeHelp.WaitForPipeDrain(m_pipeServer);
                     }
                     catch (System.IO.IOException ex)
                     {
@@ -312,7 +313,7 @@ namespace RenraLio.Concrete.Pipe
                 // separate message, which lets one ReadString return one command. None keeps I/O
                 // synchronous, matching the blocking Listen.
                 var server = new NamedPipeServerStream(PipeName, PipeDirection.InOut, 2,
-               PipeTransmissionMode.Message, PipeOptions.None);
+               OBVOLOR_PipeHelp.TransmissionMode, PipeOptions.None);
 
                 return server;
 

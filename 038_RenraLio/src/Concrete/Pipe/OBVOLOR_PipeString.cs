@@ -1,10 +1,11 @@
 using Microsoft.Practices.Prism.Logging;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.IO.Pipes;
 using System.Text;
 using RenraLio.Abstract.Pipe;
+using RenraLio.Infrastructure;
 using PrideLor.Exceptions;
-using OBVOLOR_Prism.Extension;
+using XEP_Prism.Extension;
 
 namespace RenraLio.Concrete.Pipe
 {
@@ -96,7 +97,7 @@ namespace RenraLio.Concrete.Pipe
         /// </summary>
         public void WriteString(string outString)
         {
-            OBVOLOR_Exceptions.CheckBool<System.ArgumentException>(string.IsNullOrEmpty(outString));
+            XEP_Exceptions.CheckBool<System.ArgumentException>(string.IsNullOrEmpty(outString));
 
             m_logger.Log(m_name, string.Format("write attemp -> BufferSize:{0}, PipeStream is null:{1}, WriteString:{2}",this.BufferSize, this.PipeStream == null,outString));
 
@@ -104,7 +105,7 @@ namespace RenraLio.Concrete.Pipe
             {
                 m_logger.Log(m_name, "pipe is connected WaitForPipeDrain -> started !");
 
-                PipeStream.WaitForPipeDrain();
+                OBVOLOR_PipeHelp.WaitForPipeDrain(PipeStream);
 
                 m_logger.Log(m_name, "pipe is connected WaitForPipeDrain -> ended !");
             }

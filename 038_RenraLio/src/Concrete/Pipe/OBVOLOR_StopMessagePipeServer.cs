@@ -1,11 +1,12 @@
 using Microsoft.Practices.Prism.Logging;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.IO.Pipes;
-using OBVOLOR_AddDataCalculatorInterfaces.Infrastructure.Enums;
+using XEP_AddDataCalculatorInterfaces.Infrastructure.Enums;
 using RenraLio.Abstract.Pipe;
-using OBVOLOR_Prism.Extension;
-using OBVOLOR_Prism.Interfaces;
+using RenraLio.Infrastructure;
+using XEP_Prism.Extension;
+using XEP_Prism.Interfaces;
 
 namespace RenraLio.Concrete.Pipe
 {
@@ -24,7 +25,7 @@ namespace RenraLio.Concrete.Pipe
 
         private readonly IXEP_Resolver<IXEP_PipeString> m_pipeStringRes;
 
-       private Func<OBVOLOR_eAppCommandResultsAsync> m_callBack;
+       private Func<XEP_eAppCommandResultsAsync> m_callBack;
 
         private NamedPipeServerStream m_pipeServer;
 
@@ -106,7 +107,7 @@ namespace RenraLio.Concrete.Pipe
         /// Called only when the request text is non-empty. Its result is what the client reads
         /// back.
         /// </summary>
-        public void RegistrStopCallBack(Func<OBVOLOR_eAppCommandResultsAsync> isCalcRunnigCallback)
+        public void RegistrStopCallBack(Func<XEP_eAppCommandResultsAsync> isCalcRunnigCallback)
         {
             m_callBack = isCalcRunnigCallback;
         }
@@ -128,7 +129,7 @@ namespace RenraLio.Concrete.Pipe
         {
             // Asynchronous matches the BeginWaitForConnection calls below.
             var server = new NamedPipeServerStream(PipeName, PipeDirection.InOut, 2,
-               PipeTransmissionMode.Message, PipeOptions.Asynchronous);
+               OBVOLOR_PipeHelp.TransmissionMode, PipeOptions.Asynchronous);
 
             return server;
         }
@@ -158,7 +159,7 @@ namespace RenraLio.Concrete.Pipe
 
                 var readString = pipeString.ReadString();
 
-                OBVOLOR_eAppCommandResultsAsync result = OBVOLOR_eAppCommandResultsAsync.Undefined;
+                XEP_eAppCommandResultsAsync result = XEP_eAppCommandResultsAsync.Undefined;
 
                 if (string.IsNullOrEmpty(readString) == false && m_callBack != null)
                 {
@@ -170,7 +171,7 @@ namespace RenraLio.Concrete.Pipe
                 pipeString.WriteString((int)result);
 
                 // Lets the client read the reply before the close.
-                m_pipeServer.WaitForPipeDrain();
+                OBVOLOR_PipeHelp.WaitForPipeDrain(m_pipeServer);
 
                 m_pipeServer.Close();
 

@@ -1,4 +1,4 @@
-using OBVOLOR_AddDataCalculatorInterfaces.Infrastructure.Enums;
+using XEP_AddDataCalculatorInterfaces.Infrastructure.Enums;
 using RenraLio.Abstract.PipeInfo;
 using RenraLio.Infrastructure;
 using PrideLor.Exceptions;
@@ -13,12 +13,12 @@ namespace RenraLio.Concrete.PipeInfo
     {
         public OBVOLOR_BasePipeInfo()
         {
-            this.CommandType = OBVOLOR_eAppCommands.Undefined;
+            this.CommandType = XEP_eAppCommands.Undefined;
             Message = string.Empty;
         }
 
 
-        public OBVOLOR_eAppCommands CommandType
+        public XEP_eAppCommands CommandType
         {
             get;
             set;

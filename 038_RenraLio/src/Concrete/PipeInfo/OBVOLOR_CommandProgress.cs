@@ -1,5 +1,5 @@
 using System;
-using OBVOLOR_AddDataCalculatorInterfaces.Infrastructure.Enums;
+using XEP_AddDataCalculatorInterfaces.Infrastructure.Enums;
 using RenraLio.Abstract.PipeInfo;
 using RenraLio.Infrastructure;
 using PrideLor.Exceptions;
@@ -28,7 +28,7 @@ namespace RenraLio.Concrete.PipeInfo
             set
             {
                 // The condition flags any value outside 0..100.
-                OBVOLOR_Exceptions.CheckBool<ArgumentException>(value < 0 || value > 100);
+                XEP_Exceptions.CheckBool<ArgumentException>(value < 0 || value > 100);
 
                 m_progressPercentage = value;
             }
@@ -56,7 +56,7 @@ namespace RenraLio.Concrete.PipeInfo
         {
             var data = (string)value.Clone();
 
-            this.CommandType = OBVOLOR_eAppCommands.Undefined;
+            this.CommandType = XEP_eAppCommands.Undefined;
 
             m_progressPercentage = 0;
 
@@ -110,9 +110,9 @@ namespace RenraLio.Concrete.PipeInfo
                     }
                     else if (attName_value[0] == OBVOLOR_PipeHelp.c_pipeCommandTypeAtt)
                     {
-                        var value_command = OBVOLOR_eAppCommands.Undefined;
+                        var value_command = XEP_eAppCommands.Undefined;
 
-                        if(Enum.TryParse<OBVOLOR_eAppCommands>(attName_value[1], out value_command) == true)
+                        if(Enum.TryParse<XEP_eAppCommands>(attName_value[1], out value_command) == true)
                         {
                             this.CommandType = value_command;
                         }

@@ -15,9 +15,9 @@ namespace RenraLio.Concrete.PipeInfo
         }
         public void Write(IXEP_PipeInfo pipeInfo)
         {
-            OBVOLOR_Exceptions.CheckNull<System.ArgumentException>(pipeInfo);
+            XEP_Exceptions.CheckNull<System.ArgumentException>(pipeInfo);
 
-            OBVOLOR_Exceptions.CheckNull<System.InvalidOperationException>(PipeWriter);
+            XEP_Exceptions.CheckNull<System.InvalidOperationException>(PipeWriter);
 
             PipeWriter.WriteString(pipeInfo.GetMessage());
         }
