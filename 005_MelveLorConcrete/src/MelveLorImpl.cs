@@ -11,8 +11,8 @@ namespace MelveLor.Concrete
     using PrideLor.Services;
     using PrideLor.Xml;
     using MelveLor.Concrete.Serialization;
-    using OBVOLOR_SectionCheckInterfaces.Input;
-    using OBVOLOR_SectionCheckInterfaces.Sdf.Input;
+    using XEP_SectionCheckInterfaces.Input;
+    using XEP_SectionCheckInterfaces.Sdf.Input;
 
     /// <summary>
     /// Defines the implementation for the input file for Section check.
@@ -86,7 +86,7 @@ namespace MelveLor.Concrete
             this.m_setting4Read = new Dictionary<string, ICollection<IXEP_SettingBase>>();
             // Every known version gets a list, so the indexing below cannot throw for a listed
             // version.
-            foreach (string version in OBVOLOR_AppVersionNames.s_Versions)
+            foreach (string version in XEP_AppVersionNames.s_Versions)
             {
                 this.m_setting4Read.Add(
                     version,
@@ -208,7 +208,7 @@ namespace MelveLor.Concrete
                 XDocument xdoc = XDocument.Load(xmlSettingPath);
 
                 XElement elemSourceData = xdoc.Element(c_xmlElemSectionCheckInput);
-                OBVOLOR_Exceptions.CheckNull<ArgumentException>(
+                XEP_Exceptions.CheckNull<ArgumentException>(
                                      ResTrans.Language.XML_DOES_NOT_CONTAIN_ELEM_FOR_READ + c_xmlElemSectionCheckInput,
                                      elemSourceData);
 
@@ -218,9 +218,9 @@ namespace MelveLor.Concrete
                                                     c_xmlAttVersion,
                                                     string.Empty);
 
-                OBVOLOR_Exceptions.CheckBool<ArgumentException>(
+                XEP_Exceptions.CheckBool<ArgumentException>(
                                        ResTrans.Language.XML_INPUT_FILE_VERSION_NOT_SUPPORT + ResTrans.Language.VERSION,
-                                       !OBVOLOR_AppVersionNames.s_Versions.Contains(this.Version));
+                                       !XEP_AppVersionNames.s_Versions.Contains(this.Version));
 
                 try
                 {
@@ -228,7 +228,7 @@ namespace MelveLor.Concrete
                     // the file's version, so several buckets may read in sequence.
                     foreach (var settingKVP in this.m_setting4Read)
                     {
-                        var result = OBVOLOR_AppVersionIndexer.IsVersion4Read(settingKVP.Key, this.Version);
+                        var result = XEP_AppVersionIndexer.IsVersion4Read(settingKVP.Key, this.Version);
                         if (result == true)
                         {
                             foreach (var setting in settingKVP.Value)
@@ -249,7 +249,7 @@ namespace MelveLor.Concrete
 
                     // A file with neither templates nor auto-selection items is rejected as
                     // unusable.
-                    OBVOLOR_Exceptions.CheckBool<InvalidOperationException>(
+                    XEP_Exceptions.CheckBool<InvalidOperationException>(
                                          ResTrans.Language.XML_INVALID_NO_TEMPLATES_NOR_AUTOSELECTION,
                                          this.TemplatesSetting.TemplatesXml.Count == 0 && this.AutoSelectionSettting.Items.Count == 0);
                 }
@@ -257,7 +257,7 @@ namespace MelveLor.Concrete
                 {
                     // The inner catch tags errors with the root element name; the outer catch
                     // shows them and returns false.
-                    OBVOLOR_Exceptions.Throw<ArgumentException>(ex.CreateXmlError(c_xmlElemSectionCheckInput));
+                    XEP_Exceptions.Throw<ArgumentException>(ex.CreateXmlError(c_xmlElemSectionCheckInput));
                 }
 
                 return true;
@@ -265,7 +265,7 @@ namespace MelveLor.Concrete
             catch (Exception ex)
             {
                 // Errors are shown to the user instead of thrown; callers only see false.
-                this.DialogService.ShowException(ex, OBVOLOR_eExceptionDegree.Normal);
+                this.DialogService.ShowException(ex, OBVOLOR_eExceptionDegree.eBrief);
                 return false;
             }
         }
@@ -282,7 +282,7 @@ namespace MelveLor.Concrete
                 XDocument xdoc = XDocument.Load(xmlSettingPath);
 
                 XElement elemSourceData = xdoc.Element(c_xmlElemSectionCheckInput);
-                OBVOLOR_Exceptions.CheckNull<ArgumentException>(
+                XEP_Exceptions.CheckNull<ArgumentException>(
                                      ResTrans.Language.XML_DOES_NOT_CONTAIN_ELEM_FOR_READ + c_xmlElemSectionCheckInput,
                                      elemSourceData);
 
@@ -294,7 +294,7 @@ namespace MelveLor.Concrete
             }
             catch (Exception ex)
             {
-                this.DialogService.ShowException(ex, OBVOLOR_eExceptionDegree.Normal);
+                this.DialogService.ShowException(ex, OBVOLOR_eExceptionDegree.eBrief);
                 return false;
             }
         }
@@ -335,7 +335,7 @@ namespace MelveLor.Concrete
             }
             catch (Exception ex)
             {
-                this.DialogService.ShowException(ex, OBVOLOR_eExceptionDegree.Normal);
+                this.DialogService.ShowException(ex, OBVOLOR_eExceptionDegree.eBrief);
                 return false;
             }
         }
@@ -362,7 +362,7 @@ namespace MelveLor.Concrete
             {
                 // Failure is shown but not reported to the caller, since the method returns
                 // nothing.
-                this.DialogService.ShowException(ex, OBVOLOR_eExceptionDegree.Normal);
+                this.DialogService.ShowException(ex, OBVOLOR_eExceptionDegree.eBrief);
             }
         }
     }

@@ -3,12 +3,12 @@ namespace MelveLor.Concrete
     using System;
     using System.Collections.Generic;
     using System.Xml.Linq;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using PrideLor.Exceptions;
     using PrideLor.Xml;
-    using OBVOLOR_Prism.Interfaces;
-    using OBVOLOR_SectionCheckInterfaces.Input;
-    using OBVOLOR_SectionCheckInterfaces.CheckPreparation.Enums;
+    using XEP_Prism.Interfaces;
+    using XEP_SectionCheckInterfaces.Input;
+    using XEP_SectionCheckInterfaces.CheckPreparation.Enums;
     using ResTrans = MelveLor.ResTrans;
 
     /// <summary>
@@ -33,13 +33,13 @@ namespace MelveLor.Concrete
         public OBVOLOR_AutoSelectionSettting(IXEP_Resolver<IXEP_AutoSelectionItem> resItem)
             : base(() => resItem.Resolve(), c_xmlElemName, "AutoSelectionItem", ResTrans.Language.XML_DOES_NOT_CONTAIN_ELEM_FOR_READ)
         {
-            this.EsaServiceType = OBVOLOR_eEsaServiceType.Unknown;
+            this.EsaServiceType = XEP_eEsaServiceType.eUnknown;
         }
 
        /// <summary>
         /// Gets EsaServiceType
         /// </summary>
-        public OBVOLOR_eEsaServiceType EsaServiceType { get; private set; }
+        public XEP_eEsaServiceType EsaServiceType { get; private set; }
 
         /// <summary>
         /// Reads AutoSelectionSetting from xml
@@ -49,7 +49,7 @@ namespace MelveLor.Concrete
         {
             // Only a null input element is rejected; a missing AutoSelectionSetting child is
             // handled below and is not an error.
-            OBVOLOR_Exceptions.CheckNull<ArgumentNullException>(elemXmlInput);
+            XEP_Exceptions.CheckNull<ArgumentNullException>(elemXmlInput);
 
             var elem = elemXmlInput.Element(c_xmlElemName);
             if (elem == null)
@@ -62,7 +62,7 @@ namespace MelveLor.Concrete
             {
                 // The attribute is read before the base reader runs; a missing attribute falls
                 // back to Unknown.
-                this.EsaServiceType = elem.AttributeAsEnum<OBVOLOR_eEsaServiceType>(c_xmlAttEsaServiceType, OBVOLOR_eEsaServiceType.Unknown);
+                this.EsaServiceType = elem.AttributeAsEnum<XEP_eEsaServiceType>(c_xmlAttEsaServiceType, XEP_eEsaServiceType.eUnknown);
                 // The base reader receives the parent element, not the child, because it looks up
                 // the setting element by name itself.
                 base.ReadXmlElement(elemXmlInput);

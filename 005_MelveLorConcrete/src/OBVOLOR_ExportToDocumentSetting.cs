@@ -7,7 +7,7 @@ namespace MelveLor.Concrete
     using PrideLor.Extensions;
     using PrideLor.Xml;
     using ResTrans = MelveLor.ResTrans;
-    using OBVOLOR_SectionCheckInterfaces.Input;
+    using XEP_SectionCheckInterfaces.Input;
 
     /// <summary>
     /// Defines the implementation for the input file for Section check.
@@ -47,7 +47,7 @@ namespace MelveLor.Concrete
             // ArgumentException instead of taking defaults.
             var elemSourceData = elemXmlInput.Element(c_xmlElemExportToDocumentSetting);
 
-            OBVOLOR_Exceptions.CheckNull<ArgumentException>(
+            XEP_Exceptions.CheckNull<ArgumentException>(
                   ResTrans.Language.XML_DOES_NOT_CONTAIN_ELEM_FOR_READ + c_xmlElemExportToDocumentSetting,
                   elemSourceData);
             try
@@ -62,7 +62,7 @@ namespace MelveLor.Concrete
             {
                 // Any parse failure is rethrown as an ArgumentException that names the
                 // DocumentSetting element.
-                OBVOLOR_Exceptions.Throw<ArgumentException>(ex.CreateXmlError(c_xmlElemExportToDocumentSetting));
+                XEP_Exceptions.Throw<ArgumentException>(ex.CreateXmlError(c_xmlElemExportToDocumentSetting));
             }
         }
 

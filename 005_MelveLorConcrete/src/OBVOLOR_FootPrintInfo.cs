@@ -5,7 +5,7 @@ namespace MelveLor.Concrete
     using PrideLor.Exceptions;
     using PrideLor.Extensions;
     using PrideLor.Xml;
-    using OBVOLOR_SectionCheckInterfaces.Input;
+    using XEP_SectionCheckInterfaces.Input;
     using ResTrans = MelveLor.ResTrans;
 
     /// <summary>
@@ -101,7 +101,7 @@ namespace MelveLor.Concrete
                 {
                     // A malformed attribute, such as a non-numeric CheckValue, leaves earlier
                     // fields assigned and rethrows as an ArgumentException.
-                    OBVOLOR_Exceptions.Throw<ArgumentException>(ex.CreateXmlError(c_xmlElemFootPrintInfo));
+                    XEP_Exceptions.Throw<ArgumentException>(ex.CreateXmlError(c_xmlElemFootPrintInfo));
                 }
             }
         }

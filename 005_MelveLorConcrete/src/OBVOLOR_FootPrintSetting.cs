@@ -5,7 +5,7 @@ namespace MelveLor.Concrete
     using PrideLor.Exceptions;
     using PrideLor.Extensions;
     using PrideLor.Xml;
-    using OBVOLOR_SectionCheckInterfaces.Input;
+    using XEP_SectionCheckInterfaces.Input;
     using ResTrans = MelveLor.ResTrans;
 
     /// <summary>
@@ -88,7 +88,7 @@ namespace MelveLor.Concrete
                 catch (Exception ex)
                 {
                     // Failures are wrapped so the message names FootPrintSetting.
-                    OBVOLOR_Exceptions.Throw<ArgumentException>(ex.CreateXmlError(c_xmlElemFootPrintSetting));
+                    XEP_Exceptions.Throw<ArgumentException>(ex.CreateXmlError(c_xmlElemFootPrintSetting));
                 }
             }
         }

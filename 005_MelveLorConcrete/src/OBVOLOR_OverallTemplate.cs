@@ -5,7 +5,7 @@ namespace MelveLor.Concrete
     using PrideLor.Exceptions;
     using PrideLor.Extensions;
     using PrideLor.Xml;
-    using OBVOLOR_SectionCheckInterfaces.Input;
+    using XEP_SectionCheckInterfaces.Input;
     using ResTrans = MelveLor.ResTrans;
 
     /// <summary>
@@ -43,7 +43,7 @@ namespace MelveLor.Concrete
             var elemSourceData = elemXmlInput.Element(c_xmlElemOverallTemplate);
 
             // OverallTemplate is required; without it the read fails.
-            OBVOLOR_Exceptions.CheckNull<ArgumentException>(
+            XEP_Exceptions.CheckNull<ArgumentException>(
                                         ResTrans.Language.XML_DOES_NOT_CONTAIN_ELEM_FOR_READ + c_xmlElemOverallTemplate,
                                         elemSourceData);
             try
@@ -54,7 +54,7 @@ namespace MelveLor.Concrete
             }
             catch (Exception ex)
             {
-                OBVOLOR_Exceptions.Throw<ArgumentException>(ex.CreateXmlError(c_xmlElemOverallTemplate));
+                XEP_Exceptions.Throw<ArgumentException>(ex.CreateXmlError(c_xmlElemOverallTemplate));
             }
         }
 

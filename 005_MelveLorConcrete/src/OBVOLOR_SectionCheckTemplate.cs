@@ -4,8 +4,8 @@ namespace MelveLor.Concrete
     using System.Xml.Linq;
     using PrideLor.Exceptions;
     using PrideLor.Extensions;
-    using OBVOLOR_SectionCheckInterfaces.Input;
-    using OBVOLOR_SectionCheckInterfaces.CheckPreparation.Enums;
+    using XEP_SectionCheckInterfaces.Input;
+    using XEP_SectionCheckInterfaces.CheckPreparation.Enums;
     using PrideLor.Xml;
 
     /// <summary>
@@ -65,7 +65,7 @@ namespace MelveLor.Concrete
             this.Enabled = false;
             this.NoCheckValueCheck = false;
             this.UserCheckName = string.Empty;
-            this.Check = OBVOLOR_eSdfCheck.SectionCheck;
+            this.Check = XEP_eSdfCheck.eNone;
         }
 
         /// <summary>
@@ -91,7 +91,7 @@ namespace MelveLor.Concrete
         /// <summary>
         /// Gets or sets Check
         /// </summary>
-        public OBVOLOR_eSdfCheck Check { get; set; }
+        public XEP_eSdfCheck Check { get; set; }
 
         /// <summary>
         /// Gets GetFullName
@@ -142,13 +142,13 @@ namespace MelveLor.Concrete
 
             // The caller passes the template element itself, not its parent, so a null means the
             // child was missing.
-            OBVOLOR_Exceptions.CheckNull<ArgumentException>(
+            XEP_Exceptions.CheckNull<ArgumentException>(
                                       ResTrans.Language.XML_DOES_NOT_CONTAIN_ELEM_FOR_READ + OBVOLOR_SectionCheckTemplate.c_xmlElemName,
                                       elem);
 
 
             // A wrongly named element is rejected rather than read silently with defaults.
-            OBVOLOR_Exceptions.CheckBool<ArgumentException>(
+            XEP_Exceptions.CheckBool<ArgumentException>(
                                              ResTrans.Language.XML_INVALID_ELEM_NAME + OBVOLOR_SectionCheckTemplate.c_xmlElemName,
                                              elem.Name != OBVOLOR_SectionCheckTemplate.c_xmlElemName);
 
@@ -161,11 +161,11 @@ namespace MelveLor.Concrete
                 this.Enabled = elem.GetAttributeValue(OBVOLOR_SectionCheckTemplate.c_xmlAttEnabled, false);
                 // A missing SdfCheck attribute falls back to SectionCheck, the constructor
                 // default.
-                this.Check = elem.AttributeAsEnum<OBVOLOR_eSdfCheck>(c_xmlAttSdfCheck, OBVOLOR_eSdfCheck.SectionCheck);
+                this.Check = elem.AttributeAsEnum<XEP_eSdfCheck>(c_xmlAttSdfCheck, XEP_eSdfCheck.eNone);
             }
             catch (Exception ex)
             {
-                OBVOLOR_Exceptions.Throw<ArgumentException>(ex.CreateXmlError(OBVOLOR_SectionCheckTemplate.c_xmlElemName));
+                XEP_Exceptions.Throw<ArgumentException>(ex.CreateXmlError(OBVOLOR_SectionCheckTemplate.c_xmlElemName));
             }
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
-using PrideLor.Backup;
 using PrideLor.Exceptions;
 using PrideLor.Extensions;
 using PrideLor.Xml;

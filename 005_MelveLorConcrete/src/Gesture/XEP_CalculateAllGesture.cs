@@ -69,7 +69,7 @@ namespace MelveLor.Concrete.Gesture
             var res                     = m_resultsOne.Resolve();
             // Zero is fixed because this gesture records only that it ran, not a check value.
             res.Value                   = 0;
-            res.InputGesture            = XEP_eGestureType.CalculateAllGestureType;          
+            res.InputGesture            = XEP_eGestureType.eCalculateAllGesture;          
 
             return res;
             }

@@ -27,7 +27,7 @@ namespace MelveLor.Concrete.Gesture
         public XEP_GestureResult()
             {
             // Default matches the fallback used when reading without the attribute.
-            InputGesture = XEP_eGestureType.CalculateAllGestureType;                
+            InputGesture = XEP_eGestureType.eCalculateAllGesture;                
             }
 
 
@@ -55,7 +55,7 @@ namespace MelveLor.Concrete.Gesture
                 {
                 //<===========================
                                                     
-                InputGesture    = elemXmlInput.AttributeAsEnum<XEP_eGestureType>( c_xmlElemInputGesture,  XEP_eGestureType.CalculateAllGestureType );
+                InputGesture    = elemXmlInput.AttributeAsEnum<XEP_eGestureType>( c_xmlElemInputGesture,  XEP_eGestureType.eCalculateAllGesture );
                 // A missing attribute gives 0.0; the value is parsed independently of its write
                 // format, which uses the current culture, so a file may not round-trip across
                 // cultures.

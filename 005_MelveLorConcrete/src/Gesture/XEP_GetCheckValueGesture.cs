@@ -118,7 +118,7 @@ namespace MelveLor.Concrete.Gesture
             var res                     = m_resultsOne.Resolve();
             // Reads whatever the last results service holds after the wait.
             res.Value                   = GetCheckValue();
-            res.InputGesture            = XEP_eGestureType.CheckValueGestureType;
+            res.InputGesture            = XEP_eGestureType.eGetCheckValueGesture;
           
             return res;
             }

@@ -19,7 +19,8 @@ namespace XEP_SectionCheckInterfaces.Input
     public enum XEP_eAddDataOpeningType
     {
         eDataAlreadyCreated = 0,
-        eNewAddData
+        eNewAddData,
+        eUndefined
     }
 
     /// <summary>
@@ -29,7 +30,10 @@ namespace XEP_SectionCheckInterfaces.Input
     {
         eEmdMember = 0,
         eEmdSection,
-        eEmdSectionNoReinfData
+        eEmdSectionNoReinfData,
+        eNoCalculation,
+        eAllRefreshFromFile,
+        eAllRefreshNew
     }
 
 }

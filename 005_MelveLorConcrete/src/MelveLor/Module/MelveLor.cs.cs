@@ -1,6 +1,7 @@
 using System;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Injection;
 using XEP_Prism.Implementation;
 using MelveLor.Concrete;
 using MelveLor.Concrete.Gesture;
@@ -21,18 +22,18 @@ namespace MelveLor.Module {
         /// registration wins.
         /// </summary>
         public override void InitializeOnlyTypes() {
-            base.RegisterType<IXEP_SectionCheckTemplate, XEP_SectionCheckTemplate>(new InjectionMember[0]);
-            base.RegisterType<IXEP_OverallTemplate, XEP_OverallTemplate>(new InjectionMember[0]);
+            base.RegisterType<IXEP_SectionCheckTemplate, OBVOLOR_SectionCheckTemplate>(new InjectionMember[0]);
+            base.RegisterType<IXEP_OverallTemplate, OBVOLOR_OverallTemplate>(new InjectionMember[0]);
             base.RegisterType<IXEP_AplicationFootPrint, XEP_AplicationFootPrint>(new InjectionMember[0]);
-            base.RegisterType<IXEP_FootPrintInfo, XEP_FootPrintInfo>(new InjectionMember[0]);
-            base.RegisterType<IXEP_SectionCheckTemplate, XEP_SectionCheckTemplate>(new InjectionMember[0]);
-            base.RegisterType<IXEP_FootPrintSetting, XEP_FootPrintSetting>(new InjectionMember[0]);
+            base.RegisterType<IXEP_FootPrintInfo, OBVOLOR_FootPrintInfo>(new InjectionMember[0]);
+            base.RegisterType<IXEP_SectionCheckTemplate, OBVOLOR_SectionCheckTemplate>(new InjectionMember[0]);
+            base.RegisterType<IXEP_FootPrintSetting, OBVOLOR_FootPrintSetting>(new InjectionMember[0]);
             base.RegisterType<IXEP_AddDataSetting, XEP_AddDataSetting>(new InjectionMember[0]);
             base.RegisterType<IXEP_AplicationSetting, XEP_AplicationSetting>(new InjectionMember[0]);
             base.RegisterType<IXEP_AddDataOutPut, XEP_AddDataOutPut>(new InjectionMember[0]);
             base.RegisterType<IXEP_EmdInputSetting, XEP_EmdInputSetting>(new InjectionMember[0]);
             base.RegisterType<IXEP_TemplatesSetting, XEP_TemplatesSetting>(new InjectionMember[0]);
-            base.RegisterType<IXEP_ExportToDocumentSetting, XEP_ExportToDocumentSetting>(new InjectionMember[0]);
+            base.RegisterType<IXEP_ExportToDocumentSetting, OBVOLOR_ExportToDocumentSetting>(new InjectionMember[0]);
             base.RegisterType<IXEP_CalculateAllGesture, XEP_CalculateAllGesture>(new InjectionMember[0]);
             base.RegisterType<IXEP_GetCheckValueGesture, XEP_GetCheckValueGesture>(new InjectionMember[0]);
             base.RegisterType<IXEP_WaitGesture, XEP_WaitGesture>(new InjectionMember[0]);
@@ -40,7 +41,7 @@ namespace MelveLor.Module {
             base.RegisterType<IXEP_GestureResult, XEP_GestureResult>(new InjectionMember[0]);
             base.RegisterType<IXEP_GestureResults, XEP_GestureResults>(new InjectionMember[0]);
             base.RegisterType<IXEP_UnitTestSetting, XEP_UnitTestSetting>(new InjectionMember[0]);
-            base.RegisterType<IXEP_AutoSelectionSettting, XEP_AutoSelectionSettting>(new InjectionMember[0]);
+            base.RegisterType<IXEP_AutoSelectionSettting, OBVOLOR_AutoSelectionSettting>(new InjectionMember[0]);
             base.RegisterType<IXEP_AutoSelectionItem, XEP_AutoSelectionItem>(new InjectionMember[0]);
             base.RegisterSingleton<IMelveLor, MelveLorImpl>(new InjectionMember[0]);
         }
@@ -155,8 +156,8 @@ namespace MelveLor.Concrete {
         public const string c_xmlAttAddDataName = "AddDataName";
         public XEP_AddDataSetting() {
             this.ReinfLayoutSerializationFilePath = string.Empty;
-            this.AddDataCalculationType = XEP_eAddDataCalculationType.NoCalculation;
-            this.AddDataOpeningType = XEP_eAddDataOpeningType.Undefined;
+            this.AddDataCalculationType = XEP_eAddDataCalculationType.eNoCalculation;
+            this.AddDataOpeningType = XEP_eAddDataOpeningType.eUndefined;
             this.AddDataName = string.Empty;
         }
         public XEP_eAddDataCalculationType AddDataCalculationType {
@@ -181,10 +182,10 @@ namespace MelveLor.Concrete {
             XElement elemXmlAddDataSetting = elemXmlInput.Element(XEP_AddDataSetting.c_xmlElemName);
             XEP_Exceptions.CheckBool<ArgumentException>((Language.XML_DOES_NOT_CONTAIN_ELEM_FOR_READ + XEP_AddDataSetting.c_xmlElemName), (null == elemXmlAddDataSetting));
             try {
-                this.ReinfLayoutSerializationFilePath = XEP_XElementExtensions.GetAttributeValue(elemXmlAddDataSetting, XEP_AddDataSetting.c_xmlAttReinfLayoutSerializationFilePath, string.Empty);
-                this.AddDataCalculationType = XEP_XElementExtensions.AttributeAsEnum(elemXmlAddDataSetting, XEP_AddDataSetting.c_xmlAttAddDataCalculationType, XEP_eAddDataCalculationType.NoCalculation);
-                this.AddDataOpeningType = XEP_XElementExtensions.AttributeAsEnum(elemXmlAddDataSetting, XEP_AddDataSetting.c_xmlAttAddDataOpeningType, XEP_eAddDataOpeningType.Undefined);
-                this.AddDataName = XEP_XElementExtensions.GetAttributeValue(elemXmlAddDataSetting, XEP_AddDataSetting.c_xmlAttAddDataName, string.Empty);
+                this.ReinfLayoutSerializationFilePath = OBVOLOR_XElementExtensions.GetAttributeValue(elemXmlAddDataSetting, XEP_AddDataSetting.c_xmlAttReinfLayoutSerializationFilePath, string.Empty);
+                this.AddDataCalculationType = OBVOLOR_XElementExtensions.AttributeAsEnum(elemXmlAddDataSetting, XEP_AddDataSetting.c_xmlAttAddDataCalculationType, XEP_eAddDataCalculationType.eNoCalculation);
+                this.AddDataOpeningType = OBVOLOR_XElementExtensions.AttributeAsEnum(elemXmlAddDataSetting, XEP_AddDataSetting.c_xmlAttAddDataOpeningType, XEP_eAddDataOpeningType.eUndefined);
+                this.AddDataName = OBVOLOR_XElementExtensions.GetAttributeValue(elemXmlAddDataSetting, XEP_AddDataSetting.c_xmlAttAddDataName, string.Empty);
             } catch (Exception ex) {
                 // Properties assigned before the failing attribute keep their new values, so a
                 // failed read can leave this object partly updated.
@@ -248,11 +249,11 @@ namespace MelveLor.Concrete {
                 return;
             }
             try {
-                this.FootPrintsDirectory = XEP_XElementExtensions.GetAttributeValue(elemXmlAppFootPrint, XEP_AplicationFootPrint.c_xmlElemFootPrintsDir, string.Empty);
+                this.FootPrintsDirectory = OBVOLOR_XElementExtensions.GetAttributeValue(elemXmlAppFootPrint, XEP_AplicationFootPrint.c_xmlElemFootPrintsDir, string.Empty);
                 // Missing file name attributes fall back to the same base names the constructor
                 // sets, so these defaults survive a read.
-                this.InputFileName = XEP_XElementExtensions.GetAttributeValue(elemXmlAppFootPrint, XEP_AplicationFootPrint.c_xmlElemInputFileName, XEP_AplicationFootPrint.c_baseInputFileName);
-                this.ApplicationFootPrintsFileName = XEP_XElementExtensions.GetAttributeValue(elemXmlAppFootPrint, XEP_AplicationFootPrint.c_xmlElemApplicationFootPrintsFileName, XEP_AplicationFootPrint.c_baseApplicationFootPrintsFileName);
+                this.InputFileName = OBVOLOR_XElementExtensions.GetAttributeValue(elemXmlAppFootPrint, XEP_AplicationFootPrint.c_xmlElemInputFileName, XEP_AplicationFootPrint.c_baseInputFileName);
+                this.ApplicationFootPrintsFileName = OBVOLOR_XElementExtensions.GetAttributeValue(elemXmlAppFootPrint, XEP_AplicationFootPrint.c_xmlElemApplicationFootPrintsFileName, XEP_AplicationFootPrint.c_baseApplicationFootPrintsFileName);
                 // Runs only when the ApplicationFootPrint element exists, so Info and Settting
                 // read from that same element, not from the outer one passed in. If either was set
                 // to null beforehand, the call throws and the catch below rethrows it as an
@@ -296,7 +297,7 @@ namespace MelveLor.Concrete {
             this.ParentProcessId = -1;
             this.UserDirectory = string.Empty;
             this.EsaRootAppDir = string.Empty;
-            this.RunType = XEP_eApplicationRunType.Undefined;
+            this.RunType = XEP_eApplicationRunType.eUndefined;
             this.IsDebugRun = false;
             this.IsApplicationPreStart = true;
             this.NationalCodeId = XEP_SectionCheckCommonLibrary.Conventors.NationalCodeConstants.CodeEcNew;
@@ -346,25 +347,25 @@ namespace MelveLor.Concrete {
             // RunType is reset before the element check, so a failed read leaves it Undefined
             // rather than keeping the previous value. The other properties keep their old values
             // until each line below overwrites them.
-            this.RunType = XEP_eApplicationRunType.Undefined;
+            this.RunType = XEP_eApplicationRunType.eUndefined;
             XElement elemXmlAppSett = elemXmlInput.Element(XEP_AplicationSetting.c_xmlElemAplicationSetting);
             // ApplicationSetting is required. If it is missing, an ArgumentException is thrown,
             // after RunType has already been reset above.
             XEP_Exceptions.CheckNull<ArgumentException>((Language.XML_DOES_NOT_CONTAIN_ELEM_FOR_READ + XEP_AplicationSetting.c_xmlElemAplicationSetting), elemXmlAppSett);
             try {
-                this.EsaLang = XEP_XElementExtensions.GetAttributeValue(elemXmlAppSett, XEP_AplicationSetting.c_xmlElemEsaLang, XEP_AplicationSetting.c_baseLang);
-                this.ParentProcessId = XEP_XElementExtensions.GetAttributeValue(elemXmlAppSett, XEP_AplicationSetting.c_xmlElemParentProcessId, -1);
-                this.UserDirectory = XEP_XElementExtensions.GetAttributeValue(elemXmlAppSett, XEP_AplicationSetting.c_xmlElemUserDir, string.Empty);
-                this.EsaRootAppDir = XEP_XElementExtensions.GetAttributeValue(elemXmlAppSett, XEP_AplicationSetting.c_xmlElemEsaRootAppDir, string.Empty);
-                this.RunType = XEP_XElementExtensions.AttributeAsEnum(elemXmlAppSett, XEP_AplicationSetting.c_xmlElemRunType, XEP_eApplicationRunType.Undefined);
-                this.IsDebugRun = XEP_XElementExtensions.GetAttributeValue(elemXmlAppSett, XEP_AplicationSetting.c_xmlElemIsDebugRun, false);
+                this.EsaLang = OBVOLOR_XElementExtensions.GetAttributeValue(elemXmlAppSett, XEP_AplicationSetting.c_xmlElemEsaLang, XEP_AplicationSetting.c_baseLang);
+                this.ParentProcessId = OBVOLOR_XElementExtensions.GetAttributeValue(elemXmlAppSett, XEP_AplicationSetting.c_xmlElemParentProcessId, -1);
+                this.UserDirectory = OBVOLOR_XElementExtensions.GetAttributeValue(elemXmlAppSett, XEP_AplicationSetting.c_xmlElemUserDir, string.Empty);
+                this.EsaRootAppDir = OBVOLOR_XElementExtensions.GetAttributeValue(elemXmlAppSett, XEP_AplicationSetting.c_xmlElemEsaRootAppDir, string.Empty);
+                this.RunType = OBVOLOR_XElementExtensions.AttributeAsEnum(elemXmlAppSett, XEP_AplicationSetting.c_xmlElemRunType, XEP_eApplicationRunType.eUndefined);
+                this.IsDebugRun = OBVOLOR_XElementExtensions.GetAttributeValue(elemXmlAppSett, XEP_AplicationSetting.c_xmlElemIsDebugRun, false);
                 // When the attribute is missing on read, the fallback is false. The constructor
                 // default is true, so an element without this attribute turns pre-start off.
-                this.IsApplicationPreStart = XEP_XElementExtensions.GetAttributeValue(elemXmlAppSett, XEP_AplicationSetting.c_xmlElemIsApplicationPreStart, false);
+                this.IsApplicationPreStart = OBVOLOR_XElementExtensions.GetAttributeValue(elemXmlAppSett, XEP_AplicationSetting.c_xmlElemIsApplicationPreStart, false);
                 // A missing NationalCodeId becomes Guid.Empty, not the constructor default of
                 // CodeEcNew. Text that is not a valid Guid makes the constructor throw, and the
                 // catch rethrows that as an ArgumentException.
-                this.NationalCodeId = new Guid(XEP_XElementExtensions.GetAttributeValue(elemXmlAppSett, XEP_AplicationSetting.c_xmlElemNationalCodeId, Guid.Empty.ToString()));
+                this.NationalCodeId = new Guid(OBVOLOR_XElementExtensions.GetAttributeValue(elemXmlAppSett, XEP_AplicationSetting.c_xmlElemNationalCodeId, Guid.Empty.ToString()));
                 // The read value is pushed into static state on two converters, so it affects
                 // every later conversion in the process and not just this instance. Both
                 // assignments run only after all attributes above have parsed.
@@ -422,12 +423,12 @@ namespace MelveLor.Concrete {
             // constructor uses, so -1 stands for "not given".
             XEP_Exceptions.CheckNull<ArgumentException>((Language.XML_DOES_NOT_CONTAIN_ELEM_FOR_READ + XEP_EmdInputSetting.c_xmlElemEmdInputSetting), elemXmlEmdInput);
             try {
-                this.BeamPath = XEP_XElementExtensions.GetAttributeValue(elemXmlEmdInput, XEP_EmdInputSetting.c_xmlElemBeamDir, string.Empty);
-                this.FormsPath = XEP_XElementExtensions.GetAttributeValue(elemXmlEmdInput, XEP_EmdInputSetting.c_xmlElemFormsDir, string.Empty);
+                this.BeamPath = OBVOLOR_XElementExtensions.GetAttributeValue(elemXmlEmdInput, XEP_EmdInputSetting.c_xmlElemBeamDir, string.Empty);
+                this.FormsPath = OBVOLOR_XElementExtensions.GetAttributeValue(elemXmlEmdInput, XEP_EmdInputSetting.c_xmlElemFormsDir, string.Empty);
                 // A present but non-numeric id fails here, and the catch below turns that into an
                 // ArgumentException.
-                this.SectionID = XEP_XElementExtensions.GetAttributeValue(elemXmlEmdInput, XEP_EmdInputSetting.c_xmlElemSectionID, -1);
-                this.BeamID = XEP_XElementExtensions.GetAttributeValue(elemXmlEmdInput, XEP_EmdInputSetting.c_xmlElemBeamID, -1);
+                this.SectionID = OBVOLOR_XElementExtensions.GetAttributeValue(elemXmlEmdInput, XEP_EmdInputSetting.c_xmlElemSectionID, -1);
+                this.BeamID = OBVOLOR_XElementExtensions.GetAttributeValue(elemXmlEmdInput, XEP_EmdInputSetting.c_xmlElemBeamID, -1);
             } catch (Exception ex) {
                 XEP_Exceptions.Throw<ArgumentException>(XEP_ExceptionEntensions.CreateXmlError(ex, XEP_EmdInputSetting.c_xmlElemEmdInputSetting));
             }
@@ -459,7 +460,7 @@ namespace MelveLor.Concrete {
         public const string c_xmlAttResult = "Result";
         public const string c_xmlAttSdfCheck = "SdfCheck";
         public XEP_AutoSelectionItem() {
-            this.SdfCheck = XEP_eSdfCheck.SectionDoesNotFeatureSdf;
+            this.SdfCheck = XEP_eSdfCheck.eNone;
             this.Name = string.Empty;
             this.Result = string.Empty;
         }
@@ -483,9 +484,9 @@ namespace MelveLor.Concrete {
             PrideLor.Exceptions.XEP_Exceptions.CheckBool<System.ArgumentException>(XEP_AutoSelectionItem.c_xmlElemName, ((null == elemXmlAct)
                             || (elemXmlAct.Name != XEP_AutoSelectionItem.c_xmlElemName)));
             try {
-                this.Name = PrideLor.Xml.XEP_XElementExtensions.GetAttributeValue(elemXmlAct, XEP_AutoSelectionItem.c_xmlAttName, string.Empty);
-                this.Result = PrideLor.Xml.XEP_XElementExtensions.GetAttributeValue(elemXmlAct, XEP_AutoSelectionItem.c_xmlAttResult, string.Empty);
-                this.SdfCheck = PrideLor.Xml.XEP_XElementExtensions.AttributeAsEnum(elemXmlAct, XEP_AutoSelectionItem.c_xmlAttSdfCheck, XEP_eSdfCheck.SectionDoesNotFeatureSdf);
+                this.Name = PrideLor.Xml.OBVOLOR_XElementExtensions.GetAttributeValue(elemXmlAct, XEP_AutoSelectionItem.c_xmlAttName, string.Empty);
+                this.Result = PrideLor.Xml.OBVOLOR_XElementExtensions.GetAttributeValue(elemXmlAct, XEP_AutoSelectionItem.c_xmlAttResult, string.Empty);
+                this.SdfCheck = PrideLor.Xml.OBVOLOR_XElementExtensions.AttributeAsEnum(elemXmlAct, XEP_AutoSelectionItem.c_xmlAttSdfCheck, XEP_eSdfCheck.eNone);
             } catch (System.Exception ex) {
                 PrideLor.Exceptions.XEP_Exceptions.Throw<System.ArgumentException>(PrideLor.Extensions.XEP_ExceptionEntensions.CreateXmlError(ex, XEP_AutoSelectionItem.c_xmlElemName));
             }

@@ -12,6 +12,7 @@ namespace XEP_SectionCheckInterfaces.CheckPreparation.Enums
         eCrack,
         eStressLim,
         eDeflection,
-        eDetailingProv
+        eDetailingProv,
+        eUnknown
     }
 }

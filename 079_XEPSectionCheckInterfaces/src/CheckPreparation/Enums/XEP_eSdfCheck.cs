@@ -12,6 +12,10 @@ namespace XEP_SectionCheckInterfaces.CheckPreparation.Enums
         eCrack,
         eStressLim,
         eDeflection,
-        eDetailingProv
+        eDetailingProv,
+        /// <summary>
+        /// No check: nothing selected, or a section without checks.
+        /// </summary>
+        eNone
     }
 }
