@@ -1,8 +1,8 @@
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using GalnoNo.Abstract.Input;
 using GalnoNo.Concrete.Input;
-using OBVOLOR_Prism.Implementation;
+using XEP_Prism.Implementation;
 
 namespace GalnoNo.Module
 {
@@ -11,7 +11,7 @@ namespace GalnoNo.Module
     /// entry that refers to it.
     /// </summary>
     [Microsoft.Practices.Prism.Modularity.Module(ModuleName = "GalnoNoModule")]
-    public class GalnoNoModule : OBVOLOR_Module
+    public class GalnoNoModule : XEP_Module
     {
         public GalnoNoModule(IUnityContainer container) : base(container, null)
         {
@@ -26,13 +26,13 @@ namespace GalnoNo.Module
 
         public override void InitializeOnlyTypes()
         {
-            RegisterType<IXEP_PipeSetting, OBVOLOR_PipeSetting>();
-            RegisterType<IXEP_PicturesSetting, OBVOLOR_PicturesSetting>();
-            RegisterType<IXEP_ApplicationSetting, OBVOLOR_ApplicationSetting>();
-            RegisterType<IXEP_EmdInputSetting, OBVOLOR_EmdInputSetting>();
-            RegisterType<IXEP_SdfTemplateSetting, OBVOLOR_SdfTemplateSetting>();
-            RegisterType<IXEP_SdfTemplatesSetting, OBVOLOR_SdfTemplatesSetting>();
-            RegisterType<IXEP_AddDataRepositorySetting, OBVOLOR_AddDataRepositorySetting>();
+            RegisterType<IXEP_PipeSetting, XEP_PipeSetting>();
+            RegisterType<IXEP_PicturesSetting, XEP_PicturesSetting>();
+            RegisterType<IXEP_ApplicationSetting, XEP_ApplicationSetting>();
+            RegisterType<IXEP_EmdInputSetting, XEP_EmdInputSetting>();
+            RegisterType<IXEP_SdfTemplateSetting, XEP_SdfTemplateSetting>();
+            RegisterType<IXEP_SdfTemplatesSetting, XEP_SdfTemplatesSetting>();
+            RegisterType<IXEP_AddDataRepositorySetting, XEP_AddDataRepositorySetting>();
 
             // Input has to be assigned before InitializeOnlyTypes runs, because later assignments
             // are not picked up by the container.

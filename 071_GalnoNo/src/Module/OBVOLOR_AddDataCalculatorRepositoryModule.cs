@@ -1,8 +1,8 @@
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using GalnoNo.Abstract.Repository;
 using GalnoNo.Concrete.Repository;
-using OBVOLOR_Prism.Implementation;
+using XEP_Prism.Implementation;
 
 namespace GalnoNo.Module
 {
@@ -11,7 +11,7 @@ namespace GalnoNo.Module
     /// refer to it.
     /// </summary>
     [Microsoft.Practices.Prism.Modularity.Module(ModuleName = "OBVOLOR_AddDataCalculatorRepositoryModule")]
-    public class OBVOLOR_AddDataCalculatorRepositoryModule : OBVOLOR_Module
+    public class OBVOLOR_AddDataCalculatorRepositoryModule : XEP_Module
     {
         public OBVOLOR_AddDataCalculatorRepositoryModule(IUnityContainer container) : base(container, null)
         {

@@ -1,8 +1,8 @@
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using GalnoNo.Abstract.Results;
 using GalnoNo.Concrete.Results;
-using OBVOLOR_Prism.Implementation;
+using XEP_Prism.Implementation;
 
 namespace GalnoNo.Module
 {
@@ -11,7 +11,7 @@ namespace GalnoNo.Module
     /// given here.
     /// </summary>
     [Microsoft.Practices.Prism.Modularity.Module(ModuleName = "OBVOLOR_SectionCheckAddDataCalculatorResultsModule")]
-    public class OBVOLOR_AddDataCalculatorResultsModule : OBVOLOR_Module
+    public class OBVOLOR_AddDataCalculatorResultsModule : XEP_Module
     {
         public OBVOLOR_AddDataCalculatorResultsModule(IUnityContainer container) : base(container, null)
         {

@@ -4,7 +4,7 @@ using PrideLor.Infrastructure;
 using PrideLor.Services;
 using PrideLor.Exceptions;
 using GalnoNo.Abstract.Input;
-using XEP_AddDataCalculatorInterfaces;
+using ResTrans = XEP_AddDataCalculatorInterfaces.ResTrans;
 using System.Collections.Generic;
 using PrideLor.Extensions;
 using PrideLor.Xml;
@@ -134,7 +134,7 @@ namespace GalnoNo.Concrete.Input
                 if (m_dialogService == null)
                 {
                     // Falls back to the factory's dialog service when none was set.
-                    m_dialogService = XEP_CommonLibFactory.CreateDialogServiceMoq();
+                    m_dialogService = OBVOLOR_CommonLibFactory.CreateDialogServiceMoq();
                 }
                 return m_dialogService;
             }
@@ -198,7 +198,7 @@ namespace GalnoNo.Concrete.Input
             {
                 // Every failure ends up here as a warning dialog. No exception leaves Read, so
                 // callers must check the returned bool.
-                DialogService.ShowException(ex, XEP_eExceptionDegree.Warning);
+                DialogService.ShowException(ex, OBVOLOR_eExceptionDegree.eBrief);
                 return false;
             }
         }

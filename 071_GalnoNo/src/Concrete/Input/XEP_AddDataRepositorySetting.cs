@@ -3,7 +3,7 @@ using GalnoNo.Abstract.Input;
 using System.Xml.Linq;
 using PrideLor.Exceptions;
 using PrideLor.Extensions;
-using XEP_AddDataCalculatorInterfaces;
+using ResTrans = XEP_AddDataCalculatorInterfaces.ResTrans;
 using PrideLor.Xml;
 using GalnoNo.Infrastructure;
 

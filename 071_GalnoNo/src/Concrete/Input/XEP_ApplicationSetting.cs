@@ -4,7 +4,7 @@ using PrideLor.Exceptions;
 using GalnoNo.Abstract.Input;
 using PrideLor.Extensions;
 using XEP_SectionCheckCommonLibrary.Conventors;
-using XEP_AddDataCalculatorInterfaces;
+using ResTrans = XEP_AddDataCalculatorInterfaces.ResTrans;
 using PrideLor.Xml;
 using GalnoNo.Infrastructure;
 

@@ -5,7 +5,7 @@ using XEP_SectionCheckInterfaces.CheckPreparation.Enums;
 using PrideLor.Exceptions;
 using PrideLor.Extensions;
 using GalnoNo.Abstract.Input;
-using XEP_AddDataCalculatorInterfaces;
+using ResTrans = XEP_AddDataCalculatorInterfaces.ResTrans;
 using PrideLor.Xml;
 using GalnoNo.Infrastructure;
 
@@ -50,7 +50,7 @@ namespace GalnoNo.Concrete.Input
             Enabled = false;
             NoCheckValueCheck = false;
             UserCheckName = string.Empty;
-            Check = XEP_eSdfCheck.No;
+            Check = XEP_eSdfCheck.eNone;
         }
 
         /// <summary>
@@ -115,8 +115,8 @@ namespace GalnoNo.Concrete.Input
                 ClcID = elemXmlAct.GetAttributeValue(c_xmlAttClcID, XEP_BaseValues.c_xmlBaseIntValue);
                 TemplateName = elemXmlAct.GetAttributeValue(c_xmlAttName, XEP_BaseValues.c_xmlBaseStringValue);
                 Result = elemXmlAct.GetAttributeValue(c_xmlAttResult, XEP_BaseValues.c_xmlBaseStringValue);
-                // A missing SdfCheck attribute falls back to XEP_eSdfCheck.No.
-                Check = elemXmlAct.AttributeAsEnum(c_xmlAttSdfCheck, XEP_eSdfCheck.No);
+                // A missing SdfCheck attribute falls back to XEP_eSdfCheck.eNone.
+                Check = elemXmlAct.AttributeAsEnum(c_xmlAttSdfCheck, XEP_eSdfCheck.eNone);
             }
             catch (Exception ex)
             {

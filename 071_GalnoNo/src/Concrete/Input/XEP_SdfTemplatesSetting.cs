@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using PrideLor.Xml;
 using GalnoNo.Abstract.Input;
-using XEP_AddDataCalculatorInterfaces;
+using ResTrans = XEP_AddDataCalculatorInterfaces.ResTrans;
 using XEP_Prism.Interfaces;
 
 namespace GalnoNo.Concrete.Input
@@ -10,7 +10,7 @@ namespace GalnoNo.Concrete.Input
     /// Collection of template entries under "SdfTemplatesSetting". The base reader creates one
     /// resolved item per "SdfTemplateSetting" child element.
     /// </summary>
-    public class XEP_SdfTemplatesSetting : XEP_XmlItemsReader<IXEP_SdfTemplateSetting>, IXEP_SdfTemplatesSetting
+    public class XEP_SdfTemplatesSetting : OBVOLOR_XmlItemsReader<IXEP_SdfTemplateSetting>, IXEP_SdfTemplatesSetting
     {
         #region Consts
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using GalnoNo.Abstract.Repository;
-using OBVOLOR_AddDataCalculatorInterfaces.ResTrans;
+using XEP_AddDataCalculatorInterfaces.ResTrans;
 using PrideLor.Exceptions;
 using PrideLor.Extensions;
 using PrideLor.Services;
@@ -41,7 +41,7 @@ namespace GalnoNo.Concrete.Repository
                 var elemRoot = xDoc.Element(c_xmlElemName);
                 // A missing root element gives an ArgumentException, which the outer catch turns
                 // into a dialog and a false return.
-                OBVOLOR_Exceptions.CheckNull<ArgumentException>(Language.XML_DOES_NOT_CONTAIN_ELEM_FOR_READ + c_xmlElemName, elemRoot);
+                XEP_Exceptions.CheckNull<ArgumentException>(Language.XML_DOES_NOT_CONTAIN_ELEM_FOR_READ + c_xmlElemName, elemRoot);
 
                 try
                 {
@@ -54,7 +54,7 @@ namespace GalnoNo.Concrete.Repository
                 {
                     // Errors from the inner readers are wrapped with this element's name, which
                     // gives a path to where the XML went wrong.
-                    OBVOLOR_Exceptions.Throw<ArgumentException>(ex.CreateXmlError(c_xmlElemName));
+                    XEP_Exceptions.Throw<ArgumentException>(ex.CreateXmlError(c_xmlElemName));
                 }
 
                 return true;

@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.Xml.Linq;
 using GalnoNo.Abstract.Repository;
 using GalnoNo.Concrete.Repository;
-using OBVOLOR_AddDataCalculatorInterfaces.ResTrans;
+using XEP_AddDataCalculatorInterfaces.ResTrans;
 using PrideLor.Exceptions;
 using PrideLor.Extensions;
 using PrideLor.Xml;
-using OBVOLOR_SectionCheckInterfaces.Input;
+using XEP_SectionCheckInterfaces.Input;
 
 namespace GalnoNo.Concrete.Repository
 {
@@ -25,7 +25,7 @@ namespace GalnoNo.Concrete.Repository
             AddDataName = string.Empty;
             AddDataDir = string.Empty;
             ReinfLayoutSerializationFilePath = string.Empty;
-            AddDataCalculationType = OBVOLOR_eAddDataCalculationType.Unknown;
+            AddDataCalculationType = XEP_eAddDataCalculationType.eNoCalculation;
 
             EmdSetting = emdSettting;
             Templates = templates;
@@ -37,7 +37,7 @@ namespace GalnoNo.Concrete.Repository
         public string AddDataDir { get; private set; }
         public IXEP_RepoEmdSettting EmdSetting { get; private set; }
         public IXEP_RepoTemplates Templates { get; private set; }
-        public OBVOLOR_eAddDataCalculationType AddDataCalculationType { get; private set; }
+        public XEP_eAddDataCalculationType AddDataCalculationType { get; private set; }
         public string ReinfLayoutSerializationFilePath { get; private set; }
 
 
@@ -48,7 +48,7 @@ namespace GalnoNo.Concrete.Repository
         public void ReadXmlElement(XElement elemXmlAct)
         {
             // A null element or a wrong element name is rejected before any attribute is read.
-            OBVOLOR_Exceptions.CheckBool<ArgumentException>(Language.XML_INVALID_ELEM_NAME + c_xmlElemName,
+            XEP_Exceptions.CheckBool<ArgumentException>(Language.XML_INVALID_ELEM_NAME + c_xmlElemName,
                 elemXmlAct == null || elemXmlAct.Name != c_xmlElemName);
 
             try
@@ -58,7 +58,7 @@ namespace GalnoNo.Concrete.Repository
                 AddDataDir = elemXmlAct.GetAttributeValue(c_xmlAttAddDataDir, string.Empty);
                 ReinfLayoutSerializationFilePath = elemXmlAct.GetAttributeValue(c_xmlAttReinfLayoutSerializationFilePath, string.Empty);
                 // An unreadable or missing calculation type gives Unknown.
-                AddDataCalculationType = elemXmlAct.AttributeAsEnum(c_xmlAttAddDataCalculationType, OBVOLOR_eAddDataCalculationType.Unknown);
+                AddDataCalculationType = elemXmlAct.AttributeAsEnum(c_xmlAttAddDataCalculationType, XEP_eAddDataCalculationType.eNoCalculation);
                 
                 foreach (var obvolorSetting in m_settingsRead)
                 {
@@ -71,7 +71,7 @@ namespace GalnoNo.Concrete.Repository
             {
                 // Any failure is rethrown as an ArgumentException that names AddDataItem, which
                 // adds to the error path.
-                OBVOLOR_Exceptions.Throw<ArgumentException>(ex.CreateXmlError(c_xmlElemName));
+                XEP_Exceptions.Throw<ArgumentException>(ex.CreateXmlError(c_xmlElemName));
             }
 
         }

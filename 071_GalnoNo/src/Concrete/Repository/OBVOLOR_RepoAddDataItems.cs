@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using GalnoNo.Abstract.Repository;
-using OBVOLOR_AddDataCalculatorInterfaces.ResTrans;
+using XEP_AddDataCalculatorInterfaces.ResTrans;
 using PrideLor.Exceptions;
 using PrideLor.Xml;
-using OBVOLOR_Prism.Interfaces;
+using XEP_Prism.Interfaces;
 
 namespace GalnoNo.Concrete.Repository
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Xml.Linq;
 using GalnoNo.Abstract.Repository;
-using OBVOLOR_AddDataCalculatorInterfaces.ResTrans;
+using XEP_AddDataCalculatorInterfaces.ResTrans;
 using PrideLor.Exceptions;
 using PrideLor.Extensions;
 using PrideLor.Xml;
@@ -33,7 +33,7 @@ namespace GalnoNo.Concrete.Repository
             var elem = elemXmlInput.Element(c_xmlElemName);
             // The element name "EmdSettting" is spelled with three t's, and files must match that
             // spelling.
-            OBVOLOR_Exceptions.CheckNull<ArgumentException>(Language.XML_DOES_NOT_CONTAIN_ELEM_FOR_READ + c_xmlElemName, elem);
+            XEP_Exceptions.CheckNull<ArgumentException>(Language.XML_DOES_NOT_CONTAIN_ELEM_FOR_READ + c_xmlElemName, elem);
 
             try
             {
@@ -44,7 +44,7 @@ namespace GalnoNo.Concrete.Repository
             }
             catch (Exception ex)
             {
-                OBVOLOR_Exceptions.Throw<ArgumentException>(ex.CreateXmlError(c_xmlElemName));
+                XEP_Exceptions.Throw<ArgumentException>(ex.CreateXmlError(c_xmlElemName));
             }
         }
 

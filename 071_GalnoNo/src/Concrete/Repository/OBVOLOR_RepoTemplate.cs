@@ -1,7 +1,7 @@
 using System;
 using System.Xml.Linq;
 using GalnoNo.Abstract.Repository;
-using OBVOLOR_AddDataCalculatorInterfaces.ResTrans;
+using XEP_AddDataCalculatorInterfaces.ResTrans;
 using PrideLor.Exceptions;
 using PrideLor.Extensions;
 using PrideLor.Xml;
@@ -35,7 +35,7 @@ namespace GalnoNo.Concrete.Repository
         public void ReadXmlElement(XElement elemXmlAct)
         {
             // A null element or a wrong element name is rejected before any read.
-            OBVOLOR_Exceptions.CheckBool<ArgumentException>(Language.XML_INVALID_ELEM_NAME + c_xmlElemName,
+            XEP_Exceptions.CheckBool<ArgumentException>(Language.XML_INVALID_ELEM_NAME + c_xmlElemName,
                 elemXmlAct == null || elemXmlAct.Name != c_xmlElemName);
 
             
@@ -48,7 +48,7 @@ namespace GalnoNo.Concrete.Repository
             catch (Exception ex)
             {
                 // Read errors are rethrown with the element name Template.
-                OBVOLOR_Exceptions.Throw<ArgumentException>(ex.CreateXmlError(c_xmlElemName));
+                XEP_Exceptions.Throw<ArgumentException>(ex.CreateXmlError(c_xmlElemName));
             }
 
         }

@@ -42,7 +42,7 @@ namespace GalnoNo.Concrete.Results
         {
             var elem = new XElement(c_xmlElemName,
                     new XAttribute(c_xmlAttAddDataID, AddDataID.ToString()),
-                    new XAttribute(c_xmlAttCheckValue, OBVOLOR_Parser.GetDouble(CheckValue.ToString())),
+                    new XAttribute(c_xmlAttCheckValue, XEP_Parser.GetDouble(CheckValue.ToString())),
                     new XAttribute(c_xmlAttCombiID, CombiID.ToString()),
                     new XAttribute(c_xmlAttCombiName, CombiName),
                     new XAttribute(c_xmlAttClcID, ClcID.ToString()));

@@ -1,7 +1,7 @@
 using System;
 using System.Xml.Linq;
 using GalnoNo.Abstract.Results;
-using OBVOLOR_AddDataCalculatorInterfaces.Infrastructure.Enums;
+using XEP_AddDataCalculatorInterfaces.Infrastructure.Enums;
 using PrideLor.Exceptions;
 using PrideLor.Services;
 
@@ -17,18 +17,18 @@ namespace GalnoNo.Concrete.Results
         /// </summary>
         public OBVOLOR_AddDataResultRepository(IXEP_AddDataResults resultsItems, IXEP_DialogService dialogService)
         {
-            OBVOLOR_Exceptions.CheckNull<ArgumentException>(resultsItems, dialogService); 
+            XEP_Exceptions.CheckNull<ArgumentException>(resultsItems, dialogService); 
             m_dialogService = dialogService;
 
             AddDataResults = resultsItems;
             // CommandResult starts as Error, and Write does not change it.
-            CommandResult = OBVOLOR_eAppCommandResults.Error;
+            CommandResult = XEP_eAppCommandResults.E_GeneralError;
         }
 
 
         #region IXEP_AddDataResultRepository
 
-        public OBVOLOR_eAppCommandResults CommandResult { get; set; }
+        public XEP_eAppCommandResults CommandResult { get; set; }
 
         /// <summary>
         /// Writes a fresh document whose root is AddDataResultRepository and overwrites the file at

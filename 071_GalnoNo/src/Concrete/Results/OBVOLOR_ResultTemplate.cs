@@ -34,7 +34,7 @@ namespace GalnoNo.Concrete.Results
         public XElement CreateXmlElement()
         {
             // IsSelected is written through bool.ToString, which gives "True" or "False".
-            var elem = new XElement(c_xmlElemName, new XAttribute(c_xmlAttCheckValue, OBVOLOR_Parser.GetDouble(CheckValue.ToString())),
+            var elem = new XElement(c_xmlElemName, new XAttribute(c_xmlAttCheckValue, XEP_Parser.GetDouble(CheckValue.ToString())),
                 new XAttribute(c_xmlAttIsSelected, IsSelected.ToString()),
                 new XAttribute(c_xmlAttCombiID, CombiID.ToString()),
                 new XAttribute(c_xmlAttCombiName, CombiName),

@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+using System.Linq;
+using GalnoNo.Abstract.Repository;
+using GalnoNo.Module;
+using PrideLor.Services;
+using Unity;
+using XEP_Prism.Module;
+using XEP_SectionCheckInterfaces.Input;
+using Xunit;
+
+namespace SectionCheck.Tests
+{
+    public class AddDataTests
+    {
+        [Fact]
+        public void Repository_ReadsItemsWithTheirEmdSettingAndTemplates()
+        {
+            var container = new UnityContainer();
+            XEP_PrismModule.RegistrResolvers(container);
+            var dialog = new OBVOLOR_ModalDialogServiceMoq();
+            container.RegisterInstance<IXEP_DialogService>(dialog);
+            new OBVOLOR_AddDataCalculatorRepositoryModule(container).Initialize();
+            var repository = container.Resolve<IXEP_AddDataRepository>();
+
+            Assert.True(repository.ReadXmlInputFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "AddDataRepository.xml")),
+                string.Join("|", dialog.Erros));
+
+            IXEP_RepoAddDataItem item = repository.AddDataItems.Items.Single();
+            Assert.Equal(7, item.AddDataID);
+            Assert.Equal(XEP_eAddDataCalculationType.eEmdSection, item.AddDataCalculationType);
+            Assert.Equal("B1", item.EmdSetting.BeamDir);
+            Assert.Equal(1, item.EmdSetting.SectionID);
+            Assert.Equal(new[] { true, false }, item.Templates.Items.Select(t => t.IsSelected));
+            Assert.False(repository.ReadXmlInputFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "SectionCheckInput.xml")));
+        }
+    }
+}
