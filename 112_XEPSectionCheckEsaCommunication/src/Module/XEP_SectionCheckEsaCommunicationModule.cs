@@ -1,5 +1,5 @@
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using XEP_Prism.Implementation;
 using NorsaRio.Abstract.Activity;
 using NorsaRio.Abstract.Communication;
@@ -35,9 +35,9 @@ namespace XEP_SectionCheckEsaCommunication.Module
         /// </summary>
         public override void InitializeOnlyTypes()
         {
-            RegisterType <IXEP_CommunicatorHelp, XEP_CommunicatorHelp>();
-            RegisterType<IXEP_ProcessActivityWatcher, XEP_ProcessActivityWatcher>();
-            RegisterType<IXEP_MessageHandlingContext, XEP_MessageHandlingContext>();
+            RegisterType <IXEP_CommunicatorHelp, OBVOLOR_CommunicatorHelp>();
+            RegisterType<IXEP_ProcessActivityWatcher, OBVOLOR_ProcessActivityWatcher>();
+            RegisterType<IXEP_MessageHandlingContext, OBVOLOR_MessageHandlingContext>();
 
             RegisterType<IXEP_SectionCheckEsaWindowMessageCommunicator, XEP_SectionCheckEsaWindowMessageCommunicator>();
             RegisterType<IXEP_SectionCheckEsaPureMessageCommunicator, XEP_SectionCheckEsaPureMessageCommunicator>();

@@ -4,7 +4,8 @@ using NorsaRio.Concrete.Communication;
 using XEP_Prism.Extension;
 using XEP_Prism.Interfaces;
 using Microsoft.Practices.Prism.Logging;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 
 namespace XEP_SectionCheckEsaCommunication.Concrete.EsaCommunication
 {
@@ -47,8 +48,8 @@ namespace XEP_SectionCheckEsaCommunication.Concrete.EsaCommunication
             // Overrides the logger and context factory at resolve time, so each derived
             // communicator gets its own helper instance.
             m_communicator = communicatorRes
-                .Resolve(new ParameterOverride(c_cpLogger, new XEP_CommunicatorHelp.Logger((item) => WriteLog(item)))
-                       , new ParameterOverride(c_cpContextRes, new XEP_CommunicatorHelp.ContextMaker(contextRes.Resolve)) );
+                .Resolve(new ParameterOverride(c_cpLogger, new OBVOLOR_CommunicatorHelp.Logger((item) => WriteLog(item)))
+                       , new ParameterOverride(c_cpContextRes, new OBVOLOR_CommunicatorHelp.ContextMaker(contextRes.Resolve)) );
         }
 
         #endregion Public Constructors
