@@ -23,14 +23,14 @@ public class XEP_AppStartUserInfo : IXEP_AppStartUserInfo
     private XEP_eDefaultReinfAppStart DefaultReinfAppStart
     {
         // Order matters, because a non-empty start reinforcement wins over everything. Example:
-        // IsStartReinfEmpty true, IsAppReinfEmpty false and RECENT give DEF_REINF_SECTION, while
-        // NEW gives DEF_REINF_AUTO.
+        // IsStartReinfEmpty true, IsAppReinfEmpty false and eDataAlreadyCreated give eLoadFromSection, while
+        // eNewAddData gives eAdded2EmptySection.
         get
         {
-            if (!IsStartReinfEmpty) return XEP_eDefaultReinfAppStart.DEF_REINF_MEMBER;
-            if (IsAppReinfEmpty) return XEP_eDefaultReinfAppStart.DEF_REINF_NO;
-            if (AddDataOpeningType == XEP_eAddDataOpeningType.NEW) return XEP_eDefaultReinfAppStart.DEF_REINF_AUTO;
-            return XEP_eDefaultReinfAppStart.DEF_REINF_SECTION;
+            if (!IsStartReinfEmpty) return XEP_eDefaultReinfAppStart.eLoadFromMember;
+            if (IsAppReinfEmpty) return XEP_eDefaultReinfAppStart.eNoReinf;
+            if (AddDataOpeningType == XEP_eAddDataOpeningType.eNewAddData) return XEP_eDefaultReinfAppStart.eAdded2EmptySection;
+            return XEP_eDefaultReinfAppStart.eLoadFromSection;
         }
     }
 
@@ -44,7 +44,7 @@ public class XEP_AppStartUserInfo : IXEP_AppStartUserInfo
     {
         m_resUserInfoItem = resUserInfoItem;
 
-        AddDataOpeningType = XEP_eAddDataOpeningType.NEW;
+        AddDataOpeningType = XEP_eAddDataOpeningType.eNewAddData;
 
         IsStartReinfEmpty = false;
 
@@ -59,7 +59,7 @@ public class XEP_AppStartUserInfo : IXEP_AppStartUserInfo
     /// </summary>
     public void Clear()
     {
-        AddDataOpeningType = XEP_eAddDataOpeningType.NEW;
+        AddDataOpeningType = XEP_eAddDataOpeningType.eNewAddData;
 
         IsStartReinfEmpty = false;
 
@@ -77,11 +77,11 @@ public class XEP_AppStartUserInfo : IXEP_AppStartUserInfo
         userInfo.Header = ResTrans.Language.APP_START;
         switch (AddDataOpeningType)
         {
-            case XEP_eAddDataOpeningType.RECENT:
+            case XEP_eAddDataOpeningType.eDataAlreadyCreated:
                 userInfo.AddContent(string.Format(ResTrans.Language.OPEN_ADD_DATA, AddDataName));
                 break;
 
-            case XEP_eAddDataOpeningType.NEW:
+            case XEP_eAddDataOpeningType.eNewAddData:
                 userInfo.AddContent(string.Format(ResTrans.Language.OPEN_NEW_ADD_DATA, AddDataName));
                 break;
 
@@ -92,19 +92,19 @@ public class XEP_AppStartUserInfo : IXEP_AppStartUserInfo
 
         switch (DefaultReinfAppStart)
         {
-            case XEP_eDefaultReinfAppStart.DEF_REINF_MEMBER:
+            case XEP_eDefaultReinfAppStart.eLoadFromMember:
                 userInfo.AddContent(ResTrans.Language.DEF_REIN_MEMBER);
                 break;
 
-            case XEP_eDefaultReinfAppStart.DEF_REINF_SECTION:
+            case XEP_eDefaultReinfAppStart.eLoadFromSection:
                 userInfo.AddContent(ResTrans.Language.DEF_REINF_SECTION);
                 break;
 
-            case XEP_eDefaultReinfAppStart.DEF_REINF_AUTO:
+            case XEP_eDefaultReinfAppStart.eAdded2EmptySection:
                 userInfo.AddContent(ResTrans.Language.DEF_REINF_AUTO);
                 break;
 
-            case XEP_eDefaultReinfAppStart.DEF_REINF_NO:
+            case XEP_eDefaultReinfAppStart.eNoReinf:
                 userInfo.AddContent(ResTrans.Language.DEF_REINF_NO);
                 break;
 

@@ -24,7 +24,7 @@ public class XEP_UserInfoItem : IXEP_UserInfoItem
     {
         Header = string.Empty;
         Contents = new List<string>();
-        InfoType = XEP_eUserAction4InfoType.UNKNOWN;
+        InfoType = XEP_eUserAction4InfoType.eInvalid;
     }
 
     /// <summary>

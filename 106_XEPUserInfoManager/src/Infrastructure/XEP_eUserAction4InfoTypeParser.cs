@@ -19,14 +19,14 @@ public static class XEP_eUserAction4InfoTypeParser
     }
     public static string ParseContent1st(XEP_eUserAction4InfoType type)
     {
-        // Only REINF_CLASS and REINF_MATERIAL are handled; any other value, UNKNOWN included,
+        // Only eReinfModifiedNotSaved and eReinfModifiedSaveNotPossible are handled; any other value, eInvalid included,
         // reaches Throw<NotImplementedException>.
         switch (type)
         {
-            case XEP_eUserAction4InfoType.REINF_CLASS:
+            case XEP_eUserAction4InfoType.eReinfModifiedNotSaved:
                 return ResTrans.Language.REINF_MODIF_NOT_SAVED;
 
-            case XEP_eUserAction4InfoType.REINF_MATERIAL:
+            case XEP_eUserAction4InfoType.eReinfModifiedSaveNotPossible:
                 return ResTrans.Language.REINF_MODIF_CAN_NOT_BE_SAVED_1 + Environment.NewLine + ResTrans.Language.REINF_MODIF_CAN_NOT_BE_SAVED_2;
 
             default:
@@ -39,8 +39,8 @@ public static class XEP_eUserAction4InfoTypeParser
     {
         switch (type)
         {
-            case XEP_eUserAction4InfoType.REINF_CLASS:
-            case XEP_eUserAction4InfoType.REINF_MATERIAL:
+            case XEP_eUserAction4InfoType.eReinfModifiedNotSaved:
+            case XEP_eUserAction4InfoType.eReinfModifiedSaveNotPossible:
                 return ResTrans.Language.REINF_MODIFICATION;
 
             default:

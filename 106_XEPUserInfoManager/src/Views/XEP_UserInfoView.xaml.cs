@@ -1,6 +1,6 @@
 using System.Windows.Controls;
 
-using Microsoft.Practices.Unity;
+using Unity;
 
 using XEP_UserInfoManager.ViewModels;
 
