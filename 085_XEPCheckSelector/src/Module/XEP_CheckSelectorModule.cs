@@ -1,5 +1,5 @@
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using XEP_CheckSelector.Abstract.Selector;
 using XEP_CheckSelector.Concrete.Selector;

@@ -13,6 +13,10 @@ namespace XEP_SectionCheckInterfaces.CheckPreparation.Enums
         eStressLim,
         eDeflection,
         eDetailingProv,
-        eUnknown
+        eUnknown,
+        /// <summary>
+        /// The simple ULS check service, which has no check of its own.
+        /// </summary>
+        eSimpleUls
     }
 }

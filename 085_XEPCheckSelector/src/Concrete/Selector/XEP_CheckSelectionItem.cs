@@ -21,7 +21,7 @@ namespace XEP_CheckSelector.Concrete.Selector
             Calculated = false;
             Enabled = false;
             CheckType = XEP_eSdfCheckType.eUlsCheck;
-            Check = XEP_eSdfCheck.eCapacityResponse;
+            Check = XEP_eSdfCheck.eResponse;
         }
 
         public string UserName { get; set; }

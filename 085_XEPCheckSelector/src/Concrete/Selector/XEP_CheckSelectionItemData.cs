@@ -13,7 +13,7 @@ namespace XEP_CheckSelector.Concrete.Selector
         {
             Name = string.Empty;
             ResultID = string.Empty;
-            Check = XEP_eSdfCheck.eCapacityResponse;
+            Check = XEP_eSdfCheck.eResponse;
         }
 
         public string Name { get; set; }

@@ -51,7 +51,7 @@ namespace XEP_CheckSelector.Concrete.Selector
             // Any Check value that Convert does not handle raises NotImplementedException, and the
             // item is not added.
             newItem.CheckType = Convert(item.Check);
-            // Uses the default Eurocode naming, so eCapacityResponse gets the SDF_CapacityResponse
+            // Uses the default Eurocode naming, so eResponse gets the SDF_CapacityResponse
             // text.
             newItem.UserName = ConvertUserName(item.Check);
             newItem.Check = item.Check;
@@ -79,23 +79,23 @@ namespace XEP_CheckSelector.Concrete.Selector
         {
             switch (sdfCheck)
             {
-                case XEP_eSdfCheck.eNoValueCheck:
+                case XEP_eSdfCheck.eInternalForces:
                     return XEP_eSdfCheckType.eNoCheckValueCheck;
-                case XEP_eSdfCheck.eCapacityResponse:
+                case XEP_eSdfCheck.eResponse:
                     return XEP_eSdfCheckType.eUlsCheck;
-                case XEP_eSdfCheck.eCapacityDiagram:
+                case XEP_eSdfCheck.eDiagram:
                     return XEP_eSdfCheckType.eUlsCheck;
                 case XEP_eSdfCheck.eShear:
                     return XEP_eSdfCheckType.eUlsCheck;
 
-                case XEP_eSdfCheck.eCrackWidth:
+                case XEP_eSdfCheck.eCrack:
                     return XEP_eSdfCheckType.eSlsCheck;
-                case XEP_eSdfCheck.eStress:
+                case XEP_eSdfCheck.eStressLim:
                     return XEP_eSdfCheckType.eSlsCheck;
                 case XEP_eSdfCheck.eDeflection:
                     return XEP_eSdfCheckType.eSlsCheck;
 
-                case XEP_eSdfCheck.eDetailing:
+                case XEP_eSdfCheck.eDetailingProv:
                     return XEP_eSdfCheckType.eUlsSlsCheck;
                 default:
                     // The return runs only if Throw returns. Its value is a placeholder.
@@ -108,23 +108,23 @@ namespace XEP_CheckSelector.Concrete.Selector
         {
             switch (sdfCheck)
             {
-                case XEP_eEsaServiceType.eNoValue:
+                case XEP_eEsaServiceType.eInternalForces:
                     return XEP_eSdfCheckType.eNoCheckValueCheck;
-                case XEP_eEsaServiceType.eCapaResp_ULS:
+                case XEP_eEsaServiceType.eResponse:
                     return XEP_eSdfCheckType.eUlsCheck;
-                case XEP_eEsaServiceType.eCapaRespDiag_ULS:
+                case XEP_eEsaServiceType.eDiagram:
                     return XEP_eSdfCheckType.eUlsCheck;
-                case XEP_eEsaServiceType.eSimple_ULS:
+                case XEP_eEsaServiceType.eSimpleUls:
                     return XEP_eSdfCheckType.eUlsCheck;
 
-                case XEP_eEsaServiceType.eCrackWidth:
+                case XEP_eEsaServiceType.eCrack:
                     return XEP_eSdfCheckType.eSlsCheck;
                 case XEP_eEsaServiceType.eDeflection:
                     return XEP_eSdfCheckType.eSlsCheck;
                 case XEP_eEsaServiceType.eShear:
                     return XEP_eSdfCheckType.eSlsCheck;
 
-                case XEP_eEsaServiceType.eDetailing:
+                case XEP_eEsaServiceType.eDetailingProv:
                     return XEP_eSdfCheckType.eUlsSlsCheck;
                 default:
                     XEP_Exceptions.Throw<NotImplementedException>(string.Empty);
@@ -139,45 +139,45 @@ namespace XEP_CheckSelector.Concrete.Selector
         public static XEP_eSdfCheckCode GetSdfCheckCode(string templateName)
         {
             if (templateName.Contains("SIA"))
-                return XEP_eSdfCheckCode.eSia;
+                return XEP_eSdfCheckCode.eSIA;
 
-            return XEP_eSdfCheckCode.eEurocode;
+            return XEP_eSdfCheckCode.eEN;
         }
 
         /// <summary>
         /// The name depends on code only for eCapacityResponse. Every other check uses one text for
         /// both codes. Results follow the current Language.Culture.
         /// </summary>
-        public static string ConvertUserName(XEP_eSdfCheck sdfCheck, XEP_eSdfCheckCode code = XEP_eSdfCheckCode.eEurocode)
+        public static string ConvertUserName(XEP_eSdfCheck sdfCheck, XEP_eSdfCheckCode code = XEP_eSdfCheckCode.eEN)
         {
             switch (sdfCheck)
             {
-                case XEP_eSdfCheck.eNoValueCheck:
+                case XEP_eSdfCheck.eInternalForces:
                     return ResTrans.Language.SDF_InternalForces;
-                case XEP_eSdfCheck.eCapacityResponse:
+                case XEP_eSdfCheck.eResponse:
                     switch(code)
                     {
-                        case XEP_eSdfCheckCode.eEurocode:
+                        case XEP_eSdfCheckCode.eEN:
                             return ResTrans.Language.SDF_CapacityResponse;
-                        case XEP_eSdfCheckCode.eSia:
+                        case XEP_eSdfCheckCode.eSIA:
                             return ResTrans.Language.SDF_Capacity;
                         default:
                             XEP_Exceptions.Throw<NotImplementedException>(ResTrans.Language.SDF_UnknowCheckName);
                             return string.Empty;
                     }
-                case XEP_eSdfCheck.eCapacityDiagram:
+                case XEP_eSdfCheck.eDiagram:
                     return ResTrans.Language.SDF_CapacityDiagram;
 
                 case XEP_eSdfCheck.eShear:
                     return ResTrans.Language.SDF_Shear;
-                case XEP_eSdfCheck.eCrackWidth:
+                case XEP_eSdfCheck.eCrack:
                     return ResTrans.Language.SDF_CrackWidth;
-                case XEP_eSdfCheck.eStress:
+                case XEP_eSdfCheck.eStressLim:
                     return ResTrans.Language.SDF_Stress;
                 case XEP_eSdfCheck.eDeflection:
                     return ResTrans.Language.SDF_Deflection;
 
-                case XEP_eSdfCheck.eDetailing:
+                case XEP_eSdfCheck.eDetailingProv:
                     return ResTrans.Language.SDF_Detailing;
                 default:
                     XEP_Exceptions.Throw<NotImplementedException>(ResTrans.Language.SDF_UnknowCheckName);
