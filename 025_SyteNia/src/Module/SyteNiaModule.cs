@@ -1,14 +1,14 @@
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
-using OBVOLOR_Prism.Implementation;
+using Unity;
+using XEP_Prism.Implementation;
 using SyteNia.Infrastructure;
 using SyteNia.Views;
 
 namespace SyteNia.Module
 {
     [Microsoft.Practices.Prism.Modularity.ModuleAttribute(ModuleName ="SyteNiaModule")]
-    public class SyteNiaModule : OBVOLOR_Module
+    public class SyteNiaModule : XEP_Module
     {
         public SyteNiaModule(IUnityContainer container, IRegionManager regionManager) :
            base(container, regionManager)

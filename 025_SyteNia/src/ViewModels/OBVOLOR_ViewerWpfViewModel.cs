@@ -10,19 +10,19 @@ using PrideLor.Extensions;
 using PrideLor.Info;
 using JalteRex.EmdData.Interface;
 using JalteRex.EmdDirectory.Interface;
-using OBVOLOR_LanguageResources;
-using OBVOLOR_Prism.Infrastructure;
-using OBVOLOR_Prism.Interfaces;
+using XEP_LanguageResources;
+using XEP_Prism.Infrastructure;
+using XEP_Prism.Interfaces;
 using SyteNia.Infrastructure;
 using SyteNia.Interfaces;
-using OBVOLOR_SectionCheckCommonLibrary.Conventors;
-using OBVOLOR_SectionCheckInterfaces.Events;
-using OBVOLOR_SectionCheckInterfaces.Events.Sdf;
-using OBVOLOR_SectionCheckInterfaces.Sdf;
-using OBVOLOR_SectionCheckInterfaces.Sdf.Input;
-using OBVOLOR_SectionCheckInterfaces.Sdf.Results;
-using OBVOLOR_SectionCheckInterfaces.Service;
-using OBVOLOR_SectionCheckInterfaces.Service.Calculation;
+using XEP_SectionCheckCommonLibrary.Conventors;
+using XEP_SectionCheckInterfaces.Events;
+using XEP_SectionCheckInterfaces.Events.Sdf;
+using XEP_SectionCheckInterfaces.Sdf;
+using XEP_SectionCheckInterfaces.Sdf.Input;
+using XEP_SectionCheckInterfaces.Sdf.Results;
+using XEP_SectionCheckInterfaces.Service;
+using XEP_SectionCheckInterfaces.Service.Calculation;
 
 namespace SyteNia.ViewModels
 {
@@ -30,7 +30,7 @@ namespace SyteNia.ViewModels
     /// Toolbar state and FlowDocument builder for the results viewer. The view registers named
     /// callbacks, and the bus event handlers below invoke them after updating state.
     /// </summary>
-    public class OBVOLOR_ViewerWpfViewModel : OBVOLOR_ObservableObject, IDisposable
+    public class OBVOLOR_ViewerWpfViewModel : XEP_ObservableObject, IDisposable
     {
         private readonly IXEP_SdfResultRequestService m_requestService;
         private readonly IXEP_DocuElememntsPreparatorService m_docuElementsPreparator;
@@ -49,15 +49,15 @@ namespace SyteNia.ViewModels
         private ObservableCollection<string> m_layouts;
         private bool m_isDocumentBusy;
         private readonly IXEP_EmdDirectory m_emdDir;
-        private readonly OBVOLOR_StartSdfCalculationtEvent m_subDoCalculation;
+        private readonly XEP_StartSdfCalculationtEvent m_subDoCalculation;
         private readonly Microsoft.Practices.Prism.Events.SubscriptionToken m_subDoCalculationToken;
-        private readonly OBVOLOR_EndSdfCalculationEvent m_subSdfCalculationEnded;
+        private readonly XEP_EndSdfCalculationEvent m_subSdfCalculationEnded;
         private readonly Microsoft.Practices.Prism.Events.SubscriptionToken m_subSdfCalculationEndedToken;
-        private readonly OBVOLOR_ReloadedEmdDataEvent m_subReloadedEmd;
+        private readonly XEP_ReloadedEmdDataEvent m_subReloadedEmd;
         private readonly Microsoft.Practices.Prism.Events.SubscriptionToken m_subReloadedEmdToken;
-        private readonly OBVOLOR_EndResultRefreshedEvent m_subResultsRefreshed;
+        private readonly XEP_EndResultRefreshedEvent m_subResultsRefreshed;
         private readonly Microsoft.Practices.Prism.Events.SubscriptionToken m_subResultsRefreshedToken;
-        private readonly OBVOLOR_DoClearResults m_subClearResults;
+        private readonly XEP_DoClearResults m_subClearResults;
         private readonly Microsoft.Practices.Prism.Events.SubscriptionToken m_subClearResultsToken;
         private IXEP_SDFCalcResults m_prevPayload= null;
         /// <summary>
@@ -74,14 +74,14 @@ namespace SyteNia.ViewModels
             IXEP_SdfResultRequestService requestService,
             IXEP_AplicationInfo appInfo,
             IXEP_SDFCalcCheckSettings sdfSet,
-            OBVOLOR_CombiTypeConventor combiTypeCon,
+            XEP_CombiTypeConventor combiTypeCon,
             IXEP_DocuElememntsPreparatorService preparator,
             IXEP_EmdDirectory emdDir,
-            IXEP_EventResolver< OBVOLOR_StartSdfCalculationtEvent> resolverSdfCalc,
-            IXEP_EventResolver<OBVOLOR_EndSdfCalculationEvent> resolverCalcEnd,
-            IXEP_EventResolver<OBVOLOR_ReloadedEmdDataEvent> resolverReloadEmd,
-            IXEP_EventResolver<OBVOLOR_EndResultRefreshedEvent> resolverRefreshed,
-            IXEP_EventResolver <OBVOLOR_DoClearResults> resolverClear)
+            IXEP_EventResolver< XEP_StartSdfCalculationtEvent> resolverSdfCalc,
+            IXEP_EventResolver<XEP_EndSdfCalculationEvent> resolverCalcEnd,
+            IXEP_EventResolver<XEP_ReloadedEmdDataEvent> resolverReloadEmd,
+            IXEP_EventResolver<XEP_EndResultRefreshedEvent> resolverRefreshed,
+            IXEP_EventResolver <XEP_DoClearResults> resolverClear)
         {
             this.m_emdDir = emdDir;
             this.m_requestService = requestService;
@@ -109,11 +109,11 @@ namespace SyteNia.ViewModels
             m_isDocumentBusy = false;
 
             // Tokens are kept so Dispose can remove exactly these subscriptions.
-            m_subDoCalculationToken = OBVOLOR_Prism.Extension.OBVOLOR_CompositePresentationEventExtensions.Subscribe4Action(m_subDoCalculation, SubscribeCalculationStart, appInfo);
-            m_subSdfCalculationEndedToken = OBVOLOR_Prism.Extension.OBVOLOR_CompositePresentationEventExtensions.Subscribe4Action(m_subSdfCalculationEnded, () => SubscribeCalculationEnd() , appInfo);
-            m_subResultsRefreshedToken = OBVOLOR_Prism.Extension.OBVOLOR_CompositePresentationEventExtensions.Subscribe4Action(m_subResultsRefreshed, SubscribeRefresh, appInfo);
-            m_subReloadedEmdToken = OBVOLOR_Prism.Extension.OBVOLOR_CompositePresentationEventExtensions.Subscribe4Action(m_subReloadedEmd, () => SubscribeEmdReload(), appInfo);
-            m_subClearResultsToken = OBVOLOR_Prism.Extension.OBVOLOR_CompositePresentationEventExtensions.Subscribe4Action(m_subClearResults, () => SubscribeClearResults(), appInfo);
+            m_subDoCalculationToken = XEP_Prism.Extension.XEP_CompositePresentationEventExtensions.Subscribe4Action(m_subDoCalculation, SubscribeCalculationStart, appInfo);
+            m_subSdfCalculationEndedToken = XEP_Prism.Extension.XEP_CompositePresentationEventExtensions.Subscribe4Action(m_subSdfCalculationEnded, () => SubscribeCalculationEnd() , appInfo);
+            m_subResultsRefreshedToken = XEP_Prism.Extension.XEP_CompositePresentationEventExtensions.Subscribe4Action(m_subResultsRefreshed, SubscribeRefresh, appInfo);
+            m_subReloadedEmdToken = XEP_Prism.Extension.XEP_CompositePresentationEventExtensions.Subscribe4Action(m_subReloadedEmd, () => SubscribeEmdReload(), appInfo);
+            m_subClearResultsToken = XEP_Prism.Extension.XEP_CompositePresentationEventExtensions.Subscribe4Action(m_subClearResults, () => SubscribeClearResults(), appInfo);
         }
 
         /// <summary>
@@ -292,12 +292,12 @@ namespace SyteNia.ViewModels
             IList<Section> navSec = null;
             if (this.IsDocumentReady())
             {
-                navSec = this.m_docuElementsPreparator.PreparePictureText("RefreshHandDrawnGray128", new[] { OBVOLOR_LanguageResources.ResTrans.Language.PLEASE_RECALCULATE });
+                navSec = this.m_docuElementsPreparator.PreparePictureText("RefreshHandDrawnGray128", new[] { XEP_LanguageResources.ResTrans.Language.PLEASE_RECALCULATE });
             }
             else
             {
                 navSec = this.m_docuElementsPreparator.PreparePictureText("MagnifyingGlass64",
-                    new[] { OBVOLOR_LanguageResources.ResTrans.Language.NO_DATA_SHOW_PART01, OBVOLOR_LanguageResources.ResTrans.Language.NO_DATA_SHOW_PART02 });
+                    new[] { XEP_LanguageResources.ResTrans.Language.NO_DATA_SHOW_PART01, XEP_LanguageResources.ResTrans.Language.NO_DATA_SHOW_PART02 });
             }
 
             var pageWidth = this.m_docuElementsPreparator.MaxPictureWidth;
