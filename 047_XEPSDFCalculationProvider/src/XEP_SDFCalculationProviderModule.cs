@@ -1,5 +1,6 @@
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using XEP_Prism.Implementation;
 using XEP_SDFCalculationProvider.Implementation;
 using XEP_SDFCalculationProvider.Interfaces;

@@ -166,12 +166,12 @@ namespace XEP_SDFCalculationProvider.Implementation
 
                 if (RunWorkerAsAsync)
                     {
-                    RunWorkerAsync(XEP_CommonLibFactory.CreateWorkerProgressChange<IXEP_SDFCalcResults>());
+                    RunWorkerAsync(OBVOLOR_CommonLibFactory.CreateWorkerProgressChange<IXEP_SDFCalcResults>());
                     }
                 else
                     {
                     // NOTE:force serial execution
-                    var arrrgs  = new DoWorkEventArgs(XEP_CommonLibFactory.CreateWorkerProgressChange<IXEP_SDFCalcResults>());
+                    var arrrgs  = new DoWorkEventArgs(OBVOLOR_CommonLibFactory.CreateWorkerProgressChange<IXEP_SDFCalcResults>());
                     // Inline mode never raises OnRunWorkerCompleted, so IsBackgroundCalcRunning
                     // stays true after this call returns.
                     OnDoWork(arrrgs);

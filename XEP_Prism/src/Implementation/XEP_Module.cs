@@ -53,6 +53,15 @@ namespace XEP_Prism.Implementation
             return m_container.Resolve<T>();
         }
 
+        /// <summary>
+        /// Creates the registered instance now, e.g. a service that must subscribe to its events
+        /// before any is published.
+        /// </summary>
+        protected T Create<T>()
+        {
+            return m_container.Resolve<T>();
+        }
+
         protected void RegisterViewWithRegion<TView>(string regionName)
         {
             m_regionManager.RegisterViewWithRegion(regionName, typeof(TView));

@@ -15,7 +15,7 @@ namespace XEP_SDFCalculationProvider.Implementation.Report
     {
         #region private members
 
-        private readonly XEP_SDFCalculationProvider.Report.XEP_Progress m_progress;
+        private readonly global::XEP_SDFCalculationProvider.Report.XEP_Progress m_progress;
 
         #endregion private members
 
@@ -31,7 +31,7 @@ namespace XEP_SDFCalculationProvider.Implementation.Report
         public XEP_ResultsReporterRefresh(IXEP_EventResolver<XEP_EndResultRefreshedEvent> resolverRef, IXEP_EventResolver<XEP_ReportProgressEvent> resolverProgress)
         {
             m_pubResultsRefreshed = resolverRef.Resolve();
-            m_progress = new XEP_SDFCalculationProvider.Report.XEP_Progress(resolverProgress.Resolve());
+            m_progress = new global::XEP_SDFCalculationProvider.Report.XEP_Progress(resolverProgress.Resolve());
         }
 
         #endregion  constructor

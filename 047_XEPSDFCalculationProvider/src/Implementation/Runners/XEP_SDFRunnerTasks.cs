@@ -179,16 +179,16 @@ namespace XEP_SDFCalculationProvider.Implementation.Runners
 
         string combiType = convCombiType.Convert(combiId.CombiType, null, null, null) as string;
         bool runCalc = true;
-        // NonComboU skips SLS combinations and NonComboY skips ULS ones; other check types run
+        // ULS checks skip SLS combinations and SLS checks skip ULS ones; other check types run
         // every combination.
         switch (xeptype)
           {
           //exlude wrong type of SLS etc..
-          case XEP_eSdfCheckType.NonComboU:
+          case XEP_eSdfCheckType.eUlsCheck:
             runCalc = combiType != "SLS";
             break;
 
-          case XEP_eSdfCheckType.NonComboY:
+          case XEP_eSdfCheckType.eSlsCheck:
             runCalc = combiType != "ULS";
             break;
           }
