@@ -88,7 +88,7 @@ namespace XEP_SectionCheckServices.Concrete
             catch (Exception oExc)
             {
                 Application.Current.Properties.Add("AplicationStartException", oExc);
-                m_dialogService.ShowException(oExc, PrideLor.Exceptions.XEP_eExceptionDegree.LogAndCrashAplication);
+                m_dialogService.ShowException(oExc, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.eFull);
             }     
         }
         #endregion

@@ -51,7 +51,7 @@ namespace XEP_SectionCheckServices.Concrete
             catch (Exception oExc)
             {
                 Application.Current.Properties.Add("AplicationStartException", oExc);
-                m_dialogService.ShowException(oExc, PrideLor.Exceptions.XEP_eExceptionDegree.LogAndCrashAplication);
+                m_dialogService.ShowException(oExc, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.eFull);
             } 
         }
         #endregion
@@ -77,7 +77,7 @@ namespace XEP_SectionCheckServices.Concrete
             // When member data cannot be read, the error is shown and shutdown is requested.
             if(!m_emdReadWrite.ReadMemberData())
             {
-                m_dialogService.ShowException(m_emdReadWrite.Error, XEP_eDialogImage.Error);
+                m_dialogService.ShowException(m_emdReadWrite.Error, OBVOLOR_eDialogImage.Error);
                 Application.Current.Shutdown();
             }
             // A fresh context is resolved per request and filled with the current settings and the

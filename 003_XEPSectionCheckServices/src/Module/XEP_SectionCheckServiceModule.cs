@@ -9,7 +9,7 @@ namespace XEP_SectionCheckServices.Module
     using Concrete.Calculation;
     using Concrete.DocumentExport;
     using Microsoft.Practices.Prism.Modularity;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using Services;
     using XEP_Prism.Implementation;
     using XEP_SectionCheckInterfaces.Service;

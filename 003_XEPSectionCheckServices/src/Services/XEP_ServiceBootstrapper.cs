@@ -98,7 +98,7 @@ namespace XEP_SectionCheckServices.Services
             }
             catch (Exception oExc)
             {
-                m_dialogService.ShowException(oExc,XEP_eExceptionDegree.LogAndCrashAplication);
+                m_dialogService.ShowException(oExc,OBVOLOR_eExceptionDegree.eFull);
                 Kill();
             }
         }
@@ -156,19 +156,19 @@ namespace XEP_SectionCheckServices.Services
                 // Existing reinforcement is kept, so no additional data is recalculated;
                 // recalculation is chosen only when starting empty.
                 if (!m_userInfoManager.AppStartUserInfo.IsStartReinfEmpty)
-                    m_inputService.AddDataSetting.AddDataCalculationType      	 = XEP_eAddDataCalculationType.NoCalculation;
+                    m_inputService.AddDataSetting.AddDataCalculationType      	 = XEP_eAddDataCalculationType.eNoCalculation;
                 else
                 {
                     switch (m_inputService.AddDataSetting.AddDataOpeningType)
                     {
-                        case XEP_eAddDataOpeningType.CreateNewWithout:
+                        case XEP_eAddDataOpeningType.eDataAlreadyCreated:
                             if (isAlsoSerializetionFile)
-                                m_inputService.AddDataSetting.AddDataCalculationType  = XEP_eAddDataCalculationType.AllRefreshFromFile;
+                                m_inputService.AddDataSetting.AddDataCalculationType  = XEP_eAddDataCalculationType.eAllRefreshFromFile;
                             else
-                                m_inputService.AddDataSetting.AddDataCalculationType  = XEP_eAddDataCalculationType.AllRefreshNew;
+                                m_inputService.AddDataSetting.AddDataCalculationType  = XEP_eAddDataCalculationType.eAllRefreshNew;
                             break;
-                        case XEP_eAddDataOpeningType.CreateNewWith:
-                            m_inputService.AddDataSetting.AddDataCalculationType 	  = XEP_eAddDataCalculationType.AllRefreshNew;
+                        case XEP_eAddDataOpeningType.eNewAddData:
+                            m_inputService.AddDataSetting.AddDataCalculationType 	  = XEP_eAddDataCalculationType.eAllRefreshNew;
                             break;
                         // Any other opening type on an empty start is rejected and aborts the
                         // whole bootstrap.

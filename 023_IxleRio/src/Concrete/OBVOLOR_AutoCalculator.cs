@@ -1,8 +1,7 @@
-using PrideLor.Commands;
 using PrideLor.Extensions;
 using NorsaRio.Abstract.ThreadHelp;
 using IxleRio.Abstract;
-using OBVOLOR_SectionCheckInterfaces.Service.Calculation;
+using XEP_SectionCheckInterfaces.Service.Calculation;
 
 namespace IxleRio.Concrete
 {

@@ -1,8 +1,9 @@
 using System;
 using System.Windows;
 using Microsoft.Practices.Prism.Logging;
-using Microsoft.Practices.Unity;
-using OBVOLOR_CheckSelector.Module;
+using Unity;
+using Unity.Lifetime;
+using XEP_CheckSelector.Module;
 using PrideLor.Info;
 using PrideLor.Infrastructure;
 using PrideLor.Services;
@@ -10,17 +11,17 @@ using NorsaRio.Abstract.Activity;
 using NorsaRio.Abstract.AppStart;
 using NorsaRio.Abstract.ThreadHelp;
 using NorsaRio.Concrete.ThreadHelp;
-using OBVOLOR_Prism.Extension;
+using XEP_Prism.Extension;
 using IxleRio.Abstract;
 using IxleRio.Module;
-using OBVOLOR_SectionCheckEsaCommunication.Module;
+using XEP_SectionCheckEsaCommunication.Module;
 using MelveLor.Module;
-using OBVOLOR_SectionCheckInterfaces.Infrastructure;
-using OBVOLOR_SectionCheckInterfaces.Service;
-using OBVOLOR_SectionCheckInterfaces.Service.Calculation;
-using OBVOLOR_SectionCheckInterfaces.Input;
-using OBVOLOR_SectionCheckServices.Module;
-using OBVOLOR_UserInfoManager.Module;
+using XEP_SectionCheckInterfaces.Infrastructure;
+using XEP_SectionCheckInterfaces.Service;
+using XEP_SectionCheckInterfaces.Service.Calculation;
+using XEP_SectionCheckInterfaces.Input;
+using XEP_SectionCheckServices.Module;
+using XEP_UserInfoManager.Module;
 using JalteRex.Infrastructure;
 using IxleRio.ResTrans;
 
@@ -123,7 +124,7 @@ namespace IxleRio.Concrete
         public void Run4TestFramewrok()
         {
             var input = GetProxy<IMelveLor>();
-            if (input.ApplicationSetting.RunType == OBVOLOR_eApplicationRunType.UnitTestRun)
+            if (input.ApplicationSetting.RunType == XEP_eApplicationRunType.eUnitTest)
             {
                 ReadUnitTestSetting(input);
                 input.UnitTestSetting.RunAllGestrures();
@@ -202,36 +203,36 @@ namespace IxleRio.Concrete
             m_logger.Log(m_errorHelp, "Registr4Application call !");
 
             //usermanager must be first
-            var userInfoModul = GetProxy<OBVOLOR_UserInfoManagerModule>();
+            var userInfoModul = GetProxy<XEP_UserInfoManagerModule>();
             userInfoModul.InitializeOnlyTypes();
 
-            var checkSelectorModule = GetProxy<OBVOLOR_CheckSelectorModule>();
+            var checkSelectorModule = GetProxy<XEP_CheckSelectorModule>();
             checkSelectorModule.InitializeOnlyTypes();
 
-            var sectionCheckServiceModule = GetProxy<OBVOLOR_SectionCheckServiceModule>();
+            var sectionCheckServiceModule = GetProxy<XEP_SectionCheckServiceModule>();
             sectionCheckServiceModule.InitializeOnlyTypes();
 
             // The calculation language is set before the communication module initialises.
             var generalCalcSetting = GetProxy<IXEP_SDFCalcGeneralSettings>();
             generalCalcSetting.LangCode = input.ApplicationSetting.EsaLang;
 
-            var esaCommunicationModule = GetProxy<OBVOLOR_SectionCheckEsaCommunicationModule>();
+            var esaCommunicationModule = GetProxy<XEP_SectionCheckEsaCommunicationModule>();
             esaCommunicationModule.InitializeOnlyTypes();
         }
 
         private void Register4Reload(IMelveLor input)
         {
             m_logger.Log(m_errorHelp, "Register4Reload call !");
-            // Only a Normal run gets the real dialog service; every other run type gets the mock
+            // Only an application run gets the real dialog service; every other run type gets the mock
             // one.
-            IXEP_DialogService dialogService = input.ApplicationSetting.RunType == OBVOLOR_eApplicationRunType.Normal 
+            IXEP_DialogService dialogService = input.ApplicationSetting.RunType == XEP_eApplicationRunType.eApplication 
                                                     ? OBVOLOR_CommonLibFactory.CreateDialogService() 
                                                     : OBVOLOR_CommonLibFactory.CreateDialogServiceMoq();
             m_logger.Log(m_errorHelp, "Register4Reload -> dialogService created !");
             //container must be registred
             IxleRioModule.RegisterInAdvance(Ioc, StartupData, dialogService,
-                                                             OBVOLOR_CommonLibFactory.CreateAplicationInfo(input.ApplicationSetting.RunType == OBVOLOR_eApplicationRunType.UnitTestRun, IsConsoleRun, input.ApplicationSetting.IsDebugRun),
-                                                             OBVOLOR_EmdFactory.CreateEmdDirectory());
+                                                             OBVOLOR_CommonLibFactory.CreateAplicationInfo(input.ApplicationSetting.RunType == XEP_eApplicationRunType.eUnitTest, IsConsoleRun, input.ApplicationSetting.IsDebugRun),
+                                                             XEP_EmdFactory.CreateEmdDirectory());
             // Copies the pre-start flag onto the application info that was just registered. It
             // must be set after RegisterInAdvance, which replaces that instance.
             GetProxy<IXEP_AplicationInfo>().IsApplicationPreStart = input.ApplicationSetting.IsApplicationPreStart;

@@ -1,12 +1,12 @@
 using System;
-using OBVOLOR_CheckSelector.Abstract.Selector;
-using OBVOLOR_CheckSelector.Infrastructure.Enums;
+using XEP_CheckSelector.Abstract.Selector;
+using XEP_CheckSelector.Infrastructure.Enums;
 using PrideLor.Exceptions;
 using JalteRex.EmdDirectory.Interface;
-using OBVOLOR_Prism.Interfaces;
+using XEP_Prism.Interfaces;
 using IxleRio.Abstract;
-using OBVOLOR_SectionCheckInterfaces.CheckPreparation;
-using OBVOLOR_SectionCheckInterfaces.Input;
+using XEP_SectionCheckInterfaces.CheckPreparation;
+using XEP_SectionCheckInterfaces.Input;
 
 namespace IxleRio.Concrete
 {
@@ -40,15 +40,15 @@ namespace IxleRio.Concrete
         /// </summary>
         public bool PrepareChecks4AutoSelection()
         {
-            OBVOLOR_Exceptions.CheckNull<InvalidOperationException>(m_inputService,
+            XEP_Exceptions.CheckNull<InvalidOperationException>(m_inputService,
                                                                 m_emdDirService);
             if (m_inputService.AutoSelectionSettting.Items.Count == 0)
             {
                 foreach (var item in m_inputService.TemplatesSetting.TemplatesXml)
                 {
                     item.FormsPath = m_inputService.EmdInputSetting.FormsPath;
-                    item.UserCheckName = OBVOLOR_CheckSelector.Concrete.Selector.OBVOLOR_CheckSelectorImpl.ConvertUserName(item.Check, OBVOLOR_CheckSelector.Concrete.Selector.OBVOLOR_CheckSelectorImpl.GetSdfCheckCode(item.TemplateName));
-                    item.NoCheckValueCheck = OBVOLOR_CheckSelector.Concrete.Selector.OBVOLOR_CheckSelectorImpl.Convert(item.Check) == OBVOLOR_eSdfCheckType.NoCheckValue;
+                    item.UserCheckName = XEP_CheckSelector.Concrete.Selector.XEP_CheckSelectorImpl.ConvertUserName(item.Check, XEP_CheckSelector.Concrete.Selector.XEP_CheckSelectorImpl.GetSdfCheckCode(item.TemplateName));
+                    item.NoCheckValueCheck = XEP_CheckSelector.Concrete.Selector.XEP_CheckSelectorImpl.Convert(item.Check) == XEP_eSdfCheckType.eNoCheckValueCheck;
                     item.Check = item.Check;
                 }
                 return false;
@@ -69,7 +69,7 @@ namespace IxleRio.Concrete
                 // Existing templates are dropped; the selection result replaces them completely.
                 m_inputService.TemplatesSetting.TemplatesXml.Clear();
                 // A pre-start never reads the load file and always selects with LC.
-                var loadType = OBVOLOR_eEsaLoadInServiceType.LC;
+                var loadType = XEP_eEsaLoadInServiceType.eLoadCase;
                 if (!m_emdDirService.IsApplicationPreStart)
                 {
                     loadType = m_loadTypeFinder.Find(m_emdDirService.LoadFile);
@@ -85,7 +85,7 @@ namespace IxleRio.Concrete
                     crTemp.TemplateName = item.Name;
                     crTemp.UserCheckName = item.UserName;
                     crTemp.Enabled = item.Enabled;
-                    crTemp.NoCheckValueCheck = item.CheckType == OBVOLOR_eSdfCheckType.NoCheckValue;
+                    crTemp.NoCheckValueCheck = item.CheckType == XEP_eSdfCheckType.eNoCheckValueCheck;
                     m_inputService.TemplatesSetting.TemplatesXml.Add(crTemp);
                 }
                 return true;

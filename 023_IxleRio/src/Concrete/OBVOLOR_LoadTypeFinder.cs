@@ -2,13 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Data;
-using OBVOLOR_CheckSelector.Infrastructure.Enums;
+using XEP_CheckSelector.Infrastructure.Enums;
 using PrideLor.Exceptions;
 using PrideLor.Extensions;
 using JalteRex.EmdData.Interface;
 using JalteRex.EmdFiles.Interface;
 using IxleRio.Abstract;
-using OBVOLOR_SectionCheckCommonLibrary.Conventors;
+using XEP_SectionCheckCommonLibrary.Conventors;
 
 namespace IxleRio.Concrete
 {
@@ -19,7 +19,7 @@ namespace IxleRio.Concrete
     {
         private readonly IValueConverter m_convertor;
         #region public
-        public OBVOLOR_LoadTypeFinder(OBVOLOR_CombiTypeConventor converter)
+        public OBVOLOR_LoadTypeFinder(XEP_CombiTypeConventor converter)
         {
             m_convertor = converter;
         }
@@ -27,17 +27,17 @@ namespace IxleRio.Concrete
         #region IXEP_LoadTypeFinder
 
         /// <summary>
-        /// A null file throws ArgumentNullException. An empty load list gives LC. The result is LC,
-        /// ULS or SLS only when every combination converts to that same string; a mixed list such
-        /// as LC plus ULS gives Unknown.
+        /// A null file throws ArgumentNullException. An empty load list gives load cases. The result
+        /// is load cases, the ULS or the SLS class only when every combination converts to that same
+        /// string; a mixed list such as LC plus ULS gives both classes.
         /// </summary>
-        public OBVOLOR_eEsaLoadInServiceType Find(IXEP_LoadEmdFile loadFile)
+        public XEP_eEsaLoadInServiceType Find(IXEP_LoadEmdFile loadFile)
         {
-            OBVOLOR_Exceptions.CheckNull<ArgumentNullException>(loadFile);
+            XEP_Exceptions.CheckNull<ArgumentNullException>(loadFile);
             var loadCombs = loadFile.GetLoad();
             if (loadCombs.Count == 0)
             {
-                return OBVOLOR_eEsaLoadInServiceType.LC;
+                return XEP_eEsaLoadInServiceType.eLoadCase;
             }
             var combinationList = new List<string>();
             foreach (var item in loadCombs)
@@ -47,17 +47,17 @@ namespace IxleRio.Concrete
 
             if (combinationList.All(item => item == "LC"))
             {
-                return OBVOLOR_eEsaLoadInServiceType.LC;
+                return XEP_eEsaLoadInServiceType.eLoadCase;
             }
             if (combinationList.All(item => item == "ULS"))
             {
-                return OBVOLOR_eEsaLoadInServiceType.ULS;
+                return XEP_eEsaLoadInServiceType.eCombiClassUls;
             }
             if (combinationList.All(item => item == "SLS"))
             {
-                return OBVOLOR_eEsaLoadInServiceType.SLS;
+                return XEP_eEsaLoadInServiceType.eCombiClassSls;
             }
-            return OBVOLOR_eEsaLoadInServiceType.Unknown;
+            return XEP_eEsaLoadInServiceType.eClassUlsSls;
         }
 
 

@@ -1,27 +1,28 @@
-using Microsoft.Practices.Unity;
-using OBVOLOR_CheckSelector.Module;
+using Unity;
+using Unity.Lifetime;
+using XEP_CheckSelector.Module;
 using PrideLor.Exceptions;
 using PrideLor.Info;
 using PrideLor.Infrastructure;
 using PrideLor.Services;
-using OBVOLOR_EmdReadWrite.Module;
+using XEP_EmdReadWrite.Module;
 using JalteRex.Infrastructure;
 using NorsaRio.Abstract.AppStart;
 using NorsaRio.Concrete.CmdLineUtils;
 using IxleRio.Abstract;
 using IxleRio.Concrete;
-using OBVOLOR_SectionCheckCommonLibrary.Conventors;
-using OBVOLOR_SectionCheckEsaCommunication.Module;
+using XEP_SectionCheckCommonLibrary.Conventors;
+using XEP_SectionCheckEsaCommunication.Module;
 using MelveLor.Module;
-using OBVOLOR_SectionCheckInterfaces.Infrastructure;
-using OBVOLOR_SectionCheckInterfaces.Input;
-using OBVOLOR_SectionCheckInterfaces.CheckPreparation;
-using OBVOLOR_SectionCheckInterfaces.Service;
-using OBVOLOR_SectionCheckInterfaces.Service.Calculation;
-using OBVOLOR_SectionCheckInterfaces.Sdf;
-using OBVOLOR_SectionCheckServices.Concrete.Calculation;
-using OBVOLOR_SectionCheckServices.Module;
-using OBVOLOR_UserInfoManager.Module;
+using XEP_SectionCheckInterfaces.Infrastructure;
+using XEP_SectionCheckInterfaces.Input;
+using XEP_SectionCheckInterfaces.CheckPreparation;
+using XEP_SectionCheckInterfaces.Service;
+using XEP_SectionCheckInterfaces.Service.Calculation;
+using XEP_SectionCheckInterfaces.Sdf;
+using XEP_SectionCheckServices.Concrete.Calculation;
+using XEP_SectionCheckServices.Module;
+using XEP_UserInfoManager.Module;
 using JalteRex.EmdDirectory.Interface;
 using NorsaRio.Abstract.ThreadHelp;
 using NorsaRio.Concrete.ThreadHelp;
@@ -45,9 +46,9 @@ namespace IxleRio.Module
             container.RegisterType<IXEP_AutoCalculator, OBVOLOR_AutoCalculator>(new TransientLifetimeManager());
             container.RegisterType<IXEP_BootstrapperHelp, OBVOLOR_BootstrapperHelp>(new TransientLifetimeManager());
             container.RegisterType<IXEP_BootstrapperReloadHelp, OBVOLOR_BootstrapperHelp>(new TransientLifetimeManager());
-            container.RegisterType<IXEP_SDFLayoutProvider, OBVOLOR_SDFLayoutProvider>(new TransientLifetimeManager());
+            container.RegisterType<IXEP_SDFLayoutProvider, XEP_SDFLayoutProvider>(new TransientLifetimeManager());
             container.RegisterType<IXEP_AppStartContext, OBVOLOR_AppStartContext>(new TransientLifetimeManager());
-            container.RegisterType<IXEP_SDFCalcCheckSettings, OBVOLOR_SDFCalcCheckSettings>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IXEP_SDFCalcCheckSettings, XEP_SDFCalcCheckSettings>(new ContainerControlledLifetimeManager());
             container.Resolve<IXEP_SDFCalcCheckSettings>(); //create here
             // The dialog service, application info, startup data and directory are registered as
             // instances. Every later resolve of these interfaces therefore returns exactly the
@@ -58,7 +59,7 @@ namespace IxleRio.Module
             // The read/write module is resolved from this container and registers only its types.
             // It runs before the directory instance is registered, so that instance is the last
             // registration made.
-            var esaModule = container.Resolve<OBVOLOR_EmdReadWriteModule>();
+            var esaModule = container.Resolve<XEP_EmdReadWriteModule>();
             esaModule.InitializeOnlyTypes();
             container.RegisterInstance(emdDir, new ContainerControlledLifetimeManager());
         }

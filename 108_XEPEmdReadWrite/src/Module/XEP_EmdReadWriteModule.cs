@@ -1,7 +1,7 @@
 using CalcExe;
 using ControlsLibrary;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows;
 using XEP_Prism.Implementation;
 using XEP_EmdReadWrite.Implementations;

@@ -18,7 +18,6 @@ using XEP_SectionCheckInterfaces.Events.Sdf;
 using XEP_SectionCheckInterfaces.Events;
 using XEP_Prism.Extension;
 using XEP_SectionCheckInterfaces.Input;
-using XEP_SectionCheckInterfaces.Results;
 using XEP_EmdReadWrite.Interfaces;
 using XEP_SectionCheckInterfaces.Events.AutoRefresh;
 
@@ -94,7 +93,7 @@ namespace XEP_SectionCheckServices.Concrete.Calculation
                 // Failures during construction are stored in the application properties and
                 // reported as fatal; Add throws if that key is already present.
                 Application.Current.Properties.Add("AplicationStartException", ex);
-                m_dialogService.ShowException(ex, XEP_eExceptionDegree.fatal);
+                m_dialogService.ShowException(ex, OBVOLOR_eExceptionDegree.eFull);
             }
         }
         #endregion

@@ -37,7 +37,7 @@ namespace XEP_SectionCheckServices.Concrete.DocumentExport
       catch (Exception ex)
       {
         System.Windows.Application.Current.Properties.Add("AplicationStartException", ex);
-        m_dialogService.ShowException(ex, XEP_eExceptionDegree.FatalError);
+        m_dialogService.ShowException(ex, OBVOLOR_eExceptionDegree.eFull);
       }
     }
 

@@ -12,29 +12,29 @@ namespace XEP_SectionCheckServices.Concrete.EmdHelp
     {
       switch (sdfCheck)
       {
-        case XEP_SectionCheckInterfaces.CheckPreparation.Enums.XEP_eSdfCheck.NoCheckIsSelected:
+        case XEP_SectionCheckInterfaces.CheckPreparation.Enums.XEP_eSdfCheck.eNone:
           // No check selected yields null rather than a name, so callers must handle null.
           return null;
 
-        case XEP_SectionCheckInterfaces.CheckPreparation.Enums.XEP_eSdfCheck.ULS_Normal_CKi_NN_MYy_MZz:
+        case XEP_SectionCheckInterfaces.CheckPreparation.Enums.XEP_eSdfCheck.eResponse:
           return "CheckCapacityResponse";
 
-        case XEP_SectionCheckInterfaces.CheckPreparation.Enums.XEP_eSdfCheck.ULS_Normal_CD_inters:
+        case XEP_SectionCheckInterfaces.CheckPreparation.Enums.XEP_eSdfCheck.eDiagram:
           return "CheckCapacityDiagram";
 
-        case XEP_SectionCheckInterfaces.CheckPreparation.Enums.XEP_eSdfCheck.ULS_Shear_and_torsion:
+        case XEP_SectionCheckInterfaces.CheckPreparation.Enums.XEP_eSdfCheck.eShear:
           return "CheckShearAndTorsion";
 
-        case XEP_SectionCheckInterfaces.CheckPreparation.Enums.XEP_eSdfCheck.SLS_crack_width:
+        case XEP_SectionCheckInterfaces.CheckPreparation.Enums.XEP_eSdfCheck.eCrack:
           return "CheckCrackWidth";
 
-        case XEP_SectionCheckInterfaces.CheckPreparation.Enums.XEP_eSdfCheck.SLS_stress_lim:
+        case XEP_SectionCheckInterfaces.CheckPreparation.Enums.XEP_eSdfCheck.eStressLim:
           return "CheckStressLimitation";
 
-        case XEP_SectionCheckInterfaces.CheckPreparation.Enums.XEP_eSdfCheck.SLS_deflection:
+        case XEP_SectionCheckInterfaces.CheckPreparation.Enums.XEP_eSdfCheck.eDeflection:
           return "CheckDeflection";
 
-        case XEP_SectionCheckInterfaces.CheckPreparation.Enums.XEP_eSdfCheck.Detailing_provisions:
+        case XEP_SectionCheckInterfaces.CheckPreparation.Enums.XEP_eSdfCheck.eDetailingProv:
           return "CheckDetailingProvision";
 
         default:
