@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text;
+using JalteRex.General.Impl;
+using JalteRex.General.Interface;
 using JalteRex.EmdDirectory.Interface;
 using JalteRex.EmdFiles.Interface;
 using JalteRex.Infrastructure;
@@ -91,6 +94,32 @@ namespace SectionCheck.Tests
             Assert.Equal(2003, back.CrossSectionFile.GetFormCode());
             Assert.Equal(4, back.CrossSectionFile.GetShape().Count);
             Assert.Equal("B500B", back.MaterialEmdFile.GetMaterialName4MaterialIDOrName(back.MaterialEmdFile.GetBaseMaterial("eRsteel")));
+        }
+
+        [Fact]
+        public void EmdDocument_ReadsQuotedTextPositionalValuesAndNesting_AndWritesThemBack()
+        {
+            string text = "(:Section :ID 1 :Name \"RECT (300x500) :a\" )\n"
+                + "  (:Length 5.2 )\n"
+                + "  (:Grid 1 2 )\n"
+                + "    (:Point :X -0.15 :Y 0.25 )\n"
+                + "(:Section :ID 2 )\n";
+            var document = new XEP_EmdDocument();
+            document.Load(new MemoryStream(Encoding.UTF8.GetBytes(text)));
+
+            Assert.Equal("Root", document.Root.Name);
+            IXEP_EmdElement first = document.Root.Elements[0];
+            Assert.Equal("RECT (300x500) :a", first.GetAttribute("Name").Value);
+            Assert.True(first.GetAttribute("Name").IsStringValue());
+            Assert.Equal(5.2, first.Elements[0].GetAttribute("NoNameAttribut").GetDoubleValue());
+            IXEP_EmdElement grid = first.Elements[1];
+            Assert.Equal(new[] { "1", "2" }, grid.AttHelp.Select(a => a.Value));
+            Assert.Equal(0.25, grid.Elements.Single().GetAttribute("Y").GetDoubleValue());
+            Assert.Throws<InvalidOperationException>(() => first.GetAttribute("Name").GetDoubleValue());
+
+            var written = new MemoryStream();
+            document.Save(written);
+            Assert.Equal(text.Replace("\n", Environment.NewLine), Encoding.UTF8.GetString(written.ToArray()).TrimStart('\uFEFF'));
         }
     }
 }
