@@ -310,7 +310,7 @@ namespace ModelExchanger.Tortetra.DataAccess.Implementation.ModelInfo
             // registered on both sides because GetSupportedTypesInternal requires that.
             AddOne(IgnoredGroups.Results,
                    IgnoredObject.ResultAnalysis1DInternalForces,
-                   new[] { typeof(ResultAnalysis1DInternalForces) },
+                   new[] { typeof(InternalForces1D) },
                    Array.Empty<Type>());
 
             #endregion

@@ -25,10 +25,10 @@ namespace ModelExchanger.Tortetra.DataAccess.Implementation.Services
 				return types.Resembles;
 			}
 
-			// Without the attribute, the first three characters of the type name are dropped and
+			// Without the attribute, the "Nordevan" prefix of the type name is dropped and
 			// the rest is matched by exact name among the exported types of the analysis data
 			// model assembly.
-			var coreTypeName = nordevanType.Name.Substring(3);
+			var coreTypeName = nordevanType.Name.Substring("Nordevan".Length);
 
 			// SingleOrDefault gives null when nothing matches and throws when more than one
 			// exported type has that name.

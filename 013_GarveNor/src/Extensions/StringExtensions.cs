@@ -44,5 +44,13 @@ namespace GarveNor.Extensions
         {
             return Guid.TryParse(text, out var guid) ? guid : (Guid?)null;
         }
+
+        /// <summary>
+        /// The enum member that the text names, or <paramref name="defaultValue"/> when it names none.
+        /// </summary>
+        public static TEnum ToEnum<TEnum>(this string text, TEnum defaultValue) where TEnum : struct
+        {
+            return Enum.TryParse(text, true, out TEnum value) ? value : defaultValue;
+        }
     }
 }

@@ -1,4 +1,3 @@
-using ModelExchanger.AnalysisDataModel.CrossSections;
 using ModelExchanger.Tortetra.DataAccess.Models.Libraries;
 
 namespace ModelExchanger.Tortetra.DataAccess.Implementation.Configurations.Libraries

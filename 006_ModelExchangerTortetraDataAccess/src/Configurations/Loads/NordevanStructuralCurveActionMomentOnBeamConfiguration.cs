@@ -17,7 +17,7 @@ namespace ModelExchanger.Tortetra.DataAccess.Implementation.Configurations.Loads
         {
             // Curve members must be exported before this moment, because ReferenceMember points to
             // one.
-            DependsOnAdditional(typeof(NordevanStructuralCurveMember));
+            DependsOn(typeof(NordevanStructuralCurveMember));
 
             ResemblesOf(typeof(StructuralCurveMoment<CurveStructuralReferenceOnBeam>));
             

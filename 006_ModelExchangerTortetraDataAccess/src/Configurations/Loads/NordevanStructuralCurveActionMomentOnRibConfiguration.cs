@@ -18,7 +18,7 @@ namespace ModelExchanger.Tortetra.DataAccess.Implementation.Configurations.Loads
             HasAlternateNordevanClassId(new Guid("629094F0-376A-4E86-8BB8-C22EAC97C997"));
             // Rib members must be exported before this moment, because ReferenceMember points to
             // one.
-            DependsOnAdditional(typeof(NordevanStructuralCurveMemberRib));
+            DependsOn(typeof(NordevanStructuralCurveMemberRib));
 
             ResemblesOf(typeof(StructuralCurveMoment<CurveStructuralReferenceOnRib>));
 

@@ -15,7 +15,7 @@ namespace ModelExchanger.Tortetra.DataAccess.Implementation.Configurations.Loads
         public NordevanStructuralCurveActionOnBeamConfiguration() : base(new Guid("BC16B3C6-F464-11D4-94D3-000000000000"))
         {
             // Curve members are exported before this load, because ReferenceMember refers to one.
-            DependsOnAdditional(typeof(NordevanStructuralCurveMember));
+            DependsOn(typeof(NordevanStructuralCurveMember));
 
             ResemblesOf(typeof(StructuralCurveAction<CurveStructuralReferenceOnBeam>));
             

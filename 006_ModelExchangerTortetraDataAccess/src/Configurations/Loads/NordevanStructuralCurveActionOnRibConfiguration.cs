@@ -16,7 +16,7 @@ namespace ModelExchanger.Tortetra.DataAccess.Implementation.Configurations.Loads
         {
             // Rib members must be exported before this load, because ReferenceMember points to
             // one.
-            DependsOnAdditional(typeof(NordevanStructuralCurveMemberRib));
+            DependsOn(typeof(NordevanStructuralCurveMemberRib));
             HasAlternateNordevanClassId(new Guid("D86CABB0-34EB-499F-9CED-54DDEB0354B2"));
 
             ResemblesOf(typeof(StructuralCurveAction<CurveStructuralReferenceOnRib>));

@@ -1,4 +1,3 @@
-using ModelExchanger.Tortetra.DataAccess.Contracts.Configurations;
 using ModelExchanger.Tortetra.DataAccess.Models.Loads;
 using ModelExchanger.Tortetra.DataAccess.Models.Model;
 using System;
@@ -18,7 +17,7 @@ namespace ModelExchanger.Tortetra.DataAccess.Implementation.Configurations.Loads
             // These are added to the dependencies from the curve action base rather than replacing
             // them, so surfaces, openings, regions and internal edges are handled before the load
             // that refers to them.
-            DependsOnAdditional(
+            DependsOn(
                 typeof(NordevanStructuralSurfaceMember),
                 typeof(NordevanStructuralSurfaceMemberOpening),
                 typeof(NordevanStructuralSurfaceMemberRegion),

@@ -1,5 +1,4 @@
 using ModelExchanger.AnalysisDataModel.Enums;
-using ModelExchanger.Tortetra.DataAccess.Contracts.Configurations;
 using ModelExchanger.Tortetra.DataAccess.Models.Loads;
 using ModelExchanger.Tortetra.DataAccess.Models.Model;
 using System;

@@ -1,4 +1,3 @@
-using ModelExchanger.Tortetra.DataAccess.Contracts.Configurations;
 using ModelExchanger.Tortetra.DataAccess.Models.Loads;
 using System;
 

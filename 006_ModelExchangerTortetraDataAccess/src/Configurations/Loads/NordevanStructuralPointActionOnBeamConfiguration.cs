@@ -1,7 +1,6 @@
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.StructuralReferences.Points;
-using ModelExchanger.Tortetra.DataAccess.Contracts.Configurations;
 using ModelExchanger.Tortetra.DataAccess.Models.Loads;
 using ModelExchanger.Tortetra.DataAccess.Models.Model;
 using System;

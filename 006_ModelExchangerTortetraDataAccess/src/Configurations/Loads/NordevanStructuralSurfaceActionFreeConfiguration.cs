@@ -1,6 +1,5 @@
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Loads;
-using ModelExchanger.Tortetra.DataAccess.Implementation.Extensions;
 using ModelExchanger.Tortetra.DataAccess.Models.Loads;
 using ModelExchanger.Shared.Models.Enums;
 
