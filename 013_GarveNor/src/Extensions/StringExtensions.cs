@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 
 namespace GarveNor.Extensions
@@ -51,6 +53,22 @@ namespace GarveNor.Extensions
         public static TEnum ToEnum<TEnum>(this string text, TEnum defaultValue) where TEnum : struct
         {
             return Enum.TryParse(text, true, out TEnum value) ? value : defaultValue;
+        }
+
+        /// <summary>
+        /// The parts of the text between the separators, each converted.
+        /// </summary>
+        public static IEnumerable<string> ConvertTo(this string text, Func<string, string> convertor, char separator)
+        {
+            return text.Split(separator).Select(convertor);
+        }
+
+        /// <summary>
+        /// The text with its first letter in upper case.
+        /// </summary>
+        public static string UppercaseFirst(this string text)
+        {
+            return string.IsNullOrEmpty(text) ? text : char.ToUpperInvariant(text[0]) + text.Substring(1);
         }
     }
 }

@@ -34,7 +34,7 @@ namespace ModelExchanger.AnalysisDataModel.Interfaces
     /// <summary>
     /// The acting widths of a rib of the analysis model.
     /// </summary>
-    public interface IHasRibWidth : IHasRibWidthGeneral<Length?>, IHasRibWidthLengthGeneral<double?>
+    public interface IHasRibWidth : IHasRibWidthGeneral<double?>, IHasRibWidthLengthGeneral<Length?>
     {
         RibWidth EffectiveWidth { get; set; }
 

@@ -90,7 +90,7 @@ namespace ModelExchanger.AnalysisDataModel.Loads
 
         public ActionDirection Direction { get; set; }
 
-        public ForcePerLength? Value1 { get; set; }
+        public ForcePerLength Value1 { get; set; }
 
         public ForcePerLength? Value2 { get; set; }
 
@@ -120,15 +120,15 @@ namespace ModelExchanger.AnalysisDataModel.Loads
 
         public TemperatureVariation Variation { get; set; }
 
-        public TemperatureDelta? DeltaT { get; set; }
+        public Temperature? DeltaT { get; set; }
 
-        public TemperatureDelta? TempL { get; set; }
+        public Temperature? TempL { get; set; }
 
-        public TemperatureDelta? TempR { get; set; }
+        public Temperature? TempR { get; set; }
 
-        public TemperatureDelta? TempT { get; set; }
+        public Temperature? TempT { get; set; }
 
-        public TemperatureDelta? TempB { get; set; }
+        public Temperature? TempB { get; set; }
 
         public CoordinateDefinition CoordinateDefinition { get; set; }
 

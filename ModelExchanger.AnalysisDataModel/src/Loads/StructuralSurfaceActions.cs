@@ -66,7 +66,7 @@ namespace ModelExchanger.AnalysisDataModel.Loads
 
         public Temperature Value1 { get; set; }
 
-        public Temperature Value2 { get; set; }
+        public Temperature? Value2 { get; set; }
 
         public Guid? ParentId { get; set; }
     }

@@ -41,23 +41,23 @@ namespace ModelExchanger.AnalysisDataModel.Results.ZeroD.Magnitudes
     }
 
     /// <summary>
-    /// Displacement of a node: translations in metres, rotations in degrees.
+    /// Displacement of a node: translations and rotations.
     /// </summary>
     public class DisplacementMagnitude0D : MagnitudeBase, IMagnitude0D
     {
-        public double Ux { get; set; }
+        public UnitsNet.Length Ux { get; set; }
 
-        public double Uy { get; set; }
+        public UnitsNet.Length Uy { get; set; }
 
-        public double Uz { get; set; }
+        public UnitsNet.Length Uz { get; set; }
 
-        public double UTotal { get; set; }
+        public UnitsNet.Length UTotal { get; set; }
 
-        public double Fix { get; set; }
+        public UnitsNet.Angle Fix { get; set; }
 
-        public double Fiy { get; set; }
+        public UnitsNet.Angle Fiy { get; set; }
 
-        public double Fiz { get; set; }
+        public UnitsNet.Angle Fiz { get; set; }
     }
 }
 
@@ -128,19 +128,19 @@ namespace ModelExchanger.AnalysisDataModel.Results.OneD.Magnitudes
         {
         }
 
-        public double Ux { get; set; }
+        public UnitsNet.Length Ux { get; set; }
 
-        public double Uy { get; set; }
+        public UnitsNet.Length Uy { get; set; }
 
-        public double Uz { get; set; }
+        public UnitsNet.Length Uz { get; set; }
 
-        public double UTotal { get; set; }
+        public UnitsNet.Length UTotal { get; set; }
 
-        public double Fix { get; set; }
+        public UnitsNet.Angle Fix { get; set; }
 
-        public double Fiy { get; set; }
+        public UnitsNet.Angle Fiy { get; set; }
 
-        public double Fiz { get; set; }
+        public UnitsNet.Angle Fiz { get; set; }
     }
 
     /// <summary>

@@ -26,6 +26,11 @@ namespace ModelExchanger.AnalysisDataModel.StructuralElements
 
         public uint? Color { get; set; }
 
+        /// <summary>
+        /// The length of the member, once calculated (ILengthCalculationService).
+        /// </summary>
+        public Length? Length { get; set; }
+
         public IReadOnlyList<StructuralPointConnection> InternalNodes { get; set; } = new StructuralPointConnection[0];
 
         public IReadOnlyCollection<Result1DBase> Results { get; set; } = new List<Result1DBase>();
@@ -76,21 +81,21 @@ namespace ModelExchanger.AnalysisDataModel.StructuralElements
 
         public Length EccentricityEz { get; set; }
 
-        public Length? WidthLeftForForces { get; set; }
+        public double? WidthLeftForForces { get; set; }
 
-        public Length? WidthLeftForCheck { get; set; }
+        public double? WidthLeftForCheck { get; set; }
 
-        public Length? WidthRightForForces { get; set; }
+        public double? WidthRightForForces { get; set; }
 
-        public Length? WidthRightForCheck { get; set; }
+        public double? WidthRightForCheck { get; set; }
 
-        public double? WidthLeftForForcesLength { get; set; }
+        public Length? WidthLeftForForcesLength { get; set; }
 
-        public double? WidthLeftForCheckLength { get; set; }
+        public Length? WidthLeftForCheckLength { get; set; }
 
-        public double? WidthRightForForcesLength { get; set; }
+        public Length? WidthRightForForcesLength { get; set; }
 
-        public double? WidthRightForCheckLength { get; set; }
+        public Length? WidthRightForCheckLength { get; set; }
     }
 
     /// <summary>

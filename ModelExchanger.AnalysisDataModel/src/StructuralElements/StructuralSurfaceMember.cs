@@ -38,6 +38,11 @@ namespace ModelExchanger.AnalysisDataModel.StructuralElements
 
         public uint? Color { get; set; }
 
+        /// <summary>
+        /// The area of the member, once calculated (IAreaCalculationService).
+        /// </summary>
+        public Area? Area { get; set; }
+
         public Guid? ParentId { get; set; }
     }
 

@@ -21,7 +21,7 @@ namespace Tortetra.Conversion.Implementation.Converters {
 
       // Copied first because the branch below reads the destination's value.
       destination.CoordinateDefinition = source.CoordinateDefinition;
-      if (destination.CoordinateDefinition == ModelExchanger.AnalysisDataModel.Enums.CoordinateDefinition.@absolute) {
+      if (destination.CoordinateDefinition == ModelExchanger.AnalysisDataModel.Enums.CoordinateDefinition.Relative) {
         // Each branch clears the other pair, so only one pair is ever set at a time.
         destination.StartPointAbsolute = null;
         destination.EndPointAbsolute = null;

@@ -21,7 +21,7 @@ namespace Tortetra.Conversion.Implementation.Converters {
       destination.CoordinateDefinition = source.CoordinateDefinition;
       destination.Repeat = source.Repeat;
       // Chosen from the source's definition. Only one pair of values is left set after the branch.
-      if (source.CoordinateDefinition == ModelExchanger.AnalysisDataModel.Enums.CoordinateDefinition.@absolute) {
+      if (source.CoordinateDefinition == ModelExchanger.AnalysisDataModel.Enums.CoordinateDefinition.Relative) {
         destination.AbsoluteDeltaX = null;
         destination.AbsolutePositionX = null;
         destination.RelativeDeltaX = source.DeltaX;

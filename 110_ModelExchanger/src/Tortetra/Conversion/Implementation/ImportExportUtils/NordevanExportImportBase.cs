@@ -10,7 +10,6 @@ using ModelExchanger.Tortetra.Conversion.Contracts;
 using ModelExchanger.Tortetra.Conversion.Implementation.ImportExportUtils;
 using ModelExchanger.Tortetra.DataAccess.Models.Libraries;
 using ModelExchanger.Tortetra.DataAccess.Models.Model;
-using ModelExchanger.Tortetra.DataAccess.Models.Reference;
 
 namespace Tortetra.Conversion.Implementation.ImportExportUtils {
   /// <summary>

@@ -14,7 +14,7 @@ namespace Tortetra.Conversion.Implementation.TypeConverters {
     /// value with no matching member here.
     /// </summary>
     public T Convert(FlexibleEnum<T> source, T destination, ResolutionContext context) {
-      Int32 underlyingNordevanValue = source;
+      Int32 underlyingNordevanValue = (Int32)source;
       if (underlyingNordevanValue == Int32.MaxValue)
       {
         // The text "materiallayer" in any letter case is the only unmatched text that is mapped to

@@ -39,7 +39,7 @@ namespace ModelExchanger.Tortetra.DataAccess.Models.Loads
     /// <summary>
     /// Line force along a rib.
     /// </summary>
-    [NordevanClass("BC16B3C6-F464-11D4-94D3-000000000000")]
+    [NordevanClass("BC16B3C6-F464-11D4-94D3-000000000000", "793310A2-AD5B-44B7-AC24-A48A030FB9FE")]
     [DependsOn(typeof(NordevanStructuralLoadCase), typeof(NordevanStructuralCurveMemberRib))]
     [Resembles(typeof(StructuralCurveAction<CurveStructuralReferenceOnRib>))]
     public class NordevanStructuralCurveActionOnRib : NordevanStructuralCurveActionBase, INordevanHasTwoLoadDirectionVectors
@@ -78,7 +78,7 @@ namespace ModelExchanger.Tortetra.DataAccess.Models.Loads
     /// <summary>
     /// Line moment along a rib.
     /// </summary>
-    [NordevanClass("80A77F84-F6A0-11D4-94D7-000000000000")]
+    [NordevanClass("80A77F84-F6A0-11D4-94D7-000000000000", "63240D2B-BB4B-4D51-8537-13C503E61E15")]
     [DependsOn(typeof(NordevanStructuralLoadCase), typeof(NordevanStructuralCurveMemberRib))]
     [Resembles(typeof(StructuralCurveMoment<CurveStructuralReferenceOnRib>))]
     public class NordevanStructuralCurveActionMomentOnRib : NordevanStructuralCurveActionBase

@@ -24,7 +24,7 @@ namespace ModelExchanger.Tortetra.Conversion.Implementation.AutoMapperProfiles
                     // Relative positions pass through unchanged, while absolute ones are converted
                     // to meters. When the definition is not relative, StartPointAbsolute must have
                     // a value or reading Value fails.
-                    opt.MapFrom(x => x.CoordinateDefinition == ModelExchanger.AnalysisDataModel.Shared.CoordinateDefinitionType.Relative ?
+                    opt.MapFrom(x => x.CoordinateDefinition == ModelExchanger.AnalysisDataModel.Enums.CoordinateDefinition.Relative ?
                                                 x.StartPointRelative :
                                                 (double?)x.StartPointAbsolute.Value.Meters);
                 })
@@ -32,7 +32,7 @@ namespace ModelExchanger.Tortetra.Conversion.Implementation.AutoMapperProfiles
                 {
                     // The same rule applies to the end point: EndPointAbsolute must be set unless
                     // the definition is relative.
-                    opt.MapFrom(x => x.CoordinateDefinition == ModelExchanger.AnalysisDataModel.Shared.CoordinateDefinitionType.Relative ?
+                    opt.MapFrom(x => x.CoordinateDefinition == ModelExchanger.AnalysisDataModel.Enums.CoordinateDefinition.Relative ?
                                                x.EndPointRelative :
                                                (double?)x.EndPointAbsolute.Value.Meters);
                 })

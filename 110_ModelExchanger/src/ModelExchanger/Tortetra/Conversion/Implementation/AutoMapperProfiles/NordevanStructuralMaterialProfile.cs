@@ -3,6 +3,7 @@ namespace ModelExchanger.Tortetra.Conversion.Implementation.AutoMapperProfiles
 #region
 
 using AnalysisDataModel.Libraries;
+using GarveNor.CodeContracts;
 
 using AutoMapper;
 
@@ -35,7 +36,7 @@ using static GarveNor.Extensions.AutoMapperExtensions;
         {
             // The name service is required because both maps translate names through it; a null
             // service fails here rather than at mapping time.
-            this.materialNameService = IsNotNull(materialNameService, nameof(materialNameService));
+            this.materialNameService = Guard.IsNotNull(materialNameService, nameof(materialNameService));
             // Outgoing map: density leaves as kilograms per cubic metre and both moduli as
             // pascals, so the Nordevan side always holds SI values.
             IMappingExpression<StructuralMaterial, NordevanStructuralMaterial> source = this.CreateMap<StructuralMaterial, NordevanStructuralMaterial>()

@@ -47,7 +47,7 @@ namespace ModelExchanger.Tortetra.Conversion.Implementation.AutoMapperProfiles
                     // This runs after member mapping because the LCS fields are ignored in the map
                     // and are filled only here from LCSAdjustment. The lines below read LCSType,
                     // so they must come after this call.
-                    new LCSAdjustmentToStructuralMemberConverter<Member2DLCSType>(logInformation: false).Convert(source.LCSAdjustment, destination);
+                    new LCSAdjustmentToStructuralMemberConverter<Member2DLCSType>(isGeneralDirection: false).Convert(source.LCSAdjustment, destination);
                     // The default is taken from the LCS type the converter just set, stored as the
                     // enum's numeric value.
                     destination.LCSTypeDefault = (double)destination.LCSType;
@@ -65,7 +65,7 @@ namespace ModelExchanger.Tortetra.Conversion.Implementation.AutoMapperProfiles
                     .ForMember(destination => destination.AnalysisEccentricityZ, options => options.Ignore())
                     .ForMember(destination => destination.StructuralEccentricityZ, options => options.Ignore())
                     .ForMember(destination => destination.Material, options => options.MapFrom((source, destination, member, context) => context.GetMaterialReferenceObject(source.Material, this.materialNameService)))
-                    .ForMember(destination => destination.LCSAdjustment, options => options.MapFrom((source, destination, member, context) => new StructuralMemberToLCSAdjustmentConverter<Member2DLCSType>(logInformation: false).Convert(source, member)))
+                    .ForMember(destination => destination.LCSAdjustment, options => options.MapFrom((source, destination, member, context) => new StructuralMemberToLCSAdjustmentConverter<Member2DLCSType>(isGeneralDirection: false).Convert(source, member)))
                 .AddDestinationItemToDictionary<NordevanStructuralSurfaceMember, StructuralSurfaceMember>();
         }
     }

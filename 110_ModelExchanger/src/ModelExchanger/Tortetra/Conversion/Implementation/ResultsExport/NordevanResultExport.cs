@@ -44,7 +44,7 @@ namespace ModelExchanger.Tortetra.Conversion.Implementation.ResultsExport
         var admResult = mapper.Map<IResultAnalysisObject>(tortetraResult, 
           objects => objects.Add("InternalForcesOn2DEdgeMapping", dictionary));
 
-        modelService.AddItemToModel(admModel, admResult, null);
+        modelService.AddItemToModel(admModel, admResult);
       }
     }
   }

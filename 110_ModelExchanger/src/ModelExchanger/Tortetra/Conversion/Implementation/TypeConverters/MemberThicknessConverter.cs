@@ -1,4 +1,7 @@
 using AutoMapper;
+using System.Linq;
+using GarveNor;
+using GarveNor.Extensions;
 using ModelExchanger.AnalysisDataModel.Subtypes;
 using ModelExchanger.Shared.Models.Interfaces;
 
@@ -12,5 +15,29 @@ namespace ModelExchanger.Tortetra.Conversion.Implementation.TypeConverters
         where TSource : ICoordinate
         where TDestination : ICoordinate
     {
+        /// <summary>
+        /// Copies the thickness; its points are the already converted point connections of the same names.
+        /// </summary>
+        public MemberThickness<TDestination> Convert(MemberThickness<TSource> source, MemberThickness<TDestination> destination, ResolutionContext context)
+        {
+            if (source == null)
+            {
+                return null;
+            }
+
+            return new MemberThickness<TDestination>
+            {
+                Distribution = source.Distribution,
+                ThicknessFirst = source.ThicknessFirst,
+                PointFirst = FindPoint(source.PointFirst, context),
+                ThicknessSecond = source.ThicknessSecond,
+                PointSecond = FindPoint(source.PointSecond, context)
+            };
+        }
+
+        private static TDestination FindPoint(TSource point, ResolutionContext context)
+        {
+            return point is IHasName named ? context.GetAllItems().OfType<TDestination>().FirstOrDefault(x => ((IHasName)x).Name == named.Name) : default(TDestination);
+        }
     }
 }

@@ -4,7 +4,6 @@ using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Subtypes;
 using ModelExchanger.Tortetra.DataAccess.Models.Connections;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
-using ModelExchanger.Tortetra.Conversion.Contracts.Reference;
 using ModelExchanger.Tortetra.DataAccess.Models.Model;
 
 namespace ModelExchanger.Tortetra.Conversion.Implementation.AutoMapperProfiles.Connections

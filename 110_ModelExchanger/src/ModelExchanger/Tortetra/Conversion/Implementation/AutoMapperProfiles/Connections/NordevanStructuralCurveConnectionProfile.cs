@@ -25,11 +25,11 @@ namespace ModelExchanger.Tortetra.Conversion.Implementation.AutoMapperProfiles.C
                     opt => opt.MapFrom((source, dest, member, ctx) => ctx.SafeGetReferenceObject<DataAccess.Models.Model.NordevanStructuralCurveMemberRib>(source.MemberRib?.Name)))
                 .ForMember(x => x.StartPoint,
                     opt => opt.MapFrom(src =>
-                        src.CoordinateDefinition == AnalysisDataModel.Base.CoordinateDefinition.Relative ? src.StartPointRelative :
+                        src.CoordinateDefinition == AnalysisDataModel.Enums.CoordinateDefinition.Relative ? src.StartPointRelative :
                         src.StartPointAbsolute.Value.Meters))
                 .ForMember(x => x.EndPoint,
                     opt => opt.MapFrom(src =>
-                        src.CoordinateDefinition == AnalysisDataModel.Base.CoordinateDefinition.Relative ? src.EndPointRelative :
+                        src.CoordinateDefinition == AnalysisDataModel.Enums.CoordinateDefinition.Relative ? src.EndPointRelative :
                         src.EndPointAbsolute.Value.Meters))
                 .ReverseMap()
                 .ForMember(x => x.Member,

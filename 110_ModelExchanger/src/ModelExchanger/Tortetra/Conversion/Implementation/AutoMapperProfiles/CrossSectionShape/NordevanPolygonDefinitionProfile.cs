@@ -1,12 +1,12 @@
 using AutoMapper;
 using ModelExchanger.AnalysisDataModel.Subtypes.CrossSectionShape;
-using ModelExchanger.Tortetra.Conversion.Contracts.Exceptions;
 using ModelExchanger.Tortetra.Conversion.Implementation.Extensions;
 using ModelExchanger.Tortetra.Conversion.Implementation.Services;
 using ModelExchanger.Tortetra.DataAccess.Models.Subtypes.CrossSectionShape;
-using static GarveNor.CodeContracts.Guard;
+using GarveNor.CodeContracts;
 using MEAnalysisDataModelCrossSectionShapes = ModelExchanger.AnalysisDataModel.Subtypes.CrossSectionShape.PolygonDefinition;
 using MENordevanCrossSectionShapes = ModelExchanger.Tortetra.DataAccess.Models.Subtypes.CrossSectionShape.NordevanPolygonDefinition;
+using static GarveNor.CodeContracts.Guard;
 
 namespace ModelExchanger.Tortetra.Conversion.Implementation.AutoMapperProfiles.CrossSectionShape
 {
@@ -16,7 +16,7 @@ namespace ModelExchanger.Tortetra.Conversion.Implementation.AutoMapperProfiles.C
 
         public NordevanPolygonDefinitionProfile(IMaterialNameService materialNameService)
         {
-            this.materialNameService = IsNotNull(materialNameService, nameof(materialNameService));
+            this.materialNameService = Guard.IsNotNull(materialNameService, nameof(materialNameService));
 
             // The Material member is resolved through the material name service in both
             // directions, not copied by name. The second ForMember after ReverseMap configures the

@@ -9,7 +9,6 @@ using ModelExchanger.Tortetra.Conversion.Implementation.Services;
 using ModelExchanger.Tortetra.DataAccess.Models.Libraries;
 using ModelExchanger.Tortetra.DataAccess.Models.Subtypes;
 using ModelExchanger.Tortetra.DataAccess.Models.Subtypes.CrossSectionShape;
-using ModelExchanger.Shared.Models.Libraries;
 using System;
 using System.Text;
 using UnitsNet;

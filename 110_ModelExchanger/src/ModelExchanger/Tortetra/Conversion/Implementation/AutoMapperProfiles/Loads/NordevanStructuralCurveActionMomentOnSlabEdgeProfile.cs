@@ -2,14 +2,13 @@ using System;
 using AutoMapper;
 using GarveNor.CodeContracts;
 using GarveNor.Extensions;
-using Infrastructure.Common;
 using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.StructuralReferences;
 using ModelExchanger.AnalysisDataModel.StructuralReferences.Curves;
 using ModelExchanger.Tortetra.DataAccess.Models.Loads;
 using ModelExchanger.Tortetra.DataAccess.Models.Model;
 using Tortetra.Conversion.Implementation.Converters;
-using NordevanStructuralCurveActionOnSlabEdgeExtensions = ModelExchanger.Tortetra.Conversion.Implementation.Converters.NordevanStructuralCurveActionOnSlabEdgeExtensions;
+using NordevanStructuralCurveActionOnSlabEdgeExtensions = ModelExchanger.Tortetra.Conversion.Implementation.AutoMapperProfiles.Loads.NordevanStructuralCurveActionOnSlabEdgeExtensions;
 
 namespace ModelExchanger.Tortetra.Conversion.Implementation.AutoMapperProfiles.Loads
 {

@@ -21,8 +21,8 @@ namespace ModelExchanger.Tortetra.Conversion.Implementation.AutoMapperProfiles.L
         {
             return mapping
                     .ForMember(x => x.LoadCase, opt => opt.MapFrom((source, dest, member, ctx) => ctx.GetReferenceObject<NordevanStructuralLoadCase>(source.LoadCase.Name)))
-                    .ForMember(x => x.StartPoint, opt => opt.MapFrom(x => x.CoordinateDefinition == AnalysisDataModel.Enums.CurveCoordinateDefinition.Relative ? x.StartPointRelative : x.StartPointAbsolute.Value.Meters))
-                    .ForMember(x => x.EndPoint, opt => opt.MapFrom(x => x.CoordinateDefinition == AnalysisDataModel.Enums.CurveCoordinateDefinition.Relative ? x.EndPointRelative : x.EndPointAbsolute.Value.Meters));
+                    .ForMember(x => x.StartPoint, opt => opt.MapFrom(x => x.CoordinateDefinition == AnalysisDataModel.Enums.CoordinateDefinition.Relative ? x.StartPointRelative : x.StartPointAbsolute.Value.Meters))
+                    .ForMember(x => x.EndPoint, opt => opt.MapFrom(x => x.CoordinateDefinition == AnalysisDataModel.Enums.CoordinateDefinition.Relative ? x.EndPointRelative : x.EndPointAbsolute.Value.Meters));
         }
     }
 }

@@ -30,7 +30,7 @@ namespace ModelExchanger.Tortetra.Conversion.Implementation.AutoMapperProfiles.L
                 {
                     // Runs after the destination has been added to the dictionary, so the
                     // converter sees the combination already registered.
-                    destination.Combinations = toNordevan.Convert(source, destination.Combinations, context);
+                    destination.Combinations = toNordevan.Convert(source.Combinations, destination.Combinations, context);
                 });
         }
     }

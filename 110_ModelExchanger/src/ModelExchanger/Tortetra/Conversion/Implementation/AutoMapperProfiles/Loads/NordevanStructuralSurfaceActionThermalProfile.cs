@@ -38,7 +38,7 @@ namespace ModelExchanger.Tortetra.Conversion.Implementation.AutoMapperProfiles.L
                 .ForMember(nordevan => nordevan.DeltaZBottom, opt => opt.MapFrom(core => (core.Value2.HasValue && core.Variation == TemperatureVariation.Linear) ? core.Value2.Value.DegreesCelsius : 0))
                 .AddDestinationItemToDictionary(null)
                 .ReverseMap()
-                .ForMember(core => core.Member2D, opt => opt.MapFrom<StructuralSurfaceMember>((nordevan, core, em, ctx) => em))
+                .ForMember(core => core.Member2D, opt => opt.MapFrom<StructuralSurfaceMember>((nordevan, core, em, ctx) => ctx.GetReferenceObject<StructuralSurfaceMember>(nordevan.Member2D?.Name)))
                 .ForMember(core => core.LoadCase, opt => opt.MapFrom<AnalysisDataModel.Loads.StructuralLoadCase>((nordevan, core, member, ctx) => ctx.GetReferenceObject<AnalysisDataModel.Loads.StructuralLoadCase>(nordevan.LoadCase.Name)))
                 .ForMember(core => core.Member2DRegion!, opt => opt.MapFrom<StructuralSurfaceMemberRegion?>((nordevan, core, member, ctx) => ctx.SafeGetReferenceObject<StructuralSurfaceMemberRegion>(nordevan.Member2DRegion?.Name)))
                 .ForMember(core => core.Value1,

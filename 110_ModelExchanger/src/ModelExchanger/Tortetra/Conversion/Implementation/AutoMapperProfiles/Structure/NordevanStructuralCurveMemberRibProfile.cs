@@ -2,7 +2,6 @@ using AutoMapper;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Libraries;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
-using ModelExchanger.Tortetra.Conversion.Contracts.AutoMapperConverters;
 using ModelExchanger.Tortetra.Conversion.Implementation.Converters.Structure;
 using ModelExchanger.Tortetra.DataAccess.Models.Libraries;
 using ModelExchanger.Tortetra.DataAccess.Models.Model;

@@ -1,6 +1,5 @@
 using AutoMapper;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
-using ModelExchanger.Tortetra.Conversion.Contracts.AutoMapperConverters;
 using ModelExchanger.Tortetra.DataAccess.Models.Model;
 using static GarveNor.Extensions.AutoMapperExtensions;
 

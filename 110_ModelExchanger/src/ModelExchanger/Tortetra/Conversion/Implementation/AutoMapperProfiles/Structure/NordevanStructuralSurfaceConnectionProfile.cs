@@ -38,7 +38,7 @@ namespace ModelExchanger.Tortetra.Conversion.Implementation.AutoMapperProfiles.S
                     }))
                 .AddDestinationItemToDictionary()
                 .ReverseMap()
-                    .ForMember(x => x.Member2D, opt => opt.MapFrom(dm))
+                    .ForMember(x => x.Member2D, opt => opt.MapFrom((source, dest, member, ctx) => ctx.GetReferenceObject<StructuralSurfaceMember>(source.Member2D.Name)))
                     .ForMember(x => x.Subsoil, opt => opt.MapFrom((source, dest, member, ctx) =>
                     {
                         // The reverse direction looks the subsoil up by the same unique name, so

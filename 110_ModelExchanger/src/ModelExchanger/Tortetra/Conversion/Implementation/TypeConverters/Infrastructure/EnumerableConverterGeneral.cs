@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using AutoMapper;
+using GarveNor.Extensions;
 using GarveNor;
 using GarveNor.CodeContracts;
 
@@ -34,6 +35,11 @@ namespace ModelExchanger.Tortetra.Conversion.Implementation.TypeConverters.Infra
             Guard.IsNotNull(referenceGetterFunc, nameof(referenceGetterFunc));
 
             return source.Select(dataItem => _itemConvertor.ConvertWithGetter(dataItem, referenceGetterFunc)).ToList();
+        }
+
+        public IEnumerable<TDestination> Convert(IEnumerable<TSource> source, IEnumerable<TDestination> destination, ResolutionContext context)
+        {
+            return ConvertWithGetter(source, context.GetReferenceObject<TStructuralObject>);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using AutoMapper;
+using GarveNor.Extensions;
 using GarveNor.CodeContracts;
 using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.Subtypes;
@@ -29,6 +30,11 @@ namespace ModelExchanger.Tortetra.Conversion.Implementation.TypeConverters.Load
             // The load case is looked up by name, so names must be unique among the mapped load
             // cases.
             return new StructuralLoadCombinationData(referenceGetterFunc(source.LoadCase.Name), factor,source.Multiplier);
+        }
+
+        public StructuralLoadCombinationData Convert(StructuralLoadCombinationDataBase<NordevanStructuralLoadCase> source, StructuralLoadCombinationData destination, ResolutionContext context)
+        {
+            return ConvertWithGetter(source, context.GetReferenceObject<StructuralLoadCase>);
         }
     }
 }

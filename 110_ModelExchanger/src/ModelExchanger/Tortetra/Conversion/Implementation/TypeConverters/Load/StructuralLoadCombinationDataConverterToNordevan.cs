@@ -1,5 +1,6 @@
 using System;
 using AutoMapper;
+using GarveNor.Extensions;
 using GarveNor.CodeContracts;
 using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.Subtypes;
@@ -9,7 +10,8 @@ using ModelExchanger.Tortetra.DataAccess.Models.Loads;
 namespace ModelExchanger.Tortetra.Conversion.Implementation.TypeConverters.Load
 {
     public sealed partial class StructuralLoadCombinationDataConverterToNordevan : 
-        ITypeConverterWithReferenceGetter<StructuralLoadCombinationData, StructuralLoadCombinationDataBase<NordevanStructuralLoadCase>, NordevanStructuralLoadCase>
+        ITypeConverterWithReferenceGetter<StructuralLoadCombinationData, StructuralLoadCombinationDataBase<NordevanStructuralLoadCase>, NordevanStructuralLoadCase>,
+        ITypeConverter<StructuralLoadCombinationData, StructuralLoadCombinationDataBase<NordevanStructuralLoadCase>>
     {
         public StructuralLoadCombinationDataBase<NordevanStructuralLoadCase> ConvertWithGetter(
             StructuralLoadCombinationData source, 
@@ -26,6 +28,11 @@ namespace ModelExchanger.Tortetra.Conversion.Implementation.TypeConverters.Load
             var dest = new StructuralLoadCombinationDataBase<NordevanStructuralLoadCase>(nordevanLoadCase, source.Factor, source.Multiplier);
 
             return dest;
+        }
+
+        public StructuralLoadCombinationDataBase<NordevanStructuralLoadCase> Convert(StructuralLoadCombinationData source, StructuralLoadCombinationDataBase<NordevanStructuralLoadCase> destination, ResolutionContext context)
+        {
+            return ConvertWithGetter(source, context.GetReferenceObject<NordevanStructuralLoadCase>);
         }
     }
 }

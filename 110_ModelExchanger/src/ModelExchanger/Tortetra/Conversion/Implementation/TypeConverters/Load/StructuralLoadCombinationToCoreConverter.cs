@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using AutoMapper;
+using GarveNor.Extensions;
 using GarveNor.CodeContracts;
 using ModelExchanger.AnalysisDataModel.Base;
 using ModelExchanger.AnalysisDataModel.Loads;
@@ -43,6 +44,11 @@ namespace ModelExchanger.Tortetra.Conversion.Implementation.TypeConverters.Load
             };
 
             return loadCombination;
+        }
+
+        public StructuralLoadCombination Convert(NordevanStructuralLoadCombination source, StructuralLoadCombination destination, ResolutionContext context)
+        {
+            return (StructuralLoadCombination)ConvertWithGetter(source, context.GetReferenceObject<StructuralLoadCase>);
         }
     }
 }

@@ -1,0 +1,13 @@
+using GarveNor.CodeContracts;
+using ModelExchanger.AnalysisDataModel.Subtypes;
+using ModelExchanger.Tortetra.DataAccess.Models.Subtypes.Solid3D;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace ModelExchanger.Tortetra.Conversion.Implementation.Converters.Solid3D
+{
+    public interface ISolid3DToFacesConverter
+    {
+        IReadOnlyList<Face> Convert(NordevanSolid3D source);
+    }
+}

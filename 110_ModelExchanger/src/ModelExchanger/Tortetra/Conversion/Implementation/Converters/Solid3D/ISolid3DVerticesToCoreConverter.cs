@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using GarveNor.CodeContracts;
+using GarveNor.Converters;
+using ModelExchanger.AnalysisDataModel.Subtypes;
+using ModelExchanger.Tortetra.DataAccess.Models.Subtypes.Solid3D;
+
+namespace ModelExchanger.Tortetra.Conversion.Implementation.Converters.Solid3D
+{
+    public interface ISolid3DVerticesToCoreConverter
+    {
+        IReadOnlyList<Coordinate> Convert(IList<NordevanSolid3DPoint> source);
+    }
+}

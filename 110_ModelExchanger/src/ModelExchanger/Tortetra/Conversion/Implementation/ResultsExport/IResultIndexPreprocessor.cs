@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace ModelExchanger.Tortetra.Conversion.Implementation.ResultsExport
+{
+    public interface IResultIndexPreprocessor
+    {
+        void SetResultIndex(IReadOnlyDictionary<string, SurfaceEdge> dictionary);
+    }
+}
