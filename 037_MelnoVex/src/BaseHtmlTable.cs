@@ -5,19 +5,6 @@ using System.Collections.Generic;
 
 namespace MelnoVex
 {
-    /// <summary>
-    /// Flags enum: values combine bitwise, so a table can show explanations and notes together;
-    /// None (0) adds no extra sections.
-    /// </summary>
-    [Flags]
-    public enum TableType
-    {
-        None = 0,
-        TableNotes = 1,
-        TableExplanations = 2,
-        TableResults = 4
-    }
-
     public abstract class BaseHtmlTable : IHtmlDocumentItem
     {
 
@@ -27,7 +14,7 @@ namespace MelnoVex
         protected readonly IVariables variables;
         protected readonly TableType tableType;
 
-        private readonly VALTETIAString _title;
+        private VALTETIAString _title;
 
         protected DocumentSettings _documentSettings;
 
@@ -114,6 +101,7 @@ namespace MelnoVex
                 }
                 return new HtmlParagraph(_title, TitleCssClass, true).HtmlString;
             }
+            set => _title = value == null ? null : new VALTETIAStringDoesNotTranslate(value);
         }
 
         public IHtmlDocumentItem References { get; }

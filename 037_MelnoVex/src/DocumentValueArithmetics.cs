@@ -353,6 +353,10 @@ namespace MelnoVex
                 return value.ConvertedValue;
             }
         }
+        public bool CompareValues(double value, double precission)
+        {
+            return ConvertedValue < value;
+        }
     }
 
     public class DocumentLaTeXGreater : DocumentOperator, IDocumentOperator
@@ -560,6 +564,12 @@ namespace MelnoVex
             {
                 return valueL.LengthOfDescription + 3 + valueR.LengthOfDescription;
             }
+        }
+        public double ConvertedValue => double.NaN;
+
+        public bool CompareValues(double value, double precission)
+        {
+            return valueL.ConvertedValue >= valueR.ConvertedValue - precission;
         }
     }
 

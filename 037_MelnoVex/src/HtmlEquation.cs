@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Text;
-using VALTETIAUnits;
 using MelnoVex.Document;
 using IxveTix;
 

@@ -68,12 +68,12 @@ namespace MelnoVex
 
             // Under EC a stress is written as sigma, while the AASTHO entries write it as f.
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.Stress, Code.EC),
+                new VariableAbbreviationKey(EnumVariable.Stress, Code.EC2),
                 new Tuple<string, string, VALTETIAStringTranslate>("&#963;", "\\sigma", null)
             );
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.StressLimit, Code.EC),
+                new VariableAbbreviationKey(EnumVariable.StressLimit, Code.EC2),
                 new Tuple<string, string, VALTETIAStringTranslate>("&#963;<sub>lim</sub>", "\\sigma_{lim}", null)
             );
 
@@ -82,12 +82,12 @@ namespace MelnoVex
             #region AASTHO
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.Stress, Code.AASTHO), 
+                new VariableAbbreviationKey(EnumVariable.Stress, Code.AASHTO), 
                 new Tuple<string, string, VALTETIAStringTranslate>("f", "f", null)
             );
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.StressLimit, Code.AASTHO),
+                new VariableAbbreviationKey(EnumVariable.StressLimit, Code.AASHTO),
                 new Tuple<string, string, VALTETIAStringTranslate>("f<sub>lim</sub>", "f_{lim}", null)
             );
 
@@ -95,62 +95,62 @@ namespace MelnoVex
 
             #region EC
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.MEd, Code.EC),
+                new VariableAbbreviationKey(EnumVariable.MEd, Code.EC2),
                 new Tuple<string, string, VALTETIAStringTranslate>("M<sub>Ed</sub>", "M_{Ed}", null)
             );
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.MRd, Code.EC),
+                new VariableAbbreviationKey(EnumVariable.MRd, Code.EC2),
                 new Tuple<string, string, VALTETIAStringTranslate>("M<sub>Rd</sub>", "M_{Rd}", null)
             );
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.NEd, Code.EC),
+                new VariableAbbreviationKey(EnumVariable.NEd, Code.EC2),
                 new Tuple<string, string, VALTETIAStringTranslate>("N<sub>Ed</sub>", "N_{Ed}", null)
             );
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.NRd, Code.EC),
+                new VariableAbbreviationKey(EnumVariable.NRd, Code.EC2),
                 new Tuple<string, string, VALTETIAStringTranslate>("N<sub>Rd</sub>", "N_{Rd}", null)
             );
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.Ed, Code.EC),
+                new VariableAbbreviationKey(EnumVariable.Ed, Code.EC2),
                 new Tuple<string, string, VALTETIAStringTranslate>("E<sub>d</sub>", "E_{d}", null)
             );
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.Rd1, Code.EC),
+                new VariableAbbreviationKey(EnumVariable.Rd1, Code.EC2),
                 new Tuple<string, string, VALTETIAStringTranslate>("R<sub>d1</sub>", "R_{d1}", null)
             );
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.Rd2, Code.EC),
+                new VariableAbbreviationKey(EnumVariable.Rd2, Code.EC2),
                 new Tuple<string, string, VALTETIAStringTranslate>("R<sub>d2</sub>", "R_{d2}", null)
             );
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.EdPp, Code.EC),
+                new VariableAbbreviationKey(EnumVariable.EdPp, Code.EC2),
                 new Tuple<string, string, VALTETIAStringTranslate>("E<sub>d</sub>+P<sub>p</sub>", "E_{d}+P_{p}", null)
             );
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.MRd1, Code.EC),
+                new VariableAbbreviationKey(EnumVariable.MRd1, Code.EC2),
                 new Tuple<string, string, VALTETIAStringTranslate>("M<sub>Rd1</sub>", "M_{Rd1}", null)
             );
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.MRd2, Code.EC),
+                new VariableAbbreviationKey(EnumVariable.MRd2, Code.EC2),
                 new Tuple<string, string, VALTETIAStringTranslate>("M<sub>Rd2</sub>", "M_{Rd2}", null)
             );
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.NRd1, Code.EC),
+                new VariableAbbreviationKey(EnumVariable.NRd1, Code.EC2),
                 new Tuple<string, string, VALTETIAStringTranslate>("N<sub>Rd1</sub>", "N_{Rd1}", null)
             );
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.NRd2, Code.EC),
+                new VariableAbbreviationKey(EnumVariable.NRd2, Code.EC2),
                 new Tuple<string, string, VALTETIAStringTranslate>("N<sub>Rd2</sub>", "N_{Rd2}", null)
             );
 
@@ -160,64 +160,64 @@ namespace MelnoVex
             #region AASTHO
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.MEd, Code.AASTHO),
+                new VariableAbbreviationKey(EnumVariable.MEd, Code.AASHTO),
                 new Tuple<string, string, VALTETIAStringTranslate>("M<sub>u</sub>", "M_{u}", null)
             );
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.MRd, Code.AASTHO),
+                new VariableAbbreviationKey(EnumVariable.MRd, Code.AASHTO),
                 new Tuple<string, string, VALTETIAStringTranslate>("M<sub>r</sub>", "M_{r}", null)
             );
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.NEd, Code.AASTHO),
+                new VariableAbbreviationKey(EnumVariable.NEd, Code.AASHTO),
                 new Tuple<string, string, VALTETIAStringTranslate>("N<sub>u</sub>", "N_{u}", null)
             );
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.NRd, Code.AASTHO),
+                new VariableAbbreviationKey(EnumVariable.NRd, Code.AASHTO),
                 new Tuple<string, string, VALTETIAStringTranslate>("N<sub>r</sub>", "N_{r}", null)
             );
 
             // Under AASTHO the design action is written as U, so the combined action below becomes
             // U+P_p.
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.Ed, Code.AASTHO),
+                new VariableAbbreviationKey(EnumVariable.Ed, Code.AASHTO),
                 new Tuple<string, string, VALTETIAStringTranslate>("U", "U", null)
             );
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.Rd1, Code.AASTHO),
+                new VariableAbbreviationKey(EnumVariable.Rd1, Code.AASHTO),
                 new Tuple<string, string, VALTETIAStringTranslate>("R<sub>1</sub>", "R_{1}", null)
             );
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.Rd2, Code.AASTHO),
+                new VariableAbbreviationKey(EnumVariable.Rd2, Code.AASHTO),
                 new Tuple<string, string, VALTETIAStringTranslate>("R<sub>2</sub>", "R_{2}", null)
             );
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.EdPp, Code.AASTHO),
+                new VariableAbbreviationKey(EnumVariable.EdPp, Code.AASHTO),
                 new Tuple<string, string, VALTETIAStringTranslate>("U+P<sub>p</sub>", "U+P_{p}", null)
             );
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.MRd1, Code.AASTHO),
+                new VariableAbbreviationKey(EnumVariable.MRd1, Code.AASHTO),
                 new Tuple<string, string, VALTETIAStringTranslate>("M<sub>r1</sub>", "M_{r1}", null)
             );
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.MRd2, Code.AASTHO),
+                new VariableAbbreviationKey(EnumVariable.MRd2, Code.AASHTO),
                 new Tuple<string, string, VALTETIAStringTranslate>("M<sub>r2</sub>", "M_{r2}", null)
             );
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.NRd1, Code.AASTHO),
+                new VariableAbbreviationKey(EnumVariable.NRd1, Code.AASHTO),
                 new Tuple<string, string, VALTETIAStringTranslate>("N<sub>r1</sub>", "N_{r1}", null)
             );
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.NRd2, Code.AASTHO),
+                new VariableAbbreviationKey(EnumVariable.NRd2, Code.AASHTO),
                 new Tuple<string, string, VALTETIAStringTranslate>("N<sub>r2</sub>", "N_{r2}", null)
             );
 
@@ -225,32 +225,32 @@ namespace MelnoVex
 
             #region EC
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.Stress_lin, Code.EC),
+                new VariableAbbreviationKey(EnumVariable.Stress_lin, Code.EC2),
                 new Tuple<string, string, VALTETIAStringTranslate>("&#963;<sub>lin</sub>", "\\sigma_{lin}", null)
             );
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.Stress_lin, Code.AASTHO),
+                new VariableAbbreviationKey(EnumVariable.Stress_lin, Code.AASHTO),
                 new Tuple<string, string, VALTETIAStringTranslate>("f<sub>lin</sub>", "f_{lin}", null)
             );
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.Stress_temp, Code.EC),
+                new VariableAbbreviationKey(EnumVariable.Stress_temp, Code.EC2),
                 new Tuple<string, string, VALTETIAStringTranslate>("&#963;<sub>temp</sub>", "\\sigma_{temp}", null)
             );
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.Stress_temp, Code.AASTHO),
+                new VariableAbbreviationKey(EnumVariable.Stress_temp, Code.AASHTO),
                 new Tuple<string, string, VALTETIAStringTranslate>("f<sub>temp</sub>", "f_{temp}", null)
             );
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.DeltaStress, Code.EC),
+                new VariableAbbreviationKey(EnumVariable.DeltaStress, Code.EC2),
                 new Tuple<string, string, VALTETIAStringTranslate>("&#916;&#963;", "\\Delta \\sigma", null)
             );
 
             values.Add(
-                new VariableAbbreviationKey(EnumVariable.DeltaStress, Code.AASTHO),
+                new VariableAbbreviationKey(EnumVariable.DeltaStress, Code.AASHTO),
                 new Tuple<string, string, VALTETIAStringTranslate>("&#916;f", "\\Delta f", null)
             );
 
@@ -272,9 +272,9 @@ namespace MelnoVex
             {
                 // When EC itself is requested there is nothing to fall back to, so the lookup is
                 // not repeated.
-                if (Code.EC != code)
+                if (Code.EC2 != code)
                 {
-                    if (values.TryGetValue(new VariableAbbreviationKey(enumVariable, Code.EC), out result))
+                    if (values.TryGetValue(new VariableAbbreviationKey(enumVariable, Code.EC2), out result))
                     {
                         return result;
                     }

@@ -83,8 +83,8 @@ namespace MelnoVex
             _arrayVariable[7] = new DependentValue(Units.AREINF, "A<sub>s,min</sub>", "A_{s,min}");
             _arrayVariable[8] = new DependentValue(Units.LCROSSD3, "W", "W");
             // Text-only caption, translated by key. It carries a percentage unit.
-            _arrayVariable[25] = new DependentValue(Units.PERCEN, new DCEStringTranslate("GUI_Value"), new DCEStringTranslate("GUI_Value"));
-            _arrayVariable[26] = new DependentValue(Units.PERCEN, new DCEStringTranslate("GUI_Limit"), new DCEStringTranslate("GUI_Limit"));
+            _arrayVariable[25] = new DependentValue(Units.PERCEN, new VALTETIAStringTranslate("GUI_Value"), new VALTETIAStringTranslate("GUI_Value"));
+            _arrayVariable[26] = new DependentValue(Units.PERCEN, new VALTETIAStringTranslate("GUI_Limit"), new VALTETIAStringTranslate("GUI_Limit"));
             _arrayVariable[27] = new DependentValue(Units.FORCE, "V<sub>Ed</sub>", "V_{Ed}");
             _arrayVariable[30] = new DependentValue(Units.FORCE, "V<sub>Rd,c(6.2a)</sub>", "V_{Rd,c(6.2a)}");
             _arrayVariable[31] = new DependentValue(Units.FORCE, "V<sub>Rd,c(6.2b)</sub>", "V_{Rd,c(6.2b)}");
@@ -186,7 +186,7 @@ namespace MelnoVex
             _arrayVariable[421] = new DependentValue(Units.LCROSS, "c<sub>s,z</sub>", "c_{s,z}");
             _arrayVariable[422] = new DependentValue(Units.LCROSS, "c<sub>s</sub>", "c_{s}");
             // Passes a fourth argument: a translated explanation attached to the entry.
-            _arrayVariable[62] = new DependentValue(Units.STRAIN, "&#916;&#949;", "\\Delta \\varepsilon", new DCEStringTranslate("GUI_ExplanationInteraction"));
+            _arrayVariable[62] = new DependentValue(Units.STRAIN, "&#916;&#949;", "\\Delta \\varepsilon", new VALTETIAStringTranslate("GUI_ExplanationInteraction"));
             _arrayVariable[73] = new DependentValue(Units.STRAIN, "&#949;", "\\varepsilon");
             _arrayVariable[409] = new DependentValue(Units.STRAIN, "&#949;<sub>lim</sub>", "\\varepsilon_{lim}");
             // Built from the abbreviation table for the selected code rather than from fixed
@@ -239,9 +239,9 @@ namespace MelnoVex
             _arrayVariable[145] = new DependentValue(Units.FORCE, "N<sub>Ed,qp</sub>", "N_{ed,qp}");
             _arrayVariable[151] = new DependentValue(Units.MOMENT, abbreviations.GetAbbreviationByCode(EnumVariable.EdPp, code));
             // Shown with a moment unit and a translated explanation.
-            _arrayVariable[146] = new DependentValue(Units.MOMENT, "P<sub>p</sub>", "P_{p}", new DCEStringTranslate("GUI_Pp_Explanation"));
+            _arrayVariable[146] = new DependentValue(Units.MOMENT, "P<sub>p</sub>", "P_{p}", new VALTETIAStringTranslate("GUI_Pp_Explanation"));
             _arrayVariable[147] = new DependentValue(Units.MOMENT, abbreviations.GetAbbreviationByCode(EnumVariable.Ed, code));
-            _arrayVariable[148] = new DependentValue(Units.MOMENT, "R<sub>d</sub>", "R_{d}", new DCEStringTranslate("GUI_Rd"));
+            _arrayVariable[148] = new DependentValue(Units.MOMENT, "R<sub>d</sub>", "R_{d}", new VALTETIAStringTranslate("GUI_Rd"));
             _arrayVariable[149] = new DependentValue(Units.MOMENT, abbreviations.GetAbbreviationByCode(EnumVariable.Rd1, code));
             _arrayVariable[150] = new DependentValue(Units.MOMENT, abbreviations.GetAbbreviationByCode(EnumVariable.Rd2, code));
             _arrayVariable[16] = new DependentValue(Units.LCROSSD, "C<sub>g,y</sub>", "C_{g,y}");
@@ -261,28 +261,28 @@ namespace MelnoVex
             _arrayVariable[23] = new DependentValue(Units.LCROSSD, "Y", "Y");
             _arrayVariable[24] = new DependentValue(Units.LCROSSD, "Z", "Z");
             _arrayVariable[74] = new DependentValue(Units.UTIL, "UC", "UC");
-            _arrayVariable[75] = new DependentValue(Units.UTIL, new DCEStringTranslate("GUI_Utilization"), new DCEStringTranslate("GUI_Utilization"));
-            _arrayVariable[399] = new DependentValue(Units.STATION, new DCEStringTranslate("GUI_Stationing"), new DCEStringTranslate("GUI_Stationing"));
+            _arrayVariable[75] = new DependentValue(Units.UTIL, new VALTETIAStringTranslate("GUI_Utilization"), new VALTETIAStringTranslate("GUI_Utilization"));
+            _arrayVariable[399] = new DependentValue(Units.STATION, new VALTETIAStringTranslate("GUI_Stationing"), new VALTETIAStringTranslate("GUI_Stationing"));
             // These entries have no unit. They are labels for columns such as girder, component
             // and check type.
-            _arrayVariable[400] = new DependentValue(null, new DCEStringTranslate("GUI_Girder"), new DCEStringTranslate("GUI_Girder"));
-            _arrayVariable[397] = new DependentValue(Units.AGE, new DCEStringTranslate("GUI_Age"), new DCEStringTranslate("GUI_Age"));
-            _arrayVariable[401] = new DependentValue(Units.AGE, new DCEStringTranslate("GUI_GlobalTime"), new DCEStringTranslate("GUI_GlobalTime"));
+            _arrayVariable[400] = new DependentValue(null, new VALTETIAStringTranslate("GUI_Girder"), new VALTETIAStringTranslate("GUI_Girder"));
+            _arrayVariable[397] = new DependentValue(Units.AGE, new VALTETIAStringTranslate("GUI_Age"), new VALTETIAStringTranslate("GUI_Age"));
+            _arrayVariable[401] = new DependentValue(Units.AGE, new VALTETIAStringTranslate("GUI_GlobalTime"), new VALTETIAStringTranslate("GUI_GlobalTime"));
             _arrayVariable[398] = new DependentValue(Units.AGE, "t", "t");
-            _arrayVariable[403] = new DependentValue(null, new DCEStringTranslate("GUI_Comp"), new DCEStringTranslate("GUI_Comp"));
-            _arrayVariable[402] = new DependentValue(null, new DCEStringTranslate("GUI_Component"), new DCEStringTranslate("GUI_Component"));
-            _arrayVariable[405] = new DependentValue(null, new DCEStringTranslate("GUI_Envelope"), new DCEStringTranslate("GUI_Envelope"));
-            _arrayVariable[407] = new DependentValue(null, new DCEStringTranslate("GUI_Point"), new DCEStringTranslate("GUI_Point"));
-            _arrayVariable[406] = new DependentValue(null, new DCEStringTranslate("GUI_Extreme"), new DCEStringTranslate("GUI_Extreme"));
-            _arrayVariable[404] = new DependentValue(null, new DCEStringTranslate("GUI_CheckType"), new DCEStringTranslate("GUI_CheckType"));
+            _arrayVariable[403] = new DependentValue(null, new VALTETIAStringTranslate("GUI_Comp"), new VALTETIAStringTranslate("GUI_Comp"));
+            _arrayVariable[402] = new DependentValue(null, new VALTETIAStringTranslate("GUI_Component"), new VALTETIAStringTranslate("GUI_Component"));
+            _arrayVariable[405] = new DependentValue(null, new VALTETIAStringTranslate("GUI_Envelope"), new VALTETIAStringTranslate("GUI_Envelope"));
+            _arrayVariable[407] = new DependentValue(null, new VALTETIAStringTranslate("GUI_Point"), new VALTETIAStringTranslate("GUI_Point"));
+            _arrayVariable[406] = new DependentValue(null, new VALTETIAStringTranslate("GUI_Extreme"), new VALTETIAStringTranslate("GUI_Extreme"));
+            _arrayVariable[404] = new DependentValue(null, new VALTETIAStringTranslate("GUI_CheckType"), new VALTETIAStringTranslate("GUI_CheckType"));
             // The symbol at 411 uses the small-length unit. Other phi entries (329, 330, 331) use
             // the reinforcement and tendon small-length units instead.
             _arrayVariable[411] = new DependentValue(Units.LSMALL, "&#981;", "\\phi");
-            _arrayVariable[412] = new DependentValue(Units.LSMALL, new DCEStringTranslate("GUI_Distance"), new DCEStringTranslate("GUI_Distance"));
+            _arrayVariable[412] = new DependentValue(Units.LSMALL, new VALTETIAStringTranslate("GUI_Distance"), new VALTETIAStringTranslate("GUI_Distance"));
             _arrayVariable[415] = new DependentValue(Units.WEIGHT, "G", "G");
             _arrayVariable[416] = new DependentValue(Units.WEIGHTVOLUME, "G", "G");
-            _arrayVariable[417] = new DependentValue(Units.COEFF, new DCEStringTranslate("GUI_Legs"), new DCEStringTranslate("GUI_Legs"));
-            _arrayVariable[418] = new DependentValue(Units.LCROSS, new DCEStringTranslate("GUI_Spacing"), new DCEStringTranslate("GUI_Spacing"));
+            _arrayVariable[417] = new DependentValue(Units.COEFF, new VALTETIAStringTranslate("GUI_Legs"), new VALTETIAStringTranslate("GUI_Legs"));
+            _arrayVariable[418] = new DependentValue(Units.LCROSS, new VALTETIAStringTranslate("GUI_Spacing"), new VALTETIAStringTranslate("GUI_Spacing"));
             _arrayVariable[419] = new DependentValue(Units.LSMALL, "d", "d");
             _arrayVariable[413] = new DependentValue(Units.LSMALL, "d<sub>max</sub>", "d_{max}");
             _arrayVariable[414] = new DependentValue(Units.LSMALL, "d<sub>min</sub>", "d_{min}");
@@ -520,7 +520,7 @@ namespace MelnoVex
             _arrayVariable[377] = new DependentValue(Units.LSMALL, "d<sub>c,lim</sub>", "d_{c,lim}");
             _arrayVariable[378] = new DependentValue(Units.STRESS, "&#963;<sub>c</sub>", "\\sigma_{c}");
             _arrayVariable[379] = new DependentValue(Units.MOMENT, "&#932;<sub>Ed</sub>", "T_{Ed}");
-            _arrayVariable[380] = new DependentValue(Units.LCROSSD, "&#916;<sub>d</sub>", "\\Delta_{d}", new DCEStringTranslate("GUI_ExplanationTorsionDistance"));
+            _arrayVariable[380] = new DependentValue(Units.LCROSSD, "&#916;<sub>d</sub>", "\\Delta_{d}", new VALTETIAStringTranslate("GUI_ExplanationTorsionDistance"));
             _arrayVariable[381] = new DependentValue(Units.MOMENT, "&#932;<sub>Rd,c</sub>", "T_{Rd,c}");
             _arrayVariable[382] = new DependentValue(Units.LCROSSD2, "A<sub>k</sub>", "A_{k}");
             _arrayVariable[383] = new DependentValue(Units.LCROSS, "t<sub>ef,i</sub>", "t_{ef,i}");
@@ -538,21 +538,21 @@ namespace MelnoVex
             _arrayVariable[394] = new DependentValue(Units.STRESS, "&#931;", "\\Sigma");
             _arrayVariable[395] = new DependentValue(Units.COEFF, "&#957;", "\\nu");
             _arrayVariable[396] = new DependentValue(Units.STRAIN, "&#949;<sub>x</sub>", "\\varepsilon_{x}");
-            _arrayVariable[462] = new DependentValue(Units.RSTRESS, "&#963;<sub>s/t</sub>", "\\sigma_{s/t}", new DCEStringTranslate("GUI_ExplanationTorsionStress"));
-            _arrayVariable[463] = new DependentValue(Units.LCROSS, "d<sub>c</sub>/d<sub>c,lim</sub>", "d_{c}/d_{c,lim}", new DCEStringTranslate("GUI_ExplanationDecompression"));
+            _arrayVariable[462] = new DependentValue(Units.RSTRESS, "&#963;<sub>s/t</sub>", "\\sigma_{s/t}", new VALTETIAStringTranslate("GUI_ExplanationTorsionStress"));
+            _arrayVariable[463] = new DependentValue(Units.LCROSS, "d<sub>c</sub>/d<sub>c,lim</sub>", "d_{c}/d_{c,lim}", new VALTETIAStringTranslate("GUI_ExplanationDecompression"));
             // An explicit not-applicable entry with a translated explanation. It is distinct from
             // an unassigned slot, which returns null.
-            _arrayVariable[781] = new DependentValue(Units.COEFF, "N/A", "N/A", new DCEStringTranslate("GUI_NotApplicable"));
+            _arrayVariable[781] = new DependentValue(Units.COEFF, "N/A", "N/A", new VALTETIAStringTranslate("GUI_NotApplicable"));
             _arrayVariable[423] = new DependentValue(Units.STRESS, "&#963;<sub>c,lim</sub>", "\\sigma_{c,lim}");
             _arrayVariable[424] = new DependentValue(Units.TSTRESS, "&#963;<sub>p,lim</sub>", "\\sigma_{p,lim}");
             _arrayVariable[425] = new DependentValue(Units.TSTRESS, "&#963;<sub>p,char,lim</sub>", "\\sigma_{p,char,lim}");
             _arrayVariable[426] = new DependentValue(Units.RSTRESS, "&#963;<sub>s,lim</sub>", "\\sigma_{s,lim}");
-            _arrayVariable[427] = new DependentValue(Units.TSTRESS, "&#963;<sub>p,pa</sub>", "\\sigma_{p,pa}", new DCEStringTranslate("GUI_DOC_EXP_Sigma_p_pa"));
+            _arrayVariable[427] = new DependentValue(Units.TSTRESS, "&#963;<sub>p,pa</sub>", "\\sigma_{p,pa}", new VALTETIAStringTranslate("GUI_DOC_EXP_Sigma_p_pa"));
             // A second sigma_p,pa entry that differs only in its attached explanation key.
-            _arrayVariable[778] = new DependentValue(Units.TSTRESS, "&#963;<sub>p,pa</sub>", "\\sigma_{p,pa}", new DCEStringTranslate("GUI_DOC_EXP_Sigma_p_pa_EC23"));
+            _arrayVariable[778] = new DependentValue(Units.TSTRESS, "&#963;<sub>p,pa</sub>", "\\sigma_{p,pa}", new VALTETIAStringTranslate("GUI_DOC_EXP_Sigma_p_pa_EC23"));
             _arrayVariable[428] = new DependentValue(Units.TSTRESS, "f<sub>p,pa,lim</sub>", "f_{p,pa,lim}");
             _arrayVariable[429] = new DependentValue(Units.TSTRESS, "&#963;<sub>p,max</sub>", "\\sigma_{p,max}");
-            _arrayVariable[430] = new DependentValue(Units.TSTRESS, "&#963;<sub>p,aa</sub>", "\\sigma_{p,aa}", new DCEStringTranslate("GUI_DOC_EXP_Sigma_p_aa_EC23"));
+            _arrayVariable[430] = new DependentValue(Units.TSTRESS, "&#963;<sub>p,aa</sub>", "\\sigma_{p,aa}", new VALTETIAStringTranslate("GUI_DOC_EXP_Sigma_p_aa_EC23"));
             _arrayVariable[431] = new DependentValue(Units.TSTRESS, "f<sub>p,aa,lim</sub>", "f_{p,aa,lim}");
             _arrayVariable[432] = new DependentValue(Units.TSTRESS, "f<sub>p,pt,lim</sub>", "f_{p,pt,lim}");
             _arrayVariable[433] = new DependentValue(Units.TSTRESS, "f<sub>p,al,lim</sub>", "f_{p,al,lim}");
@@ -573,8 +573,8 @@ namespace MelnoVex
             _arrayVariable[633] = new DependentValue(Units.RLSMALL, "&#981;<sub>min</sub>", "\\phi_{min}");
             _arrayVariable[634] = new DependentValue(Units.RLSMALL, "&#981;<sub>l,max</sub>", "\\phi_{l,max}");
             _arrayVariable[635] = new DependentValue(Units.COEFF, "k", "k");
-            _arrayVariable[624] = new DependentValue(Units.COEFF, new DCEStringTranslate("GUI_Value"), new DCEStringTranslate("GUI_Value"));
-            _arrayVariable[625] = new DependentValue(Units.COEFF, new DCEStringTranslate("GUI_Limit"), new DCEStringTranslate("GUI_Limit"));
+            _arrayVariable[624] = new DependentValue(Units.COEFF, new VALTETIAStringTranslate("GUI_Value"), new VALTETIAStringTranslate("GUI_Value"));
+            _arrayVariable[625] = new DependentValue(Units.COEFF, new VALTETIAStringTranslate("GUI_Limit"), new VALTETIAStringTranslate("GUI_Limit"));
             _arrayVariable[626] = new DependentValue(Units.LCROSS, "b<sub>css</sub>", "b_{css}");
             _arrayVariable[639] = new DependentValue(Units.COEFF, "k<sub>c</sub>", "k_{c}");
             _arrayVariable[640] = new DependentValue(Units.COEFF, "k", "k");
@@ -695,7 +695,7 @@ namespace MelnoVex
             _arrayVariable[516] = new DependentValue(Units.LCROSS, "d<sub>max</sub>", "d_{max}");
             _arrayVariable[517] = new DependentValue(Units.LCROSS, "d<sub>min</sub>", "d_{min}");
             // Empty symbols with a translated explanation, so only the explanation text is shown.
-            _arrayVariable[514] = new DependentValue(Units.COEFF, string.Empty, string.Empty, new DCEStringTranslate("GUI_DIVISION_INTERACTION_DIAGRAM"));
+            _arrayVariable[514] = new DependentValue(Units.COEFF, string.Empty, string.Empty, new VALTETIAStringTranslate("GUI_DIVISION_INTERACTION_DIAGRAM"));
             _arrayVariable[522] = new DependentValue(Units.COEFF, "&#945;<sub>cc</sub>", "\\alpha_{cc}");
             _arrayVariable[523] = new DependentValue(Units.COEFF, "&#945;<sub>ct</sub>", "\\alpha_{ct}");
             // Indices 518 to 521 are each written more than once. Only the last assignment of each
@@ -738,7 +738,7 @@ namespace MelnoVex
             _arrayVariable[569] = new DependentValue(Units.APL, "a<sub>v</sub>", "a_{v}");
             _arrayVariable[570] = new DependentValue(Units.COEFF, "&#966;", "\\phi");
             _arrayVariable[571] = new DependentValue(Units.STRAIN, "&#949;<sub>s</sub>", "\\varepsilon_{s}");
-            _arrayVariable[572] = new DependentValue(Units.STRESS, "f<sub>1</sub>", "f_{1}", new DCEStringTranslate("GUI_ExplanationInteractionF1c"));
+            _arrayVariable[572] = new DependentValue(Units.STRESS, "f<sub>1</sub>", "f_{1}", new VALTETIAStringTranslate("GUI_ExplanationInteractionF1c"));
             _arrayVariable[573] = new DependentValue(Units.STRESS, "f<sub>2</sub>", "f_{2}");
             _arrayVariable[574] = new DependentValue(Units.STRESS, "f<sub>v</sub>", "f_{v}");
             _arrayVariable[575] = new DependentValue(Units.LCROSS, "&#981;<sub>duct</sub>", "\\phi_{duct}");
@@ -756,7 +756,7 @@ namespace MelnoVex
             _arrayVariable[587] = new DependentValue(Units.MOMENT, "T<sub>n,l</sub>", "T_{n,l}");
             _arrayVariable[588] = new DependentValue(Units.MOMENT, "T<sub>n</sub>", "T_{n}");
             _arrayVariable[589] = new DependentValue(Units.MOMENT, "T<sub>r</sub>", "T_{r}");
-            _arrayVariable[590] = new DependentValue(Units.UTIL, "UC<sub>NM</sub>", "UC_{NM}", new DCEStringTranslate("GUI_ExplanationUNM"));
+            _arrayVariable[590] = new DependentValue(Units.UTIL, "UC<sub>NM</sub>", "UC_{NM}", new VALTETIAStringTranslate("GUI_ExplanationUNM"));
             _arrayVariable[591] = new DependentValue(Units.FORCE, "V<sub>eff</sub>", "V_{eff}");
             _arrayVariable[592] = new DependentValue(Units.FORCE, "V<sub>u</sub>", "V_{u}");
             _arrayVariable[593] = new DependentValue(Units.FORCE, "V<sub>r</sub>", "V_{r}");
@@ -768,17 +768,17 @@ namespace MelnoVex
             _arrayVariable[599] = new DependentValue(Units.STRESS, "f<sub>2,max</sub>", "f_{2,max}");
             _arrayVariable[600] = new DependentValue(Units.STRESS, "f<sub>v</sub>", "f_{v}");
             _arrayVariable[601] = new DependentValue(Units.RSTRESS, "f<sub>y</sub>", "f_{y}");
-            _arrayVariable[602] = new DependentValue(Units.LSMALL, "w", "w", new DCEStringTranslate("GUI_ExplanationInteractionW"));
-            _arrayVariable[603] = new DependentValue(Units.STRAIN, "&#949;<sub>1</sub>", "\\varepsilon_{1}", new DCEStringTranslate("GUI_ExplanationInteractionEps1"));
+            _arrayVariable[602] = new DependentValue(Units.LSMALL, "w", "w", new VALTETIAStringTranslate("GUI_ExplanationInteractionW"));
+            _arrayVariable[603] = new DependentValue(Units.STRAIN, "&#949;<sub>1</sub>", "\\varepsilon_{1}", new VALTETIAStringTranslate("GUI_ExplanationInteractionEps1"));
             _arrayVariable[604] = new DependentValue(Units.STRAIN, "&#949;<sub>N+M</sub>", "\\varepsilon_{N+M}");
             _arrayVariable[605] = new DependentValue(Units.STRAIN, "&#916;&#949;<sub>V</sub>", "\\Delta \\varepsilon_{V}");
             _arrayVariable[606] = new DependentValue(Units.STRAIN, "&#916;&#949;<sub>T</sub>", "\\Delta \\varepsilon_{T}");
             _arrayVariable[607] = new DependentValue(Units.LCROSS, "d<sub>s</sub>", "d_{s}");
-            _arrayVariable[608] = new DependentValue(Units.FORCE, "&#916;F<sub>st</sub>", "\\Delta F_{st}", new DCEStringTranslate("GUI_ExplanationInteractionFst"));
+            _arrayVariable[608] = new DependentValue(Units.FORCE, "&#916;F<sub>st</sub>", "\\Delta F_{st}", new VALTETIAStringTranslate("GUI_ExplanationInteractionFst"));
             _arrayVariable[609] = new DependentValue(Units.FORCE, "V<sub>c,elastic</sub>", "\\V_{c,elastic}");
             _arrayVariable[610] = new DependentValue(Units.FORCE, "&#916;F<sub>td,V</sub>", "\\Delta F_{td,V}");
             _arrayVariable[611] = new DependentValue(Units.FORCE, "&#916;F<sub>td,T</sub>", "\\Delta F_{td,T}");
-            _arrayVariable[612] = new DependentValue(Units.FORCE, "&#916;F<sub>td</sub>", "\\Delta F_{td}", new DCEStringTranslate("GUI_ExplanationInteractionFst"));
+            _arrayVariable[612] = new DependentValue(Units.FORCE, "&#916;F<sub>td</sub>", "\\Delta F_{td}", new VALTETIAStringTranslate("GUI_ExplanationInteractionFst"));
             _arrayVariable[613] = new DependentValue(Units.RSTRESS, "(&#916;F)<sub>TH</sub>", "(\\Delta F)_{TH}");
             _arrayVariable[614] = new DependentValue(Units.RSTRESS, "&#947;(&#916;f)", "\\gamma(\\Delta f)");
             _arrayVariable[615] = new DependentValue(Units.RSTRESS, "f<sub>min</sub>", "f_{min}");
@@ -796,27 +796,27 @@ namespace MelnoVex
             _arrayVariable[653] = new DependentValue(Units.APL, "A<sub>v,max</sub>", "A_{v,max}");
             _arrayVariable[654] = new DependentValue(Units.LSMALL, "s", "s");
             _arrayVariable[658] = new DependentValue(Units.COEFF, "&#946;<sub>s</sub>", "\\beta_{s}");
-            _arrayVariable[659] = new DependentValue(Units.STRAIN, "&#949;<sub>r</sub>", "\\varepsilon_{r}", new DCEStringTranslate("GUI_AASHTO_EPS_Rebar"));
-            _arrayVariable[660] = new DependentValue(Units.STRAIN, "&#949;<sub>f</sub>", "\\varepsilon_{f}", new DCEStringTranslate("GUI_AASHTO_EPS_Face"));
+            _arrayVariable[659] = new DependentValue(Units.STRAIN, "&#949;<sub>r</sub>", "\\varepsilon_{r}", new VALTETIAStringTranslate("GUI_AASHTO_EPS_Rebar"));
+            _arrayVariable[660] = new DependentValue(Units.STRAIN, "&#949;<sub>f</sub>", "\\varepsilon_{f}", new VALTETIAStringTranslate("GUI_AASHTO_EPS_Face"));
             _arrayVariable[661] = new DependentValue(Units.COEFF, "&#947;<sub>E</sub>", "\\gamma_{E}");
             _arrayVariable[662] = new DependentValue(Units.LSMALL, "d<sub>c</sub>", "d_{c}");
             _arrayVariable[663] = new DependentValue(Units.RSTRESS, "f<sub>ss</sub>", "f_{ss}");
             _arrayVariable[664] = new DependentValue(Units.LCRACK, "w", "w");
             _arrayVariable[665] = new DependentValue(Units.LCRACK, "w<sub>lim</sub>", "w_{lim}");
-            _arrayVariable[666] = new DependentValue(Units.EMOD, "E<sub>s</sub>", "E_{s}", new DCEStringTranslate("GUI_AASHTO_E_f"));
+            _arrayVariable[666] = new DependentValue(Units.EMOD, "E<sub>s</sub>", "E_{s}", new VALTETIAStringTranslate("GUI_AASHTO_E_f"));
             _arrayVariable[668] = new DependentValue(Units.LSMALL, "s<sub>req</sub>", "s_{req}");
             // This is the first assignment of index 737 in execution order, made near the top. It
             // is later replaced by the 60d_b entry with a structural-length unit.
             _arrayVariable[669] = new DependentValue(Units.LSMALL, "s<sub>prov</sub>", "s_{prov}");
-            _arrayVariable[667] = new DependentValue(Units.LSMALL, "l", "l", new DCEStringTranslate("GUI_AASHTO_L"));
-            _arrayVariable[672] = new DependentValue(Units.LCROSSD, "r", "r", new DCEStringTranslate("GUI_radiusOfCurvature"));
+            _arrayVariable[667] = new DependentValue(Units.LSMALL, "l", "l", new VALTETIAStringTranslate("GUI_AASHTO_L"));
+            _arrayVariable[672] = new DependentValue(Units.LCROSSD, "r", "r", new VALTETIAStringTranslate("GUI_radiusOfCurvature"));
             _arrayVariable[670] = new DependentValue(Units.RSTRESS, "f<sub>y</sub>", "f_{y}");
             _arrayVariable[671] = new DependentValue(Units.TSTRESS, "f<sub>py</sub>", "f_{py}");
             // Settings entries with empty symbols, where the unit alone matters.
             _arrayVariable[674] = new DependentValue(Units.SETTINGS, "", "");
             _arrayVariable[675] = new DependentValue(Units.LSMALL, "", "");
-            _arrayVariable[692] = new DependentValue(Units.LSMALL, new DCEStringTranslate("GUI_Aggregate_Size"), new DCEStringTranslate("GUI_Aggregate_Size"));
-            _arrayVariable[693] = new DependentValue(Units.SETTINGS, new DCEStringTranslate("GUI_NumberOfWires"), new DCEStringTranslate("GUI_NumberOfWires"));
+            _arrayVariable[692] = new DependentValue(Units.LSMALL, new VALTETIAStringTranslate("GUI_Aggregate_Size"), new VALTETIAStringTranslate("GUI_Aggregate_Size"));
+            _arrayVariable[693] = new DependentValue(Units.SETTINGS, new VALTETIAStringTranslate("GUI_NumberOfWires"), new VALTETIAStringTranslate("GUI_NumberOfWires"));
             _arrayVariable[673] = new DependentValue(Units.LSMALL, "s<sub>m,&#952;/sub>", "s_{m,\\vartheta}");
             _arrayVariable[676] = new DependentValue(Units.STRESS, "&#963;<sub>1</sub>", "\\sigma_{1}");
             _arrayVariable[677] = new DependentValue(Units.STRESS, "&#963;<sub>2</sub>", "\\sigma_{2}");
@@ -832,7 +832,7 @@ namespace MelnoVex
             _arrayVariable[685] = new DependentValue(Units.COEFF, "D<sub>i</sub>", "\\D_{i}");
             _arrayVariable[702] = new DependentValue(Units.COEFF, "N<sup>i</sup>)", "N^*");
             _arrayVariable[687] = new DependentValue(Units.COEFF, "D<sub>Ed</sub>", "D_{Ed}");
-            _arrayVariable[686] = new DependentValue(Units.COEFF, "D<sub>Ed,lcl</sub>", "D_{Ed,lcl}", new DCEStringTranslate("GUI_D_Ed_lcl"));
+            _arrayVariable[686] = new DependentValue(Units.COEFF, "D<sub>Ed,lcl</sub>", "D_{Ed,lcl}", new VALTETIAStringTranslate("GUI_D_Ed_lcl"));
             _arrayVariable[689] = new DependentValue(Units.COEFF, "&#946;<sub>cc</sub>", "\\beta_{cc}");
             _arrayVariable[690] = new DependentValue(Units.COEFF, "&#946;<sub>cc</sub>(t<sub>0</sub>)", "\\beta_{cc}(t_{0})");
             _arrayVariable[691] = new DependentValue(Units.COEFF, "&#951;<sub>cc,fat</sub>", "\\eta_{cc,fat}");
@@ -864,7 +864,7 @@ namespace MelnoVex
             _arrayVariable[733] = new DependentValue(Units.LSTRUCT, "l<sub>pt</sub>", "l_{pt}");
             _arrayVariable[734] = new DependentValue(Units.LSTRUCT, "l<sub>pt1</sub>", "l_{pt1}");
             _arrayVariable[735] = new DependentValue(Units.LSTRUCT, "l<sub>pt2</sub>", "l_{pt2}");
-            _arrayVariable[736] = new DependentValue(Units.LSTRUCT, "l<sub>r</sub>", "l_{r}", new DCEStringTranslate("GUI_DOC_EXP_lr"));
+            _arrayVariable[736] = new DependentValue(Units.LSTRUCT, "l<sub>r</sub>", "l_{r}", new VALTETIAStringTranslate("GUI_DOC_EXP_lr"));
             // 737 is assigned here for the second time, and this entry replaces the earlier
             // tendon-diameter one.
             _arrayVariable[737] = new DependentValue(Units.LSTRUCT, "60d<sub>b</sub>", "60d_{b}");
@@ -873,31 +873,31 @@ namespace MelnoVex
             _arrayVariable[752] = new DependentValue(Units.LSTRUCT, "L<sub>1</sub>", "L_{1}");
             _arrayVariable[753] = new DependentValue(Units.LSTRUCT, "L<sub>2</sub>", "L_{2}");
             // The HTML joins translated and literal text, while the LaTeX wraps the plain string
-            // in DCEStringDoesNotTranslate so it is never looked up as a translation key.
-            _arrayVariable[765] = new DependentValue(Units.COEFF, new DCEStringTranslate("GUI_Multipiler") + " " + "&#945;", new DCEStringDoesNotTranslate("\\alpha"));
-            _arrayVariable[766] = new DependentValue(Units.COEFF, new DCEStringTranslate("GUI_Multipiler") + " " + "&#955;", new DCEStringDoesNotTranslate("\\lambda"));
+            // in VALTETIAStringDoesNotTranslate so it is never looked up as a translation key.
+            _arrayVariable[765] = new DependentValue(Units.COEFF, new VALTETIAStringTranslate("GUI_Multipiler") + " " + "&#945;", new VALTETIAStringDoesNotTranslate("\\alpha"));
+            _arrayVariable[766] = new DependentValue(Units.COEFF, new VALTETIAStringTranslate("GUI_Multipiler") + " " + "&#955;", new VALTETIAStringDoesNotTranslate("\\lambda"));
             _arrayVariable[740] = new DependentValue(Units.COEFF, "&#945;<sub>2</sub>", "\\alpha_{2}");
             _arrayVariable[741] = new DependentValue(Units.LSMALL, "&#981;", "\\phi");
             _arrayVariable[742] = new DependentValue(Units.TSTRESS, "&#963;<sub>p</sub>", "\\sigma_{p}");
             _arrayVariable[743] = new DependentValue(Units.TSTRESS, "&#963;<sub>pd</sub>", "\\sigma_{pd}");
-            _arrayVariable[754] = new DependentValue(Units.TSTRESS, "&#963;<sub>pd</sub>(l<sub>bpd,E</sub>)", "\\sigma_{pd}(l_{bpd,E})", new DCEStringTranslate("GUI_DOC_EXP_SigmaPd_LbpdE"));
-            _arrayVariable[744] = new DependentValue(Units.TSTRESS, "&#963;<sub>pa</sub>(x)", "\\sigma_{pa}(x)", new DCEStringTranslate("GUI_DOC_EXP_SigmaPa"));
-            _arrayVariable[745] = new DependentValue(Units.TSTRESS, "&#x394;&#963;<sub>pa1</sub>(x)", "\\Delta \\sigma_{pa1}(x)", new DCEStringTranslate("GUI_DOC_EXP_SigmaPa1"));
-            _arrayVariable[746] = new DependentValue(Units.TSTRESS, "&#x394;&#963;<sub>pa2</sub>(x)", "\\Delta \\sigma_{pa2}(x)", new DCEStringTranslate("GUI_DOC_EXP_SigmaPa2"));
+            _arrayVariable[754] = new DependentValue(Units.TSTRESS, "&#963;<sub>pd</sub>(l<sub>bpd,E</sub>)", "\\sigma_{pd}(l_{bpd,E})", new VALTETIAStringTranslate("GUI_DOC_EXP_SigmaPd_LbpdE"));
+            _arrayVariable[744] = new DependentValue(Units.TSTRESS, "&#963;<sub>pa</sub>(x)", "\\sigma_{pa}(x)", new VALTETIAStringTranslate("GUI_DOC_EXP_SigmaPa"));
+            _arrayVariable[745] = new DependentValue(Units.TSTRESS, "&#x394;&#963;<sub>pa1</sub>(x)", "\\Delta \\sigma_{pa1}(x)", new VALTETIAStringTranslate("GUI_DOC_EXP_SigmaPa1"));
+            _arrayVariable[746] = new DependentValue(Units.TSTRESS, "&#x394;&#963;<sub>pa2</sub>(x)", "\\Delta \\sigma_{pa2}(x)", new VALTETIAStringTranslate("GUI_DOC_EXP_SigmaPa2"));
             _arrayVariable[747] = new DependentValue(Units.TSTRESS, "&#963;<sub>pm</sub>", "\\sigma_{pm}");
-            _arrayVariable[755] = new DependentValue(Units.TSTRESS, "&#963;<sub>pm</sub>(l<sub>pt2</sub>)", "\\sigma_{pm}(l_{pt2})", new DCEStringTranslate("GUI_DOC_EXP_SigmaPm_lpt2"));
-            _arrayVariable[756] = new DependentValue(Units.TSTRESS, "&#963;<sub>pm</sub>(lr)", "\\sigma_{pm}(lr)", new DCEStringTranslate("GUI_DOC_EXP_SigmaPm_lr"));
+            _arrayVariable[755] = new DependentValue(Units.TSTRESS, "&#963;<sub>pm</sub>(l<sub>pt2</sub>)", "\\sigma_{pm}(l_{pt2})", new VALTETIAStringTranslate("GUI_DOC_EXP_SigmaPm_lpt2"));
+            _arrayVariable[756] = new DependentValue(Units.TSTRESS, "&#963;<sub>pm</sub>(lr)", "\\sigma_{pm}(lr)", new VALTETIAStringTranslate("GUI_DOC_EXP_SigmaPm_lr"));
             _arrayVariable[757] = new DependentValue(Units.TSTRESS, "&#963;<sub>p,face</sub>", "\\sigma_{p,face}");
-            _arrayVariable[748] = new DependentValue(Units.TSTRESS, "&#963;<sub>p,lim</sub>(x)", "\\sigma_{p,lim}(x)", new DCEStringTranslate("GUI_DOC_EXP_SigmaPlim"));
+            _arrayVariable[748] = new DependentValue(Units.TSTRESS, "&#963;<sub>p,lim</sub>(x)", "\\sigma_{p,lim}(x)", new VALTETIAStringTranslate("GUI_DOC_EXP_SigmaPlim"));
             _arrayVariable[749] = new DependentValue(Units.TSTRESS, "&#963;<sub>pa,lim</sub>", "\\sigma_{pa,lim}");
             _arrayVariable[750] = new DependentValue(Units.TSTRESS, "f<sub>bpd</sub>", "f_{bpd}");
-            _arrayVariable[764] = new DependentValue(Units.TSTRESS, "f<sub>pa</sub>", "f{pa}", new DCEStringTranslate("GUI_DOC_EXP_Fpa"));
+            _arrayVariable[764] = new DependentValue(Units.TSTRESS, "f<sub>pa</sub>", "f{pa}", new VALTETIAStringTranslate("GUI_DOC_EXP_Fpa"));
             // Index 760 was set earlier to f_ps. This assignment, with its explanation, is the one
             // kept.
-            _arrayVariable[760] = new DependentValue(Units.TSTRESS, "f<sub>ps</sub>(l<sub>d,e</sub>)", "f_{ps}(l_{d,e})", new DCEStringTranslate("GUI_DOC_EXP_Fps_ldE"));
+            _arrayVariable[760] = new DependentValue(Units.TSTRESS, "f<sub>ps</sub>(l<sub>d,e</sub>)", "f_{ps}(l_{d,e})", new VALTETIAStringTranslate("GUI_DOC_EXP_Fps_ldE"));
             _arrayVariable[761] = new DependentValue(Units.TSTRESS, "f;<sub>pe</sub>(lr)", "f_{pe}(lr)");
-            _arrayVariable[762] = new DependentValue(Units.TSTRESS, "f<sub>pe</sub>(60d<sub>b</sub>)", "f_{pe}(60d_b)", new DCEStringTranslate("GUI_DOC_EXP_Fpe_60db"));
-            _arrayVariable[763] = new DependentValue(Units.TSTRESS, "f<sub>p,lim</sub>(x)", "f{p,lim}(x)", new DCEStringTranslate("GUI_DOC_EXP_Fp_lim"));
+            _arrayVariable[762] = new DependentValue(Units.TSTRESS, "f<sub>pe</sub>(60d<sub>b</sub>)", "f_{pe}(60d_b)", new VALTETIAStringTranslate("GUI_DOC_EXP_Fpe_60db"));
+            _arrayVariable[763] = new DependentValue(Units.TSTRESS, "f<sub>p,lim</sub>(x)", "f{p,lim}(x)", new VALTETIAStringTranslate("GUI_DOC_EXP_Fp_lim"));
             _arrayVariable[767] = new DependentValue(Units.LSTRUCT, "L<sub>0t</sub>", "L_{0t}");
             _arrayVariable[768] = new DependentValue(Units.LSTRUCT, "h", "h");
             _arrayVariable[769] = new DependentValue(Units.LSTRUCT, "b", "b");
@@ -915,32 +915,32 @@ namespace MelnoVex
             _arrayVariable[783] = new DependentValue(Units.LSMALL, "c<sub>a</sub>", "c_{a}");
             _arrayVariable[784] = new DependentValue(Units.FORCE, "C<sub>E</sub>", "C_{E}");
             _arrayVariable[785] = new DependentValue(Units.LSMALL, "c<sub>r</sub>", "c_{r}");
-            _arrayVariable[786] = new DependentValue(Units.LSMALL, "e<sub>i</sub>", "e_{i}", new DCEStringTranslate("GUI_EI"));
+            _arrayVariable[786] = new DependentValue(Units.LSMALL, "e<sub>i</sub>", "e_{i}", new VALTETIAStringTranslate("GUI_EI"));
             _arrayVariable[787] = new DependentValue(Units.LSMALL, "e<sub>wind</sub>", "e_{wind}");
-            _arrayVariable[788] = new DependentValue(Units.COEFF, "FS", "FS", new DCEStringTranslate("GUI_FS"));
+            _arrayVariable[788] = new DependentValue(Units.COEFF, "FS", "FS", new VALTETIAStringTranslate("GUI_FS"));
             _arrayVariable[789] = new DependentValue(Units.COEFF, "FS'", "FS'");
             _arrayVariable[790] = new DependentValue(Units.COEFF, "FS' calc", "FS' calc");
             _arrayVariable[791] = new DependentValue(Units.LSTRUCT, "h<sub>CE</sub>", "h_{CE}");
-            _arrayVariable[792] = new DependentValue(Units.LSTRUCT, "h<sub>cg</sub>", "h_{cg}", new DCEStringTranslate("GUI_HCG"));
-            _arrayVariable[793] = new DependentValue(Units.LSTRUCT, "h<sub>r</sub>", "h_{r}", new DCEStringTranslate("GUI_HR"));
+            _arrayVariable[792] = new DependentValue(Units.LSTRUCT, "h<sub>cg</sub>", "h_{cg}", new VALTETIAStringTranslate("GUI_HCG"));
+            _arrayVariable[793] = new DependentValue(Units.LSTRUCT, "h<sub>r</sub>", "h_{r}", new VALTETIAStringTranslate("GUI_HR"));
             _arrayVariable[794] = new DependentValue(Units.LSMALL, "h<sub>wind</sub>", "h_{wind}");
             // Uses a force-per-length unit, unlike the neighbouring angle entries.
-            _arrayVariable[795] = new DependentValue(Units.FPL, "K<sub>&#113;</sub>", @"K_{\theta}", new DCEStringTranslate("GUI_KQ"));
+            _arrayVariable[795] = new DependentValue(Units.FPL, "K<sub>&#113;</sub>", @"K_{\theta}", new VALTETIAStringTranslate("GUI_KQ"));
             _arrayVariable[796] = new DependentValue(Units.ANGLERESULT, "K<sub>&#113;,tot</sub>", @"K_{\theta,tot}");
             _arrayVariable[797] = new DependentValue(Units.ANGLERESULT, "K<sub>&#113;,tr</sub>", @"K_{\theta,tr}");
-            _arrayVariable[798] = new DependentValue(Units.LSTRUCT, "l", "l", new DCEStringTranslate("GUI_L"));
+            _arrayVariable[798] = new DependentValue(Units.LSTRUCT, "l", "l", new VALTETIAStringTranslate("GUI_L"));
             _arrayVariable[799] = new DependentValue(Units.LSTRUCT, "l<sub>1</sub>", "l_{1}");
             _arrayVariable[800] = new DependentValue(Units.COEFF, "l<sub>hp</sub>/l", "l_{hp}/l");
             // Descriptive text is used as the symbol. It also has a translated explanation.
-            _arrayVariable[801] = new DependentValue(Units.LSMALL, "Loop tolerance", "Loop tolerance", new DCEStringTranslate("GUI_LOOPTOLERANCE"));
+            _arrayVariable[801] = new DependentValue(Units.LSMALL, "Loop tolerance", "Loop tolerance", new VALTETIAStringTranslate("GUI_LOOPTOLERANCE"));
             _arrayVariable[802] = new DependentValue(Units.MOMENT, "M", "M");
-            _arrayVariable[803] = new DependentValue(Units.MOMENT, "M<sub>a</sub>", "M_{a}", new DCEStringTranslate("GUI_MA"));
+            _arrayVariable[803] = new DependentValue(Units.MOMENT, "M<sub>a</sub>", "M_{a}", new VALTETIAStringTranslate("GUI_MA"));
             _arrayVariable[804] = new DependentValue(Units.MOMENT, "M<sub>crack lateral</sub>", "M_{crack lateral}");
             _arrayVariable[805] = new DependentValue(Units.MOMENT, "M<sub>g</sub>", "M_{g}");
             _arrayVariable[806] = new DependentValue(Units.MOMENT, "M<sub>lat</sub>", "M_{lat}");
             _arrayVariable[807] = new DependentValue(Units.MOMENT, "M<sub>ot</sub>", "M_{ot}");
-            _arrayVariable[808] = new DependentValue(Units.MOMENT, "M<sub>r</sub>", "M_{r}", new DCEStringTranslate("GUI_MR"));
-            _arrayVariable[809] = new DependentValue(Units.LPL, "PCI sweep tolerance", "PCI sweep tolerance", new DCEStringTranslate("GUI_PCISWEEPTOLERANCE"));
+            _arrayVariable[808] = new DependentValue(Units.MOMENT, "M<sub>r</sub>", "M_{r}", new VALTETIAStringTranslate("GUI_MR"));
+            _arrayVariable[809] = new DependentValue(Units.LPL, "PCI sweep tolerance", "PCI sweep tolerance", new VALTETIAStringTranslate("GUI_PCISWEEPTOLERANCE"));
             _arrayVariable[810] = new DependentValue(Units.ANGLERESULT, "q", "q");
             _arrayVariable[811] = new DependentValue(Units.ANGLERESULT, "&#113;'<sub>max</sub>", @"\theta'_{max}");
             _arrayVariable[812] = new DependentValue(Units.ANGLERESULT, "&#113;<sub>eq</sub>", @"\theta_{eq}");
@@ -963,11 +963,11 @@ namespace MelnoVex
             _arrayVariable[829] = new DependentValue(Units.LSMALL, "y<sub>s</sub>", "y_{s}");
             _arrayVariable[830] = new DependentValue(Units.LSMALL, "z<sub>0</sub>", "z_{0}");
             _arrayVariable[831] = new DependentValue(Units.LSMALL, "z<sub>CE</sub>", "z_{CE}");
-            _arrayVariable[832] = new DependentValue(Units.LSTRUCT, "z<sub>max</sub>", "z_{max}", new DCEStringTranslate("GUI_ZMAX_CENTERLINE"));
+            _arrayVariable[832] = new DependentValue(Units.LSTRUCT, "z<sub>max</sub>", "z_{max}", new VALTETIAStringTranslate("GUI_ZMAX_CENTERLINE"));
             _arrayVariable[833] = new DependentValue(Units.LSMALL, "z<sub>max</sub>", "z_{max}");
             _arrayVariable[834] = new DependentValue(Units.LSMALL, "z<sub>wind</sub>", "z_{wind}");
-            _arrayVariable[835] = new DependentValue(Units.ANGLERESULT, "&#945;", @"\alpha", new DCEStringTranslate("GUI_ALPHA"));
-            _arrayVariable[836] = new DependentValue(Units.LSMALL, "&#916;y", @"\Delta y", new DCEStringTranslate("GUI_DELTAY"));
+            _arrayVariable[835] = new DependentValue(Units.ANGLERESULT, "&#945;", @"\alpha", new VALTETIAStringTranslate("GUI_ALPHA"));
+            _arrayVariable[836] = new DependentValue(Units.LSMALL, "&#916;y", @"\Delta y", new VALTETIAStringTranslate("GUI_DELTAY"));
             _arrayVariable[837] = new DependentValue(Units.COEFF, "k", "k");
             _arrayVariable[838] = new DependentValue(Units.LCROSS, "e<sub>d,min,y</sub>", "e_{d,min,y}");
             _arrayVariable[839] = new DependentValue(Units.LCROSS, "e<sub>d,min,z</sub>", "e_{d,min,z}");

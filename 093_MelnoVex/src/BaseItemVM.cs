@@ -4,7 +4,7 @@ namespace MelnoVex
 {
 public class BaseItemVM : IPropertiesLineVM
 {
-        public BaseItemVM(int id, DCEString name, PresentationType type)
+        public BaseItemVM(int id, VALTETIAString name, PresentationType type)
         {
             Id = id;
             Name = name;
@@ -15,7 +15,7 @@ public class BaseItemVM : IPropertiesLineVM
 
         public int Id { get; private set; }
 
-        public virtual DCEString Name { get; private set; }
+        public virtual VALTETIAString Name { get; private set; }
         public BaseMaterialVm Material { get; set; }
         public double? Area { get; set; }
 
@@ -31,10 +31,10 @@ public class BaseItemVM : IPropertiesLineVM
 
 
         [JsonIgnore]
-        public virtual DCEString PresentationName { get { throw new System.NotImplementedException(); } }
+        public virtual VALTETIAString PresentationName { get { throw new System.NotImplementedException(); } }
 
         [JsonIgnore]
-        public virtual DCEString PresentationNameWithName { get { throw new System.NotImplementedException(); } }
+        public virtual VALTETIAString PresentationNameWithName { get { throw new System.NotImplementedException(); } }
 
         public PresentationType Type { get;}
 

@@ -6,13 +6,13 @@ namespace MelnoVex
     /// </summary>
     public class BaseMaterialVm
     {
-        public BaseMaterialVm(int id, DCEString name)
+        public BaseMaterialVm(int id, VALTETIAString name)
         {
             Id = id;
             Name = name;
         }
         public int Id { get;private set; }
-        public DCEString Name { get; private set; }
+        public VALTETIAString Name { get; private set; }
         public double E { get; set; }
         public double LimitationTensileStrain { get; set; }
         public double LimitationTensileStress { get; set; }
@@ -29,7 +29,7 @@ namespace MelnoVex
     /// </summary>
     public class ConcreteMaterialEcVm : BaseMaterialVm
     {
-        public ConcreteMaterialEcVm(double fcd, double fck, double fctm, double ecm, int id, DCEString name):
+        public ConcreteMaterialEcVm(double fcd, double fck, double fctm, double ecm, int id, VALTETIAString name):
             base(id,name)
         {
             Fcd = fcd;
@@ -49,7 +49,7 @@ namespace MelnoVex
     /// </summary>
     public class ConcreteMaterialEc23Vm : BaseMaterialVm
     {
-        public ConcreteMaterialEc23Vm(double fcd, double fck, double fctm, double ecm, int id, DCEString name) :
+        public ConcreteMaterialEc23Vm(double fcd, double fck, double fctm, double ecm, int id, VALTETIAString name) :
             base(id, name)
         {
             Fcd = fcd;
@@ -70,7 +70,7 @@ namespace MelnoVex
     /// </summary>
     public class ConcreteMaterialAashtoVm : BaseMaterialVm
     {
-        public ConcreteMaterialAashtoVm(double fc, double fcAtTime, double e,double lambda, double a, double b, int id, DCEString name) :
+        public ConcreteMaterialAashtoVm(double fc, double fcAtTime, double e,double lambda, double a, double b, int id, VALTETIAString name) :
             base(id, name)
         {
             Fc = fc;
@@ -92,7 +92,7 @@ namespace MelnoVex
     /// </summary>
     public class ReinforcementMaterialEcVM : BaseMaterialVm
     {
-        public ReinforcementMaterialEcVM(int id, DCEString name, double fyk) :
+        public ReinforcementMaterialEcVM(int id, VALTETIAString name, double fyk) :
             base(id, name)
         {
 
@@ -103,7 +103,7 @@ namespace MelnoVex
 
     public class ReinforcementMaterialAashtoVm : BaseMaterialVm
     {
-        public ReinforcementMaterialAashtoVm(int id, DCEString name, double fy) :
+        public ReinforcementMaterialAashtoVm(int id, VALTETIAString name, double fy) :
             base(id, name)
         {
 
@@ -117,7 +117,7 @@ namespace MelnoVex
     /// </summary>
     public class TendonMaterialEcVm : BaseMaterialVm
     {
-        public TendonMaterialEcVm(int id, DCEString name, double fpk, double fp01k) :
+        public TendonMaterialEcVm(int id, VALTETIAString name, double fpk, double fp01k) :
             base(id, name)
         {
             Fpk = fpk;
@@ -129,7 +129,7 @@ namespace MelnoVex
 
     public class TendonMaterialAashtoVm : BaseMaterialVm
     {
-        public TendonMaterialAashtoVm(int id, DCEString name, double fpy, double fpu) :
+        public TendonMaterialAashtoVm(int id, VALTETIAString name, double fpy, double fpu) :
             base(id, name)
         {
             Fpy = fpy;

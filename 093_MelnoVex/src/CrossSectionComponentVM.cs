@@ -22,7 +22,7 @@ namespace MelnoVex
         /// Every component is presented as concrete; Outline stays null until assigned, while
         /// Openings starts empty.
         /// </summary>
-        public CrossSectionComponentVM(int id, DCEString name, double age) : base(id, name, MelnoVex.PresentationType.eConcrete)
+        public CrossSectionComponentVM(int id, VALTETIAString name, double age) : base(id, name, MelnoVex.PresentationType.eConcrete)
         {
             Outline = null;
             Openings = new List<OpeningVM>();
@@ -35,15 +35,15 @@ namespace MelnoVex
 
         public Point2D TransformationCgPoint { get; set; }
 
-        public override DCEString PresentationName
+        public override VALTETIAString PresentationName
         {
             get
             {
-                return new DCEStringTranslate("GUI_Unit");
+                return new VALTETIAStringTranslate("GUI_Unit");
             }
         }
 
-        public override DCEString PresentationNameWithName
+        public override VALTETIAString PresentationNameWithName
         {
             get
             {

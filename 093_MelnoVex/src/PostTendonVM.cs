@@ -2,7 +2,7 @@ namespace MelnoVex
 {
     public class PostTendonVM : TendonVM
     {
-        public PostTendonVM(double x, double y, double area, int numberOfStrands, int id, int ownerId, int ductId, DCEString name) :
+        public PostTendonVM(double x, double y, double area, int numberOfStrands, int id, int ownerId, int ductId, VALTETIAString name) :
             base(x, y, area, numberOfStrands, id, ownerId, name)
         {
             DuctId = ductId;
@@ -16,11 +16,11 @@ namespace MelnoVex
         }
 
         public int DuctId { get; set; }
-        public override DCEString PresentationName
+        public override VALTETIAString PresentationName
         {
             get
             {
-                return new DCEStringTranslate("GUI_Tendon");
+                return new VALTETIAStringTranslate("GUI_Tendon");
             }
         }
     }

@@ -2,7 +2,7 @@ namespace MelnoVex
 {
     public class PreTendonVM : TendonVM
     {
-        public PreTendonVM(double x, double y, double area, int numberOfStrands, int id, int ownerId, DCEString name) :
+        public PreTendonVM(double x, double y, double area, int numberOfStrands, int id, int ownerId, VALTETIAString name) :
             base(x, y, area, numberOfStrands, id, ownerId, name)
         {
 
@@ -15,11 +15,11 @@ namespace MelnoVex
             return (PreTendonVM)this.MemberwiseClone();
         }
 
-        public override DCEString PresentationName
+        public override VALTETIAString PresentationName
         {
             get
             {
-                return new DCEStringTranslate("GUI_PreTendons");
+                return new VALTETIAStringTranslate("GUI_PreTendons");
             }
         }
     }

@@ -5,7 +5,7 @@ namespace MelnoVex
 {
 	public class ReinforcementBarVM : BaseItemVM
 	{
-		public ReinforcementBarVM(double diameter,int id, int ownerId, DCEString name, bool shearCheck, bool torsionCheck) 
+		public ReinforcementBarVM(double diameter,int id, int ownerId, VALTETIAString name, bool shearCheck, bool torsionCheck) 
 			: base(id, name, PresentationType.eReinforcementBars)
 		{
 			Point = null;
@@ -31,9 +31,9 @@ namespace MelnoVex
 
 		public bool TorsionCheck { get; private set; }
 
-		public override DCEString PresentationName => new DCEStringTranslate("GUI_Bar");
+		public override VALTETIAString PresentationName => new VALTETIAStringTranslate("GUI_Bar");
 
-		public override DCEString PresentationNameWithName => PresentationName + " " + Name;
+		public override VALTETIAString PresentationNameWithName => PresentationName + " " + Name;
 	}
 	
 }

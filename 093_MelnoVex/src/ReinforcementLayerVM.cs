@@ -7,7 +7,7 @@ namespace MelnoVex
 	/// </summary>
 	public class ReinforcementLayerVM : BaseItemVM
 	{
-        public ReinforcementLayerVM(double area, int id, int ownerId, DCEString name, bool shearCheck, bool torsionCheck) 
+        public ReinforcementLayerVM(double area, int id, int ownerId, VALTETIAString name, bool shearCheck, bool torsionCheck) 
 			: base(id, name, PresentationType.eReinforcementLayers)
 		{
 			Points  = null;
@@ -29,9 +29,9 @@ namespace MelnoVex
 
 		public bool TorsionCheck { get; private set; }
 
-		public override DCEString PresentationName => new DCEStringTranslate("GUI_RLayer");
+		public override VALTETIAString PresentationName => new VALTETIAStringTranslate("GUI_RLayer");
 
-		public override DCEString PresentationNameWithName => PresentationName + " " + Name;
+		public override VALTETIAString PresentationNameWithName => PresentationName + " " + Name;
 
 	}
 	

@@ -127,11 +127,11 @@ namespace MelnoVex
         }
         #endregion
 
-        internal void CreateEmptyResultScene(SvgScene svgSceneCSS, DCEString text = null)
+        internal void CreateEmptyResultScene(SvgScene svgSceneCSS, VALTETIAString text = null)
         {
             if (text == null)
             {
-                text = new DCEStringTranslate("GUI_CalculationNotDone");
+                text = new VALTETIAStringTranslate("GUI_CalculationNotDone");
             }
 
             // The message is placed at the scene origin and left-aligned.
@@ -464,7 +464,7 @@ namespace MelnoVex
                     svgScene.CreateLine(predictedStrain * scale, pointModify.Y, 0, pointModify.Y,
                         new SvgClassSettingsLine(classValueLine, penSetting));
 
-                    var predictedStrainString = new DCEStringNumber(new DocumentDoubleValueHtml(variables.Variable(point.Item2), predictedStrain), point.Item3);
+                    var predictedStrainString = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(point.Item2), predictedStrain), point.Item3);
                     var isSmallerThanZero = Numeric.IsLess(predictedStrain, 0, 1e-6);
                     LabelStressStrainPoint(svgScene, matrix, predictedStrain, point.Item1.Point, predictedStrain * scale,
                         predictedStrainString, isSmallerThanZero, true, penSetting.StrokeColor, classValueText);

@@ -243,7 +243,7 @@ namespace MelnoVex
         /// left alignment and a +20 shift; otherwise right alignment and a -20 shift. Zero values
         /// are skipped.
         /// </summary>
-        private void LabelStressStrainPoint(SvgScene scene, Matrix2D matrix, double value, Point2D point, double positionValueX, DCEString presentedValue, bool onRightSize, bool addOffset,
+        private void LabelStressStrainPoint(SvgScene scene, Matrix2D matrix, double value, Point2D point, double positionValueX, VALTETIAString presentedValue, bool onRightSize, bool addOffset,
             System.Drawing.Color color, ClassValue classValue)
         {
             if (!Numeric.IsZero(value))

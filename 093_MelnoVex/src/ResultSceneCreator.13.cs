@@ -281,7 +281,7 @@ namespace MelnoVex
 
                         SvgArrow arrow = shearDirectionScene.CreateArrow(new Point2D(), vector, 0.3f, new SvgClassSettingsLine(ClassValue.localAxis, arrowColor, 1.5F));
 
-                        DCEString varArrowtext = null;
+                        VALTETIAString varArrowtext = null;
 
                         EnumVariable _mainVar = EnumVariable.VEd;
                         EnumVariable _secVar = EnumVariable.bw;
@@ -296,7 +296,7 @@ namespace MelnoVex
                             case IxveTix.Code.EN1992:
                             case IxveTix.Code.ModifiedEN1992:
                             {
-                                varArrowtext = new DCEStringDoesNotTranslate("V<sub>Ed</sub>");
+                                varArrowtext = new VALTETIAStringDoesNotTranslate("V<sub>Ed</sub>");
                                 _mainVar = EnumVariable.VEd;
                                 _secVar = EnumVariable.bw;
                                 suffix = "Ed{0}";
@@ -305,7 +305,7 @@ namespace MelnoVex
 
                             case IxveTix.Code.AASHTOLRFD:
                             {
-                                varArrowtext = new DCEStringDoesNotTranslate("V<sub>u</sub>");
+                                varArrowtext = new VALTETIAStringDoesNotTranslate("V<sub>u</sub>");
                                 _mainVar = EnumVariable.Ast;
                                 _secVar = EnumVariable.Abw;
                                 suffix = "u{0}";
@@ -319,7 +319,7 @@ namespace MelnoVex
                         // of the main variable.
                         if (presentVedValues)
                         {
-                            varArrowtext = new DCEStringNumber(new Documentation.Version2023.DocumentDoubleValueHtml(variables.Variable(_mainVar),
+                            varArrowtext = new VALTETIAStringNumber(new Documentation.Version2023.DocumentDoubleValueHtml(variables.Variable(_mainVar),
                                                                                                                      ved),
                                                                EPresentedStrings.ValueOnly);
                         }
@@ -436,7 +436,7 @@ namespace MelnoVex
                                 // example "Ed{0}" with Id 2 gives V with subscript Ed2.
                                 string txtSuffixStr = string.Format(suffix, m.Id);
 
-                                DCEString idArrowtext = new DCEStringDoesNotTranslate("V<sub>" + txtSuffixStr + "</sub>");
+                                VALTETIAString idArrowtext = new VALTETIAStringDoesNotTranslate("V<sub>" + txtSuffixStr + "</sub>");
 
                                 if (presentVedValues)
                                 {
@@ -445,7 +445,7 @@ namespace MelnoVex
                                     // shown in degrees.
                                     Vector vectorBw = BoolOperations.GetUnitVector(m.CenterLineBegin, m.CenterLineEnd);
                                     var alfa = Numeric.RadianToDegree(BoolOperations.AngleBetweenVectors(new Vector(1.0, 0), vectorBw));
-                                    idArrowtext = new DCEStringDoesNotTranslate(string.Format("[h={0,10:F3}, v={1,10:F3}, a={2,10:F2}]", m.ForceHorizontalCoefficient, m.ForceVerticalCoefficient, alfa));
+                                    idArrowtext = new VALTETIAStringDoesNotTranslate(string.Format("[h={0,10:F3}, v={1,10:F3}, a={2,10:F2}]", m.ForceHorizontalCoefficient, m.ForceVerticalCoefficient, alfa));
                                 }
 
                                 idBwArrow.CreateTextAtTheEnd(idArrowtext, SvgCustomText.ETextAlignments.Top, new SvgClassSettingsText(ClassValue.duct, 0.2F, arrowColor));

@@ -76,7 +76,7 @@ namespace MelnoVex
         private void AddBwSumTextToScene(SvgScene scene, double bwTotal, EnumVariable sumVariable)
         {
             //text 
-            DCEStringNumber beginDimensionText = SvgDimensionLineScene.PresentedLength(bwTotal, EPresentedStrings.bTex, sumVariable, this.variables);
+            VALTETIAStringNumber beginDimensionText = SvgDimensionLineScene.PresentedLength(bwTotal, EPresentedStrings.bTex, sumVariable, this.variables);
             var textProp = new TextProperties(new SvgClassSettingsText(ClassValue.dimensionText, settings.DimensionLineSetting.FontSize, Color.DimGray));
             //sum bw Text
             var rectBound = scene.Bounds;
@@ -371,19 +371,19 @@ namespace MelnoVex
             // torsion arrow is always at the origin.
             var shearArrow = sceneArrows.CreateArrow(shearCentre ?? new Point2D(), shearUnitV, 0.3f,
                 new SvgClassSettingsLine(ClassValue.localAxis, vectorColor, 1.5f), EArrowTypes.IncludeArrowLine);
-            DCEString shearText;
-            DCEString torsionText;
+            VALTETIAString shearText;
+            VALTETIAString torsionText;
             // Only CSN, CZ and AASHTO have force labels; any other code throws.
             switch (checkCode)
             {
                 case Code.CSN:
                 case Code.CZ:
-                    shearText = new DCEStringDoesNotTranslate(@"V<sub>Ed</sub>");
-                    torsionText = new DCEStringDoesNotTranslate(@"T<sub>Ed</sub>");
+                    shearText = new VALTETIAStringDoesNotTranslate(@"V<sub>Ed</sub>");
+                    torsionText = new VALTETIAStringDoesNotTranslate(@"T<sub>Ed</sub>");
                     break;
                 case Code.AASHTO:
-                    shearText = new DCEStringDoesNotTranslate(@"V<sub>u</sub>");
-                    torsionText = new DCEStringDoesNotTranslate(@"T<sub>u</sub>");
+                    shearText = new VALTETIAStringDoesNotTranslate(@"V<sub>u</sub>");
+                    torsionText = new VALTETIAStringDoesNotTranslate(@"T<sub>u</sub>");
                     break;
                 default:
                     throw new NotImplementedException();

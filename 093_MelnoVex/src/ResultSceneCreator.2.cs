@@ -148,7 +148,7 @@ namespace MelnoVex
                 {
                     DrawStationingLine(scene, cutSettings, stationing, stationingLineLenght, settings.BoundaryPen.StrokeColor, settings.BoundaryPen.StrokeWidth);
                     Point2D stationingPos = CreatePoint2D(cutSettings, stationing, 0.0);
-                    DCEStringNumber strStationing = new DCEStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.L0), stationing), EPresentedStrings.Coordinate);
+                    VALTETIAStringNumber strStationing = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.L0), stationing), EPresentedStrings.Coordinate);
                     // The label is rotated by -90 degrees so that it runs vertically along the
                     // station line.
                     scene.CreateISvgText(strStationing, stationingPos, new TextProperties(new SvgClassSettingsText(ClassValue.localAxis, settings.FontSize * 0.8f, settings.BoundaryPen.StrokeColor), alignment, true, 0.5f, -90.0), true);
@@ -405,11 +405,11 @@ namespace MelnoVex
             // A NaN axis point draws a plain x axis with no stress label; on the right part this
             // is used when the left part is also drawn, so the stress axis appears only once.
             if (double.IsNaN(sigmaAxisPoint))
-                scene.CreateSingleAxis(CreatePoint2D(cutSettings, leftPoint - intervalPointCut, 0), CreatePoint2D(cutSettings, rightPoint + intervalPointCut, 0), true, new DCEStringDoesNotTranslate("x"), new TextProperties(new SvgClassSettingsText(ClassValue.localAxis, 0.3f, default), SvgCustomText.ETextAlignments.MiddleVertical, false, 0, 0), ClassValue.localAxis);
+                scene.CreateSingleAxis(CreatePoint2D(cutSettings, leftPoint - intervalPointCut, 0), CreatePoint2D(cutSettings, rightPoint + intervalPointCut, 0), true, new VALTETIAStringDoesNotTranslate("x"), new TextProperties(new SvgClassSettingsText(ClassValue.localAxis, 0.3f, default), SvgCustomText.ETextAlignments.MiddleVertical, false, 0, 0), ClassValue.localAxis);
             else
             {
-                DCEStringNumber strMaxSigma = new DCEStringNumber(new DocumentDoubleValueHtml(variables.Variable(sigmaPdVariable), maxSigma), EPresentedStrings.StressN);
-                scene.CreateAxis(CreatePoint2D(cutSettings, leftPoint - intervalPointCut, 0), CreatePoint2D(cutSettings, rightPoint + intervalPointCut, maxSigma * cutSettings.StressScale + intervalPointCut), CreatePoint2D(cutSettings, sigmaAxisPoint, 0), true, new DCEStringDoesNotTranslate("x"), strMaxSigma, new TextProperties(new SvgClassSettingsText(ClassValue.localAxis, 0.3f, Color.Black), SvgCustomText.ETextAlignments.MiddleVertical, true,0.5f, 0), ClassValue.localAxis);
+                VALTETIAStringNumber strMaxSigma = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(sigmaPdVariable), maxSigma), EPresentedStrings.StressN);
+                scene.CreateAxis(CreatePoint2D(cutSettings, leftPoint - intervalPointCut, 0), CreatePoint2D(cutSettings, rightPoint + intervalPointCut, maxSigma * cutSettings.StressScale + intervalPointCut), CreatePoint2D(cutSettings, sigmaAxisPoint, 0), true, new VALTETIAStringDoesNotTranslate("x"), strMaxSigma, new TextProperties(new SvgClassSettingsText(ClassValue.localAxis, 0.3f, Color.Black), SvgCustomText.ETextAlignments.MiddleVertical, true,0.5f, 0), ClassValue.localAxis);
             }
         }
 

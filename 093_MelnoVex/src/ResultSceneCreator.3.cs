@@ -343,7 +343,7 @@ namespace MelnoVex
             // of the cut.
             if (capacityResultVM.ResponseResult == null || capacityResultVM.ResponseResult.IncrementPlaneOfStrain == null || capacityResultVM.Diagrams == null || !capacityResultVM.Diagrams.Any())
             {
-                DCEString message = new DCEStringDoesNotTranslate("");
+                VALTETIAString message = new VALTETIAStringDoesNotTranslate("");
                 // The first nonconformity's description replaces the empty message when there is
                 // one.
                 if (capacityResultVM.Nonconformities.Any())
@@ -429,7 +429,7 @@ namespace MelnoVex
             svgScene.CreateLine(leftPoint, rightPoint, new SvgClassSettingsLine(ClassValue.axes, axesColor));
             svgScene.CreateArrow(rightPoint, new Vector(-1, 0), 0.25f, new SvgClassSettingsLine(ClassValue.axes, axesColor), EArrowTypes.OnlyArrow); 
             
-            DCEStringNumber dceString1 = new DCEStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.MyUnit), 0), EPresentedStrings.DocumentMetric);
+            VALTETIAStringNumber dceString1 = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.MyUnit), 0), EPresentedStrings.DocumentMetric);
             svgScene.CreateISvgText(dceString1, rightPoint, new TextProperties(new SvgClassSettingsText(ClassValue.axesLabels, 0.2f, Color.Black), SvgCustomText.ETextAlignments.Left | SvgCustomText.ETextAlignments.Bottom), true).SetColor(axesColor);
             Point2D bottomPoint = new Point2D(0, nMax * scaleN - addAxisLine);
             // Because scaleN is negative, nMin maps to the lower end and nMax to the upper one.
@@ -437,22 +437,22 @@ namespace MelnoVex
             Point2D topPoint = new Point2D(0, nMin * scaleN + addAxisLine);
             svgScene.CreateLine(topPoint, bottomPoint, new SvgClassSettingsLine(ClassValue.axes, axesColor));
             svgScene.CreateArrow(bottomPoint, new Vector(0, 1), 0.25f, new SvgClassSettingsLine(ClassValue.axes, axesColor), EArrowTypes.OnlyArrow);
-            DCEStringNumber dceString2 = new DCEStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.NUnit), 0), EPresentedStrings.DocumentMetric);
+            VALTETIAStringNumber dceString2 = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.NUnit), 0), EPresentedStrings.DocumentMetric);
             svgScene.CreateISvgText(dceString2, bottomPoint, new TextProperties(new SvgClassSettingsText(ClassValue.axesLabels, 0.2f, Color.Black), SvgCustomText.ETextAlignments.Bottom), true).SetColor(axesColor);
 
             var limitVariableBeg = variables.Variable(EnumVariable.ULSLoadExceedsBearingCapacity_Beg);
             var limitVariableEnd = variables.Variable(EnumVariable.ULSLoadExceedsBearingCapacity_End);
             var checkedLoadVariable = variables.Variable(EnumVariable.CheckedLoad);
 
-            PresentLoadPoint(svgScene, capacityResultVM.LimitPoint1, scaleM, scaleN, signByMy, new DCEStringDoesNotTranslate(limitVariableBeg.HtmlAbbrevitation), new TextProperties(new SvgClassSettingsText(ClassValue.markerRd1, 0.25f, Color.DarkBlue), SvgCustomText.ETextAlignments.MiddleHorizontal | SvgCustomText.ETextAlignments.Bottom), point2DDistance);
-            PresentLoadPoint(svgScene, capacityResultVM.LimitPoint2, scaleM, scaleN, signByMy, new DCEStringDoesNotTranslate(limitVariableEnd.HtmlAbbrevitation), new TextProperties(new SvgClassSettingsText(ClassValue.markerRd2, 0.25f, Color.DarkBlue), SvgCustomText.ETextAlignments.MiddleHorizontal | SvgCustomText.ETextAlignments.Bottom), point2DDistance);
+            PresentLoadPoint(svgScene, capacityResultVM.LimitPoint1, scaleM, scaleN, signByMy, new VALTETIAStringDoesNotTranslate(limitVariableBeg.HtmlAbbrevitation), new TextProperties(new SvgClassSettingsText(ClassValue.markerRd1, 0.25f, Color.DarkBlue), SvgCustomText.ETextAlignments.MiddleHorizontal | SvgCustomText.ETextAlignments.Bottom), point2DDistance);
+            PresentLoadPoint(svgScene, capacityResultVM.LimitPoint2, scaleM, scaleN, signByMy, new VALTETIAStringDoesNotTranslate(limitVariableEnd.HtmlAbbrevitation), new TextProperties(new SvgClassSettingsText(ClassValue.markerRd2, 0.25f, Color.DarkBlue), SvgCustomText.ETextAlignments.MiddleHorizontal | SvgCustomText.ETextAlignments.Bottom), point2DDistance);
             // The checked load uses the same transform as the curve, so it lands in the same
             // coordinates. The same holds for both limit points.
             Point3D loadPoint = new Point3D(capacityResultVM.Ed.My, capacityResultVM.Ed.Mz, capacityResultVM.Ed.N);
-            PresentLoadPoint(svgScene, loadPoint, scaleM, scaleN, signByMy, new DCEStringDoesNotTranslate(checkedLoadVariable.HtmlAbbrevitation), new TextProperties(new SvgClassSettingsText(ClassValue.markerEd, 0.3f, Color.Red), SvgCustomText.ETextAlignments.MiddleHorizontal | SvgCustomText.ETextAlignments.Top), point2DDistance);
+            PresentLoadPoint(svgScene, loadPoint, scaleM, scaleN, signByMy, new VALTETIAStringDoesNotTranslate(checkedLoadVariable.HtmlAbbrevitation), new TextProperties(new SvgClassSettingsText(ClassValue.markerEd, 0.3f, Color.Red), SvgCustomText.ETextAlignments.MiddleHorizontal | SvgCustomText.ETextAlignments.Top), point2DDistance);
         }
 
-        private void PresentLoadPoint(SvgScene scene, Point3D pointLoad, double scaleM, double scaleN, bool signByMy, DCEString label, TextProperties textProperties, Point2D point2DDistance)
+        private void PresentLoadPoint(SvgScene scene, Point3D pointLoad, double scaleM, double scaleN, bool signByMy, VALTETIAString label, TextProperties textProperties, Point2D point2DDistance)
         {
             Point2D point2D = new Point2D(CalculateMRes(pointLoad, signByMy, point2DDistance) * scaleM, pointLoad.GetZ() * scaleN);
             scene.CreateCrossMark(point2D, new SvgClassSettingsLine(ClassValue.markerEd, textProperties.StrokeColor),0.5f);

@@ -249,7 +249,7 @@ namespace MelnoVex
             {
                 foreach (var item in reinforcedCrossSectionVM.ExposureClasses.EdgesExpClass)
                 {
-                    LabelEdgeExposureItem(reinforcedCrossSectionVM, item.Edges, cssScene, new DCEStringDoesNotTranslate(item.ExposureClass));
+                    LabelEdgeExposureItem(reinforcedCrossSectionVM, item.Edges, cssScene, new VALTETIAStringDoesNotTranslate(item.ExposureClass));
                 }
             }
 
@@ -257,7 +257,7 @@ namespace MelnoVex
             {
                 foreach (var item in reinforcedCrossSectionVM.ExposureFactors.EdgesExpFactor)
                 {
-                    LabelEdgeExposureItem(reinforcedCrossSectionVM, item.Edges, cssScene, new DCEStringDoesNotTranslate(item.ExposureFactorName));
+                    LabelEdgeExposureItem(reinforcedCrossSectionVM, item.Edges, cssScene, new VALTETIAStringDoesNotTranslate(item.ExposureFactorName));
                 }
             }
 
@@ -311,7 +311,7 @@ namespace MelnoVex
             }
         }
 
-        private void LabelEdgeExposureItem(ReinforcedCrossSectionVM reinforcedCrossSectionVM, IList<CssEdgeVM> allEdges, SvgScene scene, DCEString label)
+        private void LabelEdgeExposureItem(ReinforcedCrossSectionVM reinforcedCrossSectionVM, IList<CssEdgeVM> allEdges, SvgScene scene, VALTETIAString label)
         {
             if (reinforcedCrossSectionVM.CompositeCss == null)
             {
@@ -337,7 +337,7 @@ namespace MelnoVex
         /// An edge with OpeningId &gt; 0 is taken from that opening. If the opening is not found,
         /// the edge falls back to the outer outline with the same index.
         /// </summary>
-        private void LabelEdgeExposureItem(SvgScene scene, DCEString label, Points2dArrayVM outline, List<OpeningVM> openings, CssEdgeVM edge)
+        private void LabelEdgeExposureItem(SvgScene scene, VALTETIAString label, Points2dArrayVM outline, List<OpeningVM> openings, CssEdgeVM edge)
         {
             Point2D start = null, end = null;
             OpeningVM opening = edge.OpeningId > 0 ? openings.Find(c => c.Opening.ID == edge.OpeningId) : null;
@@ -542,7 +542,7 @@ namespace MelnoVex
                 axisScene.CreateSingleAxis(new Point2D(startHorizontal.X, startHorizontal.Y), new Point2D(endHorizontal.X, endHorizontal.Y),
                     true, GetLabelVerticalAxis(coordinateSystem, "y", "z"), textSetting, ClassValue.localAxis);
 
-                var angleText = new DCEStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.measuredTZeta), 0), EPresentedStrings.ANGLE);
+                var angleText = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.measuredTZeta), 0), EPresentedStrings.ANGLE);
                 var penSetting = new PenSetting(System.Drawing.Color.Black, 1.0f);
                 // The angle arc is centred at the origin and measured from the vertical (0, 1).
                 // Its value comes from the measuredTZeta variable with 0 decimals.
@@ -560,7 +560,7 @@ namespace MelnoVex
             // throwing.
             if (crossSectionVM == null || crossSectionVM.Components == null || !crossSectionVM.Components.Any())
             {
-                svgSceneCSS.CreateISvgText(new DCEStringDoesNotTranslate("Cross-section was not set."),
+                svgSceneCSS.CreateISvgText(new VALTETIAStringDoesNotTranslate("Cross-section was not set."),
                     new Point2D(0, 0), new TextProperties(new SvgClassSettingsText(ClassValue.localAxisLabel, 0.3f, System.Drawing.Color.Black), SvgCustomText.ETextAlignments.Left));
                 return;
             }
@@ -572,7 +572,7 @@ namespace MelnoVex
         {
             if (reinforcedCrossSectionVM == null || reinforcedCrossSectionVM.Components == null || !reinforcedCrossSectionVM.Components.Any())
             {
-                cssScene.CreateISvgText(new DCEStringDoesNotTranslate("Cross-section was not set."),
+                cssScene.CreateISvgText(new VALTETIAStringDoesNotTranslate("Cross-section was not set."),
                     new Point2D(0, 0), new TextProperties(new SvgClassSettingsText(ClassValue.localAxis, 0.3f, System.Drawing.Color.Black), SvgCustomText.ETextAlignments.Left));
                 return;
             }

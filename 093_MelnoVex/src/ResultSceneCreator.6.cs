@@ -369,17 +369,17 @@ namespace MelnoVex
                 ClassValue.localAxis);
         }
 
-        private DCEStringDoesNotTranslate GetLabelHorizontAxis(ECoordinateSystem coordinateSystem, string yAxis, string zAxis)
+        private VALTETIAStringDoesNotTranslate GetLabelHorizontAxis(ECoordinateSystem coordinateSystem, string yAxis, string zAxis)
         {
             switch (coordinateSystem)
             {
                 // In this system the horizontal axis carries z and the vertical axis carries y;
                 // GetLabelVerticalAxis must stay its mirror.
                 case ECoordinateSystem.eRightZright:
-                    return new DCEStringDoesNotTranslate(zAxis);
+                    return new VALTETIAStringDoesNotTranslate(zAxis);
 
                 case ECoordinateSystem.eRightZUp:
-                    return new DCEStringDoesNotTranslate(yAxis);
+                    return new VALTETIAStringDoesNotTranslate(yAxis);
 
                 // Any coordinate system other than these two throws, so both label helpers must
                 // get any new case together.
@@ -388,15 +388,15 @@ namespace MelnoVex
             }
         }
 
-        private DCEStringDoesNotTranslate GetLabelVerticalAxis(ECoordinateSystem coordinateSystem, string yAxis, string zAxis)
+        private VALTETIAStringDoesNotTranslate GetLabelVerticalAxis(ECoordinateSystem coordinateSystem, string yAxis, string zAxis)
         {
             switch (coordinateSystem)
             {
                 case ECoordinateSystem.eRightZright:
-                    return new DCEStringDoesNotTranslate(yAxis);
+                    return new VALTETIAStringDoesNotTranslate(yAxis);
 
                 case ECoordinateSystem.eRightZUp:
-                    return new DCEStringDoesNotTranslate(zAxis);
+                    return new VALTETIAStringDoesNotTranslate(zAxis);
 
                 default:
                     throw new NotImplementedException();

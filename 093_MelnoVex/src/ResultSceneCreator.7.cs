@@ -300,7 +300,7 @@ namespace MelnoVex
             // The label is placed at 60° for points below the axis and at -60° otherwise.
             double positionsInDegree = point.Y < 0 ? 60 : -60;
             scene.CreateCircleLabel(
-                new DCEStringDoesNotTranslate(LayerId.ToString()),
+                new VALTETIAStringDoesNotTranslate(LayerId.ToString()),
                                 point,
                                 positionsInDegree,
                                 0.7f,
@@ -321,7 +321,7 @@ namespace MelnoVex
             {
                 sceneCss.CreateDot(tupleItem.Item1, 0.12,
                                new SvgClassSettingsCircle(ClassValue.localAxis, penSetting));
-                sceneCss.CreateISvgText(new DCEStringDoesNotTranslate(tupleItem.Item2),
+                sceneCss.CreateISvgText(new VALTETIAStringDoesNotTranslate(tupleItem.Item2),
                     tupleItem.Item1,
                     new TextProperties(
                         new SvgClassSettingsText(

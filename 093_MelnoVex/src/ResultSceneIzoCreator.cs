@@ -1572,7 +1572,7 @@ namespace MelnoVex
             {
                 var izoPoint = dataContainer.Matrix.Transform(description.Item1);
                 dataContainer.SvgScene.CreateDot(izoPoint, 0.12, new SvgClassSettingsCircle(ClassValue.localAxis, pen));
-                dataContainer.SvgScene.CreateISvgText(new DCEStringDoesNotTranslate(description.Item2), izoPoint, new TextProperties(new SvgClassSettingsText(ClassValue.localAxis, 0.2f, pen.StrokeColor), SvgCustomText.ETextAlignments.Top, true, 0.5f), true);
+                dataContainer.SvgScene.CreateISvgText(new VALTETIAStringDoesNotTranslate(description.Item2), izoPoint, new TextProperties(new SvgClassSettingsText(ClassValue.localAxis, 0.2f, pen.StrokeColor), SvgCustomText.ETextAlignments.Top, true, 0.5f), true);
             }
         }
 
@@ -1677,7 +1677,7 @@ namespace MelnoVex
         private void LabelExtreme(SvgScene scene, Point2D point, double value, EnumVariable enumVariable, System.Func<double, SvgCustomText.ETextAlignments, SvgCustomText.ETextAlignments> getLabelAlignment, TextProperties textProperties)
         {
             var labelAlignment = getLabelAlignment(value, textProperties.TextAlignment);
-            var stringValue = new DCEStringNumber(new DocumentDoubleValueHtml(variables.Variable(enumVariable), value));
+            var stringValue = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(enumVariable), value));
             scene.CreateISvgText(stringValue, point, new TextProperties(textProperties, labelAlignment), true);
         }
 
@@ -1801,7 +1801,7 @@ namespace MelnoVex
             crossSectionVM.Components.Clear();
             foreach (var component in reinforcedCrossSectionVM.Components)
             {
-                CrossSectionComponentVM componentAddedBeforeFailure = new CrossSectionComponentVM(component.Id, new DCEStringDoesNotTranslate(""), 0.0)
+                CrossSectionComponentVM componentAddedBeforeFailure = new CrossSectionComponentVM(component.Id, new VALTETIAStringDoesNotTranslate(""), 0.0)
                 {
                     Outline = component.Outline,
                     NonActive = true,
@@ -1819,7 +1819,7 @@ namespace MelnoVex
             }
             foreach (var activeComponentGeometry in interactionResultVM.ActivePolygonsGeometry)
             {
-                CrossSectionComponentVM activeComponent = new CrossSectionComponentVM(activeComponentGeometry.Item1, new DCEStringDoesNotTranslate(""), 0)
+                CrossSectionComponentVM activeComponent = new CrossSectionComponentVM(activeComponentGeometry.Item1, new VALTETIAStringDoesNotTranslate(""), 0)
                 {
                     Outline = activeComponentGeometry.Item2,
                 };
@@ -1861,7 +1861,7 @@ namespace MelnoVex
                 // Row 2 sits below the strain and stress rows that the first call filled. Column 0
                 // holds the title and column 1 the areas.
                 var tmpSceneStrainLab = svgCreator.CreateScene(0, 2);
-                tmpSceneStrainLab.CreateTextAsString(new DCEStringTranslate("GUI_EffReinfAreas"), new Point2D(0.0, 0.0), new TextProperties(new SvgClassSettingsText(ClassValue.textVertex, settings.FontSize * 1.5f, Color.Black), SvgCustomText.ETextAlignments.MiddleHorizontal), true);
+                tmpSceneStrainLab.CreateTextAsString(new VALTETIAStringTranslate("GUI_EffReinfAreas"), new Point2D(0.0, 0.0), new TextProperties(new SvgClassSettingsText(ClassValue.textVertex, settings.FontSize * 1.5f, Color.Black), SvgCustomText.ETextAlignments.MiddleHorizontal), true);
 
                 var tmpScene = svgCreator.CreateScene(1, 2);
                 tmpScene.SetMargin(0.0f, 0.0f, 0.0f, 150.0f);

@@ -5,7 +5,7 @@ namespace MelnoVex
 		/// <summary>
 		/// The area is passed in as given, and distances is stored unchanged as Distances.
 		/// </summary>
-		public StirrupVM(double area, double distances, int id, int ownerId, DCEString name)
+		public StirrupVM(double area, double distances, int id, int ownerId, VALTETIAString name)
 			: base(id, name, PresentationType.eShearReinforcement)
 		{
 			Points = null;
@@ -23,9 +23,9 @@ namespace MelnoVex
 		
 		public double		   Distances { get; set; }
 
-        public override DCEString PresentationName => new DCEStringTranslate("GUI_RSet");
+        public override VALTETIAString PresentationName => new VALTETIAStringTranslate("GUI_RSet");
 
-        public override DCEString PresentationNameWithName => PresentationName + " " + Name;
+        public override VALTETIAString PresentationNameWithName => PresentationName + " " + Name;
 	}
 	
 }

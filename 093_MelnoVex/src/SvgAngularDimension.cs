@@ -31,7 +31,7 @@ namespace MelnoVex
 
         public SvgAngularDimension(
             SvgScene svgParentScene,
-            DCEString text,
+            VALTETIAString text,
             Arc arc,
             SvgClassSettingsLabel svgClassSettingsLabel,
             TextProperties textProperties,

@@ -84,7 +84,7 @@ namespace MelnoVex
             svgParentScene.Children.Add(this);
         }
 
-        public void CreateTextAtTheEnd(DCEString text,
+        public void CreateTextAtTheEnd(VALTETIAString text,
                                        SvgCustomText.ETextAlignments textAlignment,
                                        SvgClassSettingsText SvgClassSettingsText,
                                        bool backgroundRect = false,

@@ -30,7 +30,7 @@ namespace MelnoVex
                        Point2D endpoint,
                        double sceneScale,
                        bool labelAxis,
-                       DCEString label,
+                       VALTETIAString label,
                        TextProperties textProperties,
                        ClassValue lineClassValue) :
             base(svgDefinitionList, sceneScale)
@@ -72,7 +72,7 @@ namespace MelnoVex
         }
 
         private void LabelAxis(Point2D endPoint, 
-                               DCEString label, 
+                               VALTETIAString label, 
                                Vector vectorForArrow, 
                                TextProperties textProperties,
                                ClassValue lineClassValue)

@@ -23,7 +23,7 @@ namespace MelnoVex
 
         public SvgCircleLabel(
             SvgDefinitionList svgDefinitionList,
-            DCEString label,
+            VALTETIAString label,
             Point2D startPoint,
             double length,
             double sceneScale,

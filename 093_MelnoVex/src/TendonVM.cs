@@ -7,7 +7,7 @@ namespace MelnoVex
         /// <summary>
         /// The area is stored and the diameter is computed from it.
         /// </summary>
-        public TendonVM(double x, double y, double area, int numberOfStrands, int id, int ownerId, DCEString name) 
+        public TendonVM(double x, double y, double area, int numberOfStrands, int id, int ownerId, VALTETIAString name) 
 			: base(id, name, PresentationType.eTendons)
 		{
 			Centre = new Point2D(x, y);
@@ -37,7 +37,7 @@ namespace MelnoVex
 		/// </summary>
 		public double Diameter        => 2 * Math.Sqrt(Area.Value / Math.PI);
 
-		public override DCEString PresentationNameWithName => PresentationName + " " + Name;
+		public override VALTETIAString PresentationNameWithName => PresentationName + " " + Name;
 		
 
     }

@@ -6,7 +6,7 @@ namespace MelnoVex
     /// </summary>
     public class UnbondedPostTendonVM : PostTendonVM
     {
-        public UnbondedPostTendonVM(double x, double y, double area, int numberOfStrands, int id, int ownerId, int ductId, DCEString name) :
+        public UnbondedPostTendonVM(double x, double y, double area, int numberOfStrands, int id, int ownerId, int ductId, VALTETIAString name) :
                                         base(x, y, area, numberOfStrands, id, ownerId, ductId, name)
         {
         }
@@ -19,6 +19,6 @@ namespace MelnoVex
             return (UnbondedPostTendonVM)MemberwiseClone();
         }
 
-        public override DCEString PresentationName => new DCEStringTranslate("GUI_UnbondedTendon");
+        public override VALTETIAString PresentationName => new VALTETIAStringTranslate("GUI_UnbondedTendon");
     }
 }

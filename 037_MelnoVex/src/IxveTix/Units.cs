@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DCESetup;
 
 namespace IxveTix
 {

@@ -15,7 +15,7 @@ namespace MelnoVex.Document
         /// <summary>
         /// CreateTable runs from the base constructor, so GetCode overrides must be stateless.
         /// </summary>
-        public AnchorageLengthLbpdStressesTable(DocumentSettings documentSettings, Variables variables, TendonAchorageExtreme tendonAchorageExtreme, DCEString title)
+        public AnchorageLengthLbpdStressesTable(DocumentSettings documentSettings, Variables variables, TendonAchorageExtreme tendonAchorageExtreme, VALTETIAString title)
             : base(documentSettings, variables, title, TableType.StressesAt26Point10and26Point11_LossOfForceDueToAnchorageSlip)
         {
             CreateTable(tendonAchorageExtreme);
@@ -23,7 +23,7 @@ namespace MelnoVex.Document
 
         protected void CreateTable(TendonAchorageExtreme tendonAchorageExtreme)
         {
-            var typeDependentValue = new DependentValue(new DCEStringTranslate("GUI_Type"));
+            var typeDependentValue = new DependentValue(new VALTETIAStringTranslate("GUI_Type"));
             foreach (var oneAnchorageLengthLbpdVm in tendonAchorageExtreme.GetExtremes())
             {
                 var anchorageLengthLbpdDev = oneAnchorageLengthLbpdVm.ExtremeAnchorageLengthLbpdVm;
@@ -63,7 +63,7 @@ namespace MelnoVex.Document
                     // TableType.
                     var cells = new Cells(new List<IDocumentValue>
                     {
-                        new DocumentStringValue(typeDependentValue, new DCEStringDoesNotTranslate(name)),
+                        new DocumentStringValue(typeDependentValue, new VALTETIAStringDoesNotTranslate(name)),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.LbpdInTable), anchorageLengthLbpdDev.AnchorageLengthLbpdLengths.Lbpd),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Lpt2DueToMomentAndLpt2InTable), anchorageLengthLbpdDev.AnchorageLengthLbpdLengths.Lpt2),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.DeltaxInTable), lr),
@@ -78,7 +78,7 @@ namespace MelnoVex.Document
             }
 
             // The note is added even when every tendon was filtered out.
-            var note = new DCEStringTranslate("GUI_DOC_EXP_NoCode") + " " + new DCEStringTranslate(GetCode());
+            var note = new VALTETIAStringTranslate("GUI_DOC_EXP_NoCode") + " " + new VALTETIAStringTranslate(GetCode());
             AddNote(note);
         }
     }

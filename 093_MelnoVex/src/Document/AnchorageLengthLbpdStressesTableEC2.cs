@@ -5,7 +5,7 @@ namespace MelnoVex.Document
     /// </summary>
     internal class AnchorageLengthLbpdStressesTableEc2 : AnchorageLengthLbpdStressesTable
     {
-        public AnchorageLengthLbpdStressesTableEc2(DocumentSettings documentSettings, Variables variables, TendonAchorageExtreme tendonAchorageExtreme, DCEString title)
+        public AnchorageLengthLbpdStressesTableEc2(DocumentSettings documentSettings, Variables variables, TendonAchorageExtreme tendonAchorageExtreme, VALTETIAString title)
             : base(documentSettings, variables, tendonAchorageExtreme,title)
         {
 

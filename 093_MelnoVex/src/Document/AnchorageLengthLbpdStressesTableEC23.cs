@@ -6,7 +6,7 @@ namespace MelnoVex.Document
     internal class AnchorageLengthLbpdStressesTableEC23 : AnchorageLengthLbpdStressesTable
     {
 
-        public AnchorageLengthLbpdStressesTableEC23(DocumentSettings documentSettings, Variables variables, TendonAchorageExtreme tendonAchorageExtreme, DCEString title)
+        public AnchorageLengthLbpdStressesTableEC23(DocumentSettings documentSettings, Variables variables, TendonAchorageExtreme tendonAchorageExtreme, VALTETIAString title)
             : base(documentSettings, variables, tendonAchorageExtreme,title)
         {
 

@@ -15,7 +15,7 @@ namespace MelnoVex.Document
         /// CreateTable runs inside the base constructor, so a subclass GetCode runs before the
         /// subclass constructor body. Overrides must therefore not rely on subclass fields.
         /// </summary>
-        public AnchorageNotCalcLbpdStressesTable(DocumentSettings documentSettings, Variables variables, TendonAchorageExtreme tendonAchorageExtreme, DCEString title)
+        public AnchorageNotCalcLbpdStressesTable(DocumentSettings documentSettings, Variables variables, TendonAchorageExtreme tendonAchorageExtreme, VALTETIAString title)
             : base(documentSettings, variables, title, TableType.StressesAt26Point10and26Point11_LossOfForceDueToAnchorageSlip)
         {
             CreateTable(tendonAchorageExtreme);
@@ -23,7 +23,7 @@ namespace MelnoVex.Document
 
         protected void CreateTable(TendonAchorageExtreme tendonAchorageExtreme)
         {
-            var typeDependentValue = new DependentValue(new DCEStringTranslate("GUI_Type"));
+            var typeDependentValue = new DependentValue(new VALTETIAStringTranslate("GUI_Type"));
 
             // Unlike the calculated-lbpd table, rows here are not filtered on AffctedByLpt1OrLpt2.
             // Only a missing lbpd result skips a row.
@@ -43,7 +43,7 @@ namespace MelnoVex.Document
                     // TableType.
                     var cells = new Cells(new List<IDocumentValue>
                     {
-                        new DocumentStringValue(typeDependentValue, new DCEStringDoesNotTranslate(name)),
+                        new DocumentStringValue(typeDependentValue, new VALTETIAStringDoesNotTranslate(name)),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Lpt2DueToMomentAndLpt2InTable), anchorageLengthLbpdDev.AnchorageLengthLbpdLengths.Lpt2),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.AlphaMultiplierToCalculateLptInTable), oneAnchorageLengthLbpdVm.TendonData.Alpha2, 2),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.SigmaTendonAfterLossesAtLpb), anchorageLengthLbpdDev.AnchorageLengthLbpdSigmas.Sigmapd),
@@ -56,7 +56,7 @@ namespace MelnoVex.Document
 
             // The note is added even when no row was written, so an empty table still names the
             // design code.
-            var note = new DCEStringTranslate("GUI_DOC_EXP_NoCode") + " " + new DCEStringTranslate(GetCode());
+            var note = new VALTETIAStringTranslate("GUI_DOC_EXP_NoCode") + " " + new VALTETIAStringTranslate(GetCode());
             AddNote(note);
         }
     }

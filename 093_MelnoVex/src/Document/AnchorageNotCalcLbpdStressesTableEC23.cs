@@ -6,7 +6,7 @@ namespace MelnoVex.Document
     /// </summary>
     internal class AnchorageNotCalcLbpdStressesTableEC23 : AnchorageNotCalcLbpdStressesTable
     {
-        public AnchorageNotCalcLbpdStressesTableEC23(DocumentSettings documentSettings, Variables variables, TendonAchorageExtreme tendonAchorageExtreme, DCEString title)
+        public AnchorageNotCalcLbpdStressesTableEC23(DocumentSettings documentSettings, Variables variables, TendonAchorageExtreme tendonAchorageExtreme, VALTETIAString title)
             : base(documentSettings, variables, tendonAchorageExtreme, title)
         {
         }

@@ -108,7 +108,7 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate("GUI_FatigueCheckHeader"), "paragraph-main-title", false)
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_FatigueCheckHeader"), "paragraph-main-title", false)
             };
         }
 
@@ -120,7 +120,7 @@ namespace MelnoVex.Document
             if (fatigueResultECVM.ConcreteIntermediateResults.FirstOrDefault() != null)
                 return new IHtmlDocumentItem[]
                     {
-                        new HtmlParagraph(new DCEStringTranslate("GUI_Fatigue_Concrete")
+                        new HtmlParagraph(new VALTETIAStringTranslate("GUI_Fatigue_Concrete")
                             + ": V1", "paragraph-main-title", false)
                     };
 
@@ -136,8 +136,8 @@ namespace MelnoVex.Document
             {
                 var valueY = new DocumentDoubleValueHtml(Variables.Variable(EnumVariable.point_Y), data.Data.Point.Y);
                 var valueX = new DocumentDoubleValueHtml(Variables.Variable(EnumVariable.point_X), data.Data.Point.X);
-                var paragraph = new DCEStringTranslate("GUI_Fiber") + " V1: [" + new DCEStringNumber(valueY, EPresentedStrings.Value) +
-                    ";" + new DCEStringNumber(valueX, EPresentedStrings.Value) + "]";
+                var paragraph = new VALTETIAStringTranslate("GUI_Fiber") + " V1: [" + new VALTETIAStringNumber(valueY, EPresentedStrings.Value) +
+                    ";" + new VALTETIAStringNumber(valueX, EPresentedStrings.Value) + "]";
                 // The concatenation above always yields an object, so this branch is always taken
                 // once data exists.
                 if (paragraph is not null)
@@ -168,12 +168,12 @@ namespace MelnoVex.Document
                 if (layer is not null)
                     return new IHtmlDocumentItem[]
                         {
-                            new HtmlParagraph(new DCEStringTranslate("GUI_Fatigue_Reinforcement")
+                            new HtmlParagraph(new VALTETIAStringTranslate("GUI_Fatigue_Reinforcement")
                                 + ": " + layer.Name, "paragraph-main-title", false)
                         };
                 return new IHtmlDocumentItem[]
                         {
-                            new HtmlParagraph(new DCEStringTranslate("GUI_Fatigue_Reinforcement"), "paragraph-main-title", false)
+                            new HtmlParagraph(new VALTETIAStringTranslate("GUI_Fatigue_Reinforcement"), "paragraph-main-title", false)
                         };
             }
             return Array.Empty<IHtmlDocumentItem>();
@@ -190,12 +190,12 @@ namespace MelnoVex.Document
                 if (tendonVm is not null)
                     return new IHtmlDocumentItem[]
                         {
-                            new HtmlParagraph(new DCEStringTranslate("GUI_Fatigue_Tendons")
+                            new HtmlParagraph(new VALTETIAStringTranslate("GUI_Fatigue_Tendons")
                                 + ": " + tendonVm.Name, "paragraph-main-title", false)
                         };
                 return new IHtmlDocumentItem[]
                         {
-                            new HtmlParagraph(new DCEStringTranslate("GUI_Fatigue_Tendons"), "paragraph-main-title", false)
+                            new HtmlParagraph(new VALTETIAStringTranslate("GUI_Fatigue_Tendons"), "paragraph-main-title", false)
                         };
             }
             return Array.Empty<IHtmlDocumentItem>();
@@ -213,13 +213,13 @@ namespace MelnoVex.Document
                 if (fatigueResultECVM.ShearItemVM is not null && fatigueResultECVM.ShearItemVM.Id > 0)
                     return new IHtmlDocumentItem[]
                         {
-                            new HtmlParagraph(new DCEStringTranslate("GUI_Fatigue_ShearStrut")
+                            new HtmlParagraph(new VALTETIAStringTranslate("GUI_Fatigue_ShearStrut")
                                 + ": " + fatigueResultECVM.ShearItemVM.Id.ToString()
                                 , "paragraph-main-title", false)
                         };
                 return new IHtmlDocumentItem[]
                         {
-                            new HtmlParagraph(new DCEStringTranslate("GUI_Fatigue_ShearStrut"), "paragraph-main-title", false)
+                            new HtmlParagraph(new VALTETIAStringTranslate("GUI_Fatigue_ShearStrut"), "paragraph-main-title", false)
                         };
             }
             return Array.Empty<IHtmlDocumentItem>();
@@ -230,7 +230,7 @@ namespace MelnoVex.Document
             if (fatigueResultECVM.ConcreteIntermediateResults.Any())
                 return new IHtmlDocumentItem[]
                     {
-                        new HtmlParagraph(new DCEStringTranslate("GUI_Fatigue_Accumulated_Concrete")
+                        new HtmlParagraph(new VALTETIAStringTranslate("GUI_Fatigue_Accumulated_Concrete")
                             , "paragraph-main-title", false)
                     };
             
@@ -243,7 +243,7 @@ namespace MelnoVex.Document
             if (fatigueResultECVM.ReinforcementIntermediateResults.Any())
                 return new IHtmlDocumentItem[]
                     {
-                        new HtmlParagraph(new DCEStringTranslate("GUI_Fatigue_Accumulated_Reinforcement"), "paragraph-main-title", false)
+                        new HtmlParagraph(new VALTETIAStringTranslate("GUI_Fatigue_Accumulated_Reinforcement"), "paragraph-main-title", false)
                     };
             
             return Array.Empty<IHtmlDocumentItem>();
@@ -254,7 +254,7 @@ namespace MelnoVex.Document
             if (fatigueResultECVM.TendonIntermediateResults.Any())
                 return new IHtmlDocumentItem[]
                     {
-                        new HtmlParagraph(new DCEStringTranslate("GUI_Fatigue_Accumulated_Tendons"), "paragraph-main-title", false)
+                        new HtmlParagraph(new VALTETIAStringTranslate("GUI_Fatigue_Accumulated_Tendons"), "paragraph-main-title", false)
                     };
             
             return Array.Empty<IHtmlDocumentItem>();
@@ -265,7 +265,7 @@ namespace MelnoVex.Document
             if (fatigueResultECVM.ShearStructIntermediateResults.Any())
                 return new IHtmlDocumentItem[]
                     {
-                        new HtmlParagraph(new DCEStringTranslate("GUI_Fatigue_Accumulated_ShearStruct"), "paragraph-main-title", false)
+                        new HtmlParagraph(new VALTETIAStringTranslate("GUI_Fatigue_Accumulated_ShearStruct"), "paragraph-main-title", false)
                     };
             
             return Array.Empty<IHtmlDocumentItem>();
@@ -278,14 +278,14 @@ namespace MelnoVex.Document
         /// </summary>
         protected IHtmlDocumentItem[] ConcreteIntermediateResultsDocumentTable()
         {
-            var titleHeader = new DCEStringTranslate("GUI_Fatigue_DamageDueToSingleFatigueCombinations");
+            var titleHeader = new VALTETIAStringTranslate("GUI_Fatigue_DamageDueToSingleFatigueCombinations");
             var item = new FatigueResultsTable(DocumentSettings, Variables, fatigueResultECVM, titleHeader, EFatiguePresentations.Concrete);
             return new IHtmlDocumentItem[] { item };
         }
 
         protected IHtmlDocumentItem[] ReinforcementIntermediateResultsDocumentTable()
         {
-            var titleHeader = new DCEStringTranslate("GUI_Fatigue_DamageDueToSingleFatigueCombinations");
+            var titleHeader = new VALTETIAStringTranslate("GUI_Fatigue_DamageDueToSingleFatigueCombinations");
             var item = new FatigueResultsTable(DocumentSettings, Variables, fatigueResultECVM, titleHeader, EFatiguePresentations.Reinforcement);
             return new IHtmlDocumentItem[] { item };
         }
@@ -293,14 +293,14 @@ namespace MelnoVex.Document
 
         protected IHtmlDocumentItem[] TendonIntermediateResultsDocumentTable()
         {
-            var titleHeader = new DCEStringTranslate("GUI_Fatigue_DamageDueToSingleFatigueCombinations");
+            var titleHeader = new VALTETIAStringTranslate("GUI_Fatigue_DamageDueToSingleFatigueCombinations");
             var item = new FatigueResultsTable(DocumentSettings, Variables, fatigueResultECVM, titleHeader, EFatiguePresentations.Tendon);
             return new IHtmlDocumentItem[] { item };
         }
 
         protected IHtmlDocumentItem[] ShearStructIntermediateResultsDocumentTable()
         {
-            var titleHeader = new DCEStringTranslate("GUI_Fatigue_DamageDueToSingleFatigueCombinations");
+            var titleHeader = new VALTETIAStringTranslate("GUI_Fatigue_DamageDueToSingleFatigueCombinations");
             var item = new FatigueResultsTable(DocumentSettings, Variables, fatigueResultECVM, titleHeader, EFatiguePresentations.ShearStruct);
             return new IHtmlDocumentItem[] { item };
         }
@@ -455,7 +455,7 @@ namespace MelnoVex.Document
             return new IHtmlDocumentItem[]
             {
                 new HtmlPicture(defaultSVGSettings,
-                     new HtmlParagraph(new DCEStringTranslate("GUI_Fatigue_OverView"),
+                     new HtmlParagraph(new VALTETIAStringTranslate("GUI_Fatigue_OverView"),
                          "paragraph-table-title", false))
             };
         }

@@ -104,7 +104,7 @@ namespace MelnoVex.Document
         {
             return new[] 
             { 
-                new HtmlParagraph((DCEStringTranslate)@"GUI_BrittleFailureCheck", "paragraph-main-title", false),
+                new HtmlParagraph((VALTETIAStringTranslate)@"GUI_BrittleFailureCheck", "paragraph-main-title", false),
             };
         }
 
@@ -147,7 +147,7 @@ namespace MelnoVex.Document
                     : "GUI_CheckUltimateBrittleFailureFactoredMoment";
                 return new IHtmlDocumentItem[]
                 {
-                    new HtmlParagraph((DCEStringTranslate)headerText, "paragraph-main-title", false)
+                    new HtmlParagraph((VALTETIAStringTranslate)headerText, "paragraph-main-title", false)
                 };
             }
             return new IHtmlDocumentItem[0];
@@ -159,7 +159,7 @@ namespace MelnoVex.Document
             // nothing is written.
             if (brittleFailureResultAASHTOVM.MomentType != MelnoVex.None && capacityResultVM != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult.IncrementPlaneOfStrain.IsDefined && capacityResultVM.UnbondedTendonsStressData != null)
             {
-                var title = new DCEStringTranslate(@"GUI_UnbondedTendons_StressTable");
+                var title = new VALTETIAStringTranslate(@"GUI_UnbondedTendons_StressTable");
                 var unbondedTendonStressTable = new UnbondedTendonsStressDataTableAASHTO(documentSettings, variables,
                     capacityResultVM.UnbondedTendonsStressData, false, title);
                 return new IHtmlDocumentItem[] { unbondedTendonStressTable };
@@ -175,7 +175,7 @@ namespace MelnoVex.Document
             {
                 return new IHtmlDocumentItem[]
                 {
-                    new HtmlParagraph((DCEStringTranslate)@"GUI_Unbonded_Tendon_Capacity_Warning_AASHTO", "paragraph-normal", false)
+                    new HtmlParagraph((VALTETIAStringTranslate)@"GUI_Unbonded_Tendon_Capacity_Warning_AASHTO", "paragraph-normal", false)
                 };
             }
             return new IHtmlDocumentItem[0];

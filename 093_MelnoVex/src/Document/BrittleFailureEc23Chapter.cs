@@ -117,7 +117,7 @@ namespace MelnoVex.Document
             DrawPicture(creator.CreateBrittleFailureResultImage, new InputDataContainer(creatorSetting, reinforcedCrossSectionVMBF, responseResult), fibreStateCrackedPoints);
             return
             [
-                new HtmlPicture(creatorSetting, new HtmlParagraph(new DCEStringTranslate(paragraphText), "paragraph-table-title"))
+                new HtmlPicture(creatorSetting, new HtmlParagraph(new VALTETIAStringTranslate(paragraphText), "paragraph-table-title"))
             ];
         }
         private IHtmlDocumentItem[] ParagraphHeaderBrittleFailureEc2Chapter()
@@ -159,7 +159,7 @@ namespace MelnoVex.Document
         }
         protected override IHtmlDocumentItem[] MainHeader()
         {
-            return [new HtmlParagraph(new DCEStringTranslate("GUI_BrittleFailureCheck"), "paragraph-main-title")];
+            return [new HtmlParagraph(new VALTETIAStringTranslate("GUI_BrittleFailureCheck"), "paragraph-main-title")];
         }
         private IHtmlDocumentItem[] ReducedPreseressedAreaBonded()
         {
@@ -183,7 +183,7 @@ namespace MelnoVex.Document
         }
         protected IHtmlDocumentItem ParagraphHeader(string check)
         {
-            return new HtmlParagraph(new DCEStringTranslate(check), "paragraph-main-title");
+            return new HtmlParagraph(new VALTETIAStringTranslate(check), "paragraph-main-title");
         }
 
         /// <summary>
@@ -218,7 +218,7 @@ namespace MelnoVex.Document
             if(!brittleFailureResultECVM.Nonconformities.Exists(c => c.Id == Nonconformities.ENonconformityId.E197 || c.Id == Nonconformities.ENonconformityId.N365)
                 && brittleFailureResultECVM.CapacityResult is not null && brittleFailureResultECVM.CapacityResult.ResponseResult is not null && brittleFailureResultECVM.CapacityResult.UnbondedTendonsStressData is not null)
             {
-                return new IHtmlDocumentItem[] { new UnbondedTendonsStressDataTableEC(documentSettings, Variables, brittleFailureResultECVM.CapacityResult.UnbondedTendonsStressData, true, new DCEStringTranslate("GUI_UnbondedTendons_StressTable")) };
+                return new IHtmlDocumentItem[] { new UnbondedTendonsStressDataTableEC(documentSettings, Variables, brittleFailureResultECVM.CapacityResult.UnbondedTendonsStressData, true, new VALTETIAStringTranslate("GUI_UnbondedTendons_StressTable")) };
             }
             return new IHtmlDocumentItem[0];
         }

@@ -198,7 +198,7 @@ namespace MelnoVex.Document
 
             return
             [
-                new HtmlPicture(setting, new HtmlParagraph(new DCEStringTranslate(sumTableHeader), "paragraph-table-title"))
+                new HtmlPicture(setting, new HtmlParagraph(new VALTETIAStringTranslate(sumTableHeader), "paragraph-table-title"))
             ];
 
 
@@ -249,7 +249,7 @@ namespace MelnoVex.Document
         {
             return
             [
-                new HtmlParagraph(new DCEStringTranslate("GUI_BrittleFailureCheck"), "paragraph-main-title")
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_BrittleFailureCheck"), "paragraph-main-title")
             ];
         }
 
@@ -277,7 +277,7 @@ namespace MelnoVex.Document
 
         protected IHtmlDocumentItem ParagraphHeader(string check)
         {
-            return new HtmlParagraph(new DCEStringTranslate(check), "paragraph-main-title");
+            return new HtmlParagraph(new VALTETIAStringTranslate(check), "paragraph-main-title");
         }
 
         /// <summary>
@@ -323,7 +323,7 @@ namespace MelnoVex.Document
                     brittleFailureResultECVM.CapacityResult.UnbondedTendonsStressData != null)
                 {
 
-                    var headers = new DCEStringTranslate("GUI_UnbondedTendons_StressTable");
+                    var headers = new VALTETIAStringTranslate("GUI_UnbondedTendons_StressTable");
                     return
                     [
                         new Checks.UnbondedTendonsStressDataTableEC(documentSettings, Variables, brittleFailureResultECVM.CapacityResult.UnbondedTendonsStressData, true, headers)

@@ -37,7 +37,7 @@ namespace MelnoVex.Document
 
         protected IHtmlDocumentItem ExplanationUneCalculation()
         {
-            return new HtmlParagraph(new DCEStringTranslate("GUI_BfUneCalculationExplanation"), "paragraph-normal");
+            return new HtmlParagraph(new VALTETIAStringTranslate("GUI_BfUneCalculationExplanation"), "paragraph-normal");
         }
     }
 }

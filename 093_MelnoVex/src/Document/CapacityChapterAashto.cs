@@ -60,7 +60,7 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-               new HtmlParagraph(new DCEStringTranslate( "GUI_Capacity_CaptionName"), "paragraph-main-title")
+               new HtmlParagraph(new VALTETIAStringTranslate( "GUI_Capacity_CaptionName"), "paragraph-main-title")
             };
         }
 
@@ -418,7 +418,7 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-               new HtmlParagraph(new DCEStringTranslate( "GUI_ReinforcementRatio"), "paragraph-table-title")
+               new HtmlParagraph(new VALTETIAStringTranslate( "GUI_ReinforcementRatio"), "paragraph-table-title")
             };
         }
 
@@ -426,7 +426,7 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-               new HtmlParagraph(new DCEStringTranslate( "GUI_Slenderness"), "paragraph-table-title")
+               new HtmlParagraph(new VALTETIAStringTranslate( "GUI_Slenderness"), "paragraph-table-title")
             };
         }
 
@@ -434,7 +434,7 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-               new HtmlParagraph(new DCEStringTranslate( "GUI_EulerBucklingLoad"), "paragraph-table-title")
+               new HtmlParagraph(new VALTETIAStringTranslate( "GUI_EulerBucklingLoad"), "paragraph-table-title")
             };
         }
 
@@ -442,7 +442,7 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-               new HtmlParagraph(new DCEStringTranslate( "GUI_2ndOrderEffects"), "paragraph-table-title")
+               new HtmlParagraph(new VALTETIAStringTranslate( "GUI_2ndOrderEffects"), "paragraph-table-title")
             };
         }
 
@@ -496,7 +496,7 @@ namespace MelnoVex.Document
         /// </summary>
         protected override IHtmlDocumentItem[] UnbondedTendonstressDataTable()
         {
-            DCEStringTranslate header = new DCEStringTranslate("GUI_UnbondedTendons_StressTable");
+            VALTETIAStringTranslate header = new VALTETIAStringTranslate("GUI_UnbondedTendons_StressTable");
             UnbondedTendonsStressDataTableAASHTO table = new UnbondedTendonsStressDataTableAASHTO(documentSettings, Variables, capacityResultVM.UnbondedTendonsStressData, true, header);
             return new IHtmlDocumentItem[]
             {
@@ -517,18 +517,18 @@ namespace MelnoVex.Document
         /// The forces label changes to say second-order effects are included only when those
         /// results exist; null means no extra label.
         /// </summary>
-        protected override DCEString GetSecondOrderAddForceString()
+        protected override VALTETIAString GetSecondOrderAddForceString()
         {
             if (secondOrderEffectResultAASHTOVM == null)
                 return null;
 
-            return new DCEStringTranslate("GUI_ForcesInc2ndOrder");
+            return new VALTETIAStringTranslate("GUI_ForcesInc2ndOrder");
         }
 
         /// <summary>
         /// This code adds no extra label for input forces.
         /// </summary>
-        protected override DCEString GetInputForcesAddString()
+        protected override VALTETIAString GetInputForcesAddString()
         {
             return null;
         }
@@ -537,7 +537,7 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate("GUI_Unbonded_Tendon_Capacity_Warning_AASHTO"), "paragraph-normal")
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_Unbonded_Tendon_Capacity_Warning_AASHTO"), "paragraph-normal")
             };
         }
     }

@@ -44,7 +44,7 @@ namespace MelnoVex.Document
 
         protected override IHtmlDocumentItem[] MainHeader()
         {
-            return new IHtmlDocumentItem[] { new HtmlParagraph(new DCEStringTranslate("GUI_Capacity_CaptionName"), "paragraph-main-title") };
+            return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_Capacity_CaptionName"), "paragraph-main-title") };
         }
 
         protected override IHtmlDocumentItem[] SecondOrderTable()
@@ -64,7 +64,7 @@ namespace MelnoVex.Document
 
         protected override IHtmlDocumentItem[] UnbondedTendonWarningParagraph()
         {
-            return new IHtmlDocumentItem[] { new HtmlParagraph(new DCEStringTranslate("GUI_Unbonded_Tendon_Capacity_Warning"), "paragraph-normal") };
+            return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_Unbonded_Tendon_Capacity_Warning"), "paragraph-normal") };
         }
 
         protected override bool ExistSecondOrderResults()
@@ -72,22 +72,22 @@ namespace MelnoVex.Document
             return secondOrderEffectResultVM != null;
         }
 
-        protected override DCEString GetInputForcesAddString()
+        protected override VALTETIAString GetInputForcesAddString()
         {
-            return new DCEStringTranslate("GUI_InputForces");
+            return new VALTETIAStringTranslate("GUI_InputForces");
         }
 
-        protected override DCEString GetSecondOrderAddForceString()
+        protected override VALTETIAString GetSecondOrderAddForceString()
         {
             // Null here means no design forces label is added when there are no second-order
             // results.
             if (secondOrderEffectResultVM == null) return null;
 
-            return new DCEStringTranslate("GUI_DesignForces");
+            return new VALTETIAStringTranslate("GUI_DesignForces");
         }
         protected override IHtmlDocumentItem[] UnbondedTendonstressDataTable()
         {
-            UnbondedTendonsStressDataTableEC23 stressDataTableEc23 = new UnbondedTendonsStressDataTableEC23(documentSettings, Variables, capacityResultVM.UnbondedTendonsStressData, true, new DCEStringTranslate("GUI_UnbondedTendons_StressTable"));
+            UnbondedTendonsStressDataTableEC23 stressDataTableEc23 = new UnbondedTendonsStressDataTableEC23(documentSettings, Variables, capacityResultVM.UnbondedTendonsStressData, true, new VALTETIAStringTranslate("GUI_UnbondedTendons_StressTable"));
             return new IHtmlDocumentItem[] { stressDataTableEc23 };
         }
 

@@ -279,7 +279,7 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate("GUI_Capacity_CaptionName"), "paragraph-main-title")
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_Capacity_CaptionName"), "paragraph-main-title")
             };
         }
 
@@ -287,7 +287,7 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate("GUI_LimitSlenderness"), "paragraph-table-title")
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_LimitSlenderness"), "paragraph-table-title")
             };
         }
 
@@ -295,7 +295,7 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate("GUI_NominalCurvature"), "paragraph-table-title")
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_NominalCurvature"), "paragraph-table-title")
             };
         }
 
@@ -581,7 +581,7 @@ namespace MelnoVex.Document
 
         protected override IHtmlDocumentItem[] UnbondedTendonstressDataTable()
         {
-            DCEStringTranslate title = new DCEStringTranslate("GUI_UnbondedTendons_StressTable");
+            VALTETIAStringTranslate title = new VALTETIAStringTranslate("GUI_UnbondedTendons_StressTable");
             // The table reads the unbonded tendon stress data from the base capacity result, not
             // from the second-order results.
             Checks.UnbondedTendonsStressDataTableEC tbl = new Checks.UnbondedTendonsStressDataTableEC(documentSettings, this.Variables, capacityResultVM.UnbondedTendonsStressData, true, title);
@@ -593,13 +593,13 @@ namespace MelnoVex.Document
             return this.secondOrderEffectResultVM != null;
         }
 
-        protected override DCEString GetInputForcesAddString()
+        protected override VALTETIAString GetInputForcesAddString()
         {
             // Null means no extra text is added to the input forces heading in this chapter.
             return null;
         }
 
-        protected override DCEString GetSecondOrderAddForceString()
+        protected override VALTETIAString GetSecondOrderAddForceString()
         {
             // Without second-order results, no note about second-order forces is added to the
             // force heading.
@@ -607,14 +607,14 @@ namespace MelnoVex.Document
             {
                 return null;
             }
-            return new DCEStringTranslate("GUI_ForcesInc2ndOrder");
+            return new VALTETIAStringTranslate("GUI_ForcesInc2ndOrder");
         }
 
         protected override IHtmlDocumentItem[] UnbondedTendonWarningParagraph()
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate("GUI_Unbonded_Tendon_Capacity_Warning"), "paragraph-normal")
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_Unbonded_Tendon_Capacity_Warning"), "paragraph-normal")
             };
         }
     }

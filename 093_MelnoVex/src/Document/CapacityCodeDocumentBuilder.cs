@@ -121,7 +121,7 @@ namespace MelnoVex.Document
             // strain plane also returns an empty array.
             if (!capacityResultVM.ResponseResult.IncrementPlaneOfStrain.IsDefined)
                 return new IHtmlDocumentItem[] { };
-            DCEStringTranslate titel = new DCEStringTranslate("GUI_StressStrainResponse");
+            VALTETIAStringTranslate titel = new VALTETIAStringTranslate("GUI_StressStrainResponse");
             StrainStressResponseTable table = new StrainStressResponseTable(DocumentSettings, Variables, capacityResultVM, titel, reinforcedCrossSectionVM);
             return new IHtmlDocumentItem[] {table};
         }
@@ -134,7 +134,7 @@ namespace MelnoVex.Document
         {
             if (capacityResultVM.ResponseResult == null)
                 return new IHtmlDocumentItem[] { };
-            return new IHtmlDocumentItem[] { new HtmlParagraph(new DCEStringTranslate("GUI_CheckHeader"), "paragraph-main-title") };
+            return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_CheckHeader"), "paragraph-main-title") };
         }
         protected abstract IHtmlDocumentItem[] MainHeader();
         protected IHtmlDocumentItem[] InternalForcesDocumentFlexureTable()
@@ -155,7 +155,7 @@ namespace MelnoVex.Document
         }
         protected IHtmlDocumentItem[] ImperfectionsParagraph()
         {
-            return new IHtmlDocumentItem[] { new HtmlParagraph(new DCEStringTranslate("GUI_Imperfections"), "paragraph-table-title") };
+            return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_Imperfections"), "paragraph-table-title") };
         }
 
         protected IHtmlDocumentItem[] M0EdEquationZ(SecondOrderEffectResultVM secondOrderEffectResultVM)
@@ -171,16 +171,16 @@ namespace MelnoVex.Document
         }
         protected IHtmlDocumentItem[] SecondOrderEffectsParagraph()
         {
-            return new IHtmlDocumentItem[] { new HtmlParagraph(new DCEStringTranslate("GUI_2ndOrderEffects"), "paragraph-table-title") };
+            return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_2ndOrderEffects"), "paragraph-table-title") };
         }
         protected IHtmlDocumentItem[] TransformationToMainAxisParagraph()
         {
-            return new IHtmlDocumentItem[] { new HtmlParagraph(new DCEStringTranslate("GUI_TransformationToMainAxis"), "paragraph-table-title") };
+            return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_TransformationToMainAxis"), "paragraph-table-title") };
         }
 
         protected IHtmlDocumentItem[] TransformationBackParagraph()
         {
-            return new IHtmlDocumentItem[] { new HtmlParagraph(new DCEStringTranslate("GUI_TransformationBack"), "paragraph-table-title") };
+            return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_TransformationBack"), "paragraph-table-title") };
         }
 
         protected IHtmlDocumentItem[] MomentTransformationVariablesEquation(SecondOrderEffectResultVM secondOrderEffectResultVM)
@@ -239,10 +239,10 @@ namespace MelnoVex.Document
         /// whether to include second-order content.
         /// </summary>
         protected abstract bool ExistSecondOrderResults();
-        protected abstract DCEString GetInputForcesAddString();
+        protected abstract VALTETIAString GetInputForcesAddString();
         /// <summary>
         /// May return null when there are no second-order results; callers must allow for that.
         /// </summary>
-        protected abstract DCEString GetSecondOrderAddForceString();
+        protected abstract VALTETIAString GetSecondOrderAddForceString();
     }
 }

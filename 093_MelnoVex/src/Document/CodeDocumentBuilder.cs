@@ -101,12 +101,12 @@ namespace MelnoVex.Document
 
         protected IHtmlDocumentItem[] CrossSectionHeader()
         {
-            return new IHtmlDocumentItem[] { new HtmlParagraph(new DCEStringTranslate("GUI_CrossSection"), "paragraph-table-title") };
+            return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_CrossSection"), "paragraph-table-title") };
         }
 
         protected IHtmlDocumentItem[] PropertiesHeader()
         {
-            return new IHtmlDocumentItem[] { new HtmlParagraph(new DCEStringTranslate("GUI_Properties"), "paragraph-table-title") };
+            return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_Properties"), "paragraph-table-title") };
         }
 
         protected virtual IHtmlDocumentItem[] SummaryInformationPicture()
@@ -212,7 +212,7 @@ namespace MelnoVex.Document
         {
             if (linearStressCrossSectionResultsVM != null)
             {
-                return new IHtmlDocumentItem[] { new CrossSectionCharacteristicsModulusTable(DocumentSettings, Variables, linearStressCrossSectionResultsVM, new DCEStringTranslate("GUI_Characteristics"), reinforcedCrossSectionVM) };
+                return new IHtmlDocumentItem[] { new CrossSectionCharacteristicsModulusTable(DocumentSettings, Variables, linearStressCrossSectionResultsVM, new VALTETIAStringTranslate("GUI_Characteristics"), reinforcedCrossSectionVM) };
             }
 
             return new IHtmlDocumentItem[0];
@@ -244,7 +244,7 @@ namespace MelnoVex.Document
                 if (combiTimePoint.AllTimePointsInitialResults != null && combiTimePoint.AllTimePointsInitialResults.Any())
                 {
                     var innerCounter = 0;
-                    DCEString previousTimePointPermLcInfo = null;
+                    VALTETIAString previousTimePointPermLcInfo = null;
                     foreach (var timePointResult in combiTimePoint.AllTimePointsInitialResults)
                     {
                         TimePointResult(items, ref innerCounter, ref previousTimePointPermLcInfo, timePointResult);
@@ -261,7 +261,7 @@ namespace MelnoVex.Document
         /// time point of a combination starts without a break. previousTimePointPermLcInfo carries
         /// the accumulated permanent load case text forward to later time points.
         /// </summary>
-        private void TimePointResult(List<IHtmlDocumentItem> items, ref int innerCounter, ref DCEString previousTimePointPermLcInfo, TimePointInitialsResultsVM timePointResult)
+        private void TimePointResult(List<IHtmlDocumentItem> items, ref int innerCounter, ref VALTETIAString previousTimePointPermLcInfo, TimePointInitialsResultsVM timePointResult)
         {
             items.AddRange(GlobalTimeHeader(timePointResult.Time, innerCounter != 0));
             innerCounter++;
@@ -306,27 +306,27 @@ namespace MelnoVex.Document
                 if (timePointResult.ResponseResult.PresentationIZO)
                 {
                     var presentStrain = false;
-                    items.AddRange(InitialsStressStrainIzoPicture(crossSection, timePointResult.ResponseResult, timePointResult.IncrementResponseResult, new DCEStringTranslate("GUI_InitialsStressStrainResponse"), presentStrain));
+                    items.AddRange(InitialsStressStrainIzoPicture(crossSection, timePointResult.ResponseResult, timePointResult.IncrementResponseResult, new VALTETIAStringTranslate("GUI_InitialsStressStrainResponse"), presentStrain));
                 }
                 else
-                    items.AddRange(InitialsStressStrainPicture(crossSection, timePointResult.ResponseResult, timePointResult.IncrementResponseResult, new DCEStringTranslate("GUI_InitialsStressStrainResponse")));
+                    items.AddRange(InitialsStressStrainPicture(crossSection, timePointResult.ResponseResult, timePointResult.IncrementResponseResult, new VALTETIAStringTranslate("GUI_InitialsStressStrainResponse")));
             }
             else
             {
                 if (timePointResult.ResponseResult.PresentationIZO)
                 {
-                    items.Add(new HtmlParagraph(new DCEStringTranslate("GUI_InitialsStressStrainResponse"), TitleStressStrainPicture()));
+                    items.Add(new HtmlParagraph(new VALTETIAStringTranslate("GUI_InitialsStressStrainResponse"), TitleStressStrainPicture()));
                     timePointResult.ResponseResult.CreateEmptyNonLinearResult();
                     items.AddRange(StressStrainIzoPicture(crossSection, timePointResult.ResponseResult, null, false, false));
                 }
                 else
-                    items.AddRange(InitialsStressStrainPicture(crossSection, timePointResult.ResponseResult, new DCEStringTranslate("GUI_InitialsStressStrainResponse")));
+                    items.AddRange(InitialsStressStrainPicture(crossSection, timePointResult.ResponseResult, new VALTETIAStringTranslate("GUI_InitialsStressStrainResponse")));
             }
         }
 
 
 
-        internal IHtmlDocumentItem[] AnchorageSectionTendonResultsPicture(int tendonId, int ownerId, int extremIndex, bool tendonLimitsImage, bool tendonStressesImage, bool forULS, DCEString header)
+        internal IHtmlDocumentItem[] AnchorageSectionTendonResultsPicture(int tendonId, int ownerId, int extremIndex, bool tendonLimitsImage, bool tendonStressesImage, bool forULS, VALTETIAString header)
         {
             // Returns nothing when there are no anchorage results or no tendon stress diagrams to
             // draw.
@@ -363,7 +363,7 @@ namespace MelnoVex.Document
             return new IHtmlDocumentItem[] { InputInternalForcesDocumentTable(inputInternalForcesVM) };
         }
 
-        private IHtmlDocumentItem[] InitialsStressStrainPicture(ReinforcedCrossSectionVM reinforcedCrossSectionVM, ResponseResultVM responseInitialResult, DCEString header = null)
+        private IHtmlDocumentItem[] InitialsStressStrainPicture(ReinforcedCrossSectionVM reinforcedCrossSectionVM, ResponseResultVM responseInitialResult, VALTETIAString header = null)
         {
             // Marks the response as initials before it is passed to the scene creator. This
             // changes the object the caller passed in.
@@ -373,14 +373,14 @@ namespace MelnoVex.Document
             int pictureHeight = 150;
             if (header == null)
             {
-                header = new DCEStringTranslate("GUI_StressStrainResponse");
+                header = new VALTETIAStringTranslate("GUI_StressStrainResponse");
             }
             SvgCreatorSetting settingImg = new SvgCreatorSetting(System.IO.Path.Combine(documentSettings.IO.TempDirectory.FullName, pictureName), pictureWidth, pictureHeight, documentSettings.PictureType);
             DrawPicture(new Func<SvgCreatorSetting, ReinforcedCrossSectionVM, BaseResultVM, string>(sceneCreator.CreateImage), settingImg, reinforcedCrossSectionVM, responseInitialResult);
             return new IHtmlDocumentItem[] { new HtmlPicture(settingImg, new HtmlParagraph(header, "paragraph-table-title")) };
         }
 
-        private IHtmlDocumentItem[] InitialsStressStrainPicture(ReinforcedCrossSectionVM reinforcedCrossSectionVM, ResponseResultVM responseInitialResult, ResponseResultVM incrementResponseInitialResult, DCEString header)
+        private IHtmlDocumentItem[] InitialsStressStrainPicture(ReinforcedCrossSectionVM reinforcedCrossSectionVM, ResponseResultVM responseInitialResult, ResponseResultVM incrementResponseInitialResult, VALTETIAString header)
         {
             responseInitialResult.IsInitials = true;
             incrementResponseInitialResult.IsInitials = true;
@@ -427,7 +427,7 @@ namespace MelnoVex.Document
             int pictureHeight = 150;
             SvgCreatorSetting settingImg = new SvgCreatorSetting(System.IO.Path.Combine(documentSettings.IO.TempDirectory.FullName, pictureName), pictureWidth, pictureHeight, documentSettings.PictureType);
             DrawPicture(new Func<SvgCreatorSetting, ReinforcedCrossSectionVM, BaseResultVM, string>(sceneCreator.CreateImage), settingImg, reinforcedCrossSectionVM, responseResult);
-            return new IHtmlDocumentItem[] { new HtmlPicture(settingImg, new HtmlParagraph(addHeader ? new DCEStringTranslate(header) : null, TitleStressStrainPicture())) };
+            return new IHtmlDocumentItem[] { new HtmlPicture(settingImg, new HtmlParagraph(addHeader ? new VALTETIAStringTranslate(header) : null, TitleStressStrainPicture())) };
         }
 
         protected void AddCombinationRule(ref List<IHtmlDocumentItem> items, InputInternalForcesVM inputForcesVM)
@@ -454,7 +454,7 @@ namespace MelnoVex.Document
                 // EC ver.2023 combination rule for Reinforced CS
                 if (!string.IsNullOrEmpty(combiRulesData.CombinationRulesReinforcedCss))
                 {
-                    DCEString combiRuleRein = new DCEStringDoesNotTranslate(combiRulesData.CombinationRulesReinforcedCss);
+                    VALTETIAString combiRuleRein = new VALTETIAStringDoesNotTranslate(combiRulesData.CombinationRulesReinforcedCss);
                     items.Add(new HtmlParagraph(combiRuleRein, "paragraph-commentary"));
                 }
                 return;
@@ -481,21 +481,21 @@ namespace MelnoVex.Document
                 }
 
             }
-            DCEString permLCsInfo = null;
+            VALTETIAString permLCsInfo = null;
             if (onlyCombi == null)
             {
                 // Factors within 1e-6 of zero are left out. A factor or prestressing factor equal
                 // to 1 is not printed.
                 foreach (var item in combiRulesData.PermLCs.Where(c => !Numeric.IsZero(c.Factor, 1e-06)))
                 {
-                    DCEString tempStr = new DCEStringDoesNotTranslate(item.PermLcName);
+                    VALTETIAString tempStr = new VALTETIAStringDoesNotTranslate(item.PermLcName);
                     if (!Numeric.AreEquals(item.Factor, 1d))
                     {
-                        tempStr = new DCEStringNumber(new DocumentDoubleValueHtml(variables.Variable(Variables.EnumVariable.ISCoefficient), item.Factor)) + " " + tempStr;
+                        tempStr = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(Variables.EnumVariable.ISCoefficient), item.Factor)) + " " + tempStr;
                     }
                     if (!Numeric.AreEquals(item.PrestressingFactor, 1d))
                     {
-                        tempStr = new DCEStringNumber(new DocumentDoubleValueHtml(variables.Variable(Variables.EnumVariable.ISCoefficient), item.PrestressingFactor)) + " " + tempStr;
+                        tempStr = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(Variables.EnumVariable.ISCoefficient), item.PrestressingFactor)) + " " + tempStr;
                     }
                     permLCsInfo = permLCsInfo == null ? tempStr : permLCsInfo + " + " + tempStr;
                 }
@@ -506,23 +506,23 @@ namespace MelnoVex.Document
                 // kept.
                 foreach (var timePointResult in onlyCombi.AllTimePointsInitialResults)
                 {
-                    DCEString tempStr = GetTimePointPermLcInfo(timePointResult, permLCsInfo);
+                    VALTETIAString tempStr = GetTimePointPermLcInfo(timePointResult, permLCsInfo);
                     if (tempStr != null)
                     {
                         permLCsInfo = tempStr;
                     }
                 }
             }
-            DCEString finalGCInfo = permLCsInfo;
+            VALTETIAString finalGCInfo = permLCsInfo;
             // Variable load cases are appended after the permanent ones, with only the factor as a
             // prefix and no prestressing factor. If every factor is zero, a null paragraph is
             // still added.
             foreach (var item in combiRulesData.VarLCs.Where(c => !Numeric.IsZero(c.Factor, 1e-06)))
             {
-                DCEString tempStr = new DCEStringDoesNotTranslate(item.PermLcName);
+                VALTETIAString tempStr = new VALTETIAStringDoesNotTranslate(item.PermLcName);
                 if (!Numeric.AreEquals(item.Factor, 1d))
                 {
-                    tempStr = new DCEStringNumber(new DocumentDoubleValueHtml(variables.Variable(Variables.EnumVariable.ISCoefficient), item.Factor)) + " " + tempStr;
+                    tempStr = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(Variables.EnumVariable.ISCoefficient), item.Factor)) + " " + tempStr;
                 }
                 finalGCInfo = finalGCInfo == null ? tempStr : finalGCInfo + " + " + tempStr;
             }
@@ -553,15 +553,15 @@ namespace MelnoVex.Document
                 if (ReinforcedCrossSectionVM.IsComposite && ExistExternalLoad(allInputForces))
                 {
                     var note = new List<HtmlParagraph>() {
-                    new HtmlParagraph(new DCEStringTranslate("GUI_Note"), "paragraph-commentary"),
-                    new HtmlParagraph(" - " + new DCEStringTranslate("GUI_TotalForcesNoPrestressingNote"), "paragraph-commentary")
+                    new HtmlParagraph(new VALTETIAStringTranslate("GUI_Note"), "paragraph-commentary"),
+                    new HtmlParagraph(" - " + new VALTETIAStringTranslate("GUI_TotalForcesNoPrestressingNote"), "paragraph-commentary")
                     };
                     AddRestrainedNote(note, existRestrainedLoad);
                     items.AddRange(note);
                 }
                 else if (existRestrainedLoad)
                 {
-                    items.AddRange(new IHtmlDocumentItem[] { new HtmlParagraph(new DCEStringTranslate("GUI_Note"), "paragraph-commentary"), new HtmlParagraph(" - " + new DCEStringTranslate("GUI_RestrainedForcesNote"), "paragraph-commentary") });
+                    items.AddRange(new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_Note"), "paragraph-commentary"), new HtmlParagraph(" - " + new VALTETIAStringTranslate("GUI_RestrainedForcesNote"), "paragraph-commentary") });
                 }
             }
         }
@@ -570,7 +570,7 @@ namespace MelnoVex.Document
         {
             if (existRestrainedLoad)
             {
-                primaryEffectsNote.Add(new HtmlParagraph(" - " + new DCEStringTranslate("GUI_RestrainedForcesNote"), "paragraph-commentary"));
+                primaryEffectsNote.Add(new HtmlParagraph(" - " + new VALTETIAStringTranslate("GUI_RestrainedForcesNote"), "paragraph-commentary"));
             }
         }
 
@@ -579,50 +579,50 @@ namespace MelnoVex.Document
             if (reinforcedCrossSectionVM.IsComposite)
             {
                 return new List<HtmlParagraph>() {
-                    new HtmlParagraph(new DCEStringTranslate("GUI_Note"), "paragraph-commentary"),
-                    new HtmlParagraph(" - " + new DCEStringTranslate("GUI_PrimaryEffectsNote"), "paragraph-commentary"),
-                    new HtmlParagraph(" - " + new DCEStringTranslate("GUI_TotalForcesNote"), "paragraph-commentary")
+                    new HtmlParagraph(new VALTETIAStringTranslate("GUI_Note"), "paragraph-commentary"),
+                    new HtmlParagraph(" - " + new VALTETIAStringTranslate("GUI_PrimaryEffectsNote"), "paragraph-commentary"),
+                    new HtmlParagraph(" - " + new VALTETIAStringTranslate("GUI_TotalForcesNote"), "paragraph-commentary")
                 };
             }
             return new List<HtmlParagraph>() { 
-                new HtmlParagraph(new DCEStringTranslate("GUI_Note") + " " + new DCEStringTranslate("GUI_PrimaryEffectsNote"), "paragraph-commentary") 
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_Note") + " " + new VALTETIAStringTranslate("GUI_PrimaryEffectsNote"), "paragraph-commentary") 
             };
         }
 
         protected IHtmlDocumentItem InitalForcesInclPrestressNote()
         {
-            return new HtmlParagraph(new DCEStringTranslate("GUI_Note") + " " + new DCEStringTranslate("GUI_InitialForcesNote"), "paragraph-commentary");
+            return new HtmlParagraph(new VALTETIAStringTranslate("GUI_Note") + " " + new VALTETIAStringTranslate("GUI_InitialForcesNote"), "paragraph-commentary");
         }
 
         protected IHtmlDocumentItem InitalForcesNoPrestressNote()
         {
-            return new HtmlParagraph(new DCEStringTranslate("GUI_Note") + " " + new DCEStringTranslate("GUI_InitialForcesNoPrestressingNote"), "paragraph-commentary");
+            return new HtmlParagraph(new VALTETIAStringTranslate("GUI_Note") + " " + new VALTETIAStringTranslate("GUI_InitialForcesNoPrestressingNote"), "paragraph-commentary");
         }
 
         protected IHtmlDocumentItem ActingForceHeader()
         {
-            return new HtmlParagraph(new DCEStringTranslate("GUI_ActingIF"), "paragraph-table-title");
+            return new HtmlParagraph(new VALTETIAStringTranslate("GUI_ActingIF"), "paragraph-table-title");
         }
 
         protected IHtmlDocumentItem TotalForcesAtCracking()
         {
-            return new HtmlParagraph(new DCEStringTranslate("GUI_TotalForcesAtCracking"), "paragraph-normal");
+            return new HtmlParagraph(new VALTETIAStringTranslate("GUI_TotalForcesAtCracking"), "paragraph-normal");
         }
 
         protected IHtmlDocumentItem[] HistoryHeader()
         {
-            return new IHtmlDocumentItem[] { new HtmlParagraph(new DCEStringTranslate("GUI_History"), "paragraph-main-title") };
+            return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_History"), "paragraph-main-title") };
         }
 
         internal IHtmlDocumentItem[] AnchorageZoneHeader()
         {
-            return new IHtmlDocumentItem[] { new HtmlParagraph(new DCEStringTranslate("GUI_AnchorageZoneEC"), "paragraph-main-title") };
+            return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_AnchorageZoneEC"), "paragraph-main-title") };
         }
 
         internal IHtmlDocumentItem[] CombiNameExtremePosition(string combiName, string extremeName, double position, bool breakPage)
         {
-            DCEStringNumber pos = new DCEStringNumber(new DocumentDoubleValueHtml(variables.Variable(Variables.EnumVariable.PosAlongCs_m), position),  Numeric.EPresentedStrings.Significant);
-            DCEString rtn = new DCEStringTranslate("GUI_CombiExtreme") + " " + combiName + "-" + extremeName +", " + new DCEStringTranslate("GUI_DOC_POS") +" = " +  pos;
+            VALTETIAStringNumber pos = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(Variables.EnumVariable.PosAlongCs_m), position),  Numeric.EPresentedStrings.Significant);
+            VALTETIAString rtn = new VALTETIAStringTranslate("GUI_CombiExtreme") + " " + combiName + "-" + extremeName +", " + new VALTETIAStringTranslate("GUI_DOC_POS") +" = " +  pos;
             string type = breakPage ? "paragraph-page-break" : "paragraph-main-title";
             return new IHtmlDocumentItem[] { new HtmlParagraph(rtn, type) };
         }
@@ -630,14 +630,14 @@ namespace MelnoVex.Document
         internal IHtmlDocumentItem[] CombiNameAndExtreme(string combiName, string extremeName, bool breakPage)
         {
             // When the extreme name is empty, only the combination name is shown.
-            DCEString rtn = string.IsNullOrEmpty(extremeName)  ? new DCEStringTranslate("GUI_Combination") + " " + combiName : new DCEStringTranslate("GUI_CombiExtreme") + " " + combiName + "-" + extremeName ;
+            VALTETIAString rtn = string.IsNullOrEmpty(extremeName)  ? new VALTETIAStringTranslate("GUI_Combination") + " " + combiName : new VALTETIAStringTranslate("GUI_CombiExtreme") + " " + combiName + "-" + extremeName ;
             string type = breakPage ? "paragraph-page-break" : "paragraph-main-title";
             return new IHtmlDocumentItem[] { new HtmlParagraph(rtn, type) };
         }
 
         protected IHtmlDocumentItem[] GlobalTimeHeader(double time, bool breakPage)
         {
-            DCEString rtn = new DCEStringTranslate("GUI_GlobalTime") + " " + new DCEStringNumber(new DocumentDoubleValueHtml(variables.Variable(Variables.EnumVariable.t_Time), time), Numeric.EPresentedStrings.Value | Numeric.EPresentedStrings.Unit);
+            VALTETIAString rtn = new VALTETIAStringTranslate("GUI_GlobalTime") + " " + new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(Variables.EnumVariable.t_Time), time), Numeric.EPresentedStrings.Value | Numeric.EPresentedStrings.Unit);
             string type = breakPage ? "paragraph-page-break" : "paragraph-main-title";
             return new IHtmlDocumentItem[] { new HtmlParagraph(rtn, type) };
         }
@@ -702,7 +702,7 @@ namespace MelnoVex.Document
 
         public virtual IHtmlDocumentItem InternalForcesDocumentTable()
         {
-            return new ActionInternalForces(documentSettings, variables, baseCheckResultVM.Forces, new ComparerAll(), new DCEStringTranslate("GUI_ActingIF"));
+            return new ActionInternalForces(documentSettings, variables, baseCheckResultVM.Forces, new ComparerAll(), new VALTETIAStringTranslate("GUI_ActingIF"));
         }
 
         public IHtmlDocumentItem InternalForcesDocumentTableNoHeader(List<InternalForcesVM> forces)
@@ -717,7 +717,7 @@ namespace MelnoVex.Document
 
         protected IHtmlDocumentItem InputInternalForcesDocumentTable(InputInternalForcesVM forces)
         {
-            return new ActionInternalForcesTable(this.DocumentSettings, this.Variables, forces, new DCEStringTranslate("GUI_ActingIF"));
+            return new ActionInternalForcesTable(this.DocumentSettings, this.Variables, forces, new VALTETIAStringTranslate("GUI_ActingIF"));
         }
 
         protected IHtmlDocumentItem InputTotalInternalForcesDocumentTableNoHeader(IEnumerable<InputInternalForcesVM> allForces)
@@ -758,7 +758,7 @@ namespace MelnoVex.Document
             {
                 return new IHtmlDocumentItem[0];
             };
-            var header = new DCEStringTranslate("GUI_Nonconformities");
+            var header = new VALTETIAStringTranslate("GUI_Nonconformities");
             var table = new NonconformitiesTable(DocumentSettings, Variables, documentSettings.IO.TempDirectory.FullName, baseCheckResultVM.Nonconformities, header);
             return new IHtmlDocumentItem[] { table };
         }
@@ -841,7 +841,7 @@ namespace MelnoVex.Document
             }
             SvgCreatorSetting settingImg = new SvgCreatorSetting(System.IO.Path.Combine(documentSettings.IO.TempDirectory.FullName, pictureName), imageWidth, imageHeight, documentSettings.PictureType);
             DrawPicture(new Func<SvgCreatorSetting, ReinforcedCrossSectionVM, ShearModelVM, ModifiedShearModelsGeomVM, double, bool, Code, string>(sceneCreator.CreateShearResultImageEC), settingImg, reinforcedCrossSectionVM, ShearModel, ModifiedShearModelsGeom, VEd, presentVedValues, checkCode);
-            return new IHtmlDocumentItem[] { new HtmlPicture(settingImg, new HtmlParagraph(new DCEStringTranslate(headerKey), "paragraph-table-title")) };
+            return new IHtmlDocumentItem[] { new HtmlPicture(settingImg, new HtmlParagraph(new VALTETIAStringTranslate(headerKey), "paragraph-table-title")) };
         }
         #endregion
 
@@ -854,7 +854,7 @@ namespace MelnoVex.Document
             GetPictureSize(ref imageWidth, ref imageHeight);
             SvgCreatorSetting settingImg = new SvgCreatorSetting(System.IO.Path.Combine(documentSettings.IO.TempDirectory.FullName, pictureName), imageWidth, imageHeight, documentSettings.PictureType);
             DrawPicture(new Func<SvgCreatorSetting, ReinforcedCrossSectionVM, JointCheckResultVM, Code, string>(sceneCreator.CreateJointResultImageEC), settingImg, reinforcedCrossSectionVM, jointCheckVM, Code.Code_EC);
-            return new IHtmlDocumentItem[] { new HtmlPicture(settingImg, new HtmlParagraph(new DCEStringTranslate(headerKey), "paragraph-table-title")) };
+            return new IHtmlDocumentItem[] { new HtmlPicture(settingImg, new HtmlParagraph(new VALTETIAStringTranslate(headerKey), "paragraph-table-title")) };
         }
 
         protected IHtmlDocumentItem[] CreateTorsionResultPicture(TorsionModelVM torsionVM, Point2D ShearCentre, InternalForcesVM InternalForces, string headerKey, Code checkCode)
@@ -866,7 +866,7 @@ namespace MelnoVex.Document
 
             SvgCreatorSetting settingImg = new SvgCreatorSetting(System.IO.Path.Combine(documentSettings.IO.TempDirectory.FullName, pictureName), imageWidth, imageHeight, documentSettings.PictureType);
             DrawPicture(new Func<SvgCreatorSetting, ReinforcedCrossSectionVM, TorsionModelVM, Point2D, InternalForcesVM, Code, string>(sceneCreator.CreateTorsionResultImageEC), settingImg, reinforcedCrossSectionVM, torsionVM, ShearCentre, InternalForces, checkCode);
-            return new IHtmlDocumentItem[] { new HtmlPicture(settingImg, new HtmlParagraph(new DCEStringTranslate(headerKey), "paragraph-table-title")) };
+            return new IHtmlDocumentItem[] { new HtmlPicture(settingImg, new HtmlParagraph(new VALTETIAStringTranslate(headerKey), "paragraph-table-title")) };
         }
 
         public Variables Variables => variables;
@@ -899,10 +899,10 @@ namespace MelnoVex.Document
             }
             SvgCreatorSetting settingImg = new SvgCreatorSetting(System.IO.Path.Combine(documentSettings.IO.TempDirectory.FullName, pictureName), pictureWidth, pictureHeight, documentSettings.PictureType);
             DrawPicture(new Func<InputDataContainer, SLSPresentationResults, List<Tuple<Point2D, string>>, bool, List<SvgScene>, List<SvgScene>, string>(sceneCreatorIZO.CreateResponseResultIzoImage), new InputDataContainer(settingImg, reinforcedCrossSectionVM, responseResult), null, null, presentStrain, null, null);
-            return new IHtmlDocumentItem[] { new HtmlPicture(settingImg, new HtmlParagraph(addHeader ? new DCEStringTranslate(header) : null, TitleStressStrainPicture())) };
+            return new IHtmlDocumentItem[] { new HtmlPicture(settingImg, new HtmlParagraph(addHeader ? new VALTETIAStringTranslate(header) : null, TitleStressStrainPicture())) };
         }
 
-        private IHtmlDocumentItem[] InitialsStressStrainIzoPicture(ReinforcedCrossSectionVM reinforcedCrossSectionVM, ResponseResultVM responseResult, ResponseResultVM incrementResponseResult, DCEString header, bool presentStrain)
+        private IHtmlDocumentItem[] InitialsStressStrainIzoPicture(ReinforcedCrossSectionVM reinforcedCrossSectionVM, ResponseResultVM responseResult, ResponseResultVM incrementResponseResult, VALTETIAString header, bool presentStrain)
         {
             string pictureName = GeneratePictureNameForDocument();
             int pictureWidth = 590;
@@ -1017,9 +1017,9 @@ namespace MelnoVex.Document
         /// the prestressing factor, if not 1, is prefixed before that. The previous text is
         /// returned unchanged when there is no list or every factor is zero within 1e-6.
         /// </summary>
-        private DCEString GetTimePointPermLcInfo(TimePointInitialsResultsVM timePointResultVM, DCEString previousTimePointPermLcInfo)
+        private VALTETIAString GetTimePointPermLcInfo(TimePointInitialsResultsVM timePointResultVM, VALTETIAString previousTimePointPermLcInfo)
         {
-            DCEStringNumber strrst = new DCEStringNumber(new DocumentDoubleValueHtml(variables.Variable(Variables.EnumVariable.t_Time), timePointResultVM.Time));
+            VALTETIAStringNumber strrst = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(Variables.EnumVariable.t_Time), timePointResultVM.Time));
 
             if (timePointResultVM.AllPermLcInfo == null)
             {
@@ -1031,17 +1031,17 @@ namespace MelnoVex.Document
                 return previousTimePointPermLcInfo;
             }
 
-            DCEString retStr = previousTimePointPermLcInfo == null ? null : previousTimePointPermLcInfo;
+            VALTETIAString retStr = previousTimePointPermLcInfo == null ? null : previousTimePointPermLcInfo;
             foreach (var item in timePointResultVM.AllPermLcInfo.Where(c => !Numeric.IsZero(c.Factor, 1e-06)))
             {
-                DCEString tempStr = new DCEStringDoesNotTranslate(item.PermLcName) + "(" + strrst + ")";
+                VALTETIAString tempStr = new VALTETIAStringDoesNotTranslate(item.PermLcName) + "(" + strrst + ")";
                 if (!Numeric.AreEquals(item.Factor, 1d))
                 {
-                    tempStr = new DCEStringNumber(new DocumentDoubleValueHtml(variables.Variable(Variables.EnumVariable.ISCoefficient), item.Factor)) + " " + tempStr;
+                    tempStr = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(Variables.EnumVariable.ISCoefficient), item.Factor)) + " " + tempStr;
                 }
                 if (!Numeric.AreEquals(item.PrestressingFactor, 1d))
                 {
-                    tempStr = new DCEStringNumber(new DocumentDoubleValueHtml(variables.Variable(Variables.EnumVariable.ISCoefficient), item.PrestressingFactor)) + " " + tempStr;
+                    tempStr = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(Variables.EnumVariable.ISCoefficient), item.PrestressingFactor)) + " " + tempStr;
                 }
                 retStr = retStr == null ? tempStr : retStr + " + " + tempStr;
             }

@@ -42,7 +42,7 @@ namespace MelnoVex.Document
         {
             // The table takes its header from the translation key, so a renamed key changes the
             // heading in every AASHTO report.
-            AASHTO.DevelopmentLengthStressesTable tableOutput = new AASHTO.DevelopmentLengthStressesTable(documentSettings, variables, tendonDevelopmentExtremeVm, new DCEStringTranslate("GUI_DOC_AA_Header_Development"));
+            AASHTO.DevelopmentLengthStressesTable tableOutput = new AASHTO.DevelopmentLengthStressesTable(documentSettings, variables, tendonDevelopmentExtremeVm, new VALTETIAStringTranslate("GUI_DOC_AA_Header_Development"));
 
             // Returned as a one-element array so callers can AddRange it like the other multi-item
             // sections.
@@ -63,7 +63,7 @@ namespace MelnoVex.Document
         {
             // Only called when the extreme is affected by Lbpd, so this table never appears
             // without the development table that follows it.
-            AASHTO.TransferLengthStressesTable tableOutput = new AASHTO.TransferLengthStressesTable(documentSettings, variables, tendonDevelopmentExtremeVm, new DCEStringTranslate("GUI_DOC_AA_Header_Transfer"));
+            AASHTO.TransferLengthStressesTable tableOutput = new AASHTO.TransferLengthStressesTable(documentSettings, variables, tendonDevelopmentExtremeVm, new VALTETIAStringTranslate("GUI_DOC_AA_Header_Transfer"));
 
             return new IHtmlDocumentItem[]
             {
@@ -83,7 +83,7 @@ namespace MelnoVex.Document
         {
             // The beg flag is passed straight through; AnchorageSectionResults always passes true,
             // so only the casting-start overhang is reported here.
-            OverhangTableAashto overhangTableAashto = new OverhangTableAashto(documentSettings, variables, tendonAchorageExtreme, new DCEStringTranslate("GUI_DOC_Header_Overhang"), beg);
+            OverhangTableAashto overhangTableAashto = new OverhangTableAashto(documentSettings, variables, tendonAchorageExtreme, new VALTETIAStringTranslate("GUI_DOC_Header_Overhang"), beg);
 
             return new IHtmlDocumentItem[]
             {
@@ -149,7 +149,7 @@ namespace MelnoVex.Document
                 {
                     // Tendon names are user data and are shown as they are, not looked up for
                     // translation.
-                    DCEString header = new DCEStringDoesNotTranslate(tendonAchorageResult.TendonName);
+                    VALTETIAString header = new VALTETIAStringDoesNotTranslate(tendonAchorageResult.TendonName);
                     htmlDocumentItems.AddRange(this.AnchorageSectionTendonResultsPicture(codeDocumentBuilder, tendonAchorageResult.Id, tendonAchorageResult.IdOwner, (int)tendonAchorageExtreme.ExtremeId, header));
                 }
             }
@@ -164,9 +164,9 @@ namespace MelnoVex.Document
         /// <param name="tendonId">The tendonId<see cref="int"/></param>
         /// <param name="ownerId">The ownerId<see cref="int"/></param>
         /// <param name="extremIndex">The extremIndex<see cref="int"/></param>
-        /// <param name="header">The header<see cref="DCEString"/></param>
+        /// <param name="header">The header<see cref="VALTETIAString"/></param>
         /// <returns>The <see cref="IHtmlDocumentItem[]"/></returns>
-        private IHtmlDocumentItem[] AnchorageSectionTendonResultsPicture(CodeDocumentBuilder codeDocumentBuilder, int tendonId, int ownerId, int extremIndex, DCEString header)
+        private IHtmlDocumentItem[] AnchorageSectionTendonResultsPicture(CodeDocumentBuilder codeDocumentBuilder, int tendonId, int ownerId, int extremIndex, VALTETIAString header)
         {
             var result = new List<IHtmlDocumentItem>();
             // Unlike the Eurocode builder, limits and stresses images are always requested here,

@@ -61,7 +61,7 @@ namespace MelnoVex.Document
                     // Lpt flag.
                     foreach (TendonAchorageResult result in tendonAchorageExtreme.GetExtremes())
                     {
-                        DCEString tendonName = new DCEStringDoesNotTranslate(result.TendonData.TendonName);
+                        VALTETIAString tendonName = new VALTETIAStringDoesNotTranslate(result.TendonData.TendonName);
                         ret.AddRange(AnchorageSectionTendonResultsPicture(codeDocumentBuilder, result.TendonData.Id, result.TendonData.IdOwner, (int)tendonAchorageExtreme.ExtremeId, tendonAchorageExtreme.IsLbpdDataOk, result.AffctedByLpt1OrLpt2, tendonName));
                     }
                 }
@@ -74,26 +74,26 @@ namespace MelnoVex.Document
 
         private IHtmlDocumentItem[] OverhangTable(DocumentSettings documentSettings, Variables variables, TendonAchorageExtreme tendonAchorageExtreme, bool beg)
         {
-            OverhangTable overhangTable = new OverhangTable(documentSettings, variables, tendonAchorageExtreme, new DCEStringTranslate(@"GUI_DOC_Header_Overhang"), beg);
+            OverhangTable overhangTable = new OverhangTable(documentSettings, variables, tendonAchorageExtreme, new VALTETIAStringTranslate(@"GUI_DOC_Header_Overhang"), beg);
 
             return new IHtmlDocumentItem[] { overhangTable };
         }
 
         private IHtmlDocumentItem[] AnchorageLengthStressesLptTable(DocumentSettings documentSettings, Variables variables, TendonAchorageExtreme tendonAchorageExtreme)
         {
-            TransmitionLengthStressesLptTableEC23 transmitionLengthStressesTableEc23 = new TransmitionLengthStressesLptTableEC23(documentSettings, variables, tendonAchorageExtreme, new DCEStringTranslate(@"GUI_DOC_EC_Header_Transmition"));
+            TransmitionLengthStressesLptTableEC23 transmitionLengthStressesTableEc23 = new TransmitionLengthStressesLptTableEC23(documentSettings, variables, tendonAchorageExtreme, new VALTETIAStringTranslate(@"GUI_DOC_EC_Header_Transmition"));
 
             return new IHtmlDocumentItem[] { transmitionLengthStressesTableEc23 };
         }
         protected virtual IHtmlDocumentItem[] AnchorageLengthStressesTable(CodeDocumentBuilder codeDocumentBuilder, TendonAchorageExtreme tendonAchorageExtreme)
         {
-            AnchorageLengthLbpdStressesTable anchorageStressLbpdTableTemplate = new AnchorageLengthLbpdStressesTableEC23(codeDocumentBuilder.DocumentSettings, codeDocumentBuilder.Variables, tendonAchorageExtreme, new DCEStringTranslate(@"GUI_DOC_EC_Header_Development"));
+            AnchorageLengthLbpdStressesTable anchorageStressLbpdTableTemplate = new AnchorageLengthLbpdStressesTableEC23(codeDocumentBuilder.DocumentSettings, codeDocumentBuilder.Variables, tendonAchorageExtreme, new VALTETIAStringTranslate(@"GUI_DOC_EC_Header_Development"));
 
             return new IHtmlDocumentItem[] { anchorageStressLbpdTableTemplate };
         }
 
         protected virtual IHtmlDocumentItem[] AnchorageSectionTendonResultsPicture(CodeDocumentBuilder codeDocumentBuilder, int tendonId, int ownerId, int extremIndex,
-                                                                                   bool tendonLimitsImage, bool tendonStressesImage, DCEString header)
+                                                                                   bool tendonLimitsImage, bool tendonStressesImage, VALTETIAString header)
         {
             // The Lpt flag is passed as tendonStressesImage, so tendons that are not affected by
             // Lpt1 or Lpt2 get no picture.
@@ -112,7 +112,7 @@ namespace MelnoVex.Document
 
         private IHtmlDocumentItem[] AnchorageNotCalcLbpdStressesTable(CodeDocumentBuilder codeDocumentBuilder, TendonAchorageExtreme tendonAchorageExtreme)
         {
-            AnchorageNotCalcLbpdStressesTableEC23 ret = new AnchorageNotCalcLbpdStressesTableEC23(codeDocumentBuilder.DocumentSettings, codeDocumentBuilder.Variables, tendonAchorageExtreme, new DCEStringTranslate(@"GUI_DOC_EC_Header_Development"));
+            AnchorageNotCalcLbpdStressesTableEC23 ret = new AnchorageNotCalcLbpdStressesTableEC23(codeDocumentBuilder.DocumentSettings, codeDocumentBuilder.Variables, tendonAchorageExtreme, new VALTETIAStringTranslate(@"GUI_DOC_EC_Header_Development"));
             return new IHtmlDocumentItem[] { ret };
         }
     }
@@ -137,7 +137,7 @@ namespace MelnoVex.Document
             return new IHtmlDocumentItem[] { anchorageStressTableTemplate };
         }
         protected override IHtmlDocumentItem[] AnchorageSectionTendonResultsPicture(CodeDocumentBuilder codeDocumentBuilder, int tendonId, int ownerId, int extremIndex,
-                                                                                   bool tendonLimitsImage, bool tendonStressesImage, DCEString header)
+                                                                                   bool tendonLimitsImage, bool tendonStressesImage, VALTETIAString header)
         {
             if (!tendonStressesImage)
             {

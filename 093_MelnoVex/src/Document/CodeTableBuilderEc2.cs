@@ -42,7 +42,7 @@ namespace MelnoVex.Document
         {
             // Virtual so the SLS builder can swap this table for a transmission table, or for
             // nothing.
-            AnchorageLengthLbpdStressesTable anchorageLengthLbpdStressesTable = new AnchorageLengthLbpdStressesTableEc2(codeDocumentBuilder.DocumentSettings, codeDocumentBuilder.Variables, tendonAchorageExtreme, new DCEStringTranslate("GUI_DOC_EC_Header_Development"));
+            AnchorageLengthLbpdStressesTable anchorageLengthLbpdStressesTable = new AnchorageLengthLbpdStressesTableEc2(codeDocumentBuilder.DocumentSettings, codeDocumentBuilder.Variables, tendonAchorageExtreme, new VALTETIAStringTranslate("GUI_DOC_EC_Header_Development"));
 
             return new IHtmlDocumentItem[]
             {
@@ -59,9 +59,9 @@ namespace MelnoVex.Document
         /// <param name="extremIndex">The extremIndex<see cref="int"/></param>
         /// <param name="tendonLimitsImage">The tendonLimitsImage<see cref="bool"/></param>
         /// <param name="tendonStressesImage">The tendonStressesImage<see cref="bool"/></param>
-        /// <param name="header">The header<see cref="DCEString"/></param>
+        /// <param name="header">The header<see cref="VALTETIAString"/></param>
         /// <returns>The <see cref="IHtmlDocumentItem[]"/></returns>
-        protected virtual IHtmlDocumentItem[] AnchorageSectionTendonResultsPicture(CodeDocumentBuilder codeDocumentBuilder, int tendonId, int ownerId, int extremIndex, bool tendonLimitsImage, bool tendonStressesImage, DCEString header)
+        protected virtual IHtmlDocumentItem[] AnchorageSectionTendonResultsPicture(CodeDocumentBuilder codeDocumentBuilder, int tendonId, int ownerId, int extremIndex, bool tendonLimitsImage, bool tendonStressesImage, VALTETIAString header)
         {
             // Without the stresses image nothing is drawn, even when the limits image is
             // requested.
@@ -88,7 +88,7 @@ namespace MelnoVex.Document
         {
             // Built for every extreme that is affected by Lpt1 or Lpt2, before the combination and
             // position line.
-            TransmitionLengthStressesLptTableEc2 transmitionLengthStressesLptTable = new TransmitionLengthStressesLptTableEc2(documentSettings, variables, tendonAchorageExtreme, new DCEStringTranslate("GUI_DOC_EC_Header_Transmition"));
+            TransmitionLengthStressesLptTableEc2 transmitionLengthStressesLptTable = new TransmitionLengthStressesLptTableEc2(documentSettings, variables, tendonAchorageExtreme, new VALTETIAStringTranslate("GUI_DOC_EC_Header_Transmition"));
 
             return new IHtmlDocumentItem[]
             {
@@ -108,7 +108,7 @@ namespace MelnoVex.Document
         {
             // The beg flag is passed straight through; AnchorageSectionResults always passes true,
             // so only the casting-start overhang is reported here.
-            OverhangTable overhangTable = new OverhangTable(documentSettings, variables, tendonAchorageExtreme, new DCEStringTranslate("GUI_DOC_Header_Overhang"), beg);
+            OverhangTable overhangTable = new OverhangTable(documentSettings, variables, tendonAchorageExtreme, new VALTETIAStringTranslate("GUI_DOC_Header_Overhang"), beg);
 
             return new IHtmlDocumentItem[]
             {
@@ -166,7 +166,7 @@ namespace MelnoVex.Document
                     {
                         // Tendon names are user data and are shown as they are, not looked up for
                         // translation.
-                        DCEString header = new DCEStringDoesNotTranslate(tendonAchorageResult.TendonData.TendonName);
+                        VALTETIAString header = new VALTETIAStringDoesNotTranslate(tendonAchorageResult.TendonData.TendonName);
                         htmlDocumentItems.AddRange(this.AnchorageSectionTendonResultsPicture(codeDocumentBuilder, tendonAchorageResult.TendonData.Id, tendonAchorageResult.TendonData.IdOwner, (int)tendonAchorageExtreme.ExtremeId, tendonAchorageExtreme.IsLbpdDataOk, tendonAchorageResult.AffctedByLpt1OrLpt2, header));
                     }
                 }

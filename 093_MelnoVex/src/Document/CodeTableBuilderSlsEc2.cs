@@ -44,9 +44,9 @@ namespace MelnoVex.Document
         /// <param name="extremIndex">The extremIndex<see cref="int"/></param>
         /// <param name="tendonLimitsImage">The tendonLimitsImage<see cref="bool"/></param>
         /// <param name="tendonStressesImage">The tendonStressesImage<see cref="bool"/></param>
-        /// <param name="header">The header<see cref="DCEString"/></param>
+        /// <param name="header">The header<see cref="VALTETIAString"/></param>
         /// <returns>The <see cref="IHtmlDocumentItem[]"/></returns>
-        protected override IHtmlDocumentItem[] AnchorageSectionTendonResultsPicture(CodeDocumentBuilder codeDocumentBuilder, int tendonId, int ownerId, int extremIndex, bool tendonLimitsImage, bool tendonStressesImage, DCEString header)
+        protected override IHtmlDocumentItem[] AnchorageSectionTendonResultsPicture(CodeDocumentBuilder codeDocumentBuilder, int tendonId, int ownerId, int extremIndex, bool tendonLimitsImage, bool tendonStressesImage, VALTETIAString header)
         {
             // Without the stresses image nothing is drawn, the same rule as the base class.
             if (!tendonStressesImage)

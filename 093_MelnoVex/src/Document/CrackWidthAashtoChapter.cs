@@ -127,12 +127,12 @@ namespace MelnoVex.Document
                         baseCheckResultVM);
             // The model type is added after a hyphen only when it has text, for example
             // "Max-Model"; otherwise only the extreme name is shown.
-            DCEString extremeText = String.IsNullOrEmpty(crackWidthResultVM.ModelTypeDescr) ? crackWidthResultVM.InternalForces.ExtremeName
+            VALTETIAString extremeText = String.IsNullOrEmpty(crackWidthResultVM.ModelTypeDescr) ? crackWidthResultVM.InternalForces.ExtremeName
                                                                                             : crackWidthResultVM.InternalForces.ExtremeName + "-" + crackWidthResultVM.ModelTypeDescr;
             return new IHtmlDocumentItem[]
             {
                 new HtmlPicture(creatorSetting,
-                                new HtmlParagraph(new DCEStringTranslate("GUI_CrackWidth_GoverningStressResult")
+                                new HtmlParagraph(new VALTETIAStringTranslate("GUI_CrackWidth_GoverningStressResult")
                                                   + Symbols.Colon.Html
                                                   + Symbols.Space.Html
                                                   + crackWidthResultVM.CombinationName
@@ -146,8 +146,8 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate("GUI_CrackWidth_CaptionName") + " " +
-                                  new DCEStringTranslate("GUI_CaptionName"),
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_CrackWidth_CaptionName") + " " +
+                                  new VALTETIAStringTranslate("GUI_CaptionName"),
                                   "paragraph-main-title")
             };
         }
@@ -259,7 +259,7 @@ namespace MelnoVex.Document
             return new IHtmlDocumentItem[]
             {
                 new HtmlPicture(creatorSetting,
-                                new HtmlParagraph(new DCEStringTranslate("GUI_DecompressionLine2D"),
+                                new HtmlParagraph(new VALTETIAStringTranslate("GUI_DecompressionLine2D"),
                                                   "paragraph-table-title"))
             };
         }

@@ -108,7 +108,7 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate("GUI_CrackWidth_CaptionName"), "paragraph-main-title")
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_CrackWidth_CaptionName"), "paragraph-main-title")
             };
         }
 
@@ -166,13 +166,13 @@ namespace MelnoVex.Document
             {
                 return new IHtmlDocumentItem[] {
                                     new HtmlPicture(setting,
-                                    new HtmlParagraph(new DCEStringTranslate("GUI_CrackWidth_GoverningStressResult") + Symbols.Colon.Html + Symbols.Space.Html +
+                                    new HtmlParagraph(new VALTETIAStringTranslate("GUI_CrackWidth_GoverningStressResult") + Symbols.Colon.Html + Symbols.Space.Html +
                                     crackWidthResultVM.InternalForcesCrackWidth.CombiName + Symbols.Slash.Html + crackWidthResultVM.InternalForcesCrackWidth.ExtremeName + Symbols.Minus.Html +
                                     crackWidthOneResultEC23.ModelTypeDescr,
                                     "paragraph-table-title")) };
             }
             return new IHtmlDocumentItem[] {
-                        new HtmlPicture(setting, new HtmlParagraph(new DCEStringTranslate(crackWidthOneResultEC23.ModelTypeDescr),"paragraph-table-title")) };
+                        new HtmlPicture(setting, new HtmlParagraph(new VALTETIAStringTranslate(crackWidthOneResultEC23.ModelTypeDescr),"paragraph-table-title")) };
         }
 
         /// <summary>
@@ -261,14 +261,14 @@ namespace MelnoVex.Document
         private IHtmlDocumentItem[] TotalCrackWidthParagraph()
         {
             return new IHtmlDocumentItem[]{
-                new HtmlParagraph(new DCEStringTranslate("GUI_CrackWidth_GoverningStressResultStLtTot"), "paragraph-table-title")                   
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_CrackWidth_GoverningStressResultStLtTot"), "paragraph-table-title")                   
                 };
         }
 
         private IHtmlDocumentItem[] ShortCrackWidthParagraph()
         {
             return new IHtmlDocumentItem[]{
-                new HtmlParagraph(new DCEStringTranslate("GUI_CrackWidth_GoverningStressResutStSt"), "paragraph-table-title")
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_CrackWidth_GoverningStressResutStSt"), "paragraph-table-title")
                 };
         }
 

@@ -142,7 +142,7 @@ namespace MelnoVex.Document
             {
                 return Array.Empty<IHtmlDocumentItem>();
             }
-            DCEStringTranslate rezultats = new DCEStringTranslate("GUI_CrackWidth_CrackWidthResults");
+            VALTETIAStringTranslate rezultats = new VALTETIAStringTranslate("GUI_CrackWidth_CrackWidthResults");
             return new IHtmlDocumentItem[] { new CrackWidthResultsTable(DocumentSettings, Variables, baseCheckResultVM as CrackWidthResultEc2VM, rezultats) };
         }
 
@@ -153,7 +153,7 @@ namespace MelnoVex.Document
                 return Array.Empty<IHtmlDocumentItem>();
             }
             var list = new List<IHtmlDocumentItem>();
-            list.Add(new DecompressionResultsTable(DocumentSettings, Variables, baseCheckResultVM as CrackWidthResultEc2VM, new DCEStringTranslate("GUI_CrackWidth_DecompressionResults")));
+            list.Add(new DecompressionResultsTable(DocumentSettings, Variables, baseCheckResultVM as CrackWidthResultEc2VM, new VALTETIAStringTranslate("GUI_CrackWidth_DecompressionResults")));
             // The commentary depends on how the decompression utilization was evaluated. The
             // standard evaluation cites the complementary ultimate concrete strain variable. The
             // non-linear iterative evaluation adds a second paragraph after the iterative one. An
@@ -169,13 +169,13 @@ namespace MelnoVex.Document
                         }
                     case DecompUcEvalTypes.eIterativeEvaluation:
                         {
-                            list.Add(new HtmlParagraph(new DCEStringTranslate("Decomp_Ut_Eval_Comment"), "paragraph-commentary", false));
+                            list.Add(new HtmlParagraph(new VALTETIAStringTranslate("Decomp_Ut_Eval_Comment"), "paragraph-commentary", false));
                             break;
                         }
                     case DecompUcEvalTypes.eIterativeEvaluationNonLin:
                         {
-                            list.Add(new HtmlParagraph(new DCEStringTranslate("Decomp_Ut_Eval_Comment"), "paragraph-commentary", false));
-                            list.Add(new HtmlParagraph(new DCEStringTranslate("Decomp_Ut_Eval_NonLin_Comment"), "paragraph-commentary", false));
+                            list.Add(new HtmlParagraph(new VALTETIAStringTranslate("Decomp_Ut_Eval_Comment"), "paragraph-commentary", false));
+                            list.Add(new HtmlParagraph(new VALTETIAStringTranslate("Decomp_Ut_Eval_NonLin_Comment"), "paragraph-commentary", false));
                             break;
                         }
                 }
@@ -184,13 +184,13 @@ namespace MelnoVex.Document
             // appear together.
             if (crackWidthResultVM.Decomp.StressCheckDecomp)
             {
-                list.Add(new HtmlParagraph(new DCEStringTranslate("Decomp_Stress_Check_Ut"), "paragraph-commentary", false));
+                list.Add(new HtmlParagraph(new VALTETIAStringTranslate("Decomp_Stress_Check_Ut"), "paragraph-commentary", false));
             }
             if (crackWidthResultVM.Decomp.StressCheckDecomp_7_3_1_105)
             {
                 // The tendon name is inserted untranslated between the two translated halves of
                 // the sentence, followed by a full stop.
-                DCEString ut = new DCEStringTranslate("Decomp_Ut_Eval_Comment1")+new DCEStringDoesNotTranslate(crackWidthResultVM.Decomp.TendonName)+"."+ new DCEStringTranslate("Decomp_Ut_Eval_Comment2");
+                VALTETIAString ut = new VALTETIAStringTranslate("Decomp_Ut_Eval_Comment1")+new VALTETIAStringDoesNotTranslate(crackWidthResultVM.Decomp.TendonName)+"."+ new VALTETIAStringTranslate("Decomp_Ut_Eval_Comment2");
                 list.Add(new HtmlParagraph(ut, "paragraph-commentary", false));
             }
             return list.ToArray();
@@ -206,7 +206,7 @@ namespace MelnoVex.Document
             {
                 return Array.Empty<IHtmlDocumentItem>();
             }
-            DCEStringTranslate rezultats = new DCEStringTranslate("GUI_CrackWidth_PermissibleCheckResults");
+            VALTETIAStringTranslate rezultats = new VALTETIAStringTranslate("GUI_CrackWidth_PermissibleCheckResults");
             return new IHtmlDocumentItem[] { new PermissibleConcreteCheckResultsTable(DocumentSettings, Variables, crackWidthResultVM.ConcreteStressCheckData,  rezultats) };
         }
 
@@ -271,7 +271,7 @@ namespace MelnoVex.Document
                     {
                         var list = new IHtmlDocumentItem[]
                         {
-                            new HtmlPicture(info, new HtmlParagraph(new DCEStringTranslate("GUI_CrackWidth_GoverningStressResult") + Symbols.Colon.Html + Symbols.Space.Html + crackWidthResultVM.InternalForcesCrackWidth.CombiName + Symbols.Space.Html + crackWidthResultVM.InternalForcesCrackWidth.ExtremeName,
+                            new HtmlPicture(info, new HtmlParagraph(new VALTETIAStringTranslate("GUI_CrackWidth_GoverningStressResult") + Symbols.Colon.Html + Symbols.Space.Html + crackWidthResultVM.InternalForcesCrackWidth.CombiName + Symbols.Space.Html + crackWidthResultVM.InternalForcesCrackWidth.ExtremeName,
                             "paragraph-table-title", false))};
 
                         return list;
@@ -280,7 +280,7 @@ namespace MelnoVex.Document
                     {
                         var list = new IHtmlDocumentItem[]
                         {
-                            new HtmlPicture(info, new HtmlParagraph(new DCEStringTranslate("GUI_Decompression_GoverningStressResult") + Symbols.Colon.Html + Symbols.Space.Html + crackWidthResultVM.Decomp.InternalForces.CombiName + Symbols.Space.Html + crackWidthResultVM.Decomp.InternalForces.ExtremeName,
+                            new HtmlPicture(info, new HtmlParagraph(new VALTETIAStringTranslate("GUI_Decompression_GoverningStressResult") + Symbols.Colon.Html + Symbols.Space.Html + crackWidthResultVM.Decomp.InternalForces.CombiName + Symbols.Space.Html + crackWidthResultVM.Decomp.InternalForces.ExtremeName,
                             "paragraph-table-title", false))
                         };
                         return list;
@@ -289,7 +289,7 @@ namespace MelnoVex.Document
                     {
                         var list = new IHtmlDocumentItem[]
                         {
-                            new HtmlPicture(info, new HtmlParagraph(new DCEStringTranslate("GUI_PermissibleCheck_GoverningStressResult") + Symbols.Colon.Html + Symbols.Space.Html + crackWidthResultVM.ConcreteStressCheckData.InternalForces.CombiName + Symbols.Space.Html + crackWidthResultVM.ConcreteStressCheckData.InternalForces.ExtremeName,
+                            new HtmlPicture(info, new HtmlParagraph(new VALTETIAStringTranslate("GUI_PermissibleCheck_GoverningStressResult") + Symbols.Colon.Html + Symbols.Space.Html + crackWidthResultVM.ConcreteStressCheckData.InternalForces.CombiName + Symbols.Space.Html + crackWidthResultVM.ConcreteStressCheckData.InternalForces.ExtremeName,
                             "paragraph-table-title", false))
                         };
                         return list;
@@ -322,7 +322,7 @@ namespace MelnoVex.Document
                     {
                         var list = new IHtmlDocumentItem[]
                         {
-                            new HtmlPicture(info, new HtmlParagraph(new DCEStringTranslate("GUI_CrackWidth_GoverningStressResult") + Symbols.Colon.Html + Symbols.Space.Html + crackWidthResultVM.InternalForcesCrackWidth.CombiName + Symbols.Space.Html + crackWidthResultVM.InternalForcesCrackWidth.ExtremeName,
+                            new HtmlPicture(info, new HtmlParagraph(new VALTETIAStringTranslate("GUI_CrackWidth_GoverningStressResult") + Symbols.Colon.Html + Symbols.Space.Html + crackWidthResultVM.InternalForcesCrackWidth.CombiName + Symbols.Space.Html + crackWidthResultVM.InternalForcesCrackWidth.ExtremeName,
                             "paragraph-table-title", false))};
 
                         return list;
@@ -331,7 +331,7 @@ namespace MelnoVex.Document
                     {
                         var list = new IHtmlDocumentItem[]
                         {
-                            new HtmlPicture(info, new HtmlParagraph(new DCEStringTranslate("GUI_Decompression_GoverningStressResult") + Symbols.Colon.Html + Symbols.Space.Html + crackWidthResultVM.Decomp.InternalForces.CombiName + Symbols.Space.Html + crackWidthResultVM.Decomp.InternalForces.ExtremeName,
+                            new HtmlPicture(info, new HtmlParagraph(new VALTETIAStringTranslate("GUI_Decompression_GoverningStressResult") + Symbols.Colon.Html + Symbols.Space.Html + crackWidthResultVM.Decomp.InternalForces.CombiName + Symbols.Space.Html + crackWidthResultVM.Decomp.InternalForces.ExtremeName,
                             "paragraph-table-title", false))
                         };
                         return list;
@@ -340,7 +340,7 @@ namespace MelnoVex.Document
                     {
                         var list = new IHtmlDocumentItem[]
                         {
-                            new HtmlPicture(info, new HtmlParagraph(new DCEStringTranslate("GUI_PermissibleCheck_GoverningStressResult") + Symbols.Colon.Html + Symbols.Space.Html + crackWidthResultVM.ConcreteStressCheckData.InternalForces.CombiName + Symbols.Space.Html + crackWidthResultVM.ConcreteStressCheckData.InternalForces.ExtremeName,
+                            new HtmlPicture(info, new HtmlParagraph(new VALTETIAStringTranslate("GUI_PermissibleCheck_GoverningStressResult") + Symbols.Colon.Html + Symbols.Space.Html + crackWidthResultVM.ConcreteStressCheckData.InternalForces.CombiName + Symbols.Space.Html + crackWidthResultVM.ConcreteStressCheckData.InternalForces.ExtremeName,
                             "paragraph-table-title", false))
                         };
                         return list;
@@ -366,7 +366,7 @@ namespace MelnoVex.Document
             DrawPicture(sceneCreator.CreateDecompressionImage, info, reinforcedCrossSectionVM, crackWidthResultVM);
             var list = new IHtmlDocumentItem[]
             {
-                    new HtmlPicture(info, new HtmlParagraph(new DCEStringTranslate("GUI_DecompressionLine2D"), "paragraph-table-title", false))
+                    new HtmlPicture(info, new HtmlParagraph(new VALTETIAStringTranslate("GUI_DecompressionLine2D"), "paragraph-table-title", false))
             };
             return list;
         }
@@ -379,13 +379,13 @@ namespace MelnoVex.Document
         /// </summary>
         protected override IHtmlDocumentItem[] MainHeader()
         {
-            DCEString string1 = GetCheckString(crackWidthResultVM.CrackCheckTypeValue);
-            DCEString string2 = GetCheckString(crackWidthResultVM.CrackCheckTypeValue_Second);
+            VALTETIAString string1 = GetCheckString(crackWidthResultVM.CrackCheckTypeValue);
+            VALTETIAString string2 = GetCheckString(crackWidthResultVM.CrackCheckTypeValue_Second);
             if (string1 == null && string2 == null)
             {
-                string1 = new DCEStringTranslate("GUI_CrackWidth_CaptionName");
+                string1 = new VALTETIAStringTranslate("GUI_CrackWidth_CaptionName");
             }
-            DCEString message = null;
+            VALTETIAString message = null;
             if (string1 != null)
             {
                 message += string1;
@@ -398,7 +398,7 @@ namespace MelnoVex.Document
                 }
                 message += string2;
             }
-            message += " " +new DCEStringTranslate("GUI_CaptionName");
+            message += " " +new VALTETIAStringTranslate("GUI_CaptionName");
 
             return new IHtmlDocumentItem[]
             {
@@ -410,22 +410,22 @@ namespace MelnoVex.Document
         /// Uncracked section shares the crack width caption. Any type not listed returns null, and
         /// MainHeader treats null as "no caption for this slot".
         /// </summary>
-        private DCEString GetCheckString(CrackWidthResultEc2VM.CrackCheckType crackCheckType)
+        private VALTETIAString GetCheckString(CrackWidthResultEc2VM.CrackCheckType crackCheckType)
         {
             switch (crackCheckType)
             {
                 case CrackWidthResultEc2VM.CrackCheckType.eCrackWidth:
                 case CrackWidthResultEc2VM.CrackCheckType.eUncrackedSection:
                     {
-                        return new DCEStringTranslate("GUI_CrackWidth_CaptionName");
+                        return new VALTETIAStringTranslate("GUI_CrackWidth_CaptionName");
                     }
                 case CrackWidthResultEc2VM.CrackCheckType.eDecompresion:
                     {
-                        return new DCEStringTranslate("GUI_Decompression_CaptionName");
+                        return new VALTETIAStringTranslate("GUI_Decompression_CaptionName");
                     }
                 case CrackWidthResultEc2VM.CrackCheckType.eConcreteStressCheck:
                     {
-                        return new DCEStringTranslate("GUI_PermissibleStress_CaptionName");
+                        return new VALTETIAStringTranslate("GUI_PermissibleStress_CaptionName");
                     }
             }
             return null;
@@ -535,7 +535,7 @@ namespace MelnoVex.Document
                     DrawPicture(sceneCreator.CreateCrackWidthNeutralLineImage, reinforcedCrossSectionVM, info, baseCheckResultVM);
                     var list = new IHtmlDocumentItem[]
                     {
-                    new HtmlPicture(info, new HtmlParagraph(new DCEStringTranslate("GUI_DecompressionLine2D"), "paragraph-table-title", false))
+                    new HtmlPicture(info, new HtmlParagraph(new VALTETIAStringTranslate("GUI_DecompressionLine2D"), "paragraph-table-title", false))
                     };
                     return list;
                 }

@@ -11,7 +11,7 @@ namespace MelnoVex.Document
     {
         protected readonly CrackingMomentResultVM _resultVm;
 
-        public CrackingStressTable(DocumentSettings documentSettings, Variables variables, DCEString title,
+        public CrackingStressTable(DocumentSettings documentSettings, Variables variables, VALTETIAString title,
             CrackingMomentResultVM resultVm) : base(documentSettings, variables, title, TableType.Borderless)
         {
             _resultVm = resultVm;

@@ -88,7 +88,7 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate("GUI_Deflection_CaptionName"), "paragraph-main-title")
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_Deflection_CaptionName"), "paragraph-main-title")
             };
         }
 
@@ -97,7 +97,7 @@ namespace MelnoVex.Document
             return new IHtmlDocumentItem[]
             {
                 new StiffnessOverviewTableEC23(DocumentSettings, Variables, _deflectionResultVM.Stiffness,
-                    new DCEStringTranslate("GUI_StiffnessOverview"), isFirstTableInDocument: true)
+                    new VALTETIAStringTranslate("GUI_StiffnessOverview"), isFirstTableInDocument: true)
             };
         }
 
@@ -106,7 +106,7 @@ namespace MelnoVex.Document
             return new IHtmlDocumentItem[]
             {
                 new StiffnessKCoefficientsTableEC23(DocumentSettings, Variables, _deflectionResultVM.Stiffness,
-                    new DCEStringTranslate("GUI_StiffnessKCoefficients"), isFirstTableInDocument: true)
+                    new VALTETIAStringTranslate("GUI_StiffnessKCoefficients"), isFirstTableInDocument: true)
             };
         }
 
@@ -120,7 +120,7 @@ namespace MelnoVex.Document
 
             var items = new List<IHtmlDocumentItem>();
 
-            items.Add(new HtmlParagraph(new DCEStringTranslate("GUI_Deflection_LinearAnalysisResults"), "paragraph-table-title"));
+            items.Add(new HtmlParagraph(new VALTETIAStringTranslate("GUI_Deflection_LinearAnalysisResults"), "paragraph-table-title"));
 
             items.Add(new ShrinkageVariablesLineEC23(DocumentSettings, Variables,
                 (EnumVariable.UGAbs_Z_901, vm.UGAbsZ),
@@ -147,7 +147,7 @@ namespace MelnoVex.Document
             var vm = _deflectionResultVM;
 
             var items = new List<IHtmlDocumentItem>();
-            items.Add(new HtmlParagraph(new DCEStringTranslate("GUI_Deflection_ShrinkageDeflection"), "paragraph-table-title"));
+            items.Add(new HtmlParagraph(new VALTETIAStringTranslate("GUI_Deflection_ShrinkageDeflection"), "paragraph-table-title"));
 
             items.Add(new ShrinkageVariablesLineEC23(DocumentSettings, Variables,
                 (EnumVariable.zeta_Z_484, vm.ShrZetaZ),
@@ -298,7 +298,7 @@ namespace MelnoVex.Document
                     DocumentSettings, Variables));
             }
 
-            items.Add(new HtmlParagraph(new DCEStringTranslate("GUI_Deflection_TotalDeflection"), "paragraph-table-title"));
+            items.Add(new HtmlParagraph(new VALTETIAStringTranslate("GUI_Deflection_TotalDeflection"), "paragraph-table-title"));
 
             AddDir(vm.HasZ, vm.KStGZ, vm.UGAbsZ, vm.UGRelZ, vm.ULongAbsZ, vm.ULongRelZ,
                 vm.KStLtZ, vm.KLtLtZ, vm.WshrZ,
@@ -372,7 +372,7 @@ namespace MelnoVex.Document
                     DocumentSettings, Variables));
             }
 
-            items.Add(new HtmlParagraph(new DCEStringTranslate("GUI_Deflection_RelativeDeflection"), "paragraph-table-title"));
+            items.Add(new HtmlParagraph(new VALTETIAStringTranslate("GUI_Deflection_RelativeDeflection"), "paragraph-table-title"));
 
             AddDir(vm.HasZ, vm.KStGZ, vm.UGRelZ, vm.UGAbsZ, vm.ULongRelZ,
                 vm.KStLtZ, vm.KLtLtZ, vm.WshrZ,
@@ -463,7 +463,7 @@ namespace MelnoVex.Document
                     DocumentSettings, Variables));
             }
 
-            items.Add(new HtmlParagraph(new DCEStringTranslate("GUI_Deflection_CheckTotal"), "paragraph-table-title"));
+            items.Add(new HtmlParagraph(new VALTETIAStringTranslate("GUI_Deflection_CheckTotal"), "paragraph-table-title"));
 
             AddDir(vm.HasZ, vm.KStGZ,
                 vm.LimitRatioCharAbsZ, vm.SpanLengthZ, vm.WlimCharAbsZ,
@@ -550,7 +550,7 @@ namespace MelnoVex.Document
                     DocumentSettings, Variables));
             }
 
-            items.Add(new HtmlParagraph(new DCEStringTranslate("GUI_Deflection_CheckRelative"), "paragraph-table-title"));
+            items.Add(new HtmlParagraph(new VALTETIAStringTranslate("GUI_Deflection_CheckRelative"), "paragraph-table-title"));
 
             AddDir(vm.HasZ, vm.KStGZ,
                 vm.LimitRatioCharRelZ, vm.SpanLengthZ, vm.WlimCharRelZ,

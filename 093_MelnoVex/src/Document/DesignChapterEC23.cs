@@ -53,7 +53,7 @@ namespace MelnoVex.Document
 
         protected override IHtmlDocumentItem[] MainHeader()
         {
-            return new IHtmlDocumentItem[] { new HtmlParagraph(new DCEStringTranslate("GUI_Design_CaptionName"), "paragraph-main-title", false) };
+            return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_Design_CaptionName"), "paragraph-main-title", false) };
         }
     }
 }

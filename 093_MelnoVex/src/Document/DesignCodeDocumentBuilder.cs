@@ -33,7 +33,7 @@ namespace MelnoVex.Document
                 return Array.Empty<IHtmlDocumentItem>();
             else
             {
-                DCEStringTranslate caption = new("GUI_LongitudinalReinforcement");
+                VALTETIAStringTranslate caption = new("GUI_LongitudinalReinforcement");
                 return new IHtmlDocumentItem[] { new Checks.DesignedReinforcementAreas(documentSettings, Variables, reinforcedCrossSectionVM, designReinforcementResultVM.FlexureDesignReinforcement, caption) };
             }
         }
@@ -44,7 +44,7 @@ namespace MelnoVex.Document
                 return Array.Empty<IHtmlDocumentItem>();
             else
             {
-                DCEStringTranslate caption = new("GUI_LongitudinalReinforcement");
+                VALTETIAStringTranslate caption = new("GUI_LongitudinalReinforcement");
                 return new IHtmlDocumentItem[] { new Checks.TotalLongReinforcementAreas(DocumentSettings, Variables, reinforcedCrossSectionVM, designReinforcementResultVM.FlexureDesignReinforcement, caption) };
             }
         }
@@ -55,7 +55,7 @@ namespace MelnoVex.Document
                 return Array.Empty<IHtmlDocumentItem>();
             else
             {
-                DCEStringTranslate caption = new("GUI_ShearTorsionReinforcement");
+                VALTETIAStringTranslate caption = new("GUI_ShearTorsionReinforcement");
                 return new IHtmlDocumentItem[] { new Checks.DesignedShearReinforcementAreasEC(DocumentSettings, Variables, reinforcedCrossSectionVM, designReinforcementResultVM.ShearDesignReinforcement, caption) };
             }
         }
@@ -66,7 +66,7 @@ namespace MelnoVex.Document
                 return Array.Empty<IHtmlDocumentItem>();
             else
             {
-                DCEStringTranslate caption = new("GUI_ShearTorsionReinforcement");
+                VALTETIAStringTranslate caption = new("GUI_ShearTorsionReinforcement");
                 return new IHtmlDocumentItem[] { new Checks.DesignedShearReinforcementAreasAASHTO(DocumentSettings, Variables, reinforcedCrossSectionVM, designReinforcementResultVM.ShearDesignReinforcement, caption) };
             }
         }
@@ -77,7 +77,7 @@ namespace MelnoVex.Document
                 return Array.Empty<IHtmlDocumentItem>();
             else
             {
-                DCEStringTranslate caption = new("GUI_ShearTorsionReinforcement");
+                VALTETIAStringTranslate caption = new("GUI_ShearTorsionReinforcement");
                 return new IHtmlDocumentItem[] { new Checks.TotalShearReinforcementAreasEC(DocumentSettings, Variables, reinforcedCrossSectionVM, designReinforcementResultVM.ShearDesignReinforcement, caption) };
             }
         }
@@ -88,7 +88,7 @@ namespace MelnoVex.Document
                 return Array.Empty<IHtmlDocumentItem>();
             else
             {
-                DCEStringTranslate caption = new("GUI_ShearTorsionReinforcement");
+                VALTETIAStringTranslate caption = new("GUI_ShearTorsionReinforcement");
                 return new IHtmlDocumentItem[] { new Checks.TotalShearReinforcementAreasAASHTO(DocumentSettings, Variables, reinforcedCrossSectionVM, designReinforcementResultVM.ShearDesignReinforcement, caption) };
             }
         }
@@ -130,7 +130,7 @@ namespace MelnoVex.Document
             // that same setting.
             DrawPicture(new Func<ReinforcedCrossSectionVM, SvgCreatorSetting, Results.BaseResultVM, string>(sceneCreator.CreateDesignReinforcementCrossSectionImage), reinforcedCrossSectionVM, picsetting, designReinforcementResultVM);
 
-            return new IHtmlDocumentItem[] { new HtmlPicture(picsetting, new HtmlParagraph(new DCEStringTranslate("GUI_CrossSection"), "paragraph-table-title", false)) };
+            return new IHtmlDocumentItem[] { new HtmlPicture(picsetting, new HtmlParagraph(new VALTETIAStringTranslate("GUI_CrossSection"), "paragraph-table-title", false)) };
         }
 
         protected IHtmlDocumentItem[] GlobalNonconformitiesTable()
@@ -140,7 +140,7 @@ namespace MelnoVex.Document
             if (designReinforcementResultVM.GlobalResultNonconformities.Count == 0)
                 return Array.Empty<IHtmlDocumentItem>();
 
-            DCEStringTranslate pname = new("GUI_Nonconformities");
+            VALTETIAStringTranslate pname = new("GUI_Nonconformities");
             return new IHtmlDocumentItem[] { new NonconformitiesTable(DocumentSettings, Variables, documentSettings.IO.TempDirectory.FullName, designReinforcementResultVM.GlobalResultNonconformities, pname) };
         }
 
@@ -151,7 +151,7 @@ namespace MelnoVex.Document
             if ((designReinforcementResultVM.FlexureDesignReinforcement.Any() || designReinforcementResultVM.ShearDesignReinforcement.Any()) == false)
                 return Array.Empty<IHtmlDocumentItem>();
             else
-                return new IHtmlDocumentItem[] { new HtmlParagraph(new DCEStringTranslate("GUI_DesignedAreasResName"), "paragraph-main-title", false) };
+                return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_DesignedAreasResName"), "paragraph-main-title", false) };
         }
 
         protected IHtmlDocumentItem[] TotalAreasResNameParagraph()
@@ -161,7 +161,7 @@ namespace MelnoVex.Document
             if ((designReinforcementResultVM.FlexureDesignReinforcement.Any() || designReinforcementResultVM.ShearDesignReinforcement.Any()) == false)
                 return Array.Empty<IHtmlDocumentItem>();
             else
-                return new IHtmlDocumentItem[] { new HtmlParagraph(new DCEStringTranslate("GUI_TotalLongitudinalReinforcement"), "paragraph-main-title", false) };
+                return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_TotalLongitudinalReinforcement"), "paragraph-main-title", false) };
         }
     }
 }

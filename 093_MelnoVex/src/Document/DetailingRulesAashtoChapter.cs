@@ -45,7 +45,7 @@ namespace MelnoVex.Document
         /// </summary>
         private IHtmlDocumentItem[] AASHTO_5_10_3_1_Paragraph()
         {
-            DCEString title = new DCEStringTranslate("GUI_ClearBarDistance");
+            VALTETIAString title = new VALTETIAStringTranslate("GUI_ClearBarDistance");
             // Only the first MinLongReinfSpacingVM in Results is used for the title suffix; when
             // none is found the plain translated title is kept.
             if (DetailingRulesResultVM.Results.Find(c => c is MinLongReinfSpacingVM) is MinLongReinfSpacingVM items)
@@ -69,7 +69,7 @@ namespace MelnoVex.Document
 
         private IHtmlDocumentItem[] AASHTO_5_9_4_1_Paragraph()
         {
-            DCEString title = new DCEStringTranslate("GUI_ClearTendonDistance");
+            VALTETIAString title = new VALTETIAStringTranslate("GUI_ClearTendonDistance");
             if (DetailingRulesResultVM.Results.Find(c => c is MinSpacingPreTendonsAASHTOVM) is MinSpacingPreTendonsAASHTOVM items)
                 title += " - " + items.ItemName;
             return new IHtmlDocumentItem[] { new HtmlParagraph(title, "paragraph-table-title", false) };
@@ -119,7 +119,7 @@ namespace MelnoVex.Document
         /// </summary>
         private IHtmlDocumentItem[] AASHTO_5_6_4_2_1_Paragraph()
         {
-            return new IHtmlDocumentItem[] { new HtmlParagraph(new DCEStringTranslate("GUI_MaxCssAllReinf"), "paragraph-table-title", false) };
+            return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_MaxCssAllReinf"), "paragraph-table-title", false) };
         }
 
         protected IHtmlDocumentItem[] AASHTO_5_6_4_2_1_Equation()
@@ -136,7 +136,7 @@ namespace MelnoVex.Document
 
         private IHtmlDocumentItem[] AASHTO_5_6_4_2_2_Paragraph()
         {
-            return new IHtmlDocumentItem[] { new HtmlParagraph(new DCEStringTranslate("GUI_MaxCssPrestressReinf"), "paragraph-table-title", false) };
+            return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_MaxCssPrestressReinf"), "paragraph-table-title", false) };
         }
 
         protected IHtmlDocumentItem[] AASHTO_5_6_4_2_2_Equation()
@@ -153,7 +153,7 @@ namespace MelnoVex.Document
 
         private IHtmlDocumentItem[] AASHTO_5_6_4_2_3_Paragraph()
         {
-            return new IHtmlDocumentItem[] { new HtmlParagraph(new DCEStringTranslate("GUI_MinCssAllReinf"), "paragraph-table-title", false) };
+            return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_MinCssAllReinf"), "paragraph-table-title", false) };
         }
 
         protected IHtmlDocumentItem[] AASHTO_5_6_4_2_3_Equation()
@@ -170,11 +170,11 @@ namespace MelnoVex.Document
 
         private IHtmlDocumentItem[] AASHTO_5_7_2_5_Paragraph()
         {
-            DCEString title = new DCEStringTranslate("GUI_MinTransverseReinfArea");
+            VALTETIAString title = new VALTETIAStringTranslate("GUI_MinTransverseReinfArea");
             // The resisting-part suffix is added only when IdCompoment is greater than zero; a
             // zero or negative id leaves the plain title.
             if (DetailingRulesResultVM.Results.Find(c => c is MinTransvReinfAreaAASHTOVM) is MinTransvReinfAreaAASHTOVM items && items.IdCompoment > 0)
-                title += " - " + new DCEStringTranslate("GUI_ResistingPart") + " " + items.IdCompoment.ToString();
+                title += " - " + new VALTETIAStringTranslate("GUI_ResistingPart") + " " + items.IdCompoment.ToString();
             return new IHtmlDocumentItem[] { new HtmlParagraph(title, "paragraph-table-title", false) };
         }
 
@@ -192,7 +192,7 @@ namespace MelnoVex.Document
 
         private IHtmlDocumentItem[] AASHTO_5_7_2_6_Paragraph()
         {
-            DCEString title = new DCEStringTranslate("GUI_MaxTransverseReinfDistance");
+            VALTETIAString title = new VALTETIAStringTranslate("GUI_MaxTransverseReinfDistance");
             if (DetailingRulesResultVM.Results.Find(c => c is MaxSpacingTransvReinfAASHTOVM) is MaxSpacingTransvReinfAASHTOVM items)
                 title += " - " + items.ItemName;
             return new IHtmlDocumentItem[] { new HtmlParagraph(title, "paragraph-table-title", false) };
@@ -244,7 +244,7 @@ namespace MelnoVex.Document
 
         private IHtmlDocumentItem[] AASHTO_5_6_4_2_Diam_Paragraph()
         {
-            DCEString title = new DCEStringTranslate("GUI_MinimumBarDiameter");
+            VALTETIAString title = new VALTETIAStringTranslate("GUI_MinimumBarDiameter");
             // The diameter check uses the name of the first MinColumnLongReinfDiameterAASHTOVM
             // found; other results of the same type are not reflected in the title.
             if (DetailingRulesResultVM.Results.Find(c => c is MinColumnLongReinfDiameterAASHTOVM) is MinColumnLongReinfDiameterAASHTOVM items)
@@ -279,7 +279,7 @@ namespace MelnoVex.Document
 
         private IHtmlDocumentItem[] AASHTO_5_6_4_2_NumBar_Paragraph()
         {
-            DCEString title = new DCEStringTranslate("GUI_MinimumBarsNumber");
+            VALTETIAString title = new VALTETIAStringTranslate("GUI_MinimumBarsNumber");
             return new IHtmlDocumentItem[] { new HtmlParagraph(title, "paragraph-table-title", false) };
         }
 

@@ -31,7 +31,7 @@ namespace MelnoVex.Document
         /// </summary>
         protected override IHtmlDocumentItem[] MainHeader()
         {
-            return new IHtmlDocumentItem[] {new HtmlParagraph((DCEString)new DCEStringTranslate("GUI_DetailingRules_CaptionName"),
+            return new IHtmlDocumentItem[] {new HtmlParagraph((VALTETIAString)new VALTETIAStringTranslate("GUI_DetailingRules_CaptionName"),
                                                                "paragraph-main-title",
                                                                false)};
         }
@@ -47,7 +47,7 @@ namespace MelnoVex.Document
                                                                     "ResultsDocumentTable",
                                                                     reinforcedCrossSectionVM,
                                                                     baseCheckResultVM as Results.DetailingRulesResultVM,
-                                                                    new DCEStringTranslate("GUI_DetailingRules_GoverningCheck"));
+                                                                    new VALTETIAStringTranslate("GUI_DetailingRules_GoverningCheck"));
         }
 
         /// <summary>
@@ -233,7 +233,7 @@ namespace MelnoVex.Document
         /// </summary>
         protected IHtmlDocumentItem[] MinLongReinfSpacingParagraph()
         {
-            DCEString paragraph = new DCEStringTranslate("GUI_ClearBarDistance");
+            VALTETIAString paragraph = new VALTETIAStringTranslate("GUI_ClearBarDistance");
             Results.MinLongReinfSpacingVM minLongReinfSpacingVM
               = DetailingRulesResultVM.Results.Find(c => c is Results.MinLongReinfSpacingVM) as Results.MinLongReinfSpacingVM;
             if (minLongReinfSpacingVM is not null)
@@ -255,12 +255,12 @@ namespace MelnoVex.Document
         /// </summary>
         protected IHtmlDocumentItem[] MinShearRation_Paragraph()
         {
-            DCEString paragraph = new DCEStringTranslate("GUI_MinShearRatio");
+            VALTETIAString paragraph = new VALTETIAStringTranslate("GUI_MinShearRatio");
             Results.MinShearRatioECVM minShearRatioECVM
               = DetailingRulesResultVM.Results.Find(c => c is Results.MinShearRatioECVM) as Results.MinShearRatioECVM;
             if (minShearRatioECVM is not null && minShearRatioECVM.IdCompoment > 0)
             {
-                paragraph += " - " + (DCEString)new DCEStringTranslate("GUI_ResistingPart") + " " + minShearRatioECVM.IdCompoment.ToString();
+                paragraph += " - " + (VALTETIAString)new VALTETIAStringTranslate("GUI_ResistingPart") + " " + minShearRatioECVM.IdCompoment.ToString();
             }
             return new IHtmlDocumentItem[] { new HtmlParagraph(paragraph,
                                                                "paragraph-table-title",
@@ -291,7 +291,7 @@ namespace MelnoVex.Document
         /// </summary>
         protected IHtmlDocumentItem[] MaxShearStirrupsDistanceParagraph()
         {
-            DCEString paragraph = new DCEStringTranslate("GUI_MaxShearStirrupsDistance");
+            VALTETIAString paragraph = new VALTETIAStringTranslate("GUI_MaxShearStirrupsDistance");
             Results.MaxShearStirrupsDistanceECVM maxShearStirrupsDistanceECVM
               = DetailingRulesResultVM.Results.Find(c => c is Results.MaxShearStirrupsDistanceECVM) as Results.MaxShearStirrupsDistanceECVM;
             if (maxShearStirrupsDistanceECVM is not null)
@@ -329,7 +329,7 @@ namespace MelnoVex.Document
         /// </summary>
         protected IHtmlDocumentItem[] MaxTorsionStirrupsDistanceParagraph()
         {
-            DCEString paragraph = new DCEStringTranslate("GUI_MaxTorsionStirrupsDistance");
+            VALTETIAString paragraph = new VALTETIAStringTranslate("GUI_MaxTorsionStirrupsDistance");
             Results.MaxTorsionStirrupsDistanceECVM maxTorsionStirrupsDistanceECVM
               = DetailingRulesResultVM.Results.Find(c => c is Results.MaxTorsionStirrupsDistanceECVM) as Results.MaxTorsionStirrupsDistanceECVM;
             if (maxTorsionStirrupsDistanceECVM is not null)
@@ -405,7 +405,7 @@ namespace MelnoVex.Document
         /// </summary>
         protected IHtmlDocumentItem[] MaxTorsionLongReinfDistance_Paragraph()
         {
-            DCEString paragraph = new DCEStringTranslate("GUI_MaxTorsionBarsDistance");
+            VALTETIAString paragraph = new VALTETIAStringTranslate("GUI_MaxTorsionBarsDistance");
             Results.MaxTorsionLongReinfDistanceECVM maxTorsionLongReinfDistanceECVM
                = DetailingRulesResultVM.Results.Find(c => c is Results.MaxTorsionLongReinfDistanceECVM) as Results.MaxTorsionLongReinfDistanceECVM;
             if (maxTorsionLongReinfDistanceECVM is not null)

@@ -252,7 +252,7 @@ namespace MelnoVex.Document
         {
             return new[]
             {
-                new MelnoVex.HtmlParagraph(new MelnoVex.DCEStringTranslate("GUI_MinTensionReinforcement"), "paragraph-table-title", false)
+                new MelnoVex.HtmlParagraph(new MelnoVex.VALTETIAStringTranslate("GUI_MinTensionReinforcement"), "paragraph-table-title", false)
             };
         }
 
@@ -274,7 +274,7 @@ namespace MelnoVex.Document
         {
             return new[]
             {
-                new MelnoVex.HtmlParagraph(new MelnoVex.DCEStringTranslate("GUI_MaxCssReinforcement"), "paragraph-table-title", false)
+                new MelnoVex.HtmlParagraph(new MelnoVex.VALTETIAStringTranslate("GUI_MaxCssReinforcement"), "paragraph-table-title", false)
             };
         }
 
@@ -304,7 +304,7 @@ namespace MelnoVex.Document
 
         private MelnoVex.IHtmlDocumentItem[] Ec_9_5_3_1_Paragraph()
         {
-            MelnoVex.DCEString title = new MelnoVex.DCEStringTranslate("GUI_MinimumStirrupDiameter");
+            MelnoVex.VALTETIAString title = new MelnoVex.VALTETIAStringTranslate("GUI_MinimumStirrupDiameter");
 
             // Only the first matching result is used for the title suffix. When none exists, the
             // plain translated title is shown.
@@ -333,7 +333,7 @@ namespace MelnoVex.Document
 
         protected MelnoVex.IHtmlDocumentItem[] Ec_9_5_3_3_Paragraph()
         {
-            MelnoVex.DCEString title = new MelnoVex.DCEStringTranslate("GUI_MaxShearStirrupsDistance");
+            MelnoVex.VALTETIAString title = new MelnoVex.VALTETIAStringTranslate("GUI_MaxShearStirrupsDistance");
             var vm = DetailingRulesResultVM.Results.Find(c => c is MaxStirrupsDistanceColumnECVM) as MaxStirrupsDistanceColumnECVM;
             if (vm != null)
             {
@@ -393,7 +393,7 @@ namespace MelnoVex.Document
         }
         private MelnoVex.IHtmlDocumentItem[] Ec_9_5_2_1_Paragraph()
         {
-            MelnoVex.DCEString title = new MelnoVex.DCEStringTranslate("GUI_MinimumBarDiameter");
+            MelnoVex.VALTETIAString title = new MelnoVex.VALTETIAStringTranslate("GUI_MinimumBarDiameter");
 
             var vm = DetailingRulesResultVM.Results.Find(c => c is MinColumnLongReinfDiameterECVM) as MinColumnLongReinfDiameterECVM;
             if (vm != null)
@@ -422,7 +422,7 @@ namespace MelnoVex.Document
         {
             return new[]
             {
-                new MelnoVex.HtmlParagraph(new MelnoVex.DCEStringTranslate("GUI_MinTotalLongReinforcement"), "paragraph-table-title", false)
+                new MelnoVex.HtmlParagraph(new MelnoVex.VALTETIAStringTranslate("GUI_MinTotalLongReinforcement"), "paragraph-table-title", false)
             };
         }
         protected virtual MelnoVex.IHtmlDocumentItem[] Ec_9_5_2_2_Equation()
@@ -438,7 +438,7 @@ namespace MelnoVex.Document
 
         private MelnoVex.IHtmlDocumentItem[] Ec_9_5_2_4_Paragraph()
         {
-            MelnoVex.DCEString title = new MelnoVex.DCEStringTranslate("GUI_MinimumBarsNumber");
+            MelnoVex.VALTETIAString title = new MelnoVex.VALTETIAStringTranslate("GUI_MinimumBarsNumber");
             return new[]
             {
                 new MelnoVex.HtmlParagraph(title, "paragraph-table-title", false)
@@ -452,7 +452,7 @@ namespace MelnoVex.Document
 
         private MelnoVex.IHtmlDocumentItem[] Ec_8_10_1_2_1_Paragraph()
         {
-            MelnoVex.DCEString title = new MelnoVex.DCEStringTranslate("GUI_MinPreTendonSpacing");
+            MelnoVex.VALTETIAString title = new MelnoVex.VALTETIAStringTranslate("GUI_MinPreTendonSpacing");
             var vm = DetailingRulesResultVM.Results.Find(c => c is MinPreTendonsSpacingECVM) as MinPreTendonsSpacingECVM;
             // A null ItemName is skipped here so that no dangling " - " is appended.
             if (vm != null && vm.ItemName != null)
@@ -477,7 +477,7 @@ namespace MelnoVex.Document
 
         private MelnoVex.IHtmlDocumentItem[] Ec_8_10_1_3_3_Paragraph()
         {
-            MelnoVex.DCEString title = new MelnoVex.DCEStringTranslate("GUI_MinDuctSpacing");
+            MelnoVex.VALTETIAString title = new MelnoVex.VALTETIAStringTranslate("GUI_MinDuctSpacing");
             var vm = DetailingRulesResultVM.Results.Find(c => c is MinPostTendonDuctSpacingECVM) as MinPostTendonDuctSpacingECVM;
             // The ItemName wrapper and its text are both checked, so a present but empty name also
             // leaves the title without a suffix.
@@ -515,7 +515,7 @@ namespace MelnoVex.Document
 
                 AddKcData(items, vm);
 
-                items.Add(new MelnoVex.HtmlParagraph(new MelnoVex.DCEStringTranslate("GUI_Calc_Min_Reinf_Area"), "paragraph-normal", false));
+                items.Add(new MelnoVex.HtmlParagraph(new MelnoVex.VALTETIAStringTranslate("GUI_Calc_Min_Reinf_Area"), "paragraph-normal", false));
 
                 // The force table and the stress picture need a response result. The explanatory
                 // paragraph above and the equations below are emitted even without one.
@@ -560,7 +560,7 @@ namespace MelnoVex.Document
         {
             items.AddRange(Ec_7_3_2_2_Paragraph());
 
-            items.Add(new MelnoVex.HtmlParagraph(new MelnoVex.DCEStringTranslate("GUI_Governing_Part_Css"), "paragraph-normal", false));
+            items.Add(new MelnoVex.HtmlParagraph(new MelnoVex.VALTETIAStringTranslate("GUI_Governing_Part_Css"), "paragraph-normal", false));
 
             items.AddRange(MinLongReinfAsForCrackEcPicture());
 
@@ -568,8 +568,8 @@ namespace MelnoVex.Document
             // any other gets the flange note. With no KcData the note is left out.
             if (vm.KcData != null)
             {
-                var noteText = vm.KcData.IsVertical ? new MelnoVex.DCEStringTranslate("GUI_7_3_2_Note_Web") : new MelnoVex.DCEStringTranslate("GUI_7_3_2_Note_Flange");
-                items.Add(new MelnoVex.HtmlParagraph(new MelnoVex.DCEStringTranslate("GUI_Note") + " " + noteText, "paragraph-commentary", false));
+                var noteText = vm.KcData.IsVertical ? new MelnoVex.VALTETIAStringTranslate("GUI_7_3_2_Note_Web") : new MelnoVex.VALTETIAStringTranslate("GUI_7_3_2_Note_Flange");
+                items.Add(new MelnoVex.HtmlParagraph(new MelnoVex.VALTETIAStringTranslate("GUI_Note") + " " + noteText, "paragraph-commentary", false));
             }
         }
 
@@ -585,7 +585,7 @@ namespace MelnoVex.Document
             // available. The kc equations then follow.
             if (vm.KcData.IsVertical)
             {
-                items.Add(new MelnoVex.HtmlParagraph(new MelnoVex.DCEStringTranslate("GUI_Coeff_7_3_2_Header"), "paragraph-normal", false));
+                items.Add(new MelnoVex.HtmlParagraph(new MelnoVex.VALTETIAStringTranslate("GUI_Coeff_7_3_2_Header"), "paragraph-normal", false));
 
                 if (vm.KcData.ResponseResult != null)
                 {
@@ -606,7 +606,7 @@ namespace MelnoVex.Document
             {
                 // The non-vertical case shows only the kc variables and equation, with no force
                 // table or picture.
-                items.Add(new MelnoVex.HtmlParagraph(new MelnoVex.DCEStringTranslate("GUI_Coeff_7_3_2__Eq_7_3_Header"), "paragraph-normal", false));
+                items.Add(new MelnoVex.HtmlParagraph(new MelnoVex.VALTETIAStringTranslate("GUI_Coeff_7_3_2__Eq_7_3_Header"), "paragraph-normal", false));
 
                 items.AddRange(Ec_7_3_2_2_kc_EquationVariables());
                 items.AddRange(Ec_7_3_2_2_kc_Equation());
@@ -615,7 +615,7 @@ namespace MelnoVex.Document
 
         protected MelnoVex.IHtmlDocumentItem[] Ec_7_3_2_2_Paragraph()
         {
-            MelnoVex.DCEString title = new MelnoVex.DCEStringTranslate("GUI_MinTensionReinforcementCrackWidth");
+            MelnoVex.VALTETIAString title = new MelnoVex.VALTETIAStringTranslate("GUI_MinTensionReinforcementCrackWidth");
 
             return new[]
             {
@@ -718,7 +718,7 @@ namespace MelnoVex.Document
 
         protected MelnoVex.IHtmlDocumentItem[] Ec_9_5_2_4_Dist_Paragraph()
         {
-            MelnoVex.DCEString title = new MelnoVex.DCEStringTranslate("GUI_MaxTorsionBarsDistance");
+            MelnoVex.VALTETIAString title = new MelnoVex.VALTETIAStringTranslate("GUI_MaxTorsionBarsDistance");
             var vm = DetailingRulesResultVM.Results.Find(c => c is MaxColumnLongReinfDistanceECVM) as MaxColumnLongReinfDistanceECVM;
             if (vm != null)
             {
@@ -835,7 +835,7 @@ namespace MelnoVex.Document
         {
             return
             [
-                new MelnoVex.HtmlParagraph(new MelnoVex.DCEStringTranslate("GUI_DetailingCrackingMomentUnbTendons"), "paragraph-table-title", false)
+                new MelnoVex.HtmlParagraph(new MelnoVex.VALTETIAStringTranslate("GUI_DetailingCrackingMomentUnbTendons"), "paragraph-table-title", false)
             ];
         }
 
@@ -858,11 +858,11 @@ namespace MelnoVex.Document
             return DetailingRulesResultEcVm.ConcreteCover != null && !string.IsNullOrEmpty(DetailingRulesResultEcVm.ConcreteCover.ItemName)
                    ?
                    [
-                       new MelnoVex.HtmlParagraph(new MelnoVex.DCEStringTranslate("GUI_ConcreteCover") + " - " + DetailingRulesResultEcVm.ConcreteCover.ItemName, "paragraph-table-title", false)
+                       new MelnoVex.HtmlParagraph(new MelnoVex.VALTETIAStringTranslate("GUI_ConcreteCover") + " - " + DetailingRulesResultEcVm.ConcreteCover.ItemName, "paragraph-table-title", false)
                    ]
                    :
                    [
-                       new MelnoVex.HtmlParagraph(new MelnoVex.DCEStringTranslate("GUI_ConcreteCover"), "paragraph-table-title", false)
+                       new MelnoVex.HtmlParagraph(new MelnoVex.VALTETIAStringTranslate("GUI_ConcreteCover"), "paragraph-table-title", false)
                    ];
         }
 
@@ -962,21 +962,21 @@ namespace MelnoVex.Document
             if (vm.ResponseResult.PresentationIZO)
             {
                 DrawPicture(sceneCreatorIZO.CreateMinAsCrackWidthEcIzoImage, new MelnoVex.InputDataContainer(settings, reinforcedCrossSectionVM, vm.ResponseResult), vm);
-                return new MelnoVex.IHtmlDocumentItem[] { new MelnoVex.HtmlPicture(settings, new MelnoVex.HtmlParagraph(new MelnoVex.DCEStringTranslate(header), TitleStressStrainPicture(), false)) };
+                return new MelnoVex.IHtmlDocumentItem[] { new MelnoVex.HtmlPicture(settings, new MelnoVex.HtmlParagraph(new MelnoVex.VALTETIAStringTranslate(header), TitleStressStrainPicture(), false)) };
             }
 
             // The non-isometric path draws the ordinary response image with the same caption as
             // the isometric one.
             DrawPicture(sceneCreator.CreateImage, settings, reinforcedCrossSectionVM, vm.ResponseResult);
 
-            return new MelnoVex.IHtmlDocumentItem[] { new MelnoVex.HtmlPicture(settings, new MelnoVex.HtmlParagraph(new MelnoVex.DCEStringTranslate(header), TitleStressStrainPicture(), false)) };
+            return new MelnoVex.IHtmlDocumentItem[] { new MelnoVex.HtmlPicture(settings, new MelnoVex.HtmlParagraph(new MelnoVex.VALTETIAStringTranslate(header), TitleStressStrainPicture(), false)) };
         }
 
         private MelnoVex.IHtmlDocumentItem[] MinAsCrackWidthPictureNote()
         {
             return
             [
-                new MelnoVex.HtmlParagraph(new MelnoVex.DCEStringTranslate("GUI_EffReinfAreasNote"), "paragraph-commentary", false)
+                new MelnoVex.HtmlParagraph(new MelnoVex.VALTETIAStringTranslate("GUI_EffReinfAreasNote"), "paragraph-commentary", false)
             ];
         }
 

@@ -260,7 +260,7 @@ namespace MelnoVex.Document
         private IHtmlDocumentItem[] Ec_7_3_2_109_Paragraph()
         {
             // požadovaný průměr a vzdálenost podélné výztuže z podmínek omezení trhilin
-            var text = (DCEString)new DCEStringTranslate("GUI_MinDiamMaxDistReinforcementCrackWidth");
+            var text = (VALTETIAString)new VALTETIAStringTranslate("GUI_MinDiamMaxDistReinforcementCrackWidth");
             // The item name is appended only when it is not null, so the title reads "text -
             // name".
             var item = DetailingRulesResultVM.Results.Find(c => c is MinLongReinfAsForCrackWidthByDistAndDiamVM) as MinLongReinfAsForCrackWidthByDistAndDiamVM;
@@ -274,7 +274,7 @@ namespace MelnoVex.Document
         private IHtmlDocumentItem[] Ec_9_1_104_Paragraph()
         {
             // Podel. vyztuž v plném požad. prúreze podele a u konci
-            var text = (DCEString)new DCEStringTranslate("GUI_MinBridgeAsDiamMaxDistReinforcement");
+            var text = (VALTETIAString)new VALTETIAStringTranslate("GUI_MinBridgeAsDiamMaxDistReinforcement");
             // Titles the block with the result names. The spacing name comes first, and the
             // diameter name is added after it.
             var itemMaxSpacing = DetailingRulesResultVM.Results.Find(c => c is BridgeMaxLongReinfSpacingECVM) as BridgeMaxLongReinfSpacingECVM;

@@ -37,7 +37,7 @@ namespace MelnoVex.Document
         private IHtmlDocumentItem[] Ec_9_2_1_1_5_Paragraph()
         {
             // Rozměr větší než jedné třicetiny největší vzdálenosti mezi axiálně uspořádanými pruty nebo jedno procento šířky tlačeného prvku
-            var text = (DCEString)new DCEStringTranslate("GUI_MinDiam");
+            var text = (VALTETIAString)new VALTETIAStringTranslate("GUI_MinDiam");
             var item = DetailingRulesResultVM.Results.Find(c => c is BridgeMinLongReinfDiameterECVM) as BridgeMinLongReinfDiameterECVM;
             if (item != null && item.ItemName!=null)
                 text = text + " - " + item.ItemName;

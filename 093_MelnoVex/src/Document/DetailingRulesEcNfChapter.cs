@@ -101,7 +101,7 @@ namespace MelnoVex.Document
 		{
 			return new []
 			{
-				new HtmlParagraph(new DCEStringTranslate("GUI_DetailingMinAsBrittleFailureCheck"), "paragraph-table-title", false)
+				new HtmlParagraph(new VALTETIAStringTranslate("GUI_DetailingMinAsBrittleFailureCheck"), "paragraph-table-title", false)
 			};
 		}
 

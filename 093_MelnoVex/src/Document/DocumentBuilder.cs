@@ -600,7 +600,7 @@ namespace MelnoVex.Document
 			// null; longer paths are logged and reported as a failure.
 			if (pathHtml.Length > 259)
 			{
-				codeDocumentBuilder.Logger.WriteLine(LoggerType.ErrorLine, "MXXXXX", string.Format(new DCEStringTranslate("GUI_LongPath").Value, pathHtml));
+				codeDocumentBuilder.Logger.WriteLine(LoggerType.ErrorLine, "MXXXXX", string.Format(new VALTETIAStringTranslate("GUI_LongPath").Value, pathHtml));
 				return new Tuple<bool, Logger, string>(false, codeDocumentBuilder.Logger, string.Empty);
 			}
 

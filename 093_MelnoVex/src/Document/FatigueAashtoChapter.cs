@@ -173,7 +173,7 @@ namespace MelnoVex.Document
             {
                 return new IHtmlDocumentItem[]
                 {
-                    new HtmlParagraph(new DCEStringTranslate("GUI_FatigueCheckRequirements"), "paragraph-main-title")
+                    new HtmlParagraph(new VALTETIAStringTranslate("GUI_FatigueCheckRequirements"), "paragraph-main-title")
                 };
             }
             return new IHtmlDocumentItem[] { };
@@ -181,7 +181,7 @@ namespace MelnoVex.Document
 
         protected override IHtmlDocumentItem[] MainHeader()
         {
-            return new IHtmlDocumentItem[] { new HtmlParagraph(new DCEStringTranslate("GUI_FatigueCheckHeader"), "paragraph-main-title") };
+            return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_FatigueCheckHeader"), "paragraph-main-title") };
         }
 
         private IHtmlDocumentItem[] FatiguePictureVariable()
@@ -257,8 +257,8 @@ namespace MelnoVex.Document
             var thisPictureName = GeneratePictureNameForDocument("FatigueResultPicture" + picNameExtension);
             var settings = new SvgCreatorSetting(System.IO.Path.Combine(documentSettings.IO.TempDirectory.FullName, thisPictureName), imageWidth, imageHeight, documentSettings.PictureType);
             DrawPicture(new Func<InputDataContainer, List<Point2D>, string>(creator.CreateFatigueResultImage), new InputDataContainer(settings, reinforcedCrossSectionVM, responseResult), fatigueResultAASHTOVM.FibreStateCrackedPoints);
-            DCEString pictureHeaderOut = new DCEStringTranslate(pictureHeader);
-            DCEString additionalHeaderName = GetAdditionalHeaderName();
+            VALTETIAString pictureHeaderOut = new VALTETIAStringTranslate(pictureHeader);
+            VALTETIAString additionalHeaderName = GetAdditionalHeaderName();
             if (additionalHeaderName != null)
             {
                 pictureHeaderOut += " - " + additionalHeaderName;
@@ -291,14 +291,14 @@ namespace MelnoVex.Document
 
         private IHtmlDocumentItem[] FatigueStressRangePicture(ResultSceneCreator creator, ReinforcedCrossSectionVM reinforcedCrossSectionVM, string pictureHeaderExtreme, bool maxRange, int imageWidth, int imageHeight)
         {
-            DCEString pictureHeaderMaxMin = null;
+            VALTETIAString pictureHeaderMaxMin = null;
             if (maxRange)
             {
-                pictureHeaderMaxMin = new DCEStringTranslate("GUI_MaximalStress");
+                pictureHeaderMaxMin = new VALTETIAStringTranslate("GUI_MaximalStress");
             }
             else
             {
-                pictureHeaderMaxMin = new DCEStringTranslate("GUI_MinimalStress");
+                pictureHeaderMaxMin = new VALTETIAStringTranslate("GUI_MinimalStress");
             }
             // A null extreme name yields a caption that ends in ": ".
             pictureHeaderMaxMin += ": " + pictureHeaderExtreme;
@@ -390,12 +390,12 @@ namespace MelnoVex.Document
         {
             // Shows the stress-range symbol and value with 0 decimals in the section title.
             string deltaF = ValueHelper.PresentedString(new DocumentDoubleValueHtml(Variables.Variable(EnumVariable.VarINOm_FL), 0), EPresentedStrings.eValueWithSymbol);
-            return new IHtmlDocumentItem[] { new HtmlParagraph(new DCEStringTranslate("GUI_FatigueStressRange") + " " + deltaF + " - " + (DCEString)new DCEStringTranslate(check), "paragraph-main-title") };
+            return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_FatigueStressRange") + " " + deltaF + " - " + (VALTETIAString)new VALTETIAStringTranslate(check), "paragraph-main-title") };
         }
 
         private IHtmlDocumentItem[] CheckParagraph(string check)
         {
-            return new IHtmlDocumentItem[] { new HtmlParagraph(new DCEStringTranslate(check), "paragraph-main-title") };
+            return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate(check), "paragraph-main-title") };
         }
 
         private IHtmlDocumentItem[] DeltaFReinforcementEquation(Results.FatigueComponentResultsAASHTOVM component)
@@ -438,7 +438,7 @@ namespace MelnoVex.Document
             Checks.FatigueStressLimCheck u = new Checks.FatigueStressLimCheck(fatigueResultAASHTOVM, documentSettings, Variables);
             return new IHtmlDocumentItem[] { RenderEquation(u) };
         }
-        private DCEString GetAdditionalHeaderName()
+        private VALTETIAString GetAdditionalHeaderName()
         {
             // Uses the same selection and tie rule as the governing-component choice in Chapter,
             // so the picture caption names the same component the stress-range section uses.
@@ -451,17 +451,17 @@ namespace MelnoVex.Document
                 Results.FatigueComponentResultsAASHTOVM maxComonentResult = selectedComponents.FirstOrDefault(x => x.UC == maxComonent);
                 if (maxComonentResult != null)
                 {
-                    DCEString additionalHeaderName = null;
+                    VALTETIAString additionalHeaderName = null;
                     if (maxComonentResult.CompomentType == Results.FatigueComponentType.eReinfLayer || maxComonentResult.CompomentType == Results.FatigueComponentType.eReinfBar)
                     {
-                        additionalHeaderName = new DCEStringTranslate("GUI_ReinforcementCheck") + " - ";
+                        additionalHeaderName = new VALTETIAStringTranslate("GUI_ReinforcementCheck") + " - ";
                     }
                     else if (maxComonentResult.CompomentType == Results.FatigueComponentType.eConcrete)
                     {
-                        additionalHeaderName = new DCEStringTranslate("GUI_ConcreteCheck") + " - ";
+                        additionalHeaderName = new VALTETIAStringTranslate("GUI_ConcreteCheck") + " - ";
                     }
                     // For a tendon, or any type without a label above, additionalHeaderName is
-                    // still null here. The result then depends on how DCEString's + operator
+                    // still null here. The result then depends on how VALTETIAString's + operator
                     // handles a null left side.
                     additionalHeaderName += maxComonentResult.CombiName;
                     // The extreme name is appended only when present, giving a caption such as

@@ -11,7 +11,7 @@ namespace MelnoVex.Document
     {
         protected readonly MaxTensileConcreteStressVM _resultVm;
 
-        public HarpingPointTable(DocumentSettings documentSettings, Variables variables, DCEString title,
+        public HarpingPointTable(DocumentSettings documentSettings, Variables variables, VALTETIAString title,
             MaxTensileConcreteStressVM resultVm) : base(documentSettings, variables, title, TableType.Borderless)
         {
             _resultVm = resultVm;

@@ -76,13 +76,13 @@ namespace MelnoVex.Document
 
 		protected IHtmlDocumentItem[] InteractionCheckResultsOverviewTable()
 		{
-			var interactionCheckResultsOverview = new InteractionCheckResultsOverviewAASHTO(documentSettings, Variables, resultVM, new DCEStringTranslate("GUI_InteractionCheckResultsOverview"));
+			var interactionCheckResultsOverview = new InteractionCheckResultsOverviewAASHTO(documentSettings, Variables, resultVM, new VALTETIAStringTranslate("GUI_InteractionCheckResultsOverview"));
 			return [interactionCheckResultsOverview];
 		}
 
 		protected IHtmlDocumentItem[] InteractionCheckResultsNotCalculatedPartsTable()
 		{
-			var interactionCheckResultsNotCalculated = new InteractionCheckResultsNotCalculatedAASHTO(documentSettings, Variables, resultVM, new DCEStringTranslate("GUI_InteractionCheckResultsNotCalculatedParts"));
+			var interactionCheckResultsNotCalculated = new InteractionCheckResultsNotCalculatedAASHTO(documentSettings, Variables, resultVM, new VALTETIAStringTranslate("GUI_InteractionCheckResultsNotCalculatedParts"));
 			return [interactionCheckResultsNotCalculated];
 		}
 
@@ -140,7 +140,7 @@ namespace MelnoVex.Document
 
 			var creatorSetting = new SvgCreatorSetting(Path.Combine(documentSettings.IO.TempDirectory.FullName, filename), pictureWidth, pictureHeight, documentSettings.PictureType);
 			DrawPicture(sceneCreator.CreateShearResultImageAASHTO, creatorSetting, reinforcedCrossSectionVM, resultVM.ShearModel, resultVM.Vu, false);
-			return [new HtmlPicture(creatorSetting, new HtmlParagraph(new DCEStringTranslate("GUI_ShearResisingPicture"), "paragraph-table-title"))];
+			return [new HtmlPicture(creatorSetting, new HtmlParagraph(new VALTETIAStringTranslate("GUI_ShearResisingPicture"), "paragraph-table-title"))];
 		}
 
 		protected IHtmlDocumentItem[] DetailedPartParagraph()
@@ -149,7 +149,7 @@ namespace MelnoVex.Document
 			{
 				// The caption names the resisting part with the extreme result, for example
 				// "...-3" when IdExtreme is 3.
-				return [new HtmlParagraph(new DCEStringTranslate("GUI_DetailedShearPart") + " " + new DCEStringTranslate("GUI_ResistingPart") + "-" + resultVM.IdExtreme.ToString(), "paragraph-table-title")];
+				return [new HtmlParagraph(new VALTETIAStringTranslate("GUI_DetailedShearPart") + " " + new VALTETIAStringTranslate("GUI_ResistingPart") + "-" + resultVM.IdExtreme.ToString(), "paragraph-table-title")];
 			}
 
 			return [];
@@ -186,7 +186,7 @@ namespace MelnoVex.Document
 				return [];
 			}
 
-			return [new HtmlParagraph(new DCEStringTranslate("GUI_InteractionReference"), "paragraph-normal"),
+			return [new HtmlParagraph(new VALTETIAStringTranslate("GUI_InteractionReference"), "paragraph-normal"),
 				RenderEquation(new InteractionVariablesEquationAASHTO(resultVM, documentSettings, Variables))];
 		}
 
@@ -337,7 +337,7 @@ namespace MelnoVex.Document
 			return [RenderEquation(interactionUtEquation)];
 		}
 
-		protected override IHtmlDocumentItem[] MainHeader() => [new HtmlParagraph(new DCEStringTranslate("GUI_Interaction_CaptionName"), "paragraph-main-title")];
+		protected override IHtmlDocumentItem[] MainHeader() => [new HtmlParagraph(new VALTETIAStringTranslate("GUI_Interaction_CaptionName"), "paragraph-main-title")];
 
 		private IHtmlDocumentItem[] InterationDesignModelPicture()
 		{
@@ -353,7 +353,7 @@ namespace MelnoVex.Document
 				var pictureHeight = 150;
 				var creatorSetting = new SvgCreatorSetting(Path.Combine(documentSettings.IO.TempDirectory.FullName, filename), pictureWidth, pictureHeight, documentSettings.PictureType);
 				DrawPicture(sceneCreator.CreateInteractionDesignModelAASHTOImage, creatorSetting, reinforcedCrossSectionVM, baseCheckResultVM);
-				return [new HtmlPicture(creatorSetting, new HtmlParagraph(new DCEStringTranslate("GUI_HeaderInteractionDesignModelAASHTO"), "paragraph-table-title"))];
+				return [new HtmlPicture(creatorSetting, new HtmlParagraph(new VALTETIAStringTranslate("GUI_HeaderInteractionDesignModelAASHTO"), "paragraph-table-title"))];
 			}
 
 			return [];
@@ -382,7 +382,7 @@ namespace MelnoVex.Document
 					DrawPicture(sceneCreator.CreateInteractionResultAASHTOImage, creatorSetting, reinforcedCrossSectionVM, baseCheckResultVM);
 				}
 
-				return [new HtmlPicture(creatorSetting, new HtmlParagraph(new DCEStringTranslate("GUI_HeaderInteractionResultsAASHTO_1"), "paragraph-table-title"))];
+				return [new HtmlPicture(creatorSetting, new HtmlParagraph(new VALTETIAStringTranslate("GUI_HeaderInteractionResultsAASHTO_1"), "paragraph-table-title"))];
 			}
 
 			return [];
@@ -412,7 +412,7 @@ namespace MelnoVex.Document
 					var pictureHeight = 150;
 					var creatorSetting = new SvgCreatorSetting(Path.Combine(documentSettings.IO.TempDirectory.FullName, filename), pictureWidth, pictureHeight, documentSettings.PictureType);
 					DrawPicture(sceneCreator.CreateInteractionShearComponentResultAASHTOImage, reinforcedCrossSectionVM, Variables, creatorSetting, reinforcedCrossSectionVM, baseCheckResultVM);
-					return [new HtmlPicture(creatorSetting, new HtmlParagraph(new DCEStringTranslate("GUI_HeaderInteractionResultsAASHTO_2"), "paragraph-table-title"))];
+					return [new HtmlPicture(creatorSetting, new HtmlParagraph(new VALTETIAStringTranslate("GUI_HeaderInteractionResultsAASHTO_2"), "paragraph-table-title"))];
 				}
 			}
 

@@ -209,7 +209,7 @@ namespace MelnoVex.Document
                 this.documentSettings.IO.TempDirectory.FullName, fileName), width, height, this.documentSettings.PictureType);
             DrawPicture(creator.CreateInteractionResultEC23Image, svgsetting, reinforcedCrossSectionVM, baseCheckResultVM);
             var Picture = new HtmlPicture(svgsetting,
-                new HtmlParagraph(new DCEStringTranslate(nameof(LanguageItem.GUI_HeaderInteractionResultsForLongitudinalReinforcement)), "paragraph-table-title"));
+                new HtmlParagraph(new VALTETIAStringTranslate(nameof(LanguageItem.GUI_HeaderInteractionResultsForLongitudinalReinforcement)), "paragraph-table-title"));
             return new IHtmlDocumentItem[] { Picture };
         }
 
@@ -218,7 +218,7 @@ namespace MelnoVex.Document
         /// </summary>
         public override IHtmlDocumentItem InternalForcesDocumentTable()
         {
-            var para = new DCEStringTranslate(nameof(LanguageItem.GUI_ActingIF));
+            var para = new VALTETIAStringTranslate(nameof(LanguageItem.GUI_ActingIF));
             return new ActionInternalForces(this.DocumentSettings, this.Variables,
                 this.baseCheckResultVM.Forces, new ComparerAll(), para);
         }
@@ -227,21 +227,21 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate(nameof(LanguageItem.GUI_Interaction_CaptionName)),"paragraph-main-title")
+                new HtmlParagraph(new VALTETIAStringTranslate(nameof(LanguageItem.GUI_Interaction_CaptionName)),"paragraph-main-title")
             };
         }
         protected IHtmlDocumentItem[] InteractionResultsForShearReinforcementParagraph()
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate(nameof(LanguageItem.GUI_HeaderInteractionResultsForShearReinforcement)), "paragraph-table-title")
+                new HtmlParagraph(new VALTETIAStringTranslate(nameof(LanguageItem.GUI_HeaderInteractionResultsForShearReinforcement)), "paragraph-table-title")
             };
         }
         protected IHtmlDocumentItem[] InteractionResultsForConcreteStrutParagraph()
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate(nameof(LanguageItem.GUI_HeaderInteractionResultsForConcreteStrut)), "paragraph-table-title")
+                new HtmlParagraph(new VALTETIAStringTranslate(nameof(LanguageItem.GUI_HeaderInteractionResultsForConcreteStrut)), "paragraph-table-title")
             };
         }
 
@@ -282,7 +282,7 @@ namespace MelnoVex.Document
 
         private IHtmlDocumentItem UnbondedTendonWarningParagraph()
         {
-            return new HtmlParagraph(new DCEStringTranslate(nameof(LanguageItem.GUI_Unbonded_Tendon_Capacity_Warning)), "paragraph-normal");
+            return new HtmlParagraph(new VALTETIAStringTranslate(nameof(LanguageItem.GUI_Unbonded_Tendon_Capacity_Warning)), "paragraph-normal");
         }
 
         private IHtmlDocumentItem[] InteractionIntermediateResult()

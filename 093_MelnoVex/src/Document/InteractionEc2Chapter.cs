@@ -101,7 +101,7 @@ namespace MelnoVex.Document
             if (!interactionResultVM.IsPrincipalStress)
                 return new IHtmlDocumentItem[] { };
 
-            var title = new DCEStringTranslate("GUI_PrincipalStressDIN_TableCaption");
+            var title = new VALTETIAStringTranslate("GUI_PrincipalStressDIN_TableCaption");
 
             return new IHtmlDocumentItem[]
             {
@@ -153,14 +153,14 @@ namespace MelnoVex.Document
             {
                 new HtmlPicture(setting,
                     new HtmlParagraph(
-                        new DCEStringTranslate(nameof(EnumVariable.GUI_HeaderInteractionResultsForLongitudinalReinforcement)),
+                        new VALTETIAStringTranslate(nameof(EnumVariable.GUI_HeaderInteractionResultsForLongitudinalReinforcement)),
                         "paragraph-table-title", false))
             };
         }
 
         public override IHtmlDocumentItem InternalForcesDocumentTable()
         {
-            DCEString documentName = new DCEStringTranslate(nameof(EnumVariable.GUI_ActingIF));
+            VALTETIAString documentName = new VALTETIAStringTranslate(nameof(EnumVariable.GUI_ActingIF));
             return new ActionInternalForces(this.DocumentSettings, this.Variables, baseCheckResultVM.Forces, new ComparerAll(), documentName);
         }
 
@@ -168,7 +168,7 @@ namespace MelnoVex.Document
         {
             return new[]
             {
-                new HtmlParagraph(new DCEStringTranslate(nameof(EnumVariable.GUI_Interaction_CaptionName)),
+                new HtmlParagraph(new VALTETIAStringTranslate(nameof(EnumVariable.GUI_Interaction_CaptionName)),
                     spaceBeforeAfter: false, styleClass: "paragraph-main-title")
             };
         }
@@ -179,7 +179,7 @@ namespace MelnoVex.Document
             if (!Precision.IsZero(interactionResultVM.Fywd, 0.000000001))
                 return new[]
                 {
-                    new HtmlParagraph(new DCEStringTranslate(nameof(EnumVariable
+                    new HtmlParagraph(new VALTETIAStringTranslate(nameof(EnumVariable
                             .GUI_HeaderInteractionResultsForShearReinforcement)),
                         "paragraph-table-title", spaceBeforeAfter: false)
                 };
@@ -191,7 +191,7 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate(nameof(EnumVariable
+                new HtmlParagraph(new VALTETIAStringTranslate(nameof(EnumVariable
                         .GUI_HeaderInteractionResultsForConcreteStrut)), "paragraph-table-title",
                     spaceBeforeAfter: false)
             };
@@ -225,7 +225,7 @@ namespace MelnoVex.Document
         IHtmlDocumentItem UnbondedTendonWarningParagraph()
         {
             return new HtmlParagraph(
-                new DCEStringTranslate(
+                new VALTETIAStringTranslate(
                     nameof(EnumVariable.GUI_Unbonded_Tendon_Capacity_Warning)),
                 "paragraph-normal", false);
         }

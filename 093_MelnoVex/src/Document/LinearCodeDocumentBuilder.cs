@@ -301,7 +301,7 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-                    new HtmlParagraph(new DCEStringTranslate("GUI_LinearStress_CaptionName"), "paragraph-main-title")
+                    new HtmlParagraph(new VALTETIAStringTranslate("GUI_LinearStress_CaptionName"), "paragraph-main-title")
             };
         }
         #endregion
@@ -363,19 +363,19 @@ namespace MelnoVex.Document
         private IHtmlDocumentItem LinearNormalStressHeader()
         {
             string keyGui = "GUI_LinearNormalStresses";
-            return new HtmlParagraph(new DCEStringTranslate(keyGui), "paragraph-table-title");
+            return new HtmlParagraph(new VALTETIAStringTranslate(keyGui), "paragraph-table-title");
         }
 
         private IHtmlDocumentItem LinearStressStrainDocumentTable(LinearStressCrossSectionResultsVM cssVM)
         {
             ReinforcedCrossSectionVM reinforcedCrossSectionVM = cssVM != null && cssVM.CrossSectionVM != null ? cssVM.CrossSectionVM : this.reinforcedCrossSectionVM;
-            DCEStringTranslate caption = new DCEStringTranslate("GUI_ExtremePoints_TableCaption");
+            VALTETIAStringTranslate caption = new VALTETIAStringTranslate("GUI_ExtremePoints_TableCaption");
             return new LinearStrainStressTable(this.DocumentSettings, this.Variables, reinforcedCrossSectionVM, this.linearStressResultVM, caption);
         }
 
         private IHtmlDocumentItem StressPointLinearStressDocumentTable()
         {
-            DCEStringTranslate caption = new DCEStringTranslate("GUI_StressPoints_TableCaption");
+            VALTETIAStringTranslate caption = new VALTETIAStringTranslate("GUI_StressPoints_TableCaption");
             return new StressPointsStressTable(this.DocumentSettings, this.Variables, this.reinforcedCrossSectionVM, this.linearStressResultVM, caption);
         }
         #endregion
@@ -386,13 +386,13 @@ namespace MelnoVex.Document
             string keyGui = "GUI_LinearPrincipalStresses";
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate(keyGui), "paragraph-table-title")
+                new HtmlParagraph(new VALTETIAStringTranslate(keyGui), "paragraph-table-title")
             };
         }
 
         private IHtmlDocumentItem[] PrincipalStressDocumentTable()
         {
-            DCEStringTranslate caption = new DCEStringTranslate("GUI_PrincipalExtremePoints_TableCaption");
+            VALTETIAStringTranslate caption = new VALTETIAStringTranslate("GUI_PrincipalExtremePoints_TableCaption");
             var table = new PrincipalStressTable(this.DocumentSettings, this.Variables, this.reinforcedCrossSectionVM, this.linearStressResultVM, caption);
 
             return new IHtmlDocumentItem[]
@@ -410,7 +410,7 @@ namespace MelnoVex.Document
                 return new IHtmlDocumentItem[0];
             }
 
-            DCEStringTranslate caption = new DCEStringTranslate("GUI_PrincipalStressPoints_TableCaption");
+            VALTETIAStringTranslate caption = new VALTETIAStringTranslate("GUI_PrincipalStressPoints_TableCaption");
             var table = new PrincipalStressPointsTable(this.DocumentSettings, this.Variables, this.reinforcedCrossSectionVM, this.linearStressResultVM, caption);
 
             return new IHtmlDocumentItem[]
@@ -466,7 +466,7 @@ namespace MelnoVex.Document
 
             return new IHtmlDocumentItem[]
             {
-                    new HtmlPicture(settings, new HtmlParagraph(new DCEStringTranslate(stringKey), "paragraph-table-title"))
+                    new HtmlPicture(settings, new HtmlParagraph(new VALTETIAStringTranslate(stringKey), "paragraph-table-title"))
             };
         }
 
@@ -497,7 +497,7 @@ namespace MelnoVex.Document
 
         private IHtmlDocumentItem PrincipalStressNote()
         {
-            return new HtmlParagraph(new DCEStringTranslate("GUI_PrincipalStressNote"), "paragraph-normal");
+            return new HtmlParagraph(new VALTETIAStringTranslate("GUI_PrincipalStressNote"), "paragraph-normal");
         }
         #endregion
 
@@ -514,7 +514,7 @@ namespace MelnoVex.Document
             LinearStressCrossSectionResultsVM linearStressCrossSectionResultsVM = this.linearStressResultVM.AllModelsCrossSectionResults.Find(c => c.ResultTypeId == resultTypeId);
             if (linearStressCrossSectionResultsVM != null)
             {
-                var caption = new DCEStringTranslate("GUI_Characteristics");
+                var caption = new VALTETIAStringTranslate("GUI_Characteristics");
                 CrossSectionCharacteristicsModulusTable characteristics = new CrossSectionCharacteristicsModulusTable(this.DocumentSettings, this.Variables, linearStressCrossSectionResultsVM, caption, this.reinforcedCrossSectionVM);
 
                 return new IHtmlDocumentItem[] { characteristics };
@@ -579,7 +579,7 @@ namespace MelnoVex.Document
 
             return new IHtmlDocumentItem[]
             {
-                    new HtmlPicture(settings, new HtmlParagraph(new DCEStringTranslate(stringKey), "paragraph-table-title"))
+                    new HtmlPicture(settings, new HtmlParagraph(new VALTETIAStringTranslate(stringKey), "paragraph-table-title"))
             };
         }
 

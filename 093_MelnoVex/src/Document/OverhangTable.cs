@@ -10,10 +10,10 @@ namespace MelnoVex.Document
     public class OverhangTable : HtmlTable
     {
 
-        public OverhangTable(DocumentSettings documentSettings, Variables variables,TendonAchorageExtreme tendonAchorageExtreme, DCEString title, bool beg)
+        public OverhangTable(DocumentSettings documentSettings, Variables variables,TendonAchorageExtreme tendonAchorageExtreme, VALTETIAString title, bool beg)
             : base(documentSettings, variables, title, TableType.Others)
         {
-            var typeDependentValue = new DependentValue(new DCEStringTranslate("GUI_Type"));
+            var typeDependentValue = new DependentValue(new VALTETIAStringTranslate("GUI_Type"));
             foreach (var oneAnchorageLengthLbpdVm in tendonAchorageExtreme.GetExtremes())
             {
                 var anchorageLengthLbpdVm = oneAnchorageLengthLbpdVm.ExtremeAnchorageLengthLbpdVm;
@@ -35,7 +35,7 @@ namespace MelnoVex.Document
                 // Otherwise it gets only name and face stress.
                 if (l1 != null)
                 {
-                    cells.Add(new DocumentStringValue(typeDependentValue, new DCEStringDoesNotTranslate(name)));
+                    cells.Add(new DocumentStringValue(typeDependentValue, new VALTETIAStringDoesNotTranslate(name)));
                     cells.Add(l1);
                     cells.Add(l2);
                     cells.Add(alphaOverhang);
@@ -44,7 +44,7 @@ namespace MelnoVex.Document
                 }
                 else
                 {
-                    cells.Add(new DocumentStringValue(typeDependentValue, new DCEStringDoesNotTranslate(name)));
+                    cells.Add(new DocumentStringValue(typeDependentValue, new VALTETIAStringDoesNotTranslate(name)));
                     cells.Add(new DocumentDoubleValueHtml(variables.Variable( EnumVariable.OverhangSigma), anchorageLengthLbpdVm.AnchorageLengthLbpdSigmas.SigmaPatFace));
                 }
                 AddRow(new Row(cells));

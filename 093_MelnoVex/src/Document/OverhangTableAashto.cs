@@ -10,10 +10,10 @@ namespace MelnoVex.Document
         /// Builds one row per extreme whose overhang data passes the check for the requested end.
         /// Rows carry either five cells or two, depending on whether overhang lengths were found.
         /// </summary>
-        public OverhangTableAashto(DocumentSettings documentSettings, Variables variables, TendonDevelopmentExtremeVm tendonDevelopmentExtremeVm, DCEString title,bool beg)
+        public OverhangTableAashto(DocumentSettings documentSettings, Variables variables, TendonDevelopmentExtremeVm tendonDevelopmentExtremeVm, VALTETIAString title,bool beg)
             : base(documentSettings, variables, title, TableType.Others)
         {
-            var typeDependentValue = new DependentValue(new DCEStringTranslate("GUI_Type"));
+            var typeDependentValue = new DependentValue(new VALTETIAStringTranslate("GUI_Type"));
 
             // The beg flag only decides which tendons get a row. The values shown below come from
             // End data when it exists, and from Begin data otherwise.
@@ -55,7 +55,7 @@ namespace MelnoVex.Document
                     // know all three exist.
                     if (l1 != null)
                     {
-                        cells.Add(new DocumentStringValue(typeDependentValue, new DCEStringDoesNotTranslate(name)));
+                        cells.Add(new DocumentStringValue(typeDependentValue, new VALTETIAStringDoesNotTranslate(name)));
                         cells.Add(l1);
                         cells.Add(l2);
                         cells.Add(alphaOverhang);
@@ -65,7 +65,7 @@ namespace MelnoVex.Document
                     {
                         // With neither overhang present, only the name and the stress at the face
                         // are listed.
-                        cells.Add(new DocumentStringValue(typeDependentValue, new DCEStringDoesNotTranslate(name)));
+                        cells.Add(new DocumentStringValue(typeDependentValue, new VALTETIAStringDoesNotTranslate(name)));
                         cells.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.OverhangSigma), tendonDeVm.AnchorageLengthLbpdSigmas.SigmaPatFace));
                     }
 

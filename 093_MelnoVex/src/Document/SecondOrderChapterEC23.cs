@@ -120,10 +120,10 @@ namespace MelnoVex.Document
                 {
                     equations.AddRange(GeomImperfectionEtaEquation(secondOrderEffectResultVM));
                     equations.AddRange(GeomImperfectionEtaCheckEquation(secondOrderEffectResultVM));
-                    DCEStringTranslate versionTranslate = new DCEStringTranslate("GUI_DG_EN_7_3_5_Note");
+                    VALTETIAStringTranslate versionTranslate = new VALTETIAStringTranslate("GUI_DG_EN_7_3_5_Note");
                     // The note is rendered as commentary after the eta check and before the chosen
                     // ei equation.
-                    equations.Add(new HtmlParagraph(new DCEStringTranslate("GUI_Note") + " " + versionTranslate, "paragraph-commentary", false));
+                    equations.Add(new HtmlParagraph(new VALTETIAStringTranslate("GUI_Note") + " " + versionTranslate, "paragraph-commentary", false));
 
                     // These direct casts throw InvalidCastException if DirY or DirZ is not a
                     // SecondOrderEffectResultDirectionEC23VM.
@@ -231,7 +231,7 @@ namespace MelnoVex.Document
         private IHtmlDocumentItem[] TransformationToMainAxisParagraph()
         {
             return new IHtmlDocumentItem[] {
-                new HtmlParagraph(new DCEStringTranslate("GUI_TransformationToMainAxis"), "paragraph-table-title", false)
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_TransformationToMainAxis"), "paragraph-table-title", false)
                 };
         }
         private IHtmlDocumentItem[] MomentTransformationVariablesEquation(SecondOrderEffectResultVM secondOrderEffectResultVM)
@@ -262,16 +262,16 @@ namespace MelnoVex.Document
         }
         private IHtmlDocumentItem[] ImperfectionsParagraph() {
             return new IHtmlDocumentItem[] {  
-                new HtmlParagraph(new DCEStringTranslate("GUI_Imperfections"), "paragraph-table-title", false) 
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_Imperfections"), "paragraph-table-title", false) 
             };
         }
         private IHtmlDocumentItem[] ImperfectionsInclCombiNameParagraph(string combiName)
         {
             // combiName goes in untranslated. The separator is fixed text and is not translated
             // either.
-            DCEStringItConsistsOf title = new DCEStringItConsistsOf(new List<DCEString>{new DCEStringTranslate("GUI_Imperfections"),
-                                                                                        new DCEStringDoesNotTranslate(": "),
-                                                                                        new DCEStringDoesNotTranslate(combiName) });
+            VALTETIAStringItConsistsOf title = new VALTETIAStringItConsistsOf(new List<VALTETIAString>{new VALTETIAStringTranslate("GUI_Imperfections"),
+                                                                                        new VALTETIAStringDoesNotTranslate(": "),
+                                                                                        new VALTETIAStringDoesNotTranslate(combiName) });
 
             return new IHtmlDocumentItem[] {
                 new HtmlParagraph(title, "paragraph-table-title", false) 

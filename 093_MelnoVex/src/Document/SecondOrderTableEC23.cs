@@ -219,7 +219,7 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate("GUI_LimitSlenderness"), "paragraph-table-title", false),
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_LimitSlenderness"), "paragraph-table-title", false),
             };
         }
         private IHtmlDocumentItem[] LimitSlendernessVariablesEquation()
@@ -321,7 +321,7 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate("GUI_NominalCurvature"), "paragraph-table-title", false),
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_NominalCurvature"), "paragraph-table-title", false),
             };
         }
 
@@ -642,7 +642,7 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate("GUI_CompressionMemberBiaxBending"), "paragraph-table-title", false),
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_CompressionMemberBiaxBending"), "paragraph-table-title", false),
             };
         }
 
@@ -754,7 +754,7 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate("GUI_EquivalentMoment"), "paragraph-table-title", false),
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_EquivalentMoment"), "paragraph-table-title", false),
             };
         }
         private IHtmlDocumentItem[] EquivMomentRmEquation(SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection direction)
@@ -841,7 +841,7 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate("GUI_2ndOrderEffects"), "paragraph-table-title", false),
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_2ndOrderEffects"), "paragraph-table-title", false),
             };
         }
 
@@ -849,7 +849,7 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate("GUI_TransformationBack"), "paragraph-table-title", false),
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_TransformationBack"), "paragraph-table-title", false),
             };
         }
 

@@ -112,11 +112,11 @@ namespace MelnoVex.Document
             // same combination and extreme names.
             var combiName = (baseCheckResultVM as ShearResultAASHTOVM).ShearCheckVM.InternalForces.CombiName;
             var extremeName = (baseCheckResultVM as ShearResultAASHTOVM).ShearCheckVM.InternalForces.ExtremeName;
-            var overviewTitle = new DCEStringTranslate("GUI_ShearCheckResultsOverview");
+            var overviewTitle = new VALTETIAStringTranslate("GUI_ShearCheckResultsOverview");
             // The title becomes the translated caption followed by a colon, the combination name
             // and the extreme name, each separated by a space.
             var characteristicPart = Symbols.Colon.Html + Symbols.Space.Html + combiName + Symbols.Space.Html + extremeName;
-            var title = new DCEStringItConsistsOf(new List<DCEString> { overviewTitle, characteristicPart });
+            var title = new VALTETIAStringItConsistsOf(new List<VALTETIAString> { overviewTitle, characteristicPart });
             var table = new ShearCheckResultsOverviewAASHTO(DocumentSettings, Variables, shearResultVM, title);
             return new IHtmlDocumentItem[] { table };
         }
@@ -178,15 +178,15 @@ namespace MelnoVex.Document
             // from the detailed result.
             DrawPicture(new Func<SvgCreatorSetting, ReinforcedCrossSectionVM, ShearModelVM, double, bool, string>(sceneCreator.CreateShearResultImageAASHTO), settings, reinforcedCrossSectionVM,
                shearResultVM.ShearCheckVM.ShearModel, shearResultVM.ShearCheckVM.ShearDetailedResult.Vu, false);
-            return new IHtmlDocumentItem[] { new HtmlPicture(settings, new HtmlParagraph(new DCEStringTranslate("GUI_ShearResisingPicture"), "paragraph-table-title")) };
+            return new IHtmlDocumentItem[] { new HtmlPicture(settings, new HtmlParagraph(new VALTETIAStringTranslate("GUI_ShearResisingPicture"), "paragraph-table-title")) };
         }
 
         protected IHtmlDocumentItem[] DetailedPartParagraph()
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate("GUI_DetailedShearPart") + " " +
-                                  new DCEStringTranslate("GUI_ResistingPart") + "-" + shearResultVM.ShearCheckVM.ShearDetailedResult.IdExtreme.ToString(),
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_DetailedShearPart") + " " +
+                                  new VALTETIAStringTranslate("GUI_ResistingPart") + "-" + shearResultVM.ShearCheckVM.ShearDetailedResult.IdExtreme.ToString(),
                     "paragraph-table-title")
             };
         }
@@ -261,9 +261,9 @@ namespace MelnoVex.Document
 
             var combiName = (baseCheckResultVM as ShearResultAASHTOVM).JointCheckVM.InternalForces.CombiName;
             var extremeName = (baseCheckResultVM as ShearResultAASHTOVM).JointCheckVM.InternalForces.ExtremeName;
-            var overviewTitle = new DCEStringTranslate("GUI_JointCheckResultsOverview");
+            var overviewTitle = new VALTETIAStringTranslate("GUI_JointCheckResultsOverview");
             var characteristicPart = Symbols.Colon.Html + Symbols.Space.Html + combiName + Symbols.Space.Html + extremeName;
-            var title = new DCEStringItConsistsOf(new List<DCEString> { overviewTitle, characteristicPart });
+            var title = new VALTETIAStringItConsistsOf(new List<VALTETIAString> { overviewTitle, characteristicPart });
             var table = new JointCheckResultsOverviewAASHTO(DocumentSettings, Variables, (baseCheckResultVM as ShearResultAASHTOVM), title);
             return new IHtmlDocumentItem[] { table };
         }
@@ -287,7 +287,7 @@ namespace MelnoVex.Document
             GetPictureSize(ref widthPixel, ref heightPixel);
             var settings = new SvgCreatorSetting(System.IO.Path.Combine(documentSettings.IO.TempDirectory.FullName, picName), widthPixel, heightPixel, documentSettings.PictureType);
             DrawPicture(new Func<SvgCreatorSetting, ReinforcedCrossSectionVM, JointCheckResultAASHTOVM, string>(sceneCreator.CreateJointResultImageAASHTO), settings, reinforcedCrossSectionVM, shearResultVM.JointCheckVM);
-            return new IHtmlDocumentItem[] { new HtmlPicture(settings, new HtmlParagraph(new DCEStringTranslate(titleName), "paragraph-table-title")) };
+            return new IHtmlDocumentItem[] { new HtmlPicture(settings, new HtmlParagraph(new VALTETIAStringTranslate(titleName), "paragraph-table-title")) };
         }
 
         /// <summary>
@@ -300,8 +300,8 @@ namespace MelnoVex.Document
 
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate("GUI_DetailedShearPart") + " " +
-                                  (shearResultVM.JointCheckVM.JointDetailedResult.JointName ?? new DCEStringTranslate("GUI_JointPart") + "-" + shearResultVM.JointCheckVM.JointDetailedResult.IdExtreme.ToString()),
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_DetailedShearPart") + " " +
+                                  (shearResultVM.JointCheckVM.JointDetailedResult.JointName ?? new VALTETIAStringTranslate("GUI_JointPart") + "-" + shearResultVM.JointCheckVM.JointDetailedResult.IdExtreme.ToString()),
                     "paragraph-table-title")
             };
         }
@@ -366,7 +366,7 @@ namespace MelnoVex.Document
 
         protected override IHtmlDocumentItem[] MainHeader()
         {
-            return new IHtmlDocumentItem[] { new HtmlParagraph(new DCEStringTranslate("GUI_Shear_CaptionName"), "paragraph-main-title") };
+            return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_Shear_CaptionName"), "paragraph-main-title") };
         }
 
         /// <summary>
@@ -385,7 +385,7 @@ namespace MelnoVex.Document
             {
                 return new IHtmlDocumentItem[]
                 {
-                    new HtmlParagraph(new DCEStringTranslate("GUI_ShearBvNote"),
+                    new HtmlParagraph(new VALTETIAStringTranslate("GUI_ShearBvNote"),
                         "paragraph-commentary")
                 };
             }

@@ -78,8 +78,8 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph((DCEString)new DCEStringTranslate("GUI_DetailedShearPart") + " " +
-                                  (DCEString)new DCEStringTranslate("GUI_ResistingPart") + "-" +
+                new HtmlParagraph((VALTETIAString)new VALTETIAStringTranslate("GUI_DetailedShearPart") + " " +
+                                  (VALTETIAString)new VALTETIAStringTranslate("GUI_ResistingPart") + "-" +
                                   shearResultVM.ShearCheckVM.ShearDetailedResult.IdExtreme.ToString(), "paragraph-table-title", false)
             };
         }
@@ -88,15 +88,15 @@ namespace MelnoVex.Document
         protected IHtmlDocumentItem[] ShearCheckResultsOverviewTable()
         {
             string combiName = ((ShearResultEC23VM)baseCheckResultVM).ShearCheckVM.InternalForces.CombiName;
-            DCEString extremeName = ((ShearResultEC23VM)baseCheckResultVM).ShearCheckVM.InternalForces.ExtremeName;
+            VALTETIAString extremeName = ((ShearResultEC23VM)baseCheckResultVM).ShearCheckVM.InternalForces.ExtremeName;
 
-            DCEStringTranslate captionName = new DCEStringTranslate("GUI_ShearCheckResultsOverview");
+            VALTETIAStringTranslate captionName = new VALTETIAStringTranslate("GUI_ShearCheckResultsOverview");
             // The header reads as the caption, a colon, then the combination name and the extreme
             // name separated by spaces.
-            DCEString headerInformation =
+            VALTETIAString headerInformation =
                 Symbols.Colon.Html + Symbols.Space.Html + combiName + Symbols.Space.Html + extremeName;
 
-            DCEStringItConsistsOf header = new DCEStringItConsistsOf(new List<DCEString>()
+            VALTETIAStringItConsistsOf header = new VALTETIAStringItConsistsOf(new List<VALTETIAString>()
             {
                 captionName,
                 headerInformation
@@ -145,7 +145,7 @@ namespace MelnoVex.Document
             {
                 return new IHtmlDocumentItem[]
                 {
-                    new HtmlParagraph(new DCEStringTranslate("GUI_ShearBwNote"), "paragraph-commentary", false)
+                    new HtmlParagraph(new VALTETIAStringTranslate("GUI_ShearBwNote"), "paragraph-commentary", false)
                 };
             }
 
@@ -271,7 +271,7 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate("GUI_Shear_CaptionName"), "paragraph-main-title", false)
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_Shear_CaptionName"), "paragraph-main-title", false)
             };
         }
     }

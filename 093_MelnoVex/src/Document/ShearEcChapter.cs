@@ -95,7 +95,7 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate("GUI_DetailedShearPart") + " " + new DCEStringTranslate("GUI_ResistingPart") + "-" + this.shearResultVM.ShearCheckVM.ShearDetailedResult.IdExtreme.ToString(),
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_DetailedShearPart") + " " + new VALTETIAStringTranslate("GUI_ResistingPart") + "-" + this.shearResultVM.ShearCheckVM.ShearDetailedResult.IdExtreme.ToString(),
                     "paragraph-table-title")
             };
         }
@@ -107,12 +107,12 @@ namespace MelnoVex.Document
         protected IHtmlDocumentItem[] ShearCheckResultsOverviewTable()
         {
             string combinationName = (baseCheckResultVM as ShearResultVM).ShearCheckVM.InternalForces.CombiName;
-            DCEString extremeName = (baseCheckResultVM as ShearResultVM).ShearCheckVM.InternalForces.ExtremeName;
+            VALTETIAString extremeName = (baseCheckResultVM as ShearResultVM).ShearCheckVM.InternalForces.ExtremeName;
 
-            var title = new DCEStringTranslate("GUI_ShearCheckResultsOverview");
-            DCEString value = Symbols.Colon.Html + Symbols.Space.Html + combinationName + Symbols.Space.Html +
+            var title = new VALTETIAStringTranslate("GUI_ShearCheckResultsOverview");
+            VALTETIAString value = Symbols.Colon.Html + Symbols.Space.Html + combinationName + Symbols.Space.Html +
                               extremeName;
-            var names = new DCEStringItConsistsOf(new List<DCEString> { title, value });
+            var names = new VALTETIAStringItConsistsOf(new List<VALTETIAString> { title, value });
             var shearCheckResultsOverview = new ShearCheckResultsOverview(documentSettings, Variables, baseCheckResultVM as ShearResultVM,
                 names);
             return new IHtmlDocumentItem[]
@@ -156,7 +156,7 @@ namespace MelnoVex.Document
             {
                 return new IHtmlDocumentItem[]
                 {
-                    new HtmlParagraph(new DCEStringTranslate("GUI_ShearBwNote"),
+                    new HtmlParagraph(new VALTETIAStringTranslate("GUI_ShearBwNote"),
                         "paragraph-commentary")
                 };
             }
@@ -296,12 +296,12 @@ namespace MelnoVex.Document
             }
 
             string combinationName = (baseCheckResultVM as ShearResultVM).JointCheckVM.InternalForces.CombiName;
-            DCEString extremeName = (baseCheckResultVM as ShearResultVM).JointCheckVM.InternalForces.ExtremeName;
+            VALTETIAString extremeName = (baseCheckResultVM as ShearResultVM).JointCheckVM.InternalForces.ExtremeName;
 
-            var title = new DCEStringTranslate("GUI_JointCheckResultsOverview");
-            DCEString value = Symbols.Colon.Html + Symbols.Space.Html + combinationName + Symbols.Space.Html +
+            var title = new VALTETIAStringTranslate("GUI_JointCheckResultsOverview");
+            VALTETIAString value = Symbols.Colon.Html + Symbols.Space.Html + combinationName + Symbols.Space.Html +
                               extremeName;
-            var names = new DCEStringItConsistsOf(new List<DCEString> { title, value });
+            var names = new VALTETIAStringItConsistsOf(new List<VALTETIAString> { title, value });
             var checkResultsOverview = new JointCheckResultsOverviewEc2(DocumentSettings, Variables, baseCheckResultVM as ShearResultVM,
                 names);
             return new IHtmlDocumentItem[]
@@ -331,12 +331,12 @@ namespace MelnoVex.Document
 
             // Prefers a given joint name; otherwise builds "<joint part>-<IdExtreme>", e.g.
             // "...-2".
-            DCEString jointName = shearResultVM.JointCheckVM.JointDetailedResult.JointName != null
+            VALTETIAString jointName = shearResultVM.JointCheckVM.JointDetailedResult.JointName != null
                 ? shearResultVM.JointCheckVM.JointDetailedResult.JointName
-                : new DCEStringTranslate("GUI_JointPart") + "-" + this.shearResultVM.JointCheckVM.JointDetailedResult.IdExtreme.ToString();
+                : new VALTETIAStringTranslate("GUI_JointPart") + "-" + this.shearResultVM.JointCheckVM.JointDetailedResult.IdExtreme.ToString();
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate("GUI_DetailedShearPart") + " " + jointName,
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_DetailedShearPart") + " " + jointName,
                     "paragraph-table-title")
             };
         }
@@ -447,7 +447,7 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate("GUI_Shear_CaptionName"), "paragraph-main-title")
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_Shear_CaptionName"), "paragraph-main-title")
             };
         }
     }

@@ -59,31 +59,31 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate("GUI_Stiffness_CaptionName"), "paragraph-main-title")
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_Stiffness_CaptionName"), "paragraph-main-title")
             };
         }
 
         IHtmlDocumentItem[] ShortTermPermanentLoadStiffnessResults()
         {
-            DCEString title = new DCEStringTranslate("GUI_ShortTermStiffness_PermanentLoad") + " (ST<sub>G</sub>)";
+            VALTETIAString title = new VALTETIAStringTranslate("GUI_ShortTermStiffness_PermanentLoad") + " (ST<sub>G</sub>)";
             return StiffnessResultsSection(stiffnessResultVM.ShortTermStiffnessPermanentLoad, title, "ShortTermPermanentLoad");
         }
 
         IHtmlDocumentItem[] ShortTermLongTermLoadStiffnessResults()
         {
-            DCEString title = new DCEStringTranslate("GUI_ShortTermStiffness_LongTermLoad") + " (ST<sub>LT</sub>)";
+            VALTETIAString title = new VALTETIAStringTranslate("GUI_ShortTermStiffness_LongTermLoad") + " (ST<sub>LT</sub>)";
             return StiffnessResultsSection(stiffnessResultVM.ShortTermStiffnessLongTermLoad, title, "ShortTermLongTermLoad");
         }
 
         IHtmlDocumentItem[] ShortTermStiffnessResults()
         {
-            DCEString title = new DCEStringTranslate("GUI_ShortTermStiffness_TotalLoad") + " (ST<sub>TOT</sub>)";
+            VALTETIAString title = new VALTETIAStringTranslate("GUI_ShortTermStiffness_TotalLoad") + " (ST<sub>TOT</sub>)";
             return StiffnessResultsSection(stiffnessResultVM.ShortTermStiffnessTotalLoad, title, "ShortTerm");
         }
 
         IHtmlDocumentItem[] LongTermStiffnessResults()
         {
-            DCEString title = new DCEStringTranslate("GUI_LongTermStiffness_LongTermLoad") + " (LT<sub>LT</sub>)";
+            VALTETIAString title = new VALTETIAStringTranslate("GUI_LongTermStiffness_LongTermLoad") + " (LT<sub>LT</sub>)";
             return StiffnessResultsSection(stiffnessResultVM.LongTermStiffnessLongTermLoad, title, "LongTerm");
         }
 
@@ -93,33 +93,33 @@ namespace MelnoVex.Document
         /// equations only when cracked. stiffnessSet is dereferenced before any null check, so it
         /// must not be null here.
         /// </summary>
-        IHtmlDocumentItem[] StiffnessResultsSection(StiffnessSetVM stiffnessSet, DCEString title, string termType)
+        IHtmlDocumentItem[] StiffnessResultsSection(StiffnessSetVM stiffnessSet, VALTETIAString title, string termType)
         {
 
             List<IHtmlDocumentItem> lstParts = new List<IHtmlDocumentItem>();
             lstParts.Add(new HtmlParagraph(title, "paragraph-table-title"));
 
-            lstParts.AddRange(CrossSectionCharacteristicsModulusDocumentTable(stiffnessSet.UncrackedCharacteristics, new DCEStringTranslate("GUI_Characteristics")));
-            lstParts.AddRange(CrossSectionCharacteristicsDocumentTable(stiffnessSet.UncrackedCharacteristics, new DCEStringTranslate("GUI_CrossSectionCharacteristics"), new DCEStringTranslate("GUI_UncrackedStateI")));
+            lstParts.AddRange(CrossSectionCharacteristicsModulusDocumentTable(stiffnessSet.UncrackedCharacteristics, new VALTETIAStringTranslate("GUI_Characteristics")));
+            lstParts.AddRange(CrossSectionCharacteristicsDocumentTable(stiffnessSet.UncrackedCharacteristics, new VALTETIAStringTranslate("GUI_CrossSectionCharacteristics"), new VALTETIAStringTranslate("GUI_UncrackedStateI")));
 
             // Computed once and reused, so the cracked tables, picture, value row and equations
             // all appear or disappear together.
             bool isCracked = IsCrossSectionCracked(stiffnessSet);
             if (isCracked)
             {
-                lstParts.AddRange(CrossSectionCharacteristicsDocumentTable(stiffnessSet.CrackedCharacteristics, null, new DCEStringTranslate("GUI_CrackedStateII")));
+                lstParts.AddRange(CrossSectionCharacteristicsDocumentTable(stiffnessSet.CrackedCharacteristics, null, new VALTETIAStringTranslate("GUI_CrackedStateII")));
             }
-            lstParts.Add(new HtmlParagraph(new DCEStringTranslate("GUI_StiffnessCssCharacteristicsNote"), "note"));
+            lstParts.Add(new HtmlParagraph(new VALTETIAStringTranslate("GUI_StiffnessCssCharacteristicsNote"), "note"));
 
             if (isCracked)
             {
                 lstParts.AddRange(StiffnessStressDistributionPicture(stiffnessSet, termType));
             }
 
-            lstParts.AddRange(StiffnessValuesDocumentTable(stiffnessSet, new DCEStringTranslate("GUI_StiffnessValues"), isCracked));
+            lstParts.AddRange(StiffnessValuesDocumentTable(stiffnessSet, new VALTETIAStringTranslate("GUI_StiffnessValues"), isCracked));
             if (isCracked)
             {
-                lstParts.Add(new HtmlParagraph(new DCEStringTranslate("GUI_DetailedResults"), "paragraph-table-title"));
+                lstParts.Add(new HtmlParagraph(new VALTETIAStringTranslate("GUI_DetailedResults"), "paragraph-table-title"));
                 lstParts.Add(new CrackingValuesEquationEC23(stiffnessSet, DocumentSettings, Variables));
                 lstParts.Add(new ZetaEquationEC23(stiffnessSet, DocumentSettings, Variables));
                 // One effective stiffness equation each for axial stiffness EA and the bending
@@ -145,7 +145,7 @@ namespace MelnoVex.Document
 		/// <summary>
 		/// Empty array on null input, so callers can pass the result to AddRange unconditionally.
 		/// </summary>
-		IHtmlDocumentItem[] CrossSectionCharacteristicsModulusDocumentTable(StiffnessCharacteristicsVM stiffnessSet, DCEString title)
+		IHtmlDocumentItem[] CrossSectionCharacteristicsModulusDocumentTable(StiffnessCharacteristicsVM stiffnessSet, VALTETIAString title)
 		{
 			if (stiffnessSet != null)
 			{
@@ -156,7 +156,7 @@ namespace MelnoVex.Document
 			return new IHtmlDocumentItem[] { };
 		}
 
-		IHtmlDocumentItem[] CrossSectionCharacteristicsDocumentTable(StiffnessCharacteristicsVM stiffnessSet, DCEString title, DCEString firstColumnHeader = null)
+		IHtmlDocumentItem[] CrossSectionCharacteristicsDocumentTable(StiffnessCharacteristicsVM stiffnessSet, VALTETIAString title, VALTETIAString firstColumnHeader = null)
 		{
 			if (stiffnessSet != null)
 			{
@@ -167,7 +167,7 @@ namespace MelnoVex.Document
 			return new IHtmlDocumentItem[] { };
 		}
 
-		IHtmlDocumentItem[] StiffnessValuesDocumentTable(StiffnessSetVM stiffnessSet, DCEString title, bool isCracked)
+		IHtmlDocumentItem[] StiffnessValuesDocumentTable(StiffnessSetVM stiffnessSet, VALTETIAString title, bool isCracked)
 		{
 			if (stiffnessSet != null)
 			{
@@ -183,12 +183,12 @@ namespace MelnoVex.Document
 
 		IHtmlDocumentItem[] StiffnessOverviewTable()
 		{
-			return new IHtmlDocumentItem[] { new StiffnessOverviewTableEC23(DocumentSettings, Variables, stiffnessResultVM, new DCEStringTranslate("GUI_StiffnessOverview"), shortHeader: false)};
+			return new IHtmlDocumentItem[] { new StiffnessOverviewTableEC23(DocumentSettings, Variables, stiffnessResultVM, new VALTETIAStringTranslate("GUI_StiffnessOverview"), shortHeader: false)};
 		}
 
 		IHtmlDocumentItem[] StiffnessKCoefficientsTable()
 		{
-			return new IHtmlDocumentItem[] { new StiffnessKCoefficientsTableEC23(DocumentSettings, Variables, stiffnessResultVM, new DCEStringTranslate("GUI_StiffnessKCoefficients"), shortHeader: false) };
+			return new IHtmlDocumentItem[] { new StiffnessKCoefficientsTableEC23(DocumentSettings, Variables, stiffnessResultVM, new VALTETIAStringTranslate("GUI_StiffnessKCoefficients"), shortHeader: false) };
 		}
 
 		/// <summary>
@@ -199,7 +199,7 @@ namespace MelnoVex.Document
         {
             List<IHtmlDocumentItem> lstParts = new List<IHtmlDocumentItem>();
 
-            lstParts.Add(new HtmlParagraph(new DCEStringTranslate(titleKey), "paragraph-table-title"));
+            lstParts.Add(new HtmlParagraph(new VALTETIAStringTranslate(titleKey), "paragraph-table-title"));
 
             if (combiVM.InputInternalForces != null)
             {
@@ -212,37 +212,37 @@ namespace MelnoVex.Document
                 AddCombinationRule(ref lstParts, combiVM.InputInternalForces);
             }
 
-            lstParts.Add(new Checks.StiffnessOverviewTableEC23(DocumentSettings, Variables, combiVM, stiffnessResultVM.Linear, new DCEStringTranslate("GUI_StiffnessOverview")));
-            lstParts.Add(new Checks.StiffnessKCoefficientsTableEC23(DocumentSettings, Variables, combiVM, new DCEStringTranslate("GUI_StiffnessKCoefficients")));
+            lstParts.Add(new Checks.StiffnessOverviewTableEC23(DocumentSettings, Variables, combiVM, stiffnessResultVM.Linear, new VALTETIAStringTranslate("GUI_StiffnessOverview")));
+            lstParts.Add(new Checks.StiffnessKCoefficientsTableEC23(DocumentSettings, Variables, combiVM, new VALTETIAStringTranslate("GUI_StiffnessKCoefficients")));
 
             // Each set is printed only when its Has flag is set. The termType strings all carry
             // the "Combi_" prefix and differ from each other, so the stress picture file name
             // differs per set.
             if (combiVM.HasShortTermStiffnessPermanentLoad)
             {
-                DCEString title = new DCEStringTranslate("GUI_ShortTermStiffness_PermanentLoad") + " (ST<sub>G</sub>)";
+                VALTETIAString title = new VALTETIAStringTranslate("GUI_ShortTermStiffness_PermanentLoad") + " (ST<sub>G</sub>)";
                 lstParts.AddRange(StiffnessResultsSection(combiVM.ShortTermStiffnessPermanentLoad, title, "Combi_ShortTermPermanentLoad"));
             }
             if (combiVM.HasShortTermStiffnessLongTermLoad)
             {
-                DCEString title = new DCEStringTranslate("GUI_ShortTermStiffness_LongTermLoad") + " (ST<sub>LT</sub>)";
+                VALTETIAString title = new VALTETIAStringTranslate("GUI_ShortTermStiffness_LongTermLoad") + " (ST<sub>LT</sub>)";
                 lstParts.AddRange(StiffnessResultsSection(combiVM.ShortTermStiffnessLongTermLoad, title, "Combi_ShortTermLongTermLoad"));
             }
             if (combiVM.HasLongTermStiffnessLongTermLoad)
             {
-                DCEString title = new DCEStringTranslate("GUI_LongTermStiffness_LongTermLoad") + " (LT<sub>LT</sub>)";
+                VALTETIAString title = new VALTETIAStringTranslate("GUI_LongTermStiffness_LongTermLoad") + " (LT<sub>LT</sub>)";
                 lstParts.AddRange(StiffnessResultsSection(combiVM.LongTermStiffnessLongTermLoad, title, "Combi_LongTermLongTermLoad"));
             }
             if (combiVM.HasShortTermStiffnessTotalLoad)
             {
-                DCEString title = new DCEStringTranslate("GUI_ShortTermStiffness_TotalLoad") + " (ST<sub>TOT</sub>)";
+                VALTETIAString title = new VALTETIAStringTranslate("GUI_ShortTermStiffness_TotalLoad") + " (ST<sub>TOT</sub>)";
                 lstParts.AddRange(StiffnessResultsSection(combiVM.ShortTermStiffnessTotalLoad, title, "Combi_ShortTermTotalLoad"));
             }
             if (combiVM.HasShortTermStiffnessFreqTotalLoad)
             {
                 // Uses the same total load title key as the set above; only the "TOT,F" subscript
                 // tells the two apart in the report.
-                DCEString title = new DCEStringTranslate("GUI_ShortTermStiffness_TotalLoad") + " (ST<sub>TOT,F</sub>)";
+                VALTETIAString title = new VALTETIAStringTranslate("GUI_ShortTermStiffness_TotalLoad") + " (ST<sub>TOT,F</sub>)";
                 lstParts.AddRange(StiffnessResultsSection(combiVM.ShortTermStiffnessFreqTotalLoad, title, "Combi_ShortTermFreqTotalLoad"));
             }
 
@@ -270,7 +270,7 @@ namespace MelnoVex.Document
             int heightPixel = 150;
             var settingsSVG = new SvgCreatorSetting(Path.Combine(DocumentSettings.IO.TempDirectory.FullName, pictureFileName), widthPixel, heightPixel, DocumentSettings.PictureType);
             DrawPicture(sceneCreator.CreateImage, settingsSVG, crossSectionVM, stiffnessSet.ResponseResult);
-            return new IHtmlDocumentItem[] { new HtmlPicture(settingsSVG, new HtmlParagraph(new DCEStringTranslate("GUI_StressDistributionCrackedCss"), "paragraph-table-title")) };
+            return new IHtmlDocumentItem[] { new HtmlPicture(settingsSVG, new HtmlParagraph(new VALTETIAStringTranslate("GUI_StressDistributionCrackedCss"), "paragraph-table-title")) };
         }
         #endregion
     }

@@ -14,11 +14,11 @@ namespace MelnoVex.Document
         /// Uncracked and Effective are read without null checks, and Cracked is read whenever
         /// isCracked is true, so these values must be present in those cases.
         /// </summary>
-        public StiffnessResultsTableEC23(DocumentSettings documentSettings, Variables variables, StiffnessSetVM stiffnessSet, StiffnessValuesVM linearStiffness, DCEString title, bool isCracked)
+        public StiffnessResultsTableEC23(DocumentSettings documentSettings, Variables variables, StiffnessSetVM stiffnessSet, StiffnessValuesVM linearStiffness, VALTETIAString title, bool isCracked)
             : base(documentSettings, variables, title, TableType.Checks)
         {
             AddRow(new Row(new Cells(new List<IDocumentValue> { 
-                new DocumentStringValue(new DCEStringTranslate("GUI_UncrackedStateI")),
+                new DocumentStringValue(new VALTETIAStringTranslate("GUI_UncrackedStateI")),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.StiffnessEA), stiffnessSet.Uncracked.EA),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.StiffnessEIy), stiffnessSet.Uncracked.EIy),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.StiffnessEIz), stiffnessSet.Uncracked.EIz)
@@ -26,14 +26,14 @@ namespace MelnoVex.Document
             if (isCracked)
             {
             AddRow(new Row(new Cells(new List<IDocumentValue> { 
-                new DocumentStringValue(new DCEStringTranslate("GUI_CrackedStateII")),
+                new DocumentStringValue(new VALTETIAStringTranslate("GUI_CrackedStateII")),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.StiffnessEA), stiffnessSet.Cracked.EA),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.StiffnessEIy), stiffnessSet.Cracked.EIy),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.StiffnessEIz), stiffnessSet.Cracked.EIz)
                 })));
             }
             AddRow(new Row(new Cells(new List<IDocumentValue> { 
-                new DocumentStringValue(new DCEStringTranslate("GUI_EffectiveStateR")),
+                new DocumentStringValue(new VALTETIAStringTranslate("GUI_EffectiveStateR")),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.StiffnessEA), stiffnessSet.Effective.EA),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.StiffnessEIy), stiffnessSet.Effective.EIy),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.StiffnessEIz), stiffnessSet.Effective.EIz)

@@ -51,7 +51,7 @@ namespace MelnoVex.Document
 
     protected override IHtmlDocumentItem[] MainHeader()
     {
-      return new IHtmlDocumentItem[] { new HtmlParagraph(new DCEStringTranslate("GUI_StressLimitation_CaptionName"), "paragraph-main-title") };
+      return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_StressLimitation_CaptionName"), "paragraph-main-title") };
     }
 
     #region CrossSectionCharacteristicsModulus
@@ -65,16 +65,16 @@ namespace MelnoVex.Document
       List<IHtmlDocumentItem> items = new List<IHtmlDocumentItem>();
       foreach (var modulusResultsTableVM in stressLimitationResultVM.AllMaterialsTable)
       {
-        DCEString name = new DCEStringTranslate("GUI_Characteristics");
+        VALTETIAString name = new VALTETIAStringTranslate("GUI_Characteristics");
         // Model types other than Short and Long keep the plain caption even when there are several
         // tables.
         if (multipleTable && modulusResultsTableVM.ConcreteModelType == IxveTix.EConcreteModelType.Short)
         {
-          name = new DCEStringItConsistsOf(new List<DCEString>() { new DCEStringTranslate("GUI_Characteristics"), new DCEStringDoesNotTranslate("short") });
+          name = new VALTETIAStringItConsistsOf(new List<VALTETIAString>() { new VALTETIAStringTranslate("GUI_Characteristics"), new VALTETIAStringDoesNotTranslate("short") });
         }
         else if (multipleTable && modulusResultsTableVM.ConcreteModelType == IxveTix.EConcreteModelType.Long)
         {
-          name = new DCEStringItConsistsOf(new List<DCEString>() { new DCEStringTranslate("GUI_Characteristics"), new DCEStringDoesNotTranslate("long") });
+          name = new VALTETIAStringItConsistsOf(new List<VALTETIAString>() { new VALTETIAStringTranslate("GUI_Characteristics"), new VALTETIAStringDoesNotTranslate("long") });
         }
 
         Checks.CrossSectionCharacteristicsModulusTable crossSectionCharacteristicsModulusTable = new Checks.CrossSectionCharacteristicsModulusTable(DocumentSettings, Variables,
@@ -127,16 +127,16 @@ namespace MelnoVex.Document
         extremeName = Symbols.Slash.Html + names.ExtremeName;
       }
 
-      return new HtmlParagraph(new DCEStringDoesNotTranslate(names.Header + Symbols.Colon.Html + Symbols.Space.Html + names.CombinationName + extremeName), "paragraph-table-title");
+      return new HtmlParagraph(new VALTETIAStringDoesNotTranslate(names.Header + Symbols.Colon.Html + Symbols.Space.Html + names.CombinationName + extremeName), "paragraph-table-title");
     }
 
     /// <summary>
-    /// Header and ExtremeName are copied from the DCEString values when constructed, so both
-    /// DCEString arguments must be non-null.
+    /// Header and ExtremeName are copied from the VALTETIAString values when constructed, so both
+    /// VALTETIAString arguments must be non-null.
     /// </summary>
     public class Names
     {
-      public Names(DCEString header, string combinationName, DCEString extremeName)
+      public Names(VALTETIAString header, string combinationName, VALTETIAString extremeName)
       {
         Header = header.Value;
         CombinationName = combinationName;
@@ -216,13 +216,13 @@ namespace MelnoVex.Document
 
     protected virtual Names GetStressStrainPictureHeader(StressLimitationResultsLineVM firstLine)
     {
-      DCEString header = new DCEStringTranslate("GUI_StressLimitation_StressResult");
+      VALTETIAString header = new VALTETIAStringTranslate("GUI_StressLimitation_StressResult");
       string combinationName = firstLine.CombiName;
       // The model type description is appended as "extreme-model" only when present. For example,
       // "Max" and "long" give "Max-long".
       string extremeName = string.IsNullOrEmpty(firstLine.ModelTypeDescr) ? firstLine.ExtremeName : $"{firstLine.ExtremeName}-{firstLine.ModelTypeDescr}";
 
-      return new Names(header, combinationName, new DCEStringDoesNotTranslate(extremeName));
+      return new Names(header, combinationName, new VALTETIAStringDoesNotTranslate(extremeName));
     }
 
     #endregion Methods

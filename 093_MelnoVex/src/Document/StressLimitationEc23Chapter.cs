@@ -199,12 +199,12 @@ namespace MelnoVex.Document
         /// The quasi-permanent creep check gets the QP-combination title. Every other check type
         /// gets the characteristic-combination title.
         /// </summary>
-        private DCEString GetMaxStressHeader(EStressLimitCheckTypeEC23 baseType)
+        private VALTETIAString GetMaxStressHeader(EStressLimitCheckTypeEC23 baseType)
         {
             if (baseType == EStressLimitCheckTypeEC23.eConcrete_9_1_4_qpStressCreep)
-                return new DCEStringTranslate(nameof(Tags.GUI_MaximumStressQPCombi));
+                return new VALTETIAStringTranslate(nameof(Tags.GUI_MaximumStressQPCombi));
             else
-                return new DCEStringTranslate(nameof(Tags.GUI_MaximumStressCharCombi));
+                return new VALTETIAStringTranslate(nameof(Tags.GUI_MaximumStressCharCombi));
         }
 
         /// <summary>
@@ -213,8 +213,8 @@ namespace MelnoVex.Document
         /// </summary>
         protected HtmlParagraph GetStressStrainPictureHeaderShortLong(StressLimitationResultsLineVM firstLine, String shortLongStiffness)
         {
-            var combiName = new DCEStringTranslate(shortLongStiffness);
-            var names = new Names(combiName, firstLine.CombiName, new DCEStringDoesNotTranslate(firstLine.ExtremeName));
+            var combiName = new VALTETIAStringTranslate(shortLongStiffness);
+            var names = new Names(combiName, firstLine.CombiName, new VALTETIAStringDoesNotTranslate(firstLine.ExtremeName));
 
             return GetHtmlParagraphFromNames(names);
         }
@@ -256,7 +256,7 @@ namespace MelnoVex.Document
                             // dash only when it is not empty; for example, "Top" with "Long" gives
                             // "Top-Long".
                             var header = string.IsNullOrEmpty(firstResultLine.ModelTypeDescr) ? firstResultLine.ExtremeName : $"{firstResultLine.ExtremeName}-{firstResultLine.ModelTypeDescr}";
-                            var names = new Names(maxStressHeader, firstResultLine.CombiName, new DCEStringDoesNotTranslate(header));
+                            var names = new Names(maxStressHeader, firstResultLine.CombiName, new VALTETIAStringDoesNotTranslate(header));
                             items.Add(GetHtmlParagraphFromNames(names));
                             items.AddRange(CrossSectionCharacteristicsModulusDocumentTable());
                             StressLimitationStressStrainPicture(items, firstResultLine);
@@ -536,7 +536,7 @@ namespace MelnoVex.Document
         /// </summary>
         protected IHtmlDocumentItem Ec_7_6_2_2_MaxStressingParagraph()
         {
-            DCEString header = new DCEStringTranslate(nameof(Tags.GUI_MaximumStressingStress));
+            VALTETIAString header = new VALTETIAStringTranslate(nameof(Tags.GUI_MaximumStressingStress));
             var resultLine = stressLimitationResultVM.ResultTable.Find(x => x is StressLimitationResultsLineEC23VM && (x as StressLimitationResultsLineEC23VM).CheckType == EStressLimitCheckTypeEC23.eTendon_table_7_1_maxStressing) as StressLimitationResultsLineEC23VM;
 
             if (resultLine != null)
@@ -579,7 +579,7 @@ namespace MelnoVex.Document
         /// </summary>
         protected IHtmlDocumentItem Ec_7_6_2_2_MaxStressAfterTransferParagraph(StressLimitationResultsLineEC23VM resultLine)
         {
-            DCEString header = new DCEStringTranslate(nameof(Tags.GUI_MaximumTendonPrestressTransferAnchoring));
+            VALTETIAString header = new VALTETIAStringTranslate(nameof(Tags.GUI_MaximumTendonPrestressTransferAnchoring));
 
             var tendonVM = reinforcedCrossSectionVM.GetTendonVM(resultLine.IdCompoment, resultLine.OwnerId);
             if (tendonVM != null && !string.IsNullOrEmpty(tendonVM.Name.Value))
@@ -613,7 +613,7 @@ namespace MelnoVex.Document
             var items = new List<IHtmlDocumentItem>()
             {
                 //Condition for crack
-                new HtmlParagraph(new DCEStringTranslate(nameof(Tags.GUI_CrossSectionCrackingState)), "paragraph-table-title"),
+                new HtmlParagraph(new VALTETIAStringTranslate(nameof(Tags.GUI_CrossSectionCrackingState)), "paragraph-table-title"),
                 CrackOccursEquation()
             };
             return items.ToArray();
@@ -674,11 +674,11 @@ namespace MelnoVex.Document
         /// </summary>
         protected override Names GetStressStrainPictureHeader(StressLimitationResultsLineVM firstLine)
         {
-            var graphType = new DCEStringTranslate(nameof(Tags.GUI_StressLimitation_StressResult));
+            var graphType = new VALTETIAStringTranslate(nameof(Tags.GUI_StressLimitation_StressResult));
             var combiName = firstLine.CombiName;
 
             var addUnderSectionName = string.IsNullOrEmpty(firstLine.ModelTypeDescr) ? "" : firstLine.ModelTypeDescr;
-            return new Names(graphType, combiName, new DCEStringDoesNotTranslate(addUnderSectionName));
+            return new Names(graphType, combiName, new VALTETIAStringDoesNotTranslate(addUnderSectionName));
         }
         #endregion
     }

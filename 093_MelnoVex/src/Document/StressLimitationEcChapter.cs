@@ -162,7 +162,7 @@ namespace MelnoVex.Document
 
     protected IHtmlDocumentItem Ec_5_10_2_1_1_Paragraph()
     {
-      DCEString dceString = new DCEStringTranslate("GUI_MaximumStressingForce");
+      VALTETIAString dceString = new VALTETIAStringTranslate("GUI_MaximumStressingForce");
 
       var maximumStressingForce = (stressLimitationResultVM as StressLimitationResultECVM).MaximumStressingForce;
       // When no tendon matches the component and owner ids, the heading stays without a tendon
@@ -203,7 +203,7 @@ namespace MelnoVex.Document
 
     protected IHtmlDocumentItem Ec_5_10_3_2_Paragraph()
     {
-      DCEString dceString = new DCEStringTranslate("GUI_MaximumTendonPrestressForce");
+      VALTETIAString dceString = new VALTETIAStringTranslate("GUI_MaximumTendonPrestressForce");
 
       // Holds MaxPrestressForceCheck despite its name, and must only be reached when that check is
       // non-null.

@@ -52,7 +52,7 @@ namespace MelnoVex.Document
 
         protected IHtmlDocumentItem[] TorsionCheckResultsOverviewTable()
         {
-            var description = new DCEStringTranslate("GUI_TorsionCheckResultsOverview");
+            var description = new VALTETIAStringTranslate("GUI_TorsionCheckResultsOverview");
             var torsionCheckResultsOverviewTable = new TorsionCheckResultsOverviewAASHTO(
                 DocumentSettings,
                 Variables,
@@ -91,7 +91,7 @@ namespace MelnoVex.Document
             return new IHtmlDocumentItem[]
             {
                 new HtmlPicture(settings,
-                    new HtmlParagraph(new DCEStringTranslate("GUI_TorsionPicture"),
+                    new HtmlParagraph(new VALTETIAStringTranslate("GUI_TorsionPicture"),
                         "paragraph-table-title"))
             };
         }
@@ -100,7 +100,7 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate("GUI_Torsion_CaptionName"),
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_Torsion_CaptionName"),
                     "paragraph-main-title"),
             };
         }
@@ -109,7 +109,7 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate("GUI_Torsion_GoverningCheckResult"), "paragraph-table-title")
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_Torsion_GoverningCheckResult"), "paragraph-table-title")
             };
         }
 

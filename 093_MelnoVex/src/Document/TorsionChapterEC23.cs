@@ -79,7 +79,7 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate("GUI_Torsion_CaptionName"),
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_Torsion_CaptionName"),
                     "paragraph-main-title")
             };
         }
@@ -92,9 +92,9 @@ namespace MelnoVex.Document
         {
             var combiName = torsionResultVM.InternalForces.CombiName;
             var idExtreme = torsionResultVM.InternalForces.ExtremeName;
-            var description = new DCEStringTranslate("GUI_TorsionCheckResultsOverview");
+            var description = new VALTETIAStringTranslate("GUI_TorsionCheckResultsOverview");
             var titleToCheck = Symbols.Colon.Html + Symbols.Space.Html + combiName + Symbols.Space.Html + idExtreme;
-            var overviewRow = new DCEStringItConsistsOf(new List<DCEString> { description, titleToCheck });
+            var overviewRow = new VALTETIAStringItConsistsOf(new List<VALTETIAString> { description, titleToCheck });
             var torsionCheckResultsOverviewTable = new TorsionCheckResultsOverviewEC23(
                 DocumentSettings,
                 Variables,
@@ -120,8 +120,8 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph((DCEString)new DCEStringTranslate("GUI_DetailedShearPart") +
-                                   " " + new DCEStringTranslate("GUI_ResistingPart") + "-" +
+                new HtmlParagraph((VALTETIAString)new VALTETIAStringTranslate("GUI_DetailedShearPart") +
+                                   " " + new VALTETIAStringTranslate("GUI_ResistingPart") + "-" +
                                    torsionResultVM.IdExtreme.ToString(),
                         "paragraph-table-title")
             };

@@ -57,7 +57,7 @@ namespace MelnoVex.Document
 
         protected IHtmlDocumentItem[] TorsionCheckResultsOverviewTable()
         {
-            var description = new DCEStringTranslate("GUI_TorsionCheckResultsOverview");
+            var description = new VALTETIAStringTranslate("GUI_TorsionCheckResultsOverview");
             var torsionCheckResultsOverviewTable = new TorsionCheckResultsOverview(
                 documentSettings,
                 Variables,
@@ -78,7 +78,7 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate("GUI_Torsion_CaptionName"),
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_Torsion_CaptionName"),
                     "paragraph-main-title"),
             };
         }
@@ -87,7 +87,7 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate("GUI_Torsion_GoverningCheckResult"), "paragraph-table-title")
+                new HtmlParagraph(new VALTETIAStringTranslate("GUI_Torsion_GoverningCheckResult"), "paragraph-table-title")
             };
         }
 

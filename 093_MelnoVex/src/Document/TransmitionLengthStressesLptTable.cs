@@ -10,7 +10,7 @@ namespace MelnoVex.Document
     internal abstract class TransmitionLengthStressesLptTable : HtmlTable
     {
         protected TransmitionLengthStressesLptTable(DocumentSettings documentSettings,
-            Variables variables, TendonAchorageExtreme tendonAchorageExtreme, DCEString title) :
+            Variables variables, TendonAchorageExtreme tendonAchorageExtreme, VALTETIAString title) :
             base(documentSettings, variables, title, TableType.Checks)
         {
             // Runs during base construction, before any subclass constructor body, so GetCode must
@@ -20,7 +20,7 @@ namespace MelnoVex.Document
 
         protected void CreateTable(TendonAchorageExtreme tendonAchorageExtreme)
         {
-            var type = new DependentValue(new DCEStringTranslate(@"GUI_Type"));
+            var type = new DependentValue(new VALTETIAStringTranslate(@"GUI_Type"));
 
             foreach (TendonAchorageResult tendonAchorageResult in tendonAchorageExtreme.GetExtremes())
             {
@@ -42,7 +42,7 @@ namespace MelnoVex.Document
                 // stresses.
                 Cells values = new Cells(new List<IDocumentValue>
                     {
-                        new DocumentStringValue(type, new DCEStringDoesNotTranslate(tendonName)),
+                        new DocumentStringValue(type, new VALTETIAStringDoesNotTranslate(tendonName)),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Lpt),
                             tendonAchorageResult.ExtremeTransmitionLengthLptStressesVm.TransmitionLengths.Lpt),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Lpt1),
@@ -61,7 +61,7 @@ namespace MelnoVex.Document
             }
 
             // The note is added once after all rows, naming the code returned by GetCode.
-            var note = (DCEStringTranslate) @"GUI_DOC_EXP_NoCode" + " " + new DCEStringTranslate(GetCode());
+            var note = (VALTETIAStringTranslate) @"GUI_DOC_EXP_NoCode" + " " + new VALTETIAStringTranslate(GetCode());
             AddNote(note);
         }
 

@@ -6,7 +6,7 @@ namespace MelnoVex.Document
     internal class TransmitionLengthStressesLptTableEC23 : TransmitionLengthStressesLptTable
     {
 
-        public TransmitionLengthStressesLptTableEC23(DocumentSettings documentSettings, Variables variables, TendonAchorageExtreme tendonAchorageExtreme, DCEString title)
+        public TransmitionLengthStressesLptTableEC23(DocumentSettings documentSettings, Variables variables, TendonAchorageExtreme tendonAchorageExtreme, VALTETIAString title)
             : base(documentSettings, variables, tendonAchorageExtreme, title)
         {
 

@@ -5,7 +5,7 @@ namespace MelnoVex.Document
     /// </summary>
     internal class TransmitionLengthStressesLptTableEc2 : TransmitionLengthStressesLptTable
     {
-        public TransmitionLengthStressesLptTableEc2(DocumentSettings documentSettings, Variables variables, TendonAchorageExtreme tendonAchorageExtreme, DCEString title)
+        public TransmitionLengthStressesLptTableEc2(DocumentSettings documentSettings, Variables variables, TendonAchorageExtreme tendonAchorageExtreme, VALTETIAString title)
             : base(documentSettings, variables, tendonAchorageExtreme, title)
         {
 

@@ -10,10 +10,10 @@ namespace MelnoVex.Document
     internal class TransmitionLengthStressesLptTableSls : HtmlTable
     {
         public TransmitionLengthStressesLptTableSls(DocumentSettings documentSettings,
-            Variables variables, TendonAchorageExtreme tendonAchorageExtreme, DCEString title) :
+            Variables variables, TendonAchorageExtreme tendonAchorageExtreme, VALTETIAString title) :
             base(documentSettings, variables, title, TableType.SectionData)
         {
-            var type = new DependentValue(new DCEStringTranslate(@"GUI_Type"));
+            var type = new DependentValue(new VALTETIAStringTranslate(@"GUI_Type"));
             foreach (TendonAchorageResult tendonAchorageResult in tendonAchorageExtreme.GetExtremes())
             {
                 string tendonName = string.Empty;
@@ -24,7 +24,7 @@ namespace MelnoVex.Document
                 // shown under the TextreeZero variable.
                 Cells values = new Cells(new List<IDocumentValue>
                     {
-                        new DocumentStringValue(type, new DCEStringDoesNotTranslate(tendonName)),
+                        new DocumentStringValue(type, new VALTETIAStringDoesNotTranslate(tendonName)),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.X),
                             tendonAchorageResult.TendonData.X),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Lpt1),

@@ -13,7 +13,7 @@ namespace MelnoVex.Nonconformities
             Id = id;
             Type = type;
             // The description is stored as a translation key, not as final text.
-            Description = new DCEStringTranslate(description);
+            Description = new VALTETIAStringTranslate(description);
             ItemsName = new List<NonconformityModelItemVM>();
             // A null or empty itemName leaves the list empty, so AllItems then yields an empty
             // string.
@@ -26,26 +26,26 @@ namespace MelnoVex.Nonconformities
         #region Properties
         public ENonconformityId Id { get; private set; }
         public ENonconformityType Type { get; private set; }
-        public DCEString Description { get; private set; }
+        public VALTETIAString Description { get; private set; }
         public IList<NonconformityModelItemVM> ItemsName { get; private set; }
         /// <summary>
         /// Joins the full names of all items with ", ". Null names are skipped. With no items the
         /// result is an empty untranslated string, never null.
         /// </summary>
-        public DCEString AllItems
+        public VALTETIAString AllItems
         {
             get
             {
                 // An item whose FullName throws for an unhandled type breaks this getter too.
-                DCEString retVal = null;
-                foreach (DCEString item in ItemsName.Select(item => item.FullName))
+                VALTETIAString retVal = null;
+                foreach (VALTETIAString item in ItemsName.Select(item => item.FullName))
                 {
                     if (item != null)
                     {
                         retVal = (retVal == null) ? item : retVal + ", " + item;
                     }
                 }
-                return (retVal != null) ? retVal : new DCEStringDoesNotTranslate(string.Empty);
+                return (retVal != null) ? retVal : new VALTETIAStringDoesNotTranslate(string.Empty);
             }
         }
         /// <summary>

@@ -18,7 +18,7 @@ namespace MelnoVex.Nonconformities
         /// raw name untranslated. Shear and torsion models, and cross-section parts, get a
         /// translated prefix joined to the name with "-".
         /// </summary>
-        public DCEString FullName
+        public VALTETIAString FullName
         {
             get
             {
@@ -28,18 +28,18 @@ namespace MelnoVex.Nonconformities
                     case ENonconformityModelItemType.ReinforcementSet:
                     case ENonconformityModelItemType.Concrete:
                     case ENonconformityModelItemType.Reinforcement:
-                        return new DCEStringDoesNotTranslate(this.Name);
+                        return new VALTETIAStringDoesNotTranslate(this.Name);
                     case ENonconformityModelItemType.Tendon:
                     case ENonconformityModelItemType.TendonDuct:
                     case ENonconformityModelItemType.ReinforcementBar:
-                        return new DCEStringDoesNotTranslate(this.Name);
+                        return new VALTETIAStringDoesNotTranslate(this.Name);
                     case ENonconformityModelItemType.ShearModel:
                     case ENonconformityModelItemType.TorsionModel:
-                        return new DCEStringItConsistsOf(new List<DCEString> { new DCEStringTranslate("GUI_ResistingPart"), new DCEStringDoesNotTranslate("-"), new DCEStringDoesNotTranslate(this.Name) });
+                        return new VALTETIAStringItConsistsOf(new List<VALTETIAString> { new VALTETIAStringTranslate("GUI_ResistingPart"), new VALTETIAStringDoesNotTranslate("-"), new VALTETIAStringDoesNotTranslate(this.Name) });
                     case ENonconformityModelItemType.CrossSectionPart:
-                        return new DCEStringItConsistsOf(new List<DCEString> { new DCEStringTranslate("GUI_Unit"), new DCEStringDoesNotTranslate("-"), new DCEStringDoesNotTranslate(this.Name) });
+                        return new VALTETIAStringItConsistsOf(new List<VALTETIAString> { new VALTETIAStringTranslate("GUI_Unit"), new VALTETIAStringDoesNotTranslate("-"), new VALTETIAStringDoesNotTranslate(this.Name) });
                     case ENonconformityModelItemType.Joint:
-                        return new DCEStringDoesNotTranslate(this.Name);
+                        return new VALTETIAStringDoesNotTranslate(this.Name);
                     // Any item type not listed here throws when FullName is read, so adding an
                     // enum value needs a case here.
                     default:

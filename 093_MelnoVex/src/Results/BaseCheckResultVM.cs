@@ -252,7 +252,7 @@ namespace MelnoVex.Results
         /// <summary>
         /// Two missing names count as equal; one missing name never equals a present one.
         /// </summary>
-        private bool AreExtremeNamesEqual(DCEString? extremeName1, DCEString? extremeName2)
+        private bool AreExtremeNamesEqual(VALTETIAString? extremeName1, VALTETIAString? extremeName2)
         {
             if (extremeName1 == null && extremeName2 == null)
             {
@@ -299,7 +299,7 @@ namespace MelnoVex.Results
             {
                 this.ComponentInitalInternalForces = new List<ComponentPermanentForcesVM>();
             }
-            this.ComponentInitalInternalForces.Add(new ComponentPermanentForcesVM(componentId, new InternalForcesVM(N, Vy, Vz, Mx, My, Mz, new DCEStringDoesNotTranslate(""))));
+            this.ComponentInitalInternalForces.Add(new ComponentPermanentForcesVM(componentId, new InternalForcesVM(N, Vy, Vz, Mx, My, Mz, new VALTETIAStringDoesNotTranslate(""))));
         }
 
         /// <summary>
@@ -315,7 +315,7 @@ namespace MelnoVex.Results
                 foreach (var comp in this.ComponentInitalInternalForces)
                 {
                     comp.InternalForces.Settings = InternalForcesSettings.eFlexure;
-                    comp.InternalForces.ExtremeName = new DCEStringDoesNotTranslate("Concrete " + comp.ComponentId);
+                    comp.InternalForces.ExtremeName = new VALTETIAStringDoesNotTranslate("Concrete " + comp.ComponentId);
                     permanentInternalForcesVm.Add(comp.InternalForces);
                 }
             }
@@ -325,7 +325,7 @@ namespace MelnoVex.Results
                 foreach (var tendon in this.TendonInitialInternalForces)
                 {
                     tendon.InternalForces.Settings = InternalForcesSettings.eFlexure;
-                    tendon.InternalForces.ExtremeName = new DCEStringDoesNotTranslate("Tendon " + tendon.ComponentId);
+                    tendon.InternalForces.ExtremeName = new VALTETIAStringDoesNotTranslate("Tendon " + tendon.ComponentId);
                     permanentInternalForcesVm.Add(tendon.InternalForces);
                 }
             }
@@ -339,12 +339,12 @@ namespace MelnoVex.Results
             {
                 this.TendonInitialInternalForces = new List<ComponentPermanentForcesVM>();
             }
-            this.TendonInitialInternalForces.Add(new ComponentPermanentForcesVM(tendonId, new InternalForcesVM(N, Vy, Vz, Mx, My, Mz, new DCEStringDoesNotTranslate(""))));
+            this.TendonInitialInternalForces.Add(new ComponentPermanentForcesVM(tendonId, new InternalForcesVM(N, Vy, Vz, Mx, My, Mz, new VALTETIAStringDoesNotTranslate(""))));
         }
 
         public void AddTotalInitialInternalForces(double N, double Vy, double Vz, double Mx, double My, double Mz)
         {
-            this.TotalInitialInternalForces = new InternalForcesVM(N, Vy, Vz, Mx, My, Mz, new DCEStringDoesNotTranslate(""));
+            this.TotalInitialInternalForces = new InternalForcesVM(N, Vy, Vz, Mx, My, Mz, new VALTETIAStringDoesNotTranslate(""));
         }
 
         /// <summary>

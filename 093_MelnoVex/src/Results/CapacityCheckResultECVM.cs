@@ -31,11 +31,11 @@ namespace MelnoVex.Results
             get
             {
                 var list = new List<InternalForcesVM>();
-                OriginalInternalForces.AddForceString = new DCEStringTranslate("GUI_Calculated");
+                OriginalInternalForces.AddForceString = new VALTETIAStringTranslate("GUI_Calculated");
                 OriginalInternalForces.Settings = InternalForcesSettings.eFlexure;
                 list.Add(OriginalInternalForces);
 
-                CrackingInternalForces.AddForceString = new DCEStringTranslate("GUI_BrittleFailureCrackingForces");
+                CrackingInternalForces.AddForceString = new VALTETIAStringTranslate("GUI_BrittleFailureCrackingForces");
                 // The cracking forces show only N, My, Mz and the added name. This differs from
                 // the full flexure set used for the calculated forces.
                 CrackingInternalForces.Settings = InternalForcesSettings.eN |

@@ -7,14 +7,14 @@ using System.Text.Json;
 namespace MelnoVex.Results
 {
     public class DetailingItemVM  {
-        private DCEString itemName;
+        private VALTETIAString itemName;
 
 
         /// <summary>
         /// Used by System.Text.Json to rebuild the item with all four stored values.
         /// </summary>
         [JsonConstructor]
-        public DetailingItemVM(int itemId, int ownerId, DCEString itemName, EReinfModelItemType itemType)
+        public DetailingItemVM(int itemId, int ownerId, VALTETIAString itemName, EReinfModelItemType itemType)
         {
             ItemId = itemId;
             OwnerId = ownerId;
@@ -24,7 +24,7 @@ namespace MelnoVex.Results
             ItemType = itemType;
         } // ctor
 
-        public DetailingItemVM(int itemId, DCEString itemName) {
+        public DetailingItemVM(int itemId, VALTETIAString itemName) {
             ItemId = itemId;
             ItemName = itemName;
         } // ctor
@@ -39,7 +39,7 @@ namespace MelnoVex.Results
 
         public int ItemId { get; private set; }
         public int OwnerId { get; private set; }
-        public DCEString ItemName
+        public VALTETIAString ItemName
         {
             // The name is resolved on every read, so a bar without a stored name still gets a
             // translated fallback label.
@@ -48,11 +48,11 @@ namespace MelnoVex.Results
         }
         public EReinfModelItemType ItemType { get; private set; }
 
-        private DCEString GetItemName(DCEString itemName, EReinfModelItemType reinfType) {
+        private VALTETIAString GetItemName(VALTETIAString itemName, EReinfModelItemType reinfType) {
             // The fallback applies only to reinforcement bars with no name; other item types
             // return null unchanged.
             if (itemName == null && reinfType == EReinfModelItemType.ReinforcementBar) {
-                return new DCEStringItConsistsOf(new List<DCEString>() { new DCEStringTranslate("GUI_ReinforcementBar"), new DCEStringDoesNotTranslate(": "), new DCEStringDoesNotTranslate(ItemId.ToString()) });
+                return new VALTETIAStringItConsistsOf(new List<VALTETIAString>() { new VALTETIAStringTranslate("GUI_ReinforcementBar"), new VALTETIAStringDoesNotTranslate(": "), new VALTETIAStringDoesNotTranslate(ItemId.ToString()) });
             }
             return itemName;
         } // GetItemName
@@ -91,7 +91,7 @@ namespace MelnoVex.Results
 
     public EReinfModelItemType ItemType{ get { if (ItemVM == null) return EReinfModelItemType.None; return ItemVM.ItemType; } }
 
-    public DCEString ItemName {  get { if (ItemVM == null) return null; return ItemVM.ItemName; } }
+    public VALTETIAString ItemName {  get { if (ItemVM == null) return null; return ItemVM.ItemName; } }
 
 
     public InputInternalForcesVM InputInternalForces { get; set; }
@@ -101,7 +101,7 @@ namespace MelnoVex.Results
       if (String.IsNullOrEmpty(layerName) && reinfType == EReinfModelItemType.ReinforcementBar) {
         // The translated string object is formatted through its ToString, not resolved as a
         // composite string.
-        return String.Format("{0}: {1}", new DCEStringTranslate("GUI_ReinforcementBar"), IdCompoment);
+        return String.Format("{0}: {1}", new VALTETIAStringTranslate("GUI_ReinforcementBar"), IdCompoment);
       }
       return layerName;
     } // GetReinforcementName
@@ -176,12 +176,12 @@ namespace MelnoVex.Results
         if (!(OriginalInternalForces is null)) {
           // Reading AllForces rewrites labels and settings on the stored force objects, so every
           // read changes shared state.
-          OriginalInternalForces.AddForceString = new DCEStringTranslate("GUI_Calculated");
+          OriginalInternalForces.AddForceString = new VALTETIAStringTranslate("GUI_Calculated");
           OriginalInternalForces.Settings = InternalForcesSettings.eN | InternalForcesSettings.eMy | InternalForcesSettings.eMz | InternalForcesSettings.eExtremeName | InternalForcesSettings.eCombiName | InternalForcesSettings.eAddForceName;
           toRet.Add(OriginalInternalForces);
 
           // InternalForces is assumed non-null in both branches.
-          InternalForces.AddForceString = new DCEStringTranslate("GUI_AtULS");
+          InternalForces.AddForceString = new VALTETIAStringTranslate("GUI_AtULS");
           InternalForces.Settings = InternalForcesSettings.eN | InternalForcesSettings.eMy | InternalForcesSettings.eMz | InternalForcesSettings.eExtremeName | InternalForcesSettings.eCombiName | InternalForcesSettings.eAddForceName;
         }
         else {

@@ -80,7 +80,7 @@ namespace MelnoVex.Results
         /// <summary>
         /// Shear forces and torsion are set to zero; Settings keeps its default value.
         /// </summary>
-        public InternalForcesVM(double n, double my, double mz, DCEString extremeName)
+        public InternalForcesVM(double n, double my, double mz, VALTETIAString extremeName)
         {
             N = n;
             My = my;
@@ -94,7 +94,7 @@ namespace MelnoVex.Results
             ComponentIds = null;
         }
 
-        public InternalForcesVM(double n, double vy, double vz, double mx, double my, double mz, DCEString extremeName)
+        public InternalForcesVM(double n, double vy, double vz, double mx, double my, double mz, VALTETIAString extremeName)
         {
             N = n;
             Vy = vy;
@@ -108,7 +108,7 @@ namespace MelnoVex.Results
             ComponentIds = null;
         }
 
-        public InternalForcesVM(double n, double vy, double vz, double mx, double my, double mz, DCEString extremeName, string combinationName)
+        public InternalForcesVM(double n, double vy, double vz, double mx, double my, double mz, VALTETIAString extremeName, string combinationName)
         {
             N = n;
             Vy = vy;
@@ -170,13 +170,13 @@ namespace MelnoVex.Results
                 return Math.Sqrt(N * N + My * My + Mz * Mz);
         }
 
-        public DCEString ExtremeName { get; set; }
+        public VALTETIAString ExtremeName { get; set; }
 
         //Description of extreme
         public string CombiName { get; set; }
 
         //Additionally force  (N ; Vy ; Vz ; Mx ; My ; Mz)
-        public DCEString AddForceString { get; set; }
+        public VALTETIAString AddForceString { get; set; }
 
         public List<int> ComponentIds { get; set; }
 
@@ -203,7 +203,7 @@ namespace MelnoVex.Results
 
                 if (allIdsinOne != string.Empty)
                 {
-                    AddForceString = new DCEStringItConsistsOf(new List<DCEString>() { AddForceString, new DCEStringDoesNotTranslate(": "), new DCEStringDoesNotTranslate(allIdsinOne) });
+                    AddForceString = new VALTETIAStringItConsistsOf(new List<VALTETIAString>() { AddForceString, new VALTETIAStringDoesNotTranslate(": "), new VALTETIAStringDoesNotTranslate(allIdsinOne) });
                 }
             }
         }

@@ -226,7 +226,7 @@ namespace MelnoVex.Results
         }
 
 
-        private bool AreExtremeNamesEqual(DCEString extremeName1, DCEString extremeName2)
+        private bool AreExtremeNamesEqual(VALTETIAString extremeName1, VALTETIAString extremeName2)
         {
             // Two missing names count as equal; one missing name never equals a present one.
             if (extremeName1 == null && extremeName2 == null) return true; //If BOTH null, consider them true.
@@ -279,7 +279,7 @@ namespace MelnoVex.Results
                         // A point is a duplicate only if forces, extreme name and combination all
                         // match an entry already listed.
                         if (!thisForces.Exists(c => c.IsEqualNMM(stressPoint.InputInternalForces.TotalForces, 0.001) &&
-                            AreExtremeNamesEqual(c.ExtremeName, new DCEStringDoesNotTranslate(stressPoint.ExtremName)) && c.CombiName == stressPoint.CombiName)) //#10002
+                            AreExtremeNamesEqual(c.ExtremeName, new VALTETIAStringDoesNotTranslate(stressPoint.ExtremName)) && c.CombiName == stressPoint.CombiName)) //#10002
                         {
                             currentForces.Settings = setting;
                             thisForces.Add(currentForces);

@@ -68,8 +68,8 @@ namespace MelnoVex.Results
 
         public double BarDiameter1 { get; private set; }
         public double BarDiameter2 { get; private set; }
-        public DCEString Bar1Name { get; private set; }
-        public DCEString Bar2Name { get; private set; }
+        public VALTETIAString Bar1Name { get; private set; }
+        public VALTETIAString Bar2Name { get; private set; }
 
         /// <summary>
         /// bar1Data must not be null, because its name is read directly. bar2Data may be null,

@@ -79,7 +79,7 @@ namespace MelnoVex.Results
                 OriginalForces.Settings = InternalForcesSettings.eFlexure;
                 list.Add(OriginalForces);
                 
-                CrackingForces.ExtremeName = new DCEStringTranslate("GUI_BrittleFailureCrackingForces");
+                CrackingForces.ExtremeName = new VALTETIAStringTranslate("GUI_BrittleFailureCrackingForces");
                 CrackingForces.Settings = InternalForcesSettings.eFlexure;
                 list.Add(CrackingForces);
                 return list;

@@ -65,7 +65,7 @@ namespace MelnoVex.Results
         public double ResistanceFactor {  get; set; }
         public double Vri { get; set; }
         public double U { get; set; }
-        public DCEString JointName { get; set; }
+        public VALTETIAString JointName { get; set; }
         public JointItemResultOverviewAASHTOVM()
         {
         }
@@ -99,7 +99,7 @@ namespace MelnoVex.Results
         public double Vu { get; set; }
         public double Dv { get; set; }
         public double U { get; set; }
-        public DCEString JointName { get; set; }
+        public VALTETIAString JointName { get; set; }
 
         public Point2D DimensionDvPoint1 { get; set; }
         public Point2D DimensionDvPoint2 { get; set; }

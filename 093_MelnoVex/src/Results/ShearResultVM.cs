@@ -147,7 +147,7 @@ namespace MelnoVex.Results
         public double VEdi { get; set; }
         public double VRdi { get; set; }
         public double U { get; set; }
-		public DCEString JointName { get; set; }
+		public VALTETIAString JointName { get; set; }
 	}
 
     /// <summary>
@@ -178,7 +178,7 @@ namespace MelnoVex.Results
         public double Z { get; set; }
         public double Bi { get; set; }
         public double U { get; set; }
-        public DCEString JointName { get; set; }
+        public VALTETIAString JointName { get; set; }
         public Point2D DimensionZPoint1 { get; set; }
         public Point2D DimensionZPoint2 { get; set; }
         public Point2D OrigZPoint1 { get; set; }

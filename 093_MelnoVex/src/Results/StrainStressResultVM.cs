@@ -23,7 +23,7 @@ namespace MelnoVex.Results
             Id = id;
         }
 
-        public DCEStringNumber PresentedStrain(EPresentedStrings ePresentedString, Variables variables, EnumVariable enumVariable = EnumVariable.Epsilon)
+        public VALTETIAStringNumber PresentedStrain(EPresentedStrings ePresentedString, Variables variables, EnumVariable enumVariable = EnumVariable.Epsilon)
         {
             if (presentedStrain == null)
             {
@@ -31,15 +31,15 @@ namespace MelnoVex.Results
                 // the cached display value.
                 presentedStrain = new DocumentDoubleValueHtml(variables.Variable(enumVariable), Strain);
             }
-            return new DCEStringNumber(presentedStrain, ePresentedString);
+            return new VALTETIAStringNumber(presentedStrain, ePresentedString);
         }
-        public DCEStringNumber PresentedStress(EPresentedStrings ePresentedString, Variables variables, EnumVariable enumVariable = EnumVariable.Sigma)
+        public VALTETIAStringNumber PresentedStress(EPresentedStrings ePresentedString, Variables variables, EnumVariable enumVariable = EnumVariable.Sigma)
         {
             if (presentedStress == null)
             {
                 presentedStress = new DocumentDoubleValueHtml(variables.Variable(enumVariable), Stress);
             }
-            return new DCEStringNumber(presentedStress, ePresentedString);
+            return new VALTETIAStringNumber(presentedStress, ePresentedString);
         }
         public double Strain { get; set; }
         public double Stress { get; set; }

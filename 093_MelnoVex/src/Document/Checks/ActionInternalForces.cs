@@ -11,7 +11,7 @@ namespace MelnoVex.Document.Checks
     public class ActionInternalForces : HtmlTable
     {
         public ActionInternalForces(DocumentSettings documentSettings, Variables variables, IEnumerable<InternalForcesVM> forces,
-            IEqualityComparer<InternalForcesVM> comparer, DCEString title) : base(documentSettings, variables, title, TableType.Latex)
+            IEqualityComparer<InternalForcesVM> comparer, VALTETIAString title) : base(documentSettings, variables, title, TableType.Latex)
         {
             // Duplicates are removed with the caller's comparer before rows are built, so the
             // first of each equal group wins.
@@ -57,7 +57,7 @@ namespace MelnoVex.Document.Checks
                 }
                 if (forcesTableLine.Settings.HasFlag(InternalForcesSettings.eCombiName))
                 {
-                    documentValue.Add(new DocumentStringValue(new DependentValueHtml(), new DCEStringDoesNotTranslate(forcesTableLine.CombiName), EPresentedStrings.eNone));
+                    documentValue.Add(new DocumentStringValue(new DependentValueHtml(), new VALTETIAStringDoesNotTranslate(forcesTableLine.CombiName), EPresentedStrings.eNone));
                 }
             }
             // Blank cells come after the labels and before the numbers so rows with fewer label
@@ -140,17 +140,17 @@ namespace MelnoVex.Document.Checks
                     {
                         if (!string.IsNullOrEmpty(docValue.Value))
                         {
-                            tableRow.Add(new TableCellStringItem(new DCEStringDoesNotTranslate(docValue.Value)));
+                            tableRow.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(docValue.Value)));
                         }
                     }
                     else
                     {
                         // Each numeric value expands into four cells: symbol, equals sign, value,
                         // and description with unit.
-                        tableRow.Add(new TableCellStringItem(new DCEStringDoesNotTranslate(docValue.TeXAbbrevitation)));
-                        tableRow.Add(new TableCellStringItem(new DCEStringDoesNotTranslate(" = ")));
-                        tableRow.Add(new TableCellStringItem(new DCEStringDoesNotTranslate(docValue.Value)));
-                        tableRow.Add(new TableCellStringItem(new DCEStringDoesNotTranslate(ValueHelper.PresentedString(docValue, EPresentedStrings.eDescriptionWithUnitOneToOne))));
+                        tableRow.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(docValue.TeXAbbrevitation)));
+                        tableRow.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(" = ")));
+                        tableRow.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(docValue.Value)));
+                        tableRow.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(ValueHelper.PresentedString(docValue, EPresentedStrings.eDescriptionWithUnitOneToOne))));
                     }
                 }
                 tableBody.AddRow(tableRow);

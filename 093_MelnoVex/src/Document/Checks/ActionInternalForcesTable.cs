@@ -11,9 +11,9 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class ActionInternalForcesTable : HtmlTable
     {
-        readonly DCEString _firstHeaderString;
+        readonly VALTETIAString _firstHeaderString;
         public ActionInternalForcesTable( DocumentSettings documentSettings, Variables variables, InputInternalForcesVM allInputForces
-            , DCEString title) : base(documentSettings, variables, title, TableType.Latex)
+            , VALTETIAString title) : base(documentSettings, variables, title, TableType.Latex)
         {
             // The shared settings are computed once and then assigned to every force line, so all
             // rows have the same columns.
@@ -28,38 +28,38 @@ namespace MelnoVex.Document.Checks
                 switch (type)
                 {
                     case EInputIntenalForcesType.Total:
-                        inputForce.AddForceString = new DCEStringTranslate("GUI_PrimaryAndExternal");
+                        inputForce.AddForceString = new VALTETIAStringTranslate("GUI_PrimaryAndExternal");
                         break;
                     case EInputIntenalForcesType.TotalResultant:
                     case EInputIntenalForcesType.TotalResultantFirstComponent:
-                        inputForce.AddForceString = new DCEStringTranslate("GUI_TotalResultant");
+                        inputForce.AddForceString = new VALTETIAStringTranslate("GUI_TotalResultant");
                         break;
                     case EInputIntenalForcesType.PrestressingAfterLTL:
-                        inputForce.AddForceString = new DCEStringTranslate("GUI_PrimaryEffects");
+                        inputForce.AddForceString = new VALTETIAStringTranslate("GUI_PrimaryEffects");
                         break;
                     case EInputIntenalForcesType.NeglectedForces:
-                        inputForce.AddForceString = new DCEStringTranslate("GUI_RestrainedForces");
+                        inputForce.AddForceString = new VALTETIAStringTranslate("GUI_RestrainedForces");
                         break;
                     case EInputIntenalForcesType.OtherByExternal:
-                        inputForce.AddForceString = new DCEStringTranslate("GUI_ExternalLoads");
+                        inputForce.AddForceString = new VALTETIAStringTranslate("GUI_ExternalLoads");
                         break;
                     case EInputIntenalForcesType.InputLongTermEffect:
-                        inputForce.AddForceString = new DCEStringTranslate("GUI_InputLongTermEffect");
+                        inputForce.AddForceString = new VALTETIAStringTranslate("GUI_InputLongTermEffect");
                         break;
                     case EInputIntenalForcesType.DesignLongTermEffect:
-                        inputForce.AddForceString = new DCEStringTranslate("GUI_DesignLongTermEffect");
+                        inputForce.AddForceString = new VALTETIAStringTranslate("GUI_DesignLongTermEffect");
                         break;
                     case EInputIntenalForcesType.InputPermanentForces:
-                        inputForce.AddForceString = new DCEStringTranslate("GUI_PermanentForces");
+                        inputForce.AddForceString = new VALTETIAStringTranslate("GUI_PermanentForces");
                         break;
                     case EInputIntenalForcesType.DesignPermanentForces:
-                        inputForce.AddForceString = new DCEStringTranslate("GUI_DesignPermanentForces");
+                        inputForce.AddForceString = new VALTETIAStringTranslate("GUI_DesignPermanentForces");
                         break;
                     case EInputIntenalForcesType.InputFEMBase:
-                        inputForce.AddForceString = new DCEStringTranslate("GUI_InputForces");
+                        inputForce.AddForceString = new VALTETIAStringTranslate("GUI_InputForces");
                         break;
                     case EInputIntenalForcesType.DesignRecalculated:
-                        inputForce.AddForceString = new DCEStringTranslate("GUI_DesignForces");
+                        inputForce.AddForceString = new VALTETIAStringTranslate("GUI_DesignForces");
                         break;
 
                     // Every force type must have a label here; a new enum value without a case
@@ -82,7 +82,7 @@ namespace MelnoVex.Document.Checks
         }
 
         public ActionInternalForcesTable(DocumentSettings documentSettings, Variables variables, string tableId, List<InternalForcesVM> forces,
-           DCEString title) : base(documentSettings, variables, title, TableType.Latex)
+           VALTETIAString title) : base(documentSettings, variables, title, TableType.Latex)
         {
             _firstHeaderString = null;
             foreach (var force in forces)
@@ -169,7 +169,7 @@ namespace MelnoVex.Document.Checks
             }
         }
 
-        DCEString SetFirstHeaderStringByFirstLine(InputInternalForcesVM allInputForces, InternalForcesVM inputForces)
+        VALTETIAString SetFirstHeaderStringByFirstLine(InputInternalForcesVM allInputForces, InternalForcesVM inputForces)
         {
             var extremeNameIsPossible = allInputForces.Settings.HasFlag(InternalForcesSettings.eExtremeName) && (inputForces.ExtremeName != null);
             // The combination name counts only when non-empty, while the extreme name only needs
@@ -185,7 +185,7 @@ namespace MelnoVex.Document.Checks
             {
                 if (combiNameIsPossible)
                 {
-                    return new DCEStringDoesNotTranslate(inputForces.CombiName);
+                    return new VALTETIAStringDoesNotTranslate(inputForces.CombiName);
                 }
             }
             return null;

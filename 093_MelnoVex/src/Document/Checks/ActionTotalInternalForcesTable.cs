@@ -10,7 +10,7 @@ namespace MelnoVex.Document.Checks
     public class ActionTotalInternalForcesTable : HtmlTable
     {
         public ActionTotalInternalForcesTable(DocumentSettings documentSettings, Variables variables,
-            IEnumerable<InputInternalForcesVM> allInputForces, IEqualityComparer<InternalForcesVM> comparer, DCEString title) : base(documentSettings, variables, title, TableType.Latex)
+            IEnumerable<InputInternalForcesVM> allInputForces, IEqualityComparer<InternalForcesVM> comparer, VALTETIAString title) : base(documentSettings, variables, title, TableType.Latex)
         {
             // With no inputs, no rows are added and the header is empty.
             if (!allInputForces.Any())
@@ -53,7 +53,7 @@ namespace MelnoVex.Document.Checks
                 var headerValue = row.Cells.Items[i];
                 // The first header cell is always labelled as the total, whatever the first cell
                 // holds.
-                var headerCell = i == 0 ? new TableCellStringItem(new DCEStringTranslate("GUI_Total")) : CreateHeaderCell(headerValue);
+                var headerCell = i == 0 ? new TableCellStringItem(new VALTETIAStringTranslate("GUI_Total")) : CreateHeaderCell(headerValue);
                 header.Add(headerCell);
             }
             return header;
@@ -66,9 +66,9 @@ namespace MelnoVex.Document.Checks
                 case DocumentPictureValue _:
                     return new TableCellStringItem();
                 case DocumentDoubleValueHtml doubleHeaderValue:
-                    return new TableCellStringItem(new DCEStringDoesNotTranslate(ValueHelper.PresentedString(doubleHeaderValue, PresentedStrings)));
+                    return new TableCellStringItem(new VALTETIAStringDoesNotTranslate(ValueHelper.PresentedString(doubleHeaderValue, PresentedStrings)));
                 case DocumentStringValue stringHeaderValue:
-                    return new TableCellStringItem(new DCEStringDoesNotTranslate(ValueHelper.PresentedString(stringHeaderValue, PresentedStrings)));
+                    return new TableCellStringItem(new VALTETIAStringDoesNotTranslate(ValueHelper.PresentedString(stringHeaderValue, PresentedStrings)));
                 default:
                     throw new System.ArgumentException("Object is not a recognized header value type", nameof(headerValue));
             }

@@ -95,7 +95,7 @@ namespace MelnoVex.Document.Checks
     public class BillOfMaterialDesignedReinforcementAreas : HtmlTable
     {
         public BillOfMaterialDesignedReinforcementAreas(Document.DocumentSettings documentSettings, Variables variables,
-            ReinforcedCrossSectionVM reinforcedCrossSectionVM, IEnumerable<FlexureDesignReinforcementAreaVM> flexureDesignReinforcement, DCEString title) : base(documentSettings, variables, title)
+            ReinforcedCrossSectionVM reinforcedCrossSectionVM, IEnumerable<FlexureDesignReinforcementAreaVM> flexureDesignReinforcement, VALTETIAString title) : base(documentSettings, variables, title)
         {
             // An inner join: layers with no design result and results with no layer are both
             // dropped.
@@ -103,7 +103,7 @@ namespace MelnoVex.Document.Checks
                       join drl in flexureDesignReinforcement on comp.Id equals drl.LayerId
                       select new BillOfMaterialVM(comp, drl);
 
-            var stringSym = new DependentValue(new DCEStringTranslate(nameof(Strings.GUI_Material)));
+            var stringSym = new DependentValue(new VALTETIAStringTranslate(nameof(Strings.GUI_Material)));
             var justOneAreas = zzz.GroupBy(x => x, new MaterialComparer());
             // The total is summed over all joined rows, so it equals the sum of the group weights.
             var result = zzz.Sum(x => x.Weight);
@@ -116,8 +116,8 @@ namespace MelnoVex.Document.Checks
                 // A positive size number is shown as "#n"; otherwise the bar diameter is shown.
                 if (grup.Key.SizeNumber > 0)
                 {
-                    sizeValue = new DocumentStringValue(new DependentValue(new DCEStringTranslate(nameof(Strings.GUI_SizeNumber))),
-                        new DCEStringDoesNotTranslate("#" + grup.Key.SizeNumber), EPresentedStrings.eValue);
+                    sizeValue = new DocumentStringValue(new DependentValue(new VALTETIAStringTranslate(nameof(Strings.GUI_SizeNumber))),
+                        new VALTETIAStringDoesNotTranslate("#" + grup.Key.SizeNumber), EPresentedStrings.eValue);
                 }
                 else
                 {
@@ -126,14 +126,14 @@ namespace MelnoVex.Document.Checks
                 // The row cell uses the group key's material name, which is the name of the first
                 // row in that group.
                 AddRow(new Row(new Cells(
-                    new DocumentStringValue(stringSym, new DCEStringDoesNotTranslate(grup.Key.MaterialName), EPresentedStrings.eValue),
+                    new DocumentStringValue(stringSym, new VALTETIAStringDoesNotTranslate(grup.Key.MaterialName), EPresentedStrings.eValue),
                     sizeValue,
                     new DocumentDoubleValueHtml(variables.Variable(EnumVariable.eAsCr), area),
                     new DocumentDoubleValueHtml(variables.Variable(EnumVariable.ePCr), weigth))));
             }
 
             // The total row fills only the weight column; the first two cells are blank.
-            var lastRow = new Row(new Cells(new DocumentStringValue(), new DocumentStringValue(), new DocumentStringValue(new DCEStringTranslate(nameof(Strings.GUI_Total))), new DocumentDoubleValueHtml(variables.Variable(EnumVariable.ePCr), result)));
+            var lastRow = new Row(new Cells(new DocumentStringValue(), new DocumentStringValue(), new DocumentStringValue(new VALTETIAStringTranslate(nameof(Strings.GUI_Total))), new DocumentDoubleValueHtml(variables.Variable(EnumVariable.ePCr), result)));
             AddRow(lastRow);
         }
     }
@@ -144,7 +144,7 @@ namespace MelnoVex.Document.Checks
     public class BillOfMaterialShearDesignedReinforcementAreasEC : BillOfMaterialShearDesignedReinforcementAreas
     {
         public BillOfMaterialShearDesignedReinforcementAreasEC(Document.DocumentSettings documentSettings, Variables variables,
-            ReinforcedCrossSectionVM reinforcedCrossSectionVM, IEnumerable<ShearDesignReinforcementAreaVM> shearDesignReinforcement, DCEString title) : base(documentSettings, variables, reinforcedCrossSectionVM, shearDesignReinforcement, title, EnumVariable.eAsw) { }
+            ReinforcedCrossSectionVM reinforcedCrossSectionVM, IEnumerable<ShearDesignReinforcementAreaVM> shearDesignReinforcement, VALTETIAString title) : base(documentSettings, variables, reinforcedCrossSectionVM, shearDesignReinforcement, title, EnumVariable.eAsw) { }
     }
 
     /// <summary>
@@ -153,7 +153,7 @@ namespace MelnoVex.Document.Checks
     public class BillOfMaterialShearDesignedReinforcementAreasAASHTO : BillOfMaterialShearDesignedReinforcementAreas
     {
         public BillOfMaterialShearDesignedReinforcementAreasAASHTO(Document.DocumentSettings documentSettings, Variables variables,
-            ReinforcedCrossSectionVM reinforcedCrossSectionVM, IEnumerable<ShearDesignReinforcementAreaVM> shearDesignReinforcement, DCEString title) : base(documentSettings, variables, reinforcedCrossSectionVM, shearDesignReinforcement, title, EnumVariable.eAswv) { }
+            ReinforcedCrossSectionVM reinforcedCrossSectionVM, IEnumerable<ShearDesignReinforcementAreaVM> shearDesignReinforcement, VALTETIAString title) : base(documentSettings, variables, reinforcedCrossSectionVM, shearDesignReinforcement, title, EnumVariable.eAswv) { }
     }
 
     /// <summary>
@@ -163,7 +163,7 @@ namespace MelnoVex.Document.Checks
     public abstract class BillOfMaterialShearDesignedReinforcementAreas : HtmlTable
     {
         protected BillOfMaterialShearDesignedReinforcementAreas(Document.DocumentSettings documentSettings, Variables variables,
-            ReinforcedCrossSectionVM reinforcedCrossSectionVM, IEnumerable<ShearDesignReinforcementAreaVM> shearDesignReinforcement, DCEString title, EnumVariable asw) : base(documentSettings, variables, title)
+            ReinforcedCrossSectionVM reinforcedCrossSectionVM, IEnumerable<ShearDesignReinforcementAreaVM> shearDesignReinforcement, VALTETIAString title, EnumVariable asw) : base(documentSettings, variables, title)
         {
             // Stirrups are joined to shear results by layer Id; stirrups with no result are left
             // out.
@@ -171,7 +171,7 @@ namespace MelnoVex.Document.Checks
                       join drl in shearDesignReinforcement on comp.Id equals drl.LayerId
                       select new BillOfMaterialVM(comp, drl);
 
-            var stringSym = new DependentValue(new DCEStringTranslate(nameof(Strings.GUI_Material)));
+            var stringSym = new DependentValue(new VALTETIAStringTranslate(nameof(Strings.GUI_Material)));
             var justOneAreas = zzz.GroupBy(x => x, new MaterialComparer());
             var result = zzz.Sum(x => x.Weight);
 
@@ -182,21 +182,21 @@ namespace MelnoVex.Document.Checks
                 DocumentValue sizeValue = null;
                 if (grup.Key.SizeNumber > 0)
                 {
-                    sizeValue = new DocumentStringValue(new DependentValue(new DCEStringTranslate(nameof(Strings.GUI_SizeNumber))),
-                        new DCEStringDoesNotTranslate("#" + grup.Key.SizeNumber), EPresentedStrings.eValue);
+                    sizeValue = new DocumentStringValue(new DependentValue(new VALTETIAStringTranslate(nameof(Strings.GUI_SizeNumber))),
+                        new VALTETIAStringDoesNotTranslate("#" + grup.Key.SizeNumber), EPresentedStrings.eValue);
                 }
                 else
                 {
                     sizeValue = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.ed), grup.Key.Profile);
                 }
                 AddRow(new Row(new Cells(
-                    new DocumentStringValue(stringSym, new DCEStringDoesNotTranslate(grup.Key.MaterialName), EPresentedStrings.eValue),
+                    new DocumentStringValue(stringSym, new VALTETIAStringDoesNotTranslate(grup.Key.MaterialName), EPresentedStrings.eValue),
                     sizeValue,
                     new DocumentDoubleValueHtml(variables.Variable(asw), area),
                     new DocumentDoubleValueHtml(variables.Variable(EnumVariable.ePCr), weigth))));
             }
 
-            var lastRow = new Row(new Cells(new DocumentStringValue(), new DocumentStringValue(), new DocumentStringValue(new DCEStringTranslate(nameof(Strings.GUI_Total))), new DocumentDoubleValueHtml(variables.Variable(EnumVariable.ePCr), result)));
+            var lastRow = new Row(new Cells(new DocumentStringValue(), new DocumentStringValue(), new DocumentStringValue(new VALTETIAStringTranslate(nameof(Strings.GUI_Total))), new DocumentDoubleValueHtml(variables.Variable(EnumVariable.ePCr), result)));
             AddRow(lastRow);
         }
     }

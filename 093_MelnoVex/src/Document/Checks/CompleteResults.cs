@@ -19,7 +19,7 @@ namespace MelnoVex.Document.Checks
 
 		public StrainStressResultVM StrainStressResultVM { get; }
 
-		public DCEString Name => BaseItemVM.PresentationNameWithName;
+		public VALTETIAString Name => BaseItemVM.PresentationNameWithName;
 		//Sigma
 		public double Stress => this.StrainStressResultVM.Stress;
 

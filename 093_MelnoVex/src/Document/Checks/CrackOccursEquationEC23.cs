@@ -13,10 +13,10 @@ namespace MelnoVex.Document.Checks
                 return;
             }
             // An empty suffix keeps the label clean when no combination name is given.
-            var comboName = new DCEStringDoesNotTranslate("");
+            var comboName = new VALTETIAStringDoesNotTranslate("");
             if (!string.IsNullOrEmpty(combiName))
             {
-                comboName = new DCEStringDoesNotTranslate(" - " + combiName);
+                comboName = new VALTETIAStringDoesNotTranslate(" - " + combiName);
             }
 
             // Strictly greater counts as cracked; equality is reported as not cracked.
@@ -28,8 +28,8 @@ namespace MelnoVex.Document.Checks
                     new DocumentLaTeXGreater(),
                     new DocumentDoubleValue(variables.Variable(EnumVariable.fctm_fl),
                      fctm_fl),
-                    new DCEStringItConsistsOf(new System.Collections.Generic.List<DCEString>()
-                    { new DCEStringTranslate("GUI_SectionIsCracked"),comboName }), UnitSystem.US);
+                    new VALTETIAStringItConsistsOf(new System.Collections.Generic.List<VALTETIAString>()
+                    { new VALTETIAStringTranslate("GUI_SectionIsCracked"),comboName }), UnitSystem.US);
                 this.AddEquation(eq1);
                 return;
             }
@@ -39,8 +39,8 @@ namespace MelnoVex.Document.Checks
                     new DocumentLaTeXLessThanOrEqualTo(),
                     new DocumentDoubleValue(variables.Variable(EnumVariable.fctm_fl),
                      fctm_fl),
-                    new DCEStringItConsistsOf(new System.Collections.Generic.List<DCEString>()
-                    { new DCEStringTranslate("GUI_SectionIsNotCracked"),comboName }), UnitSystem.US);
+                    new VALTETIAStringItConsistsOf(new System.Collections.Generic.List<VALTETIAString>()
+                    { new VALTETIAStringTranslate("GUI_SectionIsNotCracked"),comboName }), UnitSystem.US);
             this.AddEquation(eq2);
         }
     }

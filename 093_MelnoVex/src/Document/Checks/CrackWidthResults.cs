@@ -8,7 +8,7 @@ namespace MelnoVex.Document.Checks
         /// <summary>
         /// Single row: load case label, internal forces, computed width, limit and utilization.
         /// </summary>
-        public CrackWidthResultsTable(DocumentSettings documentSettings, Variables variables, CrackWidthResultEc2VM crackWidthResultVM, DCEString title) : base(documentSettings, variables, title, TableType.TABLE_FORCE)
+        public CrackWidthResultsTable(DocumentSettings documentSettings, Variables variables, CrackWidthResultEc2VM crackWidthResultVM, VALTETIAString title) : base(documentSettings, variables, title, TableType.TABLE_FORCE)
         {
             var row = new Row(
                 new Cells()
@@ -33,7 +33,7 @@ namespace MelnoVex.Document.Checks
         /// The Decomp flags are checked in this order and the first true one selects the columns;
         /// later flags are ignored once an earlier one matches.
         /// </summary>
-        public DecompressionResultsTable(DocumentSettings documentSettings, Variables variables, CrackWidthResultEc2VM crackWidthResultVM, DCEString title) : base(documentSettings, variables, title, TableType.TABLE_FORCE)
+        public DecompressionResultsTable(DocumentSettings documentSettings, Variables variables, CrackWidthResultEc2VM crackWidthResultVM, VALTETIAString title) : base(documentSettings, variables, title, TableType.TABLE_FORCE)
         {
             // Stress-based decompression row shows a fixed zero reference strain followed by the
             // minimum and maximum strains.

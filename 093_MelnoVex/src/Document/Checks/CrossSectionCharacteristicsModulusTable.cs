@@ -18,7 +18,7 @@ namespace MelnoVex.Document.Checks
         /// bars, post-tensioned and unbonded tendons are included here; pretensioned tendons are
         /// not joined.
         /// </summary>
-        public CrossSectionCharacteristicsModulusTable(Document.DocumentSettings documentSettings, Variables variables, ModulusResultsTableVM MaterialsTableData, DCEString title, ReinforcedCrossSectionVM reinforcedCrossSectionVM) :
+        public CrossSectionCharacteristicsModulusTable(Document.DocumentSettings documentSettings, Variables variables, ModulusResultsTableVM MaterialsTableData, VALTETIAString title, ReinforcedCrossSectionVM reinforcedCrossSectionVM) :
             base(documentSettings, variables, title, TableType.elementsInRows)
         {
             var matTable = MaterialsTableData.MaterialsTable;
@@ -77,7 +77,7 @@ namespace MelnoVex.Document.Checks
         /// Builds the columns from linear stress results, with each modulus compared against
         /// DecisiveEModulus of those results.
         /// </summary>
-        public CrossSectionCharacteristicsModulusTable(Document.DocumentSettings documentSettings, Variables variables, LinearStressCrossSectionResultsVM linearStressResultVM, DCEString title, ReinforcedCrossSectionVM reinforcedCrossSectionVM) :
+        public CrossSectionCharacteristicsModulusTable(Document.DocumentSettings documentSettings, Variables variables, LinearStressCrossSectionResultsVM linearStressResultVM, VALTETIAString title, ReinforcedCrossSectionVM reinforcedCrossSectionVM) :
             base(documentSettings, variables, title, TableType.elementsInRows)
         {
 
@@ -123,7 +123,7 @@ namespace MelnoVex.Document.Checks
         /// Builds the columns from stiffness results, covering every component group, including
         /// reinforcement bars and pretensioned tendons.
         /// </summary>
-        public CrossSectionCharacteristicsModulusTable(Document.DocumentSettings documentSettings, Variables variables, StiffnessCharacteristicsVM stiffnessCharacteristicsVM, DCEString title, ReinforcedCrossSectionVM reinforcedCrossSectionVM) :
+        public CrossSectionCharacteristicsModulusTable(Document.DocumentSettings documentSettings, Variables variables, StiffnessCharacteristicsVM stiffnessCharacteristicsVM, VALTETIAString title, ReinforcedCrossSectionVM reinforcedCrossSectionVM) :
             base(documentSettings, variables, title, TableType.elementsInRows)
         {
 
@@ -187,10 +187,10 @@ namespace MelnoVex.Document.Checks
             var row = new TableHeader();
             // The empty first header cell sits above the label column of the body rows, keeping
             // the name columns aligned with the value columns.
-            row.Add(new TableCellStringItem(new DCEStringDoesNotTranslate(string.Empty)));
+            row.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(string.Empty)));
             foreach (var item in _reduced)
             {
-                row.Add(new TableCellStringItem(new DCEStringDoesNotTranslate(item.Name)));
+                row.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(item.Name)));
             }
 
             return row;

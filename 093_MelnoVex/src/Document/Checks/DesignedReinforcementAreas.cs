@@ -11,14 +11,14 @@ namespace MelnoVex.Document.Checks
     public class DesignedReinforcementAreas : HtmlTable
     {
         public DesignedReinforcementAreas(Document.DocumentSettings documentSettings, Variables variables, ReinforcedCrossSectionVM reinforcedCrossSectionVM,
-             IEnumerable<FlexureDesignReinforcementAreaVM> flexureDesignReinforcement, DCEString title) : base(documentSettings, variables, title)
+             IEnumerable<FlexureDesignReinforcementAreaVM> flexureDesignReinforcement, VALTETIAString title) : base(documentSettings, variables, title)
         {
             // A layer that appears more than once in the results gives one row per match.
             var zzz = from comp in reinforcedCrossSectionVM.ReinforcementLayers
                       join drl in flexureDesignReinforcement on comp.Id equals drl.LayerId
                       select new { comp, drl };
 
-            var stringSym = new DependentValue(new DCEStringTranslate(nameof(Strings.GUI_ReinforcementSet)));
+            var stringSym = new DependentValue(new VALTETIAStringTranslate(nameof(Strings.GUI_ReinforcementSet)));
             foreach (var item in zzz)
             {
                 DocumentValue sizeValue = null;
@@ -26,8 +26,8 @@ namespace MelnoVex.Document.Checks
                 // the diameter.
                 if (item.drl.LayerSizeNumber > 0)
                 {
-                    sizeValue = new DocumentStringValue(new DependentValue(new DCEStringTranslate(nameof(Strings.GUI_SizeNumber))),
-                        new DCEStringDoesNotTranslate("#" + item.drl.LayerSizeNumber), EPresentedStrings.eValue);
+                    sizeValue = new DocumentStringValue(new DependentValue(new VALTETIAStringTranslate(nameof(Strings.GUI_SizeNumber))),
+                        new VALTETIAStringDoesNotTranslate("#" + item.drl.LayerSizeNumber), EPresentedStrings.eValue);
                 }
                 else
                 {
@@ -35,7 +35,7 @@ namespace MelnoVex.Document.Checks
                 }
                 // The first column is the layer Id as plain text, and the name is shown under the
                 // reinforcement set label.
-                AddRow(new Row(new Cells(new DocumentStringValue(new DCEStringDoesNotTranslate(item.comp.Id.ToString())),
+                AddRow(new Row(new Cells(new DocumentStringValue(new VALTETIAStringDoesNotTranslate(item.comp.Id.ToString())),
                     new DocumentStringValue(stringSym, item.comp.Name, EPresentedStrings.eValue), sizeValue, new DocumentDoubleValueHtml(variables.Variable(EnumVariable.et), item.drl.DesignArea),
                     new DocumentDoubleValueHtml(variables.Variable(EnumVariable.etuzivatelem), item.drl.UserArea), new DocumentDoubleValueHtml(variables.Variable(EnumVariable.eMaximum), item.drl.MaxArea))));
             }
@@ -49,7 +49,7 @@ namespace MelnoVex.Document.Checks
     public class DesignedShearReinforcementAreasEC : DesignedShearReinforcementAreas
     {
         public DesignedShearReinforcementAreasEC(Document.DocumentSettings documentSettings, Variables variables, ReinforcedCrossSectionVM reinforcedCrossSectionVM,
-            IEnumerable<ShearDesignReinforcementAreaVM> shearDesignReinforcement, DCEString title) : base(documentSettings, variables, reinforcedCrossSectionVM, shearDesignReinforcement, title,
+            IEnumerable<ShearDesignReinforcementAreaVM> shearDesignReinforcement, VALTETIAString title) : base(documentSettings, variables, reinforcedCrossSectionVM, shearDesignReinforcement, title,
                 EnumVariable.eAswDesigned, EnumVariable.elayer3web, EnumVariable.elayer2web) { }
     }
 }

@@ -11,7 +11,7 @@ namespace MelnoVex.Document.Checks
     public abstract class DesignedShearReinforcementAreas : HtmlTable
     {
         protected DesignedShearReinforcementAreas(DocumentSettings documentSettings, Variables variables, ReinforcedCrossSectionVM reinforcedCrossSectionVM,
-                                                 IEnumerable<ShearDesignReinforcementAreaVM> shearDesignReinforcement, DCEString title,
+                                                 IEnumerable<ShearDesignReinforcementAreaVM> shearDesignReinforcement, VALTETIAString title,
                                                  EnumVariable asw_d, EnumVariable asw_user, EnumVariable asw_max) :
             base(documentSettings, variables, title, TableType.TwoRowHeader)
         {
@@ -20,7 +20,7 @@ namespace MelnoVex.Document.Checks
             var stirrupsRebarsMemberwise = reinforcedCrossSectionVM.Stirrups.Join(shearDesignReinforcement, comp => comp.Id,
                                                                                          drl => drl.LayerId, (comp, drl) => new { comp, drl });
 
-            DependentValue DocumentStringValueReinSet = new DependentValue(new DCEStringTranslate("GUI_ReinforcementSet")); //Set
+            DependentValue DocumentStringValueReinSet = new DependentValue(new VALTETIAStringTranslate("GUI_ReinforcementSet")); //Set
             foreach (var cpr in stirrupsRebarsMemberwise)
             {
                 DocumentValue dv = null;
@@ -28,7 +28,7 @@ namespace MelnoVex.Document.Checks
                 // negative falls back to the numeric diameter.
                 if (cpr.drl.LayerSizeNumber > 0)
                 {
-                    dv = new DocumentStringValue(new DependentValue(new DCEStringTranslate("GUI_SizeNumber")), new DCEStringDoesNotTranslate("#" + cpr.drl.LayerSizeNumber.ToString()));
+                    dv = new DocumentStringValue(new DependentValue(new VALTETIAStringTranslate("GUI_SizeNumber")), new VALTETIAStringDoesNotTranslate("#" + cpr.drl.LayerSizeNumber.ToString()));
                 }
                 else
                 { dv = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.LongitudinalDiameter), cpr.drl.LayerDiameter); }
@@ -38,7 +38,7 @@ namespace MelnoVex.Document.Checks
                 base.AddRow(new Row(new Cells(
                     new List<IDocumentValue>
                     {
-                        new DocumentStringValue(new DCEStringDoesNotTranslate(cpr.comp.Id.ToString())),
+                        new DocumentStringValue(new VALTETIAStringDoesNotTranslate(cpr.comp.Id.ToString())),
                         new DocumentStringValue(DocumentStringValueReinSet, cpr.comp.Name),
                         dv,
                         new DocumentDoubleValueHtml(variables.Variable(asw_d), cpr.drl.DesignArea),

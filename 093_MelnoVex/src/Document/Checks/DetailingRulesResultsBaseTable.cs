@@ -13,7 +13,7 @@ namespace MelnoVex.Document.Checks
     public abstract class DetailingRulesResultsBaseTable : HtmlTable
     {
         protected DetailingRulesResultsBaseTable(Document.DocumentSettings documentSettings, Variables variables, String tableId,
-            ReinforcedCrossSectionVM reinforcedCrossSectionVM, DetailingRulesResultVM detailingRulesResultVM, DCEString title) : base(documentSettings, variables, title, TableType.PARAMETER_VALUES_LIMIT)
+            ReinforcedCrossSectionVM reinforcedCrossSectionVM, DetailingRulesResultVM detailingRulesResultVM, VALTETIAString title) : base(documentSettings, variables, title, TableType.PARAMETER_VALUES_LIMIT)
         {
 
             foreach (OneDetailingRulesLineVM res in detailingRulesResultVM.Results)

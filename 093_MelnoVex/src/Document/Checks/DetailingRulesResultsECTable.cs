@@ -10,7 +10,7 @@ namespace MelnoVex.Document.Checks
     public class DetailingRulesResultsECTable : DetailingRulesResultsBaseTable
     {
         public DetailingRulesResultsECTable(Document.DocumentSettings documentSettings, Variables variables, string tableId, 
-            ReinforcedCrossSectionVM reinforcedCrossSectionVM, DetailingRulesResultVM detailingRulesResultVM, DCEString title): base(documentSettings, variables, tableId, reinforcedCrossSectionVM, detailingRulesResultVM, title)
+            ReinforcedCrossSectionVM reinforcedCrossSectionVM, DetailingRulesResultVM detailingRulesResultVM, VALTETIAString title): base(documentSettings, variables, tableId, reinforcedCrossSectionVM, detailingRulesResultVM, title)
         {
         }
     }

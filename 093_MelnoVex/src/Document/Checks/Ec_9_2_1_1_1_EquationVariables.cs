@@ -58,8 +58,8 @@ namespace MelnoVex.Document.Checks
             {
                 // Produces a translated "Unit" label followed by the id, then a separator in the
                 // same form as each entry.
-                var str = new DCEStringItConsistsOf(new List<DCEString>() { new DCEStringTranslate("GUI_Unit"), new DCEStringDoesNotTranslate(" "),
-                    new DCEStringDoesNotTranslate(unitId.ToString()+Symbols.Semicolon.Tex+Symbols.Space.Tex)});
+                var str = new VALTETIAStringItConsistsOf(new List<VALTETIAString>() { new VALTETIAStringTranslate("GUI_Unit"), new VALTETIAStringDoesNotTranslate(" "),
+                    new VALTETIAStringDoesNotTranslate(unitId.ToString()+Symbols.Semicolon.Tex+Symbols.Space.Tex)});
                 builder.Append(str.Value);
             }
 

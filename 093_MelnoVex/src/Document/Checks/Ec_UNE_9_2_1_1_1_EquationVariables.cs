@@ -72,10 +72,10 @@ namespace MelnoVex.Document.Checks
             // Ids of zero or below print no "Unit" prefix, not just the -1 default.
             if (unitId > 0)
             {
-                var unit = new DCEStringItConsistsOf(new List<DCEString> {
-                    new DCEStringTranslate("GUI_Unit"),
-                    new DCEStringDoesNotTranslate(" "),
-                    new DCEStringDoesNotTranslate(unitId.ToString() + Symbols.Semicolon.Tex +Symbols.Space.Tex)
+                var unit = new VALTETIAStringItConsistsOf(new List<VALTETIAString> {
+                    new VALTETIAStringTranslate("GUI_Unit"),
+                    new VALTETIAStringDoesNotTranslate(" "),
+                    new VALTETIAStringDoesNotTranslate(unitId.ToString() + Symbols.Semicolon.Tex +Symbols.Space.Tex)
                 });
                 result.Append(unit.Value);
             }

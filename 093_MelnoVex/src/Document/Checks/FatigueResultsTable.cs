@@ -17,7 +17,7 @@ namespace MelnoVex.Document.Checks
         /// <param name="documentSettings">Document settings.</param>
         /// <param name="variables">List of variables.</param>
         /// <param name="title">Title of the table.</param>
-        public FatigueResultsTable(DocumentSettings documentSettings, Variables variables, FatigueResultEcVm fatigueResultECVM, DCEString title, EFatiguePresentations fatiguePresentation)
+        public FatigueResultsTable(DocumentSettings documentSettings, Variables variables, FatigueResultEcVm fatigueResultECVM, VALTETIAString title, EFatiguePresentations fatiguePresentation)
             : base(documentSettings, variables, title, TableType.WithoutFoot)
         {
             // Reinforcement rows carry an extra eta column, so they are built apart from the
@@ -31,7 +31,7 @@ namespace MelnoVex.Document.Checks
                     // damage and usage.
                     this.AddRow(new Row(
                         new Cells(
-                            new DocumentStringValue(new DCEStringDoesNotTranslate(item.Data.Name)),
+                            new DocumentStringValue(new VALTETIAStringDoesNotTranslate(item.Data.Name)),
                             new DocumentDoubleValueHtml(variables.Variable(EnumVariable.DeltaT), item.DataCycles.DeltaT),
                             new DocumentDoubleValueHtml(variables.Variable(EnumVariable.ni), item.DataCycles.NumberOfCycles_ni, "E2"),
                             new DocumentDoubleValueHtml(variables.Variable(EnumVariable.SigmaMax), item.Sigmas.SigmaMax),
@@ -80,7 +80,7 @@ namespace MelnoVex.Document.Checks
                 {
                     this.AddRow(new Row(
                         new Cells(
-                            new DocumentStringValue(new DCEStringDoesNotTranslate(item.Item2.Name)),
+                            new DocumentStringValue(new VALTETIAStringDoesNotTranslate(item.Item2.Name)),
                             new DocumentDoubleValueHtml(variables.Variable(EnumVariable.DeltaT), item.Item1.DeltaT),
                             new DocumentDoubleValueHtml(variables.Variable(EnumVariable.ni), item.Item1.NumberOfCycles_ni, "E2"),
                             new DocumentDoubleValueHtml(variables.Variable(EnumVariable.SigmaMax), item.Item3.SigmaMax),

@@ -9,7 +9,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class InitialInternalForces : HtmlTable
     {
-        public InitialInternalForces(DocumentSettings documentSettings, Variables variables, ReinforcedCrossSectionVM reinforcedCrossSectionVM, BaseCheckResultVM baseCheckResultVM, DCEString title) : base(documentSettings, variables, title, TableType.Latex)
+        public InitialInternalForces(DocumentSettings documentSettings, Variables variables, ReinforcedCrossSectionVM reinforcedCrossSectionVM, BaseCheckResultVM baseCheckResultVM, VALTETIAString title) : base(documentSettings, variables, title, TableType.Latex)
         {
 
             foreach (var internalForcesVM in baseCheckResultVM.GetAllModelComponentsPermInternalForces())
@@ -63,17 +63,17 @@ namespace MelnoVex.Document.Checks
                     {
                         if (!string.IsNullOrEmpty(docValue.Value))
                         {
-                            tableRow.Add(new TableCellStringItem(new DCEStringDoesNotTranslate(docValue.Value)));
+                            tableRow.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(docValue.Value)));
                         }
                     }
                     else
                     {
                         // Each numeric value fills four cells: symbol, equals sign, value, and
                         // description with unit.
-                        tableRow.Add(new TableCellStringItem(new DCEStringDoesNotTranslate(docValue.TeXAbbrevitation)));
-                        tableRow.Add(new TableCellStringItem(new DCEStringDoesNotTranslate(" = ")));
-                        tableRow.Add(new TableCellStringItem(new DCEStringDoesNotTranslate(docValue.Value)));
-                        tableRow.Add(new TableCellStringItem(new DCEStringDoesNotTranslate(ValueHelper.PresentedString(docValue, EPresentedStrings.eDescriptionWithUnitOneToOne))));
+                        tableRow.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(docValue.TeXAbbrevitation)));
+                        tableRow.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(" = ")));
+                        tableRow.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(docValue.Value)));
+                        tableRow.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(ValueHelper.PresentedString(docValue, EPresentedStrings.eDescriptionWithUnitOneToOne))));
                     }
                 }
                 tableBody.AddRow(tableRow);

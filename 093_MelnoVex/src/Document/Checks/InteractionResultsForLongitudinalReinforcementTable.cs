@@ -32,13 +32,13 @@ namespace MelnoVex.Document.Checks
 				var uUnit = uVariable.HtmlUnitAbbrevitation;
 				// A dash stands in for a missing unit so the heading never ends in empty brackets.
 				if (string.IsNullOrEmpty(uUnit)) uUnit = "-";
-				header.Items[header.Items.Count - 1] = new TableCellStringItem(new DCEStringDoesNotTranslate(uVariable.HtmlAbbrevitation + " [" + uUnit + "]"));
+				header.Items[header.Items.Count - 1] = new TableCellStringItem(new VALTETIAStringDoesNotTranslate(uVariable.HtmlAbbrevitation + " [" + uUnit + "]"));
 			}
 			return header;
 		}
 
 		public InteractionResultsForLongitudinalReinforcementTable(Document.DocumentSettings documentSettings, Variables variables,
-			ReinforcedCrossSectionVM reinforcedCrossSectionVM, IList<ResultInteractionLine> ResultTable, DCEString title, EnumVariable uVariable = EnumVariable.U)
+			ReinforcedCrossSectionVM reinforcedCrossSectionVM, IList<ResultInteractionLine> ResultTable, VALTETIAString title, EnumVariable uVariable = EnumVariable.U)
 			: base(documentSettings, variables, title, TableType.Vertical)
 		{
 			_uVariable = uVariable;
@@ -61,7 +61,7 @@ namespace MelnoVex.Document.Checks
 			var dv = new DependentValue("GUI_ExtremeComponent".Translate());
 			foreach (var component in joined)
 			{
-				DCEString name;
+				VALTETIAString name;
 				switch (component.Item2.Type)
 				{
 					case ItemType.ReinforcementLayersTension:

@@ -10,7 +10,7 @@ namespace MelnoVex.Document.Checks
 	public class InteractionResultsPrincipalStressTable : HtmlTable
 	{
 		public InteractionResultsPrincipalStressTable(Document.DocumentSettings documentSettings, Variables variables,
-			ReinforcedCrossSectionVM reinforcedCrossSectionVM, InteractionResultVM interactionResultVM, DCEString title)
+			ReinforcedCrossSectionVM reinforcedCrossSectionVM, InteractionResultVM interactionResultVM, VALTETIAString title)
 			: base(documentSettings, variables, title, TableType.Vertical)
 		{
 			// Cells are positional against the header: each principal stress sits before the

@@ -13,7 +13,7 @@ namespace MelnoVex.Document.Checks
 	public class InteractionUnbalancedForcesTable : HtmlTable
 	{
 		public InteractionUnbalancedForcesTable(Document.DocumentSettings documentSettings, Variables variables,
-			ReinforcedCrossSectionVM reinforcedCrossSectionVM, IList<UnbalancedForceLine> forcesTable, DCEString title, EnumVariable forceVariable = EnumVariable.Fv)
+			ReinforcedCrossSectionVM reinforcedCrossSectionVM, IList<UnbalancedForceLine> forcesTable, VALTETIAString title, EnumVariable forceVariable = EnumVariable.Fv)
 			: base(documentSettings, variables, title, TableType.Vertical)
 		{
 			if (forcesTable != null && forcesTable.Count > 0)

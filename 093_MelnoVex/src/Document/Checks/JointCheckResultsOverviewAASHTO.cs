@@ -10,7 +10,7 @@ namespace MelnoVex.Document.Checks
     public class JointCheckResultsOverviewAASHTO : HtmlTable
     {
         public JointCheckResultsOverviewAASHTO(DocumentSettings documentSettings, Variables variables,
-            Results.ShearResultAASHTOVM shearResultVM, DCEString title) :
+            Results.ShearResultAASHTOVM shearResultVM, VALTETIAString title) :
             base(documentSettings: documentSettings, variables: variables, title: title, tableType: TableType.Bordered)
 
         {
@@ -22,7 +22,7 @@ namespace MelnoVex.Document.Checks
                 {
                     // Unnamed joints fall back to the translated "GUI_JointPart" label plus "-"
                     // and the joint Id. For example, Id 3 gives "<label>-3".
-                    var jointName = jointOverviewResult.JointName ?? new DCEStringTranslate("GUI_JointPart") + "-" + jointOverviewResult.Id;
+                    var jointName = jointOverviewResult.JointName ?? new VALTETIAStringTranslate("GUI_JointPart") + "-" + jointOverviewResult.Id;
                     // Cell order must match the column headers the table expects. Adding or
                     // removing a value shifts every later column.
                     var row = new Row(

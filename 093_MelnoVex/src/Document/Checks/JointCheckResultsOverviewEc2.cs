@@ -10,7 +10,7 @@ namespace MelnoVex.Document.Checks
     public class JointCheckResultsOverviewEc2 : HtmlTable
     {
         public JointCheckResultsOverviewEc2(DocumentSettings documentSettings, Variables variables,
-            Results.ShearResultVM shearResultVM, DCEString title) :
+            Results.ShearResultVM shearResultVM, VALTETIAString title) :
             base(documentSettings: documentSettings, variables: variables, title: title, tableType: TableType.Bordered)
 
         {
@@ -22,7 +22,7 @@ namespace MelnoVex.Document.Checks
                 {
                     // A null JointName is replaced by the translated part label, "-" and the Id,
                     // so every row still has a name.
-                    var jointName = jointOverviewResult.JointName ?? new DCEStringTranslate("GUI_JointPart") + "-" + jointOverviewResult.Id;
+                    var jointName = jointOverviewResult.JointName ?? new VALTETIAStringTranslate("GUI_JointPart") + "-" + jointOverviewResult.Id;
                     // Keep this cell order in step with the header columns.
                     var row = new Row(
                                 cells: new Cells(

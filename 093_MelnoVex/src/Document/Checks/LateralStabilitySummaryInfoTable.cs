@@ -8,7 +8,7 @@ namespace MelnoVex.Document.Checks
 	{
 		private readonly Results.BaseCheckResultVM _baseCheckResultVM;
 		public LateralStabilitySummaryInfoTable(Document.DocumentSettings documentSettings, Variables variables,
-											   Results.BaseCheckResultVM baseCheckResultVM, DCEString title)
+											   Results.BaseCheckResultVM baseCheckResultVM, VALTETIAString title)
 			: base(documentSettings, variables, title,TableType.normal)
 		{
 			this._baseCheckResultVM = baseCheckResultVM;
@@ -23,18 +23,18 @@ namespace MelnoVex.Document.Checks
 			var tableBody = new TableBody();
 
 			var row1 = new TableRow();
-			row1.Add(new TableCellStringItem(new DCEStringDoesNotTranslate(this._baseCheckResultVM.GirderName)));
+			row1.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(this._baseCheckResultVM.GirderName)));
 			// Empty cells keep the time label, value and unit in the fourth to sixth columns.
 			row1.Add(new TableCellStringItem());
 			row1.Add(new TableCellStringItem());
-			row1.Add(new TableCellStringItem(new DCEStringTranslate("GUI_GlobalTime") + ":"));
-			row1.Add(new TableCellStringItem(new DCEStringNumber(tempTime, EPresentedStrings.eValue)));
-			row1.Add(new TableCellStringItem(new DCEStringNumber(tempTime, EPresentedStrings.eUnit)));
+			row1.Add(new TableCellStringItem(new VALTETIAStringTranslate("GUI_GlobalTime") + ":"));
+			row1.Add(new TableCellStringItem(new VALTETIAStringNumber(tempTime, EPresentedStrings.eValue)));
+			row1.Add(new TableCellStringItem(new VALTETIAStringNumber(tempTime, EPresentedStrings.eUnit)));
 			tableBody.AddRow(row1);
 
 			var row2 = new TableRow();
-			row2.Add(new TableCellStringItem(new DCEStringTranslate("GUI_CS")));
-			row2.Add(new TableCellStringItem(new DCEStringDoesNotTranslate(this._baseCheckResultVM.ConstructionStageName)));
+			row2.Add(new TableCellStringItem(new VALTETIAStringTranslate("GUI_CS")));
+			row2.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(this._baseCheckResultVM.ConstructionStageName)));
 			row2.Add(new TableCellStringItem());
 			tableBody.AddRow(row2);
 

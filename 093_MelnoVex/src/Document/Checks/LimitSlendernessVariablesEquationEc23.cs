@@ -73,8 +73,8 @@ namespace MelnoVex.Document.Checks
 
                 // The system label line shows a translated text, braced or unbraced, instead of a
                 // number.
-                DependentValue temp = new DependentValue(new DCEStringTranslate("GUI_SYSTEM_Y"));
-                DCEStringTranslate eqp = resY.IsBraced ? new DCEStringTranslate("GUI_BRACED") : new DCEStringTranslate("GUI_UNBRACED");
+                DependentValue temp = new DependentValue(new VALTETIAStringTranslate("GUI_SYSTEM_Y"));
+                VALTETIAStringTranslate eqp = resY.IsBraced ? new VALTETIAStringTranslate("GUI_BRACED") : new VALTETIAStringTranslate("GUI_UNBRACED");
                 eq = new DocumentExpressValue(new DocumentStringValue(temp, eqp, EPresentedStrings.Both), UnitSystem.Euro);
                 AddEquation(eq);
 
@@ -91,8 +91,8 @@ namespace MelnoVex.Document.Checks
                 AddEquation(eq);
 
                 // This is the last line added, index 7 or 11.
-                DependentValue temp2 = new DependentValue(new DCEStringTranslate("GUI_SYSTEM_Z"));
-                DCEStringTranslate eqp2 = resZ.IsBraced ? new DCEStringTranslate("GUI_BRACED") : new DCEStringTranslate("GUI_UNBRACED");
+                DependentValue temp2 = new DependentValue(new VALTETIAStringTranslate("GUI_SYSTEM_Z"));
+                VALTETIAStringTranslate eqp2 = resZ.IsBraced ? new VALTETIAStringTranslate("GUI_BRACED") : new VALTETIAStringTranslate("GUI_UNBRACED");
                 eq = new DocumentExpressValue(new DocumentStringValue(temp2, eqp2, EPresentedStrings.Both), UnitSystem.Euro);
                 AddEquation(eq);
 

@@ -65,7 +65,7 @@ namespace MelnoVex.Document.Checks
     /// The Y column takes Point.Y and the Z column takes Point.X, the same mapping the geometry
     /// table uses.
     /// </summary>
-    public LinearPointStresStrainVM(Results.StrainStressResultVM strainStressResultVM, BaseItemVM baseItemVM, DCEString envelope, string extreme)
+    public LinearPointStresStrainVM(Results.StrainStressResultVM strainStressResultVM, BaseItemVM baseItemVM, VALTETIAString envelope, string extreme)
     {
       Component = baseItemVM.PresentationNameWithName;
       Envelope = envelope;
@@ -75,8 +75,8 @@ namespace MelnoVex.Document.Checks
       Stress = strainStressResultVM.Stress;
       Point = strainStressResultVM.Point;
     }
-    public DCEString Component { get; private set; }
-    public DCEString Envelope { get; private set; }
+    public VALTETIAString Component { get; private set; }
+    public VALTETIAString Envelope { get; private set; }
     /// <summary>
     /// The setter always prefixes "V", so assigning "1" stores "V1".
     /// </summary>
@@ -97,7 +97,7 @@ namespace MelnoVex.Document.Checks
     public LinearStrainStressTable(MelnoVex.Document.DocumentSettings documentSettings, Variables variables,
       ReinforcedCrossSectionVM reinforcedCrossSectionVM,
       LinearStressResultVM linearStressResultVM,
-      DCEString title
+      VALTETIAString title
       )
       : base(documentSettings, variables, title)
     {
@@ -140,10 +140,10 @@ namespace MelnoVex.Document.Checks
         Cells cells = new Cells(new List<IDocumentValue>() {
           new DocumentStringValue(variables.Variable(EnumVariable.Component), pointStresStrainVM.Component),
           new DocumentStringValue(variables.Variable(EnumVariable.EnvelType), pointStresStrainVM.Envelope),
-          new DocumentStringValue(variables.Variable(EnumVariable.Point), (DCEString)new DCEStringDoesNotTranslate( pointStresStrainVM.StringPoint), EPresentedStrings.Plain),
+          new DocumentStringValue(variables.Variable(EnumVariable.Point), (VALTETIAString)new VALTETIAStringDoesNotTranslate( pointStresStrainVM.StringPoint), EPresentedStrings.Plain),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Y), pointStresStrainVM.Y_Coordination),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Z), pointStresStrainVM.Z_Coordination),
-          new DocumentStringValue(variables.Variable(EnumVariable.Extreme), (DCEString)new DCEStringDoesNotTranslate(pointStresStrainVM.Extreme)),
+          new DocumentStringValue(variables.Variable(EnumVariable.Extreme), (VALTETIAString)new VALTETIAStringDoesNotTranslate(pointStresStrainVM.Extreme)),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Stress), pointStresStrainVM.Stress)});
         AddRow(new Row(cells));
 
@@ -221,7 +221,7 @@ namespace MelnoVex.Document.Checks
     /// Looks up the bar or layer by both Id and OwnerId, because an Id alone is not used as a
     /// unique key here. Any other result type leaves the item null.
     /// </summary>
-    private LinearPointStresStrainVM GeStressStrainReinf(Tuple<StrainStressResultVM, DCEString> maxStress, ReinforcedCrossSectionVM reinforcedCrossSectionVM, string minmax)
+    private LinearPointStresStrainVM GeStressStrainReinf(Tuple<StrainStressResultVM, VALTETIAString> maxStress, ReinforcedCrossSectionVM reinforcedCrossSectionVM, string minmax)
     {
       BaseItemVM? baseItemVM = null;
       if (maxStress.Item1 is StrainStressResultReinforcemenBarVM)
@@ -242,17 +242,17 @@ namespace MelnoVex.Document.Checks
     /// combination and extreme. Subclasses of a listed type match as well, because IsInstanceOfType
     /// is used.
     /// </summary>
-    private List<Tuple<StrainStressResultVM, DCEString>> GetComponentStressStrainResult(List<LinearStressOneResultVM> allLinearStressResults,
+    private List<Tuple<StrainStressResultVM, VALTETIAString>> GetComponentStressStrainResult(List<LinearStressOneResultVM> allLinearStressResults,
       List<Type> types)
     {
-      List<Tuple<StrainStressResultVM, DCEString>> stressStrainVMs = new List<Tuple<StrainStressResultVM, DCEString>>();
+      List<Tuple<StrainStressResultVM, VALTETIAString>> stressStrainVMs = new List<Tuple<StrainStressResultVM, VALTETIAString>>();
       foreach (LinearStressOneResultVM linearStressOneResultVM in allLinearStressResults)
       {
         foreach (StrainStressResultVM strainStressPoint in linearStressOneResultVM.StressResult.StrainStressPoints)
         {
           if (types.Any(type => type.IsInstanceOfType(strainStressPoint)))
           {
-            stressStrainVMs.Add(Tuple.Create<StrainStressResultVM, DCEString>(strainStressPoint, linearStressOneResultVM.InternalForces.CombiName + " " + linearStressOneResultVM.InternalForces.ExtremeName));
+            stressStrainVMs.Add(Tuple.Create<StrainStressResultVM, VALTETIAString>(strainStressPoint, linearStressOneResultVM.InternalForces.CombiName + " " + linearStressOneResultVM.InternalForces.ExtremeName));
           }
         }
       }

@@ -9,7 +9,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class PermissibleConcreteCheckResultsTable : HtmlTable
     {
-        public PermissibleConcreteCheckResultsTable(DocumentSettings documentSettings, Variables variables, ConcreteStressCheck concreteStressCheck, DCEString title) : base (documentSettings, variables, title, TableType.eResults)
+        public PermissibleConcreteCheckResultsTable(DocumentSettings documentSettings, Variables variables, ConcreteStressCheck concreteStressCheck, VALTETIAString title) : base (documentSettings, variables, title, TableType.eResults)
         {
             // Column order is load case label, N, My, Mz, sigma_c, sigma_c_lim and utilisation,
             // and it has to match the column headers that the table type supplies.

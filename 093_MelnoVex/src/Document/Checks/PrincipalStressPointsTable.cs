@@ -12,7 +12,7 @@ namespace MelnoVex.Document.Checks
             Variables variables,
             ReinforcedCrossSectionVM reinforcedCrossSectionVM,
             LinearStressResultVM linearStressResultVM,
-            DCEString title)
+            VALTETIAString title)
             : base(documentSettings, variables, title)
         {
             foreach (var stressPointsResult in linearStressResultVM.PrincipalStressPointsResults)

@@ -19,7 +19,7 @@ namespace MelnoVex.Document.Checks
         }
 
         public PrincipalStressLineVM(double stress, Point2D point, BaseItemVM baseItemVM,
-            DCEString envelope, DCEString extreme)
+            VALTETIAString envelope, VALTETIAString extreme)
         {
             Component = baseItemVM.PresentationNameWithName;
             Envelope = envelope;
@@ -31,9 +31,9 @@ namespace MelnoVex.Document.Checks
             Point = point;
         }
 
-        public DCEString Component { get; private set; }
+        public VALTETIAString Component { get; private set; }
 
-        public DCEString Envelope { get; private set; }
+        public VALTETIAString Envelope { get; private set; }
 
         private string stringPoint = string.Empty;
 
@@ -49,7 +49,7 @@ namespace MelnoVex.Document.Checks
 
         public double Z_Coordination { get; private set; }
 
-        public DCEString Extreme { get; private set; }
+        public VALTETIAString Extreme { get; private set; }
 
         public double Stress { get; private set; }
 
@@ -66,7 +66,7 @@ namespace MelnoVex.Document.Checks
             Variables variables,
             ReinforcedCrossSectionVM reinforcedCrossSectionVM,
             LinearStressResultVM linearStressResultVM,
-            DCEString title)
+            VALTETIAString title)
             : base(documentSettings, variables, title)
         {
             var maxResult = linearStressResultVM.AllLinearStressResults.Find(c => c.ResultTypeId == ELinearStressResultTypeId.Max_Stress_Principal);

@@ -19,7 +19,7 @@ namespace MelnoVex.Document.Checks
 		protected readonly ReinforcedCrossSectionVM _reinforcedCrossSectionVM;
 
 		protected Properties(Document.DocumentSettings documentSettings, Variables variables, string tableId, EChapter chapter,
-							 DCEString title, ReinforcedCrossSectionVM reinforcedCrossSectionVM, bool showExposureClasses)
+							 VALTETIAString title, ReinforcedCrossSectionVM reinforcedCrossSectionVM, bool showExposureClasses)
 			: base(documentSettings, variables, title, TableType.normal)
 		{
 			this._reinforcedCrossSectionVM = reinforcedCrossSectionVM;
@@ -77,7 +77,7 @@ namespace MelnoVex.Document.Checks
 			if (string.IsNullOrEmpty(presentedItem.MaterialName))
 				tablerow.Add(new TableCellStringItem());
 			else
-				tablerow.Add(new TableCellStringItem(new DCEStringDoesNotTranslate(presentedItem.MaterialName)));
+				tablerow.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(presentedItem.MaterialName)));
 		}
 
 		/// <summary>
@@ -133,7 +133,7 @@ namespace MelnoVex.Document.Checks
 					if (string.IsNullOrEmpty(presentedItem.MaterialName))
 						tablerow.Add(new TableCellStringItem());
 					else
-						tablerow.Add(new TableCellStringItem(new DCEStringDoesNotTranslate(presentedItem.MaterialName)));
+						tablerow.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(presentedItem.MaterialName)));
 
 					//second table row
 					var tuple = GetStringLineProperties(presentedItem, area);
@@ -204,7 +204,7 @@ namespace MelnoVex.Document.Checks
 				if (this._showExposureClasses)
 				{
 					StringBuilder allExposures;
-					DCEString headerExpClass;
+					VALTETIAString headerExpClass;
 					char separator;
 					this.HeaderExposureClasses(out allExposures, out headerExpClass, out separator);
 					// Distinct drops repeats; the empty piece left by the trailing separator is
@@ -226,14 +226,14 @@ namespace MelnoVex.Document.Checks
 						var rowWithExposureClasses = new TableRow();
 						rowWithExposureClasses.Add(new TableCellStringItem(headerExpClass));
 						rowWithExposureClasses.Add(new TableCellStringItem());
-						rowWithExposureClasses.Add(new TableCellStringItem(new DCEStringDoesNotTranslate(resValues)));
+						rowWithExposureClasses.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(resValues)));
 						tableBody.AddRow(rowWithExposureClasses);
 					}
 				}
 			}
 		}
 
-		private void HeaderExposureClasses(out StringBuilder sb, out DCEString headerExpClass, out char separator)
+		private void HeaderExposureClasses(out StringBuilder sb, out VALTETIAString headerExpClass, out char separator)
 		{
 			// Exposure classes take precedence; exposure factors are used only when no class is
 			// defined.
@@ -253,7 +253,7 @@ namespace MelnoVex.Document.Checks
 					if (group.SelectMany(x => x.Edges).Any(x => x.EdgeIndes != -1))
 						sb.Append(group.Key + ",");
 				}
-				headerExpClass = new DCEStringTranslate("GUI_EnvClasses");
+				headerExpClass = new VALTETIAStringTranslate("GUI_EnvClasses");
 			}
 			else if (edgesWithExposureFactors.Any())
 			{
@@ -264,7 +264,7 @@ namespace MelnoVex.Document.Checks
 					if (group.SelectMany(x => x.Edges).Any(x => x.EdgeIndes != -1))
 						sb.Append(group.Key + separator);
 				}
-				headerExpClass = new DCEStringTranslate("GUI_ExpFactors");
+				headerExpClass = new VALTETIAStringTranslate("GUI_ExpFactors");
 			}
 		}
 
@@ -277,9 +277,9 @@ namespace MelnoVex.Document.Checks
 				if (joints.Any() == true)
 				{
 					var newRow = new TableRow();
-					newRow.Add(new TableCellStringItem(new DCEStringTranslate("GUI_Joints")));
+					newRow.Add(new TableCellStringItem(new VALTETIAStringTranslate("GUI_Joints")));
 					newRow.Add(new TableCellStringItem());
-					newRow.Add(new TableCellStringItem(new DCEStringDoesNotTranslate(joints.Count + "x")));
+					newRow.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(joints.Count + "x")));
 					tableBody.AddRow(newRow);
 				}
 			}
@@ -291,12 +291,12 @@ namespace MelnoVex.Document.Checks
 			if (!Numeric.IsZero(this._reinforcedCrossSectionVM.TransformationAngle))
 			{
 				var newRow = new TableRow();
-				newRow.Add(new TableCellStringItem(new DCEStringTranslate("GUI_TiltAngle")));
+				newRow.Add(new TableCellStringItem(new VALTETIAStringTranslate("GUI_TiltAngle")));
 				newRow.Add(new TableCellStringItem());
 				var tiltAngle = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Phi),
 					this._reinforcedCrossSectionVM.TransformationAngle);
-				var valueAndUnit = new DCEStringNumber(tiltAngle, EPresentedStrings.eSymbol) + " = " +
-								   new DCEStringNumber(tiltAngle, EPresentedStrings.eValueWithUnit);
+				var valueAndUnit = new VALTETIAStringNumber(tiltAngle, EPresentedStrings.eSymbol) + " = " +
+								   new VALTETIAStringNumber(tiltAngle, EPresentedStrings.eValueWithUnit);
 				newRow.Add(new TableCellStringItem(valueAndUnit));
 				tableBody.AddRow(newRow);
 			}
@@ -319,14 +319,14 @@ namespace MelnoVex.Document.Checks
 				// Layers and bars both show the summed steel area.
 				case PresentationType.eReinforcementBars:
 					var steelArea = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Ast), area);
-					tableCellItem1st = new TableCellStringItem(new DCEStringNumber(steelArea, EPresentedStrings.eSymbol) + " = " +
-															   new DCEStringNumber(steelArea, EPresentedStrings.eValueWithUnit));
+					tableCellItem1st = new TableCellStringItem(new VALTETIAStringNumber(steelArea, EPresentedStrings.eSymbol) + " = " +
+															   new VALTETIAStringNumber(steelArea, EPresentedStrings.eValueWithUnit));
 					break;
 				case PresentationType.eTendons:
 					var tendonArea = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Ap), area);
 					tableCellItem1st =
-						new TableCellStringItem(new DCEStringNumber(tendonArea, EPresentedStrings.eSymbol) + " = " +
-												new DCEStringNumber(tendonArea, EPresentedStrings.eValueWithUnit));
+						new TableCellStringItem(new VALTETIAStringNumber(tendonArea, EPresentedStrings.eSymbol) + " = " +
+												new VALTETIAStringNumber(tendonArea, EPresentedStrings.eValueWithUnit));
 					break;
 				case PresentationType.eShearReinforcement:
 					//for design load condition

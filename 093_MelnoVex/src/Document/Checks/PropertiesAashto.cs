@@ -12,7 +12,7 @@ namespace MelnoVex.Document.Checks
 	{
 		public PropertiesAashto(Document.DocumentSettings documentSettings, Variables variables,
 								ReinforcedCrossSectionVM reinforcedCrossSectionVM, string tableId,
-								EChapter chapter, DCEString title, bool showExposureClasses)
+								EChapter chapter, VALTETIAString title, bool showExposureClasses)
 			: base(documentSettings, variables, tableId, chapter, title, reinforcedCrossSectionVM, showExposureClasses)
 		{
 		}
@@ -38,9 +38,9 @@ namespace MelnoVex.Document.Checks
 				concreteInfo = new DocumentDoubleValueHtml(
 					variables.Variable(EnumVariable.FcPresentation),
 					materialAashto.FcAtTime);
-				tableCellItem1st = new TableCellStringItem(new DCEStringNumber(concreteInfo, EPresentedStrings.eSymbol) +
-														   " (" + new DCEStringNumber(age, EPresentedStrings.eValue) + ")" + " = " +
-														   new DCEStringNumber(concreteInfo, EPresentedStrings.eValueWithUnit));
+				tableCellItem1st = new TableCellStringItem(new VALTETIAStringNumber(concreteInfo, EPresentedStrings.eSymbol) +
+														   " (" + new VALTETIAStringNumber(age, EPresentedStrings.eValue) + ")" + " = " +
+														   new VALTETIAStringNumber(concreteInfo, EPresentedStrings.eValueWithUnit));
 			}
 			return tableCellItem1st;
 		}
@@ -51,8 +51,8 @@ namespace MelnoVex.Document.Checks
 			if (this._chapter == EChapter.StressLimitationChapter)
 				return null;
 			var areaBv = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Av), area);
-			return new TableCellStringItem(new DCEStringNumber(areaBv, EPresentedStrings.eSymbol) + " = " +
-										   new DCEStringNumber(areaBv,
+			return new TableCellStringItem(new VALTETIAStringNumber(areaBv, EPresentedStrings.eSymbol) + " = " +
+										   new VALTETIAStringNumber(areaBv,
 															   EPresentedStrings.eValueWithUnit));
 		}
 	}

@@ -10,7 +10,7 @@ namespace MelnoVex.Document.Checks
 	{
 		public PropertiesEc2(Document.DocumentSettings documentSettings, Variables variables,
 							 ReinforcedCrossSectionVM reinforcedCrossSectionVM, string tableId,
-							 EChapter chapter, DCEString title, bool showExposureClasses)
+							 EChapter chapter, VALTETIAString title, bool showExposureClasses)
 			: base(documentSettings, variables, tableId, chapter, title, reinforcedCrossSectionVM, showExposureClasses)
 		{
 		}
@@ -26,8 +26,8 @@ namespace MelnoVex.Document.Checks
 			else
 			{
 				var areaBw = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Asw), area);
-				return new TableCellStringItem(new DCEStringNumber(areaBw, EPresentedStrings.eSymbol) + " = " +
-											   new DCEStringNumber(areaBw, EPresentedStrings.eValueWithUnit));
+				return new TableCellStringItem(new VALTETIAStringNumber(areaBw, EPresentedStrings.eSymbol) + " = " +
+											   new VALTETIAStringNumber(areaBw, EPresentedStrings.eValueWithUnit));
 			}
 		}
 
@@ -85,9 +85,9 @@ namespace MelnoVex.Document.Checks
 						return tableCellItem1st;
 				}
 
-				tableCellItem1st = new TableCellStringItem(new DCEStringNumber(concreteInfo, EPresentedStrings.eSymbol) +
-														   " (" + new DCEStringNumber(age, EPresentedStrings.eValue) + ")" + " = " +
-														   new DCEStringNumber(concreteInfo, EPresentedStrings.eValueWithUnit));
+				tableCellItem1st = new TableCellStringItem(new VALTETIAStringNumber(concreteInfo, EPresentedStrings.eSymbol) +
+														   " (" + new VALTETIAStringNumber(age, EPresentedStrings.eValue) + ")" + " = " +
+														   new VALTETIAStringNumber(concreteInfo, EPresentedStrings.eValueWithUnit));
 			}
 			return tableCellItem1st;
 		}

@@ -9,7 +9,7 @@ namespace MelnoVex.Document.Checks
     {
         #region Constructors
 
-        public ShearCheckResultsOverview(DocumentSettings documentSettings, Variables variables, ShearResultVM shearResultVM, DCEString title)
+        public ShearCheckResultsOverview(DocumentSettings documentSettings, Variables variables, ShearResultVM shearResultVM, VALTETIAString title)
             : base(documentSettings, variables, title, TableType.ResultTable)
         {
             // A null overview list leaves the table with its title and no rows, and throws no
@@ -22,7 +22,7 @@ namespace MelnoVex.Document.Checks
                     // VRd, utilisation. Keep it matched to the table's header.
                     AddRow(new Row(new Cells(new System.Collections.Generic.List<IDocumentValue>()
                     {
-                        new DocumentStringValue(new DCEStringTranslate("GUI_ResistingPart") + "-" + result.Id.ToString()),
+                        new DocumentStringValue(new VALTETIAStringTranslate("GUI_ResistingPart") + "-" + result.Id.ToString()),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.SHEAR_VALUE_VED), result.VEd),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.SHEAR_VALUE_VRDC), result.VRdc),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.SHEAR_VALUE_VRDS), result.VRds),

@@ -10,7 +10,7 @@ namespace MelnoVex.Document.Checks
     {
         #region Constructors
 
-        public ShearCheckResultsOverviewAASHTO(DocumentSettings documentSettings, Variables variables, ShearResultAASHTOVM shearResultVM, DCEString title)
+        public ShearCheckResultsOverviewAASHTO(DocumentSettings documentSettings, Variables variables, ShearResultAASHTOVM shearResultVM, VALTETIAString title)
             : base(documentSettings, variables, title, TableType.ResultTable)
         {
             // A null overview list produces an empty table rather than an exception.
@@ -24,7 +24,7 @@ namespace MelnoVex.Document.Checks
                     // header layout.
                     AddRow(new Row(new Cells(new System.Collections.Generic.List<IDocumentValue>()
                     {
-                        new DocumentStringValue(new DCEStringTranslate("GUI_ResistingPart") + "-" + result.Id.ToString()),
+                        new DocumentStringValue(new VALTETIAStringTranslate("GUI_ResistingPart") + "-" + result.Id.ToString()),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.SHEAR_VALUE_VU), result.Vu),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.SHEAR_VALUE_VC), result.Vc),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.SHEAR_VALUE_VS), result.Vs),

@@ -9,7 +9,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class ShearCheckResultsOverviewEC23 : HtmlTable
     {
-        public ShearCheckResultsOverviewEC23(DocumentSettings documentSettings, Variables variables, ShearResultEC23VM shearResultVM, DCEString title) : base(documentSettings, variables, title)
+        public ShearCheckResultsOverviewEC23(DocumentSettings documentSettings, Variables variables, ShearResultEC23VM shearResultVM, VALTETIAString title) : base(documentSettings, variables, title)
         {
             // A null overview list leaves the table with only its title and headers; ShearCheckVM
             // itself is not null-checked.

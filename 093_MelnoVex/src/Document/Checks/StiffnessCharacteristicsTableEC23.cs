@@ -13,10 +13,10 @@ namespace MelnoVex.Document.Checks
         /// Optional text that replaces the first header cell; when null the header from the base
         /// table is kept.
         /// </summary>
-        private readonly DCEString _firstColumnHeader;
+        private readonly VALTETIAString _firstColumnHeader;
 
         public StiffnessCharacteristicsTableEC23(DocumentSettings documentSettings, Variables variables,
-            StiffnessCharacteristicsVM characteristics, DCEString title, DCEString firstColumnHeader = null)
+            StiffnessCharacteristicsVM characteristics, VALTETIAString title, VALTETIAString firstColumnHeader = null)
             : base(documentSettings, variables, title)
         {
             _firstColumnHeader = firstColumnHeader;
@@ -25,23 +25,23 @@ namespace MelnoVex.Document.Checks
             // derived from one row's cells.
             var rowGross = new Row(new Cells(new System.Collections.Generic.List<IDocumentValue>()
             {
-                new DocumentStringValue(new DCEStringTranslate("GUI_GrossSection")),
+                new DocumentStringValue(new VALTETIAStringTranslate("GUI_GrossSection")),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.A), characteristics.Ac_Gross),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Iy), characteristics.Iy_Gross),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Iz), characteristics.Iz_Gross),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.CGy), characteristics.Cgy_Gross),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.CGz), characteristics.Cgz_Gross),
                 // EC23 specific columns with dashes for gross section
-                new DocumentStringValue(new DCEStringDoesNotTranslate("-")),  // x
-                new DocumentStringValue(new DCEStringDoesNotTranslate("-")),  // A_sc
-                new DocumentStringValue(new DCEStringDoesNotTranslate("-"))   // A_st
+                new DocumentStringValue(new VALTETIAStringDoesNotTranslate("-")),  // x
+                new DocumentStringValue(new VALTETIAStringDoesNotTranslate("-")),  // A_sc
+                new DocumentStringValue(new VALTETIAStringDoesNotTranslate("-"))   // A_st
             }));
 
             // Only this row holds variables for x, Asc and Ast, so it is the one the header can be
             // built from.
             var rowTransformed = new Row(new Cells(new System.Collections.Generic.List<IDocumentValue>()
             {
-                new DocumentStringValue(new DCEStringTranslate("GUI_TransformedSection")),
+                new DocumentStringValue(new VALTETIAStringTranslate("GUI_TransformedSection")),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.A), characteristics.Ac_Transformed),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Iy), characteristics.Iy_Transformed),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Iz), characteristics.Iz_Transformed),

@@ -13,10 +13,10 @@ namespace MelnoVex.Document.Checks
         /// Headers are collected in BuildRows in the same order as the value cells, so header and
         /// column positions line up.
         /// </summary>
-        private readonly List<DCEString> _activeColumnHeaders = new List<DCEString>();
+        private readonly List<VALTETIAString> _activeColumnHeaders = new List<VALTETIAString>();
 
         public StiffnessKCoefficientsTableEC23(DocumentSettings documentSettings, Variables variables,
-            StiffnessResultEC23VM stiffnessVM, DCEString title, bool useCombiSuffix = false)
+            StiffnessResultEC23VM stiffnessVM, VALTETIAString title, bool useCombiSuffix = false)
             : base(documentSettings, variables, title)
         {
             BuildRows(variables, stiffnessVM.HasShortTermStiffnessPermanentLoad, stiffnessVM.ShortTermStiffnessPermanentLoad,
@@ -41,16 +41,16 @@ namespace MelnoVex.Document.Checks
         {
             // The headers here and the cells below must keep the same flag order; reordering one
             // without the other shifts values under the wrong header.
-            if (hasSTG) _activeColumnHeaders.Add(new DCEStringDoesNotTranslate("ST<sub>G</sub>"));
-            if (hasSTLT) _activeColumnHeaders.Add(new DCEStringDoesNotTranslate("ST<sub>LT</sub>"));
-            if (hasLTLT) _activeColumnHeaders.Add(new DCEStringDoesNotTranslate("LT<sub>LT</sub>"));
+            if (hasSTG) _activeColumnHeaders.Add(new VALTETIAStringDoesNotTranslate("ST<sub>G</sub>"));
+            if (hasSTLT) _activeColumnHeaders.Add(new VALTETIAStringDoesNotTranslate("ST<sub>LT</sub>"));
+            if (hasLTLT) _activeColumnHeaders.Add(new VALTETIAStringDoesNotTranslate("LT<sub>LT</sub>"));
             // Without the suffix, characteristic and frequent total columns both read ST_TOT, so
             // when both are present two columns share a header.
-            if (hasSTTOTChar) _activeColumnHeaders.Add(new DCEStringDoesNotTranslate(useCombiSuffix ? "ST<sub>TOT,CH</sub>" : "ST<sub>TOT</sub>"));
-            if (hasSTTOTFreq) _activeColumnHeaders.Add(new DCEStringDoesNotTranslate(useCombiSuffix ? "ST<sub>TOT,F</sub>" : "ST<sub>TOT</sub>"));
+            if (hasSTTOTChar) _activeColumnHeaders.Add(new VALTETIAStringDoesNotTranslate(useCombiSuffix ? "ST<sub>TOT,CH</sub>" : "ST<sub>TOT</sub>"));
+            if (hasSTTOTFreq) _activeColumnHeaders.Add(new VALTETIAStringDoesNotTranslate(useCombiSuffix ? "ST<sub>TOT,F</sub>" : "ST<sub>TOT</sub>"));
 
             // Row kEA
-            var cellsEA = new List<IDocumentValue> { new DocumentStringValue(new DCEStringDoesNotTranslate("k<sub>EA</sub>")) };
+            var cellsEA = new List<IDocumentValue> { new DocumentStringValue(new VALTETIAStringDoesNotTranslate("k<sub>EA</sub>")) };
             if (hasSTG) cellsEA.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Zeta), setSTG.K_EA));
             if (hasSTLT) cellsEA.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Zeta), setSTLT.K_EA));
             if (hasLTLT) cellsEA.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Zeta), setLTLT.K_EA));
@@ -59,7 +59,7 @@ namespace MelnoVex.Document.Checks
             AddRow(new Row(new Cells(cellsEA)));
 
             // Row kEIy
-            var cellsEIY = new List<IDocumentValue> { new DocumentStringValue(new DCEStringDoesNotTranslate("k<sub>EIy</sub>")) };
+            var cellsEIY = new List<IDocumentValue> { new DocumentStringValue(new VALTETIAStringDoesNotTranslate("k<sub>EIy</sub>")) };
             if (hasSTG) cellsEIY.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Zeta), setSTG.K_EIy));
             if (hasSTLT) cellsEIY.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Zeta), setSTLT.K_EIy));
             if (hasLTLT) cellsEIY.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Zeta), setLTLT.K_EIy));
@@ -68,7 +68,7 @@ namespace MelnoVex.Document.Checks
             AddRow(new Row(new Cells(cellsEIY)));
 
             // Row kEIz
-            var cellsEIZ = new List<IDocumentValue> { new DocumentStringValue(new DCEStringDoesNotTranslate("k<sub>EIz</sub>")) };
+            var cellsEIZ = new List<IDocumentValue> { new DocumentStringValue(new VALTETIAStringDoesNotTranslate("k<sub>EIz</sub>")) };
             if (hasSTG) cellsEIZ.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Zeta), setSTG.K_EIz));
             if (hasSTLT) cellsEIZ.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Zeta), setSTLT.K_EIz));
             if (hasLTLT) cellsEIZ.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Zeta), setLTLT.K_EIz));
@@ -82,7 +82,7 @@ namespace MelnoVex.Document.Checks
         /// Columns depend on which load type(s) fed into this combi.
         /// </summary>
         public StiffnessKCoefficientsTableEC23(DocumentSettings documentSettings, Variables variables,
-            StiffnessCombinationTypeVM combiVM, DCEString title)
+            StiffnessCombinationTypeVM combiVM, VALTETIAString title)
             : base(documentSettings, variables, title)
         {
             BuildRows(variables,
@@ -101,7 +101,7 @@ namespace MelnoVex.Document.Checks
         protected override TableHeader GetTableHeader()
         {
             var lTableHeader = new TableHeader();
-            lTableHeader.Add(new TableCellStringItem(new DCEStringDoesNotTranslate("")));
+            lTableHeader.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate("")));
 
             foreach (var lHeader in _activeColumnHeaders)
             {

@@ -13,7 +13,7 @@ namespace MelnoVex.Document.Checks
         /// Filled by BuildRows during construction and read by GetTableHeader, so header order
         /// matches the order in which cells are appended to each row.
         /// </summary>
-        private readonly List<DCEString> _activeColumnHeaders = new List<DCEString>();
+        private readonly List<VALTETIAString> _activeColumnHeaders = new List<VALTETIAString>();
 
         /// <summary>
         /// Takes the flags and stiffness sets from the result view model; useCombiSuffix labels the
@@ -23,7 +23,7 @@ namespace MelnoVex.Document.Checks
             DocumentSettings documentSettings,
             Variables variables,
             StiffnessResultEC23VM stiffnessVM,
-            DCEString title,
+            VALTETIAString title,
             bool useCombiSuffix = false)
             : base(documentSettings, variables, title, TableType.CrossSectionCharacteristics)
         {
@@ -52,7 +52,7 @@ namespace MelnoVex.Document.Checks
             Variables variables,
             StiffnessCombinationTypeVM combiVM,
             StiffnessValuesVM linearStiffness,
-            DCEString title)
+            VALTETIAString title)
             : base(documentSettings, variables, title, TableType.CrossSectionCharacteristics)
         {
             BuildRows(variables,
@@ -81,14 +81,14 @@ namespace MelnoVex.Document.Checks
         {
             // The order of these header additions must match the order of the cell additions in
             // every row below, or values land under the wrong column.
-            _activeColumnHeaders.Add(new DCEStringTranslate("GUI_StiffnessColumn_LIN"));
-            if (hasSTG) _activeColumnHeaders.Add(new DCEStringDoesNotTranslate("ST<sub>G</sub>"));
-            if (hasSTLT) _activeColumnHeaders.Add(new DCEStringDoesNotTranslate("ST<sub>LT</sub>"));
-            if (hasLTLT) _activeColumnHeaders.Add(new DCEStringDoesNotTranslate("LT<sub>LT</sub>"));
-            if (hasSTTOTChar) _activeColumnHeaders.Add(new DCEStringDoesNotTranslate(useCombiSuffix ? "ST<sub>TOT,CH</sub>" : "ST<sub>TOT</sub>"));
+            _activeColumnHeaders.Add(new VALTETIAStringTranslate("GUI_StiffnessColumn_LIN"));
+            if (hasSTG) _activeColumnHeaders.Add(new VALTETIAStringDoesNotTranslate("ST<sub>G</sub>"));
+            if (hasSTLT) _activeColumnHeaders.Add(new VALTETIAStringDoesNotTranslate("ST<sub>LT</sub>"));
+            if (hasLTLT) _activeColumnHeaders.Add(new VALTETIAStringDoesNotTranslate("LT<sub>LT</sub>"));
+            if (hasSTTOTChar) _activeColumnHeaders.Add(new VALTETIAStringDoesNotTranslate(useCombiSuffix ? "ST<sub>TOT,CH</sub>" : "ST<sub>TOT</sub>"));
             // Without the suffix, both total-load columns read ST TOT, so a table showing both
             // gets two identical headers.
-            if (hasSTTOTFreq) _activeColumnHeaders.Add(new DCEStringDoesNotTranslate(useCombiSuffix ? "ST<sub>TOT,F</sub>" : "ST<sub>TOT</sub>"));
+            if (hasSTTOTFreq) _activeColumnHeaders.Add(new VALTETIAStringDoesNotTranslate(useCombiSuffix ? "ST<sub>TOT,F</sub>" : "ST<sub>TOT</sub>"));
 
             // EA
             string unit475 = "[" + variables.Variable(EnumVariable.Force_FS_475)?.HtmlUnitAbbrevitation + "]";
@@ -99,7 +99,7 @@ namespace MelnoVex.Document.Checks
 
             var eaRow = new List<IDocumentValue>
             {
-                new DocumentStringValue(new DCEStringDoesNotTranslate("EA " + unit475)),
+                new DocumentStringValue(new VALTETIAStringDoesNotTranslate("EA " + unit475)),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Force_FS_475), linStiffness?.EA ?? 0)
             };
             // Each conditional cell mirrors a header line above, so every row has the same number
@@ -114,7 +114,7 @@ namespace MelnoVex.Document.Checks
             // EIy
             var eiyRow = new List<IDocumentValue>
             {
-                new DocumentStringValue(new DCEStringDoesNotTranslate("EI<sub>y</sub> " + unit476)),
+                new DocumentStringValue(new VALTETIAStringDoesNotTranslate("EI<sub>y</sub> " + unit476)),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Moment_FS_476), linStiffness?.EIy ?? 0)
             };
             if (hasSTG) eiyRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Moment_FS_476), setSTG.Effective.EIy));
@@ -127,7 +127,7 @@ namespace MelnoVex.Document.Checks
             // EIz
             var eizRow = new List<IDocumentValue>
             {
-                new DocumentStringValue(new DCEStringDoesNotTranslate("EI<sub>z</sub> " + unit477)),
+                new DocumentStringValue(new VALTETIAStringDoesNotTranslate("EI<sub>z</sub> " + unit477)),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Force_FS2_477), linStiffness?.EIz ?? 0)
             };
             if (hasSTG) eizRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Force_FS2_477), setSTG.Effective.EIz));
@@ -145,7 +145,7 @@ namespace MelnoVex.Document.Checks
         protected override TableHeader GetTableHeader()
         {
             var header = new TableHeader();
-            header.Add(new TableCellStringItem(new DCEStringDoesNotTranslate("")));
+            header.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate("")));
             foreach (var col in _activeColumnHeaders)
                 header.Add(new TableCellStringItem(col));
             return header;

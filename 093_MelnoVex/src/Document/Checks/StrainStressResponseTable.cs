@@ -13,7 +13,7 @@ namespace MelnoVex.Document.Checks
     {
         protected readonly ReinforcedCrossSectionVM _reinforcedCrossSectionVM;
 
-        public StrainStressResponseTable(Document.DocumentSettings documentSettings, Variables variables, CapacityResultVm capacity, DCEString title, ReinforcedCrossSectionVM reinforcedCrossSectionVM) : base(documentSettings, variables, title)
+        public StrainStressResponseTable(Document.DocumentSettings documentSettings, Variables variables, CapacityResultVm capacity, VALTETIAString title, ReinforcedCrossSectionVM reinforcedCrossSectionVM) : base(documentSettings, variables, title)
         {
             _reinforcedCrossSectionVM = reinforcedCrossSectionVM;
 
@@ -85,7 +85,7 @@ namespace MelnoVex.Document.Checks
         /// </summary>
         public Row GetRow(IStrainStressResponseVM strainStressResponseVM, IVariables Variables)
         {
-            DependentValue documentDependentValue = new DependentValue(new DCEStringTranslate("GUI_ExtremeComponent"));
+            DependentValue documentDependentValue = new DependentValue(new VALTETIAStringTranslate("GUI_ExtremeComponent"));
             return new Row(new Cells(
             new List<IDocumentValue>
                         {

@@ -12,7 +12,7 @@ namespace MelnoVex.Document.Checks
         public StressLimitationInternalResultsAASHTOTable(DocumentSettings documentSettings,
             Variables variables,
             List<StressLimitationResultsLineVM> resultTable,
-            DCEString title) : base(documentSettings, variables,
+            VALTETIAString title) : base(documentSettings, variables,
             title, TableType.Equation)
         {
             foreach (var resultTableLine in resultTable)
@@ -43,28 +43,28 @@ namespace MelnoVex.Document.Checks
         /// <summary>
         /// Maps an AASHTO check type to its translated label. Null means the row is omitted.
         /// </summary>
-        private DCEString GetCheckTypeName(
+        private VALTETIAString GetCheckTypeName(
             StressLimitationResultsLineAASHTOVM resultTableLineAASHTO)
         {
             switch (resultTableLineAASHTO.CheckType)
             {
                 case EStressLimitCheckTypeAAs.e5_9_2_3_2a_Perm:
-                    return new DCEStringTranslate(
+                    return new VALTETIAStringTranslate(
                         "GUI_ConcreteCompressionAfterLossesPerm");
                 case EStressLimitCheckTypeAAs.e5_9_2_3_2a_Total:
-                    return new DCEStringTranslate(
+                    return new VALTETIAStringTranslate(
                         "GUI_ConcreteCompressionAfterLosses");
                 case EStressLimitCheckTypeAAs.e5_9_2_3_2b:
-                    return new DCEStringTranslate(
+                    return new VALTETIAStringTranslate(
                         "GUI_ConcreteTensionAfterLosses");
                 case EStressLimitCheckTypeAAs.e5_9_2_3_1a:
-                    return new DCEStringTranslate(
+                    return new VALTETIAStringTranslate(
                         "GUI_ConcreteCompressionBeforeLosses");
                 case EStressLimitCheckTypeAAs.e5_9_2_3_1b:
-                    return new DCEStringTranslate(
+                    return new VALTETIAStringTranslate(
                         "GUI_ConcreteTensionBeforeLosses");
                 case EStressLimitCheckTypeAAs.e5_9_2_2_2_PriorAnchoring:
-                    return new DCEStringTranslate(
+                    return new VALTETIAStringTranslate(
                         "GUI_TendonPostPriorSeating");
                 case EStressLimitCheckTypeAAs.e5_9_2_2_2_AfterAnchoring:
                     var stressLimitationTendonResultsLineAASHTO = resultTableLineAASHTO
@@ -76,30 +76,30 @@ namespace MelnoVex.Document.Checks
                     if ((stressLimitationTendonResultsLineAASHTO.StressType &
                                 ETendonStressLimitTypeAAs.AtAnchorageImmed) != 0)
                     {
-                        return new DCEStringTranslate(
+                        return new VALTETIAStringTranslate(
                             "GUI_TendonPostAtAnchorages");
                     }
 
                     if ((stressLimitationTendonResultsLineAASHTO.StressType & (
                                 ETendonStressLimitTypeAAs.AtSpanImmed)) != 0)
                     {
-                        return new DCEStringTranslate(
+                        return new VALTETIAStringTranslate(
                             "GUI_TendonPostAtMember");
                     }
 
                     if ((stressLimitationTendonResultsLineAASHTO.StressType & (
                                 ETendonStressLimitTypeAAs.AfterLosses)) != 0)
                     {
-                        return new DCEStringTranslate(
+                        return new VALTETIAStringTranslate(
                             "GUI_TendonPostAfterLosses");
                     }
 
                     return null;
                 case EStressLimitCheckTypeAAs.e5_9_2_2_2_PreTendonPt:
-                    return new DCEStringTranslate(
+                    return new VALTETIAStringTranslate(
                         "GUI_TendonPrePriorToTransfer");
                 case EStressLimitCheckTypeAAs.e5_9_2_2_2_PreTendonAtSls:
-                    return new DCEStringTranslate(
+                    return new VALTETIAStringTranslate(
                         "GUI_TendonPreAfterAllLosses");
                 default:
                     return null;

@@ -14,7 +14,7 @@ public abstract class StressLimitationInternalResultsBaseTable : HtmlTable
     private readonly bool _noncSLSCheckStressLimitationNoTendons;
 
     protected StressLimitationInternalResultsBaseTable(DocumentSettings documentSettings, Variables variables, string tableId,
-      List<StressLimitationResultsLineVM> resultTable, bool noncSLSCheckStressLimitationNoTendons, DCEString title) : base(
+      List<StressLimitationResultsLineVM> resultTable, bool noncSLSCheckStressLimitationNoTendons, VALTETIAString title) : base(
       documentSettings, variables, title, TableType.TypeTransparentBorders)
     {
       _resultTable = resultTable;
@@ -57,6 +57,6 @@ public abstract class StressLimitationInternalResultsBaseTable : HtmlTable
     /// Returning null drops the line from the table; the flag is passed through from the
     /// constructor unchanged.
     /// </summary>
-    protected abstract DCEString GetComponentMaterialName(StressLimitationResultsLineVM resultTableLine, bool noncSLSCheckStressLimitationNoTendons);
-    protected abstract DCEString GetArticle(StressLimitationResultsLineVM resultTableLine);
+    protected abstract VALTETIAString GetComponentMaterialName(StressLimitationResultsLineVM resultTableLine, bool noncSLSCheckStressLimitationNoTendons);
+    protected abstract VALTETIAString GetArticle(StressLimitationResultsLineVM resultTableLine);
 }

@@ -12,7 +12,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class StressLimitationInternalResultsEC23Table : StressLimitationInternalResultsBaseTable
     {
-        public StressLimitationInternalResultsEC23Table(DocumentSettings documentSettings, Variables variables, string tableId, List<Results.StressLimitationResultsLineVM> resultTable, bool noncSLSCheckStressLimitationNoTendons, DCEString title)
+        public StressLimitationInternalResultsEC23Table(DocumentSettings documentSettings, Variables variables, string tableId, List<Results.StressLimitationResultsLineVM> resultTable, bool noncSLSCheckStressLimitationNoTendons, VALTETIAString title)
             : base(documentSettings, variables, tableId, resultTable, noncSLSCheckStressLimitationNoTendons, title)
         {
 
@@ -20,7 +20,7 @@ namespace MelnoVex.Document.Checks
 
        
 
-        protected override DCEString GetArticle(Results.StressLimitationResultsLineVM resultTableLine)
+        protected override VALTETIAString GetArticle(Results.StressLimitationResultsLineVM resultTableLine)
         {
             // Only EC23 lines carry a CheckType. Any other line type leaves the article empty.
             if(resultTableLine is StressLimitationResultsLineEC23VM resLine)
@@ -38,17 +38,17 @@ namespace MelnoVex.Document.Checks
                     case EStressLimitCheckTypeEC23.eReinf_table_9_1_ShortLong:
                     case EStressLimitCheckTypeEC23.eReinf_table_9_1_Long:
                     case EStressLimitCheckTypeEC23.eTendon_table_9_1:
-                        return new DCEStringDoesNotTranslate("9.2.1 (6)");
+                        return new VALTETIAStringDoesNotTranslate("9.2.1 (6)");
 
                     // Both stressing-time tendon checks cite the same clause.
                     case EStressLimitCheckTypeEC23.eTendon_table_7_1_maxStressing:
                     case EStressLimitCheckTypeEC23.eTendon_table_7_1_maxStressAfterTransfer:
-                        return new DCEStringDoesNotTranslate("7.6.2 (2)");
+                        return new VALTETIAStringDoesNotTranslate("7.6.2 (2)");
                     case EStressLimitCheckTypeEC23.eConcrete_9_1_4_qpStressCreep:
                     case EStressLimitCheckTypeEC23.eConcrete_9_1_4_qpStressCreep_ShortTot:
                     case EStressLimitCheckTypeEC23.eConcrete_9_1_4_qpStressCreep_ShortLong:
                     case EStressLimitCheckTypeEC23.eConcrete_9_1_4_qpStressCreep_Long:
-                        return new DCEStringDoesNotTranslate("9.1 (4)");
+                        return new VALTETIAStringDoesNotTranslate("9.1 (4)");
                     // eNotDefined has no case here, so unlike the material column it throws
                     // instead of returning null.
                     default:
@@ -63,7 +63,7 @@ namespace MelnoVex.Document.Checks
         /// The material column follows the check type, so each new check type needs a case in both
         /// switch statements.
         /// </summary>
-        protected override DCEString GetComponentMaterialName(Results.StressLimitationResultsLineVM resultTableLine, bool noncSLSCheckStressLimitationNoTendons)
+        protected override VALTETIAString GetComponentMaterialName(Results.StressLimitationResultsLineVM resultTableLine, bool noncSLSCheckStressLimitationNoTendons)
         {
             if (resultTableLine is StressLimitationResultsLineEC23VM resLine)
             {
@@ -77,18 +77,18 @@ namespace MelnoVex.Document.Checks
                     case EStressLimitCheckTypeEC23.eConcrete_9_1_4_qpStressCreep_ShortTot:
                     case EStressLimitCheckTypeEC23.eConcrete_9_1_4_qpStressCreep_ShortLong:
                     case EStressLimitCheckTypeEC23.eConcrete_9_1_4_qpStressCreep_Long:
-                        return new DCEStringTranslate("GUI_ConcreteMaterial");
+                        return new VALTETIAStringTranslate("GUI_ConcreteMaterial");
 
                     case EStressLimitCheckTypeEC23.eReinf_table_9_1:
                     case EStressLimitCheckTypeEC23.eReinf_table_9_1_ShortTot:
                     case EStressLimitCheckTypeEC23.eReinf_table_9_1_ShortLong:
                     case EStressLimitCheckTypeEC23.eReinf_table_9_1_Long:
-                        return new DCEStringTranslate("GUI_Reinforcement");
+                        return new VALTETIAStringTranslate("GUI_Reinforcement");
 
                     case EStressLimitCheckTypeEC23.eTendon_table_9_1:
                     case EStressLimitCheckTypeEC23.eTendon_table_7_1_maxStressing:
                     case EStressLimitCheckTypeEC23.eTendon_table_7_1_maxStressAfterTransfer:
-                        return new DCEStringTranslate("GUI_TendonMaterial");
+                        return new VALTETIAStringTranslate("GUI_TendonMaterial");
                     // An undefined check type gives an empty material cell instead of an
                     // exception.
                     case EStressLimitCheckTypeEC23.eNotDefined:

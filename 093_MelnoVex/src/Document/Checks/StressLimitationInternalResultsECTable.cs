@@ -11,7 +11,7 @@ namespace MelnoVex.Document.Checks;
 public class StressLimitationInternalResultsECTable : StressLimitationInternalResultsBaseTable
 {
     public StressLimitationInternalResultsECTable(DocumentSettings documentSettings, Variables variables, string tableId,
-      List<StressLimitationResultsLineVM> resultTable, bool noncSLSCheckStressLimitationNoTendons, DCEString title) : base(
+      List<StressLimitationResultsLineVM> resultTable, bool noncSLSCheckStressLimitationNoTendons, VALTETIAString title) : base(
       documentSettings, variables, tableId, resultTable, noncSLSCheckStressLimitationNoTendons, title)
     {
     }
@@ -19,7 +19,7 @@ public class StressLimitationInternalResultsECTable : StressLimitationInternalRe
     /// <summary>
     /// Lines that are not Eurocode lines give null and are therefore skipped by the base table.
     /// </summary>
-    protected override DCEString GetComponentMaterialName(StressLimitationResultsLineVM resultTableLine,
+    protected override VALTETIAString GetComponentMaterialName(StressLimitationResultsLineVM resultTableLine,
       bool noncSLSCheckStressLimitationNoTendons)
     {
       var resultTableLineEC = resultTableLine as StressLimitationResultsLineECVM;
@@ -39,13 +39,13 @@ public class StressLimitationInternalResultsECTable : StressLimitationInternalRe
           case EStressLimitCheckTypeEC.e7_2_2_k1:
           case EStressLimitCheckTypeEC.e7_2_3_k2:
           case EStressLimitCheckTypeEC.e5_10_2_2:
-            return new DCEStringTranslate("GUI_ConcreteMaterial");
+            return new VALTETIAStringTranslate("GUI_ConcreteMaterial");
           case EStressLimitCheckTypeEC.e7_2_5_k3:
           case EStressLimitCheckTypeEC.e7_2_5_k4:
-            return new DCEStringTranslate("GUI_Reinforcement");
+            return new VALTETIAStringTranslate("GUI_Reinforcement");
           case EStressLimitCheckTypeEC.e7_2_5_k5:
           case EStressLimitCheckTypeEC.e5_10_2_1:
-            return new DCEStringTranslate("GUI_TendonMaterial");
+            return new VALTETIAStringTranslate("GUI_TendonMaterial");
           default:
             throw new NotImplementedException();
         }
@@ -59,7 +59,7 @@ public class StressLimitationInternalResultsECTable : StressLimitationInternalRe
     /// Clause text is not translated. The k3, k4 and k5 checks all share the single label 7.2 (5)
     /// and are told apart only by the material column.
     /// </summary>
-    protected override DCEString GetArticle(StressLimitationResultsLineVM resultTableLine)
+    protected override VALTETIAString GetArticle(StressLimitationResultsLineVM resultTableLine)
     {
       var resultTableLineEC = resultTableLine as StressLimitationResultsLineECVM;
       if (resultTableLineEC != null)
@@ -67,19 +67,19 @@ public class StressLimitationInternalResultsECTable : StressLimitationInternalRe
         switch (resultTableLineEC.CheckType)
         {
           case EStressLimitCheckTypeEC.e7_2_2_k1:
-            return new DCEStringDoesNotTranslate("1-1: 7.2 (2)");
+            return new VALTETIAStringDoesNotTranslate("1-1: 7.2 (2)");
           case EStressLimitCheckTypeEC.e7_2_3_k2:
-            return new DCEStringDoesNotTranslate("1-1: 7.2 (3)");
+            return new VALTETIAStringDoesNotTranslate("1-1: 7.2 (3)");
           case EStressLimitCheckTypeEC.e5_10_2_2:
-            return new DCEStringDoesNotTranslate("1-1: 5.10.2.2");
+            return new VALTETIAStringDoesNotTranslate("1-1: 5.10.2.2");
           case EStressLimitCheckTypeEC.e7_2_5_k3:
           case EStressLimitCheckTypeEC.e7_2_5_k4:
           case EStressLimitCheckTypeEC.e7_2_5_k5:
-            return new DCEStringDoesNotTranslate("1-1: 7.2 (5)");
+            return new VALTETIAStringDoesNotTranslate("1-1: 7.2 (5)");
           case EStressLimitCheckTypeEC.e5_10_2_1:
-            return new DCEStringDoesNotTranslate("1-1: 5.10.2.1");
+            return new VALTETIAStringDoesNotTranslate("1-1: 5.10.2.1");
           case EStressLimitCheckTypeEC.e7_2_106_DIN:
-            return new DCEStringDoesNotTranslate("DIN 1-1: 7.2 (6)");
+            return new VALTETIAStringDoesNotTranslate("DIN 1-1: 7.2 (6)");
           default:
             throw new NotImplementedException();
         }

@@ -11,19 +11,19 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class StressLimitationInternalResultsEC_DIN_Table : StressLimitationInternalResultsECTable
     {
-        public StressLimitationInternalResultsEC_DIN_Table(DocumentSettings documentSettings, Variables variables, string tableId, List<Results.StressLimitationResultsLineVM> resultTable, bool noncSLSCheckStressLimitationNoTendons, DCEString title)
+        public StressLimitationInternalResultsEC_DIN_Table(DocumentSettings documentSettings, Variables variables, string tableId, List<Results.StressLimitationResultsLineVM> resultTable, bool noncSLSCheckStressLimitationNoTendons, VALTETIAString title)
             : base(documentSettings, variables, tableId, resultTable, noncSLSCheckStressLimitationNoTendons, title)
         {
 
         }
 
 
-        protected override DCEString GetComponentMaterialName(Results.StressLimitationResultsLineVM resultTableLine, bool noncSLSCheckStressLimitationNoTendons)
+        protected override VALTETIAString GetComponentMaterialName(Results.StressLimitationResultsLineVM resultTableLine, bool noncSLSCheckStressLimitationNoTendons)
         {
             switch (resultTableLine)
             {
                 case StressLimitationResultsLineEC_DIN_VM resCasLineEcDIN:
-                    return new DCEStringTranslate("GUI_TendonMaterial");
+                    return new VALTETIAStringTranslate("GUI_TendonMaterial");
                 default:
                     return base.GetComponentMaterialName(resultTableLine, noncSLSCheckStressLimitationNoTendons);
             }

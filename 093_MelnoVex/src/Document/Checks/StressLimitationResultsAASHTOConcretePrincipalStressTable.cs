@@ -12,7 +12,7 @@ public class StressLimitationResultsAASHTOConcretePrincipalStressTable : HtmlTab
 {
   public StressLimitationResultsAASHTOConcretePrincipalStressTable(DocumentSettings documentSettings,
     Variables variables, ReinforcedCrossSectionVM reinforcedCrossSectionVM, StressLimitationResultVM stressLimitationResultVM,
-    DCEString title) : base(documentSettings, variables, title, TableType.TypeTransparentBorders)
+    VALTETIAString title) : base(documentSettings, variables, title, TableType.TypeTransparentBorders)
   {
     var resultTable = (stressLimitationResultVM as StressLimitationResultAASHTOVM).ConcretePrincipalStressTable;
     if (resultTable.Any())
@@ -22,7 +22,7 @@ public class StressLimitationResultsAASHTOConcretePrincipalStressTable : HtmlTab
         // The combination name is already final text, so it is wrapped as non-translating.
         string combinationName = resultTableLine.GetCombinationName(true);
         AddRow(new Row() {
-          new DocumentStringValue(new DCEStringDoesNotTranslate(combinationName)),
+          new DocumentStringValue(new VALTETIAStringDoesNotTranslate(combinationName)),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Sigma), resultTableLine.Sigma),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.SigmaLimit), resultTableLine.Sigma_lim),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.UC), resultTableLine.UC)

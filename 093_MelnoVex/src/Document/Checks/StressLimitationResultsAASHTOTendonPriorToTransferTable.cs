@@ -11,7 +11,7 @@ namespace MelnoVex.Document.Checks;
 public class StressLimitationResultsAASHTOTendonPriorToTransferTable : HtmlTable
 {
   public StressLimitationResultsAASHTOTendonPriorToTransferTable(DocumentSettings documentSettings, Variables variables,
-    StressLimitationResultVM stressLimitationResultVM, DCEString title) : base(documentSettings, variables,
+    StressLimitationResultVM stressLimitationResultVM, VALTETIAString title) : base(documentSettings, variables,
     title, TableType.TypeTransparentBorders)
   {
     var resultTable = (stressLimitationResultVM as StressLimitationResultAASHTOVM).TendonPTResultTable;

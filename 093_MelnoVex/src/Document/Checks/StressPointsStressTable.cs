@@ -13,7 +13,7 @@ namespace MelnoVex.Document.Checks
             Variables variables, 
             ReinforcedCrossSectionVM reinforcedCrossSectionVM,
             LinearStressResultVM linearStressResultVM, 
-            DCEString title) 
+            VALTETIAString title) 
             : base(documentSettings, variables, title)
         {
             foreach (var stressPointsResult in linearStressResultVM.StressPointsResults)

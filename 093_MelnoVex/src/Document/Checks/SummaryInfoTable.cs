@@ -7,7 +7,7 @@ namespace MelnoVex.Document.Checks
     {
         private readonly BaseCheckResultVM baseCheckResultVM;
 
-        public SummaryInfoTable(Document.DocumentSettings documentSettings, Variables variables, BaseCheckResultVM baseCheckResultVM, DCEString title) : base(documentSettings, variables, title)
+        public SummaryInfoTable(Document.DocumentSettings documentSettings, Variables variables, BaseCheckResultVM baseCheckResultVM, VALTETIAString title) : base(documentSettings, variables, title)
         {
             this.baseCheckResultVM = baseCheckResultVM;
         }
@@ -46,32 +46,32 @@ namespace MelnoVex.Document.Checks
             // When there is neither a position nor a name, the position stays 0.0, but row01 then
             // takes the text branch and shows an empty station.
             var stationingVariable = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.StationSection), PositionOnMember);
-            var girderVariable = new DocumentStringValue(variables.Variable(EnumVariable.Element), new DCEStringDoesNotTranslate(baseCheckResultVM.GirderName), EPresentedStrings.RawString);
+            var girderVariable = new DocumentStringValue(variables.Variable(EnumVariable.Element), new VALTETIAStringDoesNotTranslate(baseCheckResultVM.GirderName), EPresentedStrings.RawString);
             var combinationVariable = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.GlobalTime), baseCheckResultVM.GlobalTime);
 
             TableBody tableBody = new TableBody();
             var row01 = new TableRow();
-            row01.Add(new TableCellStringItem(new DCEStringTranslate("GUI_Girder") + ":"));
+            row01.Add(new TableCellStringItem(new VALTETIAStringTranslate("GUI_Girder") + ":"));
             // The beam name is shown in brackets after the girder name only when it is not blank,
             // e.g. "G1 (B2)". Otherwise the girder name is shown alone.
             var beamName = baseCheckResultVM.BeamName?.Trim() ?? string.Empty;
             var encapsulatedGirderName = string.IsNullOrEmpty(beamName)
                                              ? $"{girderVariable.Value.Trim()}"
                                              : $"{girderVariable.Value.Trim()} ({beamName})";
-            row01.Add(new TableCellStringItem(new DCEStringDoesNotTranslate(encapsulatedGirderName)));
+            row01.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(encapsulatedGirderName)));
             // This empty cell spaces the girder pair from the stationing cells. Both rows keep six
             // cells, so their columns line up.
             row01.Add(new TableCellStringItem());
 
             if (baseCheckResultVM.PositionOnMember == null)
             {
-                row01.Add(new TableCellStringItem(new DCEStringTranslate("GUI_Stationing") + ":"));
-                row01.Add(new TableCellStringItem(new DCEStringDoesNotTranslate(Station)));
+                row01.Add(new TableCellStringItem(new VALTETIAStringTranslate("GUI_Stationing") + ":"));
+                row01.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(Station)));
                 // An empty cell takes the bracketed message's place, so the row still has six
                 // cells.
                 if (!string.IsNullOrEmpty(StationDecisionMessage))
                 {
-                    row01.Add(new TableCellStringItem(new DCEStringDoesNotTranslate($"[{StationDecisionMessage}]")));
+                    row01.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate($"[{StationDecisionMessage}]")));
                 }
                 else
                 {
@@ -80,10 +80,10 @@ namespace MelnoVex.Document.Checks
             }
             else
             {
-                row01.Add(new TableCellStringItem(new DCEStringTranslate("GUI_Stationing") + ":"));
+                row01.Add(new TableCellStringItem(new VALTETIAStringTranslate("GUI_Stationing") + ":"));
                 // The same variable fills two cells: its number and its unit.
-                row01.Add(new TableCellStringItem(new DCEStringNumber(stationingVariable, EPresentedStrings.DecisionMessageString)));
-                row01.Add(new TableCellStringItem(new DCEStringNumber(stationingVariable, EPresentedStrings.UnitString)));
+                row01.Add(new TableCellStringItem(new VALTETIAStringNumber(stationingVariable, EPresentedStrings.DecisionMessageString)));
+                row01.Add(new TableCellStringItem(new VALTETIAStringNumber(stationingVariable, EPresentedStrings.UnitString)));
             }
 
             tableBody.AddRow(row01);
@@ -92,15 +92,15 @@ namespace MelnoVex.Document.Checks
 
             var row03 = new TableRow();
 
-            row03.Add(new TableCellStringItem(new DCEStringTranslate("GUI_Envelope") + ":"));
+            row03.Add(new TableCellStringItem(new VALTETIAStringTranslate("GUI_Envelope") + ":"));
 
-            row03.Add(new TableCellStringItem(new DCEStringDoesNotTranslate(baseCheckResultVM.CombinationName)));
+            row03.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(baseCheckResultVM.CombinationName)));
 
             // An empty spacer cell that mirrors the one in row01.
             row03.Add(new TableCellStringItem());
-            row03.Add(new TableCellStringItem(new DCEStringTranslate("GUI_GlobalTime") + ":"));
-            row03.Add(new TableCellStringItem(new DCEStringNumber(combinationVariable, EPresentedStrings.DecisionMessageString)));
-            row03.Add(new TableCellStringItem(new DCEStringNumber(combinationVariable, EPresentedStrings.UnitString)));
+            row03.Add(new TableCellStringItem(new VALTETIAStringTranslate("GUI_GlobalTime") + ":"));
+            row03.Add(new TableCellStringItem(new VALTETIAStringNumber(combinationVariable, EPresentedStrings.DecisionMessageString)));
+            row03.Add(new TableCellStringItem(new VALTETIAStringNumber(combinationVariable, EPresentedStrings.UnitString)));
             tableBody.AddRow(row03);
 
             // No header is passed, so the summary renders as body rows only.

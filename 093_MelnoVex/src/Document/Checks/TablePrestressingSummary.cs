@@ -40,7 +40,7 @@ namespace MelnoVex.Document.Checks
 
     public class TableModulusVM
     {
-        public TableModulusVM(double decisiveEModulus, DCEString name, double modulus)
+        public TableModulusVM(double decisiveEModulus, VALTETIAString name, double modulus)
         {
             DecisiveEModulus = decisiveEModulus;
             Name = name.Value;

@@ -10,7 +10,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class TorsionCheckResultsOverviewEC23 : HtmlTable
     {
-        public TorsionCheckResultsOverviewEC23(DocumentSettings documentSettings, Variables variables, TorsionResultEC23VM torsionResultVM, DCEString title) : base(documentSettings, variables, title, TableType.Variables)
+        public TorsionCheckResultsOverviewEC23(DocumentSettings documentSettings, Variables variables, TorsionResultEC23VM torsionResultVM, VALTETIAString title) : base(documentSettings, variables, title, TableType.Variables)
         {
 
             // A null list gives a table with only its title and no rows.
@@ -21,7 +21,7 @@ namespace MelnoVex.Document.Checks
                     // The cell order must match the column headers defined by TableType.Variables,
                     // or values end up under the wrong heading.
                     this.AddRow(new Row(new Cells(new List<IDocumentValue>() {
-                        new DocumentStringValue(new DCEStringTranslate(Strings.ResistingPart) + " " + overviewResult.Id),
+                        new DocumentStringValue(new VALTETIAStringTranslate(Strings.ResistingPart) + " " + overviewResult.Id),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.TEd), overviewResult.TEd),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.TautRdsw), overviewResult.TautRdsw),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.TautRdsl), overviewResult.TautRdsl),

@@ -11,7 +11,7 @@ namespace MelnoVex.Document.Checks
     public class TotalLongReinforcementAreas : HtmlTable
     {
         public TotalLongReinforcementAreas(DocumentSettings documentSettings, Variables variables, ReinforcedCrossSectionVM reinforcedCrossSectionVM,
-                                    IEnumerable<FlexureDesignReinforcementAreaVM> flexureDesignReinforcement, DCEString title) :
+                                    IEnumerable<FlexureDesignReinforcementAreaVM> flexureDesignReinforcement, VALTETIAString title) :
                    base(documentSettings, variables, title, TableType.TwoRowHeader)
         {
             // Inner join on layer Id and LayerId: layers without a result are dropped, and
@@ -19,8 +19,8 @@ namespace MelnoVex.Document.Checks
             var totalReinMemberwise = reinforcedCrossSectionVM.ReinforcementLayers.Join(flexureDesignReinforcement, comp => comp.Id,
                                                                                   drl => drl.LayerId, (comp, drl) => new { comp, drl });
 
-            DependentValue DocumentStringValueReinSet = new DependentValue(new DCEStringTranslate("GUI_ReinforcementSet")); //Set
-            DependentValue DocumentStringValueReinMaterial = new DependentValue(new DCEStringTranslate("GUI_Material"));//Material
+            DependentValue DocumentStringValueReinSet = new DependentValue(new VALTETIAStringTranslate("GUI_ReinforcementSet")); //Set
+            DependentValue DocumentStringValueReinMaterial = new DependentValue(new VALTETIAStringTranslate("GUI_Material"));//Material
             foreach (var cpr in totalReinMemberwise)
             {
                 DocumentValue dv = null;
@@ -28,7 +28,7 @@ namespace MelnoVex.Document.Checks
                 // diameter is printed through the longitudinal diameter variable.
                 if (cpr.drl.LayerSizeNumber > 0)
                 {
-                    dv = new DocumentStringValue(new DependentValue(new DCEStringTranslate("GUI_SizeNumber")), new DCEStringDoesNotTranslate("#" + cpr.drl.LayerSizeNumber.ToString()));
+                    dv = new DocumentStringValue(new DependentValue(new VALTETIAStringTranslate("GUI_SizeNumber")), new VALTETIAStringDoesNotTranslate("#" + cpr.drl.LayerSizeNumber.ToString()));
                 }
                 else
                 { dv = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.LongitudinalDiameter), cpr.drl.LayerDiameter); }
@@ -38,9 +38,9 @@ namespace MelnoVex.Document.Checks
                 base.AddRow(new Row(new Cells(
                     new List<IDocumentValue>
                     {
-                        new DocumentStringValue(new DCEStringDoesNotTranslate(cpr.comp.Id.ToString())),
+                        new DocumentStringValue(new VALTETIAStringDoesNotTranslate(cpr.comp.Id.ToString())),
                         new DocumentStringValue(DocumentStringValueReinSet, cpr.comp.Name),
-                        new DocumentStringValue(DocumentStringValueReinMaterial, new DCEStringDoesNotTranslate(cpr.drl.MaterialLayerName)),
+                        new DocumentStringValue(DocumentStringValueReinMaterial, new VALTETIAStringDoesNotTranslate(cpr.drl.MaterialLayerName)),
                         dv,
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.AsMax), cpr.drl.MaxArea), //max
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.BarsDistance), cpr.drl.BarsDistance),

@@ -11,7 +11,7 @@ namespace MelnoVex.Document.Checks
     public abstract class TotalShearReinforcementAreas : HtmlTable
     {
         protected TotalShearReinforcementAreas(DocumentSettings documentSettings, Variables variables, ReinforcedCrossSectionVM reinforcedCrossSectionVM,
-                                              IEnumerable<ShearDesignReinforcementAreaVM> shearDesignReinforcement, DCEString title, EnumVariable asw_max) :
+                                              IEnumerable<ShearDesignReinforcementAreaVM> shearDesignReinforcement, VALTETIAString title, EnumVariable asw_max) :
            base(documentSettings, variables, title, TableType.TwoRowHeader)
         {
             // Inner join: stirrup sets with no matching LayerId produce no row, and several
@@ -21,15 +21,15 @@ namespace MelnoVex.Document.Checks
 
 
 
-            DependentValue DocumentStringValueReinSet = new DependentValue(new DCEStringTranslate("GUI_ReinforcementSet")); //Set
-            DependentValue DocumentStringValueReinMaterial = new DependentValue(new DCEStringTranslate("GUI_Material"));//Material
+            DependentValue DocumentStringValueReinSet = new DependentValue(new VALTETIAStringTranslate("GUI_ReinforcementSet")); //Set
+            DependentValue DocumentStringValueReinMaterial = new DependentValue(new VALTETIAStringTranslate("GUI_Material"));//Material
             foreach (var cpr in stirrupsRebarsMemberwise)
             {
                 DocumentValue dv = null;
                 // Size numbers above zero print as "#n"; zero or below prints the diameter value.
                 if (cpr.drl.LayerSizeNumber > 0)
                 {
-                    dv = new DocumentStringValue(new DependentValue(new DCEStringTranslate("GUI_SizeNumber")), new DCEStringDoesNotTranslate("#" + cpr.drl.LayerSizeNumber.ToString()));
+                    dv = new DocumentStringValue(new DependentValue(new VALTETIAStringTranslate("GUI_SizeNumber")), new VALTETIAStringDoesNotTranslate("#" + cpr.drl.LayerSizeNumber.ToString()));
                 }
                 else
                 { dv = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.LongitudinalDiameter), cpr.drl.LayerDiameter); }
@@ -39,9 +39,9 @@ namespace MelnoVex.Document.Checks
                 base.AddRow(new Row(new Cells(
                     new List<IDocumentValue>
                     {
-                        new DocumentStringValue(new DCEStringDoesNotTranslate(cpr.comp.Id.ToString())),
+                        new DocumentStringValue(new VALTETIAStringDoesNotTranslate(cpr.comp.Id.ToString())),
                         new DocumentStringValue(DocumentStringValueReinSet, cpr.comp.Name),
-                        new DocumentStringValue(DocumentStringValueReinMaterial, new DCEStringDoesNotTranslate(cpr.drl.MaterialLayerName)),
+                        new DocumentStringValue(DocumentStringValueReinMaterial, new VALTETIAStringDoesNotTranslate(cpr.drl.MaterialLayerName)),
                         dv,
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.NoOBranches), cpr.drl.NumberOfBranches, 0),
                         new DocumentDoubleValueHtml(variables.Variable(asw_max), cpr.drl.MaxArea),

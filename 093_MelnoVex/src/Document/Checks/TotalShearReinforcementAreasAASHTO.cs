@@ -10,7 +10,7 @@ namespace MelnoVex.Document.Checks
     public class TotalShearReinforcementAreasAASHTO : TotalShearReinforcementAreas
     {
         public TotalShearReinforcementAreasAASHTO(DocumentSettings documentSettings, Variables variables, ReinforcedCrossSectionVM reinforcedCrossSectionVM,
-                                                 IEnumerable<ShearDesignReinforcementAreaVM> shearDesignReinforcement, DCEString title) :
+                                                 IEnumerable<ShearDesignReinforcementAreaVM> shearDesignReinforcement, VALTETIAString title) :
             base(documentSettings, variables, reinforcedCrossSectionVM, shearDesignReinforcement, title, EnumVariable.AASHTO_AswShearMax)
         { }
     }

@@ -29,7 +29,7 @@ namespace MelnoVex.Document.Checks
         /// The list is kept by reference and read later in PrepareTableData, so changes made to it
         /// before rendering show up in the table.
         /// </summary>
-        protected UnbondedTendonsStressDataTable(DocumentSettings documentSettings, Variables variables, IList<UnbondedTendonStressDataVM> unbondedTendonsStressDataVM, bool presentDeltaVariableStress, DCEString title) : base(documentSettings, variables, title)
+        protected UnbondedTendonsStressDataTable(DocumentSettings documentSettings, Variables variables, IList<UnbondedTendonStressDataVM> unbondedTendonsStressDataVM, bool presentDeltaVariableStress, VALTETIAString title) : base(documentSettings, variables, title)
         {
             m_unbondedTendonsStressDataVM = unbondedTendonsStressDataVM;
             m_presentDeltaVariableStress = presentDeltaVariableStress;
@@ -49,7 +49,7 @@ namespace MelnoVex.Document.Checks
                     AddRow(new Row(new Cells(
                                      new List<IDocumentValue>
                                      {
-                                         new DocumentStringValue(new DCEStringDoesNotTranslate(unbondedTendonVM.Name)),
+                                         new DocumentStringValue(new VALTETIAStringDoesNotTranslate(unbondedTendonVM.Name)),
                                          new DocumentDoubleValueHtml(variables.Variable(GetPermanentStressVariable()), unbondedTendonVM.PermanentStress),
                                          new DocumentDoubleValueHtml(variables.Variable(GetDeltaStressPVariable()), unbondedTendonVM.DeltaSigmaPULS),
                                          new DocumentDoubleValueHtml(variables.Variable(GetDeltaStressVarVariable()), unbondedTendonVM.DeltaVariableStress),
@@ -65,7 +65,7 @@ namespace MelnoVex.Document.Checks
                     AddRow(new Row(new Cells(
                                        new List<IDocumentValue>
                                        {
-                                           new DocumentStringValue(new DCEStringDoesNotTranslate(unbondedTendonVM.Name)),
+                                           new DocumentStringValue(new VALTETIAStringDoesNotTranslate(unbondedTendonVM.Name)),
                                            new DocumentDoubleValueHtml(variables.Variable(GetPermanentStressVariable()), unbondedTendonVM.PermanentStress),
                                            new DocumentDoubleValueHtml(variables.Variable(GetDeltaStressPVariable()), unbondedTendonVM.DeltaSigmaPULS),
                                            new DocumentDoubleValueHtml(variables.Variable(GetLimitStressVariable()), unbondedTendonVM.LimitStress),

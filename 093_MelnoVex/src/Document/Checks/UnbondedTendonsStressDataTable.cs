@@ -10,7 +10,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class UnbondedTendonsStressDataTableEC : UnbondedTendonsStressDataTable
     {
-        public UnbondedTendonsStressDataTableEC(DocumentSettings documentSettings, Variables variables, IList<UnbondedTendonStressDataVM> unbondedTendonsStressDataVM, bool presentDeltaVariableStress, DCEString title) : base(documentSettings, variables, unbondedTendonsStressDataVM, presentDeltaVariableStress, title)
+        public UnbondedTendonsStressDataTableEC(DocumentSettings documentSettings, Variables variables, IList<UnbondedTendonStressDataVM> unbondedTendonsStressDataVM, bool presentDeltaVariableStress, VALTETIAString title) : base(documentSettings, variables, unbondedTendonsStressDataVM, presentDeltaVariableStress, title)
         {
         }
 
@@ -51,7 +51,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class UnbondedTendonsStressDataTableEC23 : UnbondedTendonsStressDataTableEC
     {
-        public UnbondedTendonsStressDataTableEC23(DocumentSettings documentSettings, Variables variables, IList<UnbondedTendonStressDataVM> unbondedTendonsStressDataVM, bool presentDeltaVariableStress, DCEString title) : base(documentSettings, variables, unbondedTendonsStressDataVM, presentDeltaVariableStress, title)
+        public UnbondedTendonsStressDataTableEC23(DocumentSettings documentSettings, Variables variables, IList<UnbondedTendonStressDataVM> unbondedTendonsStressDataVM, bool presentDeltaVariableStress, VALTETIAString title) : base(documentSettings, variables, unbondedTendonsStressDataVM, presentDeltaVariableStress, title)
         {
         }
         
@@ -63,7 +63,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class UnbondedTendonsStressDataTableAASHTO : UnbondedTendonsStressDataTable
     {
-        public UnbondedTendonsStressDataTableAASHTO(DocumentSettings documentSettings, Variables variables, IList<UnbondedTendonStressDataVM> unbondedTendonsStressDataVM, bool presentDeltaVariableStress, DCEString title) : base(documentSettings, variables, unbondedTendonsStressDataVM, presentDeltaVariableStress, title)
+        public UnbondedTendonsStressDataTableAASHTO(DocumentSettings documentSettings, Variables variables, IList<UnbondedTendonStressDataVM> unbondedTendonsStressDataVM, bool presentDeltaVariableStress, VALTETIAString title) : base(documentSettings, variables, unbondedTendonsStressDataVM, presentDeltaVariableStress, title)
         {
         }
 
