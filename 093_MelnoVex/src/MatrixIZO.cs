@@ -1,30 +1,9 @@
-using com.cad.DataEntryCodeLibrary.Basics;
-using com.cad.DataEntryCodeLibrary.Basics.Geometry;
-using com.cad.DataEntryCodeLibrary.Geometry;
-using com.cad.DataEntryCodeLibrary.Project;
-using com.cad.DataEntryCodeLibrary.Project.Calculators;
-using com.cad.DataEntryCodeLibrary.Project.Combinations;
-using com.cad.DataEntryCodeLibrary.Project.CrossSections;
-using com.cad.DataEntryCodeLibrary.Project.CrossSections.Components;
-using com.cad.DataEntryCodeLibrary.Project.EnvelopeCapacity;
-using com.cad.DataEntryCodeLibrary.Project.Fronts;
-using com.cad.DataEntryCodeLibrary.Project.Geometry;
-using com.cad.DataEntryCodeLibrary.Project.StiffnessReport;
 using Svg;
 using System;
 using System.Collections.Generic;
-using com.cad.DataEntryCodeLibrary.Project.CrossSections.FibreElements;
-using com.cad.DataEntryCodeLibrary.Project.EnvelopeCapacity.Torsion;
-using com.cad.DataEntryCodeLibrary.Project.Results;
 using System.Text.Json;
 using ST = System.Text;
-using Media = System.Windows.Media;
-using System.Windows;
-using com.cad.DataEntryCodeLibrary.Project.Results.SLE;
-using com.cad.DataEntryCodeLibrary.Project.Bridge;
 using MelnoVex.Document.Checks;
-using com.cad.DataEntryCodeLibrary.Project.Results.FLS;
-using com.cad.DataEntryCodeLibrary.Project.Geometry.SurfaceGeometry;
 using MelnoVex.Results;
 
 namespace MelnoVex

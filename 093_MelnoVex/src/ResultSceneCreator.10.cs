@@ -274,7 +274,7 @@ namespace MelnoVex
                     List<Point2D> varList = new List<Point2D>() { p2, p1 };
                     DimensionLineSetting dimSetting = new DimensionLineSetting(ClassValue.dimensionLine, ClassValue.dimensionText,
                         settings.DimensionLineSetting.DimensionLinePen, settings.DimensionLineSetting.FontSize,
-                        EPresentedStrings.theta, EnumVariable.Variable673);
+                        EPresentedStrings.theta, EnumVariable.s_m_theta);
                     scene1.CreateDimensionLine(variables, varList, SvgScene.EDimensionLineType.General, dimSetting, 0, true, null, true);
                 }
             }
@@ -324,7 +324,7 @@ namespace MelnoVex
                 scene1.CreateArrow(v1, normVectorSlip, (float)modulusArrow, new SvgClassSettingsLine(ClassValue.localAxis,
                     variableColor, 1), EArrowTypes.IncludeArrowLine);
                 posLabel = new Point2D(v1.X + lengthArrow * normVectorSlip.X, v1.Y + lengthArrow * normVectorSlip.Y);
-                num2 = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.F_y),
+                num2 = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Fy),
                     interactionResultVM.F2), EPresentedStrings.theta);
                 scene1.CreateISvgText(num2, posLabel, new TextProperties(new SvgClassSettingsText(ClassValue.localAxis,
                     0.2f, variableColor), SvgCustomText.ETextAlignments.MiddleVertical, false, 0, 0), true);
@@ -638,7 +638,7 @@ namespace MelnoVex
             SvgScene neutralAxisScene1 = imageData.SvgCreator.CreateScene(0, 4);
             //картинка напряжений с 2
             CreateStressSceneSecond(matrix, responseResultVM, imageData.ReinforcedCrossSectionVM, stressScene, neutralAxisScene1,
-                stressScales, EnumVariable.Variable408);
+                stressScales, EnumVariable.Stress);
 
             //Доп линии
             if (addStressDimLineData != null && addStressDimLineData.AddStressDimLine != null)

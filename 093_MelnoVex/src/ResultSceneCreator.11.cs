@@ -1,12 +1,8 @@
 using MelnoVex.Results;
-using DCELanguageSource;
-using DCESection;
-using LicenseLib;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
-using DCEResults;
 
 namespace MelnoVex
 {

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Cartesian;
 using MelnoVex.Results;
-using HtmlBuilders;
-using OperationsSvg.Objects;
 
 namespace MelnoVex
 {

@@ -1,4 +1,3 @@
-using DCEngine;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -223,7 +222,7 @@ namespace MelnoVex
         {
             // AASHTO has no modified shear geometry, so null is passed on, and the ?. access below
             // then leaves out the modified polygons.
-            return CreateShearResultImage(svgCreatorSetting, reinforcedCrossSectionVM, shearModelVM, null, ved, presentVedValues, IxveTix.Code.AASHTOLRFD);
+            return CreateShearResultImage(svgCreatorSetting, reinforcedCrossSectionVM, shearModelVM, null, ved, presentVedValues, IxveTix.Code.AASHTO);
         }
 
         internal string CreateShearResultImage(SvgCreatorSetting svgCreatorSetting, ReinforcedCrossSectionVM reinforcedCrossSectionVM,
@@ -284,7 +283,7 @@ namespace MelnoVex
                         VALTETIAString varArrowtext = null;
 
                         EnumVariable _mainVar = EnumVariable.VEd;
-                        EnumVariable _secVar = EnumVariable.bw;
+                        EnumVariable _secVar = EnumVariable.B_w;
 
                         string suffix = string.Empty;
 
@@ -293,17 +292,17 @@ namespace MelnoVex
                         // area.
                         switch (checkCode)
                         {
-                            case IxveTix.Code.EN1992:
-                            case IxveTix.Code.ModifiedEN1992:
+                            case IxveTix.Code.EC2:
+                            case IxveTix.Code.EC23:
                             {
                                 varArrowtext = new VALTETIAStringDoesNotTranslate("V<sub>Ed</sub>");
                                 _mainVar = EnumVariable.VEd;
-                                _secVar = EnumVariable.bw;
+                                _secVar = EnumVariable.B_w;
                                 suffix = "Ed{0}";
                                 break;
                             }
 
-                            case IxveTix.Code.AASHTOLRFD:
+                            case IxveTix.Code.AASHTO:
                             {
                                 varArrowtext = new VALTETIAStringDoesNotTranslate("V<sub>u</sub>");
                                 _mainVar = EnumVariable.Ast;
@@ -413,9 +412,9 @@ namespace MelnoVex
                             if (m.DimensionDPointBegin != null && m.DimensionDPointEnd != null)
                             {
                                 // The effective depth d is dimensioned only for the EN 1992 codes.
-                                if (checkCode == IxveTix.Code.EN1992 || checkCode == IxveTix.Code.ModifiedEN1992)
+                                if (checkCode == IxveTix.Code.EC2 || checkCode == IxveTix.Code.EC23)
                                 {
-                                    EnumVariable dVariable = EnumVariable.d;
+                                    EnumVariable dVariable = EnumVariable.D;
                                     CreateShearDimensionLine(arrowScene, m.DimensionDPointBegin, m.DimensionDPointEnd, m.D, dVariable);
                                 }
                             }

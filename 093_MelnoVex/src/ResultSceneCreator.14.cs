@@ -180,9 +180,9 @@ namespace MelnoVex
             // marks have been added.
             switch (checkCode)
             {
-                case Code.CSN:
-                case Code.CZ:
-                    doubleV = EnumVariable.z;
+                case Code.EC2:
+                case Code.EC23:
+                    doubleV = EnumVariable.Z;
                     break;
                 case Code.AASHTO:
                     doubleV = EnumVariable.DvMax;
@@ -376,8 +376,8 @@ namespace MelnoVex
             // Only CSN, CZ and AASHTO have force labels; any other code throws.
             switch (checkCode)
             {
-                case Code.CSN:
-                case Code.CZ:
+                case Code.EC2:
+                case Code.EC23:
                     shearText = new VALTETIAStringDoesNotTranslate(@"V<sub>Ed</sub>");
                     torsionText = new VALTETIAStringDoesNotTranslate(@"T<sub>Ed</sub>");
                     break;
@@ -452,8 +452,8 @@ namespace MelnoVex
             // draw none.
             switch (checkCode)
             {
-                case Code.CSN:
-                case Code.CZ:
+                case Code.EC2:
+                case Code.EC23:
                     foreach (TorsionModelItemVM item in torsionModel.Items)
                     {
                         // Items without both thickness end points are skipped.

@@ -36,7 +36,7 @@ namespace MelnoVex
                 case TendonStressDiagramsVmEC23 ec23:
                     // Transfer-length anchorage starts from Lpt1 and every other anchorage type
                     // from Lpt2.
-                    return anchorType == TendonAnchorageType.TransLength ? EnumVariable.Lpt1 : EnumVariable.Lpt2;
+                    return anchorType == TendonAnchorageType.TransLength ? EnumVariable.lpt1 : EnumVariable.lpt2;
                 case TendonStressDiagramsVmAashto aashto:
                     return EnumVariable.TransferLength;
             }
@@ -95,7 +95,7 @@ namespace MelnoVex
             // For transfer length the dimension ends at the crack position stored on the member,
             // not at a computed one.
             point = fromBegin ? tendonDiagram.CrackPosOnMemberBeg : tendonDiagram.CrackPosOnMemberEnd;
-            pointVariable = EnumVariable.Lpt2;
+            pointVariable = EnumVariable.lpt2;
         }
 
         private void GetDimPositionCrackLength(TendonStressDiagramsVm tendonDiagram, bool fromBegin, ref double point, ref EnumVariable pointVariable)
@@ -105,7 +105,7 @@ namespace MelnoVex
             // example, coeffLpt2 = 1.2, Lpt = 0.5 and DebondLengthBeg = 0.3 give a point at 0.9
             // from the start.
             point = fromBegin ? coeffLpt2 * tendonDiagram.Lpt + tendonDiagram.DebondLengthBeg : coeffLpt2 * tendonDiagram.Lpt + tendonDiagram.DebondLengthEnd;
-            pointVariable = EnumVariable.Lpt1;
+            pointVariable = EnumVariable.lpt1;
         }
         
         internal void CreateTendonGraph(SvgScene scene, CutSettings cutSettings, List<Tuple<double, double>> pointsStress, List<double> strokeDashArray, EnumVariable enumVariable, TendonGraphSettings tendonGraphSettings)
@@ -225,7 +225,7 @@ namespace MelnoVex
                     settings.DimensionLineSetting.DimensionLinePen,
                     settings.DimensionLineSetting.FontSize * 0.8f,
                     EPresentedStrings.LengthCurrentMetric,
-                    EnumVariable.Lpt);
+                    EnumVariable.lpt);
 
                 double lpt2 = lengths.Lpt * lengths.CoeffLpt2;
                 double lpt1 = lengths.Lpt * lengths.CoeffLpt1;

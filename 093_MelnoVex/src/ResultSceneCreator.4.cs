@@ -1,15 +1,10 @@
-using VALTETIA.Documents;
 using MelnoVex.Results;
-using MelnoVex.Results.ResultItem;
-using Quantum.DC.Contract.Shared.Utilities.Diagram;
-using QuantumConcepts.Common.Extensions;
 using QuantumConcepts.Formats.StereoLithography;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Media.Media3D;
-using MelnoVex.Domain.Document;
 
 namespace MelnoVex
 {

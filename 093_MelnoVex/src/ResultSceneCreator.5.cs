@@ -1,4 +1,3 @@
-using ProjectionsAlignment;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -55,7 +54,7 @@ namespace MelnoVex
             {
                 var pointsOnDimLine = new List<Point2D>() { tendon.Centre, pointOnNeutralLine };
                 var dimSetting = new DimensionLineSetting(ClassValue.dimensionLine, ClassValue.dimensionText, settings.DimensionLineSetting.DimensionLinePen, settings.DimensionLineSetting.FontSize,
-                    EPresentedStrings.DECOMPRESSION, EnumVariable.w);
+                    EPresentedStrings.DECOMPRESSION, EnumVariable.W);
 
                 // The label always shows |Distance|, so a negative decompression distance is
                 // presented as positive.

@@ -2,21 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using DCE;
-using DCE.DefaultElements.Structure.Objects;
-using DCE.DefaultElements.Structure.ReinforcedElements.CrossSections;
-using DCE.Transcription;
-using DCECigreCRSCTranscription;
 using MelnoVex.Document;
-using MelnoVex.Document.Interfaces;
-using MelnoVex.Document.Svg;
-using MelnoVex.Document.Svg.Adapters;
-using MelnoVex.Document.Svg.SvgObjects.ClassSettings;
-using MelnoVex.Document.Svg.SvgObjects.SvgParts;
-using MelnoVex.Document.Svg.SvgObjects.Texts;
 using MelnoVex.Results;
-using MelnoVex.Translation;
-using MelnoVex.ViewModels;
 
 namespace MelnoVex
 {

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BaseUtills;
 using System.Drawing;
-using BaseUtills.Utills;
 using MelnoVex.Document;
 using MelnoVex.Results;
-using MelnoVex.GeometrTransformation;
 
 namespace MelnoVex
 {
@@ -514,7 +511,7 @@ namespace MelnoVex
             }
 
             // A non-null result is an error text, which is returned in place of the SVG.
-            string errorMessage = CreateDimension(reinforcedCrossSectionVM, svgCreator, scene, dimPoints, widthHeightRatio, EnumVariable.Asmin, 8);
+            string errorMessage = CreateDimension(reinforcedCrossSectionVM, svgCreator, scene, dimPoints, widthHeightRatio, EnumVariable.As_min, 8);
             if (errorMessage != null)
             {
                 return errorMessage;

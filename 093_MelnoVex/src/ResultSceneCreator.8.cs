@@ -1,7 +1,4 @@
-using BIMToFem.StrToGeo;
 using MelnoVex.Results;
-using Result;
-using ShearDesignByEC2;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,6 +1,5 @@
 using MelnoVex.Document;
 using MelnoVex.Results;
-using MelnoVex.Results.InteractionDocument;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,7 +1,3 @@
-using DCE;
-using DCE.DensenAnchorage;
-using DCE.DensenAnchorage.Ec2Ec23;
-using DCE.Resources.ConcreteParameters;
 using MelnoVex.Document;
 using MelnoVex.Document.AASHTO;
 using MelnoVex.Results;
@@ -18,7 +14,7 @@ namespace MelnoVex
         private readonly ResultSceneCreator.EChapter _chapter;
         protected readonly Variables variables;
         protected readonly MelnoVex.Document.Logger logger;
-        protected readonly MelnoVex.Document.PictureHandler documentPicturesDictionary;
+        protected readonly MelnoVex.PictureHandler documentPicturesDictionary;
         protected readonly MelnoVex.Document.DocumentSettings presSetting;
 
         /// <summary>

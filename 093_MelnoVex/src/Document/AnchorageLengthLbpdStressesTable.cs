@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using MelnoVex.Extensions;
 
 namespace MelnoVex.Document
 {
@@ -16,7 +15,7 @@ namespace MelnoVex.Document
         /// CreateTable runs from the base constructor, so GetCode overrides must be stateless.
         /// </summary>
         public AnchorageLengthLbpdStressesTable(DocumentSettings documentSettings, Variables variables, TendonAchorageExtreme tendonAchorageExtreme, VALTETIAString title)
-            : base(documentSettings, variables, title, TableType.StressesAt26Point10and26Point11_LossOfForceDueToAnchorageSlip)
+            : base(documentSettings, variables, title, TableType.TableResults)
         {
             CreateTable(tendonAchorageExtreme);
         }

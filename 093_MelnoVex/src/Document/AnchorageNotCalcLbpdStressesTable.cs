@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MelnoVex.Extensions;
 
 namespace MelnoVex.Document
 {
@@ -16,7 +15,7 @@ namespace MelnoVex.Document
         /// subclass constructor body. Overrides must therefore not rely on subclass fields.
         /// </summary>
         public AnchorageNotCalcLbpdStressesTable(DocumentSettings documentSettings, Variables variables, TendonAchorageExtreme tendonAchorageExtreme, VALTETIAString title)
-            : base(documentSettings, variables, title, TableType.StressesAt26Point10and26Point11_LossOfForceDueToAnchorageSlip)
+            : base(documentSettings, variables, title, TableType.TableResults)
         {
             CreateTable(tendonAchorageExtreme);
         }

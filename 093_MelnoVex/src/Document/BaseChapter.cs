@@ -6,7 +6,7 @@ using System.Linq;
 using File = System.IO.File;
 using Path = System.IO.Path;
 using MelnoVex.Document.Checks;
-using MelnoVex.ResultSceneCreator;
+using static MelnoVex.ResultSceneCreator;
 
 namespace MelnoVex.Document
 {

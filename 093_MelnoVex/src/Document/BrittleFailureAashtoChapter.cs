@@ -2,10 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using MelnoVex.Document.Checks;
 using MelnoVex.Results;
-using MelnoVex.Results.Interfaces;
-using MelnoVex.Results.Results;
 using HtmlSupport;
-using CrackedResult = MelnoVex.Results.Results.CrackedResult;
 
 namespace MelnoVex.Document
 {

@@ -5,7 +5,7 @@ using HtmlSupport;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using static MelnoVex.Document.Checks.VerticalPermanentShearReinforcementEc2Chapter;
+
 
 namespace MelnoVex.Document
 {

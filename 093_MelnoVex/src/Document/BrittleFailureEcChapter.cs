@@ -1,7 +1,6 @@
 using MelnoVex.Results;
 using IxveTix;
 using HtmlSupport;
-using HtmlSupport.Ec2Unmentioned;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;

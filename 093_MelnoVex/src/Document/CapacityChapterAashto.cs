@@ -1,7 +1,7 @@
 using MelnoVex;
 using MelnoVex.Document.Checks;
 using MelnoVex.Results;
-using MelnoVex.ResultSceneCreator;
+using static MelnoVex.ResultSceneCreator;
 using HtmlSupport;
 using System.Collections.Generic;
 

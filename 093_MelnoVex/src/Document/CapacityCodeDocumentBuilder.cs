@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using MelnoVex.Document.Checks;
-using MelnoVex.Properties;
-using MelnoVex.ResultSceneCreator;
+using static MelnoVex.ResultSceneCreator;
 using MelnoVex.Results;
 using HtmlSupport;
 
@@ -136,7 +135,7 @@ namespace MelnoVex.Document
                 return new IHtmlDocumentItem[] { };
             return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_CheckHeader"), "paragraph-main-title") };
         }
-        protected abstract IHtmlDocumentItem[] MainHeader();
+        protected abstract override IHtmlDocumentItem[] MainHeader();
         protected IHtmlDocumentItem[] InternalForcesDocumentFlexureTable()
         {
             return AllInputInternalForcesDocumentTable();

@@ -4,12 +4,9 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using MelnoVex.Document.Checks;
-using MelnoVex.Extensions;
 using MelnoVex.Results;
 using HtmlSupport;
 using static MelnoVex.Results.ShearModelItemVM;
-using MelnoVex.SvgScenes;
-using MelnoVex.Global;
 using IxveTix;
 
 namespace MelnoVex.Document
@@ -26,7 +23,7 @@ namespace MelnoVex.Document
         protected readonly Variables variables;
         protected readonly PictureHandler pictureHandler;
         protected Logger logger;
-        protected BookMarkName bookMarkName;
+        protected BookMarkName bookMarkName = new BookMarkName();
         protected CapacityResultVm _interactionDiagramTableCapacityVM;
         protected bool UseTaskList = true;
         protected List<Task> tasklist = new List<Task>();
@@ -853,7 +850,7 @@ namespace MelnoVex.Document
             int imageHeight = 300;
             GetPictureSize(ref imageWidth, ref imageHeight);
             SvgCreatorSetting settingImg = new SvgCreatorSetting(System.IO.Path.Combine(documentSettings.IO.TempDirectory.FullName, pictureName), imageWidth, imageHeight, documentSettings.PictureType);
-            DrawPicture(new Func<SvgCreatorSetting, ReinforcedCrossSectionVM, JointCheckResultVM, Code, string>(sceneCreator.CreateJointResultImageEC), settingImg, reinforcedCrossSectionVM, jointCheckVM, Code.Code_EC);
+            DrawPicture(new Func<SvgCreatorSetting, ReinforcedCrossSectionVM, JointCheckResultVM, Code, string>(sceneCreator.CreateJointResultImageEC), settingImg, reinforcedCrossSectionVM, jointCheckVM, Code.EC2);
             return new IHtmlDocumentItem[] { new HtmlPicture(settingImg, new HtmlParagraph(new VALTETIAStringTranslate(headerKey), "paragraph-table-title")) };
         }
 

@@ -1,7 +1,7 @@
 namespace MelnoVex.Document
 {
     using MelnoVex.Document.Checks;
-    using MelnoVex.ResultSceneCreator;
+    using static MelnoVex.ResultSceneCreator;
 
     /// <summary>
     /// Defines the <see cref="CodeTableBuilder" />

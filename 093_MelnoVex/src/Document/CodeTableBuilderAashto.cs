@@ -2,7 +2,6 @@ namespace MelnoVex.Document
 {
     using System.Collections.Generic;
     using System.Linq;
-    using Checks;
 
     /// <summary>
     /// Defines the <see cref="CodeTableBuilderAashto" />

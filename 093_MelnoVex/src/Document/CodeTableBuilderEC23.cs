@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using MelnoVex.Document.Checks;
-using MelnoVex.ResultSceneCreator;
+using static MelnoVex.ResultSceneCreator;
 using MelnoVex.Results;
 using HtmlSupport;
 

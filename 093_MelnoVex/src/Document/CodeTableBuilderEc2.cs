@@ -3,7 +3,6 @@ namespace MelnoVex.Document
     using System.Collections.Generic;
     using System.Linq;
     using System.Resources;
-    using Checks;
 
     /// <summary>
     /// Defines the <see cref="CodeTableBuilderEc2" />

@@ -4,7 +4,6 @@ namespace MelnoVex.Document
     using System.Linq;
     using System.Resources;
 
-    using Checks;
 
     /// <summary>
     /// Defines the <see cref="CodeTableBuilderSlsEc2" />

@@ -186,7 +186,7 @@ namespace MelnoVex.Document
                 return new HtmlExplanation[]
                 {
                     new(Variables.Variable(EnumVariable.abw), "paragraph-commentary"),
-                    new(Variables.Variable(EnumVariable.ac), "paragraph-commentary"),
+                    new(Variables.Variable(EnumVariable.Ac), "paragraph-commentary"),
                     new(Variables.Variable(EnumVariable.Pccr), "paragraph-commentary"),
                     new(Variables.Variable(EnumVariable.aY1), "paragraph-commentary")
                 };

@@ -12,7 +12,7 @@ namespace MelnoVex.Document
         protected readonly CrackingMomentResultVM _resultVm;
 
         public CrackingStressTable(DocumentSettings documentSettings, Variables variables, VALTETIAString title,
-            CrackingMomentResultVM resultVm) : base(documentSettings, variables, title, TableType.Borderless)
+            CrackingMomentResultVM resultVm) : base(documentSettings, variables, title, TableType.TableResults)
         {
             _resultVm = resultVm;
             var cells = new Cells(new List<IDocumentValue>

@@ -123,16 +123,16 @@ namespace MelnoVex.Document
             items.Add(new HtmlParagraph(new VALTETIAStringTranslate("GUI_Deflection_LinearAnalysisResults"), "paragraph-table-title"));
 
             items.Add(new ShrinkageVariablesLineEC23(DocumentSettings, Variables,
-                (EnumVariable.UGAbs_Z_901, vm.UGAbsZ),
-                (EnumVariable.ULongAbs_Z_902, vm.ULongAbsZ),
-                (EnumVariable.UTotCharAbs_Z_904, vm.UTotCharAbsZ),
-                (EnumVariable.UTotFreqAbs_Z_906, vm.UTotFreqAbsZ)));
+                (EnumVariable.Defl_UG_abs, vm.UGAbsZ),
+                (EnumVariable.Defl_ULong_abs, vm.ULongAbsZ),
+                (EnumVariable.Defl_UTot_char_abs, vm.UTotCharAbsZ),
+                (EnumVariable.Defl_UTot_freq_abs, vm.UTotFreqAbsZ)));
 
             items.Add(new ShrinkageVariablesLineEC23(DocumentSettings, Variables,
-                (EnumVariable.UGRel_Z_886, vm.UGRelZ),
-                (EnumVariable.ULongRel_Z_888, vm.ULongRelZ),
-                (EnumVariable.UTotCharRel_Z_903, vm.UTotCharRelZ),
-                (EnumVariable.UTotFreqRel_Z_905, vm.UTotFreqRelZ)));
+                (EnumVariable.Defl_UG, vm.UGRelZ),
+                (EnumVariable.Defl_ULong, vm.ULongRelZ),
+                (EnumVariable.Defl_UTot_char_rel, vm.UTotCharRelZ),
+                (EnumVariable.Defl_UTot_freq_rel, vm.UTotFreqRelZ)));
 
             return items.ToArray();
         }
@@ -150,13 +150,13 @@ namespace MelnoVex.Document
             items.Add(new HtmlParagraph(new VALTETIAStringTranslate("GUI_Deflection_ShrinkageDeflection"), "paragraph-table-title"));
 
             items.Add(new ShrinkageVariablesLineEC23(DocumentSettings, Variables,
-                (EnumVariable.zeta_Z_484, vm.ShrZetaZ),
-                (EnumVariable.IyGross_Z_948, vm.ShrIyGrossZ),
-                (EnumVariable.Iy_cr_Z_949, vm.ShrIyCrZ)));
+                (EnumVariable.Stiffness_Zeta, vm.ShrZetaZ),
+                (EnumVariable.Defl_IyG, vm.ShrIyGrossZ),
+                (EnumVariable.Defl_IyCr, vm.ShrIyCrZ)));
             items.Add(new KIDeflEquationEC23(vm.KIZ, vm.ShrZetaZ, vm.ShrIyGrossZ, vm.ShrIyCrZ, DocumentSettings, Variables));
 
             items.Add(new ShrinkageVariablesLineEC23(DocumentSettings, Variables,
-                (EnumVariable.rho_L_Z_951, vm.ShrRhoLZ)));
+                (EnumVariable.Defl_RhoL, vm.ShrRhoLZ)));
 
             // The ks equation is shown only when ks differs from exactly 1.0; an exact double
             // comparison is used, so a value that rounds near 1 is still printed.
@@ -166,10 +166,10 @@ namespace MelnoVex.Document
             }
 
             items.Add(new ShrinkageVariablesLineEC23(DocumentSettings, Variables,
-                (EnumVariable.Es_Z_335, vm.ShrEsZ),
+                (EnumVariable.Es, vm.ShrEsZ),
                 (EnumVariable.Ec_eff_Z_11, vm.ShrEcEffZ),
-                (EnumVariable.epscs_Z_950, vm.ShrEpsCsZ),
-                (EnumVariable.Ss_Z_947, vm.ShrSyZ)));
+                (EnumVariable.Defl_EpsCs, vm.ShrEpsCsZ),
+                (EnumVariable.Defl_Sy, vm.ShrSyZ)));
             items.Add(new InvREpsCsDeflEquationEC23(
                 vm.ShrKappaZ, vm.ShrEsZ, vm.ShrEcEffZ, vm.ShrEpsCsZ, vm.ShrSyZ, vm.ShrIyGrossZ,
                 DocumentSettings, Variables));
@@ -214,8 +214,8 @@ namespace MelnoVex.Document
             }
 
             items.Add(new ShrinkageVariablesLineEC23(DocumentSettings, Variables,
-                (EnumVariable.SpanLength_Z_899, extentLength),
-                (EnumVariable.DistanceFromFixedEnd_Z_751, distanceFromFixedEnd)));
+                (EnumVariable.Defl_L, extentLength),
+                (EnumVariable.X_Loc, distanceFromFixedEnd)));
 
             // Cantilevers and beams use different deflection-from-curvature equations; only the
             // beam form needs the extent length.
@@ -412,54 +412,54 @@ namespace MelnoVex.Document
                 if (n_char <= 0) return;
 
                 items.Add(new W23DeflEquationEC23(
-                    EnumVariable.w23_Z_927, w23_char,
-                    EnumVariable.w2_abs_Z_914, w2_abs,
-                    EnumVariable.w3_char_abs_Z_916, w3_char_abs,
+                    EnumVariable.Defl_W23_char, w23_char,
+                    EnumVariable.Defl_W2_abs, w2_abs,
+                    EnumVariable.Defl_W3_char_abs, w3_char_abs,
                     DocumentSettings, Variables));
                 items.Add(new WLimDeflEquationEC23(
-                    EnumVariable.wlim_char_Z_930, spanLength, n_char, wLim_char,
+                    EnumVariable.Defl_WLim_char, spanLength, n_char, wLim_char,
                     DocumentSettings, Variables));
                 items.Add(new UCDeflEquationEC23(
-                    EnumVariable.U_c_char_Z_933, uc_char,
-                    EnumVariable.w23_Z_927, w23_char,
-                    EnumVariable.wlim_char_Z_930, wLim_char,
+                    EnumVariable.Defl_UC_char, uc_char,
+                    EnumVariable.Defl_W23_char, w23_char,
+                    EnumVariable.Defl_WLim_char, wLim_char,
                     DocumentSettings, Variables));
 
                 items.Add(new W23DeflEquationEC23(
-                    EnumVariable.w23_Z_928, w23_freq,
-                    EnumVariable.w2_abs_Z_914, w2_abs,
-                    EnumVariable.w3_freq_abs_Z_918, w3_freq_abs,
+                    EnumVariable.Defl_W23_freq, w23_freq,
+                    EnumVariable.Defl_W2_abs, w2_abs,
+                    EnumVariable.Defl_W3_freq_abs, w3_freq_abs,
                     DocumentSettings, Variables));
                 items.Add(new WLimDeflEquationEC23(
-                    EnumVariable.wlim_freq_Z_931, spanLength, n_freq, wLim_freq,
+                    EnumVariable.Defl_WLim_freq, spanLength, n_freq, wLim_freq,
                     DocumentSettings, Variables));
                 items.Add(new UCDeflEquationEC23(
-                    EnumVariable.U_c_freq_Z_934, uc_freq,
-                    EnumVariable.w23_Z_928, w23_freq,
-                    EnumVariable.wlim_freq_Z_931, wLim_freq,
+                    EnumVariable.Defl_UC_freq, uc_freq,
+                    EnumVariable.Defl_W23_freq, w23_freq,
+                    EnumVariable.Defl_WLim_freq, wLim_freq,
                     DocumentSettings, Variables));
 
                 // The quasi-permanent check uses w1 + w2 together with wc, whereas the
                 // characteristic and frequent checks use w2 + w3.
                 items.Add(new W12cQpDeflEquationEC23(
-                    EnumVariable.w12c_qp_Z_929, w12c_qp,
-                    EnumVariable.w1_abs_Z_912, w1_abs,
-                    EnumVariable.w2_abs_Z_914, w2_abs,
+                    EnumVariable.Defl_W12c_qp, w12c_qp,
+                    EnumVariable.Defl_W1_abs, w1_abs,
+                    EnumVariable.Defl_W2_abs, w2_abs,
                     wc,
                     DocumentSettings, Variables));
                 items.Add(new WLimDeflEquationEC23(
-                    EnumVariable.wlim_qp_Z_932, spanLength, n_qp, wLim_qp,
+                    EnumVariable.Defl_WLim_qp, spanLength, n_qp, wLim_qp,
                     DocumentSettings, Variables));
                 items.Add(new UCDeflEquationEC23(
-                    EnumVariable.U_c_qp_Z_935, uc_qp,
-                    EnumVariable.w12c_qp_Z_929, w12c_qp,
-                    EnumVariable.wlim_qp_Z_932, wLim_qp,
+                    EnumVariable.Defl_UC_qp, uc_qp,
+                    EnumVariable.Defl_W12c_qp, w12c_qp,
+                    EnumVariable.Defl_WLim_qp, wLim_qp,
                     DocumentSettings, Variables));
                 items.Add(new UCMaxDeflEquationEC23(
-                    EnumVariable.Uc_Z_936, uc,
-                    EnumVariable.U_c_char_Z_933, uc_char,
-                    EnumVariable.U_c_freq_Z_934, uc_freq,
-                    EnumVariable.U_c_qp_Z_935, uc_qp,
+                    EnumVariable.Defl_UC, uc,
+                    EnumVariable.Defl_UC_char, uc_char,
+                    EnumVariable.Defl_UC_freq, uc_freq,
+                    EnumVariable.Defl_UC_qp, uc_qp,
                     DocumentSettings, Variables));
             }
 
@@ -501,52 +501,52 @@ namespace MelnoVex.Document
                 if (n_char <= 0) return;
 
                 items.Add(new W23DeflEquationEC23(
-                    EnumVariable.w23_Z_937, w23_char_rel,
-                    EnumVariable.w2_rel_Z_913, w2_rel,
-                    EnumVariable.w3_char_rel_Z_915, w3_char_rel,
+                    EnumVariable.Defl_W23_char_rel, w23_char_rel,
+                    EnumVariable.Defl_W2_rel, w2_rel,
+                    EnumVariable.Defl_W3_char_rel, w3_char_rel,
                     DocumentSettings, Variables));
                 items.Add(new WLimDeflEquationEC23(
-                    EnumVariable.wlim_char_Z_930, spanLength, n_char, wLim_char,
+                    EnumVariable.Defl_WLim_char, spanLength, n_char, wLim_char,
                     DocumentSettings, Variables));
                 items.Add(new UCDeflEquationEC23(
-                    EnumVariable.U_c_char_rel_Z_940, uc_char_rel,
-                    EnumVariable.w23_Z_937, w23_char_rel,
-                    EnumVariable.wlim_char_Z_930, wLim_char,
+                    EnumVariable.Defl_UC_char_rel, uc_char_rel,
+                    EnumVariable.Defl_W23_char_rel, w23_char_rel,
+                    EnumVariable.Defl_WLim_char, wLim_char,
                     DocumentSettings, Variables));
 
                 items.Add(new W23DeflEquationEC23(
-                    EnumVariable.w23_Z_938, w23_freq_rel,
-                    EnumVariable.w2_rel_Z_913, w2_rel,
-                    EnumVariable.w3_freq_rel_Z_917, w3_freq_rel,
+                    EnumVariable.Defl_W23_freq_rel, w23_freq_rel,
+                    EnumVariable.Defl_W2_rel, w2_rel,
+                    EnumVariable.Defl_W3_freq_rel, w3_freq_rel,
                     DocumentSettings, Variables));
                 items.Add(new WLimDeflEquationEC23(
-                    EnumVariable.wlim_freq_Z_931, spanLength, n_freq, wLim_freq,
+                    EnumVariable.Defl_WLim_freq, spanLength, n_freq, wLim_freq,
                     DocumentSettings, Variables));
                 items.Add(new UCDeflEquationEC23(
-                    EnumVariable.U_c_freq_rel_Z_941, uc_freq_rel,
-                    EnumVariable.w23_Z_938, w23_freq_rel,
-                    EnumVariable.wlim_freq_Z_931, wLim_freq,
+                    EnumVariable.Defl_UC_freq_rel, uc_freq_rel,
+                    EnumVariable.Defl_W23_freq_rel, w23_freq_rel,
+                    EnumVariable.Defl_WLim_freq, wLim_freq,
                     DocumentSettings, Variables));
 
                 items.Add(new W12cQpDeflEquationEC23(
-                    EnumVariable.w12c_qp_Z_939, w12c_qp_rel,
-                    EnumVariable.w1_rel_Z_911, w1_rel,
-                    EnumVariable.w2_rel_Z_913, w2_rel,
+                    EnumVariable.Defl_W12c_qp_rel, w12c_qp_rel,
+                    EnumVariable.Defl_W1_rel, w1_rel,
+                    EnumVariable.Defl_W2_rel, w2_rel,
                     wc,
                     DocumentSettings, Variables));
                 items.Add(new WLimDeflEquationEC23(
-                    EnumVariable.wlim_qp_Z_932, spanLength, n_qp, wLim_qp,
+                    EnumVariable.Defl_WLim_qp, spanLength, n_qp, wLim_qp,
                     DocumentSettings, Variables));
                 items.Add(new UCDeflEquationEC23(
-                    EnumVariable.U_c_qp_rel_Z_942, uc_qp_rel,
-                    EnumVariable.w12c_qp_Z_939, w12c_qp_rel,
-                    EnumVariable.wlim_qp_Z_932, wLim_qp,
+                    EnumVariable.Defl_UC_qp_rel, uc_qp_rel,
+                    EnumVariable.Defl_W12c_qp_rel, w12c_qp_rel,
+                    EnumVariable.Defl_WLim_qp, wLim_qp,
                     DocumentSettings, Variables));
                 items.Add(new UCMaxDeflEquationEC23(
-                    EnumVariable.UcMax_Z_943, uc_rel,
-                    EnumVariable.U_c_char_rel_Z_940, uc_char_rel,
-                    EnumVariable.U_c_freq_rel_Z_941, uc_freq_rel,
-                    EnumVariable.U_c_qp_rel_Z_942, uc_qp_rel,
+                    EnumVariable.Defl_UC_rel, uc_rel,
+                    EnumVariable.Defl_UC_char_rel, uc_char_rel,
+                    EnumVariable.Defl_UC_freq_rel, uc_freq_rel,
+                    EnumVariable.Defl_UC_qp_rel, uc_qp_rel,
                     DocumentSettings, Variables));
             }
 

@@ -91,22 +91,22 @@ namespace MelnoVex.Document
             var results = detailingRulesResultVM.Results.Find(c => c is Results.MinShearRatioEC_ONORM_VM) as Results.MinShearRatioEC_ONORM_VM;
             if (results != null)
             {
-                // The value is already stored in display form, so UnitSystem.Null keeps it from
+                // The value is already stored in display form, so UnitSystem.NONE keeps it from
                 // being converted again.
-                var docEquation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.fctm), results.Fctm), UnitSystem.Null);
+                var docEquation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fctm), results.Fctm), UnitSystem.NONE);
                 AddEquation(docEquation);
 
                 // The stored Fyd value is shown under the fywd symbol.
-                docEquation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.fywd), results.Fyd), UnitSystem.Null);
+                docEquation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fywd), results.Fyd), UnitSystem.NONE);
                 AddEquation(docEquation);
 
-                docEquation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.bw), results.Bw), UnitSystem.Null);
+                docEquation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.B_w), results.Bw), UnitSystem.NONE);
                 AddEquation(docEquation);
 
-                docEquation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Asw), results.Asw), UnitSystem.Null);
+                docEquation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Asw), results.Asw), UnitSystem.NONE);
                 AddEquation(docEquation);
 
-                docEquation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.alpha), results.Alpha), UnitSystem.Null);
+                docEquation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Alpha), results.Alpha), UnitSystem.NONE);
                 AddEquation(docEquation);
             }
         }

@@ -58,7 +58,7 @@ namespace MelnoVex.Document
         /// </summary>
         /// <param name="rootDirectory">The rootDirectory<see cref="string"/></param>
         public CalculationInputDataEc(string rootDirectory)
-            : base(Code.EC2, UnitSystem.Si, rootDirectory, string.Empty, string.Empty)
+            : base(Code.EC2, UnitSystem.METRIC, rootDirectory, string.Empty, string.Empty)
         {
             // Both short constructors default to the same annex and Eurocode; only the
             // five-argument constructor lets a caller choose them.
@@ -72,7 +72,7 @@ namespace MelnoVex.Document
         /// <param name="rootDirectory">The rootDirectory<see cref="string"/></param>
         /// <param name="filename">The filename<see cref="string"/></param>
         public CalculationInputDataEc(string rootDirectory, string filename)
-            : base(Code.EC2, UnitSystem.Si, rootDirectory, string.Empty, filename)
+            : base(Code.EC2, UnitSystem.METRIC, rootDirectory, string.Empty, filename)
         {
             // Same defaults as the root-only constructor; only the file name differs.
             this.EAnnexCode = EAnnexCode.EN_1992_2_2004;
@@ -116,7 +116,7 @@ namespace MelnoVex.Document
         /// Initializes a new instance of the <see cref="CalculationInputDataAashto"/> class.
         /// </summary>
         public CalculationInputDataAashto()
-            : base(Code.AASHTO, UnitSystem.Us, string.Empty, string.Empty, string.Empty)
+            : base(Code.AASHTO, UnitSystem.IMPERIAL, string.Empty, string.Empty, string.Empty)
         {
         }
 
@@ -125,7 +125,7 @@ namespace MelnoVex.Document
         /// </summary>
         /// <param name="rootDirectory">The rootDirectory<see cref="string"/></param>
         public CalculationInputDataAashto(string rootDirectory)
-            : base(Code.AASHTO, UnitSystem.Us, rootDirectory, string.Empty, string.Empty)
+            : base(Code.AASHTO, UnitSystem.IMPERIAL, rootDirectory, string.Empty, string.Empty)
         {
         }
 
@@ -135,7 +135,7 @@ namespace MelnoVex.Document
         /// <param name="rootDirectory">The rootDirectory<see cref="string"/></param>
         /// <param name="fileName">The fileName<see cref="string"/></param>
         public CalculationInputDataAashto(string rootDirectory, string fileName)
-            : base(Code.AASHTO, UnitSystem.Us, rootDirectory, string.Empty, fileName)
+            : base(Code.AASHTO, UnitSystem.IMPERIAL, rootDirectory, string.Empty, fileName)
         {
         }
 
@@ -160,7 +160,7 @@ namespace MelnoVex.Document
         /// Initializes a new instance of the <see cref="CalculationInputDataEC23"/> class.
         /// </summary>
         /// <param name="rootDirectory">The rootDirectory<see cref="string"/></param>
-        public CalculationInputDataEC23(string rootDirectory) : base(Code.EC2_3, UnitSystem.Si, rootDirectory, string.Empty, string.Empty)
+        public CalculationInputDataEC23(string rootDirectory) : base(Code.EC23, UnitSystem.METRIC, rootDirectory, string.Empty, string.Empty)
         {
             // The EC2_3 inputs carry an annex but no Eurocode value, unlike the EC2 inputs.
             this.EAnnexCode = EAnnexCode.EN_1992_2_2004;
@@ -171,7 +171,7 @@ namespace MelnoVex.Document
         /// </summary>
         /// <param name="rootDirectory">The rootDirectory<see cref="string"/></param>
         /// <param name="filename">The filename<see cref="string"/></param>
-        public CalculationInputDataEC23(string rootDirectory, string filename) : base(Code.EC2_3, UnitSystem.Si, rootDirectory, string.Empty, filename)
+        public CalculationInputDataEC23(string rootDirectory, string filename) : base(Code.EC23, UnitSystem.METRIC, rootDirectory, string.Empty, filename)
         {
             // Same annex default as the root-only constructor; only the file name differs.
             this.EAnnexCode = EAnnexCode.EN_1992_2_2004;
@@ -184,7 +184,7 @@ namespace MelnoVex.Document
         /// <param name="unitSystem">The unitSystem<see cref="UnitSystem"/></param>
         /// <param name="rootDirectory">The rootDirectory<see cref="string"/></param>
         /// <param name="filename">The filename<see cref="string"/></param>
-        public CalculationInputDataEC23(EAnnexCode eAnnexCode, UnitSystem unitSystem, string rootDirectory, string filename) : base(Code.EC2_3, unitSystem, rootDirectory, string.Empty, filename)
+        public CalculationInputDataEC23(EAnnexCode eAnnexCode, UnitSystem unitSystem, string rootDirectory, string filename) : base(Code.EC23, unitSystem, rootDirectory, string.Empty, filename)
         {
             // Unit system and annex come from the caller here, while the code stays fixed to
             // EC2_3.
@@ -265,7 +265,7 @@ namespace MelnoVex.Document
                 // A fresh logger holds only the exception message; the stack trace and inner
                 // exceptions are not kept.
                 Logger logger = new Logger();
-                logger.WriteLine(LoggerType.Error, string.Empty, e.Message);
+                logger.WriteLine(LoggerType.ERROR, string.Empty, e.Message);
 
                 // The message is returned both in the logger and as the third element so callers
                 // can show it without reading the log.
@@ -288,7 +288,7 @@ namespace MelnoVex.Document
             catch (Exception e)
             {
                 Logger logger = new Logger();
-                logger.WriteLine(LoggerType.Error, string.Empty, e.Message);
+                logger.WriteLine(LoggerType.ERROR, string.Empty, e.Message);
 
                 // The failure result carries only the logger; its other members are whatever the
                 // DocumentResult constructor sets.

@@ -6,25 +6,11 @@ using System.Text.RegularExpressions;
 using System.Web.UI;
 using MelnoVex.Document;
 using MelnoVex.Document.Checks;
-using MelnoVex.Document.Ec;
-using MelnoVex.Document.Nf;
 using MelnoVex.Results;
-using MelnoVex.Results.Checks;
-using MelnoVex.Results.Ec;
-using MelnoVex.Results.EC23;
 using Svg;
-using Section = MelnoVex.Results.Checks.Section;
-using MelnoVex.Defaults;
-using MelnoVex.Document.Defaults;
 using IxveTix;
-using MelnoVex.BucklingSlenderness;
-using kDg.Algebra;
-using MelnoVex.Document.EC23;
 using DocumentConversion;
-using Equations;
 using HtmlSupport;
-using CoeffsRecom = MelnoVex.Document.Ec.CoeffsRecom;
-using Line = MelnoVex.Results.EC23.Line;
 
 namespace MelnoVex.Document
 {
@@ -600,7 +586,7 @@ namespace MelnoVex.Document
 			// null; longer paths are logged and reported as a failure.
 			if (pathHtml.Length > 259)
 			{
-				codeDocumentBuilder.Logger.WriteLine(LoggerType.ErrorLine, "MXXXXX", string.Format(new VALTETIAStringTranslate("GUI_LongPath").Value, pathHtml));
+				codeDocumentBuilder.Logger.WriteLine(LoggerType.ERROR, "MXXXXX", string.Format(new VALTETIAStringTranslate("GUI_LongPath").Value, pathHtml));
 				return new Tuple<bool, Logger, string>(false, codeDocumentBuilder.Logger, string.Empty);
 			}
 

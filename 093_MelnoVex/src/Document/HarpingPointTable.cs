@@ -12,7 +12,7 @@ namespace MelnoVex.Document
         protected readonly MaxTensileConcreteStressVM _resultVm;
 
         public HarpingPointTable(DocumentSettings documentSettings, Variables variables, VALTETIAString title,
-            MaxTensileConcreteStressVM resultVm) : base(documentSettings, variables, title, TableType.Borderless)
+            MaxTensileConcreteStressVM resultVm) : base(documentSettings, variables, title, TableType.TableResults)
         {
             _resultVm = resultVm;
             var cells = new Cells(new List<IDocumentValue>

@@ -4,7 +4,7 @@ using HtmlSupport;
 using MelnoVex.Document.Checks;
 using MelnoVex.Results;
 using System.IO;
-using MelnoVex.ResultSceneCreator;
+using static MelnoVex.ResultSceneCreator;
 
 namespace MelnoVex.Document
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MelnoVex.Document.Checks;
 using MelnoVex.Results;
-using MelnoVex.Styling;
 using IxveTix;
 using HtmlSupport;
 using Svg;

@@ -12,7 +12,7 @@ namespace MelnoVex.Document
 
         public LateralStabilitySafetyFactorTable(DocumentSettings documentSettings, Variables variables,
             VALTETIAString title, SectionLateralStabilityOneResultVM resultVm) :
-            base(documentSettings, variables, title, TableType.Detailed)
+            base(documentSettings, variables, title, TableType.TableResults)
         {
             this._resultVm = resultVm;
         }
@@ -20,12 +20,12 @@ namespace MelnoVex.Document
         /// <summary>
         /// The tableType argument is ignored; the layout is always the four fixed rows.
         /// </summary>
-        public override string GetTable(TableType tableType = TableType.Standard)
+        public override string GetTable(TableType tableType = TableType.TableResults)
         {
             var tableBody = new TableBody();
             AddTableRow(EnumVariable.TILT_ANGLE_THETA, _resultVm.TiltAngle, tableBody);
             AddTableRow(EnumVariable.M_D, _resultVm.Ma, tableBody);
-            AddTableRow(EnumVariable.M_R, _resultVm.Mr, tableBody);
+            AddTableRow(EnumVariable.Mr, _resultVm.Mr, tableBody);
             AddTableRow(EnumVariable.SAFETY_FACTOR_LATERAL_STABILITIY, _resultVm.Fs, tableBody);
             var table = new Table(null, tableBody, TableCssClass);
             return table.TableString;

@@ -1,4 +1,4 @@
-using MelnoVex.HtmlSupport;
+using HtmlSupport;
 using MelnoVex.Results;
 
 namespace MelnoVex.Document

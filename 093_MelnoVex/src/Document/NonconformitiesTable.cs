@@ -18,7 +18,7 @@ namespace MelnoVex.Document
                                         documentSettings,
                                         variables,
                                         title,
-                                        TableType.Nonconformitiy)
+                                        TableType.TableResults)
         {
             VALTETIAString valteTiaStringCode = new VALTETIAStringTranslate("GUI_NonconformityCode");
             VALTETIAString valteTiaStringDescription = new VALTETIAStringTranslate("GUI_Description");

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MelnoVex.Extensions;
 
 namespace MelnoVex.Document
 {
@@ -11,7 +10,7 @@ namespace MelnoVex.Document
     {
 
         public OverhangTable(DocumentSettings documentSettings, Variables variables,TendonAchorageExtreme tendonAchorageExtreme, VALTETIAString title, bool beg)
-            : base(documentSettings, variables, title, TableType.Others)
+            : base(documentSettings, variables, title, TableType.TableResults)
         {
             var typeDependentValue = new DependentValue(new VALTETIAStringTranslate("GUI_Type"));
             foreach (var oneAnchorageLengthLbpdVm in tendonAchorageExtreme.GetExtremes())

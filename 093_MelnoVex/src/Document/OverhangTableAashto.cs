@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using MelnoVex.Document.AASHTO;
-using MelnoVex.Extensions;
 
 namespace MelnoVex.Document
 {
@@ -11,7 +10,7 @@ namespace MelnoVex.Document
         /// Rows carry either five cells or two, depending on whether overhang lengths were found.
         /// </summary>
         public OverhangTableAashto(DocumentSettings documentSettings, Variables variables, TendonDevelopmentExtremeVm tendonDevelopmentExtremeVm, VALTETIAString title,bool beg)
-            : base(documentSettings, variables, title, TableType.Others)
+            : base(documentSettings, variables, title, TableType.TableResults)
         {
             var typeDependentValue = new DependentValue(new VALTETIAStringTranslate("GUI_Type"));
 

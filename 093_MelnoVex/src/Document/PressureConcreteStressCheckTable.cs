@@ -12,7 +12,7 @@ namespace MelnoVex.Document
 
         public PressureConcreteStressCheckTable(DocumentSettings documentSettings, Variables variables,
             VALTETIAString title, PressureConcreteStressCheckVM resultVm) :
-            base(documentSettings, variables, title, TableType.Detailed)
+            base(documentSettings, variables, title, TableType.TableResults)
         {
             // The row is built here in the constructor, so later changes to the view model are not
             // reflected.

@@ -1,6 +1,5 @@
 using MelnoVex.Document.Checks;
 using MelnoVex.Results;
-using MelnoVex.Styling;
 using HtmlSupport;
 
 namespace MelnoVex.Document

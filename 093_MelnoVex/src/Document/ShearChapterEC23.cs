@@ -1,5 +1,5 @@
+using HtmlSupport;
 using MelnoVex.Document.Checks;
-using MelnoVex.HtmlSupport;
 using MelnoVex.Results;
 using IxveTix;
 using System.Collections.Generic;

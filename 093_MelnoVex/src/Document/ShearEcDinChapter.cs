@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using MelnoVex.ResultSceneCreator;
+using static MelnoVex.ResultSceneCreator;
 using MelnoVex.Results;
 using MelnoVex.Document.Checks;
 using IxveTix;

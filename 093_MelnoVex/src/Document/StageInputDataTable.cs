@@ -12,25 +12,25 @@ namespace MelnoVex.Document
 
         public StageInputDataTable(DocumentSettings documentSettings, Variables variables,
             VALTETIAString title, LateralStabilityStageDataVM stageData) :
-            base(documentSettings, variables, title, TableType.Detailed)
+            base(documentSettings, variables, title, TableType.TableResults)
         {
             this._stageData = stageData;
         }
 
-        public override string GetTable(TableType tableType = TableType.Standard)
+        public override string GetTable(TableType tableType = TableType.TableResults)
         {
             var tableBody = new TableBody();
-            AddTableRow(EnumVariable.LOOP_TOLERANCE, _stageData.LoopTolerance, tableBody);
+            AddTableRow(EnumVariable.Looptolerance, _stageData.LoopTolerance, tableBody);
             // Sweep tolerance is passed 0 as the last argument, unlike the other rows, which leave
             // it null.
             AddTableRow(EnumVariable.SWEEP_TOLERANCE, _stageData.SweepTolerance, tableBody, 0);
             AddTableRow(EnumVariable.LONGITUDIONAL_STIFFNESS, _stageData.Ei, tableBody);
             if (_stageData.StageType == LateralStabilityStageType.SEATED)
             {
-                AddTableRow(EnumVariable.ALPHA, _stageData.Alpha, tableBody);
-                AddTableRow(EnumVariable.HR, _stageData.Hr, tableBody);
+                AddTableRow(EnumVariable.Alpha, _stageData.Alpha, tableBody);
+                AddTableRow(EnumVariable.Hr, _stageData.Hr, tableBody);
                 AddTableRow(EnumVariable.HG, _stageData.Hcg, tableBody);
-                AddTableRow(EnumVariable.ZMAX, _stageData.Zmax, tableBody);
+                AddTableRow(EnumVariable.Zmax, _stageData.Zmax, tableBody);
                 AddTableRow(EnumVariable.K0, _stageData.KTheta, tableBody);
                 AddTableRow(EnumVariable.CAMBER, _stageData.Camber, tableBody);
             }

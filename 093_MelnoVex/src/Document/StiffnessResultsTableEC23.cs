@@ -15,7 +15,7 @@ namespace MelnoVex.Document
         /// isCracked is true, so these values must be present in those cases.
         /// </summary>
         public StiffnessResultsTableEC23(DocumentSettings documentSettings, Variables variables, StiffnessSetVM stiffnessSet, StiffnessValuesVM linearStiffness, VALTETIAString title, bool isCracked)
-            : base(documentSettings, variables, title, TableType.Checks)
+            : base(documentSettings, variables, title, TableType.TableResults)
         {
             AddRow(new Row(new Cells(new List<IDocumentValue> { 
                 new DocumentStringValue(new VALTETIAStringTranslate("GUI_UncrackedStateI")),

@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using static MelnoVex.Document.StressLimitationModal;
+
 
 namespace MelnoVex.Document
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using HtmlSupport;
 using MelnoVex.Results;
 using IxveTix;
-using MelnoVex.IntermediateModel.EC2_23;
 using System.Linq;
 
 namespace MelnoVex.Document

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using MelnoVex.Document.Checks;
 using MelnoVex.Results;
-using MelnoVex.ResultSceneCreator;
+using static MelnoVex.ResultSceneCreator;
 using IxveTix;
 using HtmlSupport;
 using static MelnoVex.Document.Checks.Extensions;

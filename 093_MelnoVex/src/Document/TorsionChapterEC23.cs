@@ -3,7 +3,7 @@ using System.Linq;
 using MelnoVex.Document.Checks;
 using MelnoVex.Nonconformities;
 using MelnoVex.Results;
-using MelnoVex.ResultSceneCreator;
+using static MelnoVex.ResultSceneCreator;
 using IxveTix;
 using HtmlSupport;
 

@@ -1,6 +1,6 @@
 using MelnoVex.Document.Checks;
 using MelnoVex.Results;
-using MelnoVex.ResultSceneCreator;
+using static MelnoVex.ResultSceneCreator;
 using IxveTix;
 using HtmlSupport;
 using static MelnoVex.Document.Checks.Extensions;

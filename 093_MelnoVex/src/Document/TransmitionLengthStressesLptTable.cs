@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MelnoVex.Results.Results;
 
 namespace MelnoVex.Document
 {
@@ -11,7 +10,7 @@ namespace MelnoVex.Document
     {
         protected TransmitionLengthStressesLptTable(DocumentSettings documentSettings,
             Variables variables, TendonAchorageExtreme tendonAchorageExtreme, VALTETIAString title) :
-            base(documentSettings, variables, title, TableType.Checks)
+            base(documentSettings, variables, title, TableType.TableResults)
         {
             // Runs during base construction, before any subclass constructor body, so GetCode must
             // not depend on subclass fields set in a constructor.
@@ -43,11 +42,11 @@ namespace MelnoVex.Document
                 Cells values = new Cells(new List<IDocumentValue>
                     {
                         new DocumentStringValue(type, new VALTETIAStringDoesNotTranslate(tendonName)),
-                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Lpt),
+                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.lpt),
                             tendonAchorageResult.ExtremeTransmitionLengthLptStressesVm.TransmitionLengths.Lpt),
-                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Lpt1),
+                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.lpt1),
                             tendonAchorageResult.ExtremeTransmitionLengthLptStressesVm.TransmitionLengths.Lpt1),
-                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Lpt2),
+                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.lpt2),
                             tendonAchorageResult.ExtremeTransmitionLengthLptStressesVm.TransmitionLengths.Lpt2),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.SigmaPt1),
                             tendonAchorageResult.ExtremeTransmitionLengthLptStressesVm.TransmitionStresses.Sigmapa1),

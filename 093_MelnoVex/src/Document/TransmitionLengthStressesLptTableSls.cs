@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MelnoVex.Results.Results;
 
 namespace MelnoVex.Document
 {
@@ -11,7 +10,7 @@ namespace MelnoVex.Document
     {
         public TransmitionLengthStressesLptTableSls(DocumentSettings documentSettings,
             Variables variables, TendonAchorageExtreme tendonAchorageExtreme, VALTETIAString title) :
-            base(documentSettings, variables, title, TableType.SectionData)
+            base(documentSettings, variables, title, TableType.TableResults)
         {
             var type = new DependentValue(new VALTETIAStringTranslate(@"GUI_Type"));
             foreach (TendonAchorageResult tendonAchorageResult in tendonAchorageExtreme.GetExtremes())
@@ -27,7 +26,7 @@ namespace MelnoVex.Document
                         new DocumentStringValue(type, new VALTETIAStringDoesNotTranslate(tendonName)),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.X),
                             tendonAchorageResult.TendonData.X),
-                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Lpt1),
+                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.lpt1),
                             tendonAchorageResult.ExtremeTransmitionLengthLptStressesVm.TransmitionLengths.Lpt1),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.SigmaPtZero),
                             tendonAchorageResult.ExtremeTransmitionLengthLptStressesVm.TransmitionStresses.Sigmapa),

@@ -23,5 +23,14 @@ namespace MelnoVex.Document
             // Turns off the base builder's task list for this chapter.
             UseTaskList = false;
         }
+
+        /// <summary>
+        /// Single items are written by WebHtmlDocumentBuilder; this chapter has no body of its own.
+        /// </summary>
+        public override void Chapter(DocumentHtmlBuilder writer)
+        {
+        }
+
+        protected override IHtmlDocumentItem[] MainHeader() => new IHtmlDocumentItem[0];
     }
 }

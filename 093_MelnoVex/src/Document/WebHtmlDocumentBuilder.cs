@@ -55,13 +55,13 @@ namespace MelnoVex.Document
         /// items. The tuple comes back only when the logger holds no messages. Otherwise the text
         /// of the first message is thrown as NotImplementedException.
         /// </summary>
-        public Tuple<bool, Logger, string> TestIHtmlDocumentItem(IHtmlDocumentItem item, HtmlDocumentItemType htmlDocumentItemType = HtmlDocumentItemType.Default)
+        public Tuple<bool, Logger, string> TestIHtmlDocumentItem(IHtmlDocumentItem item, HtmlDocumentItemType htmlDocumentItemType = HtmlDocumentItemType.eNone)
         {
             string htmlString = CreateHtmlStringFromIHtmlDocumentItem(item);
 
             // create html document from html string
             Tuple<bool, Logger, string> ret = null;
-            if (htmlDocumentItemType == HtmlDocumentItemType.DocumentPicture)
+            if (htmlDocumentItemType == HtmlDocumentItemType.ePicture)
             {
                 ret = this.CreateDocumentWithPictureFromHtml(htmlString);
             }

@@ -1,4 +1,5 @@
 using System;
+using MelnoVex;
 
 namespace IxveTix
 {

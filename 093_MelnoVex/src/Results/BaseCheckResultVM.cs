@@ -137,7 +137,7 @@ namespace MelnoVex.Results
         /// </summary>
         public string StationingWithUnits(UnitSystem unitSystem)
         {
-            if (unitSystem == UnitSystem.Imperial_Unit)
+            if (unitSystem == UnitSystem.IMPERIAL)
                 return DoubleStationingNumber.ToString("F3") + this.StationingNameUnit;
             else
                 return this.StationingPosition + this.StationingNameUnit;
@@ -378,7 +378,7 @@ namespace MelnoVex.Results
                 position = "back";
             if (string.IsNullOrEmpty(position))
                 position = "FRONT_BACK";
-            var DefaultStat = unitSystem == UnitSystem.SI_Unit ? "0.000[m]" : "0.000[ft]";
+            var DefaultStat = unitSystem == UnitSystem.METRIC ? "0.000[m]" : "0.000[ft]";
 
             var statName = string.IsNullOrEmpty(this.StationingWithUnits(unitSystem)) ? DefaultStat : this.StationingWithUnits(unitSystem);
             var outputDir = (string.IsNullOrEmpty(ResultName)) ? "RESNAME" : ResultName;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using MelnoVex.Document;
-using DE_Support.Utils;
 
 namespace MelnoVex.Results
 {

@@ -1,5 +1,6 @@
 using MelnoVex.Document;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Serialization;
 
 namespace MelnoVex.Results
@@ -65,6 +66,18 @@ namespace MelnoVex.Results
             }
         }
 
+        [JsonIgnore]
+        public override IEnumerable<InternalForcesVM> Forces
+        {
+            get
+            {
+                if (InternalForcesCrackWidth != null)
+                {
+                    yield return InternalForcesCrackWidth;
+                }
+            }
+        }
+
         public override List<InputInternalForcesVM> GetAllInputInternalForces()
         {
             return GetAllInputInternalForces(InternalForcesSettings.eFlexure);
@@ -90,6 +103,9 @@ namespace MelnoVex.Results
         }
 
         public override OutputType OutputType => OutputType.csv_CrackWidthEC23;
+
+        [JsonIgnore]
+        public override IEnumerable<InternalForcesVM> Forces => CrackWidthOneResultEC23.SelectMany(r => r.Forces);
 
         public override List<InputInternalForcesVM> GetAllInputInternalForces() 
         {

@@ -1,4 +1,3 @@
-using MelnoVex.Vaiables;
 using IxveTix;
 using System.Collections.Generic;
 

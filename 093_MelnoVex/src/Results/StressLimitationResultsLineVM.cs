@@ -1,4 +1,3 @@
-using MelnoVex.Vaiables;
 using System;
 
 namespace MelnoVex.Results

@@ -11,7 +11,7 @@ namespace MelnoVex.Document.AASHTO
             documentSettings,
             variables,
             title,
-            TableType.CheckThreeColumns)
+            TableType.TableResults)
         {
             VALTETIAString valteTiaStringTitle = new VALTETIAStringTranslate("GUI_Type");
             DependentValue dependentValueTitle = new DependentValue(valteTiaStringTitle);

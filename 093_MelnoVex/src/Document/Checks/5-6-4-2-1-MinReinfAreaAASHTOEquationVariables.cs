@@ -55,7 +55,7 @@ namespace MelnoVex.Document.Checks
                     asValueDividedByAg,
                     new DocumentLaTeXDivide(apsFpuDividedByAgFy, 
                 new DocumentLaTeXparen(new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ag_mm2), vm.Ag), new DocumentDoubleValue(Variables.Variable(EnumVariable.Fy_MPa), vm.Fy))))))), 
-                    UnitSystem.SpanishCommaSI);
+                    UnitSystem.METRIC);
             AddEquation(equation);
             AddReference("5.6.4.2-3");
         }
@@ -76,26 +76,26 @@ namespace MelnoVex.Document.Checks
             if (minAsVM != null)
             {
                 DocumentExpressValue equation;
-                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fc_MPa), minAsVM.Fc), UnitSystem.SpanishCommaSI);
+                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fc_MPa), minAsVM.Fc), UnitSystem.METRIC);
                 AddEquation(equation);
-                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fy_MPa), minAsVM.Fy), UnitSystem.SpanishCommaSI);
+                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fy_MPa), minAsVM.Fy), UnitSystem.METRIC);
                 AddEquation(equation);
-                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.As_mm2), minAsVM.As), UnitSystem.SpanishCommaSI);
+                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.As_mm2), minAsVM.As), UnitSystem.METRIC);
                 AddEquation(equation);
-                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ag_mm2), minAsVM.Ag), UnitSystem.SpanishCommaSI);
+                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ag_mm2), minAsVM.Ag), UnitSystem.METRIC);
                 AddEquation(equation);
                 if (Numeric.IsMore(minAsVM.Aps) && Numeric.IsMore(minAsVM.Fpu))
                 {
                     // Marks the six-entry case that GetStringEquation handles by fixed index.
                     breakLine = true;
-                    equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Aps_mm2), minAsVM.Aps), UnitSystem.SpanishCommaSI);
+                    equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Aps_mm2), minAsVM.Aps), UnitSystem.METRIC);
                     AddEquation(equation);
-                    equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fpu_MPa), minAsVM.Fpu), UnitSystem.SpanishCommaSI);
+                    equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fpu_MPa), minAsVM.Fpu), UnitSystem.METRIC);
                     AddEquation(equation);
                 }
                 else
                 {
-                    equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.ApsFpu_N), minAsVM.ApsFpu), UnitSystem.SpanishCommaSI);
+                    equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.ApsFpu_N), minAsVM.ApsFpu), UnitSystem.METRIC);
                     AddEquation(equation);
                 }
             }

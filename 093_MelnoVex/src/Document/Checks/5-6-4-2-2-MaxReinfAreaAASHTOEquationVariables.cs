@@ -44,7 +44,7 @@ namespace MelnoVex.Document.Checks
                 // In English units the combined product is multiplied by a shown constant "10" to
                 // keep the displayed ratio consistent with the other units; the split form gets no
                 // such factor.
-                if (_equationUnitSystem == UnitSystem.English)
+                if (_equationUnitSystem == UnitSystem.IMPERIAL)
                 {
                     kNValue = new DocumentKConstantValue(Variables.Variable(EnumVariable.K_Factor), "10", true);
                 }
@@ -62,7 +62,7 @@ namespace MelnoVex.Document.Checks
             IDocumentValue multipliedExpressionValue = kNValue == null ? expressionValue : new DocumentLaTeXTimes(expressionValue, kNValue);
             var equation = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Check), vm.CheckValue),
                 AppendPercentageFactor(Variables, multipliedExpressionValue),
-                UnitSystem.SpanishCommaSI);
+                UnitSystem.METRIC);
             AddEquation(equation);
             AddReference("5.6.4.2-2");
         }
@@ -82,23 +82,23 @@ namespace MelnoVex.Document.Checks
                 DocumentExpressValue equation = null; ;
                 if (Numeric.IsMore(maxPrestressReinfAreaAASHTOVM.Aps) && Numeric.IsMore(maxPrestressReinfAreaAASHTOVM.Fpe))
                 {
-                    equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Aps_mm2), maxPrestressReinfAreaAASHTOVM.Aps), UnitSystem.SpanishCommaSI);
+                    equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Aps_mm2), maxPrestressReinfAreaAASHTOVM.Aps), UnitSystem.METRIC);
                     AddEquation(equation);
-                    equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fpe_MPa), maxPrestressReinfAreaAASHTOVM.Fpe), UnitSystem.SpanishCommaSI);
+                    equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fpe_MPa), maxPrestressReinfAreaAASHTOVM.Fpe), UnitSystem.METRIC);
                     AddEquation(equation);
                 }
                 else
                 {
-                    equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.ApsFpe_N), maxPrestressReinfAreaAASHTOVM.ApsFpe), UnitSystem.SpanishCommaSI);
+                    equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.ApsFpe_N), maxPrestressReinfAreaAASHTOVM.ApsFpe), UnitSystem.METRIC);
                     AddEquation(equation);
                 }
                 equation = new DocumentExpressValue(
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.Ag_mm2), maxPrestressReinfAreaAASHTOVM.Ag),
-                    UnitSystem.SpanishCommaSI);
+                    UnitSystem.METRIC);
                 AddEquation(equation);
                 equation = new DocumentExpressValue(
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.Fc_MPa), maxPrestressReinfAreaAASHTOVM.Fc),
-                    UnitSystem.SpanishCommaSI);
+                    UnitSystem.METRIC);
                 AddEquation(equation);
             }
         }

@@ -32,7 +32,7 @@ namespace MelnoVex.Document.Checks
                 AppendPercentageFactor(Variables, new DocumentLaTeXfraction(
             new DocumentDoubleValue(Variables.Variable(EnumVariable.MaxAggregateSize_mm), vm.LimitValue),
             new DocumentDoubleValue(Variables.Variable(EnumVariable.d_mm), vm.Value))),
-                UnitSystem.SpanishCommaSI);
+                UnitSystem.METRIC);
             AddEquation(equation);
             AddReference("5.6.4.2");
         }
@@ -50,9 +50,9 @@ namespace MelnoVex.Document.Checks
             if (minColumnLongReinfDiameterAASHTOVM != null)
             {
                 DocumentExpressValue equation;
-                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.MaxAggregateSize_mm), minColumnLongReinfDiameterAASHTOVM.LimitValue), UnitSystem.SpanishCommaSI);
+                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.MaxAggregateSize_mm), minColumnLongReinfDiameterAASHTOVM.LimitValue), UnitSystem.METRIC);
                 AddEquation(equation);
-                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.d_mm), minColumnLongReinfDiameterAASHTOVM.Value), UnitSystem.SpanishCommaSI);
+                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.d_mm), minColumnLongReinfDiameterAASHTOVM.Value), UnitSystem.METRIC);
                 AddEquation(equation);
             }
         }

@@ -29,7 +29,7 @@ namespace MelnoVex.Document.Checks
             IDocumentValue constant;
             // The constant depends on the unit system: 0.0316 in one, 0.082975 in English units,
             // which also get the extra "10" factor below.
-            if (_equationUnitSystem == UnitSystem.English)
+            if (_equationUnitSystem == UnitSystem.IMPERIAL)
             { 
                 constant = new DocumentConstantValue(Variables.Variable(EnumVariable.K_Factor), 0.082975, 4);
             }
@@ -48,14 +48,14 @@ namespace MelnoVex.Document.Checks
                             new DocumentDoubleValue(Variables.Variable(EnumVariable.Fy_MPa), vm.Fy))),
                          new DocumentDoubleValue(Variables.Variable(EnumVariable.Av_mm2), vm.Av));
             IDocumentValue expressionValue = documentValue;
-            if (_equationUnitSystem == UnitSystem.English)
+            if (_equationUnitSystem == UnitSystem.IMPERIAL)
             {
                 expressionValue = new DocumentLaTeXTimes(documentValue,
                     new DocumentKConstantValue(Variables.Variable(EnumVariable.K_Factor), "10", true));
             }
             var equation = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Check), vm.CheckValue),
                 AppendPercentageFactor(Variables, expressionValue),
-                UnitSystem.SpanishCommaSI);
+                UnitSystem.METRIC);
             AddEquation(equation);
             AddReference("5.7.2.5-1");
         }
@@ -73,15 +73,15 @@ namespace MelnoVex.Document.Checks
             if (minTransvReinfAreaAASHTOVM != null)
             {
                 DocumentExpressValue equation;
-                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Lambda), minTransvReinfAreaAASHTOVM.Lambda), UnitSystem.SpanishCommaSI);
+                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Lambda), minTransvReinfAreaAASHTOVM.Lambda), UnitSystem.METRIC);
                 AddEquation(equation);
-                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fc_MPa), minTransvReinfAreaAASHTOVM.Fc), UnitSystem.SpanishCommaSI);
+                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fc_MPa), minTransvReinfAreaAASHTOVM.Fc), UnitSystem.METRIC);
                 AddEquation(equation);
-                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.bv_mm), minTransvReinfAreaAASHTOVM.Bv), UnitSystem.SpanishCommaSI);
+                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.bv_mm), minTransvReinfAreaAASHTOVM.Bv), UnitSystem.METRIC);
                 AddEquation(equation);
-                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fy_MPa), minTransvReinfAreaAASHTOVM.Fy), UnitSystem.SpanishCommaSI);
+                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fy_MPa), minTransvReinfAreaAASHTOVM.Fy), UnitSystem.METRIC);
                 AddEquation(equation);
-                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Av_mm2), minTransvReinfAreaAASHTOVM.Av), UnitSystem.SpanishCommaSI);
+                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Av_mm2), minTransvReinfAreaAASHTOVM.Av), UnitSystem.METRIC);
                 AddEquation(equation);
             }
         }

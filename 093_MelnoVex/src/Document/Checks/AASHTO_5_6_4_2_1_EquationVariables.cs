@@ -17,9 +17,9 @@ namespace MelnoVex.Document.Checks
             if (maxAsVM != null)
             {
                 DocumentExpressValue equation;
-                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.As_mm2), maxAsVM.As), UnitSystem.SpanishCommaSI);
+                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.As_mm2), maxAsVM.As), UnitSystem.METRIC);
                 AddEquation(equation);
-                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ag_mm2), maxAsVM.Ag), UnitSystem.SpanishCommaSI);
+                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ag_mm2), maxAsVM.Ag), UnitSystem.METRIC);
                 AddEquation(equation);
                 // Prestress terms and Fy are listed only when some prestress is present, so a
                 // plain reinforced member shows just As and Ag.
@@ -30,17 +30,17 @@ namespace MelnoVex.Document.Checks
                     // product is known.
                     if (Numeric.IsMore(maxAsVM.Aps) && Numeric.IsMore(maxAsVM.Fpu))
                     {
-                        equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Aps_mm2), maxAsVM.Aps), UnitSystem.SpanishCommaSI);
+                        equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Aps_mm2), maxAsVM.Aps), UnitSystem.METRIC);
                         AddEquation(equation);
-                        equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fpu_MPa), maxAsVM.Fpu), UnitSystem.SpanishCommaSI);
+                        equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fpu_MPa), maxAsVM.Fpu), UnitSystem.METRIC);
                         AddEquation(equation);
                     }
                     else
                     {
-                        equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.ApsFpu_N), maxAsVM.ApsFpu), UnitSystem.SpanishCommaSI);
+                        equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.ApsFpu_N), maxAsVM.ApsFpu), UnitSystem.METRIC);
                         AddEquation(equation);
                     }
-                    equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fy_MPa), maxAsVM.Fy), UnitSystem.SpanishCommaSI);
+                    equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fy_MPa), maxAsVM.Fy), UnitSystem.METRIC);
                     AddEquation(equation);
                 }
             }

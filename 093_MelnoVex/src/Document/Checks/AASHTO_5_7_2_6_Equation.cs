@@ -5,7 +5,7 @@ namespace MelnoVex.Document.Checks
 {
     public class AASHTO_5_7_2_6_Equation : HtmlEquation
     {
-        public AASHTO_5_7_2_6_Equation(DetailingRulesResultVM detailingRulesResultVM, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+        public AASHTO_5_7_2_6_Equation(DetailingRulesResultVM detailingRulesResultVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             // Only the first MaxSpacingTransvReinfAASHTOVM in the results is used; if none is
             // present, the equation stays empty.
@@ -15,7 +15,7 @@ namespace MelnoVex.Document.Checks
                 PresentEquation(code);
             }
         }
-        public AASHTO_5_7_2_6_Equation(MaxSpacingTransvReinfAASHTOVM vm, Document.DocumentSettings documentSettings, Variables variables):base(documentSettings, variables)
+        public AASHTO_5_7_2_6_Equation(MaxSpacingTransvReinfAASHTOVM vm, DocumentSettings documentSettings, Variables variables):base(documentSettings, variables)
         {
             PresentEquation(vm);
         }
@@ -29,7 +29,7 @@ namespace MelnoVex.Document.Checks
             // conversion.
             var _12 = vm.VuLessFc ? 24.0 : 12.0;
             int _12Decimals = 0;
-            if (_equationUnitSystem == UnitSystem.SI)
+            if (_equationUnitSystem == UnitSystem.METRIC)
             {
                 // Converts the inch cap to millimetres for SI output, e.g. 12 in × 25.4 = 304.8 mm
                 // and 24 in gives 609.6 mm. One decimal is needed so the .8 and .6 are not rounded

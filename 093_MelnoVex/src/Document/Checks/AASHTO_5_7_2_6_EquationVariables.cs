@@ -5,7 +5,7 @@ namespace MelnoVex.Document.Checks
 {
     public class AASHTO_5_7_2_6_EquationVariables : HtmlEquation
     {
-        public AASHTO_5_7_2_6_EquationVariables(DetailingRulesResultVM detailingRulesResultVM, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+        public AASHTO_5_7_2_6_EquationVariables(DetailingRulesResultVM detailingRulesResultVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             var code = detailingRulesResultVM.Results.Find(c => c is MaxSpacingTransvReinfAASHTOVM) as MaxSpacingTransvReinfAASHTOVM;
             if (code != null)

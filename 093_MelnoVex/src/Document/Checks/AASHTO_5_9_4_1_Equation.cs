@@ -5,7 +5,7 @@ namespace MelnoVex.Document.Checks
 {
     public class AASHTO_5_9_4_1_Equation : HtmlEquation
     {
-        public AASHTO_5_9_4_1_Equation(DetailingRulesResultVM detailingRulesResultVM, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+        public AASHTO_5_9_4_1_Equation(DetailingRulesResultVM detailingRulesResultVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             // Only the first MinSpacingPreTendonsAASHTOVM is used; with none present, nothing is
             // added.
@@ -15,7 +15,7 @@ namespace MelnoVex.Document.Checks
                 PresentEquation(code);
             }
         }
-        public AASHTO_5_9_4_1_Equation(MinSpacingPreTendonsAASHTOVM vm, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+        public AASHTO_5_9_4_1_Equation(MinSpacingPreTendonsAASHTOVM vm, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             PresentEquation(vm);
         }
@@ -27,7 +27,7 @@ namespace MelnoVex.Document.Checks
             // shown as (0.5 × d1 + 0.5 × d2); e.g. d1 = 12.7 and d2 = 15.2 give 13.95.
             if (Numeric.AreEquals(vm.DiameterTendon1, vm.DiameterTendon2))
             {
-                vdawDIam = new DocumentDoubleValue(Variables.Variable(EnumVariable.DIAMETER),
+                vdawDIam = new DocumentDoubleValue(Variables.Variable(EnumVariable.Diameter),
                     vm.DiameterTendon1);
             }
             else
@@ -35,11 +35,11 @@ namespace MelnoVex.Document.Checks
                  vdawDIam = new DocumentLaTeXbrack(new DocumentLaTeXPlus(
                     new DocumentLaTeXTimes(
                         new DocumentConstantValue(Variables.Variable(EnumVariable.MULT), 0.5),
-                        new DocumentDoubleValue(Variables.Variable(EnumVariable.DIAMETER), vm.DiameterTendon1)
+                        new DocumentDoubleValue(Variables.Variable(EnumVariable.Diameter), vm.DiameterTendon1)
                     ),
                     new DocumentLaTeXTimes(
                         new DocumentConstantValue(Variables.Variable(EnumVariable.MULT), 0.5),
-                        new DocumentDoubleValue(Variables.Variable(EnumVariable.DIAMETER), vm.DiameterTendon2)
+                        new DocumentDoubleValue(Variables.Variable(EnumVariable.Diameter), vm.DiameterTendon2)
                     )));
             }
 
@@ -51,7 +51,7 @@ namespace MelnoVex.Document.Checks
                         new DocumentLaTeXMax(
                             new DocumentLaTeXTimes(
                                 new DocumentConstantValue(Variables.Variable(EnumVariable.MULT), 1.33, 2), 
-                                new DocumentDoubleValue(Variables.Variable(EnumVariable.Dg), vm.Dg)), 
+                                new DocumentDoubleValue(Variables.Variable(EnumVariable.dg), vm.Dg)), 
                             new DocumentLaTeXMinus(
                                 new DocumentDoubleValue(Variables.Variable(EnumVariable.EDGE_DISTANCE_OF_TENDON), vm.MinCenterDistance), 
                                 vdawDIam)),

@@ -6,13 +6,13 @@ namespace MelnoVex.Document.Checks
 {
     public class AASHTO_5_9_4_1_EquationVariables : HtmlEquation
     {
-        public AASHTO_5_9_4_1_EquationVariables(DetailingRulesResultVM detailingRulesResultVM, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+        public AASHTO_5_9_4_1_EquationVariables(DetailingRulesResultVM detailingRulesResultVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             var code = detailingRulesResultVM.Results.Find(c => c is MinSpacingPreTendonsAASHTOVM) as MinSpacingPreTendonsAASHTOVM;
             if (code != null)
             {
                 DocumentExpressValue exp = new DocumentExpressValue(
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Dg), code.Dg));
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.dg), code.Dg));
                 AddEquation(exp);
 
                 exp = new DocumentExpressValue(
@@ -20,7 +20,7 @@ namespace MelnoVex.Document.Checks
                 AddEquation(exp);
 
                 exp = new DocumentExpressValue(
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.DIAMETER), code.DiameterTendon1));
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Diameter), code.DiameterTendon1));
                 AddEquation(exp);
 
                 // The second diameter is listed only when it differs, matching the single-diameter
@@ -28,7 +28,7 @@ namespace MelnoVex.Document.Checks
                 if (!Numeric.AreEquals(code.DiameterTendon1, code.DiameterTendon2))
                 {
                     exp = new DocumentExpressValue(
-                        new DocumentDoubleValue(Variables.Variable(EnumVariable.DIAMETER), code.DiameterTendon2));
+                        new DocumentDoubleValue(Variables.Variable(EnumVariable.Diameter), code.DiameterTendon2));
                     AddEquation(exp);
                 }
 

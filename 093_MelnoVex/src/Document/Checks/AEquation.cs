@@ -67,7 +67,7 @@ namespace MelnoVex.Document.Checks
                             )
                         )
                     ),
-                UnitSystem.eNone);
+                UnitSystem.NONE);
             AddEquation(documentEquation);
             AddReference();
         }
@@ -80,7 +80,7 @@ namespace MelnoVex.Document.Checks
         {
             var documentEquation = new DocumentExpressValue(
                 new DocumentDoubleValue(Variables.Variable(aEnum), aValue),
-                UnitSystem.eWithUnits);
+                UnitSystem.NONE);
             AddEquation(documentEquation);
             AddReference();
         }

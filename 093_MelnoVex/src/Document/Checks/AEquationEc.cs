@@ -3,7 +3,7 @@ namespace MelnoVex.Document.Checks
     public class AEquationEc : AEquation
     {
         public AEquationEc(Results.SecondOrderEffectResultVM secondOrderEffectResultVM, Results.SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection direction,
-            Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+            DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             // Equation building is left to the base class; this class only sets the code reference
             // and turns off the no-creep-coefficient form.

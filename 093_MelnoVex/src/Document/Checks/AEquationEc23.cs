@@ -3,7 +3,7 @@ namespace MelnoVex.Document.Checks
     public class AEquationEc23 : AEquation
     {
         public AEquationEc23(Results.SecondOrderEffectResultVM secondOrderEffectResultVM, Results.SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection direction,
-            Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+            DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             // Same as AEquationEc; only the clause reference differs, with an empty first part.
             AddEquation(secondOrderEffectResultVM, direction);

@@ -11,7 +11,7 @@ namespace MelnoVex.Document.Checks
     public class ActionInternalForces : HtmlTable
     {
         public ActionInternalForces(DocumentSettings documentSettings, Variables variables, IEnumerable<InternalForcesVM> forces,
-            IEqualityComparer<InternalForcesVM> comparer, VALTETIAString title) : base(documentSettings, variables, title, TableType.Latex)
+            IEqualityComparer<InternalForcesVM> comparer, VALTETIAString title) : base(documentSettings, variables, title, TableType.TableResults)
         {
             // Duplicates are removed with the caller's comparer before rows are built, so the
             // first of each equal group wins.
@@ -126,7 +126,7 @@ namespace MelnoVex.Document.Checks
 
             }
         }
-        public override string GetTable(TableType tableType = TableType.TableHtml)
+        public override string GetTable(TableType tableType = TableType.TableResults)
         {
             var tableBody = new TableBody();
             foreach (var row in Rows)

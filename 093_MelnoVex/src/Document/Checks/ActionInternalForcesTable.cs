@@ -13,7 +13,7 @@ namespace MelnoVex.Document.Checks
     {
         readonly VALTETIAString _firstHeaderString;
         public ActionInternalForcesTable( DocumentSettings documentSettings, Variables variables, InputInternalForcesVM allInputForces
-            , VALTETIAString title) : base(documentSettings, variables, title, TableType.Latex)
+            , VALTETIAString title) : base(documentSettings, variables, title, TableType.TableResults)
         {
             // The shared settings are computed once and then assigned to every force line, so all
             // rows have the same columns.
@@ -82,7 +82,7 @@ namespace MelnoVex.Document.Checks
         }
 
         public ActionInternalForcesTable(DocumentSettings documentSettings, Variables variables, string tableId, List<InternalForcesVM> forces,
-           VALTETIAString title) : base(documentSettings, variables, title, TableType.Latex)
+           VALTETIAString title) : base(documentSettings, variables, title, TableType.TableResults)
         {
             _firstHeaderString = null;
             foreach (var force in forces)
@@ -118,7 +118,7 @@ namespace MelnoVex.Document.Checks
             return retSetting;
         }
 
-        public override string GetTable(TableType tableType = TableType.TableHtml)
+        public override string GetTable(TableType tableType = TableType.TableResults)
         {
             var header = new TableHeader();
             var tableBody = GetTableBody();

@@ -10,7 +10,7 @@ namespace MelnoVex.Document.Checks
     public class ActionTotalInternalForcesTable : HtmlTable
     {
         public ActionTotalInternalForcesTable(DocumentSettings documentSettings, Variables variables,
-            IEnumerable<InputInternalForcesVM> allInputForces, IEqualityComparer<InternalForcesVM> comparer, VALTETIAString title) : base(documentSettings, variables, title, TableType.Latex)
+            IEnumerable<InputInternalForcesVM> allInputForces, IEqualityComparer<InternalForcesVM> comparer, VALTETIAString title) : base(documentSettings, variables, title, TableType.TableResults)
         {
             // With no inputs, no rows are added and the header is empty.
             if (!allInputForces.Any())
@@ -31,7 +31,7 @@ namespace MelnoVex.Document.Checks
             }
         }
 
-        public override string GetTable(TableType tableType = TableType.TableHtml)
+        public override string GetTable(TableType tableType = TableType.TableResults)
         {
             var header = CreateTableHeader();
             var tableBody = GetTableBody();

@@ -37,9 +37,9 @@ namespace MelnoVex.Document.Checks
                            ),
                        new DocumentKConstantValue(Variables.Variable(EnumVariable.Number), "180", false)
                        ),
-                   new DocumentDoubleValue(Variables.Variable(EnumVariable.Pi), Math.PI)
+                   new DocumentDoubleValue(Variables.Variable(EnumVariable.PI), Math.PI)
                    ),
-               UnitSystem.eNone
+               UnitSystem.NONE
                );
             AddEquation(documentEquation);
         }

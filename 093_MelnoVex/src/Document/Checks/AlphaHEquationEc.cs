@@ -28,7 +28,7 @@ namespace MelnoVex.Document.Checks
                         docTotHeightSqrt),
                     docValOneConstant
                 ),
-                UnitSystem.eNone);
+                UnitSystem.NONE);
             AddEquation(documentEquation);
 
             // Part 2 and part 1-1 cite different clauses for the same formula.

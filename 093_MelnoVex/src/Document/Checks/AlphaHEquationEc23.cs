@@ -30,7 +30,7 @@ namespace MelnoVex.Document.Checks
                         docTotHeightSqrt),
                     docValOneConstant
                 )),
-                UnitSystem.eNone);
+                UnitSystem.NONE);
             AddEquation(documentEquation);
             AddReference("", "7.2.1.2 (2)");
 

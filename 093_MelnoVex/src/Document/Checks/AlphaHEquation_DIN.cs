@@ -12,7 +12,7 @@ namespace MelnoVex.Document.Checks
             : base(documentSettings, variables)
         {
             DocumentExpressValue secondOrderEffectEq = new DocumentExpressValue(
-             new DocumentDoubleValue(Variables.Variable(EnumVariable.Alpha_h), secondOrderEffectResultECVM.Alphah)
+             new DocumentDoubleValue(Variables.Variable(EnumVariable.AlphaH), secondOrderEffectResultECVM.Alphah)
              );
 
             AddEquation(secondOrderEffectEq);

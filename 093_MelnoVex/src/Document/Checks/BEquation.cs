@@ -30,7 +30,7 @@ namespace MelnoVex.Document.Checks
                 new DocumentLaTeXSqrt(
                     iddocValue
                     ),
-                    UnitSystem.eNone);
+                    UnitSystem.NONE);
             AddEquation(documentEquation);
             AddReference();
         }
@@ -43,7 +43,7 @@ namespace MelnoVex.Document.Checks
         {
            var documentEquation = new DocumentExpressValue(
                 new DocumentDoubleValue(Variables.Variable(EnumVariable.B), secondOrderEffectResultVM.B),
-                UnitSystem.eWithUnits
+                UnitSystem.NONE
             );
             AddEquation(documentEquation);
             AddReference();

@@ -42,14 +42,14 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class CmEquationAASHTO_Y : CmEquationAASHTO
     {
-        public CmEquationAASHTO_Y(SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, DocumentSettings documentSettings, Variables variables) : base(secondOrderEffectResultAASHTOVM.DirY, EnumVariable.Cm_Y, EnumVariable.M1b_Y, EnumVariable.M2b_Y, documentSettings, variables)
+        public CmEquationAASHTO_Y(SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, DocumentSettings documentSettings, Variables variables) : base(secondOrderEffectResultAASHTOVM.DirY, EnumVariable.Cm_Y, EnumVariable.M1by, EnumVariable.M2by, documentSettings, variables)
         {
         }
     }
 
     public class CmEquationAASHTO_Z : CmEquationAASHTO
     {
-        public CmEquationAASHTO_Z(SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, DocumentSettings documentSettings, Variables variables) : base(secondOrderEffectResultAASHTOVM.DirZ, EnumVariable.Cm_Z, EnumVariable.M1b_Z, EnumVariable.M2b_Z, documentSettings, variables)
+        public CmEquationAASHTO_Z(SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, DocumentSettings documentSettings, Variables variables) : base(secondOrderEffectResultAASHTOVM.DirZ, EnumVariable.Cm_Z, EnumVariable.M1bz, EnumVariable.M2bz, documentSettings, variables)
         {
         }
     }
@@ -84,28 +84,28 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class DeltaBEquationAASHTO_Y : DeltaEquationAASHTO
     {
-        public DeltaBEquationAASHTO_Y(SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, DocumentSettings documentSettings, Variables variables) : base(secondOrderEffectResultAASHTOVM, secondOrderEffectResultAASHTOVM.DirY, EnumVariable.Cm_Y, EnumVariable.Pe_Y, EnumVariable.DeltaB_Y, EnumVariable.DeltaS_Y, true, documentSettings, variables)
+        public DeltaBEquationAASHTO_Y(SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, DocumentSettings documentSettings, Variables variables) : base(secondOrderEffectResultAASHTOVM, secondOrderEffectResultAASHTOVM.DirY, EnumVariable.Cm_Y, EnumVariable.Pey, EnumVariable.DeltaBy, EnumVariable.DeltaSy, true, documentSettings, variables)
         {
         }
     }
 
     public class DeltaBEquationAASHTO_Z : DeltaEquationAASHTO
     {
-        public DeltaBEquationAASHTO_Z(SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, DocumentSettings documentSettings, Variables variables) : base(secondOrderEffectResultAASHTOVM, secondOrderEffectResultAASHTOVM.DirZ, EnumVariable.Cm_Z, EnumVariable.Pe_Z, EnumVariable.DeltaB_Z, EnumVariable.DeltaS_Z, true, documentSettings, variables)
+        public DeltaBEquationAASHTO_Z(SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, DocumentSettings documentSettings, Variables variables) : base(secondOrderEffectResultAASHTOVM, secondOrderEffectResultAASHTOVM.DirZ, EnumVariable.Cm_Z, EnumVariable.Pez, EnumVariable.DeltaBz, EnumVariable.DeltaSz, true, documentSettings, variables)
         {
         }
     }
 
     public class DeltaSEquationAASHTO_Y : DeltaEquationAASHTO
     {
-        public DeltaSEquationAASHTO_Y(SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, DocumentSettings documentSettings, Variables variables) : base(secondOrderEffectResultAASHTOVM, secondOrderEffectResultAASHTOVM.DirY, EnumVariable.Cm_Y, EnumVariable.Pe_Y, EnumVariable.DeltaB_Y, EnumVariable.DeltaS_Y, false, documentSettings, variables)
+        public DeltaSEquationAASHTO_Y(SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, DocumentSettings documentSettings, Variables variables) : base(secondOrderEffectResultAASHTOVM, secondOrderEffectResultAASHTOVM.DirY, EnumVariable.Cm_Y, EnumVariable.Pey, EnumVariable.DeltaBy, EnumVariable.DeltaSy, false, documentSettings, variables)
         {
         }
     }
 
     public class DeltaSEquationAASHTO_Z : DeltaEquationAASHTO
     {
-        public DeltaSEquationAASHTO_Z(SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, DocumentSettings documentSettings, Variables variables) : base(secondOrderEffectResultAASHTOVM, secondOrderEffectResultAASHTOVM.DirZ, EnumVariable.Cm_Y, EnumVariable.Pe_Z, EnumVariable.DeltaB_Z, EnumVariable.DeltaS_Z, false, documentSettings, variables)
+        public DeltaSEquationAASHTO_Z(SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, DocumentSettings documentSettings, Variables variables) : base(secondOrderEffectResultAASHTOVM, secondOrderEffectResultAASHTOVM.DirZ, EnumVariable.Cm_Y, EnumVariable.Pez, EnumVariable.DeltaBz, EnumVariable.DeltaSz, false, documentSettings, variables)
         {
         }
     }
@@ -196,8 +196,8 @@ namespace MelnoVex.Document.Checks
             DocumentEquationInLine equation1 = new DocumentEquationInLine(
                 new DocumentDoubleValue(Variables.Variable(EnumVariable.Ec), secondOrderEffectResultAASHTOVM.Ec),
                 new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.Number_1_0), 120000.0, 1), new DocumentDoubleValue(Variables.Variable(EnumVariable.K1), 1.0),
-                 new DocumentLaTeXPower(new DocumentDoubleValue(Variables.Variable(EnumVariable.Wc), secondOrderEffectResultAASHTOVM.Wc), new DocumentConstantValue(Variables.Variable(EnumVariable.Number_1_0), 2.0, 0)),
-                 new DocumentLaTeXPowerDouble(new DocumentDoubleValue(Variables.Variable(EnumVariable.fc), secondOrderEffectResultAASHTOVM.Fc), new DocumentConstantValue(Variables.Variable(EnumVariable.Number_1_0), 0.33, 2))), UnitSystem.US);
+                 new DocumentLaTeXPower(new DocumentDoubleValue(Variables.Variable(EnumVariable.wc), secondOrderEffectResultAASHTOVM.Wc), new DocumentConstantValue(Variables.Variable(EnumVariable.Number_1_0), 2.0, 0)),
+                 new DocumentLaTeXPowerDouble(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fc), secondOrderEffectResultAASHTOVM.Fc), new DocumentConstantValue(Variables.Variable(EnumVariable.Number_1_0), 0.33, 2))), UnitSystem.IMPERIAL);
             AddEquation(equation1);
             DocumentEquationInLine equation2 = Equation2nd(secondOrderEffectResultAASHTOVM, 1.421);
             // SpecialConstantEquation may return a factor for the SI constant. When it has one,
@@ -228,22 +228,22 @@ namespace MelnoVex.Document.Checks
             DocumentEquationInLine equation2 = new DocumentEquationInLine(
                 new DocumentDoubleValue(Variables.Variable(EnumVariable.Ec), secondOrderEffectResultAASHTOVM.Ec),
                 new DocumentLaTeXTimes(new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.Number_1_0), 12.0, 1), new DocumentDoubleValue(Variables.Variable(EnumVariable.K1), 1.0),
-                 new DocumentLaTeXPower(new DocumentDoubleValue(Variables.Variable(EnumVariable.Wc), secondOrderEffectResultAASHTOVM.Wc), new DocumentConstantValue(Variables.Variable(EnumVariable.Number_1_0), 2.0, 0)),
-                 new DocumentLaTeXPowerDouble(new DocumentDoubleValue(Variables.Variable(EnumVariable.fc), secondOrderEffectResultAASHTOVM.Fc), new DocumentConstantValue(Variables.Variable(EnumVariable.Number_1_0), 0.33, 2))), new DocumentSpecialConstantValue(Variables.Variable(EnumVariable.Number_1_0), coefficient, 4),
-                    new DocumentKConstantValue(Variables.Variable(EnumVariable.Number_1_0), "0.0000001", true)), UnitSystem.Si);
+                 new DocumentLaTeXPower(new DocumentDoubleValue(Variables.Variable(EnumVariable.wc), secondOrderEffectResultAASHTOVM.Wc), new DocumentConstantValue(Variables.Variable(EnumVariable.Number_1_0), 2.0, 0)),
+                 new DocumentLaTeXPowerDouble(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fc), secondOrderEffectResultAASHTOVM.Fc), new DocumentConstantValue(Variables.Variable(EnumVariable.Number_1_0), 0.33, 2))), new DocumentSpecialConstantValue(Variables.Variable(EnumVariable.Number_1_0), coefficient, 4),
+                    new DocumentKConstantValue(Variables.Variable(EnumVariable.Number_1_0), "0.0000001", true)), UnitSystem.METRIC);
             return equation2;
         }
     }    
     public class EIEquationAASHTO_Y : EIEquationAASHTO
     {
-        public EIEquationAASHTO_Y(SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, DocumentSettings documentSettings, Variables variables) : base(secondOrderEffectResultAASHTOVM, secondOrderEffectResultAASHTOVM.DirY, EnumVariable.BetaD_Y, EnumVariable.EI_Y, EnumVariable.Ig_Y, EnumVariable.Is_Y, documentSettings, variables)
+        public EIEquationAASHTO_Y(SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, DocumentSettings documentSettings, Variables variables) : base(secondOrderEffectResultAASHTOVM, secondOrderEffectResultAASHTOVM.DirY, EnumVariable.betaDy, EnumVariable.EI_Y, EnumVariable.Igy, EnumVariable.Isy, documentSettings, variables)
         {
         }
     }
 
     public class EIEquationAASHTO_Z : EIEquationAASHTO
     {
-        public EIEquationAASHTO_Z(SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, DocumentSettings documentSettings, Variables variables) : base(secondOrderEffectResultAASHTOVM, secondOrderEffectResultAASHTOVM.DirZ, EnumVariable.BetaD_Z, EnumVariable.EI_Z, EnumVariable.Ig_Z, EnumVariable.Is_Z, documentSettings, variables)
+        public EIEquationAASHTO_Z(SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, DocumentSettings documentSettings, Variables variables) : base(secondOrderEffectResultAASHTOVM, secondOrderEffectResultAASHTOVM.DirZ, EnumVariable.betaDz, EnumVariable.EI_Z, EnumVariable.Igz, EnumVariable.Isz, documentSettings, variables)
         {
             
         }
@@ -268,14 +268,14 @@ namespace MelnoVex.Document.Checks
                     new DocumentLaTeXfraction(new DocumentLaTeXPlus(new DocumentLaTeXDivide(varPart, new DocumentConstantValue(Variables.Variable(EnumVariable.Number_1_0), 5.0, 1)),
                         new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.Es), secondOrderEffectResultAASHTOVM.Es),
                                                               new DocumentDoubleValue(Variables.Variable(Is), directionResultVM.Is))),
-                                                constantPart), UnitSystem.US);
+                                                constantPart), UnitSystem.IMPERIAL);
                 AddEquation(equation);
                 DocumentEquationInLine equation2 = new DocumentEquationInLine(
                     new DocumentDoubleValue(Variables.Variable(EI), directionResultVM.EI_1),
                     new DocumentLaTeXTimes(new DocumentLaTeXfraction(new DocumentLaTeXPlus(new DocumentLaTeXDivide(varPart, new DocumentConstantValue(Variables.Variable(EnumVariable.Number_1_0), 5.0, 1)),
                         new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.Es), secondOrderEffectResultAASHTOVM.Es),
                                                                new DocumentDoubleValue(Variables.Variable(Is), directionResultVM.Is))),
-                                                constantPart), new DocumentKConstantValue(Variables.Variable(EnumVariable.Number_1_0),"0.001",true)), UnitSystem.Si);
+                                                constantPart), new DocumentKConstantValue(Variables.Variable(EnumVariable.Number_1_0),"0.001",true)), UnitSystem.METRIC);
                 AddEquation(equation2);
                 reference = "5.6.4.3-1";
             }
@@ -283,12 +283,12 @@ namespace MelnoVex.Document.Checks
                 DocumentEquationInLine equation = new DocumentEquationInLine(
                     new DocumentDoubleValue(Variables.Variable(EI), directionResultVM.EI_2),
                     new DocumentLaTeXfraction(new DocumentLaTeXDivide(varPart, new DocumentConstantValue(Variables.Variable(EnumVariable.Number_1_0), 2.5, 1)),
-                                                constantPart), UnitSystem.US);
+                                                constantPart), UnitSystem.IMPERIAL);
                 AddEquation(equation);
                 DocumentEquationInLine equation2 = new DocumentEquationInLine(
                     new DocumentDoubleValue(Variables.Variable(EI), directionResultVM.EI_2),
                     new DocumentLaTeXTimes(new DocumentLaTeXfraction(new DocumentLaTeXDivide(varPart, new DocumentConstantValue(Variables.Variable(EnumVariable.Number_1_0), 2.5, 1)),
-                                                constantPart), new DocumentKConstantValue(Variables.Variable(EnumVariable.Number_1_0), "0.001", true)), UnitSystem.Si);
+                                                constantPart), new DocumentKConstantValue(Variables.Variable(EnumVariable.Number_1_0), "0.001", true)), UnitSystem.METRIC);
                 AddEquation(equation2);
                 reference = "5.6.4.3-2";
             }
@@ -303,19 +303,19 @@ namespace MelnoVex.Document.Checks
     {
         public EulerLoadVariablesEquationAASHTO(SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
-            DocumentExpressValue equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Wc), secondOrderEffectResultAASHTOVM.Wc));
+            DocumentExpressValue equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.wc), secondOrderEffectResultAASHTOVM.Wc));
             AddEquation(equation);
             equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Npermanent), secondOrderEffectResultAASHTOVM.Npermanent));
             AddEquation(equation);
-            equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Mpermanent_Z), secondOrderEffectResultAASHTOVM.DirZ.Mpermanent));
+            equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.MpermanentZ), secondOrderEffectResultAASHTOVM.DirZ.Mpermanent));
             AddEquation(equation);
-            equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Mpermanent_Y), secondOrderEffectResultAASHTOVM.DirY.Mpermanent));
+            equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.MpermanentY), secondOrderEffectResultAASHTOVM.DirY.Mpermanent));
             AddEquation(equation);
             equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ntotal), secondOrderEffectResultAASHTOVM.Ntotal));
             AddEquation(equation);
-            equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Mtotal_Z), secondOrderEffectResultAASHTOVM.DirZ.Mtotal));
+            equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.MtotalZ), secondOrderEffectResultAASHTOVM.DirZ.Mtotal));
             AddEquation(equation);
-            equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Mtotal_Y), secondOrderEffectResultAASHTOVM.DirY.Mtotal));
+            equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.MtotalY), secondOrderEffectResultAASHTOVM.DirY.Mtotal));
             AddEquation(equation);
         }
 

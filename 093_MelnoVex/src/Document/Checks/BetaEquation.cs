@@ -53,7 +53,7 @@ namespace MelnoVex.Document.Checks
                             )
                         )
                     ),
-                    UnitSystem.eNone);
+                    UnitSystem.NONE);
             AddEquation(documentEquation);
             AddReference();
         }

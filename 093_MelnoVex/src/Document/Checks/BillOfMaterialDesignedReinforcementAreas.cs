@@ -94,7 +94,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class BillOfMaterialDesignedReinforcementAreas : HtmlTable
     {
-        public BillOfMaterialDesignedReinforcementAreas(Document.DocumentSettings documentSettings, Variables variables,
+        public BillOfMaterialDesignedReinforcementAreas(DocumentSettings documentSettings, Variables variables,
             ReinforcedCrossSectionVM reinforcedCrossSectionVM, IEnumerable<FlexureDesignReinforcementAreaVM> flexureDesignReinforcement, VALTETIAString title) : base(documentSettings, variables, title)
         {
             // An inner join: layers with no design result and results with no layer are both
@@ -121,7 +121,7 @@ namespace MelnoVex.Document.Checks
                 }
                 else
                 {
-                    sizeValue = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.ed), grup.Key.Profile);
+                    sizeValue = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Ed), grup.Key.Profile);
                 }
                 // The row cell uses the group key's material name, which is the name of the first
                 // row in that group.
@@ -143,7 +143,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class BillOfMaterialShearDesignedReinforcementAreasEC : BillOfMaterialShearDesignedReinforcementAreas
     {
-        public BillOfMaterialShearDesignedReinforcementAreasEC(Document.DocumentSettings documentSettings, Variables variables,
+        public BillOfMaterialShearDesignedReinforcementAreasEC(DocumentSettings documentSettings, Variables variables,
             ReinforcedCrossSectionVM reinforcedCrossSectionVM, IEnumerable<ShearDesignReinforcementAreaVM> shearDesignReinforcement, VALTETIAString title) : base(documentSettings, variables, reinforcedCrossSectionVM, shearDesignReinforcement, title, EnumVariable.eAsw) { }
     }
 
@@ -152,7 +152,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class BillOfMaterialShearDesignedReinforcementAreasAASHTO : BillOfMaterialShearDesignedReinforcementAreas
     {
-        public BillOfMaterialShearDesignedReinforcementAreasAASHTO(Document.DocumentSettings documentSettings, Variables variables,
+        public BillOfMaterialShearDesignedReinforcementAreasAASHTO(DocumentSettings documentSettings, Variables variables,
             ReinforcedCrossSectionVM reinforcedCrossSectionVM, IEnumerable<ShearDesignReinforcementAreaVM> shearDesignReinforcement, VALTETIAString title) : base(documentSettings, variables, reinforcedCrossSectionVM, shearDesignReinforcement, title, EnumVariable.eAswv) { }
     }
 
@@ -162,7 +162,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public abstract class BillOfMaterialShearDesignedReinforcementAreas : HtmlTable
     {
-        protected BillOfMaterialShearDesignedReinforcementAreas(Document.DocumentSettings documentSettings, Variables variables,
+        protected BillOfMaterialShearDesignedReinforcementAreas(DocumentSettings documentSettings, Variables variables,
             ReinforcedCrossSectionVM reinforcedCrossSectionVM, IEnumerable<ShearDesignReinforcementAreaVM> shearDesignReinforcement, VALTETIAString title, EnumVariable asw) : base(documentSettings, variables, title)
         {
             // Stirrups are joined to shear results by layer Id; stirrups with no result are left
@@ -187,7 +187,7 @@ namespace MelnoVex.Document.Checks
                 }
                 else
                 {
-                    sizeValue = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.ed), grup.Key.Profile);
+                    sizeValue = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Ed), grup.Key.Profile);
                 }
                 AddRow(new Row(new Cells(
                     new DocumentStringValue(stringSym, new VALTETIAStringDoesNotTranslate(grup.Key.MaterialName), EPresentedStrings.eValue),

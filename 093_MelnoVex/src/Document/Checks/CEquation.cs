@@ -43,7 +43,7 @@ namespace MelnoVex.Document.Checks
                     new DocumentConstantValue(Variables.Variable(EnumVariable.Number), 1.7, 1),
                     new DocumentDoubleValue(Variables.Variable(rEnum), directionVM.Rm)
                     ),
-                UnitSystem.eNone);
+                UnitSystem.NONE);
             AddEquation(documentEquation);
             AddReference();
         }

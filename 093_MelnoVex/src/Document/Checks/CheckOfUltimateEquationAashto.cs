@@ -14,7 +14,7 @@ public class CheckOfUltimateEquationAashto : HtmlEquation
     /// <summary>
     /// Constructor
     /// </summary>
-    public CheckOfUltimateEquationAashto(CapacityResultVm capacity, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+    public CheckOfUltimateEquationAashto(CapacityResultVm capacity, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
     {
         // The equation is built by the shared static builder so both code variants render the same
         // formula for the same capacity result.

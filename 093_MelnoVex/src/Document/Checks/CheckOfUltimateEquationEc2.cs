@@ -12,7 +12,7 @@ public class CheckOfUltimateEquationEc2 : HtmlEquation
     /// <summary>
     /// Constructor
     /// </summary>
-    public CheckOfUltimateEquationEc2(CapacityResultVm capacity, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+    public CheckOfUltimateEquationEc2(CapacityResultVm capacity, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
     {
         var checkOfUltimateEquationInLine = CheckOfUltimateEquationAashto.PresentationCapacityEquation(capacity, variables);
         AddEquation(checkOfUltimateEquationInLine);

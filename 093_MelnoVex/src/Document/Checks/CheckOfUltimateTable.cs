@@ -13,7 +13,7 @@ public class CheckOfUltimateTable : HtmlTable
     private readonly DependentValue _normValue;
     private readonly bool _showNormNote;
 
-    public CheckOfUltimateTable(Document.DocumentSettings documentSettings, Variables variables, CapacityResultVm capacity, bool isPrestressed, VALTETIAString title) : base(documentSettings, variables, title, TableType.VariableHeader)
+    public CheckOfUltimateTable(DocumentSettings documentSettings, Variables variables, CapacityResultVm capacity, bool isPrestressed, VALTETIAString title) : base(documentSettings, variables, title, TableType.TableResults)
     {
         var headerHeader = new DependentValue(new VALTETIAStringTranslate("GUI_Value"));
         var designValuesEd = new DocumentStringValue(variables.Variable(EnumVariable.CheckOfUlt_DesignValue_Ed), EPresentedStrings.Header);
@@ -122,7 +122,7 @@ public class CheckOfUltimateTable : HtmlTable
         _showNormNote = isCombined;
     }
 
-    public override string GetTable(TableType tableType = TableType.Standard)
+    public override string GetTable(TableType tableType = TableType.TableResults)
     {
         var html = base.GetTable(tableType);
 

@@ -10,14 +10,14 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public abstract class CircleColumnMinBarNumberEquation : HtmlEquation
     {
-        protected CircleColumnMinBarNumberEquation(DetailingRulesResultVM detailingRulesResultVM, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+        protected CircleColumnMinBarNumberEquation(DetailingRulesResultVM detailingRulesResultVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             // Holds null when the results have no MinCircleColumnLongReinfNumberVM, and
             // OnInitilize then skips the equation.
             minCircleColumnLongReinfNumberVM = detailingRulesResultVM.Results.Find(c => c is MinCircleColumnLongReinfNumberVM) as MinCircleColumnLongReinfNumberVM;
         }
 
-        protected CircleColumnMinBarNumberEquation(MinCircleColumnLongReinfNumberVM minCircleColumnLongReinfNumberVM, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+        protected CircleColumnMinBarNumberEquation(MinCircleColumnLongReinfNumberVM minCircleColumnLongReinfNumberVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             this.minCircleColumnLongReinfNumberVM = minCircleColumnLongReinfNumberVM;
         }

@@ -17,16 +17,16 @@ namespace MelnoVex.Document.Checks
 
             // fc(t)
             var fcEquation = new DocumentEquationInLine(
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.StressConcrete_TD_440), cMat.FcAtTime),
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.Fc), cMat.FcAtTime),
                 new DocumentLaTeXTimes(
                     new DocumentLaTeXfraction(
-                        new DocumentDoubleValue(Variables.Variable(EnumVariable.TimeUnits_TD_398), component.Age),
+                        new DocumentDoubleValue(Variables.Variable(EnumVariable.t), component.Age),
                         new DocumentLaTeXPlus(
-                            new DocumentDoubleValue(Variables.Variable(EnumVariable.TimeUnits_TD_449), cMat.A),
+                            new DocumentDoubleValue(Variables.Variable(EnumVariable.a), cMat.A),
                             new DocumentLaTeXTimes(
-                                new DocumentDoubleValue(Variables.Variable(EnumVariable.TimeUnits_TD_450), cMat.B),
-                                new DocumentDoubleValue(Variables.Variable(EnumVariable.TimeUnits_TD_398), component.Age)))),
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.StressConcrete_TD_444), cMat.Fc)
+                                new DocumentDoubleValue(Variables.Variable(EnumVariable.b), cMat.B),
+                                new DocumentDoubleValue(Variables.Variable(EnumVariable.t), component.Age)))),
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Fc_28), cMat.Fc)
                     ));
             AddEquation(fcEquation);
         }

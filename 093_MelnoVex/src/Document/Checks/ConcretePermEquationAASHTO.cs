@@ -34,10 +34,10 @@ namespace MelnoVex.Document.Checks
             // Stress limit
             //Factor*Fc, where Factor = 0.45
             var equationStressLimit = new DocumentEquationInLine(
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.Force_TD_434), resultLine.Sigma_lim),
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma_c_perm_lim), resultLine.Sigma_lim),
                 new DocumentLaTeXTimes(
-                    new DocumentConstantValue(Variables.Variable(EnumVariable.Fraction_TD_674), 0.45, 2),
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.StressConcrete_TD_440), resultLine.Fc)
+                    new DocumentConstantValue(Variables.Variable(EnumVariable.OnlySettings), 0.45, 2),
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Fc), resultLine.Fc)
                     ));
             AddEquation(equationStressLimit);
 

@@ -31,10 +31,10 @@ namespace MelnoVex.Document.Checks
             // Stress limit
             //Factor*Fc, where Factor = 0.65
             var equationStressLimit = new DocumentEquationInLine(
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.Pressure_TD_436), resultLine.Sigma_lim),
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma_c_lim_AASHTO), resultLine.Sigma_lim),
                 new DocumentLaTeXTimes(
-                    new DocumentConstantValue(Variables.Variable(EnumVariable.Fraction_TD_674), 0.65, 2),
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.StressConcrete_TD_443), resultLine.Fc)
+                    new DocumentConstantValue(Variables.Variable(EnumVariable.OnlySettings), 0.65, 2),
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Fci), resultLine.Fc)
                     ));
             AddEquation(equationStressLimit);
 

@@ -35,27 +35,27 @@ namespace MelnoVex.Document.Checks
             // In SI the formula keeps its ksi form, and fc is multiplied by 6.8947572931783 inside
             // the root so a value shown in MPa matches that form. For example, 40 × 6.895 = 275.8,
             // and √275.8 ≈ 16.6.
-            if (_equationUnitSystem == UnitSystem.SI)
+            if (_equationUnitSystem == UnitSystem.METRIC)
             {
                 docFc = new DocumentLaTeXSqrt(
                     new DocumentLaTeXTimes(
-                        new DocumentDoubleValue(Variables.Variable(EnumVariable.StressConcrete_TD_440), resultLine.Fc),
-                        new DocumentConstantValue(Variables.Variable(EnumVariable.Fraction_TD_674), 6.8947572931783, 3)
+                        new DocumentDoubleValue(Variables.Variable(EnumVariable.Fc), resultLine.Fc),
+                        new DocumentConstantValue(Variables.Variable(EnumVariable.OnlySettings), 6.8947572931783, 3)
                         ));
             }
             else
             {
-                docFc = new DocumentLaTeXSqrt(new DocumentDoubleValue(Variables.Variable(EnumVariable.StressConcrete_TD_440), resultLine.Fc));
+                docFc = new DocumentLaTeXSqrt(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fc), resultLine.Fc));
             }
 
             // 0.11 · λ · √fc. For example, with λ = 1 and fc = 5 ksi: 0.11 × 2.236 ≈ 0.246 ksi.
             var dvRightSide = new DocumentLaTeXTimes(
-                new DocumentConstantValue(Variables.Variable(EnumVariable.Fraction_TD_674), 0.11, 3),
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.Fraction_TD_566), resultLine.Lambda),
+                new DocumentConstantValue(Variables.Variable(EnumVariable.OnlySettings), 0.11, 3),
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.ShearLambda), resultLine.Lambda),
                 docFc);
 
             var equationStressLimit = new DocumentEquationInLine(
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.Pressure_TD_619), resultLine.Sigma_lim),
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.f_t_service3_lim), resultLine.Sigma_lim),
                 dvRightSide);
             AddEquation(equationStressLimit);
 

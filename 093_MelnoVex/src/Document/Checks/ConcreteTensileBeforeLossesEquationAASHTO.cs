@@ -29,8 +29,8 @@ namespace MelnoVex.Document.Checks
             // Stress limit
             // factor*lambda*Sqrt(fc)
             var factorCoefficient = resultLine.ExistBondedReinforcement
-                    ? new DocumentConstantValue(Variables.Variable(EnumVariable.Fraction_TD_674), 0.24, 2)
-                    : new DocumentConstantValue(Variables.Variable(EnumVariable.Fraction_TD_674), 0.0948, 4);
+                    ? new DocumentConstantValue(Variables.Variable(EnumVariable.OnlySettings), 0.24, 2)
+                    : new DocumentConstantValue(Variables.Variable(EnumVariable.OnlySettings), 0.0948, 4);
             IDocumentValue docFc = null;
             IDocumentValue lower_limit_conc_tens_stress = null; //Lower limit for concrete tensile stress limit
             // The cap of 0.2 applies only in the case without bonded reinforcement. In SI it is
@@ -38,27 +38,27 @@ namespace MelnoVex.Document.Checks
             double lower_limit_value = 0.2;
             // Both the cap and the root term must be built in the same unit system, so they are
             // set together in each branch.
-            if (_equationUnitSystem == UnitSystem.SI)
+            if (_equationUnitSystem == UnitSystem.METRIC)
             {
                 lower_limit_conc_tens_stress = new DocumentLaTeXTimes(
-                    new DocumentConstantValue(Variables.Variable(EnumVariable.Fraction_TD_674), lower_limit_value, 1),
-                    new DocumentConstantValue(Variables.Variable(EnumVariable.Fraction_TD_674), 6.8947572931783, 3));
+                    new DocumentConstantValue(Variables.Variable(EnumVariable.OnlySettings), lower_limit_value, 1),
+                    new DocumentConstantValue(Variables.Variable(EnumVariable.OnlySettings), 6.8947572931783, 3));
                 // For example, in SI with fc = 30: 30 × 6.895 = 206.8, and √206.8 ≈ 14.4.
                 docFc = new DocumentLaTeXSqrt(
                     new DocumentLaTeXTimes(
-                        new DocumentDoubleValue(Variables.Variable(EnumVariable.StressConcrete_TD_443), resultLine.Fc),
-                        new DocumentConstantValue(Variables.Variable(EnumVariable.Fraction_TD_674), 6.8947572931783, 3)
+                        new DocumentDoubleValue(Variables.Variable(EnumVariable.Fci), resultLine.Fc),
+                        new DocumentConstantValue(Variables.Variable(EnumVariable.OnlySettings), 6.8947572931783, 3)
                         ));
             }
             else
             {
-                lower_limit_conc_tens_stress = new DocumentConstantValue(Variables.Variable(EnumVariable.Fraction_TD_674), lower_limit_value, 1);
-                docFc = new DocumentLaTeXSqrt(new DocumentDoubleValue(Variables.Variable(EnumVariable.StressConcrete_TD_443), resultLine.Fc));
+                lower_limit_conc_tens_stress = new DocumentConstantValue(Variables.Variable(EnumVariable.OnlySettings), lower_limit_value, 1);
+                docFc = new DocumentLaTeXSqrt(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fci), resultLine.Fc));
             }
 
             var dvRightSide = new DocumentLaTeXTimes(
                 factorCoefficient,
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.Fraction_TD_566), resultLine.Lambda),
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.ShearLambda), resultLine.Lambda),
                 docFc);
 
             IDocumentValue sigmaLimitRight = null;
@@ -75,7 +75,7 @@ namespace MelnoVex.Document.Checks
             }    
 
             var equationStressLimit = new DocumentEquationInLine(
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.Pressure_TD_436), resultLine.Sigma_lim),
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma_c_lim_AASHTO), resultLine.Sigma_lim),
                 sigmaLimitRight);
             AddEquation(equationStressLimit);
 

@@ -37,7 +37,7 @@ namespace MelnoVex.Document.Checks
             // derivation.
             if (resultLine.ExistUnbondedTendon)
             {
-                var docEquation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.SigmaLimTens), resultLine.Sigma_lim), UnitSystem.UserSystem);
+                var docEquation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.SigmaLimTens), resultLine.Sigma_lim), UnitSystem.NONE);
                 AddEquation(docEquation);
             }
             else
@@ -65,7 +65,7 @@ namespace MelnoVex.Document.Checks
                 // In imperial output both the cap and the strength under the root are shown
                 // multiplied by 6.8947572931783, printed to 3 decimals. For example, a cap of 0.3
                 // appears as 0.3 × 6.895.
-                if (_equationUnitSystem == UnitSystem.Imperial)
+                if (_equationUnitSystem == UnitSystem.IMPERIAL)
                 {
                     LaTeXSecondConstant = new DocumentLaTeXTimesTwoConstants(new DocumentConstantValue(Variables.Variable(EnumVariable.TypeConstant), normalValue, 1),
                         new DocumentConstantValue(Variables.Variable(EnumVariable.TypeConstant), 6.8947572931783, 3));
@@ -85,7 +85,7 @@ namespace MelnoVex.Document.Checks
 
                 // The left side always shows the stored Sigma_lim, so the printed minimum is not
                 // recomputed here.
-                DocumentEquationInLine equation = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.SigmaLimTens), resultLine.Sigma_lim), new DocumentLaTeXMin(LaTeXSecondValue, LaTeXSecondConstant), UnitSystem.UserSystem);
+                DocumentEquationInLine equation = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.SigmaLimTens), resultLine.Sigma_lim), new DocumentLaTeXMin(LaTeXSecondValue, LaTeXSecondConstant), UnitSystem.NONE);
                 AddEquation(equation);
 
             }

@@ -33,7 +33,7 @@ namespace MelnoVex.Document.Checks
                 return;
 
             // The displayed limit is the stored Sigma_lim, not the product of the shown factors.
-            DocumentEquationInLine equation = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.SigmaLimComp), resultLine.Sigma_lim), new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.TypeConstant), 0.6, 1), new DocumentDoubleValue(Variables.Variable(EnumVariable.PhiW), resultLine.PhiW),new DocumentDoubleValue(Variables.Variable(EnumVariable.Fc), resultLine.Fc)), UnitSystem.UserSystem);
+            DocumentEquationInLine equation = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.SigmaLimComp), resultLine.Sigma_lim), new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.TypeConstant), 0.6, 1), new DocumentDoubleValue(Variables.Variable(EnumVariable.PhiW), resultLine.PhiW),new DocumentDoubleValue(Variables.Variable(EnumVariable.Fc), resultLine.Fc)), UnitSystem.NONE);
             AddEquation(equation);
 
             // Add the appropriate AASHTO reference

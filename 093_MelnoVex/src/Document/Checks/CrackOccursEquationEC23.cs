@@ -26,10 +26,10 @@ namespace MelnoVex.Document.Checks
                     new DocumentDoubleValue(variables.Variable(EnumVariable.sigmact),
                      sigmaCt),
                     new DocumentLaTeXGreater(),
-                    new DocumentDoubleValue(variables.Variable(EnumVariable.fctm_fl),
+                    new DocumentDoubleValue(variables.Variable(EnumVariable.Fctm_fl),
                      fctm_fl),
                     new VALTETIAStringItConsistsOf(new System.Collections.Generic.List<VALTETIAString>()
-                    { new VALTETIAStringTranslate("GUI_SectionIsCracked"),comboName }), UnitSystem.US);
+                    { new VALTETIAStringTranslate("GUI_SectionIsCracked"),comboName }), UnitSystem.IMPERIAL);
                 this.AddEquation(eq1);
                 return;
             }
@@ -37,10 +37,10 @@ namespace MelnoVex.Document.Checks
                     new DocumentDoubleValue(variables.Variable(EnumVariable.sigmact),
                      sigmaCt),
                     new DocumentLaTeXLessThanOrEqualTo(),
-                    new DocumentDoubleValue(variables.Variable(EnumVariable.fctm_fl),
+                    new DocumentDoubleValue(variables.Variable(EnumVariable.Fctm_fl),
                      fctm_fl),
                     new VALTETIAStringItConsistsOf(new System.Collections.Generic.List<VALTETIAString>()
-                    { new VALTETIAStringTranslate("GUI_SectionIsNotCracked"),comboName }), UnitSystem.US);
+                    { new VALTETIAStringTranslate("GUI_SectionIsNotCracked"),comboName }), UnitSystem.IMPERIAL);
             this.AddEquation(eq2);
         }
     }

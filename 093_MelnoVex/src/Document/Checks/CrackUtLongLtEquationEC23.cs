@@ -5,7 +5,7 @@ namespace MelnoVex.Document.Checks
 {
     public class CrackUtLongLtEquationEC23 : HtmlEquation
     {
-        public CrackUtLongLtEquationEC23(CrackWidthResultEC23VM crackWidthResultVM, Document.DocumentSettings documentSettings, Variables variables, bool isPrestressed) : base(documentSettings, variables)
+        public CrackUtLongLtEquationEC23(CrackWidthResultEC23VM crackWidthResultVM, DocumentSettings documentSettings, Variables variables, bool isPrestressed) : base(documentSettings, variables)
         {
 
             // Only a result list of exactly three entries is rendered; the third entry holds the
@@ -16,7 +16,7 @@ namespace MelnoVex.Document.Checks
             // percentage.
             DocumentEquationInLine eqUlt = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ut),
 crackWidthResultVM.CrackWidthOneResultEC23[2].Ut),
- AppendPercentageFactor(variables, new DocumentLaTeXfraction(new DocumentDoubleValue(Variables.Variable(EnumVariable.WkCalLongLt), crackWidthResultVM.CrackWidthOneResultEC23[2].Wkcal), new DocumentDoubleValue(Variables.Variable(EnumVariable.Wcal_lim), crackWidthResultVM.CrackWidthOneResultEC23[2].Wcal_lim))), UnitSystem.UsBritish);
+ AppendPercentageFactor(variables, new DocumentLaTeXfraction(new DocumentDoubleValue(Variables.Variable(EnumVariable.WkCalLongLt), crackWidthResultVM.CrackWidthOneResultEC23[2].Wkcal), new DocumentDoubleValue(Variables.Variable(EnumVariable.Wcal_lim), crackWidthResultVM.CrackWidthOneResultEC23[2].Wcal_lim))), UnitSystem.IMPERIAL);
             AddEquation(eqUlt);
         }
     }

@@ -7,7 +7,7 @@ namespace MelnoVex.Document.Checks
 {
     public class CrackWidthKSurfEquationEC23 : HtmlEquation
     {
-        public CrackWidthKSurfEquationEC23(CrackWidthResultEC23VM crackWidthResultVM, Document.DocumentSettings documentSettings, Variables variables, bool isPrestressed) : base(documentSettings, variables)
+        public CrackWidthKSurfEquationEC23(CrackWidthResultEC23VM crackWidthResultVM, DocumentSettings documentSettings, Variables variables, bool isPrestressed) : base(documentSettings, variables)
         {
             // With no results nothing is shown, and the first entry alone supplies the cover
             // values.
@@ -29,14 +29,14 @@ namespace MelnoVex.Document.Checks
                 new DocumentLaTeXparen(
                     new DocumentLaTeXPlus(
                         new DocumentDoubleValue(variables.Variable(EnumVariable.PlusOne), 0.01),
-                        new DocumentDoubleValue(variables.Variable(EnumVariable.C_min_dur), crackWidthOneResultVM.CMinDur))));
+                        new DocumentDoubleValue(variables.Variable(EnumVariable.CMinDur), crackWidthOneResultVM.CMinDur))));
             // Between 1 and 1.5 the ratio itself is the factor, so no min or max is drawn.
             if (Numeric.IsMoreOrEqual(cc, 1) && Numeric.IsLessOrEqual(cc, 1.5))
             {
                 DocumentEquationInLine eq = new DocumentEquationInLine(
                     new DocumentDoubleValue(variables.Variable(EnumVariable.Ksurf), crackWidthOneResultVM.Ksurf),
                     AppendPercentageFactor(variables, valCc),
-                    UnitSystem.UsBritish);
+                    UnitSystem.IMPERIAL);
                 AddEquation(eq);
             }
             else if (Numeric.IsMore(cc, 1.5))
@@ -44,7 +44,7 @@ namespace MelnoVex.Document.Checks
                 DocumentEquationInLine eq = new DocumentEquationInLine(
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.Ksurf), crackWidthOneResultVM.Ksurf),
                     new DocumentLaTeXMin(valCc, new DocumentConstantValue(Variables.Variable(EnumVariable.OneHalf), 1.5)),
-                    UnitSystem.UsBritish);
+                    UnitSystem.IMPERIAL);
                 AddEquation(eq);
             }
             else if (Numeric.IsLess(cc, 1))
@@ -52,7 +52,7 @@ namespace MelnoVex.Document.Checks
                 DocumentEquationInLine eq = new DocumentEquationInLine(
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.Ksurf), crackWidthOneResultVM.Ksurf),
                     new DocumentLaTeXMax(valCc, new DocumentConstantValue(Variables.Variable(EnumVariable.OneHalf), 1.0)),
-                    UnitSystem.UsBritish);
+                    UnitSystem.IMPERIAL);
                 AddEquation(eq);
             }
         }

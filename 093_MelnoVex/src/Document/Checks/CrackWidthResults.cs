@@ -8,17 +8,17 @@ namespace MelnoVex.Document.Checks
         /// <summary>
         /// Single row: load case label, internal forces, computed width, limit and utilization.
         /// </summary>
-        public CrackWidthResultsTable(DocumentSettings documentSettings, Variables variables, CrackWidthResultEc2VM crackWidthResultVM, VALTETIAString title) : base(documentSettings, variables, title, TableType.TABLE_FORCE)
+        public CrackWidthResultsTable(DocumentSettings documentSettings, Variables variables, CrackWidthResultEc2VM crackWidthResultVM, VALTETIAString title) : base(documentSettings, variables, title, TableType.TableResults)
         {
             var row = new Row(
                 new Cells()
                 {
                     new DocumentStringValue( crackWidthResultVM.InternalForcesCrackWidth.CombiName + " " + crackWidthResultVM.InternalForcesCrackWidth.ExtremeName),
                     new DocumentDoubleValueHtml(variables.Variable(EnumVariable.N), crackWidthResultVM.InternalForcesCrackWidth.N),
-                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.My), crackWidthResultVM.InternalForcesCrackWidth.My),
-                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Mz), crackWidthResultVM.InternalForcesCrackWidth.Mz),
+                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.M_y), crackWidthResultVM.InternalForcesCrackWidth.My),
+                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.M_z), crackWidthResultVM.InternalForcesCrackWidth.Mz),
                     new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Wk), crackWidthResultVM.Wk),
-                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Wklim), crackWidthResultVM.WkLim),
+                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.WkLim), crackWidthResultVM.WkLim),
                     new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Ut),crackWidthResultVM.Ut)
                 }
                 );
@@ -33,7 +33,7 @@ namespace MelnoVex.Document.Checks
         /// The Decomp flags are checked in this order and the first true one selects the columns;
         /// later flags are ignored once an earlier one matches.
         /// </summary>
-        public DecompressionResultsTable(DocumentSettings documentSettings, Variables variables, CrackWidthResultEc2VM crackWidthResultVM, VALTETIAString title) : base(documentSettings, variables, title, TableType.TABLE_FORCE)
+        public DecompressionResultsTable(DocumentSettings documentSettings, Variables variables, CrackWidthResultEc2VM crackWidthResultVM, VALTETIAString title) : base(documentSettings, variables, title, TableType.TableResults)
         {
             // Stress-based decompression row shows a fixed zero reference strain followed by the
             // minimum and maximum strains.
@@ -44,8 +44,8 @@ namespace MelnoVex.Document.Checks
                     {
                         new DocumentStringValue( crackWidthResultVM.Decomp.InternalForces.CombiName + " " + crackWidthResultVM.Decomp.InternalForces.ExtremeName),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.N), crackWidthResultVM.Decomp.InternalForces.N),
-                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.My), crackWidthResultVM.Decomp.InternalForces.My),
-                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Mz), crackWidthResultVM.Decomp.InternalForces.Mz),
+                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.M_y), crackWidthResultVM.Decomp.InternalForces.My),
+                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.M_z), crackWidthResultVM.Decomp.InternalForces.Mz),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.MsdxM), crackWidthResultVM.Decomp.Distance),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Strs_eps), 0),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Wr), crackWidthResultVM.Decomp.min_eps),
@@ -61,8 +61,8 @@ namespace MelnoVex.Document.Checks
                     {
                         new DocumentStringValue( crackWidthResultVM.Decomp.InternalForces.CombiName + " " + crackWidthResultVM.Decomp.InternalForces.ExtremeName),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.N), crackWidthResultVM.Decomp.InternalForces.N),
-                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.My), crackWidthResultVM.Decomp.InternalForces.My),
-                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Mz), crackWidthResultVM.Decomp.InternalForces.Mz),
+                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.M_y), crackWidthResultVM.Decomp.InternalForces.My),
+                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.M_z), crackWidthResultVM.Decomp.InternalForces.Mz),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Ut),crackWidthResultVM.Decomp.Ut)
                     }
                     );
@@ -75,8 +75,8 @@ namespace MelnoVex.Document.Checks
                     {
                         new DocumentStringValue( crackWidthResultVM.Decomp.InternalForces.CombiName + " " + crackWidthResultVM.Decomp.InternalForces.ExtremeName),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.N), crackWidthResultVM.Decomp.InternalForces.N),
-                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.My), crackWidthResultVM.Decomp.InternalForces.My),
-                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Mz), crackWidthResultVM.Decomp.InternalForces.Mz),
+                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.M_y), crackWidthResultVM.Decomp.InternalForces.My),
+                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.M_z), crackWidthResultVM.Decomp.InternalForces.Mz),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.DeltaSigmaP), crackWidthResultVM.Decomp.DeltaSigmaP),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.DeltaSigmaPLim), crackWidthResultVM.Decomp.DeltaSigmaPLim),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Ut),crackWidthResultVM.Decomp.Ut)
@@ -91,8 +91,8 @@ namespace MelnoVex.Document.Checks
                     {
                         new DocumentStringValue( crackWidthResultVM.Decomp.InternalForces.CombiName + " " + crackWidthResultVM.Decomp.InternalForces.ExtremeName),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.N), crackWidthResultVM.Decomp.InternalForces.N),
-                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.My), crackWidthResultVM.Decomp.InternalForces.My),
-                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Mz), crackWidthResultVM.Decomp.InternalForces.Mz),
+                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.M_y), crackWidthResultVM.Decomp.InternalForces.My),
+                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.M_z), crackWidthResultVM.Decomp.InternalForces.Mz),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.MsdxM), crackWidthResultVM.Decomp.Distance),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Ap), crackWidthResultVM.Decomp.DistanceLimit),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Ut),crackWidthResultVM.Decomp.Ut)
@@ -106,8 +106,8 @@ namespace MelnoVex.Document.Checks
                     {
                         new DocumentStringValue( crackWidthResultVM.Decomp.InternalForces.CombiName + " " + crackWidthResultVM.Decomp.InternalForces.ExtremeName),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.N), crackWidthResultVM.Decomp.InternalForces.N),
-                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.My), crackWidthResultVM.Decomp.InternalForces.My),
-                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Mz), crackWidthResultVM.Decomp.InternalForces.Mz),
+                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.M_y), crackWidthResultVM.Decomp.InternalForces.My),
+                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.M_z), crackWidthResultVM.Decomp.InternalForces.Mz),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Ut),crackWidthResultVM.Decomp.Ut)
                    }
                 );

@@ -4,14 +4,14 @@ namespace MelnoVex.Document.Checks
 {
     public class CrackWidthVariablesEquationEC23 : HtmlEquation
     {
-        public CrackWidthVariablesEquationEC23(CrackWidthResultEC23VM crackWidthResultVM, CrackWidthOneResultEC23VM crackWidthOneResultEC23, Document.DocumentSettings documentSettings, Variables variables)
+        public CrackWidthVariablesEquationEC23(CrackWidthResultEC23VM crackWidthResultVM, CrackWidthOneResultEC23VM crackWidthOneResultEC23, DocumentSettings documentSettings, Variables variables)
             : base(documentSettings, variables)
         {
             // Tensile stress is listed when either it or the flexural tensile strength is
             // non-zero, so a section with only a flexural strength still shows a zero stress.
             if (!Numeric.IsZero(crackWidthResultVM.SigmaCt) || !Numeric.IsZero(crackWidthResultVM.Fctm_fl))
             {
-                DocumentExpressValue eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.SigmaCt), crackWidthResultVM.SigmaCt), UnitSystem.UsBritish);
+                DocumentExpressValue eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.SigmaCt), crackWidthResultVM.SigmaCt), UnitSystem.IMPERIAL);
                 AddEquation(eq);
             }
 
@@ -19,57 +19,57 @@ namespace MelnoVex.Document.Checks
             // uncracked section lists at most the stress above.
             if (crackWidthResultVM.IsCracked)
             {
-                DocumentExpressValue eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fct_eff), crackWidthOneResultEC23.Fct_eff), UnitSystem.UsBritish);
+                DocumentExpressValue eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fct_eff), crackWidthOneResultEC23.Fct_eff), UnitSystem.IMPERIAL);
                 AddEquation(eq);
                 
-                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.SigmaS), crackWidthOneResultEC23.SigmaS), UnitSystem.UsBritish);
+                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.SigmaS), crackWidthOneResultEC23.SigmaS), UnitSystem.IMPERIAL);
                 AddEquation(eq);
 
-                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Kt), crackWidthOneResultEC23.Kt), UnitSystem.UsBritish);
+                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Kt), crackWidthOneResultEC23.Kt), UnitSystem.IMPERIAL);
                 AddEquation(eq);
 
                 // Areas are listed only when positive, so a section without plain bars or without
                 // tendons omits that area.
                 if (crackWidthOneResultEC23.As > 0)
                 {
-                    eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.As), crackWidthOneResultEC23.As), UnitSystem.UsBritish);
+                    eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.As), crackWidthOneResultEC23.As), UnitSystem.IMPERIAL);
                     AddEquation(eq);
                 }
 
                 if (crackWidthOneResultEC23.Ap > 0)
                 {
-                    eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ap), crackWidthOneResultEC23.Ap), UnitSystem.UsBritish);
+                    eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ap), crackWidthOneResultEC23.Ap), UnitSystem.IMPERIAL);
                     AddEquation(eq);
                 }
 
-                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ac_eff), crackWidthOneResultEC23.Ac_eff), UnitSystem.UsBritish);
+                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ac_eff), crackWidthOneResultEC23.Ac_eff), UnitSystem.IMPERIAL);
                 AddEquation(eq);
 
-                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Alpha_e), crackWidthOneResultEC23.Alpha_e), UnitSystem.UsBritish);
+                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.alpha_e), crackWidthOneResultEC23.Alpha_e), UnitSystem.IMPERIAL);
                 AddEquation(eq);
                 
-                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.C), crackWidthOneResultEC23.C), UnitSystem.UsBritish);
+                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.C), crackWidthOneResultEC23.C), UnitSystem.IMPERIAL);
                 AddEquation(eq);
 
                 // The symbol is the bar diameter, but the value shown is the group diameter of the
                 // result.
-                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fi), crackWidthOneResultEC23.GroupFi), UnitSystem.UsBritish);
+                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fi), crackWidthOneResultEC23.GroupFi), UnitSystem.IMPERIAL);
                 AddEquation(eq);
 
-                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Kfl), crackWidthOneResultEC23.Kfl), UnitSystem.UsBritish);
+                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Kfl), crackWidthOneResultEC23.Kfl), UnitSystem.IMPERIAL);
                 AddEquation(eq);
 
-                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Kb), crackWidthOneResultEC23.Kb), UnitSystem.UsBritish);
+                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Kb), crackWidthOneResultEC23.Kb), UnitSystem.IMPERIAL);
                 AddEquation(eq);
 
-                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Kw), crackWidthOneResultEC23.Kw), UnitSystem.UsBritish);
+                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Kw), crackWidthOneResultEC23.Kw), UnitSystem.IMPERIAL);
                 AddEquation(eq);
                 
                 // Height and neutral-axis depth are listed last; they feed the height factor.
-                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Hi), crackWidthOneResultEC23.H), UnitSystem.UsBritish);
+                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Hi), crackWidthOneResultEC23.H), UnitSystem.IMPERIAL);
                 AddEquation(eq);
                 
-                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Xi), crackWidthOneResultEC23.X), UnitSystem.UsBritish);
+                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Xi), crackWidthOneResultEC23.X), UnitSystem.IMPERIAL);
                 AddEquation(eq);
             }
         }

@@ -7,7 +7,7 @@ namespace MelnoVex.Document.Checks
 {
     public class CrackWidthWLimCalEquationEC23 : HtmlEquation
     {
-        public CrackWidthWLimCalEquationEC23(CrackWidthResultEC23VM crackWidthResultVM, Document.DocumentSettings documentSettings, Variables variables, bool isPrestressed) : base(documentSettings, variables)
+        public CrackWidthWLimCalEquationEC23(CrackWidthResultEC23VM crackWidthResultVM, DocumentSettings documentSettings, Variables variables, bool isPrestressed) : base(documentSettings, variables)
         {
             // The first result alone supplies the limits; an empty list shows nothing.
             if (!crackWidthResultVM.CrackWidthOneResultEC23.Any())
@@ -29,7 +29,7 @@ namespace MelnoVex.Document.Checks
                                  new DocumentDoubleValue(variables.Variable(EnumVariable.WLim9_1), crackWidthOneResultVM.WLim9_1),
                                  new DocumentLaTeXTimes(
                                      new DocumentDoubleValue(variables.Variable(EnumVariable.Ksurf), crackWidthOneResultVM.Ksurf),
-                                     new DocumentDoubleValue(variables.Variable(EnumVariable.WLim9_2in), crackWidthOneResultVM.WLim9_2 / crackWidthOneResultVM.Ksurf))), UnitSystem.UsBritish);
+                                     new DocumentDoubleValue(variables.Variable(EnumVariable.WLim9_2in), crackWidthOneResultVM.WLim9_2 / crackWidthOneResultVM.Ksurf))), UnitSystem.IMPERIAL);
                 AddEquation(eq);
             }
             else if (!Double.IsNaN(crackWidthOneResultVM.WLim9_1))
@@ -37,7 +37,7 @@ namespace MelnoVex.Document.Checks
                 // With only the first limit present the allowed width equals it, so only the
                 // result is shown.
                 DocumentEquationInLine eq = new DocumentEquationOnlyResult(new DocumentDoubleValue(Variables.Variable(EnumVariable.Wcal_lim), crackWidthOneResultVM.Wcal_lim),
-                     new DocumentDoubleValue(variables.Variable(EnumVariable.WLim9_1), crackWidthOneResultVM.WLim9_1), UnitSystem.UsBritish);
+                     new DocumentDoubleValue(variables.Variable(EnumVariable.WLim9_1), crackWidthOneResultVM.WLim9_1), UnitSystem.IMPERIAL);
                 AddEquation(eq);
             }
             else if (!Double.IsNaN(crackWidthOneResultVM.WLim9_2))
@@ -47,7 +47,7 @@ namespace MelnoVex.Document.Checks
                 DocumentEquationInLine eq = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Wcal_lim), crackWidthOneResultVM.Wcal_lim),
                     new DocumentLaTeXTimes(
                         new DocumentDoubleValue(variables.Variable(EnumVariable.Ksurf), crackWidthOneResultVM.Ksurf),
-                        new DocumentDoubleValue(variables.Variable(EnumVariable.WLim9_2in), crackWidthOneResultVM.WLim9_2 / crackWidthOneResultVM.Ksurf)), UnitSystem.UsBritish);
+                        new DocumentDoubleValue(variables.Variable(EnumVariable.WLim9_2in), crackWidthOneResultVM.WLim9_2 / crackWidthOneResultVM.Ksurf)), UnitSystem.IMPERIAL);
                 AddEquation(eq);
 
             }

@@ -1,4 +1,3 @@
-using MelnoVex.Document.Update;
 using MelnoVex.Results;
 using IxveTix;
 
@@ -19,7 +18,7 @@ namespace MelnoVex.Document.Checks
             if (stiffnessSet.Ncr.HasValue)
             {
                 var eqNcr = new DocumentExpressValue(
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Ncr), stiffnessSet.Ncr.Value),
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.N_cr), stiffnessSet.Ncr.Value),
                     default(UnitSystem));
                 AddEquation(eqNcr);
             }

@@ -18,8 +18,8 @@ namespace MelnoVex.Document.Checks
         /// bars, post-tensioned and unbonded tendons are included here; pretensioned tendons are
         /// not joined.
         /// </summary>
-        public CrossSectionCharacteristicsModulusTable(Document.DocumentSettings documentSettings, Variables variables, ModulusResultsTableVM MaterialsTableData, VALTETIAString title, ReinforcedCrossSectionVM reinforcedCrossSectionVM) :
-            base(documentSettings, variables, title, TableType.elementsInRows)
+        public CrossSectionCharacteristicsModulusTable(DocumentSettings documentSettings, Variables variables, ModulusResultsTableVM MaterialsTableData, VALTETIAString title, ReinforcedCrossSectionVM reinforcedCrossSectionVM) :
+            base(documentSettings, variables, title, TableType.TableResults)
         {
             var matTable = MaterialsTableData.MaterialsTable;
             // Find returns null when no eCss row exists. mainCss.Ecm is only read when a join
@@ -77,8 +77,8 @@ namespace MelnoVex.Document.Checks
         /// Builds the columns from linear stress results, with each modulus compared against
         /// DecisiveEModulus of those results.
         /// </summary>
-        public CrossSectionCharacteristicsModulusTable(Document.DocumentSettings documentSettings, Variables variables, LinearStressCrossSectionResultsVM linearStressResultVM, VALTETIAString title, ReinforcedCrossSectionVM reinforcedCrossSectionVM) :
-            base(documentSettings, variables, title, TableType.elementsInRows)
+        public CrossSectionCharacteristicsModulusTable(DocumentSettings documentSettings, Variables variables, LinearStressCrossSectionResultsVM linearStressResultVM, VALTETIAString title, ReinforcedCrossSectionVM reinforcedCrossSectionVM) :
+            base(documentSettings, variables, title, TableType.TableResults)
         {
 
             List<TableModulusVM> Modulus = new List<TableModulusVM>();
@@ -123,8 +123,8 @@ namespace MelnoVex.Document.Checks
         /// Builds the columns from stiffness results, covering every component group, including
         /// reinforcement bars and pretensioned tendons.
         /// </summary>
-        public CrossSectionCharacteristicsModulusTable(Document.DocumentSettings documentSettings, Variables variables, StiffnessCharacteristicsVM stiffnessCharacteristicsVM, VALTETIAString title, ReinforcedCrossSectionVM reinforcedCrossSectionVM) :
-            base(documentSettings, variables, title, TableType.elementsInRows)
+        public CrossSectionCharacteristicsModulusTable(DocumentSettings documentSettings, Variables variables, StiffnessCharacteristicsVM stiffnessCharacteristicsVM, VALTETIAString title, ReinforcedCrossSectionVM reinforcedCrossSectionVM) :
+            base(documentSettings, variables, title, TableType.TableResults)
         {
 
             List<TableModulusVM> Modulus = new List<TableModulusVM>();

@@ -1,5 +1,3 @@
-using MelnoVex.Document.DocumentNodes;
-using MelnoVex.Localizer;
 using MelnoVex.Results;
 
 namespace MelnoVex.Document.Checks

@@ -1,4 +1,3 @@
-using MelnoVex.Document.DocumentNodes;
 using MelnoVex.Results;
 
 namespace MelnoVex.Document.Checks
@@ -22,8 +21,8 @@ namespace MelnoVex.Document.Checks
             if (materialVM == null) return;
 
             DocumentEquationInLine equation = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma_lim0), stressLimitationLineResult.Sigma_lim),
-                new DocumentLaTeXMin(new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.one), 0.9D, 1), new DocumentDoubleValue(Variables.Variable(EnumVariable.fp0_1k), materialVM.Fp01k)), 
-                new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.one), 0.8D, 1), new DocumentDoubleValue(Variables.Variable(EnumVariable.fpk), materialVM.Fpk))));
+                new DocumentLaTeXMin(new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.one), 0.9D, 1), new DocumentDoubleValue(Variables.Variable(EnumVariable.Fp01k), materialVM.Fp01k)), 
+                new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.one), 0.8D, 1), new DocumentDoubleValue(Variables.Variable(EnumVariable.Fpk), materialVM.Fpk))));
 
             AddEquation(equation);
 

@@ -6,7 +6,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     internal class DeltaFReinfEquationAASHTO : HtmlEquation
     {
-        public DeltaFReinfEquationAASHTO(Results.FatigueComponentResultsAASHTOVM component, ReinforcedCrossSectionVM reinforcedCrossSectionVM, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+        public DeltaFReinfEquationAASHTO(Results.FatigueComponentResultsAASHTOVM component, ReinforcedCrossSectionVM reinforcedCrossSectionVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             //Look for reienforcement layer from component
             var layer = reinforcedCrossSectionVM.ReinforcementLayers.Find(i => i.Id == component.Id && i.OwnerId == component.OwnerId);
@@ -18,12 +18,12 @@ namespace MelnoVex.Document.Checks
                         new DocumentLaTeXTimes(
                             new DocumentConstantValue(Variables.Variable(EnumVariable.CONSTANTS), 22),
                             new DocumentDoubleValue(Variables.Variable(EnumVariable.FATIGUE_FREINF_MIN), component.Fmin)),
-                            new DocumentDoubleValue(Variables.Variable(EnumVariable.FYK), (layer.Material as ReinforcementMaterialAashtoVm).Fy)));
+                            new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyk), (layer.Material as ReinforcementMaterialAashtoVm).Fy)));
 
                 // The left side shows component.Sigma_lim as stored; the right side only displays
                 // the formula.
                 var equation1 = new DocumentEquationInLine(
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable._P_REINFORCEMENT_STRESS_RANGE), component.Sigma_lim), documentLaTeXMinus1, UnitSystem.English);
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable._P_REINFORCEMENT_STRESS_RANGE), component.Sigma_lim), documentLaTeXMinus1, UnitSystem.IMPERIAL);
                 AddEquation(equation1);
 
                 //Sigma_Lim si MPA =KSI * 6.89
@@ -34,7 +34,7 @@ namespace MelnoVex.Document.Checks
                         new DocumentLaTeXTimes(
                             new DocumentConstantValue(Variables.Variable(EnumVariable.CONSTANTS), 22),
                             new DocumentDoubleValue(Variables.Variable(EnumVariable.FATIGUE_FREINF_MIN), component.Fmin)),
-                            new DocumentDoubleValue(Variables.Variable(EnumVariable.FYK), (layer.Material as ReinforcementMaterialAashtoVm).Fy)));
+                            new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyk), (layer.Material as ReinforcementMaterialAashtoVm).Fy)));
 
                 // 6.89 converts ksi to MPa, for example 24 ksi times 6.89 gives 165.36 MPa; the
                 // trailing 2 is passed with the constant.
@@ -43,7 +43,7 @@ namespace MelnoVex.Document.Checks
                     new DocumentLaTeXparen(documentLaTeXMinus2));
 
                 var equation2 = new DocumentEquationInLine(
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable._P_REINFORCEMENT_STRESS_RANGE), component.Sigma_lim), unityOperation2, UnitSystem.SI);
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable._P_REINFORCEMENT_STRESS_RANGE), component.Sigma_lim), unityOperation2, UnitSystem.METRIC);
                 AddEquation(equation2);
 
                 AddReference("5.5.3.2-1");

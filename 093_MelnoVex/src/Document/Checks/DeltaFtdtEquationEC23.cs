@@ -10,7 +10,7 @@ namespace MelnoVex.Document.Checks
     {
         public DeltaFtdtEquationEC23(InteractionResultEC23VM interactionResultVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
-            var docVals = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Alpha_mt), interactionResultVM.DeltaFtdt), UnitSystem.eRaw);
+            var docVals = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Alpha_mt), interactionResultVM.DeltaFtdt), UnitSystem.NONE);
             AddEquation(docVals);
         }
     }

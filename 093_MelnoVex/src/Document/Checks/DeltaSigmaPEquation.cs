@@ -11,7 +11,7 @@ namespace MelnoVex.Document.Checks
             // The value only applies where a tendon is present at the checked point.
             if (crackWidthResultVM.PointType == Results.PointType.eReinAndTendon || crackWidthResultVM.PointType == Results.PointType.eTendon) {
                 var eq1 = new DocumentExpressValue(
-                    new DocumentDoubleValue(variables.Variable(EnumVariable.DeltaSigmaP), crackWidthResultVM.deltaSigmaP), UnitSystem.US);
+                    new DocumentDoubleValue(variables.Variable(EnumVariable.DeltaSigmaP), crackWidthResultVM.deltaSigmaP), UnitSystem.IMPERIAL);
                 this.AddEquation(eq1);
             }
         }

@@ -10,7 +10,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class DesignedReinforcementAreas : HtmlTable
     {
-        public DesignedReinforcementAreas(Document.DocumentSettings documentSettings, Variables variables, ReinforcedCrossSectionVM reinforcedCrossSectionVM,
+        public DesignedReinforcementAreas(DocumentSettings documentSettings, Variables variables, ReinforcedCrossSectionVM reinforcedCrossSectionVM,
              IEnumerable<FlexureDesignReinforcementAreaVM> flexureDesignReinforcement, VALTETIAString title) : base(documentSettings, variables, title)
         {
             // A layer that appears more than once in the results gives one row per match.
@@ -31,7 +31,7 @@ namespace MelnoVex.Document.Checks
                 }
                 else
                 {
-                    sizeValue = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.ed), item.drl.LayerDiameter);
+                    sizeValue = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Ed), item.drl.LayerDiameter);
                 }
                 // The first column is the layer Id as plain text, and the name is shown under the
                 // reinforcement set label.
@@ -48,7 +48,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class DesignedShearReinforcementAreasEC : DesignedShearReinforcementAreas
     {
-        public DesignedShearReinforcementAreasEC(Document.DocumentSettings documentSettings, Variables variables, ReinforcedCrossSectionVM reinforcedCrossSectionVM,
+        public DesignedShearReinforcementAreasEC(DocumentSettings documentSettings, Variables variables, ReinforcedCrossSectionVM reinforcedCrossSectionVM,
             IEnumerable<ShearDesignReinforcementAreaVM> shearDesignReinforcement, VALTETIAString title) : base(documentSettings, variables, reinforcedCrossSectionVM, shearDesignReinforcement, title,
                 EnumVariable.eAswDesigned, EnumVariable.elayer3web, EnumVariable.elayer2web) { }
     }

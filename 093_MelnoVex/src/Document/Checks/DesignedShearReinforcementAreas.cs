@@ -13,7 +13,7 @@ namespace MelnoVex.Document.Checks
         protected DesignedShearReinforcementAreas(DocumentSettings documentSettings, Variables variables, ReinforcedCrossSectionVM reinforcedCrossSectionVM,
                                                  IEnumerable<ShearDesignReinforcementAreaVM> shearDesignReinforcement, VALTETIAString title,
                                                  EnumVariable asw_d, EnumVariable asw_user, EnumVariable asw_max) :
-            base(documentSettings, variables, title, TableType.TwoRowHeader)
+            base(documentSettings, variables, title, TableType.TableResults)
         {
             // Inner join on stirrup Id and LayerId: stirrups without a result are left out, and a
             // set matched by several results gets one row per match, in stirrup order.

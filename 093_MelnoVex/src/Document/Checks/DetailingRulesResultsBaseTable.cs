@@ -12,15 +12,15 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public abstract class DetailingRulesResultsBaseTable : HtmlTable
     {
-        protected DetailingRulesResultsBaseTable(Document.DocumentSettings documentSettings, Variables variables, String tableId,
-            ReinforcedCrossSectionVM reinforcedCrossSectionVM, DetailingRulesResultVM detailingRulesResultVM, VALTETIAString title) : base(documentSettings, variables, title, TableType.PARAMETER_VALUES_LIMIT)
+        protected DetailingRulesResultsBaseTable(DocumentSettings documentSettings, Variables variables, String tableId,
+            ReinforcedCrossSectionVM reinforcedCrossSectionVM, DetailingRulesResultVM detailingRulesResultVM, VALTETIAString title) : base(documentSettings, variables, title, TableType.TableResults)
         {
 
             foreach (OneDetailingRulesLineVM res in detailingRulesResultVM.Results)
             {
                 AddRow(new Row(new Cells(new List<IDocumentValue>()
                 {
-                    new DocumentDoubleValue(variables.Variable(EnumVariable.VALUE), res.Value),
+                    new DocumentDoubleValue(variables.Variable(EnumVariable.Value), res.Value),
                     new DocumentDoubleValue(variables.Variable(EnumVariable.LIMIT_VALUE), res.LimitValue),
                     new DocumentDoubleValue(variables.Variable(EnumVariable.CHECK_VALUE), res.CheckValue)
                 })));

@@ -9,7 +9,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class DetailingRulesResultsECTable : DetailingRulesResultsBaseTable
     {
-        public DetailingRulesResultsECTable(Document.DocumentSettings documentSettings, Variables variables, string tableId, 
+        public DetailingRulesResultsECTable(DocumentSettings documentSettings, Variables variables, string tableId, 
             ReinforcedCrossSectionVM reinforcedCrossSectionVM, DetailingRulesResultVM detailingRulesResultVM, VALTETIAString title): base(documentSettings, variables, tableId, reinforcedCrossSectionVM, detailingRulesResultVM, title)
         {
         }

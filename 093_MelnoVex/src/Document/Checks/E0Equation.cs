@@ -43,7 +43,7 @@ namespace MelnoVex.Document.Checks
             IDocumentValue formula;
             // Metric forces come in units where M/N needs scaling by 1000 to give the eccentricity
             // in the displayed unit; imperial shows the plain quotient.
-            if (_equationUnitSystem == UnitSystem.Metric)
+            if (_equationUnitSystem == UnitSystem.METRIC)
             {
                 formula = new DocumentLaTeXTimes(
                     new DocumentLaTeXAbs(new DocumentLaTeXDivide(
@@ -84,7 +84,7 @@ namespace MelnoVex.Document.Checks
             }
             else if (direction == Results.SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Z)
             {
-                e0Enum = EnumVariable.E0Z;
+                e0Enum = EnumVariable.E0z;
             }
             e0Value = (direction == Results.SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Y) ? secondOrderEffectResultVM.DirY.E0 : secondOrderEffectResultVM.DirZ.E0;
         }
@@ -102,7 +102,7 @@ namespace MelnoVex.Document.Checks
             }
             else if (direction == Results.SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Z)
             {
-                mEnum = EnumVariable.MZ;
+                mEnum = EnumVariable.M_z;
             }
 
             mValue = (direction == Results.SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Y) ? secondOrderEffectResultVM.Forces.Mz : secondOrderEffectResultVM.Forces.My;

@@ -38,14 +38,14 @@ namespace MelnoVex.Document.Checks
                 new DocumentDoubleValue(Variables.Variable(varE2), dirVm.E2Calc),
                 new DocumentLaTeXTimes(e2Formula,
                     new DocumentKConstantValue(Variables.Variable(EnumVariable.Thousand), "1000", true)),
-                UnitSystem.Metric);
+                UnitSystem.METRIC);
 
             AddEquation(equE2Metric);
 
             var equE2Imperial = new DocumentEquationInLine(
                 new DocumentDoubleValue(Variables.Variable(varE2), dirVm.E2Calc),
                 e2Formula,
-                UnitSystem.Imperial);
+                UnitSystem.IMPERIAL);
 
             AddEquation(equE2Imperial);
 
@@ -110,7 +110,7 @@ namespace MelnoVex.Document.Checks
             }
             else if (direction == Results.SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Z)
             {
-                varE2 = EnumVariable.E2Z;
+                varE2 = EnumVariable.E2z;
             }
 
             return varE2;

@@ -15,7 +15,7 @@ namespace MelnoVex.Document.Checks
             Variables variables) : base(documentSettings, variables)
         {
             var c = secondOrderEffectResultEcVM.SecondOrder_c;
-            CreateEquation(secondOrderEffectResultEcVM, direction, c, EnumVariable.SecondOrderC);
+            CreateEquation(secondOrderEffectResultEcVM, direction, c, EnumVariable.SecondOrder_c);
         }
 
         protected override void AddReference() => AddReference("1-1", "5.8.8.2 (3)");

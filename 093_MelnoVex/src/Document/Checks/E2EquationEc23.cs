@@ -36,8 +36,8 @@ namespace MelnoVex.Document.Checks
                 return;
             }
             var varFactorC = (direction == Results.SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Y)
-                ? EnumVariable.SecondOrderCY
-                : EnumVariable.SecondOrderCZ;
+                ? EnumVariable.SecondOrder_Cy
+                : EnumVariable.SecondOrder_Cz;
             // Assumes the direction model is the newer-edition type; any other type yields null
             // here and throws.
             var c = (dirVm as Results.SecondOrderEffectResultDirectionEC23VM).SecondOrder_c;

@@ -1,6 +1,5 @@
 using MelnoVex.Results;
 using static MelnoVex.Results.SecondOrderEffectResultDirectionVM;
-using MelnoVex.Document.Sections;
 using MelnoVex.Document;
 using IxveTix;
 using MelnoVex;
@@ -55,7 +54,7 @@ namespace MelnoVex.Document.Checks
                 new DocumentDoubleValue(Variables.Variable(e2EnumVariable), directionData.E2Calc),
                 new DocumentLaTeXTimes(mainVal, k1Val, new DocumentKConstantValue(Variables.Variable(EnumVariable.Constant), "1000", true))
 
-                , UnitSystem.SI); // La Latex de este tipo de formulas no siop correcta, no quiero perder los cambios qque contiene su constructor solo voy a cambiar el ultimo parametro
+                , UnitSystem.METRIC); // La Latex de este tipo de formulas no siop correcta, no quiero perder los cambios qque contiene su constructor solo voy a cambiar el ultimo parametro
             AddEquation(factoredShearEquation);
 
             // 2 - 4 remains never  simplifies the values because of extreme cases
@@ -63,7 +62,7 @@ namespace MelnoVex.Document.Checks
                 new DocumentDoubleValue(Variables.Variable(e2EnumVariable), directionData.E2Calc),
                new DocumentLaTeXTimes(mainVal, k1Val)
 
-                , UnitSystem.SIMult);  // Equation extrema
+                , UnitSystem.METRIC);  // Equation extrema
             AddEquation(factoredShearEquation2);
 
             AddReference();

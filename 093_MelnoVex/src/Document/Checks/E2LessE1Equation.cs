@@ -43,8 +43,8 @@ namespace MelnoVex.Document.Checks
             }
             else if (direction == Results.SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Z)
             {
-                varE2 = EnumVariable.E2Z;
-                varE0 = EnumVariable.E0Z;
+                varE2 = EnumVariable.E2z;
+                varE0 = EnumVariable.E0z;
                 varEi = EnumVariable.EiZ;
             }
 

@@ -1,5 +1,3 @@
-using MelnoVex.Document.DocumentNodes;
-using MelnoVex.Localizer;
 using MelnoVex.Results;
 
 namespace MelnoVex.Document.Checks
@@ -63,12 +61,12 @@ namespace MelnoVex.Document.Checks
 
             if (stressLimitationResultVM.IncreasePMax == true)
             {
-                denominatorInnerFormula = new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.k3), stressLimitationResultVM.K3SetupValue), new DocumentDoubleValue(Variables.Variable(EnumVariable.fp0_1k), materialVM.Fp01k));
+                denominatorInnerFormula = new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.k3), stressLimitationResultVM.K3SetupValue), new DocumentDoubleValue(Variables.Variable(EnumVariable.Fp01k), materialVM.Fp01k));
             }
             else
             {
-                denominatorInnerFormula = new DocumentLaTeXMin(new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.k1), stressLimitationResultVM.K1SetupValue), new DocumentDoubleValue(Variables.Variable(EnumVariable.fpk), materialVM.Fpk)),
-                        new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.k2), stressLimitationResultVM.K2SetupValue), new DocumentDoubleValue(Variables.Variable(EnumVariable.fp0_1k), materialVM.Fp01k)));
+                denominatorInnerFormula = new DocumentLaTeXMin(new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.k1), stressLimitationResultVM.K1SetupValue), new DocumentDoubleValue(Variables.Variable(EnumVariable.Fpk), materialVM.Fpk)),
+                        new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.k2), stressLimitationResultVM.K2SetupValue), new DocumentDoubleValue(Variables.Variable(EnumVariable.Fp01k), materialVM.Fp01k)));
             }
 
             return denominatorInnerFormula;

@@ -20,11 +20,11 @@ namespace MelnoVex.Document.Checks
             DocumentValue k6DV;
             if (!stressLimitationResultVM.PretensionDuringTens)
             {
-                k6DV = new DocumentConstantValue(Variables.Variable(EnumVariable.Fraction_TD_674), 0.6d, 1);
+                k6DV = new DocumentConstantValue(Variables.Variable(EnumVariable.OnlySettings), 0.6d, 1);
             }
             else
             {
-                k6DV = new DocumentDoubleValue(Variables.Variable(EnumVariable.Fraction_TD_548), stressLimitationResultVM.K6SetupValue);
+                k6DV = new DocumentDoubleValue(Variables.Variable(EnumVariable.StressLim_k6), stressLimitationResultVM.K6SetupValue);
             }
 
             // The concrete strength is back-calculated from the limit, for example 18 / 0.6 = 30.
@@ -32,7 +32,7 @@ namespace MelnoVex.Document.Checks
             double f_cm = stressLimitationResultVM.Sigma_lim / k6;
 
             var equation55 = new DocumentEquationInLine(
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Moment_TD_423), stressLimitationResultVM.Sigma_lim),
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma_c_lim), stressLimitationResultVM.Sigma_lim),
                     new DocumentLaTeXTimes(
                         k6DV,
                         new DocumentDoubleValue(Variables.Variable(EnumVariable.StressConcrete_TD_39), f_cm)));

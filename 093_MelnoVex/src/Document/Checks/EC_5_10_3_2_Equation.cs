@@ -1,5 +1,3 @@
-using MelnoVex.Document.DocumentNodes;
-using MelnoVex.Localizer;
 using MelnoVex.Results;
 
 namespace MelnoVex.Document.Checks
@@ -31,14 +29,14 @@ namespace MelnoVex.Document.Checks
 
 
             DocumentLaTeXfraction formula = new DocumentLaTeXfraction(
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.sigma_p), stressLimitationResultVM.Sigma),
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.SigmaP), stressLimitationResultVM.Sigma),
                 new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ap), area),
-                        new DocumentLaTeXMin(new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.k7), stressLimitationResultVM.K7SetupValue), new DocumentDoubleValue(Variables.Variable(EnumVariable.fpk), materialVM.Fpk)),
-                        new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.k8), stressLimitationResultVM.K8SetupValue), new DocumentDoubleValue(Variables.Variable(EnumVariable.fp0_1k), materialVM.Fp01k)))));
+                        new DocumentLaTeXMin(new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.k7), stressLimitationResultVM.K7SetupValue), new DocumentDoubleValue(Variables.Variable(EnumVariable.Fpk), materialVM.Fpk)),
+                        new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.k8), stressLimitationResultVM.K8SetupValue), new DocumentDoubleValue(Variables.Variable(EnumVariable.Fp01k), materialVM.Fp01k)))));
             IDocumentValue doc = formula;
             // The structural unit system gets an extra factor of 10, so the printed fraction stays
             // consistent with UC in those units.
-            if (_equationUnitSystem == IxveTix.UnitSystem.STRUCTURAL)
+            if (_equationUnitSystem == IxveTix.UnitSystem.NONE)
             {
                 doc = new DocumentLaTeXTimes(formula, new DocumentKConstantValue(Variables.Variable(EnumVariable.one), "10", true));
 

@@ -8,7 +8,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class Ec_7_3_2_2_Equation : HtmlEquation
     {
-        public Ec_7_3_2_2_Equation(DetailingRulesResultVM detailingRulesResultVM, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+        public Ec_7_3_2_2_Equation(DetailingRulesResultVM detailingRulesResultVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             var code = detailingRulesResultVM.Results.Find(c => c is MinLongReinfAsForCrackWidthVM) as MinLongReinfAsForCrackWidthVM;
             if (code != null)
@@ -16,7 +16,7 @@ namespace MelnoVex.Document.Checks
                 PresentEquation(code);
             }
         }
-        public Ec_7_3_2_2_Equation(MinLongReinfAsForCrackWidthVM vm, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+        public Ec_7_3_2_2_Equation(MinLongReinfAsForCrackWidthVM vm, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             PresentEquation(vm);
         }
@@ -37,7 +37,7 @@ namespace MelnoVex.Document.Checks
                         new DocumentDoubleValue(Variables.Variable(EnumVariable.s_req_c2r_c2s), vm.LimitValue));
                 IDocumentValue rightSide = equafraction;
 
-                if (_equationUnitSystem == UnitSystem.SI)
+                if (_equationUnitSystem == UnitSystem.METRIC)
                 {
                     DocumentKConstantValue DocConstValue = new DocumentKConstantValue(Variables.Variable(EnumVariable.MULT), "1000", true);
 
@@ -55,7 +55,7 @@ namespace MelnoVex.Document.Checks
                         new DocumentDoubleValue(Variables.Variable(EnumVariable.ra), percent));
                 IDocumentValue rightSide = equafraction;
 
-                if (_equationUnitSystem == UnitSystem.SI)
+                if (_equationUnitSystem == UnitSystem.METRIC)
                 {
                     DocumentKConstantValue DocConstValue = new DocumentKConstantValue(Variables.Variable(EnumVariable.MULT), 10000, 0, true);
 
@@ -92,7 +92,7 @@ namespace MelnoVex.Document.Checks
         {
             DocumentDoubleValue Kc = new DocumentDoubleValue(Variables.Variable(EnumVariable.Kc), vm.Kc);
             IDocumentValue K = new DocumentDoubleValue(Variables.Variable(EnumVariable.K), vm.K);
-            IDocumentValue fctm_eff = new DocumentDoubleValue(Variables.Variable(EnumVariable.FCTM), vm.Fce_eff);
+            IDocumentValue fctm_eff = new DocumentDoubleValue(Variables.Variable(EnumVariable.Fctm), vm.Fce_eff);
             IDocumentValue act = new DocumentDoubleValue(Variables.Variable(EnumVariable.ActUsed), vm.Act);
             IDocumentValue preStres = new DocumentDoubleValue(Variables.Variable(EnumVariable.PrestCrit), vm.PrestressingEffect);
 
@@ -122,7 +122,7 @@ namespace MelnoVex.Document.Checks
             }
             else
             {
-                return new DocumentLaTeXDivide(topEquation, new DocumentDoubleValue(Variables.Variable(EnumVariable.SIGMA_s), vm.AllLayersFyk));
+                return new DocumentLaTeXDivide(topEquation, new DocumentDoubleValue(Variables.Variable(EnumVariable.SigmaS), vm.AllLayersFyk));
             }
 
         }

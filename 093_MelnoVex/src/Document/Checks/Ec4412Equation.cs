@@ -4,15 +4,15 @@ namespace MelnoVex.Document.Checks
 {
     public class Ec4412Equation : HtmlEquation
     {
-        public Ec4412Equation(ConcreteCoverVm vm, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+        public Ec4412Equation(ConcreteCoverVm vm, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             DocumentEquationInLine inLine = new DocumentEquationInLine(
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.CMIN), vm.ConcreteCoverValues.CMin),
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.CMin), vm.ConcreteCoverValues.CMin),
                 new DocumentLaTeXMax(
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.CMIN_B), vm.ConcreteCoverValues.CMinB),
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.CMinB), vm.ConcreteCoverValues.CMinB),
                     new DocumentLaTeXMinus(
                         new DocumentLaTeXPlus(
-                            new DocumentDoubleValue(Variables.Variable(EnumVariable.CMIN_DUR), vm.ConcreteCoverValues.CMinDur),
+                            new DocumentDoubleValue(Variables.Variable(EnumVariable.CMinDur), vm.ConcreteCoverValues.CMinDur),
                             new DocumentDoubleValue(Variables.Variable(EnumVariable.CDUR_gamma), vm.ConcreteCoverDeltas.DeltaCDurGamma)),
                         new DocumentLaTeXMinus(
                             new DocumentDoubleValue(Variables.Variable(EnumVariable.CDUR_st), vm.ConcreteCoverDeltas.DeltaCDurSt),

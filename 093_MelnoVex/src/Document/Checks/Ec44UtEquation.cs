@@ -9,13 +9,13 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class Ec44UtEquation : HtmlEquation
     {
-        public Ec44UtEquation(ConcreteCoverVm vm, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+        public Ec44UtEquation(ConcreteCoverVm vm, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             DocumentEquationInLine inLine = new DocumentEquationInLine(
                 new DocumentDoubleValue(Variables.Variable(EnumVariable.CHECK_VALUE), vm.CheckValue),
                 AppendPercentageFactor(variables, new DocumentLaTeXfraction(
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.CNOM), vm.ConcreteCoverValues.CNom),
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.CCALC), vm.ConcreteCoverValues.CCalc))));
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.CCalc), vm.ConcreteCoverValues.CCalc))));
 
             AddEquation(inLine);
         }

@@ -9,7 +9,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class Ec_7_3_2_2_AsMin_Equation : HtmlEquation
     {
-        public Ec_7_3_2_2_AsMin_Equation(MinLongReinfAsForCrackWidthVM vm, Document.DocumentSettings documentSettings, Variables variables, double resultValue,
+        public Ec_7_3_2_2_AsMin_Equation(MinLongReinfAsForCrackWidthVM vm, DocumentSettings documentSettings, Variables variables, double resultValue,
             EnumVariable AsMinReinfSigmaSVariable = EnumVariable.s_req_s, EnumVariable As_minVariable = EnumVariable.As_min) : base(documentSettings, variables)
         {
             PresentEquation(vm, resultValue, AsMinReinfSigmaSVariable, As_minVariable);
@@ -25,7 +25,7 @@ namespace MelnoVex.Document.Checks
             // resultValue is divided by fyk and the As,min variable is used.
             if (Numeric.IsZero(vm.AllLayersFyk))
             {
-                if (_equationUnitSystem == UnitSystem.SI)
+                if (_equationUnitSystem == UnitSystem.METRIC)
                 {
                     // The SI scale factors, 1000 here and 10000 below, are the same as in the
                     // check equation, so the two displays agree.
@@ -45,7 +45,7 @@ namespace MelnoVex.Document.Checks
             else
             {
 
-                if (_equationUnitSystem == UnitSystem.SI)
+                if (_equationUnitSystem == UnitSystem.METRIC)
                 {
                     DocumentKConstantValue DocConstValue = new DocumentKConstantValue(Variables.Variable(EnumVariable.MULT), 10000, 0, true);
 

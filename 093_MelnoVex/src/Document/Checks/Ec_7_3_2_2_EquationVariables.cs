@@ -60,14 +60,14 @@ namespace MelnoVex.Document.Checks
                     // Reached only when a prestress value is listed; with a steel strength
                     // present, six or more entries exist.
                     breakLine = !Numeric.IsZero(resultVm.AllLayersFyk);
-                    val2 = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigmap), resultVm.PrestressingEffect));
+                    val2 = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.SigmaP), resultVm.PrestressingEffect));
                     AddEquation(val2);
                 }
 
                 if (!Numeric.IsZero(resultVm.CementClassCoeff_r))
                 {
                     breakLine = !Numeric.IsZero(resultVm.AllLayersFyk);
-                    val2 = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.r), resultVm.CementClassCoeff_r));
+                    val2 = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.R), resultVm.CementClassCoeff_r));
                     AddEquation(val2);
                 }
             }

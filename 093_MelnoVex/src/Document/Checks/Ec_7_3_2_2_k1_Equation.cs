@@ -35,7 +35,7 @@ namespace MelnoVex.Document.Checks
             // k1 is written as 2 times h* over 3 times h. For example, h* = 1.0 and h = 1.2 give
             // k1 = 2.0 / 3.6 ≈ 0.56.
             DocumentEquationInLine documentConstantValue = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.k1), vm.KcData.K1),
-                new DocumentLaTeXfraction(new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.one), 2), new DocumentDoubleValue(Variables.Variable(EnumVariable.HStar), vm.KcData.HStar)),
+                new DocumentLaTeXfraction(new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.one), 2), new DocumentDoubleValue(Variables.Variable(EnumVariable.H_star), vm.KcData.HStar)),
                     new DocumentLaTeXTimes( new DocumentConstantValue(Variables.Variable(EnumVariable.one), 3), new DocumentDoubleValue(Variables.Variable(EnumVariable.h0), vm.KcData.H))));
             AddEquation(documentConstantValue);
             AddReference("1-1", "7.3.2 (2)");

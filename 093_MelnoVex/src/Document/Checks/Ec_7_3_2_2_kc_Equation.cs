@@ -43,12 +43,12 @@ namespace MelnoVex.Document.Checks
                         new DocumentConstantValue(Variables.Variable(EnumVariable.one), 0.4, 1),
                         new DocumentLaTeXbrack(new DocumentLaTeXMinus(new DocumentConstantValue(Variables.Variable(EnumVariable.one), 1),
                             new DocumentLaTeXfraction(
-                                new DocumentDoubleValue(Variables.Variable(EnumVariable.sigma_c), vm.KcData.SigmaC),
+                                new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma_c), vm.KcData.SigmaC),
                                 new DocumentLaTeXTimes(
                                     new DocumentDoubleValue(Variables.Variable(EnumVariable.k1), vm.KcData.K1),
                                     new DocumentLaTeXparen(new DocumentLaTeXDivide(
                                         new DocumentDoubleValue(Variables.Variable(EnumVariable.h0), vm.KcData.H),
-                                        new DocumentDoubleValue(Variables.Variable(EnumVariable.HStar), vm.KcData.HStar))),
+                                        new DocumentDoubleValue(Variables.Variable(EnumVariable.H_star), vm.KcData.HStar))),
                                     new DocumentDoubleValue(Variables.Variable(EnumVariable.FceEff), vm.Fce_eff)
                                     ))))),
                         new DocumentConstantValue(Variables.Variable(EnumVariable.one), 1)));

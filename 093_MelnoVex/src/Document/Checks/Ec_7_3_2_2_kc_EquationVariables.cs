@@ -19,7 +19,7 @@ namespace MelnoVex.Document.Checks
                 DocumentExpressValue documentConstantValue;
                 if (resultVm.KcData.IsVertical)
                 {
-                    documentConstantValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.sigma_c), resultVm.KcData.SigmaC));
+                    documentConstantValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma_c), resultVm.KcData.SigmaC));
                     AddEquation(documentConstantValue);
                     // k1 is listed only when it equals 1.5 to within 0.001; any other k1 value is
                     // left out of the list.
@@ -30,7 +30,7 @@ namespace MelnoVex.Document.Checks
                     }
                     documentConstantValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.h0), resultVm.KcData.H));
                     AddEquation(documentConstantValue);
-                    documentConstantValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.HStar), resultVm.KcData.HStar));
+                    documentConstantValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.H_star), resultVm.KcData.HStar));
                     AddEquation(documentConstantValue);
                     documentConstantValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.FceEff), resultVm.Fce_eff));
                     AddEquation(documentConstantValue);

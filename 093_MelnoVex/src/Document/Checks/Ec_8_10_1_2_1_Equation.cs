@@ -49,7 +49,7 @@ namespace MelnoVex.Document.Checks
             }
             else
             {
-                value3 = new DocumentLaTeXPlus(new DocumentDoubleValue(Variables.Variable(EnumVariable.Dg), vm.Dg),
+                value3 = new DocumentLaTeXPlus(new DocumentDoubleValue(Variables.Variable(EnumVariable.dg), vm.Dg),
                 new DocumentDoubleValue(Variables.Variable(EnumVariable.K_min), vm.K2));
                 value4 = value3;
             }

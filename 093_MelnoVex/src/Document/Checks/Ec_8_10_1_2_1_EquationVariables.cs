@@ -33,7 +33,7 @@ namespace MelnoVex.Document.Checks
                 if (Numeric.IsMore(resultVm.Dg, 0) && Numeric.IsMore(resultVm.K2,0))
                 {
                     documentEquationInLine = new DocumentExpressValue(
-                        new DocumentDoubleValue(Variables.Variable(EnumVariable.Dg), resultVm.Dg));
+                        new DocumentDoubleValue(Variables.Variable(EnumVariable.dg), resultVm.Dg));
                     AddEquation(documentEquationInLine);
                     documentEquationInLine = new DocumentExpressValue(
                         new DocumentDoubleValue(Variables.Variable(EnumVariable.K_min), resultVm.K2));

@@ -48,7 +48,7 @@ namespace MelnoVex.Document.Checks
                 // only K2 is shown.
                 if (Numeric.IsMore(vm.K2, 0))
                 {
-                    value3 = new DocumentLaTeXPlus(new DocumentDoubleValue(Variables.Variable(EnumVariable.Dg), vm.Dg),
+                    value3 = new DocumentLaTeXPlus(new DocumentDoubleValue(Variables.Variable(EnumVariable.dg), vm.Dg),
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.K_min), vm.K2));
                 }
                 else

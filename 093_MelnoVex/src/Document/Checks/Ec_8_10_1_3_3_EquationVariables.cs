@@ -35,7 +35,7 @@ namespace MelnoVex.Document.Checks
                 // without aggregate data shows neither.
                 if (Numeric.IsMore(equationVM.Dg, 0) && Numeric.IsMore(equationVM.K2, 0))
                 {
-                    equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Dg),equationVM.Dg));
+                    equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.dg),equationVM.Dg));
                     AddEquation(equation);
 
                     equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.k2), equationVM.K2));

@@ -28,7 +28,7 @@ namespace MelnoVex.Document.Checks
 
         protected override EnumVariable GetDgVariable()
         {
-            return EnumVariable.Dg;
+            return EnumVariable.dg;
         }
 
     }

@@ -48,12 +48,12 @@ namespace MelnoVex.Document.Checks
                 var pr1 = new DocumentLaTeXfraction(new DocumentLaTeXMax(FirstFormula(vm, Variables),
                             new DocumentLaTeXTimes(
                                 new DocumentConstantValue(Variables.Variable(EnumVariable.Equation_Factor_02), 0.0013,4),
-                                new DocumentDoubleValue(Variables.Variable(EnumVariable.bt),vm.Bt),
-                                new DocumentDoubleValue(Variables.Variable(EnumVariable.d), vm.D))),
+                                new DocumentDoubleValue(Variables.Variable(EnumVariable.B_t),vm.Bt),
+                                new DocumentDoubleValue(Variables.Variable(EnumVariable.D), vm.D))),
                                 new DocumentDoubleValue(Variables.Variable(EnumVariable.Areq), vm.Value));
                 IDocumentValue check = pr1;
                 // In the Astrand unit system the fraction is multiplied by the constant 0.01.
-                if (_equationUnitSystem == UnitSystem.Astrand)
+                if (_equationUnitSystem == UnitSystem.NONE)
                 {
                     check = new DocumentLaTeXTimes(pr1, new DocumentKConstantValue(Variables.Variable(EnumVariable.Equation_Factor_02), "0.01", true));
                 }
@@ -74,9 +74,9 @@ namespace MelnoVex.Document.Checks
         {
 
             return new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.Equation_Factor_02), 0.26, 2),
-                new DocumentLaTeXDivide(new DocumentDoubleValue(Variables.Variable(EnumVariable.fctm), vm.Fctm), new DocumentDoubleValue(Variables.Variable(EnumVariable.fyk), vm.Fyk)),
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.bt), vm.Bt),
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.d), vm.D));
+                new DocumentLaTeXDivide(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fctm), vm.Fctm), new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyk), vm.Fyk)),
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.B_t), vm.Bt),
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.D), vm.D));
         }
 
 

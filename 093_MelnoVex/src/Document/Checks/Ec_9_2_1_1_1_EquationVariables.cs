@@ -33,16 +33,16 @@ namespace MelnoVex.Document.Checks
                     unitId = equationVM.IdCompoment;
                 }
 
-                DocumentEquation equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.bt), equationVM.Bt));
+                DocumentEquation equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.B_t), equationVM.Bt));
                 AddEquation(equation);
 
-                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.d), equationVM.D));
+                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.D), equationVM.D));
                 AddEquation(equation);
 
-                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.fctm), equationVM.Fctm));
+                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fctm), equationVM.Fctm));
                 AddEquation(equation);
 
-                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.fyk), equationVM.Fyk));
+                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyk), equationVM.Fyk));
                 AddEquation(equation);
 
                 equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Areq), equationVM.Value));

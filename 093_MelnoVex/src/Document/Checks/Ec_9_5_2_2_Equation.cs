@@ -57,13 +57,13 @@ namespace MelnoVex.Document.Checks
             // same force term.
             var vFull = new DocumentLaTeXDivide(
                    new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.coeff), vm.CoeffForce, 2), new DocumentLaTeXAbs(new DocumentDoubleValue(Variables.Variable(EnumVariable.NEd), vm.NEd))),
-                   new DocumentDoubleValue(Variables.Variable(EnumVariable.fyd), vm.Fyd));
+                   new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyd), vm.Fyd));
 
             var v = vFull as IDocumentValue;
 
             // In SI output the force term is multiplied by a shown constant of 10 in brackets;
             // other unit systems show the plain quotient.
-            if (_equationUnitSystem == UnitSystem.SI)
+            if (_equationUnitSystem == UnitSystem.METRIC)
                 v = new DocumentLaTeXTimes(vFull, new DocumentKConstantValue(Variables.Variable(EnumVariable.coeff), "10", addBrackets: true));
 
             return AppendPercentageFactor(Variables, v);

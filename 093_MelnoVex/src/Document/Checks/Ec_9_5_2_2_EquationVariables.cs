@@ -29,7 +29,7 @@ namespace MelnoVex.Document.Checks
                 #endregion
 
                 #region fyd
-                v = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.fyd), vm.Fyd), EquationUnitSystem);
+                v = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyd), vm.Fyd), EquationUnitSystem);
                 this.AddEquation(v);
                 #endregion
 

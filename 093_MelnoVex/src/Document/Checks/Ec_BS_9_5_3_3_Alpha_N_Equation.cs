@@ -25,11 +25,11 @@ namespace MelnoVex.Document.Checks
             // Rectangular sections show alpha_n as one minus the sum term; any other shape shows
             // alpha_n as the constant one.
             if (vm.IsRectangle)
-                v = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.alpha_n), vm.AlphaN), new DocumentLaTeXMinus(new DocumentConstantValue(Variables.Variable(EnumVariable.coeff), 1, 1),
+                v = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Alpha_n), vm.AlphaN), new DocumentLaTeXMinus(new DocumentConstantValue(Variables.Variable(EnumVariable.coeff), 1, 1),
                                                 new DocumentDoubleValue(Variables.Variable(EnumVariable.suma_bi_q2_b0_h0), vm.Suma_bi_b0h0)), EquationUnitSystem);
 
             else
-                v = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.alpha_n), vm.AlphaN), new DocumentConstantValue(Variables.Variable(EnumVariable.coeff), 1, 1), EquationUnitSystem);
+                v = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Alpha_n), vm.AlphaN), new DocumentConstantValue(Variables.Variable(EnumVariable.coeff), 1, 1), EquationUnitSystem);
 
             AddEquation(v);
             // The reference is fixed to the British annex to part 1-1.

@@ -29,8 +29,8 @@ namespace MelnoVex.Document.Checks
                 // Rectangular core: alpha_s = (1 - s/(2 b0)) * (1 - s/(2 h0)); for example s =
                 // 100, b0 = h0 = 250 gives 0.8 * 0.8 = 0.64.
                 equation = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.AlphaS_min), vm.AlphaS),
-                new DocumentLaTeXTimes(new DocumentLaTeXparen(new DocumentLaTeXMinus(new DocumentConstantValue(Variables.Variable(EnumVariable.Times), 1), new DocumentLaTeXDivide(new DocumentDoubleValue(Variables.Variable(EnumVariable.S), vm.S), new DocumentLaTeXparen(new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.Times), 2), new DocumentDoubleValue(Variables.Variable(EnumVariable.B0), vm.B0)))))),
-                new DocumentLaTeXparen(new DocumentLaTeXMinus(new DocumentConstantValue(Variables.Variable(EnumVariable.Times), 1), new DocumentLaTeXDivide(new DocumentDoubleValue(Variables.Variable(EnumVariable.S), vm.S), new DocumentLaTeXparen(new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.Times), 2), new DocumentDoubleValue(Variables.Variable(EnumVariable.H0), vm.H0))))))));
+                new DocumentLaTeXTimes(new DocumentLaTeXparen(new DocumentLaTeXMinus(new DocumentConstantValue(Variables.Variable(EnumVariable.Times), 1), new DocumentLaTeXDivide(new DocumentDoubleValue(Variables.Variable(EnumVariable.S), vm.S), new DocumentLaTeXparen(new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.Times), 2), new DocumentDoubleValue(Variables.Variable(EnumVariable.b0), vm.B0)))))),
+                new DocumentLaTeXparen(new DocumentLaTeXMinus(new DocumentConstantValue(Variables.Variable(EnumVariable.Times), 1), new DocumentLaTeXDivide(new DocumentDoubleValue(Variables.Variable(EnumVariable.S), vm.S), new DocumentLaTeXparen(new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.Times), 2), new DocumentDoubleValue(Variables.Variable(EnumVariable.h0), vm.H0))))))));
             }
             else
             {

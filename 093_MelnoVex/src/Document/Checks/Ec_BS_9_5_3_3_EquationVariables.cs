@@ -38,9 +38,9 @@ namespace MelnoVex.Document.Checks
                 // alpha_n.
                 if (vm.IsRectangle)
                 {
-                    equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.B0), vm.B0));
+                    equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.b0), vm.B0));
                     equations2ndLine.Add(equation);
-                    equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.H0), vm.H0));
+                    equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.h0), vm.H0));
                     equations2ndLine.Add(equation);
                 }
                 else

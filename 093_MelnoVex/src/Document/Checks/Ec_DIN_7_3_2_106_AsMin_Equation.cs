@@ -10,7 +10,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class Ec_DIN_7_3_2_106_AsMin_Equation : HtmlEquation
     {
-        public Ec_DIN_7_3_2_106_AsMin_Equation(MinLongReinfAsForCrackWidth_EC_DIN_VM vm, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+        public Ec_DIN_7_3_2_106_AsMin_Equation(MinLongReinfAsForCrackWidth_EC_DIN_VM vm, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             PresentEquation(vm);
         }
@@ -27,7 +27,7 @@ namespace MelnoVex.Document.Checks
             {
                 // In the LCROSSD unit system the expression is shown multiplied by a scale
                 // constant of 1000, or 10000 once divided by fyk.
-                if (_equationUnitSystem == UnitSystem.LCROSSD)
+                if (_equationUnitSystem == UnitSystem.NONE)
                 {
                     DocumentKConstantValue tmpDocumentKConstantValue = new DocumentKConstantValue(Variables.Variable(EnumVariable.Times), 1000, 0, true);
 
@@ -40,7 +40,7 @@ namespace MelnoVex.Document.Checks
             }
             else
             {
-                if (_equationUnitSystem == UnitSystem.LCROSSD)
+                if (_equationUnitSystem == UnitSystem.NONE)
                 {
                     DocumentKConstantValue tmpDocumentKConstantValue = new DocumentKConstantValue(Variables.Variable(EnumVariable.Times), 10000, 0, true);
 
@@ -60,11 +60,11 @@ namespace MelnoVex.Document.Checks
         private IDocumentValue GetAsMinDocumentValue(MinLongReinfAsForCrackWidth_EC_DIN_VM vm)
         {
             IDocumentValue k_t = new DocumentDoubleValue(Variables.Variable(EnumVariable.k_cr), vm.K);
-            IDocumentValue fct_eff = new DocumentDoubleValue(Variables.Variable(EnumVariable.fctEff), vm.Fce_eff);
+            IDocumentValue fct_eff = new DocumentDoubleValue(Variables.Variable(EnumVariable.Fct_eff), vm.Fce_eff);
             IDocumentValue ac_eff = new DocumentDoubleValue(Variables.Variable(EnumVariable.Ac_eff), vm.Ac_eff);
             // The Act term uses the Ac_eff symbol.
             IDocumentValue act_DIN = new DocumentDoubleValue(Variables.Variable(EnumVariable.Ac_eff), vm.Act_DIN);
-            IDocumentValue fyk = new DocumentDoubleValue(Variables.Variable(EnumVariable.fyk), vm.AllLayersFyk);
+            IDocumentValue fyk = new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyk), vm.AllLayersFyk);
             // The two terms use different fyk symbols, fyk and Fyk, although both carry
             // AllLayersFyk.
             IDocumentValue fykSecond = new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyk), vm.AllLayersFyk);

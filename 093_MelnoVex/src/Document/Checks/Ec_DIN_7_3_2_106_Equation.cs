@@ -11,7 +11,7 @@ namespace MelnoVex.Document.Checks
         /// <summary>
         /// The result object is dereferenced without a null check, so it must not be null.
         /// </summary>
-        public Ec_DIN_7_3_2_106_Equation(MinLongReinfAsForCrackWidth_EC_DIN_VM vm, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+        public Ec_DIN_7_3_2_106_Equation(MinLongReinfAsForCrackWidth_EC_DIN_VM vm, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             PresentEquation(vm);
         }

@@ -7,7 +7,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class Ec_DIN_7_3_2_109_Equation : HtmlEquation
     {
-        public Ec_DIN_7_3_2_109_Equation(MinLongReinfAsForCrackWidthByDistAndDiamVM vm, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+        public Ec_DIN_7_3_2_109_Equation(MinLongReinfAsForCrackWidthByDistAndDiamVM vm, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             PresentEquation(vm);
         }
@@ -19,7 +19,7 @@ namespace MelnoVex.Document.Checks
             var equation = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.CheckValue), vm.CheckValue),
                 AppendPercentageFactor(Variables,
                 new DocumentLaTeXMax(new DocumentLaTeXfraction(new DocumentDoubleValue(Variables.Variable(EnumVariable.ds_max), vm.MinDiameter),
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.d), vm.LayerDiameter)),
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.D), vm.LayerDiameter)),
                 new DocumentLaTeXfraction(new DocumentDoubleValue(Variables.Variable(EnumVariable.LayerBarsDistance), vm.LayerBarsDistance),
                 new DocumentDoubleValue(Variables.Variable(EnumVariable.MaxLongReinfSpacing), vm.MaxDistance)))));
             AddEquation(equation);

@@ -14,7 +14,7 @@ namespace MelnoVex.Document.Checks
         /// <summary>
         /// Only the result is stored here; the equation is built later in OnInitilize.
         /// </summary>
-        public Ec_DIN_9_1_104_Equation(DetailingRulesResultVM detailingRulesResultVM, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+        public Ec_DIN_9_1_104_Equation(DetailingRulesResultVM detailingRulesResultVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             _detailingRulesResultVM = detailingRulesResultVM;
         }
@@ -53,7 +53,7 @@ namespace MelnoVex.Document.Checks
             if (BridgeMinLongReinfDiameterVM != null)
             {
                 tmp1 = new DocumentLaTeXfraction(new DocumentDoubleValue(Variables.Variable(EnumVariable.ds_max), BridgeMinLongReinfDiameterVM.LimitValue), 
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.d), BridgeMinLongReinfDiameterVM.Value));
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.D), BridgeMinLongReinfDiameterVM.Value));
                 check = Math.Max(check, BridgeMinLongReinfDiameterVM.CheckValue);
             }
 

@@ -36,34 +36,34 @@ namespace MelnoVex.Document.Checks
             IDocumentValue equation = new DocumentLaTeXfraction(
                                          new DocumentLaTeXDivide(
                                                 new DocumentLaTeXTimes(
-                                                       new DocumentConstantValue(Variables.Variable(EnumVariable.GAMMA), vm.Coeff, 3),
-                                                       new DocumentDoubleValue(Variables.Variable(EnumVariable.FCTM), vm.Fctm)),
-                                             new DocumentDoubleValue(Variables.Variable(EnumVariable.FYK), vm.Fyk)),
+                                                       new DocumentConstantValue(Variables.Variable(EnumVariable.gamma), vm.Coeff, 3),
+                                                       new DocumentDoubleValue(Variables.Variable(EnumVariable.Fctm), vm.Fctm)),
+                                             new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyk), vm.Fyk)),
                                          new DocumentLaTeXDivide(
-                                             new DocumentDoubleValue(Variables.Variable(EnumVariable.ASW), vm.Asw),
+                                             new DocumentDoubleValue(Variables.Variable(EnumVariable.Asw), vm.Asw),
                                                 new DocumentLaTeXparen(
                                                        new DocumentLaTeXTimes(
-                                                              new DocumentDoubleValue(Variables.Variable(EnumVariable.BW), vm.Bw),
+                                                              new DocumentDoubleValue(Variables.Variable(EnumVariable.B_w), vm.Bw),
                                                               new DocumentLaTeXSin(
-                                                                     new DocumentDoubleValue(Variables.Variable(EnumVariable.ALPHA), vm.Alpha), 1)))));
+                                                                     new DocumentDoubleValue(Variables.Variable(EnumVariable.Alpha), vm.Alpha), 1)))));
 
 
             IDocumentValue equationToPresent = equation;
 
             // In SI output the formula is multiplied by a displayed constant "10", which keeps the
             // printed ratio consistent with SI units; other unit systems show the bare formula.
-            if (_equationUnitSystem == UnitSystem.si)
+            if (_equationUnitSystem == UnitSystem.METRIC)
             {
                 equationToPresent = new DocumentLaTeXTimes(equation,
-                                                           new DocumentKConstantValue(Variables.Variable(EnumVariable.GAMMA), "10",
+                                                           new DocumentKConstantValue(Variables.Variable(EnumVariable.gamma), "10",
                                                                                       true));
             }
 
             // AppendPercentageFactor wraps the fraction so the right-hand side is shown as the
             // percentage utilisation that vm.CheckValue holds.
             DocumentEquation documentEquation =
-                new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.VALUE), vm.CheckValue),
-                                           AppendPercentageFactor(Variables, equationToPresent), UnitSystem.user);
+                new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Value), vm.CheckValue),
+                                           AppendPercentageFactor(Variables, equationToPresent), UnitSystem.NONE);
             AddEquation(documentEquation);
 
             AddReference("DIN 1-1", "9.2.2 (5)");
@@ -81,19 +81,19 @@ namespace MelnoVex.Document.Checks
             if (detailingRulesResultVM.Results.Find(c => c is MinShearRatioEC_DIN_VM) is MinShearRatioEC_DIN_VM vm)
             {
 
-                DocumentExpressValue documentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.FCTM), vm.Fctm), UnitSystem.user);
+                DocumentExpressValue documentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fctm), vm.Fctm), UnitSystem.NONE);
                 AddEquation(documentExpressValue);
 
-                documentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.FYK), vm.Fyk), UnitSystem.user);
+                documentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyk), vm.Fyk), UnitSystem.NONE);
                 AddEquation(documentExpressValue);
 
-                documentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.BW), vm.Bw), UnitSystem.user);
+                documentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.B_w), vm.Bw), UnitSystem.NONE);
                 AddEquation(documentExpressValue);
 
-                documentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.ASW), vm.Asw), UnitSystem.user);
+                documentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Asw), vm.Asw), UnitSystem.NONE);
                 AddEquation(documentExpressValue);
 
-                documentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.ALPHA), vm.Alpha),UnitSystem.user);
+                documentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Alpha), vm.Alpha),UnitSystem.NONE);
                 AddEquation(documentExpressValue);
             }
         }

@@ -32,15 +32,15 @@ namespace MelnoVex.Document.Checks
             if (Numeric.IsZero(vm.MaxDistValue))
             {
                 equation = new DocumentLaTeXTimes(
-                        new DocumentConstantValue(Variables.Variable(EnumVariable.GAMMA), vm.CoeffH, 2),
-                        new DocumentDoubleValue(Variables.Variable(EnumVariable.AK), vm.H));
+                        new DocumentConstantValue(Variables.Variable(EnumVariable.gamma), vm.CoeffH, 2),
+                        new DocumentDoubleValue(Variables.Variable(EnumVariable.Ak), vm.H));
             }
             else
             {
                 equation = new DocumentLaTeXMin(
                                      new DocumentLaTeXTimes(
-                                            new DocumentConstantValue(Variables.Variable(EnumVariable.GAMMA), vm.CoeffH, 2),
-                                            new DocumentDoubleValue(Variables.Variable(EnumVariable.AK), vm.H)),
+                                            new DocumentConstantValue(Variables.Variable(EnumVariable.gamma), vm.CoeffH, 2),
+                                            new DocumentDoubleValue(Variables.Variable(EnumVariable.Ak), vm.H)),
                                      new DocumentDoubleValue(Variables.Variable(EnumVariable.SMAX), vm.MaxDistValue));
             }
 
@@ -49,8 +49,8 @@ namespace MelnoVex.Document.Checks
                                                  new DocumentDoubleValue(Variables.Variable(EnumVariable.MAXDIST), vm.Value), equation);
 
             DocumentEquation documentEquation =
-                new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.VALUE), vm.CheckValue),
-                                           AppendPercentageFactor(Variables, equationToPrinter), UnitSystem.user);
+                new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Value), vm.CheckValue),
+                                           AppendPercentageFactor(Variables, equationToPrinter), UnitSystem.NONE);
 
             AddEquation(documentEquation);
             AddReference("DIN 1-1", "9.2.2 (6)");
@@ -70,26 +70,26 @@ namespace MelnoVex.Document.Checks
 
 
 
-                DocumentExpressValue documentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.MAXDIST), vm.Value), UnitSystem.user);
+                DocumentExpressValue documentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.MAXDIST), vm.Value), UnitSystem.NONE);
                 AddEquation(documentExpressValue);
 
-                documentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.AK), vm.H), UnitSystem.user);
+                documentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ak), vm.H), UnitSystem.NONE);
                 AddEquation(documentExpressValue);
 
-                documentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.VED), vm.Ved), UnitSystem.user);
+                documentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.VEd), vm.Ved), UnitSystem.NONE);
                 AddEquation(documentExpressValue);
 
-                documentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.VRDC), vm.Vrdc), UnitSystem.user);
+                documentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.VRdc), vm.Vrdc), UnitSystem.NONE);
 
                 AddEquation(documentExpressValue);
 
-                documentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.VRDMAX), vm.Vrdmax), UnitSystem.user);
+                documentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.VRdmax), vm.Vrdmax), UnitSystem.NONE);
                 AddEquation(documentExpressValue);
                 // fck is listed only when non-zero, so the entry count is 5 or 6.
                 if (!Numeric.IsZero(vm.Fck))
                 {
                     breakLine = true;
-                    documentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.FCK), vm.Fck), UnitSystem.user);
+                    documentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fck), vm.Fck), UnitSystem.NONE);
                     AddEquation(documentExpressValue);
                 }
             }

@@ -30,7 +30,7 @@ namespace MelnoVex.Document.Checks
 				// factor.
 				return new DocumentLaTeXMin(result,
 					HtmlEquation.AppendPercentageFactor(Variables,
-						new DocumentDoubleValue(Variables.Variable(EnumVariable.AS), vm2.MaxArea)));
+						new DocumentDoubleValue(Variables.Variable(EnumVariable.As), vm2.MaxArea)));
 			}
 
 			return result;
@@ -74,8 +74,8 @@ namespace MelnoVex.Document.Checks
 			if (detailingRulesResultVM.Results.Find((OneDetailingRulesLineVM c) => c is MinTotalLongReinfAsEC_DIN_VM) is MinTotalLongReinfAsEC_DIN_VM { MaxArea: var maxArea } && !Numeric.IsZero(maxArea))
 			{
 				DocumentExpressValue value = new DocumentExpressValue(
-					new DocumentDoubleValue(Variables.Variable(EnumVariable.AS).ChangeSettingsUnitTo(Variables.Units.AREINF),
-						maxArea), UnitSystem.user);
+					new DocumentDoubleValue(Variables.Variable(EnumVariable.As).ChangeSettingsUnitTo(Variables.Units.AREINF),
+						maxArea), UnitSystem.NONE);
 				AddEquation(value);
 			}
 		}

@@ -28,10 +28,10 @@ namespace MelnoVex.Document.Checks
         void PresentEquation(MaxColumnLongReinfDistanceECVM vm)
         {
             DocumentEquationInLine documentEquation =
-                new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.VALUE), vm.CheckValue),
+                new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Value), vm.CheckValue),
                                            AppendPercentageFactor(Variables, new DocumentLaTeXfraction(
                                                  new DocumentDoubleValue(Variables.Variable(EnumVariable.MAXDIST), vm.Value),
-                                                 new DocumentDoubleValue(Variables.Variable(EnumVariable.SMAX), vm.LimitValue))), UnitSystem.user);
+                                                 new DocumentDoubleValue(Variables.Variable(EnumVariable.SMAX), vm.LimitValue))), UnitSystem.NONE);
 
             AddEquation(documentEquation);
             AddReference("DIN 1-1", "9.5.2 (4)");

@@ -45,15 +45,15 @@ namespace MelnoVex.Document.Checks
                 // SI scales the fraction by the constant 0.01, while US uses the shared percentage
                 // factor; any other unit system adds no equation, but the reference is still
                 // added.
-                if (_equationUnitSystem == IxveTix.UnitSystem.SI)
+                if (_equationUnitSystem == IxveTix.UnitSystem.METRIC)
                 {
                     DocumentLaTeXTimes documentLaTeXtimes = new DocumentLaTeXTimes(documentLaTeXfraction, new DocumentKConstantValue(Variables.Variable(EnumVariable.Const), "0.01", true));
-                    equation = new DocumentEquationInLine(documentDoubleValue, documentLaTeXtimes, IxveTix.UnitSystem.SI);
+                    equation = new DocumentEquationInLine(documentDoubleValue, documentLaTeXtimes, IxveTix.UnitSystem.METRIC);
                     AddEquation(equation);
                 }
-                else if (_equationUnitSystem == IxveTix.UnitSystem.US)
+                else if (_equationUnitSystem == IxveTix.UnitSystem.IMPERIAL)
                 {
-                    equation = new DocumentEquationInLine(documentDoubleValue, HtmlEquation.AppendPercentageFactor(Variables, documentLaTeXfraction), IxveTix.UnitSystem.US);
+                    equation = new DocumentEquationInLine(documentDoubleValue, HtmlEquation.AppendPercentageFactor(Variables, documentLaTeXfraction), IxveTix.UnitSystem.IMPERIAL);
                     AddEquation(equation);
                 }
             }

@@ -32,7 +32,7 @@ namespace MelnoVex.Document.Checks
             if (stirrupsDistanceEcNfVm != null && Numeric.IsLessOrEqual(stirrupsDistanceEcNfVm.H, 0.25))
             {
                 // The required spacing is divided by 0.9·d and shown as a percentage.
-                DocumentEquationInLine equation = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ach), vm.CheckValue), HtmlEquation.AppendPercentageFactor(Variables, new DocumentLaTeXfraction(new DocumentDoubleValue(Variables.Variable(EnumVariable.swReq), vm.Value), new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.Const), 0.9, 1), new DocumentDoubleValue(Variables.Variable(EnumVariable.d), vm.D)))));
+                DocumentEquationInLine equation = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ach), vm.CheckValue), HtmlEquation.AppendPercentageFactor(Variables, new DocumentLaTeXfraction(new DocumentDoubleValue(Variables.Variable(EnumVariable.swReq), vm.Value), new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.Const), 0.9, 1), new DocumentDoubleValue(Variables.Variable(EnumVariable.D), vm.D)))));
                 AddEquation(equation);
                 AddReference("\x004e\x0046 1-1", "9.2.2 (6)");
             }

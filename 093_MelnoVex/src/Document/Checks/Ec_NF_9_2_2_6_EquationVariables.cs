@@ -19,7 +19,7 @@ namespace MelnoVex.Document.Checks
                 return;
             DocumentExpressValue documentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.swReq), stirrupsDistanceEcNfVm.Value));
             AddEquation(documentExpressValue);
-            documentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.d), stirrupsDistanceEcNfVm.D));
+            documentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.D), stirrupsDistanceEcNfVm.D));
             AddEquation(documentExpressValue);
             documentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Alfa), stirrupsDistanceEcNfVm.Alpha));
             AddEquation(documentExpressValue);

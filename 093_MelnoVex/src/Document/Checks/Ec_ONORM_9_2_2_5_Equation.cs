@@ -15,7 +15,7 @@ namespace MelnoVex.Document.Checks
         /// <param name="detailingRulesResultVM">Check to document</param>
         /// <param name="documentSettings">Document settings</param>
         /// <param name="variables">Variables</param>
-        public Ec_ONORM_9_2_2_5_Equation(DetailingRulesResultVM detailingRulesResultVM, Document.DocumentSettings documentSettings, Variables variables)
+        public Ec_ONORM_9_2_2_5_Equation(DetailingRulesResultVM detailingRulesResultVM, DocumentSettings documentSettings, Variables variables)
             : base(documentSettings, variables)
         {
             // When no result of this type is in the list, the check adds no equation and no
@@ -32,7 +32,7 @@ namespace MelnoVex.Document.Checks
         /// <param name="vm"></param>
         /// <param name="documentSettings"></param>
         /// <param name="variables"></param>
-        public Ec_ONORM_9_2_2_5_Equation(MinShearRatioEC_ONORM_VM vm, Document.DocumentSettings documentSettings, Variables variables)
+        public Ec_ONORM_9_2_2_5_Equation(MinShearRatioEC_ONORM_VM vm, DocumentSettings documentSettings, Variables variables)
             : base(documentSettings, variables)
         {
             PresentEquation(vm);
@@ -52,15 +52,15 @@ namespace MelnoVex.Document.Checks
                     new DocumentLaTeXDivide(
                         new DocumentLaTeXTimes(
                             new DocumentConstantValue(Variables.Variable(EnumVariable.zero), 0.15, 2),
-                            new DocumentDoubleValue(Variables.Variable(EnumVariable.fctm), vm.Fctm)
+                            new DocumentDoubleValue(Variables.Variable(EnumVariable.Fctm), vm.Fctm)
                         ),
-                        new DocumentDoubleValue(Variables.Variable(EnumVariable.fyd), vm.Fyd)
+                        new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyd), vm.Fyd)
                     ),
                     new DocumentLaTeXDivide(
-                        new DocumentDoubleValue(Variables.Variable(EnumVariable.asw), vm.Asw),
+                        new DocumentDoubleValue(Variables.Variable(EnumVariable.Asw), vm.Asw),
                         new DocumentLaTeXparen(
                             new DocumentLaTeXTimes(
-                                new DocumentDoubleValue(Variables.Variable(EnumVariable.bw), vm.Bw),
+                                new DocumentDoubleValue(Variables.Variable(EnumVariable.B_w), vm.Bw),
                                 new DocumentLaTeXSin(
                                     new DocumentDoubleValue(Variables.Variable(EnumVariable.α), vm.Alpha),
                                     1
@@ -75,7 +75,7 @@ namespace MelnoVex.Document.Checks
             IDocumentValue suffixResultFormula = valueFormula;
             // Under SI2025 the fraction is multiplied by a shown factor of 10 so the displayed
             // figures match that unit system's scaling.
-            if (_equationUnitSystem == IxveTix.UnitSystem.SI2025)
+            if (_equationUnitSystem == IxveTix.UnitSystem.METRIC)
             {
                 suffixResultFormula = new DocumentLaTeXTimes(
                     valueFormula,
@@ -94,7 +94,7 @@ namespace MelnoVex.Document.Checks
                 new DocumentEquationInLine(
                         new DocumentDoubleValue(Variables.Variable(EnumVariable.checkValue), vm.CheckValue),
                         AppendPercentageFactor(Variables, suffixResultFormula),
-                        IxveTix.UnitSystem.Si1024
+                        IxveTix.UnitSystem.METRIC
                         );
             AddEquation(documentEquationInLine);
             // The reference is added even when the equation is the plain form.

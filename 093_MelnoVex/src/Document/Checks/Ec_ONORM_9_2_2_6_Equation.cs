@@ -15,7 +15,7 @@ namespace MelnoVex.Document.Checks
         /// <param name="detailingRulesResultVM">Check to document</param>
         /// <param name="documentSettings">Document settings</param>
         /// <param name="variables">Variables</param>
-        public Ec_ONORM_9_2_2_6_Equation(DetailingRulesResultVM detailingRulesResultVM, Document.DocumentSettings documentSettings, Variables variables)
+        public Ec_ONORM_9_2_2_6_Equation(DetailingRulesResultVM detailingRulesResultVM, DocumentSettings documentSettings, Variables variables)
             : base(documentSettings, variables)
         {
             // When no result of this type is in the list, nothing is documented.
@@ -31,7 +31,7 @@ namespace MelnoVex.Document.Checks
         /// <param name="vm"></param>
         /// <param name="documentSettings"></param>
         /// <param name="variables"></param>
-        public Ec_ONORM_9_2_2_6_Equation(MaxShearStirrupsDistanceECVM vm, Document.DocumentSettings documentSettings, Variables variables)
+        public Ec_ONORM_9_2_2_6_Equation(MaxShearStirrupsDistanceECVM vm, DocumentSettings documentSettings, Variables variables)
             : base(documentSettings, variables)
         {
             PresentEquation(vm);
@@ -54,12 +54,12 @@ namespace MelnoVex.Document.Checks
                 new DocumentEquationInLine(
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.checkValue), vm.CheckValue),
                     AppendPercentageFactor(Variables, new DocumentLaTeXfraction(
-                        new DocumentDoubleValue(Variables.Variable(EnumVariable.value), vm.Value),
+                        new DocumentDoubleValue(Variables.Variable(EnumVariable.Value), vm.Value),
                         new DocumentLaTeXMin(
                             MaxShearStirrupsDistanceEquation.GetBaseFormula(vm, Variables),
                             new DocumentDoubleValue(Variables.Variable(EnumVariable.max), vmONORM.MaxDistance, 2)
                         ))),
-                    IxveTix.UnitSystem.Si1024
+                    IxveTix.UnitSystem.METRIC
                     );
                 AddEquation(documentEquationInLine);
                 AddReference("ÖNORM 1-1", "9.2.2 (6)");

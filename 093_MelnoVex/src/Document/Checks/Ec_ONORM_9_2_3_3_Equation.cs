@@ -15,7 +15,7 @@ namespace MelnoVex.Document.Checks
         /// <param name="detailingRulesResultVM">Check to document</param>
         /// <param name="documentSettings">Document settings</param>
         /// <param name="variables">Variables</param>
-        public Ec_ONORM_9_2_3_3_Equation(DetailingRulesResultVM detailingRulesResultVM, Document.DocumentSettings documentSettings, Variables variables)
+        public Ec_ONORM_9_2_3_3_Equation(DetailingRulesResultVM detailingRulesResultVM, DocumentSettings documentSettings, Variables variables)
             : base(documentSettings, variables)
         {
             // When no result of this type is in the list, nothing is documented.
@@ -31,7 +31,7 @@ namespace MelnoVex.Document.Checks
         /// <param name="vm"></param>
         /// <param name="documentSettings"></param>
         /// <param name="variables"></param>
-        public Ec_ONORM_9_2_3_3_Equation(MaxTorsionStirrupsDistanceECVM vm, Document.DocumentSettings documentSettings, Variables variables)
+        public Ec_ONORM_9_2_3_3_Equation(MaxTorsionStirrupsDistanceECVM vm, DocumentSettings documentSettings, Variables variables)
             : base(documentSettings, variables)
         {
             PresentEquation(vm);
@@ -54,15 +54,15 @@ namespace MelnoVex.Document.Checks
             new DocumentEquationInLine(
                 new DocumentDoubleValue(Variables.Variable(EnumVariable.checkValue), vm.CheckValue),
                 AppendPercentageFactor(Variables, new DocumentLaTeXfraction(
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.value), vm.Value),
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Value), vm.Value),
                     new DocumentLaTeXMin(
                         new DocumentLaTeXDivide(
-                                new DocumentDoubleValue(Variables.Variable(EnumVariable.u), vm.U),
+                                new DocumentDoubleValue(Variables.Variable(EnumVariable.U), vm.U),
                                 new DocumentConstantValue(Variables.Variable(EnumVariable.zero), 8)
                             ),
                         new DocumentLaTeXTimes(
                                 new DocumentConstantValue(Variables.Variable(EnumVariable.zero), 0.75, 2),
-                                new DocumentDoubleValue(Variables.Variable(EnumVariable.d), vm.D),
+                                new DocumentDoubleValue(Variables.Variable(EnumVariable.D), vm.D),
                                 new DocumentLaTeXparen(
                                     new DocumentLaTeXPlus(
                                         new DocumentConstantValue(Variables.Variable(EnumVariable.zero), 1),
@@ -75,7 +75,7 @@ namespace MelnoVex.Document.Checks
                         ),
                         new DocumentDoubleValue(Variables.Variable(EnumVariable.max), vmONORM.MaxDistance, 2)
                     ))),
-                IxveTix.UnitSystem.Si1024
+                IxveTix.UnitSystem.METRIC
                 );
             AddEquation(documentEquationInLine);
             AddReference("ÖNORM 1-1", "9.2.3 (3)");

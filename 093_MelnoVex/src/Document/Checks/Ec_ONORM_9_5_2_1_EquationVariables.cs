@@ -16,7 +16,7 @@ namespace MelnoVex.Document.Checks
         /// <param name="detailingRulesResultVM">Check to document</param>
         /// <param name="documentSettings">Document settings</param>
         /// <param name="variables">Variables</param>
-        public Ec_ONORM_9_5_2_1_EquationVariables(DetailingRulesResultVM detailingRulesResultVM, Document.DocumentSettings documentSettings, Variables variables)
+        public Ec_ONORM_9_5_2_1_EquationVariables(DetailingRulesResultVM detailingRulesResultVM, DocumentSettings documentSettings, Variables variables)
             : base(documentSettings, variables)
         {
             // Lists the minimum bar diameter, the bar diameter used and h as separate values. It
@@ -25,20 +25,20 @@ namespace MelnoVex.Document.Checks
             {
                 DocumentExpressValue expressValue = new DocumentExpressValue(
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.MinBarDiameter), vm.LimitValue),
-                    IxveTix.UnitSystem.Si1024
+                    IxveTix.UnitSystem.METRIC
                     );
                 AddEquation(expressValue);
 
 
                 expressValue = new DocumentExpressValue(
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.D), vm.Value),
-                    IxveTix.UnitSystem.Si1024
+                    IxveTix.UnitSystem.METRIC
                     );
                 AddEquation(expressValue);
 
                 expressValue = new DocumentExpressValue(
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.h), vm.H),
-                    IxveTix.UnitSystem.Si1024
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.H), vm.H),
+                    IxveTix.UnitSystem.METRIC
                     );
                 AddEquation(expressValue);
             }

@@ -16,7 +16,7 @@ namespace MelnoVex.Document.Checks
         /// <param name="detailingRulesResultVM">Check to document</param>
         /// <param name="documentSettings">Document settings</param>
         /// <param name="variables">Variables</param>
-        public Ec_ONORM_9_5_2_2_Equation(DetailingRulesResultVM detailingRulesResultVM, Document.DocumentSettings documentSettings, Variables variables)
+        public Ec_ONORM_9_5_2_2_Equation(DetailingRulesResultVM detailingRulesResultVM, DocumentSettings documentSettings, Variables variables)
             : base(detailingRulesResultVM, documentSettings, variables)
         {
         }
@@ -27,7 +27,7 @@ namespace MelnoVex.Document.Checks
         /// <param name="vm"></param>
         /// <param name="documentSettings"></param>
         /// <param name="variables"></param>
-        public Ec_ONORM_9_5_2_2_Equation(MinTotalLongReinfAsEC_UNE_VM vm, Document.DocumentSettings documentSettings, Variables variables)
+        public Ec_ONORM_9_5_2_2_Equation(MinTotalLongReinfAsEC_UNE_VM vm, DocumentSettings documentSettings, Variables variables)
             : base(vm, documentSettings, variables)
         {
         }

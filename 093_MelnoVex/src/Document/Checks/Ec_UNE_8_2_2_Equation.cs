@@ -16,7 +16,7 @@ namespace MelnoVex.Document.Checks
         /// <param name="detailingRulesResultVM">Check to document</param>
         /// <param name="documentSettings">Document settings</param>
         /// <param name="variables">Variables</param>
-        public Ec_UNE_8_2_2_Equation(DetailingRulesResultVM detailingRulesResultVM, Document.DocumentSettings documentSettings, Variables variables)
+        public Ec_UNE_8_2_2_Equation(DetailingRulesResultVM detailingRulesResultVM, DocumentSettings documentSettings, Variables variables)
             : base(documentSettings, variables)
         {
             // When no spacing result is in the list, nothing is documented.
@@ -32,7 +32,7 @@ namespace MelnoVex.Document.Checks
         /// <param name="vm">MinLongReinfSpacingVM</param>
         /// <param name="documentSettings">Document settings</param>
         /// <param name="variables">Variables</param>
-        public Ec_UNE_8_2_2_Equation(MinLongReinfSpacingVM vm, Document.DocumentSettings documentSettings, Variables variables)
+        public Ec_UNE_8_2_2_Equation(MinLongReinfSpacingVM vm, DocumentSettings documentSettings, Variables variables)
             : base(documentSettings, variables)
         {
             PresentEquation(vm);
@@ -70,7 +70,7 @@ namespace MelnoVex.Document.Checks
         IDocumentValue element6Parts3 = null;
             // Only SI2019 shows the third term as a variable taken from the result. Every other
             // unit system shows a fixed constant of 20.
-            if (_equationUnitSystem == IxveTix.UnitSystem.SI2019)
+            if (_equationUnitSystem == IxveTix.UnitSystem.METRIC)
             {
                 element6Parts3 = new DocumentDoubleValue(Variables.Variable(EnumVariable.g_2), vm.MinDistance);
             }
@@ -93,7 +93,7 @@ namespace MelnoVex.Document.Checks
                                     new DocumentLaTeXPlus(
                                         new DocumentDoubleValue(Variables.Variable(EnumVariable.g), vm.Dg),
                                         new DocumentLaTeXTimes(
-                                                new DocumentDoubleValue(Variables.Variable(EnumVariable.k_4), vm.K2),
+                                                new DocumentDoubleValue(Variables.Variable(EnumVariable.k4), vm.K2),
                                                 new DocumentDoubleValue(Variables.Variable(EnumVariable.g), vm.Dg)
                                             )
                                         ),
@@ -102,7 +102,7 @@ namespace MelnoVex.Document.Checks
                         new DocumentDoubleValue(Variables.Variable(EnumVariable.gap0), vm.Value)
                             )
                     ),
-                    IxveTix.UnitSystem.Si1024
+                    IxveTix.UnitSystem.METRIC
                     );
             AddEquation(documentEquationInLine);
             // The spacing check is cited from UNE 1-1, clause 8.2 (2).

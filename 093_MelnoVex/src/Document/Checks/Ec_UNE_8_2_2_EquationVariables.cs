@@ -15,7 +15,7 @@ namespace MelnoVex.Document.Checks
         /// <param name="detailingRulesResultVM">Check to document</param>
         /// <param name="documentSettings">Document settings</param>
         /// <param name="variables">Variables</param>
-        public Ec_UNE_8_2_2_EquationVariables(DetailingRulesResultVM detailingRulesResultVM, Document.DocumentSettings documentSettings, Variables variables)
+        public Ec_UNE_8_2_2_EquationVariables(DetailingRulesResultVM detailingRulesResultVM, DocumentSettings documentSettings, Variables variables)
             : base(documentSettings, variables)
         {
             // Lists the bar diameter, dg, k2 and the gap as separate values. It adds nothing when
@@ -24,26 +24,26 @@ namespace MelnoVex.Document.Checks
             {
                 DocumentExpressValue expressValue = new DocumentExpressValue(
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.D), vm.BarDiameter),
-                    IxveTix.UnitSystem.Si1024
+                    IxveTix.UnitSystem.METRIC
                     );
                 AddEquation(expressValue);
 
 
                 expressValue = new DocumentExpressValue(
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.g), vm.Dg),
-                    IxveTix.UnitSystem.Si1024
+                    IxveTix.UnitSystem.METRIC
                     );
                 AddEquation(expressValue);
 
                 expressValue = new DocumentExpressValue(
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.k_4), vm.K2),
-                    IxveTix.UnitSystem.Si1024
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.k4), vm.K2),
+                    IxveTix.UnitSystem.METRIC
                     );
                 AddEquation(expressValue);
 
                 expressValue = new DocumentExpressValue(
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.gap0), vm.Value),
-                    IxveTix.UnitSystem.Si1024
+                    IxveTix.UnitSystem.METRIC
                     );
                 AddEquation(expressValue);
             }

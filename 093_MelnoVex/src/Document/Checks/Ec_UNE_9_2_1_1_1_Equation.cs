@@ -16,7 +16,7 @@ namespace MelnoVex.Document.Checks
         /// <param name="detailingRulesResultVM">Check to document</param>
         /// <param name="documentSettings">Document settings</param>
         /// <param name="variables">Variables</param>
-        public Ec_UNE_9_2_1_1_1_Equation(DetailingRulesResultVM detailingRulesResultVM, Document.DocumentSettings documentSettings, Variables variables)
+        public Ec_UNE_9_2_1_1_1_Equation(DetailingRulesResultVM detailingRulesResultVM, DocumentSettings documentSettings, Variables variables)
             : base(documentSettings, variables)
         {
             if (detailingRulesResultVM.Results.Find(c => c is MinReinfAreaEC_UNE_VM) is MinReinfAreaEC_UNE_VM vm)
@@ -31,7 +31,7 @@ namespace MelnoVex.Document.Checks
         /// <param name="vm"></param>
         /// <param name="documentSettings"></param>
         /// <param name="variables"></param>
-        public Ec_UNE_9_2_1_1_1_Equation(MinReinfAreaEC_UNE_VM vm, Document.DocumentSettings documentSettings, Variables variables)
+        public Ec_UNE_9_2_1_1_1_Equation(MinReinfAreaEC_UNE_VM vm, DocumentSettings documentSettings, Variables variables)
             : base(documentSettings, variables)
         {
             PresentEquation(vm);
@@ -55,18 +55,18 @@ namespace MelnoVex.Document.Checks
                     new DocumentEquationInLine(
                         leftHalf,
                         AppendPercentageFactor(Variables, new DocumentConstantValue(Variables.Variable(EnumVariable.zero), vm.CheckValue, 1)),
-                        IxveTix.UnitSystem.Si1024
+                        IxveTix.UnitSystem.METRIC
                     );
 
                 AddEquation(documentEquationInLine);
             }
             else
             {
-                var w = new DocumentDoubleValue(Variables.Variable(EnumVariable.w), vm.W);
+                var w = new DocumentDoubleValue(Variables.Variable(EnumVariable.W), vm.W);
                 // The displayed depth is 0.8 h, so h 500 shows as 400.
                 var h = new DocumentDoubleValue(Variables.Variable(EnumVariable.h0), vm.H * 0.8);
-                var fctm = new DocumentDoubleValue(Variables.Variable(EnumVariable.fctm_fl), vm.Fctm_fl);
-                var fsk = new DocumentDoubleValue(Variables.Variable(EnumVariable.fyd), vm.Fyd);
+                var fctm = new DocumentDoubleValue(Variables.Variable(EnumVariable.Fctm_fl), vm.Fctm_fl);
+                var fsk = new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyd), vm.Fyd);
                 // A shown factor of 10000 is applied only under SI2025, to scale the displayed
                 // result to that unit system.
                 var mmM3 = new DocumentKConstantValue(Variables.Variable(EnumVariable.zero), "10000", true);
@@ -90,7 +90,7 @@ namespace MelnoVex.Document.Checks
 
                 // This is the same SI2025 test as the one below. The numerator gets the factor
                 // here, and the equation gets the unit system there.
-                if (_equationUnitSystem == IxveTix.UnitSystem.SI2025)
+                if (_equationUnitSystem == IxveTix.UnitSystem.METRIC)
                 {
                     rightHalf = new DocumentLaTeXDivide(
                                     new DocumentLaTeXTimes(
@@ -110,24 +110,24 @@ namespace MelnoVex.Document.Checks
 
                 // Only SI2025 and SI2019 produce an equation. Any other unit system falls through,
                 // and this clause shows just its reference.
-                if (_equationUnitSystem == IxveTix.UnitSystem.SI2025)
+                if (_equationUnitSystem == IxveTix.UnitSystem.METRIC)
                 {
                     documentEquationInLine =
                         new DocumentEquationInLine(
                             leftHalf,
                             AppendPercentageFactor(Variables, rightHalf),
-                            IxveTix.UnitSystem.SI2025
+                            IxveTix.UnitSystem.METRIC
                             );
 
                     AddEquation(documentEquationInLine);
                 }
-                else if(_equationUnitSystem == IxveTix.UnitSystem.SI2019)
+                else if(_equationUnitSystem == IxveTix.UnitSystem.METRIC)
                 {
                     documentEquationInLine =
                         new DocumentEquationInLine(
                             leftHalf,
                             AppendPercentageFactor(Variables, rightHalf),
-                            IxveTix.UnitSystem.SI2019
+                            IxveTix.UnitSystem.METRIC
                             );
 
                     AddEquation(documentEquationInLine);

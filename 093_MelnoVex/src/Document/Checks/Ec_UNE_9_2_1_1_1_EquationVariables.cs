@@ -39,28 +39,28 @@ namespace MelnoVex.Document.Checks
             // The order of the six AddEquation calls fixes the order of the variables in the
             // printed line.
             var expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.RECOVA), vm.W),
-                         UnitSystem.NoSIMD);
+                         UnitSystem.NONE);
             AddEquation(expres);
 
             expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.NUCUNI), vm.H),
-                 UnitSystem.NoSIMD);
+                 UnitSystem.NONE);
             AddEquation(expres);
 
             // This value is 0.8 times the core depth, so H = 500 prints 400.
             expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.NUCDIL), 0.8 * vm.H),
-                UnitSystem.NoSIMD);
+                UnitSystem.NONE);
             AddEquation(expres);
 
             expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fctm), vm.Fctm_fl),
-                 UnitSystem.NoSIMD);
+                 UnitSystem.NONE);
             AddEquation(expres);
 
-            expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.FYD), vm.Fyd),
-                UnitSystem.NoSIMD);
+            expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyd), vm.Fyd),
+                UnitSystem.NONE);
             AddEquation(expres);
 
-            expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.ASMIN), vm.Value),
-                UnitSystem.NoSIMD);
+            expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.As_min), vm.Value),
+                UnitSystem.NONE);
             AddEquation(expres);
         }
 

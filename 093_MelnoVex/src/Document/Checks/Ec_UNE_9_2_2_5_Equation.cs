@@ -40,10 +40,10 @@ namespace MelnoVex.Document.Checks
             // 3750, about 0.00077. The right side is Asw / (bw sin alpha).
             var result = new DocumentLaTeXfraction(
                 new DocumentLaTeXDivide(
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.FCTM), vm.Fctm),
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Fctm), vm.Fctm),
                     new DocumentLaTeXparen(
                        new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.CONSTANTE), 7.5, 1),
-                           new DocumentDoubleValue(Variables.Variable(EnumVariable.FYK), vm.Fyk)
+                           new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyk), vm.Fyk)
                        ))
                   ),
                  new DocumentLaTeXDivide(
@@ -53,7 +53,7 @@ namespace MelnoVex.Document.Checks
                         new DocumentLaTeXTimes(
                                    new DocumentDoubleValue(Variables.Variable(EnumVariable.ANCHORECUANTIAMIN), vm.Bw),
                                     new DocumentLaTeXSin(
-                                        new DocumentDoubleValue(Variables.Variable(EnumVariable.ALPHA), vm.Alpha),1)
+                                        new DocumentDoubleValue(Variables.Variable(EnumVariable.Alpha), vm.Alpha),1)
                         ))
                 )
             );
@@ -63,7 +63,7 @@ namespace MelnoVex.Document.Checks
             // Holds the plain fraction unless the SI branch below wraps it.
             var result2 = (IDocumentValue)result;
 
-            if (_equationUnitSystem == UnitSystem.SI)
+            if (_equationUnitSystem == UnitSystem.METRIC)
             {
                 // In SI units the fraction is shown multiplied by a printed factor of 10. Other
                 // unit systems print it unscaled.
@@ -74,7 +74,7 @@ namespace MelnoVex.Document.Checks
             // expression here is only for display.
             var equation = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.CHECK), vm.CheckValue),
                 AppendPercentageFactor(Variables, result2),
-                UnitSystem.NoSIMD);
+                UnitSystem.NONE);
 
             AddEquation(equation);
 

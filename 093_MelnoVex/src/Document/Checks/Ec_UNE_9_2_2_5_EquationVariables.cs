@@ -19,26 +19,26 @@ namespace MelnoVex.Document.Checks
             if (vm == null) return;
 
             // Add any new variable here as well so it appears in the printed list.
-            var expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.FCTM), vm.Fctm),
-                UnitSystem.NoSIMD);
+            var expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fctm), vm.Fctm),
+                UnitSystem.NONE);
             AddEquation(expres);
 
-            expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.FYK), vm.Fyk),
-                UnitSystem.NoSIMD);
+            expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyk), vm.Fyk),
+                UnitSystem.NONE);
             AddEquation(expres);
 
             expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.ANCHORECUANTIAMIN), vm.Bw),
-                UnitSystem.NoSIMD);
+                UnitSystem.NONE);
             AddEquation(expres);
 
             expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.AREAESTRIBOS), vm.Asw),
-              UnitSystem.NoSIMD);
+              UnitSystem.NONE);
             AddEquation(expres);
 
 
 
-            expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.ALPHA), vm.Alpha),
-                UnitSystem.NoSIMD);
+            expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Alpha), vm.Alpha),
+                UnitSystem.NONE);
             AddEquation(expres);
 
 

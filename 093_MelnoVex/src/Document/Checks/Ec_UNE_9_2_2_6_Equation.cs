@@ -39,7 +39,7 @@ namespace MelnoVex.Document.Checks
                   new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.CONSTANTE), coeffD, 2),
                       new DocumentDoubleValue(Variables.Variable(EnumVariable.D), d),
                       new DocumentLaTeXparen(new DocumentLaTeXPlus(new DocumentConstantValue(Variables.Variable(EnumVariable.CONSTANTE), 1.0, 0),
-                        new DocumentLaTeXCot(new DocumentDoubleValue(Variables.Variable(EnumVariable.ALPHA), alpha), 1)))),
+                        new DocumentLaTeXCot(new DocumentDoubleValue(Variables.Variable(EnumVariable.Alpha), alpha), 1)))),
                         new DocumentDoubleValue(Variables.Variable(EnumVariable.SEPMAXESTRIBOS), maxDistValue)
 
               );
@@ -64,7 +64,7 @@ namespace MelnoVex.Document.Checks
                                                     new DocumentDoubleValue(Variables.Variable(EnumVariable.SEPESTRIBOS), vm.Value),
                                                     expres
                     )),
-                UnitSystem.NoSIMD);
+                UnitSystem.NONE);
 
             AddEquation(equation);
 

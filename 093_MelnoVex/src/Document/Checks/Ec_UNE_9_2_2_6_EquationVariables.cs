@@ -19,22 +19,22 @@ namespace MelnoVex.Document.Checks
             if (vm == null) return;
 
             var expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.SEPESTRIBOS), vm.Value),
-                 UnitSystem.NoSIMD);
+                 UnitSystem.NONE);
             AddEquation(expres);
 
             expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.D), vm.D),
-                 UnitSystem.NoSIMD);
+                 UnitSystem.NONE);
             AddEquation(expres);
 
 
             // The Ved field is printed under the VrdCri symbol.
             expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.VrdCri), vm.Ved),
-                 UnitSystem.NoSIMD);
+                 UnitSystem.NONE);
             AddEquation(expres);
 
 
             expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.VrdMáx), vm.Vrdmax),
-                UnitSystem.NoSIMD);
+                UnitSystem.NONE);
             AddEquation(expres);
 
 

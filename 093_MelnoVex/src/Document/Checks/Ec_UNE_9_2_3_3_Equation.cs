@@ -46,7 +46,7 @@ namespace MelnoVex.Document.Checks
                                                                       new DocumentLaTeXDivide(new DocumentDoubleValue(Variables.Variable(EnumVariable.PERIMETROUVUELTA), vm.U),
                                                                           new DocumentConstantValue(Variables.Variable(EnumVariable.CONSTANTE), 8.0, 0)),
                                                                       expres)
-                )), UnitSystem.NoSIMD);
+                )), UnitSystem.NONE);
 
             AddEquation(equation);
 

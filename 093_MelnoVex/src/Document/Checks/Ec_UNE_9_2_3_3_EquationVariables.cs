@@ -20,28 +20,28 @@ namespace MelnoVex.Document.Checks
             // GetStringEquation indexes exactly six entries, so these six calls must stay in place
             // and keep this order.
             var expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.SEPESTRIBOS), vm.Value),
-                UnitSystem.NoSIMD);
+                UnitSystem.NONE);
             AddEquation(expres);
 
             expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.PERIMETROUVUELTA), vm.U),
-               UnitSystem.NoSIMD);
+               UnitSystem.NONE);
             AddEquation(expres);
 
             expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.D), vm.D),
-              UnitSystem.NoSIMD);
+              UnitSystem.NONE);
             AddEquation(expres);
 
-            expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.ALPHA), vm.Alpha),
-                 UnitSystem.NoSIMD);
+            expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Alpha), vm.Alpha),
+                 UnitSystem.NONE);
             AddEquation(expres);
 
             // The Ved field is printed under the VrdCri symbol, the same as in the shear list.
             expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.VrdCri), vm.Ved),
-                UnitSystem.NoSIMD);
+                UnitSystem.NONE);
             AddEquation(expres);
 
             expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.VrdMáx), vm.Vrdmax),
-                 UnitSystem.NoSIMD);
+                 UnitSystem.NONE);
             AddEquation(expres);
 
 

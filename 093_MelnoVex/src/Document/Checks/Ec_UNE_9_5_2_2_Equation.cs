@@ -29,8 +29,8 @@ namespace MelnoVex.Document.Checks
             return AppendPercentageFactor(Variables, new DocumentLaTeXTimes(
                 new DocumentConstantValue(Variables.Variable(EnumVariable.CONSTANTE), vm.CoeffConcreteArea, 3), 
                 new DocumentDoubleValue(Variables.Variable(EnumVariable.AREAINF).ChangeSettingsUnitTo(Variables.Units.AREINF), vm.Ac),
-                new DocumentLaTeXparen(new DocumentLaTeXDivide(new DocumentDoubleValue(Variables.Variable(EnumVariable.FCD), vm_ec.Fcd),
-                                                               new DocumentDoubleValue(Variables.Variable(EnumVariable.FYD), vm.Fyd))
+                new DocumentLaTeXparen(new DocumentLaTeXDivide(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fcd), vm_ec.Fcd),
+                                                               new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyd), vm.Fyd))
                                                                )));
         }
 

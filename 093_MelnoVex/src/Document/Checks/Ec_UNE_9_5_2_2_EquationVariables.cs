@@ -30,8 +30,8 @@ namespace MelnoVex.Document.Checks
             // A zero fcd is left out of the list rather than printed as zero.
             if (vm == null || Numeric.IsZero(vm.Fcd)) return;
 
-            var expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.FCD), vm.Fcd),
-                UnitSystem.NoSIMD);
+            var expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fcd), vm.Fcd),
+                UnitSystem.NONE);
             AddEquation(expres);
         }
     }

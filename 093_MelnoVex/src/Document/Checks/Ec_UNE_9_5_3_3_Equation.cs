@@ -7,7 +7,7 @@ namespace MelnoVex.Document.Checks
     public class Ec_UNE_9_5_3_3_Equation : HtmlEquation
     {
 
-        public Ec_UNE_9_5_3_3_Equation(Results.DetailingRulesResultVM detailingRulesResultVM, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+        public Ec_UNE_9_5_3_3_Equation(Results.DetailingRulesResultVM detailingRulesResultVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             // Only the first result of type MaxStirrupsDistanceColumnECVM is used; when none
             // exists no equation or reference is added.
@@ -17,7 +17,7 @@ namespace MelnoVex.Document.Checks
             }
         }
 
-        public Ec_UNE_9_5_3_3_Equation(Results.MaxStirrupsDistanceColumnECVM vm, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+        public Ec_UNE_9_5_3_3_Equation(Results.MaxStirrupsDistanceColumnECVM vm, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             PresentEquation(vm);
         }

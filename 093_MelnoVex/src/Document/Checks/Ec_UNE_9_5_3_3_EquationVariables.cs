@@ -9,7 +9,7 @@ namespace MelnoVex.Document.Checks
     public class Ec_UNE_9_5_3_3_EquationVariables : HtmlEquation
     {
 
-        public Ec_UNE_9_5_3_3_EquationVariables(Results.DetailingRulesResultVM detailingRulesResultVM, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+        public Ec_UNE_9_5_3_3_EquationVariables(Results.DetailingRulesResultVM detailingRulesResultVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             // With no matching result nothing is added and GetStringEquation returns an empty
             // string.

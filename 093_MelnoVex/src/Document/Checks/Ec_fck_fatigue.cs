@@ -5,7 +5,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class FatigueDetailedFcdEquation : HtmlEquation
     {
-        public FatigueDetailedFcdEquation(Results.FatigueResultEcVm fatigueResultECVM, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+        public FatigueDetailedFcdEquation(Results.FatigueResultEcVm fatigueResultECVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             //Variables to change
             var fcd = fatigueResultECVM.Fcd;
@@ -19,15 +19,15 @@ namespace MelnoVex.Document.Checks
 
             // The symbol labels for K1 and betacc are attached to the opposite values, so the
             // printed labels go with those values as they stand.
-            var equation1 = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.FCD_RED_EC492), result),
+            var equation1 = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Pu), result),
                 new DocumentLaTeXTimes(
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.FCD), fcd),
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Fcd), fcd),
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.FATIGUE_K1), betaCC),
                     new DocumentLaTeXTimes(
                         new DocumentDoubleValue(Variables.Variable(EnumVariable.FATIGUE_BETACC), k1),
                         new DocumentLaTeXparen(new DocumentLaTeXMinus(new DocumentKConstantValue(Variables.Variable(EnumVariable.CONSTANTS), "1", false),
                     new DocumentLaTeXfraction(
-                        new DocumentDoubleValue(Variables.Variable(EnumVariable.FCK), fck),
+                        new DocumentDoubleValue(Variables.Variable(EnumVariable.Fck), fck),
                         new DocumentKConstantValue(Variables.Variable(EnumVariable.CONSTANTS), "250", false)))))));
             AddEquation(equation1);
 
@@ -41,7 +41,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class FatigueDetailedFcdEquationEc23 : HtmlEquation
     {
-        public FatigueDetailedFcdEquationEc23(Results.FatigueResultEcVm fatigueResultECVM, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+        public FatigueDetailedFcdEquationEc23(Results.FatigueResultEcVm fatigueResultECVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             //Variables to change
             var fck = fatigueResultECVM.Fck;
@@ -52,14 +52,14 @@ namespace MelnoVex.Document.Checks
             // 18.
             var result = betaCC * (fck / gammaC) * eta;
 
-            var equation1 = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.FCD_RED_EC492), result),
+            var equation1 = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Pu), result),
                 new DocumentLaTeXTimes(
                     new DocumentLaTeXTimes(
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.FATIGUE_GAMMA_CC), betaCC),
                     new DocumentLaTeXfraction(
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.FCK), fck),
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Fck), fck),
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.GAMMA_C_FAT), gammaC))),
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.ETA_CC_FAT), eta)));
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.Eta_cc_fat), eta)));
             AddEquation(equation1);
 
             //Norma

@@ -35,7 +35,7 @@ namespace MelnoVex.Document.Checks
             if (secondOrderEffectResultVM.Nonconformities.Any(c => c.Id == Nonconformities.ENonconformityId.N501))
             {
                 var equEdmin = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(varEdmin),
-                    secondOrderEffectResultDirEc23Vm.EdMin), UnitSystem.Metric);
+                    secondOrderEffectResultDirEc23Vm.EdMin), UnitSystem.METRIC);
                 AddEquation(equEdmin);
 
             }

@@ -67,7 +67,7 @@ public abstract class EiEquation : HtmlEquation
       // A zero eccentricity is shown as a bare value with no formula behind it.
       if (Precision.IsZero(eiValue))
       {
-        this.AddEquation((DocumentEquation) new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(eiEnum), eiValue), UnitSystem.Normal));
+        this.AddEquation((DocumentEquation) new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(eiEnum), eiValue), UnitSystem.NONE));
       }
       else
       {
@@ -76,8 +76,8 @@ public abstract class EiEquation : HtmlEquation
         // Two forms are written: one with the factor 1000 for the number-field view, one without
         // it for the character view. For example theta 0.005 and l0 4 give 0.005 times 2, which is
         // 0.01, or 10 after the factor of 1000.
-        this.AddEquation((DocumentEquation) new DocumentEquationInLine((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(eiEnum), directionResultVM.Eiinit), (IDocumentValue) new DocumentLaTeXTimes((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Echithetainit), thetaI), (IDocumentValue) new DocumentLaTeXDivide((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(l0Enum), l0), (IDocumentValue) new DocumentConstantValue(this.Variables.Variable(EnumVariable.EunitNumberField), 2.0)), (IDocumentValue) new DocumentKConstantValue(this.Variables.Variable(EnumVariable.EunitNumberField), "1000")), UnitSystem.InNumberFields));
-        this.AddEquation((DocumentEquation) new DocumentEquationInLine((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(eiEnum), directionResultVM.Eiinit), (IDocumentValue) new DocumentLaTeXTimes((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Echithetainit), thetaI), (IDocumentValue) new DocumentLaTeXDivide((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(l0Enum), l0), (IDocumentValue) new DocumentConstantValue(this.Variables.Variable(EnumVariable.EunitNumberField), 2.0))), UnitSystem.InCharactersWithoutReplacements));
+        this.AddEquation((DocumentEquation) new DocumentEquationInLine((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(eiEnum), directionResultVM.Eiinit), (IDocumentValue) new DocumentLaTeXTimes((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Echithetainit), thetaI), (IDocumentValue) new DocumentLaTeXDivide((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(l0Enum), l0), (IDocumentValue) new DocumentConstantValue(this.Variables.Variable(EnumVariable.EunitNumberField), 2.0)), (IDocumentValue) new DocumentKConstantValue(this.Variables.Variable(EnumVariable.EunitNumberField), "1000")), UnitSystem.NONE));
+        this.AddEquation((DocumentEquation) new DocumentEquationInLine((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(eiEnum), directionResultVM.Eiinit), (IDocumentValue) new DocumentLaTeXTimes((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Echithetainit), thetaI), (IDocumentValue) new DocumentLaTeXDivide((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(l0Enum), l0), (IDocumentValue) new DocumentConstantValue(this.Variables.Variable(EnumVariable.EunitNumberField), 2.0))), UnitSystem.NONE));
       }
       this.AddEiReference();
     }
@@ -119,7 +119,7 @@ public abstract class EiEquation : HtmlEquation
     SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection direction)
   {
     // Y takes the sine of the resultant moment angle and Z the cosine.
-    DocumentEquationInLine documentEquation = new DocumentEquationInLine((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(eiEnum), ei), (IDocumentValue) new DocumentLaTeXTimes((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.EeiRes), eiRes), direction == SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Y ? sin : cos), UnitSystem.Normal);
+    DocumentEquationInLine documentEquation = new DocumentEquationInLine((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(eiEnum), ei), (IDocumentValue) new DocumentLaTeXTimes((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.EeiRes), eiRes), direction == SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Y ? sin : cos), UnitSystem.NONE);
     this.AddEquation((DocumentEquation) documentEquation);
   }
 }

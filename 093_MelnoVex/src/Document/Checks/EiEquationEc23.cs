@@ -64,7 +64,7 @@ namespace MelnoVex.Document.Checks
                             ),
                         new DocumentKConstantValue(Variables.Variable(EnumVariable.None), "1000", true)
                         ),
-                    UnitSystem.UnitSystemSpanish
+                    UnitSystem.METRIC
                     );
                 AddEquation(equation);
 
@@ -130,9 +130,9 @@ namespace MelnoVex.Document.Checks
                     DocumentEquationInLine equation = new DocumentEquationInLine(
                         new DocumentDoubleValue(Variables.Variable(eiEnum), ei),
                         new DocumentLaTeXTimes(
-                            new DocumentDoubleValue(Variables.Variable(EnumVariable.ei), eiRes),
+                            new DocumentDoubleValue(Variables.Variable(EnumVariable.Ei), eiRes),
                             direction == SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Y ? cos : sin),
-                        UnitSystem.UnitSystemEnglish
+                        UnitSystem.IMPERIAL
                         );
                     AddEquation(equation);
                     break;

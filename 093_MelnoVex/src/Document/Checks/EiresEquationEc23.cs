@@ -45,7 +45,7 @@ public class EiresEquationEc23 : EiresEquation
         // says nothing.
         if (Numeric.IsZero(eiRes, 1E-06))
         {
-          this.AddEquation((DocumentEquation) new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(eiResEnum), eiRes), UnitSystem.Normal));
+          this.AddEquation((DocumentEquation) new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(eiResEnum), eiRes), UnitSystem.NONE));
           this.AddEiReference();
           return;
         }
@@ -89,7 +89,7 @@ public class EiresEquationEc23 : EiresEquation
   {
     // The result has the form (eiY cos² a + eiZ sin² a) times 1000, and the reference is added
     // right after the equation.
-    DocumentEquationInLine documentEquation = new DocumentEquationInLine((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(eiResEnum), eiRes), (IDocumentValue) new DocumentLaTeXTimes((IDocumentValue) new DocumentLaTeXparen((IDocumentValue) new DocumentLaTeXPlus((IDocumentValue) new DocumentLaTeXTimes(eiY, (IDocumentValue) new DocumentLaTeXCos((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(angleEnum), angle), 2)), (IDocumentValue) new DocumentLaTeXTimes(eiZ, (IDocumentValue) new DocumentLaTeXSin((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(angleEnum), angle), 2)))), (IDocumentValue) new DocumentKConstantValue(this.Variables.Variable(EnumVariable.EunitNumberField), "1000")), UnitSystem.Normal);
+    DocumentEquationInLine documentEquation = new DocumentEquationInLine((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(eiResEnum), eiRes), (IDocumentValue) new DocumentLaTeXTimes((IDocumentValue) new DocumentLaTeXparen((IDocumentValue) new DocumentLaTeXPlus((IDocumentValue) new DocumentLaTeXTimes(eiY, (IDocumentValue) new DocumentLaTeXCos((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(angleEnum), angle), 2)), (IDocumentValue) new DocumentLaTeXTimes(eiZ, (IDocumentValue) new DocumentLaTeXSin((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(angleEnum), angle), 2)))), (IDocumentValue) new DocumentKConstantValue(this.Variables.Variable(EnumVariable.EunitNumberField), "1000")), UnitSystem.NONE);
     this.AddEquation((DocumentEquation) documentEquation);
     this.AddEiReference();
   }

@@ -34,7 +34,7 @@ namespace MelnoVex.Document.Checks
                         new DocumentLaTeXPlus(
                             new DocumentConstantValue(Variables.Variable(EnumVariable.Const), 1, 1),
                             new DocumentLaTeXTimes(
-                                new DocumentDoubleValue(variables.Variable(EnumVariable.Alpha_e), crackWidthResultVM.Alpha_e),
+                                new DocumentDoubleValue(variables.Variable(EnumVariable.alpha_e), crackWidthResultVM.Alpha_e),
                                 new DocumentDoubleValue(variables.Variable(EnumVariable.Ro_p_eff), crackWidthResultVM.Ro_p_eff))
                             ))
                            ))
@@ -44,7 +44,7 @@ namespace MelnoVex.Document.Checks
             DocumentEquationOnlyValue epsFormula = new DocumentEquationOnlyValue(
                 new DocumentDoubleValue(variables.Variable(EnumVariable.Eps_sm_minus_Eps_cm), crackWidthResultVM.Eps_sm_minus_Eps_cm),
                 new DocumentLaTeXfraction(diffSigmaFormula, E_s),
-            UnitSystem.Unitless);
+            UnitSystem.NONE);
             DocumentLaTeXTimes sigmasRMaxAndEs = new DocumentLaTeXTimes(
                 new DocumentConstantValue(Variables.Variable(EnumVariable.Const), 0.6, 1),
                 new DocumentLaTeXfraction(
@@ -55,7 +55,7 @@ namespace MelnoVex.Document.Checks
                 epsFormula,
                 new DocumentLaTeXGreaterThanOrEqualTo(),
                 sigmasRMaxAndEs,
-                UnitSystem.Unitless);
+                UnitSystem.NONE);
             AddEquation(epsInequation);
             AddReference("1-1", "7.3.4 (2)");
         }
@@ -105,7 +105,7 @@ namespace MelnoVex.Document.Checks
                         new DocumentDoubleValue(Variables.Variable(EnumVariable.H), crackWidthResultVM.H),
                         new DocumentConstantValue(Variables.Variable(EnumVariable.Const), 2, 0)
                         ))
-                    ), UnitSystem.Unitless);
+                    ), UnitSystem.NONE);
             AddEquation(hceffEquation);
         }
     }

@@ -14,7 +14,7 @@ namespace MelnoVex.Document.Checks
         private readonly DocumentDoubleValue limitation;
         private readonly DocumentDoubleValue bodyEquation;
 
-        public EpscmMinusEpssmEquationEC23(CrackWidthOneResultEC23VM crackWidthResultVM, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+        public EpscmMinusEpssmEquationEC23(CrackWidthOneResultEC23VM crackWidthResultVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             eps_sm_minus_Eps_cm = new DocumentDoubleValue(variables.Variable(EnumVariable.EpscmMinusEpssmEC23), crackWidthResultVM.Equation_eps_diff);
             limitation = new DocumentDoubleValue(variables.Variable(EnumVariable.EpscmMinusEpssmEC23), crackWidthResultVM.Equation_eps_diff_min);
@@ -38,7 +38,7 @@ namespace MelnoVex.Document.Checks
                                                       new DocumentLaTeXPlus(
                                                           new DocumentConstantValue(Variables.Variable(EnumVariable.OneHalf), 1),
                                                           new DocumentLaTeXTimes(
-                                                                new DocumentDoubleValue(variables.Variable(EnumVariable.Alpha_e), crackWidthResultVM.Alpha_e),
+                                                                new DocumentDoubleValue(variables.Variable(EnumVariable.alpha_e), crackWidthResultVM.Alpha_e),
                                                                 new DocumentDoubleValue(variables.Variable(EnumVariable.Ro_p_eff), crackWidthResultVM.Ro_p_eff))))))),
 
                                    v3
@@ -59,7 +59,7 @@ namespace MelnoVex.Document.Checks
             double vl = Math.Max(crackWidthResultVM.Equation_eps_diff, crackWidthResultVM.Equation_eps_diff_min);
             DocumentEquationInLine eq = new DocumentEquationInLine(
                 new DocumentDoubleValue(Variables.Variable(EnumVariable.EpscmMinusEpssmEC23), vl),
-                new DocumentLaTeXMax(tmp1, tmp2), UnitSystem.UsBritish);
+                new DocumentLaTeXMax(tmp1, tmp2), UnitSystem.IMPERIAL);
             AddEquation(eq);
             // Cites clause 9.11 with an empty label.
             AddReference("", "9.11");

@@ -22,7 +22,7 @@ namespace MelnoVex.Document.Checks
                                     SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection direction)
         {
             EnumVariable cmEnum = EnumVariable.EquivMomentCmY;
-            EnumVariable rmEnum = EnumVariable.RmY;
+            EnumVariable rmEnum = EnumVariable.Rmy;
             GetVariablesEnum(direction, ref rmEnum, ref cmEnum);
             // The direction result is picked by the same rule as the names, with Z meaning DirZ
             // and anything else meaning DirY. This keeps the printed names and values on the same
@@ -55,11 +55,11 @@ namespace MelnoVex.Document.Checks
         protected virtual void GetVariablesEnum(SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection direction,
                                          ref EnumVariable rmEnum, ref EnumVariable cmEnum)
         {
-            rmEnum = EnumVariable.RmY;
+            rmEnum = EnumVariable.Rmy;
             cmEnum = EnumVariable.EquivMomentCmY;
             if (direction == SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Z)
             {
-                rmEnum = EnumVariable.RmZ;
+                rmEnum = EnumVariable.Rmz;
                 cmEnum = EnumVariable.EquivMomentCmZ;
             }
         }

@@ -20,7 +20,7 @@ namespace MelnoVex.Document.Checks
 
         private void CreateEquation(SecondOrderEffectResultEC23VM secondOrderEffectResultVM, SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection direction)
         {
-            EnumVariable rmEnum = EnumVariable.RmY;
+            EnumVariable rmEnum = EnumVariable.Rmy;
             EnumVariable M01Enum = EnumVariable.MomentM01y;
             EnumVariable M02Enum = EnumVariable.MomentM02y; 
             GetVariablesEnum(direction, ref rmEnum, ref M01Enum, ref M02Enum);
@@ -59,12 +59,12 @@ namespace MelnoVex.Document.Checks
         protected virtual void GetVariablesEnum(SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection direction,
                                          ref EnumVariable rmEnum, ref EnumVariable M01Enum, ref EnumVariable M02Enum)
         {
-            rmEnum = EnumVariable.RmY;
+            rmEnum = EnumVariable.Rmy;
             M01Enum = EnumVariable.MomentM01y;
             M02Enum = EnumVariable.MomentM02y;
             if (direction == SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Z)
             {
-                rmEnum = EnumVariable.RmZ;
+                rmEnum = EnumVariable.Rmz;
                 M01Enum = EnumVariable.MomentM01z;
                 M02Enum = EnumVariable.MomentM02z;
             }

@@ -24,22 +24,22 @@ namespace MelnoVex.Document.Checks
             // Insertion order is the contract with GetStringEquation, which reads equations[0..7]
             // by index. Design-combination moments take slots 0 to 3 and quasi-permanent moments
             // take slots 4 to 7.
-            var equationMtop1 = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.MtopY), dir2VM.Mtop));
+            var equationMtop1 = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Mtopy), dir2VM.Mtop));
             this.AddEquation(equationMtop1);
-            var equationMbottom1 = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.MbottomY), dir2VM.Mbottom));
+            var equationMbottom1 = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Mbottomy), dir2VM.Mbottom));
             this.AddEquation(equationMbottom1);
-            var equationMtop2 = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.MtopZ), dir1VM.Mtop));
+            var equationMtop2 = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Mtopz), dir1VM.Mtop));
             this.AddEquation(equationMtop2);
-            var equationMbottom2 = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.MbottomZ), dir1VM.Mbottom));
+            var equationMbottom2 = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Mbottomz), dir1VM.Mbottom));
             this.AddEquation(equationMbottom2);
 
-            var equationMtop1Qp = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.MtopYQp), dir2VM.MtopQp));
+            var equationMtop1Qp = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Mtopy_qp), dir2VM.MtopQp));
             this.AddEquation(equationMtop1Qp);
-            var equationMbottom1Qp = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.MbottomYQp), dir2VM.MbottomQp));
+            var equationMbottom1Qp = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Mbottomy_qp), dir2VM.MbottomQp));
             this.AddEquation(equationMbottom1Qp);
-            var equationMtop2Qp = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.MtopZQp), dir1VM.MtopQp));
+            var equationMtop2Qp = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Mtopz_qp), dir1VM.MtopQp));
             this.AddEquation(equationMtop2Qp);
-            var equationMbottom2Qp = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.MbottomZQp), dir1VM.MbottomQp));
+            var equationMbottom2Qp = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Mbottomz_qp), dir1VM.MbottomQp));
             this.AddEquation(equationMbottom2Qp);
        }
 

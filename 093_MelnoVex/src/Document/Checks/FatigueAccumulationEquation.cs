@@ -16,7 +16,7 @@ namespace MelnoVex.Document.Checks
         /// </summary>
         /// <param name="dEdcalc">Previously calculated damage</param>
         public FatigueAccumulationEquation(double dEdcalc, System.Collections.Generic.IEnumerable<Results.FatigueDataCycles> fatigueDataCycles,
-            Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+            DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             // The sum is taken before the null check so a null sequence gives zero, but the
             // constructor then returns early with no equation added.

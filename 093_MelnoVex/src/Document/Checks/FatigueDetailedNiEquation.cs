@@ -118,7 +118,7 @@ namespace MelnoVex.Document.Checks
                 var sigma_ref = new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Sigma_Ref), extreme.Sigmas.ReferenceSigma);
                 var gamma_ff = new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Gamma_FF), fatigueResultECVM.Gamma_f_fat);
                 var gamma_Patl = new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Gamma_P_Fat), fatigueResultECVM.Gamma_sp_fat);
-                var ndash = new DocumentDoubleValue(this.Variables.Variable(EnumVariable.N_Dash), extreme.Data.NDash);
+                var ndash = new DocumentDoubleValue(this.Variables.Variable(EnumVariable.NDash), extreme.Data.NDash);
 
                 var gof = new DocumentLaTeXDivide(sigma_ref, gamma_Patl);
                 var gff = new DocumentLaTeXTimes(gamma_ff, deltasigma);
@@ -157,7 +157,7 @@ namespace MelnoVex.Document.Checks
                 var eta = new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Quality_of_bar), extreme.Eta);
                 var gamma_ff = new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Gamma_FF), fatigueResultECVM.Gamma_f_fat);
                 var gamma_sff = new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Gamma_SFF), fatigueResultECVM.Gamma_s_fat);
-                var ndash = new DocumentDoubleValue(this.Variables.Variable(EnumVariable.N_Dash), extreme.Data.NDash);
+                var ndash = new DocumentDoubleValue(this.Variables.Variable(EnumVariable.NDash), extreme.Data.NDash);
 
                 var gof = new DocumentLaTeXDivide(sigma_ref, gamma_sff);
                 var gff = new DocumentLaTeXTimes(gamma_ff, deltasigma, eta);

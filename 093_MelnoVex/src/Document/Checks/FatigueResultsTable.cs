@@ -18,7 +18,7 @@ namespace MelnoVex.Document.Checks
         /// <param name="variables">List of variables.</param>
         /// <param name="title">Title of the table.</param>
         public FatigueResultsTable(DocumentSettings documentSettings, Variables variables, FatigueResultEcVm fatigueResultECVM, VALTETIAString title, EFatiguePresentations fatiguePresentation)
-            : base(documentSettings, variables, title, TableType.WithoutFoot)
+            : base(documentSettings, variables, title, TableType.TableResults)
         {
             // Reinforcement rows carry an extra eta column, so they are built apart from the
             // shared column layout below.

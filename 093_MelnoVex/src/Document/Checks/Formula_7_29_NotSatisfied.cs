@@ -24,8 +24,8 @@ namespace MelnoVex.Document.Checks
             SecondOrderEffectResultDirectionVM dir1 = secondOrderEffectResultVM.DirY;
             SecondOrderEffectResultDirectionVM dir2 = secondOrderEffectResultVM.DirZ;
 
-            EnumVariable lambda1Enum = EnumVariable.LambdaY;
-            EnumVariable lambda2Enum = EnumVariable.LambdaZ;
+            EnumVariable lambda1Enum = EnumVariable.Lambday;
+            EnumVariable lambda2Enum = EnumVariable.Lambdaz;
             DocumentLaTeXDivide lambdaEquation = new DocumentLaTeXDivide(
                 new DocumentDoubleValue(this.Variables.Variable(lambda1Enum), dir1.Lambda),
                 new DocumentDoubleValue(this.Variables.Variable(lambda2Enum), dir2.Lambda));

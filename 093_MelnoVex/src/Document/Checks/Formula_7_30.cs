@@ -24,8 +24,8 @@ namespace MelnoVex.Document.Checks
             SecondOrderEffectResultDirectionVM resY = secondOrderEffectResultVM.DirY;
             SecondOrderEffectResultDirectionVM resZ = secondOrderEffectResultVM.DirZ;
                    
-            EnumVariable m0EdE = EnumVariable.M0Ed_C864;
-            EnumVariable m0EdD = EnumVariable.M0Ed_C865;
+            EnumVariable m0EdE = EnumVariable.E_comma_y;
+            EnumVariable m0EdD = EnumVariable.E_comma_z;
 
             // Both ratios are absolute values, so only their size enters the comparison against
             // 0.2 and 5.
@@ -60,16 +60,16 @@ namespace MelnoVex.Document.Checks
             {
                 DocumentInequationInLine inequation = new DocumentInequationInLine(valEquation,
                                                                     new DocumentLaTeXLessThanOrEqualTo(),
-                                                                    new DocumentConstantValue(Variables.Variable(EnumVariable.Decimal_C674), 0.2, 1),
-                                                                    UnitSystem.Euro);
+                                                                    new DocumentConstantValue(Variables.Variable(EnumVariable.OnlySettings), 0.2, 1),
+                                                                    UnitSystem.METRIC);
                 AddEquation(inequation);
             }
             else if (Numeric.IsMoreOrEqual(divM0EdC, 5))
             {
                 DocumentInequationInLine inequation = new DocumentInequationInLine(valEquation,
                                                                     new DocumentLaTeXGreaterThanOrEqualTo(),
-                                                                    new DocumentConstantValue(Variables.Variable(EnumVariable.Decimal_C674), 5, 0),
-                                                                    UnitSystem.Euro);
+                                                                    new DocumentConstantValue(Variables.Variable(EnumVariable.OnlySettings), 5, 0),
+                                                                    UnitSystem.METRIC);
                 AddEquation(inequation);
             }
             else if (minValue!= null)
@@ -78,16 +78,16 @@ namespace MelnoVex.Document.Checks
                 {
                     DocumentInequationInLine inequation = new DocumentInequationInLine(valEquation,
                                                                         new DocumentLaTeXGreater(),
-                                                                        new DocumentConstantValue(Variables.Variable(EnumVariable.Decimal_C674), 0.2, 1),
-                                                                        UnitSystem.Euro);
+                                                                        new DocumentConstantValue(Variables.Variable(EnumVariable.OnlySettings), 0.2, 1),
+                                                                        UnitSystem.METRIC);
                     AddEquation(inequation);
                 }
                 else
                 {
                     DocumentInequationInLine inequation = new DocumentInequationInLine(valEquation,
                                                                         new DocumentLaTeXLess(),
-                                                                        new DocumentConstantValue(Variables.Variable(EnumVariable.Decimal_C674), 5, 0),
-                                                                        UnitSystem.Euro);
+                                                                        new DocumentConstantValue(Variables.Variable(EnumVariable.OnlySettings), 5, 0),
+                                                                        UnitSystem.METRIC);
                     AddEquation(inequation);
                 }
 

@@ -22,18 +22,18 @@ namespace MelnoVex.Document.Checks
 
             SecondOrderEffectResultDirectionVM res = direction == SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Y ? secondOrderEffectResultVM.DirY : secondOrderEffectResultVM.DirZ;
                    
-            EnumVariable m0EdEnum = EnumVariable.M0Ed_C864;
-            EnumVariable m0EnmuIEAxis = EnumVariable.m0edmy_C186;
-            EnumVariable h = EnumVariable.h_C324;
+            EnumVariable m0EdEnum = EnumVariable.E_comma_y;
+            EnumVariable m0EnmuIEAxis = EnumVariable.M0Edz;
+            EnumVariable h = EnumVariable.H_y;
             // The Y defaults below are replaced as a group for Z, so the symbol, the axis moment
             // and the dimension always stay matched.
             double dimBase = secondOrderEffectResultVM.BiaxialCheckVM.H;
 
             if (direction == SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Z)
             {
-                m0EdEnum = EnumVariable.M0Ed_C865;
-                m0EnmuIEAxis = EnumVariable.m0edmz_C185;
-                h = EnumVariable.b_C325;
+                m0EdEnum = EnumVariable.E_comma_z;
+                m0EnmuIEAxis = EnumVariable.M0Edy;
+                h = EnumVariable.H_z;
                 dimBase = secondOrderEffectResultVM.BiaxialCheckVM.B;
             }
 
@@ -45,10 +45,10 @@ namespace MelnoVex.Document.Checks
             // N = 1000 and dim = 0.4 gives |20 / 400| = 0.05, shown with the factor 1000.
             DocumentEquationInLine eq = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(m0EdEnum), M0Ed),
                                                                    new DocumentLaTeXTimes(new DocumentLaTeXAbs(new DocumentLaTeXDivide(new DocumentDoubleValue(Variables.Variable(m0EnmuIEAxis), res.M0Ed),
-                                                                                                                                        new DocumentLaTeXbrack(new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.N_C141), secondOrderEffectResultVM.OriginalForces.N),
+                                                                                                                                        new DocumentLaTeXbrack(new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.NEd), secondOrderEffectResultVM.OriginalForces.N),
                                                                                                                                                                                       new DocumentDoubleValue(Variables.Variable(h), dimBase))))),
-                                                                                                       new DocumentKConstantValue(Variables.Variable(EnumVariable.Decimal_C674), "1000",true)),
-                                                                   UnitSystem.Euro);
+                                                                                                       new DocumentKConstantValue(Variables.Variable(EnumVariable.OnlySettings), "1000",true)),
+                                                                   UnitSystem.METRIC);
             AddEquation(eq);
             AddReference("", "7.4.4 (4)");
         }

@@ -21,16 +21,16 @@ namespace MelnoVex.Document.Checks
 
             SecondOrderEffectResultDirectionVM res = direction == SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Y ? secondOrderEffectResultVM.DirY : secondOrderEffectResultVM.DirZ;
 
-            EnumVariable h = EnumVariable.h_C324;
-            EnumVariable iEnum = EnumVariable.i_y_C225;
+            EnumVariable h = EnumVariable.H_y;
+            EnumVariable iEnum = EnumVariable.Gyration_iz;
             double dimension = secondOrderEffectResultVM.BiaxialCheckVM.H;
 
             // For Z the dimension symbol, the radius of gyration symbol and the value all switch
             // together.
             if (direction == SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Z)
             {
-                h = EnumVariable.b_C325;
-                iEnum = EnumVariable.i_z_C224;
+                h = EnumVariable.H_z;
+                iEnum = EnumVariable.Gyration_iy;
                 dimension = secondOrderEffectResultVM.BiaxialCheckVM.B;
             }
 
@@ -38,9 +38,9 @@ namespace MelnoVex.Document.Checks
             // gyration of a rectangle to its depth.
             DocumentEquationInLine eq = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(h), dimension),
                                                                   new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(iEnum), res.Gyration_i),  
-                                                                                         new DocumentLaTeXSqrt(new DocumentConstantValue(Variables.Variable(EnumVariable.Decimal_C674),12.0, 0)),
-                                                                                         new DocumentKConstantValue(Variables.Variable(EnumVariable.Decimal_C674), "1000", true)),
-                                                                  UnitSystem.Euro);
+                                                                                         new DocumentLaTeXSqrt(new DocumentConstantValue(Variables.Variable(EnumVariable.OnlySettings),12.0, 0)),
+                                                                                         new DocumentKConstantValue(Variables.Variable(EnumVariable.OnlySettings), "1000", true)),
+                                                                  UnitSystem.METRIC);
             AddEquation(eq);
             AddReference("", "7.4.4 (4)");
         }

@@ -24,9 +24,9 @@ namespace MelnoVex.Document.Checks
                       
             IDocumentOperator operation = Numeric.IsMoreOrEqual(resY.GeomImperfectionEta, resZ.GeomImperfectionEta) ? (IDocumentOperator)new DocumentLaTeXGreaterThanOrEqualTo() : new DocumentLaTeXLess();
 
-            DocumentInequationInLine eta = new DocumentInequationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.etayn_C866), resY.GeomImperfectionEta), operation, 
-                                                                         new DocumentDoubleValue(Variables.Variable(EnumVariable.etazn_C867), resZ.GeomImperfectionEta),
-                                                                         UnitSystem.Euro);
+            DocumentInequationInLine eta = new DocumentInequationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.eta_y), resY.GeomImperfectionEta), operation, 
+                                                                         new DocumentDoubleValue(Variables.Variable(EnumVariable.eta_z), resZ.GeomImperfectionEta),
+                                                                         UnitSystem.METRIC);
             AddEquation(eta);
             AddReference("DG_EN: 7.3.5");
         }

@@ -21,24 +21,24 @@ namespace MelnoVex.Document.Checks
             
             // The Y direction pairs Mz with Eminit_Iy and lambda_y, and Z pairs My with Eminit_Iz
             // and lambda_z. For Z all six values below must change together.
-            EnumVariable etaEnum = EnumVariable.etayn_C866;
-            EnumVariable mEnum = EnumVariable.Mz_C125;
+            EnumVariable etaEnum = EnumVariable.eta_y;
+            EnumVariable mEnum = EnumVariable.M_z;
             double mValue = secondOrderEffectResultVM.OriginalForces.Mz;
 
-            EnumVariable eiIni = EnumVariable.Eminit_Iy_C300;
-            EnumVariable lambda = EnumVariable.lambday_C205;
-            EnumVariable h = EnumVariable.h_C324;
+            EnumVariable eiIni = EnumVariable.Eiy;
+            EnumVariable lambda = EnumVariable.Lambday;
+            EnumVariable h = EnumVariable.H_y;
             SecondOrderEffectResultDirectionEC23VM res = secondOrderEffectResultVM.DirY as SecondOrderEffectResultDirectionEC23VM;
 
             if (direction == SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Z)
             {
-                etaEnum = EnumVariable.etazn_C867;
-                mEnum = EnumVariable.My_C124;
+                etaEnum = EnumVariable.eta_z;
+                mEnum = EnumVariable.M_y;
                 mValue = secondOrderEffectResultVM.OriginalForces.My;
 
-                eiIni = EnumVariable.Eminit_Iz_C301;
-                lambda = EnumVariable.lambdaz_C206;
-                h = EnumVariable.b_C325;
+                eiIni = EnumVariable.Eiz;
+                lambda = EnumVariable.Lambdaz;
+                h = EnumVariable.H_z;
                 // The Z result must also be the EC23 direction type, or res is null.
                 res = secondOrderEffectResultVM.DirZ as SecondOrderEffectResultDirectionEC23VM;
             }
@@ -51,13 +51,13 @@ namespace MelnoVex.Document.Checks
                                                                      new DocumentLaTeXTimes(new DocumentLaTeXfraction(new DocumentLaTeXTimes(
                                                                                                                             new DocumentLaTeXparen(new DocumentLaTeXPlus(new DocumentLaTeXAbs(new DocumentDoubleValue(Variables.Variable(mEnum), mValue)),
                                                                                                                                                                           new DocumentLaTeXTimes(
-                                                                                                                                                                                new DocumentLaTeXAbs(new DocumentDoubleValue(Variables.Variable(EnumVariable.N_C141), secondOrderEffectResultVM.OriginalForces.N)),
+                                                                                                                                                                                new DocumentLaTeXAbs(new DocumentDoubleValue(Variables.Variable(EnumVariable.NEd), secondOrderEffectResultVM.OriginalForces.N)),
                                                                                                                                                                                 new DocumentDoubleValue(Variables.Variable(eiIni), res.Eiinit),
-                                                                                                                                                                                new DocumentKConstantValue(Variables.Variable(EnumVariable.Decimal_C674), "0.001", true)))), 
+                                                                                                                                                                                new DocumentKConstantValue(Variables.Variable(EnumVariable.OnlySettings), "0.001", true)))), 
                                                                                                                                                                                 new DocumentDoubleValue(Variables.Variable(lambda), res.Lambda)),
-                                                                                                                                 new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(h), res.CssHeight), new DocumentKConstantValue(Variables.Variable(EnumVariable.Decimal_C674), "0.001", true))),
-                                                                                        new DocumentKConstantValue(Variables.Variable(EnumVariable.Decimal_C674), "1000", true)),
-                                                                      UnitSystem.Euro);
+                                                                                                                                 new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(h), res.CssHeight), new DocumentKConstantValue(Variables.Variable(EnumVariable.OnlySettings), "0.001", true))),
+                                                                                        new DocumentKConstantValue(Variables.Variable(EnumVariable.OnlySettings), "1000", true)),
+                                                                      UnitSystem.METRIC);
             AddEquation(eta);
             AddReference("DG_EN: 7.3.5");
         }

@@ -23,8 +23,8 @@ public class ImperfectionsVariablesEquation : HtmlEquation
     this.calculationInMainAxis = secondOrderEffectResultVM.CalculationInMainAxis;
     if (this.calculationInMainAxis)
       return;
-    this.AddEquation((DocumentEquation) new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.EL0H), secondOrderEffectResultVM.DirY.L0), UnitSystem.Normal));
-    this.AddEquation((DocumentEquation) new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.EL0Z), secondOrderEffectResultVM.DirZ.L0), UnitSystem.Normal));
+    this.AddEquation((DocumentEquation) new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.EL0H), secondOrderEffectResultVM.DirY.L0), UnitSystem.NONE));
+    this.AddEquation((DocumentEquation) new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.EL0Z), secondOrderEffectResultVM.DirZ.L0), UnitSystem.NONE));
   }
 
   public override string GetStringEquation() => this.GetStringEquationUsingStringBuilder(this.equations);

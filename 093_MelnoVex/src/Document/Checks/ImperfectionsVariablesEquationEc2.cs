@@ -16,7 +16,7 @@ public class ImperfectionsVariablesEquationEc2 : ImperfectionsVariablesEquation
     Variables variables)
     : base(documentSettings, variables)
   {
-    this.AddEquation((DocumentEquation) new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.EL0Member), secondOrderEffectResultECVM.MemberLength), UnitSystem.Normal));
+    this.AddEquation((DocumentEquation) new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.EL0Member), secondOrderEffectResultECVM.MemberLength), UnitSystem.NONE));
     this.AddEquations((SecondOrderEffectResultVM) secondOrderEffectResultECVM);
   }
 }

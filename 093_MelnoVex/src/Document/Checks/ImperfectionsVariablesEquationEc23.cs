@@ -17,10 +17,10 @@ public class ImperfectionsVariablesEquationEc23 : ImperfectionsVariablesEquation
     Variables variables)
     : base(documentSettings, variables)
   {
-    this.AddEquation((DocumentEquation) new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.EL0Member), secondOrderEffectResultECVM.TotalColumnHeight), UnitSystem.Normal));
+    this.AddEquation((DocumentEquation) new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.EL0Member), secondOrderEffectResultECVM.TotalColumnHeight), UnitSystem.NONE));
     this.AddEquations((SecondOrderEffectResultVM) secondOrderEffectResultECVM);
     // The cast yields null for a non-EC23 direction, and the member access would then throw.
-    this.AddEquation((DocumentEquation) new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Enbry), (double) (secondOrderEffectResultECVM.DirY as SecondOrderEffectResultDirectionEC23VM).BearingMembersNumber, 0), UnitSystem.Normal));
-    this.AddEquation((DocumentEquation) new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Enbrz), (double) (secondOrderEffectResultECVM.DirZ as SecondOrderEffectResultDirectionEC23VM).BearingMembersNumber, 0), UnitSystem.Normal));
+    this.AddEquation((DocumentEquation) new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Enbry), (double) (secondOrderEffectResultECVM.DirY as SecondOrderEffectResultDirectionEC23VM).BearingMembersNumber, 0), UnitSystem.NONE));
+    this.AddEquation((DocumentEquation) new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Enbrz), (double) (secondOrderEffectResultECVM.DirZ as SecondOrderEffectResultDirectionEC23VM).BearingMembersNumber, 0), UnitSystem.NONE));
   }
 }

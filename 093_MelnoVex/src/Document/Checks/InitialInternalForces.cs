@@ -9,7 +9,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class InitialInternalForces : HtmlTable
     {
-        public InitialInternalForces(DocumentSettings documentSettings, Variables variables, ReinforcedCrossSectionVM reinforcedCrossSectionVM, BaseCheckResultVM baseCheckResultVM, VALTETIAString title) : base(documentSettings, variables, title, TableType.Latex)
+        public InitialInternalForces(DocumentSettings documentSettings, Variables variables, ReinforcedCrossSectionVM reinforcedCrossSectionVM, BaseCheckResultVM baseCheckResultVM, VALTETIAString title) : base(documentSettings, variables, title, TableType.TableResults)
         {
 
             foreach (var internalForcesVM in baseCheckResultVM.GetAllModelComponentsPermInternalForces())
@@ -49,7 +49,7 @@ namespace MelnoVex.Document.Checks
             }
         }
 
-        public override string GetTable(TableType tableType = TableType.TableHtml)
+        public override string GetTable(TableType tableType = TableType.TableResults)
         {
             var tableBody = new TableBody();
             foreach (var row in Rows)

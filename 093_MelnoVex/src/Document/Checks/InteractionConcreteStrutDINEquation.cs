@@ -13,7 +13,7 @@ namespace MelnoVex.Document.Checks
 		public InteractionConcreteStrutDINEquation(InteractionResultVM interactionResultVM, DocumentSettings documentSettings, Variables variables)
 			: base(documentSettings, variables)
 		{
-			UnitSystem unitSystem = UnitSystem.SI;
+			UnitSystem unitSystem = UnitSystem.METRIC;
 			
 			// Each ratio is put in brackets before squaring, so the whole ratio is squared. For
 			// example, 0.6 and 0.5 give 0.36 + 0.25 = 0.61.
@@ -39,7 +39,7 @@ namespace MelnoVex.Document.Checks
 		public InteractionConcreteStrutEquation(InteractionResultVM interactionResultVM, DocumentSettings documentSettings, Variables variables)
 			: base(documentSettings, variables)
 		{
-			UnitSystem unitSystem = UnitSystem.SI;
+			UnitSystem unitSystem = UnitSystem.METRIC;
 
 			IDocumentValue unit = AppendPercentageFactor(variables, new DocumentLaTeXbrack(new DocumentLaTeXPlus(
                 new DocumentLaTeXfraction(new DocumentLaTeXAbs(new DocumentDoubleValue(Variables.Variable(EnumVariable.VEd), interactionResultVM.VEd)), new DocumentDoubleValue(Variables.Variable(EnumVariable.VRdmax), interactionResultVM.VRdmax)),
@@ -57,7 +57,7 @@ namespace MelnoVex.Document.Checks
 		public InteractionCrackWidthEquationAASHTO(InteractionResultAASHTOVM interactionResultVM, DocumentSettings documentSettings, Variables variables)
 			: base(documentSettings, variables)
 		{
-			AddEquation(new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.CRACKWIDTH), interactionResultVM.CrackWidth), UnitSystem.SI));
+			AddEquation(new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.CRACKWIDTH), interactionResultVM.CrackWidth), UnitSystem.METRIC));
 		}
 	}
 
@@ -66,8 +66,8 @@ namespace MelnoVex.Document.Checks
 		public InteractionEps1EquationAASHTO(InteractionResultAASHTOVM interactionResultVM, DocumentSettings documentSettings, Variables variables)
 			: base(documentSettings, variables)
 		{
-			AddEquation(new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.EPS1), interactionResultVM.Eps1), UnitSystem.SI));
-            AddEquation(new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Theta), interactionResultVM.Theta), UnitSystem.SI));
+			AddEquation(new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Eps1), interactionResultVM.Eps1), UnitSystem.METRIC));
+            AddEquation(new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Theta), interactionResultVM.Theta), UnitSystem.METRIC));
         }
 	}
 
@@ -78,7 +78,7 @@ namespace MelnoVex.Document.Checks
 		{
 			// Displays F2 as less than F2max. The "<" sign is fixed, so it is printed even when
 			// the stored values do not satisfy it.
-			AddEquation(new DocumentInequationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.F2), interactionResultVM.F2), new DocumentLaTeXLess(), new DocumentDoubleValue(Variables.Variable(EnumVariable.F2MAX), interactionResultVM.F2max), UnitSystem.SI));
+			AddEquation(new DocumentInequationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.F2), interactionResultVM.F2), new DocumentLaTeXLess(), new DocumentDoubleValue(Variables.Variable(EnumVariable.F2MAX), interactionResultVM.F2max), UnitSystem.METRIC));
 		}
 	}
 
@@ -88,7 +88,7 @@ namespace MelnoVex.Document.Checks
 			: base(documentSettings, variables)
 		{
 			// The "<" sign is fixed here too and is printed whatever the values of Fv and Fy are.
-			AddEquation(new DocumentInequationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.FV), interactionResultVM.Fv), new DocumentLaTeXLess(), new DocumentDoubleValue(Variables.Variable(EnumVariable.FY), interactionResultVM.Fy), UnitSystem.SI));
+			AddEquation(new DocumentInequationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.FV), interactionResultVM.Fv), new DocumentLaTeXLess(), new DocumentDoubleValue(Variables.Variable(EnumVariable.Fy), interactionResultVM.Fy), UnitSystem.METRIC));
 		}
 	}
 

@@ -13,7 +13,7 @@ namespace MelnoVex.Document.Checks
         public InteractionConcreteStrutEquationEC23(InteractionResultEC23VM interactionResultVM, DocumentSettings documentSettings, Variables variables)
 			: base(documentSettings, variables)
 		{
-            UnitSystem unitSystem = UnitSystem.SI;
+            UnitSystem unitSystem = UnitSystem.METRIC;
 
             // AppendPercentageFactor wraps the bracketed sum, so any percentage scaling applies to
             // both ratios together. Without the bracket, only the second ratio would appear
@@ -40,7 +40,7 @@ namespace MelnoVex.Document.Checks
         public InteractionShearByTauRdcEquationEC23(InteractionResultEC23VM vm, DocumentSettings documentSettings, Variables variables)
             : base(documentSettings, variables)
         {
-            UnitSystem unitSystem = UnitSystem.SI;
+            UnitSystem unitSystem = UnitSystem.METRIC;
 
             var equation1 = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.U_ct), vm.U_ct),
                 AppendPercentageFactor(variables, new DocumentLaTeXfraction(new DocumentLaTeXAbs(new DocumentDoubleValue(Variables.Variable(EnumVariable.TausEd), vm.TausEd)), new DocumentDoubleValue(Variables.Variable(EnumVariable.TauRdc), vm.TauRdc))),
@@ -62,7 +62,7 @@ namespace MelnoVex.Document.Checks
         public InteractionShearReinforcementEquationEC23(InteractionResultEC23VM interactionResultVM, DocumentSettings documentSettings, Variables variables)
             : base(documentSettings, variables)
         {
-            UnitSystem unitSystem = UnitSystem.SI;
+            UnitSystem unitSystem = UnitSystem.METRIC;
 
             // The label variable is Fydw, but the value read is Fywd. The two names must stay
             // paired like this, or the symbol and the number will not match.
@@ -86,20 +86,20 @@ namespace MelnoVex.Document.Checks
             : base(documentSettings, variables)
         {
             // The second equation uses the US unit system, while the first one forces
-            // UnitSystem.IS. This way the same stress is printed once with conversion and once
+            // UnitSystem.METRIC. This way the same stress is printed once with conversion and once
             // without.
-            UnitSystem unitSystem = UnitSystem.US;
+            UnitSystem unitSystem = UnitSystem.IMPERIAL;
 
             // The denominator is 2 times Ak times AswT, and tan(theta) multiplies the whole
             // fraction. For example, T = 10, Ak = 0.5 and AswT = 5 with tan(theta) = 1 give 10 / 5
             // = 2 before the factor 10.
             IDocumentValue unit = new DocumentLaTeXTimes(new DocumentLaTeXfraction(new DocumentLaTeXAbs(new DocumentDoubleValue(Variables.Variable(EnumVariable.TEd), interactionResultVM.TEd)),
                     new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.CONSTANT), 2, 0),
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Ak), interactionResultVM.Ak), new DocumentDoubleValue(Variables.Variable(EnumVariable.AswT), interactionResultVM.AswT))), new DocumentLaTeXTan(new DocumentDoubleValue(Variables.Variable(EnumVariable.Theta), interactionResultVM.Theta), 1));
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Ak), interactionResultVM.Ak), new DocumentDoubleValue(Variables.Variable(EnumVariable.Asw_t), interactionResultVM.AswT))), new DocumentLaTeXTan(new DocumentDoubleValue(Variables.Variable(EnumVariable.Theta), interactionResultVM.Theta), 1));
 
             // The constant is passed as the string "10.0", so it is shown exactly as written and
             // is not formatted as a computed double.
-            var equation1 = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma_sw_t), interactionResultVM.Sigma_sw_t), (new DocumentLaTeXTimes(unit, new DocumentKConstantValue(Variables.Variable(EnumVariable.CONSTANT), "10.0", true))), UnitSystem.IS);
+            var equation1 = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma_sw_t), interactionResultVM.Sigma_sw_t), (new DocumentLaTeXTimes(unit, new DocumentKConstantValue(Variables.Variable(EnumVariable.CONSTANT), "10.0", true))), UnitSystem.METRIC);
             AddEquation(equation1);
 
             var equation2 = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma_sw_t), interactionResultVM.Sigma_sw_t), unit, unitSystem);
@@ -118,14 +118,14 @@ namespace MelnoVex.Document.Checks
         public InteractionSigmaSwVEquationEC23(InteractionResultEC23VM interactionResultVM, DocumentSettings documentSettings, Variables variables)
             : base(documentSettings, variables)
         {
-            UnitSystem unitSystem = UnitSystem.US;
+            UnitSystem unitSystem = UnitSystem.IMPERIAL;
 
             IDocumentValue unit = new DocumentLaTeXTimes(new DocumentLaTeXfraction(new DocumentLaTeXAbs(new DocumentDoubleValue(Variables.Variable(EnumVariable.VEd), interactionResultVM.VEd)),
                     new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.Z), interactionResultVM.Z), new DocumentDoubleValue(Variables.Variable(EnumVariable.Asw), interactionResultVM.Asw))), new DocumentLaTeXTan(new DocumentDoubleValue(Variables.Variable(EnumVariable.Theta), interactionResultVM.Theta), 1));
 
             // The factor 10000 is larger than the torsion factor 10, because this formula divides
             // by one area and a length instead of by two areas.
-            var equation1 = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma_sw_v), interactionResultVM.Sigma_sw_v), (new DocumentLaTeXTimes(unit, new DocumentKConstantValue(Variables.Variable(EnumVariable.CONSTANT), "10000.0", true))), UnitSystem.IS);
+            var equation1 = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma_sw_v), interactionResultVM.Sigma_sw_v), (new DocumentLaTeXTimes(unit, new DocumentKConstantValue(Variables.Variable(EnumVariable.CONSTANT), "10000.0", true))), UnitSystem.METRIC);
             AddEquation(equation1);
 
             var equation2 = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma_sw_v), interactionResultVM.Sigma_sw_v), unit, unitSystem);
@@ -140,7 +140,7 @@ namespace MelnoVex.Document.Checks
         public InteractionUNMEquationEC23(InteractionResultEC23VM vm, DocumentSettings documentSettings, Variables variables)
             : base(documentSettings, variables)
         {
-            AddEquation(new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.U_NM), vm.U_NM), UnitSystem.SI));
+            AddEquation(new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.U_NM), vm.U_NM), UnitSystem.METRIC));
 
         }
     }
@@ -155,7 +155,7 @@ namespace MelnoVex.Document.Checks
             : base(documentSettings, variables)
         {
             var equation1 = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.U), vm.U_NMV),
-                new DocumentLaTeXMax(new DocumentDoubleValue(Variables.Variable(EnumVariable.U_NM), vm.U_NM), new DocumentDoubleValue(Variables.Variable(EnumVariable.U_ct), vm.U_ct)), UnitSystem.SI);
+                new DocumentLaTeXMax(new DocumentDoubleValue(Variables.Variable(EnumVariable.U_NM), vm.U_NM), new DocumentDoubleValue(Variables.Variable(EnumVariable.U_ct), vm.U_ct)), UnitSystem.METRIC);
             AddEquation(equation1);
         }
     }
@@ -171,7 +171,7 @@ namespace MelnoVex.Document.Checks
         {
             var equation1 = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.U), interactionResultVM.U_NMVT),
                 new DocumentLaTeXMax(new DocumentDoubleValue(Variables.Variable(EnumVariable.U_ct), interactionResultVM.U_ct), new DocumentDoubleValue(Variables.Variable(EnumVariable.U_sr), interactionResultVM.U_sr),
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.U_sl), interactionResultVM.U_sl)), UnitSystem.SI);
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.U_sl), interactionResultVM.U_sl)), UnitSystem.METRIC);
             AddEquation(equation1);
         }
     }
@@ -181,11 +181,11 @@ namespace MelnoVex.Document.Checks
         public TEdEquationInteractionEC23(InteractionResultEC23VM interactionResultVM, DocumentSettings documentSettings, Variables variables)
             : base(documentSettings, variables)
         {
-            UnitSystem unitSystem = UnitSystem.SI;
+            UnitSystem unitSystem = UnitSystem.METRIC;
 
             // The design torsion adds the resultant shear times the eccentricity DeltaD to Mx. It
             // reads VEdResultant but prints it under the VEd symbol.
-            var equation1 = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.TEd), interactionResultVM.TEd), new DocumentLaTeXPlus(new DocumentDoubleValue(Variables.Variable(EnumVariable.Mx), interactionResultVM.Mx), new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.VEd), interactionResultVM.VEdResultant), new DocumentDoubleValue(Variables.Variable(EnumVariable.DeltaD), interactionResultVM.DeltaD))), unitSystem);
+            var equation1 = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.TEd), interactionResultVM.TEd), new DocumentLaTeXPlus(new DocumentDoubleValue(Variables.Variable(EnumVariable.M_x), interactionResultVM.Mx), new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.VEd), interactionResultVM.VEdResultant), new DocumentDoubleValue(Variables.Variable(EnumVariable.Delta_d), interactionResultVM.DeltaD))), unitSystem);
             AddEquation(equation1);
         }
     }
@@ -195,7 +195,7 @@ namespace MelnoVex.Document.Checks
         public VEdExpressEquationInteractionEC23(InteractionResultEC23VM interactionResultVM, DocumentSettings documentSettings, Variables variables)
             : base(documentSettings, variables)
         {
-            UnitSystem unitSystem = UnitSystem.SI;
+            UnitSystem unitSystem = UnitSystem.METRIC;
 
             var equation1 = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.VEd), interactionResultVM.VEd), unitSystem);
             AddEquation(equation1);
@@ -210,7 +210,7 @@ namespace MelnoVex.Document.Checks
     {
 
         public InteractionCheckResultsNotCalculatedAASHTO(DocumentSettings documentSettings, Variables variables, InteractionResultAASHTOVM resultVM, VALTETIAString title)
-            : base(documentSettings, variables, title, TableType.TABLE)
+            : base(documentSettings, variables, title, TableType.TableResults)
         {
             if (resultVM.NotCalculatedResults != null && resultVM.NotCalculatedResults.Count > 0)
             {
@@ -232,7 +232,7 @@ namespace MelnoVex.Document.Checks
     {
 
         public InteractionCheckResultsOverviewAASHTO(DocumentSettings documentSettings, Variables variables, InteractionResultAASHTOVM resultVM, VALTETIAString title)
-            : base(documentSettings, variables, title, TableType.TABLE)
+            : base(documentSettings, variables, title, TableType.TableResults)
         {
             if (resultVM.OverViewResults != null && resultVM.OverViewResults.Count > 0)
             {

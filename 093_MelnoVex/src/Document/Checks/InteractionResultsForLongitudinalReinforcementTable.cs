@@ -1,9 +1,5 @@
-using MelnoVex.Document.LaTeX;
 using MelnoVex.Nonconformities;
-using MelnoVex.Pdf2Text.GeometricSurfaceBuilder.Polygons;
 using MelnoVex.Results;
-using MelnoVex.Results.Conformance;
-using MelnoVex.Results.Conformance.ST_08.SLS.WK1_C09;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -37,9 +33,9 @@ namespace MelnoVex.Document.Checks
 			return header;
 		}
 
-		public InteractionResultsForLongitudinalReinforcementTable(Document.DocumentSettings documentSettings, Variables variables,
+		public InteractionResultsForLongitudinalReinforcementTable(DocumentSettings documentSettings, Variables variables,
 			ReinforcedCrossSectionVM reinforcedCrossSectionVM, IList<ResultInteractionLine> ResultTable, VALTETIAString title, EnumVariable uVariable = EnumVariable.U)
-			: base(documentSettings, variables, title, TableType.Vertical)
+			: base(documentSettings, variables, title, TableType.TableResults)
 		{
 			_uVariable = uVariable;
 			// Row order follows the pp calls below: post-tendons, pre-tendons, layers in tension,

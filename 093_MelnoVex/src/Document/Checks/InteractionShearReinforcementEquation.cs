@@ -6,17 +6,17 @@ namespace MelnoVex.Document.Checks
 	/// </summary>
 	public class InteractionShearReinforcementEquation : HtmlEquation
 	{
-		public InteractionShearReinforcementEquation(Results.InteractionResultVM interactionResultVM, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+		public InteractionShearReinforcementEquation(Results.InteractionResultVM interactionResultVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
 		{
 			var equationShearReinforcementRatio =
 				new DocumentEquationInLine(
 					new DocumentDoubleValue(this.Variables.Variable(EnumVariable.U), interactionResultVM.U_sr),
 					AppendPercentageFactor(variables, new DocumentLaTeXfraction(
 						new DocumentLaTeXPlus(new DocumentLaTeXAbs(
-							new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Sigmas), interactionResultVM.SigmaS)),
+							new DocumentDoubleValue(this.Variables.Variable(EnumVariable.SigmaS), interactionResultVM.SigmaS)),
 							new DocumentDoubleValue(this.Variables.Variable(EnumVariable.SigmaT), interactionResultVM.SigmaT)),
 						new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Fywd), interactionResultVM.Fywd))),
-					UnitSystem.Metric);
+					UnitSystem.METRIC);
 			// Only the metric form is added.
 			AddEquation(equationShearReinforcementRatio);
 		}

@@ -7,9 +7,9 @@ namespace MelnoVex.Document.Checks
 	{
 		// inclination of diagonal cracks
 
-		public InteractionThetaEquationAASHTO(Results.InteractionResultAASHTOVM interactionResultVM, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+		public InteractionThetaEquationAASHTO(Results.InteractionResultAASHTOVM interactionResultVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
 		{
-			var equationTheta = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Theta), interactionResultVM.Theta), UnitSystem.Metric);
+			var equationTheta = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Theta), interactionResultVM.Theta), UnitSystem.METRIC);
 			AddEquation(equationTheta);
 		}
 	}

@@ -1,8 +1,5 @@
-using MelnoVex.Interaction;
 using MelnoVex.Nonconformities;
 using MelnoVex.Results;
-using MelnoVex.Results.Conformance;
-using MelnoVex.Results.Conformance.ST_08.SLS.WK1_C09;
 using System.Collections.Generic;
 
 namespace MelnoVex.Document.Checks
@@ -12,9 +9,9 @@ namespace MelnoVex.Document.Checks
 	/// </summary>
 	public class InteractionUnbalancedForcesTable : HtmlTable
 	{
-		public InteractionUnbalancedForcesTable(Document.DocumentSettings documentSettings, Variables variables,
+		public InteractionUnbalancedForcesTable(DocumentSettings documentSettings, Variables variables,
 			ReinforcedCrossSectionVM reinforcedCrossSectionVM, IList<UnbalancedForceLine> forcesTable, VALTETIAString title, EnumVariable forceVariable = EnumVariable.Fv)
-			: base(documentSettings, variables, title, TableType.Vertical)
+			: base(documentSettings, variables, title, TableType.TableResults)
 		{
 			if (forcesTable != null && forcesTable.Count > 0)
 			{

@@ -6,7 +6,7 @@ namespace MelnoVex.Document.Checks
 	/// </summary>
 	public class InteractionUtEquationAASHTO : HtmlEquation
 	{
-		public InteractionUtEquationAASHTO(Results.InteractionResultAASHTOVM interactionResultVM, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+		public InteractionUtEquationAASHTO(Results.InteractionResultAASHTOVM interactionResultVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
 		{
 			// When Eps1 is zero and the bending-and-axial check value exceeds the total, the
 			// utilization is shown as equal to that check value.
@@ -18,8 +18,8 @@ namespace MelnoVex.Document.Checks
 			{
 				var equationU = new DocumentEquationInLine(
 							 new DocumentDoubleValue(this.Variables.Variable(EnumVariable.U), interactionResultVM.CheckValue),
-							 new DocumentDoubleValue(this.Variables.Variable(EnumVariable.UNM), interactionResultVM.CheckValueNM),
-							 UnitSystem.Metric);
+							 new DocumentDoubleValue(this.Variables.Variable(EnumVariable.U_NM), interactionResultVM.CheckValueNM),
+							 UnitSystem.METRIC);
 				AddEquation(equationU);
 			}
 			else if (approximateCheckValue)
@@ -28,7 +28,7 @@ namespace MelnoVex.Document.Checks
 							 new DocumentDoubleValue(this.Variables.Variable(EnumVariable.U), interactionResultVM.CheckValue),
 							 AppendPercentageFactor(variables, new DocumentLaTeXfraction(new DocumentLaTeXAbs(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.V), interactionResultVM.Veff)),
 							 new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Vr), interactionResultVM.Vr))),
-							 UnitSystem.Metric);
+							 UnitSystem.METRIC);
 				AddEquation(equationU);
 			}
 			else
@@ -37,8 +37,8 @@ namespace MelnoVex.Document.Checks
 						new DocumentEquationInLine(
 							 new DocumentDoubleValue(this.Variables.Variable(EnumVariable.U), interactionResultVM.CheckValue),
 							 new DocumentLaTeXMax(AppendPercentageFactor(variables, new DocumentLaTeXfraction(new DocumentLaTeXAbs(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.V), interactionResultVM.Veff)),
-							 new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Vr), interactionResultVM.Vr))), new DocumentDoubleValue(this.Variables.Variable(EnumVariable.UNM), interactionResultVM.CheckValueNM)),
-							 UnitSystem.Metric);
+							 new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Vr), interactionResultVM.Vr))), new DocumentDoubleValue(this.Variables.Variable(EnumVariable.U_NM), interactionResultVM.CheckValueNM)),
+							 UnitSystem.METRIC);
 				AddEquation(equationU);
 			}
 		}

@@ -1,4 +1,3 @@
-using MelnoVex.Cracking;
 
 namespace MelnoVex.Document.Checks
 {
@@ -7,15 +6,15 @@ namespace MelnoVex.Document.Checks
 	/// </summary>
 	public class InteractionVariablesEquationAASHTO : HtmlEquation
 	{
-		public InteractionVariablesEquationAASHTO(Results.InteractionResultAASHTOVM interactionResultVM, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+		public InteractionVariablesEquationAASHTO(Results.InteractionResultAASHTOVM interactionResultVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
 		{
-			var equationEps = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Eps1), interactionResultVM.Eps1), UnitSystem.Metric);
-			var equationTheta = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Theta), interactionResultVM.Theta), UnitSystem.Metric);
-			var equationCrackWidth = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.CrackWidth), interactionResultVM.CrackWidth), UnitSystem.Metric);
-			var equationBv = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Bv), interactionResultVM.Bv), UnitSystem.Metric);
-			var equationDv = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Dv), interactionResultVM.Dv), UnitSystem.Metric);
-			var equationF1 = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.F1), interactionResultVM.F1), UnitSystem.Metric);
-			var equationAv = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Av), interactionResultVM.Av), UnitSystem.Metric);
+			var equationEps = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Eps1), interactionResultVM.Eps1), UnitSystem.METRIC);
+			var equationTheta = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Theta), interactionResultVM.Theta), UnitSystem.METRIC);
+			var equationCrackWidth = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.CrackWidth), interactionResultVM.CrackWidth), UnitSystem.METRIC);
+			var equationBv = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Bv), interactionResultVM.Bv), UnitSystem.METRIC);
+			var equationDv = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Dv), interactionResultVM.Dv), UnitSystem.METRIC);
+			var equationF1 = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.F1), interactionResultVM.F1), UnitSystem.METRIC);
+			var equationAv = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Av), interactionResultVM.Av), UnitSystem.METRIC);
 
 			// The order of adding matters, because GetStringEquation reads the equations by index.
 			AddEquation(equationEps);
@@ -30,15 +29,15 @@ namespace MelnoVex.Document.Checks
 			// before the branch, one here and A0 after it.
 			if(interactionResultVM.Opening)
 			{
-				var equationYo = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Dvo), interactionResultVM.Dv), UnitSystem.Metric);
+				var equationYo = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Dvo), interactionResultVM.Dv), UnitSystem.METRIC);
 				AddEquation(equationYo);
 			}
 			else
 			{
-				var equationPh = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Ph), interactionResultVM.Ph), UnitSystem.Metric);
+				var equationPh = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Ph), interactionResultVM.Ph), UnitSystem.METRIC);
 				AddEquation(equationPh);
 			}
-			var equationA0 = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.A0), interactionResultVM.A0), UnitSystem.Metric);
+			var equationA0 = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.A0), interactionResultVM.A0), UnitSystem.METRIC);
 
 			AddEquation(equationA0);
 		}

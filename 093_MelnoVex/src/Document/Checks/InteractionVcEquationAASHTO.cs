@@ -5,7 +5,7 @@ namespace MelnoVex.Document.Checks
 	/// </summary>
 	public class InteractionVcEquationAASHTO : HtmlEquation
 	{
-		public InteractionVcEquationAASHTO(Results.InteractionResultAASHTOVM interactionResultVM, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+		public InteractionVcEquationAASHTO(Results.InteractionResultAASHTOVM interactionResultVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
 		{
 			// The natural-units form includes the constant KMN of 0.001 as a factor.
 			var equationVc = new DocumentEquationInLine(
@@ -14,7 +14,7 @@ namespace MelnoVex.Document.Checks
 				new DocumentLaTeXTimes(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Bv), interactionResultVM.Bv), new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Dv), interactionResultVM.Dv)),
 				new DocumentLaTeXCot(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Theta), interactionResultVM.Theta), 1),
 				new DocumentKConstantValue(this.Variables.Variable(EnumVariable.KMN), "0.001", true)),
-				UnitSystem.Natural);
+				UnitSystem.NONE);
 			AddEquation(equationVc);
 
 			// The imperial form has the same product but without KMN.
@@ -24,7 +24,7 @@ namespace MelnoVex.Document.Checks
 				new DocumentLaTeXTimes(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.F1), interactionResultVM.F1),
 				new DocumentLaTeXTimes(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Bv), interactionResultVM.Bv), new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Dv), interactionResultVM.Dv)),
 				new DocumentLaTeXCot(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Theta), interactionResultVM.Theta), 1)),
-				UnitSystem.Imperial);
+				UnitSystem.IMPERIAL);
 			AddEquation(equationVcWithoutKmn);
 		}
 	}

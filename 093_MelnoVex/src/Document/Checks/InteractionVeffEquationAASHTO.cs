@@ -52,7 +52,7 @@ namespace MelnoVex.Document.Checks
                                  )
                          )
                      ),
-                     IxveTix.UnitSystem.SI);
+                     IxveTix.UnitSystem.METRIC);
                     // The SI equation is added before the US one, and both must stay in every
                     // branch so that each unit system gets a line.
                     AddEquation(equationSIOpenning);
@@ -81,7 +81,7 @@ namespace MelnoVex.Document.Checks
                             )
                         )
                     ),
-                IxveTix.UnitSystem.US);
+                IxveTix.UnitSystem.IMPERIAL);
                     AddEquation(USOpenning);
 
                 }
@@ -113,7 +113,7 @@ namespace MelnoVex.Document.Checks
                                 )
                         )
                     ),
-                IxveTix.UnitSystem.SI);
+                IxveTix.UnitSystem.METRIC);
                     AddEquation(equationSIOpenning);
                     // US form of the minus case, again without the 0.001 factor.
                     var USOpenning = new DocumentEquationInLine(
@@ -139,7 +139,7 @@ namespace MelnoVex.Document.Checks
                             )
                         ))
                                 ,
-                IxveTix.UnitSystem.US);
+                IxveTix.UnitSystem.IMPERIAL);
                     AddEquation(USOpenning);
 
                 }
@@ -169,7 +169,7 @@ namespace MelnoVex.Document.Checks
                                       new DocumentConstantValue(Variables.Variable(EnumVariable.k_Constant), 2, 0),
                                       new DocumentDoubleValue(Variables.Variable(EnumVariable.A0), interactionResultVM.A0)))),
                           new DocumentConstantValue(Variables.Variable(EnumVariable.k_Constant), 2, 0)))),
-           IxveTix.UnitSystem.SI);
+           IxveTix.UnitSystem.METRIC);
                 AddEquation(equationSIClosing);
                 // US closing form, matching the SI one except for the 0.001 factor.
                 var USClosing = new DocumentEquationInLine(
@@ -193,7 +193,7 @@ namespace MelnoVex.Document.Checks
                                      new DocumentDoubleValue(Variables.Variable(EnumVariable.A0), interactionResultVM.A0)))),
                          new DocumentConstantValue(Variables.Variable(EnumVariable.k_Constant), 2, 0)))),
 
-          IxveTix.UnitSystem.US);
+          IxveTix.UnitSystem.IMPERIAL);
                 AddEquation(USClosing);
             }
         }

@@ -22,7 +22,7 @@ namespace MelnoVex.Document.Checks
                             new DocumentLaTeXPlus(
                                 new DocumentDoubleValue(Variables.Variable(EnumVariable.Vc), interactionResultVM.Vc),
                                 new DocumentDoubleValue(Variables.Variable(EnumVariable.Vs), interactionResultVM.Vs)),
-                            IxveTix.UnitSystem.EnglishUS);
+                            IxveTix.UnitSystem.IMPERIAL);
             AddEquation(equationSI);
 
         }

@@ -21,7 +21,7 @@ namespace MelnoVex.Document.Checks
                 new DocumentLaTeXTimes(
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.Phi), interactionResultVM.ShearResistanceFactor),
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.Vn), interactionResultVM.Vn)),
-                IxveTix.UnitSystem.EnglishUS);
+                IxveTix.UnitSystem.IMPERIAL);
             AddEquation(equationSI);
         }
 

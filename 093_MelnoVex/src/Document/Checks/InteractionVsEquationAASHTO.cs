@@ -25,7 +25,7 @@ namespace MelnoVex.Document.Checks
                     new DocumentLaTeXCot(new DocumentDoubleValue(Variables.Variable(EnumVariable.Theta), interactionResultVM.Theta), 1),
                     new DocumentKConstantValue(Variables.Variable(EnumVariable.k_Constant), "0.0001", true)
                     ),
-                IxveTix.UnitSystem.SI);
+                IxveTix.UnitSystem.METRIC);
             AddEquation(equationSI);
             // US form, identical to the SI one apart from the 0.0001 factor.
             var US = new DocumentEquationInLine(
@@ -37,7 +37,7 @@ namespace MelnoVex.Document.Checks
                         new DocumentDoubleValue(Variables.Variable(EnumVariable.Dv), interactionResultVM.Dv)),
                     new DocumentLaTeXCot(new DocumentDoubleValue(Variables.Variable(EnumVariable.Theta), interactionResultVM.Theta), 1)
                     ),
-                IxveTix.UnitSystem.US);
+                IxveTix.UnitSystem.IMPERIAL);
             AddEquation(US);
         }
     }

@@ -30,7 +30,7 @@ namespace MelnoVex.Document.Checks
                                 values2: new DocumentDoubleValue(
                                     variable: this.Variables.Variable(EnumVariable.LowerN),
                                     value: shearResultVM.JointCheckVM.JointDetailedResult.LowerN)))),
-                    UnitSystem.Neutral);
+                    UnitSystem.NONE);
                 this.AddEquation(equation: equation0);
                 // The reference is added only inside the guard, so a skipped equation never leaves
                 // a dangling clause citation.

@@ -30,7 +30,7 @@ namespace MelnoVex.Document.Checks
                                 values2: new DocumentDoubleValue(
                                     variable: this.Variables.Variable(EnumVariable.LowerN),
                                     value: shearResultVM.JointCheckVM.JointDetailedResult.LowerN)))),
-                    UnitSystem.Neutral);
+                    UnitSystem.NONE);
                 this.AddEquation(equation: equation0);
                 // The same clause string as the Ec2 variant is attached here, inside the guard.
                 this.AddReference(reference: "6.2.5 (1)");

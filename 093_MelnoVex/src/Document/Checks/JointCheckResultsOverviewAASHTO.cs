@@ -11,7 +11,7 @@ namespace MelnoVex.Document.Checks
     {
         public JointCheckResultsOverviewAASHTO(DocumentSettings documentSettings, Variables variables,
             Results.ShearResultAASHTOVM shearResultVM, VALTETIAString title) :
-            base(documentSettings: documentSettings, variables: variables, title: title, tableType: TableType.Bordered)
+            base(documentSettings: documentSettings, variables: variables, title: title, tableType: TableType.TableResults)
 
         {
             // A null result list yields a table with only its title and no rows, rather than an

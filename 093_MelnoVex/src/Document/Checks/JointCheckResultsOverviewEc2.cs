@@ -11,7 +11,7 @@ namespace MelnoVex.Document.Checks
     {
         public JointCheckResultsOverviewEc2(DocumentSettings documentSettings, Variables variables,
             Results.ShearResultVM shearResultVM, VALTETIAString title) :
-            base(documentSettings: documentSettings, variables: variables, title: title, tableType: TableType.Bordered)
+            base(documentSettings: documentSettings, variables: variables, title: title, tableType: TableType.TableResults)
 
         {
             // When the result list is null, no rows are added and only the titled table is

@@ -27,7 +27,7 @@ namespace MelnoVex.Document.Checks
                             variable: this.Variables.Variable(EnumVariable.VRdi),
                             value: shearResultVM.JointCheckVM.JointDetailedResult.VRdi)
                 )),
-                UnitSystem.SI);
+                UnitSystem.METRIC);
             this.AddEquation(equation: equation0);
         }
     }

@@ -25,7 +25,7 @@ namespace MelnoVex.Document.Checks
                             variable: this.Variables.Variable(EnumVariable.Vri),
                             value: shearResultVM.JointCheckVM.JointDetailedResult.Vri)
                 )),
-                UnitSystem.Neutral)
+                UnitSystem.NONE)
                 ;
             this.AddEquation(equation: equation0);
         }

@@ -27,20 +27,20 @@ namespace MelnoVex.Document.Checks
                                     variable: this.Variables.Variable(EnumVariable.Beta),
                                     value: shearResultVM.JointCheckVM.JointDetailedResult.Beta),
                                 values2: new DocumentDoubleValue(
-                                    variable: this.Variables.Variable(EnumVariable.Ved),
+                                    variable: this.Variables.Variable(EnumVariable.VEd),
                                     value: shearResultVM.JointCheckVM.JointDetailedResult.Ved)),
                             values2: new DocumentLaTeXTimes(
                                 values1: new DocumentDoubleValue(
                                     variable: this.Variables.Variable(EnumVariable.Z),
                                     value: shearResultVM.JointCheckVM.JointDetailedResult.Z),
                                 values2: new DocumentDoubleValue(
-                                    variable: this.Variables.Variable(EnumVariable.Bi),
+                                    variable: this.Variables.Variable(EnumVariable.B_i),
                                     value: shearResultVM.JointCheckVM.JointDetailedResult.Bi))),
                         values2: new DocumentKConstantValue(
-                            variable: this.Variables.Variable(EnumVariable.k),
+                            variable: this.Variables.Variable(EnumVariable.K),
                             value: "1000", isText: true)
                         )
-                    , UnitSystem.SI);
+                    , UnitSystem.METRIC);
 
                 this.AddEquation(equation: equation0);
                 // Second line: the same fraction without the k factor, rendered in the SharpStatic
@@ -55,16 +55,16 @@ namespace MelnoVex.Document.Checks
                               variable: this.Variables.Variable(EnumVariable.Beta),
                               value: shearResultVM.JointCheckVM.JointDetailedResult.Beta),
                           values2: new DocumentDoubleValue(
-                              variable: this.Variables.Variable(EnumVariable.Ved),
+                              variable: this.Variables.Variable(EnumVariable.VEd),
                               value: shearResultVM.JointCheckVM.JointDetailedResult.Ved)),
                       values2: new DocumentLaTeXTimes(
                           values1: new DocumentDoubleValue(
                               variable: this.Variables.Variable(EnumVariable.Z),
                               value: shearResultVM.JointCheckVM.JointDetailedResult.Z),
                           values2: new DocumentDoubleValue(
-                              variable: this.Variables.Variable(EnumVariable.Bi),
+                              variable: this.Variables.Variable(EnumVariable.B_i),
                               value: shearResultVM.JointCheckVM.JointDetailedResult.Bi))),
-                    UnitSystem.SharpStatic
+                    UnitSystem.NONE
                     );
                 this.AddEquation(equation: equation1);
             }
@@ -74,7 +74,7 @@ namespace MelnoVex.Document.Checks
                             variable: new DocumentDoubleValue(
                                     variable: this.Variables.Variable(EnumVariable.VEdi),
                                     value: shearResultVM.JointCheckVM.JointDetailedResult.VEdi),
-                            unitSystem: UnitSystem.Neutral);
+                            unitSystem: UnitSystem.NONE);
                 this.AddEquation(equation: equation0);
             }
 

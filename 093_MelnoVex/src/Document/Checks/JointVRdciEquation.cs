@@ -21,8 +21,8 @@ namespace MelnoVex.Document.Checks
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.VRD_CI), shearResultVM.JointCheckVM.JointDetailedResult.VRdci),
                     new DocumentLaTeXPlus(
                                 new DocumentLaTeXTimes(
-                                    new DocumentDoubleValue(Variables.Variable(EnumVariable.CRD_C), shearResultVM.JointCheckVM.JointDetailedResult.C),
-                                    new DocumentDoubleValue(Variables.Variable(EnumVariable.FCTD), shearResultVM.JointCheckVM.JointDetailedResult.Fctd)),
+                                    new DocumentDoubleValue(Variables.Variable(EnumVariable.CRdc), shearResultVM.JointCheckVM.JointDetailedResult.C),
+                                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Fctd), shearResultVM.JointCheckVM.JointDetailedResult.Fctd)),
                                 new DocumentLaTeXTimes(
                                     new DocumentDoubleValue(Variables.Variable(EnumVariable.SHEAR_RESULT_EMAX), shearResultVM.JointCheckVM.JointDetailedResult.Mi),
                                     new DocumentDoubleValue(Variables.Variable(EnumVariable.SIGMA_N), shearResultVM.JointCheckVM.JointDetailedResult.Sigman))));

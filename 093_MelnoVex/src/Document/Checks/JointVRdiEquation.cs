@@ -22,7 +22,7 @@ namespace MelnoVex.Document.Checks
                             new DocumentLaTeXTimes(
                                 new DocumentConstantValue(Variables.Variable(EnumVariable.UNIT_CONVERSION), 0.5, 1),
                                 new DocumentDoubleValue(Variables.Variable(EnumVariable.SHEAR_RESULT_NU), shearResultVM.JointCheckVM.JointDetailedResult.Nu),
-                                new DocumentDoubleValue(Variables.Variable(EnumVariable.FCD), shearResultVM.JointCheckVM.JointDetailedResult.Fcd))));
+                                new DocumentDoubleValue(Variables.Variable(EnumVariable.Fcd), shearResultVM.JointCheckVM.JointDetailedResult.Fcd))));
 
             AddEquation(equation);
             AddReference("6.2.3 (1)");

@@ -21,8 +21,8 @@ namespace MelnoVex.Document.Checks
                                 new DocumentLaTeXPlus(
                                     new DocumentLaTeXTimes(
                                         new DocumentDoubleValue(Variables.Variable(EnumVariable.SHEAR_RESULT_EMAX), shearResultVM.JointCheckVM.JointDetailedResult.Mi),
-                                        new DocumentLaTeXSin(new DocumentDoubleValue(Variables.Variable(EnumVariable.ALPHA), shearResultVM.JointCheckVM.JointDetailedResult.Alpha), 1)),
-                                    new DocumentLaTeXCos(new DocumentDoubleValue(Variables.Variable(EnumVariable.ALPHA), shearResultVM.JointCheckVM.JointDetailedResult.Alpha), 1))
+                                        new DocumentLaTeXSin(new DocumentDoubleValue(Variables.Variable(EnumVariable.Alpha), shearResultVM.JointCheckVM.JointDetailedResult.Alpha), 1)),
+                                    new DocumentLaTeXCos(new DocumentDoubleValue(Variables.Variable(EnumVariable.Alpha), shearResultVM.JointCheckVM.JointDetailedResult.Alpha), 1))
                                 )
                         ));
 

@@ -17,50 +17,50 @@ namespace MelnoVex.Document.Checks
         {
             var equation = new DocumentExpressValue(variable: new DocumentDoubleValue(
                     variable: this.Variables.Variable(EnumVariable.CSc),
-                    value: resultVM.JointCheckVM.JointDetailedResult.C), unitSystem: UnitSystem.Neutral);
+                    value: resultVM.JointCheckVM.JointDetailedResult.C), unitSystem: UnitSystem.NONE);
             this.AddEquation(equation: equation);
 
             var equation1 = new DocumentExpressValue(variable: new DocumentDoubleValue(
                     variable: this.Variables.Variable(EnumVariable.Mi),
-                    value: resultVM.JointCheckVM.JointDetailedResult.Mi), unitSystem: UnitSystem.Neutral);
+                    value: resultVM.JointCheckVM.JointDetailedResult.Mi), unitSystem: UnitSystem.NONE);
             this.AddEquation(equation: equation1);
 
             // The symbol shown is FckCST, but the value is Fctd.
             var equation2 = new DocumentExpressValue(variable: new DocumentDoubleValue(
                     variable: this.Variables.Variable(EnumVariable.FckCST),
-                    value: resultVM.JointCheckVM.JointDetailedResult.Fctd), unitSystem: UnitSystem.Neutral);
+                    value: resultVM.JointCheckVM.JointDetailedResult.Fctd), unitSystem: UnitSystem.NONE);
             this.AddEquation(equation: equation2);
 
             var equation3 = new DocumentExpressValue(variable: new DocumentDoubleValue(
                     variable: this.Variables.Variable(EnumVariable.ssigmaN),
-                    value: resultVM.JointCheckVM.JointDetailedResult.Sigman), unitSystem: UnitSystem.Neutral);
+                    value: resultVM.JointCheckVM.JointDetailedResult.Sigman), unitSystem: UnitSystem.NONE);
             this.AddEquation(equation: equation3);
 
             // Rho is a small ratio, so it is printed with two significant digits instead of the
             // default precision.
             var equation4 = new DocumentExpressValue(variable: new DocumentDoubleValue(
                     variable: this.Variables.Variable(EnumVariable.rRo),
-                    value: resultVM.JointCheckVM.JointDetailedResult.Rho, significantDigits: 2), unitSystem: UnitSystem.Neutral);
+                    value: resultVM.JointCheckVM.JointDetailedResult.Rho, significantDigits: 2), unitSystem: UnitSystem.NONE);
             this.AddEquation(equation: equation4);
 
             var equation5 = new DocumentExpressValue(variable: new DocumentDoubleValue(
                     variable: this.Variables.Variable(EnumVariable.FywdsFRDtz),
-                    value: resultVM.JointCheckVM.JointDetailedResult.Fywd), unitSystem: UnitSystem.Neutral);
+                    value: resultVM.JointCheckVM.JointDetailedResult.Fywd), unitSystem: UnitSystem.NONE);
             this.AddEquation(equation: equation5);
 
             var equation6 = new DocumentExpressValue(variable: new DocumentDoubleValue(
                     variable: this.Variables.Variable(EnumVariable.ssygma),
-                    value: resultVM.JointCheckVM.JointDetailedResult.Alpha), unitSystem: UnitSystem.Neutral);
+                    value: resultVM.JointCheckVM.JointDetailedResult.Alpha), unitSystem: UnitSystem.NONE);
             this.AddEquation(equation: equation6);
 
             var equation7 = new DocumentExpressValue(variable: new DocumentDoubleValue(
                     variable: this.Variables.Variable(EnumVariable.sViNu),
-                    value: resultVM.JointCheckVM.JointDetailedResult.Nu), unitSystem: UnitSystem.Neutral);
+                    value: resultVM.JointCheckVM.JointDetailedResult.Nu), unitSystem: UnitSystem.NONE);
             this.AddEquation(equation: equation7);
 
             var equation8 = new DocumentExpressValue(variable: new DocumentDoubleValue(
                     variable: this.Variables.Variable(EnumVariable.FckccostdGamma),
-                    value: resultVM.JointCheckVM.JointDetailedResult.Fcd), unitSystem: UnitSystem.Neutral);
+                    value: resultVM.JointCheckVM.JointDetailedResult.Fcd), unitSystem: UnitSystem.NONE);
             this.AddEquation(equation: equation8);
         }
 

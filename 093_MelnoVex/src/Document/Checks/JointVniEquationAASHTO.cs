@@ -35,19 +35,19 @@ namespace MelnoVex.Document.Checks
                                     new DocumentLaTeXPlus(
                                         new DocumentLaTeXTimes(
                                             new DocumentDoubleValue(Variables.Variable(EnumVariable.SHEAR_JOINT_LONG_REINFORCEMENT), shearResultVM.JointCheckVM.JointDetailedResult.Afv),
-                                            new DocumentDoubleValue(Variables.Variable(EnumVariable.FY), shearResultVM.JointCheckVM.JointDetailedResult.Fy),
+                                            new DocumentDoubleValue(Variables.Variable(EnumVariable.Fy), shearResultVM.JointCheckVM.JointDetailedResult.Fy),
                                             new DocumentKConstantValue(Variables.Variable(EnumVariable.UNIT_CONVERSION), "0.1")),
                                         new DocumentDoubleValue(Variables.Variable(EnumVariable.SHEAR_JOINT_PC), shearResultVM.JointCheckVM.JointDetailedResult.Pc))))),
                         new DocumentLaTeXTimes(
                             new DocumentDoubleValue(Variables.Variable(EnumVariable.SHEAR_JOINT_CDF_MAXSTRENGTH), shearResultVM.JointCheckVM.JointDetailedResult.K1),
-                            new DocumentDoubleValue(Variables.Variable(EnumVariable.FC), shearResultVM.JointCheckVM.JointDetailedResult.Fc),
+                            new DocumentDoubleValue(Variables.Variable(EnumVariable.Fc), shearResultVM.JointCheckVM.JointDetailedResult.Fc),
                             new DocumentDoubleValue(Variables.Variable(EnumVariable.SHEAR_JOINT_AREA), shearResultVM.JointCheckVM.JointDetailedResult.Acv),
                             new DocumentKConstantValue(Variables.Variable(EnumVariable.UNIT_CONVERSION), "1000")),
                         new DocumentLaTeXTimes(
                             new DocumentDoubleValue(Variables.Variable(EnumVariable.SHEAR_JOINT_MAX_STRENGTH), shearResultVM.JointCheckVM.JointDetailedResult.K2),
                             new DocumentDoubleValue(Variables.Variable(EnumVariable.SHEAR_JOINT_AREA), shearResultVM.JointCheckVM.JointDetailedResult.Acv),
                             new DocumentKConstantValue(Variables.Variable(EnumVariable.UNIT_CONVERSION), "1000"))),
-                    UnitSystem.SI);
+                    UnitSystem.METRIC);
 
             // The metric equation is added first, so it comes before the US form in the output.
             AddEquation(equation);
@@ -67,16 +67,16 @@ namespace MelnoVex.Document.Checks
                                    new DocumentLaTeXPlus(
                                        new DocumentLaTeXTimes(
                                            new DocumentDoubleValue(Variables.Variable(EnumVariable.SHEAR_JOINT_LONG_REINFORCEMENT), shearResultVM.JointCheckVM.JointDetailedResult.Afv),
-                                           new DocumentDoubleValue(Variables.Variable(EnumVariable.FY), shearResultVM.JointCheckVM.JointDetailedResult.Fy)),
+                                           new DocumentDoubleValue(Variables.Variable(EnumVariable.Fy), shearResultVM.JointCheckVM.JointDetailedResult.Fy)),
                                        new DocumentDoubleValue(Variables.Variable(EnumVariable.SHEAR_JOINT_PC), shearResultVM.JointCheckVM.JointDetailedResult.Pc))))),
                        new DocumentLaTeXTimes(
                            new DocumentDoubleValue(Variables.Variable(EnumVariable.SHEAR_JOINT_CDF_MAXSTRENGTH), shearResultVM.JointCheckVM.JointDetailedResult.K1),
-                           new DocumentDoubleValue(Variables.Variable(EnumVariable.FC), shearResultVM.JointCheckVM.JointDetailedResult.Fc),
+                           new DocumentDoubleValue(Variables.Variable(EnumVariable.Fc), shearResultVM.JointCheckVM.JointDetailedResult.Fc),
                            new DocumentDoubleValue(Variables.Variable(EnumVariable.SHEAR_JOINT_AREA), shearResultVM.JointCheckVM.JointDetailedResult.Acv)),
                        new DocumentLaTeXTimes(
                             new DocumentDoubleValue(Variables.Variable(EnumVariable.SHEAR_JOINT_MAX_STRENGTH), shearResultVM.JointCheckVM.JointDetailedResult.K2),
                             new DocumentDoubleValue(Variables.Variable(EnumVariable.SHEAR_JOINT_AREA), shearResultVM.JointCheckVM.JointDetailedResult.Acv))),
-                    UnitSystem.AE);
+                    UnitSystem.NONE);
 
             AddEquation(equationITalic);
 

@@ -33,7 +33,7 @@ namespace MelnoVex.Document.Checks
                                     new DocumentDoubleValue(Variables.Variable(EnumVariable.SHEAR_RESULT_BVI), shearResultVM.JointCheckVM.JointDetailedResult.Bvi))),
                             new DocumentDoubleValue(Variables.Variable(EnumVariable.SHEAR_JOINT_AREA), shearResultVM.JointCheckVM.JointDetailedResult.Acv),
                             new DocumentKConstantValue(Variables.Variable(EnumVariable.UNIT_CONVERSION), "1000000")),
-                        UnitSystem.SI);
+                        UnitSystem.METRIC);
 
                 AddEquation(equation);
 
@@ -50,7 +50,7 @@ namespace MelnoVex.Document.Checks
                                     new DocumentDoubleValue(Variables.Variable(EnumVariable.SHEAR_RESULT_DV), shearResultVM.JointCheckVM.JointDetailedResult.Dv),
                                     new DocumentDoubleValue(Variables.Variable(EnumVariable.SHEAR_RESULT_BVI), shearResultVM.JointCheckVM.JointDetailedResult.Bvi))),
                             new DocumentDoubleValue(Variables.Variable(EnumVariable.SHEAR_JOINT_AREA), shearResultVM.JointCheckVM.JointDetailedResult.Acv)),
-                 UnitSystem.AE);
+                 UnitSystem.NONE);
 
                 AddEquation(equValueWUnit);
             }

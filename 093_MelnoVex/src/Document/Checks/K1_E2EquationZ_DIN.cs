@@ -1,6 +1,5 @@
 using MelnoVex.Results;
 using static MelnoVex.Results.SecondOrderEffectResultDirectionVM;
-using MelnoVex.Document.Sections;
 using MelnoVex.Document.Checks;
 using MelnoVex.Document;
 using MelnoVex;

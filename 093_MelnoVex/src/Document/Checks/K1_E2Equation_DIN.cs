@@ -1,6 +1,5 @@
 using MelnoVex.Results;
 using static MelnoVex.Results.SecondOrderEffectResultDirectionVM;
-using MelnoVex.Document.Sections;
 using MelnoVex.Document;
 using MelnoVex;
 using IxveTix;
@@ -43,7 +42,7 @@ namespace MelnoVex.Document.Checks
             DocumentEquationInLine factoredShearEquation = new DocumentEquationInLine(
             new DocumentDoubleValue(Variables.Variable(EnumVariable.NL_SecondOrderEffectDIN_K1_E2_1), directionECData.K1_E2),
             new DocumentLaTeXMinus(new DocumentLaTeXDivide(new DocumentDoubleValue(Variables.Variable(lambdaEnumVariable), secondOrderEffectResultDirectionECVM.Lambda), new DocumentConstantValue(Variables.Variable(EnumVariable.Constant), 10, 0)), new DocumentConstantValue(Variables.Variable(EnumVariable.Constant), 2.5, 1))
-            , UnitSystem.SI);
+            , UnitSystem.METRIC);
             AddEquation(factoredShearEquation);
 
             AddReference("1-1", "5.8.8.2 (3)");

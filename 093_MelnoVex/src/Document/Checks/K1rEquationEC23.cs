@@ -6,14 +6,14 @@ namespace MelnoVex.Document.Checks
 {
     public class K1rEquationEC23 : HtmlEquation
     {
-        public K1rEquationEC23(CrackWidthOneResultEC23VM crackWidthResultVM, Document.DocumentSettings documentSettings, Variables variables)
+        public K1rEquationEC23(CrackWidthOneResultEC23VM crackWidthResultVM, DocumentSettings documentSettings, Variables variables)
             : base(documentSettings, variables)
         {
             // When the factor equals 1 its value alone is shown, with no height ratio.
             if (Numeric.AreEquals(crackWidthResultVM.K1_r, 1.0))
             {
                 DocumentExpressValue eqUmax1 = new DocumentExpressValue(
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Kr), crackWidthResultVM.K1_r), UnitSystem.UsBritish);
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Kr), crackWidthResultVM.K1_r), UnitSystem.IMPERIAL);
                 AddEquation(eqUmax1);
             }
             else
@@ -33,7 +33,7 @@ namespace MelnoVex.Document.Checks
 
                              )
 
-                ), UnitSystem.UsBritish);
+                ), UnitSystem.IMPERIAL);
                 AddEquation(eqUmax1);
             }
 

@@ -18,7 +18,7 @@ namespace MelnoVex.Document.Checks
             // has sign 0, so zero against a nonzero strain also takes the value-only branch.
             if (Math.Sign(crackWidthResultVM.Eps1) != Math.Sign(crackWidthResultVM.Eps2))
             {
-                DocumentExpressValue documentEquation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.K2), crackWidthResultVM.K2), UnitSystem.eApplicationUnitSystem);
+                DocumentExpressValue documentEquation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.k2), crackWidthResultVM.K2), UnitSystem.NONE);
 
                 AddEquation(documentEquation);
             } 
@@ -28,13 +28,13 @@ namespace MelnoVex.Document.Checks
                 // give 0.003 / 0.004 = 0.75.
                 DocumentEquationInLine documentEquationInLine =
                     new DocumentEquationInLine(
-                                          new DocumentDoubleValue(Variables.Variable(EnumVariable.K2), crackWidthResultVM.K2),
+                                          new DocumentDoubleValue(Variables.Variable(EnumVariable.k2), crackWidthResultVM.K2),
                                           new DocumentLaTeXDivide(
                                               new DocumentLaTeXparen(new DocumentLaTeXPlus(new DocumentDoubleValue(Variables.Variable(EnumVariable.EPSIL_U_LOWER), crackWidthResultVM.Eps1),
                                                                                            new DocumentDoubleValue(Variables.Variable(EnumVariable.EPSIL_U2_LOWER), crackWidthResultVM.Eps2))),
                                               new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.ALPHA_LOWER), 2.0, (int)Constants.NoUnitFormat), new DocumentDoubleValue(Variables.Variable(EnumVariable.EPSIL_U_LOWER), crackWidthResultVM.Eps1))
                                              ),    
-                                          UnitSystem.eApplicationUnitSystem);
+                                          UnitSystem.NONE);
 
                 AddEquation(documentEquationInLine);
 

@@ -47,7 +47,7 @@ public abstract class KPhiEquation : HtmlEquation
       kfiEnum = this.GetKfizVariable();
       fiefEnum = EnumVariable.EBetaYOrZandHiZero;
     }
-    DocumentEquationInLine documentEquation = new DocumentEquationInLine((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(kfiEnum), directionResultVM.Kfi), (IDocumentValue) new DocumentLaTeXMax((IDocumentValue) new DocumentLaTeXPlus((IDocumentValue) new DocumentConstantValue(this.Variables.Variable(EnumVariable.EunitNumberField), 1.0, 1), (IDocumentValue) new DocumentLaTeXTimes((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(betaEnum), directionResultVM.Beta), (IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(fiefEnum), directionResultVM.Fief))), (IDocumentValue) new DocumentConstantValue(this.Variables.Variable(EnumVariable.EunitNumberField), 1.0, 1)), UnitSystem.Normal);
+    DocumentEquationInLine documentEquation = new DocumentEquationInLine((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(kfiEnum), directionResultVM.Kfi), (IDocumentValue) new DocumentLaTeXMax((IDocumentValue) new DocumentLaTeXPlus((IDocumentValue) new DocumentConstantValue(this.Variables.Variable(EnumVariable.EunitNumberField), 1.0, 1), (IDocumentValue) new DocumentLaTeXTimes((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(betaEnum), directionResultVM.Beta), (IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(fiefEnum), directionResultVM.Fief))), (IDocumentValue) new DocumentConstantValue(this.Variables.Variable(EnumVariable.EunitNumberField), 1.0, 1)), UnitSystem.NONE);
     this.AddEquation((DocumentEquation) documentEquation);
     this.AddReference();
   }

@@ -27,7 +27,7 @@ public abstract class KrEquation : HtmlEquation
   {
     DocumentLaTeXMinus nuMinusN = new DocumentLaTeXMinus((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Enu), secondOrderEffectResultVM.SecondOrder_nu), (IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.En), secondOrderEffectResultVM.SecondOrder_n));
     DocumentLaTeXMinus nuMinusNBal = new DocumentLaTeXMinus((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Enu), secondOrderEffectResultVM.SecondOrder_nu), (IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.En_bal), secondOrderEffectResultVM.SecondOrder_n_bal));
-    DocumentEquationInLine documentEquation = new DocumentEquationInLine((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(this.GetKrVariable()), secondOrderEffectResultVM.Kr), (IDocumentValue) new DocumentLaTeXMin((IDocumentValue) new DocumentLaTeXfraction((IDocumentValue) nuMinusN, (IDocumentValue) nuMinusNBal), (IDocumentValue) new DocumentConstantValue(this.Variables.Variable(EnumVariable.EunitNumberField), 1.0, 1)), UnitSystem.Normal);
+    DocumentEquationInLine documentEquation = new DocumentEquationInLine((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(this.GetKrVariable()), secondOrderEffectResultVM.Kr), (IDocumentValue) new DocumentLaTeXMin((IDocumentValue) new DocumentLaTeXfraction((IDocumentValue) nuMinusN, (IDocumentValue) nuMinusNBal), (IDocumentValue) new DocumentConstantValue(this.Variables.Variable(EnumVariable.EunitNumberField), 1.0, 1)), UnitSystem.NONE);
     this.AddEquation((DocumentEquation) documentEquation);
     this.AddReference();
   }

@@ -14,7 +14,7 @@ namespace MelnoVex.Document.Checks
 
             // Example: NEd = 100, |VEd| = 200, d = 0.6, Acs = 0.1 gives 1 + 0.5·2 = 2.0, which is
             // above the 0.1 floor.
-            var kvp = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.kvp),
+            var kvp = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Kvp),
                         (result).Kvp),
                 new DocumentLaTeXMax(
                     new DocumentLaTeXPlus(new DocumentConstantValue(Variables.Variable(EnumVariable.One), 1, 0), new DocumentLaTeXTimes(

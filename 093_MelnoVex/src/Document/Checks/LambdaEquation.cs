@@ -65,9 +65,9 @@ namespace MelnoVex.Document.Checks
             }
             else if (direction == SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Z)
             {
-                enumLambda = EnumVariable.LambdaZ;
+                enumLambda = EnumVariable.Lambdaz;
                 enumL0 = EnumVariable.L0ZCssAxis;
-                enumI = EnumVariable.Gyration_i_z;
+                enumI = EnumVariable.Gyration_iz;
             }
 
             var equat = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(enumLambda), result.Lambda), new DocumentLaTeXDivide(new DocumentDoubleValue(Variables.Variable(enumL0), result.L0), new DocumentDoubleValue(Variables.Variable(enumI), result.Gyration_i)));

@@ -6,13 +6,13 @@ namespace MelnoVex.Document.Checks
     public class LambdaEquationAASHTO : HtmlEquation
     {
         public LambdaEquationAASHTO(Results.SecondOrderEffectResultDirectionAASHTOVM directionResultVM,
-            EnumVariable l0, EnumVariable r, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+            EnumVariable l0, EnumVariable r, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             // The left side always shows the stored slenderness beside l0 and r; it is not
             // recomputed from them, so the three values must already agree in the view model.
             var firstPart = new DocumentEquationAbbValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.lambda), directionResultVM.Slenderness),
              new DocumentLaTeXfraction(new DocumentDoubleValue(this.Variables.Variable(l0), directionResultVM.EffectiveLength),
-                new DocumentDoubleValue(this.Variables.Variable(r), directionResultVM.RatioOfGyration)), UnitSystem.None);
+                new DocumentDoubleValue(this.Variables.Variable(r), directionResultVM.RatioOfGyration)), UnitSystem.NONE);
             DocumentInequationInLine equation;
             // A slenderness of 100 or more is checked first and overrides the brace style, so at
             // 100 the line reads λ ≥ 100 even when the limit is smaller.
@@ -20,7 +20,7 @@ namespace MelnoVex.Document.Checks
             {
                 var documentValuePhi = new DocumentConstantValue(Variables.Variable(EnumVariable.phi), 100, 1);
                 equation = new DocumentInequationInLine(firstPart, new DocumentLaTeXGreaterThanOrEqualTo(),
-                            documentValuePhi, UnitSystem.None);
+                            documentValuePhi, UnitSystem.NONE);
             }
             else if (directionResultVM.BracesSystem == EnumBraces.Round)
             {
@@ -33,11 +33,11 @@ namespace MelnoVex.Document.Checks
                 // the ≥ form, matching the ≥ 100 test above.
                 if (Numeric.IsLess(directionResultVM.Slenderness, directionResultVM.LimitSlenderness))
                 {
-                    equation = new DocumentInequationInLine(firstPart, new DocumentLaTeXLess(), documentValueDividePart, UnitSystem.None);
+                    equation = new DocumentInequationInLine(firstPart, new DocumentLaTeXLess(), documentValueDividePart, UnitSystem.NONE);
                 }
                 else
                 {
-                    equation = new DocumentInequationInLine(firstPart, new DocumentLaTeXGreaterThanOrEqualTo(), documentValueDividePart, UnitSystem.None);
+                    equation = new DocumentInequationInLine(firstPart, new DocumentLaTeXGreaterThanOrEqualTo(), documentValueDividePart, UnitSystem.NONE);
                 }
             }
             else
@@ -49,11 +49,11 @@ namespace MelnoVex.Document.Checks
                 // display.
                 if (Numeric.IsLess(directionResultVM.Slenderness, directionResultVM.LimitSlenderness))
                 {
-                    equation = new DocumentInequationInLine(firstPart, new DocumentLaTeXLess(), documentValueDividePart, UnitSystem.None);
+                    equation = new DocumentInequationInLine(firstPart, new DocumentLaTeXLess(), documentValueDividePart, UnitSystem.NONE);
                 }
                 else
                 {
-                    equation = new DocumentInequationInLine(firstPart, new DocumentLaTeXGreaterThanOrEqualTo(), documentValueDividePart, UnitSystem.None);
+                    equation = new DocumentInequationInLine(firstPart, new DocumentLaTeXGreaterThanOrEqualTo(), documentValueDividePart, UnitSystem.NONE);
                 }
             }
             AddEquation(equation);

@@ -42,7 +42,7 @@ namespace MelnoVex.Document.Checks
             var result = direction == SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Y ? secondOrderEffectResultVM.DirY : secondOrderEffectResultVM.DirZ;
             var calculationInMainAxis = secondOrderEffectResultVM.CalculationInMainAxis;
             var enumLambda = EnumVariable.Lambda;
-            var enumLambdaLim = EnumVariable.LambdaLim;
+            var enumLambdaLim = EnumVariable.Lambda_lim;
 
             if (calculationInMainAxis)
             {
@@ -51,8 +51,8 @@ namespace MelnoVex.Document.Checks
             }
             else if (direction == SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Z)
             {
-                enumLambda = EnumVariable.LambdaZ;
-                enumLambdaLim = EnumVariable.LambdaLimZ;
+                enumLambda = EnumVariable.Lambdaz;
+                enumLambdaLim = EnumVariable.Lambda_lim_z;
             }
 
             // The inequality is always shown with the less-than sign, whatever the values. The

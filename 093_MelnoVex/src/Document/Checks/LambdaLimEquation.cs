@@ -42,7 +42,7 @@ namespace MelnoVex.Document.Checks
             var calculationInMainAxis = secondOrderEffectResultVM.CalculationInMainAxis;
             // The defaults are the section axis Y symbols. Main axis symbols or section axis Z
             // symbols override them. B and n have no directional symbol.
-            var enumLambdaLim = EnumVariable.LambdaLim;
+            var enumLambdaLim = EnumVariable.Lambda_lim;
             var enumA = EnumVariable.A;
             var enumC = EnumVariable.C;
 
@@ -54,7 +54,7 @@ namespace MelnoVex.Document.Checks
             }
             else if (direction == SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Z)
             {
-                enumLambdaLim = EnumVariable.LambdaLimZ;
+                enumLambdaLim = EnumVariable.Lambda_lim_z;
                 enumA = EnumVariable.A_z;
                 enumC = EnumVariable.C_z;
             }

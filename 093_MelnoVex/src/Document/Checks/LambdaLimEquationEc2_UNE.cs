@@ -30,13 +30,13 @@ namespace MelnoVex.Document.Checks
             {
                 if (direction == SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Y)
                 {
-                    lambda_lim_enum = EnumVariable.Lambda_lim_Y;
+                    lambda_lim_enum = EnumVariable.Lambda_lim_y;
                     ends_e1_enum = EnumVariable.Ends_e1_eY;
                     ends_e2_enum = EnumVariable.Ends_e2_eY;
                 }
                 else
                 {
-                    lambda_lim_enum = EnumVariable.Lambda_lim_Z;
+                    lambda_lim_enum = EnumVariable.Lambda_lim_z;
                     ends_e1_enum = EnumVariable.Ends_e1_eZ;
                     ends_e2_enum = EnumVariable.Ends_e2_eZ;
                 }
@@ -75,7 +75,7 @@ namespace MelnoVex.Document.Checks
                                 new DocumentLaTeXTimes(
                                     new DocumentLaTeXfraction(
                                         new DocumentDoubleValue(Variables.Variable(EnumVariable.C_c), efVM.CoefficientC),
-                                        new DocumentDoubleValue(Variables.Variable(EnumVariable.N_Ed), secondOrderEffectResultECVM.SecondOrder_n)
+                                        new DocumentDoubleValue(Variables.Variable(EnumVariable.NEd), secondOrderEffectResultECVM.SecondOrder_n)
                                         ),
                                     new DocumentLaTeXbrack(
                                         new DocumentLaTeXPlus(
@@ -84,7 +84,7 @@ namespace MelnoVex.Document.Checks
                                                 new DocumentConstantValue(Variables.Variable(EnumVariable.None), 0.24, 2),
                                                 new DocumentLaTeXDivide(
                                                     new DocumentDoubleValue(Variables.Variable(ends_e2_enum), efVM.EndsE2),
-                                                    new DocumentDoubleValue(Variables.Variable(EnumVariable.h), efVM.CssHeight)
+                                                    new DocumentDoubleValue(Variables.Variable(EnumVariable.H), efVM.CssHeight)
                                                     )
                                                 ),
                                             new DocumentLaTeXTimes(
@@ -107,7 +107,7 @@ namespace MelnoVex.Document.Checks
                                 )
                         ),
                     new DocumentConstantValue(Variables.Variable(EnumVariable.None), 100)),
-                UnitSystem.UnitSystemEnglish);
+                UnitSystem.IMPERIAL);
                 AddEquation(equation);
             }
 

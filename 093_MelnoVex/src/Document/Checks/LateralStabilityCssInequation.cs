@@ -16,11 +16,11 @@ namespace MelnoVex.Document.Checks
             // reverse the meaning of the limit.
             var equationSI = new DocumentInequationInLine(
                           new DocumentLaTeXfraction(
-                              new DocumentDoubleValue(Variables.Variable(EnumVariable.d), resultVM.SimplifiedCheckVM.Height),
-                              new DocumentDoubleValue(Variables.Variable(EnumVariable.l), resultVM.SimplifiedCheckVM.Width)),
+                              new DocumentDoubleValue(Variables.Variable(EnumVariable.D), resultVM.SimplifiedCheckVM.Height),
+                              new DocumentDoubleValue(Variables.Variable(EnumVariable.L), resultVM.SimplifiedCheckVM.Width)),
                           new DocumentLaTeXLessThanOrEqualTo(),
                           new DocumentConstantValue(Variables.Variable(EnumVariable.k_Constant), 3.5, 1),
-                          UnitSystem.EnglishUS);
+                          UnitSystem.IMPERIAL);
             AddEquation(equationSI);
 
             // Reference to clause 5.9 (3) of part 1-1.

@@ -7,14 +7,14 @@ namespace MelnoVex.Document.Checks
 	public class LateralStabilitySummaryInfoTable : HtmlTable
 	{
 		private readonly Results.BaseCheckResultVM _baseCheckResultVM;
-		public LateralStabilitySummaryInfoTable(Document.DocumentSettings documentSettings, Variables variables,
+		public LateralStabilitySummaryInfoTable(DocumentSettings documentSettings, Variables variables,
 											   Results.BaseCheckResultVM baseCheckResultVM, VALTETIAString title)
-			: base(documentSettings, variables, title,TableType.normal)
+			: base(documentSettings, variables, title,TableType.TableResults)
 		{
 			this._baseCheckResultVM = baseCheckResultVM;
 		}
 
-		public override string GetTable(TableType tableType = TableType.normal)
+		public override string GetTable(TableType tableType = TableType.TableResults)
 		{
 			// Wrapping the time in a document value lets the value and its unit go into separate
 			// cells from one source.

@@ -17,18 +17,18 @@ namespace MelnoVex.Document.Checks
             var equationSI = new DocumentInequationInLine(
                             new DocumentLaTeXfraction(
                                 new DocumentDoubleValue(Variables.Variable(EnumVariable.Lb), resultVM.SimplifiedCheckVM.DistanceTorsRestraints),
-                                new DocumentDoubleValue(Variables.Variable(EnumVariable.l), resultVM.SimplifiedCheckVM.Width)),
+                                new DocumentDoubleValue(Variables.Variable(EnumVariable.L), resultVM.SimplifiedCheckVM.Width)),
                             new DocumentLaTeXLessThanOrEqualTo(),
                             new DocumentLaTeXfraction(
                                 new DocumentConstantValue(Variables.Variable(EnumVariable.k_Constant), 70, 1),
                                 new DocumentLaTeXPowerIntInt(
                                     new DocumentLaTeXparen(
                                         new DocumentLaTeXDivide(
-                                            new DocumentDoubleValue(Variables.Variable(EnumVariable.d), resultVM.SimplifiedCheckVM.Height),
-                                            new DocumentDoubleValue(Variables.Variable(EnumVariable.l), resultVM.SimplifiedCheckVM.Width))),
+                                            new DocumentDoubleValue(Variables.Variable(EnumVariable.D), resultVM.SimplifiedCheckVM.Height),
+                                            new DocumentDoubleValue(Variables.Variable(EnumVariable.L), resultVM.SimplifiedCheckVM.Width))),
                                     1, 3
                                     )),
-                            UnitSystem.EnglishUS);
+                            UnitSystem.IMPERIAL);
             AddEquation(equationSI);
 
             // Same clause as the slenderness check.

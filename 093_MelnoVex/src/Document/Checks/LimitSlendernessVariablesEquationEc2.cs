@@ -46,7 +46,7 @@ namespace MelnoVex.Document.Checks
             }
             else
             {
-                equat = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Gyration_i_z), directionZ.Gyration_i));
+                equat = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Gyration_iz), directionZ.Gyration_i));
                 AddEquation(equat);
                 equat = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Gyration_i), directionY.Gyration_i));
                 AddEquation(equat);
@@ -60,9 +60,9 @@ namespace MelnoVex.Document.Checks
                 // occupies indices 7 to 9.
                 if (addDirZ)
                 {
-                    equat = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.M01_z), directionZ.M01));
+                    equat = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.M01z), directionZ.M01));
                     AddEquation(equat);
-                    equat = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.M02_z), directionZ.M02));
+                    equat = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.M02z), directionZ.M02));
                     AddEquation(equat);
                     equat = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.M0Eqp_z), directionZ.M0Eqp));
                     AddEquation(equat);
@@ -70,9 +70,9 @@ namespace MelnoVex.Document.Checks
 
                 if (addDirY)
                 {
-                    equat = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.M01_y), directionY.M01));
+                    equat = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.M01y), directionY.M01));
                     AddEquation(equat);
-                    equat = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.M02_y), directionY.M02));
+                    equat = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.M02y), directionY.M02));
                     AddEquation(equat);
                     equat = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.M0Eqp_y), directionY.M0Eqp));
                     AddEquation(equat);

@@ -26,9 +26,9 @@ namespace MelnoVex.Document.Checks
         public LimitSlendernessVariablesEquationEc23(SecondOrderEffectResultEC23VM secondOrderEffectResultECVM, DocumentSettings documentSettings, Variables variables) :  base(documentSettings, variables)
         {
           
-            DocumentExpressValue eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyd_C153), secondOrderEffectResultECVM.Fyd), UnitSystem.Euro);
+            DocumentExpressValue eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyd), secondOrderEffectResultECVM.Fyd), UnitSystem.METRIC);
             AddEquation(eq);
-            eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ac_C1), secondOrderEffectResultECVM.Ac), UnitSystem.Euro);
+            eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ac_C1), secondOrderEffectResultECVM.Ac), UnitSystem.METRIC);
             AddEquation(eq);
 
             calculationInMainAxis = secondOrderEffectResultECVM.CalculationInMainAxis;
@@ -40,10 +40,10 @@ namespace MelnoVex.Document.Checks
             // Main-axis mode adds only iy and iz, giving 4 equations in total.
             if (calculationInMainAxis)
             {
-                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.iy_Main_C226), secondOrderEffectResultECVM.DirY.Gyration_i),UnitSystem.Euro);
+                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Gyration_i1), secondOrderEffectResultECVM.DirY.Gyration_i),UnitSystem.METRIC);
                 AddEquation(eq);
 
-                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.iz_Main_C227), secondOrderEffectResultECVM.DirZ.Gyration_i), UnitSystem.Euro);
+                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Gyration_i2), secondOrderEffectResultECVM.DirZ.Gyration_i), UnitSystem.METRIC);
                 AddEquation(eq);
             }
             else
@@ -51,49 +51,49 @@ namespace MelnoVex.Document.Checks
                 // In this mode the order is fixed: iz, iy, then the Z moments, the Y system label,
                 // the Y moments and the Z system label. GetStringEquation relies on these
                 // positions.
-                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.i_z_C224), resZ.Gyration_i), UnitSystem.Euro);
+                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Gyration_iy), resZ.Gyration_i), UnitSystem.METRIC);
                 AddEquation(eq);
 
-                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.i_y_C225), resY.Gyration_i), UnitSystem.Euro);
+                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Gyration_iz), resY.Gyration_i), UnitSystem.METRIC);
                 AddEquation(eq);
 
                 // End moments are listed only when the first-order moment is not an equivalent
                 // moment. This adds 2 lines per direction, so the total grows from 8 to 12.
                 if (!equivMoment)
                 {
-                    eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.MtopQpz_C193), resZ.Mtop), UnitSystem.Euro);
+                    eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Mtopy), resZ.Mtop), UnitSystem.METRIC);
                     AddEquation(eq);
 
-                    eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.MbottomQpz_C195), resZ.Mbottom), UnitSystem.Euro);
+                    eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Mbottomy), resZ.Mbottom), UnitSystem.METRIC);
                     AddEquation(eq);
                 }
 
-                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.M0eqQpz_C181), resZ.M0Eqp), UnitSystem.Euro);
+                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.MEqpy), resZ.M0Eqp), UnitSystem.METRIC);
                 AddEquation(eq);
 
                 // The system label line shows a translated text, braced or unbraced, instead of a
                 // number.
                 DependentValue temp = new DependentValue(new VALTETIAStringTranslate("GUI_SYSTEM_Y"));
                 VALTETIAStringTranslate eqp = resY.IsBraced ? new VALTETIAStringTranslate("GUI_BRACED") : new VALTETIAStringTranslate("GUI_UNBRACED");
-                eq = new DocumentExpressValue(new DocumentStringValue(temp, eqp, EPresentedStrings.Both), UnitSystem.Euro);
+                eq = new DocumentExpressValue(new DocumentStringValue(temp, eqp, EPresentedStrings.Both), UnitSystem.METRIC);
                 AddEquation(eq);
 
                 if (!equivMoment)
                 {
-                    eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.MtopQpy_C194), resY.Mtop), UnitSystem.Euro);
+                    eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Mtopz), resY.Mtop), UnitSystem.METRIC);
                     AddEquation(eq);
 
-                    eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.MbottomQpy_C196), resY.Mbottom), UnitSystem.Euro);
+                    eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Mbottomz), resY.Mbottom), UnitSystem.METRIC);
                     AddEquation(eq);
                 }
 
-                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.M0eqQpy_C182), resY.M0Eqp), UnitSystem.Euro);
+                eq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.MEqpz), resY.M0Eqp), UnitSystem.METRIC);
                 AddEquation(eq);
 
                 // This is the last line added, index 7 or 11.
                 DependentValue temp2 = new DependentValue(new VALTETIAStringTranslate("GUI_SYSTEM_Z"));
                 VALTETIAStringTranslate eqp2 = resZ.IsBraced ? new VALTETIAStringTranslate("GUI_BRACED") : new VALTETIAStringTranslate("GUI_UNBRACED");
-                eq = new DocumentExpressValue(new DocumentStringValue(temp2, eqp2, EPresentedStrings.Both), UnitSystem.Euro);
+                eq = new DocumentExpressValue(new DocumentStringValue(temp2, eqp2, EPresentedStrings.Both), UnitSystem.METRIC);
                 AddEquation(eq);
 
             }

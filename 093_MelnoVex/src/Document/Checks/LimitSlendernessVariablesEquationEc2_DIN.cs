@@ -25,9 +25,9 @@ namespace MelnoVex.Document.Checks
             // written as the primary value and Y as the "Prop" one.
             if (secondOrderEffectResultVM.CalculationInMainAxis)
             {
-                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.gyration_iY), secondOrderEffectResultVM.DirY.Gyration_i));
+                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Gyration_iy), secondOrderEffectResultVM.DirY.Gyration_i));
                 AddEquation(equation);
-                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.gyration_iZ), secondOrderEffectResultVM.DirZ.Gyration_i));
+                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Gyration_iz), secondOrderEffectResultVM.DirZ.Gyration_i));
                 AddEquation(equation);
                 // The cast yields null if DirY is not an SecondOrderEffectResultDirectionECVM, so
                 // reading M0Eqp would then throw.

@@ -33,9 +33,9 @@ namespace MelnoVex.Document.Checks
             calculationInMainAxis = secondOrderEffectResultVM.CalculationInMainAxis;
             if (calculationInMainAxis)
             {
-                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.gyration_iY), secondOrderEffectResultVM.DirY.Gyration_i));
+                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Gyration_iy), secondOrderEffectResultVM.DirY.Gyration_i));
                 AddEquation(equation);
-                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.gyration_iZ), secondOrderEffectResultVM.DirZ.Gyration_i));
+                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Gyration_iz), secondOrderEffectResultVM.DirZ.Gyration_i));
                 AddEquation(equation);
                 equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.M0EqpY), (secondOrderEffectResultVM.DirY as SecondOrderEffectResultDirectionECVM).M0Eqp));
                 AddEquation(equation);

@@ -23,9 +23,9 @@ namespace MelnoVex.Document.Checks
             bool calculationInMainAxis)
         {
             // Setting enums for default equation
-            var e0Enum = EnumVariable.E0_Y;
+            var e0Enum = EnumVariable.E0y;
             var eiEnum = EnumVariable.Ei;
-            var m0EdEnum = EnumVariable.M0Ed_Y;
+            var m0EdEnum = EnumVariable.M0Edy;
             var nEdEnum = EnumVariable.NEd;
 
             // Overrides may replace every default set above.
@@ -53,13 +53,13 @@ namespace MelnoVex.Document.Checks
             var moment = new DocumentDoubleValue(Variables.Variable(m0EdEnum), mValue);
             var normalForce = new DocumentDoubleValue(Variables.Variable(nEdEnum), nEd);
             // k = 0.001 scales the product to the units of the first unit set.
-            var k = new DocumentKConstantValue(Variables.Variable(EnumVariable.k), "0.001", true);
+            var k = new DocumentKConstantValue(Variables.Variable(EnumVariable.K), "0.001", true);
             var timesEccNedK = new DocumentLaTeXTimes(normalForce, formula, k);
 
-            AddEquation(new DocumentEquationInLine(moment, timesEccNedK, UnitSystem.UnitsEC2MB1));
+            AddEquation(new DocumentEquationInLine(moment, timesEccNedK, UnitSystem.METRIC));
 
             var timesEccNed = new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(nEdEnum), nEd), formula);
-            AddEquation(new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(m0EdEnum), mValue), timesEccNed, UnitSystem.UnitsCEMB1));
+            AddEquation(new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(m0EdEnum), mValue), timesEccNed, UnitSystem.METRIC));
         }
 
         protected virtual void GetForcesValues(SecondOrderEffectResultDirectionVM secondOrderEffectResultDirectionVM,
@@ -74,9 +74,9 @@ namespace MelnoVex.Document.Checks
             ref EnumVariable e0Enum, ref EnumVariable eiEnum, ref EnumVariable m0EdEnum, ref EnumVariable nEdEnum)
         {
             // Redclare enums for default 
-            e0Enum = EnumVariable.E0_Y;
+            e0Enum = EnumVariable.E0y;
             eiEnum = EnumVariable.Ei;
-            m0EdEnum = EnumVariable.M0Ed_Y;
+            m0EdEnum = EnumVariable.M0Edy;
             nEdEnum = EnumVariable.NEd;
 
             // Main-axis mode keeps the plain NEd symbol and returns before the Z branch.
@@ -97,9 +97,9 @@ namespace MelnoVex.Document.Checks
 
             if (direction == SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Z)
             {
-                e0Enum = EnumVariable.E0Z;
+                e0Enum = EnumVariable.E0z;
                 eiEnum = EnumVariable.EiZ;
-                m0EdEnum = EnumVariable.M0Ed_Z;
+                m0EdEnum = EnumVariable.M0Edz;
             }
         }
 

@@ -58,15 +58,15 @@ namespace MelnoVex.Document.Checks
         /// </summary>
         protected override void GetEnums(SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection direction, bool calculationInMainAxis, ref EnumVariable e0Enum, ref EnumVariable eiEnum, ref EnumVariable m0EdEnum, ref EnumVariable nEdEnum)
         {
-            e0Enum = EnumVariable.e0_y;
+            e0Enum = EnumVariable.E0y;
             eiEnum = EnumVariable.SecondOrder_Ei_y;
-            m0EdEnum = EnumVariable.M0Ed_y;
+            m0EdEnum = EnumVariable.M0Edy;
             nEdEnum = EnumVariable.NEd_y;
             if (direction == SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Z)
             {
-                e0Enum = EnumVariable.e0_z;
+                e0Enum = EnumVariable.E0z;
                 eiEnum = EnumVariable.SecondOrder_Ei_z;
-                m0EdEnum = EnumVariable.M0Ed_z;
+                m0EdEnum = EnumVariable.M0Edz;
             }
         }
     }

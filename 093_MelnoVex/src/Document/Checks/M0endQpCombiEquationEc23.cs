@@ -23,18 +23,18 @@ namespace MelnoVex.Document.Checks
         /// </summary>
         protected override void GetVariablesEnum(SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection direction, bool m01, bool calculationInMainAxis, ref EnumVariable mTopEnum, ref EnumVariable mBottomEnum, ref EnumVariable m0xEnum, ref EnumVariable eiEnum)
         {
-            mTopEnum = EnumVariable.MtopCombQP_C198;
-            mBottomEnum = EnumVariable.MbottomCombQP_C200;
+            mTopEnum = EnumVariable.Mtopz_qp;
+            mBottomEnum = EnumVariable.Mbottomz_qp;
             // m01 selects the M01 symbol; otherwise the M02 symbol is used.
-            m0xEnum = m01 ? EnumVariable.m01qp_C166 : EnumVariable.m02qp_C167;
-            eiEnum = EnumVariable.Eminit_Iy_C300;
+            m0xEnum = m01 ? EnumVariable.M01z_qp : EnumVariable.M02z_qp;
+            eiEnum = EnumVariable.Eiy;
 
             if (direction == SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Z)
             {
-                mTopEnum = EnumVariable.MtopCombQP_C197;
-                mBottomEnum = EnumVariable.MbottomCombQP_C199;
-                m0xEnum = m01 ? EnumVariable.m01qp_C172 : EnumVariable.m02qp_C173;
-                eiEnum = EnumVariable.Eminit_Iz_C301;
+                mTopEnum = EnumVariable.Mtopy_qp;
+                mBottomEnum = EnumVariable.Mbottomy_qp;
+                m0xEnum = m01 ? EnumVariable.M01y_qp : EnumVariable.M02y_qp;
+                eiEnum = EnumVariable.Eiz;
             }
 
         }

@@ -34,7 +34,7 @@ namespace MelnoVex.Document.Checks
             var calculationInMainAxis = secondOrderEffectResultVM.CalculationInMainAxis;
             var nEd = secondOrderEffectResultVM.NEd;
             // Redclare enums for default 
-            var m2Enum = EnumVariable.M2_Y;
+            var m2Enum = EnumVariable.M2y;
             var e2Enum = EnumVariable.E2Y_7_16;
 
             if (calculationInMainAxis)
@@ -51,7 +51,7 @@ namespace MelnoVex.Document.Checks
             {
                 if (direction == SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Z)
                 {
-                    m2Enum = EnumVariable.M2_Z;
+                    m2Enum = EnumVariable.M2z;
                     e2Enum = EnumVariable.E2Z_7_16;
                 }
             }
@@ -64,7 +64,7 @@ namespace MelnoVex.Document.Checks
             {
                 var equationAbsM2 = new DocumentExpressValue(
                     new DocumentDoubleValue(Variables.Variable(m2Enum), secondOrderEffectResultDirectionVM.M2),
-                    UnitSystem.UnitsEC2MB1);
+                    UnitSystem.METRIC);
                 AddEquation(equationAbsM2);
                 return;
             }
@@ -73,14 +73,14 @@ namespace MelnoVex.Document.Checks
             var nedDocumentValue = GetNedDocumentValue(nEd);
             var timesNedE2 =
                 new DocumentLaTeXTimes(nedDocumentValue, new DocumentDoubleValue(Variables.Variable(e2Enum), e2Value),
-                    new DocumentKConstantValue(Variables.Variable(EnumVariable.k), "0.001", true));
-            AddEquation(new DocumentEquationInLine(m2, timesNedE2, UnitSystem.UnitsEC2MB1));
+                    new DocumentKConstantValue(Variables.Variable(EnumVariable.K), "0.001", true));
+            AddEquation(new DocumentEquationInLine(m2, timesNedE2, UnitSystem.METRIC));
 
             // A new value object is built for the second line instead of reusing m2.
             var m2Second = GetM2DocumentValue(secondOrderEffectResultDirectionVM.M2, m2Enum);
             var timesNed = new DocumentLaTeXTimes(GetNedDocumentValue(nEd),
                 new DocumentDoubleValue(Variables.Variable(e2Enum), e2Value));
-            AddEquation(new DocumentEquationInLine(m2Second, timesNed, UnitSystem.UnitsCEMB1));
+            AddEquation(new DocumentEquationInLine(m2Second, timesNed, UnitSystem.METRIC));
             // The reference is added only on the full product path.
             AddReference();
         }

@@ -42,9 +42,9 @@ namespace MelnoVex.Document.Checks
             Variables variables) : base(documentSettings, variables)
         {
             // Redclare enums for default 
-            var mEdEnum = EnumVariable.MEd_Y;
-            var m0EdEnum = EnumVariable.M0Ed_Y;
-            var m2Enum = EnumVariable.M2_Y;
+            var mEdEnum = EnumVariable.MEdy;
+            var m0EdEnum = EnumVariable.M0Edy;
+            var m2Enum = EnumVariable.M2y;
 
             if (calculationInMainAxis)
             {
@@ -62,9 +62,9 @@ namespace MelnoVex.Document.Checks
             {
                 if (direction == SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Z)
                 {
-                    mEdEnum = EnumVariable.MEd_Z;
-                    m0EdEnum = EnumVariable.M0Ed_Z;
-                    m2Enum = EnumVariable.M2_Z;
+                    mEdEnum = EnumVariable.MEdz;
+                    m0EdEnum = EnumVariable.M0Edz;
+                    m2Enum = EnumVariable.M2z;
                 }
             }
 
@@ -77,7 +77,7 @@ namespace MelnoVex.Document.Checks
             var m0Plusm2 = new DocumentLaTeXPlus(m0, m2);
 
             // NoUnit: the values are printed as given.
-            var documentEquationY = new DocumentEquationInLine(m, m0Plusm2, UnitSystem.NoUnit);
+            var documentEquationY = new DocumentEquationInLine(m, m0Plusm2, UnitSystem.NONE);
             AddEquation(documentEquationY);
             AddReference("1-1", "5.8.8.2 (1)");
         }

@@ -15,7 +15,7 @@ namespace MelnoVex.Document.Checks
         {
             var alpha = new DocumentDoubleValue(Variables.Variable(EnumVariable.Alpha), secondOrderEffectResultECVM.MainAxisAngle);
             // Only the angle value is shown, with no unit conversion.
-            var equationAlpha = new DocumentExpressValue(alpha, UnitSystem.NoUnit);
+            var equationAlpha = new DocumentExpressValue(alpha, UnitSystem.NONE);
             AddEquation(equationAlpha);
         }
     }

@@ -52,7 +52,7 @@ namespace MelnoVex.Document.Checks
   /// </summary>
   public static class MaxShearStirrupsDistanceEquation
   {
-    public static DocumentEquationInLine PresentEquation(MaxShearStirrupsDistanceECVM vm, Variables Variables) => new DocumentEquationInLine((IDocumentValue) new DocumentDoubleValue(Variables.Variable(EnumVariable.ratio), vm.CheckValue), HtmlEquation.AppendPercentageFactor(Variables, (IDocumentValue) new DocumentLaTeXfraction((IDocumentValue) new DocumentDoubleValue(Variables.Variable(EnumVariable.sw), vm.Value), MelnoVex.Document.Checks.MaxShearStirrupsDistanceEquation.GetBaseFormula(vm, Variables))), UnitSystem.kN_m);
+    public static DocumentEquationInLine PresentEquation(MaxShearStirrupsDistanceECVM vm, Variables Variables) => new DocumentEquationInLine((IDocumentValue) new DocumentDoubleValue(Variables.Variable(EnumVariable.ratio), vm.CheckValue), HtmlEquation.AppendPercentageFactor(Variables, (IDocumentValue) new DocumentLaTeXfraction((IDocumentValue) new DocumentDoubleValue(Variables.Variable(EnumVariable.sw), vm.Value), MelnoVex.Document.Checks.MaxShearStirrupsDistanceEquation.GetBaseFormula(vm, Variables))), UnitSystem.METRIC);
 
     /// <summary>
     /// Also reused as the second branch of the min() in the torsion stirrup spacing equation.
@@ -61,7 +61,7 @@ namespace MelnoVex.Document.Checks
       MaxShearStirrupsDistanceECVM vm,
       Variables Variables)
     {
-      return (IDocumentValue) new DocumentLaTeXTimes((IDocumentValue) new DocumentConstantValue(Variables.Variable(EnumVariable.cFactor), 0.75, 2), (IDocumentValue) new DocumentDoubleValue(Variables.Variable(EnumVariable.d), vm.D), (IDocumentValue) new DocumentLaTeXparen((IDocumentValue) new DocumentLaTeXPlus((IDocumentValue) new DocumentConstantValue(Variables.Variable(EnumVariable.cFactor), 1.0, 0), (IDocumentValue) new DocumentLaTeXCot((IDocumentValue) new DocumentDoubleValue(Variables.Variable(EnumVariable.alpha), vm.Alpha), 1))));
+      return (IDocumentValue) new DocumentLaTeXTimes((IDocumentValue) new DocumentConstantValue(Variables.Variable(EnumVariable.cFactor), 0.75, 2), (IDocumentValue) new DocumentDoubleValue(Variables.Variable(EnumVariable.D), vm.D), (IDocumentValue) new DocumentLaTeXparen((IDocumentValue) new DocumentLaTeXPlus((IDocumentValue) new DocumentConstantValue(Variables.Variable(EnumVariable.cFactor), 1.0, 0), (IDocumentValue) new DocumentLaTeXCot((IDocumentValue) new DocumentDoubleValue(Variables.Variable(EnumVariable.Alpha), vm.Alpha), 1))));
     }
   }
 
@@ -91,9 +91,9 @@ namespace MelnoVex.Document.Checks
     {
       if (detailingRulesResultVM.Results.Find((System.Predicate<OneDetailingRulesLineVM>) (c => c is MaxShearStirrupsDistanceECVM)) is MaxShearStirrupsDistanceECVM shearStirrupsDistanceEcvm)
       {
-        this.AddEquation((DocumentEquation) new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.sw), shearStirrupsDistanceEcvm.Value), UnitSystem.kN_m));
-        this.AddEquation((DocumentEquation) new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.d), shearStirrupsDistanceEcvm.D), UnitSystem.kN_m));
-        this.AddEquation((DocumentEquation) new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.alpha), shearStirrupsDistanceEcvm.Alpha), UnitSystem.kN_m));
+        this.AddEquation((DocumentEquation) new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.sw), shearStirrupsDistanceEcvm.Value), UnitSystem.METRIC));
+        this.AddEquation((DocumentEquation) new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.D), shearStirrupsDistanceEcvm.D), UnitSystem.METRIC));
+        this.AddEquation((DocumentEquation) new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Alpha), shearStirrupsDistanceEcvm.Alpha), UnitSystem.METRIC));
       }
     }
 

@@ -52,9 +52,9 @@ namespace MelnoVex.Document.Checks
       // Without limit points only the ratio value is shown, since there is no single limit value
       // to divide by.
       if (vm.LimitPoints == null)
-        equation = (DocumentEquation) new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.ratio), vm.CheckValue), UnitSystem.kN_m);
+        equation = (DocumentEquation) new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.ratio), vm.CheckValue), UnitSystem.METRIC);
       else
-        equation = (DocumentEquation) new DocumentEquationInLine((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.ratio), vm.CheckValue), HtmlEquation.AppendPercentageFactor(this.Variables, (IDocumentValue) new DocumentLaTeXfraction((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.sw), vm.Value), (IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.LimitValueLongSpacing), vm.LimitValue))), UnitSystem.kN_m);
+        equation = (DocumentEquation) new DocumentEquationInLine((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.ratio), vm.CheckValue), HtmlEquation.AppendPercentageFactor(this.Variables, (IDocumentValue) new DocumentLaTeXfraction((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.sw), vm.Value), (IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.LimitValueLongSpacing), vm.LimitValue))), UnitSystem.METRIC);
       // The reference is added in both branches, so the clause is shown even for the value-only
       // form.
       this.AddEquation(equation);

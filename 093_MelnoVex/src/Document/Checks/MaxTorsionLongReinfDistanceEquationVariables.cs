@@ -9,7 +9,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public abstract class MaxTorsionLongReinfDistanceEquationVariables : HtmlEquation
     {
-        protected MaxTorsionLongReinfDistanceEquationVariables(Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+        protected MaxTorsionLongReinfDistanceEquationVariables(DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
 
         }

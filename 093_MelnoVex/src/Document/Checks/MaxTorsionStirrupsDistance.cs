@@ -73,7 +73,7 @@ namespace MelnoVex.Document.Checks
     {
       // GetCodeEquation is a virtual call here, so it is safe only because it is made after
       // construction of the base has finished.
-      DocumentEquationInLine equation = new DocumentEquationInLine((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.ratio), vm.CheckValue), HtmlEquation.AppendPercentageFactor(this.Variables, (IDocumentValue) new DocumentLaTeXfraction((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.sw), vm.Value), (IDocumentValue) new DocumentLaTeXMin(this.GetCodeEquation(vm), (IDocumentValue) new DocumentLaTeXTimes((IDocumentValue) new DocumentConstantValue(this.Variables.Variable(EnumVariable.cFactor), 0.75, 2), (IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.d), vm.D), (IDocumentValue) new DocumentLaTeXparen((IDocumentValue) new DocumentLaTeXPlus((IDocumentValue) new DocumentConstantValue(this.Variables.Variable(EnumVariable.cFactor), 1.0, 0), (IDocumentValue) new DocumentLaTeXCot((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.alpha), vm.Alpha), 1))))))), UnitSystem.kN_m);
+      DocumentEquationInLine equation = new DocumentEquationInLine((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.ratio), vm.CheckValue), HtmlEquation.AppendPercentageFactor(this.Variables, (IDocumentValue) new DocumentLaTeXfraction((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.sw), vm.Value), (IDocumentValue) new DocumentLaTeXMin(this.GetCodeEquation(vm), (IDocumentValue) new DocumentLaTeXTimes((IDocumentValue) new DocumentConstantValue(this.Variables.Variable(EnumVariable.cFactor), 0.75, 2), (IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.D), vm.D), (IDocumentValue) new DocumentLaTeXparen((IDocumentValue) new DocumentLaTeXPlus((IDocumentValue) new DocumentConstantValue(this.Variables.Variable(EnumVariable.cFactor), 1.0, 0), (IDocumentValue) new DocumentLaTeXCot((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Alpha), vm.Alpha), 1))))))), UnitSystem.METRIC);
       this.AddEquation((DocumentEquation) equation);
       this.AddReference();
     }
@@ -102,9 +102,9 @@ namespace MelnoVex.Document.Checks
       // Without an edition-specific result the list ends after the four base inputs.
       if (!(detailingRulesResultVM.Results.Find((System.Predicate<OneDetailingRulesLineVM>) (c => c is MaxTorsionStirrupsDistanceEC23VM)) is MaxTorsionStirrupsDistanceEC23VM distanceEc23Vm))
         return;
-      DocumentExpressValue documentExpressValue1 = new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.bk), (double) distanceEc23Vm.CssWidth), UnitSystem.kN_m);
+      DocumentExpressValue documentExpressValue1 = new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.bk), (double) distanceEc23Vm.CssWidth), UnitSystem.METRIC);
       this.AddEquation((DocumentEquation) documentExpressValue1);
-      DocumentExpressValue documentExpressValue2 = new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.hk), (double) distanceEc23Vm.CssHeight), UnitSystem.kN_m);
+      DocumentExpressValue documentExpressValue2 = new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.hk), (double) distanceEc23Vm.CssHeight), UnitSystem.METRIC);
       this.AddEquation((DocumentEquation) documentExpressValue2);
     }
   }
@@ -121,13 +121,13 @@ namespace MelnoVex.Document.Checks
       // Matches the edition-specific type too, since it can be cast to the base result type.
       if (detailingRulesResultVM.Results.Find((System.Predicate<OneDetailingRulesLineVM>) (c => c is MaxTorsionStirrupsDistanceECVM)) is MaxTorsionStirrupsDistanceECVM distanceEcvm)
       {
-        DocumentExpressValue documentExpressValue1 = new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.sw), distanceEcvm.Value), UnitSystem.kN_m);
+        DocumentExpressValue documentExpressValue1 = new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.sw), distanceEcvm.Value), UnitSystem.METRIC);
         this.AddEquation((DocumentEquation) documentExpressValue1);
-        DocumentExpressValue documentExpressValue2 = new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.sl), distanceEcvm.U), UnitSystem.kN_m);
+        DocumentExpressValue documentExpressValue2 = new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.sl), distanceEcvm.U), UnitSystem.METRIC);
         this.AddEquation((DocumentEquation) documentExpressValue2);
-        DocumentExpressValue documentExpressValue3 = new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.d), distanceEcvm.D), UnitSystem.kN_m);
+        DocumentExpressValue documentExpressValue3 = new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.D), distanceEcvm.D), UnitSystem.METRIC);
         this.AddEquation((DocumentEquation) documentExpressValue3);
-        DocumentExpressValue documentExpressValue4 = new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.alpha), distanceEcvm.Alpha), UnitSystem.kN_m);
+        DocumentExpressValue documentExpressValue4 = new DocumentExpressValue((IDocumentValue) new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Alpha), distanceEcvm.Alpha), UnitSystem.METRIC);
         this.AddEquation((DocumentEquation) documentExpressValue4);
       }
     }

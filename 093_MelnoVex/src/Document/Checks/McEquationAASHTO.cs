@@ -5,7 +5,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class McEquationAASHTO_Y : McEquationAASHTO
     {
-        public McEquationAASHTO_Y(Results.SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, Document.DocumentSettings documentSettings, Variables variables) :
+        public McEquationAASHTO_Y(Results.SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, DocumentSettings documentSettings, Variables variables) :
              base(secondOrderEffectResultAASHTOVM.DirY, EnumVariable.M0cy, EnumVariable.deltabay, EnumVariable.deltasay, EnumVariable.M2by, EnumVariable.M2sy, documentSettings, variables)
         {
         }
@@ -16,7 +16,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class McEquationAASHTO_Z : McEquationAASHTO
     {
-        public McEquationAASHTO_Z(Results.SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, Document.DocumentSettings documentSettings, Variables variables) :
+        public McEquationAASHTO_Z(Results.SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, DocumentSettings documentSettings, Variables variables) :
              base(secondOrderEffectResultAASHTOVM.DirZ, EnumVariable.M0cz, EnumVariable.deltabaz, EnumVariable.deltasaz, EnumVariable.M2bz, EnumVariable.M2sz, documentSettings, variables)
         {
         }
@@ -29,7 +29,7 @@ namespace MelnoVex.Document.Checks
         /// only the value of Mc is listed.
         /// </summary>
         public McEquationAASHTO(Results.SecondOrderEffectResultDirectionAASHTOVM directionResultVM, EnumVariable Mc, EnumVariable DeltaB, EnumVariable DeltaS,
-            EnumVariable M2b, EnumVariable M2s, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+            EnumVariable M2b, EnumVariable M2s, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             // Uses IsMore, so a slenderness equal to the limit lists Mc alone, while the λ line
             // for the same value shows ≥.
@@ -39,12 +39,12 @@ namespace MelnoVex.Document.Checks
                     new DocumentLaTeXPlus(new DocumentLaTeXTimes(new DocumentDoubleValue(this.Variables.Variable(DeltaB), directionResultVM.DeltaB),
                          new DocumentDoubleValue(this.Variables.Variable(M2b), directionResultVM.M2b)),
                          new DocumentLaTeXTimes(new DocumentDoubleValue(this.Variables.Variable(DeltaS), directionResultVM.DeltaS),
-                         new DocumentDoubleValue(this.Variables.Variable(M2s), directionResultVM.M2s))), UnitSystem.None);
+                         new DocumentDoubleValue(this.Variables.Variable(M2s), directionResultVM.M2s))), UnitSystem.NONE);
                 AddEquation(firstPart);
             }
             else
             {
-                var firstPart = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(Mc), directionResultVM.Mc), UnitSystem.None);
+                var firstPart = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(Mc), directionResultVM.Mc), UnitSystem.NONE);
                 AddEquation(firstPart);
             }
             // The reference is added in both branches, even when only the value of Mc is printed.

@@ -62,7 +62,7 @@ namespace MelnoVex.Document.Checks
             IDocumentValue b = null;
             // Metric shows the computed minimum distance; any other unit system shows the constant
             // 20 instead.
-            if (_equationUnitSystem == UnitSystem.Metric)
+            if (_equationUnitSystem == UnitSystem.METRIC)
             {
                 b = new DocumentDoubleValue(Variables.Variable(EnumVariable.Min_Clear_Distance_Between_Ducts), minLongReinfSpacingVM.MinDistance);
             }

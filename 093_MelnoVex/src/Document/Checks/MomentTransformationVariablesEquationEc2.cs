@@ -17,22 +17,22 @@ namespace MelnoVex.Document.Checks
             Variables variables) : base(documentSettings, variables)
         {
             var alpha = new DocumentDoubleValue(Variables.Variable(EnumVariable.Alpha), secondOrderEffectResultVM.MainAxisAngle);
-            var equationAlpha = new DocumentExpressValue(alpha, UnitSystem.NoUnit);
+            var equationAlpha = new DocumentExpressValue(alpha, UnitSystem.NONE);
             AddEquation(equationAlpha);
 
-            var my = new DocumentDoubleValue(Variables.Variable(EnumVariable.My), secondOrderEffectResultVM.OriginalForces.My);
-            equationAlpha = new DocumentExpressValue(my, UnitSystem.NoUnit);
+            var my = new DocumentDoubleValue(Variables.Variable(EnumVariable.M_y), secondOrderEffectResultVM.OriginalForces.My);
+            equationAlpha = new DocumentExpressValue(my, UnitSystem.NONE);
             AddEquation(equationAlpha);
-            var mz = new DocumentDoubleValue(Variables.Variable(EnumVariable.Mz), secondOrderEffectResultVM.OriginalForces.Mz);
-            equationAlpha = new DocumentExpressValue(mz, UnitSystem.NoUnit);
+            var mz = new DocumentDoubleValue(Variables.Variable(EnumVariable.M_z), secondOrderEffectResultVM.OriginalForces.Mz);
+            equationAlpha = new DocumentExpressValue(mz, UnitSystem.NONE);
             AddEquation(equationAlpha);
 
             // The buckling lengths are taken in the cross-section axes of each direction.
-            var l0Y = new DocumentDoubleValue(Variables.Variable(EnumVariable.L0Y), secondOrderEffectResultVM.DirY.L0CssAxis);
-            equationAlpha = new DocumentExpressValue(l0Y, UnitSystem.NoUnit);
+            var l0Y = new DocumentDoubleValue(Variables.Variable(EnumVariable.L0y), secondOrderEffectResultVM.DirY.L0CssAxis);
+            equationAlpha = new DocumentExpressValue(l0Y, UnitSystem.NONE);
             AddEquation(equationAlpha);
-            var l0Z = new DocumentDoubleValue(Variables.Variable(EnumVariable.L0Z), secondOrderEffectResultVM.DirZ.L0CssAxis);
-            equationAlpha = new DocumentExpressValue(l0Z, UnitSystem.NoUnit);
+            var l0Z = new DocumentDoubleValue(Variables.Variable(EnumVariable.L0z), secondOrderEffectResultVM.DirZ.L0CssAxis);
+            equationAlpha = new DocumentExpressValue(l0Z, UnitSystem.NONE);
             AddEquation(equationAlpha);
         }
 

@@ -65,7 +65,7 @@ namespace MelnoVex.Document.Checks
                 if (transformBack)
                 {
                     mRes = secondOrderEffectResultECVM.DesignForces.Mz;
-                    mResEnum = EnumVariable.Mtotalz;
+                    mResEnum = EnumVariable.MtotalZ;
                 }
                 else
                 {

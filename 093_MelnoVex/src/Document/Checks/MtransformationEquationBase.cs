@@ -142,9 +142,9 @@ namespace MelnoVex.Document.Checks
                 // The casts are used without null checks, so both directions must be EC23 results
                 // here.
                 my = (secondOrderEffectResultECVM.DirY as SecondOrderEffectResultDirectionEC23VM).EquivMoment;
-                myEnum = EnumVariable.M0Ed_Z;
+                myEnum = EnumVariable.M0Edz;
                 mz = (secondOrderEffectResultECVM.DirZ as SecondOrderEffectResultDirectionEC23VM).EquivMoment;
-                mzEnum = EnumVariable.M0Ed_Y;
+                mzEnum = EnumVariable.M0Edy;
             }
         }
 

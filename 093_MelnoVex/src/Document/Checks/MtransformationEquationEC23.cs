@@ -83,8 +83,8 @@ namespace MelnoVex.Document.Checks
             if (transformBack)
             {
                 //Do not swap the order - EC23 prescribes correct order in regard to direction
-                myEnum = EnumVariable.My; //The order is changed unlike EC2
-                mzEnum = EnumVariable.Mz;
+                myEnum = EnumVariable.M_y; //The order is changed unlike EC2
+                mzEnum = EnumVariable.M_z;
             }
         }
     }

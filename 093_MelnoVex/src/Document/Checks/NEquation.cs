@@ -32,7 +32,7 @@ namespace MelnoVex.Document.Checks
             //Original
             IDocumentValue nMinus = new DocumentDoubleValue(Variables.Variable(EnumVariable.NEd), -secondOrderEffectResultVM.NEd);
             DocumentLaTeXDivide multiNEd = new DocumentLaTeXDivide(nMinus, TimesPart2);
-             DocumentEquationInLine orig = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.n_sec), secondOrderEffectResultVM.SecondOrder_n), multiNEd, UnitSystem.SI);
+             DocumentEquationInLine orig = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.n_sec), secondOrderEffectResultVM.SecondOrder_n), multiNEd, UnitSystem.METRIC);
             AddEquation(orig);
             IDocumentValue nMinus2 = new DocumentDoubleValue(Variables.Variable(EnumVariable.NEd), -secondOrderEffectResultVM.NEd);
             DocumentLaTeXparen TimesPart4 = new DocumentLaTeXparen(
@@ -42,7 +42,7 @@ namespace MelnoVex.Document.Checks
            
             
             DocumentLaTeXDivide multiNEd2 = new DocumentLaTeXDivide(nMinus2, TimesPart4);
-            DocumentEquationInLine orig2 = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.n_sec), secondOrderEffectResultVM.SecondOrder_n), multiNEd2, UnitSystem.EC2);
+            DocumentEquationInLine orig2 = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.n_sec), secondOrderEffectResultVM.SecondOrder_n), multiNEd2, UnitSystem.NONE);
             AddEquation(orig2);
             // The reference is added after both equations so it follows them.
             AddReference();

@@ -23,7 +23,7 @@ namespace MelnoVex.Document.Checks
 
             DocumentExpressValue fck = new DocumentExpressValue(
                 new DocumentDoubleValue(Variables.Variable(EnumVariable.Fck),
-                secondOrderEffectResultVM.Fck), UnitSystem.DIN18800);
+                secondOrderEffectResultVM.Fck), UnitSystem.NONE);
             AddEquation(fck);
 
             // A direction without the nominal curvature flag shows no 1/r0 even if
@@ -37,7 +37,7 @@ namespace MelnoVex.Document.Checks
             {
                 fck = new DocumentExpressValue(
                     new DocumentDoubleValue(Variables.Variable(l0Base ? EnumVariable.One_r0_y2 : EnumVariable.One_r0_y),
-                    secondOrderEffectResultVM.DirY.One_r0), UnitSystem.DIN18800);
+                    secondOrderEffectResultVM.DirY.One_r0), UnitSystem.NONE);
                 AddEquation(fck);
             }
 
@@ -45,7 +45,7 @@ namespace MelnoVex.Document.Checks
             {
                 fck = new DocumentExpressValue(
                     new DocumentDoubleValue(Variables.Variable(l0Base ? EnumVariable.One_r0_z2 : EnumVariable.One_r0_z),
-                    secondOrderEffectResultVM.DirZ.One_r0), UnitSystem.DIN18800);
+                    secondOrderEffectResultVM.DirZ.One_r0), UnitSystem.NONE);
                 AddEquation(fck);
             }
 

@@ -27,7 +27,7 @@ namespace MelnoVex.Document.Checks
             {
                 var curvatureEquationy = new DocumentExpressValue(
                                     new DocumentDoubleValue(Variables.Variable(EnumVariable.Curvature_c),
-                                    (secondOrderEffectResultVM.DirY as SecondOrderEffectResultDirectionEC23VM).SecondOrder_c), UnitSystem.DIN18800);
+                                    (secondOrderEffectResultVM.DirY as SecondOrderEffectResultDirectionEC23VM).SecondOrder_c), UnitSystem.NONE);
                 AddEquation(curvatureEquationy);
             }
             if ((secondOrderEffectResultVM.EvaluateNominalCurvature()).HasFlag(ENominalCurvatures.DirectionZ))
@@ -35,7 +35,7 @@ namespace MelnoVex.Document.Checks
 
                 var curvatureEquationz = new DocumentExpressValue(
                                     new DocumentDoubleValue(Variables.Variable(EnumVariable.Curvature_d),
-                                    (secondOrderEffectResultVM.DirZ as SecondOrderEffectResultDirectionEC23VM).SecondOrder_c), UnitSystem.DIN18800);
+                                    (secondOrderEffectResultVM.DirZ as SecondOrderEffectResultDirectionEC23VM).SecondOrder_c), UnitSystem.NONE);
                 AddEquation(curvatureEquationz);
             }
         }

@@ -24,8 +24,8 @@ namespace MelnoVex.Document.Checks
             DocumentEquationInLine orig = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.n_sec_nu), secondOrderEffectResultVM.SecondOrder_nu),
                 new DocumentLaTeXPlus(
                 new DocumentConstantValue(Variables.Variable(EnumVariable.constant_1000), 1, 0),
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.omega), secondOrderEffectResultVM.Omega)),
-                UnitSystem.DIN18800);
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.Omega), secondOrderEffectResultVM.Omega)),
+                UnitSystem.NONE);
              AddEquation(orig);
            
             AddReference();

@@ -30,8 +30,8 @@ namespace MelnoVex.Document.Checks
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.Ac), secondOrderEffectResultVM.Ac),
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.Fcd), secondOrderEffectResultVM.Fcd)));
 
-            DocumentEquationInLine orig = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.omega), secondOrderEffectResultVM.Omega),
-                new DocumentLaTeXDivide(divider, numerator), UnitSystem.DIN18800);
+            DocumentEquationInLine orig = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Omega), secondOrderEffectResultVM.Omega),
+                new DocumentLaTeXDivide(divider, numerator), UnitSystem.NONE);
              AddEquation(orig);
             // The reference is added after the equation so it follows it.
             AddReference();

@@ -15,7 +15,7 @@ namespace MelnoVex.Document.Checks
 		protected abstract EnumVariable GetKfi1Variable();
 		protected abstract EnumVariable GetKfi2Variable();
 
-		protected One_rEquation(Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+		protected One_rEquation(DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
 		{
 		}
 

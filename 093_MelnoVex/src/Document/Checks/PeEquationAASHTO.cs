@@ -8,7 +8,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class PeEquationAASHTO_Y : PeEquationAASHTO
     {
-        public PeEquationAASHTO_Y(Results.SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, Document.DocumentSettings documentSettings, Variables variables) :
+        public PeEquationAASHTO_Y(Results.SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, DocumentSettings documentSettings, Variables variables) :
              base(secondOrderEffectResultAASHTOVM.DirY, EnumVariable.Peey, EnumVariable.EIey, EnumVariable.l0ey, documentSettings, variables)
         {
         }
@@ -19,7 +19,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class PeEquationAASHTO_Z : PeEquationAASHTO
     {
-        public PeEquationAASHTO_Z(Results.SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, Document.DocumentSettings documentSettings, Variables variables) :
+        public PeEquationAASHTO_Z(Results.SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, DocumentSettings documentSettings, Variables variables) :
              base(secondOrderEffectResultAASHTOVM.DirZ, EnumVariable.Peez, EnumVariable.EIez, EnumVariable.l0ez, documentSettings, variables)
         {
         }
@@ -35,7 +35,7 @@ namespace MelnoVex.Document.Checks
         /// 1000 shown as k.
         /// </summary>
         public PeEquationAASHTO(Results.SecondOrderEffectResultDirectionAASHTOVM directionResultVM,
-            EnumVariable Pe, EnumVariable EI, EnumVariable l0, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+            EnumVariable Pe, EnumVariable EI, EnumVariable l0, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             // Shared exponent object reused for π² and l0²; it renders as 2 with no decimals.
             var documentValue2 = new DocumentConstantValue(Variables.Variable(EnumVariable.phi), 2, 0);
@@ -44,17 +44,17 @@ namespace MelnoVex.Document.Checks
             var documentValueEI = Math.Max(directionResultVM.EI_1, directionResultVM.EI_2);
 
             var firstPart = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(Pe), directionResultVM.Pe),
-                 new DocumentLaTeXfraction(new DocumentLaTeXTimes(new DocumentLaTeXPower(new DocumentDoubleValue(Variables.Variable(EnumVariable.pi), Math.PI), documentValue2),
-                 new DocumentDoubleValue(Variables.Variable(EI), documentValueEI)), new DocumentLaTeXPower(new DocumentLaTeXparen(new DocumentDoubleValue(Variables.Variable(l0), directionResultVM.EffectiveLength)), documentValue2)), UnitSystem.SI);
+                 new DocumentLaTeXfraction(new DocumentLaTeXTimes(new DocumentLaTeXPower(new DocumentDoubleValue(Variables.Variable(EnumVariable.PI), Math.PI), documentValue2),
+                 new DocumentDoubleValue(Variables.Variable(EI), documentValueEI)), new DocumentLaTeXPower(new DocumentLaTeXparen(new DocumentDoubleValue(Variables.Variable(l0), directionResultVM.EffectiveLength)), documentValue2)), UnitSystem.METRIC);
             AddEquation(firstPart);
 
             // The imperial line differs only by the 1000 factor. For example, π²·EI/l0² = 5 gives
             // a printed 5 × 1000 beside the stored Pe.
             var secondPart = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(Pe), directionResultVM.Pe),
-                 new DocumentLaTeXTimes(new DocumentLaTeXfraction(new DocumentLaTeXTimes(new DocumentLaTeXPower(new DocumentDoubleValue(Variables.Variable(EnumVariable.pi), Math.PI), documentValue2),
+                 new DocumentLaTeXTimes(new DocumentLaTeXfraction(new DocumentLaTeXTimes(new DocumentLaTeXPower(new DocumentDoubleValue(Variables.Variable(EnumVariable.PI), Math.PI), documentValue2),
                  new DocumentDoubleValue(Variables.Variable(EI), documentValueEI)), new DocumentLaTeXPower(new DocumentLaTeXparen(new DocumentDoubleValue(Variables.Variable(l0), directionResultVM.EffectiveLength)), documentValue2)),
                  new DocumentKConstantValue(Variables.Variable(EnumVariable.phi), "1000.0", showK: true)),
-                 UnitSystem.Imperial);
+                 UnitSystem.IMPERIAL);
             AddEquation(secondPart);
             AddReference("4.5.3.2.2b-5");
         }

@@ -19,7 +19,7 @@ namespace MelnoVex.Document.Checks
                                       new DocumentDoubleValue(Variables.Variable(EnumVariable.SIGC_LIM), crackWidthResultVM.ConcreteStressCheckData.Sigma_c_lim),
                                       new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.ALPHA_LOWER), 0.85, 2),
                                                              new DocumentDoubleValue(Variables.Variable(EnumVariable.FCK_005), crackWidthResultVM.ConcreteStressCheckData.fck_05)),
-                                      UnitSystem.eApplicationUnitSystem);
+                                      UnitSystem.NONE);
 
             AddEquation(documentEquationInLine);
 

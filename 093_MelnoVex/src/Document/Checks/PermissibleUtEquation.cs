@@ -21,7 +21,7 @@ namespace MelnoVex.Document.Checks
                                           new DocumentDoubleValue(Variables.Variable(EnumVariable.SIGC_LIM), crackWidthResultVM.ConcreteStressCheckData.Sigma_c_lim)
 
                                           ))
-                                          , UnitSystem.eApplicationUnitSystem);
+                                          , UnitSystem.NONE);
 
             AddEquation(documentEquationInLine);
 

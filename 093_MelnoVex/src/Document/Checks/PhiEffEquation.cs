@@ -11,7 +11,7 @@ namespace MelnoVex.Document.Checks
 		protected abstract void AddReference();
 		protected abstract bool PresentOnlyFiEff(Results.SecondOrderEffectResultDirectionVM dirVM);
 
-		protected PhiEffEquation(Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+		protected PhiEffEquation(DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
 		{
 		}
 
@@ -39,7 +39,7 @@ namespace MelnoVex.Document.Checks
 					EnumVariable.M0EqpY : EnumVariable.M0EqpZ;
 
 				m0EdVariable = direction == Results.SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Y ?
-					EnumVariable.M0EdY : EnumVariable.M0EdZ;
+					EnumVariable.M0Edy : EnumVariable.M0Edz;
 			}
 			else if (direction == Results.SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Z)
 			{

@@ -34,8 +34,8 @@ namespace MelnoVex.Document.Checks
                     new DocumentStringValue(variables.Variable(EnumVariable.Component), component.PresentationNameWithName),
                     new DocumentStringValue(variables.Variable(EnumVariable.Name), envToPrint.DoesNotTranslate()),
                     new DocumentStringValue(variables.Variable(EnumVariable.Point), stressPointsResult.Name.DoesNotTranslate()),
-                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Y_coordination), stressPointsResult.Point.Y),
-                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Z_coordination), stressPointsResult.Point.X),
+                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Y_Coordination), stressPointsResult.Point.Y),
+                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Z_Coordination), stressPointsResult.Point.X),
                     new DocumentStringValue(variables.Variable(EnumVariable.Extreme), (stressPointsResult.IsMinimum ? "min" : "max").DoesNotTranslate()),
                     new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Stress), stressPointsResult.Stress)
                 });

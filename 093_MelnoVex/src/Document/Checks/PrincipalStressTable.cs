@@ -119,8 +119,8 @@ namespace MelnoVex.Document.Checks
                     new DocumentStringValue(variables.Variable(EnumVariable.Component), result.Component),
                     new DocumentStringValue(variables.Variable(EnumVariable.Name), result.Envelope),
                     new DocumentStringValue(variables.Variable(EnumVariable.Point), result.StringPoint.DoesNotTranslate()),
-                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Y_coordination), result.Y_Coordination),
-                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Z_coordination), result.Z_Coordination),
+                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Y_Coordination), result.Y_Coordination),
+                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Z_Coordination), result.Z_Coordination),
                     new DocumentStringValue(variables.Variable(EnumVariable.Extreme), result.Extreme),
                     new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Stress), result.Stress)
                 });

@@ -5,8 +5,7 @@ using System.Text;
 
 namespace MelnoVex.Document.Checks
 {
-	using Highlighters;
-	using ResultSceneCreator;
+	using static MelnoVex.ResultSceneCreator;
 
 	/// <summary>
 	/// Properties table of a reinforced cross-section; code-specific subclasses supply the concrete
@@ -18,9 +17,9 @@ namespace MelnoVex.Document.Checks
 		private readonly bool _showExposureClasses;
 		protected readonly ReinforcedCrossSectionVM _reinforcedCrossSectionVM;
 
-		protected Properties(Document.DocumentSettings documentSettings, Variables variables, string tableId, EChapter chapter,
+		protected Properties(DocumentSettings documentSettings, Variables variables, string tableId, EChapter chapter,
 							 VALTETIAString title, ReinforcedCrossSectionVM reinforcedCrossSectionVM, bool showExposureClasses)
-			: base(documentSettings, variables, title, TableType.normal)
+			: base(documentSettings, variables, title, TableType.TableResults)
 		{
 			this._reinforcedCrossSectionVM = reinforcedCrossSectionVM;
 			this._chapter = chapter;
@@ -28,7 +27,7 @@ namespace MelnoVex.Document.Checks
 		}
 
 
-		public override string GetTable(TableType tableType = TableType.normal)
+		public override string GetTable(TableType tableType = TableType.TableResults)
 		{
 			var tableBody = new TableBody();
 			// Lines with equal material, presentation name and type fall into one group, so

@@ -2,15 +2,14 @@ using System;
 
 namespace MelnoVex.Document.Checks
 {
-	using Highlighters;
-	using ResultSceneCreator;
+	using static MelnoVex.ResultSceneCreator;
 
 	/// <summary>
 	/// AASHTO variant: concrete is shown as f'c at the component age.
 	/// </summary>
 	public class PropertiesAashto : Properties
 	{
-		public PropertiesAashto(Document.DocumentSettings documentSettings, Variables variables,
+		public PropertiesAashto(DocumentSettings documentSettings, Variables variables,
 								ReinforcedCrossSectionVM reinforcedCrossSectionVM, string tableId,
 								EChapter chapter, VALTETIAString title, bool showExposureClasses)
 			: base(documentSettings, variables, tableId, chapter, title, reinforcedCrossSectionVM, showExposureClasses)

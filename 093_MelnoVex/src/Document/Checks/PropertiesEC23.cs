@@ -1,5 +1,5 @@
 using System;
-using MelnoVex.ResultSceneCreator;
+using static MelnoVex.ResultSceneCreator;
 
 namespace MelnoVex.Document.Checks;
 
@@ -13,7 +13,7 @@ public class PropertiesEC23 : Properties
     /// <summary>
     /// Constructor.
     /// </summary>
-    public PropertiesEC23(Document.DocumentSettings documentSettings, Variables variables, ReinforcedCrossSectionVM reinforcedCrossSectionVM, string tableId, EChapter chapter, VALTETIAString title, bool showExposureClasses) : base(documentSettings, variables, tableId, chapter, title, reinforcedCrossSectionVM, showExposureClasses)
+    public PropertiesEC23(DocumentSettings documentSettings, Variables variables, ReinforcedCrossSectionVM reinforcedCrossSectionVM, string tableId, EChapter chapter, VALTETIAString title, bool showExposureClasses) : base(documentSettings, variables, tableId, chapter, title, reinforcedCrossSectionVM, showExposureClasses)
     {
     }
 

@@ -1,14 +1,13 @@
 namespace MelnoVex.Document.Checks
 {
-	using Highlighters;
-	using ResultSceneCreator;
+	using static MelnoVex.ResultSceneCreator;
 
 	/// <summary>
 	/// Eurocode variant: the concrete strength shown depends on the chapter.
 	/// </summary>
 	public class PropertiesEc2 : Properties
 	{
-		public PropertiesEc2(Document.DocumentSettings documentSettings, Variables variables,
+		public PropertiesEc2(DocumentSettings documentSettings, Variables variables,
 							 ReinforcedCrossSectionVM reinforcedCrossSectionVM, string tableId,
 							 EChapter chapter, VALTETIAString title, bool showExposureClasses)
 			: base(documentSettings, variables, tableId, chapter, title, reinforcedCrossSectionVM, showExposureClasses)

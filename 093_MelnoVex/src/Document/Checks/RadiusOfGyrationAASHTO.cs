@@ -6,7 +6,7 @@ namespace MelnoVex.Document.Checks
     public class RadiusOfGyrationAASHTO_Y : RadiusOfGyrationAASHTO
     {
         public RadiusOfGyrationAASHTO_Y(Results.SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM,
-            Document.DocumentSettings documentSettings, Variables variables) :
+            DocumentSettings documentSettings, Variables variables) :
              base(secondOrderEffectResultAASHTOVM, secondOrderEffectResultAASHTOVM.DirY, EnumVariable.Iy, EnumVariable.ry, documentSettings, variables)
         {
         }
@@ -17,7 +17,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class RadiusOfGyrationAASHTO_Z : RadiusOfGyrationAASHTO
     {
-        public RadiusOfGyrationAASHTO_Z(Results.SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, Document.DocumentSettings documentSettings, Variables variables) :
+        public RadiusOfGyrationAASHTO_Z(Results.SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, DocumentSettings documentSettings, Variables variables) :
              base(secondOrderEffectResultAASHTOVM, secondOrderEffectResultAASHTOVM.DirZ, EnumVariable.Iz, EnumVariable.rz, documentSettings, variables)
         {
         }
@@ -37,18 +37,18 @@ namespace MelnoVex.Document.Checks
         /// </summary>
         public RadiusOfGyrationAASHTO(Results.SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM,
             Results.SecondOrderEffectResultDirectionAASHTOVM directionResultVM,
-            EnumVariable Ig, EnumVariable r, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+            EnumVariable Ig, EnumVariable r, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             var firstPart = new DocumentEquationInLine(new DocumentDoubleValue(this.Variables.Variable(r), directionResultVM.RatioOfGyration),
                 new DocumentLaTeXSqrt(new DocumentLaTeXDivide(new DocumentDoubleValue(this.Variables.Variable(Ig), directionResultVM.Ig),
-                new DocumentDoubleValue(this.Variables.Variable(EnumVariable.A1), secondOrderEffectResultAASHTOVM.Ag))), UnitSystem.SI);
+                new DocumentDoubleValue(this.Variables.Variable(EnumVariable.A1), secondOrderEffectResultAASHTOVM.Ag))), UnitSystem.METRIC);
             AddEquation(firstPart);
 
             // Only the imperial line converts A1 to LCROSS2 units; without it the area would show
             // in the default area unit, which would not match the other terms in the line.
             var secondPart = new DocumentEquationInLine(new DocumentDoubleValue(this.Variables.Variable(r), directionResultVM.RatioOfGyration),
                 new DocumentLaTeXSqrt(new DocumentLaTeXDivide(new DocumentDoubleValue(this.Variables.Variable(Ig), directionResultVM.Ig),
-                new DocumentDoubleValue(this.Variables.Variable(EnumVariable.A1).ChangeSettingsUnitTo(variables.Units.LCROSS2), secondOrderEffectResultAASHTOVM.Ag))), UnitSystem.Imperial);
+                new DocumentDoubleValue(this.Variables.Variable(EnumVariable.A1).ChangeSettingsUnitTo(variables.Units.LCROSS2), secondOrderEffectResultAASHTOVM.Ag))), UnitSystem.IMPERIAL);
             AddEquation(secondPart);
         }
     }

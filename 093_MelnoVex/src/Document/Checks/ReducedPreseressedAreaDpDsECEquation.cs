@@ -7,7 +7,7 @@ namespace MelnoVex.Document.Checks
 	/// </summary>
 	public class ReducedPreseressedAreaDpDsECEquation : HtmlEquation
 	{
-		public ReducedPreseressedAreaDpDsECEquation(Results.BrittleFailureResultECVM brittleFailureResultECVM, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+		public ReducedPreseressedAreaDpDsECEquation(Results.BrittleFailureResultECVM brittleFailureResultECVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
 		{
 			DocumentEquation value = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.ReducedAreaCoeffBonded), brittleFailureResultECVM.ReducedAreaCoeffBonded), default(UnitSystem));
 			AddEquation(value);

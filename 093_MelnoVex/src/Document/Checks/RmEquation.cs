@@ -11,7 +11,7 @@ namespace MelnoVex.Document.Checks
 		protected abstract void AddReference();
 		protected abstract bool AddUnbracedFormula(double rmValue, EnumVariable rmEnum);
 
-		protected RmEquation(Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+		protected RmEquation(DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
 		{
 		}
 
@@ -28,9 +28,9 @@ namespace MelnoVex.Document.Checks
 
 			if (calculationInMainAxis)
 			{
-				rmEnum = direction == Results.SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Y ? EnumVariable.RmY : EnumVariable.RmZ;
-				m01Enum = direction == Results.SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Y ? EnumVariable.M01Y : EnumVariable.M01Z;
-				m02Enum = direction == Results.SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Y ? EnumVariable.M02Y : EnumVariable.M02Z;
+				rmEnum = direction == Results.SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Y ? EnumVariable.Rmy : EnumVariable.Rmz;
+				m01Enum = direction == Results.SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Y ? EnumVariable.M01y : EnumVariable.M01z;
+				m02Enum = direction == Results.SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Y ? EnumVariable.M02y : EnumVariable.M02z;
 			}
 			else if (direction == Results.SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Z)
 			{

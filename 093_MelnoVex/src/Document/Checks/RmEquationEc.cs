@@ -4,7 +4,7 @@ namespace MelnoVex.Document.Checks
 	{
 		public RmEquationEc(Results.SecondOrderEffectResultVM secondOrderEffectResultVM, 
 			Results.SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection direction,
-			Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+			DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
 		{
 			AddEquation(secondOrderEffectResultVM, direction);
 		}

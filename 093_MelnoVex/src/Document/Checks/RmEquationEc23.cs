@@ -11,7 +11,7 @@ namespace MelnoVex.Document.Checks
 
 		public RmEquationEc23(Results.SecondOrderEffectResultEC23VM secondOrderEffectResultVM, 
 			Results.SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection direction,
-			Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+			DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
 		{
 			Results.SecondOrderEffectResultDirectionVM dirVM = direction == Results.SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Y ? secondOrderEffectResultVM.DirY : secondOrderEffectResultVM.DirZ;
 

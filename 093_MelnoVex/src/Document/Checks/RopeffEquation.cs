@@ -43,12 +43,12 @@ namespace MelnoVex.Document.Checks
             // rho = As / Ac,eff * 100. For example As = 500 and Ac,eff = 25000 give 2 %.
             DocumentEquationInLine documentEquationInLine =
                 new DocumentEquationInLine(
-                                      new DocumentDoubleValue(Variables.Variable(EnumVariable.RO_P_EFF), crackWidthResultVM.Ro_p_eff),
-                                      new DocumentLaTeXTimes(new DocumentLaTeXDivide(new DocumentDoubleValue(Variables.Variable(EnumVariable.AS), crackWidthResultVM.As),
-                                                                                     new DocumentDoubleValue(Variables.Variable(EnumVariable.AC_EFF), crackWidthResultVM.Ac_eff)),
+                                      new DocumentDoubleValue(Variables.Variable(EnumVariable.Ro_p_eff), crackWidthResultVM.Ro_p_eff),
+                                      new DocumentLaTeXTimes(new DocumentLaTeXDivide(new DocumentDoubleValue(Variables.Variable(EnumVariable.As), crackWidthResultVM.As),
+                                                                                     new DocumentDoubleValue(Variables.Variable(EnumVariable.Ac_eff), crackWidthResultVM.Ac_eff)),
                                                             new DocumentKConstantValue(Variables.Variable(EnumVariable.ALPHA_LOWER), "100", true)
                                                             ),
-                                      UnitSystem.eMetric);
+                                      UnitSystem.METRIC);
 
 
             AddEquation(documentEquationInLine);
@@ -56,11 +56,11 @@ namespace MelnoVex.Document.Checks
             // Same ratio without the factor 100. The same example gives 0.02.
             DocumentEquationInLine documentEquationInLine2 =
                 new DocumentEquationInLine(
-                                      new DocumentDoubleValue(Variables.Variable(EnumVariable.RO_P_EFF), crackWidthResultVM.Ro_p_eff),
-                                      new DocumentLaTeXDivide(new DocumentDoubleValue(Variables.Variable(EnumVariable.AS), crackWidthResultVM.As),
-                                                                                     new DocumentDoubleValue(Variables.Variable(EnumVariable.AC_EFF), crackWidthResultVM.Ac_eff)
+                                      new DocumentDoubleValue(Variables.Variable(EnumVariable.Ro_p_eff), crackWidthResultVM.Ro_p_eff),
+                                      new DocumentLaTeXDivide(new DocumentDoubleValue(Variables.Variable(EnumVariable.As), crackWidthResultVM.As),
+                                                                                     new DocumentDoubleValue(Variables.Variable(EnumVariable.Ac_eff), crackWidthResultVM.Ac_eff)
                                                                                      ),
-                                      UnitSystem.eSI);
+                                      UnitSystem.METRIC);
 
 
             AddEquation(documentEquationInLine2);
@@ -72,23 +72,23 @@ namespace MelnoVex.Document.Checks
         {
             DocumentEquationInLine documentEquationInLine =
                 new DocumentEquationInLine(
-                                      new DocumentDoubleValue(Variables.Variable(EnumVariable.RO_P_EFF), crackWidthResultVM.Ro_p_eff),
-                                      new DocumentLaTeXTimes(new DocumentLaTeXDivide(new DocumentDoubleValue(Variables.Variable(EnumVariable.AP), crackWidthResultVM.Ap),
-                                                                                     new DocumentDoubleValue(Variables.Variable(EnumVariable.AC_EFF), crackWidthResultVM.Ac_eff)),
+                                      new DocumentDoubleValue(Variables.Variable(EnumVariable.Ro_p_eff), crackWidthResultVM.Ro_p_eff),
+                                      new DocumentLaTeXTimes(new DocumentLaTeXDivide(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ap), crackWidthResultVM.Ap),
+                                                                                     new DocumentDoubleValue(Variables.Variable(EnumVariable.Ac_eff), crackWidthResultVM.Ac_eff)),
                                                             new DocumentKConstantValue(Variables.Variable(EnumVariable.ALPHA_LOWER), "100", true)
                                                            ),
-                                      UnitSystem.eMetric);
+                                      UnitSystem.METRIC);
 
 
             AddEquation(documentEquationInLine);
 
             DocumentEquationInLine documentEquationInLine2 =
                 new DocumentEquationInLine(
-                                      new DocumentDoubleValue(Variables.Variable(EnumVariable.RO_P_EFF), crackWidthResultVM.Ro_p_eff),
-                                      new DocumentLaTeXDivide(new DocumentDoubleValue(Variables.Variable(EnumVariable.AP), crackWidthResultVM.Ap),
-                                                                                     new DocumentDoubleValue(Variables.Variable(EnumVariable.AC_EFF), crackWidthResultVM.Ac_eff)
+                                      new DocumentDoubleValue(Variables.Variable(EnumVariable.Ro_p_eff), crackWidthResultVM.Ro_p_eff),
+                                      new DocumentLaTeXDivide(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ap), crackWidthResultVM.Ap),
+                                                                                     new DocumentDoubleValue(Variables.Variable(EnumVariable.Ac_eff), crackWidthResultVM.Ac_eff)
                                                                                      ),
-                                      UnitSystem.eSI);
+                                      UnitSystem.METRIC);
 
 
             AddEquation(documentEquationInLine2);
@@ -106,22 +106,22 @@ namespace MelnoVex.Document.Checks
             // 200 and Ac,eff = 25000 give 550 / 25000 = 2.2 %.
             DocumentEquationInLine documentEquationInLine =
                 new DocumentEquationInLine(
-                                      new DocumentDoubleValue(Variables.Variable(EnumVariable.RO_P_EFF), crackWidthResultVM.Ro_p_eff),
+                                      new DocumentDoubleValue(Variables.Variable(EnumVariable.Ro_p_eff), crackWidthResultVM.Ro_p_eff),
                                       new DocumentLaTeXTimes(new DocumentLaTeXDivide(
                                                                 new DocumentLaTeXparen(
                                                                     new DocumentLaTeXPlus(
-                                                                        new DocumentDoubleValue(Variables.Variable(EnumVariable.AS), crackWidthResultVM.As),
+                                                                        new DocumentDoubleValue(Variables.Variable(EnumVariable.As), crackWidthResultVM.As),
                                                                         new DocumentLaTeXTimes(
                                                                             new DocumentLaTeXPower(new DocumentDoubleValue(Variables.Variable(EnumVariable.Zeta1), crackWidthResultVM.Zeta1), documentConstantValue1), 
-                                                                            new DocumentDoubleValue(Variables.Variable(EnumVariable.AP), crackWidthResultVM.Ap)
+                                                                            new DocumentDoubleValue(Variables.Variable(EnumVariable.Ap), crackWidthResultVM.Ap)
                                                                             )
                                                                         )
                                                                      ),
-                                                               new DocumentDoubleValue(Variables.Variable(EnumVariable.AC_EFF), crackWidthResultVM.Ac_eff)
+                                                               new DocumentDoubleValue(Variables.Variable(EnumVariable.Ac_eff), crackWidthResultVM.Ac_eff)
                                                                                      ),
                                                             new DocumentKConstantValue(Variables.Variable(EnumVariable.ALPHA_LOWER), "100", true)
                                                            ),
-                                      UnitSystem.eMetric);
+                                      UnitSystem.METRIC);
 
 
             AddEquation(documentEquationInLine);
@@ -130,18 +130,18 @@ namespace MelnoVex.Document.Checks
             // SI form of the same ratio without the factor 100, giving 0.022 in that example.
             DocumentEquationInLine documentEquationInLine2 =
                 new DocumentEquationInLine(
-                                      new DocumentDoubleValue(Variables.Variable(EnumVariable.RO_P_EFF), crackWidthResultVM.Ro_p_eff),
+                                      new DocumentDoubleValue(Variables.Variable(EnumVariable.Ro_p_eff), crackWidthResultVM.Ro_p_eff),
                                       new DocumentLaTeXDivide(new DocumentLaTeXparen(
                                                                     new DocumentLaTeXPlus(
-                                                                        new DocumentDoubleValue(Variables.Variable(EnumVariable.AS), crackWidthResultVM.As),
+                                                                        new DocumentDoubleValue(Variables.Variable(EnumVariable.As), crackWidthResultVM.As),
                                                                         new DocumentLaTeXTimes(
                                                                             new DocumentLaTeXPower(new DocumentDoubleValue(Variables.Variable(EnumVariable.Zeta1), crackWidthResultVM.Zeta1), documentConstantValue2),
-                                                                            new DocumentDoubleValue(Variables.Variable(EnumVariable.AP), crackWidthResultVM.Ap)
+                                                                            new DocumentDoubleValue(Variables.Variable(EnumVariable.Ap), crackWidthResultVM.Ap)
                                                                             )
                                                                         )
                                                                      ),
-                                                               new DocumentDoubleValue(Variables.Variable(EnumVariable.AC_EFF), crackWidthResultVM.Ac_eff)),
-                                      UnitSystem.eSI);
+                                                               new DocumentDoubleValue(Variables.Variable(EnumVariable.Ac_eff), crackWidthResultVM.Ac_eff)),
+                                      UnitSystem.METRIC);
 
 
             AddEquation(documentEquationInLine2);

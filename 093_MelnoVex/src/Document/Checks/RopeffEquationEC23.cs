@@ -54,14 +54,14 @@ namespace MelnoVex.Document.Checks
                            new DocumentDoubleValue(Variables.Variable(EnumVariable.As), crackWidthResultVM.As),
                            new DocumentDoubleValue(Variables.Variable(EnumVariable.Ac_eff), crackWidthResultVM.Ac_eff)),
                        new DocumentKConstantValue(Variables.Variable(EnumVariable.Const), "100", true)),
-                    UnitSystem.Si);
+                    UnitSystem.METRIC);
             AddEquation(ro_p_effFormulaSi);
             DocumentEquationInLine ro_p_effFormulaMkN = new DocumentEquationInLine(
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.Ro_p_eff), crackWidthResultVM.Ro_p_eff),
                    new DocumentLaTeXfraction(
                        new DocumentDoubleValue(Variables.Variable(EnumVariable.As), crackWidthResultVM.As),
                        new DocumentDoubleValue(Variables.Variable(EnumVariable.Ac_eff), crackWidthResultVM.Ac_eff)),
-                    UnitSystem.MkN);
+                    UnitSystem.METRIC);
             AddEquation(ro_p_effFormulaMkN);
         }
 
@@ -80,14 +80,14 @@ namespace MelnoVex.Document.Checks
                                new DocumentDoubleValue(Variables.Variable(EnumVariable.Ap), crackWidthResultVM.Ap)),
                            new DocumentDoubleValue(Variables.Variable(EnumVariable.Ac_eff), crackWidthResultVM.Ac_eff)),
                        new DocumentKConstantValue(Variables.Variable(EnumVariable.Const), "100", true)),
-                    UnitSystem.Si);
+                    UnitSystem.METRIC);
             AddEquation(ro_p_effFormulaSi);
             DocumentEquationInLine ro_p_effFormulaMkN = new DocumentEquationInLine(
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.Ro_p_eff), crackWidthResultVM.Ro_p_eff),
                    new DocumentLaTeXfraction(
                        new DocumentDoubleValue(Variables.Variable(EnumVariable.Ap), crackWidthResultVM.Ap),
                        new DocumentDoubleValue(Variables.Variable(EnumVariable.Ac_eff), crackWidthResultVM.Ac_eff)),
-                    UnitSystem.MkN);
+                    UnitSystem.METRIC);
             AddEquation(ro_p_effFormulaMkN);
         }
 
@@ -111,7 +111,7 @@ namespace MelnoVex.Document.Checks
                                new DocumentDoubleValue(Variables.Variable(EnumVariable.Ap), crackWidthResultVM.Ap))),
                            new DocumentDoubleValue(Variables.Variable(EnumVariable.Ac_eff), crackWidthResultVM.Ac_eff)),
                        new DocumentKConstantValue(Variables.Variable(EnumVariable.Const), "100", true)),
-                    UnitSystem.Si);
+                    UnitSystem.METRIC);
             AddEquation(ro_p_effFormulaSi);
 
             DocumentEquationInLine ro_p_effFormulaMkN = new DocumentEquationInLine(
@@ -124,7 +124,7 @@ namespace MelnoVex.Document.Checks
                                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Ksi1), crackWidthResultVM.Ksi1),
                                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Ap), crackWidthResultVM.Ap)))),
                        new DocumentDoubleValue(Variables.Variable(EnumVariable.Ac_eff), crackWidthResultVM.Ac_eff)),
-                    UnitSystem.MkN);
+                    UnitSystem.METRIC);
             AddEquation(ro_p_effFormulaMkN);
         }
     }

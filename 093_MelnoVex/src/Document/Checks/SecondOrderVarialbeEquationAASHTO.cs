@@ -10,7 +10,7 @@ namespace MelnoVex.Document.Checks
         /// sections without prestress even if Fpu is set.
         /// </summary>
         public ReinforcementRatioVariablesEquationAASHTO(Results.SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM,
-            Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+            DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             var equationAs = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.As), secondOrderEffectResultAASHTOVM.As));
             AddEquation(equationAs);
@@ -22,12 +22,12 @@ namespace MelnoVex.Document.Checks
                 AddEquation(equationAps);
             }
             // Fy
-            var equationfy = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.fy), secondOrderEffectResultAASHTOVM.Fy));
+            var equationfy = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Fy), secondOrderEffectResultAASHTOVM.Fy));
             AddEquation(equationfy);
             // Fpu 
             if (!Numeric.IsZero(secondOrderEffectResultAASHTOVM.Aps))
             {
-                var equationfpu = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.fpu), secondOrderEffectResultAASHTOVM.Fpu));
+                var equationfpu = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Fpu), secondOrderEffectResultAASHTOVM.Fpu));
                 AddEquation(equationfpu);
             }
         }
@@ -48,7 +48,7 @@ namespace MelnoVex.Document.Checks
         /// for Y. GetStringEquation depends on this count and order.
         /// </summary>
         public SecondOrderEffectVariablesEquationAASHTO(Results.SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM,
-            Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+            DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             // N
             var equationN = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.N), secondOrderEffectResultAASHTOVM.OriginalForces.N));
@@ -91,7 +91,7 @@ namespace MelnoVex.Document.Checks
         /// DirY and DirZ respectively.
         /// </summary>
         public SlendernessVariablesEquationAASHTO(Results.SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM,
-            Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+            DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             // Iz
             var equationIz = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Iz), secondOrderEffectResultAASHTOVM.DirZ.Ig));

@@ -10,7 +10,7 @@ namespace MelnoVex.Document.Checks
         #region Constructors
 
         public ShearCheckResultsOverview(DocumentSettings documentSettings, Variables variables, ShearResultVM shearResultVM, VALTETIAString title)
-            : base(documentSettings, variables, title, TableType.ResultTable)
+            : base(documentSettings, variables, title, TableType.TableResults)
         {
             // A null overview list leaves the table with its title and no rows, and throws no
             // exception.

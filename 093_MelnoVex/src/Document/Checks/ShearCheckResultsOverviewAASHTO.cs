@@ -11,7 +11,7 @@ namespace MelnoVex.Document.Checks
         #region Constructors
 
         public ShearCheckResultsOverviewAASHTO(DocumentSettings documentSettings, Variables variables, ShearResultAASHTOVM shearResultVM, VALTETIAString title)
-            : base(documentSettings, variables, title, TableType.ResultTable)
+            : base(documentSettings, variables, title, TableType.TableResults)
         {
             // A null overview list produces an empty table rather than an exception.
             if (shearResultVM.ShearCheckVM.ShearOverViewResults != null)

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MelnoVex.CrossSections;
 using MelnoVex.Results;
 
 namespace MelnoVex.Document.Checks

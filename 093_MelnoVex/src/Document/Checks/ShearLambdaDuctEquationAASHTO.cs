@@ -30,8 +30,8 @@ namespace MelnoVex.Document.Checks
                             new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.K1),2),
                                 new DocumentLaTeXPowerDouble(new DocumentLaTeXparen(
                                     new DocumentLaTeXfraction(new DocumentDoubleValue(Variables.Variable(EnumVariable.DR),shearResultVM.ShearCheckVM.ShearDetailedResult.DuctDiameter),
-                                    new DocumentDoubleValue(Variables.Variable(EnumVariable.BW), shearResultVM.ShearCheckVM.ShearDetailedResult.BwGross))),
-                            new DocumentConstantValue(Variables.Variable(EnumVariable.ONE), 2, 1)))), UnitSystem.NO_UNIT);
+                                    new DocumentDoubleValue(Variables.Variable(EnumVariable.B_w), shearResultVM.ShearCheckVM.ShearDetailedResult.BwGross))),
+                            new DocumentConstantValue(Variables.Variable(EnumVariable.ONE), 2, 1)))), UnitSystem.NONE);
             AddEquation(equation);
             // Only the clause number is passed, with no code name, unlike the DIN references.
             AddReference("5.7.3.3-5");

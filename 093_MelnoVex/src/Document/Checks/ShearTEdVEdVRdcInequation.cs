@@ -30,14 +30,14 @@ namespace MelnoVex.Document.Checks
                        new DocumentLaTeXbrack(new DocumentLaTeXPlus(new DocumentConstantValue(Variables.Variable(EnumVariable.ONE), 1, 0),
                             new DocumentLaTeXfraction
                             (new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.ONE), 4.5, 1),
-                                    new DocumentDoubleValue(Variables.Variable(EnumVariable.TED), shearResultVM.ShearCheckVM.ShearDetailedResult.TEd)),
+                                    new DocumentDoubleValue(Variables.Variable(EnumVariable.TEd), shearResultVM.ShearCheckVM.ShearDetailedResult.TEd)),
                                 new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.V),
                                 shearResultVM.ShearCheckVM.ShearDetailedResult.VEd),
-                                new DocumentDoubleValue(Variables.Variable(EnumVariable.BW),
+                                new DocumentDoubleValue(Variables.Variable(EnumVariable.B_w),
                                 shearResultVM.ShearCheckVM.ShearDetailedResult.B_w)))))),
                                 new DocumentLaTeXLessThanOrEqualTo(),
                                 new DocumentDoubleValue(Variables.Variable(EnumVariable.VRCC),
-                                    shearResultVM.ShearCheckVM.ShearDetailedResult.VRdc), UnitSystem.NO_UNIT);
+                                    shearResultVM.ShearCheckVM.ShearDetailedResult.VRdc), UnitSystem.NONE);
             AddEquation(equation);
             // Shares its reference with the torsion bound inequation.
             AddReference("DIN 1-1", "6.3.2 (5)");

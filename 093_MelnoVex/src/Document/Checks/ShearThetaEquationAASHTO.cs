@@ -28,8 +28,8 @@ namespace MelnoVex.Document.Checks
                         new DocumentDoubleValue(Variables.Variable(EnumVariable.THETA), shearResultVM.ShearCheckVM.ShearDetailedResult.Theta),
                         new DocumentLaTeXPlus(new DocumentConstantValue(Variables.Variable(EnumVariable.ONE), 29, 0),
                         new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.ONE), 3500, 0),
-                        new DocumentDoubleValue(Variables.Variable(EnumVariable.EPS_X), shearResultVM.ShearCheckVM.ShearDetailedResult.Epss),
-                        new DocumentKConstantValue(Variables.Variable(EnumVariable.ONE), "0.001", true))), UnitSystem.NO_UNIT);
+                        new DocumentDoubleValue(Variables.Variable(EnumVariable.EpsX), shearResultVM.ShearCheckVM.ShearDetailedResult.Epss),
+                        new DocumentKConstantValue(Variables.Variable(EnumVariable.ONE), "0.001", true))), UnitSystem.NONE);
             AddEquation(equation);
             // Only the clause number is given, with no code name.
             AddReference("5.7.3.4.2-3");

@@ -30,8 +30,8 @@ namespace MelnoVex.Document.Checks
                        AppendPercentageFactor(variables, new DocumentLaTeXfraction(
                            new DocumentLaTeXAbs(new DocumentDoubleValue(Variables.Variable(EnumVariable.V),
                        shearResultVM.ShearCheckVM.ShearDetailedResult.VEd)),
-                       new DocumentDoubleValue(Variables.Variable(EnumVariable.VRD),
-                       shearResultVM.ShearCheckVM.ShearDetailedResult.VRd))), UnitSystem.BYPASS);
+                       new DocumentDoubleValue(Variables.Variable(EnumVariable.VRd),
+                       shearResultVM.ShearCheckVM.ShearDetailedResult.VRd))), UnitSystem.NONE);
             AddEquation(equation);
         }
 

@@ -30,7 +30,7 @@ namespace MelnoVex.Document.Checks
                            new DocumentLaTeXAbs(new DocumentDoubleValue(Variables.Variable(EnumVariable.VU),
                        shearResultVM.ShearCheckVM.ShearDetailedResult.Vu)),
                        new DocumentDoubleValue(Variables.Variable(EnumVariable.VR),
-                       shearResultVM.ShearCheckVM.ShearDetailedResult.Vr))), UnitSystem.NO_UNIT);
+                       shearResultVM.ShearCheckVM.ShearDetailedResult.Vr))), UnitSystem.NONE);
             AddEquation(equation);
         }
 

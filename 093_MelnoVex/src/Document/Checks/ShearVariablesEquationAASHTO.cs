@@ -24,9 +24,9 @@ namespace MelnoVex.Document.Checks
             // Exactly six values are added, in a fixed order, and GetStringEquation reads them
             // back by index 0 to 5. Adding or removing an entry here means changing that method
             // too.
-            DocumentExpressValue equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.EPS_X),
+            DocumentExpressValue equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.EpsX),
                 resultVM.ShearCheckVM.ShearDetailedResult.Epss),
-                UnitSystem.NO_UNIT);
+                UnitSystem.NONE);
 
             AddEquation(equation);
 
@@ -34,27 +34,27 @@ namespace MelnoVex.Document.Checks
             // under a different variable.
             equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.LAMBDADUCT),
                 resultVM.ShearCheckVM.ShearDetailedResult.Lambda),
-                UnitSystem.NO_UNIT);
+                UnitSystem.NONE);
             AddEquation(equation);
 
             equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.BV),
                 resultVM.ShearCheckVM.ShearDetailedResult.Bv),
-                UnitSystem.NO_UNIT);
+                UnitSystem.NONE);
             AddEquation(equation);
 
             equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.DV),
                 resultVM.ShearCheckVM.ShearDetailedResult.Dv),
-                UnitSystem.NO_UNIT);
+                UnitSystem.NONE);
             AddEquation(equation);
 
-            equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.AV),
+            equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Av),
                 resultVM.ShearCheckVM.ShearDetailedResult.Av),
-                UnitSystem.NO_UNIT);
+                UnitSystem.NONE);
             AddEquation(equation);
 
-            equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.FY),
+            equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fy),
                 resultVM.ShearCheckVM.ShearDetailedResult.Fy),
-                UnitSystem.NO_UNIT);
+                UnitSystem.NONE);
             AddEquation(equation);
         }
         public override string GetStringEquation()

@@ -15,7 +15,7 @@ namespace MelnoVex.Document.Checks
             var ved = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.VEd), resultVM.ShearCheckVM.ShearDetailedResult.VEd));
             AddEquation(ved);
 
-            var bw = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Bw), resultVM.ShearCheckVM.ShearDetailedResult.Bw));
+            var bw = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.B_w), resultVM.ShearCheckVM.ShearDetailedResult.Bw));
             AddEquation(bw);
 
             var z = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Z), resultVM.ShearCheckVM.ShearDetailedResult.Z));
@@ -24,7 +24,7 @@ namespace MelnoVex.Document.Checks
             var d = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.HightPrincipalTop), resultVM.ShearCheckVM.ShearDetailedResult.D));
             AddEquation(d);
 
-            var dg = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Dg), resultVM.ShearCheckVM.ShearDetailedResult.Ddg));
+            var dg = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.dg), resultVM.ShearCheckVM.ShearDetailedResult.Ddg));
             AddEquation(dg);
 
             var gammav = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.GammaV), resultVM.ShearCheckVM.ShearDetailedResult.GammaV));

@@ -24,51 +24,51 @@ namespace MelnoVex.Document.Checks
             // The number of entries depends on IsCracked and on ThetaMin. It is 8 or 9 when
             // cracked, and 12 or 13 when uncracked. GetStringEquation uses this count to choose
             // its cut indices.
-            DocumentExpressValue equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.SIGMACP),
+            DocumentExpressValue equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma_cp),
                 resultVM.ShearCheckVM.ShearDetailedResult.Sigma_cp),
-                UnitSystem.NO_UNIT);
+                UnitSystem.NONE);
 
             AddEquation(equation);
-            equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.BW),
+            equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.B_w),
                 resultVM.ShearCheckVM.ShearDetailedResult.B_w),
-                UnitSystem.NO_UNIT);
+                UnitSystem.NONE);
             AddEquation(equation);
             equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.D),
                 resultVM.ShearCheckVM.ShearDetailedResult.D),
-                UnitSystem.NO_UNIT);
+                UnitSystem.NONE);
             AddEquation(equation);
             // Ni_min is listed only for a cracked section.
             if(resultVM.ShearCheckVM.ShearDetailedResult.IsCracked)
             {
                 equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.NI),
                 resultVM.ShearCheckVM.ShearDetailedResult.Ni_min),
-                UnitSystem.NO_UNIT);
+                UnitSystem.NONE);
                 AddEquation(equation);
             }
-            equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.ASW),
+            equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Asw),
                 resultVM.ShearCheckVM.ShearDetailedResult.Asw),
-                UnitSystem.NO_UNIT);
+                UnitSystem.NONE);
             AddEquation(equation);
-            equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.FYWD),
+            equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fywd),
                 resultVM.ShearCheckVM.ShearDetailedResult.Fywd),
-                UnitSystem.NO_UNIT);
+                UnitSystem.NONE);
             AddEquation(equation);
 
             equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Z),
                 resultVM.ShearCheckVM.ShearDetailedResult.Z),
-                UnitSystem.NO_UNIT);
+                UnitSystem.NONE);
             AddEquation(equation);
 
             equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.THETA),
                 resultVM.ShearCheckVM.ShearDetailedResult.Shear_theta),
-                UnitSystem.NO_UNIT);
+                UnitSystem.NONE);
             AddEquation(equation);
             // ThetaMin is listed only when it is nonzero, so a zero value adds no entry.
             if (!Precision.IsZero(resultVM.ShearCheckVM.ShearDetailedResult.ThetaMin))
             {
-                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.THETAMIN),
+                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Theta_min),
                     resultVM.ShearCheckVM.ShearDetailedResult.ThetaMin),
-                    UnitSystem.NO_UNIT);
+                    UnitSystem.NONE);
                 AddEquation(equation);
             }
             // An uncracked section adds five entries: inertia moment, area moment, principal
@@ -77,23 +77,23 @@ namespace MelnoVex.Document.Checks
             {
                 equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.IM),
                 resultVM.ShearCheckVM.ShearDetailedResult.InertiaMoment),
-                UnitSystem.NO_UNIT);
+                UnitSystem.NONE);
                 AddEquation(equation);
                 equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.AM),
                     resultVM.ShearCheckVM.ShearDetailedResult.AreaMoment),
-                    UnitSystem.NO_UNIT);
+                    UnitSystem.NONE);
                 AddEquation(equation);
                 equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.BWPRINC),
                     resultVM.ShearCheckVM.ShearDetailedResult.BwPrinc),
-                    UnitSystem.NO_UNIT);
+                    UnitSystem.NONE);
                 AddEquation(equation);
-                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.FCTD),
+                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fctd),
                     resultVM.ShearCheckVM.ShearDetailedResult.Fctd),
-                    UnitSystem.NO_UNIT);
+                    UnitSystem.NONE);
                 AddEquation(equation);
                 equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.AlFA_L),
                     resultVM.ShearCheckVM.ShearDetailedResult.AlphaL),
-                    UnitSystem.NO_UNIT);
+                    UnitSystem.NONE);
 
                 AddEquation(equation);
             }

@@ -21,12 +21,12 @@ namespace MelnoVex.Document.Checks
                         shearResultVM.ShearCheckVM.ShearDetailedResult.Beta),
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.LAMBDADUCT),
                     shearResultVM.ShearCheckVM.ShearDetailedResult.Lambda),
-                    new DocumentLaTeXTimes(new DocumentLaTeXSqrt(new DocumentDoubleValue(Variables.Variable(EnumVariable.FC),
+                    new DocumentLaTeXTimes(new DocumentLaTeXSqrt(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fc),
                     shearResultVM.ShearCheckVM.ShearDetailedResult.Fc)),
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.BV),
                     shearResultVM.ShearCheckVM.ShearDetailedResult.Bv),
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.DV),
-                    shearResultVM.ShearCheckVM.ShearDetailedResult.Dv))), UnitSystem.LARGE);
+                    shearResultVM.ShearCheckVM.ShearDetailedResult.Dv))), UnitSystem.NONE);
             AddEquation(equation);
             // The second form adds the displayed factor 0.00262 and uses BYPASS instead of LARGE,
             // so Vc is shown unconverted next to the same terms. Both forms are added, the LARGE
@@ -39,13 +39,13 @@ namespace MelnoVex.Document.Checks
                         shearResultVM.ShearCheckVM.ShearDetailedResult.Beta),
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.LAMBDADUCT),
                     shearResultVM.ShearCheckVM.ShearDetailedResult.Lambda),
-                    new DocumentLaTeXTimes(new DocumentLaTeXSqrt(new DocumentDoubleValue(Variables.Variable(EnumVariable.FC),
+                    new DocumentLaTeXTimes(new DocumentLaTeXSqrt(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fc),
                     shearResultVM.ShearCheckVM.ShearDetailedResult.Fc)),
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.BV),
                     shearResultVM.ShearCheckVM.ShearDetailedResult.Bv),
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.DV),
                     shearResultVM.ShearCheckVM.ShearDetailedResult.Dv),
-                    new DocumentKConstantValue(Variables.Variable(EnumVariable.ONE), "0.00262", true))), UnitSystem.BYPASS);
+                    new DocumentKConstantValue(Variables.Variable(EnumVariable.ONE), "0.00262", true))), UnitSystem.NONE);
             AddEquation(equation2);
             // One reference covers both Vc forms.
             AddReference("5.7.3.3-3");

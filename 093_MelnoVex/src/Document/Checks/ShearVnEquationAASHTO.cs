@@ -1,4 +1,3 @@
-using MelnoVex.Document.DocumentTable;
 
 namespace MelnoVex.Document.Checks
 {
@@ -24,7 +23,7 @@ namespace MelnoVex.Document.Checks
                   , new DocumentDoubleValue(Variables.Variable(EnumVariable.Bv), shearResultVM.ShearCheckVM.ShearDetailedResult.Bv)
                   , new DocumentDoubleValue(Variables.Variable(EnumVariable.Dv), shearResultVM.ShearCheckVM.ShearDetailedResult.Dv))
                   , new DocumentKConstantValue(Variables.Variable(EnumVariable.Ф1), "0.001", true))
-                  , new DocumentDoubleValue(Variables.Variable(EnumVariable.Vp), shearResultVM.ShearCheckVM.ShearDetailedResult.Vp))), IxveTix.UnitSystem.SI_MKS);
+                  , new DocumentDoubleValue(Variables.Variable(EnumVariable.Vp), shearResultVM.ShearCheckVM.ShearDetailedResult.Vp))), IxveTix.UnitSystem.METRIC);
             AddEquation(equationEnLine);
             // Same tree as the metric form but without the 0.001 factor. Keep both in step when a
             // term is added, or the two unit pages will show different equations for the same Vn.
@@ -36,7 +35,7 @@ namespace MelnoVex.Document.Checks
                   , new DocumentDoubleValue(Variables.Variable(EnumVariable.Fc), shearResultVM.ShearCheckVM.ShearDetailedResult.Fc)
                   , new DocumentDoubleValue(Variables.Variable(EnumVariable.Bv), shearResultVM.ShearCheckVM.ShearDetailedResult.Bv)
                   , new DocumentDoubleValue(Variables.Variable(EnumVariable.Dv), shearResultVM.ShearCheckVM.ShearDetailedResult.Dv))
-                  , new DocumentDoubleValue(Variables.Variable(EnumVariable.Vp), shearResultVM.ShearCheckVM.ShearDetailedResult.Vp))), IxveTix.UnitSystem.KSI_PSI);
+                  , new DocumentDoubleValue(Variables.Variable(EnumVariable.Vp), shearResultVM.ShearCheckVM.ShearDetailedResult.Vp))), IxveTix.UnitSystem.IMPERIAL);
             AddEquation(equationEnLine2);
 
             // A single reference string covers both equation numbers, since Vn is the minimum of

@@ -1,4 +1,3 @@
-using MelnoVex.Document.DocumentTable;
 
 namespace MelnoVex.Document.Checks
 {

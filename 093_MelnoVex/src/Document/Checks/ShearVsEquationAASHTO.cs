@@ -1,4 +1,3 @@
-using MelnoVex.Document.DocumentTable;
 
 namespace MelnoVex.Document.Checks
 {
@@ -17,7 +16,7 @@ namespace MelnoVex.Document.Checks
                  , new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fy), shearResultVM.ShearCheckVM.ShearDetailedResult.Fy)
                  , new DocumentDoubleValue(Variables.Variable(EnumVariable.Dv), shearResultVM.ShearCheckVM.ShearDetailedResult.Dv))
                  , new DocumentLaTeXCot(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ɵ), shearResultVM.ShearCheckVM.ShearDetailedResult.Theta), 1))
-                 , new DocumentDoubleValue(Variables.Variable(EnumVariable.λductile), shearResultVM.ShearCheckVM.ShearDetailedResult.LambdaDuct)), IxveTix.UnitSystem.KSI_PSI);
+                 , new DocumentDoubleValue(Variables.Variable(EnumVariable.λductile), shearResultVM.ShearCheckVM.ShearDetailedResult.LambdaDuct)), IxveTix.UnitSystem.IMPERIAL);
             AddEquation(equationEnLine);
 
             // The metric form adds a displayed 0.0001 factor to turn the unit product into the
@@ -28,7 +27,7 @@ namespace MelnoVex.Document.Checks
                  , new DocumentDoubleValue(Variables.Variable(EnumVariable.Dv), shearResultVM.ShearCheckVM.ShearDetailedResult.Dv))
                  , new DocumentLaTeXCot(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ɵ), shearResultVM.ShearCheckVM.ShearDetailedResult.Theta), 1))
                  , new DocumentDoubleValue(Variables.Variable(EnumVariable.λductile), shearResultVM.ShearCheckVM.ShearDetailedResult.LambdaDuct)
-                 , new DocumentKConstantValue(Variables.Variable(EnumVariable.Ф1), "0.0001", true)), IxveTix.UnitSystem.SI_MKS);
+                 , new DocumentKConstantValue(Variables.Variable(EnumVariable.Ф1), "0.0001", true)), IxveTix.UnitSystem.METRIC);
             AddEquation(equationEnLine2);
 
             AddReference("5.7.3.3-4");

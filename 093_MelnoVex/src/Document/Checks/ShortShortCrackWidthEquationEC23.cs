@@ -29,7 +29,7 @@ namespace MelnoVex.Document.Checks
                     new DocumentLaTeXMinus(
                         new DocumentDoubleValue(Variables.Variable(EnumVariable.Wk_ShortTot), crackWidthResultVM.CrackWidthOneResultEC23[0].Wkcal),
                         new DocumentDoubleValue(Variables.Variable(EnumVariable.Wk_ShortShort), wkshort))),
-                UnitSystem.Unitless);
+                UnitSystem.NONE);
             AddEquation(wkshortFormula);
         }
 
@@ -72,8 +72,8 @@ namespace MelnoVex.Document.Checks
                          new DocumentDoubleValue(Variables.Variable(EnumVariable.X), crackWidthResultVM.X))));
             //minFormula
             DocumentEquationInLine sr_m_cal_max = new DocumentEquationInLine(
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.S_r_m_cal), System.Math.Min(crackWidthResultVM.S_r_m_cal, crackWidthResultVM.S_r_m_cal_max)),// s_r_max
-                    new DocumentLaTeXMin(firstMinFormulaPart, secondMinFormulaPart), UnitSystem.Unitless);
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Sr_m_cal), System.Math.Min(crackWidthResultVM.S_r_m_cal, crackWidthResultVM.S_r_m_cal_max)),// s_r_max
+                    new DocumentLaTeXMin(firstMinFormulaPart, secondMinFormulaPart), UnitSystem.NONE);
             AddEquation(sr_m_cal_max);
             AddReference("", "9.15");
         }
@@ -114,13 +114,13 @@ namespace MelnoVex.Document.Checks
               new DocumentDoubleValue(Variables.Variable(EnumVariable.Wk_ShortTot), crackWidthResultVM.CrackWidthOneResultEC23[0].Wkcal),
               new DocumentDoubleValue(Variables.Variable(EnumVariable.Wk_ShortShort), wkshort));
             DocumentEquationInLine wkFormula = new DocumentEquationInLine(
-                     new DocumentDoubleValue(Variables.Variable(EnumVariable.wk), sum),
+                     new DocumentDoubleValue(Variables.Variable(EnumVariable.Wk), sum),
                      AppendPercentageFactor(variables,
                       new DocumentLaTeXPlus(
                           firstPart,
                           new DocumentDoubleValue(Variables.Variable(EnumVariable.Wk_Long), wkplus)
                           )),
-                     UnitSystem.Unitless);
+                     UnitSystem.NONE);
             AddEquation(wkFormula);
         }
     }
@@ -167,10 +167,10 @@ namespace MelnoVex.Document.Checks
                         new DocumentDoubleValue(Variables.Variable(EnumVariable.K), crackWidthResultVM.Kw),
                         new DocumentDoubleValue(Variables.Variable(EnumVariable.K1), crackWidthResultVM.K1_r)
                         ),
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.S_r_m_cal), sr_max), //S_r_m
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Sr_m_cal), sr_max), //S_r_m
                     new DocumentLaTeXparen(new DocumentDoubleValue(Variables.Variable(EnumVariable.Eps_sm_minus_Eps_cm), System.Math.Max(crackWidthResultVM.Equation_eps_diff, crackWidthResultVM.Equation_eps_diff_min))),
                     new DocumentKConstantValue(Variables.Variable(EnumVariable.Const), "0.001", true)),
-                UnitSystem.Unitless);
+                UnitSystem.NONE);
             AddEquation(wkEQ);
             AddReference("", "9.8");
         }
@@ -202,7 +202,7 @@ namespace MelnoVex.Document.Checks
                 ksit1EQ = new DocumentEquationInLine(
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.Ksi1), crackWidthResultVM.Ksi1), //ksi
                     new DocumentLaTeXSqrt(insideKsit1),
-                    UnitSystem.Unitless);
+                    UnitSystem.NONE);
             }
 
             if (Numeric.IsZero(crackWidthResultVM.As) && crackWidthResultVM.Ap > 0)
@@ -210,7 +210,7 @@ namespace MelnoVex.Document.Checks
                 ksit1EQ = new DocumentEquationInLine(
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.Ksi1), crackWidthResultVM.Ksi1), //ksi
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.Ksi), crackWidthResultVM.Ksi),
-                    UnitSystem.Unitless);
+                    UnitSystem.NONE);
             }
 
             // With no tendons Ksi1 does not apply, so nothing is added, not even the reference.

@@ -26,9 +26,9 @@ namespace MelnoVex.Document.Checks
                     var eq11 = new DocumentInequationInLine(
                     new DocumentLaTeXTimes(
                         new DocumentConstantValue(Variables.Variable(EnumVariable._0_6), 0.6, 1),
-                        new DocumentDoubleValue(Variables.Variable(EnumVariable.fy), aASHTOCrackRebarSpacing.LimFss)),
+                        new DocumentDoubleValue(Variables.Variable(EnumVariable.Fy), aASHTOCrackRebarSpacing.LimFss)),
                      new DocumentLaTeXLess(),
-                     new DocumentDoubleValue(Variables.Variable(EnumVariable.fss), aASHTOCrackRebarSpacing.Fss), UnitSystem.US);
+                     new DocumentDoubleValue(Variables.Variable(EnumVariable.fss), aASHTOCrackRebarSpacing.Fss), UnitSystem.IMPERIAL);
                     this.AddEquation(eq11);
                 }
                 // When E255 is listed, the factor is 0.8 with the fy_08 symbol; both inequalities
@@ -41,7 +41,7 @@ namespace MelnoVex.Document.Checks
                         new DocumentConstantValue(Variables.Variable(EnumVariable._0_6), 0.8, 1),
                         new DocumentDoubleValue(Variables.Variable(EnumVariable.fy_08), aASHTOCrackRebarSpacing.LimFss)),
                      new DocumentLaTeXLess(),
-                     new DocumentDoubleValue(Variables.Variable(EnumVariable.fss), aASHTOCrackRebarSpacing.Fss), UnitSystem.US);
+                     new DocumentDoubleValue(Variables.Variable(EnumVariable.fss), aASHTOCrackRebarSpacing.Fss), UnitSystem.IMPERIAL);
                     this.AddEquation(eq12);
                 }
                 // The spacing formula is printed only when no stress-limit nonconformity was
@@ -51,7 +51,7 @@ namespace MelnoVex.Document.Checks
                     // Symbolic form s = 700·γe/(βs·fss) − 2·dc, shown for both unit systems; the
                     // constants print with zero decimals.
                     var eq1 = new DocumentEquationInLine(
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.s),
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.S),
                      aASHTOCrackRebarSpacing.Srequired),
                     new DocumentLaTeXMinus(new DocumentLaTeXfraction(
                      new DocumentLaTeXTimes(
@@ -68,13 +68,13 @@ namespace MelnoVex.Document.Checks
                         new DocumentConstantValue(Variables.Variable(EnumVariable._0_6), 2, 0),
                         new DocumentDoubleValue(Variables.Variable(EnumVariable.dc),
                         aASHTOCrackRebarSpacing.Dc)
-                       )), UnitSystem.EU_US);
+                       )), UnitSystem.NONE);
                     this.AddEquation(eq1);
                     // Metric-only variant that multiplies the fraction by a fixed conversion
                     // factor, so the same coefficient 700 is reused with stresses and lengths in
                     // metric units.
                     var eq2 = new DocumentEquationInLine(
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.s),
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.S),
                      aASHTOCrackRebarSpacing.Srequired),
                     new DocumentLaTeXMinus(new DocumentLaTeXTimes(new DocumentLaTeXfraction(
                      new DocumentLaTeXTimes(
@@ -93,7 +93,7 @@ namespace MelnoVex.Document.Checks
                         new DocumentConstantValue(Variables.Variable(EnumVariable._0_6), 2, 0),
                         new DocumentDoubleValue(Variables.Variable(EnumVariable.dc),
                         aASHTOCrackRebarSpacing.Dc)
-                       )), UnitSystem.EU);
+                       )), UnitSystem.METRIC);
                     this.AddEquation(eq2);
                     // The reference is added only with the spacing formula, not with the
                     // stress-limit inequalities.

@@ -31,20 +31,20 @@ namespace MelnoVex.Document.Checks
                         // 0.02 give 16 / 0.072, about 222.
                         documentEquationInLine =
                             new DocumentEquationInLine(
-                                                  new DocumentDoubleValue(variables.Variable(EnumVariable.SR_MAX), crackWidthResultVM.Sr_max),
+                                                  new DocumentDoubleValue(variables.Variable(EnumVariable.Sr_max), crackWidthResultVM.Sr_max),
                                                   new DocumentLaTeXfraction(
                                                       new DocumentDoubleValue(variables.Variable(EnumVariable.FCTIEFF), crackWidthResultVM.Fieq),
                                                       new DocumentLaTeXparen(
                                                           new DocumentLaTeXTimes(
                                                               new DocumentConstantValue(variables.Variable(EnumVariable.ALPHA_LOWER), 3.6, (int)Constants.OneDigit),
                                                               new DocumentLaTeXDivide(
-                                                                   new DocumentDoubleValue(variables.Variable(EnumVariable.RO_P_EFF), crackWidthResultVM.Ro_p_eff),
+                                                                   new DocumentDoubleValue(variables.Variable(EnumVariable.Ro_p_eff), crackWidthResultVM.Ro_p_eff),
                                                                                      new DocumentDoubleValue(variables.Variable(EnumVariable.BETA), crackWidthResultVM.Beta)
                                                                                             )
                                                                               )
                                                               )
                                                             ),
-                                                  UnitSystem.eApplicationUnitSystem);
+                                                  UnitSystem.NONE);
 
                         reference = srMax_7_11;
                     }
@@ -54,12 +54,12 @@ namespace MelnoVex.Document.Checks
                         // sr,max = 1.3 * (h - x). For example h = 400 and x = 100 give 390.
                         documentEquationInLine =
                             new DocumentEquationInLine(
-                                                  new DocumentDoubleValue(variables.Variable(EnumVariable.SR_MAX), crackWidthResultVM.Sr_max),
+                                                  new DocumentDoubleValue(variables.Variable(EnumVariable.Sr_max), crackWidthResultVM.Sr_max),
                                                   new DocumentLaTeXTimes(new DocumentConstantValue(variables.Variable(EnumVariable.ALPHA_LOWER), 1.3, (int)Constants.OneDigit),
                                                                          new DocumentLaTeXparen(new DocumentLaTeXMinus(
                                                                              new DocumentDoubleValue(variables.Variable(EnumVariable.H), crackWidthResultVM.H),
                                                                              new DocumentDoubleValue(variables.Variable(EnumVariable.X), crackWidthResultVM.X)))),
-                                                  UnitSystem.eApplicationUnitSystem);
+                                                  UnitSystem.NONE);
 
 
                         reference = srMax_7_14;

@@ -25,23 +25,23 @@ namespace MelnoVex.Document.Checks
             // = 0.8, k2 = 0.5, k4 = 0.425, phi = 16, rho/beta = 0.02 give 102 + 0.17*800 = 238.
             DocumentEquationInLine documentEquationInLine =
                 new DocumentEquationInLine(
-                                      new DocumentDoubleValue(Variables.Variable(EnumVariable.SR_MAX), crackWidthResultVM.Sr_max),
+                                      new DocumentDoubleValue(Variables.Variable(EnumVariable.Sr_max), crackWidthResultVM.Sr_max),
                                       new DocumentLaTeXPlus(
-                                          new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.K3), crackWidthResultVM.K3),
+                                          new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.k3), crackWidthResultVM.K3),
                                                                  new DocumentDoubleValue(Variables.Variable(EnumVariable.CNOM), crackWidthResultVM.Cnom)),
                                           new DocumentLaTeXTimes(
                                               new DocumentLaTeXTimes(
                                                   new DocumentDoubleValue(Variables.Variable(EnumVariable.K1), crackWidthResultVM.K1),
-                                                  new DocumentDoubleValue(Variables.Variable(EnumVariable.K2), crackWidthResultVM.K2),
-                                                  new DocumentDoubleValue(Variables.Variable(EnumVariable.K4), crackWidthResultVM.K4)
+                                                  new DocumentDoubleValue(Variables.Variable(EnumVariable.k2), crackWidthResultVM.K2),
+                                                  new DocumentDoubleValue(Variables.Variable(EnumVariable.k4), crackWidthResultVM.K4)
                                                   ),
                                               new DocumentLaTeXDivide(new DocumentDoubleValue(Variables.Variable(EnumVariable.FCTIEFF), crackWidthResultVM.Fieq),
                                                                       new DocumentLaTeXparen(
                                                                           new DocumentLaTeXDivide(
-                                                                              new DocumentDoubleValue(Variables.Variable(EnumVariable.RO_P_EFF), crackWidthResultVM.Ro_p_eff),
+                                                                              new DocumentDoubleValue(Variables.Variable(EnumVariable.Ro_p_eff), crackWidthResultVM.Ro_p_eff),
                                                                               new DocumentDoubleValue(Variables.Variable(EnumVariable.BETA), crackWidthResultVM.Beta))))
                                               )),
-                                      UnitSystem.eApplicationUnitSystem);
+                                      UnitSystem.NONE);
 
 
             AddEquation(documentEquationInLine);

@@ -33,12 +33,12 @@ namespace MelnoVex.Document.Checks
                         // sr,max = 1.3 * (h - x). For example h = 400 and x = 100 give 390.
                         DocumentEquationInLine documentEquationInLine =
                         new DocumentEquationInLine(
-                                              new DocumentDoubleValue(Variables.Variable(EnumVariable.SR_MAX), crackWidthResultVM.Sr_max),
+                                              new DocumentDoubleValue(Variables.Variable(EnumVariable.Sr_max), crackWidthResultVM.Sr_max),
                                               new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.ALPHA_LOWER), 1.3, (int)Constants.OneDigit),
                                                                       new DocumentLaTeXparen(new DocumentLaTeXMinus(
                                                                           new DocumentDoubleValue(Variables.Variable(EnumVariable.H), crackWidthResultVM.H),
                                                                           new DocumentDoubleValue(Variables.Variable(EnumVariable.X), crackWidthResultVM.X)))),
-                                              UnitSystem.eApplicationUnitSystem);
+                                              UnitSystem.NONE);
 
                         AddEquation(documentEquationInLine);
 
@@ -57,23 +57,23 @@ namespace MelnoVex.Document.Checks
             // as the printed formula.
             DocumentEquationInLine documentEquationInLine =
                 new DocumentEquationInLine(
-                                      new DocumentDoubleValue(Variables.Variable(EnumVariable.SR_MAX), crackWidthResultVM.Sr_max),
+                                      new DocumentDoubleValue(Variables.Variable(EnumVariable.Sr_max), crackWidthResultVM.Sr_max),
                                       new DocumentLaTeXPlus(
-                                          new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.K3), crackWidthResultVM.K3),
+                                          new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.k3), crackWidthResultVM.K3),
                                                                  new DocumentDoubleValue(Variables.Variable(EnumVariable.C), crackWidthResultVM.C)),
                                           new DocumentLaTeXTimes(
                                               new DocumentLaTeXTimes(
                                                   new DocumentDoubleValue(Variables.Variable(EnumVariable.K1), crackWidthResultVM.K1),
-                                                  new DocumentDoubleValue(Variables.Variable(EnumVariable.K2), crackWidthResultVM.K2),
-                                                  new DocumentDoubleValue(Variables.Variable(EnumVariable.K4), crackWidthResultVM.K4)
+                                                  new DocumentDoubleValue(Variables.Variable(EnumVariable.k2), crackWidthResultVM.K2),
+                                                  new DocumentDoubleValue(Variables.Variable(EnumVariable.k4), crackWidthResultVM.K4)
                                                   ),
                                               new DocumentLaTeXDivide(new DocumentDoubleValue(Variables.Variable(EnumVariable.FCTIEFF), crackWidthResultVM.Fieq),
                                                                       new DocumentLaTeXparen(
                                                                           new DocumentLaTeXDivide(
-                                                                              new DocumentDoubleValue(Variables.Variable(EnumVariable.RO_P_EFF), crackWidthResultVM.Ro_p_eff),
+                                                                              new DocumentDoubleValue(Variables.Variable(EnumVariable.Ro_p_eff), crackWidthResultVM.Ro_p_eff),
                                                                               new DocumentDoubleValue(Variables.Variable(EnumVariable.BETA), crackWidthResultVM.Beta))))
                                               )),
-                                      UnitSystem.eApplicationUnitSystem);
+                                      UnitSystem.NONE);
 
 
             AddEquation(documentEquationInLine);

@@ -17,15 +17,15 @@ namespace MelnoVex.Document.Checks
             // and fct,eff = 2.9 give 3200 / 10.44, about 306.
             DocumentEquationInLine documentEquationInLine =
                 new DocumentEquationInLine(
-                                      new DocumentDoubleValue(Variables.Variable(EnumVariable.SR_MAX_LIM), crackWidthResultVM.Sr_max_lim),
+                                      new DocumentDoubleValue(Variables.Variable(EnumVariable.Sr_max_lim), crackWidthResultVM.Sr_max_lim),
                                       new DocumentLaTeXfraction(
                                           new DocumentLaTeXTimes(
-                                              new DocumentDoubleValue(Variables.Variable(EnumVariable.SIGMAS), crackWidthResultVM.SigmaS),
-                                              new DocumentDoubleValue(Variables.Variable(EnumVariable.FIEQ), crackWidthResultVM.Fieq)),
+                                              new DocumentDoubleValue(Variables.Variable(EnumVariable.SigmaS), crackWidthResultVM.SigmaS),
+                                              new DocumentDoubleValue(Variables.Variable(EnumVariable.Fieq), crackWidthResultVM.Fieq)),
                                           new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.ALPHA_LOWER), 3.6, (int)Constants.OneDigit),
-                                          new DocumentDoubleValue(Variables.Variable(EnumVariable.FCTEFF), crackWidthResultVM.Fct_eff))
+                                          new DocumentDoubleValue(Variables.Variable(EnumVariable.Fct_eff), crackWidthResultVM.Fct_eff))
                                          ),
-                                      UnitSystem.eApplicationUnitSystem);
+                                      UnitSystem.NONE);
 
 
             AddEquation(documentEquationInLine);

@@ -9,7 +9,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class SrMaxEquationOnormAndDin : HtmlEquation
     {
-        public SrMaxEquationOnormAndDin(CrackWidthResultEc2VM crackWidthResultVM, Document.DocumentSettings documentSettings, Variables variables,
+        public SrMaxEquationOnormAndDin(CrackWidthResultEc2VM crackWidthResultVM, DocumentSettings documentSettings, Variables variables,
             Tuple<string, string> srMax_7_11, Tuple<string, string> srMax_7_14) : base(documentSettings, variables)
         {
             // Any other SrMaxFormulaValue adds no equation and no reference, so the section stays

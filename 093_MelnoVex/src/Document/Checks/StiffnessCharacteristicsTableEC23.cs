@@ -1,4 +1,3 @@
-using MelnoVex.Document.Update;
 using MelnoVex.Results;
 
 namespace MelnoVex.Document.Checks
@@ -29,8 +28,8 @@ namespace MelnoVex.Document.Checks
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.A), characteristics.Ac_Gross),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Iy), characteristics.Iy_Gross),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Iz), characteristics.Iz_Gross),
-                new DocumentDoubleValueHtml(variables.Variable(EnumVariable.CGy), characteristics.Cgy_Gross),
-                new DocumentDoubleValueHtml(variables.Variable(EnumVariable.CGz), characteristics.Cgz_Gross),
+                new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Cgy), characteristics.Cgy_Gross),
+                new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Cgz), characteristics.Cgz_Gross),
                 // EC23 specific columns with dashes for gross section
                 new DocumentStringValue(new VALTETIAStringDoesNotTranslate("-")),  // x
                 new DocumentStringValue(new VALTETIAStringDoesNotTranslate("-")),  // A_sc
@@ -45,10 +44,10 @@ namespace MelnoVex.Document.Checks
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.A), characteristics.Ac_Transformed),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Iy), characteristics.Iy_Transformed),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Iz), characteristics.Iz_Transformed),
-                new DocumentDoubleValueHtml(variables.Variable(EnumVariable.CGy), characteristics.Cgy_Transformed),
-                new DocumentDoubleValueHtml(variables.Variable(EnumVariable.CGz), characteristics.Cgz_Transformed),
+                new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Cgy), characteristics.Cgy_Transformed),
+                new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Cgz), characteristics.Cgz_Transformed),
                 // EC23 specific columns
-                new DocumentDoubleValueHtml(variables.Variable(EnumVariable.x), characteristics.x_Transformed),
+                new DocumentDoubleValueHtml(variables.Variable(EnumVariable.X), characteristics.x_Transformed),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Asc), characteristics.Asc_Transformed),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Ast), characteristics.Ast_Transformed)
             }));

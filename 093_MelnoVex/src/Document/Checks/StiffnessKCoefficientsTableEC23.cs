@@ -1,4 +1,3 @@
-using MelnoVex.Document.Update;
 using MelnoVex.Results;
 using System.Collections.Generic;
 

@@ -25,7 +25,7 @@ namespace MelnoVex.Document.Checks
             StiffnessResultEC23VM stiffnessVM,
             VALTETIAString title,
             bool useCombiSuffix = false)
-            : base(documentSettings, variables, title, TableType.CrossSectionCharacteristics)
+            : base(documentSettings, variables, title, TableType.TableResults)
         {
             bool hasSTG = stiffnessVM.HasShortTermStiffnessPermanentLoad;
             bool hasSTLT = stiffnessVM.HasShortTermStiffnessLongTermLoad;
@@ -53,7 +53,7 @@ namespace MelnoVex.Document.Checks
             StiffnessCombinationTypeVM combiVM,
             StiffnessValuesVM linearStiffness,
             VALTETIAString title)
-            : base(documentSettings, variables, title, TableType.CrossSectionCharacteristics)
+            : base(documentSettings, variables, title, TableType.TableResults)
         {
             BuildRows(variables,
                 linearStiffness,
@@ -91,50 +91,50 @@ namespace MelnoVex.Document.Checks
             if (hasSTTOTFreq) _activeColumnHeaders.Add(new VALTETIAStringDoesNotTranslate(useCombiSuffix ? "ST<sub>TOT,F</sub>" : "ST<sub>TOT</sub>"));
 
             // EA
-            string unit475 = "[" + variables.Variable(EnumVariable.Force_FS_475)?.HtmlUnitAbbrevitation + "]";
+            string unit475 = "[" + variables.Variable(EnumVariable.EA)?.HtmlUnitAbbrevitation + "]";
             // If a variable is not found, the bracket pair stays but is empty, because the
             // null-conditional yields null and concatenation treats it as empty.
-            string unit476 = "[" + variables.Variable(EnumVariable.Moment_FS_476)?.HtmlUnitAbbrevitation + "]";
-            string unit477 = "[" + variables.Variable(EnumVariable.Force_FS2_477)?.HtmlUnitAbbrevitation + "]";
+            string unit476 = "[" + variables.Variable(EnumVariable.EIy)?.HtmlUnitAbbrevitation + "]";
+            string unit477 = "[" + variables.Variable(EnumVariable.EIz)?.HtmlUnitAbbrevitation + "]";
 
             var eaRow = new List<IDocumentValue>
             {
                 new DocumentStringValue(new VALTETIAStringDoesNotTranslate("EA " + unit475)),
-                new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Force_FS_475), linStiffness?.EA ?? 0)
+                new DocumentDoubleValueHtml(variables.Variable(EnumVariable.EA), linStiffness?.EA ?? 0)
             };
             // Each conditional cell mirrors a header line above, so every row has the same number
             // of cells as the header minus the label column.
-            if (hasSTG) eaRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Force_FS_475), setSTG.Effective.EA));
-            if (hasSTLT) eaRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Force_FS_475), setSTLT.Effective.EA));
-            if (hasLTLT) eaRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Force_FS_475), setLTLT.Effective.EA));
-            if (hasSTTOTChar) eaRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Force_FS_475), setSTTOTChar.Effective.EA));
-            if (hasSTTOTFreq) eaRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Force_FS_475), setSTTOTFreq.Effective.EA));
+            if (hasSTG) eaRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.EA), setSTG.Effective.EA));
+            if (hasSTLT) eaRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.EA), setSTLT.Effective.EA));
+            if (hasLTLT) eaRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.EA), setLTLT.Effective.EA));
+            if (hasSTTOTChar) eaRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.EA), setSTTOTChar.Effective.EA));
+            if (hasSTTOTFreq) eaRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.EA), setSTTOTFreq.Effective.EA));
             AddRow(new Row(new Cells(eaRow)));
 
             // EIy
             var eiyRow = new List<IDocumentValue>
             {
                 new DocumentStringValue(new VALTETIAStringDoesNotTranslate("EI<sub>y</sub> " + unit476)),
-                new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Moment_FS_476), linStiffness?.EIy ?? 0)
+                new DocumentDoubleValueHtml(variables.Variable(EnumVariable.EIy), linStiffness?.EIy ?? 0)
             };
-            if (hasSTG) eiyRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Moment_FS_476), setSTG.Effective.EIy));
-            if (hasSTLT) eiyRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Moment_FS_476), setSTLT.Effective.EIy));
-            if (hasLTLT) eiyRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Moment_FS_476), setLTLT.Effective.EIy));
-            if (hasSTTOTChar) eiyRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Moment_FS_476), setSTTOTChar.Effective.EIy));
-            if (hasSTTOTFreq) eiyRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Moment_FS_476), setSTTOTFreq.Effective.EIy));
+            if (hasSTG) eiyRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.EIy), setSTG.Effective.EIy));
+            if (hasSTLT) eiyRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.EIy), setSTLT.Effective.EIy));
+            if (hasLTLT) eiyRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.EIy), setLTLT.Effective.EIy));
+            if (hasSTTOTChar) eiyRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.EIy), setSTTOTChar.Effective.EIy));
+            if (hasSTTOTFreq) eiyRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.EIy), setSTTOTFreq.Effective.EIy));
             AddRow(new Row(new Cells(eiyRow)));
 
             // EIz
             var eizRow = new List<IDocumentValue>
             {
                 new DocumentStringValue(new VALTETIAStringDoesNotTranslate("EI<sub>z</sub> " + unit477)),
-                new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Force_FS2_477), linStiffness?.EIz ?? 0)
+                new DocumentDoubleValueHtml(variables.Variable(EnumVariable.EIz), linStiffness?.EIz ?? 0)
             };
-            if (hasSTG) eizRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Force_FS2_477), setSTG.Effective.EIz));
-            if (hasSTLT) eizRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Force_FS2_477), setSTLT.Effective.EIz));
-            if (hasLTLT) eizRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Force_FS2_477), setLTLT.Effective.EIz));
-            if (hasSTTOTChar) eizRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Force_FS2_477), setSTTOTChar.Effective.EIz));
-            if (hasSTTOTFreq) eizRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Force_FS2_477), setSTTOTFreq.Effective.EIz));
+            if (hasSTG) eizRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.EIz), setSTG.Effective.EIz));
+            if (hasSTLT) eizRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.EIz), setSTLT.Effective.EIz));
+            if (hasLTLT) eizRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.EIz), setLTLT.Effective.EIz));
+            if (hasSTTOTChar) eizRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.EIz), setSTTOTChar.Effective.EIz));
+            if (hasSTTOTFreq) eizRow.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.EIz), setSTTOTFreq.Effective.EIz));
             AddRow(new Row(new Cells(eizRow)));
         }
 

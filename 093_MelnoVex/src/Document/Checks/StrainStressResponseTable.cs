@@ -13,7 +13,7 @@ namespace MelnoVex.Document.Checks
     {
         protected readonly ReinforcedCrossSectionVM _reinforcedCrossSectionVM;
 
-        public StrainStressResponseTable(Document.DocumentSettings documentSettings, Variables variables, CapacityResultVm capacity, VALTETIAString title, ReinforcedCrossSectionVM reinforcedCrossSectionVM) : base(documentSettings, variables, title)
+        public StrainStressResponseTable(DocumentSettings documentSettings, Variables variables, CapacityResultVm capacity, VALTETIAString title, ReinforcedCrossSectionVM reinforcedCrossSectionVM) : base(documentSettings, variables, title)
         {
             _reinforcedCrossSectionVM = reinforcedCrossSectionVM;
 

@@ -31,7 +31,7 @@ namespace MelnoVex.Document.Checks
 
             // kc is back-calculated from the stored limit. Both kc and fck are shown with fck
             // negated, so with Sigma_lim = -18 and Fck = 30, kc = 0.6 and fck is printed as -30.
-            var svgEq = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.SigmaLimC), resultLine.Sigma_lim), new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.kc), resultLine.Sigma_lim / -concMat.Fck), new DocumentDoubleValue(Variables.Variable(EnumVariable.Fck), -concMat.Fck)), UnitSystem.UserSystem);
+            var svgEq = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.SigmaLimC), resultLine.Sigma_lim), new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.kc), resultLine.Sigma_lim / -concMat.Fck), new DocumentDoubleValue(Variables.Variable(EnumVariable.Fck), -concMat.Fck)), UnitSystem.NONE);
             AddEquation(svgEq);
             AddReference("", "9.2.1 (6)");
 

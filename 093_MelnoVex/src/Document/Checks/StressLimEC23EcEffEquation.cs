@@ -27,7 +27,7 @@ namespace MelnoVex.Document.Checks
 
 
             // The left side is the stored Emod, not the quotient recomputed here.
-            var svgEq = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Er), resultLine.Emod), new DocumentLaTeXfraction(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ecm), resultLine.EcmTref), new DocumentLaTeXPlus(new DocumentConstantValue(Variables.Variable(EnumVariable.TypeConstant), 1.0, 0), new DocumentDoubleValue(Variables.Variable(EnumVariable.FiTTref), resultLine.FiTTref))), UnitSystem.UserSystem);
+            var svgEq = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Er), resultLine.Emod), new DocumentLaTeXfraction(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ecm), resultLine.EcmTref), new DocumentLaTeXPlus(new DocumentConstantValue(Variables.Variable(EnumVariable.TypeConstant), 1.0, 0), new DocumentDoubleValue(Variables.Variable(EnumVariable.Fi_t_tref), resultLine.FiTTref))), UnitSystem.NONE);
             AddEquation(svgEq);
 
 

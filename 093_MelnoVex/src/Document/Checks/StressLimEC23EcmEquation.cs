@@ -23,7 +23,7 @@ namespace MelnoVex.Document.Checks
             if (double.IsNaN(resultLine.Emod) || Numeric.IsZero(resultLine.Emod, 1e-06))
                 return;
 
-            var svgEq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ecstar), resultLine.Emod), UnitSystem.UserSystem);
+            var svgEq = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ecstar), resultLine.Emod), UnitSystem.NONE);
             AddEquation(svgEq);
         }
     }

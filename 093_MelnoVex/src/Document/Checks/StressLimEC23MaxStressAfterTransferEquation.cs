@@ -34,7 +34,7 @@ namespace MelnoVex.Document.Checks
             // stored Sigma_lim. For example, with coefficients 0.75 and 0.85 on 1860 and 1600, the
             // limit is min(1395, 1360) = 1360.
             double minSigmaLim = Math.Min(stressLimitationResultVM.MaxStressTransferFpkCoeff * tdnMat.Fpk, stressLimitationResultVM.MaxStressTransferFp01KCoeff * tdnMat.Fp01k);
-            var svgEq = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.SigmaLim), minSigmaLim), new DocumentLaTeXMin(FpkMaxStr, Fp01kMaxStr), UnitSystem.UserSystem);
+            var svgEq = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.SigmaLim), minSigmaLim), new DocumentLaTeXMin(FpkMaxStr, Fp01kMaxStr), UnitSystem.NONE);
             AddEquation(svgEq);
             AddReference("", "7.6.2 (2)");
 

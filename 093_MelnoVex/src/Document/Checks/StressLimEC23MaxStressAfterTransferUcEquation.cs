@@ -27,7 +27,7 @@ namespace MelnoVex.Document.Checks
                 return;
             // The fraction uses the stored Sigma_lim, not the minimum shown by the companion limit
             // equation.
-            var svgEq = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.UC), stressLimitationResultVM.UC), AppendPercentageFactor(this.Variables, new DocumentLaTeXfraction(new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma), stressLimitationResultVM.Sigma), new DocumentDoubleValue(Variables.Variable(EnumVariable.SigmaLim), stressLimitationResultVM.Sigma_lim))), UnitSystem.UserSystem);
+            var svgEq = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.UC), stressLimitationResultVM.UC), AppendPercentageFactor(this.Variables, new DocumentLaTeXfraction(new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma), stressLimitationResultVM.Sigma), new DocumentDoubleValue(Variables.Variable(EnumVariable.SigmaLim), stressLimitationResultVM.Sigma_lim))), UnitSystem.NONE);
             AddEquation(svgEq);
             AddReference("", "7.6.2 (2)");
 

@@ -51,7 +51,7 @@ namespace MelnoVex.Document.Checks
             // stored Sigma_lim.
             if (resultLine.IsOverstressing)
             {
-                svgEq = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma_lim), resultLine.Sigma_lim), new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ksigma_p), resultLine.OverstressingCoeff), new DocumentDoubleValue(Variables.Variable(EnumVariable.Fp01k), tdnMat.Fp01k)), UnitSystem.UserSystem);
+                svgEq = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma_lim), resultLine.Sigma_lim), new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ksigma_p), resultLine.OverstressingCoeff), new DocumentDoubleValue(Variables.Variable(EnumVariable.Fp01k), tdnMat.Fp01k)), UnitSystem.NONE);
             }
             else
             {
@@ -60,7 +60,7 @@ namespace MelnoVex.Document.Checks
                 // Without overstressing, the limit is recomputed as the smaller of the two
                 // products and may differ from the stored Sigma_lim.
                 double minSigmaLim = Math.Min(resultLine.MaxStressingFpkCoeff * tdnMat.Fpk, resultLine.MaxStressingFp01KCoeff * tdnMat.Fp01k);
-                svgEq = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma_lim), minSigmaLim), new DocumentLaTeXMin(FpkMaxStr, Fp01kMaxStr), UnitSystem.UserSystem);
+                svgEq = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma_lim), minSigmaLim), new DocumentLaTeXMin(FpkMaxStr, Fp01kMaxStr), UnitSystem.NONE);
             }
 
             AddEquation(svgEq);

@@ -45,7 +45,7 @@ namespace MelnoVex.Document.Checks
 
             // The denominator is the stored Sigma_lim, in both the overstressing and the normal
             // case.
-            var svgEq = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.UCStressing), resultLine.UC), AppendPercentageFactor(this.Variables, new DocumentLaTeXfraction(new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma_p), resultLine.Sigma), new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma_lim), resultLine.Sigma_lim))), UnitSystem.UserSystem);
+            var svgEq = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.UCStressing), resultLine.UC), AppendPercentageFactor(this.Variables, new DocumentLaTeXfraction(new DocumentDoubleValue(Variables.Variable(EnumVariable.SigmaP), resultLine.Sigma), new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma_lim), resultLine.Sigma_lim))), UnitSystem.NONE);
             AddEquation(svgEq);
             AddReference("", "7.6.2 (2)");
 

@@ -30,7 +30,7 @@ namespace MelnoVex.Document.Checks
 
             // The factor is derived from the stored limit, and fcm is printed negated. For
             // example, -20 over 50 gives 0.4, with fcm shown as -50.
-            var svgEq = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.SigmaStar), resultLine.Sigma_lim), new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.kcCreep), resultLine.Sigma_lim / -concMat.Fcm), new DocumentDoubleValue(Variables.Variable(EnumVariable.Fcm), -concMat.Fcm)), UnitSystem.UserSystem);
+            var svgEq = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.SigmaStar), resultLine.Sigma_lim), new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.kcCreep), resultLine.Sigma_lim / -concMat.Fcm), new DocumentDoubleValue(Variables.Variable(EnumVariable.Fcm), -concMat.Fcm)), UnitSystem.NONE);
             AddEquation(svgEq);
             AddReference("", "9.1 (4)");
 

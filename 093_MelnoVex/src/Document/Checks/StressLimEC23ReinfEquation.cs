@@ -27,7 +27,7 @@ namespace MelnoVex.Document.Checks
             // and 500, k is 0.8.
             double k = resultLine.Sigma_lim / reinfMat.Fyk;
 
-            var svgEq = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma_s), resultLine.Sigma_lim), new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.Kfyk), k), new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyk), reinfMat.Fyk)), UnitSystem.UserSystem);
+            var svgEq = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.SigmaS), resultLine.Sigma_lim), new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.Kfyk), k), new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyk), reinfMat.Fyk)), UnitSystem.NONE);
             AddEquation(svgEq);
             AddReference("", "9.2.1 (6)");
 

@@ -1,4 +1,3 @@
-using MelnoVex.Document.DocumentNodes;
 using MelnoVex.Results;
 
 namespace MelnoVex.Document.Checks
@@ -25,7 +24,7 @@ namespace MelnoVex.Document.Checks
             var factor = stressLimitationLineResult.Sigma_lim / materialVM.Fpk;
 
             DocumentEquationInLine equation = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma_lim), stressLimitationLineResult.Sigma_lim),
-                new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.Phi), factor), new DocumentDoubleValue(Variables.Variable(EnumVariable.fpk), materialVM.Fpk)));
+                new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.Phi), factor), new DocumentDoubleValue(Variables.Variable(EnumVariable.Fpk), materialVM.Fpk)));
 
             AddEquation(equation);
 

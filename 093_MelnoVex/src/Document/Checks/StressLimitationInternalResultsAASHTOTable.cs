@@ -13,7 +13,7 @@ namespace MelnoVex.Document.Checks
             Variables variables,
             List<StressLimitationResultsLineVM> resultTable,
             VALTETIAString title) : base(documentSettings, variables,
-            title, TableType.Equation)
+            title, TableType.TableResults)
         {
             foreach (var resultTableLine in resultTable)
             {

@@ -15,7 +15,7 @@ public abstract class StressLimitationInternalResultsBaseTable : HtmlTable
 
     protected StressLimitationInternalResultsBaseTable(DocumentSettings documentSettings, Variables variables, string tableId,
       List<StressLimitationResultsLineVM> resultTable, bool noncSLSCheckStressLimitationNoTendons, VALTETIAString title) : base(
-      documentSettings, variables, title, TableType.TypeTransparentBorders)
+      documentSettings, variables, title, TableType.TableResults)
     {
       _resultTable = resultTable;
       _noncSLSCheckStressLimitationNoTendons = noncSLSCheckStressLimitationNoTendons;

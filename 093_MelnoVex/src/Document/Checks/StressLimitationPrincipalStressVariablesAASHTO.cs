@@ -25,12 +25,12 @@ namespace MelnoVex.Document.Checks
         {
           DocumentExpressValue calcdocumentExpressValuePrincipalStress = new DocumentExpressValue(new DocumentDoubleValue(
             Variables.Variable(EnumVariable.Lambda),
-            stressLimitationRes.Lambda), UnitSystem.None);
+            stressLimitationRes.Lambda), UnitSystem.NONE);
           AddEquation(calcdocumentExpressValuePrincipalStress);
 
           calcdocumentExpressValuePrincipalStress = new DocumentExpressValue(new DocumentDoubleValue(
             Variables.Variable(EnumVariable.Fc_min),
-            stressLimitationRes.Fc), UnitSystem.None);
+            stressLimitationRes.Fc), UnitSystem.NONE);
           AddEquation(calcdocumentExpressValuePrincipalStress);
         }
       }

@@ -12,7 +12,7 @@ public class StressLimitationResultsAASHTOConcretePrincipalStressTable : HtmlTab
 {
   public StressLimitationResultsAASHTOConcretePrincipalStressTable(DocumentSettings documentSettings,
     Variables variables, ReinforcedCrossSectionVM reinforcedCrossSectionVM, StressLimitationResultVM stressLimitationResultVM,
-    VALTETIAString title) : base(documentSettings, variables, title, TableType.TypeTransparentBorders)
+    VALTETIAString title) : base(documentSettings, variables, title, TableType.TableResults)
   {
     var resultTable = (stressLimitationResultVM as StressLimitationResultAASHTOVM).ConcretePrincipalStressTable;
     if (resultTable.Any())

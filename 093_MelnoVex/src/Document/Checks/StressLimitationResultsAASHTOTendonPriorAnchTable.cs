@@ -12,7 +12,7 @@ public class StressLimitationResultsAASHTOTendonPriorAnchTable : HtmlTable
 {
   public StressLimitationResultsAASHTOTendonPriorAnchTable(DocumentSettings documentSettings, Variables variables,
     ReinforcedCrossSectionVM reinforcedCrossSectionVM, StressLimitationResultVM stressLimitationResultVM,
-    VALTETIAString title) : base(documentSettings, variables, title, TableType.TypeTransparentBorders)
+    VALTETIAString title) : base(documentSettings, variables, title, TableType.TableResults)
   {
     var resultTable = (stressLimitationResultVM as StressLimitationResultAASHTOVM).TendonPAResultTable;
     if (resultTable.Any())

@@ -12,7 +12,7 @@ public class StressLimitationResultsAASHTOTendonPriorToTransferTable : HtmlTable
 {
   public StressLimitationResultsAASHTOTendonPriorToTransferTable(DocumentSettings documentSettings, Variables variables,
     StressLimitationResultVM stressLimitationResultVM, VALTETIAString title) : base(documentSettings, variables,
-    title, TableType.TypeTransparentBorders)
+    title, TableType.TableResults)
   {
     var resultTable = (stressLimitationResultVM as StressLimitationResultAASHTOVM).TendonPTResultTable;
     if (resultTable.Any())

@@ -1,4 +1,3 @@
-using MelnoVex.Document.DocumentNodes;
 using MelnoVex.Results;
 
 namespace MelnoVex.Document.Checks

@@ -25,13 +25,13 @@ namespace MelnoVex.Document.Checks
       {
         DocumentExpressValue calcdocumentExpressValueAgeIssued = new DocumentExpressValue(new DocumentDoubleValue(
             Variables.Variable(EnumVariable.Age),
-            reinfCompVM.Age), UnitSystem.None);
+            reinfCompVM.Age), UnitSystem.NONE);
         AddEquation(calcdocumentExpressValueAgeIssued);
 
         var concreteMaterial = reinfCompVM.Material as ConcreteMaterialAashtoVm;
         calcdocumentExpressValueAgeIssued = new DocumentExpressValue(new DocumentDoubleValue(
           Variables.Variable(EnumVariable.FpcAashto),
-          concreteMaterial.Fc), UnitSystem.None);
+          concreteMaterial.Fc), UnitSystem.NONE);
         AddEquation(calcdocumentExpressValueAgeIssued);
       }
 
@@ -84,7 +84,7 @@ namespace MelnoVex.Document.Checks
       {
         var calcdocumentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(
           Variables.Variable(variableWhichShouldBeShown.Item1),
-          variableWhichShouldBeShown.Item2), UnitSystem.None);
+          variableWhichShouldBeShown.Item2), UnitSystem.NONE);
         AddEquation(calcdocumentExpressValue);
       }
     }
@@ -103,13 +103,13 @@ namespace MelnoVex.Document.Checks
       {
         DocumentExpressValue calcdocumentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(
             Variables.Variable(EnumVariable.Age),
-            reinfCompVM.Age), UnitSystem.None);
+            reinfCompVM.Age), UnitSystem.NONE);
         AddEquation(calcdocumentExpressValue);
 
         var concreteMaterial = reinfCompVM.Material as ConcreteMaterialAashtoVm;
         calcdocumentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(
           Variables.Variable(EnumVariable.FpcAashto),
-          concreteMaterial.Fc), UnitSystem.None);
+          concreteMaterial.Fc), UnitSystem.NONE);
         AddEquation(calcdocumentExpressValue);
       }
 
@@ -139,7 +139,7 @@ namespace MelnoVex.Document.Checks
       {
         var calcdocumentExpressValue = new DocumentExpressValue(new DocumentDoubleValue(
           Variables.Variable(variableWhichShouldBeShown.Item1),
-          variableWhichShouldBeShown.Item2), UnitSystem.None);
+          variableWhichShouldBeShown.Item2), UnitSystem.NONE);
         AddEquation(calcdocumentExpressValue);
       }
     }

@@ -21,7 +21,7 @@ namespace MelnoVex.Document.Checks
       {
 				// fyk is recovered as Sigma_lim / k3, e.g. a 400 limit with k3 = 0.8 shows fyk =
 				// 500; a zero setup value would give an infinite or NaN entry.
-				var expr_k1 = new DocumentDoubleValue(Variables.Variable(EnumVariable.fyk), res.Sigma_lim / res.K3SetupValue);
+				var expr_k1 = new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyk), res.Sigma_lim / res.K3SetupValue);
         documentExpressValue = new DocumentExpressValue(expr_k1);
         AddEquation(documentExpressValue);
       }
@@ -30,7 +30,7 @@ namespace MelnoVex.Document.Checks
         res = stressLimitationResultVM.ResultTable.Find(x => x is StressLimitationResultsLineECVM && (x as StressLimitationResultsLineECVM).CheckType == EStressLimitCheckTypeEC.e7_2_5_k4) as StressLimitationResultsLineECVM;
 				if (res != null)
         {
-					var expr_k2 = new DocumentDoubleValue(Variables.Variable(EnumVariable.fyk), res.Sigma_lim / res.K4SetupValue);
+					var expr_k2 = new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyk), res.Sigma_lim / res.K4SetupValue);
 					documentExpressValue = new DocumentExpressValue(expr_k2);
           AddEquation(documentExpressValue);
         }
@@ -41,7 +41,7 @@ namespace MelnoVex.Document.Checks
 			res = stressLimitationResultVM.ResultTable.Find(x => x is StressLimitationResultsLineECVM && (x as StressLimitationResultsLineECVM).CheckType == EStressLimitCheckTypeEC.e7_2_5_k5) as StressLimitationResultsLineECVM;
       if (res != null)
       {
-				var expr_k3 = new DocumentDoubleValue(Variables.Variable(EnumVariable.fpk), res.Sigma_lim / res.K5SetupValue);
+				var expr_k3 = new DocumentDoubleValue(Variables.Variable(EnumVariable.Fpk), res.Sigma_lim / res.K5SetupValue);
         documentExpressValue = new DocumentExpressValue(expr_k3);
         AddEquation(documentExpressValue);
       }
@@ -63,7 +63,7 @@ namespace MelnoVex.Document.Checks
       var res = resultTable.Find(x => x is StressLimitationResultsLineECVM && (x as StressLimitationResultsLineECVM).CheckType == EStressLimitCheckTypeEC.e7_2_5_k3) as StressLimitationResultsLineECVM;
       if (res != null)
       {
-        var expr_k1 = new DocumentDoubleValue(Variables.Variable(EnumVariable.fyk), res.Sigma_lim / res.K3SetupValue);
+        var expr_k1 = new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyk), res.Sigma_lim / res.K3SetupValue);
         documentExpressValue = new DocumentExpressValue(expr_k1);
         AddEquation(documentExpressValue);
       }
@@ -72,7 +72,7 @@ namespace MelnoVex.Document.Checks
         res = resultTable.Find(x => x is StressLimitationResultsLineECVM && (x as StressLimitationResultsLineECVM).CheckType == EStressLimitCheckTypeEC.e7_2_5_k4) as StressLimitationResultsLineECVM;
         if (res != null)
         {
-          var expr_k2 = new DocumentDoubleValue(Variables.Variable(EnumVariable.fyk), res.Sigma_lim / res.K4SetupValue);
+          var expr_k2 = new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyk), res.Sigma_lim / res.K4SetupValue);
           documentExpressValue = new DocumentExpressValue(expr_k2);
           AddEquation(documentExpressValue);
         }
@@ -81,7 +81,7 @@ namespace MelnoVex.Document.Checks
       res = resultTable.Find(x => x is StressLimitationResultsLineECVM && (x as StressLimitationResultsLineECVM).CheckType == EStressLimitCheckTypeEC.e7_2_5_k5) as StressLimitationResultsLineECVM;
       if (res != null)
       {
-        var expr_k3 = new DocumentDoubleValue(Variables.Variable(EnumVariable.fpk), res.Sigma_lim / res.K5SetupValue);
+        var expr_k3 = new DocumentDoubleValue(Variables.Variable(EnumVariable.Fpk), res.Sigma_lim / res.K5SetupValue);
         documentExpressValue = new DocumentExpressValue(expr_k3);
         AddEquation(documentExpressValue);
       }
@@ -108,11 +108,11 @@ namespace MelnoVex.Document.Checks
           // Skipping fpk here keeps it from appearing twice when the k5 line already printed it.
           if (resultLine is null)
           {
-            var expr_fp1 = new DocumentDoubleValue(Variables.Variable(EnumVariable.fpk), material.Fpk);
+            var expr_fp1 = new DocumentDoubleValue(Variables.Variable(EnumVariable.Fpk), material.Fpk);
             documentExpressValue = new DocumentExpressValue(expr_fp1);
             AddEquation(documentExpressValue);
           }
-		      var expr_fp01 = new DocumentDoubleValue(Variables.Variable(EnumVariable.fp01k), material.Fp01k);
+		      var expr_fp01 = new DocumentDoubleValue(Variables.Variable(EnumVariable.Fp01k), material.Fp01k);
           documentExpressValue = new DocumentExpressValue(expr_fp01);
           AddEquation(documentExpressValue);
         }

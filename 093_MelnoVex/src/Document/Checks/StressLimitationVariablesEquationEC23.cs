@@ -1,5 +1,3 @@
-using MelnoVex.Document.DocumentNodes;
-using MelnoVex.Localizer;
 using MelnoVex.Results;
 using System.Collections.Generic;
 
@@ -30,8 +28,8 @@ namespace MelnoVex.Document.Checks
 
                     if (materialReinfEC23VM == null) return;
                     formula =
-                        new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.fyk), materialReinfEC23VM.Fyk)
-                        , IxveTix.UnitSystem.SI);
+                        new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyk), materialReinfEC23VM.Fyk)
+                        , IxveTix.UnitSystem.METRIC);
 
 
                     AddEquation(formula);
@@ -47,14 +45,14 @@ namespace MelnoVex.Document.Checks
                     var materialTendonEC23VM = componentTendonEC23.Material as TendonMaterialEcVm;
 
                     if (materialTendonEC23VM == null) return;
-                    formula = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.fpk), materialTendonEC23VM.Fpk)
-                        , IxveTix.UnitSystem.SI);
+                    formula = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fpk), materialTendonEC23VM.Fpk)
+                        , IxveTix.UnitSystem.METRIC);
 
                     AddEquation(formula);
 
                     formula =
-                      new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.fp0_1k), materialTendonEC23VM.Fp01k),
-                          IxveTix.UnitSystem.SI);
+                      new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fp01k), materialTendonEC23VM.Fp01k),
+                          IxveTix.UnitSystem.METRIC);
 
                     AddEquation(formula);
                 }
@@ -74,8 +72,8 @@ namespace MelnoVex.Document.Checks
 
                     if (materialEC23VM == null) return;
                     formula =
-                        new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.fcm), materialEC23VM.Fcm)
-                        , IxveTix.UnitSystem.SI);
+                        new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fcm), materialEC23VM.Fcm)
+                        , IxveTix.UnitSystem.METRIC);
 
                     AddEquation(formula);
                 }

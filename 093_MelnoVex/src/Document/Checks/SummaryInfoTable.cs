@@ -7,7 +7,7 @@ namespace MelnoVex.Document.Checks
     {
         private readonly BaseCheckResultVM baseCheckResultVM;
 
-        public SummaryInfoTable(Document.DocumentSettings documentSettings, Variables variables, BaseCheckResultVM baseCheckResultVM, VALTETIAString title) : base(documentSettings, variables, title)
+        public SummaryInfoTable(DocumentSettings documentSettings, Variables variables, BaseCheckResultVM baseCheckResultVM, VALTETIAString title) : base(documentSettings, variables, title)
         {
             this.baseCheckResultVM = baseCheckResultVM;
         }
@@ -16,7 +16,7 @@ namespace MelnoVex.Document.Checks
         /// Stationing shows one of two forms. A numeric position on the member wins when present,
         /// otherwise a text stationing name is used.
         /// </summary>
-        public override string GetTable(TableType tableType = TableType.Header)
+        public override string GetTable(TableType tableType = TableType.TableResults)
         {
             var Station = string.Empty;
             var StationDecisionMessage = string.Empty;

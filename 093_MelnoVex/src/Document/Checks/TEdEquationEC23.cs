@@ -16,8 +16,8 @@ namespace MelnoVex.Document.Checks
             // With illustrative numbers VEd = 100 and Delta_d = 0.05, this term is 5, so Mx = 20
             // gives TEd = 25.
             var multiply = new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.VEd), torsionResultVM.VEd), new DocumentDoubleValue(Variables.Variable(EnumVariable.Delta_d), torsionResultVM.Delta_d));
-            var plus = new DocumentLaTeXPlus(new DocumentDoubleValue(Variables.Variable(EnumVariable.Mx), torsionResultVM.Mx), multiply);
-            DocumentEquationInLine std = new DocumentEquationInLine(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.TEd), torsionResultVM.TEd), plus, UnitSystem.CustomHTML);
+            var plus = new DocumentLaTeXPlus(new DocumentDoubleValue(Variables.Variable(EnumVariable.M_x), torsionResultVM.Mx), multiply);
+            DocumentEquationInLine std = new DocumentEquationInLine(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.TEd), torsionResultVM.TEd), plus, UnitSystem.NONE);
             AddEquation(std);
         }
     }

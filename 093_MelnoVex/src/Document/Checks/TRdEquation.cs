@@ -13,7 +13,7 @@ namespace MelnoVex.Document.Checks
         public TRdEquation(TorsionResultVM resultVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             // A single equation covers both unit systems, and no clause reference is attached.
-            var equation1 = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.TRd), resultVM.TRd), new DocumentLaTeXMax(new DocumentDoubleValue(Variables.Variable(EnumVariable.TRdc), resultVM.TRdc), new DocumentLaTeXMin(new DocumentDoubleValue(Variables.Variable(EnumVariable.TRdmax), resultVM.TRdmax),new DocumentDoubleValue(Variables.Variable(EnumVariable.TRdsl), resultVM.TRdsl), new DocumentDoubleValue(Variables.Variable(EnumVariable.TRdsw), resultVM.TRdsw))),UnitSystem.Both);
+            var equation1 = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.TRd), resultVM.TRd), new DocumentLaTeXMax(new DocumentDoubleValue(Variables.Variable(EnumVariable.TRdc), resultVM.TRdc), new DocumentLaTeXMin(new DocumentDoubleValue(Variables.Variable(EnumVariable.TRdmax), resultVM.TRdmax),new DocumentDoubleValue(Variables.Variable(EnumVariable.TRdsl), resultVM.TRdsl), new DocumentDoubleValue(Variables.Variable(EnumVariable.TRdsw), resultVM.TRdsw))),UnitSystem.NONE);
             AddEquation(equation1);
             
         }

@@ -16,10 +16,10 @@ namespace MelnoVex.Document.Checks
             // same result value.
             var equation1 = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.TRdmax), torsionResultVM.TRdmax), new DocumentLaTeXTimes(new DocumentLaTeXTimes(new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.Constant2), torsionResultVM.Constanta2, 0),
                                                                                                                                                                                 new DocumentDoubleValue(Variables.Variable(EnumVariable.Nu), torsionResultVM.Nu)),
-                                                                                                                     new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.Alfacw), torsionResultVM.Alfacw),
-                                                                                                                                            new DocumentDoubleValue(Variables.Variable(EnumVariable.fcd), torsionResultVM.Fcd))),
+                                                                                                                     new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.Alfa_cw), torsionResultVM.Alfacw),
+                                                                                                                                            new DocumentDoubleValue(Variables.Variable(EnumVariable.Fcd), torsionResultVM.Fcd))),
                                                                             new DocumentLaTeXTimes(new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ak), torsionResultVM.Ak), new DocumentDoubleValue(Variables.Variable(EnumVariable.Tefi), torsionResultVM.Tefi)),
-                                                                                                   new DocumentLaTeXTimes(new DocumentLaTeXSin(new DocumentDoubleValue(Variables.Variable(EnumVariable.Theta), torsionResultVM.Theta),1),new DocumentLaTeXCos(new DocumentDoubleValue(Variables.Variable(EnumVariable.Theta), torsionResultVM.Theta),1)))),UnitSystem.Both);
+                                                                                                   new DocumentLaTeXTimes(new DocumentLaTeXSin(new DocumentDoubleValue(Variables.Variable(EnumVariable.Theta), torsionResultVM.Theta),1),new DocumentLaTeXCos(new DocumentDoubleValue(Variables.Variable(EnumVariable.Theta), torsionResultVM.Theta),1)))),UnitSystem.NONE);
             AddEquation(equation1);
 
             // The reference is added after the equation, matching the other torsion equations so

@@ -33,7 +33,7 @@ public class TRdslEquation : HtmlEquation
                                 new DocumentDoubleValue(Variables.Variable(EnumVariable.Theta), torsionResultVM.Theta),
                                 1),
                             new DocumentKConstantValue(Variables.Variable(EnumVariable.Constant2), "100", true))))),
-            UnitSystem.Metric);
+            UnitSystem.METRIC);
         AddEquation(equation1);
 
         // Imperial form: the same product without the 100 factor and the percentage wrapper.
@@ -53,7 +53,7 @@ public class TRdslEquation : HtmlEquation
                                 new DocumentDoubleValue(Variables.Variable(EnumVariable.Uk), torsionResultVM.Uk)),
                             new DocumentLaTeXTan(
                                 new DocumentDoubleValue(Variables.Variable(EnumVariable.Theta), torsionResultVM.Theta),
-                                1)))), UnitSystem.Imperial);
+                                1)))), UnitSystem.IMPERIAL);
         AddEquation(equation2);
 
         AddReference("1-1", "6.3.2 (3)");

@@ -12,7 +12,7 @@ namespace MelnoVex.Document.Checks
         public TRdswEquation(TorsionResultVM torsionResultVM, DocumentSettings documentSettings, Variables variables)
             : base(documentSettings, variables)
         {
-            // The first line carries a displayed 0.1 factor and is built with UnitSystem.cm, so
+            // The first line carries a displayed 0.1 factor and is built with UnitSystem.METRIC, so
             // the factor appears in the shown product; the second line omits it.
             var documentEquationInLine = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Tr_sw_EC), torsionResultVM.TRdsw),
                                             new DocumentLaTeXTimes(new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.constant), torsionResultVM.Constanta2),
@@ -25,13 +25,13 @@ namespace MelnoVex.Document.Checks
                                                 new DocumentLaTeXCot(new DocumentDoubleValue(Variables.Variable(EnumVariable.theta_ch_EC),
                                                                                          torsionResultVM.Theta),
                                                                  1),
-                                                new DocumentKConstantValue(Variables.Variable(EnumVariable.constant), "0.1", true)), UnitSystem.cm);
+                                                new DocumentKConstantValue(Variables.Variable(EnumVariable.constant), "0.1", true)), UnitSystem.METRIC);
 
             // Order matters: the line with the unit factor is added before the plain line, so the
             // report reads from the scaled form to the result.
             AddEquation(documentEquationInLine);
             // Unlike the first line, cot(theta) is nested inside the Asw times fywd product here,
-            // and the line uses UnitSystem.m with no 0.1 factor.
+            // and the line uses UnitSystem.METRIC with no 0.1 factor.
             var documentEquationWOUnits = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Tr_sw_EC), torsionResultVM.TRdsw),
                                                                  new DocumentLaTeXTimes(new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.constant), torsionResultVM.Constanta2),
                                                                                   new DocumentDoubleValue(Variables.Variable(EnumVariable.Ak_EC),
@@ -42,7 +42,7 @@ namespace MelnoVex.Document.Checks
                                                                                                       torsionResultVM.Fywd),
                                                     new DocumentLaTeXCot(new DocumentDoubleValue(Variables.Variable(EnumVariable.theta_ch_EC),
                                                                                                          torsionResultVM.Theta), 1))),
-                                                                 UnitSystem.m);
+                                                                 UnitSystem.METRIC);
 
             AddEquation(documentEquationWOUnits);
         }

@@ -32,7 +32,7 @@ namespace MelnoVex.Document.Checks
             IDocumentValue leftformula = new DocumentLaTeXfraction(
                 leftexpression,
                 new DocumentLaTeXTimes(
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.Bw), shearResultVM.ShearCheckVM.ShearDetailedResult.Bw),
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.B_w), shearResultVM.ShearCheckVM.ShearDetailedResult.Bw),
                 new DocumentDoubleValue(Variables.Variable(EnumVariable.Z), shearResultVM.ShearCheckVM.ShearDetailedResult.Z)));
             // Only the metric form multiplies by 1000. The imperial form below shows the bare
             // fraction.
@@ -40,11 +40,11 @@ namespace MelnoVex.Document.Checks
                 new DocumentDoubleValue(Variables.Variable(EnumVariable.TauEd), shearResultVM.ShearCheckVM.ShearDetailedResult.TauEd),
                 new DocumentLaTeXTimes(
                     leftformula,
-                    new DocumentKConstantValue(Variables.Variable(EnumVariable.k_1000), "1000", true)), UnitSystem.Metric);
+                    new DocumentKConstantValue(Variables.Variable(EnumVariable.k_1000), "1000", true)), UnitSystem.METRIC);
             AddEquation(equation);
             equation = new DocumentEquationInLine(
                 new DocumentDoubleValue(Variables.Variable(EnumVariable.TauEd), shearResultVM.ShearCheckVM.ShearDetailedResult.TauEd),
-                leftformula, UnitSystem.Imperial);
+                leftformula, UnitSystem.IMPERIAL);
             AddEquation(equation);
             // The clause is added after both equations, so it applies to the pair.
             AddReference("", "8.2.1 (3)");

@@ -15,12 +15,12 @@ namespace MelnoVex.Document.Checks
             // The min term takes three arguments. Changing their order only changes how they are
             // displayed.
             DocumentEquationInLine equation = new DocumentEquationInLine(
-               new DocumentDoubleValue(Variables.Variable(EnumVariable.tau_Rd), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRd),
+               new DocumentDoubleValue(Variables.Variable(EnumVariable.TauRd), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRd),
                new DocumentLaTeXMax(
-                   new DocumentDoubleValue(Variables.Variable(EnumVariable.tau_Rdc), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRdc),
-                   new DocumentLaTeXMin(new DocumentDoubleValue(Variables.Variable(EnumVariable.tau_Rdsw), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRdsw),
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.tau_Rdsl), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRdsl),
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.tau_Rdmax), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRdmax))));
+                   new DocumentDoubleValue(Variables.Variable(EnumVariable.TauRdc), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRdc),
+                   new DocumentLaTeXMin(new DocumentDoubleValue(Variables.Variable(EnumVariable.TauRdsw), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRdsw),
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.TauRdsl), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRdsl),
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.TauRdmax), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRdmax))));
             AddEquation(equation);
             AddReference("", "8.2.1 (1)");
         }

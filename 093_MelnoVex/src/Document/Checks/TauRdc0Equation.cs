@@ -17,7 +17,7 @@ namespace MelnoVex.Document.Checks
             IDocumentValue denOmegservat;
             // The denominator under dg defaults to d. It is replaced only when the checked
             // condition holds.
-            denOmegservat = new DocumentDoubleValue(Variables.Variable(EnumVariable.d), shearItemResultDetailedVM.D);
+            denOmegservat = new DocumentDoubleValue(Variables.Variable(EnumVariable.D), shearItemResultDetailedVM.D);
             // When Acs is at most 4·d, the denominator becomes Av. For example, with d = 500, an
             // Acs of 1800 switches to Av, while 2100 keeps d.
             if (Numeric.IsLessOrEqual(shearItemResultDetailedVM.Acs, 4 * shearItemResultDetailedVM.D))
@@ -47,7 +47,7 @@ namespace MelnoVex.Document.Checks
                new DocumentLaTeXTimes(
                    new DocumentLaTeXfraction(
                         new DocumentConstantValue(Variables.Variable(EnumVariable.k_0_66), 0.66, 2),
-                        new DocumentDoubleValue(Variables.Variable(EnumVariable.gamma_v), shearItemResultDetailedVM.GammaV)),
+                        new DocumentDoubleValue(Variables.Variable(EnumVariable.GammaV), shearItemResultDetailedVM.GammaV)),
                     new DocumentLaTeXPowerIntInt(
                         new DocumentLaTeXparen(new DocumentLaTeXTimes(
                             new DocumentConstantValue(Variables.Variable(EnumVariable.k_100), 100.0, 0),
@@ -58,7 +58,7 @@ namespace MelnoVex.Document.Checks
                                 kvconc)
                             )
                            ),
-                       1, 3)), UnitSystem.Metric);
+                       1, 3)), UnitSystem.METRIC);
             // The metric line is added first. The imperial line repeats the same tree built a
             // second time, so an edit to one must be mirrored in the other.
             AddEquation(equation);
@@ -68,7 +68,7 @@ namespace MelnoVex.Document.Checks
                new DocumentLaTeXTimes(
                    new DocumentLaTeXfraction(
                         new DocumentConstantValue(Variables.Variable(EnumVariable.k_0_66), 0.66, 2),
-                        new DocumentDoubleValue(Variables.Variable(EnumVariable.gamma_v), shearItemResultDetailedVM.GammaV)),
+                        new DocumentDoubleValue(Variables.Variable(EnumVariable.GammaV), shearItemResultDetailedVM.GammaV)),
                     new DocumentLaTeXPowerIntInt(
                         new DocumentLaTeXparen(new DocumentLaTeXTimes(
                             new DocumentConstantValue(Variables.Variable(EnumVariable.k_100), 100.0, 0),
@@ -79,7 +79,7 @@ namespace MelnoVex.Document.Checks
                                 kvconc)
                             )
                            ),
-                       1, 3), new DocumentKConstantValue(Variables.Variable(EnumVariable.k_0_276), "0.276", true)), UnitSystem.Imperial);
+                       1, 3), new DocumentKConstantValue(Variables.Variable(EnumVariable.k_0_276), "0.276", true)), UnitSystem.IMPERIAL);
             AddEquation(equationImp);
             // Both lines cite the same clause.
             AddReference("", "8.2.2 (2)");

@@ -15,10 +15,10 @@ namespace MelnoVex.Document.Checks
             // This form carries no unit system, unlike the split metric and imperial equations in
             // the other files.
             DocumentEquationInLine equation = new DocumentEquationInLine(
-               new DocumentDoubleValue(Variables.Variable(EnumVariable.tau_Rdc), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRdc),
+               new DocumentDoubleValue(Variables.Variable(EnumVariable.TauRdc), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRdc),
                new DocumentLaTeXMax(
                    new DocumentDoubleValue(Variables.Variable(EnumVariable.tau_Rdc_0), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRdc0),
-                   new DocumentDoubleValue(Variables.Variable(EnumVariable.tau_Rdc_min), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRdcmin)));
+                   new DocumentDoubleValue(Variables.Variable(EnumVariable.TauRdcmin), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRdcmin)));
             AddEquation(equation);
             AddReference("", "8.2.2 (2)");
         }

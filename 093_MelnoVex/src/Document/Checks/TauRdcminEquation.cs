@@ -18,7 +18,7 @@ namespace MelnoVex.Document.Checks
             if (shearItemResultDetailedVM.Fyd == 0 || shearItemResultDetailedVM.D == 0)
             {
                 DocumentExpressValue valueresult = new DocumentExpressValue(
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.tau_Rdc_min), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRdcmin));
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.TauRdcmin), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRdcmin));
                 AddEquation(valueresult);
                 AddReference("", "8.2.1 (4)");
                 // Returning here keeps the formula and its clause from being added a second time.
@@ -31,7 +31,7 @@ namespace MelnoVex.Document.Checks
                 new DocumentLaTeXTimes(
                     new DocumentLaTeXfraction(
                         new DocumentConstantValue(Variables.Variable(EnumVariable.k_0_66), 11.0, 0),
-                        new DocumentDoubleValue(Variables.Variable(EnumVariable.gamma_v), shearResultVM.ShearCheckVM.ShearDetailedResult.GammaV)),
+                        new DocumentDoubleValue(Variables.Variable(EnumVariable.GammaV), shearResultVM.ShearCheckVM.ShearDetailedResult.GammaV)),
                     new DocumentLaTeXSqrt(
                        new DocumentLaTeXTimes(
                          new DocumentLaTeXfraction(
@@ -39,20 +39,20 @@ namespace MelnoVex.Document.Checks
                             new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyd), shearResultVM.ShearCheckVM.ShearDetailedResult.Fyd)),
                          new DocumentLaTeXfraction(
                             new DocumentDoubleValue(Variables.Variable(EnumVariable.dg), shearResultVM.ShearCheckVM.ShearDetailedResult.Ddg),
-                            new DocumentDoubleValue(Variables.Variable(EnumVariable.d), shearResultVM.ShearCheckVM.ShearDetailedResult.D))))
+                            new DocumentDoubleValue(Variables.Variable(EnumVariable.D), shearResultVM.ShearCheckVM.ShearDetailedResult.D))))
                     );
 
             // Equation in SI
             DocumentEquationInLine equation = new DocumentEquationInLine(
-               new DocumentDoubleValue(Variables.Variable(EnumVariable.tau_Rdc_min), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRdcmin),
-               Taurdcmincalc, UnitSystem.Metric);
+               new DocumentDoubleValue(Variables.Variable(EnumVariable.TauRdcmin), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRdcmin),
+               Taurdcmincalc, UnitSystem.METRIC);
             AddEquation(equation);
 
             // Equation in USCS
             DocumentEquationInLine equationImp = new DocumentEquationInLine(
-               new DocumentDoubleValue(Variables.Variable(EnumVariable.tau_Rdc_min), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRdcmin),
+               new DocumentDoubleValue(Variables.Variable(EnumVariable.TauRdcmin), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRdcmin),
                 new DocumentLaTeXTimes(Taurdcmincalc,
-                      new DocumentKConstantValue(Variables.Variable(EnumVariable.k_0_145), "0.145", true)), UnitSystem.Imperial);
+                      new DocumentKConstantValue(Variables.Variable(EnumVariable.k_0_145), "0.145", true)), UnitSystem.IMPERIAL);
             AddEquation(equationImp);
             // The clause matches the one used on the early-return path.
             AddReference("", "8.2.1 (4)");

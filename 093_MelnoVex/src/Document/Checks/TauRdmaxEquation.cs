@@ -15,10 +15,10 @@ namespace MelnoVex.Document.Checks
             // This form has no unit system. For θ = 45°, the denominator is 1 + 1 = 2, so the
             // result is half of ν·fcd.
             DocumentEquationInLine equation = new DocumentEquationInLine(
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.tau_Rdmax), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRdmax),
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.TauRdmax), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRdmax),
                new DocumentLaTeXfraction(
                    new DocumentLaTeXTimes(
-                       new DocumentDoubleValue(Variables.Variable(EnumVariable.nu), shearResultVM.ShearCheckVM.ShearDetailedResult.Nu),
+                       new DocumentDoubleValue(Variables.Variable(EnumVariable.Nu), shearResultVM.ShearCheckVM.ShearDetailedResult.Nu),
                        new DocumentDoubleValue(Variables.Variable(EnumVariable.FcdEC), shearResultVM.ShearCheckVM.ShearDetailedResult.Fcd)),
                        new DocumentLaTeXPlus(new DocumentLaTeXCot(new DocumentDoubleValue(Variables.Variable(EnumVariable.theta), shearResultVM.ShearCheckVM.ShearDetailedResult.Theta), 1),
                          new DocumentLaTeXTan(new DocumentDoubleValue(Variables.Variable(EnumVariable.theta), shearResultVM.ShearCheckVM.ShearDetailedResult.Theta), 1))));

@@ -19,20 +19,20 @@ namespace MelnoVex.Document.Checks
                      new DocumentDoubleValue(Variables.Variable(EnumVariable.As_jt), shearResultVM.ShearCheckVM.ShearDetailedResult.AslTot),
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyd), shearResultVM.ShearCheckVM.ShearDetailedResult.Fyd)),
                 new DocumentLaTeXTimes(
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.Bw), shearResultVM.ShearCheckVM.ShearDetailedResult.Bw),
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.B_w), shearResultVM.ShearCheckVM.ShearDetailedResult.Bw),
                 new DocumentDoubleValue(Variables.Variable(EnumVariable.Z), shearResultVM.ShearCheckVM.ShearDetailedResult.Z),
                 new DocumentLaTeXCot(
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.theta), shearResultVM.ShearCheckVM.ShearDetailedResult.Theta), 1)));
             // Only the metric form applies the factor 100. The imperial form shows the bare
             // fraction.
             DocumentEquationInLine equation = new DocumentEquationInLine(
-               new DocumentDoubleValue(Variables.Variable(EnumVariable.tau_Rdsl), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRdsl),
+               new DocumentDoubleValue(Variables.Variable(EnumVariable.TauRdsl), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRdsl),
                new DocumentLaTeXTimes(
                    leftformula,
-                   new DocumentKConstantValue(Variables.Variable(EnumVariable.k_100), "100", true)), UnitSystem.Metric);
+                   new DocumentKConstantValue(Variables.Variable(EnumVariable.k_100), "100", true)), UnitSystem.METRIC);
             AddEquation(equation);
             equation = new DocumentEquationInLine(
-               new DocumentDoubleValue(Variables.Variable(EnumVariable.tau_Rdsl), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRdsl), leftformula, UnitSystem.Imperial);
+               new DocumentDoubleValue(Variables.Variable(EnumVariable.TauRdsl), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRdsl), leftformula, UnitSystem.IMPERIAL);
             AddEquation(equation);
             // The clause is attached once, after both forms.
             AddReference("", "8.2.3 (8)");

@@ -16,19 +16,19 @@ namespace MelnoVex.Document.Checks
             IDocumentValue leftformula = new DocumentLaTeXTimes(
                 new DocumentLaTeXfraction(
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.Asw), shearResultVM.ShearCheckVM.ShearDetailedResult.Asw),
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Bw), shearResultVM.ShearCheckVM.ShearDetailedResult.Bw)),
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.B_w), shearResultVM.ShearCheckVM.ShearDetailedResult.Bw)),
                 new DocumentDoubleValue(Variables.Variable(EnumVariable.Fywd), shearResultVM.ShearCheckVM.ShearDetailedResult.Fywd),
                 new DocumentLaTeXCot(
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.theta), shearResultVM.ShearCheckVM.ShearDetailedResult.Theta), 1));
             // The metric form scales the product by 0.1, while the imperial form omits the factor.
             DocumentEquationInLine equation = new DocumentEquationInLine(
-               new DocumentDoubleValue(Variables.Variable(EnumVariable.tau_Rdsw), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRdsw),
+               new DocumentDoubleValue(Variables.Variable(EnumVariable.TauRdsw), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRdsw),
                new DocumentLaTeXTimes(
                    leftformula,
-                   new DocumentKConstantValue(Variables.Variable(EnumVariable.k_1), "0.1", true)), UnitSystem.Metric);
+                   new DocumentKConstantValue(Variables.Variable(EnumVariable.k_1), "0.1", true)), UnitSystem.METRIC);
             AddEquation(equation);
             equation = new DocumentEquationInLine(
-               new DocumentDoubleValue(Variables.Variable(EnumVariable.tau_Rdsw), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRdsw), leftformula, UnitSystem.Imperial);
+               new DocumentDoubleValue(Variables.Variable(EnumVariable.TauRdsw), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRdsw), leftformula, UnitSystem.IMPERIAL);
             AddEquation(equation);
             // This is the same clause as the maximum shear stress equation.
             AddReference("", "8.2.3 (5)");

@@ -20,17 +20,17 @@ namespace MelnoVex.Document.Checks
           new DocumentDoubleValue(Variables.Variable(EnumVariable.teff), torsionResultVM.Teff)
       ));
       DocumentEquationInLine deq = new DocumentEquationInLine(
-        new DocumentDoubleValue(Variables.Variable(EnumVariable.tautEd), torsionResultVM.TautEd),
+        new DocumentDoubleValue(Variables.Variable(EnumVariable.TautEd), torsionResultVM.TautEd),
         fraction,
-        equationOutcome: UnitSystem.Physical);
+        equationOutcome: UnitSystem.NONE);
       AddEquation(deq);
 
       // Second rendering of the same equation in the text unit system, so both forms reach the
       // report.
       var textEquation = new DocumentEquationInLine(
-        new DocumentDoubleValue(Variables.Variable(EnumVariable.tautEd), torsionResultVM.TautEd),
+        new DocumentDoubleValue(Variables.Variable(EnumVariable.TautEd), torsionResultVM.TautEd),
         fraction,
-        equationOutcome: UnitSystem.Text);
+        equationOutcome: UnitSystem.NONE);
       AddEquation(textEquation);
       AddReference("", "8.3.2 (2)");
     }

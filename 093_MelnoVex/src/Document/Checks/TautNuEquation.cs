@@ -23,13 +23,13 @@ namespace MelnoVex.Document.Checks
                 new DocumentLaTeXparen(
                   new DocumentLaTeXPlus(
                     new DocumentLaTeXTimes(
-                      new DocumentDoubleValue(Variables.Variable(EnumVariable.eps_x), torsionResultVM.EpsX),
+                      new DocumentDoubleValue(Variables.Variable(EnumVariable.EpsX), torsionResultVM.EpsX),
                       new DocumentKConstantValue(Variables.Variable(EnumVariable.constant), "0.001")),
                     new DocumentLaTeXTimes(
                       new DocumentLaTeXparen(
                         new DocumentLaTeXPlus(
                           new DocumentLaTeXTimes(
-                            new DocumentDoubleValue(Variables.Variable(EnumVariable.eps_x), torsionResultVM.EpsX), 
+                            new DocumentDoubleValue(Variables.Variable(EnumVariable.EpsX), torsionResultVM.EpsX), 
                             new DocumentKConstantValue(Variables.Variable(EnumVariable.constant), "0.001")),
                           new DocumentConstantValue(Variables.Variable(EnumVariable.constant), 0.001, 3))),
                       new DocumentLaTeXPowerDouble(

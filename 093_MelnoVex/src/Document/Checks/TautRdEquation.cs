@@ -13,11 +13,11 @@ namespace MelnoVex.Document.Checks
       // Only the three component values are printed; the minimum itself comes from TautRd as
       // computed upstream.
       DocumentEquationInLine deq = new DocumentEquationInLine(
-        new DocumentDoubleValue(Variables.Variable(EnumVariable.tautRd), torsionResultVM.TautRd),
+        new DocumentDoubleValue(Variables.Variable(EnumVariable.TautRd), torsionResultVM.TautRd),
         new DocumentLaTeXMin(
-          new DocumentDoubleValue(Variables.Variable(EnumVariable.tautrdsw), torsionResultVM.TautRdsw),
-          new DocumentDoubleValue(Variables.Variable(EnumVariable.tautrdsl), torsionResultVM.TautRdsl),
-          new DocumentDoubleValue(Variables.Variable(EnumVariable.tautRdmax), torsionResultVM.TautRdmax)));
+          new DocumentDoubleValue(Variables.Variable(EnumVariable.TautRdsw), torsionResultVM.TautRdsw),
+          new DocumentDoubleValue(Variables.Variable(EnumVariable.TautRdsl), torsionResultVM.TautRdsl),
+          new DocumentDoubleValue(Variables.Variable(EnumVariable.TautRdmax), torsionResultVM.TautRdmax)));
       AddEquation(deq);
       AddReference("", "8.3.4 (1)");
     }

@@ -12,11 +12,11 @@ namespace MelnoVex.Document.Checks
       : base(documentSettings, variables)
     {
       DocumentEquationInLine deq = new DocumentEquationInLine(
-        new DocumentDoubleValue(Variables.Variable(EnumVariable.tautRdmax), torsionResultVM.TautRdmax),
+        new DocumentDoubleValue(Variables.Variable(EnumVariable.TautRdmax), torsionResultVM.TautRdmax),
         new DocumentLaTeXfraction(
           new DocumentLaTeXTimes(
             new DocumentDoubleValue(Variables.Variable(EnumVariable.nu_06_2_06_2), torsionResultVM.Nu),
-            new DocumentDoubleValue(Variables.Variable(EnumVariable.fcd), torsionResultVM.Fcd)),
+            new DocumentDoubleValue(Variables.Variable(EnumVariable.Fcd), torsionResultVM.Fcd)),
           new DocumentLaTeXPlus(
             new DocumentLaTeXCot(
               new DocumentDoubleValue(Variables.Variable(EnumVariable.Theta), torsionResultVM.Theta),

@@ -14,7 +14,7 @@ namespace MelnoVex.Document.Checks
       var fraction = new DocumentLaTeXfraction(
             new DocumentLaTeXTimes(
               new DocumentDoubleValue(Variables.Variable(EnumVariable.Asl), torsionResultVM.Asl),
-              new DocumentDoubleValue(Variables.Variable(EnumVariable.fyd), torsionResultVM.Fyd)),
+              new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyd), torsionResultVM.Fyd)),
             new DocumentLaTeXTimes(
               new DocumentDoubleValue(Variables.Variable(EnumVariable.teff), torsionResultVM.Teff),
               new DocumentDoubleValue(Variables.Variable(EnumVariable.Uk), torsionResultVM.Uk),
@@ -24,17 +24,17 @@ namespace MelnoVex.Document.Checks
       // The physical-unit form carries a printed factor 100 on the fraction, while the text form
       // below shows the bare fraction.
       DocumentEquationInLine deq = new DocumentEquationInLine(
-        new DocumentDoubleValue(Variables.Variable(EnumVariable.tautrdsl), torsionResultVM.TautRdsl),
+        new DocumentDoubleValue(Variables.Variable(EnumVariable.TautRdsl), torsionResultVM.TautRdsl),
         new DocumentLaTeXTimes(
           fraction,
           new DocumentKConstantValue(Variables.Variable(EnumVariable.constant),"100")),
-        equationOutcome: UnitSystem.Physical);
+        equationOutcome: UnitSystem.NONE);
       AddEquation(deq);
 
       var textEquation = new DocumentEquationInLine(
-        new DocumentDoubleValue(Variables.Variable(EnumVariable.tautrdsl), torsionResultVM.TautRdsl),
+        new DocumentDoubleValue(Variables.Variable(EnumVariable.TautRdsl), torsionResultVM.TautRdsl),
         fraction,
-        equationOutcome: UnitSystem.Text);
+        equationOutcome: UnitSystem.NONE);
       AddEquation(textEquation);
       AddReference("", "8.3.4 (2)");
     }

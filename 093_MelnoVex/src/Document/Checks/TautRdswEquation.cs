@@ -19,9 +19,9 @@ namespace MelnoVex.Document.Checks
 
             // The standard form carries an extra factor of 0.1 that the mono form lacks, to
             // convert units between the two systems; both forms show the same TautRdsw value.
-            DocumentEquationInLine std = new DocumentEquationInLine(doubleValue, new DocumentLaTeXTimes(divide, new DocumentKConstantValue(Variables.Variable(EnumVariable.Constant), "0.1", true)), UnitSystem.CustomHTMLStandard);
+            DocumentEquationInLine std = new DocumentEquationInLine(doubleValue, new DocumentLaTeXTimes(divide, new DocumentKConstantValue(Variables.Variable(EnumVariable.Constant), "0.1", true)), UnitSystem.NONE);
             AddEquation(std);
-            DocumentEquationInLine mono = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.TautRdsw), torsionResultVM.TautRdsw), divide, UnitSystem.CustomHTMLMono);
+            DocumentEquationInLine mono = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.TautRdsw), torsionResultVM.TautRdsw), divide, UnitSystem.NONE);
             AddEquation(mono);
             // Both forms share this one reference, so it is added once after them.
             AddReference(string.Empty, "8.3.4 (2)");

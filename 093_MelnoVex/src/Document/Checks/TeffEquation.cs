@@ -36,12 +36,12 @@ namespace MelnoVex.Document.Checks
                 // The factor 1000000 shows the unit conversion applied to the area-to-perimeter
                 // ratio on the report.
                 var convert = new DocumentLaTeXTimes(fraction, new DocumentKConstantValue(this.Variables.Variable(EnumVariable.Constant), "1000000", true));
-                var twoAslDistance = new DocumentLaTeXTimes(new DocumentConstantValue(this.Variables.Variable(EnumVariable.Constant), 2, 0), new DocumentDoubleValue(this.Variables.Variable(EnumVariable.ASLDistance), torsionResultVM.AslDistance));
-                DocumentEquationInLine std = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Teff), defaltTef), new DocumentLaTeXMax(convert, twoAslDistance), UnitSystem.CustomHTML);
+                var twoAslDistance = new DocumentLaTeXTimes(new DocumentConstantValue(this.Variables.Variable(EnumVariable.Constant), 2, 0), new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Asl_distance), torsionResultVM.AslDistance));
+                DocumentEquationInLine std = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Teff), defaltTef), new DocumentLaTeXMax(convert, twoAslDistance), UnitSystem.NONE);
                 AddEquation(std);
             } else
             {
-                DocumentExpressValue expression = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Teff), torsionResultVM.Teff), UnitSystem.CustomHTML);
+                DocumentExpressValue expression = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Teff), torsionResultVM.Teff), UnitSystem.NONE);
                 AddEquation(expression);
             }
             AddReference(string.Empty);

@@ -8,11 +8,11 @@ namespace MelnoVex.Document.Checks
 	/// </summary>
 	public class ThetaiEquation : HtmlEquation
 	{
-		public ThetaiEquation(Results.SecondOrderEffectResultECVM secondOrderEffectResultECVM, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+		public ThetaiEquation(Results.SecondOrderEffectResultECVM secondOrderEffectResultECVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
 		{
 			DocumentEquation equation1 = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Thetai),
 					secondOrderEffectResultECVM.Thetai), new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.Theta0), secondOrderEffectResultECVM.Theta0),
-						new DocumentDoubleValue(Variables.Variable(EnumVariable.Alphah), secondOrderEffectResultECVM.Alphah)), default(UnitSystem));
+						new DocumentDoubleValue(Variables.Variable(EnumVariable.AlphaH), secondOrderEffectResultECVM.Alphah)), default(UnitSystem));
 
 			DocumentConstantValue valueNumerator = new DocumentConstantValue(Variables.Variable(EnumVariable.K), 1, 0);
 			// The denominator takes its number from Theta0Coeff; for example, 200 displays as
@@ -21,7 +21,7 @@ namespace MelnoVex.Document.Checks
 
 			DocumentEquation equation2 = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Thetai),
 					secondOrderEffectResultECVM.Thetai), new DocumentLaTeXTimes(new DocumentLaTeXfraction(valueNumerator, valueDenominator),
-						new DocumentDoubleValue(Variables.Variable(EnumVariable.Alphah), secondOrderEffectResultECVM.Alphah)), default(UnitSystem));
+						new DocumentDoubleValue(Variables.Variable(EnumVariable.AlphaH), secondOrderEffectResultECVM.Alphah)), default(UnitSystem));
 
 			AddEquation(equation1);
 			AddEquation(equation2);

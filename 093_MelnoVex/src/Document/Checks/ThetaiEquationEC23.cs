@@ -10,7 +10,7 @@ namespace MelnoVex.Document.Checks
 	{
 		public ThetaiEquationEC23(SecondOrderEffectResultEC23VM secondOrderEffectResultECVM,
 			Results.SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection direction,
-			Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+			DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
 		{
 			// The as-cast yields null when the direction result is not the EC23 type, and the
 			// later reads then throw.
@@ -32,7 +32,7 @@ namespace MelnoVex.Document.Checks
 			DocumentConstantValue valueDenominator = new DocumentConstantValue(Variables.Variable(EnumVariable.K), secondOrderEffectResultECVM.Theta0Coeff, 0);
 
 			DocumentEquation equation = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(thetai),
-					secondOrderEffectResultDirectionEC23VM.Thetai), new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.Alphah), secondOrderEffectResultECVM.Alphah),
+					secondOrderEffectResultDirectionEC23VM.Thetai), new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.AlphaH), secondOrderEffectResultECVM.Alphah),
 						new DocumentDoubleValue(Variables.Variable(alpham), secondOrderEffectResultDirectionEC23VM.Alpham), 
 						new DocumentLaTeXfraction(valueNumerator, valueDenominator)), default(UnitSystem));
 

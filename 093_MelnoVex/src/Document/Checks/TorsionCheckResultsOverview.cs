@@ -8,7 +8,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class TorsionCheckResultsOverview : HtmlTable
     {
-        public TorsionCheckResultsOverview(DocumentSettings documentSettings, Variables variables, TorsionResultVM torsionResultVM, VALTETIAString title) : base(documentSettings, variables, title, TableType.Symmetric)
+        public TorsionCheckResultsOverview(DocumentSettings documentSettings, Variables variables, TorsionResultVM torsionResultVM, VALTETIAString title) : base(documentSettings, variables, title, TableType.TableResults)
         {
             if (torsionResultVM.OverViewResults != null)
             {

@@ -8,7 +8,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class TorsionCheckResultsOverviewAASHTO : HtmlTable
     {
-        public TorsionCheckResultsOverviewAASHTO(DocumentSettings documentSettings, Variables variables, TorsionResultAASHTOVM torsionResultVM, VALTETIAString title) : base(documentSettings, variables, title,TableType.Symmetric)
+        public TorsionCheckResultsOverviewAASHTO(DocumentSettings documentSettings, Variables variables, TorsionResultAASHTOVM torsionResultVM, VALTETIAString title) : base(documentSettings, variables, title,TableType.TableResults)
         {
             if (torsionResultVM.OverViewResults != null)
             {
@@ -21,7 +21,7 @@ namespace MelnoVex.Document.Checks
                         new DocumentStringValue(new VALTETIAStringTranslate("GUI_ResistingPart") + "-" + row.Id),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Tu), row.Tu),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Tn), row.Tn),
-                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.FR), row.ResistanceFactor),
+                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Fr), row.ResistanceFactor),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Tr), row.Tr),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Permill), row.U)
                     })));

@@ -10,7 +10,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class TorsionCheckResultsOverviewEC23 : HtmlTable
     {
-        public TorsionCheckResultsOverviewEC23(DocumentSettings documentSettings, Variables variables, TorsionResultEC23VM torsionResultVM, VALTETIAString title) : base(documentSettings, variables, title, TableType.Variables)
+        public TorsionCheckResultsOverviewEC23(DocumentSettings documentSettings, Variables variables, TorsionResultEC23VM torsionResultVM, VALTETIAString title) : base(documentSettings, variables, title, TableType.TableResults)
         {
 
             // A null list gives a table with only its title and no rows.
@@ -18,7 +18,7 @@ namespace MelnoVex.Document.Checks
             {
                 foreach (var overviewResult in torsionResultVM.OverViewResults)
                 {
-                    // The cell order must match the column headers defined by TableType.Variables,
+                    // The cell order must match the column headers defined by TableType.TableResults,
                     // or values end up under the wrong heading.
                     this.AddRow(new Row(new Cells(new List<IDocumentValue>() {
                         new DocumentStringValue(new VALTETIAStringTranslate(Strings.ResistingPart) + " " + overviewResult.Id),

@@ -15,7 +15,7 @@ namespace MelnoVex.Document.Checks
         {
             // The absolute value is taken so that a negative torsion is measured by its size.
             var fraction = new DocumentLaTeXfraction(new DocumentLaTeXAbs(new DocumentDoubleValue(Variables.Variable(EnumVariable.TautEd), torsionResultVM.TautEd)), new DocumentDoubleValue(Variables.Variable(EnumVariable.TautRd), torsionResultVM.TautRd));
-            DocumentEquationInLine std = new DocumentEquationInLine(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Utilization), torsionResultVM.U), AppendPercentageFactor(variables, fraction), UnitSystem.CustomHTML);
+            DocumentEquationInLine std = new DocumentEquationInLine(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Utilization), torsionResultVM.U), AppendPercentageFactor(variables, fraction), UnitSystem.NONE);
             AddEquation(std);
         }
     }

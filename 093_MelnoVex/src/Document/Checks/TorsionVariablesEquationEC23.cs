@@ -12,38 +12,38 @@ namespace MelnoVex.Document.Checks
     {
         public TorsionVariablesEquationEC23(TorsionResultEC23VM resultVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
-            var equation = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Delta_d), resultVM.Delta_d), UnitSystem.CustomHTML);
+            var equation = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Delta_d), resultVM.Delta_d), UnitSystem.NONE);
             AddEquation(equation);
-            equation = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Ak), resultVM.Ak), UnitSystem.CustomHTML);
+            equation = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Ak), resultVM.Ak), UnitSystem.NONE);
             AddEquation(equation);
-            equation = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Uk), resultVM.Uk), UnitSystem.CustomHTML);
+            equation = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Uk), resultVM.Uk), UnitSystem.NONE);
             AddEquation(equation);
-            equation = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.ConcreteArea), resultVM.Area), UnitSystem.CustomHTML);
+            equation = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.ConcreteArea), resultVM.Area), UnitSystem.NONE);
             AddEquation(equation);
-            equation = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.ConcretePerimeter), resultVM.Perimeter), UnitSystem.CustomHTML);
+            equation = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.ConcretePerimeter), resultVM.Perimeter), UnitSystem.NONE);
             AddEquation(equation);
-            equation = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Fcd), resultVM.Fcd), UnitSystem.CustomHTML);
+            equation = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Fcd), resultVM.Fcd), UnitSystem.NONE);
             AddEquation(equation);
-            equation = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Asw), resultVM.Asw), UnitSystem.CustomHTML);
+            equation = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Asw), resultVM.Asw), UnitSystem.NONE);
             AddEquation(equation);
-            equation = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Fywd), resultVM.Fywd), UnitSystem.CustomHTML);
+            equation = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Fywd), resultVM.Fywd), UnitSystem.NONE);
             AddEquation(equation);
-            equation = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Asl), resultVM.Asl), UnitSystem.CustomHTML);
+            equation = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Asl), resultVM.Asl), UnitSystem.NONE);
             AddEquation(equation);
-            equation = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Fyd), resultVM.Fyd), UnitSystem.CustomHTML);
+            equation = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Fyd), resultVM.Fyd), UnitSystem.NONE);
             AddEquation(equation);
-            equation = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.theta), resultVM.Theta), UnitSystem.CustomHTML);
+            equation = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.theta), resultVM.Theta), UnitSystem.NONE);
             AddEquation(equation);
             // Only one of the two factors is listed: EpsX when it is a number, otherwise Nu. This
             // keeps the count at exactly twelve equations.
             if (double.IsNaN(resultVM.EpsX))
             {
-                equation = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.TorsionFactor), resultVM.Nu), UnitSystem.CustomHTML);
+                equation = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.TorsionFactor), resultVM.Nu), UnitSystem.NONE);
                 AddEquation(equation);
             }
             else
             {
-                equation = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.Epsx), resultVM.EpsX), UnitSystem.CustomHTML);
+                equation = new DocumentExpressValue(new DocumentDoubleValue(this.Variables.Variable(EnumVariable.EpsX), resultVM.EpsX), UnitSystem.NONE);
                 AddEquation(equation);
             }
         }

@@ -12,7 +12,7 @@ namespace MelnoVex.Document.Checks
     {
         public TotalLongReinforcementAreas(DocumentSettings documentSettings, Variables variables, ReinforcedCrossSectionVM reinforcedCrossSectionVM,
                                     IEnumerable<FlexureDesignReinforcementAreaVM> flexureDesignReinforcement, VALTETIAString title) :
-                   base(documentSettings, variables, title, TableType.TwoRowHeader)
+                   base(documentSettings, variables, title, TableType.TableResults)
         {
             // Inner join on layer Id and LayerId: layers without a result are dropped, and
             // duplicate LayerIds produce repeated rows.
@@ -42,7 +42,7 @@ namespace MelnoVex.Document.Checks
                         new DocumentStringValue(DocumentStringValueReinSet, cpr.comp.Name),
                         new DocumentStringValue(DocumentStringValueReinMaterial, new VALTETIAStringDoesNotTranslate(cpr.drl.MaterialLayerName)),
                         dv,
-                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.AsMax), cpr.drl.MaxArea), //max
+                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.As_max), cpr.drl.MaxArea), //max
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.BarsDistance), cpr.drl.BarsDistance),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.WLayer), cpr.drl.TotalWeigth) //weigth
                     })));

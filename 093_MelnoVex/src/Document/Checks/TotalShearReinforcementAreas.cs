@@ -12,7 +12,7 @@ namespace MelnoVex.Document.Checks
     {
         protected TotalShearReinforcementAreas(DocumentSettings documentSettings, Variables variables, ReinforcedCrossSectionVM reinforcedCrossSectionVM,
                                               IEnumerable<ShearDesignReinforcementAreaVM> shearDesignReinforcement, VALTETIAString title, EnumVariable asw_max) :
-           base(documentSettings, variables, title, TableType.TwoRowHeader)
+           base(documentSettings, variables, title, TableType.TableResults)
         {
             // Inner join: stirrup sets with no matching LayerId produce no row, and several
             // results for one Id give several rows.

@@ -12,14 +12,14 @@ namespace MelnoVex.Document.Checks
         public TrEquation(TorsionResultAASHTOVM torsionResultVM, DocumentSettings documentSettings, Variables variables)
             : base(documentSettings, variables)
         {
-            // Values are printed as given; UnitSystem.WithoutUnits means no unit conversion is
+            // Values are printed as given; UnitSystem.NONE means no unit conversion is
             // shown in this line.
             var documentEquationInLine = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Tr_sw),
                                                                                                                      torsionResultVM.Tr),
                                                                                       new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.T_Factor),
                                                                                                                                   torsionResultVM.ResistanceFactor),
                                                                                                          new DocumentDoubleValue(Variables.Variable(EnumVariable.Tn),
-                                                                                                                               torsionResultVM.Tn)), UnitSystem.WithoutUnits);
+                                                                                                                               torsionResultVM.Tn)), UnitSystem.NONE);
             AddEquation(documentEquationInLine);
             // The clause reference is attached after the equation so it is rendered with it.
             AddReference("5.7.2.1-2");

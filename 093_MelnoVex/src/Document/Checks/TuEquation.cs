@@ -19,7 +19,7 @@ namespace MelnoVex.Document.Checks
                                                                                                         new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.Vu),
                                                                                                                                                      torsionResultVM.Vu),
                                                                                                                                new DocumentDoubleValue(Variables.Variable(EnumVariable.Delta_d),
-                                                                                                                                                     torsionResultVM.Delta_d))), UnitSystem.WithoutUnits);
+                                                                                                                                                     torsionResultVM.Delta_d))), UnitSystem.NONE);
             AddEquation(documentEquationInLine);
         }
     }

@@ -7,7 +7,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class UnSatisfyPeEquationAASHTO_Y : UnSatisfyPeEquationAASHTO
     {
-        public UnSatisfyPeEquationAASHTO_Y(Results.SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, Document.DocumentSettings documentSettings, Variables variables) :
+        public UnSatisfyPeEquationAASHTO_Y(Results.SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, DocumentSettings documentSettings, Variables variables) :
              base(secondOrderEffectResultAASHTOVM, secondOrderEffectResultAASHTOVM.DirY, EnumVariable.Peey, documentSettings, variables)
         {
         }
@@ -18,7 +18,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class UnSatisfyPeEquationAASHTO_Z : UnSatisfyPeEquationAASHTO
     {
-        public UnSatisfyPeEquationAASHTO_Z(Results.SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, Document.DocumentSettings documentSettings, Variables variables) :
+        public UnSatisfyPeEquationAASHTO_Z(Results.SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM, DocumentSettings documentSettings, Variables variables) :
              base(secondOrderEffectResultAASHTOVM, secondOrderEffectResultAASHTOVM.DirZ, EnumVariable.Peez, documentSettings, variables)
         {
         }
@@ -32,7 +32,7 @@ namespace MelnoVex.Document.Checks
         /// </summary>
         public UnSatisfyPeEquationAASHTO(Results.SecondOrderEffectResultAASHTOVM secondOrderEffectResultAASHTOVM,
             Results.SecondOrderEffectResultDirectionAASHTOVM directionResultVM,
-            EnumVariable Pe, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+            EnumVariable Pe, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             // |N|>=0,75Pe
             var documentValuept75 = new DocumentConstantValue(Variables.Variable(EnumVariable.phi), 0.75, 2);
@@ -40,7 +40,7 @@ namespace MelnoVex.Document.Checks
             // the 0.75·Pe product and not an assignment.
             var firstPart = new DocumentInequationInLine(new DocumentLaTeXAbs(new DocumentDoubleValue(Variables.Variable(EnumVariable.N), Math.Abs(secondOrderEffectResultAASHTOVM.OriginalForces.N))),
                  new DocumentLaTeXGreaterThanOrEqualTo(),
-                 new DocumentEquationInLine(null, new DocumentLaTeXTimes(documentValuept75, new DocumentDoubleValue(this.Variables.Variable(Pe), directionResultVM.Pe)), UnitSystem.None), UnitSystem.None);
+                 new DocumentEquationInLine(null, new DocumentLaTeXTimes(documentValuept75, new DocumentDoubleValue(this.Variables.Variable(Pe), directionResultVM.Pe)), UnitSystem.NONE), UnitSystem.NONE);
             AddEquation(firstPart);
             AddReference("4.5.3.2.2b");
         }

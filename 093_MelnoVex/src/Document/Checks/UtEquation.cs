@@ -16,7 +16,7 @@ namespace MelnoVex.Document.Checks
                 HtmlEquation.AppendPercentageFactor(variables, new DocumentLaTeXfraction(
                  new DocumentDoubleValue(Variables.Variable(EnumVariable.Wk),
                     crackWidthResultVM.Wk),
-                 new DocumentDoubleValue(Variables.Variable(EnumVariable.Wklim),
+                 new DocumentDoubleValue(Variables.Variable(EnumVariable.WkLim),
                     crackWidthResultVM.WkLim))));
             this.AddEquation(eq1);
         }
@@ -33,7 +33,7 @@ namespace MelnoVex.Document.Checks
                 new DocumentDoubleValue(Variables.Variable(EnumVariable.kx),
                  crackWidthResultVM.kx),
                 new DocumentLaTeXfraction(
-                 new DocumentDoubleValue(Variables.Variable(EnumVariable.c),
+                 new DocumentDoubleValue(Variables.Variable(EnumVariable.C),
                     crackWidthResultVM.C),
                  new DocumentDoubleValue(Variables.Variable(EnumVariable.cnom),
                     crackWidthResultVM.Cnom)));
@@ -56,7 +56,7 @@ namespace MelnoVex.Document.Checks
                  new DocumentDoubleValue(Variables.Variable(EnumVariable.Wk),
                     crackWidthResultVM.Wk),
                  new DocumentLaTeXTimes(
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Wklim),
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.WkLim),
                         crackWidthResultVM.WkLim),
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.kx), crackWidthResultVM.kx)))));
             this.AddEquation(eq1);

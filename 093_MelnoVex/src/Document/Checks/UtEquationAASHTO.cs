@@ -20,7 +20,7 @@ namespace MelnoVex.Document.Checks
                                                                                             new DocumentLaTeXfraction(new DocumentLaTeXAbs(new DocumentDoubleValue(Variables.Variable(EnumVariable.Tu),
                                                                                                                                                torsionResultVM.Tu)),
                                                                                                                       new DocumentDoubleValue(Variables.Variable(EnumVariable.Tr_sw),
-                                                                                                                                            torsionResultVM.Tr))), UnitSystem.WithoutUnits);
+                                                                                                                                            torsionResultVM.Tr))), UnitSystem.NONE);
             AddEquation(documentEquationInLine);
         }
     }

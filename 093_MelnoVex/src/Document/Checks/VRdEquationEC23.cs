@@ -15,20 +15,20 @@ namespace MelnoVex.Document.Checks
             // The metric form multiplies by 0.001. For example, τRd = 1, bw = 300 and z = 450 give
             // 135000 × 0.001 = 135.
             DocumentEquationInLine equation = new DocumentEquationInLine(
-               new DocumentDoubleValue(Variables.Variable(EnumVariable.V_Rd), shearResultVM.ShearCheckVM.ShearDetailedResult.VRd),
+               new DocumentDoubleValue(Variables.Variable(EnumVariable.VRd), shearResultVM.ShearCheckVM.ShearDetailedResult.VRd),
                new DocumentLaTeXTimes(
-                   new DocumentDoubleValue(Variables.Variable(EnumVariable.tau_Rd), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRd),
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Bw), shearResultVM.ShearCheckVM.ShearDetailedResult.Bw),
+                   new DocumentDoubleValue(Variables.Variable(EnumVariable.TauRd), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRd),
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.B_w), shearResultVM.ShearCheckVM.ShearDetailedResult.Bw),
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.Z), shearResultVM.ShearCheckVM.ShearDetailedResult.Z),
-                      new DocumentKConstantValue(Variables.Variable(EnumVariable.k_kN), "0.001", true)), UnitSystem.Metric);
+                      new DocumentKConstantValue(Variables.Variable(EnumVariable.k_kN), "0.001", true)), UnitSystem.METRIC);
             AddEquation(equation);
             // The imperial form omits the factor and shows the product unscaled.
             equation = new DocumentEquationInLine(
-              new DocumentDoubleValue(Variables.Variable(EnumVariable.V_Rd), shearResultVM.ShearCheckVM.ShearDetailedResult.VRd),
+              new DocumentDoubleValue(Variables.Variable(EnumVariable.VRd), shearResultVM.ShearCheckVM.ShearDetailedResult.VRd),
               new DocumentLaTeXTimes(
-                  new DocumentDoubleValue(Variables.Variable(EnumVariable.tau_Rd), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRd),
-                   new DocumentDoubleValue(Variables.Variable(EnumVariable.Bw), shearResultVM.ShearCheckVM.ShearDetailedResult.Bw),
-                   new DocumentDoubleValue(Variables.Variable(EnumVariable.Z), shearResultVM.ShearCheckVM.ShearDetailedResult.Z)), UnitSystem.Imperial);
+                  new DocumentDoubleValue(Variables.Variable(EnumVariable.TauRd), shearResultVM.ShearCheckVM.ShearDetailedResult.TauRd),
+                   new DocumentDoubleValue(Variables.Variable(EnumVariable.B_w), shearResultVM.ShearCheckVM.ShearDetailedResult.Bw),
+                   new DocumentDoubleValue(Variables.Variable(EnumVariable.Z), shearResultVM.ShearCheckVM.ShearDetailedResult.Z)), UnitSystem.IMPERIAL);
             // No clause reference is added to either form.
             AddEquation(equation);
         }

@@ -23,7 +23,7 @@ namespace MelnoVex.Document.Checks
                 new DocumentLaTeXparen(new DocumentLaTeXTimes(
                         new DocumentConstantValue(Variables.Variable(EnumVariable.Ф1), 100, 0),
                         new DocumentDoubleValue(Variables.Variable(EnumVariable.ρl), shearResultVM.ShearCheckVM.ShearDetailedResult.Rhol),
-                        new DocumentDoubleValue(Variables.Variable(EnumVariable.f_ck), shearResultVM.ShearCheckVM.ShearDetailedResult.Fck)
+                        new DocumentDoubleValue(Variables.Variable(EnumVariable.Fck), shearResultVM.ShearCheckVM.ShearDetailedResult.Fck)
                 )),
                 1,
                 3);
@@ -36,8 +36,8 @@ namespace MelnoVex.Document.Checks
             // The 0.001 factor scales the metric product to the force unit of VRd,ca, the same way
             // the other metric equations do.
             var subSiMKS3 = new DocumentLaTeXTimes(
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.b_w), shearResultVM.ShearCheckVM.ShearDetailedResult.B_w),
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.d), shearResultVM.ShearCheckVM.ShearDetailedResult.D),
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.B_w), shearResultVM.ShearCheckVM.ShearDetailedResult.B_w),
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.D), shearResultVM.ShearCheckVM.ShearDetailedResult.D),
                 new DocumentKConstantValue(Variables.Variable(EnumVariable.Ф1), "0.001", true));
 
             var VRdc62aFirstValues_SiMKS = new DocumentLaTeXbrack(new DocumentLaTeXPlus(
@@ -46,7 +46,7 @@ namespace MelnoVex.Document.Checks
 
             DocumentEquationInLine equationEnLine = new DocumentEquationInLine(
                  new DocumentDoubleValue(Variables.Variable(EnumVariable.VRdca), shearResultVM.ShearCheckVM.ShearDetailedResult.VRdca),
-                 new DocumentLaTeXTimes(VRdc62aFirstValues_SiMKS, subSiMKS3), IxveTix.UnitSystem.SI_MKS);
+                 new DocumentLaTeXTimes(VRdc62aFirstValues_SiMKS, subSiMKS3), IxveTix.UnitSystem.METRIC);
 
             AddEquation(equationEnLine);
             #endregion
@@ -64,7 +64,7 @@ namespace MelnoVex.Document.Checks
                new DocumentLaTeXparen(new DocumentLaTeXTimes(
                        new DocumentConstantValue(Variables.Variable(EnumVariable.Ф1), 100, 0),
                        new DocumentDoubleValue(Variables.Variable(EnumVariable.ρl), shearResultVM.ShearCheckVM.ShearDetailedResult.Rhol),
-                       new DocumentDoubleValue(Variables.Variable(EnumVariable.f_ck), shearResultVM.ShearCheckVM.ShearDetailedResult.Fck))
+                       new DocumentDoubleValue(Variables.Variable(EnumVariable.Fck), shearResultVM.ShearCheckVM.ShearDetailedResult.Fck))
                ),
                1,
                3);
@@ -79,8 +79,8 @@ namespace MelnoVex.Document.Checks
 
 
             var subKSI3 = new DocumentLaTeXTimes(
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.b_w), shearResultVM.ShearCheckVM.ShearDetailedResult.B_w),
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.d), shearResultVM.ShearCheckVM.ShearDetailedResult.D));
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.B_w), shearResultVM.ShearCheckVM.ShearDetailedResult.B_w),
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.D), shearResultVM.ShearCheckVM.ShearDetailedResult.D));
 
             var VRdc62aFirstValues_KSI = new DocumentLaTeXbrack(new DocumentLaTeXPlus(
                 new DocumentLaTeXTimes(shearKSI, subKSI),
@@ -92,7 +92,7 @@ namespace MelnoVex.Document.Checks
                  new DocumentDoubleValue(Variables.Variable(EnumVariable.VRdca), shearResultVM.ShearCheckVM.ShearDetailedResult.VRdca),
                  new DocumentLaTeXTimesBreak(new DocumentKConstantValue(Variables.Variable(EnumVariable.Ф1), 0.27605, 5, true),
                  VRdc62aFirstValues_KSI, 
-                 subKSI3), IxveTix.UnitSystem.KSI_PSI);
+                 subKSI3), IxveTix.UnitSystem.IMPERIAL);
 
             AddEquation(equationEnLine2);
             #endregion

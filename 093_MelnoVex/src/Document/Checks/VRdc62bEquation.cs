@@ -18,9 +18,9 @@ namespace MelnoVex.Document.Checks
                 new DocumentLaTeXTimes(new DocumentLaTeXparen(new DocumentLaTeXPlus(new DocumentDoubleValue(Variables.Variable(EnumVariable.νmin), shearResultVM.ShearCheckVM.ShearDetailedResult.Ni_min),
                     new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.k1), shearResultVM.ShearCheckVM.ShearDetailedResult.Shear_K_1),
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.σ_cp), shearResultVM.ShearCheckVM.ShearDetailedResult.Sigma_cp)
-                    ))), new DocumentDoubleValue(Variables.Variable(EnumVariable.b_w), shearResultVM.ShearCheckVM.ShearDetailedResult.B_w),
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.d), shearResultVM.ShearCheckVM.ShearDetailedResult.D),
-                    new DocumentKConstantValue(Variables.Variable(EnumVariable.Ф1), "0.001", true)), IxveTix.UnitSystem.SI_MKS);
+                    ))), new DocumentDoubleValue(Variables.Variable(EnumVariable.B_w), shearResultVM.ShearCheckVM.ShearDetailedResult.B_w),
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.D), shearResultVM.ShearCheckVM.ShearDetailedResult.D),
+                    new DocumentKConstantValue(Variables.Variable(EnumVariable.Ф1), "0.001", true)), IxveTix.UnitSystem.METRIC);
             AddEquation(equationEnLine);
 
             // The US form drops the 0.001 factor and adds no other constant, unlike the first
@@ -30,8 +30,8 @@ namespace MelnoVex.Document.Checks
                new DocumentLaTeXTimes(new DocumentLaTeXparen(new DocumentLaTeXPlus(new DocumentDoubleValue(Variables.Variable(EnumVariable.νmin), shearResultVM.ShearCheckVM.ShearDetailedResult.Ni_min),
                    new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.k1), shearResultVM.ShearCheckVM.ShearDetailedResult.Shear_K_1),
                    new DocumentDoubleValue(Variables.Variable(EnumVariable.σ_cp), shearResultVM.ShearCheckVM.ShearDetailedResult.Sigma_cp)
-                   ))), new DocumentDoubleValue(Variables.Variable(EnumVariable.b_w), shearResultVM.ShearCheckVM.ShearDetailedResult.B_w),
-                   new DocumentDoubleValue(Variables.Variable(EnumVariable.d), shearResultVM.ShearCheckVM.ShearDetailedResult.D)), IxveTix.UnitSystem.KSI_PSI);
+                   ))), new DocumentDoubleValue(Variables.Variable(EnumVariable.B_w), shearResultVM.ShearCheckVM.ShearDetailedResult.B_w),
+                   new DocumentDoubleValue(Variables.Variable(EnumVariable.D), shearResultVM.ShearCheckVM.ShearDetailedResult.D)), IxveTix.UnitSystem.IMPERIAL);
             AddEquation(equationEnLine2);
             #endregion    
 

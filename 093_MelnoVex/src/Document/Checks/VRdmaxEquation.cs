@@ -1,4 +1,3 @@
-using MelnoVex.Document.Update;
 using MelnoVex.Results;
 using IxveTix;
 
@@ -34,13 +33,13 @@ namespace MelnoVex.Document.Checks
                new DocumentDoubleValue(Variables.Variable(EnumVariable.VRdmax), shearResultVM.ShearCheckVM.ShearDetailedResult.VRdmax),
                new DocumentLaTeXTimes(new DocumentLaTeXfraction(firstPart, secondPart),
                                                             new DocumentKConstantValue(Variables.Variable(EnumVariable.CConstant), "0.001", true)),
-               UnitSystem.MNPositive);
+               UnitSystem.METRIC);
             AddEquation(equationKn);
 
             // The second form has no constant and uses non-stress units.
             var equationN = new DocumentEquationInLine(
                new DocumentDoubleValue(Variables.Variable(EnumVariable.VRdmax), shearResultVM.ShearCheckVM.ShearDetailedResult.VRdmax),
-               new DocumentLaTeXfraction(firstPart, secondPart), UnitSystem.NonStresUnits);
+               new DocumentLaTeXfraction(firstPart, secondPart), UnitSystem.NONE);
             AddEquation(equationN);
             AddReference("1-1", "6.2.3 (3)");
         }

@@ -1,4 +1,3 @@
-using MelnoVex.Document.Update;
 using MelnoVex.Results;
 using IxveTix;
 
@@ -21,7 +20,7 @@ namespace MelnoVex.Document.Checks
                                                         new DocumentDoubleValue(Variables.Variable(EnumVariable.Fywd), shearResultVM.ShearCheckVM.ShearDetailedResult.Fywd)),
                                  new DocumentLaTeXCot(new DocumentDoubleValue(Variables.Variable(EnumVariable.Shear_theta), shearResultVM.ShearCheckVM.ShearDetailedResult.Shear_theta), 1),
                                  new DocumentKConstantValue(Variables.Variable(EnumVariable.CConstant), "0.0001", true)),
-               UnitSystem.MNPositive);
+               UnitSystem.METRIC);
             AddEquation(equationKn);
 
             // This form repeats the product without the constant, so edits to the factors must be
@@ -32,7 +31,7 @@ namespace MelnoVex.Document.Checks
                                 new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.Z), shearResultVM.ShearCheckVM.ShearDetailedResult.Z),
                                                        new DocumentDoubleValue(Variables.Variable(EnumVariable.Fywd), shearResultVM.ShearCheckVM.ShearDetailedResult.Fywd)),
                                 new DocumentLaTeXCot(new DocumentDoubleValue(Variables.Variable(EnumVariable.Shear_theta), shearResultVM.ShearCheckVM.ShearDetailedResult.Shear_theta), 1)),
-               UnitSystem.NonStresUnits);
+               UnitSystem.NONE);
             AddEquation(equationN);
             AddReference("1-1", "6.2.3 (3)");
         }

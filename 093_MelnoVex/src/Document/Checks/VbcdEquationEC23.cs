@@ -19,7 +19,7 @@ namespace MelnoVex.Document.Checks
                 new DocumentLaTeXTimes(
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.Fb), shearResultVM.ShearCheckVM.ShearDetailedResult.Fb),
                     new DocumentLaTeXSin(
-                        new DocumentDoubleValue(Variables.Variable(EnumVariable.Beta_b), shearResultVM.ShearCheckVM.ShearDetailedResult.Betab)
+                        new DocumentDoubleValue(Variables.Variable(EnumVariable.Betab), shearResultVM.ShearCheckVM.ShearDetailedResult.Betab)
                         , 1)
                     ));
             AddEquation(equation);

@@ -14,7 +14,7 @@ namespace MelnoVex.Document.Checks
             if (crackWidthResultVM.DecisiveCalculation is AashtoCrackCrackWidth aCCrackWidth)
             {
                 var eq1 = new DocumentEquationInLine(
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Wc),
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.wc),
                      aCCrackWidth.W),
                     new DocumentLaTeXTimes(new DocumentLaTeXfraction(
                      new DocumentDoubleValue(Variables.Variable(EnumVariable.fss),
@@ -24,7 +24,7 @@ namespace MelnoVex.Document.Checks
                      new DocumentDoubleValue(Variables.Variable(EnumVariable.Beta_s),
                         aCCrackWidth.BetaS),
                      new DocumentDoubleValue(Variables.Variable(EnumVariable.L),
-                        aCCrackWidth.L)), UnitSystem.US);
+                        aCCrackWidth.L)), UnitSystem.IMPERIAL);
                 this.AddEquation(eq1);
             }
         }

@@ -8,7 +8,7 @@ namespace MelnoVex.Document.Checks
         /// <summary>
         /// Builds the crack width formula wk = sr,max times (eps_sm - eps_cm) times 0.001.
         /// </summary>
-        public WkEquation(CrackWidthResultEc2VM crackWidthResultVM, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+        public WkEquation(CrackWidthResultEc2VM crackWidthResultVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             var sr_max = crackWidthResultVM.Sr_max;
             // A positive limit caps the spacing shown; zero or a negative limit means no cap, so

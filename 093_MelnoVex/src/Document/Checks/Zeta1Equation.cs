@@ -7,7 +7,7 @@ namespace MelnoVex.Document.Checks
         /// <summary>
         /// Builds the bond factor zeta1 as the square root of a point-type dependent expression.
         /// </summary>
-        public Zeta1Equation(CrackWidthResultEc2VM crackWidthResultVM, Document.DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
+        public Zeta1Equation(CrackWidthResultEc2VM crackWidthResultVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
             IDocumentValue value;
             switch (crackWidthResultVM.PointType)

@@ -11,7 +11,7 @@ namespace MelnoVex.Document.Checks
             // without its defining formula; both branches cite the same reference.
             if (stiffnessSet.UseFibreStateMethodCracked)
             {
-                var eqFibreState = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fraction_TD_484), stiffnessSet.Zeta));
+                var eqFibreState = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Stiffness_Zeta), stiffnessSet.Zeta));
                 AddEquation(eqFibreState);
                 AddReference(string.Empty, "9.29");
             }
@@ -21,25 +21,25 @@ namespace MelnoVex.Document.Checks
                 // zeta = max( 1 - beta * ( sigma_sr / sigma_s )^2 , 0)
                 var zetaRatio = new DocumentLaTeXPower(
                     new DocumentLaTeXparen(new DocumentLaTeXfraction(
-                                new DocumentDoubleValue(Variables.Variable(EnumVariable.Force_FS_487), stiffnessSet.SigmaSr),
-                                new DocumentDoubleValue(Variables.Variable(EnumVariable.Force_FS_486), stiffnessSet.SigmaS)
+                                new DocumentDoubleValue(Variables.Variable(EnumVariable.Stiffness_SigmaSr), stiffnessSet.SigmaSr),
+                                new DocumentDoubleValue(Variables.Variable(EnumVariable.Stiffness_SigmaS), stiffnessSet.SigmaS)
                             )),
-                            new DocumentConstantValue(Variables.Variable(EnumVariable.Fraction_TD_674), 2d, 0));
+                            new DocumentConstantValue(Variables.Variable(EnumVariable.OnlySettings), 2d, 0));
 
                 var zetaTimesRatio = new DocumentLaTeXTimes(
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Fraction_TD_485), stiffnessSet.Beta),
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Stiffness_Beta), stiffnessSet.Beta),
                     zetaRatio);
 
                 // The outer max with 0 keeps zeta from going negative when beta times the squared
                 // stress ratio exceeds 1.
                 var zetaMax = new DocumentLaTeXMax(
                     new DocumentLaTeXMinus(
-                        new DocumentConstantValue(Variables.Variable(EnumVariable.Fraction_TD_674), 1d, 0),
+                        new DocumentConstantValue(Variables.Variable(EnumVariable.OnlySettings), 1d, 0),
                         zetaTimesRatio),
-                    new DocumentConstantValue(Variables.Variable(EnumVariable.Fraction_TD_674), 0d, 1));
+                    new DocumentConstantValue(Variables.Variable(EnumVariable.OnlySettings), 0d, 1));
 
                 var eqZeta = new DocumentEquationInLine(
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Fraction_TD_484), stiffnessSet.Zeta),
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Stiffness_Zeta), stiffnessSet.Zeta),
                     zetaMax);
 
                 AddEquation(eqZeta);

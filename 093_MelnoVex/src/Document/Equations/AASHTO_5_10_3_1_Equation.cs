@@ -40,19 +40,19 @@ namespace MelnoVex.Document.Equations
                 varMax2 = new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.InchesOrCentimeters), 1.33, 2), new DocumentDoubleValue(Variables.Variable(EnumVariable.GeneralAgg_dg), vm.Dg));
                 // The fixed limit is converted by hand for non-imperial output: 1.0 in is 25.4 and
                 // 1.5 in is 38.1, in the same unit as the inch.
-                varMax3 = _equationUnitSystem == IxveTix.UnitSystem.Imperial ? new DocumentConstantValue(Variables.Variable(EnumVariable.InchesOrCentimeters), 1.0, 0) : new DocumentConstantValue(Variables.Variable(EnumVariable.InchesOrCentimeters), 25.4, 1);
+                varMax3 = _equationUnitSystem == IxveTix.UnitSystem.IMPERIAL ? new DocumentConstantValue(Variables.Variable(EnumVariable.InchesOrCentimeters), 1.0, 0) : new DocumentConstantValue(Variables.Variable(EnumVariable.InchesOrCentimeters), 25.4, 1);
             }
             else
             {
                 varMax1 = new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.InchesOrCentimeters), 1.5, 1), new DocumentDoubleValue(Variables.Variable(EnumVariable.LongitudinalDiameter), vm.BarDiameter));
                 varMax2 = new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.InchesOrCentimeters), 1.5, 1), new DocumentDoubleValue(Variables.Variable(EnumVariable.GeneralAgg_dg), vm.Dg));
-                varMax3 = _equationUnitSystem == IxveTix.UnitSystem.Imperial ? new DocumentConstantValue(Variables.Variable(EnumVariable.InchesOrCentimeters), 1.5, 1) : new DocumentConstantValue(Variables.Variable(EnumVariable.InchesOrCentimeters), 38.1, 1);
+                varMax3 = _equationUnitSystem == IxveTix.UnitSystem.IMPERIAL ? new DocumentConstantValue(Variables.Variable(EnumVariable.InchesOrCentimeters), 1.5, 1) : new DocumentConstantValue(Variables.Variable(EnumVariable.InchesOrCentimeters), 38.1, 1);
             }
 
             // Utilisation is the required minimum over the provided spacing s; for example max(25,
             // 33, 25.4) / 50 gives 0.66.
             var equationInLine = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.EquationCheckValue_Phi), vm.CheckValue), AppendPercentageFactor(Variables,
-                                new DocumentLaTeXfraction(new DocumentLaTeXMax(varMax1, varMax2, varMax3), new DocumentDoubleValue(Variables.Variable(EnumVariable.S), vm.Value))), IxveTix.UnitSystem.SI);
+                                new DocumentLaTeXfraction(new DocumentLaTeXMax(varMax1, varMax2, varMax3), new DocumentDoubleValue(Variables.Variable(EnumVariable.S), vm.Value))), IxveTix.UnitSystem.METRIC);
 
             this.AddEquation(equationInLine);
             AddReference("5.10.3.1");

@@ -15,11 +15,11 @@ namespace MelnoVex.Document.Equations
             if (minLongReinfSpacingAASHTOVM != null)
             {
                 DocumentExpressValue equation;
-                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.LongitudinalDiameter), minLongReinfSpacingAASHTOVM.BarDiameter), IxveTix.UnitSystem.SI);
+                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.LongitudinalDiameter), minLongReinfSpacingAASHTOVM.BarDiameter), IxveTix.UnitSystem.METRIC);
                 this.AddEquation(equation);
-                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.GeneralAgg_dg), minLongReinfSpacingAASHTOVM.Dg), IxveTix.UnitSystem.SI);
+                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.GeneralAgg_dg), minLongReinfSpacingAASHTOVM.Dg), IxveTix.UnitSystem.METRIC);
                 this.AddEquation(equation);
-                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.S), minLongReinfSpacingAASHTOVM.Value), IxveTix.UnitSystem.SI);
+                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.S), minLongReinfSpacingAASHTOVM.Value), IxveTix.UnitSystem.METRIC);
                 this.AddEquation(equation);
             }
         }

@@ -47,12 +47,12 @@ namespace MelnoVex.Document.Equations
                 // Ratio is (As/Ag + Aps·fpu/(Ag·fy)) / 0.08; for example (0.02 + 0.02) / 0.08
                 // gives 0.5.
                 equationInLine = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.EquationCheckValue_Phi), vm.CheckValue), AppendPercentageFactor(Variables,
-                   new DocumentLaTeXfraction(new DocumentLaTeXPlus(expr1, new DocumentLaTeXDivide(expr2, new DocumentLaTeXparen(new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ag), vm.Ag), new DocumentDoubleValue(Variables.Variable(EnumVariable.Fs), vm.Fy))))), new DocumentConstantValue(Variables.Variable(EnumVariable.InchesOrCentimeters), 0.08, 2))), IxveTix.UnitSystem.SI);
+                   new DocumentLaTeXfraction(new DocumentLaTeXPlus(expr1, new DocumentLaTeXDivide(expr2, new DocumentLaTeXparen(new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ag), vm.Ag), new DocumentDoubleValue(Variables.Variable(EnumVariable.Fs), vm.Fy))))), new DocumentConstantValue(Variables.Variable(EnumVariable.InchesOrCentimeters), 0.08, 2))), IxveTix.UnitSystem.METRIC);
             }
             else
             {
                 equationInLine = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.EquationCheckValue_Phi), vm.CheckValue), AppendPercentageFactor(Variables,
-                   new DocumentLaTeXfraction(expr1, new DocumentConstantValue(Variables.Variable(EnumVariable.InchesOrCentimeters), 0.08, 2))), IxveTix.UnitSystem.SI);
+                   new DocumentLaTeXfraction(expr1, new DocumentConstantValue(Variables.Variable(EnumVariable.InchesOrCentimeters), 0.08, 2))), IxveTix.UnitSystem.METRIC);
             }
             this.AddEquation(equationInLine);
             AddReference("5.6.4.2-1");

@@ -14,7 +14,7 @@ namespace MelnoVex.Document.Checks.Deflection
             AddEquation(new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.delta_creep_uLTLT), dCreep), 
                                                     new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.uLTLT), uLong),
                                                     new DocumentLaTeXparen(new DocumentLaTeXMinus(new DocumentDoubleValue(Variables.Variable(EnumVariable.k_lt_t), kltlt),
-                                                                            new DocumentDoubleValue(Variables.Variable(EnumVariable.k_st_t), kstlt)))), UnitSystem.WithoutUnits));
+                                                                            new DocumentDoubleValue(Variables.Variable(EnumVariable.k_st_t), kstlt)))), UnitSystem.NONE));
         }
     }
 }

@@ -11,7 +11,7 @@ namespace MelnoVex.Document.Checks.Deflection
         {
             AddEquation(new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.delta_short), dShort), 
                                                    new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.uTOT), uTot),
-                                                                          new DocumentDoubleValue(Variables.Variable(EnumVariable.ksttOT), ksttot)), UnitSystem.WithoutUnits));
+                                                                          new DocumentDoubleValue(Variables.Variable(EnumVariable.ksttOT), ksttot)), UnitSystem.NONE));
         }
     }
 }

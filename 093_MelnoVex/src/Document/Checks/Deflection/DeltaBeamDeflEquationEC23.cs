@@ -15,13 +15,13 @@ namespace MelnoVex.Document.Checks.Deflection
             var doubleVal = new DocumentLaTeXTimes(new DocumentLaTeXfraction(new DocumentConstantValue(Variables.Variable(EnumVariable.constant), 1), new DocumentConstantValue(Variables.Variable(EnumVariable.constant), 2)),
                                                    new DocumentDoubleValue(Variables.Variable(EnumVariable.kappa), kappa),
                                                     new DocumentLaTeXparen(new DocumentLaTeXMinus(new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.L), l),
-                                                                                                                   new DocumentDoubleValue(Variables.Variable(EnumVariable.x), x)),
-                                                                                                  new DocumentLaTeXPower(new DocumentLaTeXparen(new DocumentDoubleValue(Variables.Variable(EnumVariable.x), x)),
+                                                                                                                   new DocumentDoubleValue(Variables.Variable(EnumVariable.X), x)),
+                                                                                                  new DocumentLaTeXPower(new DocumentLaTeXparen(new DocumentDoubleValue(Variables.Variable(EnumVariable.X), x)),
                                                                                                                           new DocumentConstantValue(Variables.Variable(EnumVariable.constant), 2)))),
                                                     new DocumentKConstantValue(Variables.Variable(EnumVariable.constant), "1000", true));
 
             // The result symbol is delta, and the parts are printed without units.
-            AddEquation(new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.delta), delta), doubleVal, UnitSystem.WithoutUnits));
+            AddEquation(new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Delta), delta), doubleVal, UnitSystem.NONE));
         }
     }
 }

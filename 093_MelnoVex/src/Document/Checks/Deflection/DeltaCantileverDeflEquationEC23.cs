@@ -13,11 +13,11 @@ namespace MelnoVex.Document.Checks.Deflection
             // kappa 0.002 and x 3, the result shows 9.
             var doubleVal = new DocumentLaTeXTimes(new DocumentLaTeXfraction(new DocumentConstantValue(Variables.Variable(EnumVariable.constant), 1), new DocumentConstantValue(Variables.Variable(EnumVariable.constant), 2)),
                                                    new DocumentDoubleValue(Variables.Variable(EnumVariable.kappa), kappa),
-                                                    new DocumentLaTeXPower(new DocumentLaTeXparen(new DocumentDoubleValue(Variables.Variable(EnumVariable.x), x)),
+                                                    new DocumentLaTeXPower(new DocumentLaTeXparen(new DocumentDoubleValue(Variables.Variable(EnumVariable.X), x)),
                                                                                           new DocumentConstantValue(Variables.Variable(EnumVariable.constant), 2)),
                                                     new DocumentKConstantValue(Variables.Variable(EnumVariable.constant), "1000", true));
 
-            AddEquation(new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.delta), delta), doubleVal, UnitSystem.WithoutUnits));
+            AddEquation(new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Delta), delta), doubleVal, UnitSystem.NONE));
         }
     }
 }

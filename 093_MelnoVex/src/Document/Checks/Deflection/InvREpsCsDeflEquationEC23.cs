@@ -14,10 +14,10 @@ namespace MelnoVex.Document.Checks.Deflection
             var doubleEpsCs = new DocumentLaTeXTimes(new DocumentLaTeXfraction(new DocumentDoubleValue(Variables.Variable(EnumVariable.Es), es),
                                                                                new DocumentDoubleValue(Variables.Variable(EnumVariable.EcEffLSt8), ecEff)),
                                                     new DocumentDoubleValue(Variables.Variable(EnumVariable.eps_cs), epsCs),
-                                                    new DocumentLaTeXfraction(new DocumentDoubleValue(Variables.Variable(EnumVariable.sy), sy),
+                                                    new DocumentLaTeXfraction(new DocumentDoubleValue(Variables.Variable(EnumVariable.Sy), sy),
                                                                               new DocumentDoubleValue(Variables.Variable(EnumVariable.i_yGross), iyGross)),
                                                     new DocumentKConstantValue(Variables.Variable(EnumVariable.constant), "0.001", true));
-            AddEquation(new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.kappa), kappa), doubleEpsCs, UnitSystem.WithoutUnits));
+            AddEquation(new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.kappa), kappa), doubleEpsCs, UnitSystem.NONE));
             // The empty first argument leaves the reference without an equation label and shows
             // only the clause.
             AddReference(string.Empty, "9.3.3 (1)");

@@ -18,7 +18,7 @@ namespace MelnoVex.Document.Checks.Deflection
                                                                                     new DocumentDoubleValue(Variables.Variable(EnumVariable.rhol8), rhoL))),
                                                new DocumentConstantValue(Variables.Variable(EnumVariable.constant), 1.6, 1));
 
-            AddEquation(new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.k_s), ks), docVal, UnitSystem.WithoutUnits));
+            AddEquation(new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.k_s), ks), docVal, UnitSystem.NONE));
             AddReference(string.Empty, "9.3.3 (1)");
 
         }

@@ -16,7 +16,7 @@ namespace MelnoVex.Document.Checks.Deflection
         {
             foreach ((EnumVariable enumVar, double value) item in items)
             {
-                AddEquation(new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(item.enumVar), item.value), UnitSystem.WithoutUnits));
+                AddEquation(new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(item.enumVar), item.value), UnitSystem.NONE));
             }
         }
         /// <summary>

@@ -9,7 +9,7 @@ namespace MelnoVex.Document.Checks.Deflection
     {
         public SingleValueDeflEquation(EnumVariable variable, double value, DocumentSettings settings, Variables vars) : base(settings, vars)
         {
-            AddEquation(new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(variable), value), UnitSystem.WithoutUnits));
+            AddEquation(new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(variable), value), UnitSystem.NONE));
         }
     }
 }

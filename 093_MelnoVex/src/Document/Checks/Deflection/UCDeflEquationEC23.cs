@@ -12,7 +12,7 @@ namespace MelnoVex.Document.Checks.Deflection
         {
             AddEquation(new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(ucVar), uc), 
                                                    new DocumentLaTeXDivide(new DocumentLaTeXAbs(new DocumentDoubleValue(Variables.Variable(wVar), w)), 
-                                                                           new DocumentDoubleValue(Variables.Variable(wLimVar), wLim)), UnitSystem.WithoutUnits));
+                                                                           new DocumentDoubleValue(Variables.Variable(wLimVar), wLim)), UnitSystem.NONE));
         }
     }
 }

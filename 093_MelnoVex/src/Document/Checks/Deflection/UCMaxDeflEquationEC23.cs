@@ -13,7 +13,7 @@ namespace MelnoVex.Document.Checks.Deflection
             AddEquation(new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(ucVar), uc), 
                                                    new DocumentLaTeXMax(new DocumentDoubleValue(Variables.Variable(ucCharVar), ucChar), 
                                                                         new DocumentDoubleValue(Variables.Variable(ucFreqVar), ucFreq),
-                                                                        new DocumentDoubleValue(Variables.Variable(ucQpVar), ucQp)), UnitSystem.WithoutUnits));
+                                                                        new DocumentDoubleValue(Variables.Variable(ucQpVar), ucQp)), UnitSystem.NONE));
             
         }
     }

@@ -12,7 +12,7 @@ namespace MelnoVex.Document.Checks.Deflection
             AddEquation(new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(resultVar), w12c), 
                                                    new DocumentLaTeXPlus(new DocumentLaTeXPlus(new DocumentDoubleValue(Variables.Variable(w1Var), w1),
                                                                                                new DocumentDoubleValue(Variables.Variable(w2Var), w2)),
-                                                                         new DocumentDoubleValue(Variables.Variable(EnumVariable.wc), wc)), UnitSystem.WithoutUnits));
+                                                                         new DocumentDoubleValue(Variables.Variable(EnumVariable.wc), wc)), UnitSystem.NONE));
         }
     }
 }

@@ -14,7 +14,7 @@ namespace MelnoVex.Document.Checks.Deflection
                                                    new DocumentLaTeXPlus(new DocumentLaTeXMinus(new DocumentDoubleValue(Variables.Variable(EnumVariable.uG_tot), uG_abs),
                                                                                                 new DocumentDoubleValue(Variables.Variable(EnumVariable.uG_rel), uG_rel)),
                                                                          new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.uG_rel), uG_rel),
-                                                                         new DocumentDoubleValue(Variables.Variable(EnumVariable.k_st_G), kstG))), UnitSystem.WithoutUnits));
+                                                                         new DocumentDoubleValue(Variables.Variable(EnumVariable.k_st_G), kstG))), UnitSystem.NONE));
         }
     }
 }

@@ -11,7 +11,7 @@ namespace MelnoVex.Document.Checks.Deflection
         {
             AddEquation(new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.w1), w1),
                                            new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.uG_rel), uPerm),
-                                                                                new DocumentDoubleValue(Variables.Variable(EnumVariable.k_st_G), kstG)), UnitSystem.WithoutUnits));
+                                                                                new DocumentDoubleValue(Variables.Variable(EnumVariable.k_st_G), kstG)), UnitSystem.NONE));
         }
     }
 }

@@ -22,7 +22,7 @@ namespace MelnoVex.Document.Checks.Deflection
                 (new DocumentDoubleValue(Variables.Variable(EnumVariable.w1_rel), w1_rel),
 
                 new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.u_short_relatiu), uG_rel), new DocumentDoubleValue(Variables.Variable(EnumVariable.k_gt), kstG)),
-                                      UnitSystem.Internacional));
+                                      UnitSystem.METRIC));
         }
 
         #endregion
@@ -42,7 +42,7 @@ namespace MelnoVex.Document.Checks.Deflection
                 (new DocumentDoubleValue(Variables.Variable(resultVar), w23),
 
                 new DocumentLaTeXPlus(new DocumentDoubleValue(Variables.Variable(w2Var), w2), new DocumentDoubleValue(Variables.Variable(w3Var), w3)),
-                UnitSystem.Internacional));
+                UnitSystem.METRIC));
         }
 
         #endregion
@@ -77,7 +77,7 @@ namespace MelnoVex.Document.Checks.Deflection
             {
                 tmp2 = new DocumentLaTeXPlus(new DocumentLaTeXMinus(new DocumentDoubleValue(Variables.Variable(EnumVariable.u_long_cr_abs), uLong_abs), new DocumentDoubleValue(Variables.Variable(EnumVariable.u_long_cr), uLong_rel)), tmp);
             }
-            base.AddEquation(new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.w2_abs), w2_abs), tmp2, UnitSystem.Internacional));
+            base.AddEquation(new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.w2_abs), w2_abs), tmp2, UnitSystem.METRIC));
         }
 
         #endregion
@@ -107,7 +107,7 @@ namespace MelnoVex.Document.Checks.Deflection
             {
                 tmp2 = tmp;
             }
-            base.AddEquation(new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.w2_rel), w2_rel), tmp2, UnitSystem.Internacional));
+            base.AddEquation(new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.w2_rel), w2_rel), tmp2, UnitSystem.METRIC));
         }
 
         #endregion
@@ -136,7 +136,7 @@ namespace MelnoVex.Document.Checks.Deflection
 
 
             base.AddEquation(
-                new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.w3_char_abs), w3_char_abs), new DocumentLaTeXPlus(tmp1, tmp2), UnitSystem.Internacional));
+                new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.w3_char_abs), w3_char_abs), new DocumentLaTeXPlus(tmp1, tmp2), UnitSystem.METRIC));
         }
 
         #endregion
@@ -158,7 +158,7 @@ namespace MelnoVex.Document.Checks.Deflection
 
                 new DocumentLaTeXMinus(new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.u_tot_char_rel), uTot_char_rel), new DocumentDoubleValue(Variables.Variable(EnumVariable.k_tot_char_est), ksttot_char)),
                                       new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.u_short_relatiu), uG_rel), new DocumentDoubleValue(Variables.Variable(EnumVariable.k_gt), kstG))),
-                                      UnitSystem.Internacional));
+                                      UnitSystem.METRIC));
         }
 
         #endregion
@@ -178,7 +178,7 @@ namespace MelnoVex.Document.Checks.Deflection
                 (new DocumentDoubleValue(Variables.Variable(EnumVariable.w3), w3),
 
                 new DocumentLaTeXMinus(new DocumentDoubleValue(Variables.Variable(EnumVariable.d_short), dShort), new DocumentDoubleValue(Variables.Variable(EnumVariable.w1), w1)),
-                UnitSystem.Internacional));
+                UnitSystem.METRIC));
         }
 
         #endregion
@@ -205,7 +205,7 @@ namespace MelnoVex.Document.Checks.Deflection
 
 
             base.AddEquation(
-                new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.w3_freq_abs), w3_freq_abs), new DocumentLaTeXPlus(tmp1, tmp2), UnitSystem.Internacional));
+                new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.w3_freq_abs), w3_freq_abs), new DocumentLaTeXPlus(tmp1, tmp2), UnitSystem.METRIC));
         }
 
         #endregion
@@ -227,7 +227,7 @@ namespace MelnoVex.Document.Checks.Deflection
 
                 new DocumentLaTeXMinus(new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.u_tot_freq_rel), uTot_freq_rel), new DocumentDoubleValue(Variables.Variable(EnumVariable.k_tot_freq_est), ksttot_freq)),
                                       new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.u_short_relatiu), uG_rel), new DocumentDoubleValue(Variables.Variable(EnumVariable.k_gt), kstG))),
-                                      UnitSystem.Internacional));
+                                      UnitSystem.METRIC));
         }
 
         #endregion
@@ -243,7 +243,7 @@ namespace MelnoVex.Document.Checks.Deflection
         /// </summary>
         public WcDeflEquationEC23(double wc, DocumentSettings settings, Variables vars) : base(settings, vars)
         {
-            base.AddEquation(new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.wc), wc), UnitSystem.Internacional));
+            base.AddEquation(new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.wc), wc), UnitSystem.METRIC));
         }
 
         #endregion
@@ -266,7 +266,7 @@ namespace MelnoVex.Document.Checks.Deflection
                 new DocumentLaTeXLessThanOrEqualTo(),
 
                 new DocumentDoubleValue(Variables.Variable(rhsVariable), wLim),
-                UnitSystem.Internacional));
+                UnitSystem.METRIC));
         }
 
         /// <summary>
@@ -307,9 +307,9 @@ namespace MelnoVex.Document.Checks.Deflection
 
                 (new DocumentDoubleValue(Variables.Variable(wlimVar), wLim),
 
-                new DocumentLaTeXTimes(new DocumentLaTeXfraction(new DocumentDoubleValue(Variables.Variable(EnumVariable.L), spanLength), new DocumentDoubleValue(Variables.Variable(EnumVariable.n), n)),
-                                      new DocumentKConstantValue(Variables.Variable(EnumVariable.k417), "1000", true)),
-                                      UnitSystem.Internacional));
+                new DocumentLaTeXTimes(new DocumentLaTeXfraction(new DocumentDoubleValue(Variables.Variable(EnumVariable.L), spanLength), new DocumentDoubleValue(Variables.Variable(EnumVariable.N), n)),
+                                      new DocumentKConstantValue(Variables.Variable(EnumVariable.Legs), "1000", true)),
+                                      UnitSystem.METRIC));
         }
 
         #endregion
@@ -330,7 +330,7 @@ namespace MelnoVex.Document.Checks.Deflection
                 (new DocumentDoubleValue(Variables.Variable(EnumVariable.w_max_char_abs), wmax_char_abs),
 
                 new DocumentLaTeXMinus(new DocumentDoubleValue(Variables.Variable(EnumVariable.wtot_char_abs), wtot_char_abs), new DocumentDoubleValue(Variables.Variable(EnumVariable.wc), wc)),
-                UnitSystem.Internacional));
+                UnitSystem.METRIC));
         }
 
         #endregion
@@ -351,7 +351,7 @@ namespace MelnoVex.Document.Checks.Deflection
                 (new DocumentDoubleValue(Variables.Variable(EnumVariable.w_max_char_rel), wmax_char_rel),
 
                 new DocumentLaTeXMinus(new DocumentDoubleValue(Variables.Variable(EnumVariable.wtot_char_rel), wtot_char_rel), new DocumentDoubleValue(Variables.Variable(EnumVariable.wc), wc)),
-                UnitSystem.Internacional));
+                UnitSystem.METRIC));
         }
 
         #endregion
@@ -371,7 +371,7 @@ namespace MelnoVex.Document.Checks.Deflection
                 (new DocumentDoubleValue(Variables.Variable(EnumVariable.w_max_freq_abs), wmax_freq_abs),
 
                 new DocumentLaTeXMinus(new DocumentDoubleValue(Variables.Variable(EnumVariable.wtot_freq_abs), wtot_freq_abs), new DocumentDoubleValue(Variables.Variable(EnumVariable.wc), wc)),
-                UnitSystem.Internacional));
+                UnitSystem.METRIC));
         }
 
         #endregion
@@ -391,7 +391,7 @@ namespace MelnoVex.Document.Checks.Deflection
                 (new DocumentDoubleValue(Variables.Variable(EnumVariable.w_max_freq_rel), wmax_freq_rel),
 
                 new DocumentLaTeXMinus(new DocumentDoubleValue(Variables.Variable(EnumVariable.wtot_freq_rel), wtot_freq_rel), new DocumentDoubleValue(Variables.Variable(EnumVariable.wc), wc)),
-                UnitSystem.Internacional));
+                UnitSystem.METRIC));
         }
 
         #endregion
@@ -414,7 +414,7 @@ namespace MelnoVex.Document.Checks.Deflection
 
             base.AddEquation(new DocumentEquationInLine
 
-                (new DocumentDoubleValue(Variables.Variable(EnumVariable.wshr), wshr),tet, UnitSystem.Internacional));
+                (new DocumentDoubleValue(Variables.Variable(EnumVariable.wshr), wshr),tet, UnitSystem.METRIC));
         }
 
         #endregion
@@ -439,7 +439,7 @@ namespace MelnoVex.Document.Checks.Deflection
                                      new DocumentLaTeXPlus(new DocumentDoubleValue(Variables.Variable(EnumVariable.w1_abs), w1_abs),
                                                           new DocumentLaTeXPlus(new DocumentDoubleValue(Variables.Variable(EnumVariable.w2_abs), w2_abs),
                                                                                new DocumentDoubleValue(Variables.Variable(EnumVariable.w3_char_abs), w3_char_abs)))),
-                                               UnitSystem.Internacional));
+                                               UnitSystem.METRIC));
         }
 
         #endregion
@@ -462,7 +462,7 @@ namespace MelnoVex.Document.Checks.Deflection
                                      new DocumentLaTeXPlus(new DocumentDoubleValue(Variables.Variable(EnumVariable.w1_rel), w1_rel),
                                                           new DocumentLaTeXPlus(new DocumentDoubleValue(Variables.Variable(EnumVariable.w2_rel), w2_rel),
                                                                                new DocumentDoubleValue(Variables.Variable(EnumVariable.w3_char_rel), w3_char_rel)))),
-                                               UnitSystem.Internacional));
+                                               UnitSystem.METRIC));
         }
 
         #endregion
@@ -483,7 +483,7 @@ namespace MelnoVex.Document.Checks.Deflection
                 (new DocumentDoubleValue(Variables.Variable(EnumVariable.wtot), wTot),
 
                 new DocumentLaTeXPlus(new DocumentDoubleValue(Variables.Variable(EnumVariable.d_short), dShort), new DocumentDoubleValue(Variables.Variable(EnumVariable.d_creep), dCreep)),
-                UnitSystem.Internacional));
+                UnitSystem.METRIC));
         }
 
         #endregion

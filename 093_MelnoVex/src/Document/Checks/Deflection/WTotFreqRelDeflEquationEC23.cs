@@ -1,9 +1,6 @@
 using MelnoVex.Document;
 using MelnoVex.Document.Checks.Deflection;
-using MelnoVex.Document.Signs;
-using MelnoVex.RtfLibrary.Framework.RtfElements;
 using IxveTix;
-using IxveTix.Document;
 
 namespace MelnoVex.Document.Checks.Deflection
 {
@@ -23,7 +20,7 @@ namespace MelnoVex.Document.Checks.Deflection
             AddEquation(new DocumentEquationInLine(
                 new DocumentDoubleValue(Variables.Variable(EnumVariable.WTOTFREQ_REL), wtot_freq_rel),
                 new DocumentLaTeXPlus(
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.WC), wc),
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.wc), wc),
                     new DocumentLaTeXPlus(
                         new DocumentDoubleValue(Variables.Variable(EnumVariable.W1_REL),
                             w1_rel),

@@ -1,0 +1,9 @@
+namespace MelnoVex
+{
+    /// <summary>
+    /// One row of the cross-section properties table (a material, a reinforcement or a tendon item).
+    /// </summary>
+    public interface IPropertiesLineVM
+    {
+    }
+}

@@ -1,0 +1,111 @@
+using System;
+
+namespace MelnoVex
+{
+    /// <summary>
+    /// A 2D direction or displacement.
+    /// </summary>
+    public class Vector
+    {
+        public Vector()
+        {
+        }
+
+        public Vector(double x, double y)
+        {
+            X = x;
+            Y = y;
+        }
+
+        public double X { get; set; }
+        public double Y { get; set; }
+
+        public double Length => Math.Sqrt(X * X + Y * Y);
+
+        /// <summary>
+        /// Scales the vector to unit length; a zero vector stays zero.
+        /// </summary>
+        public void Normalize()
+        {
+            var length = Length;
+            if (length > 0.0)
+            {
+                X /= length;
+                Y /= length;
+            }
+        }
+
+        public static Vector operator *(Vector vector, double factor) => new Vector(vector.X * factor, vector.Y * factor);
+
+        public static Vector operator *(double factor, Vector vector) => vector * factor;
+
+        public static Vector operator /(Vector vector, double divisor) => new Vector(vector.X / divisor, vector.Y / divisor);
+
+        public static Vector operator +(Vector first, Vector second) => new Vector(first.X + second.X, first.Y + second.Y);
+
+        public static Vector operator -(Vector first, Vector second) => new Vector(first.X - second.X, first.Y - second.Y);
+
+        public static Vector operator -(Vector vector) => new Vector(-vector.X, -vector.Y);
+    }
+
+    /// <summary>
+    /// A point of the M–N interaction space (My, Mz, N) or of an isometric view.
+    /// </summary>
+    public class Point3D
+    {
+        private readonly double _x;
+        private readonly double _y;
+        private readonly double _z;
+
+        public Point3D(double x, double y, double z)
+        {
+            _x = x;
+            _y = y;
+            _z = z;
+        }
+
+        public double GetX() => _x;
+        public double GetY() => _y;
+        public double GetZ() => _z;
+    }
+}
+
+namespace MelnoVex
+{
+    /// <summary>
+    /// A 4×4 transformation of 3D points, row-vector convention: a point (x, y, z, 1) is
+    /// multiplied from the left, the fourth row holds the offsets and the result is divided by w.
+    /// </summary>
+    public class Matrix3D
+    {
+        private readonly double[,] _m = new double[4, 4];
+
+        public Matrix3D(double m11, double m12, double m13, double m14,
+            double m21, double m22, double m23, double m24,
+            double m31, double m32, double m33, double m34,
+            double offsetX, double offsetY, double offsetZ, double m44)
+        {
+            double[] values = { m11, m12, m13, m14, m21, m22, m23, m24, m31, m32, m33, m34, offsetX, offsetY, offsetZ, m44 };
+            for (int i = 0; i < 16; i++)
+            {
+                _m[i / 4, i % 4] = values[i];
+            }
+        }
+
+        public Point3D Transform(Point3D point)
+        {
+            double[] p = { point.GetX(), point.GetY(), point.GetZ(), 1.0 };
+            var r = new double[4];
+            for (int column = 0; column < 4; column++)
+            {
+                for (int row = 0; row < 4; row++)
+                {
+                    r[column] += p[row] * _m[row, column];
+                }
+            }
+
+            double w = r[3] == 0.0 ? 1.0 : r[3];
+            return new Point3D(r[0] / w, r[1] / w, r[2] / w);
+        }
+    }
+}
