@@ -9,7 +9,7 @@ namespace MelnoVex
     /// the chosen unit system with an HTML and a LaTeX form of the symbol. It is built once, in the
     /// constructor, for one unit system and one design code.
     /// </summary>
-    public class Variables : IVariables
+    public partial class Variables : IVariables
     {
         #region Public Properties
         /// <summary>
@@ -34,11 +34,11 @@ namespace MelnoVex
         #region Private Members
         /// <summary>
         /// The array is indexed by (int)EnumVariable, so its length must stay above the largest
-        /// enum value in use. With 954 slots, the valid keys are 0 to 953. A larger key throws
+        /// enum value in use. It has one slot per key before endOf. A larger key throws
         /// IndexOutOfRangeException when looked up. Slots that SetVariables never assigns stay
         /// null.
         /// </summary>
-        private readonly DependentValue[] _arrayVariable = new DependentValue[954];
+        private readonly DependentValue[] _arrayVariable = new DependentValue[(int)EnumVariable.endOf];
         #endregion
 
         #region Constructor
@@ -1095,10 +1095,12 @@ namespace MelnoVex
             _arrayVariable[951] = new DependentValue(Units.COEFF, "&#961;<sub>l</sub>", @"\rho_{l}");
             _arrayVariable[952] = new DependentValue(Units.LCROSSD_1, "(1/r)<sub>&#949;<sub>cs</sub></sub>", @"(1/r)_{\varepsilon_{cs}}");
             _arrayVariable[953] = new DependentValue(Units.LDEFLECTION, "w<sub>shr</sub>", "w_{shr}");
+
+            SetReportVariables();
         }
 
         /// <summary>
-        /// Returns the entry for the key, or null when that index was never assigned. A key of 954
+        /// Returns the entry for the key, or null when that index was never assigned. A key of endOf
         /// or more throws IndexOutOfRangeException.
         /// </summary>
         public DependentValue Variable(EnumVariable key)

@@ -47,7 +47,7 @@ namespace MelnoVex
             TensionPartPen = new PenSetting(tensionColor, 1f);
             // Reads FontSize in the constructor; this works because auto-property initializers run
             // before the constructor body.
-            DimensionLineSetting = new DimensionLineSetting(ClassValue.dimensionLine, ClassValue.dimensionText, new PenSetting(Color.DimGray, 1), FontSize, EPresentedStrings.eNumericPresentStep1, EnumVariable.Always);
+            DimensionLineSetting = new DimensionLineSetting(ClassValue.dimensionLine, ClassValue.dimensionText, new PenSetting(Color.DimGray, 1), FontSize, EPresentedStrings.Value, EnumVariable.Always);
             ShearLagPen = new PenSetting(Color.Red, 1);
             StressBoundaryPen = new PenSetting(Color.Black, 0.3f);
             JointPen = new PenSetting(jointColor, 3);
@@ -62,7 +62,7 @@ namespace MelnoVex
         /// Font size in drawing units, not in points.
         /// </summary>
         public float FontSize { get; } = 0.22f;
-        public EPresentedStrings GetPresentedStringSetting { get; } = EPresentedStrings.eNumericPresentStep1;
+        public EPresentedStrings GetPresentedStringSetting { get; } = EPresentedStrings.Value;
 
         public ELabelExtremeType LabelExtremeType { get; } = ELabelExtremeType.Extremes;
 

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Windows;
 
 namespace MelnoVex
 {
@@ -274,7 +275,7 @@ namespace MelnoVex
                     List<Point2D> varList = new List<Point2D>() { p2, p1 };
                     DimensionLineSetting dimSetting = new DimensionLineSetting(ClassValue.dimensionLine, ClassValue.dimensionText,
                         settings.DimensionLineSetting.DimensionLinePen, settings.DimensionLineSetting.FontSize,
-                        EPresentedStrings.theta, EnumVariable.s_m_theta);
+                        EPresentedStrings.Value, EnumVariable.s_m_theta);
                     scene1.CreateDimensionLine(variables, varList, SvgScene.EDimensionLineType.General, dimSetting, 0, true, null, true);
                 }
             }
@@ -288,7 +289,7 @@ namespace MelnoVex
             {
                 VALTETIAStringNumber num1 = new VALTETIAStringNumber(
                     new DocumentDoubleValueHtml(variables.Variable(EnumVariable.theta),
-                        interactionResultVM.Theta), EPresentedStrings.theta);
+                        interactionResultVM.Theta), EPresentedStrings.Value);
                 // The arc goes from the crack direction to the X axis and labels Theta.
                 scene1.CreateAngularDimension(num1, new Arc(p0, trajecVector, new Vector(1, 0)),
                     new SvgClassSettingsLabel(ClassValue.dimensionLine, ClassValue.dimensionText, outlinePen, 0.2f), false, true);
@@ -316,7 +317,7 @@ namespace MelnoVex
                 Point2D posLabel = new Point2D(v1.X + lengthArrow * vectorSlip.X, v1.Y + lengthArrow * vectorSlip.Y);
                 VALTETIAStringNumber num2 = new VALTETIAStringNumber(
                     new DocumentDoubleValueHtml(variables.Variable(EnumVariable.F_x),
-                        interactionResultVM.F1), EPresentedStrings.theta);
+                        interactionResultVM.F1), EPresentedStrings.Value);
                 scene1.CreateISvgText(num2, posLabel, new TextProperties(new SvgClassSettingsText(ClassValue.localAxis,
                     0.2f, variableColor), SvgCustomText.ETextAlignments.MiddleVertical, false, 0, 0), true);
 
@@ -325,7 +326,7 @@ namespace MelnoVex
                     variableColor, 1), EArrowTypes.IncludeArrowLine);
                 posLabel = new Point2D(v1.X + lengthArrow * normVectorSlip.X, v1.Y + lengthArrow * normVectorSlip.Y);
                 num2 = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Fy),
-                    interactionResultVM.F2), EPresentedStrings.theta);
+                    interactionResultVM.F2), EPresentedStrings.Value);
                 scene1.CreateISvgText(num2, posLabel, new TextProperties(new SvgClassSettingsText(ClassValue.localAxis,
                     0.2f, variableColor), SvgCustomText.ETextAlignments.MiddleVertical, false, 0, 0), true);
             }
@@ -378,7 +379,7 @@ namespace MelnoVex
                     variableColor, 1), EArrowTypes.IncludeArrowLine);
                 VALTETIAStringNumber num2 = new VALTETIAStringNumber(
                     new DocumentDoubleValueHtml(variables.Variable(EnumVariable.F_v),
-                        interactionResultVM.Fv), EPresentedStrings.theta);
+                        interactionResultVM.Fv), EPresentedStrings.Value);
                 scene1.CreateISvgText(num2, p1, new TextProperties(new SvgClassSettingsText(ClassValue.localAxis,
                     0.2f, variableColor), SvgCustomText.ETextAlignments.MiddleHorizontal | SvgCustomText.ETextAlignments.Bottom,
                     true, 0.2f, 0), true);

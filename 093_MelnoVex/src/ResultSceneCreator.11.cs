@@ -54,7 +54,7 @@ namespace MelnoVex
 
         internal void CreateAddStressDimLine(IList<Point2D> addStressDimLine, EnumVariable addStressDimLineVariable, SvgScene addStressDimLineScene)
         {
-            var dimensionLineSetting = new DimensionLineSetting(ClassValue.dimensionLine, ClassValue.dimensionText, settings.DimensionLineSetting.DimensionLinePen, settings.DimensionLineSetting.FontSize, EPresentedStrings.Additional_stress, addStressDimLineVariable);
+            var dimensionLineSetting = new DimensionLineSetting(ClassValue.dimensionLine, ClassValue.dimensionText, settings.DimensionLineSetting.DimensionLinePen, settings.DimensionLineSetting.FontSize, EPresentedStrings.Value, addStressDimLineVariable);
 
             var dimensions = new List<double>();
             // For n points there are n-1 segment lengths, one between each pair of neighbours.
@@ -503,7 +503,7 @@ namespace MelnoVex
             var strainPoint = strainStressPoints.FirstOrDefault();
             if (strainPoint != null)
             {
-                var strainVariable = strainPoint.PresentedStrain(EPresentedStrings.Strain, variables, enumVariable);
+                var strainVariable = strainPoint.PresentedStrain(EPresentedStrings.Value, variables, enumVariable);
 
                 scene.CreateISvgText(strainVariable, new Point2D(0, 0),
                     new TextProperties(

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows;
 
 namespace MelnoVex
 {
@@ -197,7 +198,7 @@ namespace MelnoVex
 
             if (point == null) { return; }
 
-            scene.CreateISvgText(point.PresentedStress(EPresentedStrings.Stress, variables, enumVariable),
+            scene.CreateISvgText(point.PresentedStress(EPresentedStrings.Value, variables, enumVariable),
                                  new Point2D(0, 0),
                                  new TextProperties(new SvgClassSettingsText(ClassValue.textPictureStrain, settings.FontSize * 1.5F, System.Drawing.Color.Black),
                                                     SvgCustomText.ETextAlignments.MiddleHorizontal),
@@ -320,7 +321,7 @@ namespace MelnoVex
                         {
                             varArrowtext = new VALTETIAStringNumber(new Documentation.Version2023.DocumentDoubleValueHtml(variables.Variable(_mainVar),
                                                                                                                      ved),
-                                                               EPresentedStrings.ValueOnly);
+                                                               EPresentedStrings.Value);
                         }
 
                         arrow.CreateTextAtTheEnd(varArrowtext, SvgCustomText.ETextAlignments.Top, new SvgClassSettingsText(ClassValue.duct, 0.2F, arrowColor));
@@ -402,7 +403,7 @@ namespace MelnoVex
                                     var bwLine = m.BwLines[idLine];
                                     arrowScene.CreateLine(bwLine.Point1, bwLine.Point2, new SvgClassSettingsLine(ClassValue.localAxis, lineColor, 0.5F, lineTypes2));
                                     var indexedBwDepVal = GetIndexedBwDependentValue(idLine, _secVar);
-                                    CreateShearDimensionLine(arrowScene, bwLine.Point1, bwLine.Point2, m.Bw, indexedBwDepVal, EPresentedStrings.Width, false);
+                                    CreateShearDimensionLine(arrowScene, bwLine.Point1, bwLine.Point2, m.Bw, indexedBwDepVal, EPresentedStrings.Value, false);
                                 }
                             }
 
@@ -497,7 +498,7 @@ namespace MelnoVex
 
         internal void CreateShearDimensionLine(SvgScene scene, Point2D beginPoint, Point2D endPoint, double value, EnumVariable enumVariable)
         {
-            CreateShearDimensionLine(scene, beginPoint, endPoint, value, enumVariable, EPresentedStrings.ValueOnly);
+            CreateShearDimensionLine(scene, beginPoint, endPoint, value, enumVariable, EPresentedStrings.Value);
         }
 
         internal void CreateShearDimensionLine(SvgScene scene, Point2D beginPoint, Point2D endPoint, double value, EnumVariable enumVariable, EPresentedStrings presentedStrings)

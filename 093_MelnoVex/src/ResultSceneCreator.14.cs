@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Svg;
+using System.Windows;
 
 namespace MelnoVex
 {
@@ -76,7 +77,7 @@ namespace MelnoVex
         private void AddBwSumTextToScene(SvgScene scene, double bwTotal, EnumVariable sumVariable)
         {
             //text 
-            VALTETIAStringNumber beginDimensionText = SvgDimensionLineScene.PresentedLength(bwTotal, EPresentedStrings.bTex, sumVariable, this.variables);
+            VALTETIAStringNumber beginDimensionText = SvgDimensionLineScene.PresentedLength(bwTotal, EPresentedStrings.Value, sumVariable, this.variables);
             var textProp = new TextProperties(new SvgClassSettingsText(ClassValue.dimensionText, settings.DimensionLineSetting.FontSize, Color.DimGray));
             //sum bw Text
             var rectBound = scene.Bounds;
@@ -419,7 +420,7 @@ namespace MelnoVex
                         var lineSetting = new DimensionLineSetting(ClassValue.dimensionLine, ClassValue.dimensionText,
                             settings.DimensionLineSetting.DimensionLinePen,
                             settings.DimensionLineSetting.FontSize,
-                            EPresentedStrings.bTex, EnumVariable.ay)
+                            EPresentedStrings.Value, EnumVariable.ay)
                         {
                             TextOpacity = 0.25f
                         };
@@ -433,7 +434,7 @@ namespace MelnoVex
                         var lineSetting = new DimensionLineSetting(ClassValue.dimensionLine, ClassValue.dimensionText,
                             settings.DimensionLineSetting.DimensionLinePen,
                             settings.DimensionLineSetting.FontSize,
-                            EPresentedStrings.bTex, EnumVariable.az)
+                            EPresentedStrings.Value, EnumVariable.az)
                         {
                             TextOpacity = 0.25f
                         };
@@ -463,7 +464,7 @@ namespace MelnoVex
                             var lineSetting = new DimensionLineSetting(ClassValue.dimensionLine, ClassValue.dimensionText,
                                 settings.DimensionLineSetting.DimensionLinePen,
                                 settings.DimensionLineSetting.FontSize,
-                                EPresentedStrings.bTex, EnumVariable.teffi)
+                                EPresentedStrings.Value, EnumVariable.teffi)
                             {
                                 TextOpacity = 0.25f
                             };

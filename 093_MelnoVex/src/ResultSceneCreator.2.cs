@@ -148,7 +148,7 @@ namespace MelnoVex
                 {
                     DrawStationingLine(scene, cutSettings, stationing, stationingLineLenght, settings.BoundaryPen.StrokeColor, settings.BoundaryPen.StrokeWidth);
                     Point2D stationingPos = CreatePoint2D(cutSettings, stationing, 0.0);
-                    VALTETIAStringNumber strStationing = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.L0), stationing), EPresentedStrings.Coordinate);
+                    VALTETIAStringNumber strStationing = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.L0), stationing), EPresentedStrings.Value);
                     // The label is rotated by -90 degrees so that it runs vertically along the
                     // station line.
                     scene.CreateISvgText(strStationing, stationingPos, new TextProperties(new SvgClassSettingsText(ClassValue.localAxis, settings.FontSize * 0.8f, settings.BoundaryPen.StrokeColor), alignment, true, 0.5f, -90.0), true);
@@ -408,7 +408,7 @@ namespace MelnoVex
                 scene.CreateSingleAxis(CreatePoint2D(cutSettings, leftPoint - intervalPointCut, 0), CreatePoint2D(cutSettings, rightPoint + intervalPointCut, 0), true, new VALTETIAStringDoesNotTranslate("x"), new TextProperties(new SvgClassSettingsText(ClassValue.localAxis, 0.3f, default), SvgCustomText.ETextAlignments.MiddleVertical, false, 0, 0), ClassValue.localAxis);
             else
             {
-                VALTETIAStringNumber strMaxSigma = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(sigmaPdVariable), maxSigma), EPresentedStrings.StressN);
+                VALTETIAStringNumber strMaxSigma = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(sigmaPdVariable), maxSigma), EPresentedStrings.Value);
                 scene.CreateAxis(CreatePoint2D(cutSettings, leftPoint - intervalPointCut, 0), CreatePoint2D(cutSettings, rightPoint + intervalPointCut, maxSigma * cutSettings.StressScale + intervalPointCut), CreatePoint2D(cutSettings, sigmaAxisPoint, 0), true, new VALTETIAStringDoesNotTranslate("x"), strMaxSigma, new TextProperties(new SvgClassSettingsText(ClassValue.localAxis, 0.3f, Color.Black), SvgCustomText.ETextAlignments.MiddleVertical, true,0.5f, 0), ClassValue.localAxis);
             }
         }

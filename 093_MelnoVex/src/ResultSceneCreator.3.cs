@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Windows;
 
 namespace MelnoVex
 {
@@ -173,7 +174,7 @@ namespace MelnoVex
                 ClassValue.dimensionText,
                 settings.DimensionLineSetting.DimensionLinePen,
                 settings.DimensionLineSetting.FontSize * 0.8f,
-                EPresentedStrings.LengthCurrentMetric,
+                EPresentedStrings.Value,
                 variable);
             scene.CreateDimensionLine(variables, points, SvgScene.EDimensionLineType.HorizontalBottom, dimSettings, 0, true, null, true);
         }
@@ -224,7 +225,7 @@ namespace MelnoVex
                     ClassValue.dimensionText,
                     settings.DimensionLineSetting.DimensionLinePen,
                     settings.DimensionLineSetting.FontSize * 0.8f,
-                    EPresentedStrings.LengthCurrentMetric,
+                    EPresentedStrings.Value,
                     EnumVariable.lpt);
 
                 double lpt2 = lengths.Lpt * lengths.CoeffLpt2;
@@ -429,7 +430,7 @@ namespace MelnoVex
             svgScene.CreateLine(leftPoint, rightPoint, new SvgClassSettingsLine(ClassValue.axes, axesColor));
             svgScene.CreateArrow(rightPoint, new Vector(-1, 0), 0.25f, new SvgClassSettingsLine(ClassValue.axes, axesColor), EArrowTypes.OnlyArrow); 
             
-            VALTETIAStringNumber dceString1 = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.MyUnit), 0), EPresentedStrings.DocumentMetric);
+            VALTETIAStringNumber dceString1 = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.MyUnit), 0), EPresentedStrings.Value);
             svgScene.CreateISvgText(dceString1, rightPoint, new TextProperties(new SvgClassSettingsText(ClassValue.axesLabels, 0.2f, Color.Black), SvgCustomText.ETextAlignments.Left | SvgCustomText.ETextAlignments.Bottom), true).SetColor(axesColor);
             Point2D bottomPoint = new Point2D(0, nMax * scaleN - addAxisLine);
             // Because scaleN is negative, nMin maps to the lower end and nMax to the upper one.
@@ -437,7 +438,7 @@ namespace MelnoVex
             Point2D topPoint = new Point2D(0, nMin * scaleN + addAxisLine);
             svgScene.CreateLine(topPoint, bottomPoint, new SvgClassSettingsLine(ClassValue.axes, axesColor));
             svgScene.CreateArrow(bottomPoint, new Vector(0, 1), 0.25f, new SvgClassSettingsLine(ClassValue.axes, axesColor), EArrowTypes.OnlyArrow);
-            VALTETIAStringNumber dceString2 = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.NUnit), 0), EPresentedStrings.DocumentMetric);
+            VALTETIAStringNumber dceString2 = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.NUnit), 0), EPresentedStrings.Value);
             svgScene.CreateISvgText(dceString2, bottomPoint, new TextProperties(new SvgClassSettingsText(ClassValue.axesLabels, 0.2f, Color.Black), SvgCustomText.ETextAlignments.Bottom), true).SetColor(axesColor);
 
             var limitVariableBeg = variables.Variable(EnumVariable.ULSLoadExceedsBearingCapacity_Beg);

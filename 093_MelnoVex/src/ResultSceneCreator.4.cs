@@ -52,7 +52,7 @@ namespace MelnoVex
                 }
 
                 // The label value is m itself, unscaled, while only its position is scaled.
-                var svgText = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.vDocumentCoordinateSystemElevation), m), EPresentedStrings.tOnlyValue);
+                var svgText = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.vDocumentCoordinateSystemElevation), m), EPresentedStrings.Value);
                 scene.CreateISvgText(svgText, new Point2D(m * scaleM, 0), new TextProperties(new SvgClassSettingsText(ClassValue.gridLabels, 0.15f, Color.Black), SvgCustomText.ETextAlignments.Top, false, 0, -90)).SetColor(color);
 
                 m += delta;
@@ -87,7 +87,7 @@ namespace MelnoVex
                         new SvgClassSettingsLine(ClassValue.gridLinesMinor, color, 0.5f, minorLineDashArray));
                 }
 
-                var svgText = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.vDocumentCoordinateSystemElevation), m), EPresentedStrings.tOnlyValue);
+                var svgText = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.vDocumentCoordinateSystemElevation), m), EPresentedStrings.Value);
                 scene.CreateISvgText(svgText, new Point2D(m * scaleM, 0), new TextProperties(new SvgClassSettingsText(ClassValue.gridLabels, 0.15f, Color.Black), SvgCustomText.ETextAlignments.Top, false, 0, -90)).SetColor(color);
 
                 m -= delta;
@@ -129,7 +129,7 @@ namespace MelnoVex
                         new SvgClassSettingsLine(ClassValue.gridLinesMinor, color, 0.5f, minorLineDashArray));
                 }
 
-                var svgText = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.vDocumentCoordinateSystemDistanceFromAxis), n), EPresentedStrings.tOnlyValue);
+                var svgText = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.vDocumentCoordinateSystemDistanceFromAxis), n), EPresentedStrings.Value);
                 scene.CreateISvgText(svgText, new Point2D(0, n * scaleN), new TextProperties(new SvgClassSettingsText(ClassValue.gridLabels, 0.15f, Color.Black), SvgCustomText.ETextAlignments.Top, false, 0, 0)).SetColor(color);
 
                 n += delta;
@@ -159,7 +159,7 @@ namespace MelnoVex
                         new SvgClassSettingsLine(ClassValue.gridLinesMinor, color, 0.5f, minorLineDashArray));
                 }
 
-                var svgText = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.vDocumentCoordinateSystemDistanceFromAxis), n), EPresentedStrings.tOnlyValue);
+                var svgText = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.vDocumentCoordinateSystemDistanceFromAxis), n), EPresentedStrings.Value);
                 scene.CreateISvgText(svgText, new Point2D(0, n * scaleN), new TextProperties(new SvgClassSettingsText(ClassValue.gridLabels, 0.15f, Color.Black), SvgCustomText.ETextAlignments.Top, false, 0, 0)).SetColor(color);
 
                 n -= delta;
@@ -664,7 +664,7 @@ namespace MelnoVex
                 }
 
                 var dimensionLineSetting = new DimensionLineSetting(ClassValue.dimensionLine, ClassValue.dimensionText,
-                    settings.DimensionLineSetting.DimensionLinePen, settings.DimensionLineSetting.FontSize, EPresentedStrings.tUnitStringInBrackets, EnumVariable.vMisc0)
+                    settings.DimensionLineSetting.DimensionLinePen, settings.DimensionLineSetting.FontSize, EPresentedStrings.UnitInSquareBrackets, EnumVariable.vMisc0)
                 {
                     TextOpacity = 0.25f
                 };

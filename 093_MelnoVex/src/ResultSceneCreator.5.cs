@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows;
 
 namespace MelnoVex
 {
@@ -54,7 +55,7 @@ namespace MelnoVex
             {
                 var pointsOnDimLine = new List<Point2D>() { tendon.Centre, pointOnNeutralLine };
                 var dimSetting = new DimensionLineSetting(ClassValue.dimensionLine, ClassValue.dimensionText, settings.DimensionLineSetting.DimensionLinePen, settings.DimensionLineSetting.FontSize,
-                    EPresentedStrings.DECOMPRESSION, EnumVariable.W);
+                    EPresentedStrings.Value, EnumVariable.W);
 
                 // The label always shows |Distance|, so a negative decompression distance is
                 // presented as positive.
@@ -541,7 +542,7 @@ namespace MelnoVex
                 axisScene.CreateSingleAxis(new Point2D(startHorizontal.X, startHorizontal.Y), new Point2D(endHorizontal.X, endHorizontal.Y),
                     true, GetLabelVerticalAxis(coordinateSystem, "y", "z"), textSetting, ClassValue.localAxis);
 
-                var angleText = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.measuredTZeta), 0), EPresentedStrings.ANGLE);
+                var angleText = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.measuredTZeta), 0), EPresentedStrings.Value);
                 var penSetting = new PenSetting(System.Drawing.Color.Black, 1.0f);
                 // The angle arc is centred at the origin and measured from the vertical (0, 1).
                 // Its value comes from the measuredTZeta variable with 0 decimals.

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Drawing;
 using MelnoVex.Document;
 using MelnoVex.Results;
+using System.Windows;
 
 namespace MelnoVex
 {

@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using static MelnoVex.ResultSceneCreator;
 using static MelnoVex.SvgScene;
+using System.Windows;
 
 namespace MelnoVex
 {
@@ -168,7 +169,7 @@ namespace MelnoVex
             IList<Point2D> dimPoints = new List<Point2D>() { minDuctDistVM.DimPoint1, minDuctDistVM.DimPoint2 };
             IList<double> values = new List<double>() { minDuctDistVM.Value };
             DimensionLineSetting dimLineSetting = new DimensionLineSetting(ClassValue.dimensionLine, ClassValue.dimensionText,
-                settings.DimensionLineSetting.DimensionLinePen, settings.DimensionLineSetting.FontSize, EPresentedStrings.VariableDesignDistance, EnumVariable.VariableDistance);
+                settings.DimensionLineSetting.DimensionLinePen, settings.DimensionLineSetting.FontSize, EPresentedStrings.Value, EnumVariable.VariableDistance);
             sceneCss.CreateDimensionLine(variables, dimPoints, SvgScene.EDimensionLineType.General, dimLineSetting, 0.0, false, values);
 
             // The cut-out is stretched by four duct diameters beyond each dimension end so both
@@ -331,7 +332,7 @@ namespace MelnoVex
             if (dimPoints != null && dimPoints.Count > 1)
             {
                 DimensionLineSetting dimLineSetting = new DimensionLineSetting(ClassValue.dimensionLine, ClassValue.dimensionText,
-                    settings.DimensionLineSetting.DimensionLinePen, settings.DimensionLineSetting.FontSize, EPresentedStrings.VariableDesignDistance, valueVariable);
+                    settings.DimensionLineSetting.DimensionLinePen, settings.DimensionLineSetting.FontSize, EPresentedStrings.Value, valueVariable);
                 sceneCss.CreateDimensionLine(variables, dimPoints, SvgScene.EDimensionLineType.General, dimLineSetting, 0.0);
 
                 // Each end is pushed out by 0.1 along the dimension direction so the arrows and
@@ -381,7 +382,7 @@ namespace MelnoVex
                     Line2D line = shearItemVM.BwLines[i];
                     sceneCss.CreateLine(line.Point1, line.Point2, new SvgClassSettingsLine(ClassValue.localAxis, cLines, 0.5f, xLines));
                     DependentValue bw = GetIndexedBwDependentValue(i, shearWidthVariable);
-                    CreateShearDimensionLine(sceneCss, line.Point1, line.Point2, shearItemVM.Bw, bw, EPresentedStrings.VariableTotal, false);
+                    CreateShearDimensionLine(sceneCss, line.Point1, line.Point2, shearItemVM.Bw, bw, EPresentedStrings.Value, false);
                 }
 
                 // The strut width variable maps to its own sum variable. Every other width

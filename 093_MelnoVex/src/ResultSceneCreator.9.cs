@@ -172,7 +172,7 @@ namespace MelnoVex
 					// Setting Stress to NaN changes the center point items on the shared result
 					// object, not on a copy.
 					item.Stress = double.NaN;
-					Tuple<StrainStressResultVM, EnumVariable, EPresentedStrings> pointsStrainStressLabelMainText = new Tuple<StrainStressResultVM, EnumVariable, EPresentedStrings>(item, EnumVariable.eStress, EPresentedStrings.eStress);
+					Tuple<StrainStressResultVM, EnumVariable, EPresentedStrings> pointsStrainStressLabelMainText = new Tuple<StrainStressResultVM, EnumVariable, EPresentedStrings>(item, EnumVariable.eStress, EPresentedStrings.Value);
 					// The label list is replaced on every pass rather than appended to, so only
 					// the last center point ends up labelled. An empty collection leaves the
 					// previous labels untouched.
@@ -227,7 +227,7 @@ namespace MelnoVex
 			SvgScene sectionScene = svgCreator.CreateScene(0, 1);
 			DimensionLineSetting dimensionLineSetting = new DimensionLineSetting(ClassValue.dimensionLine, ClassValue.dimensionText, settings.DimensionLineSetting.DimensionLinePen,
 															  settings.DimensionLineSetting.FontSize,
-															  EPresentedStrings.eShearEffectiveArea,
+															  EPresentedStrings.Value,
 															  EnumVariable.eShearCalculationOutline);
 			// For horizontal shear areas, the dimension is measured across the top edge
 			// (minX..maxX at maxY). Those points are rotated by +90° so that the vertical-right

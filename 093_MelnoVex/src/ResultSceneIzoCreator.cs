@@ -6,6 +6,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Svg;
+using System.Windows;
+using Matrix = System.Windows.Media.Matrix;
 
 namespace MelnoVex
 {

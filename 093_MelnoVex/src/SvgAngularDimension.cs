@@ -3,6 +3,7 @@ using Svg.Transforms;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Windows;
 
 namespace MelnoVex
 {

@@ -2,6 +2,8 @@ using Svg;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows;
+using Matrix = System.Windows.Media.Matrix;
 
 namespace MelnoVex
 {

@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
 using Svg;
+using System.Windows;
+using Matrix = System.Windows.Media.Matrix;
 
 namespace MelnoVex
 {

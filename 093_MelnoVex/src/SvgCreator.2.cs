@@ -8,6 +8,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using Point = System.Windows.Point;
+using Vector = System.Windows.Vector;
 
 namespace MelnoVex
 {

@@ -5,6 +5,7 @@ using Svg;
 using Svg.Transforms;
 using static MelnoVex.SvgScene;
 using static MelnoVex.ISvgText;
+using System.Windows;
 
 namespace MelnoVex
 {

@@ -1,4 +1,6 @@
 using Svg;
+using System.Windows;
+using Matrix = System.Windows.Media.Matrix;
 
 namespace MelnoVex
 {

@@ -1,6 +1,7 @@
 using Svg;
 using Svg.Pathing;
 using System.Linq;
+using System.Windows;
 
 namespace MelnoVex
 {

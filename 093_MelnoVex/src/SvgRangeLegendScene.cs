@@ -43,8 +43,8 @@ namespace MelnoVex
 				_polygons.Add(CreatePolygon(pointCollection, new SvgClassSettingsPolygon(ClassValue.dimensionLine, penSetting, penSetting.StrokeColor)));
 			}
 
-			VALTETIAString minVALTETIAText = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.BenevoloentLeviathanStringNumberFormat), minValue), EPresentedStrings.Html);
-			VALTETIAString maxVALTETIAText = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.BenevoloentLeviathanStringNumberFormat), maxValue), EPresentedStrings.Html);
+			VALTETIAString minVALTETIAText = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.BenevoloentLeviathanStringNumberFormat), minValue), EPresentedStrings.Value);
+			VALTETIAString maxVALTETIAText = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.BenevoloentLeviathanStringNumberFormat), maxValue), EPresentedStrings.Value);
 
 			CreateISvgText(minVALTETIAText, new Point2D(0, y * -position), new TextProperties(new SvgClassSettingsText(ClassValue.dimensionText, fontSize, System.Drawing.Color.Black),
 				SvgCustomText.ETextAlignments.Left | SvgCustomText.ETextAlignments.Top));

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.Windows;
 
 using Svg;
 using Svg.Transforms;
@@ -329,28 +330,27 @@ namespace MelnoVex
 
             switch (presented)
             {
-                case EPresentedStrings.VALUE:
+                case EPresentedStrings.Value:
                     AddValueSpan(textObj, docValue);
                     break;
 
-                case EPresentedStrings.VALUE_UNIT:
+                case EPresentedStrings.ValueUnit:
                 // TEMP is rendered exactly like VALUE_UNIT.
-                case EPresentedStrings.TEMP:
+                case EPresentedStrings.ValueUnitHtml:
                     AddValueSpan(textObj, docValue);
                     AddStaticSpan(textObj, " ");
                     AddUnitSpan(textObj, docValue.TeXUnitAbbrevitation, unitType);
                     break;
 
-                case EPresentedStrings.ABBREVATION:
-                case EPresentedStrings.ABBREVATION_PRECISE:
+                case EPresentedStrings.HtmlAbbreviation:
                     AddAbbreviationSpan(textObj, docValue.TeXAbbrevitation);
                     break;
 
-                case EPresentedStrings.UNIT:
+                case EPresentedStrings.Unit:
                     AddUnitSpan(textObj, docValue.TeXUnitAbbrevitation, unitType);
                     break;
 
-                case EPresentedStrings.UNIT_ONLY:
+                case EPresentedStrings.UnitInSquareBrackets:
                     // Brackets are written only when a unit exists, so a unitless value leaves no
                     // empty "[]".
                     if (!string.IsNullOrEmpty(docValue.TeXUnitAbbrevitation))
@@ -361,13 +361,13 @@ namespace MelnoVex
                     }
                     break;
 
-                case EPresentedStrings.ABBREVATION_VALUE:
+                case EPresentedStrings.TeXAbbreviationEqualsValue:
                     AddAbbreviationSpan(textObj, docValue.TeXAbbrevitation);
                     AddStaticSpan(textObj, " = ");
                     AddValueSpan(textObj, docValue);
                     break;
 
-                case EPresentedStrings.ABBREVATION_VALUE_UNIT:
+                case EPresentedStrings.TeXAbbreviationEqualsValueAndUnit:
                     AddAbbreviationSpan(textObj, docValue.TeXAbbrevitation);
                     AddStaticSpan(textObj, " = ");
                     AddValueSpan(textObj, docValue);
@@ -375,7 +375,7 @@ namespace MelnoVex
                     AddUnitSpan(textObj, docValue.TeXUnitAbbrevitation, unitType);
                     break;
 
-                case EPresentedStrings.ABBREVATION_UNIT:
+                case EPresentedStrings.HtmlAbbreviationWithUnitInSquareBrackets:
                     AddAbbreviationSpan(textObj, docValue.TeXAbbrevitation);
                     if (!string.IsNullOrEmpty(docValue.TeXUnitAbbrevitation))
                     {

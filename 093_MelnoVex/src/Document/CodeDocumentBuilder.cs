@@ -488,11 +488,11 @@ namespace MelnoVex.Document
                     VALTETIAString tempStr = new VALTETIAStringDoesNotTranslate(item.PermLcName);
                     if (!Numeric.AreEquals(item.Factor, 1d))
                     {
-                        tempStr = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(Variables.EnumVariable.ISCoefficient), item.Factor)) + " " + tempStr;
+                        tempStr = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.ISCoefficient), item.Factor)) + " " + tempStr;
                     }
                     if (!Numeric.AreEquals(item.PrestressingFactor, 1d))
                     {
-                        tempStr = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(Variables.EnumVariable.ISCoefficient), item.PrestressingFactor)) + " " + tempStr;
+                        tempStr = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.ISCoefficient), item.PrestressingFactor)) + " " + tempStr;
                     }
                     permLCsInfo = permLCsInfo == null ? tempStr : permLCsInfo + " + " + tempStr;
                 }
@@ -519,7 +519,7 @@ namespace MelnoVex.Document
                 VALTETIAString tempStr = new VALTETIAStringDoesNotTranslate(item.PermLcName);
                 if (!Numeric.AreEquals(item.Factor, 1d))
                 {
-                    tempStr = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(Variables.EnumVariable.ISCoefficient), item.Factor)) + " " + tempStr;
+                    tempStr = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.ISCoefficient), item.Factor)) + " " + tempStr;
                 }
                 finalGCInfo = finalGCInfo == null ? tempStr : finalGCInfo + " + " + tempStr;
             }
@@ -618,7 +618,7 @@ namespace MelnoVex.Document
 
         internal IHtmlDocumentItem[] CombiNameExtremePosition(string combiName, string extremeName, double position, bool breakPage)
         {
-            VALTETIAStringNumber pos = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(Variables.EnumVariable.PosAlongCs_m), position),  Numeric.EPresentedStrings.Significant);
+            VALTETIAStringNumber pos = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.PosAlongCs_m), position),  EPresentedStrings.Value);
             VALTETIAString rtn = new VALTETIAStringTranslate("GUI_CombiExtreme") + " " + combiName + "-" + extremeName +", " + new VALTETIAStringTranslate("GUI_DOC_POS") +" = " +  pos;
             string type = breakPage ? "paragraph-page-break" : "paragraph-main-title";
             return new IHtmlDocumentItem[] { new HtmlParagraph(rtn, type) };
@@ -634,7 +634,7 @@ namespace MelnoVex.Document
 
         protected IHtmlDocumentItem[] GlobalTimeHeader(double time, bool breakPage)
         {
-            VALTETIAString rtn = new VALTETIAStringTranslate("GUI_GlobalTime") + " " + new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(Variables.EnumVariable.t_Time), time), Numeric.EPresentedStrings.Value | Numeric.EPresentedStrings.Unit);
+            VALTETIAString rtn = new VALTETIAStringTranslate("GUI_GlobalTime") + " " + new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.t_Time), time), EPresentedStrings.Value | EPresentedStrings.Unit);
             string type = breakPage ? "paragraph-page-break" : "paragraph-main-title";
             return new IHtmlDocumentItem[] { new HtmlParagraph(rtn, type) };
         }
@@ -1016,7 +1016,7 @@ namespace MelnoVex.Document
         /// </summary>
         private VALTETIAString GetTimePointPermLcInfo(TimePointInitialsResultsVM timePointResultVM, VALTETIAString previousTimePointPermLcInfo)
         {
-            VALTETIAStringNumber strrst = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(Variables.EnumVariable.t_Time), timePointResultVM.Time));
+            VALTETIAStringNumber strrst = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.t_Time), timePointResultVM.Time));
 
             if (timePointResultVM.AllPermLcInfo == null)
             {
@@ -1034,11 +1034,11 @@ namespace MelnoVex.Document
                 VALTETIAString tempStr = new VALTETIAStringDoesNotTranslate(item.PermLcName) + "(" + strrst + ")";
                 if (!Numeric.AreEquals(item.Factor, 1d))
                 {
-                    tempStr = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(Variables.EnumVariable.ISCoefficient), item.Factor)) + " " + tempStr;
+                    tempStr = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.ISCoefficient), item.Factor)) + " " + tempStr;
                 }
                 if (!Numeric.AreEquals(item.PrestressingFactor, 1d))
                 {
-                    tempStr = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(Variables.EnumVariable.ISCoefficient), item.PrestressingFactor)) + " " + tempStr;
+                    tempStr = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.ISCoefficient), item.PrestressingFactor)) + " " + tempStr;
                 }
                 retStr = retStr == null ? tempStr : retStr + " + " + tempStr;
             }

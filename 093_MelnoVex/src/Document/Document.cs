@@ -62,7 +62,7 @@ namespace MelnoVex.Document
         {
             // Both short constructors default to the same annex and Eurocode; only the
             // five-argument constructor lets a caller choose them.
-            this.EAnnexCode = EAnnexCode.EN_1992_2_2004;
+            this.EAnnexCode = EAnnexCode.E_ANNEX_CODE_VALUE_STANDARD;
             this.EEurocode = EEurocode.NEN_EN_1992_2_EUROCODE_2;
         }
 
@@ -75,7 +75,7 @@ namespace MelnoVex.Document
             : base(Code.EC2, UnitSystem.METRIC, rootDirectory, string.Empty, filename)
         {
             // Same defaults as the root-only constructor; only the file name differs.
-            this.EAnnexCode = EAnnexCode.EN_1992_2_2004;
+            this.EAnnexCode = EAnnexCode.E_ANNEX_CODE_VALUE_STANDARD;
             this.EEurocode = EEurocode.NEN_EN_1992_2_EUROCODE_2;
         }
 
@@ -163,7 +163,7 @@ namespace MelnoVex.Document
         public CalculationInputDataEC23(string rootDirectory) : base(Code.EC23, UnitSystem.METRIC, rootDirectory, string.Empty, string.Empty)
         {
             // The EC2_3 inputs carry an annex but no Eurocode value, unlike the EC2 inputs.
-            this.EAnnexCode = EAnnexCode.EN_1992_2_2004;
+            this.EAnnexCode = EAnnexCode.E_ANNEX_CODE_VALUE_STANDARD;
         }
 
         /// <summary>
@@ -174,7 +174,7 @@ namespace MelnoVex.Document
         public CalculationInputDataEC23(string rootDirectory, string filename) : base(Code.EC23, UnitSystem.METRIC, rootDirectory, string.Empty, filename)
         {
             // Same annex default as the root-only constructor; only the file name differs.
-            this.EAnnexCode = EAnnexCode.EN_1992_2_2004;
+            this.EAnnexCode = EAnnexCode.E_ANNEX_CODE_VALUE_STANDARD;
         }
 
         /// <summary>

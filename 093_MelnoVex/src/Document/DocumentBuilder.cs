@@ -105,22 +105,22 @@ namespace MelnoVex.Document
 
 			switch (baseResultVM.OutputType)
 			{
-				case OutputType.m_n_capacity_calculation:
+				case OutputType.CapacityChapter:
 					switch(calculationInputDataEc.EAnnexCode)
 					{
-						case EAnnexCode.EC_2:
+						case EAnnexCode.E_ANNEX_CODE_VALUE_DIN:
 							return new CapacityChapterEcDin(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-						case EAnnexCode.EC_2_UNE:
+						case EAnnexCode.E_ANNEX_CODE_VALUE_UNE:
 							return new CapacityChapterEcUne(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
 						default:
 							return new CapacityChapterEc(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
 					}
-				case OutputType.tensions_strains_capacity:
+				case OutputType.LinearStressChapter:
 					return new LinearStressChapterEc(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-				case OutputType.reinforcement_design:
+				case OutputType.DesignChapter:
 					return new DesignChapterEc(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-				case OutputType.stress_limitation:
-					if (calculationInputDataEc.EAnnexCode == EAnnexCode.EC_2)
+				case OutputType.StressLimitationChapter:
+					if (calculationInputDataEc.EAnnexCode == EAnnexCode.E_ANNEX_CODE_VALUE_DIN)
 					{
 						return new StressLimitationEcDinChapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
 					}
@@ -128,26 +128,26 @@ namespace MelnoVex.Document
 					{
 						return new StressLimitationEcChapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
 					}
-				case OutputType.crack_width:
+				case OutputType.CrackWidthChapter:
 					switch (calculationInputDataEc.EAnnexCode)
 					{
-						case EAnnexCode.EC_2:
+						case EAnnexCode.E_ANNEX_CODE_VALUE_DIN:
 							return new CrackWidthChapterEcDin(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-						case EAnnexCode.EN_NB:
+						case EAnnexCode.E_ANNEX_CODE_VALUE_ONORM:
 							return new CrackWidthChapterEcOnorm(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-						case EAnnexCode.UK_NA:
+						case EAnnexCode.E_ANNEX_CODE_VALUE_BS:
 							return new CrackWidthChapterEcBS(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-						case EAnnexCode.NL_NA:
+						case EAnnexCode.E_ANNEX_CODE_VALUE_NEN:
 							return new CrackWidthChapterEcNEN(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
 						default:
 							return new CrackWidthEcChapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
 					}
 				// Deflection has no chapter for this code and throws, unlike unknown types, which
 				// return null.
-				case OutputType.deflection:
+				case OutputType.DeflectionChapter:
 					throw new NotImplementedException();
-				case OutputType.shear:
-					if (calculationInputDataEc.EAnnexCode == EAnnexCode.EC_2)
+				case OutputType.ShearChapter:
+					if (calculationInputDataEc.EAnnexCode == EAnnexCode.E_ANNEX_CODE_VALUE_DIN)
 					{
 						return new ShearEcDinChapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
 					}
@@ -155,10 +155,10 @@ namespace MelnoVex.Document
 					{
 						return new ShearEcChapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
 					}
-				case OutputType.torsion:
+				case OutputType.TorsionChapter:
 					return new TorsionEcChapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-				case OutputType.interaction:
-					if (calculationInputDataEc.EAnnexCode == EAnnexCode.EC_2)
+				case OutputType.InteractionChapter:
+					if (calculationInputDataEc.EAnnexCode == EAnnexCode.E_ANNEX_CODE_VALUE_DIN)
 					{
 						return new InteractionEcDinChapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
 					}
@@ -166,39 +166,39 @@ namespace MelnoVex.Document
 					{
 						return new InteractionEc2Chapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
 					}
-				case OutputType.detailing_rules:
+				case OutputType.DetailingRulesChapter:
 					switch (calculationInputDataEc.EAnnexCode)
 					{
-						case EAnnexCode.EC_2:
+						case EAnnexCode.E_ANNEX_CODE_VALUE_DIN:
 							return new DetailingRulesEcDinChapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-						case EAnnexCode.EC_2_UNE:
+						case EAnnexCode.E_ANNEX_CODE_VALUE_UNE:
 							return new DetailingRulesEcUneChapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-						case EAnnexCode.EC_2_NF:
+						case EAnnexCode.E_ANNEX_CODE_VALUE_NF:
 							return new DetailingRulesEcNfChapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-						case EAnnexCode.UK_NA:
+						case EAnnexCode.E_ANNEX_CODE_VALUE_BS:
 							return new DetailingRulesEcBsChapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-						case EAnnexCode.EN_NB:
+						case EAnnexCode.E_ANNEX_CODE_VALUE_ONORM:
 							return new DetailingRulesEcOnormChapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-						case EAnnexCode.NL_NA:
+						case EAnnexCode.E_ANNEX_CODE_VALUE_NEN:
 							return new DetailingRulesEcNenChapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-						case EAnnexCode.BE_NA:
+						case EAnnexCode.E_ANNEX_CODE_VALUE_NBN:
 							return new DetailingRulesEcNbnChapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
 						default:
 							return new DetailingRulesEcChapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
 					}
-				case OutputType.brittle_failure:
+				case OutputType.BrittleFailureChapter:
 					switch (calculationInputDataEc.EAnnexCode)
 					{
-						case EAnnexCode.EC_2:
+						case EAnnexCode.E_ANNEX_CODE_VALUE_DIN:
 							return new BrittleFailureEcDinChapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-						case EAnnexCode.EC_2_UNE:
+						case EAnnexCode.E_ANNEX_CODE_VALUE_UNE:
 							return new BrittleFailureEcUneChapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
 						default:
 							return new BrittleFailureEcChapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
 					}
-				case OutputType.fatigue:
+				case OutputType.FatigueChapter:
 					return new FatigueEcChapter( _pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-				case OutputType.lateralStability:
+				case OutputType.LateralStabilityChapter:
 					return new LateralStabilityEcChapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
 				// A null builder is stored and only fails later, when WriteBody calls Init on it.
 				default:
@@ -213,29 +213,29 @@ namespace MelnoVex.Document
 		{
 			switch (baseResultVM.OutputType)
 			{
-				case OutputType.m_n_capacity_calculation:
+				case OutputType.CapacityChapter:
 					return new CapacityChapterAashto(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-				case OutputType.tensions_strains_capacity:
+				case OutputType.LinearStressChapter:
 					return new LinearStressChapterAashto(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-				case OutputType.reinforcement_design:
+				case OutputType.DesignChapter:
 					return new DesignChapterAashto(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-				case OutputType.shear:
+				case OutputType.ShearChapter:
 					return new ShearChapterAashto(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-				case OutputType.torsion:
+				case OutputType.TorsionChapter:
 					return new TorsionChapterAashto(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-				case OutputType.interaction:
+				case OutputType.InteractionChapter:
 					return new InteractionChapterAashto(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-				case OutputType.stress_limitation:
+				case OutputType.StressLimitationChapter:
 					return new StressLimitationAashtoChapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-				case OutputType.fatigue:
+				case OutputType.FatigueChapter:
 					return new FatigueAashtoChapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-				case OutputType.detailing_rules:
+				case OutputType.DetailingRulesChapter:
 					return new DetailingRulesAashtoChapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-				case OutputType.brittle_failure:
+				case OutputType.BrittleFailureChapter:
 					return new BrittleFailureAashtoChapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-				case OutputType.crack_width:
+				case OutputType.CrackWidthChapter:
 					return new CrackWidthAashtoChapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-				case OutputType.lateralStability:
+				case OutputType.LateralStabilityChapter:
 					return new LateralStabilityAASHTOChapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
 			}
 			throw new NotImplementedException();
@@ -248,35 +248,35 @@ namespace MelnoVex.Document
 		{
 			switch (baseResultVM.OutputType)
 			{
-				case OutputType.m_n_capacity_calculation:
+				case OutputType.CapacityChapter:
 					return new CapacityChapterEC23(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-				case OutputType.shear:
+				case OutputType.ShearChapter:
 					return new ShearChapterEC23(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-				case OutputType.torsion:
+				case OutputType.TorsionChapter:
 					return new TorsionChapterEC23(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-				case OutputType.interaction:
+				case OutputType.InteractionChapter:
 					return new InteractionChapterEC23(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-				case OutputType.tensions_strains_capacity:
+				case OutputType.LinearStressChapter:
 					return new LinearStressChapterEC23(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-				case OutputType.brittle_failure:
+				case OutputType.BrittleFailureChapter:
 					return new BrittleFailureEc23Chapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-				case OutputType.stress_limitation:
+				case OutputType.StressLimitationChapter:
 					return new StressLimitationEc23Chapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-				case OutputType.crack_width:
+				case OutputType.CrackWidthChapter:
 					return new CrackWidthChapterEc23(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-				case OutputType.detailing_rules:
+				case OutputType.DetailingRulesChapter:
 					return new DetailingRulesEc23Chapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-				case OutputType.fatigue:
+				case OutputType.FatigueChapter:
 					return new FatigueEc23Chapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-				case OutputType.stiffness:
+				case OutputType.StiffnessChapter:
 					return new StiffnessEc23Chapter(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-				case OutputType.deflection:
+				case OutputType.DeflectionChapter:
 					return new DeflectionChapterEC23(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-				case OutputType.recalcSections:
+				case OutputType.RecalcInternalForcesChapter:
 					return new RecalcInternalForcesChapterEC23(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-				case OutputType.reinforcement_design:
+				case OutputType.DesignChapter:
 					return new DesignChapterEC23(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
-				case OutputType.lastErrorPoint:
+				case OutputType.FailedExecuteChapter:
 					return new FailedExecuteChapterEC23(_pictureHandler, documentSettings, reinforcedCrossSectionVM, baseCheckResultVM, variables);
 			}
 			return null;

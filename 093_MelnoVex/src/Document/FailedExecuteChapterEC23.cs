@@ -27,7 +27,7 @@ namespace MelnoVex.Document
         {
             // Takes the output type the failed run was started with; any other result type gets
             // the ApproveFail title, which GetMainHeader maps through its default case.
-            var outputType = baseCheckResultVM is Results.FailedExecuteResultVM ? ((Results.FailedExecuteResultVM)baseCheckResultVM).OriginalOutputType : OutputType.ApproveFail;
+            var outputType = baseCheckResultVM is Results.FailedExecuteResultVM ? ((Results.FailedExecuteResultVM)baseCheckResultVM).OriginalOutputType : OutputType.None;
             string headerTitle = GetMainHeader(outputType);
             return new[] { new HtmlParagraph(new VALTETIAStringTranslate(headerTitle), "paragraph-main-title", adaptive: false) };
         }
@@ -40,37 +40,37 @@ namespace MelnoVex.Document
 		{
 			switch (outputType)
 			{
-				case OutputType.Capacity:
+				case OutputType.CapacityChapter:
 					return "GUI_Capacity_CaptionName";
-				case OutputType.LinearStress:
+				case OutputType.LinearStressChapter:
 					return "GUI_LinearStress_CaptionName";
-				case OutputType.WorkingState:
+				case OutputType.DesignChapter:
 					return "GUI_Design_CaptionName";
-				case OutputType.YieldingUltimate:
+				case OutputType.StressLimitationChapter:
 					return "GUI_StressLimitation_CaptionName";
-				case OutputType.CrackWidth:
+				case OutputType.CrackWidthChapter:
 					return "GUI_CrackWidth_CaptionName";
-				case OutputType.Shear:
+				case OutputType.ShearChapter:
 					return "GUI_Shear_CaptionName";
-				case OutputType.Torsion:
+				case OutputType.TorsionChapter:
 					return "GUI_Torsion_CaptionName";
-				case OutputType.Interaction:
+				case OutputType.InteractionChapter:
 					return "GUI_Interaction_CaptionName";
-				case OutputType.Fatigue:
+				case OutputType.FatigueChapter:
 					return "GUI_Fatigue_CaptionName";
-				case OutputType.DetailingRules:
+				case OutputType.DetailingRulesChapter:
 					return "GUI_DetailingRules_CaptionName";
 				// Brittle failure has its own caption key, separate from detailing rules, even
 				// though its results are part of the detailing chapters.
-				case OutputType.MinAsBrittleFailureCheck:
+				case OutputType.BrittleFailureChapter:
 					return "GUI_BrittleFailure_CaptionName";
-				case OutputType.LateralStability:
+				case OutputType.LateralStabilityChapter:
 					return "GUI_LateralStability_CaptionName";
-				case OutputType.Stiffness:
+				case OutputType.StiffnessChapter:
 					return "GUI_Stiffness_CaptionName";
-				case OutputType.Deflection:
+				case OutputType.DeflectionChapter:
 					return "GUI_Deflection_CaptionName";
-				case OutputType.InternalForces:
+				case OutputType.None:
 					return "GUI_InternalForces";
 				default:
 					return "GUI_InternalForces";

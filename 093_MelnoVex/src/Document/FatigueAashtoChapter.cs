@@ -389,7 +389,7 @@ namespace MelnoVex.Document
         private IHtmlDocumentItem[] StressRangeParagraph(string check)
         {
             // Shows the stress-range symbol and value with 0 decimals in the section title.
-            string deltaF = ValueHelper.PresentedString(new DocumentDoubleValueHtml(Variables.Variable(EnumVariable.VarINOm_FL), 0), EPresentedStrings.eValueWithSymbol);
+            string deltaF = ValueHelper.PresentedString(new DocumentDoubleValueHtml(Variables.Variable(EnumVariable.VarINOm_FL), 0), EPresentedStrings.TeXAbbreviationEqualsValue);
             return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_FatigueStressRange") + " " + deltaF + " - " + (VALTETIAString)new VALTETIAStringTranslate(check), "paragraph-main-title") };
         }
 

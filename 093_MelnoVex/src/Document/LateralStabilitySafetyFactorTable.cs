@@ -44,7 +44,7 @@ namespace MelnoVex.Document
         {
             var row = new TableRow();
             var valueToPrint = new DocumentDoubleValueHtml(variables.Variable(valueEnum), value);
-            row.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(ValueHelper.PresentedString(valueToPrint, EPresentedStrings.Symbol))));
+            row.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(ValueHelper.PresentedString(valueToPrint, EPresentedStrings.HtmlAbbreviation))));
             row.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(ValueHelper.PresentedString(valueToPrint, EPresentedStrings.Value))));
             row.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(ValueHelper.PresentedString(valueToPrint, EPresentedStrings.Unit))));
             row.Add(new TableCellStringItem(valueToPrint.DependentValue.Explanation));

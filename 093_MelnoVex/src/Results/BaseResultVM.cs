@@ -17,39 +17,39 @@ namespace MelnoVex.Results
             {
                 switch (OutputType)
                 {
-                    case OutputType.Flexure:
+                    case OutputType.CapacityChapter:
                         return "Flexure";
-                    case OutputType.Linear:
+                    case OutputType.LinearStressChapter:
                         return "Linear";
-                    case OutputType.Design:
+                    case OutputType.DesignChapter:
                         return "Design";
-                    case OutputType.StressLimitation:
+                    case OutputType.StressLimitationChapter:
                         return "StressLimitation";
-                    case OutputType.CrackWidth:
+                    case OutputType.CrackWidthChapter:
                         return "CrackWidth";
-                    case OutputType.CrackAs:
+                    case OutputType.CrackAsChapter:
                         return "CrackAs";
-                    case OutputType.Shear:
+                    case OutputType.ShearChapter:
                         return "Shear";
-                    case OutputType.Torsion:
+                    case OutputType.TorsionChapter:
                         return "Torsion";
-                    case OutputType.Interaction:
+                    case OutputType.InteractionChapter:
                         return "Interaction";
-                    case OutputType.Fatigue:
+                    case OutputType.FatigueChapter:
                         return "Fatigue";
-                    case OutputType.DetailingRules:
+                    case OutputType.DetailingRulesChapter:
                         return "DetailingRules";
-                    case OutputType.BrittleFailure:
+                    case OutputType.BrittleFailureChapter:
                         return "BrittleFailure";
-                    case OutputType.LateralStability:
+                    case OutputType.LateralStabilityChapter:
                         return "LateralStability";
-                    case OutputType.Stiffness:
+                    case OutputType.StiffnessChapter:
                         return "Stiffness";
-                    case OutputType.Deflection:
+                    case OutputType.DeflectionChapter:
                         return "Deflection";
-                    case OutputType.RecalcInternalForces:
+                    case OutputType.RecalcInternalForcesChapter:
                         return "RecalcInternalForces";
-                    case OutputType.FailedExecute:
+                    case OutputType.FailedExecuteChapter:
                         return "FailedExecute";
 
                     default:

@@ -23,7 +23,7 @@ namespace MelnoVex.Results
         {
             get
             {
-                return OutputType.GenBrittleFailureExt;
+                return OutputType.BrittleFailureChapter;
             }
         }
 

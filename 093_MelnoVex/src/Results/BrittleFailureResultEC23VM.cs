@@ -18,7 +18,7 @@ namespace MelnoVex.Results
         {
             get
             {
-                return OutputType.GenBrittleFailureExt;
+                return OutputType.BrittleFailureChapter;
             }
         }
 

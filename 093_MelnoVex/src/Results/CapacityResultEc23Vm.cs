@@ -18,7 +18,7 @@ namespace MelnoVex.Results
         {
             get
             {
-                return OutputType.GenCapacityExt;
+                return OutputType.CapacityChapter;
             }
         }
 

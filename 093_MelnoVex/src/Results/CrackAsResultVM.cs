@@ -17,7 +17,7 @@ namespace MelnoVex.Results
         {
             get
             {
-                return OutputType.GenCrackExt;
+                return OutputType.CrackAsChapter;
             }
         }
 

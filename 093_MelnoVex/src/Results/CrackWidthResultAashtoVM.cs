@@ -93,7 +93,7 @@ namespace MelnoVex.Results
                 DecisiveCalculation = DirectlyCrackWidthCalculation;
         }
 
-        public override OutputType OutputType =>  OutputType.csv_CrackWidthEC23;
+        public override OutputType OutputType =>  OutputType.CrackWidthChapter;
 
         /// <summary>
         /// A NaN utilization on the decisive calculation marks it as not computed, so the view

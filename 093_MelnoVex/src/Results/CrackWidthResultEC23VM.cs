@@ -62,7 +62,7 @@ namespace MelnoVex.Results
         {
             get
             {
-                return OutputType.csv_CrackWidthEC23;
+                return OutputType.CrackWidthChapter;
             }
         }
 
@@ -102,7 +102,7 @@ namespace MelnoVex.Results
             CrackWidthOneResultEC23 = new List<CrackWidthOneResultEC23VM>();
         }
 
-        public override OutputType OutputType => OutputType.csv_CrackWidthEC23;
+        public override OutputType OutputType => OutputType.CrackWidthChapter;
 
         [JsonIgnore]
         public override IEnumerable<InternalForcesVM> Forces => CrackWidthOneResultEC23.SelectMany(r => r.Forces);

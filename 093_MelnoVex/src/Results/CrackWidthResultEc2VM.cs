@@ -65,7 +65,7 @@ namespace MelnoVex.Results
         {
             get
             {
-                return OutputType.csv_CrackWidthEC23;
+                return OutputType.CrackWidthChapter;
             }
         }
 

@@ -10,7 +10,7 @@ namespace MelnoVex.Results
     /// </summary>
     public class DeflectionResultEC23VM : BaseCheckResultVM
     {
-        public override OutputType OutputType => OutputType.csv_DeflectionEC23;
+        public override OutputType OutputType => OutputType.DeflectionChapter;
 
         [JsonIgnore]
         public override IEnumerable<InternalForcesVM> Forces

@@ -90,7 +90,7 @@ namespace MelnoVex.Results
             ResponseResults = new List<ResponseResultVM>();
             ResponseInternalForces = new List<InternalForcesVM>();
         }
-        public override OutputType OutputType => OutputType.eDesignReinforcementResult3d;
+        public override OutputType OutputType => OutputType.DesignChapter;
         public ResponseResultVM ResponseResult { get; set; }
         public List<ResponseResultVM> ResponseResults { get; set; }
         public List<InternalForcesVM> ResponseInternalForces { get; set; }

@@ -31,7 +31,7 @@ namespace MelnoVex.Results
     public class DetailingRulesResultECVM : DetailingRulesResultVM
     {
         public ConcreteCoverVm ConcreteCover { get; set; }
-        public override OutputType OutputType => OutputType.DetailingRules;
+        public override OutputType OutputType => OutputType.DetailingRulesChapter;
     }
 
     /// <summary>
@@ -39,6 +39,6 @@ namespace MelnoVex.Results
     /// </summary>
     public class DetailingRulesResultEC23VM : DetailingRulesResultVM
     {
-        public override OutputType OutputType => OutputType.DetailingRules;
+        public override OutputType OutputType => OutputType.DetailingRulesChapter;
     }
 }

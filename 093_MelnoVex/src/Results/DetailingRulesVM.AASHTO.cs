@@ -164,7 +164,7 @@ namespace MelnoVex.Results {
 
 
     public override OutputType OutputType {
-      get { return OutputType.eDetailingRulesResultAASHTO; }
+      get { return OutputType.DetailingRulesChapter; }
     } // OutputType
 
   } // DetailingRulesResultAASHTOVM

@@ -15,7 +15,7 @@ namespace MelnoVex.Results
             OriginalOutputType = originalOutputType;
         }
 
-        public override OutputType OutputType => OutputType.Failed;
+        public override OutputType OutputType => OutputType.FailedExecuteChapter;
         public OutputType OriginalOutputType { get; set; }
 
         /// <summary>

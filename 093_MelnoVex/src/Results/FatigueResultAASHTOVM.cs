@@ -61,7 +61,7 @@ namespace MelnoVex.Results
         /// <summary>
         /// Reported under the TrainLineMethod output type, the same as the EC fatigue result.
         /// </summary>
-        public override OutputType OutputType => OutputType.TrainLineMethod;
+        public override OutputType OutputType => OutputType.FatigueChapter;
 
         public List<FatigueComponentResultsAASHTOVM> ComponentRsults { get; set; }
         public ResponseResultVM ResponseResultVariable { get; set; }

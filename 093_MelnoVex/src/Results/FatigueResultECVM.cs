@@ -243,7 +243,7 @@ namespace MelnoVex.Results
             return new List<InputInternalForcesVM>();
         }
 
-        public override OutputType OutputType => OutputType.TrainLineMethod;
+        public override OutputType OutputType => OutputType.FatigueChapter;
         public IEnumerable<ConcreteData> ConcreteIntermediateResults => _concreteIntermediateResults;
         public IEnumerable<ReinforcemenFatigueBarData> ReinforcementIntermediateResults => _reinforcementIntermediateResults;
         public IEnumerable<TendonFatigueData> TendonIntermediateResults => _tendonIntermediateResults;

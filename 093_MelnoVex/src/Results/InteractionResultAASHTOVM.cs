@@ -33,7 +33,7 @@ namespace MelnoVex.Results
             ActivePolygonTendons = null;
         }
 
-        public override OutputType OutputType => OutputType.eCheckSection;
+        public override OutputType OutputType => OutputType.InteractionChapter;
 
         public List<InteractionResultOverviewAASHTOVM> OverViewResults { get; set; }
         public List<InteractionResultOverviewAASHTOVM> NotCalculatedResults { get; set; }  // obsahuje neveřejné výsledky a výsledky nepočítané kvůli chybám

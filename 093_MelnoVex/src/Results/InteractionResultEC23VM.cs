@@ -15,7 +15,7 @@ namespace MelnoVex.Results
         public InteractionResultEC23VM() : base()
         {}
 
-        public override OutputType OutputType => OutputType.eCheckSection;
+        public override OutputType OutputType => OutputType.InteractionChapter;
 
         public double Sigma_sw_v { get; set; }   //1,5
         public double Sigma_sw_t { get; set; }   // 2,5

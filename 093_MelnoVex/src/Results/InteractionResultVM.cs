@@ -21,7 +21,7 @@ namespace MelnoVex.Results
             ModifiedShearModelsGeom = null;
         }
 
-        public override OutputType OutputType => OutputType.eCheckSection;
+        public override OutputType OutputType => OutputType.InteractionChapter;
 
         public double SigmaS { get; set; }   //1,5
         public double SigmaT { get; set; }   // 2,5

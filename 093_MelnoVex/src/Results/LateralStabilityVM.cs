@@ -183,7 +183,7 @@ namespace MelnoVex.Results
             CrackingMomentResult = null;
         }
 
-        public override OutputType OutputType => OutputType.eLateralStability;
+        public override OutputType OutputType => OutputType.LateralStabilityChapter;
 
         [JsonIgnore]
         public override IEnumerable<InternalForcesVM> Forces

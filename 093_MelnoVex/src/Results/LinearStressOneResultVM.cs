@@ -20,7 +20,7 @@ namespace MelnoVex.Results
         {
             get
             {
-                return Document.OutputType.LOADING_CASES_PRESENTATION;
+                return Document.OutputType.LinearStressChapter;
             }
         }
         public ELinearStressResultTypeId ResultTypeId { get; private set; }

@@ -26,7 +26,7 @@ namespace MelnoVex.Results
         {
             get
             {
-                return Document.OutputType.LOADING_CASES_PRESENTATION;
+                return Document.OutputType.LinearStressChapter;
             }
         }
 

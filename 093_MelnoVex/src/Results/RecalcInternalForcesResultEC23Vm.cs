@@ -13,7 +13,7 @@ namespace MelnoVex.Results
             SecondOrderResults = null;
         }
 
-        public override Document.OutputType OutputType => Document.OutputType.eSecondOrderEC23;
+        public override Document.OutputType OutputType => Document.OutputType.RecalcInternalForcesChapter;
 
         public SecondOrderEffectResultEC23VM SecondOrderResults { get; set; }
 

@@ -74,7 +74,7 @@ namespace MelnoVex.Results
         {
             get
             {
-                return Document.OutputType.INTERNAL_FORCES;
+                return Document.OutputType.None;
             }
         }
 

@@ -122,7 +122,7 @@ namespace MelnoVex.Results
             ShearOverViewResults = new List<ShearItemResultOverviewAASHTOVM>();
         }
 
-        public override Document.OutputType OutputType => Document.OutputType.eShearAASHTO;
+        public override Document.OutputType OutputType => Document.OutputType.ShearChapter;
 
         public ShearModelVM ShearModel { get; set; }
 
@@ -161,7 +161,7 @@ namespace MelnoVex.Results
             JointOverviewResults = new List<JointItemResultOverviewAASHTOVM>();
         }
 
-        public override Document.OutputType OutputType => Document.OutputType.eShearAASHTO;
+        public override Document.OutputType OutputType => Document.OutputType.ShearChapter;
 
         public ShearModelVM ShearModel { get; set; }
 
@@ -195,7 +195,7 @@ namespace MelnoVex.Results
             JointCheckVM = null;
         }
 
-        public override Document.OutputType OutputType => Document.OutputType.eShearAASHTO;
+        public override Document.OutputType OutputType => Document.OutputType.ShearChapter;
 
         [System.Text.Json.Serialization.JsonIgnore]
         public override IEnumerable<InternalForcesVM> Forces

@@ -91,7 +91,7 @@ namespace MelnoVex.Results
             ShearOverViewResults = new List<ShearItemResultOverviewEC23VM>();
         }
 
-        public override Document.OutputType OutputType => Document.OutputType.eShearAASHTO;
+        public override Document.OutputType OutputType => Document.OutputType.ShearChapter;
 
         public ShearModelVM ShearModel { get; set; }
 

@@ -12,7 +12,7 @@ namespace MelnoVex.Results
     {
         public ShearResultEC23VM() { }
 
-        public override OutputType OutputType => OutputType.Results;
+        public override OutputType OutputType => OutputType.ShearChapter;
 
         [JsonIgnore]
         public override IEnumerable<InternalForcesVM> Forces

@@ -195,7 +195,7 @@ namespace MelnoVex.Results
             ShearModel = null;
 			ShearOverViewResults = new List<ShearItemResultOverviewVM>(); 
         }
-        public override OutputType OutputType => OutputType.Results;
+        public override OutputType OutputType => OutputType.ShearChapter;
 
         public ShearModelVM ShearModel { get; set; }
         [JsonIgnore]
@@ -232,7 +232,7 @@ namespace MelnoVex.Results
             ShearModel = null;
             JointOverviewResults = new List<JointItemResultOverviewVM>();
         }
-        public override OutputType OutputType => OutputType.Results;
+        public override OutputType OutputType => OutputType.ShearChapter;
         public ShearModelVM ShearModel { get; set; }
         [JsonIgnore]
         public override IEnumerable<InternalForcesVM> Forces
@@ -272,7 +272,7 @@ namespace MelnoVex.Results
             InputInternalForcesTable = null;
         }
 
-        public override OutputType OutputType => OutputType.Results;
+        public override OutputType OutputType => OutputType.ShearChapter;
         [JsonIgnore]
         public override IEnumerable<InternalForcesVM> Forces
         {

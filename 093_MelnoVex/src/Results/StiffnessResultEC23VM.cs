@@ -64,7 +64,7 @@ namespace MelnoVex.Results
             QuasiPermanent = new StiffnessCombinationTypeVM();
         }
 
-        public override OutputType OutputType => OutputType.StiffnessCheck;
+        public override OutputType OutputType => OutputType.StiffnessChapter;
 
         [JsonIgnore]
         public override IEnumerable<InternalForcesVM> Forces

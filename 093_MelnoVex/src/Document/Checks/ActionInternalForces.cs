@@ -41,23 +41,23 @@ namespace MelnoVex.Document.Checks
         {
             if (forcesTableLine.Settings.HasFlag(InternalForcesSettings.eAddForceName))
             {
-                documentValue.Add(new DocumentStringValue(new DependentValueHtml(), forcesTableLine.AddForceString, EPresentedStrings.eNone));
+                documentValue.Add(new DocumentStringValue(new DependentValueHtml(), forcesTableLine.AddForceString, EPresentedStrings.None));
             }
             // With both name flags set the combination and extreme names share one cell; otherwise
             // each gets its own cell, so the cell count depends on the flags.
             if (forcesTableLine.Settings.HasFlag(InternalForcesSettings.eExtremeName) && forcesTableLine.Settings.HasFlag(InternalForcesSettings.eCombiName))
             {
-                documentValue.Add(new DocumentStringValue(new DependentValueHtml(), forcesTableLine.CombiName + " " + forcesTableLine.ExtremeName, EPresentedStrings.eNone));
+                documentValue.Add(new DocumentStringValue(new DependentValueHtml(), forcesTableLine.CombiName + " " + forcesTableLine.ExtremeName, EPresentedStrings.None));
             }
             else
             {
                 if (forcesTableLine.Settings.HasFlag(InternalForcesSettings.eExtremeName))
                 {
-                    documentValue.Add(new DocumentStringValue(new DependentValueHtml(), forcesTableLine.ExtremeName, EPresentedStrings.eNone));
+                    documentValue.Add(new DocumentStringValue(new DependentValueHtml(), forcesTableLine.ExtremeName, EPresentedStrings.None));
                 }
                 if (forcesTableLine.Settings.HasFlag(InternalForcesSettings.eCombiName))
                 {
-                    documentValue.Add(new DocumentStringValue(new DependentValueHtml(), new VALTETIAStringDoesNotTranslate(forcesTableLine.CombiName), EPresentedStrings.eNone));
+                    documentValue.Add(new DocumentStringValue(new DependentValueHtml(), new VALTETIAStringDoesNotTranslate(forcesTableLine.CombiName), EPresentedStrings.None));
                 }
             }
             // Blank cells come after the labels and before the numbers so rows with fewer label
@@ -150,7 +150,7 @@ namespace MelnoVex.Document.Checks
                         tableRow.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(docValue.TeXAbbrevitation)));
                         tableRow.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(" = ")));
                         tableRow.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(docValue.Value)));
-                        tableRow.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(ValueHelper.PresentedString(docValue, EPresentedStrings.eDescriptionWithUnitOneToOne))));
+                        tableRow.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(ValueHelper.PresentedString(docValue, EPresentedStrings.HtmlAbbreviationWithUnitInSquareBrackets))));
                     }
                 }
                 tableBody.AddRow(tableRow);

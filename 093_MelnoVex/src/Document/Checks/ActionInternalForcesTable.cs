@@ -143,7 +143,7 @@ namespace MelnoVex.Document.Checks
             }
 
             // With eNone presentation the table is rendered with no header row.
-            var tableHeader = (PresentedStrings == EPresentedStrings.eNone) ? null : header;
+            var tableHeader = (PresentedStrings == EPresentedStrings.None) ? null : header;
             var table = new Table(tableHeader, tableBody, TableCssClass);
 
             return table.TableString;
@@ -159,7 +159,7 @@ namespace MelnoVex.Document.Checks
                 case DocumentDoubleValueHtml doubleHeaderValue:
                     // Numeric columns are headed with the variable's parameter and unit instead of
                     // a value.
-                    tableHeader.Add(new TableCellStringItem(new DocumentStringValue(doubleHeaderValue.DependentValueHtml, EPresentedStrings.eBK4_Parameter_Unit)));
+                    tableHeader.Add(new TableCellStringItem(new DocumentStringValue(doubleHeaderValue.DependentValueHtml, EPresentedStrings.HtmlAbbreviationWithUnitInSquareBrackets)));
                     break;
                 case DocumentStringValue stringHeaderValue:
                     tableHeader.Add(new TableCellStringItem(stringHeaderValue));

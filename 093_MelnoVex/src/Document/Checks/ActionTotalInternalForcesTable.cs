@@ -35,7 +35,7 @@ namespace MelnoVex.Document.Checks
         {
             var header = CreateTableHeader();
             var tableBody = GetTableBody();
-            var tableHeader = PresentedStrings == EPresentedStrings.eNone ? null : header;
+            var tableHeader = PresentedStrings == EPresentedStrings.None ? null : header;
             var table = new Table(tableHeader, tableBody, TableCssClass);
 
             return table.TableString;

@@ -117,7 +117,7 @@ namespace MelnoVex.Document.Checks
                 if (grup.Key.SizeNumber > 0)
                 {
                     sizeValue = new DocumentStringValue(new DependentValue(new VALTETIAStringTranslate(nameof(Strings.GUI_SizeNumber))),
-                        new VALTETIAStringDoesNotTranslate("#" + grup.Key.SizeNumber), EPresentedStrings.eValue);
+                        new VALTETIAStringDoesNotTranslate("#" + grup.Key.SizeNumber), EPresentedStrings.Value);
                 }
                 else
                 {
@@ -126,7 +126,7 @@ namespace MelnoVex.Document.Checks
                 // The row cell uses the group key's material name, which is the name of the first
                 // row in that group.
                 AddRow(new Row(new Cells(
-                    new DocumentStringValue(stringSym, new VALTETIAStringDoesNotTranslate(grup.Key.MaterialName), EPresentedStrings.eValue),
+                    new DocumentStringValue(stringSym, new VALTETIAStringDoesNotTranslate(grup.Key.MaterialName), EPresentedStrings.Value),
                     sizeValue,
                     new DocumentDoubleValueHtml(variables.Variable(EnumVariable.eAsCr), area),
                     new DocumentDoubleValueHtml(variables.Variable(EnumVariable.ePCr), weigth))));
@@ -183,14 +183,14 @@ namespace MelnoVex.Document.Checks
                 if (grup.Key.SizeNumber > 0)
                 {
                     sizeValue = new DocumentStringValue(new DependentValue(new VALTETIAStringTranslate(nameof(Strings.GUI_SizeNumber))),
-                        new VALTETIAStringDoesNotTranslate("#" + grup.Key.SizeNumber), EPresentedStrings.eValue);
+                        new VALTETIAStringDoesNotTranslate("#" + grup.Key.SizeNumber), EPresentedStrings.Value);
                 }
                 else
                 {
                     sizeValue = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Ed), grup.Key.Profile);
                 }
                 AddRow(new Row(new Cells(
-                    new DocumentStringValue(stringSym, new VALTETIAStringDoesNotTranslate(grup.Key.MaterialName), EPresentedStrings.eValue),
+                    new DocumentStringValue(stringSym, new VALTETIAStringDoesNotTranslate(grup.Key.MaterialName), EPresentedStrings.Value),
                     sizeValue,
                     new DocumentDoubleValueHtml(variables.Variable(asw), area),
                     new DocumentDoubleValueHtml(variables.Variable(EnumVariable.ePCr), weigth))));

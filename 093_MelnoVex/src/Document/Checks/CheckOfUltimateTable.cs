@@ -16,11 +16,11 @@ public class CheckOfUltimateTable : HtmlTable
     public CheckOfUltimateTable(DocumentSettings documentSettings, Variables variables, CapacityResultVm capacity, bool isPrestressed, VALTETIAString title) : base(documentSettings, variables, title, TableType.TableResults)
     {
         var headerHeader = new DependentValue(new VALTETIAStringTranslate("GUI_Value"));
-        var designValuesEd = new DocumentStringValue(variables.Variable(EnumVariable.CheckOfUlt_DesignValue_Ed), EPresentedStrings.Header);
-        var designValuesSuitableForCheckEd = new DocumentStringValue(variables.Variable(EnumVariable.CheckOfUlt_DesignValueForCheck_Ed), EPresentedStrings.Header);
-        var designValuesForCheckEd = new DocumentStringValue(variables.Variable(EnumVariable.CheckOfUlt_DesignValueSuitableForCheck_Ed), EPresentedStrings.Header);
-        var designValuesPoint1Ed = new DocumentStringValue(variables.Variable(EnumVariable.CheckOfUlt_DesignValueLimitPoint1_Ed), EPresentedStrings.Header);
-        var designValuesPoint2Ed = new DocumentStringValue(variables.Variable(EnumVariable.CheckOfUlt_DesignValueLimitPoint2_Ed), EPresentedStrings.Header);
+        var designValuesEd = new DocumentStringValue(variables.Variable(EnumVariable.CheckOfUlt_DesignValue_Ed), EPresentedStrings.HtmlAbbreviationWithUnitInSquareBrackets);
+        var designValuesSuitableForCheckEd = new DocumentStringValue(variables.Variable(EnumVariable.CheckOfUlt_DesignValueForCheck_Ed), EPresentedStrings.HtmlAbbreviationWithUnitInSquareBrackets);
+        var designValuesForCheckEd = new DocumentStringValue(variables.Variable(EnumVariable.CheckOfUlt_DesignValueSuitableForCheck_Ed), EPresentedStrings.HtmlAbbreviationWithUnitInSquareBrackets);
+        var designValuesPoint1Ed = new DocumentStringValue(variables.Variable(EnumVariable.CheckOfUlt_DesignValueLimitPoint1_Ed), EPresentedStrings.HtmlAbbreviationWithUnitInSquareBrackets);
+        var designValuesPoint2Ed = new DocumentStringValue(variables.Variable(EnumVariable.CheckOfUlt_DesignValueLimitPoint2_Ed), EPresentedStrings.HtmlAbbreviationWithUnitInSquareBrackets);
 
         var pointOne = new InternalForcesVM(capacity.LimitPoint1);
         var pointTwo = new InternalForcesVM(capacity.LimitPoint2);
@@ -49,7 +49,7 @@ public class CheckOfUltimateTable : HtmlTable
         {
             var cells1 = new List<IDocumentValue>
             {
-                new DocumentStringValue(headerHeader, new VALTETIAStringDoesNotTranslate(designValuesEd.TeXAbbrevitation), EPresentedStrings.TableCellUnit),
+                new DocumentStringValue(headerHeader, new VALTETIAStringDoesNotTranslate(designValuesEd.TeXAbbrevitation), EPresentedStrings.Unit),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.FF_N_Design), capacity.Pp_Ed.N),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.FF_My_Design), capacity.Pp_Ed.My),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.FF_Mz_Design), capacity.Pp_Ed.Mz)
@@ -64,7 +64,7 @@ public class CheckOfUltimateTable : HtmlTable
 
             var cells2 = new List<IDocumentValue>
             {
-                new DocumentStringValue(headerHeader, new VALTETIAStringDoesNotTranslate(designValuesSuitableForCheckEd.TeXAbbrevitation), EPresentedStrings.Header),
+                new DocumentStringValue(headerHeader, new VALTETIAStringDoesNotTranslate(designValuesSuitableForCheckEd.TeXAbbrevitation), EPresentedStrings.HtmlAbbreviationWithUnitInSquareBrackets),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.FF_N_Design), capacity.Pp.N),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.FF_My_Design), capacity.Pp.My),
                 new DocumentDoubleValueHtml(variables.Variable(EnumVariable.FF_Mz_Design), capacity.Pp.Mz)
@@ -80,7 +80,7 @@ public class CheckOfUltimateTable : HtmlTable
         // cell uses the same condition in each row.
         var cells = new List<IDocumentValue>
         {
-            new DocumentStringValue(headerHeader, new VALTETIAStringDoesNotTranslate(designValuesForCheckEd.TeXAbbrevitation), EPresentedStrings.Header),
+            new DocumentStringValue(headerHeader, new VALTETIAStringDoesNotTranslate(designValuesForCheckEd.TeXAbbrevitation), EPresentedStrings.HtmlAbbreviationWithUnitInSquareBrackets),
             new DocumentDoubleValueHtml(variables.Variable(EnumVariable.FF_N_Design), capacity.Ed.N),
             new DocumentDoubleValueHtml(variables.Variable(EnumVariable.FF_My_Design), capacity.Ed.My),
             new DocumentDoubleValueHtml(variables.Variable(EnumVariable.FF_Mz_Design), capacity.Ed.Mz)
@@ -93,7 +93,7 @@ public class CheckOfUltimateTable : HtmlTable
 
         var cellsPoint1 = new List<IDocumentValue>
         {
-            new DocumentStringValue(headerHeader, new VALTETIAStringDoesNotTranslate(designValuesPoint1Ed.TeXAbbrevitation), EPresentedStrings.Header),
+            new DocumentStringValue(headerHeader, new VALTETIAStringDoesNotTranslate(designValuesPoint1Ed.TeXAbbrevitation), EPresentedStrings.HtmlAbbreviationWithUnitInSquareBrackets),
             new DocumentDoubleValueHtml(variables.Variable(EnumVariable.FF_N_Design), pointOne.N),
             new DocumentDoubleValueHtml(variables.Variable(EnumVariable.FF_My_Design), pointOne.My),
             new DocumentDoubleValueHtml(variables.Variable(EnumVariable.FF_Mz_Design), pointOne.Mz)
@@ -106,7 +106,7 @@ public class CheckOfUltimateTable : HtmlTable
 
         var cellsPoint2 = new List<IDocumentValue>
         {
-            new DocumentStringValue(headerHeader, new VALTETIAStringDoesNotTranslate(designValuesPoint2Ed.TeXAbbrevitation), EPresentedStrings.Header),
+            new DocumentStringValue(headerHeader, new VALTETIAStringDoesNotTranslate(designValuesPoint2Ed.TeXAbbrevitation), EPresentedStrings.HtmlAbbreviationWithUnitInSquareBrackets),
             new DocumentDoubleValueHtml(variables.Variable(EnumVariable.FF_N_Design), pointTwo.N),
             new DocumentDoubleValueHtml(variables.Variable(EnumVariable.FF_My_Design), pointTwo.My),
             new DocumentDoubleValueHtml(variables.Variable(EnumVariable.FF_Mz_Design), pointTwo.Mz)
@@ -162,17 +162,17 @@ public class CheckOfUltimateTable : HtmlTable
                     {
                         // The norm column header uses the TableCellUnit form, while ordinary
                         // numeric columns use TableCellUnitHeader.
-                        header.Add(new TableCellStringItem(new DocumentStringValue(_normValue, EPresentedStrings.TableCellUnit)));
+                        header.Add(new TableCellStringItem(new DocumentStringValue(_normValue, EPresentedStrings.Unit)));
                     }
                     else
                     {
-                        header.Add(new TableCellStringItem(new DocumentStringValue(valDouble.DependentValueHtml, EPresentedStrings.TableCellUnitHeader)));
+                        header.Add(new TableCellStringItem(new DocumentStringValue(valDouble.DependentValueHtml, EPresentedStrings.HtmlAbbreviationWithUnitInSquareBrackets)));
                     }
 
                     break;
                 }
                 case DocumentStringValue valueStr:
-                    header.Add(new TableCellStringItem(new DocumentStringValue(valueStr.DependentValueHtml, EPresentedStrings.TableCellUnit)));
+                    header.Add(new TableCellStringItem(new DocumentStringValue(valueStr.DependentValueHtml, EPresentedStrings.Unit)));
                     break;
 
             }

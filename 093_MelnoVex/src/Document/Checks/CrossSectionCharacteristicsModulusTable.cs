@@ -170,7 +170,7 @@ namespace MelnoVex.Document.Checks
         {
             // The cell strings in this table are presented as MathML unless a cell sets its own
             // flags.
-            PresentedStrings = EPresentedStrings.eMathML;
+            PresentedStrings = EPresentedStrings.HtmlAbbreviation;
         }
 
         protected override void ConfigureDefaultStyles()
@@ -218,7 +218,7 @@ namespace MelnoVex.Document.Checks
             var moduleOfDecisiveRow = new Cells(new List<IDocumentValue>());
             // The label cell is rendered as HTML, MathML type and symbol together, while the value
             // cells below use the same variable for units and formatting.
-            moduleOfDecisiveRow.Add(new DocumentStringValue(variables.VariableHtml(moduleOfDecisive), EPresentedStrings.eHtml | EPresentedStrings.eMathMLType | EPresentedStrings.eSymbol));
+            moduleOfDecisiveRow.Add(new DocumentStringValue(variables.VariableHtml(moduleOfDecisive), EPresentedStrings.HtmlAbbreviation));
             foreach (var item in _reduced)
             {
                 moduleOfDecisiveRow.Add(new DocumentDoubleValueHtml(variables.Variable(moduleOfDecisive), item.Modulus));
@@ -227,7 +227,7 @@ namespace MelnoVex.Document.Checks
             AddRow(new Row(moduleOfDecisiveRow));
 
             var ratioRow = new Cells(new List<IDocumentValue>());
-            ratioRow.Add(new DocumentStringValue(variables.VariableHtml(EnumVariable.ECrossSectionCharacteristics_RatioOfisoladedParts), EPresentedStrings.eMathML));
+            ratioRow.Add(new DocumentStringValue(variables.VariableHtml(EnumVariable.ECrossSectionCharacteristics_RatioOfisoladedParts), EPresentedStrings.HtmlAbbreviation));
             foreach (var item in _reduced)
             {
                 // Ratio is taken from TableModulusVM. It is whatever that type computes from the

@@ -27,7 +27,7 @@ namespace MelnoVex.Document.Checks
                 if (item.drl.LayerSizeNumber > 0)
                 {
                     sizeValue = new DocumentStringValue(new DependentValue(new VALTETIAStringTranslate(nameof(Strings.GUI_SizeNumber))),
-                        new VALTETIAStringDoesNotTranslate("#" + item.drl.LayerSizeNumber), EPresentedStrings.eValue);
+                        new VALTETIAStringDoesNotTranslate("#" + item.drl.LayerSizeNumber), EPresentedStrings.Value);
                 }
                 else
                 {
@@ -36,7 +36,7 @@ namespace MelnoVex.Document.Checks
                 // The first column is the layer Id as plain text, and the name is shown under the
                 // reinforcement set label.
                 AddRow(new Row(new Cells(new DocumentStringValue(new VALTETIAStringDoesNotTranslate(item.comp.Id.ToString())),
-                    new DocumentStringValue(stringSym, item.comp.Name, EPresentedStrings.eValue), sizeValue, new DocumentDoubleValueHtml(variables.Variable(EnumVariable.et), item.drl.DesignArea),
+                    new DocumentStringValue(stringSym, item.comp.Name, EPresentedStrings.Value), sizeValue, new DocumentDoubleValueHtml(variables.Variable(EnumVariable.et), item.drl.DesignArea),
                     new DocumentDoubleValueHtml(variables.Variable(EnumVariable.etuzivatelem), item.drl.UserArea), new DocumentDoubleValueHtml(variables.Variable(EnumVariable.eMaximum), item.drl.MaxArea))));
             }
         }

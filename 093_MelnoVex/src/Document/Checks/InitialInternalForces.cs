@@ -73,7 +73,7 @@ namespace MelnoVex.Document.Checks
                         tableRow.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(docValue.TeXAbbrevitation)));
                         tableRow.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(" = ")));
                         tableRow.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(docValue.Value)));
-                        tableRow.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(ValueHelper.PresentedString(docValue, EPresentedStrings.eDescriptionWithUnitOneToOne))));
+                        tableRow.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(ValueHelper.PresentedString(docValue, EPresentedStrings.HtmlAbbreviationWithUnitInSquareBrackets))));
                     }
                 }
                 tableBody.AddRow(tableRow);

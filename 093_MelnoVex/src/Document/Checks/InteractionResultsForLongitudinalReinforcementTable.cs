@@ -82,7 +82,7 @@ namespace MelnoVex.Document.Checks
 				// GetTableHeader renames.
 				AddRow(new Row(new Cells(new List<IDocumentValue>
 				{
-					new DocumentStringValue(dv, name, EPresentedStrings.Light), //1
+					new DocumentStringValue(dv, name, EPresentedStrings.None), //1
 					new DocumentDoubleValueHtml(variables.Variable(EnumVariable.SigmaNMEpss),component.Item2.StrainNM ), //2
 					new DocumentDoubleValueHtml(variables.Variable(EnumVariable.SigmaVEpss),component.Item2.StrainV ), //3
 					new DocumentDoubleValueHtml(variables.Variable(EnumVariable.SigmaTEpss),component.Item2.StrainT ), //4

@@ -28,7 +28,7 @@ namespace MelnoVex.Document.Checks
 					// The force column uses the given variable, which defaults to Fv.
 					AddRow(new Row(new Cells(new List<IDocumentValue>
 					{
-						new DocumentStringValue(dv, name, EPresentedStrings.Light), //1
+						new DocumentStringValue(dv, name, EPresentedStrings.None), //1
 						new DocumentDoubleValueHtml(variables.Variable(forceVariable), resultLine.Force ), //2
 					})));
 				}

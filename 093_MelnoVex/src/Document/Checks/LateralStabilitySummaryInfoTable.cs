@@ -28,8 +28,8 @@ namespace MelnoVex.Document.Checks
 			row1.Add(new TableCellStringItem());
 			row1.Add(new TableCellStringItem());
 			row1.Add(new TableCellStringItem(new VALTETIAStringTranslate("GUI_GlobalTime") + ":"));
-			row1.Add(new TableCellStringItem(new VALTETIAStringNumber(tempTime, EPresentedStrings.eValue)));
-			row1.Add(new TableCellStringItem(new VALTETIAStringNumber(tempTime, EPresentedStrings.eUnit)));
+			row1.Add(new TableCellStringItem(new VALTETIAStringNumber(tempTime, EPresentedStrings.Value)));
+			row1.Add(new TableCellStringItem(new VALTETIAStringNumber(tempTime, EPresentedStrings.Unit)));
 			tableBody.AddRow(row1);
 
 			var row2 = new TableRow();

@@ -75,7 +75,7 @@ namespace MelnoVex.Document.Checks
                 // number.
                 DependentValue temp = new DependentValue(new VALTETIAStringTranslate("GUI_SYSTEM_Y"));
                 VALTETIAStringTranslate eqp = resY.IsBraced ? new VALTETIAStringTranslate("GUI_BRACED") : new VALTETIAStringTranslate("GUI_UNBRACED");
-                eq = new DocumentExpressValue(new DocumentStringValue(temp, eqp, EPresentedStrings.Both), UnitSystem.METRIC);
+                eq = new DocumentExpressValue(new DocumentStringValue(temp, eqp, EPresentedStrings.None), UnitSystem.METRIC);
                 AddEquation(eq);
 
                 if (!equivMoment)
@@ -93,7 +93,7 @@ namespace MelnoVex.Document.Checks
                 // This is the last line added, index 7 or 11.
                 DependentValue temp2 = new DependentValue(new VALTETIAStringTranslate("GUI_SYSTEM_Z"));
                 VALTETIAStringTranslate eqp2 = resZ.IsBraced ? new VALTETIAStringTranslate("GUI_BRACED") : new VALTETIAStringTranslate("GUI_UNBRACED");
-                eq = new DocumentExpressValue(new DocumentStringValue(temp2, eqp2, EPresentedStrings.Both), UnitSystem.METRIC);
+                eq = new DocumentExpressValue(new DocumentStringValue(temp2, eqp2, EPresentedStrings.None), UnitSystem.METRIC);
                 AddEquation(eq);
 
             }

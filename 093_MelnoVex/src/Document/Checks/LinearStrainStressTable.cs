@@ -140,7 +140,7 @@ namespace MelnoVex.Document.Checks
         Cells cells = new Cells(new List<IDocumentValue>() {
           new DocumentStringValue(variables.Variable(EnumVariable.Component), pointStresStrainVM.Component),
           new DocumentStringValue(variables.Variable(EnumVariable.EnvelType), pointStresStrainVM.Envelope),
-          new DocumentStringValue(variables.Variable(EnumVariable.Point), (VALTETIAString)new VALTETIAStringDoesNotTranslate( pointStresStrainVM.StringPoint), EPresentedStrings.Plain),
+          new DocumentStringValue(variables.Variable(EnumVariable.Point), (VALTETIAString)new VALTETIAStringDoesNotTranslate( pointStresStrainVM.StringPoint), EPresentedStrings.Value),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Y), pointStresStrainVM.Y_Coordination),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Z), pointStresStrainVM.Z_Coordination),
           new DocumentStringValue(variables.Variable(EnumVariable.Extreme), (VALTETIAString)new VALTETIAStringDoesNotTranslate(pointStresStrainVM.Extreme)),

@@ -294,8 +294,8 @@ namespace MelnoVex.Document.Checks
 				newRow.Add(new TableCellStringItem());
 				var tiltAngle = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Phi),
 					this._reinforcedCrossSectionVM.TransformationAngle);
-				var valueAndUnit = new VALTETIAStringNumber(tiltAngle, EPresentedStrings.eSymbol) + " = " +
-								   new VALTETIAStringNumber(tiltAngle, EPresentedStrings.eValueWithUnit);
+				var valueAndUnit = new VALTETIAStringNumber(tiltAngle, EPresentedStrings.HtmlAbbreviation) + " = " +
+								   new VALTETIAStringNumber(tiltAngle, EPresentedStrings.ValueUnit);
 				newRow.Add(new TableCellStringItem(valueAndUnit));
 				tableBody.AddRow(newRow);
 			}
@@ -318,14 +318,14 @@ namespace MelnoVex.Document.Checks
 				// Layers and bars both show the summed steel area.
 				case PresentationType.eReinforcementBars:
 					var steelArea = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Ast), area);
-					tableCellItem1st = new TableCellStringItem(new VALTETIAStringNumber(steelArea, EPresentedStrings.eSymbol) + " = " +
-															   new VALTETIAStringNumber(steelArea, EPresentedStrings.eValueWithUnit));
+					tableCellItem1st = new TableCellStringItem(new VALTETIAStringNumber(steelArea, EPresentedStrings.HtmlAbbreviation) + " = " +
+															   new VALTETIAStringNumber(steelArea, EPresentedStrings.ValueUnit));
 					break;
 				case PresentationType.eTendons:
 					var tendonArea = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Ap), area);
 					tableCellItem1st =
-						new TableCellStringItem(new VALTETIAStringNumber(tendonArea, EPresentedStrings.eSymbol) + " = " +
-												new VALTETIAStringNumber(tendonArea, EPresentedStrings.eValueWithUnit));
+						new TableCellStringItem(new VALTETIAStringNumber(tendonArea, EPresentedStrings.HtmlAbbreviation) + " = " +
+												new VALTETIAStringNumber(tendonArea, EPresentedStrings.ValueUnit));
 					break;
 				case PresentationType.eShearReinforcement:
 					//for design load condition

@@ -37,9 +37,9 @@ namespace MelnoVex.Document.Checks
 				concreteInfo = new DocumentDoubleValueHtml(
 					variables.Variable(EnumVariable.FcPresentation),
 					materialAashto.FcAtTime);
-				tableCellItem1st = new TableCellStringItem(new VALTETIAStringNumber(concreteInfo, EPresentedStrings.eSymbol) +
-														   " (" + new VALTETIAStringNumber(age, EPresentedStrings.eValue) + ")" + " = " +
-														   new VALTETIAStringNumber(concreteInfo, EPresentedStrings.eValueWithUnit));
+				tableCellItem1st = new TableCellStringItem(new VALTETIAStringNumber(concreteInfo, EPresentedStrings.HtmlAbbreviation) +
+														   " (" + new VALTETIAStringNumber(age, EPresentedStrings.Value) + ")" + " = " +
+														   new VALTETIAStringNumber(concreteInfo, EPresentedStrings.ValueUnit));
 			}
 			return tableCellItem1st;
 		}
@@ -50,9 +50,9 @@ namespace MelnoVex.Document.Checks
 			if (this._chapter == EChapter.StressLimitationChapter)
 				return null;
 			var areaBv = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Av), area);
-			return new TableCellStringItem(new VALTETIAStringNumber(areaBv, EPresentedStrings.eSymbol) + " = " +
+			return new TableCellStringItem(new VALTETIAStringNumber(areaBv, EPresentedStrings.HtmlAbbreviation) + " = " +
 										   new VALTETIAStringNumber(areaBv,
-															   EPresentedStrings.eValueWithUnit));
+															   EPresentedStrings.ValueUnit));
 		}
 	}
 }

@@ -27,7 +27,7 @@ public class PropertiesEC23 : Properties
             return null;
         }
         var erg = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Settings_Symbol_Aw), area);
-        return new TableCellStringItem(new VALTETIAStringNumber(erg, EPresentedStrings.TableCellUnit) + " = " + new VALTETIAStringNumber(erg, EPresentedStrings.TableCellValue));
+        return new TableCellStringItem(new VALTETIAStringNumber(erg, EPresentedStrings.Unit) + " = " + new VALTETIAStringNumber(erg, EPresentedStrings.Value));
     }
 
     protected override TableCellStringItem? PresentationConcrete(IPropertiesLineVM presentedItem, bool isPretensioned, TableCellStringItem? tableCellItem1st)
@@ -62,7 +62,7 @@ public class PropertiesEC23 : Properties
 
                     // The cell reads as symbol (age) = value, with the age shown in the row-header
                     // style.
-                    tableCellItem1st = new TableCellStringItem(new VALTETIAStringNumber(value, EPresentedStrings.TableCellUnit) + " (" + new VALTETIAStringNumber(erg, EPresentedStrings.TableCellRowHeader) + ")" + " = " + new VALTETIAStringNumber(value, EPresentedStrings.TableCellValue));
+                    tableCellItem1st = new TableCellStringItem(new VALTETIAStringNumber(value, EPresentedStrings.Unit) + " (" + new VALTETIAStringNumber(erg, EPresentedStrings.Value) + ")" + " = " + new VALTETIAStringNumber(value, EPresentedStrings.Value));
                     break;
                 }
                 default:

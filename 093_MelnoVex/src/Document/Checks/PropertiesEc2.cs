@@ -25,8 +25,8 @@ namespace MelnoVex.Document.Checks
 			else
 			{
 				var areaBw = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Asw), area);
-				return new TableCellStringItem(new VALTETIAStringNumber(areaBw, EPresentedStrings.eSymbol) + " = " +
-											   new VALTETIAStringNumber(areaBw, EPresentedStrings.eValueWithUnit));
+				return new TableCellStringItem(new VALTETIAStringNumber(areaBw, EPresentedStrings.HtmlAbbreviation) + " = " +
+											   new VALTETIAStringNumber(areaBw, EPresentedStrings.ValueUnit));
 			}
 		}
 
@@ -84,9 +84,9 @@ namespace MelnoVex.Document.Checks
 						return tableCellItem1st;
 				}
 
-				tableCellItem1st = new TableCellStringItem(new VALTETIAStringNumber(concreteInfo, EPresentedStrings.eSymbol) +
-														   " (" + new VALTETIAStringNumber(age, EPresentedStrings.eValue) + ")" + " = " +
-														   new VALTETIAStringNumber(concreteInfo, EPresentedStrings.eValueWithUnit));
+				tableCellItem1st = new TableCellStringItem(new VALTETIAStringNumber(concreteInfo, EPresentedStrings.HtmlAbbreviation) +
+														   " (" + new VALTETIAStringNumber(age, EPresentedStrings.Value) + ")" + " = " +
+														   new VALTETIAStringNumber(concreteInfo, EPresentedStrings.ValueUnit));
 			}
 			return tableCellItem1st;
 		}

@@ -89,7 +89,7 @@ namespace MelnoVex.Document.Checks
             return new Row(new Cells(
             new List<IDocumentValue>
                         {
-                            new DocumentStringValue(documentDependentValue, strainStressResponseVM.Name, EPresentedStrings.RawString),
+                            new DocumentStringValue(documentDependentValue, strainStressResponseVM.Name, EPresentedStrings.None),
                             new DocumentDoubleValueHtml(Variables.Variable(EnumVariable.AsewStress), strainStressResponseVM.Stress),
                             new DocumentDoubleValueHtml(Variables.Variable(EnumVariable.AsewStressLimit), strainStressResponseVM.StressLimit),
 

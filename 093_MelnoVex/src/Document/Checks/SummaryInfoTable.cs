@@ -46,7 +46,7 @@ namespace MelnoVex.Document.Checks
             // When there is neither a position nor a name, the position stays 0.0, but row01 then
             // takes the text branch and shows an empty station.
             var stationingVariable = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.StationSection), PositionOnMember);
-            var girderVariable = new DocumentStringValue(variables.Variable(EnumVariable.Element), new VALTETIAStringDoesNotTranslate(baseCheckResultVM.GirderName), EPresentedStrings.RawString);
+            var girderVariable = new DocumentStringValue(variables.Variable(EnumVariable.Element), new VALTETIAStringDoesNotTranslate(baseCheckResultVM.GirderName), EPresentedStrings.None);
             var combinationVariable = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.GlobalTime), baseCheckResultVM.GlobalTime);
 
             TableBody tableBody = new TableBody();
@@ -82,8 +82,8 @@ namespace MelnoVex.Document.Checks
             {
                 row01.Add(new TableCellStringItem(new VALTETIAStringTranslate("GUI_Stationing") + ":"));
                 // The same variable fills two cells: its number and its unit.
-                row01.Add(new TableCellStringItem(new VALTETIAStringNumber(stationingVariable, EPresentedStrings.DecisionMessageString)));
-                row01.Add(new TableCellStringItem(new VALTETIAStringNumber(stationingVariable, EPresentedStrings.UnitString)));
+                row01.Add(new TableCellStringItem(new VALTETIAStringNumber(stationingVariable, EPresentedStrings.Value)));
+                row01.Add(new TableCellStringItem(new VALTETIAStringNumber(stationingVariable, EPresentedStrings.Unit)));
             }
 
             tableBody.AddRow(row01);
@@ -99,8 +99,8 @@ namespace MelnoVex.Document.Checks
             // An empty spacer cell that mirrors the one in row01.
             row03.Add(new TableCellStringItem());
             row03.Add(new TableCellStringItem(new VALTETIAStringTranslate("GUI_GlobalTime") + ":"));
-            row03.Add(new TableCellStringItem(new VALTETIAStringNumber(combinationVariable, EPresentedStrings.DecisionMessageString)));
-            row03.Add(new TableCellStringItem(new VALTETIAStringNumber(combinationVariable, EPresentedStrings.UnitString)));
+            row03.Add(new TableCellStringItem(new VALTETIAStringNumber(combinationVariable, EPresentedStrings.Value)));
+            row03.Add(new TableCellStringItem(new VALTETIAStringNumber(combinationVariable, EPresentedStrings.Unit)));
             tableBody.AddRow(row03);
 
             // No header is passed, so the summary renders as body rows only.

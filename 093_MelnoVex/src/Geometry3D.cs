@@ -3,52 +3,6 @@ using System;
 namespace MelnoVex
 {
     /// <summary>
-    /// A 2D direction or displacement.
-    /// </summary>
-    public class Vector
-    {
-        public Vector()
-        {
-        }
-
-        public Vector(double x, double y)
-        {
-            X = x;
-            Y = y;
-        }
-
-        public double X { get; set; }
-        public double Y { get; set; }
-
-        public double Length => Math.Sqrt(X * X + Y * Y);
-
-        /// <summary>
-        /// Scales the vector to unit length; a zero vector stays zero.
-        /// </summary>
-        public void Normalize()
-        {
-            var length = Length;
-            if (length > 0.0)
-            {
-                X /= length;
-                Y /= length;
-            }
-        }
-
-        public static Vector operator *(Vector vector, double factor) => new Vector(vector.X * factor, vector.Y * factor);
-
-        public static Vector operator *(double factor, Vector vector) => vector * factor;
-
-        public static Vector operator /(Vector vector, double divisor) => new Vector(vector.X / divisor, vector.Y / divisor);
-
-        public static Vector operator +(Vector first, Vector second) => new Vector(first.X + second.X, first.Y + second.Y);
-
-        public static Vector operator -(Vector first, Vector second) => new Vector(first.X - second.X, first.Y - second.Y);
-
-        public static Vector operator -(Vector vector) => new Vector(-vector.X, -vector.Y);
-    }
-
-    /// <summary>
     /// A point of the M–N interaction space (My, Mz, N) or of an isometric view.
     /// </summary>
     public class Point3D
