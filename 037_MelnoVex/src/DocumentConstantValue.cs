@@ -16,6 +16,13 @@ namespace MelnoVex
             _numberofDigits = numberofDigits;
         }
 
+        /// <summary>
+        /// Shown with the number of digits of the dependent value's unit.
+        /// </summary>
+        public DocumentConstantValue(DependentValue dependentValue, double value) : this(dependentValue, value, dependentValue.Numdigits)
+        {
+        }
+
         public override string Value
         {
             get

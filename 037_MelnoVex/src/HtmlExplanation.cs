@@ -11,7 +11,7 @@ namespace MelnoVex
         /// <summary>
         /// The style is used as the paragraph's class attribute.
         /// </summary>
-        public HtmlExplanation(DependentValue value, string style)
+        public HtmlExplanation(DependentValue value, string style = HtmlElementStyles.Explanation)
         {
             _value = value;
             _style = style;

@@ -27,7 +27,7 @@ namespace MelnoVex
         protected List<Row> Rows = new List<Row>();
 
         protected HtmlTable(DocumentSettings documentSettings, IVariables variables,
-                            VALTETIAString title, TableType tableType = TableType.TableResults) 
+                            VALTETIAString title = null, TableType tableType = TableType.TableResults) 
                                 : base(documentSettings, variables, title, tableType)
         {
         }

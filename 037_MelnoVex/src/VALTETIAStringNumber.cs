@@ -13,7 +13,7 @@ namespace MelnoVex
         private readonly DocumentDoubleValueHtml _documentDoubleValueHtml;
         private readonly EPresentedStrings _ePresentedStrings;
 
-        public VALTETIAStringNumber(DocumentDoubleValueHtml documentDoubleValueHtml, EPresentedStrings ePresentedStrings) : base(string.Empty, StringType.Number)
+        public VALTETIAStringNumber(DocumentDoubleValueHtml documentDoubleValueHtml, EPresentedStrings ePresentedStrings = EPresentedStrings.Value) : base(string.Empty, StringType.Number)
         {
             _documentDoubleValueHtml = documentDoubleValueHtml;
             _ePresentedStrings = ePresentedStrings;

@@ -32,7 +32,7 @@ namespace MelnoVex
         /// The difference must reach precision: IsMore(1.00001, 1) is true, but IsMore(1.0000005,
         /// 1) is false.
         /// </summary>
-        public static bool IsMore(double leftValue, double rightValue, double precision = 0.000001) { return (leftValue - rightValue >= precision); }
+        public static bool IsMore(double leftValue, double rightValue = 0.0, double precision = 0.000001) { return (leftValue - rightValue >= precision); }
 
         /// <summary>
         /// Left may fall short of right by up to precision and still count.

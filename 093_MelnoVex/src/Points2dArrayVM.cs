@@ -12,7 +12,7 @@ namespace MelnoVex
         {
             ID = -1;
         }
-        public Points2dArrayVM(IEnumerable<Point2D> points, int id) :base(points)
+        public Points2dArrayVM(IEnumerable<Point2D> points, int id = 0) :base(points)
         {
             ID = id;
         }

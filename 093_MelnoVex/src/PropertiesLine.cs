@@ -5,5 +5,14 @@ namespace MelnoVex
     /// </summary>
     public interface IPropertiesLineVM
     {
+        int Id { get; }
+
+        VALTETIAString PresentationName { get; }
+
+        PresentationType Type { get; }
+
+        string MaterialName { get; }
+
+        double? Area { get; }
     }
 }

@@ -505,7 +505,7 @@ namespace MelnoVex
         /// <param name="stressScales">Масштабы напряжний. nu - для арматуры, nu1 - для сжатого БГ, nu2 - для растянутого БГ. ВАЖНО: nu1 и nu2 - наибольшие по модулю из данного типа БГ</param>
         internal bool CreateResponseResultPictures(ImageData imageData,
             IList<SvgScene> additionalScenes, IList<SvgScene> postAdditionalScenes, PenSetting boundaryPen, 
-            AddStressDimLineData addStressDimLineData, Scales stressScales, bool drawStrain, bool drawStress = true)
+            AddStressDimLineData addStressDimLineData, Scales stressScales, bool drawStrain = true, bool drawStress = true)
         {
 
             var responseResultVM = imageData.BaseResultVM != null ? imageData.BaseResultVM : null;

@@ -133,7 +133,7 @@ namespace MelnoVex
             // The message is placed at the scene origin and left-aligned.
             svgSceneCSS.CreateISvgText(text, new Point2D(0, 0),
                 new TextProperties(new SvgClassSettingsText(ClassValue.textPictureStrain, 0.3f, Color.Black),
-                SvgCustomText.ETextAlignments.Left, isErrorText: false, 0f, 0.0), true);
+                SvgCustomText.ETextAlignments.Left, false, 0f, 0.0), true);
         }
 
         internal SvgScene CreateLoadingConcreteScene(SvgCreator svgCreator, Matrix2D matrix,
@@ -286,7 +286,7 @@ namespace MelnoVex
                     // of it, each coloured by the sign of its own end strain.
                     var neutralAxisPoint = strainStressPoints.Where(c =>
                         c is StrainStressResultConcreteVM && Math.Abs(c.Id) == componentId && Numeric.IsZero(c.Strain, eps: GC.eps12) &&
-                        Numeric.IsZero(c.Stress, eps: 1e-6));
+                        Numeric.IsZero(c.Stress, 1e-6));
                     if (neutralAxisPoint.Any() && minPointModify != null && maxPointModify != null)
                     {
                         var neutralAxisPointModify = neutralAxisPoint.FirstOrDefault();
@@ -480,7 +480,7 @@ namespace MelnoVex
                 var index = strainsReinforcement.FindIndex(
                     c =>
                         Numeric.AreEquals(matrix.TransformPoint2d(c.Point).Y, matrix.TransformPoint2d(point.Point).Y,
-                            eps: 1e-6));
+                            1e-6));
                 if (index < 0)
                 {
                     strainsReinforcement.Add(point);
@@ -508,7 +508,7 @@ namespace MelnoVex
                 scene.CreateISvgText(strainVariable, new Point2D(0, 0),
                     new TextProperties(
                         new SvgClassSettingsText(ClassValue.textPictureStrain, settings.FontSize * 1.5f, Color.Black),
-                        SvgCustomText.ETextAlignments.MiddleHorizontal, isErrorText: false, 0f, 0.0), true);
+                        SvgCustomText.ETextAlignments.MiddleHorizontal, false, 0f, 0.0), true);
             }
         }
         #endregion

@@ -234,7 +234,7 @@ namespace MelnoVex
                                                IxveTix.Code checkCode)
         {
             double sceneScaleNumber = GetSceneScaleNumber(reinforcedCrossSectionVM);
-            SvgCreator svgCreator = new SvgCreator(presSetting, svgCreatorSetting, documentPicturesDictionary, sceneScaleNumber: sceneScaleNumber);
+            SvgCreator svgCreator = new SvgCreator(presSetting, svgCreatorSetting, documentPicturesDictionary, sceneScaleNumber);
 
             int imageCounter = 0;
 

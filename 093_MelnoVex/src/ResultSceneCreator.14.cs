@@ -210,7 +210,7 @@ namespace MelnoVex
             {
                 var imageDataStrain = new ImageData(scaler, inputDataContainer.ReinforcedCrossSectionVM, inputDataContainer.ResponseResultVM);
                 return CreateResponseResultImage(imageDataStrain, null, additionalScenes,
-                    settings.BoundaryPenThin,  null, addBoundary: true);
+                    settings.BoundaryPenThin,  null, true);
             }
             return scaler.Create();
         }
@@ -389,12 +389,12 @@ namespace MelnoVex
                 default:
                     throw new NotImplementedException();
             }
-            shearArrow.CreateTextAtTheEnd(shearText, SvgCustomText.ETextAlignments.Top, new SvgClassSettingsText(ClassValue.duct, 0.2f, vectorColor), addTextArrow: true, distanceTextFromEndPoint: 0.5f);
+            shearArrow.CreateTextAtTheEnd(shearText, SvgCustomText.ETextAlignments.Top, new SvgClassSettingsText(ClassValue.duct, 0.2f, vectorColor), true, 0.5f);
             var torsionArrow = sceneArrows.CreateMomentArrow(new Point2D(), isTorsionPositive, 0.5f, new SvgClassSettingsLine(ClassValue.dimensionText, vectorColor, 1.5f), 0.3f);
             // The label goes on the side where the moment arrow ends, which depends on the torsion
             // sign.
             var alignment = isTorsionPositive ? SvgCustomText.ETextAlignments.Right : SvgCustomText.ETextAlignments.Left;
-            torsionArrow.CreateTextAtTheEnd(torsionText, alignment, new SvgClassSettingsText(ClassValue.localAxis, 0.2f, vectorColor), addTextArrow: true, distanceTextFromEndPoint: 0.5f);
+            torsionArrow.CreateTextAtTheEnd(torsionText, alignment, new SvgClassSettingsText(ClassValue.localAxis, 0.2f, vectorColor), true, 0.5f);
 
             postScenes.Add(sceneArrows);
 
@@ -598,7 +598,7 @@ namespace MelnoVex
         internal class CutSettings
         {
             public CutSettings(OneSideCutSettings leftCutSetting, OneSideCutSettings rightCutSetting, double memberLength, double height, double stressScale,
-                bool drawAxis, List<double> lineTypeDash)
+                bool drawAxis, List<double> lineTypeDash = null)
             {
                 LeftCutSetting = leftCutSetting;
                 RightCutSetting = rightCutSetting;

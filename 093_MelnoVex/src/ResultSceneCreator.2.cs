@@ -396,7 +396,7 @@ namespace MelnoVex
         /// <param name="rightPoint"></param>
         /// <param name="sigmaAxisPoint"></param>
         /// <param name="maxSigma"></param>
-        internal void DrawBeamAxisCut(SvgScene scene, double leftPoint, double rightPoint, double sigmaAxisPoint, double maxSigma, CutSettings cutSettings, EnumVariable sigmaPdVariable)
+        internal void DrawBeamAxisCut(SvgScene scene, double leftPoint, double rightPoint, double sigmaAxisPoint, double maxSigma, CutSettings cutSettings, EnumVariable sigmaPdVariable = EnumVariable.SigmaPd)
         {
             if (!cutSettings.DrawAxis) return;
 

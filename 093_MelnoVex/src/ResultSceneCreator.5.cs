@@ -136,7 +136,7 @@ namespace MelnoVex
         /// is drawn before any scenes supplied by the caller.
         /// </summary>
         internal void CreateCssSceneWithNeutralLines(SvgCreator svgCreator, ReinforcedCrossSectionVM reinforcedCrossSectionVM, SvgScene sceneCss,
-            Results.ResponseResultVM responseResultVM, IList<SvgScene> additionalScenes, Points2dArrayVM neutralPolyline)
+            Results.ResponseResultVM responseResultVM, IList<SvgScene> additionalScenes, Points2dArrayVM neutralPolyline = null)
         {
             if (responseResultVM != null && responseResultVM.PressureConcretePoints != null &&
                 responseResultVM.PressureConcretePoints.Any())
@@ -495,7 +495,7 @@ namespace MelnoVex
         }
 
         internal string CreateCrossSectionImage(SvgCreator svgCreator, ReinforcedCrossSectionVM reinforcedCrossSectionVM,
-            IList<SvgScene> additionalScenes, IList<SvgScene> postAdditionalScenes)
+            IList<SvgScene> additionalScenes = null, IList<SvgScene> postAdditionalScenes = null)
         {
             var cssScene = svgCreator.CreateScene();
             var presentSettings = new PresentCrossSectionSetting()

@@ -476,7 +476,7 @@ namespace MelnoVex
                 scenes.Add(extremeStressesScene);
             }
 
-            return CreateResponseResultImage(new ImageData(svgCreatorImages, reinforcedCrossSectionVM, baseResultVM), extraScenes: scenes);
+            return CreateResponseResultImage(new ImageData(svgCreatorImages, reinforcedCrossSectionVM, baseResultVM), scenes);
         }
 
         /// <summary>

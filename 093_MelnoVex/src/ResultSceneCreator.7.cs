@@ -304,10 +304,10 @@ namespace MelnoVex
                                 0.7f,
                                 new SvgClassSettingsLabel(ClassValue.reinforcementBarReferenceCircle,
                                                           ClassValue.reinforcementBarReferenceText,
-                                                          penDimensionLineStroke: settings.DimensionLineSetting.DimensionLinePen,
-                                                          scaleOfText: 0.25f
+                                                          settings.DimensionLineSetting.DimensionLinePen,
+                                                          0.25f
                                 ),
-                                scaleOfCircle: 0.75f);
+                                0.75f);
         }
         #endregion
 
@@ -573,7 +573,7 @@ namespace MelnoVex
                         CreateDetailingReinfItemLabel(scene, layer.Points, layer.Id);
 
                         // The cut-out is framed around the layer's points at scale factor 2.
-                        string errorMessage = CreateCutOutScene(svgCreator, reinforcedCrossSectionVM, layer.Points, widthHeightRatio, scaleCoof: 2);
+                        string errorMessage = CreateCutOutScene(svgCreator, reinforcedCrossSectionVM, layer.Points, widthHeightRatio, 2);
                         if (errorMessage != null)
                         {
                             return errorMessage;
@@ -603,7 +603,7 @@ namespace MelnoVex
                 additionalScenes = new List<SvgScene>();
                 // This view shows the VRdc form of the shear item. The minimum-total-shear image
                 // uses VSdc.
-                var shearItemScene = CreateShearItemScene(svgCreator, shearItemVM, isVSdc: false, isVRdc: true, shearWidthVariable, effectiveHeightVariable);
+                var shearItemScene = CreateShearItemScene(svgCreator, shearItemVM, false, true, shearWidthVariable, effectiveHeightVariable);
                 additionalScenes.Add(shearItemScene);
             }
 
@@ -665,7 +665,7 @@ namespace MelnoVex
             if (shearItemVM != null)
             {
                 additionalScenes = new List<SvgScene>();
-                var shearItemScene = CreateShearItemScene(svgCreator, shearItemVM, isVSdc: true, isVRdc: false, shearWidthVariable, effectiveHeightVariable);
+                var shearItemScene = CreateShearItemScene(svgCreator, shearItemVM, true, false, shearWidthVariable, effectiveHeightVariable);
                 additionalScenes.Add(shearItemScene);
             }
 
@@ -705,7 +705,7 @@ namespace MelnoVex
             if (shearItemVM != null)
             {
                 additionalScenes = new List<SvgScene>();
-                var shearItemScene = CreateShearItemScene(svgCreator, shearItemVM, isVSdc: false, isVRdc: true, shearWidthVariable, effectiveHeightVariable);
+                var shearItemScene = CreateShearItemScene(svgCreator, shearItemVM, false, true, shearWidthVariable, effectiveHeightVariable);
                 additionalScenes.Add(shearItemScene);
             }
 
@@ -749,10 +749,10 @@ namespace MelnoVex
                 SvgScene tscScene = svgCreator.CreateScene();
                 // The torsion outline is filled as a compressed area, and the opening is then
                 // painted over it in the background colour, so only the wall shows.
-                tscScene.CreatePolygon(torsionItemVM.Outline, new SvgClassSettingsPolygon(ClassValue.compressedArea, boundaryColor: this.settings.BoundaryPen.StrokeColor,
-                    boundaryWidth: 1, penFillColor: settings.PressurePartPen.StrokeColor));
-                tscScene.CreatePolygon(torsionItemVM.Opening, new SvgClassSettingsPolygon(ClassValue.dimensionLine, boundaryColor: this.settings.BoundaryPen.StrokeColor,
-                    boundaryWidth: 1, penFillColor: settings.BackgroundPen.StrokeColor));
+                tscScene.CreatePolygon(torsionItemVM.Outline, new SvgClassSettingsPolygon(ClassValue.compressedArea, this.settings.BoundaryPen.StrokeColor,
+                    1, settings.PressurePartPen.StrokeColor));
+                tscScene.CreatePolygon(torsionItemVM.Opening, new SvgClassSettingsPolygon(ClassValue.dimensionLine, this.settings.BoundaryPen.StrokeColor,
+                    1, settings.BackgroundPen.StrokeColor));
 
 
                 var colorLine = Color.DimGray;
@@ -783,7 +783,7 @@ namespace MelnoVex
                         else
                         {
                             additionalScene0.CreatePolygon(opening.Opening, new SvgClassSettingsPolygon(ClassValue.dimensionLine, this.settings.BoundaryPenThin,
-                                fillClr: settings.BackgroundPen.StrokeColor));
+                                settings.BackgroundPen.StrokeColor));
                         }
                     }
                 }

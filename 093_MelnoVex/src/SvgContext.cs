@@ -71,7 +71,7 @@ namespace MelnoVex
 
 	public class SvgClassSettingsText : SvgClassSettings
 	{
-		public SvgClassSettingsText(ClassValue classValue, float fontSize, Color? strokeColor) : base(classValue)
+		public SvgClassSettingsText(ClassValue classValue, float fontSize, Color? strokeColor = null) : base(classValue)
 		{
 			this.FontSize = fontSize;
 			this.StrokeColor = strokeColor;

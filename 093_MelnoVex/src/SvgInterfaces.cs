@@ -1,3 +1,5 @@
+using System.Drawing;
+
 namespace MelnoVex
 {
     /// <summary>
@@ -22,5 +24,19 @@ namespace MelnoVex
         }
 
         void Scale(float widthRatio);
+
+        void AddOffset(float offsetX, float offsetY);
+
+        void SetColor(Color color);
+
+        float GetX();
+
+        void SetX(float x);
+
+        float GetY();
+
+        void SetY(float y);
+
+        void SetBackgroundOpacity(float opacity);
     }
 }

@@ -142,7 +142,7 @@ namespace MelnoVex
             Children.Add(new SvgAxis(SvgDefinitionList, point3, point4, sceneScale, labelAxis, labelV, textPropertiesVertical, lineClassValue));
         }
 
-        public SvgArrow CreateArrow(Point2D arrowPoint, Vector arrowOrientation, float arrowLength, SvgClassSettingsLine classSettingsLine, EArrowTypes arrowType)
+        public SvgArrow CreateArrow(Point2D arrowPoint, Vector arrowOrientation, float arrowLength, SvgClassSettingsLine classSettingsLine, EArrowTypes arrowType = EArrowTypes.IncludeArrowLine)
         {
             if (arrowPoint == null) return null;
             return new SvgArrow(this, arrowPoint, arrowOrientation, classSettingsLine, arrowLength, sceneScale, arrowType);

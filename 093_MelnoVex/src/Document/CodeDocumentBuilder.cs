@@ -854,7 +854,7 @@ namespace MelnoVex.Document
             return new IHtmlDocumentItem[] { new HtmlPicture(settingImg, new HtmlParagraph(new VALTETIAStringTranslate(headerKey), "paragraph-table-title")) };
         }
 
-        protected IHtmlDocumentItem[] CreateTorsionResultPicture(TorsionModelVM torsionVM, Point2D ShearCentre, InternalForcesVM InternalForces, string headerKey, Code checkCode)
+        protected IHtmlDocumentItem[] CreateTorsionResultPicture(TorsionModelVM torsionVM, Point2D ShearCentre, InternalForcesVM InternalForces, string headerKey = nameof(EnumVariable.GUI_TorsionPicture), Code checkCode = Code.EC2)
         {
             string pictureName = GeneratePictureNameForDocument();
             int imageWidth = 400;

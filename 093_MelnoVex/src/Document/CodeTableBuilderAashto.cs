@@ -124,7 +124,7 @@ namespace MelnoVex.Document
 
                 // The overhang table is added only when the casting overhang data is complete, so
                 // a partial record drops the table but keeps the rest of the block.
-                if (tendonAchorageExtreme.IsOverhangDataOk(casting: true))
+                if (tendonAchorageExtreme.IsOverhangDataOk(true))
                 {
                     htmlDocumentItems.AddRange(OverhangTable(codeDocumentBuilder.DocumentSettings, codeDocumentBuilder.Variables, tendonAchorageExtreme, true));
                 }

@@ -144,7 +144,7 @@ namespace MelnoVex.Document
                     {
                         htmlDocumentItems.AddRange(codeDocumentBuilder.AnchorageZoneHeader());
 
-                        if (tendonAchorageExtreme.IsOverhangDataOk(casting: true))
+                        if (tendonAchorageExtreme.IsOverhangDataOk(true))
                         {
                             htmlDocumentItems.AddRange(this.OverhangTable(codeDocumentBuilder.DocumentSettings, codeDocumentBuilder.Variables, tendonAchorageExtreme, true));
                         }

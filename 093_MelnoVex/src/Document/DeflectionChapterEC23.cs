@@ -97,7 +97,7 @@ namespace MelnoVex.Document
             return new IHtmlDocumentItem[]
             {
                 new StiffnessOverviewTableEC23(DocumentSettings, Variables, _deflectionResultVM.Stiffness,
-                    new VALTETIAStringTranslate("GUI_StiffnessOverview"), isFirstTableInDocument: true)
+                    new VALTETIAStringTranslate("GUI_StiffnessOverview"), true)
             };
         }
 
@@ -106,7 +106,7 @@ namespace MelnoVex.Document
             return new IHtmlDocumentItem[]
             {
                 new StiffnessKCoefficientsTableEC23(DocumentSettings, Variables, _deflectionResultVM.Stiffness,
-                    new VALTETIAStringTranslate("GUI_StiffnessKCoefficients"), isFirstTableInDocument: true)
+                    new VALTETIAStringTranslate("GUI_StiffnessKCoefficients"), true)
             };
         }
 

@@ -118,7 +118,7 @@ namespace MelnoVex.Document
                                                                              string pictureName, 
                                                                              Results.ShearModelItemVM shearItemVM,
                                                                              EnumVariable shearWidthVariable,
-                                                                             EnumVariable effectiveHeightVariable)
+                                                                             EnumVariable effectiveHeightVariable = EnumVariable.ShearEffectiveHeight)
         {
             int svgWidth = 220;
             int svgHeight = 160;

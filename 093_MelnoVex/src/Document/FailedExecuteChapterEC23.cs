@@ -29,7 +29,7 @@ namespace MelnoVex.Document
             // the ApproveFail title, which GetMainHeader maps through its default case.
             var outputType = baseCheckResultVM is Results.FailedExecuteResultVM ? ((Results.FailedExecuteResultVM)baseCheckResultVM).OriginalOutputType : OutputType.None;
             string headerTitle = GetMainHeader(outputType);
-            return new[] { new HtmlParagraph(new VALTETIAStringTranslate(headerTitle), "paragraph-main-title", adaptive: false) };
+            return new[] { new HtmlParagraph(new VALTETIAStringTranslate(headerTitle), "paragraph-main-title", false) };
         }
 
 		/// <summary>

@@ -168,7 +168,7 @@ namespace MelnoVex.Document
             return new[]
             {
                 new HtmlParagraph(new VALTETIAStringTranslate(nameof(EnumVariable.GUI_Interaction_CaptionName)),
-                    spaceBeforeAfter: false, styleClass: "paragraph-main-title")
+                    false, "paragraph-main-title")
             };
         }
 
@@ -180,7 +180,7 @@ namespace MelnoVex.Document
                 {
                     new HtmlParagraph(new VALTETIAStringTranslate(nameof(EnumVariable
                             .GUI_HeaderInteractionResultsForShearReinforcement)),
-                        "paragraph-table-title", spaceBeforeAfter: false)
+                        "paragraph-table-title", false)
                 };
 
             return new IHtmlDocumentItem[] { };
@@ -192,7 +192,7 @@ namespace MelnoVex.Document
             {
                 new HtmlParagraph(new VALTETIAStringTranslate(nameof(EnumVariable
                         .GUI_HeaderInteractionResultsForConcreteStrut)), "paragraph-table-title",
-                    spaceBeforeAfter: false)
+                    false)
             };
         }
 

@@ -49,7 +49,7 @@ namespace MelnoVex.Document
             return new[]
             {
                 new HtmlParagraph(new VALTETIAStringTranslate(nameof(EnumVariable.GUI_InternalForces)),
-                    spaceBeforeAfter: false, styleClass: "paragraph-main-title"),
+                    false, "paragraph-main-title"),
             };
         }
 

@@ -242,12 +242,12 @@ namespace MelnoVex.Document
 
         private IHtmlDocumentItem[] MtransformationEquationY(SecondOrderEffectResultVM secondOrderEffectResultVM)
         {
-            HtmlEquation eq11_37_38Y = new MtransformationEquationBase(secondOrderEffectResultVM, SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Y, usingLRestraind: false, documentSettings, Variables);
+            HtmlEquation eq11_37_38Y = new MtransformationEquationBase(secondOrderEffectResultVM, SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Y, false, documentSettings, Variables);
             return new IHtmlDocumentItem[] { RenderEquation(eq11_37_38Y) };
         }
         private IHtmlDocumentItem[] MtransformationEquationZ(SecondOrderEffectResultVM secondOrderEffectResultVM)
         {
-            HtmlEquation eq11_37_38Z = new MtransformationEquationBase(secondOrderEffectResultVM, SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Z, usingLRestraind: false, documentSettings, Variables);
+            HtmlEquation eq11_37_38Z = new MtransformationEquationBase(secondOrderEffectResultVM, SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Z, false, documentSettings, Variables);
             return new IHtmlDocumentItem[] { RenderEquation(eq11_37_38Z) };
         }
         private IHtmlDocumentItem[] L0MainAxis1Equation(SecondOrderEffectResultVM secondOrderEffectResultVM)

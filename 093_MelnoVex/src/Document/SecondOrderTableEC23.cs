@@ -127,7 +127,7 @@ namespace MelnoVex.Document
         /// CalculationInMainAxis. Geometric imperfections are always included here, because
         /// isGeomImpSwitchOff is fixed to false.
         /// </summary>
-        public IHtmlDocumentItem[] CreateTableSLSCombi(string combinationName)
+        public IHtmlDocumentItem[] CreateTableSLSCombi(string combinationName = null)
         {
             var equations = new List<IHtmlDocumentItem>();
             var chapter = new SecondOrderChapterEC23(pictureHandler, documentSettings, codeTableBuilder, variables, builder);

@@ -183,12 +183,12 @@ namespace MelnoVex.Document
 
 		IHtmlDocumentItem[] StiffnessOverviewTable()
 		{
-			return new IHtmlDocumentItem[] { new StiffnessOverviewTableEC23(DocumentSettings, Variables, stiffnessResultVM, new VALTETIAStringTranslate("GUI_StiffnessOverview"), shortHeader: false)};
+			return new IHtmlDocumentItem[] { new StiffnessOverviewTableEC23(DocumentSettings, Variables, stiffnessResultVM, new VALTETIAStringTranslate("GUI_StiffnessOverview"), false)};
 		}
 
 		IHtmlDocumentItem[] StiffnessKCoefficientsTable()
 		{
-			return new IHtmlDocumentItem[] { new StiffnessKCoefficientsTableEC23(DocumentSettings, Variables, stiffnessResultVM, new VALTETIAStringTranslate("GUI_StiffnessKCoefficients"), shortHeader: false) };
+			return new IHtmlDocumentItem[] { new StiffnessKCoefficientsTableEC23(DocumentSettings, Variables, stiffnessResultVM, new VALTETIAStringTranslate("GUI_StiffnessKCoefficients"), false) };
 		}
 
 		/// <summary>

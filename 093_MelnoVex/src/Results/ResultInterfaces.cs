@@ -8,16 +8,22 @@ namespace MelnoVex.Results
     }
 
     /// <summary>
-    /// A check result of a chapter with a results overview.
+    /// A check result whose report shows the strain–stress response of the section.
     /// </summary>
     public interface IResults
     {
+        ResponseResultVM ResponseResult { get; }
     }
 
     /// <summary>
-    /// Cross-section characteristics (area, centre of gravity, moments of inertia) of a result.
+    /// Cross-section characteristics of a result: gross, net and transformed.
     /// </summary>
     public interface ICrossSectionCharacterictics
     {
+        CharacteristicsVM CrossSectionChars { get; }
+
+        CharacteristicsVM NetChars { get; }
+
+        CharacteristicsVM TransformedChars { get; }
     }
 }

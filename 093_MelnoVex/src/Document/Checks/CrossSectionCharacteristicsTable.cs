@@ -8,7 +8,7 @@ namespace MelnoVex.Document.Checks
       Results.CharacteristicsVM crossSectionChars,
       Results.CharacteristicsVM netChars,
       Results.CharacteristicsVM transformedChars,
-      VALTETIAString title)
+      VALTETIAString title = null)
       : base(documentSettings, variables, title)
     {
       // Rows come in a fixed order: gross, net, then transformed section. Each row fills the same

@@ -64,7 +64,7 @@ namespace MelnoVex.Document.Checks
             // In SI output the force term is multiplied by a shown constant of 10 in brackets;
             // other unit systems show the plain quotient.
             if (_equationUnitSystem == UnitSystem.METRIC)
-                v = new DocumentLaTeXTimes(vFull, new DocumentKConstantValue(Variables.Variable(EnumVariable.coeff), "10", addBrackets: true));
+                v = new DocumentLaTeXTimes(vFull, new DocumentKConstantValue(Variables.Variable(EnumVariable.coeff), "10", true));
 
             return AppendPercentageFactor(Variables, v);
         }

@@ -5,5 +5,14 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public interface IStrainStressResponseVM
     {
+        VALTETIAString Name { get; }
+
+        double Stress { get; }
+
+        double StressLimit { get; }
+
+        double Eps { get; }
+
+        double EpsLimit { get; }
     }
 }

@@ -34,7 +34,7 @@ namespace MelnoVex.Document.Checks
 		}
 
 		public InteractionResultsForLongitudinalReinforcementTable(DocumentSettings documentSettings, Variables variables,
-			ReinforcedCrossSectionVM reinforcedCrossSectionVM, IList<ResultInteractionLine> ResultTable, VALTETIAString title, EnumVariable uVariable = EnumVariable.U)
+			ReinforcedCrossSectionVM reinforcedCrossSectionVM, IList<ResultInteractionLine> ResultTable, VALTETIAString title = null, EnumVariable uVariable = EnumVariable.U)
 			: base(documentSettings, variables, title, TableType.TableResults)
 		{
 			_uVariable = uVariable;

@@ -10,7 +10,7 @@ namespace MelnoVex.Document.Checks
 	public class InteractionUnbalancedForcesTable : HtmlTable
 	{
 		public InteractionUnbalancedForcesTable(DocumentSettings documentSettings, Variables variables,
-			ReinforcedCrossSectionVM reinforcedCrossSectionVM, IList<UnbalancedForceLine> forcesTable, VALTETIAString title, EnumVariable forceVariable = EnumVariable.Fv)
+			ReinforcedCrossSectionVM reinforcedCrossSectionVM, IList<UnbalancedForceLine> forcesTable, VALTETIAString title = null, EnumVariable forceVariable = EnumVariable.Fv)
 			: base(documentSettings, variables, title, TableType.TableResults)
 		{
 			if (forcesTable != null && forcesTable.Count > 0)

@@ -15,26 +15,26 @@ namespace MelnoVex.Document.Checks
             if (!Precision.IsZero(shearResultVM.JointCheckVM.JointDetailedResult.UpperN) && !Precision.IsZero(shearResultVM.JointCheckVM.JointDetailedResult.LowerN))
             {
                 var equation0 = new DocumentEquationInLine(
-                    variable: new DocumentDoubleValue(
-                        variable: this.Variables.Variable(EnumVariable.Beta),
+                    new DocumentDoubleValue(
+                        this.Variables.Variable(EnumVariable.Beta),
                         value: shearResultVM.JointCheckVM.JointDetailedResult.Beta),
-                    value: new DocumentLaTeXAbs(
-                        values: new DocumentLaTeXfraction(
-                            values1: new DocumentDoubleValue(
-                                variable: this.Variables.Variable(EnumVariable.UpperN),
+                    new DocumentLaTeXAbs(
+                        new DocumentLaTeXfraction(
+                            new DocumentDoubleValue(
+                                this.Variables.Variable(EnumVariable.UpperN),
                                 value: shearResultVM.JointCheckVM.JointDetailedResult.UpperN),
-                            values2: new DocumentLaTeXPlus(
-                                values1: new DocumentDoubleValue(
-                                    variable: this.Variables.Variable(EnumVariable.UpperN),
+                            new DocumentLaTeXPlus(
+                                new DocumentDoubleValue(
+                                    this.Variables.Variable(EnumVariable.UpperN),
                                     value: shearResultVM.JointCheckVM.JointDetailedResult.UpperN),
-                                values2: new DocumentDoubleValue(
-                                    variable: this.Variables.Variable(EnumVariable.LowerN),
+                                new DocumentDoubleValue(
+                                    this.Variables.Variable(EnumVariable.LowerN),
                                     value: shearResultVM.JointCheckVM.JointDetailedResult.LowerN)))),
                     UnitSystem.NONE);
                 this.AddEquation(equation: equation0);
                 // The reference is added only inside the guard, so a skipped equation never leaves
                 // a dangling clause citation.
-                this.AddReference(reference: "6.2.5 (1)");
+                this.AddReference("6.2.5 (1)");
             }
         }
     }

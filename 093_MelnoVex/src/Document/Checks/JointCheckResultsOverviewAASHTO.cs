@@ -27,14 +27,14 @@ namespace MelnoVex.Document.Checks
                     // removing a value shifts every later column.
                     var row = new Row(
                                 cells: new Cells(
-                                    cellValues: new List<IDocumentValue>()
+                                    new List<IDocumentValue>()
                                     {
                                     new DocumentStringValue(value: jointName),
-                                    new DocumentDoubleValueHtml(variable: variables.Variable(EnumVariable.Vui), value: jointOverviewResult.Vui),
-                                    new DocumentDoubleValueHtml(variable: variables.Variable(EnumVariable.Vni), value: jointOverviewResult.Vni),
-                                    new DocumentDoubleValueHtml(variable: variables.Variable(EnumVariable.ResistanceFactor), value: jointOverviewResult.ResistanceFactor),
-                                    new DocumentDoubleValueHtml(variable: variables.Variable(EnumVariable.Vri), value: jointOverviewResult.Vri),
-                                    new DocumentDoubleValueHtml(variable: variables.Variable(EnumVariable.U), value: jointOverviewResult.U)
+                                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Vui), value: jointOverviewResult.Vui),
+                                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Vni), value: jointOverviewResult.Vni),
+                                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.ResistanceFactor), value: jointOverviewResult.ResistanceFactor),
+                                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Vri), value: jointOverviewResult.Vri),
+                                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.U), value: jointOverviewResult.U)
                                     }
                                 )
                               );

@@ -26,12 +26,12 @@ namespace MelnoVex.Document.Checks
                     // Keep this cell order in step with the header columns.
                     var row = new Row(
                                 cells: new Cells(
-                                    cellValues: new List<IDocumentValue>()
+                                    new List<IDocumentValue>()
                                     {
                                     new DocumentStringValue(value: jointName),
-                                    new DocumentDoubleValueHtml(variable: variables.Variable(EnumVariable.VEdi), value: jointOverviewResult.VEdi),
-                                    new DocumentDoubleValueHtml(variable: variables.Variable(EnumVariable.VRdi), value: jointOverviewResult.VRdi),
-                                    new DocumentDoubleValueHtml(variable: variables.Variable(EnumVariable.U), value: jointOverviewResult.U)
+                                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.VEdi), value: jointOverviewResult.VEdi),
+                                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.VRdi), value: jointOverviewResult.VRdi),
+                                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.U), value: jointOverviewResult.U)
                                     }
                                 )
                               );

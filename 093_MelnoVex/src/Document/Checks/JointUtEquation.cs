@@ -14,17 +14,17 @@ namespace MelnoVex.Document.Checks
             // Only the demand VEdi sits inside the absolute value, so a negative shear still gives
             // a positive utilization. The resistance is not wrapped.
             var equation0 = new DocumentEquationInLine(
-                variable: new DocumentDoubleValue(
-                    variable: this.Variables.Variable(EnumVariable.U),
+                new DocumentDoubleValue(
+                    this.Variables.Variable(EnumVariable.U),
                     value: shearResultVM.JointCheckVM.JointDetailedResult.U),
-                value: AppendPercentageFactor(variables: variables, value: new DocumentLaTeXfraction(
-                    values1: new DocumentLaTeXAbs(
-                            values: new DocumentDoubleValue(
-                                    variable: this.Variables.Variable(EnumVariable.VEdi),
+                AppendPercentageFactor(variables: variables, new DocumentLaTeXfraction(
+                    new DocumentLaTeXAbs(
+                            new DocumentDoubleValue(
+                                    this.Variables.Variable(EnumVariable.VEdi),
                                     value: shearResultVM.JointCheckVM.JointDetailedResult.VEdi)),
-                    values2: new DocumentDoubleValue
+                    new DocumentDoubleValue
                         (
-                            variable: this.Variables.Variable(EnumVariable.VRdi),
+                            this.Variables.Variable(EnumVariable.VRdi),
                             value: shearResultVM.JointCheckVM.JointDetailedResult.VRdi)
                 )),
                 UnitSystem.METRIC);

@@ -12,17 +12,17 @@ namespace MelnoVex.Document.Checks
             // The absolute value applies to Vui only. Vri is shown as stored, so the sign of the
             // applied shear does not affect U.
             var equation0 = new DocumentEquationInLine(
-                variable: new DocumentDoubleValue(
-                    variable: this.Variables.Variable(EnumVariable.U),
+                new DocumentDoubleValue(
+                    this.Variables.Variable(EnumVariable.U),
                     value: shearResultVM.JointCheckVM.JointDetailedResult.U),
-                value: AppendPercentageFactor(variables: variables, value: new DocumentLaTeXfraction(
-                    values1: new DocumentLaTeXAbs(
-                        values: new DocumentDoubleValue(
-                            variable: this.Variables.Variable(EnumVariable.Vui),
+                AppendPercentageFactor(variables: variables, new DocumentLaTeXfraction(
+                    new DocumentLaTeXAbs(
+                        new DocumentDoubleValue(
+                            this.Variables.Variable(EnumVariable.Vui),
                             value: shearResultVM.JointCheckVM.JointDetailedResult.Vui)),
-                    values2: new DocumentDoubleValue
+                    new DocumentDoubleValue
                         (
-                            variable: this.Variables.Variable(EnumVariable.Vri),
+                            this.Variables.Variable(EnumVariable.Vri),
                             value: shearResultVM.JointCheckVM.JointDetailedResult.Vri)
                 )),
                 UnitSystem.NONE)

@@ -17,28 +17,28 @@ namespace MelnoVex.Document.Checks
                 // First line: VEdi = (beta * VEd) / (z * bi) * k, with k printed as the text
                 // "1000", shown in SI units.
                 var equation0 = new DocumentEquationInLine(
-                    variable: new DocumentDoubleValue(
-                        variable: this.Variables.Variable(EnumVariable.VEdi),
+                    new DocumentDoubleValue(
+                        this.Variables.Variable(EnumVariable.VEdi),
                         value: shearResultVM.JointCheckVM.JointDetailedResult.VEdi),
-                    value: new DocumentLaTeXTimes(
-                        values1: new DocumentLaTeXfraction(
-                            values1: new DocumentLaTeXTimes(
-                                values1: new DocumentDoubleValue(
-                                    variable: this.Variables.Variable(EnumVariable.Beta),
+                    new DocumentLaTeXTimes(
+                        new DocumentLaTeXfraction(
+                            new DocumentLaTeXTimes(
+                                new DocumentDoubleValue(
+                                    this.Variables.Variable(EnumVariable.Beta),
                                     value: shearResultVM.JointCheckVM.JointDetailedResult.Beta),
-                                values2: new DocumentDoubleValue(
-                                    variable: this.Variables.Variable(EnumVariable.VEd),
+                                new DocumentDoubleValue(
+                                    this.Variables.Variable(EnumVariable.VEd),
                                     value: shearResultVM.JointCheckVM.JointDetailedResult.Ved)),
-                            values2: new DocumentLaTeXTimes(
-                                values1: new DocumentDoubleValue(
-                                    variable: this.Variables.Variable(EnumVariable.Z),
+                            new DocumentLaTeXTimes(
+                                new DocumentDoubleValue(
+                                    this.Variables.Variable(EnumVariable.Z),
                                     value: shearResultVM.JointCheckVM.JointDetailedResult.Z),
-                                values2: new DocumentDoubleValue(
-                                    variable: this.Variables.Variable(EnumVariable.B_i),
+                                new DocumentDoubleValue(
+                                    this.Variables.Variable(EnumVariable.B_i),
                                     value: shearResultVM.JointCheckVM.JointDetailedResult.Bi))),
-                        values2: new DocumentKConstantValue(
-                            variable: this.Variables.Variable(EnumVariable.K),
-                            value: "1000", isText: true)
+                        new DocumentKConstantValue(
+                            this.Variables.Variable(EnumVariable.K),
+                            value: "1000", true)
                         )
                     , UnitSystem.METRIC);
 
@@ -46,23 +46,23 @@ namespace MelnoVex.Document.Checks
                 // Second line: the same fraction without the k factor, rendered in the SharpStatic
                 // unit system. Both lines state the same VEdi value.
                 var equation1 = new DocumentEquationInLine(
-                  variable: new DocumentDoubleValue(
-                      variable: this.Variables.Variable(EnumVariable.VEdi),
+                  new DocumentDoubleValue(
+                      this.Variables.Variable(EnumVariable.VEdi),
                       value: shearResultVM.JointCheckVM.JointDetailedResult.VEdi),
-                  value: new DocumentLaTeXfraction(
-                      values1: new DocumentLaTeXTimes(
-                          values1: new DocumentDoubleValue(
-                              variable: this.Variables.Variable(EnumVariable.Beta),
+                  new DocumentLaTeXfraction(
+                      new DocumentLaTeXTimes(
+                          new DocumentDoubleValue(
+                              this.Variables.Variable(EnumVariable.Beta),
                               value: shearResultVM.JointCheckVM.JointDetailedResult.Beta),
-                          values2: new DocumentDoubleValue(
-                              variable: this.Variables.Variable(EnumVariable.VEd),
+                          new DocumentDoubleValue(
+                              this.Variables.Variable(EnumVariable.VEd),
                               value: shearResultVM.JointCheckVM.JointDetailedResult.Ved)),
-                      values2: new DocumentLaTeXTimes(
-                          values1: new DocumentDoubleValue(
-                              variable: this.Variables.Variable(EnumVariable.Z),
+                      new DocumentLaTeXTimes(
+                          new DocumentDoubleValue(
+                              this.Variables.Variable(EnumVariable.Z),
                               value: shearResultVM.JointCheckVM.JointDetailedResult.Z),
-                          values2: new DocumentDoubleValue(
-                              variable: this.Variables.Variable(EnumVariable.B_i),
+                          new DocumentDoubleValue(
+                              this.Variables.Variable(EnumVariable.B_i),
                               value: shearResultVM.JointCheckVM.JointDetailedResult.Bi))),
                     UnitSystem.NONE
                     );
@@ -71,8 +71,8 @@ namespace MelnoVex.Document.Checks
             else
             {
                 var equation0 = new DocumentExpressValue(
-                            variable: new DocumentDoubleValue(
-                                    variable: this.Variables.Variable(EnumVariable.VEdi),
+                            new DocumentDoubleValue(
+                                    this.Variables.Variable(EnumVariable.VEdi),
                                     value: shearResultVM.JointCheckVM.JointDetailedResult.VEdi),
                             unitSystem: UnitSystem.NONE);
                 this.AddEquation(equation: equation0);
@@ -80,7 +80,7 @@ namespace MelnoVex.Document.Checks
 
             // The clause reference is added on both branches, unlike the beta equations, which
             // drop it when they are skipped.
-            this.AddReference(reference: "6.2.5 (1)");
+            this.AddReference("6.2.5 (1)");
         }
     }
 }

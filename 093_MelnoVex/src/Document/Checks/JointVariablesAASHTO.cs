@@ -19,64 +19,64 @@ namespace MelnoVex.Document.Checks
             // The equation variable numbers skip values, but the list index is only the order of
             // AddEquation calls, so positions stay 0 to 10.
             var equation0 = new DocumentExpressValue(
-                variable: new DocumentDoubleValue(
-                    variable: this.Variables.Variable(EnumVariable.C),
+                new DocumentDoubleValue(
+                    this.Variables.Variable(EnumVariable.C),
                     value: resultVM.JointCheckVM.JointDetailedResult.C), unitSystem: UnitSystem.NONE);
             this.AddEquation(equation: equation0);
             var equation1 = new DocumentExpressValue(
-                variable: new DocumentDoubleValue(
-                    variable: this.Variables.Variable(EnumVariable.Mi),
+                new DocumentDoubleValue(
+                    this.Variables.Variable(EnumVariable.Mi),
                     value: resultVM.JointCheckVM.JointDetailedResult.Mi), unitSystem: UnitSystem.NONE);
             this.AddEquation(equation: equation1);
 
             var equation2 = new DocumentExpressValue(
-                variable: new DocumentDoubleValue(
-                    variable: this.Variables.Variable(EnumVariable.K1),
+                new DocumentDoubleValue(
+                    this.Variables.Variable(EnumVariable.K1),
                     value: resultVM.JointCheckVM.JointDetailedResult.K1), unitSystem: UnitSystem.NONE);
             this.AddEquation(equation: equation2);
             var equation3 = new DocumentExpressValue(
-                variable: new DocumentDoubleValue(
-                    variable: this.Variables.Variable(EnumVariable.k2),
+                new DocumentDoubleValue(
+                    this.Variables.Variable(EnumVariable.k2),
                     value: resultVM.JointCheckVM.JointDetailedResult.K2), unitSystem: UnitSystem.NONE);
             this.AddEquation(equation: equation3);
 
             var equation6 = new DocumentExpressValue(
-                variable: new DocumentDoubleValue(
-                    variable: this.Variables.Variable(EnumVariable.Afv),
+                new DocumentDoubleValue(
+                    this.Variables.Variable(EnumVariable.Afv),
                     value: resultVM.JointCheckVM.JointDetailedResult.Afv), unitSystem: UnitSystem.NONE);
             this.AddEquation(equation: equation6);
             var equation7 = new DocumentExpressValue(
-                variable: new DocumentDoubleValue(
-                    variable: this.Variables.Variable(EnumVariable.Fy),
+                new DocumentDoubleValue(
+                    this.Variables.Variable(EnumVariable.Fy),
                     value: resultVM.JointCheckVM.JointDetailedResult.Fy), unitSystem: UnitSystem.NONE);
             this.AddEquation(equation: equation7);
 
             var equation10 = new DocumentExpressValue(
-                variable: new DocumentDoubleValue(
-                    variable: this.Variables.Variable(EnumVariable.Acv),
+                new DocumentDoubleValue(
+                    this.Variables.Variable(EnumVariable.Acv),
                     value: resultVM.JointCheckVM.JointDetailedResult.Acv), unitSystem: UnitSystem.NONE);
             this.AddEquation(equation: equation10);
             // Displayed under the Fc28 symbol, but the value comes from JointDetailedResult.Fc.
             var equation11 = new DocumentExpressValue(
-                variable: new DocumentDoubleValue(
-                    variable: this.Variables.Variable(EnumVariable.Fc_28),
+                new DocumentDoubleValue(
+                    this.Variables.Variable(EnumVariable.Fc_28),
                     value: resultVM.JointCheckVM.JointDetailedResult.Fc), unitSystem: UnitSystem.NONE);
             this.AddEquation(equation: equation11);
 
             var equation14 = new DocumentExpressValue(
-                variable: new DocumentDoubleValue(
-                    variable: this.Variables.Variable(EnumVariable.Pc),
+                new DocumentDoubleValue(
+                    this.Variables.Variable(EnumVariable.Pc),
                     value: resultVM.JointCheckVM.JointDetailedResult.Pc), unitSystem: UnitSystem.NONE);
             this.AddEquation(equation: equation14);
             var equation15 = new DocumentExpressValue(
-                variable: new DocumentDoubleValue(
-                    variable: this.Variables.Variable(EnumVariable.Lvi),
+                new DocumentDoubleValue(
+                    this.Variables.Variable(EnumVariable.Lvi),
                     value: resultVM.JointCheckVM.JointDetailedResult.Lvi), unitSystem: UnitSystem.NONE);
             this.AddEquation(equation: equation15);
 
             var equation16 = new DocumentExpressValue(
-                variable: new DocumentDoubleValue(
-                    variable: this.Variables.Variable(EnumVariable.Bvi),
+                new DocumentDoubleValue(
+                    this.Variables.Variable(EnumVariable.Bvi),
                     value: resultVM.JointCheckVM.JointDetailedResult.Bvi), unitSystem: UnitSystem.NONE);
             this.AddEquation(equation: equation16);
         }

@@ -15,51 +15,51 @@ namespace MelnoVex.Document.Checks
         /// </summary>
         public JointVariablesEc2(Results.ShearResultVM resultVM, DocumentSettings documentSettings, Variables variables) : base(documentSettings, variables)
         {
-            var equation = new DocumentExpressValue(variable: new DocumentDoubleValue(
-                    variable: this.Variables.Variable(EnumVariable.CSc),
+            var equation = new DocumentExpressValue(new DocumentDoubleValue(
+                    this.Variables.Variable(EnumVariable.CSc),
                     value: resultVM.JointCheckVM.JointDetailedResult.C), unitSystem: UnitSystem.NONE);
             this.AddEquation(equation: equation);
 
-            var equation1 = new DocumentExpressValue(variable: new DocumentDoubleValue(
-                    variable: this.Variables.Variable(EnumVariable.Mi),
+            var equation1 = new DocumentExpressValue(new DocumentDoubleValue(
+                    this.Variables.Variable(EnumVariable.Mi),
                     value: resultVM.JointCheckVM.JointDetailedResult.Mi), unitSystem: UnitSystem.NONE);
             this.AddEquation(equation: equation1);
 
             // The symbol shown is FckCST, but the value is Fctd.
-            var equation2 = new DocumentExpressValue(variable: new DocumentDoubleValue(
-                    variable: this.Variables.Variable(EnumVariable.FckCST),
+            var equation2 = new DocumentExpressValue(new DocumentDoubleValue(
+                    this.Variables.Variable(EnumVariable.FckCST),
                     value: resultVM.JointCheckVM.JointDetailedResult.Fctd), unitSystem: UnitSystem.NONE);
             this.AddEquation(equation: equation2);
 
-            var equation3 = new DocumentExpressValue(variable: new DocumentDoubleValue(
-                    variable: this.Variables.Variable(EnumVariable.ssigmaN),
+            var equation3 = new DocumentExpressValue(new DocumentDoubleValue(
+                    this.Variables.Variable(EnumVariable.ssigmaN),
                     value: resultVM.JointCheckVM.JointDetailedResult.Sigman), unitSystem: UnitSystem.NONE);
             this.AddEquation(equation: equation3);
 
             // Rho is a small ratio, so it is printed with two significant digits instead of the
             // default precision.
-            var equation4 = new DocumentExpressValue(variable: new DocumentDoubleValue(
-                    variable: this.Variables.Variable(EnumVariable.rRo),
-                    value: resultVM.JointCheckVM.JointDetailedResult.Rho, significantDigits: 2), unitSystem: UnitSystem.NONE);
+            var equation4 = new DocumentExpressValue(new DocumentDoubleValue(
+                    this.Variables.Variable(EnumVariable.rRo),
+                    value: resultVM.JointCheckVM.JointDetailedResult.Rho, 2), unitSystem: UnitSystem.NONE);
             this.AddEquation(equation: equation4);
 
-            var equation5 = new DocumentExpressValue(variable: new DocumentDoubleValue(
-                    variable: this.Variables.Variable(EnumVariable.FywdsFRDtz),
+            var equation5 = new DocumentExpressValue(new DocumentDoubleValue(
+                    this.Variables.Variable(EnumVariable.FywdsFRDtz),
                     value: resultVM.JointCheckVM.JointDetailedResult.Fywd), unitSystem: UnitSystem.NONE);
             this.AddEquation(equation: equation5);
 
-            var equation6 = new DocumentExpressValue(variable: new DocumentDoubleValue(
-                    variable: this.Variables.Variable(EnumVariable.ssygma),
+            var equation6 = new DocumentExpressValue(new DocumentDoubleValue(
+                    this.Variables.Variable(EnumVariable.ssygma),
                     value: resultVM.JointCheckVM.JointDetailedResult.Alpha), unitSystem: UnitSystem.NONE);
             this.AddEquation(equation: equation6);
 
-            var equation7 = new DocumentExpressValue(variable: new DocumentDoubleValue(
-                    variable: this.Variables.Variable(EnumVariable.sViNu),
+            var equation7 = new DocumentExpressValue(new DocumentDoubleValue(
+                    this.Variables.Variable(EnumVariable.sViNu),
                     value: resultVM.JointCheckVM.JointDetailedResult.Nu), unitSystem: UnitSystem.NONE);
             this.AddEquation(equation: equation7);
 
-            var equation8 = new DocumentExpressValue(variable: new DocumentDoubleValue(
-                    variable: this.Variables.Variable(EnumVariable.FckccostdGamma),
+            var equation8 = new DocumentExpressValue(new DocumentDoubleValue(
+                    this.Variables.Variable(EnumVariable.FckccostdGamma),
                     value: resultVM.JointCheckVM.JointDetailedResult.Fcd), unitSystem: UnitSystem.NONE);
             this.AddEquation(equation: equation8);
         }

@@ -53,7 +53,7 @@ namespace MelnoVex.Document.Checks
             var secondPart = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(Pe), directionResultVM.Pe),
                  new DocumentLaTeXTimes(new DocumentLaTeXfraction(new DocumentLaTeXTimes(new DocumentLaTeXPower(new DocumentDoubleValue(Variables.Variable(EnumVariable.PI), Math.PI), documentValue2),
                  new DocumentDoubleValue(Variables.Variable(EI), documentValueEI)), new DocumentLaTeXPower(new DocumentLaTeXparen(new DocumentDoubleValue(Variables.Variable(l0), directionResultVM.EffectiveLength)), documentValue2)),
-                 new DocumentKConstantValue(Variables.Variable(EnumVariable.phi), "1000.0", showK: true)),
+                 new DocumentKConstantValue(Variables.Variable(EnumVariable.phi), "1000.0", true)),
                  UnitSystem.IMPERIAL);
             AddEquation(secondPart);
             AddReference("4.5.3.2.2b-5");

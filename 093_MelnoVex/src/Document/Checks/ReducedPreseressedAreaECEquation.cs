@@ -7,7 +7,7 @@ namespace MelnoVex.Document.Checks
 	/// </summary>
 	public class ReducedPreseressedAreaECEquation : HtmlEquation
 	{
-		public ReducedPreseressedAreaECEquation(double reducedArea, DocumentSettings documentSettings, Variables variables, EnumVariable enumVariable) : base(documentSettings, variables)
+		public ReducedPreseressedAreaECEquation(double reducedArea, DocumentSettings documentSettings, Variables variables, EnumVariable enumVariable = EnumVariable.Ap) : base(documentSettings, variables)
 		{
 			DocumentEquation value = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(enumVariable), reducedArea), default(UnitSystem));
 			AddEquation(value);

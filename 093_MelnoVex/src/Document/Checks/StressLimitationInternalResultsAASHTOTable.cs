@@ -12,7 +12,7 @@ namespace MelnoVex.Document.Checks
         public StressLimitationInternalResultsAASHTOTable(DocumentSettings documentSettings,
             Variables variables,
             List<StressLimitationResultsLineVM> resultTable,
-            VALTETIAString title) : base(documentSettings, variables,
+            VALTETIAString title = null) : base(documentSettings, variables,
             title, TableType.TableResults)
         {
             foreach (var resultTableLine in resultTable)

@@ -40,7 +40,7 @@ public abstract class StressLimitationInternalResultsBaseTable : HtmlTable
 
         // The cell order here fixes the column order of the table: clause, material, N, My, Mz,
         // stress, limit, utilisation.
-        AddRow(new Row() {
+        AddRow(new Row(new Cells(new List<IDocumentValue> {
           new DocumentStringValue(article),
           new DocumentStringValue(variables.Variable(EnumVariable.FormAnchoring), componentMaterial),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.NForce), resultTableLine.Forces.N),
@@ -49,7 +49,7 @@ public abstract class StressLimitationInternalResultsBaseTable : HtmlTable
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Sigma), resultTableLine.Sigma), 
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.SigmaLimit), resultTableLine.Sigma_lim),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.UC), resultTableLine.UC)
-        });
+        })));
       }
     }
 

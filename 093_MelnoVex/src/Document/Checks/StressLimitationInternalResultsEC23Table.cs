@@ -10,7 +10,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class StressLimitationInternalResultsEC23Table : StressLimitationInternalResultsBaseTable
     {
-        public StressLimitationInternalResultsEC23Table(DocumentSettings documentSettings, Variables variables, string tableId, List<Results.StressLimitationResultsLineVM> resultTable, bool noncSLSCheckStressLimitationNoTendons, VALTETIAString title)
+        public StressLimitationInternalResultsEC23Table(DocumentSettings documentSettings, Variables variables, string tableId, List<Results.StressLimitationResultsLineVM> resultTable, bool noncSLSCheckStressLimitationNoTendons, VALTETIAString title = null)
             : base(documentSettings, variables, tableId, resultTable, noncSLSCheckStressLimitationNoTendons, title)
         {
 

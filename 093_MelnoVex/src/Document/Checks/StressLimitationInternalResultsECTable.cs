@@ -11,7 +11,7 @@ namespace MelnoVex.Document.Checks;
 public class StressLimitationInternalResultsECTable : StressLimitationInternalResultsBaseTable
 {
     public StressLimitationInternalResultsECTable(DocumentSettings documentSettings, Variables variables, string tableId,
-      List<StressLimitationResultsLineVM> resultTable, bool noncSLSCheckStressLimitationNoTendons, VALTETIAString title) : base(
+      List<StressLimitationResultsLineVM> resultTable, bool noncSLSCheckStressLimitationNoTendons, VALTETIAString title = null) : base(
       documentSettings, variables, tableId, resultTable, noncSLSCheckStressLimitationNoTendons, title)
     {
     }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using MelnoVex.Results;
 using System.Linq;
 using IxveTix;
@@ -12,7 +13,7 @@ public class StressLimitationResultsAASHTOConcretePrincipalStressTable : HtmlTab
 {
   public StressLimitationResultsAASHTOConcretePrincipalStressTable(DocumentSettings documentSettings,
     Variables variables, ReinforcedCrossSectionVM reinforcedCrossSectionVM, StressLimitationResultVM stressLimitationResultVM,
-    VALTETIAString title) : base(documentSettings, variables, title, TableType.TableResults)
+    VALTETIAString title = null) : base(documentSettings, variables, title, TableType.TableResults)
   {
     var resultTable = (stressLimitationResultVM as StressLimitationResultAASHTOVM).ConcretePrincipalStressTable;
     if (resultTable.Any())
@@ -21,12 +22,12 @@ public class StressLimitationResultsAASHTOConcretePrincipalStressTable : HtmlTab
       {
         // The combination name is already final text, so it is wrapped as non-translating.
         string combinationName = resultTableLine.GetCombinationName(true);
-        AddRow(new Row() {
+        AddRow(new Row(new Cells(new List<IDocumentValue> {
           new DocumentStringValue(new VALTETIAStringDoesNotTranslate(combinationName)),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Sigma), resultTableLine.Sigma),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.SigmaLimit), resultTableLine.Sigma_lim),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.UC), resultTableLine.UC)
-        });
+        })));
       }
     }
   }

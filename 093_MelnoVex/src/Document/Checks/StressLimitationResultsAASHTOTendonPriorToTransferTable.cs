@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using MelnoVex.Results;
 using System.Linq;
 using IxveTix;
@@ -19,11 +20,11 @@ public class StressLimitationResultsAASHTOTendonPriorToTransferTable : HtmlTable
     {
       foreach (var resultTableLine in resultTable)
       {
-        AddRow(new Row() {
+        AddRow(new Row(new Cells(new List<IDocumentValue> {
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Sigma), resultTableLine.Sigma),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.SigmaLimit), resultTableLine.Sigma_lim),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.UC), resultTableLine.UC)
-        });
+        })));
       }
     }
   }

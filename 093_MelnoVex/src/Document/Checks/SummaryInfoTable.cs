@@ -7,7 +7,7 @@ namespace MelnoVex.Document.Checks
     {
         private readonly BaseCheckResultVM baseCheckResultVM;
 
-        public SummaryInfoTable(DocumentSettings documentSettings, Variables variables, BaseCheckResultVM baseCheckResultVM, VALTETIAString title) : base(documentSettings, variables, title)
+        public SummaryInfoTable(DocumentSettings documentSettings, Variables variables, BaseCheckResultVM baseCheckResultVM, VALTETIAString title = null) : base(documentSettings, variables, title)
         {
             this.baseCheckResultVM = baseCheckResultVM;
         }

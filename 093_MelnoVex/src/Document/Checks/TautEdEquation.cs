@@ -22,7 +22,7 @@ namespace MelnoVex.Document.Checks
       DocumentEquationInLine deq = new DocumentEquationInLine(
         new DocumentDoubleValue(Variables.Variable(EnumVariable.TautEd), torsionResultVM.TautEd),
         fraction,
-        equationOutcome: UnitSystem.NONE);
+        UnitSystem.NONE);
       AddEquation(deq);
 
       // Second rendering of the same equation in the text unit system, so both forms reach the
@@ -30,7 +30,7 @@ namespace MelnoVex.Document.Checks
       var textEquation = new DocumentEquationInLine(
         new DocumentDoubleValue(Variables.Variable(EnumVariable.TautEd), torsionResultVM.TautEd),
         fraction,
-        equationOutcome: UnitSystem.NONE);
+        UnitSystem.NONE);
       AddEquation(textEquation);
       AddReference("", "8.3.2 (2)");
     }

@@ -28,13 +28,13 @@ namespace MelnoVex.Document.Checks
         new DocumentLaTeXTimes(
           fraction,
           new DocumentKConstantValue(Variables.Variable(EnumVariable.constant),"100")),
-        equationOutcome: UnitSystem.NONE);
+        UnitSystem.NONE);
       AddEquation(deq);
 
       var textEquation = new DocumentEquationInLine(
         new DocumentDoubleValue(Variables.Variable(EnumVariable.TautRdsl), torsionResultVM.TautRdsl),
         fraction,
-        equationOutcome: UnitSystem.NONE);
+        UnitSystem.NONE);
       AddEquation(textEquation);
       AddReference("", "8.3.4 (2)");
     }
