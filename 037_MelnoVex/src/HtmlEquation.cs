@@ -14,6 +14,7 @@ namespace MelnoVex
     public abstract class HtmlEquation : IHtmlDocumentItem
     {
         protected readonly UnitSystem _equationUnitSystem;
+        protected UnitSystem EquationUnitSystem => _equationUnitSystem;
         protected readonly Variables Variables;
         protected readonly DocumentSettings _documentSettings;
         private string _name;

@@ -23,6 +23,8 @@ namespace MelnoVex
 		/// </summary>
 		public int OwnerId { get; set; }
 
+		public EBarType LayerType { get; set; }
+
 		public Point2D  Point    { get; set; }
 
 		public double   Diameter { get; set; }

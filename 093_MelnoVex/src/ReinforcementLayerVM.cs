@@ -23,6 +23,8 @@ namespace MelnoVex
 		/// </summary>
 		public int OwnerId { get; private set; }
 
+		public ELayerType LayerType { get; set; }
+
 		public Points2dArrayVM  Points  { get; set; }
 
 		public bool ShearCheck { get; private set; }

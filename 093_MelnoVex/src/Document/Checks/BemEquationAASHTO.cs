@@ -61,7 +61,7 @@ namespace MelnoVex.Document.Checks
             DocumentEquationInLine equation;
             // The full 0.6 + 0.4·M1/M2 form is shown only for EquivalentJointElement. Other
             // bracing systems just print the Cm value, yet they cite the same clause.
-            if (directionResultVM.BracesSystem == CodeStatics.BracesSystem.EquivalentJointElement)
+            if (directionResultVM.BracesSystem == EBracedSystem.Braced)
             {
                 equation = new DocumentEquationInLine(
                     new DocumentDoubleValue(Variables.Variable(Cm), directionResultVM.Cm),
@@ -165,7 +165,7 @@ namespace MelnoVex.Document.Checks
                 // The full sway formula is shown only for the EquivalentJointElement bracing
                 // system. In every other case DeltaS is shown as equal to the DeltaB variable and
                 // value, and is not derived from Pe.
-                if (directionResultVM.BracesSystem == CodeStatics.BracesSystem.EquivalentJointElement)
+                if (directionResultVM.BracesSystem == EBracedSystem.Braced)
                 {
                     equation = new DocumentEquationInLine(
                     new DocumentDoubleValue(Variables.Variable(DeltaS), directionResultVM.DeltaS), //Delta S

@@ -1,3 +1,4 @@
+using IxveTix;
 namespace MelnoVex.Document.Checks
 {
     using MelnoVex.Results;
@@ -29,7 +30,7 @@ namespace MelnoVex.Document.Checks
                     new DocumentDoubleValue(variables.Variable(EnumVariable.Fctm_fl),
                      fctm_fl),
                     new VALTETIAStringItConsistsOf(new System.Collections.Generic.List<VALTETIAString>()
-                    { new VALTETIAStringTranslate("GUI_SectionIsCracked"),comboName }), UnitSystem.IMPERIAL);
+                    { new VALTETIAStringTranslate("GUI_SectionIsCracked"),comboName }), UnitSystem.NONE);
                 this.AddEquation(eq1);
                 return;
             }
@@ -40,7 +41,7 @@ namespace MelnoVex.Document.Checks
                     new DocumentDoubleValue(variables.Variable(EnumVariable.Fctm_fl),
                      fctm_fl),
                     new VALTETIAStringItConsistsOf(new System.Collections.Generic.List<VALTETIAString>()
-                    { new VALTETIAStringTranslate("GUI_SectionIsNotCracked"),comboName }), UnitSystem.IMPERIAL);
+                    { new VALTETIAStringTranslate("GUI_SectionIsNotCracked"),comboName }), UnitSystem.NONE);
             this.AddEquation(eq2);
         }
     }

@@ -16,7 +16,7 @@ namespace MelnoVex.Document.Checks
             // percentage.
             DocumentEquationInLine eqUlt = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ut),
 crackWidthResultVM.CrackWidthOneResultEC23[2].Ut),
- AppendPercentageFactor(variables, new DocumentLaTeXfraction(new DocumentDoubleValue(Variables.Variable(EnumVariable.WkCalLongLt), crackWidthResultVM.CrackWidthOneResultEC23[2].Wkcal), new DocumentDoubleValue(Variables.Variable(EnumVariable.Wcal_lim), crackWidthResultVM.CrackWidthOneResultEC23[2].Wcal_lim))), UnitSystem.IMPERIAL);
+ AppendPercentageFactor(variables, new DocumentLaTeXfraction(new DocumentDoubleValue(Variables.Variable(EnumVariable.WkCalLongLt), crackWidthResultVM.CrackWidthOneResultEC23[2].Wkcal), new DocumentDoubleValue(Variables.Variable(EnumVariable.Wcal_lim), crackWidthResultVM.CrackWidthOneResultEC23[2].Wcal_lim))), UnitSystem.NONE);
             AddEquation(eqUlt);
         }
     }

@@ -36,7 +36,7 @@ namespace MelnoVex.Document.Checks
                 DocumentEquationInLine eq = new DocumentEquationInLine(
                     new DocumentDoubleValue(variables.Variable(EnumVariable.Ksurf), crackWidthOneResultVM.Ksurf),
                     AppendPercentageFactor(variables, valCc),
-                    UnitSystem.IMPERIAL);
+                    UnitSystem.NONE);
                 AddEquation(eq);
             }
             else if (Numeric.IsMore(cc, 1.5))
@@ -44,7 +44,7 @@ namespace MelnoVex.Document.Checks
                 DocumentEquationInLine eq = new DocumentEquationInLine(
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.Ksurf), crackWidthOneResultVM.Ksurf),
                     new DocumentLaTeXMin(valCc, new DocumentConstantValue(Variables.Variable(EnumVariable.OneHalf), 1.5)),
-                    UnitSystem.IMPERIAL);
+                    UnitSystem.NONE);
                 AddEquation(eq);
             }
             else if (Numeric.IsLess(cc, 1))
@@ -52,7 +52,7 @@ namespace MelnoVex.Document.Checks
                 DocumentEquationInLine eq = new DocumentEquationInLine(
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.Ksurf), crackWidthOneResultVM.Ksurf),
                     new DocumentLaTeXMax(valCc, new DocumentConstantValue(Variables.Variable(EnumVariable.OneHalf), 1.0)),
-                    UnitSystem.IMPERIAL);
+                    UnitSystem.NONE);
                 AddEquation(eq);
             }
         }

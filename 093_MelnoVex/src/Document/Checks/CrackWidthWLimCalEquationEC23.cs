@@ -29,7 +29,7 @@ namespace MelnoVex.Document.Checks
                                  new DocumentDoubleValue(variables.Variable(EnumVariable.WLim9_1), crackWidthOneResultVM.WLim9_1),
                                  new DocumentLaTeXTimes(
                                      new DocumentDoubleValue(variables.Variable(EnumVariable.Ksurf), crackWidthOneResultVM.Ksurf),
-                                     new DocumentDoubleValue(variables.Variable(EnumVariable.WLim9_2in), crackWidthOneResultVM.WLim9_2 / crackWidthOneResultVM.Ksurf))), UnitSystem.IMPERIAL);
+                                     new DocumentDoubleValue(variables.Variable(EnumVariable.WLim9_2in), crackWidthOneResultVM.WLim9_2 / crackWidthOneResultVM.Ksurf))), UnitSystem.NONE);
                 AddEquation(eq);
             }
             else if (!Double.IsNaN(crackWidthOneResultVM.WLim9_1))
@@ -37,7 +37,7 @@ namespace MelnoVex.Document.Checks
                 // With only the first limit present the allowed width equals it, so only the
                 // result is shown.
                 DocumentEquationInLine eq = new DocumentEquationOnlyResult(new DocumentDoubleValue(Variables.Variable(EnumVariable.Wcal_lim), crackWidthOneResultVM.Wcal_lim),
-                     new DocumentDoubleValue(variables.Variable(EnumVariable.WLim9_1), crackWidthOneResultVM.WLim9_1), UnitSystem.IMPERIAL);
+                     new DocumentDoubleValue(variables.Variable(EnumVariable.WLim9_1), crackWidthOneResultVM.WLim9_1), UnitSystem.NONE);
                 AddEquation(eq);
             }
             else if (!Double.IsNaN(crackWidthOneResultVM.WLim9_2))
@@ -47,7 +47,7 @@ namespace MelnoVex.Document.Checks
                 DocumentEquationInLine eq = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Wcal_lim), crackWidthOneResultVM.Wcal_lim),
                     new DocumentLaTeXTimes(
                         new DocumentDoubleValue(variables.Variable(EnumVariable.Ksurf), crackWidthOneResultVM.Ksurf),
-                        new DocumentDoubleValue(variables.Variable(EnumVariable.WLim9_2in), crackWidthOneResultVM.WLim9_2 / crackWidthOneResultVM.Ksurf)), UnitSystem.IMPERIAL);
+                        new DocumentDoubleValue(variables.Variable(EnumVariable.WLim9_2in), crackWidthOneResultVM.WLim9_2 / crackWidthOneResultVM.Ksurf)), UnitSystem.NONE);
                 AddEquation(eq);
 
             }

@@ -14,7 +14,7 @@ namespace MelnoVex.Document.Checks
       // Rows come in a fixed order: gross, net, then transformed section. Each row fills the same
       // nine columns in the same variable order, so a new quantity must be added to all three
       // rows.
-      AddRow(new Row(new Cells(new List<IDocumentValue>() { new DocumentStringValue((VALTETIAString)GET_TEXT($"GUI_GrossSection")),
+      AddRow(new Row(new Cells(new List<IDocumentValue>() { new DocumentStringValue(new VALTETIAStringTranslate("GUI_GrossSection")),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Area), crossSectionChars.Area),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Cgx), crossSectionChars.Cgx),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Cgy), crossSectionChars.Cgy),
@@ -23,7 +23,7 @@ namespace MelnoVex.Document.Checks
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Ixy), crossSectionChars.Ixy),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Ix), crossSectionChars.Ix),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Iy), crossSectionChars.Iy)})));
-      AddRow(new Row(new Cells(new List<IDocumentValue>() { new DocumentStringValue((VALTETIAString)GET_TEXT($"GUI_NetSection")),
+      AddRow(new Row(new Cells(new List<IDocumentValue>() { new DocumentStringValue(new VALTETIAStringTranslate("GUI_NetSection")),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Area), netChars.Area),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Cgx), netChars.Cgx),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Cgy), netChars.Cgy),
@@ -32,7 +32,7 @@ namespace MelnoVex.Document.Checks
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Ixy), netChars.Ixy),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Ix), netChars.Ix),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Iy), netChars.Iy)})));
-      AddRow(new Row(new Cells(new List<IDocumentValue>() { new DocumentStringValue((VALTETIAString)GET_TEXT($"GUI_TransformedSection")),
+      AddRow(new Row(new Cells(new List<IDocumentValue>() { new DocumentStringValue(new VALTETIAStringTranslate("GUI_TransformedSection")),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Area), transformedChars.Area),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Cgx), transformedChars.Cgx),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Cgy), transformedChars.Cgy),

@@ -1,3 +1,4 @@
+using IxveTix;
 namespace MelnoVex.Document.Checks
 {
     using MelnoVex.Results;
@@ -11,7 +12,7 @@ namespace MelnoVex.Document.Checks
             // The value only applies where a tendon is present at the checked point.
             if (crackWidthResultVM.PointType == Results.PointType.eReinAndTendon || crackWidthResultVM.PointType == Results.PointType.eTendon) {
                 var eq1 = new DocumentExpressValue(
-                    new DocumentDoubleValue(variables.Variable(EnumVariable.DeltaSigmaP), crackWidthResultVM.deltaSigmaP), UnitSystem.IMPERIAL);
+                    new DocumentDoubleValue(variables.Variable(EnumVariable.DeltaSigmaP), crackWidthResultVM.deltaSigmaP), UnitSystem.NONE);
                 this.AddEquation(eq1);
             }
         }

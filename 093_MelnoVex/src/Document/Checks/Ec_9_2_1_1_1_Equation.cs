@@ -1,4 +1,5 @@
 using MelnoVex.Results;
+using IxveTix;
 
 namespace MelnoVex.Document.Checks
 {

@@ -59,7 +59,7 @@ namespace MelnoVex.Document.Checks
             double vl = Math.Max(crackWidthResultVM.Equation_eps_diff, crackWidthResultVM.Equation_eps_diff_min);
             DocumentEquationInLine eq = new DocumentEquationInLine(
                 new DocumentDoubleValue(Variables.Variable(EnumVariable.EpscmMinusEpssmEC23), vl),
-                new DocumentLaTeXMax(tmp1, tmp2), UnitSystem.IMPERIAL);
+                new DocumentLaTeXMax(tmp1, tmp2), UnitSystem.NONE);
             AddEquation(eq);
             // Cites clause 9.11 with an empty label.
             AddReference("", "9.11");

@@ -13,7 +13,7 @@ namespace MelnoVex.Document.Checks
             if (Numeric.AreEquals(crackWidthResultVM.K1_r, 1.0))
             {
                 DocumentExpressValue eqUmax1 = new DocumentExpressValue(
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Kr), crackWidthResultVM.K1_r), UnitSystem.IMPERIAL);
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Kr), crackWidthResultVM.K1_r), UnitSystem.NONE);
                 AddEquation(eqUmax1);
             }
             else
@@ -33,7 +33,7 @@ namespace MelnoVex.Document.Checks
 
                              )
 
-                ), UnitSystem.IMPERIAL);
+                ), UnitSystem.NONE);
                 AddEquation(eqUmax1);
             }
 

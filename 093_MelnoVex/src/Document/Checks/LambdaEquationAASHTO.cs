@@ -1,3 +1,4 @@
+using IxveTix;
 namespace MelnoVex.Document.Checks
 {
     /// <summary>
@@ -22,7 +23,7 @@ namespace MelnoVex.Document.Checks
                 equation = new DocumentInequationInLine(firstPart, new DocumentLaTeXGreaterThanOrEqualTo(),
                             documentValuePhi, UnitSystem.NONE);
             }
-            else if (directionResultVM.BracesSystem == EnumBraces.Round)
+            else if (directionResultVM.BracesSystem == EBracedSystem.Braced)
             {
                 // ()
                 var documentValueDividePart = new DocumentLaTeXMinus(new DocumentConstantValue(Variables.Variable(EnumVariable.phi), 34, 1), new DocumentLaTeXTimes

@@ -107,7 +107,7 @@ namespace MelnoVex.Document.Checks
                                 )
                         ),
                     new DocumentConstantValue(Variables.Variable(EnumVariable.None), 100)),
-                UnitSystem.IMPERIAL);
+                UnitSystem.NONE);
                 AddEquation(equation);
             }
 

@@ -20,7 +20,7 @@ namespace MelnoVex.Document.Checks
                               new DocumentDoubleValue(Variables.Variable(EnumVariable.L), resultVM.SimplifiedCheckVM.Width)),
                           new DocumentLaTeXLessThanOrEqualTo(),
                           new DocumentConstantValue(Variables.Variable(EnumVariable.k_Constant), 3.5, 1),
-                          UnitSystem.IMPERIAL);
+                          UnitSystem.NONE);
             AddEquation(equationSI);
 
             // Reference to clause 5.9 (3) of part 1-1.

@@ -28,7 +28,7 @@ namespace MelnoVex.Document.Checks
                                             new DocumentDoubleValue(Variables.Variable(EnumVariable.L), resultVM.SimplifiedCheckVM.Width))),
                                     1, 3
                                     )),
-                            UnitSystem.IMPERIAL);
+                            UnitSystem.NONE);
             AddEquation(equationSI);
 
             // Same clause as the slenderness check.

@@ -15,7 +15,7 @@ namespace MelnoVex.Document.Checks
             // class.
             var equation = new DocumentExpressValue(
                 new DocumentDoubleValue(Variables.Variable(EnumVariable.Ut), lateralStabilityVM.SimplifiedCheckVM.CheckValue),
-                UnitSystem.IMPERIAL);
+                UnitSystem.NONE);
             AddEquation(equation);
         }
     }

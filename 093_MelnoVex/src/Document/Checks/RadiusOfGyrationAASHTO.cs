@@ -1,3 +1,4 @@
+using IxveTix;
 namespace MelnoVex.Document.Checks
 {
     /// <summary>

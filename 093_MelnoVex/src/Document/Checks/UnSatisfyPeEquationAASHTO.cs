@@ -1,4 +1,5 @@
 using System;
+using IxveTix;
 
 namespace MelnoVex.Document.Checks
 {

@@ -1,3 +1,4 @@
+using IxveTix;
 namespace MelnoVex.Document.Checks
 {
     using MelnoVex.Results;
@@ -24,7 +25,7 @@ namespace MelnoVex.Document.Checks
                      new DocumentDoubleValue(Variables.Variable(EnumVariable.Beta_s),
                         aCCrackWidth.BetaS),
                      new DocumentDoubleValue(Variables.Variable(EnumVariable.L),
-                        aCCrackWidth.L)), UnitSystem.IMPERIAL);
+                        aCCrackWidth.L)), UnitSystem.NONE);
                 this.AddEquation(eq1);
             }
         }
