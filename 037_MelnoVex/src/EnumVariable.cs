@@ -2135,6 +2135,8 @@ namespace MelnoVex {
         wtot_freq_abs,
         wtot_freq_rel,
         zero,
+        GUI_HeaderInteractionResultsForConcreteStrut,
+        GUI_HeaderInteractionResultsForShearReinforcement,
         /// <summary>
         /// Must stay the last member. Its number equals the count of the keys before it, so it can
         /// size an array indexed by key or bound a loop over all keys. Any member added after it is

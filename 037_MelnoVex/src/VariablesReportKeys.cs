@@ -1156,6 +1156,8 @@ namespace MelnoVex
             _arrayVariable[(int)EnumVariable.wtot_freq_abs] = new DependentValue(Units.LCRACK, "w<sub>tot,freq,abs</sub>", "w_{tot,freq,abs}");
             _arrayVariable[(int)EnumVariable.wtot_freq_rel] = new DependentValue(Units.LCRACK, "w<sub>tot,freq,rel</sub>", "w_{tot,freq,rel}");
             _arrayVariable[(int)EnumVariable.zero] = new DependentValue(Units.COEFF, "z<sub>ero</sub>", "z_{ero}");
+            _arrayVariable[(int)EnumVariable.GUI_HeaderInteractionResultsForConcreteStrut] = new DependentValue(Units.SETTINGS, new VALTETIAStringTranslate("GUI_HeaderInteractionResultsForConcreteStrut"), new VALTETIAStringTranslate("GUI_HeaderInteractionResultsForConcreteStrut"));
+            _arrayVariable[(int)EnumVariable.GUI_HeaderInteractionResultsForShearReinforcement] = new DependentValue(Units.SETTINGS, new VALTETIAStringTranslate("GUI_HeaderInteractionResultsForShearReinforcement"), new VALTETIAStringTranslate("GUI_HeaderInteractionResultsForShearReinforcement"));
         }
     }
 }

@@ -4,6 +4,8 @@ namespace MelnoVex
 {
     public static class Numeric
     {
+        public const double EPSILON6 = 0.000001;
+
         /// <summary>
         /// Null gives false, so only a present value within precision counts as zero.
         /// </summary>

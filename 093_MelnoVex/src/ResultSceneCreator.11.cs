@@ -285,7 +285,7 @@ namespace MelnoVex
                     // and zero stress. When one exists, two triangles are drawn, one on each side
                     // of it, each coloured by the sign of its own end strain.
                     var neutralAxisPoint = strainStressPoints.Where(c =>
-                        c is StrainStressResultConcreteVM && Math.Abs(c.Id) == componentId && Numeric.IsZero(c.Strain, eps: GC.eps12) &&
+                        c is StrainStressResultConcreteVM && Math.Abs(c.Id) == componentId && Numeric.IsZero(c.Strain, eps: 1e-12) &&
                         Numeric.IsZero(c.Stress, 1e-6));
                     if (neutralAxisPoint.Any() && minPointModify != null && maxPointModify != null)
                     {

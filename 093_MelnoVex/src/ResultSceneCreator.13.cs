@@ -242,7 +242,7 @@ namespace MelnoVex
             {
                 // This order sets imageCounter, and the main cross section and the area
                 // approximation flags further down depend on it.
-                foreach (Results.EShearAreaType shearAreaType in new List<Results.EShearAreaType> { Results.EShearAreaType.Vertical, Results.EShearAreaType.Horizontal, Results.EShearAreaType.General })
+                foreach (EShearAreaType shearAreaType in new List<EShearAreaType> { EShearAreaType.Vertical, EShearAreaType.Horizontal, EShearAreaType.General })
                 {
                     Results.ShearModelItemVM item = shearModelVM.Items.FirstOrDefault(i => i.ShearAreaType == shearAreaType);
 
@@ -262,11 +262,11 @@ namespace MelnoVex
                         System.Drawing.Color arrowColor = System.Drawing.Color.DarkRed;
 
                         Vector vector;
-                        if (shearAreaType == Results.EShearAreaType.Vertical)
+                        if (shearAreaType == EShearAreaType.Vertical)
                         {
                             vector = new Vector(0.0, -1.0);
                         }
-                        else if (shearAreaType == Results.EShearAreaType.Horizontal)
+                        else if (shearAreaType == EShearAreaType.Horizontal)
                         {
                             vector = new Vector(-1.0, 0.0);
                         }
@@ -319,7 +319,7 @@ namespace MelnoVex
                         // of the main variable.
                         if (presentVedValues)
                         {
-                            varArrowtext = new VALTETIAStringNumber(new Documentation.Version2023.DocumentDoubleValueHtml(variables.Variable(_mainVar),
+                            varArrowtext = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(_mainVar),
                                                                                                                      ved),
                                                                EPresentedStrings.Value);
                         }

@@ -368,7 +368,7 @@ namespace MelnoVex
                 // The label is aligned below or above depending on the sign of the normal's angle
                 // to the X axis, so it stays on one side of the edge.
                 var align = Numeric.IsLessOrEqual(Numeric.RadianToDegree(BoolOperations.AngleBetweenVectors(new Vector(1.0, 0), normalVector)), 0) ?
-                        SvgCustomText.ETextAlignments.BottomLeft : SvgCustomText.ETextAlignments.TopLeft;
+                        (SvgCustomText.ETextAlignments.Bottom | SvgCustomText.ETextAlignments.Left) : (SvgCustomText.ETextAlignments.Top | SvgCustomText.ETextAlignments.Left);
 
                 scene.CreateTextAsString(label, midPoint,
                     new TextProperties(new SvgClassSettingsText(ClassValue.localAxis, 0.18f, settings.BoundaryPen.StrokeColor), align, true, 0.7f, angleDegree));

@@ -56,9 +56,9 @@ namespace MelnoVex
             matrix2.Rotate(-angle);
             Matrix matrix3 = new Matrix();
 
-            _vector1 = Vector.MultiplyVectorMatrix(arrowOrientation, matrix1);
-            _vector2 = Vector.MultiplyVectorMatrix(arrowOrientation, matrix2);
-            _vector3 = Vector.MultiplyVectorMatrix(arrowOrientation, matrix3);
+            _vector1 = Vector.Multiply(arrowOrientation, matrix1);
+            _vector2 = Vector.Multiply(arrowOrientation, matrix2);
+            _vector3 = Vector.Multiply(arrowOrientation, matrix3);
 
             _vector1.Normalize();
             _vector1 = _vector1 * length;

@@ -38,7 +38,7 @@ namespace MelnoVex
 
             Matrix matrix1 = new Matrix();
             matrix1.Rotate(textProperties.Angle);
-            _vectorRotated = Vector.MultiplyVectorMatrix(vector, matrix1);
+            _vectorRotated = Vector.Multiply(vector, matrix1);
             _vectorRotated.Normalize();
 
             _circle = CreateCircle(startPoint, 2 * _radius, new SvgClassSettingsCircle(svgClassSettingsLabel.ClassValue, textProperties.StrokeColor, svgClassSettingsLabel.Pen.StrokeWidth, Color.White, null, textProperties.BackgroundOpacity));

@@ -27,7 +27,7 @@ namespace MelnoVex
 
 			Matrix matrix = new Matrix();
 			matrix.Rotate(textProperties.Angle);
-			_vectorLine = Vector.MultiplyVectorMatrix(vectorDefault, matrix);
+			_vectorLine = Vector.Multiply(vectorDefault, matrix);
 			// Rotating the unit x vector by the text angle gives the pointer direction, e.g. 90
 			// degrees gives (0, 1).
 			_vectorLine.Normalize();

@@ -401,7 +401,7 @@ namespace MelnoVex
             string text = DecodeHtmlEntities(valtetiaString.Value);
             // Translation keys carry the key as dt-k so the text can be translated again later;
             // literal strings carry their raw text as dt-s.
-            var attrs = valtetiaString.Type == StringType.translationKey
+            var attrs = valtetiaString.Type == StringType.Translate
                 ? new Dictionary<string, string> { { "dt-k", valtetiaString.KeyValue } }
                 : new Dictionary<string, string> { { "dt-s", valtetiaString.Value } };
 

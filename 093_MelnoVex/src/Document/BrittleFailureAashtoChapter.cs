@@ -66,7 +66,7 @@ namespace MelnoVex.Document
         /// </summary>
         private bool CanShowInteractionDiagramBrittleFailureAASHTOChapter()
         {
-            return brittleFailureResultAASHTOVM.MomentType != MelnoVex.None && capacityResultVM != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult.IncrementPlaneOfStrain.IsDefined;
+            return brittleFailureResultAASHTOVM.MomentType != BrittleFailureMomentType.NotDone && capacityResultVM != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult.IncrementPlaneOfStrain.IsDefined;
         }
 
         private IHtmlDocumentItem[] InteractionDiagramPictureBrittleFailureAASHTOChapter()
@@ -107,7 +107,7 @@ namespace MelnoVex.Document
 
         private IHtmlDocumentItem[] StressStrainPictureBrittleFailureAASHTOChapter()
         {
-            if (brittleFailureResultAASHTOVM.MomentType != MelnoVex.None && capacityResultVM != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult.IncrementPlaneOfStrain.IsDefined)
+            if (brittleFailureResultAASHTOVM.MomentType != BrittleFailureMomentType.NotDone && capacityResultVM != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult.IncrementPlaneOfStrain.IsDefined)
             {
                 // Any moment type other than CrackingMoment, after None is excluded, uses the
                 // factored moment header.
@@ -124,7 +124,7 @@ namespace MelnoVex.Document
 
         private IHtmlDocumentItem[] StressStrainTable()
         {
-            if (brittleFailureResultAASHTOVM.MomentType != MelnoVex.None && capacityResultVM != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult.IncrementPlaneOfStrain.IsDefined)
+            if (brittleFailureResultAASHTOVM.MomentType != BrittleFailureMomentType.NotDone && capacityResultVM != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult.IncrementPlaneOfStrain.IsDefined)
             {
                 if (capacityResultVM.ResponseResult == null)
                     return new IHtmlDocumentItem[0];
@@ -137,7 +137,7 @@ namespace MelnoVex.Document
 
         private IHtmlDocumentItem[] ParagraphHeader()
         {
-            if (brittleFailureResultAASHTOVM.MomentType != MelnoVex.None && capacityResultVM != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult.IncrementPlaneOfStrain.IsDefined)
+            if (brittleFailureResultAASHTOVM.MomentType != BrittleFailureMomentType.NotDone && capacityResultVM != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult.IncrementPlaneOfStrain.IsDefined)
             {
                 string headerText = brittleFailureResultAASHTOVM.MomentType == MelnoVex.CrackingMoment
                     ? "GUI_CheckUltimateBrittleFailureCrackingMoment"
@@ -154,7 +154,7 @@ namespace MelnoVex.Document
         {
             // Beyond the common guard, the table needs unbonded tendon stress data; without it
             // nothing is written.
-            if (brittleFailureResultAASHTOVM.MomentType != MelnoVex.None && capacityResultVM != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult.IncrementPlaneOfStrain.IsDefined && capacityResultVM.UnbondedTendonsStressData != null)
+            if (brittleFailureResultAASHTOVM.MomentType != BrittleFailureMomentType.NotDone && capacityResultVM != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult.IncrementPlaneOfStrain.IsDefined && capacityResultVM.UnbondedTendonsStressData != null)
             {
                 var title = new VALTETIAStringTranslate(@"GUI_UnbondedTendons_StressTable");
                 var unbondedTendonStressTable = new UnbondedTendonsStressDataTableAASHTO(documentSettings, variables,
@@ -168,7 +168,7 @@ namespace MelnoVex.Document
         {
             // The warning shows only when the capacity result asks for it and the common guard
             // holds.
-            if (brittleFailureResultAASHTOVM.MomentType != MelnoVex.None && capacityResultVM != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult.IncrementPlaneOfStrain.IsDefined && capacityResultVM.AddUnbondedTendonWarning)
+            if (brittleFailureResultAASHTOVM.MomentType != BrittleFailureMomentType.NotDone && capacityResultVM != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult.IncrementPlaneOfStrain.IsDefined && capacityResultVM.AddUnbondedTendonWarning)
             {
                 return new IHtmlDocumentItem[]
                 {

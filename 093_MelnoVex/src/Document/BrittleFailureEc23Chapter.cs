@@ -32,19 +32,19 @@ namespace MelnoVex.Document
         {
             // Sections are added in this order and so appear in this order; several share the
             // IntermediateResults bookmark, so moving one changes where it shows in the document.
-            writer.AddSection(MelnoVex.Chapter.Chapter.bookMarkName.MainResult, new DocumentHtmlBuilder.HtmlDocumentItems[]    { new DocumentHtmlBuilder.HtmlDocumentItems(MainHeader), new DocumentHtmlBuilder.HtmlDocumentItems(GeneralInformation), });
-            writer.AddSection(MelnoVex.Chapter.Chapter.bookMarkName.BasicData, new DocumentHtmlBuilder.HtmlDocumentItems[]    { new DocumentHtmlBuilder.HtmlDocumentItems(OverViewCrossSectionTable) });
-            writer.AddSection(MelnoVex.Chapter.Chapter.bookMarkName.InternalForces,            new DocumentHtmlBuilder.HtmlDocumentItems[] { new DocumentHtmlBuilder. HtmlDocumentItems(AllInputInternalForcesDocumentTablesWithSeparateTotalBrittleFailureEc2Chapter) });
-            writer.AddSection(MelnoVex.Chapter.Chapter.bookMarkName.IntermediateResults, new DocumentHtmlBuilder.HtmlDocumentItems[]    { new DocumentHtmlBuilder.HtmlDocumentItems(ReducedAreaChapter), new DocumentHtmlBuilder.HtmlDocumentItems(StressStrainPictureBrittleFailureEc2Chapter) });
-            writer.AddSection(MelnoVex.Chapter.Chapter.bookMarkName.IntermediateResults, new DocumentHtmlBuilder.HtmlDocumentItems[]    { new DocumentHtmlBuilder.HtmlDocumentItems(ParagraphHeaderBrittleFailureEc2Chapter) });
+            writer.AddSection(bookMarkName.MainResult, new DocumentHtmlBuilder.HtmlDocumentItems[]    { new DocumentHtmlBuilder.HtmlDocumentItems(MainHeader), new DocumentHtmlBuilder.HtmlDocumentItems(GeneralInformation), });
+            writer.AddSection(bookMarkName.BasicData, new DocumentHtmlBuilder.HtmlDocumentItems[]    { new DocumentHtmlBuilder.HtmlDocumentItems(OverViewCrossSectionTable) });
+            writer.AddSection(bookMarkName.InternalForces,            new DocumentHtmlBuilder.HtmlDocumentItems[] { new DocumentHtmlBuilder. HtmlDocumentItems(AllInputInternalForcesDocumentTablesWithSeparateTotalBrittleFailureEc2Chapter) });
+            writer.AddSection(bookMarkName.IntermediateResults, new DocumentHtmlBuilder.HtmlDocumentItems[]    { new DocumentHtmlBuilder.HtmlDocumentItems(ReducedAreaChapter), new DocumentHtmlBuilder.HtmlDocumentItems(StressStrainPictureBrittleFailureEc2Chapter) });
+            writer.AddSection(bookMarkName.IntermediateResults, new DocumentHtmlBuilder.HtmlDocumentItems[]    { new DocumentHtmlBuilder.HtmlDocumentItems(ParagraphHeaderBrittleFailureEc2Chapter) });
             // The interaction diagram and its table sit side by side at a 4:6 width ratio; each
             // half checks the same show condition on its own, so both appear or neither does.
-            writer.AddSummaryBlock(MelnoVex.Chapter.Chapter.bookMarkName.IntermediateResults,                new DocumentHtmlBuilder.HtmlDocumentItems(InteractionDiagramPictureBrittleFailureEc2Chapter),                new DocumentHtmlBuilder.HtmlDocumentItems(InteractionDiagramTableAndEquationBrittleFailureEc2Chapter),                null, null, ContentBlockConfig.Ratio(4, 6));
-            writer.AddSection(MelnoVex.Chapter.Chapter.bookMarkName.IntermediateResults, new DocumentHtmlBuilder.HtmlDocumentItems[]    { new DocumentHtmlBuilder.HtmlDocumentItems(UnbondedTendonstressDataTable) });
-            writer.AddSection(MelnoVex.Chapter.Chapter.bookMarkName.InternalForces,                                                    new DocumentHtmlBuilder.HtmlDocumentItems[] { new DocumentHtmlBuilder. HtmlDocumentItems(Notations) });
-            writer.AddSection(MelnoVex.Chapter.Chapter.bookMarkName.Nonconformities,                                                   new DocumentHtmlBuilder.HtmlDocumentItems[] { new DocumentHtmlBuilder. HtmlDocumentItems(NonconformitiesTable) });
-            writer.AddSection(MelnoVex.Chapter.Chapter.bookMarkName.IntermediateResults,                                               new DocumentHtmlBuilder.HtmlDocumentItems[] { new DocumentHtmlBuilder. HtmlDocumentItems(AnchorageSectionResults) });
-            writer.AddSection(MelnoVex.Chapter.Chapter.bookMarkName.IntermediateResults,                                               new DocumentHtmlBuilder.HtmlDocumentItems[] { new DocumentHtmlBuilder. HtmlDocumentItems(AllTimePointsInitisStressStrainPictureNoParam) });
+            writer.AddSummaryBlock(bookMarkName.IntermediateResults,                new DocumentHtmlBuilder.HtmlDocumentItems(InteractionDiagramPictureBrittleFailureEc2Chapter),                new DocumentHtmlBuilder.HtmlDocumentItems(InteractionDiagramTableAndEquationBrittleFailureEc2Chapter),                null, null, ContentBlockConfig.Ratio(4, 6));
+            writer.AddSection(bookMarkName.IntermediateResults, new DocumentHtmlBuilder.HtmlDocumentItems[]    { new DocumentHtmlBuilder.HtmlDocumentItems(UnbondedTendonstressDataTable) });
+            writer.AddSection(bookMarkName.InternalForces,                                                    new DocumentHtmlBuilder.HtmlDocumentItems[] { new DocumentHtmlBuilder. HtmlDocumentItems(Notations) });
+            writer.AddSection(bookMarkName.Nonconformities,                                                   new DocumentHtmlBuilder.HtmlDocumentItems[] { new DocumentHtmlBuilder. HtmlDocumentItems(NonconformitiesTable) });
+            writer.AddSection(bookMarkName.IntermediateResults,                                               new DocumentHtmlBuilder.HtmlDocumentItems[] { new DocumentHtmlBuilder. HtmlDocumentItems(AnchorageSectionResults) });
+            writer.AddSection(bookMarkName.IntermediateResults,                                               new DocumentHtmlBuilder.HtmlDocumentItems[] { new DocumentHtmlBuilder. HtmlDocumentItems(AllTimePointsInitisStressStrainPictureNoParam) });
         }
         private bool CanShowInteractionDiagramBrittleFailureEc2Chapter()
         {

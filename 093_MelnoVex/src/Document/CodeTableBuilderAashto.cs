@@ -1,3 +1,4 @@
+using MelnoVex.Document.Checks;
 namespace MelnoVex.Document
 {
     using System.Collections.Generic;

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using static HtmlSupport.DocumentHtmlBuilder;
+using MelnoVex.Document.Equations;
 
 
 namespace MelnoVex.Document

@@ -62,7 +62,7 @@ namespace MelnoVex.Document.Checks
                             new DocumentLaTeXTimes(
                                 new DocumentDoubleValue(Variables.Variable(EnumVariable.B_w), vm.Bw),
                                 new DocumentLaTeXSin(
-                                    new DocumentDoubleValue(Variables.Variable(EnumVariable.α), vm.Alpha),
+                                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Alpha), vm.Alpha),
                                     1
                                 )
                             )

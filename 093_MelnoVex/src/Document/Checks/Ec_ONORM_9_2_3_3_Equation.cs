@@ -67,7 +67,7 @@ namespace MelnoVex.Document.Checks
                                     new DocumentLaTeXPlus(
                                         new DocumentConstantValue(Variables.Variable(EnumVariable.zero), 1),
                                         new DocumentLaTeXCot(
-                                            new DocumentDoubleValue(Variables.Variable(EnumVariable.α), vm.Alpha),
+                                            new DocumentDoubleValue(Variables.Variable(EnumVariable.Alpha), vm.Alpha),
                                             1
                                         )
                                     )

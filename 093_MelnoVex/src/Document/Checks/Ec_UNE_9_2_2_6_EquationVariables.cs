@@ -33,7 +33,7 @@ namespace MelnoVex.Document.Checks
             AddEquation(expres);
 
 
-            expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.VrdMáx), vm.Vrdmax),
+            expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.VRdmax), vm.Vrdmax),
                 UnitSystem.NONE);
             AddEquation(expres);
 

@@ -40,7 +40,7 @@ namespace MelnoVex.Document.Checks
                 UnitSystem.NONE);
             AddEquation(expres);
 
-            expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.VrdMáx), vm.Vrdmax),
+            expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.VRdmax), vm.Vrdmax),
                  UnitSystem.NONE);
             AddEquation(expres);
 

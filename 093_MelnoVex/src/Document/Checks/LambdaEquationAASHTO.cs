@@ -1,4 +1,5 @@
 using IxveTix;
+using MelnoVex.Results;
 namespace MelnoVex.Document.Checks
 {
     /// <summary>

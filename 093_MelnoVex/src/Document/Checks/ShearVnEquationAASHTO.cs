@@ -18,11 +18,11 @@ namespace MelnoVex.Document.Checks
                   new DocumentLaTeXMin(new DocumentLaTeXPlus(new DocumentLaTeXPlus(new DocumentDoubleValue(Variables.Variable(EnumVariable.Vc), shearResultVM.ShearCheckVM.ShearDetailedResult.Vc)
                   , new DocumentDoubleValue(Variables.Variable(EnumVariable.Vs), shearResultVM.ShearCheckVM.ShearDetailedResult.Vs)),
                   new DocumentDoubleValue(Variables.Variable(EnumVariable.Vp), shearResultVM.ShearCheckVM.ShearDetailedResult.Vp))
-                  , new DocumentLaTeXPlus(new DocumentLaTeXTimes(new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.Ф1), 0.25, 2)
+                  , new DocumentLaTeXPlus(new DocumentLaTeXTimes(new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.OnlySettings), 0.25, 2)
                   , new DocumentDoubleValue(Variables.Variable(EnumVariable.Fc), shearResultVM.ShearCheckVM.ShearDetailedResult.Fc)
                   , new DocumentDoubleValue(Variables.Variable(EnumVariable.Bv), shearResultVM.ShearCheckVM.ShearDetailedResult.Bv)
                   , new DocumentDoubleValue(Variables.Variable(EnumVariable.Dv), shearResultVM.ShearCheckVM.ShearDetailedResult.Dv))
-                  , new DocumentKConstantValue(Variables.Variable(EnumVariable.Ф1), "0.001", true))
+                  , new DocumentKConstantValue(Variables.Variable(EnumVariable.OnlySettings), "0.001", true))
                   , new DocumentDoubleValue(Variables.Variable(EnumVariable.Vp), shearResultVM.ShearCheckVM.ShearDetailedResult.Vp))), IxveTix.UnitSystem.METRIC);
             AddEquation(equationEnLine);
             // Same tree as the metric form but without the 0.001 factor. Keep both in step when a
@@ -31,7 +31,7 @@ namespace MelnoVex.Document.Checks
                   new DocumentLaTeXMin(new DocumentLaTeXPlus(new DocumentLaTeXPlus(new DocumentDoubleValue(Variables.Variable(EnumVariable.Vc), shearResultVM.ShearCheckVM.ShearDetailedResult.Vc)
                   , new DocumentDoubleValue(Variables.Variable(EnumVariable.Vs), shearResultVM.ShearCheckVM.ShearDetailedResult.Vs)),
                   new DocumentDoubleValue(Variables.Variable(EnumVariable.Vp), shearResultVM.ShearCheckVM.ShearDetailedResult.Vp))
-                  , new DocumentLaTeXPlus(new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.Ф1), 0.25, 2)
+                  , new DocumentLaTeXPlus(new DocumentLaTeXTimes(new DocumentConstantValue(Variables.Variable(EnumVariable.OnlySettings), 0.25, 2)
                   , new DocumentDoubleValue(Variables.Variable(EnumVariable.Fc), shearResultVM.ShearCheckVM.ShearDetailedResult.Fc)
                   , new DocumentDoubleValue(Variables.Variable(EnumVariable.Bv), shearResultVM.ShearCheckVM.ShearDetailedResult.Bv)
                   , new DocumentDoubleValue(Variables.Variable(EnumVariable.Dv), shearResultVM.ShearCheckVM.ShearDetailedResult.Dv))

@@ -13,7 +13,7 @@ namespace MelnoVex.Document.Checks
             // Ф is read from ShearResistanceFactor rather than written as a constant, so the shown
             // factor always matches the value used in the result.
             DocumentEquationInLine equationEnLine = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.Vr), shearResultVM.ShearCheckVM.ShearDetailedResult.Vr)
-                 , new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ф), shearResultVM.ShearCheckVM.ShearDetailedResult.ShearResistanceFactor)
+                 , new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.ResistanceFactor), shearResultVM.ShearCheckVM.ShearDetailedResult.ShearResistanceFactor)
                  , new DocumentDoubleValue(Variables.Variable(EnumVariable.Vn), shearResultVM.ShearCheckVM.ShearDetailedResult.Vn)));
             AddEquation(equationEnLine);
 

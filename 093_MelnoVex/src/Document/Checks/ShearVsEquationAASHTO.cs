@@ -15,8 +15,8 @@ namespace MelnoVex.Document.Checks
                  , new DocumentLaTeXTimes(new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.Av), shearResultVM.ShearCheckVM.ShearDetailedResult.Av)
                  , new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fy), shearResultVM.ShearCheckVM.ShearDetailedResult.Fy)
                  , new DocumentDoubleValue(Variables.Variable(EnumVariable.Dv), shearResultVM.ShearCheckVM.ShearDetailedResult.Dv))
-                 , new DocumentLaTeXCot(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ɵ), shearResultVM.ShearCheckVM.ShearDetailedResult.Theta), 1))
-                 , new DocumentDoubleValue(Variables.Variable(EnumVariable.λductile), shearResultVM.ShearCheckVM.ShearDetailedResult.LambdaDuct)), IxveTix.UnitSystem.IMPERIAL);
+                 , new DocumentLaTeXCot(new DocumentDoubleValue(Variables.Variable(EnumVariable.Shear_theta), shearResultVM.ShearCheckVM.ShearDetailedResult.Theta), 1))
+                 , new DocumentDoubleValue(Variables.Variable(EnumVariable.lambdaDuct), shearResultVM.ShearCheckVM.ShearDetailedResult.LambdaDuct)), IxveTix.UnitSystem.IMPERIAL);
             AddEquation(equationEnLine);
 
             // The metric form adds a displayed 0.0001 factor to turn the unit product into the
@@ -25,9 +25,9 @@ namespace MelnoVex.Document.Checks
                  , new DocumentLaTeXTimes(new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.Av), shearResultVM.ShearCheckVM.ShearDetailedResult.Av)
                  , new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fy), shearResultVM.ShearCheckVM.ShearDetailedResult.Fy)
                  , new DocumentDoubleValue(Variables.Variable(EnumVariable.Dv), shearResultVM.ShearCheckVM.ShearDetailedResult.Dv))
-                 , new DocumentLaTeXCot(new DocumentDoubleValue(Variables.Variable(EnumVariable.Ɵ), shearResultVM.ShearCheckVM.ShearDetailedResult.Theta), 1))
-                 , new DocumentDoubleValue(Variables.Variable(EnumVariable.λductile), shearResultVM.ShearCheckVM.ShearDetailedResult.LambdaDuct)
-                 , new DocumentKConstantValue(Variables.Variable(EnumVariable.Ф1), "0.0001", true)), IxveTix.UnitSystem.METRIC);
+                 , new DocumentLaTeXCot(new DocumentDoubleValue(Variables.Variable(EnumVariable.Shear_theta), shearResultVM.ShearCheckVM.ShearDetailedResult.Theta), 1))
+                 , new DocumentDoubleValue(Variables.Variable(EnumVariable.lambdaDuct), shearResultVM.ShearCheckVM.ShearDetailedResult.LambdaDuct)
+                 , new DocumentKConstantValue(Variables.Variable(EnumVariable.OnlySettings), "0.0001", true)), IxveTix.UnitSystem.METRIC);
             AddEquation(equationEnLine2);
 
             AddReference("5.7.3.3-4");

@@ -21,8 +21,8 @@ namespace MelnoVex.Document.Checks
             // 100, ρl and fck.
             var subSiMKS = new DocumentLaTeXPowerIntInt(
                 new DocumentLaTeXparen(new DocumentLaTeXTimes(
-                        new DocumentConstantValue(Variables.Variable(EnumVariable.Ф1), 100, 0),
-                        new DocumentDoubleValue(Variables.Variable(EnumVariable.ρl), shearResultVM.ShearCheckVM.ShearDetailedResult.Rhol),
+                        new DocumentConstantValue(Variables.Variable(EnumVariable.OnlySettings), 100, 0),
+                        new DocumentDoubleValue(Variables.Variable(EnumVariable.Rhol), shearResultVM.ShearCheckVM.ShearDetailedResult.Rhol),
                         new DocumentDoubleValue(Variables.Variable(EnumVariable.Fck), shearResultVM.ShearCheckVM.ShearDetailedResult.Fck)
                 )),
                 1,
@@ -30,7 +30,7 @@ namespace MelnoVex.Document.Checks
 
             var subSiMKS2 = new DocumentLaTeXTimes(
                 new DocumentDoubleValue(Variables.Variable(EnumVariable.k1), shearResultVM.ShearCheckVM.ShearDetailedResult.Shear_K_1),
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.σ_cp), shearResultVM.ShearCheckVM.ShearDetailedResult.Sigma_cp));
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma_cp), shearResultVM.ShearCheckVM.ShearDetailedResult.Sigma_cp));
 
 
             // The 0.001 factor scales the metric product to the force unit of VRd,ca, the same way
@@ -38,7 +38,7 @@ namespace MelnoVex.Document.Checks
             var subSiMKS3 = new DocumentLaTeXTimes(
                 new DocumentDoubleValue(Variables.Variable(EnumVariable.B_w), shearResultVM.ShearCheckVM.ShearDetailedResult.B_w),
                 new DocumentDoubleValue(Variables.Variable(EnumVariable.D), shearResultVM.ShearCheckVM.ShearDetailedResult.D),
-                new DocumentKConstantValue(Variables.Variable(EnumVariable.Ф1), "0.001", true));
+                new DocumentKConstantValue(Variables.Variable(EnumVariable.OnlySettings), "0.001", true));
 
             var VRdc62aFirstValues_SiMKS = new DocumentLaTeXbrack(new DocumentLaTeXPlus(
                 new DocumentLaTeXTimes(shearSiMKS, subSiMKS),
@@ -62,8 +62,8 @@ namespace MelnoVex.Document.Checks
 
             var subKSI = new DocumentLaTeXPowerIntInt(
                new DocumentLaTeXparen(new DocumentLaTeXTimes(
-                       new DocumentConstantValue(Variables.Variable(EnumVariable.Ф1), 100, 0),
-                       new DocumentDoubleValue(Variables.Variable(EnumVariable.ρl), shearResultVM.ShearCheckVM.ShearDetailedResult.Rhol),
+                       new DocumentConstantValue(Variables.Variable(EnumVariable.OnlySettings), 100, 0),
+                       new DocumentDoubleValue(Variables.Variable(EnumVariable.Rhol), shearResultVM.ShearCheckVM.ShearDetailedResult.Rhol),
                        new DocumentDoubleValue(Variables.Variable(EnumVariable.Fck), shearResultVM.ShearCheckVM.ShearDetailedResult.Fck))
                ),
                1,
@@ -73,9 +73,9 @@ namespace MelnoVex.Document.Checks
             // whole bracket. Both are display text only; the value shown for VRd,ca is still the
             // stored result.
             var subKSI2 = new DocumentLaTeXTimes(
-                new DocumentKConstantValue(Variables.Variable(EnumVariable.Ф1), "3.6225", true),
+                new DocumentKConstantValue(Variables.Variable(EnumVariable.OnlySettings), "3.6225", true),
                 new DocumentDoubleValue(Variables.Variable(EnumVariable.k1), shearResultVM.ShearCheckVM.ShearDetailedResult.Shear_K_1),
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.σ_cp), shearResultVM.ShearCheckVM.ShearDetailedResult.Sigma_cp));
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma_cp), shearResultVM.ShearCheckVM.ShearDetailedResult.Sigma_cp));
 
 
             var subKSI3 = new DocumentLaTeXTimes(
@@ -90,7 +90,7 @@ namespace MelnoVex.Document.Checks
             // equals sign and does not overrun the page.
             DocumentEquationInLine equationEnLine2 = new DocumentEquationInLineBreakInFirstEqual(
                  new DocumentDoubleValue(Variables.Variable(EnumVariable.VRdca), shearResultVM.ShearCheckVM.ShearDetailedResult.VRdca),
-                 new DocumentLaTeXTimesBreak(new DocumentKConstantValue(Variables.Variable(EnumVariable.Ф1), 0.27605, 5, true),
+                 new DocumentLaTeXTimesBreak(new DocumentKConstantValue(Variables.Variable(EnumVariable.OnlySettings), 0.27605, 5, true),
                  VRdc62aFirstValues_KSI, 
                  subKSI3), IxveTix.UnitSystem.IMPERIAL);
 

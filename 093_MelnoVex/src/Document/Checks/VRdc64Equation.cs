@@ -15,9 +15,9 @@ namespace MelnoVex.Document.Checks
                 new DocumentDoubleValue(Variables.Variable(EnumVariable.bw_prince), shearResultVM.ShearCheckVM.ShearDetailedResult.BwPrinc)),
                  new DocumentDoubleValue(Variables.Variable(EnumVariable.Sdsh_slash), shearResultVM.ShearCheckVM.ShearDetailedResult.AreaMoment)),
                  new DocumentLaTeXSqrt(new DocumentLaTeXPlus(new DocumentLaTeXPowerDouble(new DocumentLaTeXparen(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fctd), shearResultVM.ShearCheckVM.ShearDetailedResult.Fctd)),
-                new DocumentConstantValue(Variables.Variable(EnumVariable.Ф1), 2, 0)),
-                new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.αl), shearResultVM.ShearCheckVM.ShearDetailedResult.AlphaL),
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.σ_cp), shearResultVM.ShearCheckVM.ShearDetailedResult.Sigma_cp),
+                new DocumentConstantValue(Variables.Variable(EnumVariable.OnlySettings), 2, 0)),
+                new DocumentLaTeXTimes(new DocumentDoubleValue(Variables.Variable(EnumVariable.Shear_AlphaL), shearResultVM.ShearCheckVM.ShearDetailedResult.AlphaL),
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma_cp), shearResultVM.ShearCheckVM.ShearDetailedResult.Sigma_cp),
                 new DocumentDoubleValue(Variables.Variable(EnumVariable.Fctd), shearResultVM.ShearCheckVM.ShearDetailedResult.Fctd))))),
                 default(IxveTix.UnitSystem));
             // Only one equation is added, with the default unit system, so no separate US line is
