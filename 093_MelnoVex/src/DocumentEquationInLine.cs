@@ -53,6 +53,21 @@ namespace MelnoVex
             return Math.Abs(expected - computed) <= 0.01 * Math.Max(1.0, Math.Abs(expected));
         }
 
+        /// <summary>
+        /// For a formula with a calibrated constant: the factor the constant must be scaled by so
+        /// that the printed formula gives the printed result; null when they already agree.
+        /// </summary>
+        public double? SpecialConstantEquation()
+        {
+            double computed = body.ConvertedValue;
+            if (CheckItselfConverted() || computed == 0.0 || double.IsNaN(computed))
+            {
+                return null;
+            }
+
+            return result.ConvertedValue / computed;
+        }
+
         public override string GetStringEquation()
         {
             return result.TeXAbbrevitation + Symbols.Equal.Tex + body.TeXAbbrevitation + Symbols.FormattedSemicolon

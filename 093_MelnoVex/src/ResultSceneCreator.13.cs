@@ -244,7 +244,7 @@ namespace MelnoVex
                 // approximation flags further down depend on it.
                 foreach (EShearAreaType shearAreaType in new List<EShearAreaType> { EShearAreaType.Vertical, EShearAreaType.Horizontal, EShearAreaType.General })
                 {
-                    Results.ShearModelItemVM item = shearModelVM.Items.FirstOrDefault(i => i.ShearAreaType == shearAreaType);
+                    Results.ShearModelItemVM item = shearModelVM.Items.FirstOrDefault(i => i.Type == shearAreaType);
 
                     if (item != null)
                     {
@@ -330,13 +330,13 @@ namespace MelnoVex
                         // Filled polygons go to the additional scenes and the outlines and
                         // dimensions to the post scenes. The post scenes are passed separately
                         // from the additional ones.
-                        foreach (Results.ShearModelItemVM m in shearModelVM.Items.Where(m => m.ShearAreaType == item.ShearAreaType))
+                        foreach (Results.ShearModelItemVM m in shearModelVM.Items.Where(m => m.Type == item.Type))
                         {
                             // Modified geometry is matched to the shear model item by Id. Without
                             // a match only the base polygon is drawn.
                             Points2dArrayVM modifiedShearModelItem = modifiedShearModelsGeom?.Items.Find(c =>
                                                                         {
-                                                                            return c.Id == m.Id;
+                                                                            return c.ID == m.Id;
                                                                         });
 
                             SvgScene arrowScene = svgCreator.CreateScene();
@@ -362,9 +362,9 @@ namespace MelnoVex
 
                         // Per-item arrows and indexed labels are needed only when more than one
                         // item shares this area type.
-                        bool presentIdsForBws = shearModelVM.Items.Count(m => m.ShearAreaType == item.ShearAreaType) > 1;
+                        bool presentIdsForBws = shearModelVM.Items.Count(m => m.Type == item.Type) > 1;
 
-                        foreach (Results.ShearModelItemVM m in shearModelVM.Items.Where(m => m.ShearAreaType == item.ShearAreaType))
+                        foreach (Results.ShearModelItemVM m in shearModelVM.Items.Where(m => m.Type == item.Type))
                         {
                             SvgScene arrowScene = svgCreator.CreateScene();
                             //

@@ -41,7 +41,7 @@ namespace MelnoVex
             _vectorRotated = Vector.Multiply(vector, matrix1);
             _vectorRotated.Normalize();
 
-            _circle = CreateCircle(startPoint, 2 * _radius, new SvgClassSettingsCircle(svgClassSettingsLabel.ClassValue, textProperties.StrokeColor, svgClassSettingsLabel.Pen.StrokeWidth, Color.White, null, textProperties.BackgroundOpacity));
+            _circle = CreateCircle(startPoint, 2 * _radius, new SvgClassSettingsCircle(svgClassSettingsLabel.ClassValue, textProperties.StrokeColor, svgClassSettingsLabel.Pen.StrokeWidth, System.Drawing.Color.White, null, textProperties.BackgroundOpacity));
             // The line end is only set in Scale; until then the line runs to the origin.
             _line = CreateLine(startPoint, new Point2D(0, 0), new SvgClassSettingsLine(svgClassSettingsLabel.ClassValue, textProperties.StrokeColor, svgClassSettingsLabel.Pen.StrokeWidth, null));
             _latexText = CreateISvgText(label, startPoint, new TextProperties(textProperties.SvgClassSettingsText, SvgCustomText.ETextAlignments.MiddleHorizontal | SvgCustomText.ETextAlignments.MiddleVertical, false, 0, 0), true);

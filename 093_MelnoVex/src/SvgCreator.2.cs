@@ -187,7 +187,7 @@ namespace MelnoVex
                 Y = new SvgUnit(bounds.Y - bounds.Height*5),
                 Width = new SvgUnit(bounds.Width * 10),
                 Height = new SvgUnit(bounds.Height * 10),
-                Fill = new SvgColourServer(Color.White)
+                Fill = new SvgColourServer(System.Drawing.Color.White)
             };
             // Inserted at index 0 so it is drawn first, beneath the definition list and scenes.
             Children.Insert(0, rec);
@@ -215,7 +215,7 @@ namespace MelnoVex
                     var bmpFile = string.Concat(svgCreatorSetting.Path, ".bmp");
                     // Only the BMP branch creates the target directory, so the JPEG and PNG saves
                     // rely on it already existing.
-                    var info = new DirectoryInfo(Path.GetDirectoryName(bmpFile));
+                    var info = new DirectoryInfo(System.IO.Path.GetDirectoryName(bmpFile));
                     if (!info.Exists)
                     {
                         Directory.CreateDirectory(info.FullName);

@@ -429,7 +429,7 @@ namespace MelnoVex
                     new Point2D(0, 0),
                     new Point2D(0, 0)
                 };
-                _backgroundPolygon = _svgParentScene.CreatePolygon(points, new SvgClassSettingsPolygon(ClassValue.dimensionLine, Color.White, 0f, Color.White));
+                _backgroundPolygon = _svgParentScene.CreatePolygon(points, new SvgClassSettingsPolygon(ClassValue.dimensionLine, System.Drawing.Color.White, 0f, System.Drawing.Color.White));
             }
         }
     }

@@ -33,8 +33,14 @@ namespace MelnoVex.Results
         public override List<InputInternalForcesVM> GetAllInputInternalForces() => GetAllInputInternalForces(InternalForcesSettings.eFlexure);
     }
 
+    /// <summary>
+    /// EC2 stress limitation with the tendon checks of 5.10.2.1 and 5.10.3 (2).
+    /// </summary>
     public class StressLimitationResultECVM : StressLimitationResultVM
     {
+        public StressLimitationResultsLineEC_MaxStressForce_VM MaximumStressingForce { get; set; }
+
+        public StressLimitationResultsLineEC_MaxPrestressForce_VM MaxPrestressForceCheck { get; set; }
     }
 
     public class StressLimitationResultEC23VM : StressLimitationResultVM
@@ -50,6 +56,8 @@ namespace MelnoVex.Results
         public List<StressLimitationResultsLineVM> ConcretePrincipalStressTable { get; set; } = new List<StressLimitationResultsLineVM>();
 
         public List<StressLimitationResultsLineVM> TendonPAResultTable { get; set; } = new List<StressLimitationResultsLineVM>();
+
+        public List<StressLimitationResultsLineVM> TendonPTResultTable { get; set; } = new List<StressLimitationResultsLineVM>();
 
         public PrincipalStressResultsVM PrincipalStressResult { get; set; }
     }

@@ -82,5 +82,11 @@ namespace MelnoVex.Document.Checks
                 return Math.Abs(to);
             return from > 0 ? Math.Abs(to) : -Math.Abs(to);
         }
+
+        public static bool IsZero(this double a, double precision = 0.000001) => Numeric.IsZero(a, precision);
+
+        public static bool IsLess(this double a, double b, double precision = 0.000001) => Numeric.IsLess(a, b, precision);
+
+        public static bool IsLessOrEqual(this double a, double b, double precision = 0.000001) => Numeric.IsLessOrEqual(a, b, precision);
     }
 }
