@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 
 namespace MelnoVex
@@ -6,10 +7,15 @@ namespace MelnoVex
     /// Items stays null until the first Add, unless a list is passed in. The passed list is kept by
     /// reference.
     /// </summary>
-    public  class Cells
+    public  class Cells : IEnumerable<IDocumentValue>
     {
         public Cells()
         {
+        }
+
+        public Cells(IDocumentValue first, params IDocumentValue[] rest) : this(new List<IDocumentValue> { first })
+        {
+            Items.AddRange(rest);
         }
 
         public Cells(List<IDocumentValue> cells)
@@ -25,5 +31,9 @@ namespace MelnoVex
         }
 
         public List<IDocumentValue> Items { get; private set; }
+
+        public IEnumerator<IDocumentValue> GetEnumerator() => (Items ?? new List<IDocumentValue>()).GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 }

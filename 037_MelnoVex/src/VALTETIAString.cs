@@ -82,6 +82,11 @@ namespace MelnoVex
             return left + new VALTETIAStringDoesNotTranslate(right);
         }
 
+        public static VALTETIAString operator +(VALTETIAString left, int right)
+        {
+            return left + right.ToString(System.Globalization.CultureInfo.InvariantCulture);
+        }
+
         public static VALTETIAString operator +(string left, VALTETIAString right)
         {
             if (string.IsNullOrEmpty(left))

@@ -7,6 +7,8 @@ namespace MelnoVex
 
         }
 
+        public static explicit operator VALTETIAStringTranslate(string keyValue) => new VALTETIAStringTranslate(keyValue);
+
         public override string Value
         {
             get

@@ -1,4 +1,5 @@
 using System;
+using Vector3D = System.Windows.Media.Media3D.Vector3D;
 
 namespace MelnoVex
 {
@@ -21,6 +22,14 @@ namespace MelnoVex
         public double GetX() => _x;
         public double GetY() => _y;
         public double GetZ() => _z;
+
+        public static Vector3D operator -(Point3D end, Point3D start) => new Vector3D(end._x - start._x, end._y - start._y, end._z - start._z);
+
+        public static Point3D Add(Point3D point, Vector3D vector) => new Point3D(point._x + vector.X, point._y + vector.Y, point._z + vector.Z);
+
+        public static implicit operator System.Windows.Media.Media3D.Point3D(Point3D point) => new System.Windows.Media.Media3D.Point3D(point._x, point._y, point._z);
+
+        public static implicit operator Point3D(System.Windows.Media.Media3D.Point3D point) => new Point3D(point.X, point.Y, point.Z);
     }
 }
 

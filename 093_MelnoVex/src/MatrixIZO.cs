@@ -39,7 +39,7 @@ namespace MelnoVex
         /// axes, and xValue is the position along the first axis. For example, (2, 5) with xValue
         /// 10 becomes (10, 2, 5) before projection.
         /// </summary>
-        public Point2D Transform(Point2D point, double xValue)
+        public Point2D Transform(Point2D point, double xValue = 0)
         {
             Point3D p3 = new Point3D(xValue, point.X, point.Y);
             return Transform(p3);

@@ -205,7 +205,7 @@ namespace MelnoVex
         {
 
             Point2D pointMin = null, pointMax = null;
-            GetMinMaxBaseLinePoints(matrix, strainStressPoints, reinforcedCrossSectionVM, out pointMin, out pointMax);
+            GetMinMaxBaseLinePoints(matrix, strainStressPoints, reinforcedCrossSectionVM, ref pointMin, ref pointMax);
 
             var min = matrix.TransformPoint2d(pointMin);
             var max = matrix.TransformPoint2d(pointMax);
@@ -285,7 +285,7 @@ namespace MelnoVex
                     // and zero stress. When one exists, two triangles are drawn, one on each side
                     // of it, each coloured by the sign of its own end strain.
                     var neutralAxisPoint = strainStressPoints.Where(c =>
-                        c is StrainStressResultConcreteVM && Math.Abs(c.Id) == componentId && Numeric.IsZero(c.Strain, eps: 1e-12) &&
+                        c is StrainStressResultConcreteVM && Math.Abs(c.Id) == componentId && Numeric.IsZero(c.Strain, 1e-12) &&
                         Numeric.IsZero(c.Stress, 1e-6));
                     if (neutralAxisPoint.Any() && minPointModify != null && maxPointModify != null)
                     {

@@ -477,7 +477,7 @@ namespace MelnoVex
                         copiedModel.ReinforcementLayers = copiedModel.ReinforcementLayers.Where(c => c.LayerType == ELayerType.Main).ToList();
                         copiedModel.ReinforcementBars = copiedModel.ReinforcementBars.Where(c => (c.LayerType == EBarType.Standard || c.LayerType == EBarType.Strand)).ToList();
 
-                        SvgScene svgScene = svgCreator.CreateScene(addMainCrossSection, approximateArea);
+                        SvgScene svgScene = svgCreator.CreateScene(0, imageCounter - 1);
 
                         PresentCrossSectionSetting presentCrossSectionSetting = new PresentCrossSectionSetting
                         {

@@ -3,6 +3,7 @@ using System.Drawing;
 using Svg;
 using System.Windows;
 using Matrix = System.Windows.Media.Matrix;
+using Point = System.Windows.Point;
 
 namespace MelnoVex
 {

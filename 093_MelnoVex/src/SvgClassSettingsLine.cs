@@ -39,7 +39,7 @@ namespace MelnoVex
         public SvgClassSettingsLine(
             ClassValue classValue,
             System.Drawing.Color? strokeColor,
-            float strokeWidth) : base(classValue)
+            float strokeWidth = 1f) : base(classValue)
         {
             Pen = new PenSetting(strokeColor.HasValue ? (System.Drawing.Color)strokeColor : System.Drawing.Color.Black, strokeWidth);
             StrokeDashArray = null;

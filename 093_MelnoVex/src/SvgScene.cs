@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows;
+using Point = System.Windows.Point;
 
 using Svg;
 using Svg.Transforms;

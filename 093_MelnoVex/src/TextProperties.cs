@@ -33,7 +33,7 @@ namespace MelnoVex
         /// <param name="backgroundRect">if set to <c>true</c> [background rect].</param>
         /// <param name="backgroundOpacity">The background opacity.</param>
         /// <param name="angle">The angle.</param>
-        public TextProperties(SvgClassSettingsText svgClassSettingsText, SvgCustomText.ETextAlignments textAlignment, bool backgroundRect, float backgroundOpacity = 1, double angle = 0)
+        public TextProperties(SvgClassSettingsText svgClassSettingsText, SvgCustomText.ETextAlignments textAlignment = SvgCustomText.ETextAlignments.Right, bool backgroundRect = false, float backgroundOpacity = 1, double angle = 0)
         {
             // FontSize and StrokeColor are copied once at construction, so later changes to the
             // class settings are not seen here.

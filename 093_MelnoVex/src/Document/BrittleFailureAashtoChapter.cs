@@ -111,7 +111,7 @@ namespace MelnoVex.Document
             {
                 // Any moment type other than CrackingMoment, after None is excluded, uses the
                 // factored moment header.
-                string headerText = brittleFailureResultAASHTOVM.MomentType == MelnoVex.CrackingMoment
+                string headerText = brittleFailureResultAASHTOVM.MomentType == BrittleFailureMomentType.CrackingMoment
                     ? "GUI_StressStrainBrittleFailureCrackingMoment"
                     : "GUI_StressStrainBrittleFailureFactoredMoment";
                 return StressStrainPicture(
@@ -139,7 +139,7 @@ namespace MelnoVex.Document
         {
             if (brittleFailureResultAASHTOVM.MomentType != BrittleFailureMomentType.NotDone && capacityResultVM != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult.IncrementPlaneOfStrain.IsDefined)
             {
-                string headerText = brittleFailureResultAASHTOVM.MomentType == MelnoVex.CrackingMoment
+                string headerText = brittleFailureResultAASHTOVM.MomentType == BrittleFailureMomentType.CrackingMoment
                     ? "GUI_CheckUltimateBrittleFailureCrackingMoment"
                     : "GUI_CheckUltimateBrittleFailureFactoredMoment";
                 return new IHtmlDocumentItem[]

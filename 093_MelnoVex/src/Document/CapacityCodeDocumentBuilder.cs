@@ -152,6 +152,11 @@ namespace MelnoVex.Document
 
             return ret;
         }
+        private IHtmlDocumentItem[] AdditionalTable(CapacityResultVm capacityResultVM)
+        {
+            return new IHtmlDocumentItem[] { capacityResultVM.EquationResult.AdditionalTable };
+        }
+
         protected IHtmlDocumentItem[] ImperfectionsParagraph()
         {
             return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_Imperfections"), "paragraph-table-title") };

@@ -349,7 +349,7 @@ namespace MelnoVex.Document
             if (linearStressCrossSectionResultsVM != null)
             {
                 ICrossSectionCharacterictics chars = linearStressCrossSectionResultsVM as ICrossSectionCharacterictics;
-                return new IHtmlDocumentItem[] { new Document.Checks.CrossSectionCharacteristicsTable(DocumentSettings, Variables, chars.CrossSectionChars, chars.NetChars, chars.TransformedChars, null) };
+                return new IHtmlDocumentItem[] { new Checks.CrossSectionCharacteristicsTable(DocumentSettings, Variables, chars.CrossSectionChars, chars.NetChars, chars.TransformedChars, null) };
             }
 
             return new IHtmlDocumentItem[0];
@@ -746,7 +746,7 @@ namespace MelnoVex.Document
 
         protected virtual IHtmlDocumentItem[] SummaryInfoTable()
         {
-            return new IHtmlDocumentItem[] { new Document.Checks.SummaryInfoTable(DocumentSettings, Variables, baseCheckResultVM, null) };
+            return new IHtmlDocumentItem[] { new Checks.SummaryInfoTable(DocumentSettings, Variables, baseCheckResultVM, null) };
         }
 
         protected IHtmlDocumentItem[] NonconformitiesTable()
@@ -815,7 +815,7 @@ namespace MelnoVex.Document
         {
             return CreateShearResultPicture(ShearModel, null, VEd, headerKey, presentVedValues, checkCode);
         }
-        public IHtmlDocumentItem[] CreateShearResultPicture(ShearModelVM ShearModel, ModifiedShearModelsGeomVM ModifiedShearModelsGeom, double VEd, string headerKey, bool presentVedValues, Code checkCode)
+        public IHtmlDocumentItem[] CreateShearResultPicture(ShearModelVM ShearModel, ModifiedShearModelsGeomVM ModifiedShearModelsGeom, double VEd, string headerKey, bool presentVedValues, Code checkCode = Code.EC2)
         {
             string pictureName = GeneratePictureNameForDocument();
             int subModelTypeCount = 0;

@@ -42,7 +42,7 @@ namespace MelnoVex.Document
         /// </summary>
         protected IHtmlDocumentItem ResultsDocumentTable()
         {
-            return new Document.Checks.DetailingRulesResultsECTable(DocumentSettings,
+            return new Checks.DetailingRulesResultsECTable(DocumentSettings,
                                                                     Variables,
                                                                     "ResultsDocumentTable",
                                                                     reinforcedCrossSectionVM,

@@ -254,7 +254,7 @@ namespace MelnoVex.Document
             bool hasTorsionItems = (interactionResultVM.ShearModel != null && interactionResultVM.ShearModel.Items.Any());
             if (hasTorsionNonConformity || hasTorsionItems)
             {
-                return this.CreateShearResultPicture(interactionResultVM.ShearModel, interactionResultVM.ModifiedShearModelsGeom);
+                return this.CreateShearResultPicture(interactionResultVM.ShearModel, interactionResultVM.ModifiedShearModelsGeom, 0, nameof(EnumVariable.GUI_ShearResistingPartPicture), false, Code.EC23);
             }
             else
             {

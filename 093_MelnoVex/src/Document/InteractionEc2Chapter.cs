@@ -167,8 +167,7 @@ namespace MelnoVex.Document
         {
             return new[]
             {
-                new HtmlParagraph(new VALTETIAStringTranslate(nameof(EnumVariable.GUI_Interaction_CaptionName)),
-                    false, "paragraph-main-title")
+                new HtmlParagraph(new VALTETIAStringTranslate(nameof(EnumVariable.GUI_Interaction_CaptionName)), "paragraph-main-title")
             };
         }
 

@@ -548,13 +548,13 @@ namespace MelnoVex.Document
         private IHtmlDocumentItem[] LinearStressStrainPicture(LinearStressOneResultVM resVM, LinearStressCrossSectionResultsVM cssVM, string stringKey = "GUI_ExtremeNormalStress")
         {
             int pictureWidth = 590;
-            int pictureHeight = CodeDocumentBuilder.stressStrainIzoHeight;
+            int pictureHeight = stressStrainIzoHeight;
 
             // IZO presentation switches to the IZO scene creator; the height is the same constant
             // either way.
             if (resVM != null && resVM.StressResult != null && resVM.StressResult.PresentationIZO) 
             {
-                pictureHeight = CodeDocumentBuilder.stressStrainIzoHeight;
+                pictureHeight = stressStrainIzoHeight;
                 return this.LinearStressStrainPicture(this.sceneCreatorIZO, resVM, cssVM, stringKey, pictureWidth, pictureHeight);
             }
             return this.LinearStressStrainPicture(this.sceneCreator, resVM, cssVM, stringKey, pictureWidth, pictureHeight);

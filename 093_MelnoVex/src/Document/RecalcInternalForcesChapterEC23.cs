@@ -48,8 +48,7 @@ namespace MelnoVex.Document
         {
             return new[]
             {
-                new HtmlParagraph(new VALTETIAStringTranslate(nameof(EnumVariable.GUI_InternalForces)),
-                    false, "paragraph-main-title"),
+                new HtmlParagraph(new VALTETIAStringTranslate(nameof(EnumVariable.GUI_InternalForces)), "paragraph-main-title"),
             };
         }
 

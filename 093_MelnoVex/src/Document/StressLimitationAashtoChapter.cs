@@ -606,7 +606,7 @@ namespace MelnoVex.Document
 
             foreach (var stressPoint in stressLimitationResultAASHTOVM.PrincipalStressResult.StressPoints)
             {
-                if (stressPoint.Type == EStressLimitCheckTypeAAs.e5_9_2_3_3_PrincipalStress)
+                if (stressPoint.Type == StressPointType.PrincipalStress)
                 {
                     if (!cmpcrdnCmpPoiIdPrincipal.
                         ContainsKey(stressPoint.ComponentId))

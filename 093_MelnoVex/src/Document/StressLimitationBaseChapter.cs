@@ -199,7 +199,7 @@ namespace MelnoVex.Document
       return items.ToArray();
     }
 
-    protected void StressLimitationStressStrainPicture(List<IHtmlDocumentItem> items, StressLimitationResultsLineVM firstLine, Names header)
+    protected void StressLimitationStressStrainPicture(List<IHtmlDocumentItem> items, StressLimitationResultsLineVM firstLine, Names header = null)
     {
       // IZO presentation uses its own scene creator and height. Both variants share the same width
       // of 590.

@@ -35,6 +35,12 @@ namespace MelnoVex.Results
 
         public ResponseResultVM ResponseResult { get; set; }
 
+        /// <summary>
+        /// What the capacity equation yields besides the equation itself: an optional table shown
+        /// after it.
+        /// </summary>
+        public CapacityEquationResultVM EquationResult { get; set; }
+
         public ResponseResultVM ResponseInitialResult { get; set; }
 
         public InternalForcesVM InitialsInternalForces { get; set; }
@@ -178,5 +184,10 @@ namespace MelnoVex.Results
                 return this.Diagrams.Max(c => c.Points.Any() ? c.Points.Max(d => Math.Max(Math.Abs(d.GetX()), Math.Abs(d.GetY()))) : 0);
             }
         }
+    }
+
+    public class CapacityEquationResultVM
+    {
+        public IHtmlDocumentItem AdditionalTable { get; set; }
     }
 }

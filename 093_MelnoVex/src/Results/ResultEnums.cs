@@ -179,7 +179,8 @@ namespace MelnoVex.Results
 
     public enum BrittleFailureMomentType
     {
-        NotDone
+        NotDone,
+        CrackingMoment
     }
 
     public enum DecompUcEvalTypes
@@ -225,7 +226,8 @@ namespace MelnoVex.Results
 
     public enum StressPointType
     {
-        Base
+        Base,
+        PrincipalStress
     }
 
     public enum TendonAnchorageType

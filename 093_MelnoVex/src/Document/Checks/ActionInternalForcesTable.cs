@@ -82,7 +82,7 @@ namespace MelnoVex.Document.Checks
         }
 
         public ActionInternalForcesTable(DocumentSettings documentSettings, Variables variables, string tableId, List<InternalForcesVM> forces,
-           VALTETIAString title) : base(documentSettings, variables, title, TableType.TableResults)
+           VALTETIAString title = null) : base(documentSettings, variables, title, TableType.TableResults)
         {
             _firstHeaderString = null;
             foreach (var force in forces)

@@ -3,6 +3,7 @@ using MelnoVex.Results;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using IxveTix;
 
 namespace MelnoVex.Document.Checks
 {

@@ -1,6 +1,7 @@
 using MelnoVex.Nonconformities;
 using MelnoVex.Results;
 using System.Collections.Generic;
+using IxveTix;
 
 namespace MelnoVex.Document.Checks
 {

@@ -38,7 +38,7 @@ namespace MelnoVex.Document.Checks
                                     value: shearResultVM.JointCheckVM.JointDetailedResult.Bi))),
                         new DocumentKConstantValue(
                             this.Variables.Variable(EnumVariable.K),
-                            value: "1000", true)
+                            "1000", true)
                         )
                     , UnitSystem.METRIC);
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using MelnoVex.Results;
+using IxveTix;
 
 namespace MelnoVex.Document.Checks
 {

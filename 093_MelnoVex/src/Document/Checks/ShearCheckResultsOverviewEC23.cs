@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using MelnoVex.Results;
+using IxveTix;
 
 namespace MelnoVex.Document.Checks
 {
@@ -20,15 +21,15 @@ namespace MelnoVex.Document.Checks
                             new List<IDocumentValue>
                             {
                             new DocumentStringValue("GUI_ResistingPart".Translate()+"-"+cs.Id),
-                            new DocumentDoubleValueHtml(Variables.Variable(EnumVariable.VEd),cs.VEd),
-                            new DocumentDoubleValueHtml(Variables.Variable(EnumVariable.TauEd),cs.TauEd),
-                            new DocumentDoubleValueHtml(Variables.Variable(EnumVariable.TauRdc),cs.TauRdc),
-                            new DocumentDoubleValueHtml(Variables.Variable(EnumVariable.TauRdsw),cs.TauRdsw),
-                            new DocumentDoubleValueHtml(Variables.Variable(EnumVariable.TauRdsl),cs.TauRdsl),
-                            new DocumentDoubleValueHtml(Variables.Variable(EnumVariable.TauRdmax),cs.TauRdmax),
-                            new DocumentDoubleValueHtml(Variables.Variable(EnumVariable.TauRd),cs.TauRd),
-                            new DocumentDoubleValueHtml(Variables.Variable(EnumVariable.VRd),cs.VRd),
-                            new DocumentDoubleValueHtml(Variables.Variable(EnumVariable.UtilizationRate),cs.U)
+                            new DocumentDoubleValueHtml(variables.Variable(EnumVariable.VEd),cs.VEd),
+                            new DocumentDoubleValueHtml(variables.Variable(EnumVariable.TauEd),cs.TauEd),
+                            new DocumentDoubleValueHtml(variables.Variable(EnumVariable.TauRdc),cs.TauRdc),
+                            new DocumentDoubleValueHtml(variables.Variable(EnumVariable.TauRdsw),cs.TauRdsw),
+                            new DocumentDoubleValueHtml(variables.Variable(EnumVariable.TauRdsl),cs.TauRdsl),
+                            new DocumentDoubleValueHtml(variables.Variable(EnumVariable.TauRdmax),cs.TauRdmax),
+                            new DocumentDoubleValueHtml(variables.Variable(EnumVariable.TauRd),cs.TauRd),
+                            new DocumentDoubleValueHtml(variables.Variable(EnumVariable.VRd),cs.VRd),
+                            new DocumentDoubleValueHtml(variables.Variable(EnumVariable.UtilizationRate),cs.U)
                             }
                     );
                     AddRow(new Row(detailCells));

@@ -16,7 +16,7 @@ namespace MelnoVex.Document.Checks
                 {
                     // Cell order must match the symmetric table's column headers: label, TEd,
                     // TRdc, TRds, TRdmax, TRd, then utilisation U in permill.
-                    AddRow(new Row(new Cells(new()
+                    AddRow(new Row(new Cells(new System.Collections.Generic.List<IDocumentValue>()
                     {
                         new DocumentStringValue(new VALTETIAStringTranslate("GUI_ResistingPart") + "-" + row.Id),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.TEd), row.TEd),

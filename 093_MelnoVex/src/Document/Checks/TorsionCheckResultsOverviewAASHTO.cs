@@ -16,7 +16,7 @@ namespace MelnoVex.Document.Checks
                 {
                     // Columns are label, Tu, Tn, resistance factor, Tr, then utilisation U in
                     // permill. Adding or reordering a cell breaks alignment with the headers.
-                    AddRow(new Row(new Cells(new()
+                    AddRow(new Row(new Cells(new System.Collections.Generic.List<IDocumentValue>()
                     {
                         new DocumentStringValue(new VALTETIAStringTranslate("GUI_ResistingPart") + "-" + row.Id),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Tu), row.Tu),
