@@ -49,7 +49,6 @@ namespace IxveTix
                 if (_tempDirectoryInfo == null)
                 {
                     var directory = Path.Combine(DataDirectory.FullName, "Temp");
-                    directory = FixPath(directory);
 
                     _tempDirectoryInfo = new DirectoryInfo(directory);
                     // A null result is not cached as a failure: the field is already set, so the
@@ -86,10 +85,9 @@ namespace IxveTix
             {
                 if (_dataDirectoryInfo == null)
                 {
-                    var directory = Path.Combine(WorkingDirectory, OutputDirectory);
-                    // Sanitizing the whole combined path also replaces path separators and the
-                    // drive colon, since GetInvalidFileNameChars includes them.
-                    directory = FixPath(directory);
+                    // Only the output folder name is sanitized; the working directory is a valid path
+                    // whose separators and drive colon must stay.
+                    var directory = Path.Combine(WorkingDirectory, FixPath(OutputDirectory));
 
                     _dataDirectoryInfo = new DirectoryInfo(directory);
 
