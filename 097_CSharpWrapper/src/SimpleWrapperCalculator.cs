@@ -9,6 +9,11 @@ public unsafe class SimpleWrapperCalculator : WrapperCalculatorBase
 {
 	private SimpleHosterCalculator* m_calculator;
 
+	public SimpleWrapperCalculator() : base(Calculation.Code.EN)
+	{
+		m_calculator = Module1.CreateSimpleCalculator(m_document);
+	}
+
 	private unsafe void ReleaseCalculator()
 	{
 		SimpleHosterCalculator* ptr = m_calculator;

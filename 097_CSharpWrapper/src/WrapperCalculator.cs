@@ -10,6 +10,11 @@ public unsafe class WrapperCalculator : WrapperCalculatorBase
 {
 	private HosterCalculator* m_calculator;
 
+	public WrapperCalculator(Calculation.Code code) : base(code)
+	{
+		m_calculator = Module1.CreateCalculator(m_document);
+	}
+
 	/// <summary>
 	/// Closes the engine session before freeing it, and clears the field so a second Dispose does
 	/// nothing.

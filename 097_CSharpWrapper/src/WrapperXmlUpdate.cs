@@ -11,6 +11,12 @@ public class WrapperXmlUpdate : IDisposable
 	{
 	}
 
+	/// <summary>
+	/// Brings a model file written by an older version up to the current format.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	public bool Update(string path) => DceEngine.DceModel.Update(path);
+
 	[HandleProcessCorruptedStateExceptions]
 	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{

@@ -703,13 +703,13 @@ namespace DCETestApp
         {
             // Preselects the first enum value so GetAnnexComboBoxValue always has a selection to
             // cast.
-            AnnexEC_Combo.ItemsSource = Enum.GetValues(typeof(Document.Checks.EAnnexCode)).Cast<Document.Checks.EAnnexCode>();
+            AnnexEC_Combo.ItemsSource = Enum.GetValues(typeof(MelnoVex.Document.Checks.EAnnexCode)).Cast<MelnoVex.Document.Checks.EAnnexCode>();
             AnnexEC_Combo.SelectedItem = AnnexEC_Combo.Items[0];
         }
 
-        Document.Checks.EAnnexCode GetAnnexComboBoxValue()
+        MelnoVex.Document.Checks.EAnnexCode GetAnnexComboBoxValue()
         {
-            return (Document.Checks.EAnnexCode)AnnexEC_Combo.SelectedItem;
+            return (MelnoVex.Document.Checks.EAnnexCode)AnnexEC_Combo.SelectedItem;
         }
 
         private void Save_model_one_extreme_Click(object sender, RoutedEventArgs e)

@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Xunit;
+
+namespace Report.Tests
+{
+    public class WrapperCalculatorTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "dce-tests-" + Guid.NewGuid().ToString("N"));
+
+        public WrapperCalculatorTests()
+        {
+            Directory.CreateDirectory(_folder);
+        }
+
+        public void Dispose() => Directory.Delete(_folder, true);
+
+        private string WriteModel(double mx)
+        {
+            var path = Path.Combine(_folder, "beam.xml");
+            File.WriteAllText(path,
+                "<DceModel Name=\"B1\" Girder=\"G1\" Stationing=\"S1\">" +
+                "<Concrete fck=\"30e6\" fctk005=\"2.0e6\" /><Steel fyk=\"500e6\" />" +
+                "<Section><Outline>-0.15 -0.25; 0.15 -0.25; 0.15 0.25; -0.15 0.25</Outline></Section>" +
+                "<Torsion Asl=\"8e-4\" Asw=\"5e-4\" />" +
+                $"<InternalForces Combination=\"ULS1\" Extreme=\"Max\" Mx=\"{mx}\" /></DceModel>");
+            return path;
+        }
+
+        private static bool Execute(WrapperCalculatorBase calculator, string model, Calculation.Type type, string setup) =>
+            calculator.ExecuteCalculation(model, new List<Calculation.Type> { type }, Math.PI / 4,
+                true, true, true, true, true, true, true, true, false, false, false, setup);
+
+        [Fact]
+        public void The_wrapper_runs_a_torsion_check_on_the_engine_and_the_report_engine_writes_its_document()
+        {
+            var model = WriteModel(30e3);
+            var setupPath = Path.Combine(_folder, "setup.xml");
+            using (var calculator = new WrapperCalculator(Calculation.Code.EN))
+            {
+                Assert.True(calculator.SaveSetup(setupPath, false, 0));
+                var setup = File.ReadAllText(setupPath);
+
+                Assert.True(Execute(calculator, model, Calculation.Type.Torsion, setup), calculator.GetLog());
+                var results = Path.Combine(_folder, "beam~res.xml");
+                Assert.True(calculator.CreateDocument(model, results, Calculation.Type.Torsion, false, setup), calculator.GetLog());
+
+                var document = calculator.GetDocumentPath();
+                Assert.True(File.Exists(document), document);
+                Assert.Contains(@"T_{Rd,c}=2 A_{k} f_{ctd} t_{ef,i}", File.ReadAllText(document));
+                var text = File.ReadAllText(Path.ChangeExtension(document, ".lst"));
+                // A = 0.15 m², u = 1.6 m: t_ef = 93.75 mm, A_k = 0.20625 × 0.40625 m², f_ctd = 2.0/1.5 MPa.
+                Assert.Contains(@"=20.9\;kNm", text);
+            }
+        }
+
+        [Fact]
+        public void A_check_the_engine_does_not_compute_fails_with_an_error_in_the_log()
+        {
+            var model = WriteModel(30e3);
+            using (var calculator = new WrapperCalculator(Calculation.Code.AASHTO))
+            {
+                Assert.False(Execute(calculator, model, Calculation.Type.Torsion, string.Empty));
+                Assert.StartsWith("Error", calculator.GetLog());
+            }
+        }
+
+        [Fact]
+        public void Internal_forces_are_turned_into_the_engine_axes_and_a_model_keeps_one_extreme()
+        {
+            var model = WriteModel(30e3);
+            File.WriteAllText(model, File.ReadAllText(model).Replace("</DceModel>",
+                "<InternalForces Combination=\"ULS1\" Extreme=\"Min\" Vy=\"5\" My=\"7\" /></DceModel>"));
+            using (var calculator = new SimpleWrapperCalculator())
+            {
+                Assert.True(calculator.ConvertInternalForcesToDCESystem(model));
+                var min = XDocument.Load(model).Root.Elements("InternalForces").Single(f => (string)f.Attribute("Extreme") == "Min");
+                Assert.Equal(new[] { "0", "-5", "0", "-7" }, new[] { "Vy", "Vz", "My", "Mz" }.Select(a => (string)min.Attribute(a)));
+                Assert.True(calculator.SaveTestDataModelWithOneExtreme(model, "Min"));
+                var oneExtreme = File.ReadAllText(Path.Combine(_folder, "beam~Min.xml"));
+                Assert.DoesNotContain("Extreme=\"Max\"", oneExtreme);
+            }
+        }
+    }
+}
