@@ -28,10 +28,7 @@ namespace Report.Tests
             return section;
         }
 
-        [Fact]
-        public void A_torsion_check_document_is_built_from_given_results()
-        {
-            var result = new TorsionResultVM
+        internal static TorsionResultVM TorsionResult() => new TorsionResultVM
             {
                 TEd = 20e3, Mx = 20e3, VEd = 0, Delta_d = 0, TRdc = 15e3, TRdmax = 80e3, TRdsl = 40e3, TRdsw = 35e3, TRd = 35e3,
                 Ak = 0.08, Uk = 1.2, Tefi = 0.1, Fcd = 20e6, Fctd = 1.3e6, Fyd = 435e6, Fywd = 435e6, Asl = 8e-4, Asw = 5e-4,
@@ -41,6 +38,11 @@ namespace Report.Tests
                 ShearCentre = new Point2D(0, 0),
                 GirderName = "G1", BeamName = "B1", CombinationName = "ULS1", StationingName = "S1",
             };
+
+        [Fact]
+        public void A_torsion_check_document_is_built_from_given_results()
+        {
+            var result = TorsionResult();
             var root = Path.Combine(Path.GetTempPath(), "report-tests-" + System.Guid.NewGuid().ToString("N"));
             try
             {
@@ -55,6 +57,29 @@ namespace Report.Tests
                 Assert.Contains(@"T_{Rd,c}=2 A_{k} f_{ctd} t_{ef,i};\;2 \times 0.080\;m^{2} \times 1.30\;MPa \times 100.0\;mm=15.0\;kNm", text);
                 Assert.Contains(@"max \lbrace 15.0\;kNm;\;min \lbrace 80.0\;kNm;\;40.0\;kNm;\;35.0\;kNm \rbrace \rbrace =35.0\;kNm", text);
                 Assert.Contains("<svg", document.Html);
+            }
+            finally
+            {
+                if (Directory.Exists(root))
+                {
+                    Directory.Delete(root, true);
+                }
+            }
+        }
+
+        [Fact]
+        public void A_report_whose_path_is_longer_than_259_characters_is_refused()
+        {
+            var root = Path.Combine(Path.GetTempPath(), "report-tests-" + System.Guid.NewGuid().ToString("N"));
+            try
+            {
+                var input = new CalculationInputDataEc(root, new string('t', 250));
+
+                var built = new Document(RectangularSection(0.3, 0.5), TorsionResult(), input).BuildDocument();
+
+                Assert.False(built.Item1);
+                Assert.Contains(built.Item2.Messages, m => m.Item1 == LoggerType.ERROR && m.Item3.Contains(root));
+                Assert.Empty(Directory.GetFiles(root, "*.html"));
             }
             finally
             {

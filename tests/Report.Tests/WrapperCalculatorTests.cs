@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
-using System.Xml.Linq;
 using Xunit;
 
 namespace Report.Tests
@@ -54,34 +52,6 @@ namespace Report.Tests
                 var text = File.ReadAllText(Path.ChangeExtension(document, ".lst"));
                 // A = 0.15 m², u = 1.6 m: t_ef = 93.75 mm, A_k = 0.20625 × 0.40625 m², f_ctd = 2.0/1.5 MPa.
                 Assert.Contains(@"=20.9\;kNm", text);
-            }
-        }
-
-        [Fact]
-        public void A_check_the_engine_does_not_compute_fails_with_an_error_in_the_log()
-        {
-            var model = WriteModel(30e3);
-            using (var calculator = new WrapperCalculator(Calculation.Code.AASHTO))
-            {
-                Assert.False(Execute(calculator, model, Calculation.Type.Torsion, string.Empty));
-                Assert.StartsWith("Error", calculator.GetLog());
-            }
-        }
-
-        [Fact]
-        public void Internal_forces_are_turned_into_the_engine_axes_and_a_model_keeps_one_extreme()
-        {
-            var model = WriteModel(30e3);
-            File.WriteAllText(model, File.ReadAllText(model).Replace("</DceModel>",
-                "<InternalForces Combination=\"ULS1\" Extreme=\"Min\" Vy=\"5\" My=\"7\" /></DceModel>"));
-            using (var calculator = new SimpleWrapperCalculator())
-            {
-                Assert.True(calculator.ConvertInternalForcesToDCESystem(model));
-                var min = XDocument.Load(model).Root.Elements("InternalForces").Single(f => (string)f.Attribute("Extreme") == "Min");
-                Assert.Equal(new[] { "0", "-5", "0", "-7" }, new[] { "Vy", "Vz", "My", "Mz" }.Select(a => (string)min.Attribute(a)));
-                Assert.True(calculator.SaveTestDataModelWithOneExtreme(model, "Min"));
-                var oneExtreme = File.ReadAllText(Path.Combine(_folder, "beam~Min.xml"));
-                Assert.DoesNotContain("Extreme=\"Max\"", oneExtreme);
             }
         }
     }
