@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Text;
-using VALTETIAUnits;
 using MelnoVex.Document;
 using IxveTix;
 
@@ -15,6 +14,7 @@ namespace MelnoVex
     public abstract class HtmlEquation : IHtmlDocumentItem
     {
         protected readonly UnitSystem _equationUnitSystem;
+        protected UnitSystem EquationUnitSystem => _equationUnitSystem;
         protected readonly Variables Variables;
         protected readonly DocumentSettings _documentSettings;
         private string _name;

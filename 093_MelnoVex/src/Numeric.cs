@@ -4,6 +4,8 @@ namespace MelnoVex
 {
     public static class Numeric
     {
+        public const double EPSILON6 = 0.000001;
+
         /// <summary>
         /// Null gives false, so only a present value within precision counts as zero.
         /// </summary>
@@ -32,7 +34,7 @@ namespace MelnoVex
         /// The difference must reach precision: IsMore(1.00001, 1) is true, but IsMore(1.0000005,
         /// 1) is false.
         /// </summary>
-        public static bool IsMore(double leftValue, double rightValue, double precision = 0.000001) { return (leftValue - rightValue >= precision); }
+        public static bool IsMore(double leftValue, double rightValue = 0.0, double precision = 0.000001) { return (leftValue - rightValue >= precision); }
 
         /// <summary>
         /// Left may fall short of right by up to precision and still count.

@@ -7,7 +7,7 @@ namespace MelnoVex
 	/// </summary>
 	public class ReinforcementLayerVM : BaseItemVM
 	{
-        public ReinforcementLayerVM(double area, int id, int ownerId, DCEString name, bool shearCheck, bool torsionCheck) 
+        public ReinforcementLayerVM(double area, int id, int ownerId, VALTETIAString name, bool shearCheck, bool torsionCheck) 
 			: base(id, name, PresentationType.eReinforcementLayers)
 		{
 			Points  = null;
@@ -23,15 +23,17 @@ namespace MelnoVex
 		/// </summary>
 		public int OwnerId { get; private set; }
 
+		public ELayerType LayerType { get; set; }
+
 		public Points2dArrayVM  Points  { get; set; }
 
 		public bool ShearCheck { get; private set; }
 
 		public bool TorsionCheck { get; private set; }
 
-		public override DCEString PresentationName => new DCEStringTranslate("GUI_RLayer");
+		public override VALTETIAString PresentationName => new VALTETIAStringTranslate("GUI_RLayer");
 
-		public override DCEString PresentationNameWithName => PresentationName + " " + Name;
+		public override VALTETIAString PresentationNameWithName => PresentationName + " " + Name;
 
 	}
 	

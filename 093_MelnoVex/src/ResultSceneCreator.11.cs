@@ -1,12 +1,8 @@
 using MelnoVex.Results;
-using DCELanguageSource;
-using DCESection;
-using LicenseLib;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
-using DCEResults;
 
 namespace MelnoVex
 {
@@ -58,7 +54,7 @@ namespace MelnoVex
 
         internal void CreateAddStressDimLine(IList<Point2D> addStressDimLine, EnumVariable addStressDimLineVariable, SvgScene addStressDimLineScene)
         {
-            var dimensionLineSetting = new DimensionLineSetting(ClassValue.dimensionLine, ClassValue.dimensionText, settings.DimensionLineSetting.DimensionLinePen, settings.DimensionLineSetting.FontSize, EPresentedStrings.Additional_stress, addStressDimLineVariable);
+            var dimensionLineSetting = new DimensionLineSetting(ClassValue.dimensionLine, ClassValue.dimensionText, settings.DimensionLineSetting.DimensionLinePen, settings.DimensionLineSetting.FontSize, EPresentedStrings.Value, addStressDimLineVariable);
 
             var dimensions = new List<double>();
             // For n points there are n-1 segment lengths, one between each pair of neighbours.
@@ -127,17 +123,17 @@ namespace MelnoVex
         }
         #endregion
 
-        internal void CreateEmptyResultScene(SvgScene svgSceneCSS, DCEString text = null)
+        internal void CreateEmptyResultScene(SvgScene svgSceneCSS, VALTETIAString text = null)
         {
             if (text == null)
             {
-                text = new DCEStringTranslate("GUI_CalculationNotDone");
+                text = new VALTETIAStringTranslate("GUI_CalculationNotDone");
             }
 
             // The message is placed at the scene origin and left-aligned.
             svgSceneCSS.CreateISvgText(text, new Point2D(0, 0),
                 new TextProperties(new SvgClassSettingsText(ClassValue.textPictureStrain, 0.3f, Color.Black),
-                SvgCustomText.ETextAlignments.Left, isErrorText: false, 0f, 0.0), true);
+                SvgCustomText.ETextAlignments.Left, false, 0f, 0.0), true);
         }
 
         internal SvgScene CreateLoadingConcreteScene(SvgCreator svgCreator, Matrix2D matrix,
@@ -209,7 +205,7 @@ namespace MelnoVex
         {
 
             Point2D pointMin = null, pointMax = null;
-            GetMinMaxBaseLinePoints(matrix, strainStressPoints, reinforcedCrossSectionVM, out pointMin, out pointMax);
+            GetMinMaxBaseLinePoints(matrix, strainStressPoints, reinforcedCrossSectionVM, ref pointMin, ref pointMax);
 
             var min = matrix.TransformPoint2d(pointMin);
             var max = matrix.TransformPoint2d(pointMax);
@@ -289,8 +285,8 @@ namespace MelnoVex
                     // and zero stress. When one exists, two triangles are drawn, one on each side
                     // of it, each coloured by the sign of its own end strain.
                     var neutralAxisPoint = strainStressPoints.Where(c =>
-                        c is StrainStressResultConcreteVM && Math.Abs(c.Id) == componentId && Numeric.IsZero(c.Strain, eps: GC.eps12) &&
-                        Numeric.IsZero(c.Stress, eps: 1e-6));
+                        c is StrainStressResultConcreteVM && Math.Abs(c.Id) == componentId && Numeric.IsZero(c.Strain, 1e-12) &&
+                        Numeric.IsZero(c.Stress, 1e-6));
                     if (neutralAxisPoint.Any() && minPointModify != null && maxPointModify != null)
                     {
                         var neutralAxisPointModify = neutralAxisPoint.FirstOrDefault();
@@ -464,7 +460,7 @@ namespace MelnoVex
                     svgScene.CreateLine(predictedStrain * scale, pointModify.Y, 0, pointModify.Y,
                         new SvgClassSettingsLine(classValueLine, penSetting));
 
-                    var predictedStrainString = new DCEStringNumber(new DocumentDoubleValueHtml(variables.Variable(point.Item2), predictedStrain), point.Item3);
+                    var predictedStrainString = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(point.Item2), predictedStrain), point.Item3);
                     var isSmallerThanZero = Numeric.IsLess(predictedStrain, 0, 1e-6);
                     LabelStressStrainPoint(svgScene, matrix, predictedStrain, point.Item1.Point, predictedStrain * scale,
                         predictedStrainString, isSmallerThanZero, true, penSetting.StrokeColor, classValueText);
@@ -484,7 +480,7 @@ namespace MelnoVex
                 var index = strainsReinforcement.FindIndex(
                     c =>
                         Numeric.AreEquals(matrix.TransformPoint2d(c.Point).Y, matrix.TransformPoint2d(point.Point).Y,
-                            eps: 1e-6));
+                            1e-6));
                 if (index < 0)
                 {
                     strainsReinforcement.Add(point);
@@ -507,12 +503,12 @@ namespace MelnoVex
             var strainPoint = strainStressPoints.FirstOrDefault();
             if (strainPoint != null)
             {
-                var strainVariable = strainPoint.PresentedStrain(EPresentedStrings.Strain, variables, enumVariable);
+                var strainVariable = strainPoint.PresentedStrain(EPresentedStrings.Value, variables, enumVariable);
 
                 scene.CreateISvgText(strainVariable, new Point2D(0, 0),
                     new TextProperties(
                         new SvgClassSettingsText(ClassValue.textPictureStrain, settings.FontSize * 1.5f, Color.Black),
-                        SvgCustomText.ETextAlignments.MiddleHorizontal, isErrorText: false, 0f, 0.0), true);
+                        SvgCustomText.ETextAlignments.MiddleHorizontal, false, 0f, 0.0), true);
             }
         }
         #endregion

@@ -1,7 +1,7 @@
-using DCEngine;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows;
 
 namespace MelnoVex
 {
@@ -198,7 +198,7 @@ namespace MelnoVex
 
             if (point == null) { return; }
 
-            scene.CreateISvgText(point.PresentedStress(EPresentedStrings.Stress, variables, enumVariable),
+            scene.CreateISvgText(point.PresentedStress(EPresentedStrings.Value, variables, enumVariable),
                                  new Point2D(0, 0),
                                  new TextProperties(new SvgClassSettingsText(ClassValue.textPictureStrain, settings.FontSize * 1.5F, System.Drawing.Color.Black),
                                                     SvgCustomText.ETextAlignments.MiddleHorizontal),
@@ -223,7 +223,7 @@ namespace MelnoVex
         {
             // AASHTO has no modified shear geometry, so null is passed on, and the ?. access below
             // then leaves out the modified polygons.
-            return CreateShearResultImage(svgCreatorSetting, reinforcedCrossSectionVM, shearModelVM, null, ved, presentVedValues, IxveTix.Code.AASHTOLRFD);
+            return CreateShearResultImage(svgCreatorSetting, reinforcedCrossSectionVM, shearModelVM, null, ved, presentVedValues, IxveTix.Code.AASHTO);
         }
 
         internal string CreateShearResultImage(SvgCreatorSetting svgCreatorSetting, ReinforcedCrossSectionVM reinforcedCrossSectionVM,
@@ -234,7 +234,7 @@ namespace MelnoVex
                                                IxveTix.Code checkCode)
         {
             double sceneScaleNumber = GetSceneScaleNumber(reinforcedCrossSectionVM);
-            SvgCreator svgCreator = new SvgCreator(presSetting, svgCreatorSetting, documentPicturesDictionary, sceneScaleNumber: sceneScaleNumber);
+            SvgCreator svgCreator = new SvgCreator(presSetting, svgCreatorSetting, documentPicturesDictionary, sceneScaleNumber);
 
             int imageCounter = 0;
 
@@ -242,9 +242,9 @@ namespace MelnoVex
             {
                 // This order sets imageCounter, and the main cross section and the area
                 // approximation flags further down depend on it.
-                foreach (Results.EShearAreaType shearAreaType in new List<Results.EShearAreaType> { Results.EShearAreaType.Vertical, Results.EShearAreaType.Horizontal, Results.EShearAreaType.General })
+                foreach (EShearAreaType shearAreaType in new List<EShearAreaType> { EShearAreaType.Vertical, EShearAreaType.Horizontal, EShearAreaType.General })
                 {
-                    Results.ShearModelItemVM item = shearModelVM.Items.FirstOrDefault(i => i.ShearAreaType == shearAreaType);
+                    Results.ShearModelItemVM item = shearModelVM.Items.FirstOrDefault(i => i.Type == shearAreaType);
 
                     if (item != null)
                     {
@@ -262,11 +262,11 @@ namespace MelnoVex
                         System.Drawing.Color arrowColor = System.Drawing.Color.DarkRed;
 
                         Vector vector;
-                        if (shearAreaType == Results.EShearAreaType.Vertical)
+                        if (shearAreaType == EShearAreaType.Vertical)
                         {
                             vector = new Vector(0.0, -1.0);
                         }
-                        else if (shearAreaType == Results.EShearAreaType.Horizontal)
+                        else if (shearAreaType == EShearAreaType.Horizontal)
                         {
                             vector = new Vector(-1.0, 0.0);
                         }
@@ -281,10 +281,10 @@ namespace MelnoVex
 
                         SvgArrow arrow = shearDirectionScene.CreateArrow(new Point2D(), vector, 0.3f, new SvgClassSettingsLine(ClassValue.localAxis, arrowColor, 1.5F));
 
-                        DCEString varArrowtext = null;
+                        VALTETIAString varArrowtext = null;
 
                         EnumVariable _mainVar = EnumVariable.VEd;
-                        EnumVariable _secVar = EnumVariable.bw;
+                        EnumVariable _secVar = EnumVariable.B_w;
 
                         string suffix = string.Empty;
 
@@ -293,19 +293,19 @@ namespace MelnoVex
                         // area.
                         switch (checkCode)
                         {
-                            case IxveTix.Code.EN1992:
-                            case IxveTix.Code.ModifiedEN1992:
+                            case IxveTix.Code.EC2:
+                            case IxveTix.Code.EC23:
                             {
-                                varArrowtext = new DCEStringDoesNotTranslate("V<sub>Ed</sub>");
+                                varArrowtext = new VALTETIAStringDoesNotTranslate("V<sub>Ed</sub>");
                                 _mainVar = EnumVariable.VEd;
-                                _secVar = EnumVariable.bw;
+                                _secVar = EnumVariable.B_w;
                                 suffix = "Ed{0}";
                                 break;
                             }
 
-                            case IxveTix.Code.AASHTOLRFD:
+                            case IxveTix.Code.AASHTO:
                             {
-                                varArrowtext = new DCEStringDoesNotTranslate("V<sub>u</sub>");
+                                varArrowtext = new VALTETIAStringDoesNotTranslate("V<sub>u</sub>");
                                 _mainVar = EnumVariable.Ast;
                                 _secVar = EnumVariable.Abw;
                                 suffix = "u{0}";
@@ -319,9 +319,9 @@ namespace MelnoVex
                         // of the main variable.
                         if (presentVedValues)
                         {
-                            varArrowtext = new DCEStringNumber(new Documentation.Version2023.DocumentDoubleValueHtml(variables.Variable(_mainVar),
+                            varArrowtext = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(_mainVar),
                                                                                                                      ved),
-                                                               EPresentedStrings.ValueOnly);
+                                                               EPresentedStrings.Value);
                         }
 
                         arrow.CreateTextAtTheEnd(varArrowtext, SvgCustomText.ETextAlignments.Top, new SvgClassSettingsText(ClassValue.duct, 0.2F, arrowColor));
@@ -330,13 +330,13 @@ namespace MelnoVex
                         // Filled polygons go to the additional scenes and the outlines and
                         // dimensions to the post scenes. The post scenes are passed separately
                         // from the additional ones.
-                        foreach (Results.ShearModelItemVM m in shearModelVM.Items.Where(m => m.ShearAreaType == item.ShearAreaType))
+                        foreach (Results.ShearModelItemVM m in shearModelVM.Items.Where(m => m.Type == item.Type))
                         {
                             // Modified geometry is matched to the shear model item by Id. Without
                             // a match only the base polygon is drawn.
                             Points2dArrayVM modifiedShearModelItem = modifiedShearModelsGeom?.Items.Find(c =>
                                                                         {
-                                                                            return c.Id == m.Id;
+                                                                            return c.ID == m.Id;
                                                                         });
 
                             SvgScene arrowScene = svgCreator.CreateScene();
@@ -362,9 +362,9 @@ namespace MelnoVex
 
                         // Per-item arrows and indexed labels are needed only when more than one
                         // item shares this area type.
-                        bool presentIdsForBws = shearModelVM.Items.Count(m => m.ShearAreaType == item.ShearAreaType) > 1;
+                        bool presentIdsForBws = shearModelVM.Items.Count(m => m.Type == item.Type) > 1;
 
-                        foreach (Results.ShearModelItemVM m in shearModelVM.Items.Where(m => m.ShearAreaType == item.ShearAreaType))
+                        foreach (Results.ShearModelItemVM m in shearModelVM.Items.Where(m => m.Type == item.Type))
                         {
                             SvgScene arrowScene = svgCreator.CreateScene();
                             //
@@ -403,7 +403,7 @@ namespace MelnoVex
                                     var bwLine = m.BwLines[idLine];
                                     arrowScene.CreateLine(bwLine.Point1, bwLine.Point2, new SvgClassSettingsLine(ClassValue.localAxis, lineColor, 0.5F, lineTypes2));
                                     var indexedBwDepVal = GetIndexedBwDependentValue(idLine, _secVar);
-                                    CreateShearDimensionLine(arrowScene, bwLine.Point1, bwLine.Point2, m.Bw, indexedBwDepVal, EPresentedStrings.Width, false);
+                                    CreateShearDimensionLine(arrowScene, bwLine.Point1, bwLine.Point2, m.Bw, indexedBwDepVal, EPresentedStrings.Value, false);
                                 }
                             }
 
@@ -413,9 +413,9 @@ namespace MelnoVex
                             if (m.DimensionDPointBegin != null && m.DimensionDPointEnd != null)
                             {
                                 // The effective depth d is dimensioned only for the EN 1992 codes.
-                                if (checkCode == IxveTix.Code.EN1992 || checkCode == IxveTix.Code.ModifiedEN1992)
+                                if (checkCode == IxveTix.Code.EC2 || checkCode == IxveTix.Code.EC23)
                                 {
-                                    EnumVariable dVariable = EnumVariable.d;
+                                    EnumVariable dVariable = EnumVariable.D;
                                     CreateShearDimensionLine(arrowScene, m.DimensionDPointBegin, m.DimensionDPointEnd, m.D, dVariable);
                                 }
                             }
@@ -436,7 +436,7 @@ namespace MelnoVex
                                 // example "Ed{0}" with Id 2 gives V with subscript Ed2.
                                 string txtSuffixStr = string.Format(suffix, m.Id);
 
-                                DCEString idArrowtext = new DCEStringDoesNotTranslate("V<sub>" + txtSuffixStr + "</sub>");
+                                VALTETIAString idArrowtext = new VALTETIAStringDoesNotTranslate("V<sub>" + txtSuffixStr + "</sub>");
 
                                 if (presentVedValues)
                                 {
@@ -445,7 +445,7 @@ namespace MelnoVex
                                     // shown in degrees.
                                     Vector vectorBw = BoolOperations.GetUnitVector(m.CenterLineBegin, m.CenterLineEnd);
                                     var alfa = Numeric.RadianToDegree(BoolOperations.AngleBetweenVectors(new Vector(1.0, 0), vectorBw));
-                                    idArrowtext = new DCEStringDoesNotTranslate(string.Format("[h={0,10:F3}, v={1,10:F3}, a={2,10:F2}]", m.ForceHorizontalCoefficient, m.ForceVerticalCoefficient, alfa));
+                                    idArrowtext = new VALTETIAStringDoesNotTranslate(string.Format("[h={0,10:F3}, v={1,10:F3}, a={2,10:F2}]", m.ForceHorizontalCoefficient, m.ForceVerticalCoefficient, alfa));
                                 }
 
                                 idBwArrow.CreateTextAtTheEnd(idArrowtext, SvgCustomText.ETextAlignments.Top, new SvgClassSettingsText(ClassValue.duct, 0.2F, arrowColor));
@@ -477,7 +477,7 @@ namespace MelnoVex
                         copiedModel.ReinforcementLayers = copiedModel.ReinforcementLayers.Where(c => c.LayerType == ELayerType.Main).ToList();
                         copiedModel.ReinforcementBars = copiedModel.ReinforcementBars.Where(c => (c.LayerType == EBarType.Standard || c.LayerType == EBarType.Strand)).ToList();
 
-                        SvgScene svgScene = svgCreator.CreateScene(addMainCrossSection, approximateArea);
+                        SvgScene svgScene = svgCreator.CreateScene(0, imageCounter - 1);
 
                         PresentCrossSectionSetting presentCrossSectionSetting = new PresentCrossSectionSetting
                         {
@@ -498,7 +498,7 @@ namespace MelnoVex
 
         internal void CreateShearDimensionLine(SvgScene scene, Point2D beginPoint, Point2D endPoint, double value, EnumVariable enumVariable)
         {
-            CreateShearDimensionLine(scene, beginPoint, endPoint, value, enumVariable, EPresentedStrings.ValueOnly);
+            CreateShearDimensionLine(scene, beginPoint, endPoint, value, enumVariable, EPresentedStrings.Value);
         }
 
         internal void CreateShearDimensionLine(SvgScene scene, Point2D beginPoint, Point2D endPoint, double value, EnumVariable enumVariable, EPresentedStrings presentedStrings)

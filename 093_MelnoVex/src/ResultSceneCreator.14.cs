@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Svg;
+using System.Windows;
 
 namespace MelnoVex
 {
@@ -76,7 +77,7 @@ namespace MelnoVex
         private void AddBwSumTextToScene(SvgScene scene, double bwTotal, EnumVariable sumVariable)
         {
             //text 
-            DCEStringNumber beginDimensionText = SvgDimensionLineScene.PresentedLength(bwTotal, EPresentedStrings.bTex, sumVariable, this.variables);
+            VALTETIAStringNumber beginDimensionText = SvgDimensionLineScene.PresentedLength(bwTotal, EPresentedStrings.Value, sumVariable, this.variables);
             var textProp = new TextProperties(new SvgClassSettingsText(ClassValue.dimensionText, settings.DimensionLineSetting.FontSize, Color.DimGray));
             //sum bw Text
             var rectBound = scene.Bounds;
@@ -180,9 +181,9 @@ namespace MelnoVex
             // marks have been added.
             switch (checkCode)
             {
-                case Code.CSN:
-                case Code.CZ:
-                    doubleV = EnumVariable.z;
+                case Code.EC2:
+                case Code.EC23:
+                    doubleV = EnumVariable.Z;
                     break;
                 case Code.AASHTO:
                     doubleV = EnumVariable.DvMax;
@@ -209,7 +210,7 @@ namespace MelnoVex
             {
                 var imageDataStrain = new ImageData(scaler, inputDataContainer.ReinforcedCrossSectionVM, inputDataContainer.ResponseResultVM);
                 return CreateResponseResultImage(imageDataStrain, null, additionalScenes,
-                    settings.BoundaryPenThin,  null, addBoundary: true);
+                    settings.BoundaryPenThin,  null, true);
             }
             return scaler.Create();
         }
@@ -371,29 +372,29 @@ namespace MelnoVex
             // torsion arrow is always at the origin.
             var shearArrow = sceneArrows.CreateArrow(shearCentre ?? new Point2D(), shearUnitV, 0.3f,
                 new SvgClassSettingsLine(ClassValue.localAxis, vectorColor, 1.5f), EArrowTypes.IncludeArrowLine);
-            DCEString shearText;
-            DCEString torsionText;
+            VALTETIAString shearText;
+            VALTETIAString torsionText;
             // Only CSN, CZ and AASHTO have force labels; any other code throws.
             switch (checkCode)
             {
-                case Code.CSN:
-                case Code.CZ:
-                    shearText = new DCEStringDoesNotTranslate(@"V<sub>Ed</sub>");
-                    torsionText = new DCEStringDoesNotTranslate(@"T<sub>Ed</sub>");
+                case Code.EC2:
+                case Code.EC23:
+                    shearText = new VALTETIAStringDoesNotTranslate(@"V<sub>Ed</sub>");
+                    torsionText = new VALTETIAStringDoesNotTranslate(@"T<sub>Ed</sub>");
                     break;
                 case Code.AASHTO:
-                    shearText = new DCEStringDoesNotTranslate(@"V<sub>u</sub>");
-                    torsionText = new DCEStringDoesNotTranslate(@"T<sub>u</sub>");
+                    shearText = new VALTETIAStringDoesNotTranslate(@"V<sub>u</sub>");
+                    torsionText = new VALTETIAStringDoesNotTranslate(@"T<sub>u</sub>");
                     break;
                 default:
                     throw new NotImplementedException();
             }
-            shearArrow.CreateTextAtTheEnd(shearText, SvgCustomText.ETextAlignments.Top, new SvgClassSettingsText(ClassValue.duct, 0.2f, vectorColor), addTextArrow: true, distanceTextFromEndPoint: 0.5f);
+            shearArrow.CreateTextAtTheEnd(shearText, SvgCustomText.ETextAlignments.Top, new SvgClassSettingsText(ClassValue.duct, 0.2f, vectorColor), true, 0.5f);
             var torsionArrow = sceneArrows.CreateMomentArrow(new Point2D(), isTorsionPositive, 0.5f, new SvgClassSettingsLine(ClassValue.dimensionText, vectorColor, 1.5f), 0.3f);
             // The label goes on the side where the moment arrow ends, which depends on the torsion
             // sign.
             var alignment = isTorsionPositive ? SvgCustomText.ETextAlignments.Right : SvgCustomText.ETextAlignments.Left;
-            torsionArrow.CreateTextAtTheEnd(torsionText, alignment, new SvgClassSettingsText(ClassValue.localAxis, 0.2f, vectorColor), addTextArrow: true, distanceTextFromEndPoint: 0.5f);
+            torsionArrow.CreateTextAtTheEnd(torsionText, alignment, new SvgClassSettingsText(ClassValue.localAxis, 0.2f, vectorColor), true, 0.5f);
 
             postScenes.Add(sceneArrows);
 
@@ -419,7 +420,7 @@ namespace MelnoVex
                         var lineSetting = new DimensionLineSetting(ClassValue.dimensionLine, ClassValue.dimensionText,
                             settings.DimensionLineSetting.DimensionLinePen,
                             settings.DimensionLineSetting.FontSize,
-                            EPresentedStrings.bTex, EnumVariable.ay)
+                            EPresentedStrings.Value, EnumVariable.ay)
                         {
                             TextOpacity = 0.25f
                         };
@@ -433,7 +434,7 @@ namespace MelnoVex
                         var lineSetting = new DimensionLineSetting(ClassValue.dimensionLine, ClassValue.dimensionText,
                             settings.DimensionLineSetting.DimensionLinePen,
                             settings.DimensionLineSetting.FontSize,
-                            EPresentedStrings.bTex, EnumVariable.az)
+                            EPresentedStrings.Value, EnumVariable.az)
                         {
                             TextOpacity = 0.25f
                         };
@@ -452,8 +453,8 @@ namespace MelnoVex
             // draw none.
             switch (checkCode)
             {
-                case Code.CSN:
-                case Code.CZ:
+                case Code.EC2:
+                case Code.EC23:
                     foreach (TorsionModelItemVM item in torsionModel.Items)
                     {
                         // Items without both thickness end points are skipped.
@@ -463,7 +464,7 @@ namespace MelnoVex
                             var lineSetting = new DimensionLineSetting(ClassValue.dimensionLine, ClassValue.dimensionText,
                                 settings.DimensionLineSetting.DimensionLinePen,
                                 settings.DimensionLineSetting.FontSize,
-                                EPresentedStrings.bTex, EnumVariable.teffi)
+                                EPresentedStrings.Value, EnumVariable.teffi)
                             {
                                 TextOpacity = 0.25f
                             };
@@ -597,7 +598,7 @@ namespace MelnoVex
         internal class CutSettings
         {
             public CutSettings(OneSideCutSettings leftCutSetting, OneSideCutSettings rightCutSetting, double memberLength, double height, double stressScale,
-                bool drawAxis, List<double> lineTypeDash)
+                bool drawAxis, List<double> lineTypeDash = null)
             {
                 LeftCutSetting = leftCutSetting;
                 RightCutSetting = rightCutSetting;

@@ -1,7 +1,7 @@
-using ProjectionsAlignment;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows;
 
 namespace MelnoVex
 {
@@ -55,7 +55,7 @@ namespace MelnoVex
             {
                 var pointsOnDimLine = new List<Point2D>() { tendon.Centre, pointOnNeutralLine };
                 var dimSetting = new DimensionLineSetting(ClassValue.dimensionLine, ClassValue.dimensionText, settings.DimensionLineSetting.DimensionLinePen, settings.DimensionLineSetting.FontSize,
-                    EPresentedStrings.DECOMPRESSION, EnumVariable.w);
+                    EPresentedStrings.Value, EnumVariable.W);
 
                 // The label always shows |Distance|, so a negative decompression distance is
                 // presented as positive.
@@ -136,7 +136,7 @@ namespace MelnoVex
         /// is drawn before any scenes supplied by the caller.
         /// </summary>
         internal void CreateCssSceneWithNeutralLines(SvgCreator svgCreator, ReinforcedCrossSectionVM reinforcedCrossSectionVM, SvgScene sceneCss,
-            Results.ResponseResultVM responseResultVM, IList<SvgScene> additionalScenes, Points2dArrayVM neutralPolyline)
+            Results.ResponseResultVM responseResultVM, IList<SvgScene> additionalScenes, Points2dArrayVM neutralPolyline = null)
         {
             if (responseResultVM != null && responseResultVM.PressureConcretePoints != null &&
                 responseResultVM.PressureConcretePoints.Any())
@@ -249,7 +249,7 @@ namespace MelnoVex
             {
                 foreach (var item in reinforcedCrossSectionVM.ExposureClasses.EdgesExpClass)
                 {
-                    LabelEdgeExposureItem(reinforcedCrossSectionVM, item.Edges, cssScene, new DCEStringDoesNotTranslate(item.ExposureClass));
+                    LabelEdgeExposureItem(reinforcedCrossSectionVM, item.Edges, cssScene, new VALTETIAStringDoesNotTranslate(item.ExposureClass));
                 }
             }
 
@@ -257,7 +257,7 @@ namespace MelnoVex
             {
                 foreach (var item in reinforcedCrossSectionVM.ExposureFactors.EdgesExpFactor)
                 {
-                    LabelEdgeExposureItem(reinforcedCrossSectionVM, item.Edges, cssScene, new DCEStringDoesNotTranslate(item.ExposureFactorName));
+                    LabelEdgeExposureItem(reinforcedCrossSectionVM, item.Edges, cssScene, new VALTETIAStringDoesNotTranslate(item.ExposureFactorName));
                 }
             }
 
@@ -311,7 +311,7 @@ namespace MelnoVex
             }
         }
 
-        private void LabelEdgeExposureItem(ReinforcedCrossSectionVM reinforcedCrossSectionVM, IList<CssEdgeVM> allEdges, SvgScene scene, DCEString label)
+        private void LabelEdgeExposureItem(ReinforcedCrossSectionVM reinforcedCrossSectionVM, IList<CssEdgeVM> allEdges, SvgScene scene, VALTETIAString label)
         {
             if (reinforcedCrossSectionVM.CompositeCss == null)
             {
@@ -337,7 +337,7 @@ namespace MelnoVex
         /// An edge with OpeningId &gt; 0 is taken from that opening. If the opening is not found,
         /// the edge falls back to the outer outline with the same index.
         /// </summary>
-        private void LabelEdgeExposureItem(SvgScene scene, DCEString label, Points2dArrayVM outline, List<OpeningVM> openings, CssEdgeVM edge)
+        private void LabelEdgeExposureItem(SvgScene scene, VALTETIAString label, Points2dArrayVM outline, List<OpeningVM> openings, CssEdgeVM edge)
         {
             Point2D start = null, end = null;
             OpeningVM opening = edge.OpeningId > 0 ? openings.Find(c => c.Opening.ID == edge.OpeningId) : null;
@@ -368,7 +368,7 @@ namespace MelnoVex
                 // The label is aligned below or above depending on the sign of the normal's angle
                 // to the X axis, so it stays on one side of the edge.
                 var align = Numeric.IsLessOrEqual(Numeric.RadianToDegree(BoolOperations.AngleBetweenVectors(new Vector(1.0, 0), normalVector)), 0) ?
-                        SvgCustomText.ETextAlignments.BottomLeft : SvgCustomText.ETextAlignments.TopLeft;
+                        (SvgCustomText.ETextAlignments.Bottom | SvgCustomText.ETextAlignments.Left) : (SvgCustomText.ETextAlignments.Top | SvgCustomText.ETextAlignments.Left);
 
                 scene.CreateTextAsString(label, midPoint,
                     new TextProperties(new SvgClassSettingsText(ClassValue.localAxis, 0.18f, settings.BoundaryPen.StrokeColor), align, true, 0.7f, angleDegree));
@@ -495,7 +495,7 @@ namespace MelnoVex
         }
 
         internal string CreateCrossSectionImage(SvgCreator svgCreator, ReinforcedCrossSectionVM reinforcedCrossSectionVM,
-            IList<SvgScene> additionalScenes, IList<SvgScene> postAdditionalScenes)
+            IList<SvgScene> additionalScenes = null, IList<SvgScene> postAdditionalScenes = null)
         {
             var cssScene = svgCreator.CreateScene();
             var presentSettings = new PresentCrossSectionSetting()
@@ -542,7 +542,7 @@ namespace MelnoVex
                 axisScene.CreateSingleAxis(new Point2D(startHorizontal.X, startHorizontal.Y), new Point2D(endHorizontal.X, endHorizontal.Y),
                     true, GetLabelVerticalAxis(coordinateSystem, "y", "z"), textSetting, ClassValue.localAxis);
 
-                var angleText = new DCEStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.measuredTZeta), 0), EPresentedStrings.ANGLE);
+                var angleText = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.measuredTZeta), 0), EPresentedStrings.Value);
                 var penSetting = new PenSetting(System.Drawing.Color.Black, 1.0f);
                 // The angle arc is centred at the origin and measured from the vertical (0, 1).
                 // Its value comes from the measuredTZeta variable with 0 decimals.
@@ -560,7 +560,7 @@ namespace MelnoVex
             // throwing.
             if (crossSectionVM == null || crossSectionVM.Components == null || !crossSectionVM.Components.Any())
             {
-                svgSceneCSS.CreateISvgText(new DCEStringDoesNotTranslate("Cross-section was not set."),
+                svgSceneCSS.CreateISvgText(new VALTETIAStringDoesNotTranslate("Cross-section was not set."),
                     new Point2D(0, 0), new TextProperties(new SvgClassSettingsText(ClassValue.localAxisLabel, 0.3f, System.Drawing.Color.Black), SvgCustomText.ETextAlignments.Left));
                 return;
             }
@@ -572,7 +572,7 @@ namespace MelnoVex
         {
             if (reinforcedCrossSectionVM == null || reinforcedCrossSectionVM.Components == null || !reinforcedCrossSectionVM.Components.Any())
             {
-                cssScene.CreateISvgText(new DCEStringDoesNotTranslate("Cross-section was not set."),
+                cssScene.CreateISvgText(new VALTETIAStringDoesNotTranslate("Cross-section was not set."),
                     new Point2D(0, 0), new TextProperties(new SvgClassSettingsText(ClassValue.localAxis, 0.3f, System.Drawing.Color.Black), SvgCustomText.ETextAlignments.Left));
                 return;
             }

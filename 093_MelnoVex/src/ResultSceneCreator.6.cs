@@ -2,21 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using DCE;
-using DCE.DefaultElements.Structure.Objects;
-using DCE.DefaultElements.Structure.ReinforcedElements.CrossSections;
-using DCE.Transcription;
-using DCECigreCRSCTranscription;
 using MelnoVex.Document;
-using MelnoVex.Document.Interfaces;
-using MelnoVex.Document.Svg;
-using MelnoVex.Document.Svg.Adapters;
-using MelnoVex.Document.Svg.SvgObjects.ClassSettings;
-using MelnoVex.Document.Svg.SvgObjects.SvgParts;
-using MelnoVex.Document.Svg.SvgObjects.Texts;
 using MelnoVex.Results;
-using MelnoVex.Translation;
-using MelnoVex.ViewModels;
 
 namespace MelnoVex
 {
@@ -369,17 +356,17 @@ namespace MelnoVex
                 ClassValue.localAxis);
         }
 
-        private DCEStringDoesNotTranslate GetLabelHorizontAxis(ECoordinateSystem coordinateSystem, string yAxis, string zAxis)
+        private VALTETIAStringDoesNotTranslate GetLabelHorizontAxis(ECoordinateSystem coordinateSystem, string yAxis, string zAxis)
         {
             switch (coordinateSystem)
             {
                 // In this system the horizontal axis carries z and the vertical axis carries y;
                 // GetLabelVerticalAxis must stay its mirror.
                 case ECoordinateSystem.eRightZright:
-                    return new DCEStringDoesNotTranslate(zAxis);
+                    return new VALTETIAStringDoesNotTranslate(zAxis);
 
                 case ECoordinateSystem.eRightZUp:
-                    return new DCEStringDoesNotTranslate(yAxis);
+                    return new VALTETIAStringDoesNotTranslate(yAxis);
 
                 // Any coordinate system other than these two throws, so both label helpers must
                 // get any new case together.
@@ -388,15 +375,15 @@ namespace MelnoVex
             }
         }
 
-        private DCEStringDoesNotTranslate GetLabelVerticalAxis(ECoordinateSystem coordinateSystem, string yAxis, string zAxis)
+        private VALTETIAStringDoesNotTranslate GetLabelVerticalAxis(ECoordinateSystem coordinateSystem, string yAxis, string zAxis)
         {
             switch (coordinateSystem)
             {
                 case ECoordinateSystem.eRightZright:
-                    return new DCEStringDoesNotTranslate(yAxis);
+                    return new VALTETIAStringDoesNotTranslate(yAxis);
 
                 case ECoordinateSystem.eRightZUp:
-                    return new DCEStringDoesNotTranslate(zAxis);
+                    return new VALTETIAStringDoesNotTranslate(zAxis);
 
                 default:
                     throw new NotImplementedException();
@@ -489,7 +476,7 @@ namespace MelnoVex
                 scenes.Add(extremeStressesScene);
             }
 
-            return CreateResponseResultImage(new ImageData(svgCreatorImages, reinforcedCrossSectionVM, baseResultVM), extraScenes: scenes);
+            return CreateResponseResultImage(new ImageData(svgCreatorImages, reinforcedCrossSectionVM, baseResultVM), scenes);
         }
 
         /// <summary>

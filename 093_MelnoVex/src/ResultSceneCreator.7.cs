@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BaseUtills;
 using System.Drawing;
-using BaseUtills.Utills;
 using MelnoVex.Document;
 using MelnoVex.Results;
-using MelnoVex.GeometrTransformation;
+using System.Windows;
 
 namespace MelnoVex
 {
@@ -300,16 +298,16 @@ namespace MelnoVex
             // The label is placed at 60° for points below the axis and at -60° otherwise.
             double positionsInDegree = point.Y < 0 ? 60 : -60;
             scene.CreateCircleLabel(
-                new DCEStringDoesNotTranslate(LayerId.ToString()),
+                new VALTETIAStringDoesNotTranslate(LayerId.ToString()),
                                 point,
                                 positionsInDegree,
                                 0.7f,
                                 new SvgClassSettingsLabel(ClassValue.reinforcementBarReferenceCircle,
                                                           ClassValue.reinforcementBarReferenceText,
-                                                          penDimensionLineStroke: settings.DimensionLineSetting.DimensionLinePen,
-                                                          scaleOfText: 0.25f
+                                                          settings.DimensionLineSetting.DimensionLinePen,
+                                                          0.25f
                                 ),
-                                scaleOfCircle: 0.75f);
+                                0.75f);
         }
         #endregion
 
@@ -321,7 +319,7 @@ namespace MelnoVex
             {
                 sceneCss.CreateDot(tupleItem.Item1, 0.12,
                                new SvgClassSettingsCircle(ClassValue.localAxis, penSetting));
-                sceneCss.CreateISvgText(new DCEStringDoesNotTranslate(tupleItem.Item2),
+                sceneCss.CreateISvgText(new VALTETIAStringDoesNotTranslate(tupleItem.Item2),
                     tupleItem.Item1,
                     new TextProperties(
                         new SvgClassSettingsText(
@@ -514,7 +512,7 @@ namespace MelnoVex
             }
 
             // A non-null result is an error text, which is returned in place of the SVG.
-            string errorMessage = CreateDimension(reinforcedCrossSectionVM, svgCreator, scene, dimPoints, widthHeightRatio, EnumVariable.Asmin, 8);
+            string errorMessage = CreateDimension(reinforcedCrossSectionVM, svgCreator, scene, dimPoints, widthHeightRatio, EnumVariable.As_min, 8);
             if (errorMessage != null)
             {
                 return errorMessage;
@@ -575,7 +573,7 @@ namespace MelnoVex
                         CreateDetailingReinfItemLabel(scene, layer.Points, layer.Id);
 
                         // The cut-out is framed around the layer's points at scale factor 2.
-                        string errorMessage = CreateCutOutScene(svgCreator, reinforcedCrossSectionVM, layer.Points, widthHeightRatio, scaleCoof: 2);
+                        string errorMessage = CreateCutOutScene(svgCreator, reinforcedCrossSectionVM, layer.Points, widthHeightRatio, 2);
                         if (errorMessage != null)
                         {
                             return errorMessage;
@@ -605,7 +603,7 @@ namespace MelnoVex
                 additionalScenes = new List<SvgScene>();
                 // This view shows the VRdc form of the shear item. The minimum-total-shear image
                 // uses VSdc.
-                var shearItemScene = CreateShearItemScene(svgCreator, shearItemVM, isVSdc: false, isVRdc: true, shearWidthVariable, effectiveHeightVariable);
+                var shearItemScene = CreateShearItemScene(svgCreator, shearItemVM, false, true, shearWidthVariable, effectiveHeightVariable);
                 additionalScenes.Add(shearItemScene);
             }
 
@@ -667,7 +665,7 @@ namespace MelnoVex
             if (shearItemVM != null)
             {
                 additionalScenes = new List<SvgScene>();
-                var shearItemScene = CreateShearItemScene(svgCreator, shearItemVM, isVSdc: true, isVRdc: false, shearWidthVariable, effectiveHeightVariable);
+                var shearItemScene = CreateShearItemScene(svgCreator, shearItemVM, true, false, shearWidthVariable, effectiveHeightVariable);
                 additionalScenes.Add(shearItemScene);
             }
 
@@ -707,7 +705,7 @@ namespace MelnoVex
             if (shearItemVM != null)
             {
                 additionalScenes = new List<SvgScene>();
-                var shearItemScene = CreateShearItemScene(svgCreator, shearItemVM, isVSdc: false, isVRdc: true, shearWidthVariable, effectiveHeightVariable);
+                var shearItemScene = CreateShearItemScene(svgCreator, shearItemVM, false, true, shearWidthVariable, effectiveHeightVariable);
                 additionalScenes.Add(shearItemScene);
             }
 
@@ -751,10 +749,10 @@ namespace MelnoVex
                 SvgScene tscScene = svgCreator.CreateScene();
                 // The torsion outline is filled as a compressed area, and the opening is then
                 // painted over it in the background colour, so only the wall shows.
-                tscScene.CreatePolygon(torsionItemVM.Outline, new SvgClassSettingsPolygon(ClassValue.compressedArea, boundaryColor: this.settings.BoundaryPen.StrokeColor,
-                    boundaryWidth: 1, penFillColor: settings.PressurePartPen.StrokeColor));
-                tscScene.CreatePolygon(torsionItemVM.Opening, new SvgClassSettingsPolygon(ClassValue.dimensionLine, boundaryColor: this.settings.BoundaryPen.StrokeColor,
-                    boundaryWidth: 1, penFillColor: settings.BackgroundPen.StrokeColor));
+                tscScene.CreatePolygon(torsionItemVM.Outline, new SvgClassSettingsPolygon(ClassValue.compressedArea, this.settings.BoundaryPen.StrokeColor,
+                    1, settings.PressurePartPen.StrokeColor));
+                tscScene.CreatePolygon(torsionItemVM.Opening, new SvgClassSettingsPolygon(ClassValue.dimensionLine, this.settings.BoundaryPen.StrokeColor,
+                    1, settings.BackgroundPen.StrokeColor));
 
 
                 var colorLine = Color.DimGray;
@@ -785,7 +783,7 @@ namespace MelnoVex
                         else
                         {
                             additionalScene0.CreatePolygon(opening.Opening, new SvgClassSettingsPolygon(ClassValue.dimensionLine, this.settings.BoundaryPenThin,
-                                fillClr: settings.BackgroundPen.StrokeColor));
+                                settings.BackgroundPen.StrokeColor));
                         }
                     }
                 }

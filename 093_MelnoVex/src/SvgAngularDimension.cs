@@ -3,6 +3,7 @@ using Svg.Transforms;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Windows;
 
 namespace MelnoVex
 {
@@ -31,7 +32,7 @@ namespace MelnoVex
 
         public SvgAngularDimension(
             SvgScene svgParentScene,
-            DCEString text,
+            VALTETIAString text,
             Arc arc,
             SvgClassSettingsLabel svgClassSettingsLabel,
             TextProperties textProperties,

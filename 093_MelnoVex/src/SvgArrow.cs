@@ -2,6 +2,8 @@ using Svg;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows;
+using Matrix = System.Windows.Media.Matrix;
 
 namespace MelnoVex
 {
@@ -54,9 +56,9 @@ namespace MelnoVex
             matrix2.Rotate(-angle);
             Matrix matrix3 = new Matrix();
 
-            _vector1 = Vector.MultiplyVectorMatrix(arrowOrientation, matrix1);
-            _vector2 = Vector.MultiplyVectorMatrix(arrowOrientation, matrix2);
-            _vector3 = Vector.MultiplyVectorMatrix(arrowOrientation, matrix3);
+            _vector1 = Vector.Multiply(arrowOrientation, matrix1);
+            _vector2 = Vector.Multiply(arrowOrientation, matrix2);
+            _vector3 = Vector.Multiply(arrowOrientation, matrix3);
 
             _vector1.Normalize();
             _vector1 = _vector1 * length;
@@ -84,7 +86,7 @@ namespace MelnoVex
             svgParentScene.Children.Add(this);
         }
 
-        public void CreateTextAtTheEnd(DCEString text,
+        public void CreateTextAtTheEnd(VALTETIAString text,
                                        SvgCustomText.ETextAlignments textAlignment,
                                        SvgClassSettingsText SvgClassSettingsText,
                                        bool backgroundRect = false,

@@ -2,6 +2,7 @@ using Svg;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows;
 
 namespace MelnoVex
 {
@@ -30,7 +31,7 @@ namespace MelnoVex
                        Point2D endpoint,
                        double sceneScale,
                        bool labelAxis,
-                       DCEString label,
+                       VALTETIAString label,
                        TextProperties textProperties,
                        ClassValue lineClassValue) :
             base(svgDefinitionList, sceneScale)
@@ -72,7 +73,7 @@ namespace MelnoVex
         }
 
         private void LabelAxis(Point2D endPoint, 
-                               DCEString label, 
+                               VALTETIAString label, 
                                Vector vectorForArrow, 
                                TextProperties textProperties,
                                ClassValue lineClassValue)

@@ -1,6 +1,9 @@
 using System;
 using System.Drawing;
 using Svg;
+using System.Windows;
+using Matrix = System.Windows.Media.Matrix;
+using Point = System.Windows.Point;
 
 namespace MelnoVex
 {
@@ -23,7 +26,7 @@ namespace MelnoVex
 
         public SvgCircleLabel(
             SvgDefinitionList svgDefinitionList,
-            DCEString label,
+            VALTETIAString label,
             Point2D startPoint,
             double length,
             double sceneScale,
@@ -36,10 +39,10 @@ namespace MelnoVex
 
             Matrix matrix1 = new Matrix();
             matrix1.Rotate(textProperties.Angle);
-            _vectorRotated = Vector.MultiplyVectorMatrix(vector, matrix1);
+            _vectorRotated = Vector.Multiply(vector, matrix1);
             _vectorRotated.Normalize();
 
-            _circle = CreateCircle(startPoint, 2 * _radius, new SvgClassSettingsCircle(svgClassSettingsLabel.ClassValue, textProperties.StrokeColor, svgClassSettingsLabel.Pen.StrokeWidth, Color.White, null, textProperties.BackgroundOpacity));
+            _circle = CreateCircle(startPoint, 2 * _radius, new SvgClassSettingsCircle(svgClassSettingsLabel.ClassValue, textProperties.StrokeColor, svgClassSettingsLabel.Pen.StrokeWidth, System.Drawing.Color.White, null, textProperties.BackgroundOpacity));
             // The line end is only set in Scale; until then the line runs to the origin.
             _line = CreateLine(startPoint, new Point2D(0, 0), new SvgClassSettingsLine(svgClassSettingsLabel.ClassValue, textProperties.StrokeColor, svgClassSettingsLabel.Pen.StrokeWidth, null));
             _latexText = CreateISvgText(label, startPoint, new TextProperties(textProperties.SvgClassSettingsText, SvgCustomText.ETextAlignments.MiddleHorizontal | SvgCustomText.ETextAlignments.MiddleVertical, false, 0, 0), true);

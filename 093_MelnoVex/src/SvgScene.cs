@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.Windows;
+using Point = System.Windows.Point;
 
 using Svg;
 using Svg.Transforms;
@@ -141,7 +143,7 @@ namespace MelnoVex
             Children.Add(new SvgAxis(SvgDefinitionList, point3, point4, sceneScale, labelAxis, labelV, textPropertiesVertical, lineClassValue));
         }
 
-        public SvgArrow CreateArrow(Point2D arrowPoint, Vector arrowOrientation, float arrowLength, SvgClassSettingsLine classSettingsLine, EArrowTypes arrowType)
+        public SvgArrow CreateArrow(Point2D arrowPoint, Vector arrowOrientation, float arrowLength, SvgClassSettingsLine classSettingsLine, EArrowTypes arrowType = EArrowTypes.IncludeArrowLine)
         {
             if (arrowPoint == null) return null;
             return new SvgArrow(this, arrowPoint, arrowOrientation, classSettingsLine, arrowLength, sceneScale, arrowType);
@@ -329,28 +331,27 @@ namespace MelnoVex
 
             switch (presented)
             {
-                case EPresentedStrings.VALUE:
+                case EPresentedStrings.Value:
                     AddValueSpan(textObj, docValue);
                     break;
 
-                case EPresentedStrings.VALUE_UNIT:
+                case EPresentedStrings.ValueUnit:
                 // TEMP is rendered exactly like VALUE_UNIT.
-                case EPresentedStrings.TEMP:
+                case EPresentedStrings.ValueUnitHtml:
                     AddValueSpan(textObj, docValue);
                     AddStaticSpan(textObj, " ");
                     AddUnitSpan(textObj, docValue.TeXUnitAbbrevitation, unitType);
                     break;
 
-                case EPresentedStrings.ABBREVATION:
-                case EPresentedStrings.ABBREVATION_PRECISE:
+                case EPresentedStrings.HtmlAbbreviation:
                     AddAbbreviationSpan(textObj, docValue.TeXAbbrevitation);
                     break;
 
-                case EPresentedStrings.UNIT:
+                case EPresentedStrings.Unit:
                     AddUnitSpan(textObj, docValue.TeXUnitAbbrevitation, unitType);
                     break;
 
-                case EPresentedStrings.UNIT_ONLY:
+                case EPresentedStrings.UnitInSquareBrackets:
                     // Brackets are written only when a unit exists, so a unitless value leaves no
                     // empty "[]".
                     if (!string.IsNullOrEmpty(docValue.TeXUnitAbbrevitation))
@@ -361,13 +362,13 @@ namespace MelnoVex
                     }
                     break;
 
-                case EPresentedStrings.ABBREVATION_VALUE:
+                case EPresentedStrings.TeXAbbreviationEqualsValue:
                     AddAbbreviationSpan(textObj, docValue.TeXAbbrevitation);
                     AddStaticSpan(textObj, " = ");
                     AddValueSpan(textObj, docValue);
                     break;
 
-                case EPresentedStrings.ABBREVATION_VALUE_UNIT:
+                case EPresentedStrings.TeXAbbreviationEqualsValueAndUnit:
                     AddAbbreviationSpan(textObj, docValue.TeXAbbrevitation);
                     AddStaticSpan(textObj, " = ");
                     AddValueSpan(textObj, docValue);
@@ -375,7 +376,7 @@ namespace MelnoVex
                     AddUnitSpan(textObj, docValue.TeXUnitAbbrevitation, unitType);
                     break;
 
-                case EPresentedStrings.ABBREVATION_UNIT:
+                case EPresentedStrings.HtmlAbbreviationWithUnitInSquareBrackets:
                     AddAbbreviationSpan(textObj, docValue.TeXAbbrevitation);
                     if (!string.IsNullOrEmpty(docValue.TeXUnitAbbrevitation))
                     {
@@ -401,7 +402,7 @@ namespace MelnoVex
             string text = DecodeHtmlEntities(valtetiaString.Value);
             // Translation keys carry the key as dt-k so the text can be translated again later;
             // literal strings carry their raw text as dt-s.
-            var attrs = valtetiaString.Type == StringType.translationKey
+            var attrs = valtetiaString.Type == StringType.Translate
                 ? new Dictionary<string, string> { { "dt-k", valtetiaString.KeyValue } }
                 : new Dictionary<string, string> { { "dt-s", valtetiaString.Value } };
 

@@ -2,10 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using MelnoVex.Document.Checks;
 using MelnoVex.Results;
-using MelnoVex.Results.Interfaces;
-using MelnoVex.Results.Results;
 using HtmlSupport;
-using CrackedResult = MelnoVex.Results.Results.CrackedResult;
 
 namespace MelnoVex.Document
 {
@@ -69,7 +66,7 @@ namespace MelnoVex.Document
         /// </summary>
         private bool CanShowInteractionDiagramBrittleFailureAASHTOChapter()
         {
-            return brittleFailureResultAASHTOVM.MomentType != MelnoVex.None && capacityResultVM != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult.IncrementPlaneOfStrain.IsDefined;
+            return brittleFailureResultAASHTOVM.MomentType != BrittleFailureMomentType.NotDone && capacityResultVM != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult.IncrementPlaneOfStrain.IsDefined;
         }
 
         private IHtmlDocumentItem[] InteractionDiagramPictureBrittleFailureAASHTOChapter()
@@ -104,17 +101,17 @@ namespace MelnoVex.Document
         {
             return new[] 
             { 
-                new HtmlParagraph((DCEStringTranslate)@"GUI_BrittleFailureCheck", "paragraph-main-title", false),
+                new HtmlParagraph((VALTETIAStringTranslate)@"GUI_BrittleFailureCheck", "paragraph-main-title", false),
             };
         }
 
         private IHtmlDocumentItem[] StressStrainPictureBrittleFailureAASHTOChapter()
         {
-            if (brittleFailureResultAASHTOVM.MomentType != MelnoVex.None && capacityResultVM != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult.IncrementPlaneOfStrain.IsDefined)
+            if (brittleFailureResultAASHTOVM.MomentType != BrittleFailureMomentType.NotDone && capacityResultVM != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult.IncrementPlaneOfStrain.IsDefined)
             {
                 // Any moment type other than CrackingMoment, after None is excluded, uses the
                 // factored moment header.
-                string headerText = brittleFailureResultAASHTOVM.MomentType == MelnoVex.CrackingMoment
+                string headerText = brittleFailureResultAASHTOVM.MomentType == BrittleFailureMomentType.CrackingMoment
                     ? "GUI_StressStrainBrittleFailureCrackingMoment"
                     : "GUI_StressStrainBrittleFailureFactoredMoment";
                 return StressStrainPicture(
@@ -127,7 +124,7 @@ namespace MelnoVex.Document
 
         private IHtmlDocumentItem[] StressStrainTable()
         {
-            if (brittleFailureResultAASHTOVM.MomentType != MelnoVex.None && capacityResultVM != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult.IncrementPlaneOfStrain.IsDefined)
+            if (brittleFailureResultAASHTOVM.MomentType != BrittleFailureMomentType.NotDone && capacityResultVM != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult.IncrementPlaneOfStrain.IsDefined)
             {
                 if (capacityResultVM.ResponseResult == null)
                     return new IHtmlDocumentItem[0];
@@ -140,14 +137,14 @@ namespace MelnoVex.Document
 
         private IHtmlDocumentItem[] ParagraphHeader()
         {
-            if (brittleFailureResultAASHTOVM.MomentType != MelnoVex.None && capacityResultVM != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult.IncrementPlaneOfStrain.IsDefined)
+            if (brittleFailureResultAASHTOVM.MomentType != BrittleFailureMomentType.NotDone && capacityResultVM != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult.IncrementPlaneOfStrain.IsDefined)
             {
-                string headerText = brittleFailureResultAASHTOVM.MomentType == MelnoVex.CrackingMoment
+                string headerText = brittleFailureResultAASHTOVM.MomentType == BrittleFailureMomentType.CrackingMoment
                     ? "GUI_CheckUltimateBrittleFailureCrackingMoment"
                     : "GUI_CheckUltimateBrittleFailureFactoredMoment";
                 return new IHtmlDocumentItem[]
                 {
-                    new HtmlParagraph((DCEStringTranslate)headerText, "paragraph-main-title", false)
+                    new HtmlParagraph((VALTETIAStringTranslate)headerText, "paragraph-main-title", false)
                 };
             }
             return new IHtmlDocumentItem[0];
@@ -157,9 +154,9 @@ namespace MelnoVex.Document
         {
             // Beyond the common guard, the table needs unbonded tendon stress data; without it
             // nothing is written.
-            if (brittleFailureResultAASHTOVM.MomentType != MelnoVex.None && capacityResultVM != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult.IncrementPlaneOfStrain.IsDefined && capacityResultVM.UnbondedTendonsStressData != null)
+            if (brittleFailureResultAASHTOVM.MomentType != BrittleFailureMomentType.NotDone && capacityResultVM != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult.IncrementPlaneOfStrain.IsDefined && capacityResultVM.UnbondedTendonsStressData != null)
             {
-                var title = new DCEStringTranslate(@"GUI_UnbondedTendons_StressTable");
+                var title = new VALTETIAStringTranslate(@"GUI_UnbondedTendons_StressTable");
                 var unbondedTendonStressTable = new UnbondedTendonsStressDataTableAASHTO(documentSettings, variables,
                     capacityResultVM.UnbondedTendonsStressData, false, title);
                 return new IHtmlDocumentItem[] { unbondedTendonStressTable };
@@ -171,11 +168,11 @@ namespace MelnoVex.Document
         {
             // The warning shows only when the capacity result asks for it and the common guard
             // holds.
-            if (brittleFailureResultAASHTOVM.MomentType != MelnoVex.None && capacityResultVM != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult.IncrementPlaneOfStrain.IsDefined && capacityResultVM.AddUnbondedTendonWarning)
+            if (brittleFailureResultAASHTOVM.MomentType != BrittleFailureMomentType.NotDone && capacityResultVM != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult != null && capacityResultVM.ResponseResult.IncrementPlaneOfStrain.IsDefined && capacityResultVM.AddUnbondedTendonWarning)
             {
                 return new IHtmlDocumentItem[]
                 {
-                    new HtmlParagraph((DCEStringTranslate)@"GUI_Unbonded_Tendon_Capacity_Warning_AASHTO", "paragraph-normal", false)
+                    new HtmlParagraph((VALTETIAStringTranslate)@"GUI_Unbonded_Tendon_Capacity_Warning_AASHTO", "paragraph-normal", false)
                 };
             }
             return new IHtmlDocumentItem[0];

@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using MelnoVex.Document.Checks;
-using MelnoVex.Properties;
-using MelnoVex.ResultSceneCreator;
+using static MelnoVex.ResultSceneCreator;
 using MelnoVex.Results;
 using HtmlSupport;
 
@@ -121,7 +120,7 @@ namespace MelnoVex.Document
             // strain plane also returns an empty array.
             if (!capacityResultVM.ResponseResult.IncrementPlaneOfStrain.IsDefined)
                 return new IHtmlDocumentItem[] { };
-            DCEStringTranslate titel = new DCEStringTranslate("GUI_StressStrainResponse");
+            VALTETIAStringTranslate titel = new VALTETIAStringTranslate("GUI_StressStrainResponse");
             StrainStressResponseTable table = new StrainStressResponseTable(DocumentSettings, Variables, capacityResultVM, titel, reinforcedCrossSectionVM);
             return new IHtmlDocumentItem[] {table};
         }
@@ -134,9 +133,9 @@ namespace MelnoVex.Document
         {
             if (capacityResultVM.ResponseResult == null)
                 return new IHtmlDocumentItem[] { };
-            return new IHtmlDocumentItem[] { new HtmlParagraph(new DCEStringTranslate("GUI_CheckHeader"), "paragraph-main-title") };
+            return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_CheckHeader"), "paragraph-main-title") };
         }
-        protected abstract IHtmlDocumentItem[] MainHeader();
+        protected abstract override IHtmlDocumentItem[] MainHeader();
         protected IHtmlDocumentItem[] InternalForcesDocumentFlexureTable()
         {
             return AllInputInternalForcesDocumentTable();
@@ -153,9 +152,14 @@ namespace MelnoVex.Document
 
             return ret;
         }
+        private IHtmlDocumentItem[] AdditionalTable(CapacityResultVm capacityResultVM)
+        {
+            return new IHtmlDocumentItem[] { capacityResultVM.EquationResult.AdditionalTable };
+        }
+
         protected IHtmlDocumentItem[] ImperfectionsParagraph()
         {
-            return new IHtmlDocumentItem[] { new HtmlParagraph(new DCEStringTranslate("GUI_Imperfections"), "paragraph-table-title") };
+            return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_Imperfections"), "paragraph-table-title") };
         }
 
         protected IHtmlDocumentItem[] M0EdEquationZ(SecondOrderEffectResultVM secondOrderEffectResultVM)
@@ -171,16 +175,16 @@ namespace MelnoVex.Document
         }
         protected IHtmlDocumentItem[] SecondOrderEffectsParagraph()
         {
-            return new IHtmlDocumentItem[] { new HtmlParagraph(new DCEStringTranslate("GUI_2ndOrderEffects"), "paragraph-table-title") };
+            return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_2ndOrderEffects"), "paragraph-table-title") };
         }
         protected IHtmlDocumentItem[] TransformationToMainAxisParagraph()
         {
-            return new IHtmlDocumentItem[] { new HtmlParagraph(new DCEStringTranslate("GUI_TransformationToMainAxis"), "paragraph-table-title") };
+            return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_TransformationToMainAxis"), "paragraph-table-title") };
         }
 
         protected IHtmlDocumentItem[] TransformationBackParagraph()
         {
-            return new IHtmlDocumentItem[] { new HtmlParagraph(new DCEStringTranslate("GUI_TransformationBack"), "paragraph-table-title") };
+            return new IHtmlDocumentItem[] { new HtmlParagraph(new VALTETIAStringTranslate("GUI_TransformationBack"), "paragraph-table-title") };
         }
 
         protected IHtmlDocumentItem[] MomentTransformationVariablesEquation(SecondOrderEffectResultVM secondOrderEffectResultVM)
@@ -239,10 +243,10 @@ namespace MelnoVex.Document
         /// whether to include second-order content.
         /// </summary>
         protected abstract bool ExistSecondOrderResults();
-        protected abstract DCEString GetInputForcesAddString();
+        protected abstract VALTETIAString GetInputForcesAddString();
         /// <summary>
         /// May return null when there are no second-order results; callers must allow for that.
         /// </summary>
-        protected abstract DCEString GetSecondOrderAddForceString();
+        protected abstract VALTETIAString GetSecondOrderAddForceString();
     }
 }

@@ -11,8 +11,8 @@ namespace MelnoVex.Document
     {
         protected readonly MaxTensileConcreteStressVM _resultVm;
 
-        public HarpingPointTable(DocumentSettings documentSettings, Variables variables, DCEString title,
-            MaxTensileConcreteStressVM resultVm) : base(documentSettings, variables, title, TableType.Borderless)
+        public HarpingPointTable(DocumentSettings documentSettings, Variables variables, VALTETIAString title,
+            MaxTensileConcreteStressVM resultVm) : base(documentSettings, variables, title, TableType.TableResults)
         {
             _resultVm = resultVm;
             var cells = new Cells(new List<IDocumentValue>

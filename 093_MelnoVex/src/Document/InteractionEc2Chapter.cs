@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MelnoVex.Document.Checks;
 using MelnoVex.Results;
-using MelnoVex.Styling;
 using IxveTix;
 using HtmlSupport;
 using Svg;
@@ -101,7 +100,7 @@ namespace MelnoVex.Document
             if (!interactionResultVM.IsPrincipalStress)
                 return new IHtmlDocumentItem[] { };
 
-            var title = new DCEStringTranslate("GUI_PrincipalStressDIN_TableCaption");
+            var title = new VALTETIAStringTranslate("GUI_PrincipalStressDIN_TableCaption");
 
             return new IHtmlDocumentItem[]
             {
@@ -153,14 +152,14 @@ namespace MelnoVex.Document
             {
                 new HtmlPicture(setting,
                     new HtmlParagraph(
-                        new DCEStringTranslate(nameof(EnumVariable.GUI_HeaderInteractionResultsForLongitudinalReinforcement)),
+                        new VALTETIAStringTranslate(nameof(EnumVariable.GUI_HeaderInteractionResultsForLongitudinalReinforcement)),
                         "paragraph-table-title", false))
             };
         }
 
         public override IHtmlDocumentItem InternalForcesDocumentTable()
         {
-            DCEString documentName = new DCEStringTranslate(nameof(EnumVariable.GUI_ActingIF));
+            VALTETIAString documentName = new VALTETIAStringTranslate(nameof(EnumVariable.GUI_ActingIF));
             return new ActionInternalForces(this.DocumentSettings, this.Variables, baseCheckResultVM.Forces, new ComparerAll(), documentName);
         }
 
@@ -168,8 +167,7 @@ namespace MelnoVex.Document
         {
             return new[]
             {
-                new HtmlParagraph(new DCEStringTranslate(nameof(EnumVariable.GUI_Interaction_CaptionName)),
-                    spaceBeforeAfter: false, styleClass: "paragraph-main-title")
+                new HtmlParagraph(new VALTETIAStringTranslate(nameof(EnumVariable.GUI_Interaction_CaptionName)), "paragraph-main-title")
             };
         }
 
@@ -179,9 +177,9 @@ namespace MelnoVex.Document
             if (!Precision.IsZero(interactionResultVM.Fywd, 0.000000001))
                 return new[]
                 {
-                    new HtmlParagraph(new DCEStringTranslate(nameof(EnumVariable
+                    new HtmlParagraph(new VALTETIAStringTranslate(nameof(EnumVariable
                             .GUI_HeaderInteractionResultsForShearReinforcement)),
-                        "paragraph-table-title", spaceBeforeAfter: false)
+                        "paragraph-table-title", false)
                 };
 
             return new IHtmlDocumentItem[] { };
@@ -191,9 +189,9 @@ namespace MelnoVex.Document
         {
             return new IHtmlDocumentItem[]
             {
-                new HtmlParagraph(new DCEStringTranslate(nameof(EnumVariable
+                new HtmlParagraph(new VALTETIAStringTranslate(nameof(EnumVariable
                         .GUI_HeaderInteractionResultsForConcreteStrut)), "paragraph-table-title",
-                    spaceBeforeAfter: false)
+                    false)
             };
         }
 
@@ -225,7 +223,7 @@ namespace MelnoVex.Document
         IHtmlDocumentItem UnbondedTendonWarningParagraph()
         {
             return new HtmlParagraph(
-                new DCEStringTranslate(
+                new VALTETIAStringTranslate(
                     nameof(EnumVariable.GUI_Unbonded_Tendon_Capacity_Warning)),
                 "paragraph-normal", false);
         }

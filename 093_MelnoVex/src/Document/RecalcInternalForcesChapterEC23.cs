@@ -1,6 +1,5 @@
 using MelnoVex.Document.Checks;
 using MelnoVex.Results;
-using MelnoVex.Styling;
 using HtmlSupport;
 
 namespace MelnoVex.Document
@@ -49,8 +48,7 @@ namespace MelnoVex.Document
         {
             return new[]
             {
-                new HtmlParagraph(new DCEStringTranslate(nameof(EnumVariable.GUI_InternalForces)),
-                    spaceBeforeAfter: false, styleClass: "paragraph-main-title"),
+                new HtmlParagraph(new VALTETIAStringTranslate(nameof(EnumVariable.GUI_InternalForces)), "paragraph-main-title"),
             };
         }
 

@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using static MelnoVex.Document.StressLimitationModal;
+
 
 namespace MelnoVex.Document
 {
@@ -606,7 +606,7 @@ namespace MelnoVex.Document
 
             foreach (var stressPoint in stressLimitationResultAASHTOVM.PrincipalStressResult.StressPoints)
             {
-                if (stressPoint.Type == EStressLimitCheckType.e5_9_2_3_3_PrincipalStress)
+                if (stressPoint.Type == StressPointType.PrincipalStress)
                 {
                     if (!cmpcrdnCmpPoiIdPrincipal.
                         ContainsKey(stressPoint.ComponentId))

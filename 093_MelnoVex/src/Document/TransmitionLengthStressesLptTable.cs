@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MelnoVex.Results.Results;
 
 namespace MelnoVex.Document
 {
@@ -10,8 +9,8 @@ namespace MelnoVex.Document
     internal abstract class TransmitionLengthStressesLptTable : HtmlTable
     {
         protected TransmitionLengthStressesLptTable(DocumentSettings documentSettings,
-            Variables variables, TendonAchorageExtreme tendonAchorageExtreme, DCEString title) :
-            base(documentSettings, variables, title, TableType.Checks)
+            Variables variables, TendonAchorageExtreme tendonAchorageExtreme, VALTETIAString title) :
+            base(documentSettings, variables, title, TableType.TableResults)
         {
             // Runs during base construction, before any subclass constructor body, so GetCode must
             // not depend on subclass fields set in a constructor.
@@ -20,7 +19,7 @@ namespace MelnoVex.Document
 
         protected void CreateTable(TendonAchorageExtreme tendonAchorageExtreme)
         {
-            var type = new DependentValue(new DCEStringTranslate(@"GUI_Type"));
+            var type = new DependentValue(new VALTETIAStringTranslate(@"GUI_Type"));
 
             foreach (TendonAchorageResult tendonAchorageResult in tendonAchorageExtreme.GetExtremes())
             {
@@ -42,12 +41,12 @@ namespace MelnoVex.Document
                 // stresses.
                 Cells values = new Cells(new List<IDocumentValue>
                     {
-                        new DocumentStringValue(type, new DCEStringDoesNotTranslate(tendonName)),
-                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Lpt),
+                        new DocumentStringValue(type, new VALTETIAStringDoesNotTranslate(tendonName)),
+                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.lpt),
                             tendonAchorageResult.ExtremeTransmitionLengthLptStressesVm.TransmitionLengths.Lpt),
-                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Lpt1),
+                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.lpt1),
                             tendonAchorageResult.ExtremeTransmitionLengthLptStressesVm.TransmitionLengths.Lpt1),
-                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Lpt2),
+                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.lpt2),
                             tendonAchorageResult.ExtremeTransmitionLengthLptStressesVm.TransmitionLengths.Lpt2),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.SigmaPt1),
                             tendonAchorageResult.ExtremeTransmitionLengthLptStressesVm.TransmitionStresses.Sigmapa1),
@@ -61,7 +60,7 @@ namespace MelnoVex.Document
             }
 
             // The note is added once after all rows, naming the code returned by GetCode.
-            var note = (DCEStringTranslate) @"GUI_DOC_EXP_NoCode" + " " + new DCEStringTranslate(GetCode());
+            var note = (VALTETIAStringTranslate) @"GUI_DOC_EXP_NoCode" + " " + new VALTETIAStringTranslate(GetCode());
             AddNote(note);
         }
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MelnoVex.Results.Results;
 
 namespace MelnoVex.Document
 {
@@ -10,10 +9,10 @@ namespace MelnoVex.Document
     internal class TransmitionLengthStressesLptTableSls : HtmlTable
     {
         public TransmitionLengthStressesLptTableSls(DocumentSettings documentSettings,
-            Variables variables, TendonAchorageExtreme tendonAchorageExtreme, DCEString title) :
-            base(documentSettings, variables, title, TableType.SectionData)
+            Variables variables, TendonAchorageExtreme tendonAchorageExtreme, VALTETIAString title) :
+            base(documentSettings, variables, title, TableType.TableResults)
         {
-            var type = new DependentValue(new DCEStringTranslate(@"GUI_Type"));
+            var type = new DependentValue(new VALTETIAStringTranslate(@"GUI_Type"));
             foreach (TendonAchorageResult tendonAchorageResult in tendonAchorageExtreme.GetExtremes())
             {
                 string tendonName = string.Empty;
@@ -24,10 +23,10 @@ namespace MelnoVex.Document
                 // shown under the TextreeZero variable.
                 Cells values = new Cells(new List<IDocumentValue>
                     {
-                        new DocumentStringValue(type, new DCEStringDoesNotTranslate(tendonName)),
+                        new DocumentStringValue(type, new VALTETIAStringDoesNotTranslate(tendonName)),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.X),
                             tendonAchorageResult.TendonData.X),
-                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Lpt1),
+                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.lpt1),
                             tendonAchorageResult.ExtremeTransmitionLengthLptStressesVm.TransmitionLengths.Lpt1),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.SigmaPtZero),
                             tendonAchorageResult.ExtremeTransmitionLengthLptStressesVm.TransmitionStresses.Sigmapa),

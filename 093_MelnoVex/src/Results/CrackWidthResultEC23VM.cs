@@ -1,5 +1,6 @@
 using MelnoVex.Document;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Serialization;
 
 namespace MelnoVex.Results
@@ -61,7 +62,19 @@ namespace MelnoVex.Results
         {
             get
             {
-                return OutputType.csv_CrackWidthEC23;
+                return OutputType.CrackWidthChapter;
+            }
+        }
+
+        [JsonIgnore]
+        public override IEnumerable<InternalForcesVM> Forces
+        {
+            get
+            {
+                if (InternalForcesCrackWidth != null)
+                {
+                    yield return InternalForcesCrackWidth;
+                }
             }
         }
 
@@ -89,7 +102,10 @@ namespace MelnoVex.Results
             CrackWidthOneResultEC23 = new List<CrackWidthOneResultEC23VM>();
         }
 
-        public override OutputType OutputType => OutputType.csv_CrackWidthEC23;
+        public override OutputType OutputType => OutputType.CrackWidthChapter;
+
+        [JsonIgnore]
+        public override IEnumerable<InternalForcesVM> Forces => CrackWidthOneResultEC23.SelectMany(r => r.Forces);
 
         public override List<InputInternalForcesVM> GetAllInputInternalForces() 
         {

@@ -65,7 +65,7 @@ namespace MelnoVex.Results
         public double ResistanceFactor {  get; set; }
         public double Vri { get; set; }
         public double U { get; set; }
-        public DCEString JointName { get; set; }
+        public VALTETIAString JointName { get; set; }
         public JointItemResultOverviewAASHTOVM()
         {
         }
@@ -99,7 +99,7 @@ namespace MelnoVex.Results
         public double Vu { get; set; }
         public double Dv { get; set; }
         public double U { get; set; }
-        public DCEString JointName { get; set; }
+        public VALTETIAString JointName { get; set; }
 
         public Point2D DimensionDvPoint1 { get; set; }
         public Point2D DimensionDvPoint2 { get; set; }
@@ -122,7 +122,7 @@ namespace MelnoVex.Results
             ShearOverViewResults = new List<ShearItemResultOverviewAASHTOVM>();
         }
 
-        public override Document.OutputType OutputType => Document.OutputType.eShearAASHTO;
+        public override Document.OutputType OutputType => Document.OutputType.ShearChapter;
 
         public ShearModelVM ShearModel { get; set; }
 
@@ -161,7 +161,7 @@ namespace MelnoVex.Results
             JointOverviewResults = new List<JointItemResultOverviewAASHTOVM>();
         }
 
-        public override Document.OutputType OutputType => Document.OutputType.eShearAASHTO;
+        public override Document.OutputType OutputType => Document.OutputType.ShearChapter;
 
         public ShearModelVM ShearModel { get; set; }
 
@@ -195,7 +195,7 @@ namespace MelnoVex.Results
             JointCheckVM = null;
         }
 
-        public override Document.OutputType OutputType => Document.OutputType.eShearAASHTO;
+        public override Document.OutputType OutputType => Document.OutputType.ShearChapter;
 
         [System.Text.Json.Serialization.JsonIgnore]
         public override IEnumerable<InternalForcesVM> Forces

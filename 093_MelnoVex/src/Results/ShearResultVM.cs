@@ -147,7 +147,7 @@ namespace MelnoVex.Results
         public double VEdi { get; set; }
         public double VRdi { get; set; }
         public double U { get; set; }
-		public DCEString JointName { get; set; }
+		public VALTETIAString JointName { get; set; }
 	}
 
     /// <summary>
@@ -178,7 +178,7 @@ namespace MelnoVex.Results
         public double Z { get; set; }
         public double Bi { get; set; }
         public double U { get; set; }
-        public DCEString JointName { get; set; }
+        public VALTETIAString JointName { get; set; }
         public Point2D DimensionZPoint1 { get; set; }
         public Point2D DimensionZPoint2 { get; set; }
         public Point2D OrigZPoint1 { get; set; }
@@ -195,7 +195,7 @@ namespace MelnoVex.Results
             ShearModel = null;
 			ShearOverViewResults = new List<ShearItemResultOverviewVM>(); 
         }
-        public override OutputType OutputType => OutputType.Results;
+        public override OutputType OutputType => OutputType.ShearChapter;
 
         public ShearModelVM ShearModel { get; set; }
         [JsonIgnore]
@@ -232,7 +232,7 @@ namespace MelnoVex.Results
             ShearModel = null;
             JointOverviewResults = new List<JointItemResultOverviewVM>();
         }
-        public override OutputType OutputType => OutputType.Results;
+        public override OutputType OutputType => OutputType.ShearChapter;
         public ShearModelVM ShearModel { get; set; }
         [JsonIgnore]
         public override IEnumerable<InternalForcesVM> Forces
@@ -272,7 +272,7 @@ namespace MelnoVex.Results
             InputInternalForcesTable = null;
         }
 
-        public override OutputType OutputType => OutputType.Results;
+        public override OutputType OutputType => OutputType.ShearChapter;
         [JsonIgnore]
         public override IEnumerable<InternalForcesVM> Forces
         {

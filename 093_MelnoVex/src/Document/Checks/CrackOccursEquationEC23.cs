@@ -1,3 +1,4 @@
+using IxveTix;
 namespace MelnoVex.Document.Checks
 {
     using MelnoVex.Results;
@@ -13,10 +14,10 @@ namespace MelnoVex.Document.Checks
                 return;
             }
             // An empty suffix keeps the label clean when no combination name is given.
-            var comboName = new DCEStringDoesNotTranslate("");
+            var comboName = new VALTETIAStringDoesNotTranslate("");
             if (!string.IsNullOrEmpty(combiName))
             {
-                comboName = new DCEStringDoesNotTranslate(" - " + combiName);
+                comboName = new VALTETIAStringDoesNotTranslate(" - " + combiName);
             }
 
             // Strictly greater counts as cracked; equality is reported as not cracked.
@@ -26,10 +27,10 @@ namespace MelnoVex.Document.Checks
                     new DocumentDoubleValue(variables.Variable(EnumVariable.sigmact),
                      sigmaCt),
                     new DocumentLaTeXGreater(),
-                    new DocumentDoubleValue(variables.Variable(EnumVariable.fctm_fl),
+                    new DocumentDoubleValue(variables.Variable(EnumVariable.Fctm_fl),
                      fctm_fl),
-                    new DCEStringItConsistsOf(new System.Collections.Generic.List<DCEString>()
-                    { new DCEStringTranslate("GUI_SectionIsCracked"),comboName }), UnitSystem.US);
+                    new VALTETIAStringItConsistsOf(new System.Collections.Generic.List<VALTETIAString>()
+                    { new VALTETIAStringTranslate("GUI_SectionIsCracked"),comboName }), UnitSystem.NONE);
                 this.AddEquation(eq1);
                 return;
             }
@@ -37,10 +38,10 @@ namespace MelnoVex.Document.Checks
                     new DocumentDoubleValue(variables.Variable(EnumVariable.sigmact),
                      sigmaCt),
                     new DocumentLaTeXLessThanOrEqualTo(),
-                    new DocumentDoubleValue(variables.Variable(EnumVariable.fctm_fl),
+                    new DocumentDoubleValue(variables.Variable(EnumVariable.Fctm_fl),
                      fctm_fl),
-                    new DCEStringItConsistsOf(new System.Collections.Generic.List<DCEString>()
-                    { new DCEStringTranslate("GUI_SectionIsNotCracked"),comboName }), UnitSystem.US);
+                    new VALTETIAStringItConsistsOf(new System.Collections.Generic.List<VALTETIAString>()
+                    { new VALTETIAStringTranslate("GUI_SectionIsNotCracked"),comboName }), UnitSystem.NONE);
             this.AddEquation(eq2);
         }
     }

@@ -18,8 +18,8 @@ namespace MelnoVex.Document.Checks
         /// bars, post-tensioned and unbonded tendons are included here; pretensioned tendons are
         /// not joined.
         /// </summary>
-        public CrossSectionCharacteristicsModulusTable(Document.DocumentSettings documentSettings, Variables variables, ModulusResultsTableVM MaterialsTableData, DCEString title, ReinforcedCrossSectionVM reinforcedCrossSectionVM) :
-            base(documentSettings, variables, title, TableType.elementsInRows)
+        public CrossSectionCharacteristicsModulusTable(DocumentSettings documentSettings, Variables variables, ModulusResultsTableVM MaterialsTableData, VALTETIAString title, ReinforcedCrossSectionVM reinforcedCrossSectionVM) :
+            base(documentSettings, variables, title, TableType.TableResults)
         {
             var matTable = MaterialsTableData.MaterialsTable;
             // Find returns null when no eCss row exists. mainCss.Ecm is only read when a join
@@ -77,8 +77,8 @@ namespace MelnoVex.Document.Checks
         /// Builds the columns from linear stress results, with each modulus compared against
         /// DecisiveEModulus of those results.
         /// </summary>
-        public CrossSectionCharacteristicsModulusTable(Document.DocumentSettings documentSettings, Variables variables, LinearStressCrossSectionResultsVM linearStressResultVM, DCEString title, ReinforcedCrossSectionVM reinforcedCrossSectionVM) :
-            base(documentSettings, variables, title, TableType.elementsInRows)
+        public CrossSectionCharacteristicsModulusTable(DocumentSettings documentSettings, Variables variables, LinearStressCrossSectionResultsVM linearStressResultVM, VALTETIAString title, ReinforcedCrossSectionVM reinforcedCrossSectionVM) :
+            base(documentSettings, variables, title, TableType.TableResults)
         {
 
             List<TableModulusVM> Modulus = new List<TableModulusVM>();
@@ -123,8 +123,8 @@ namespace MelnoVex.Document.Checks
         /// Builds the columns from stiffness results, covering every component group, including
         /// reinforcement bars and pretensioned tendons.
         /// </summary>
-        public CrossSectionCharacteristicsModulusTable(Document.DocumentSettings documentSettings, Variables variables, StiffnessCharacteristicsVM stiffnessCharacteristicsVM, DCEString title, ReinforcedCrossSectionVM reinforcedCrossSectionVM) :
-            base(documentSettings, variables, title, TableType.elementsInRows)
+        public CrossSectionCharacteristicsModulusTable(DocumentSettings documentSettings, Variables variables, StiffnessCharacteristicsVM stiffnessCharacteristicsVM, VALTETIAString title, ReinforcedCrossSectionVM reinforcedCrossSectionVM) :
+            base(documentSettings, variables, title, TableType.TableResults)
         {
 
             List<TableModulusVM> Modulus = new List<TableModulusVM>();
@@ -170,7 +170,7 @@ namespace MelnoVex.Document.Checks
         {
             // The cell strings in this table are presented as MathML unless a cell sets its own
             // flags.
-            PresentedStrings = EPresentedStrings.eMathML;
+            PresentedStrings = EPresentedStrings.HtmlAbbreviation;
         }
 
         protected override void ConfigureDefaultStyles()
@@ -187,10 +187,10 @@ namespace MelnoVex.Document.Checks
             var row = new TableHeader();
             // The empty first header cell sits above the label column of the body rows, keeping
             // the name columns aligned with the value columns.
-            row.Add(new TableCellStringItem(new DCEStringDoesNotTranslate(string.Empty)));
+            row.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(string.Empty)));
             foreach (var item in _reduced)
             {
-                row.Add(new TableCellStringItem(new DCEStringDoesNotTranslate(item.Name)));
+                row.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(item.Name)));
             }
 
             return row;
@@ -218,7 +218,7 @@ namespace MelnoVex.Document.Checks
             var moduleOfDecisiveRow = new Cells(new List<IDocumentValue>());
             // The label cell is rendered as HTML, MathML type and symbol together, while the value
             // cells below use the same variable for units and formatting.
-            moduleOfDecisiveRow.Add(new DocumentStringValue(variables.VariableHtml(moduleOfDecisive), EPresentedStrings.eHtml | EPresentedStrings.eMathMLType | EPresentedStrings.eSymbol));
+            moduleOfDecisiveRow.Add(new DocumentStringValue(variables.VariableHtml(moduleOfDecisive), EPresentedStrings.HtmlAbbreviation));
             foreach (var item in _reduced)
             {
                 moduleOfDecisiveRow.Add(new DocumentDoubleValueHtml(variables.Variable(moduleOfDecisive), item.Modulus));
@@ -227,7 +227,7 @@ namespace MelnoVex.Document.Checks
             AddRow(new Row(moduleOfDecisiveRow));
 
             var ratioRow = new Cells(new List<IDocumentValue>());
-            ratioRow.Add(new DocumentStringValue(variables.VariableHtml(EnumVariable.ECrossSectionCharacteristics_RatioOfisoladedParts), EPresentedStrings.eMathML));
+            ratioRow.Add(new DocumentStringValue(variables.VariableHtml(EnumVariable.ECrossSectionCharacteristics_RatioOfisoladedParts), EPresentedStrings.HtmlAbbreviation));
             foreach (var item in _reduced)
             {
                 // Ratio is taken from TableModulusVM. It is whatever that type computes from the

@@ -33,16 +33,16 @@ namespace MelnoVex.Document.Checks
                     unitId = equationVM.IdCompoment;
                 }
 
-                DocumentEquation equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.bt), equationVM.Bt));
+                DocumentEquation equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.B_t), equationVM.Bt));
                 AddEquation(equation);
 
-                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.d), equationVM.D));
+                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.D), equationVM.D));
                 AddEquation(equation);
 
-                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.fctm), equationVM.Fctm));
+                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fctm), equationVM.Fctm));
                 AddEquation(equation);
 
-                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.fyk), equationVM.Fyk));
+                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyk), equationVM.Fyk));
                 AddEquation(equation);
 
                 equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Areq), equationVM.Value));
@@ -58,8 +58,8 @@ namespace MelnoVex.Document.Checks
             {
                 // Produces a translated "Unit" label followed by the id, then a separator in the
                 // same form as each entry.
-                var str = new DCEStringItConsistsOf(new List<DCEString>() { new DCEStringTranslate("GUI_Unit"), new DCEStringDoesNotTranslate(" "),
-                    new DCEStringDoesNotTranslate(unitId.ToString()+Symbols.Semicolon.Tex+Symbols.Space.Tex)});
+                var str = new VALTETIAStringItConsistsOf(new List<VALTETIAString>() { new VALTETIAStringTranslate("GUI_Unit"), new VALTETIAStringDoesNotTranslate(" "),
+                    new VALTETIAStringDoesNotTranslate(unitId.ToString()+Symbols.Semicolon.Tex+Symbols.Space.Tex)});
                 builder.Append(str.Value);
             }
 

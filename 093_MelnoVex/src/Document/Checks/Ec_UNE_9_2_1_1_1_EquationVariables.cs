@@ -39,28 +39,28 @@ namespace MelnoVex.Document.Checks
             // The order of the six AddEquation calls fixes the order of the variables in the
             // printed line.
             var expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.RECOVA), vm.W),
-                         UnitSystem.NoSIMD);
+                         UnitSystem.NONE);
             AddEquation(expres);
 
             expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.NUCUNI), vm.H),
-                 UnitSystem.NoSIMD);
+                 UnitSystem.NONE);
             AddEquation(expres);
 
             // This value is 0.8 times the core depth, so H = 500 prints 400.
             expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.NUCDIL), 0.8 * vm.H),
-                UnitSystem.NoSIMD);
+                UnitSystem.NONE);
             AddEquation(expres);
 
             expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fctm), vm.Fctm_fl),
-                 UnitSystem.NoSIMD);
+                 UnitSystem.NONE);
             AddEquation(expres);
 
-            expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.FYD), vm.Fyd),
-                UnitSystem.NoSIMD);
+            expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.Fyd), vm.Fyd),
+                UnitSystem.NONE);
             AddEquation(expres);
 
-            expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.ASMIN), vm.Value),
-                UnitSystem.NoSIMD);
+            expres = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.As_min), vm.Value),
+                UnitSystem.NONE);
             AddEquation(expres);
         }
 
@@ -72,10 +72,10 @@ namespace MelnoVex.Document.Checks
             // Ids of zero or below print no "Unit" prefix, not just the -1 default.
             if (unitId > 0)
             {
-                var unit = new DCEStringItConsistsOf(new List<DCEString> {
-                    new DCEStringTranslate("GUI_Unit"),
-                    new DCEStringDoesNotTranslate(" "),
-                    new DCEStringDoesNotTranslate(unitId.ToString() + Symbols.Semicolon.Tex +Symbols.Space.Tex)
+                var unit = new VALTETIAStringItConsistsOf(new List<VALTETIAString> {
+                    new VALTETIAStringTranslate("GUI_Unit"),
+                    new VALTETIAStringDoesNotTranslate(" "),
+                    new VALTETIAStringDoesNotTranslate(unitId.ToString() + Symbols.Semicolon.Tex +Symbols.Space.Tex)
                 });
                 result.Append(unit.Value);
             }

@@ -1,12 +1,9 @@
-using MelnoVex.Document.LaTeX;
 using MelnoVex.Nonconformities;
-using MelnoVex.Pdf2Text.GeometricSurfaceBuilder.Polygons;
 using MelnoVex.Results;
-using MelnoVex.Results.Conformance;
-using MelnoVex.Results.Conformance.ST_08.SLS.WK1_C09;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using IxveTix;
 
 namespace MelnoVex.Document.Checks
 {
@@ -32,14 +29,14 @@ namespace MelnoVex.Document.Checks
 				var uUnit = uVariable.HtmlUnitAbbrevitation;
 				// A dash stands in for a missing unit so the heading never ends in empty brackets.
 				if (string.IsNullOrEmpty(uUnit)) uUnit = "-";
-				header.Items[header.Items.Count - 1] = new TableCellStringItem(new DCEStringDoesNotTranslate(uVariable.HtmlAbbrevitation + " [" + uUnit + "]"));
+				header.Items[header.Items.Count - 1] = new TableCellStringItem(new VALTETIAStringDoesNotTranslate(uVariable.HtmlAbbrevitation + " [" + uUnit + "]"));
 			}
 			return header;
 		}
 
-		public InteractionResultsForLongitudinalReinforcementTable(Document.DocumentSettings documentSettings, Variables variables,
-			ReinforcedCrossSectionVM reinforcedCrossSectionVM, IList<ResultInteractionLine> ResultTable, DCEString title, EnumVariable uVariable = EnumVariable.U)
-			: base(documentSettings, variables, title, TableType.Vertical)
+		public InteractionResultsForLongitudinalReinforcementTable(DocumentSettings documentSettings, Variables variables,
+			ReinforcedCrossSectionVM reinforcedCrossSectionVM, IList<ResultInteractionLine> ResultTable, VALTETIAString title = null, EnumVariable uVariable = EnumVariable.U)
+			: base(documentSettings, variables, title, TableType.TableResults)
 		{
 			_uVariable = uVariable;
 			// Row order follows the pp calls below: post-tendons, pre-tendons, layers in tension,
@@ -61,7 +58,7 @@ namespace MelnoVex.Document.Checks
 			var dv = new DependentValue("GUI_ExtremeComponent".Translate());
 			foreach (var component in joined)
 			{
-				DCEString name;
+				VALTETIAString name;
 				switch (component.Item2.Type)
 				{
 					case ItemType.ReinforcementLayersTension:
@@ -86,7 +83,7 @@ namespace MelnoVex.Document.Checks
 				// GetTableHeader renames.
 				AddRow(new Row(new Cells(new List<IDocumentValue>
 				{
-					new DocumentStringValue(dv, name, EPresentedStrings.Light), //1
+					new DocumentStringValue(dv, name, EPresentedStrings.None), //1
 					new DocumentDoubleValueHtml(variables.Variable(EnumVariable.SigmaNMEpss),component.Item2.StrainNM ), //2
 					new DocumentDoubleValueHtml(variables.Variable(EnumVariable.SigmaVEpss),component.Item2.StrainV ), //3
 					new DocumentDoubleValueHtml(variables.Variable(EnumVariable.SigmaTEpss),component.Item2.StrainT ), //4

@@ -1,9 +1,7 @@
-using MelnoVex.Interaction;
 using MelnoVex.Nonconformities;
 using MelnoVex.Results;
-using MelnoVex.Results.Conformance;
-using MelnoVex.Results.Conformance.ST_08.SLS.WK1_C09;
 using System.Collections.Generic;
+using IxveTix;
 
 namespace MelnoVex.Document.Checks
 {
@@ -12,9 +10,9 @@ namespace MelnoVex.Document.Checks
 	/// </summary>
 	public class InteractionUnbalancedForcesTable : HtmlTable
 	{
-		public InteractionUnbalancedForcesTable(Document.DocumentSettings documentSettings, Variables variables,
-			ReinforcedCrossSectionVM reinforcedCrossSectionVM, IList<UnbalancedForceLine> forcesTable, DCEString title, EnumVariable forceVariable = EnumVariable.Fv)
-			: base(documentSettings, variables, title, TableType.Vertical)
+		public InteractionUnbalancedForcesTable(DocumentSettings documentSettings, Variables variables,
+			ReinforcedCrossSectionVM reinforcedCrossSectionVM, IList<UnbalancedForceLine> forcesTable, VALTETIAString title = null, EnumVariable forceVariable = EnumVariable.Fv)
+			: base(documentSettings, variables, title, TableType.TableResults)
 		{
 			if (forcesTable != null && forcesTable.Count > 0)
 			{
@@ -31,7 +29,7 @@ namespace MelnoVex.Document.Checks
 					// The force column uses the given variable, which defaults to Fv.
 					AddRow(new Row(new Cells(new List<IDocumentValue>
 					{
-						new DocumentStringValue(dv, name, EPresentedStrings.Light), //1
+						new DocumentStringValue(dv, name, EPresentedStrings.None), //1
 						new DocumentDoubleValueHtml(variables.Variable(forceVariable), resultLine.Force ), //2
 					})));
 				}

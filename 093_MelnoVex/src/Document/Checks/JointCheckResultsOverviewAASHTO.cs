@@ -10,8 +10,8 @@ namespace MelnoVex.Document.Checks
     public class JointCheckResultsOverviewAASHTO : HtmlTable
     {
         public JointCheckResultsOverviewAASHTO(DocumentSettings documentSettings, Variables variables,
-            Results.ShearResultAASHTOVM shearResultVM, DCEString title) :
-            base(documentSettings: documentSettings, variables: variables, title: title, tableType: TableType.Bordered)
+            Results.ShearResultAASHTOVM shearResultVM, VALTETIAString title) :
+            base(documentSettings: documentSettings, variables: variables, title: title, tableType: TableType.TableResults)
 
         {
             // A null result list yields a table with only its title and no rows, rather than an
@@ -22,19 +22,19 @@ namespace MelnoVex.Document.Checks
                 {
                     // Unnamed joints fall back to the translated "GUI_JointPart" label plus "-"
                     // and the joint Id. For example, Id 3 gives "<label>-3".
-                    var jointName = jointOverviewResult.JointName ?? new DCEStringTranslate("GUI_JointPart") + "-" + jointOverviewResult.Id;
+                    var jointName = jointOverviewResult.JointName ?? new VALTETIAStringTranslate("GUI_JointPart") + "-" + jointOverviewResult.Id;
                     // Cell order must match the column headers the table expects. Adding or
                     // removing a value shifts every later column.
                     var row = new Row(
                                 cells: new Cells(
-                                    cellValues: new List<IDocumentValue>()
+                                    new List<IDocumentValue>()
                                     {
                                     new DocumentStringValue(value: jointName),
-                                    new DocumentDoubleValueHtml(variable: variables.Variable(EnumVariable.Vui), value: jointOverviewResult.Vui),
-                                    new DocumentDoubleValueHtml(variable: variables.Variable(EnumVariable.Vni), value: jointOverviewResult.Vni),
-                                    new DocumentDoubleValueHtml(variable: variables.Variable(EnumVariable.ResistanceFactor), value: jointOverviewResult.ResistanceFactor),
-                                    new DocumentDoubleValueHtml(variable: variables.Variable(EnumVariable.Vri), value: jointOverviewResult.Vri),
-                                    new DocumentDoubleValueHtml(variable: variables.Variable(EnumVariable.U), value: jointOverviewResult.U)
+                                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Vui), value: jointOverviewResult.Vui),
+                                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Vni), value: jointOverviewResult.Vni),
+                                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.ResistanceFactor), value: jointOverviewResult.ResistanceFactor),
+                                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Vri), value: jointOverviewResult.Vri),
+                                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.U), value: jointOverviewResult.U)
                                     }
                                 )
                               );

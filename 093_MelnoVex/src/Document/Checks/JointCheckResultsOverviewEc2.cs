@@ -10,8 +10,8 @@ namespace MelnoVex.Document.Checks
     public class JointCheckResultsOverviewEc2 : HtmlTable
     {
         public JointCheckResultsOverviewEc2(DocumentSettings documentSettings, Variables variables,
-            Results.ShearResultVM shearResultVM, DCEString title) :
-            base(documentSettings: documentSettings, variables: variables, title: title, tableType: TableType.Bordered)
+            Results.ShearResultVM shearResultVM, VALTETIAString title) :
+            base(documentSettings: documentSettings, variables: variables, title: title, tableType: TableType.TableResults)
 
         {
             // When the result list is null, no rows are added and only the titled table is
@@ -22,16 +22,16 @@ namespace MelnoVex.Document.Checks
                 {
                     // A null JointName is replaced by the translated part label, "-" and the Id,
                     // so every row still has a name.
-                    var jointName = jointOverviewResult.JointName ?? new DCEStringTranslate("GUI_JointPart") + "-" + jointOverviewResult.Id;
+                    var jointName = jointOverviewResult.JointName ?? new VALTETIAStringTranslate("GUI_JointPart") + "-" + jointOverviewResult.Id;
                     // Keep this cell order in step with the header columns.
                     var row = new Row(
                                 cells: new Cells(
-                                    cellValues: new List<IDocumentValue>()
+                                    new List<IDocumentValue>()
                                     {
                                     new DocumentStringValue(value: jointName),
-                                    new DocumentDoubleValueHtml(variable: variables.Variable(EnumVariable.VEdi), value: jointOverviewResult.VEdi),
-                                    new DocumentDoubleValueHtml(variable: variables.Variable(EnumVariable.VRdi), value: jointOverviewResult.VRdi),
-                                    new DocumentDoubleValueHtml(variable: variables.Variable(EnumVariable.U), value: jointOverviewResult.U)
+                                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.VEdi), value: jointOverviewResult.VEdi),
+                                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.VRdi), value: jointOverviewResult.VRdi),
+                                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.U), value: jointOverviewResult.U)
                                     }
                                 )
                               );

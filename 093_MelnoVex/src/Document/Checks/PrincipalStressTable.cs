@@ -19,7 +19,7 @@ namespace MelnoVex.Document.Checks
         }
 
         public PrincipalStressLineVM(double stress, Point2D point, BaseItemVM baseItemVM,
-            DCEString envelope, DCEString extreme)
+            VALTETIAString envelope, VALTETIAString extreme)
         {
             Component = baseItemVM.PresentationNameWithName;
             Envelope = envelope;
@@ -31,9 +31,9 @@ namespace MelnoVex.Document.Checks
             Point = point;
         }
 
-        public DCEString Component { get; private set; }
+        public VALTETIAString Component { get; private set; }
 
-        public DCEString Envelope { get; private set; }
+        public VALTETIAString Envelope { get; private set; }
 
         private string stringPoint = string.Empty;
 
@@ -49,7 +49,7 @@ namespace MelnoVex.Document.Checks
 
         public double Z_Coordination { get; private set; }
 
-        public DCEString Extreme { get; private set; }
+        public VALTETIAString Extreme { get; private set; }
 
         public double Stress { get; private set; }
 
@@ -66,7 +66,7 @@ namespace MelnoVex.Document.Checks
             Variables variables,
             ReinforcedCrossSectionVM reinforcedCrossSectionVM,
             LinearStressResultVM linearStressResultVM,
-            DCEString title)
+            VALTETIAString title)
             : base(documentSettings, variables, title)
         {
             var maxResult = linearStressResultVM.AllLinearStressResults.Find(c => c.ResultTypeId == ELinearStressResultTypeId.Max_Stress_Principal);
@@ -119,8 +119,8 @@ namespace MelnoVex.Document.Checks
                     new DocumentStringValue(variables.Variable(EnumVariable.Component), result.Component),
                     new DocumentStringValue(variables.Variable(EnumVariable.Name), result.Envelope),
                     new DocumentStringValue(variables.Variable(EnumVariable.Point), result.StringPoint.DoesNotTranslate()),
-                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Y_coordination), result.Y_Coordination),
-                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Z_coordination), result.Z_Coordination),
+                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Y_Coordination), result.Y_Coordination),
+                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Z_Coordination), result.Z_Coordination),
                     new DocumentStringValue(variables.Variable(EnumVariable.Extreme), result.Extreme),
                     new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Stress), result.Stress)
                 });

@@ -5,8 +5,7 @@ using System.Text;
 
 namespace MelnoVex.Document.Checks
 {
-	using Highlighters;
-	using ResultSceneCreator;
+	using static MelnoVex.ResultSceneCreator;
 
 	/// <summary>
 	/// Properties table of a reinforced cross-section; code-specific subclasses supply the concrete
@@ -18,9 +17,9 @@ namespace MelnoVex.Document.Checks
 		private readonly bool _showExposureClasses;
 		protected readonly ReinforcedCrossSectionVM _reinforcedCrossSectionVM;
 
-		protected Properties(Document.DocumentSettings documentSettings, Variables variables, string tableId, EChapter chapter,
-							 DCEString title, ReinforcedCrossSectionVM reinforcedCrossSectionVM, bool showExposureClasses)
-			: base(documentSettings, variables, title, TableType.normal)
+		protected Properties(DocumentSettings documentSettings, Variables variables, string tableId, EChapter chapter,
+							 VALTETIAString title, ReinforcedCrossSectionVM reinforcedCrossSectionVM, bool showExposureClasses)
+			: base(documentSettings, variables, title, TableType.TableResults)
 		{
 			this._reinforcedCrossSectionVM = reinforcedCrossSectionVM;
 			this._chapter = chapter;
@@ -28,7 +27,7 @@ namespace MelnoVex.Document.Checks
 		}
 
 
-		public override string GetTable(TableType tableType = TableType.normal)
+		public override string GetTable(TableType tableType = TableType.TableResults)
 		{
 			var tableBody = new TableBody();
 			// Lines with equal material, presentation name and type fall into one group, so
@@ -77,7 +76,7 @@ namespace MelnoVex.Document.Checks
 			if (string.IsNullOrEmpty(presentedItem.MaterialName))
 				tablerow.Add(new TableCellStringItem());
 			else
-				tablerow.Add(new TableCellStringItem(new DCEStringDoesNotTranslate(presentedItem.MaterialName)));
+				tablerow.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(presentedItem.MaterialName)));
 		}
 
 		/// <summary>
@@ -133,7 +132,7 @@ namespace MelnoVex.Document.Checks
 					if (string.IsNullOrEmpty(presentedItem.MaterialName))
 						tablerow.Add(new TableCellStringItem());
 					else
-						tablerow.Add(new TableCellStringItem(new DCEStringDoesNotTranslate(presentedItem.MaterialName)));
+						tablerow.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(presentedItem.MaterialName)));
 
 					//second table row
 					var tuple = GetStringLineProperties(presentedItem, area);
@@ -204,7 +203,7 @@ namespace MelnoVex.Document.Checks
 				if (this._showExposureClasses)
 				{
 					StringBuilder allExposures;
-					DCEString headerExpClass;
+					VALTETIAString headerExpClass;
 					char separator;
 					this.HeaderExposureClasses(out allExposures, out headerExpClass, out separator);
 					// Distinct drops repeats; the empty piece left by the trailing separator is
@@ -226,14 +225,14 @@ namespace MelnoVex.Document.Checks
 						var rowWithExposureClasses = new TableRow();
 						rowWithExposureClasses.Add(new TableCellStringItem(headerExpClass));
 						rowWithExposureClasses.Add(new TableCellStringItem());
-						rowWithExposureClasses.Add(new TableCellStringItem(new DCEStringDoesNotTranslate(resValues)));
+						rowWithExposureClasses.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(resValues)));
 						tableBody.AddRow(rowWithExposureClasses);
 					}
 				}
 			}
 		}
 
-		private void HeaderExposureClasses(out StringBuilder sb, out DCEString headerExpClass, out char separator)
+		private void HeaderExposureClasses(out StringBuilder sb, out VALTETIAString headerExpClass, out char separator)
 		{
 			// Exposure classes take precedence; exposure factors are used only when no class is
 			// defined.
@@ -253,7 +252,7 @@ namespace MelnoVex.Document.Checks
 					if (group.SelectMany(x => x.Edges).Any(x => x.EdgeIndes != -1))
 						sb.Append(group.Key + ",");
 				}
-				headerExpClass = new DCEStringTranslate("GUI_EnvClasses");
+				headerExpClass = new VALTETIAStringTranslate("GUI_EnvClasses");
 			}
 			else if (edgesWithExposureFactors.Any())
 			{
@@ -264,7 +263,7 @@ namespace MelnoVex.Document.Checks
 					if (group.SelectMany(x => x.Edges).Any(x => x.EdgeIndes != -1))
 						sb.Append(group.Key + separator);
 				}
-				headerExpClass = new DCEStringTranslate("GUI_ExpFactors");
+				headerExpClass = new VALTETIAStringTranslate("GUI_ExpFactors");
 			}
 		}
 
@@ -277,9 +276,9 @@ namespace MelnoVex.Document.Checks
 				if (joints.Any() == true)
 				{
 					var newRow = new TableRow();
-					newRow.Add(new TableCellStringItem(new DCEStringTranslate("GUI_Joints")));
+					newRow.Add(new TableCellStringItem(new VALTETIAStringTranslate("GUI_Joints")));
 					newRow.Add(new TableCellStringItem());
-					newRow.Add(new TableCellStringItem(new DCEStringDoesNotTranslate(joints.Count + "x")));
+					newRow.Add(new TableCellStringItem(new VALTETIAStringDoesNotTranslate(joints.Count + "x")));
 					tableBody.AddRow(newRow);
 				}
 			}
@@ -291,12 +290,12 @@ namespace MelnoVex.Document.Checks
 			if (!Numeric.IsZero(this._reinforcedCrossSectionVM.TransformationAngle))
 			{
 				var newRow = new TableRow();
-				newRow.Add(new TableCellStringItem(new DCEStringTranslate("GUI_TiltAngle")));
+				newRow.Add(new TableCellStringItem(new VALTETIAStringTranslate("GUI_TiltAngle")));
 				newRow.Add(new TableCellStringItem());
 				var tiltAngle = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Phi),
 					this._reinforcedCrossSectionVM.TransformationAngle);
-				var valueAndUnit = new DCEStringNumber(tiltAngle, EPresentedStrings.eSymbol) + " = " +
-								   new DCEStringNumber(tiltAngle, EPresentedStrings.eValueWithUnit);
+				var valueAndUnit = new VALTETIAStringNumber(tiltAngle, EPresentedStrings.HtmlAbbreviation) + " = " +
+								   new VALTETIAStringNumber(tiltAngle, EPresentedStrings.ValueUnit);
 				newRow.Add(new TableCellStringItem(valueAndUnit));
 				tableBody.AddRow(newRow);
 			}
@@ -319,14 +318,14 @@ namespace MelnoVex.Document.Checks
 				// Layers and bars both show the summed steel area.
 				case PresentationType.eReinforcementBars:
 					var steelArea = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Ast), area);
-					tableCellItem1st = new TableCellStringItem(new DCEStringNumber(steelArea, EPresentedStrings.eSymbol) + " = " +
-															   new DCEStringNumber(steelArea, EPresentedStrings.eValueWithUnit));
+					tableCellItem1st = new TableCellStringItem(new VALTETIAStringNumber(steelArea, EPresentedStrings.HtmlAbbreviation) + " = " +
+															   new VALTETIAStringNumber(steelArea, EPresentedStrings.ValueUnit));
 					break;
 				case PresentationType.eTendons:
 					var tendonArea = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Ap), area);
 					tableCellItem1st =
-						new TableCellStringItem(new DCEStringNumber(tendonArea, EPresentedStrings.eSymbol) + " = " +
-												new DCEStringNumber(tendonArea, EPresentedStrings.eValueWithUnit));
+						new TableCellStringItem(new VALTETIAStringNumber(tendonArea, EPresentedStrings.HtmlAbbreviation) + " = " +
+												new VALTETIAStringNumber(tendonArea, EPresentedStrings.ValueUnit));
 					break;
 				case PresentationType.eShearReinforcement:
 					//for design load condition

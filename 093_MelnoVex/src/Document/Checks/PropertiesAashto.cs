@@ -2,17 +2,16 @@ using System;
 
 namespace MelnoVex.Document.Checks
 {
-	using Highlighters;
-	using ResultSceneCreator;
+	using static MelnoVex.ResultSceneCreator;
 
 	/// <summary>
 	/// AASHTO variant: concrete is shown as f'c at the component age.
 	/// </summary>
 	public class PropertiesAashto : Properties
 	{
-		public PropertiesAashto(Document.DocumentSettings documentSettings, Variables variables,
+		public PropertiesAashto(DocumentSettings documentSettings, Variables variables,
 								ReinforcedCrossSectionVM reinforcedCrossSectionVM, string tableId,
-								EChapter chapter, DCEString title, bool showExposureClasses)
+								EChapter chapter, VALTETIAString title, bool showExposureClasses)
 			: base(documentSettings, variables, tableId, chapter, title, reinforcedCrossSectionVM, showExposureClasses)
 		{
 		}
@@ -38,9 +37,9 @@ namespace MelnoVex.Document.Checks
 				concreteInfo = new DocumentDoubleValueHtml(
 					variables.Variable(EnumVariable.FcPresentation),
 					materialAashto.FcAtTime);
-				tableCellItem1st = new TableCellStringItem(new DCEStringNumber(concreteInfo, EPresentedStrings.eSymbol) +
-														   " (" + new DCEStringNumber(age, EPresentedStrings.eValue) + ")" + " = " +
-														   new DCEStringNumber(concreteInfo, EPresentedStrings.eValueWithUnit));
+				tableCellItem1st = new TableCellStringItem(new VALTETIAStringNumber(concreteInfo, EPresentedStrings.HtmlAbbreviation) +
+														   " (" + new VALTETIAStringNumber(age, EPresentedStrings.Value) + ")" + " = " +
+														   new VALTETIAStringNumber(concreteInfo, EPresentedStrings.ValueUnit));
 			}
 			return tableCellItem1st;
 		}
@@ -51,9 +50,9 @@ namespace MelnoVex.Document.Checks
 			if (this._chapter == EChapter.StressLimitationChapter)
 				return null;
 			var areaBv = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Av), area);
-			return new TableCellStringItem(new DCEStringNumber(areaBv, EPresentedStrings.eSymbol) + " = " +
-										   new DCEStringNumber(areaBv,
-															   EPresentedStrings.eValueWithUnit));
+			return new TableCellStringItem(new VALTETIAStringNumber(areaBv, EPresentedStrings.HtmlAbbreviation) + " = " +
+										   new VALTETIAStringNumber(areaBv,
+															   EPresentedStrings.ValueUnit));
 		}
 	}
 }

@@ -1,16 +1,15 @@
 namespace MelnoVex.Document.Checks
 {
-	using Highlighters;
-	using ResultSceneCreator;
+	using static MelnoVex.ResultSceneCreator;
 
 	/// <summary>
 	/// Eurocode variant: the concrete strength shown depends on the chapter.
 	/// </summary>
 	public class PropertiesEc2 : Properties
 	{
-		public PropertiesEc2(Document.DocumentSettings documentSettings, Variables variables,
+		public PropertiesEc2(DocumentSettings documentSettings, Variables variables,
 							 ReinforcedCrossSectionVM reinforcedCrossSectionVM, string tableId,
-							 EChapter chapter, DCEString title, bool showExposureClasses)
+							 EChapter chapter, VALTETIAString title, bool showExposureClasses)
 			: base(documentSettings, variables, tableId, chapter, title, reinforcedCrossSectionVM, showExposureClasses)
 		{
 		}
@@ -26,8 +25,8 @@ namespace MelnoVex.Document.Checks
 			else
 			{
 				var areaBw = new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Asw), area);
-				return new TableCellStringItem(new DCEStringNumber(areaBw, EPresentedStrings.eSymbol) + " = " +
-											   new DCEStringNumber(areaBw, EPresentedStrings.eValueWithUnit));
+				return new TableCellStringItem(new VALTETIAStringNumber(areaBw, EPresentedStrings.HtmlAbbreviation) + " = " +
+											   new VALTETIAStringNumber(areaBw, EPresentedStrings.ValueUnit));
 			}
 		}
 
@@ -85,9 +84,9 @@ namespace MelnoVex.Document.Checks
 						return tableCellItem1st;
 				}
 
-				tableCellItem1st = new TableCellStringItem(new DCEStringNumber(concreteInfo, EPresentedStrings.eSymbol) +
-														   " (" + new DCEStringNumber(age, EPresentedStrings.eValue) + ")" + " = " +
-														   new DCEStringNumber(concreteInfo, EPresentedStrings.eValueWithUnit));
+				tableCellItem1st = new TableCellStringItem(new VALTETIAStringNumber(concreteInfo, EPresentedStrings.HtmlAbbreviation) +
+														   " (" + new VALTETIAStringNumber(age, EPresentedStrings.Value) + ")" + " = " +
+														   new VALTETIAStringNumber(concreteInfo, EPresentedStrings.ValueUnit));
 			}
 			return tableCellItem1st;
 		}

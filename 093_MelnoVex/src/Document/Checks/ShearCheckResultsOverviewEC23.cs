@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using MelnoVex.CrossSections;
 using MelnoVex.Results;
+using IxveTix;
 
 namespace MelnoVex.Document.Checks
 {
@@ -9,7 +9,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class ShearCheckResultsOverviewEC23 : HtmlTable
     {
-        public ShearCheckResultsOverviewEC23(DocumentSettings documentSettings, Variables variables, ShearResultEC23VM shearResultVM, DCEString title) : base(documentSettings, variables, title)
+        public ShearCheckResultsOverviewEC23(DocumentSettings documentSettings, Variables variables, ShearResultEC23VM shearResultVM, VALTETIAString title) : base(documentSettings, variables, title)
         {
             // A null overview list leaves the table with only its title and headers; ShearCheckVM
             // itself is not null-checked.
@@ -21,15 +21,15 @@ namespace MelnoVex.Document.Checks
                             new List<IDocumentValue>
                             {
                             new DocumentStringValue("GUI_ResistingPart".Translate()+"-"+cs.Id),
-                            new DocumentDoubleValueHtml(Variables.Variable(EnumVariable.VEd),cs.VEd),
-                            new DocumentDoubleValueHtml(Variables.Variable(EnumVariable.TauEd),cs.TauEd),
-                            new DocumentDoubleValueHtml(Variables.Variable(EnumVariable.TauRdc),cs.TauRdc),
-                            new DocumentDoubleValueHtml(Variables.Variable(EnumVariable.TauRdsw),cs.TauRdsw),
-                            new DocumentDoubleValueHtml(Variables.Variable(EnumVariable.TauRdsl),cs.TauRdsl),
-                            new DocumentDoubleValueHtml(Variables.Variable(EnumVariable.TauRdmax),cs.TauRdmax),
-                            new DocumentDoubleValueHtml(Variables.Variable(EnumVariable.TauRd),cs.TauRd),
-                            new DocumentDoubleValueHtml(Variables.Variable(EnumVariable.VRd),cs.VRd),
-                            new DocumentDoubleValueHtml(Variables.Variable(EnumVariable.UtilizationRate),cs.U)
+                            new DocumentDoubleValueHtml(variables.Variable(EnumVariable.VEd),cs.VEd),
+                            new DocumentDoubleValueHtml(variables.Variable(EnumVariable.TauEd),cs.TauEd),
+                            new DocumentDoubleValueHtml(variables.Variable(EnumVariable.TauRdc),cs.TauRdc),
+                            new DocumentDoubleValueHtml(variables.Variable(EnumVariable.TauRdsw),cs.TauRdsw),
+                            new DocumentDoubleValueHtml(variables.Variable(EnumVariable.TauRdsl),cs.TauRdsl),
+                            new DocumentDoubleValueHtml(variables.Variable(EnumVariable.TauRdmax),cs.TauRdmax),
+                            new DocumentDoubleValueHtml(variables.Variable(EnumVariable.TauRd),cs.TauRd),
+                            new DocumentDoubleValueHtml(variables.Variable(EnumVariable.VRd),cs.VRd),
+                            new DocumentDoubleValueHtml(variables.Variable(EnumVariable.UtilizationRate),cs.U)
                             }
                     );
                     AddRow(new Row(detailCells));

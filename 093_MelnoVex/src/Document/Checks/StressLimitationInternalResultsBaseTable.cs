@@ -14,8 +14,8 @@ public abstract class StressLimitationInternalResultsBaseTable : HtmlTable
     private readonly bool _noncSLSCheckStressLimitationNoTendons;
 
     protected StressLimitationInternalResultsBaseTable(DocumentSettings documentSettings, Variables variables, string tableId,
-      List<StressLimitationResultsLineVM> resultTable, bool noncSLSCheckStressLimitationNoTendons, DCEString title) : base(
-      documentSettings, variables, title, TableType.TypeTransparentBorders)
+      List<StressLimitationResultsLineVM> resultTable, bool noncSLSCheckStressLimitationNoTendons, VALTETIAString title) : base(
+      documentSettings, variables, title, TableType.TableResults)
     {
       _resultTable = resultTable;
       _noncSLSCheckStressLimitationNoTendons = noncSLSCheckStressLimitationNoTendons;
@@ -40,7 +40,7 @@ public abstract class StressLimitationInternalResultsBaseTable : HtmlTable
 
         // The cell order here fixes the column order of the table: clause, material, N, My, Mz,
         // stress, limit, utilisation.
-        AddRow(new Row() {
+        AddRow(new Row(new Cells(new List<IDocumentValue> {
           new DocumentStringValue(article),
           new DocumentStringValue(variables.Variable(EnumVariable.FormAnchoring), componentMaterial),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.NForce), resultTableLine.Forces.N),
@@ -49,7 +49,7 @@ public abstract class StressLimitationInternalResultsBaseTable : HtmlTable
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Sigma), resultTableLine.Sigma), 
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.SigmaLimit), resultTableLine.Sigma_lim),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.UC), resultTableLine.UC)
-        });
+        })));
       }
     }
 
@@ -57,6 +57,6 @@ public abstract class StressLimitationInternalResultsBaseTable : HtmlTable
     /// Returning null drops the line from the table; the flag is passed through from the
     /// constructor unchanged.
     /// </summary>
-    protected abstract DCEString GetComponentMaterialName(StressLimitationResultsLineVM resultTableLine, bool noncSLSCheckStressLimitationNoTendons);
-    protected abstract DCEString GetArticle(StressLimitationResultsLineVM resultTableLine);
+    protected abstract VALTETIAString GetComponentMaterialName(StressLimitationResultsLineVM resultTableLine, bool noncSLSCheckStressLimitationNoTendons);
+    protected abstract VALTETIAString GetArticle(StressLimitationResultsLineVM resultTableLine);
 }

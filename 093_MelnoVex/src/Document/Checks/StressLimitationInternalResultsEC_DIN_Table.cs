@@ -1,5 +1,3 @@
-using MelnoVex.Document.DocumentNodes;
-using MelnoVex.Localizer;
 using MelnoVex.Results;
 using System.Collections.Generic;
 
@@ -11,19 +9,19 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class StressLimitationInternalResultsEC_DIN_Table : StressLimitationInternalResultsECTable
     {
-        public StressLimitationInternalResultsEC_DIN_Table(DocumentSettings documentSettings, Variables variables, string tableId, List<Results.StressLimitationResultsLineVM> resultTable, bool noncSLSCheckStressLimitationNoTendons, DCEString title)
+        public StressLimitationInternalResultsEC_DIN_Table(DocumentSettings documentSettings, Variables variables, string tableId, List<Results.StressLimitationResultsLineVM> resultTable, bool noncSLSCheckStressLimitationNoTendons, VALTETIAString title)
             : base(documentSettings, variables, tableId, resultTable, noncSLSCheckStressLimitationNoTendons, title)
         {
 
         }
 
 
-        protected override DCEString GetComponentMaterialName(Results.StressLimitationResultsLineVM resultTableLine, bool noncSLSCheckStressLimitationNoTendons)
+        protected override VALTETIAString GetComponentMaterialName(Results.StressLimitationResultsLineVM resultTableLine, bool noncSLSCheckStressLimitationNoTendons)
         {
             switch (resultTableLine)
             {
                 case StressLimitationResultsLineEC_DIN_VM resCasLineEcDIN:
-                    return new DCEStringTranslate("GUI_TendonMaterial");
+                    return new VALTETIAStringTranslate("GUI_TendonMaterial");
                 default:
                     return base.GetComponentMaterialName(resultTableLine, noncSLSCheckStressLimitationNoTendons);
             }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using MelnoVex.Results;
 using System.Linq;
 using IxveTix;
@@ -12,18 +13,18 @@ public class StressLimitationResultsAASHTOTendonPriorAnchTable : HtmlTable
 {
   public StressLimitationResultsAASHTOTendonPriorAnchTable(DocumentSettings documentSettings, Variables variables,
     ReinforcedCrossSectionVM reinforcedCrossSectionVM, StressLimitationResultVM stressLimitationResultVM,
-    DCEString title) : base(documentSettings, variables, title, TableType.TypeTransparentBorders)
+    VALTETIAString title) : base(documentSettings, variables, title, TableType.TableResults)
   {
     var resultTable = (stressLimitationResultVM as StressLimitationResultAASHTOVM).TendonPAResultTable;
     if (resultTable.Any())
     {
       foreach (var resultTableLine in resultTable)
       {
-        AddRow(new Row() {
+        AddRow(new Row(new Cells(new List<IDocumentValue> {
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Sigma), resultTableLine.Sigma),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.SigmaLimit), resultTableLine.Sigma_lim),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.UC), resultTableLine.UC)
-        });
+        })));
       }
     }
   }

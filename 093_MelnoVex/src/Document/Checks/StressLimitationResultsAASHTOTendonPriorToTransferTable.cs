@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using MelnoVex.Results;
 using System.Linq;
 using IxveTix;
@@ -11,19 +12,19 @@ namespace MelnoVex.Document.Checks;
 public class StressLimitationResultsAASHTOTendonPriorToTransferTable : HtmlTable
 {
   public StressLimitationResultsAASHTOTendonPriorToTransferTable(DocumentSettings documentSettings, Variables variables,
-    StressLimitationResultVM stressLimitationResultVM, DCEString title) : base(documentSettings, variables,
-    title, TableType.TypeTransparentBorders)
+    StressLimitationResultVM stressLimitationResultVM, VALTETIAString title) : base(documentSettings, variables,
+    title, TableType.TableResults)
   {
     var resultTable = (stressLimitationResultVM as StressLimitationResultAASHTOVM).TendonPTResultTable;
     if (resultTable.Any())
     {
       foreach (var resultTableLine in resultTable)
       {
-        AddRow(new Row() {
+        AddRow(new Row(new Cells(new List<IDocumentValue> {
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Sigma), resultTableLine.Sigma),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.SigmaLimit), resultTableLine.Sigma_lim),
           new DocumentDoubleValueHtml(variables.Variable(EnumVariable.UC), resultTableLine.UC)
-        });
+        })));
       }
     }
   }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using MelnoVex.Results;
+using IxveTix;
 
 namespace MelnoVex.Document.Checks
 {
@@ -13,7 +14,7 @@ namespace MelnoVex.Document.Checks
             Variables variables, 
             ReinforcedCrossSectionVM reinforcedCrossSectionVM,
             LinearStressResultVM linearStressResultVM, 
-            DCEString title) 
+            VALTETIAString title) 
             : base(documentSettings, variables, title)
         {
             foreach (var stressPointsResult in linearStressResultVM.StressPointsResults)
@@ -36,8 +37,8 @@ namespace MelnoVex.Document.Checks
                     new DocumentStringValue(variables.Variable(EnumVariable.Component), component.PresentationNameWithName),
                     new DocumentStringValue(variables.Variable(EnumVariable.Name), envToPrint.DoesNotTranslate()),
                     new DocumentStringValue(variables.Variable(EnumVariable.Point), stressPointsResult.Name.DoesNotTranslate()),
-                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Y_coordination), stressPointsResult.Point.Y),
-                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Z_coordination), stressPointsResult.Point.X),
+                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Y_Coordination), stressPointsResult.Point.Y),
+                    new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Z_Coordination), stressPointsResult.Point.X),
                     new DocumentStringValue(variables.Variable(EnumVariable.Extreme), (stressPointsResult.IsMinimum ? "min" : "max").DoesNotTranslate()),
                     new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Stress), stressPointsResult.Stress)
                 });

@@ -8,7 +8,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class TorsionCheckResultsOverview : HtmlTable
     {
-        public TorsionCheckResultsOverview(DocumentSettings documentSettings, Variables variables, TorsionResultVM torsionResultVM, VALTETIAString title) : base(documentSettings, variables, title, TableType.Symmetric)
+        public TorsionCheckResultsOverview(DocumentSettings documentSettings, Variables variables, TorsionResultVM torsionResultVM, VALTETIAString title) : base(documentSettings, variables, title, TableType.TableResults)
         {
             if (torsionResultVM.OverViewResults != null)
             {
@@ -16,7 +16,7 @@ namespace MelnoVex.Document.Checks
                 {
                     // Cell order must match the symmetric table's column headers: label, TEd,
                     // TRdc, TRds, TRdmax, TRd, then utilisation U in permill.
-                    AddRow(new Row(new Cells(new()
+                    AddRow(new Row(new Cells(new System.Collections.Generic.List<IDocumentValue>()
                     {
                         new DocumentStringValue(new VALTETIAStringTranslate("GUI_ResistingPart") + "-" + row.Id),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.TEd), row.TEd),

@@ -8,7 +8,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class TorsionCheckResultsOverviewAASHTO : HtmlTable
     {
-        public TorsionCheckResultsOverviewAASHTO(DocumentSettings documentSettings, Variables variables, TorsionResultAASHTOVM torsionResultVM, VALTETIAString title) : base(documentSettings, variables, title,TableType.Symmetric)
+        public TorsionCheckResultsOverviewAASHTO(DocumentSettings documentSettings, Variables variables, TorsionResultAASHTOVM torsionResultVM, VALTETIAString title) : base(documentSettings, variables, title,TableType.TableResults)
         {
             if (torsionResultVM.OverViewResults != null)
             {
@@ -16,12 +16,12 @@ namespace MelnoVex.Document.Checks
                 {
                     // Columns are label, Tu, Tn, resistance factor, Tr, then utilisation U in
                     // permill. Adding or reordering a cell breaks alignment with the headers.
-                    AddRow(new Row(new Cells(new()
+                    AddRow(new Row(new Cells(new System.Collections.Generic.List<IDocumentValue>()
                     {
                         new DocumentStringValue(new VALTETIAStringTranslate("GUI_ResistingPart") + "-" + row.Id),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Tu), row.Tu),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Tn), row.Tn),
-                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.FR), row.ResistanceFactor),
+                        new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Fr), row.ResistanceFactor),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Tr), row.Tr),
                         new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Permill), row.U)
                     })));

@@ -21,24 +21,24 @@ namespace MelnoVex.Document.Checks
             // 100, ρl and fck.
             var subSiMKS = new DocumentLaTeXPowerIntInt(
                 new DocumentLaTeXparen(new DocumentLaTeXTimes(
-                        new DocumentConstantValue(Variables.Variable(EnumVariable.Ф1), 100, 0),
-                        new DocumentDoubleValue(Variables.Variable(EnumVariable.ρl), shearResultVM.ShearCheckVM.ShearDetailedResult.Rhol),
-                        new DocumentDoubleValue(Variables.Variable(EnumVariable.f_ck), shearResultVM.ShearCheckVM.ShearDetailedResult.Fck)
+                        new DocumentConstantValue(Variables.Variable(EnumVariable.OnlySettings), 100, 0),
+                        new DocumentDoubleValue(Variables.Variable(EnumVariable.Rhol), shearResultVM.ShearCheckVM.ShearDetailedResult.Rhol),
+                        new DocumentDoubleValue(Variables.Variable(EnumVariable.Fck), shearResultVM.ShearCheckVM.ShearDetailedResult.Fck)
                 )),
                 1,
                 3);
 
             var subSiMKS2 = new DocumentLaTeXTimes(
                 new DocumentDoubleValue(Variables.Variable(EnumVariable.k1), shearResultVM.ShearCheckVM.ShearDetailedResult.Shear_K_1),
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.σ_cp), shearResultVM.ShearCheckVM.ShearDetailedResult.Sigma_cp));
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma_cp), shearResultVM.ShearCheckVM.ShearDetailedResult.Sigma_cp));
 
 
             // The 0.001 factor scales the metric product to the force unit of VRd,ca, the same way
             // the other metric equations do.
             var subSiMKS3 = new DocumentLaTeXTimes(
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.b_w), shearResultVM.ShearCheckVM.ShearDetailedResult.B_w),
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.d), shearResultVM.ShearCheckVM.ShearDetailedResult.D),
-                new DocumentKConstantValue(Variables.Variable(EnumVariable.Ф1), "0.001", true));
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.B_w), shearResultVM.ShearCheckVM.ShearDetailedResult.B_w),
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.D), shearResultVM.ShearCheckVM.ShearDetailedResult.D),
+                new DocumentKConstantValue(Variables.Variable(EnumVariable.OnlySettings), "0.001", true));
 
             var VRdc62aFirstValues_SiMKS = new DocumentLaTeXbrack(new DocumentLaTeXPlus(
                 new DocumentLaTeXTimes(shearSiMKS, subSiMKS),
@@ -46,7 +46,7 @@ namespace MelnoVex.Document.Checks
 
             DocumentEquationInLine equationEnLine = new DocumentEquationInLine(
                  new DocumentDoubleValue(Variables.Variable(EnumVariable.VRdca), shearResultVM.ShearCheckVM.ShearDetailedResult.VRdca),
-                 new DocumentLaTeXTimes(VRdc62aFirstValues_SiMKS, subSiMKS3), IxveTix.UnitSystem.SI_MKS);
+                 new DocumentLaTeXTimes(VRdc62aFirstValues_SiMKS, subSiMKS3), IxveTix.UnitSystem.METRIC);
 
             AddEquation(equationEnLine);
             #endregion
@@ -62,9 +62,9 @@ namespace MelnoVex.Document.Checks
 
             var subKSI = new DocumentLaTeXPowerIntInt(
                new DocumentLaTeXparen(new DocumentLaTeXTimes(
-                       new DocumentConstantValue(Variables.Variable(EnumVariable.Ф1), 100, 0),
-                       new DocumentDoubleValue(Variables.Variable(EnumVariable.ρl), shearResultVM.ShearCheckVM.ShearDetailedResult.Rhol),
-                       new DocumentDoubleValue(Variables.Variable(EnumVariable.f_ck), shearResultVM.ShearCheckVM.ShearDetailedResult.Fck))
+                       new DocumentConstantValue(Variables.Variable(EnumVariable.OnlySettings), 100, 0),
+                       new DocumentDoubleValue(Variables.Variable(EnumVariable.Rhol), shearResultVM.ShearCheckVM.ShearDetailedResult.Rhol),
+                       new DocumentDoubleValue(Variables.Variable(EnumVariable.Fck), shearResultVM.ShearCheckVM.ShearDetailedResult.Fck))
                ),
                1,
                3);
@@ -73,14 +73,14 @@ namespace MelnoVex.Document.Checks
             // whole bracket. Both are display text only; the value shown for VRd,ca is still the
             // stored result.
             var subKSI2 = new DocumentLaTeXTimes(
-                new DocumentKConstantValue(Variables.Variable(EnumVariable.Ф1), "3.6225", true),
+                new DocumentKConstantValue(Variables.Variable(EnumVariable.OnlySettings), "3.6225", true),
                 new DocumentDoubleValue(Variables.Variable(EnumVariable.k1), shearResultVM.ShearCheckVM.ShearDetailedResult.Shear_K_1),
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.σ_cp), shearResultVM.ShearCheckVM.ShearDetailedResult.Sigma_cp));
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.Sigma_cp), shearResultVM.ShearCheckVM.ShearDetailedResult.Sigma_cp));
 
 
             var subKSI3 = new DocumentLaTeXTimes(
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.b_w), shearResultVM.ShearCheckVM.ShearDetailedResult.B_w),
-                new DocumentDoubleValue(Variables.Variable(EnumVariable.d), shearResultVM.ShearCheckVM.ShearDetailedResult.D));
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.B_w), shearResultVM.ShearCheckVM.ShearDetailedResult.B_w),
+                new DocumentDoubleValue(Variables.Variable(EnumVariable.D), shearResultVM.ShearCheckVM.ShearDetailedResult.D));
 
             var VRdc62aFirstValues_KSI = new DocumentLaTeXbrack(new DocumentLaTeXPlus(
                 new DocumentLaTeXTimes(shearKSI, subKSI),
@@ -90,9 +90,9 @@ namespace MelnoVex.Document.Checks
             // equals sign and does not overrun the page.
             DocumentEquationInLine equationEnLine2 = new DocumentEquationInLineBreakInFirstEqual(
                  new DocumentDoubleValue(Variables.Variable(EnumVariable.VRdca), shearResultVM.ShearCheckVM.ShearDetailedResult.VRdca),
-                 new DocumentLaTeXTimesBreak(new DocumentKConstantValue(Variables.Variable(EnumVariable.Ф1), 0.27605, 5, true),
+                 new DocumentLaTeXTimesBreak(new DocumentKConstantValue(Variables.Variable(EnumVariable.OnlySettings), 0.27605, 5, true),
                  VRdc62aFirstValues_KSI, 
-                 subKSI3), IxveTix.UnitSystem.KSI_PSI);
+                 subKSI3), IxveTix.UnitSystem.IMPERIAL);
 
             AddEquation(equationEnLine2);
             #endregion

@@ -1,3 +1,4 @@
+using IxveTix;
 namespace MelnoVex.Document.Checks
 {
     using MelnoVex.Results;
@@ -14,7 +15,7 @@ namespace MelnoVex.Document.Checks
             if (crackWidthResultVM.DecisiveCalculation is AashtoCrackCrackWidth aCCrackWidth)
             {
                 var eq1 = new DocumentEquationInLine(
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Wc),
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.wc),
                      aCCrackWidth.W),
                     new DocumentLaTeXTimes(new DocumentLaTeXfraction(
                      new DocumentDoubleValue(Variables.Variable(EnumVariable.fss),
@@ -24,7 +25,7 @@ namespace MelnoVex.Document.Checks
                      new DocumentDoubleValue(Variables.Variable(EnumVariable.Beta_s),
                         aCCrackWidth.BetaS),
                      new DocumentDoubleValue(Variables.Variable(EnumVariable.L),
-                        aCCrackWidth.L)), UnitSystem.US);
+                        aCCrackWidth.L)), UnitSystem.NONE);
                 this.AddEquation(eq1);
             }
         }
