@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using CI;
 using CI.DataModel;
-using System.Collections.CI.Common;
 
 namespace SyneLin.StructModel.Libraries.ConstructionStage
 {
