@@ -65,7 +65,6 @@ namespace SyneLin.OpenModel
   using SyneLin.OpenModel.Loading;
   using SyneLin.OpenModel.Material;
   using SyneLin.OpenModel.Model;
-  using SyneLin.OpenModel.Result;
 
   public partial class OpenModel
   {

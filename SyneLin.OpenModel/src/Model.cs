@@ -80,6 +80,11 @@ namespace SyneLin.OpenModel.Model
     public string Name { get; set; }
   }
 
+  public class ResultClass : OpenElementId
+  {
+    public string Name { get; set; }
+  }
+
   public class ISDModel : OpenElementId
   {
     public string Name { get; set; }
@@ -151,10 +156,3 @@ namespace SyneLin.OpenModel.Connection
   }
 }
 
-namespace SyneLin.OpenModel.Result
-{
-  public class ResultClass : OpenElementId
-  {
-    public string Name { get; set; }
-  }
-}
