@@ -1198,6 +1198,27 @@ namespace PrideZa.RcsController
 			return GALVENO.Services.Concrete.Ec2.TypeDeflectionSheme.L;
 		}
 
+		/// <summary>
+		/// Copies the open model setup values into the project's setup, each under the key its Id
+		/// maps to. Values whose Id maps to no key are skipped. With reset the project's values
+		/// are cleared first.
+		/// </summary>
+		internal static void ConvertSetup(ConcreteSetupEc2 iomSetup, GALVENO.Services.Setup.Concrete.Ec2.ConcSetupEc2 setup, bool reset)
+		{
+			if (setup == null)
+				return;
+			if (reset)
+				setup.Reset();
+			if (iomSetup == null)
+				return;
+			foreach (var value in iomSetup.SetupValues)
+			{
+				var key = GetSetupValueEc2((SetupValueEc2)value.Id);
+				if (key.HasValue)
+					setup.SetValue(key.Value, value);
+			}
+		}
+
 		private static GALVENO.Services.Setup.Concrete.Ec2.ConcSetupEc2.SetupValue? GetSetupValueEc2(SetupValueEc2 setupValue)
 		{
 			switch (setupValue)

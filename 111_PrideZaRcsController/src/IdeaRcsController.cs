@@ -187,7 +187,7 @@ namespace PrideZa.RcsController
             var currentSetup = this.project.ConcreteSetup as GALVENO.Services.Setup.Concrete.Ec2.ConcSetupEc2;
             var openSetup = setup as SyneLin.OpenModel.Concrete.ConcreteSetupEc2;
 
-            CI.Concrete.SingleCheckProject.ConcreteConverter.ConvertSetup(openSetup, currentSetup, reset);
+            ConcreteConverter.ConvertSetup(openSetup, currentSetup, reset);
         }
 
         /// <summary>
@@ -223,7 +223,7 @@ namespace PrideZa.RcsController
             if (section == null)
                 return null;
 
-            return CI.Concrete.SingleCheckProject.ConcreteConverterBack.GetAllSectionResult(this.project, section);
+            return ConcreteConverterBack.GetAllSectionResult(this.project, section);
         }
 
 
@@ -251,7 +251,7 @@ namespace PrideZa.RcsController
             List<SyneLin.OpenModel.Concrete.CheckResult.SectionConcreteCheckResult> retVal = new List<SyneLin.OpenModel.Concrete.CheckResult.SectionConcreteCheckResult>();
             foreach (GALVENO.Services.Concrete.ServicePoint.ISingleCheckSection section in sections)
             {
-                SyneLin.OpenModel.Concrete.CheckResult.SectionConcreteCheckResult res = CI.Concrete.SingleCheckProject.ConcreteConverterBack.GetAllSectionResult(this.project, section);
+                SyneLin.OpenModel.Concrete.CheckResult.SectionConcreteCheckResult res = ConcreteConverterBack.GetAllSectionResult(this.project, section);
                 if (res != null)
                     retVal.Add(res);
             }
@@ -317,7 +317,7 @@ namespace PrideZa.RcsController
 
             foreach (Guid issueCode in issues)
             {
-                NonConformityIssue issue = CI.Concrete.SingleCheckProject.ConcreteConverterBack.GetNonConformityIssue(issueCode, setup);
+                NonConformityIssue issue = ConcreteConverterBack.GetNonConformityIssue(issueCode, setup);
                 if (issue != null)
                     retVal.Add(issue);
             }
@@ -394,7 +394,7 @@ namespace PrideZa.RcsController
             var openSetup = openModel.ConcreteSetup as SyneLin.OpenModel.Concrete.ConcreteSetupEc2;
             // The open model setup is applied with reset false, the same flag that
             // SetConcreteSetup lets callers choose.
-            CI.Concrete.SingleCheckProject.ConcreteConverter.ConvertSetup(openSetup, currentSetup, false);
+            ConcreteConverter.ConvertSetup(openSetup, currentSetup, false);
 
             // Initialize concrete configured single check project, update rc sections
             var sectionSelection = new CI.Concrete.SingleCheckProject.SectionSelection(this.rcsProject.ContainerStorage.GetContainer<GALVENO.Services.Concrete.ServicePoint.ISingleCheckSection>().GetElements().Values);
@@ -436,7 +436,7 @@ namespace PrideZa.RcsController
                 smSect.ReinfSection = newItem;
             }
 
-            CI.Concrete.SingleCheckProject.ConcreteConverter.ConvertStandardSectionData(openSect, smSect);
+            ConcreteConverter.ConvertStandardSectionData(openSect, smSect);
 
             return true;
         }
@@ -463,7 +463,7 @@ namespace PrideZa.RcsController
                 smSect.ReinfSection = newItem;
             }
 
-            CI.Concrete.SingleCheckProject.ConcreteConverter.ConvertStagedSectionData(openSect, smSect);
+            ConcreteConverter.ConvertStagedSectionData(openSect, smSect);
 
             return true;
         }
@@ -479,7 +479,7 @@ namespace PrideZa.RcsController
             if (smMemberData == null || openMemberData == null)
                 return true;
 
-            CI.Concrete.SingleCheckProject.ConcreteConverter.ConvertMemberData(openMemberData, smMemberData);
+            ConcreteConverter.ConvertMemberData(openMemberData, smMemberData);
 
             return true;
         }
@@ -499,7 +499,7 @@ namespace PrideZa.RcsController
             if (openSectionData.TorsionCssData != null && openSectionData.TorsionCssData.StirrupMaterial != null)
                 newMat = GetSmReferenceObject(creator, openSectionData, "StirrupMaterial", openSectionData.TorsionCssData.StirrupMaterial, openModel, refMap, messages) as CI.StructModel.Libraries.Material.IMatReinforcement;
 
-            CI.Concrete.SingleCheckProject.ConcreteConverter.ConvertReinforcedSectionData(openSectionData, smSectionData, newMat);
+            ConcreteConverter.ConvertReinforcedSectionData(openSectionData, smSectionData, newMat);
 
             return true;
         }

@@ -3,45 +3,107 @@ using System.Xml.Serialization;
 
 namespace SyneLin.OpenModel.Concrete
 {
+  using SyneLin.OpenModel.Concrete.Load;
+
   public enum NationalAnnexCode { NoAnnex, Austria, CzechRepublic, France, UnitedKingdom, Germany, Netherlands, Norway7, Turkey, Other }
 
-  /// <summary>A section of a check member where the concrete checks are made.</summary>
+  /// <summary>A section of a check member where the concrete checks are made, with its load extremes.</summary>
   [XmlInclude(typeof(StandardCheckSection))]
   [XmlInclude(typeof(StagedCheckSection))]
-  public abstract class CheckSection : OpenElementId
+  public abstract partial class CheckSection : OpenElementId
   {
+    protected CheckSection()
+    {
+      Extremes = new List<CheckSectionExtreme>();
+    }
+
     public string Description { get; set; }
     public ReferenceElement CheckMember { get; set; }
     public ReferenceElement ReinfSection { get; set; }
+    public List<CheckSectionExtreme> Extremes { get; set; }
   }
 
-  public class StandardCheckSection : CheckSection
+  [OpenModelClass("CI.Concrete.SingleCheckProject.StandardSection,RcsEngine", "GALVENO.Services.Concrete.ServicePoint.ISingleCheckSection,RcsEngine")]
+  public partial class StandardCheckSection : CheckSection
   {
   }
 
-  public class StagedCheckSection : CheckSection
+  /// <summary>A section checked through its construction stages.</summary>
+  [OpenModelClass("CI.Concrete.SingleCheckProject.StagedSection,RcsEngine", "GALVENO.Services.Concrete.ServicePoint.ISingleCheckSection,RcsEngine")]
+  public partial class StagedCheckSection : CheckSection
   {
+    public StagesLoading StagesLoading { get; set; }
+  }
+
+  /// <summary>The internal forces of one extreme of a section, by kind of combination.</summary>
+  [XmlInclude(typeof(StandardCheckSectionExtreme))]
+  [XmlInclude(typeof(StagedCheckSectionExtreme))]
+  public abstract partial class CheckSectionExtreme : OpenObject
+  {
+    public LoadingULS Fundamental { get; set; }
+    public LoadingULS Accidental { get; set; }
+    public LoadingSLS Characteristic { get; set; }
+    public LoadingSLS QuasiPermanent { get; set; }
+    public LoadingSLS Frequent { get; set; }
+    public FatigueLoading Fatigue { get; set; }
+  }
+
+  public partial class StandardCheckSectionExtreme : CheckSectionExtreme
+  {
+  }
+
+  public partial class StagedCheckSectionExtreme : CheckSectionExtreme
+  {
+    public double Time { get; set; }
   }
 
   [XmlInclude(typeof(ConcreteMemberDataEc2))]
-  public abstract class ConcreteMemberData : OpenElementId
+  public abstract partial class ConcreteMemberData : OpenAttribute
   {
   }
 
-  public class ConcreteMemberDataEc2 : ConcreteMemberData
+  /// <summary>Concrete data of a check member to EN 1992, attached to the member it references.</summary>
+  [OpenModelClass("GALVENO.Services.MemberData.Concrete.Ec2.ConcreteMemberDataEc2,RcsEngine")]
+  public partial class ConcreteMemberDataEc2 : ConcreteMemberData
   {
   }
 
-  public class ReinforcedSectionDataEc2 : OpenElementId
+  /// <summary>Shear and torsion data of a reinforced section to EN 1992, attached to the section it references.</summary>
+  [OpenModelClass("GALVENO.Services.MemberData.Concrete.Ec2.ReinfSectionDataEc2,RcsEngine")]
+  public partial class ReinforcedSectionDataEc2 : OpenAttribute
   {
   }
 
-  public abstract class ProjectDataConcrete : OpenObject
+  [XmlInclude(typeof(ProjectDataConcreteEc2))]
+  public abstract partial class ProjectDataConcrete : OpenObject
   {
   }
 
-  public abstract class ConcreteSetup : OpenObject
+  [OpenModelClass("CI.ProjectData.ProjectDataConcreteEc2,RcsEngine", "CI.ProjectData.ProjectDataConcreteEc2,RcsEngine")]
+  public partial class ProjectDataConcreteEc2 : ProjectDataConcrete
   {
+  }
+
+  [XmlInclude(typeof(ConcreteSetupEc2))]
+  public abstract partial class ConcreteSetup : OpenObject
+  {
+  }
+
+  /// <summary>The concrete setup to EN 1992 as a list of values by their Id.</summary>
+  public partial class ConcreteSetupEc2 : ConcreteSetup
+  {
+    public ConcreteSetupEc2()
+    {
+      SetupValues = new List<SetupValue>();
+    }
+
+    public List<SetupValue> SetupValues { get; set; }
+  }
+
+  /// <summary>One value of the concrete setup.</summary>
+  public abstract partial class SetupValue : OpenObject
+  {
+    public int Id { get; set; }
   }
 
   public class Tendon : OpenElementId
@@ -52,6 +114,53 @@ namespace SyneLin.OpenModel.Concrete
   public class Reinforcement : OpenElementId
   {
     public string Name { get; set; }
+  }
+}
+
+namespace SyneLin.OpenModel.Concrete.Load
+{
+  using SyneLin.OpenModel.Result;
+
+  /// <summary>Internal forces of an ultimate limit state combination: the main set and the sets for the ends, second order and imperfection.</summary>
+  public partial class LoadingULS : OpenObject
+  {
+    public ResultOfInternalForces InternalForces { get; set; }
+    public ResultOfInternalForces InternalForcesVariable { get; set; }
+    public ResultOfInternalForces InternalForcesBegin { get; set; }
+    public ResultOfInternalForces InternalForcesEnd { get; set; }
+    public ResultOfInternalForces InternalForces2ndOrder { get; set; }
+    public ResultOfInternalForces InternalForcesImperfection { get; set; }
+  }
+
+  public partial class LoadingSLS : OpenObject
+  {
+    public ResultOfInternalForces InternalForces { get; set; }
+    public ResultOfInternalForces InternalForcesVariable { get; set; }
+    public ResultOfInternalForces InternalForcesImperfection { get; set; }
+  }
+
+  /// <summary>The loads of a staged section through time: tendon and component loads, permanent and prestress loads.</summary>
+  public partial class StagesLoading : OpenObject
+  {
+  }
+
+  public partial class FatigueLoading : OpenObject
+  {
+    public LoadingULS MaxLoading { get; set; }
+    public LoadingULS MinLoading { get; set; }
+  }
+}
+
+namespace SyneLin.OpenModel.Result
+{
+  public partial class ResultOfInternalForces : OpenObject
+  {
+    public double N { get; set; }
+    public double Qy { get; set; }
+    public double Qz { get; set; }
+    public double Mx { get; set; }
+    public double My { get; set; }
+    public double Mz { get; set; }
   }
 }
 

@@ -33,7 +33,7 @@ namespace SyneLin.OpenModel.Material
   {
   }
 
-  [OpenModelClass("CI.StructModel.Libraries.Material.ECEN.MatConcreteECEN,CI.StructuralElements", "CI.StructModel.Libraries.Material.IMaterial,CI.StructuralElements")]
+  [OpenModelClass("CI.StructModel.Libraries.Material.ECEN.MatConcreteECEN,CI.StructuralElements", "CI.StructModel.Libraries.Material.ECEN.MatConcreteECEN,CI.StructuralElements")]
   public class MatConcreteEc2 : MatConcrete
   {
     public double Fck { get; set; }
@@ -59,7 +59,7 @@ namespace SyneLin.OpenModel.Material
   {
   }
 
-  [OpenModelClass("CI.StructModel.Libraries.Material.ECEN.MatReinforcementECEN,CI.StructuralElements", "CI.StructModel.Libraries.Material.IMaterial,CI.StructuralElements")]
+  [OpenModelClass("CI.StructModel.Libraries.Material.ECEN.MatReinforcementECEN,CI.StructuralElements", "CI.StructModel.Libraries.Material.ECEN.MatReinforcementECEN,CI.StructuralElements")]
   public class MatReinforcementEc2 : MatReinforcement
   {
     public BarSurface BarSurface { get; set; }
@@ -78,7 +78,7 @@ namespace SyneLin.OpenModel.Material
   {
   }
 
-  [OpenModelClass("CI.StructModel.Libraries.Material.ECEN.MatSteelECEN,CI.StructuralElements", "CI.StructModel.Libraries.Material.IMaterial,CI.StructuralElements")]
+  [OpenModelClass("CI.StructModel.Libraries.Material.ECEN.MatSteelECEN,CI.StructuralElements", "CI.StructModel.Libraries.Material.ECEN.MatSteelECEN,CI.StructuralElements")]
   public class MatSteelEc2 : MatSteel
   {
     public double Fy { get; set; }
@@ -90,7 +90,7 @@ namespace SyneLin.OpenModel.Material
   {
   }
 
-  [OpenModelClass("CI.StructModel.Libraries.Material.ECEN.MatPrestressSteelECEN,CI.StructuralElements", "CI.StructModel.Libraries.Material.IMaterial,CI.StructuralElements")]
+  [OpenModelClass("CI.StructModel.Libraries.Material.ECEN.MatPrestressSteelECEN,CI.StructuralElements", "CI.StructModel.Libraries.Material.ECEN.MatPrestressSteelECEN,CI.StructuralElements")]
   public class MatPrestressSteelEc2 : MatPrestressSteel
   {
     public PrestressSteelType Type { get; set; }

@@ -118,13 +118,21 @@ namespace SyneLin.OpenModel
       return depth;
     }
 
-    /// <summary>Adds the element to the list of its kind. False when the model has no list for it.</summary>
+    /// <summary>
+    /// Adds the element to the list of its kind; an element without an Id (0) gets the next one of that list. False
+    /// when the model has no list for it.
+    /// </summary>
     public bool AddObject(OpenElementId element)
     {
       var list = ListFor(element.GetType());
       if (list == null)
       {
         return false;
+      }
+
+      if (element.Id == 0)
+      {
+        element.Id = GetMaxId(element) + 1;
       }
 
       list.Add(element);

@@ -6,7 +6,6 @@ using CI.Results.Checks;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.Services.Setup;
 using GALVENO.Services.Setup.Concrete.Ec2;
-using CI.Setup;
 using System;
 using System.Collections.Generic;
 using System.Linq;

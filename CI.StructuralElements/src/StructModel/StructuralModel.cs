@@ -155,6 +155,11 @@ namespace CI.StructModel.Structure.CheckMember
     }
   }
 
+  /// <summary>A check member made of 1D members; concrete member data is attached to it.</summary>
+  public class CheckMember1D : AttributedElement, ICheckMember
+  {
+  }
+
   /// <summary>A check zone from RelativePosition on a design member to the next zone.</summary>
   public class CheckZoneOnDesignMember1D : AttributedElement
   {
