@@ -5,7 +5,12 @@ namespace SyneLin.OpenModel.Concrete
 {
   using SyneLin.OpenModel.Concrete.Load;
 
-  public enum NationalAnnexCode { NoAnnex, Austria, CzechRepublic, France, UnitedKingdom, Germany, Netherlands, Norway7, Turkey, Other }
+  /// <summary>National annexes; the names by standard body stand for the same annexes as the names by country.</summary>
+  public enum NationalAnnexCode
+  {
+    Default, Austria, CzechRepublic, France, UnitedKingdom, Germany, Netherlands, Norway7, Turkey, Other, NBN, PN, SIG, STN,
+    CSN = CzechRepublic, DIN = Germany, NEN = Netherlands, NF = France, ONORM = Austria, Norway = Norway7,
+  }
 
   /// <summary>A section of a check member where the concrete checks are made, with its load extremes.</summary>
   [XmlInclude(typeof(StandardCheckSection))]
@@ -97,7 +102,107 @@ namespace SyneLin.OpenModel.Concrete
       SetupValues = new List<SetupValue>();
     }
 
+    public NationalAnnexCode Annex { get; set; }
+
     public List<SetupValue> SetupValues { get; set; }
+
+    /// <summary>The Ids of the setup values.</summary>
+    public enum SetupValueId
+    {
+      LimitingStrainCheck,
+      LimitingStrainCoefficients,
+      InterDiagMethod,
+      DivisionOfStrain,
+      NumberOfPointsInVerticalCut,
+      AngleOfNeutralAxis,
+      AngleOfCompressionStrut,
+      TypeStrengthForCrackingForces,
+      MaxTotalDeflection1D,
+      MaxAdditionalDeflection1D,
+      Beam_CheckMinBarDistances,
+      Beam_CheckMaxBarTorsions,
+      Beam_CheckMinPercentages,
+      Beam_CheckMaxPercentages,
+      Beam_CheckMinClearVertSpacings,
+      Beam_CheckMinMandelDiameters,
+      Beam_CheckMaxLongSpacingDueToShears,
+      Beam_CheckMaxTransvSpacingDueToShears,
+      Stirrups_CheckMinPercentages,
+      Stirrups_CheckMaxPercentages,
+      Col_CheckMinPercentages,
+      Col_CheckMaxPercentages,
+      Col_CheckMinBarDiameters,
+      Col_CheckMinNumBars,
+      Col_CheckMaxLongSpacings,
+      Transverse_CheckMinBarDiameters,
+      Slab_CheckMinRatioPrincipalReinf,
+      Slab_CheckMaxRatioPrincipalReinf,
+      Slab_CheckMintransverseRatioSecondaryReinf,
+      Slab_CheckMaxSpacingPrincipalLongitudinalReinfs,
+      Slab_CheckMaxSpacingSecondaryLongitudinalReinfs,
+      Disk_CheckMinRatioShearReinf,
+      Disk_CheckMaxSpacingShearLinks,
+      Disk_CheckMinRatioVerticalReinf,
+      Disk_CheckMaxRatioVerticalReinf,
+      Disk_CheckMaxSpacingVerticalReinf,
+      Disk_CheckMinRatioHorizontalReinf,
+      Disk_CheckMaxSpacingHorizontalReinf,
+      Disk_CheckMinRatioReinfs,
+      Disk_CheckMaxSpacingReinfs,
+      Pre_CheckMinClearHorizSpacings,
+      Pre_CheckMinClearVertSpacings,
+      Post_CheckMinClearHorizSpacings,
+      Post_CheckMinClearVertSpacings,
+      Stirrups_CheckMinRadiiBentUpRibbedBars,
+      SafetyFactorsEC6,
+      SafetyFactorsEC8,
+      SafetyFactorsEC9,
+      NTC_Gamma_P_fav,
+      NTC_Gamma_P_unfav,
+      Alpha_cc,
+      Alpha_ct,
+      X_E_x_echuk,
+      k,
+      Xe_EPS_ud_X_EPS_uk,
+      StressStrainDiagram_theta_0,
+      StressStrainDiagram_k_1,
+      StressStrainDiagram_k_3,
+      StressStrainDiagram_k_5,
+      StressStrainDiagram_k_6,
+      StressStrainDiagram_k_5_10_2_1_1_k_1,
+      StressStrainDiagram_k_5_10_2_1_1_k_2,
+      StressStrainDiagram_k_5_10_3_2_k_7,
+      StressStrainDiagram_k_5_10_3_2_k_8,
+      NonLinConcrete_r_inf_postTen,
+      NonLinConcrete_r_inf_preTen,
+      NonLinConcrete_r_sup_postTen,
+      NonLinConcrete_r_sup_preTen,
+      LambdaMod,
+      Lmv,
+      StrutAngleMin_CSN,
+      StrutAngleMax_CSN,
+      Lim_N_Ed_y_compared_with_N_c_without_fsk_Factor,
+      Nu1,
+      StrutAngleF_Min_Comp,
+      StrutAngleF_Min_Tens,
+      StrutAngleF_Max_Comp,
+      NBN_k1,
+      EC_1992_1_1_k_1,
+      EC_1992_1_1_k_2,
+      NBN_k3,
+      NBN_k4,
+      NBN_k5,
+      NBN_k6,
+      NBN_k7,
+      NEN_Alpha_cc_pl,
+      NEN_Alpha_ct_pl,
+      NBN_k11,
+      EC_1992_2_AlphaCC,
+      EC_1992_2_AlphaCT,
+      EC_1992_2_S6_2_Consider_WrapReInforcementBarMinDiam,
+      EC_1992_1_1_w_max_BuildingPrestressed_Quasi_X0_XC1_lst,
+      EC_1992_2_w_max_BridgesPrestressed_Quasi_X0_XC1,
+    }
   }
 
   /// <summary>One value of the concrete setup.</summary>

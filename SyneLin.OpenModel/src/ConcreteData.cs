@@ -12,11 +12,11 @@ namespace SyneLin.OpenModel.Concrete
     public double BeamSpanLength { get; set; }
     public double WidthOfSupportLeft { get; set; }
     public double WidthOfSupportRight { get; set; }
-    public double CheckLimitDeflection { get; set; }
+    public bool CheckLimitDeflection { get; set; }
     public bool IsUserLimitDeflection { get; set; }
-    public bool UserLimitDeflection { get; set; }
-    public double CheckLimitDeflRheoEffects { get; set; }
-    public bool UserLimitDeflRheoEffects { get; set; }
+    public double UserLimitDeflection { get; set; }
+    public bool CheckLimitDeflRheoEffects { get; set; }
+    public double UserLimitDeflRheoEffects { get; set; }
     public bool IsAbsValueLimitDeflection { get; set; }
     public double RequiredCamber { get; set; }
     public bool IsYDirectionData { get; set; }
@@ -24,20 +24,20 @@ namespace SyneLin.OpenModel.Concrete
 
   public partial class CalculationSetup
   {
-    public double UlsResponse { get; set; }
-    public double UlsDiagram { get; set; }
-    public double UlsShear { get; set; }
-    public double UlsTorsion { get; set; }
-    public double UlsInteraction { get; set; }
-    public double SlsCrack { get; set; }
-    public double SlsStressLimitation { get; set; }
-    public double Detailing { get; set; }
-    public double MNKappaDiagram { get; set; }
-    public double Fatigue { get; set; }
-    public double CrossSectionCharacteristics { get; set; }
-    public double SlsDeflections { get; set; }
-    public double SlsStiffnesses { get; set; }
-    public double SlsBrittleFailure { get; set; }
+    public bool UlsResponse { get; set; }
+    public bool UlsDiagram { get; set; }
+    public bool UlsShear { get; set; }
+    public bool UlsTorsion { get; set; }
+    public bool UlsInteraction { get; set; }
+    public bool SlsCrack { get; set; }
+    public bool SlsStressLimitation { get; set; }
+    public bool Detailing { get; set; }
+    public bool MNKappaDiagram { get; set; }
+    public bool Fatigue { get; set; }
+    public bool CrossSectionCharacteristics { get; set; }
+    public bool SlsDeflections { get; set; }
+    public bool SlsStiffnesses { get; set; }
+    public bool SlsBrittleFailure { get; set; }
   }
 
   public partial class ColumnDataEc2
@@ -61,21 +61,21 @@ namespace SyneLin.OpenModel.Concrete
     public double L { get; set; }
     public double L0Y { get; set; }
     public double L0Z { get; set; }
-    public double FemLenghtFromFlexibleSupport { get; set; }
+    public bool FemLenghtFromFlexibleSupport { get; set; }
     public double FemL0Y { get; set; }
     public double FemL0Z { get; set; }
-    public double BracedY { get; set; }
-    public double BracedZ { get; set; }
-    public double GeometricImperfectionsULS { get; set; }
-    public double GeometricImperfectionsSLS { get; set; }
+    public bool BracedY { get; set; }
+    public bool BracedZ { get; set; }
+    public bool GeometricImperfectionsULS { get; set; }
+    public bool GeometricImperfectionsSLS { get; set; }
     public double TotalL { get; set; }
     public int NumberOfVerticalMembersY { get; set; }
     public int NumberOfVerticalMembersZ { get; set; }
-    public double Calculation2ndOrderEffect { get; set; }
-    public bool UserValuec0Y { get; set; }
-    public bool UserValuec0Z { get; set; }
-    public bool UserValuecY { get; set; }
-    public bool UserValuecZ { get; set; }
+    public bool Calculation2ndOrderEffect { get; set; }
+    public double UserValuec0Y { get; set; }
+    public double UserValuec0Z { get; set; }
+    public double UserValuecY { get; set; }
+    public double UserValuecZ { get; set; }
   }
 
   public partial class ConcreteMemberData
@@ -109,18 +109,23 @@ namespace SyneLin.OpenModel.Concrete
     LBeam,
     ThinWall,
     OpenSection,
+    BeamAsHollowCore,
+    SlabHollowCore,
+    TBeam,
   }
 
   public enum DeflectionRequirementEc2
   {
     StandardRequirementCb,
     HighRequirementCb,
+    None,
   }
 
   public enum EffectConsideredType
   {
     AllEffects,
     OnlySingleMemberEffect,
+    Global,
   }
 
   public enum ExposureClassEc2
@@ -143,6 +148,7 @@ namespace SyneLin.OpenModel.Concrete
     XS1,
     XS2,
     XS3,
+    X0,
   }
 
   public partial class ExposureClassesDataEc2
@@ -167,6 +173,7 @@ namespace SyneLin.OpenModel.Concrete
     YpZ,
     YmZ,
     ZpY,
+    LOADDefinedByUser,
   }
 
   public enum InputValue
@@ -174,12 +181,27 @@ namespace SyneLin.OpenModel.Concrete
     Calculated,
     User,
     Auto,
+    NotRelevant,
+  }
+
+  public enum IntDiagCheckMethod
+  {
+    SecondPropertyFirstDegree,
+    RefinedFE,
+    FirstPropertyFirstDegree,
   }
 
   public enum MemberImportance
   {
     Normal,
     High,
+  }
+
+  public partial class ProjectDataConcreteEc2
+  {
+    public bool CodeEN1992_2 { get; set; }
+    public bool CodeEN1992_3 { get; set; }
+    public int DesignWorkingLife { get; set; }
   }
 
   public partial class ReinforcedSectionDataEc2
@@ -205,6 +227,44 @@ namespace SyneLin.OpenModel.Concrete
   {
     CurvatureBasedMethod,
     NominalStiffnessMethodA,
+    NominalCurvature,
+  }
+
+  public partial class SetupValue2Double : SyneLin.OpenModel.Concrete.SetupValue
+  {
+    public double Value1 { get; set; }
+    public double Value2 { get; set; }
+  }
+
+  public partial class SetupValueBool : SyneLin.OpenModel.Concrete.SetupValue
+  {
+    public bool Value { get; set; }
+  }
+
+  public partial class SetupValueBool2Double : SyneLin.OpenModel.Concrete.SetupValue
+  {
+    public bool Value1 { get; set; }
+    public double Value2 { get; set; }
+    public double Value3 { get; set; }
+  }
+
+  public partial class SetupValueBool3Double : SyneLin.OpenModel.Concrete.SetupValue
+  {
+    public bool Value1 { get; set; }
+    public double Value2 { get; set; }
+    public double Value3 { get; set; }
+    public double Value4 { get; set; }
+  }
+
+  public partial class SetupValueBoolDouble : SyneLin.OpenModel.Concrete.SetupValue
+  {
+    public bool Value1 { get; set; }
+    public double Value2 { get; set; }
+  }
+
+  public partial class SetupValueDouble : SyneLin.OpenModel.Concrete.SetupValue
+  {
+    public double Value { get; set; }
   }
 
   public enum SetupValueEc2
@@ -410,6 +470,17 @@ namespace SyneLin.OpenModel.Concrete
     E209Preview = 209,
   }
 
+  public partial class SetupValueInt : SyneLin.OpenModel.Concrete.SetupValue
+  {
+    public int Value { get; set; }
+  }
+
+  public partial class SetupValueTableW : SyneLin.OpenModel.Concrete.SetupValue
+  {
+    public System.Collections.Generic.List<SyneLin.OpenModel.Concrete.SetupValue> TableValues { get; set; } = new System.Collections.Generic.List<SyneLin.OpenModel.Concrete.SetupValue>();
+    public static SyneLin.OpenModel.Concrete.TableColumnIndex TableColumnIndex { get; set; }
+  }
+
   public partial class ShearCssData
   {
     public double Bw { get; set; }
@@ -424,6 +495,19 @@ namespace SyneLin.OpenModel.Concrete
     Free,
     Hinge,
     Fixed,
+    Pinned,
+  }
+
+  public partial class TableColumnIndex
+  {
+    public int TableColWmax { get; set; }
+    public int TableColWmaxU { get; set; }
+    public int TableColWmaxMinus { get; set; }
+    public int TableColXMinusU { get; set; }
+    public int TableColTMinus { get; set; }
+    public int TableColKmax { get; set; }
+    public int TableColRhoP { get; set; }
+    public int TableColRhoPRed { get; set; }
   }
 
   public partial class TimeAxis
@@ -485,6 +569,7 @@ namespace SyneLin.OpenModel.Concrete
     AVR2x3,
     AVRs,
     None,
+    ConstLoad,
   }
 
   public enum TypeOfCalculationDeflection
@@ -493,6 +578,7 @@ namespace SyneLin.OpenModel.Concrete
     SpanL600,
     SpanL400,
     SpanL250,
+    SimplifiedLongterm,
   }
 
   public enum TypeOfSupportConditions
@@ -501,6 +587,7 @@ namespace SyneLin.OpenModel.Concrete
     IntermediateSupport,
     AlwaysHinged,
     Continuous,
+    FreeEnd,
   }
 
   public enum ValueTypec
@@ -508,6 +595,7 @@ namespace SyneLin.OpenModel.Concrete
     Expression2x2,
     User,
     Zero,
+    Auto,
   }
 
   public enum ValueTypec0
@@ -602,7 +690,7 @@ namespace SyneLin.OpenModel.Concrete.CheckResult
     public double IniStress { get; set; }
     public double LimStrain { get; set; }
     public double LimStress { get; set; }
-    public double PointIndex { get; set; }
+    public int PointIndex { get; set; }
     public double LimitCheckValue { get; set; }
   }
 
@@ -653,6 +741,20 @@ namespace SyneLin.OpenModel.Concrete.CheckResult
     ServiceabilityStiffness,
     ServiceabilityStateOfCrossSection,
     ServiceabilityBrittleFailure,
+    Ec2_SLS_StressLimitation,
+    Ec2_ULS_Shear,
+    Ec2_ULS_Torsion,
+    Ec2_ULS_InteractionTorsionShear,
+    Response,
+    Interaction,
+    Shear,
+    Torsion,
+    Capacity,
+    ResponseRatio,
+    StressLimitationEc2,
+    Detailing,
+    SLSCrackWidth,
+    CheckStateOfCrossSection,
   }
 
   public enum CombinationType
@@ -679,6 +781,34 @@ namespace SyneLin.OpenModel.Concrete.CheckResult
     ULS_Seismic_11_CZ,
     ULS_Special_CZ,
     ULS_Transient_CZ,
+    Ultimate,
+    Accidental,
+    ServiceabilityRare,
+    ServiceabilityFrequent,
+    ServiceabilityQuasiPermanent,
+    UnityCheckMainResult,
+    Characteristic_Combination,
+    Frequent_Combination,
+    ULS_Combination,
+    Accidental_Combination_1,
+    Accidental_Combination_2,
+    Raw_Value,
+    _ULS_Basic_STR_SLS,
+    QuasiPermanent,
+    QuasiPermanent_Basic,
+    QuasiPermanent_Short_Term,
+    Characteristic,
+    Characteristic_Basic,
+    Characteristic_Short_Term,
+    Frequent,
+    Frequent_Basic,
+    Frequent_Short_Term,
+    FrequentInf,
+    FUNDAMENTAL,
+    ACCIDENTAL,
+    FREQUENT,
+    CHARACTERISTIC,
+    QUASI_PERMANENT,
   }
 
   public partial class ConcreteCheckDetailing : SyneLin.OpenModel.Concrete.CheckResult.ConcreteCheckResultBase
@@ -840,10 +970,10 @@ namespace SyneLin.OpenModel.Concrete.CheckResult
     public SyneLin.OpenModel.Concrete.CheckResult.ConcreteResultCreep CreepCoefficient { get; set; }
     public System.Windows.Vector Dir { get; set; }
     public SyneLin.OpenModel.Result.ResultOfInternalForces Fp { get; set; }
-    public double W { get; set; }
-    public double Wlim { get; set; }
-    public double Dist { get; set; }
-    public double DistLim { get; set; }
+    public double? W { get; set; }
+    public double? Wlim { get; set; }
+    public double? Dist { get; set; }
+    public double? DistLim { get; set; }
     public double DeltaSigma { get; set; }
     public double LimDeltaSigma { get; set; }
     public double N { get; set; }
@@ -1140,6 +1270,15 @@ namespace SyneLin.OpenModel.Concrete.CheckResult
     MinTendonDistance,
     MinDuctDistance,
     MaxBentUpReinfDist,
+    Code9_2_1_1_3,
+    Code9_2_1_1_1,
+    Code8_2_2,
+    Code9_2_3_4,
+    Code9_2_2_5,
+    Code9_2_2_6,
+    Code9_2_2_8,
+    Code8_10_1_3_3,
+    Code8_10_1_2_1,
   }
 
   public enum DeterminationType
@@ -1290,6 +1429,8 @@ namespace SyneLin.OpenModel.Concrete.CheckResult
     ShearFatigue_7_4,
     ShearFatigueConcrete_7_2,
     NotIdentified,
+    Decompretion,
+    CrackWidth,
   }
 
   public enum TypeSLSLimitStressCheck
@@ -1301,6 +1442,10 @@ namespace SyneLin.OpenModel.Concrete.CheckResult
     StressLimitationSteelNN_2,
     StressLimitationReducingNN_2_NA_2_2,
     StressLimitationPrestressingSteelNN_2,
+    ConcreteReinforcement,
+    StressLimits,
+    ConcreteComprStress,
+    maximum_stress_in_tendons_EN_1992_1_1_7_2_5_NA,
   }
 
 }
@@ -1323,6 +1468,7 @@ namespace SyneLin.OpenModel.Concrete.Load
   {
     ImperfectCompatibility,
     PerfectCompatibility,
+    TakenFromCss,
   }
 
   public partial class PermanentLoading
@@ -1335,6 +1481,7 @@ namespace SyneLin.OpenModel.Concrete.Load
   {
     StressInputDoesNotProduceUnloading,
     ShortTermPrestressLosses,
+    PrestressingForce,
   }
 
   public partial class PrestressLoading

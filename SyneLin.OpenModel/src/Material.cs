@@ -6,14 +6,13 @@ namespace SyneLin.OpenModel.Material
   public enum ConcAggregateType { Quartz, Limestone, Sandstone, Basalt, Other }
   public enum ConcCementClass { R, N, S }
   public enum ReinfDiagramType { Bilinear, HorizontalBranch, InclinedBranch, UserDefinedSimple }
-  public enum BarSurface { Smooth, Ribbed }
+  public enum ReinfBarSurface { Smooth, Ribbed }
   public enum ReinfClass { A, B, C }
-  public enum ReinfType { Bars, Decoiled, Wires }
-  public enum ReinfFabrication { HotRolled, ColdWorked }
-  public enum PrestressSteelType { Wire, Strand, Bar }
+  public enum ReinfType { B, P, PB, S }
+  public enum ReinfFabrication { Bar, Wire }
+  public enum PrestressSteelType { Strand, CompactedStrand, PlainRoundWire, DeformedWire, PlainRoundBar, DeformedBar }
   public enum SurfaceCharacteristicType { Smooth, Indented, Ribbed }
-  public enum ProductionType { Relaxation1, Relaxation2, Relaxation3 }
-  public enum PrestressSteelDiagramType { Bilinear, InclinedBranch, HorizontalBranch }
+  public enum ProductionType { Normal, HighDuctility, ColdDrawn, ColdLoaded, HotRolledHotStretched }
 
   /// <summary>Properties that every material has.</summary>
   public abstract class Material : OpenElementId
@@ -62,7 +61,7 @@ namespace SyneLin.OpenModel.Material
   [OpenModelClass("CI.StructModel.Libraries.Material.ECEN.MatReinforcementECEN,CI.StructuralElements", "CI.StructModel.Libraries.Material.ECEN.MatReinforcementECEN,CI.StructuralElements")]
   public class MatReinforcementEc2 : MatReinforcement
   {
-    public BarSurface BarSurface { get; set; }
+    public ReinfBarSurface BarSurface { get; set; }
     public double Fyk { get; set; }
     public double CoeffFtkByFyk { get; set; }
     public double Epsuk { get; set; }
@@ -101,7 +100,7 @@ namespace SyneLin.OpenModel.Material
     public double Epsuk { get; set; }
     public SurfaceCharacteristicType SurfaceCharacteristic { get; set; }
     public ProductionType Production { get; set; }
-    public PrestressSteelDiagramType DiagramType { get; set; }
+    public ReinfDiagramType DiagramType { get; set; }
     public int NumberOfWires { get; set; }
   }
 }

@@ -2,25 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using CI.ConcreteSetup;
 using MellaRia.Common;
 using MellaRia.Infrastructure;
 using MellaRia.Mapping;
-using MellaRia.ViewFormaters;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.CrossSection;
 using SyneLin.OpenModel.Message;
 using SyneLin.OpenModel.Result;
-using XEP_CheckResultInterface;
 using IdeaModel = SyneLin.OpenModel.Model;
-using XEP_SectionCheckInterface.Common;
-using XEP_SectionCheckCommonLibrary.Data;
 using JalteRex.EmdData.Interface;
 using SyneLin.OpenModel.Concrete.CheckResult;
 using SyneLin.OpenModel.Concrete;
-using CI.Math;
 using JalteRex;
-using CI.ServiceModel;
 
 
 namespace MellaRia.CheckResults

@@ -18,8 +18,8 @@ namespace MellaRia.CheckResults
         /// <summary>
         /// Xep capacity check results ctor
         /// </summary>
-        public XEP_CapacityCheckResults() : base(XEP_CheckResultsId.CapacityCheck_NM_ULS, (uint)CcrType.N_Edz_tot + 1,
-                                                 (uint)CcrStrType.ListEWN + 1)
+        public XEP_CapacityCheckResults() : base(XEP_CheckResultsId.CapacityCheck_NM_ULS, (int)CcrType.N_Edz_tot + 1,
+                                                 (int)CcrStrType.ListEWN + 1)
         { }
 
         /// <summary>

@@ -129,7 +129,7 @@ namespace MellaRia.CheckResults
       IXEP_EmdSetupData setupData = XEP_EmdDir.GetData().SetupFile.GetSetupData();
 
       // Only the first entry of each detailing type is used below, across all results.
-      var checkDetList = detResults.SelectMany(cr => cr.CheckDetailingValues).ToList();
+      var checkDetList = detResults.OfType<ConcreteCheckDetailing>().SelectMany(cr => cr.Values).ToList();
 
       if (checkDetList.Any())
       {

@@ -1,8 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using CI.ConcreteSetup.Outputs;
-using JalteRex.EmdData.Outputs;
-using JalteRex.EmdData.Outputs.Abstract;
 using JalteRex.EmdData;
 using Math = System.Math;
 using JalteRex.Infrastructure;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using MellaRia.Infrastructure.Boundary;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.Concrete;
 using SyneLin.OpenModel.CrossSection;
@@ -12,9 +11,7 @@ using SyneLin.OpenModel.Result;
 using PrideZa.RcsController;
 using JalteRex.EmdData.Inputs;
 using JalteRex.EmdData.Interface;
-using XEP_SectionCheckCommonLibrary.Apps;
 using XEP_SectionCheckCommonLibrary.Conventors;
-using XEP_SectionCheckCommonLibrary.EmdData.SupList.IomConversion;
 
 namespace MellaRia.Mapping
 {

@@ -7,9 +7,7 @@ using SyneLin.OpenModel;
 using SyneLin.OpenModel.Concrete;
 using SyneLin.OpenModel.CrossSection;
 using SyneLin.OpenModel.Geometry2D;
-using MellaRia.Infrastructure.Boundary;
 using SyneLin.OpenModel.Material;
-using XEP_SectionCheckCommonLibrary.BridgeNumerical;
 
 using CrossSection = SyneLin.OpenModel.CrossSection.CrossSection;
 

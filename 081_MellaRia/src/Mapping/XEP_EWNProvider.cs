@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using GALVENO.Services.NonConformity;
 using GALVENO.Services.NonConformity.Concrete.Ec2;
 using SyneLin.OpenModel.Message;
+using NonConformitySeverity = GALVENO.Services.NonConformity.NonConformitySeverity;
 using System.Collections.Generic;
 
 namespace MellaRia.Mapping

@@ -10,6 +10,7 @@ using SyneLin.OpenModel.Concrete.Load;
 using SyneLin.OpenModel.CrossSection;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Result;
+using CheckResult = SyneLin.OpenModel.Concrete.CheckResult;
 using JalteRex.EmdData;
 using JalteRex.EmdData.Interface;
 using JalteRex.Infrastructure;

@@ -6,7 +6,6 @@ namespace MellaRia.Mapping
 	using SyneLin.OpenModel.Concrete;
 	using JalteRex.EmdData;
 	using JalteRex.EmdData.Interface;
-	using XEP_SectionCheckCommonLibrary.Enumerator;
 
 	/// <summary>
 	/// Prepare open model setup from emd setup data.

@@ -76,7 +76,7 @@ namespace MellaRia.Mapping
 					{
 						Id = index + 1,
 						Point = new SyneLin.OpenModel.Geometry2D.Point2D() { X = tb.X, Y = tb.Y },
-						MaterialDuct = tgd.DuctMaterial == 0 ? MaterialDuct.Metal : MaterialDuct.Plastic,
+						MaterialDuct = tgd.DuctMaterial == 0 ? MaterialDuct.Steel : MaterialDuct.Plastic,
 						Diameter = tgd.D
 					};
 					iomTendonBar.TendonDuct = duct;

@@ -376,7 +376,7 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
     double IniStress { get; set; }
     double LimStrain { get; set; }
     double LimStress { get; set; }
-    double PointIndex { get; set; }
+    int PointIndex { get; set; }
     double LimitCheckValue { get; set; }
     double Epsc { get; set; }
     double Epsci { get; set; }
@@ -951,11 +951,11 @@ namespace GALVENO.Services.MemberData.Concrete.Ec2
     public double BeamSpanLength { get; set; }
     public double WidthOfSupportLeft { get; set; }
     public double WidthOfSupportRight { get; set; }
-    public double CheckLimitDeflection { get; set; }
+    public bool CheckLimitDeflection { get; set; }
     public bool IsUserLimitDeflection { get; set; }
-    public bool UserLimitDeflection { get; set; }
-    public double CheckLimitDeflRheoEffects { get; set; }
-    public bool UserLimitDeflRheoEffects { get; set; }
+    public double UserLimitDeflection { get; set; }
+    public bool CheckLimitDeflRheoEffects { get; set; }
+    public double UserLimitDeflRheoEffects { get; set; }
     public bool IsAbsValueLimitDeflection { get; set; }
     public double RequiredCamber { get; set; }
     public bool IsYDirectionData { get; set; }
@@ -963,20 +963,20 @@ namespace GALVENO.Services.MemberData.Concrete.Ec2
 
   public partial class CalculationSetupEc2
   {
-    public double ULSresponse { get; set; }
-    public double ULSdiagram { get; set; }
-    public double ULSShear { get; set; }
-    public double ULSTorsion { get; set; }
-    public double ULSInteraction { get; set; }
-    public double SLScrack { get; set; }
-    public double SLSstressLimitation { get; set; }
-    public double Detailing { get; set; }
-    public double MNKappaDiagram { get; set; }
-    public double Fatigue { get; set; }
-    public double CrossSectionCharacteristics { get; set; }
-    public double SLSdeflections { get; set; }
-    public double SLSstiffnesses { get; set; }
-    public double SLSBrittleFailure { get; set; }
+    public bool ULSresponse { get; set; }
+    public bool ULSdiagram { get; set; }
+    public bool ULSShear { get; set; }
+    public bool ULSTorsion { get; set; }
+    public bool ULSInteraction { get; set; }
+    public bool SLScrack { get; set; }
+    public bool SLSstressLimitation { get; set; }
+    public bool Detailing { get; set; }
+    public bool MNKappaDiagram { get; set; }
+    public bool Fatigue { get; set; }
+    public bool CrossSectionCharacteristics { get; set; }
+    public bool SLSdeflections { get; set; }
+    public bool SLSstiffnesses { get; set; }
+    public bool SLSBrittleFailure { get; set; }
   }
 
   public partial class ColumnDataEc2
@@ -1000,21 +1000,21 @@ namespace GALVENO.Services.MemberData.Concrete.Ec2
     public double L { get; set; }
     public double L0Y { get; set; }
     public double L0Z { get; set; }
-    public double FEMLenghtFromFlexibleSupport { get; set; }
+    public bool FEMLenghtFromFlexibleSupport { get; set; }
     public double FEML0Y { get; set; }
     public double FEML0Z { get; set; }
-    public double BracedY { get; set; }
-    public double BracedZ { get; set; }
-    public double GeometricImperfectionsULS { get; set; }
-    public double GeometricImperfectionsSLS { get; set; }
+    public bool BracedY { get; set; }
+    public bool BracedZ { get; set; }
+    public bool GeometricImperfectionsULS { get; set; }
+    public bool GeometricImperfectionsSLS { get; set; }
     public double TotalL { get; set; }
     public int NumberOfVerticalMembersY { get; set; }
     public int NumberOfVerticalMembersZ { get; set; }
-    public double Calculation2ndOrderEffect { get; set; }
-    public bool UserValuec0Y { get; set; }
-    public bool UserValuec0Z { get; set; }
-    public bool UserValuecY { get; set; }
-    public bool UserValuecZ { get; set; }
+    public bool Calculation2ndOrderEffect { get; set; }
+    public double UserValuec0Y { get; set; }
+    public double UserValuec0Z { get; set; }
+    public double UserValuecY { get; set; }
+    public double UserValuecZ { get; set; }
   }
 
   public partial class ConcreteMemberDataEc2 : GALVENO.Services.MemberData.Concrete.ConcreteMemberData
@@ -1096,6 +1096,14 @@ namespace GALVENO.Services.NonConformity
   {
     public GALVENO.Services.NonConformity.NonConformitySeverity Severity { get; set; }
     public string Description { get; set; }
+  }
+
+}
+
+namespace GALVENO.Services.NonConformity.Concrete.Ec2
+{
+  public partial class NonConformitySetupEc2
+  {
   }
 
 }

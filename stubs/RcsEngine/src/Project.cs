@@ -27,6 +27,8 @@ namespace CI.Analysis
   {
     Undefined, Main_Permanent, Variable, Init_Curvilinear_Beginning, Init_Curvilinear_Ending, SecondOrderEffect, Imperfection,
     Init_Prestress, Init_Prestress_Stress, Init_Css_Effect, Prestress_Primary, Prestress_Secondary,
+    ACCIDENTAL, SEISMIC, INDUCED_RESTRAINED, INDUCED_UNRESTRAINED,
+    PERMANENT = Main_Permanent, VARIABLE = Variable,
   }
 
   public enum LoadDistribution { Undefined }

@@ -283,7 +283,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 namespace GALVENO.Services.Setup
 {
-  public enum NationalAnnexCode { NoAnnex, Austria, CzechRepublic, France, UnitedKingdom, Germany, Netherlands, Norway7, Turkey, Other }
+  public enum NationalAnnexCode { Austria, CzechRepublic, France, UnitedKingdom, Germany, Netherlands, Norway7, Turkey, Other }
 }
 
 namespace CI.ProjectData

@@ -155,7 +155,7 @@ namespace GALVENO.Services.Concrete.IntDiagram
 
 namespace GALVENO.Services.NonConformity
 {
-  public enum NonConformitySeverity { Information, Warning, Error, CriticalError }
+  public enum NonConformitySeverity { Information, Notification, Warning, Error, CriticalError, FatalError }
 
   public partial interface INonConformity
   {

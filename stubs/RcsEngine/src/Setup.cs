@@ -255,6 +255,8 @@ namespace GALVENO.Services.NonConformity
 {
   public partial interface INonConformityIssue
   {
+    string Description { get; }
+    NonConformitySeverity Severity { get; }
   }
 
   public partial interface INonConformityProvider
@@ -277,6 +279,20 @@ namespace GALVENO.Services.NonConformity
       INonConformityIssue issue;
       issues.TryGetValue(guid, out issue);
       return issue;
+    }
+  }
+}
+
+namespace GALVENO.Services.NonConformity.Concrete.Ec2
+{
+  /// <summary>The non-conformity issues of the concrete checks to EN 1992 that the stand-in registers (none: its capacity check raises none).</summary>
+  public partial class NonConformitySetupEc2
+  {
+    private readonly Dictionary<Guid, INonConformityIssue> issues = new Dictionary<Guid, INonConformityIssue>();
+
+    public Dictionary<Guid, INonConformityIssue> GetNonConformityIssues()
+    {
+      return new Dictionary<Guid, INonConformityIssue>(issues);
     }
   }
 }

@@ -23,5 +23,5 @@ namespace JalteRex.EmdData.Interface
     /// Posttensioned is listed first, so its value is 0. It is therefore what an unset
     /// XEP_eTendonBarType field holds by default.
     /// </summary>
-    public enum XEP_eTendonBarType { Posttensioned, Pretensioned }
+    public enum XEP_eTendonBarType { Posttensioned, Pretensioned, Cable, TendonBar, TendonType_Bar, TendonType_Strand }
 }
