@@ -478,7 +478,18 @@ namespace SyneLin.OpenModel.Concrete
   public partial class SetupValueTableW : SyneLin.OpenModel.Concrete.SetupValue
   {
     public System.Collections.Generic.List<SyneLin.OpenModel.Concrete.SetupValue> TableValues { get; set; } = new System.Collections.Generic.List<SyneLin.OpenModel.Concrete.SetupValue>();
-    public static SyneLin.OpenModel.Concrete.TableColumnIndex TableColumnIndex { get; set; }
+    public enum TableColumnIndex
+    {
+      TableColWmax,
+      TableColWmaxU,
+      TableColWmaxMinus,
+      TableColXMinusU,
+      TableColTMinus,
+      TableColKmax,
+      TableColRhoP,
+      TableColRhoPRed,
+    }
+
   }
 
   public partial class ShearCssData
@@ -496,18 +507,6 @@ namespace SyneLin.OpenModel.Concrete
     Hinge,
     Fixed,
     Pinned,
-  }
-
-  public partial class TableColumnIndex
-  {
-    public int TableColWmax { get; set; }
-    public int TableColWmaxU { get; set; }
-    public int TableColWmaxMinus { get; set; }
-    public int TableColXMinusU { get; set; }
-    public int TableColTMinus { get; set; }
-    public int TableColKmax { get; set; }
-    public int TableColRhoP { get; set; }
-    public int TableColRhoPRed { get; set; }
   }
 
   public partial class TimeAxis
@@ -725,90 +724,6 @@ namespace SyneLin.OpenModel.Concrete.CheckResult
     public double EpscIni { get; set; }
     public double EpscAdd { get; set; }
     public double EpscTot { get; set; }
-  }
-
-  public enum CheckResultType
-  {
-    UltimateResponse,
-    UltimateCapacityDiagram,
-    UltimateShear,
-    UltimateTorsion,
-    UltimateInteraction,
-    ServiceabilityStressLimitation,
-    ServiceabilityCrackWidth,
-    UltimateFatigue,
-    UltimateDetailing,
-    ServiceabilityStiffness,
-    ServiceabilityStateOfCrossSection,
-    ServiceabilityBrittleFailure,
-    Ec2_SLS_StressLimitation,
-    Ec2_ULS_Shear,
-    Ec2_ULS_Torsion,
-    Ec2_ULS_InteractionTorsionShear,
-    Response,
-    Interaction,
-    Shear,
-    Torsion,
-    Capacity,
-    ResponseRatio,
-    StressLimitationEc2,
-    Detailing,
-    SLSCrackWidth,
-    CheckStateOfCrossSection,
-  }
-
-  public enum CombinationType
-  {
-    CharacteristicCombination_Eurocode,
-    DesignCombinationXF_Eurocode,
-    DesignCombined_ConcreteFractile_Eurocode,
-    DesignCombination_ConcreteFractile_Eurocode,
-    DesignCombined_YieldBoundary_Eurocode,
-    DesignCombination_YieldBoundary_Eurocode,
-    QuasiPermanentCombination_Eurocode,
-    RareCombination_Eurocode,
-    FrequentCombination_Eurocode,
-    AccidentalCombination_Eurocode,
-    ActionsAtSLS_Eurocode,
-    ActionsAtULS_Eurocode,
-    General_SLS_CZ,
-    General_ULS_Eurocode,
-    SeismicCombination_Limit_SLS_CZ,
-    Frequent_SLS_CZ,
-    ULS_Dilatation_CZ,
-    ULS_Fundamental_CZ,
-    ULS_Seismic_10_CZ,
-    ULS_Seismic_11_CZ,
-    ULS_Special_CZ,
-    ULS_Transient_CZ,
-    Ultimate,
-    Accidental,
-    ServiceabilityRare,
-    ServiceabilityFrequent,
-    ServiceabilityQuasiPermanent,
-    UnityCheckMainResult,
-    Characteristic_Combination,
-    Frequent_Combination,
-    ULS_Combination,
-    Accidental_Combination_1,
-    Accidental_Combination_2,
-    Raw_Value,
-    _ULS_Basic_STR_SLS,
-    QuasiPermanent,
-    QuasiPermanent_Basic,
-    QuasiPermanent_Short_Term,
-    Characteristic,
-    Characteristic_Basic,
-    Characteristic_Short_Term,
-    Frequent,
-    Frequent_Basic,
-    Frequent_Short_Term,
-    FrequentInf,
-    FUNDAMENTAL,
-    ACCIDENTAL,
-    FREQUENT,
-    CHARACTERISTIC,
-    QUASI_PERMANENT,
   }
 
   public partial class ConcreteCheckDetailing : SyneLin.OpenModel.Concrete.CheckResult.ConcreteCheckResultBase

@@ -409,7 +409,8 @@ namespace GALVENO.Services.Concrete.ServicePoint.Calculations.Ec2
         one.Fu = fu == null ? new InternalForce { N = double.NaN, My = double.NaN } : new InternalForce { N = fu.Item2.X, My = fu.Item2.Y };
         one.Fu1 = atMoment.Count == 0 ? new InternalForce { N = double.NaN, My = fd.My } : new InternalForce { N = atMoment.First().Item2.X, My = fd.My };
         one.Fu2 = atMoment.Count == 0 ? new InternalForce { N = double.NaN, My = fd.My } : new InternalForce { N = atMoment.Last().Item2.X, My = fd.My };
-        one.CheckValue = fu == null ? double.PositiveInfinity : 1.0 / fu.Item1;
+        // no force has no utilisation; a force the diagram does not reach along its ray is beyond any capacity
+        one.CheckValue = fd.N == 0 && fd.My == 0 ? 0 : fu == null ? double.PositiveInfinity : 1.0 / fu.Item1;
         one.Result = one.CheckValue <= one.LimitCheckValue ? CheckResult.Success : CheckResult.Failed;
         result.CombiResults.Add(one);
       }

@@ -86,7 +86,7 @@ namespace CI.Concrete.SingleCheckProject
 
   public partial class StagedSection
   {
-    public CI.Concrete.SingleCheckProject.ActionStages ActionStages { get; set; }
+    public CI.Concrete.SingleCheckProject.ActionStages ActionStages { get; set; } = new CI.Concrete.SingleCheckProject.ActionStages();
   }
 
 }
@@ -519,10 +519,10 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
     public GALVENO.Services.Concrete.ServicePoint.Results.IReinforcementFatiguePoint NonPrestressedReinforcementDamageEquivalentStressRange_6_8_6_3 { get; set; }
     public GALVENO.Services.Concrete.ServicePoint.Results.IReinforcementFatiguePoint PrestressingReinforcementDamageEquivalentStressRange_6_8_6_3 { get; set; }
     public GALVENO.Services.Concrete.ServicePoint.Results.IReinforcementFatiguePoint ShearFatigue_6_8_5_3 { get; set; }
-    public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.ResShearFatigue_6_8_7_4 ShearFatigue_6_8_4 { get; set; }
+    public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.ResShearFatigue_6_8_7_4 ShearFatigue_6_8_4 { get; set; } = new GALVENO.Services.Concrete.ServicePoint.Results.Ec2.ResShearFatigue_6_8_7_4();
     public GALVENO.Services.Concrete.ServicePoint.Results.IConcreteFatiguePoint ShearFatigue_6_8_2 { get; set; }
     public GALVENO.Services.MemberData.Concrete.Ec2.TypeOfBridgeEc2 Bridge { get; set; }
-    public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.Factor Factor { get; set; }
+    public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.Factor Factor { get; set; } = new GALVENO.Services.Concrete.ServicePoint.Results.Ec2.Factor();
     public double LambdaS { get; set; }
     public double LambdaS1 { get; set; }
     public double LambdaS2 { get; set; }
@@ -576,12 +576,12 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
   public partial class ResSLSCrackWidthOneCombiEC2 : GALVENO.Services.Concrete.ServicePoint.Results.ResOneCombiBase
   {
     public GALVENO.Services.Concrete.ServicePoint.Calculations.TypeSLSCrackWidthCheck TypeCheck { get; set; }
-    public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.W W { get; set; }
-    public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.Wlim Wlim { get; set; }
-    public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.Dist Dist { get; set; }
-    public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.DistLim DistLim { get; set; }
-    public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.DeltaSigma DeltaSigma { get; set; }
-    public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.LimDeltaSigma LimDeltaSigma { get; set; }
+    public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.W W { get; set; } = new GALVENO.Services.Concrete.ServicePoint.Results.Ec2.W();
+    public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.Wlim Wlim { get; set; } = new GALVENO.Services.Concrete.ServicePoint.Results.Ec2.Wlim();
+    public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.Dist Dist { get; set; } = new GALVENO.Services.Concrete.ServicePoint.Results.Ec2.Dist();
+    public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.DistLim DistLim { get; set; } = new GALVENO.Services.Concrete.ServicePoint.Results.Ec2.DistLim();
+    public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.DeltaSigma DeltaSigma { get; set; } = new GALVENO.Services.Concrete.ServicePoint.Results.Ec2.DeltaSigma();
+    public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.LimDeltaSigma LimDeltaSigma { get; set; } = new GALVENO.Services.Concrete.ServicePoint.Results.Ec2.LimDeltaSigma();
     public GALVENO.Services.Concrete.ServicePoint.Results.IResCreep CreepCoefficient { get; set; }
     public System.Windows.Vector Dir { get; set; }
     public CI.Common.InternalForce Fp { get; set; }
@@ -632,9 +632,9 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
     public CI.Geometry2D.ISectModelCalcChar Chars_I { get; set; }
     public CI.Geometry2D.ISectModelCalcChar Chars_II { get; set; }
     public CI.Common.InternalForce Fr { get; set; }
-    public GALVENO.Services.Concrete.ServicePoint.Results.ShrinkageState Shrinkage { get; set; }
-    public GALVENO.Services.Concrete.ServicePoint.Results.ShrinkageState Shrinkage_I { get; set; }
-    public GALVENO.Services.Concrete.ServicePoint.Results.ShrinkageState Shrinkage_II { get; set; }
+    public GALVENO.Services.Concrete.ServicePoint.Results.ShrinkageState Shrinkage { get; set; } = new GALVENO.Services.Concrete.ServicePoint.Results.ShrinkageState();
+    public GALVENO.Services.Concrete.ServicePoint.Results.ShrinkageState Shrinkage_I { get; set; } = new GALVENO.Services.Concrete.ServicePoint.Results.ShrinkageState();
+    public GALVENO.Services.Concrete.ServicePoint.Results.ShrinkageState Shrinkage_II { get; set; } = new GALVENO.Services.Concrete.ServicePoint.Results.ShrinkageState();
     public CI.Common.PlaneDeformation Plane { get; set; }
     public CI.Common.PlaneDeformation Plane_I { get; set; }
     public CI.Common.PlaneDeformation Plane_II { get; set; }
@@ -657,7 +657,7 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
     public GALVENO.Services.Concrete.ServicePoint.Results.ResultExtremes Extremes { get; set; }
     public System.Collections.Generic.List<object> ComponentResults { get; set; } = new System.Collections.Generic.List<object>();
     public GALVENO.Services.Concrete.ServicePoint.Calculations.TypeSLSLimitStressCheck TypeCheck { get; set; }
-    public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.CheckExtremePoint CheckExtremePoint { get; set; }
+    public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.CheckExtremePoint CheckExtremePoint { get; set; } = new GALVENO.Services.Concrete.ServicePoint.Results.Ec2.CheckExtremePoint();
   }
 
   public partial class ResULSDetailingEC2
@@ -733,7 +733,7 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
 
   public partial class ResULSInteractionOneCombiEC2 : GALVENO.Services.Concrete.ServicePoint.Results.ResOneCombiBase
   {
-    public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.shear shear { get; set; }
+    public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.shear shear { get; set; } = new GALVENO.Services.Concrete.ServicePoint.Results.Ec2.shear();
     public GALVENO.Services.Concrete.ServicePoint.Results.IResOneCombiBase torsion { get; set; }
     public GALVENO.Services.Concrete.ServicePoint.Results.IResOneCombiBase response { get; set; }
     public CI.Results.Checks.CheckResult ResultConcrete { get; set; }
@@ -1024,8 +1024,8 @@ namespace GALVENO.Services.MemberData.Concrete.Ec2
     public GALVENO.Services.MemberData.Concrete.InputValue CreepCoeffInfinityValue { get; set; }
     public CI.StructModel.Structure.MemberImportance MemberImportance { get; set; }
     public GALVENO.Services.MemberData.Concrete.Ec2.DeflectionRequirementEc2 DeflectionRequirement { get; set; }
-    public GALVENO.Services.MemberData.Concrete.Ec2.ExposureClassesDataEc2 ExposureClassesData { get; set; }
-    public GALVENO.Services.MemberData.Concrete.Ec2.CalculationSetupEc2 CalculationSetup { get; set; }
+    public GALVENO.Services.MemberData.Concrete.Ec2.ExposureClassesDataEc2 ExposureClassesData { get; set; } = new GALVENO.Services.MemberData.Concrete.Ec2.ExposureClassesDataEc2();
+    public GALVENO.Services.MemberData.Concrete.Ec2.CalculationSetupEc2 CalculationSetup { get; set; } = new GALVENO.Services.MemberData.Concrete.Ec2.CalculationSetupEc2();
     public double RelativeHumidity { get; set; }
     public double CreepCoeffInfinity { get; set; }
     public double CoeffKxForWmax { get; set; }
@@ -1056,8 +1056,8 @@ namespace GALVENO.Services.MemberData.Concrete.Ec2
   {
     public GALVENO.Services.MemberData.Concrete.TorsionMethod TorsionCssMethod { get; set; }
     public System.Collections.Generic.List<GALVENO.Services.MemberData.Concrete.ReinfSectPointBase> EffTorsionStirrupPoints { get; set; } = new System.Collections.Generic.List<GALVENO.Services.MemberData.Concrete.ReinfSectPointBase>();
-    public GALVENO.Services.MemberData.Concrete.Ec2.ShearCssData ShearCssData { get; set; }
-    public GALVENO.Services.MemberData.Concrete.Ec2.TorsionCssData TorsionCssData { get; set; }
+    public GALVENO.Services.MemberData.Concrete.Ec2.ShearCssData ShearCssData { get; set; } = new GALVENO.Services.MemberData.Concrete.Ec2.ShearCssData();
+    public GALVENO.Services.MemberData.Concrete.Ec2.TorsionCssData TorsionCssData { get; set; } = new GALVENO.Services.MemberData.Concrete.Ec2.TorsionCssData();
   }
 
   public partial class ShearCssData
