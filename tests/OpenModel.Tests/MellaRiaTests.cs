@@ -79,3 +79,90 @@ namespace OpenModel.Tests
         }
     }
 }
+
+namespace OpenModel.Tests
+{
+    using System.Diagnostics;
+    using System.Xml.Serialization;
+
+    public class IdeaCalculationTests
+    {
+        private static int Run(out string output, params string[] args)
+        {
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IdeaCalculation.exe");
+            bool mono = Type.GetType("Mono.Runtime") != null;
+            string arguments = string.Join(" ", args.Select(a => "\"" + a + "\""));
+            var start = new ProcessStartInfo(mono ? "mono" : exe, mono ? "\"" + exe + "\" " + arguments : arguments)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            };
+            using (var process = Process.Start(start))
+            {
+                output = process.StandardOutput.ReadToEnd() + process.StandardError.ReadToEnd();
+                process.WaitForExit();
+                return process.ExitCode;
+            }
+        }
+
+        [Fact]
+        public void TheProgramChecksTheMemberFolderItIsGivenAndWritesOneRowPerSectionCombinationAndCheck()
+        {
+            string root = EmdFolder.Copy();
+            try
+            {
+                string member = Path.Combine(root, "B1");
+                var id = Guid.NewGuid();
+
+                Assert.Equal(0, Run(out string output, member, id.ToString(), "true"));
+
+                XEP_MemberCheckResults results;
+                using (var stream = File.OpenRead(Path.Combine(member, OBVOLOR_MellaRia.ResultsFileName)))
+                {
+                    results = (XEP_MemberCheckResults)new XmlSerializer(typeof(XEP_MemberCheckResults)).Deserialize(stream);
+                }
+
+                Assert.Equal(id, results.ApplicationId);
+                // 3 sections, 2 combinations, the capacity check the settings ask for and the overall check
+                Assert.Equal(12, results.Rows.Count);
+                Assert.Equal(new[] { MellaRia.Infrastructure.XEP_CheckResultsId.CapacityCheck_NM_ULS, MellaRia.Infrastructure.XEP_CheckResultsId.OveralCheck },
+                    results.Rows.Select(r => r.CheckId).Distinct().ToArray());
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+        }
+
+        [Fact]
+        public void ArgumentsThatFailTheValidationEndTheProgramWithoutOutput()
+        {
+            string root = EmdFolder.Copy();
+            try
+            {
+                string member = Path.Combine(root, "B1");
+                string id = Guid.NewGuid().ToString();
+                var invalid = new[]
+                {
+                    new[] { member },
+                    new[] { "B1", id },
+                    new[] { member, "not-a-guid" },
+                    new[] { member, id, "maybe" },
+                    new[] { member, id, "true", "extra" },
+                };
+                foreach (var args in invalid)
+                {
+                    Assert.Equal(0, Run(out string output, args));
+                    Assert.Equal(string.Empty, output);
+                }
+
+                Assert.False(File.Exists(Path.Combine(member, OBVOLOR_MellaRia.ResultsFileName)));
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+        }
+    }
+}
