@@ -605,6 +605,18 @@ namespace SyneLin.OpenModel.Concrete
     Zero,
   }
 
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.SetupValue2Double))]
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.SetupValueBool))]
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.SetupValueBool2Double))]
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.SetupValueBool3Double))]
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.SetupValueBoolDouble))]
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.SetupValueDouble))]
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.SetupValueInt))]
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.SetupValueTableW))]
+  public abstract partial class SetupValue
+  {
+  }
+
 }
 
 namespace SyneLin.OpenModel.Concrete.CheckResult
@@ -676,6 +688,11 @@ namespace SyneLin.OpenModel.Concrete.CheckResult
     Ignored,
   }
 
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.CheckResultPointConcrete))]
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.CheckResultPointReinforcement))]
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.CheckResultPointTendon))]
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.ConcreteFatiguePoint))]
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.ReinforcementFatiguePoint))]
   public partial class CheckResultPoint
   {
     public System.Windows.Point Point2D { get; set; }
@@ -726,6 +743,7 @@ namespace SyneLin.OpenModel.Concrete.CheckResult
     public double EpscTot { get; set; }
   }
 
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.ConcreteCheckDetailingEc2))]
   public partial class ConcreteCheckDetailing : SyneLin.OpenModel.Concrete.CheckResult.ConcreteCheckResultBase
   {
     public System.Collections.Generic.List<SyneLin.OpenModel.Concrete.CheckResult.CheckDetailingValue> Values { get; set; } = new System.Collections.Generic.List<SyneLin.OpenModel.Concrete.CheckResult.CheckDetailingValue>();
@@ -761,6 +779,18 @@ namespace SyneLin.OpenModel.Concrete.CheckResult
     public System.Collections.Generic.List<SyneLin.OpenModel.Concrete.CheckResult.ConcreteCheckResultBase> CheckResults { get; set; } = new System.Collections.Generic.List<SyneLin.OpenModel.Concrete.CheckResult.ConcreteCheckResultBase>();
   }
 
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.ConcreteCheckDetailing))]
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.ConcreteCheckStateOfCrossSection))]
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.ConcreteSLSCheckResultBrittleFailure))]
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.ConcreteSLSCheckResultCrackWidth))]
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.ConcreteSLSCheckResultStiffness))]
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.ConcreteSLSCheckResultStressLimitation))]
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.ConcreteULSCheckResultDiagramCapacity))]
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.ConcreteULSCheckResultFatigue))]
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.ConcreteULSCheckResultInteraction))]
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.ConcreteULSCheckResultResponse))]
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.ConcreteULSCheckResultShear))]
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.ConcreteULSCheckResultTorsion))]
   public partial class ConcreteCheckResultBase
   {
     public SyneLin.OpenModel.Result.ResultOfInternalForces InternalForces { get; set; }
@@ -790,6 +820,7 @@ namespace SyneLin.OpenModel.Concrete.CheckResult
     public System.Collections.Generic.List<SyneLin.OpenModel.Concrete.CheckResult.ConcreteCheckResult> CheckResults { get; set; } = new System.Collections.Generic.List<SyneLin.OpenModel.Concrete.CheckResult.ConcreteCheckResult>();
   }
 
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.ConcreteCheckStateOfCrossSectionEC2))]
   public partial class ConcreteCheckStateOfCrossSection : SyneLin.OpenModel.Concrete.CheckResult.ConcreteCheckResultBase
   {
     public SyneLin.OpenModel.Concrete.CheckResult.ConcreteCheckPlaneDeformation PlaneDeformation { get; set; }
@@ -830,6 +861,8 @@ namespace SyneLin.OpenModel.Concrete.CheckResult
     public double CreepCoefficient { get; set; }
   }
 
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.ConcreteResultCreep))]
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.ConcreteResultShrinkage))]
   public partial class ConcreteResultCreepAndShrinkageOneTimeInterval
   {
     public double Automatic { get; set; }
@@ -847,6 +880,7 @@ namespace SyneLin.OpenModel.Concrete.CheckResult
     public double ShrinkageCoefficient { get; set; }
   }
 
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.ConcreteSLSCheckResultBrittleFailureEc2))]
   public partial class ConcreteSLSCheckResultBrittleFailure : SyneLin.OpenModel.Concrete.CheckResult.ConcreteCheckResultBase
   {
     public SyneLin.OpenModel.Result.ResultOfInternalForces OriginalPrestressForce { get; set; }
@@ -871,6 +905,7 @@ namespace SyneLin.OpenModel.Concrete.CheckResult
   {
   }
 
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.ConcreteSLSCheckResultCrackWidthEc2))]
   public partial class ConcreteSLSCheckResultCrackWidth : SyneLin.OpenModel.Concrete.CheckResult.ConcreteCheckResultBase
   {
     public SyneLin.OpenModel.Concrete.CheckResult.ConcreteCheckPlaneDeformation PlaneDeformation { get; set; }
@@ -921,6 +956,7 @@ namespace SyneLin.OpenModel.Concrete.CheckResult
     public double As { get; set; }
   }
 
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.ConcreteSLSCheckResultStiffnessEc2))]
   public partial class ConcreteSLSCheckResultStiffness : SyneLin.OpenModel.Concrete.CheckResult.ConcreteCheckResultBase
   {
     public SyneLin.OpenModel.Concrete.CheckResult.SectionStiffnesses LinearStiffness { get; set; }
@@ -949,6 +985,7 @@ namespace SyneLin.OpenModel.Concrete.CheckResult
   {
   }
 
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.ConcreteSLSCheckResultStressLimitationEc2))]
   public partial class ConcreteSLSCheckResultStressLimitation : SyneLin.OpenModel.Concrete.CheckResult.ConcreteCheckResultBase
   {
   }
@@ -964,6 +1001,7 @@ namespace SyneLin.OpenModel.Concrete.CheckResult
     public double LimitStress { get; set; }
   }
 
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.ConcreteULSCheckResultDiagramCapacityEc2))]
   public partial class ConcreteULSCheckResultDiagramCapacity : SyneLin.OpenModel.Concrete.CheckResult.ConcreteCheckResultBase
   {
     public SyneLin.OpenModel.Result.ResultOfInternalForces Fu { get; set; }
@@ -976,6 +1014,7 @@ namespace SyneLin.OpenModel.Concrete.CheckResult
   {
   }
 
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.ConcreteULSCheckResultFatigueEc2))]
   public partial class ConcreteULSCheckResultFatigue : SyneLin.OpenModel.Concrete.CheckResult.ConcreteCheckResultBase
   {
   }
@@ -1008,6 +1047,7 @@ namespace SyneLin.OpenModel.Concrete.CheckResult
     public double LambdaC4 { get; set; }
   }
 
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.ConcreteULSCheckResultInteractionEc2))]
   public partial class ConcreteULSCheckResultInteraction : SyneLin.OpenModel.Concrete.CheckResult.ConcreteCheckResultBase
   {
   }
@@ -1045,6 +1085,7 @@ namespace SyneLin.OpenModel.Concrete.CheckResult
     public double InfinityCheckValue { get; set; }
   }
 
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.ConcreteULSCheckResultResponseEc2))]
   public partial class ConcreteULSCheckResultResponse : SyneLin.OpenModel.Concrete.CheckResult.ConcreteCheckResultBase
   {
     public SyneLin.OpenModel.Concrete.CheckResult.ConcreteCheckPlaneDeformation PlaneDeformation { get; set; }
@@ -1072,6 +1113,7 @@ namespace SyneLin.OpenModel.Concrete.CheckResult
   {
   }
 
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.ConcreteULSCheckResultShearEc2))]
   public partial class ConcreteULSCheckResultShear : SyneLin.OpenModel.Concrete.CheckResult.ConcreteCheckResultBase
   {
   }
@@ -1144,6 +1186,7 @@ namespace SyneLin.OpenModel.Concrete.CheckResult
     public double Alphab { get; set; }
   }
 
+  [System.Xml.Serialization.XmlInclude(typeof(SyneLin.OpenModel.Concrete.CheckResult.ConcreteULSCheckResultTorsionEc2))]
   public partial class ConcreteULSCheckResultTorsion : SyneLin.OpenModel.Concrete.CheckResult.ConcreteCheckResultBase
   {
   }

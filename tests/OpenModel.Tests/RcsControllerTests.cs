@@ -71,3 +71,70 @@ namespace OpenModel.Tests
         }
     }
 }
+
+namespace OpenModel.Tests
+{
+    using System;
+    using System.Collections.Generic;
+    using System.IO;
+    using System.Xml.Serialization;
+
+    public class RcsControllerXmlTests
+    {
+        [Fact]
+        public void WithoutAnOpenProjectNothingIsCalculatedAndAModelFileThatIsMissingIsRefused()
+        {
+            using (var controller = new IdeaRcsController())
+            {
+                Assert.False(controller.IsOpenned);
+                Assert.False(controller.Calculate(null));
+                Assert.Null(controller.GetResultOnSection(1));
+                Assert.False(controller.GetResultOnSectionXML(null, string.Empty));
+                Assert.False(controller.OpenIdeaProjectFromIdeaOpenModel(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml"), "Beam", null));
+
+                Assert.True(controller.OpenIdeaProjectFromIdeaOpenModel(RcsControllerTests.Section(0, 50e3), "Beam", out SyneLin.OpenModel.Message.OpenMessages messages));
+                Assert.Null(controller.GetResultOnSection(99));
+                Assert.Empty(controller.GetNonConformityIssues(new List<Guid> { Guid.NewGuid() }));
+                controller.CloseProject();
+                Assert.False(controller.IsOpenned);
+            }
+        }
+
+        [Fact]
+        public void AnOpenModelFileIsCheckedAndItsResultsWrittenAsXml()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "rcs_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                string model = Path.Combine(folder, "model.xml"), messages = Path.Combine(folder, "messages.xml"), results = Path.Combine(folder, "results.xml");
+                using (var stream = File.Create(model))
+                {
+                    new XmlSerializer(typeof(SyneLin.OpenModel.OpenModel)).Serialize(stream, RcsControllerTests.Section(-200e3, 120e3));
+                }
+
+                using (var controller = new IdeaRcsController())
+                {
+                    Assert.True(controller.OpenIdeaProjectFromIdeaOpenModel(model, "Beam", messages));
+                    Assert.True(controller.Calculate(new List<int> { 1 }));
+                    Assert.True(controller.GetResultOnSectionXML(null, results));
+                }
+
+                List<SectionConcreteCheckResult> read;
+                using (var stream = File.OpenRead(results))
+                {
+                    read = (List<SectionConcreteCheckResult>)new XmlSerializer(typeof(List<SectionConcreteCheckResult>)).Deserialize(stream);
+                }
+
+                var capacity = (ConcreteULSCheckResultDiagramCapacityEc2)read.Single().ExtremeResults.Single().CheckResults.Single().CheckResults.Single();
+                Assert.Equal(-200e3, capacity.InternalForces.N);
+                Assert.InRange(capacity.CheckValue, 0.3, 1.0);
+                Assert.True(File.Exists(messages));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+}
