@@ -299,12 +299,6 @@ namespace GALVENO.Services.Concrete.ServicePoint.Calculations.Ec2
 
 namespace GALVENO.Services.Concrete.ServicePoint.Results
 {
-  public partial class DistDecomp
-  {
-    public bool HasValue { get; set; }
-    public double Value { get; set; }
-  }
-
   public enum FatigueMethod
   {
     NotIdentified,
@@ -366,8 +360,8 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
     System.Windows.Point Point2D { get; set; }
     CI.Results.Checks.CheckResult Result { get; set; }
     double CheckValue { get; set; }
-    GALVENO.Services.Concrete.ServicePoint.Results.DistDecomp DistDecomp { get; set; }
-    GALVENO.Services.Concrete.ServicePoint.Results.LimDistDecomp LimDistDecomp { get; set; }
+    double? DistDecomp { get; set; }
+    double? LimDistDecomp { get; set; }
     double Strain { get; set; }
     double Stress { get; set; }
     double AddStrain { get; set; }
@@ -385,12 +379,6 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
     double IniStressConcrete { get; set; }
     double DeltaSigma { get; set; }
     double DeltaStrain { get; set; }
-  }
-
-  public partial class LimDistDecomp
-  {
-    public bool HasValue { get; set; }
-    public double Value { get; set; }
   }
 
   public partial class ResStateOfCrossSection
@@ -459,48 +447,14 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
     public double LimStress { get; set; }
   }
 
-  public partial class DeltaSigma
-  {
-    public double Value { get; set; }
-  }
-
-  public partial class Dist
-  {
-    public double Value { get; set; }
-  }
-
-  public partial class DistLim
-  {
-    public double Value { get; set; }
-  }
-
   public enum Equation_6_8_7_Shear
   {
     Eq_6_20,
     Eq_6_21,
   }
 
-  public partial class Factor
-  {
-    public bool HasValue { get; set; }
-    public double Value { get; set; }
-  }
-
-  public partial class Fd
-  {
-    public double Mx { get; set; }
-    public double N { get; set; }
-    public double My { get; set; }
-    public double Mz { get; set; }
-  }
-
   public partial interface IResSLSDeflectionEC2
   {
-  }
-
-  public partial class LimDeltaSigma
-  {
-    public double Value { get; set; }
   }
 
   public partial class ResFatigueEC2
@@ -522,7 +476,7 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
     public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.ResShearFatigue_6_8_7_4 ShearFatigue_6_8_4 { get; set; } = new GALVENO.Services.Concrete.ServicePoint.Results.Ec2.ResShearFatigue_6_8_7_4();
     public GALVENO.Services.Concrete.ServicePoint.Results.IConcreteFatiguePoint ShearFatigue_6_8_2 { get; set; }
     public GALVENO.Services.MemberData.Concrete.Ec2.TypeOfBridgeEc2 Bridge { get; set; }
-    public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.Factor Factor { get; set; } = new GALVENO.Services.Concrete.ServicePoint.Results.Ec2.Factor();
+    public double? Factor { get; set; }
     public double LambdaS { get; set; }
     public double LambdaS1 { get; set; }
     public double LambdaS2 { get; set; }
@@ -576,12 +530,12 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
   public partial class ResSLSCrackWidthOneCombiEC2 : GALVENO.Services.Concrete.ServicePoint.Results.ResOneCombiBase
   {
     public GALVENO.Services.Concrete.ServicePoint.Calculations.TypeSLSCrackWidthCheck TypeCheck { get; set; }
-    public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.W W { get; set; } = new GALVENO.Services.Concrete.ServicePoint.Results.Ec2.W();
-    public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.Wlim Wlim { get; set; } = new GALVENO.Services.Concrete.ServicePoint.Results.Ec2.Wlim();
-    public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.Dist Dist { get; set; } = new GALVENO.Services.Concrete.ServicePoint.Results.Ec2.Dist();
-    public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.DistLim DistLim { get; set; } = new GALVENO.Services.Concrete.ServicePoint.Results.Ec2.DistLim();
-    public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.DeltaSigma DeltaSigma { get; set; } = new GALVENO.Services.Concrete.ServicePoint.Results.Ec2.DeltaSigma();
-    public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.LimDeltaSigma LimDeltaSigma { get; set; } = new GALVENO.Services.Concrete.ServicePoint.Results.Ec2.LimDeltaSigma();
+    public double? W { get; set; }
+    public double? Wlim { get; set; }
+    public double? Dist { get; set; }
+    public double? DistLim { get; set; }
+    public double? DeltaSigma { get; set; }
+    public double? LimDeltaSigma { get; set; }
     public GALVENO.Services.Concrete.ServicePoint.Results.IResCreep CreepCoefficient { get; set; }
     public System.Windows.Vector Dir { get; set; }
     public CI.Common.InternalForce Fp { get; set; }
@@ -733,7 +687,7 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
 
   public partial class ResULSInteractionOneCombiEC2 : GALVENO.Services.Concrete.ServicePoint.Results.ResOneCombiBase
   {
-    public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.shear shear { get; set; } = new GALVENO.Services.Concrete.ServicePoint.Results.Ec2.shear();
+    public GALVENO.Services.Concrete.ServicePoint.Results.Ec2.ResULSShearOneCombiEC2 shear { get; set; } = new GALVENO.Services.Concrete.ServicePoint.Results.Ec2.ResULSShearOneCombiEC2();
     public GALVENO.Services.Concrete.ServicePoint.Results.IResOneCombiBase torsion { get; set; }
     public GALVENO.Services.Concrete.ServicePoint.Results.IResOneCombiBase response { get; set; }
     public CI.Results.Checks.CheckResult ResultConcrete { get; set; }
@@ -860,21 +814,6 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
     public double asl { get; set; }
     public double asp { get; set; }
     public double asw { get; set; }
-  }
-
-  public partial class shear
-  {
-    public double ved { get; set; }
-  }
-
-  public partial class W
-  {
-    public double Value { get; set; }
-  }
-
-  public partial class Wlim
-  {
-    public double Value { get; set; }
   }
 
 }
