@@ -9,6 +9,12 @@ namespace SyneLin.OpenModel
 {
   /// <summary>Base of every object of the open model.</summary>
   [Serializable]
+  [XmlInclude(typeof(Result.ResultOfInternalForces))]
+  [XmlInclude(typeof(Result.ResultOfDeformation))]
+  [XmlInclude(typeof(Concrete.Load.TendonLossesLoading))]
+  [XmlInclude(typeof(Concrete.Load.TendonStressLoading))]
+  [XmlInclude(typeof(Concrete.ReinforcedSectionPoint))]
+  [XmlInclude(typeof(Concrete.ReinforcedSectionPointStirrupVertex))]
   public abstract class OpenObject
   {
   }
@@ -47,6 +53,8 @@ namespace SyneLin.OpenModel
   [Serializable]
   [XmlInclude(typeof(CrossSection.CrossSectionThermalAttribute))]
   [XmlInclude(typeof(CrossSection.CrossSectionCreepCoefficientAttribute))]
+  [XmlInclude(typeof(Concrete.ConcreteMemberDataEc2))]
+  [XmlInclude(typeof(Concrete.ReinforcedSectionDataEc2))]
   public abstract class OpenAttribute : OpenElementId
   {
     public ReferenceElement Element { get; set; }
