@@ -120,5 +120,40 @@ namespace OpenModel.Tests
             Assert.Equal("Geometry", dangling.PropertyName);
             Assert.Equal(MessageNumber.OpenModel_Id_not_in_the_open_model, dangling.InnerMessage.Number);
         }
+    
+        [Fact]
+        public void AMemberWithAReinforcedSectionGetsACheckMemberWithOneZonePerElement()
+        {
+            var model = Beam();
+            var concrete = model.MatConcrete[0];
+            var steel = new MatReinforcementEc2 { Id = 1, Name = "B500B", E = 200e9, G = 80e9, Poisson = 0.3, Fyk = 500e6 };
+            model.MatReinforcement.Add(steel);
+            var reinforced = new ReinforcedCrossSection { Id = 1, Name = "R 1", CrossSection = new ReferenceElement(model.CrossSection[0]) };
+            // the second bar lies on the first one
+            foreach (var (y, z) in new[] { (-0.1, -0.2), (-0.095, -0.2), (0.1, -0.2) })
+            {
+                reinforced.Bars.Add(new ReinforcedBar { Material = new ReferenceElement(steel), Point = new SyneLin.OpenModel.Geometry2D.Point2D { X = y, Y = z }, Diameter = 0.02 });
+            }
+
+            model.ReinforcedCrossSection.Add(reinforced);
+            model.Element1D[1].CrossSectionBegin = new ReferenceElement(reinforced);
+            model.Element1D[1].CrossSectionEnd = new ReferenceElement(reinforced);
+            var structuralModel = new StructuralModel();
+            var messages = new OpenMessages();
+
+            new StructuralModelCreator(structuralModel).CreateFromSimpleModel(model, ref messages);
+
+            var section = (GALVENO.Services.Concrete.ReinforcedSection.IReinforcedSection)structuralModel.ContainerStorage
+                .GetContainer<GALVENO.Services.Concrete.ReinforcedSection.IReinforcedSection>().GetElement(1);
+            Assert.Equal(3, section.LongReinf.Groups.SelectMany(g => g.Bars).Count());
+            Assert.Single(messages.Messages, m => m.Number == MessageNumber.ReinforcedCrossSection_bar_collision);
+
+            var checkMember = (Sm.Structure.ICompoundCheckMember1D)structuralModel.ContainerStorage.GetContainer<Sm.Structure.ICheckMember>().GetElement(1);
+            Assert.Equal("B1", checkMember.Name);
+            Assert.Equal(new[] { 0.0, 0.5 }, checkMember.Zones.Select(z => z.RelativePosition).ToArray());
+            Assert.Equal(new[] { "A-A", "B-B" }, checkMember.Zones.Select(z => z.Name).ToArray());
+            var types = checkMember.GetAttribute<GALVENO.Services.Common.ReinfTypeCollectionAttribute>().ReinforcementTypeCollection.Values.ToList();
+            Assert.Equal(new[] { -1, 1 }, types.Select(t => t.ReinforcementCrossSectionId).ToArray());
+        }
     }
 }
