@@ -1,0 +1,168 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using JalteRex.EmdData.Interface;
+using MellaRia;
+using MellaRia.CheckResults;
+using MellaRia.Mapping;
+using PrideZa.RcsController;
+using SyneLin.OpenModel.Concrete.CheckResult;
+using SyneLin.OpenModel.Message;
+using Xunit;
+
+namespace OpenModel.Tests
+{
+    /// <summary>A copy of Data/Emd (the setups and the member folder B1) in a new temporary folder.</summary>
+    internal static class EmdFolder
+    {
+        public static string Copy()
+        {
+            string target = Path.Combine(Path.GetTempPath(), "mellaria_" + Guid.NewGuid().ToString("N"));
+            string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Emd");
+            foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
+            {
+                string copy = Path.Combine(target, file.Substring(source.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+
+            return target;
+        }
+    }
+
+    public class MellaRiaTests
+    {
+        [Fact]
+        public void EmdDataOfAMemberBecomesAnRcsRequestAndItsResultComesBackAsTheCapacityRow()
+        {
+            string root = EmdFolder.Copy();
+            try
+            {
+                XEP_EmdDir.Instance.Create(Path.Combine(root, "B1"));
+                XEP_EmdDir.PrepareDataForSection(1);
+                IXEP_EmdLoadCombiData combi = XEP_EmdDir.GetData().LoadFile.GetLoad().First(c => c.ID == 2);
+                var data = new XEP_MappingCurrentData { m_sectionID = 1, m_origSectionID = 1, m_loadCombiData = combi };
+                data.ResetData();
+                // XEP_ConcreteMemberDataFromSetupMapping is left out: it holds a WPF value converter, which Mono cannot load.
+                var mappings = new XEP_BaseIomMapping[]
+                {
+                    new XEP_ConcreteMaterialMapping(), new XEP_ReinforcementMaterialMapping(), new XEP_CheckMember1DMapping(),
+                    new XEP_StagedCheckSectionMapping(), new XEP_CrossSectionMapping(), new XEP_ReinforcementMapping(),
+                    new XEP_SetupMapping(), new XEP_StagesLoadingMapping(), new XEP_ExtremeInputLoad(),
+                };
+                foreach (var mapping in mappings)
+                {
+                    mapping.Run(data);
+                }
+
+                List<ConcreteCheckResults> results;
+                using (var controller = new IdeaRcsController())
+                {
+                    Assert.True(controller.OpenIdeaProjectFromIdeaOpenModel(data.m_iom, "B1", out OpenMessages messages));
+                    controller.Calculate(null);
+                    results = controller.GetResultOnSection((List<int>)null).Select(s => s.ExtremeResults[data.m_extremeInx]).ToList();
+                }
+
+                var section = XEP_EmdDir.GetPlaceFile().GetSectionsData().First(s => s.ID == 1);
+                SectionResult row = new XEP_CapacityCheckResults().CalculateResultForSectionCombi(section, combi, results);
+                // N_Ed, M_Edy and the diagram utilisation; N_Rd at M_Edy on the tension (+) and compression (-) side
+                Assert.Equal(-70000, row.doubleValues[7]);
+                Assert.Equal(100000, row.doubleValues[8]);
+                Assert.InRange(row.doubleValues[12], 0.4, 0.6);
+                Assert.True(row.doubleValues[1] > 0 && row.doubleValues[4] < -2e6);
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+        }
+    }
+}
+
+namespace OpenModel.Tests
+{
+    using System.Diagnostics;
+    using System.Xml.Serialization;
+
+    public class IdeaCalculationTests
+    {
+        private static int Run(out string output, params string[] args)
+        {
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IdeaCalculation.exe");
+            bool mono = Type.GetType("Mono.Runtime") != null;
+            string arguments = string.Join(" ", args.Select(a => "\"" + a + "\""));
+            var start = new ProcessStartInfo(mono ? "mono" : exe, mono ? "\"" + exe + "\" " + arguments : arguments)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            };
+            using (var process = Process.Start(start))
+            {
+                output = process.StandardOutput.ReadToEnd() + process.StandardError.ReadToEnd();
+                process.WaitForExit();
+                return process.ExitCode;
+            }
+        }
+
+        [Fact]
+        public void TheProgramChecksTheMemberFolderItIsGivenAndWritesOneRowPerSectionCombinationAndCheck()
+        {
+            string root = EmdFolder.Copy();
+            try
+            {
+                string member = Path.Combine(root, "B1");
+                var id = Guid.NewGuid();
+
+                Assert.Equal(0, Run(out string output, member, id.ToString(), "true"));
+
+                XEP_MemberCheckResults results;
+                using (var stream = File.OpenRead(Path.Combine(member, OBVOLOR_MellaRia.ResultsFileName)))
+                {
+                    results = (XEP_MemberCheckResults)new XmlSerializer(typeof(XEP_MemberCheckResults)).Deserialize(stream);
+                }
+
+                Assert.Equal(id, results.ApplicationId);
+                // 3 sections, 2 combinations, the capacity check the settings ask for and the overall check
+                Assert.Equal(12, results.Rows.Count);
+                Assert.Equal(new[] { MellaRia.Infrastructure.XEP_CheckResultsId.CapacityCheck_NM_ULS, MellaRia.Infrastructure.XEP_CheckResultsId.OveralCheck },
+                    results.Rows.Select(r => r.CheckId).Distinct().ToArray());
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+        }
+
+        [Fact]
+        public void ArgumentsThatFailTheValidationEndTheProgramWithoutOutput()
+        {
+            string root = EmdFolder.Copy();
+            try
+            {
+                string member = Path.Combine(root, "B1");
+                string id = Guid.NewGuid().ToString();
+                var invalid = new[]
+                {
+                    new[] { member },
+                    new[] { "B1", id },
+                    new[] { member, "not-a-guid" },
+                    new[] { member, id, "maybe" },
+                    new[] { member, id, "true", "extra" },
+                };
+                foreach (var args in invalid)
+                {
+                    Assert.Equal(0, Run(out string output, args));
+                    Assert.Equal(string.Empty, output);
+                }
+
+                Assert.False(File.Exists(Path.Combine(member, OBVOLOR_MellaRia.ResultsFileName)));
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+        }
+    }
+}
