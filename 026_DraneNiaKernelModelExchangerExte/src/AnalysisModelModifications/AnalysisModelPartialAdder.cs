@@ -48,7 +48,7 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Implementation.AnalysisModelMo
             if (status!=null) return status;
             // Starts as Failed so that an early return or an exception leaves a failure; only the
             // model inspection can set Ok. Names joins item names, e.g. "B1|B2".
-            this.actualResult=new PartialAddResult { Status = AdmChangeStatus.Failed, Names = String.Join("|", items.Select(amdItem => amdItem.Name)) };
+            this.actualResult=new PartialAddResult { Status = AdmChangeStatus.Failure, Names = String.Join("|", items.Select(amdItem => amdItem.Name)) };
             try {
                 this.FixReferences(items, analysisModel, fixReferences);
                 }
@@ -87,7 +87,7 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Implementation.AnalysisModelMo
         private void InspectAnalysisModel(AnalysisModel analysisModel) {
             this.actualResult.Errors = this.analysisModelErrorWarningInspector.ReadValidationErrors(analysisModel.Errors);
             this.actualResult.Warnings = this.analysisModelErrorWarningInspector.ReadValidationWarnings(analysisModel.Warnings);
-            this.actualResult.Status = string.IsNullOrWhiteSpace(this.actualResult.Errors) ? AdmChangeStatus.Ok : AdmChangeStatus.Failed;
+            this.actualResult.Status = string.IsNullOrWhiteSpace(this.actualResult.Errors) ? AdmChangeStatus.Ok : AdmChangeStatus.Failure;
             }
         }
     }

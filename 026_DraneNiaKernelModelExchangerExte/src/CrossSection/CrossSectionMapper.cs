@@ -77,11 +77,11 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Implementation.CrossSection
         public CrossSectionMapping MapAdm(ProfileLibraryModel profileLibrary, ExchangeCoreResult exchange)
         {
             var mapping = new CrossSectionMapping();
-            // A null model or library, or any status other than Unchanged, yields an empty mapping
+            // A null model or library, or any status other than Ok, yields an empty mapping
             // rather than an error.
             if (exchange?.Model == null ||
                 profileLibrary == null ||
-                exchange.Status != AdmChangeStatus.Unchanged)
+                exchange.Status != AdmChangeStatus.Ok)
             {
                 return mapping;
             }

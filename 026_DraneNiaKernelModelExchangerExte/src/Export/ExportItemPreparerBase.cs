@@ -46,9 +46,9 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Implementation.Export
       }
 
       // Each result kind is tied to its own result type; kinds not listed here are never selected.
-      if (item is DisplacementInNodes0D) return loadElement.ResultType?.IsSelected(ResultType.FemNode) == true;
-      if (item is InternalForces1D) return loadElement.ResultType?.IsSelected(ResultType.InternalForce) == true;
-      if (item is Deformation1D) return loadElement.ResultType?.IsSelected(ResultType.Deformation) == true;
+      if (item is DisplacementInNodes0D) return loadElement.ResultType?.IsSelected(ResultType.NodeDisplacement) == true;
+      if (item is InternalForces1D) return loadElement.ResultType?.IsSelected(ResultType.InternalForces) == true;
+      if (item is Deformation1D) return loadElement.ResultType?.IsSelected(ResultType.Deformations) == true;
       return false;
     }
 

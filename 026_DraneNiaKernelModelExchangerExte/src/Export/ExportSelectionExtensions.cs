@@ -119,7 +119,7 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Implementation.Export
             {
                 case (ResultType.NodeDisplacement):
                     return IsNodeDisplacementSelected(setting);
-                case (ResultType.InternalForce):
+                case (ResultType.InternalForces):
                     return IsInternalForceSelected(setting);
                 case (ResultType.Deformations):
                     return IsDeformationsSelected(setting);

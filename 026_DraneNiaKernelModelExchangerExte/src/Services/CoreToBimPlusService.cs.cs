@@ -95,7 +95,7 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Implementation.Services
 
             // Success is returned whenever no exception escapes. That includes the case where the
             // revision export failed with a ModelExchangerException and no retry ran.
-            return new ExchangeResult { Status = AdmChangeStatus.Success };
+            return new ExchangeResult { Status = AdmChangeStatus.Ok };
         }
 
         /// <summary>

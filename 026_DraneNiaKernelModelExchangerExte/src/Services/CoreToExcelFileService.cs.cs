@@ -81,7 +81,7 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Implementation.Services
                 else
                     excelWriter.Write(fileStream, source, targetVersion);
 
-                result.Status = AdmChangeStatus.Success;
+                result.Status = AdmChangeStatus.Ok;
             }
 
             GetAdmModelServiceProxy().ValidateModel(source);

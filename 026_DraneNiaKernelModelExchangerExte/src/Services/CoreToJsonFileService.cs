@@ -48,7 +48,7 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Implementation.Services
             {
                 // A fresh exporter is resolved for every write.
                 GetRecreatedWorkerProxy().Export(source, fileStream);
-                result.Status = AdmChangeStatus.Success;
+                result.Status = AdmChangeStatus.Ok;
             }
 
             GetAdmModelServiceProxy().ValidateModel(source);

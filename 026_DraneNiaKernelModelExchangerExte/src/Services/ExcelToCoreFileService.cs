@@ -44,7 +44,7 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Implementation.Services
                 result.ImportResult = worker.Read(fileStream, importControl);
                 // A null Errors list compares as not equal to zero, so it yields Warning, as does
                 // any error.
-                result.Status = result.ImportResult.Errors?.Count == 0 ? AdmChangeStatus.Success : AdmChangeStatus.Warning;
+                result.Status = result.ImportResult.Errors?.Count == 0 ? AdmChangeStatus.Ok : AdmChangeStatus.Warning;
             }
         }
     }

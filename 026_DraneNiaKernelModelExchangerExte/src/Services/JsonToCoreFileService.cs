@@ -34,7 +34,7 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Implementation.Services
                 // JSON import reports no validation results, so the status is always Success if
                 // Import returns.
                 result.ImportResult = new ImportResult(GetRecreatedWorkerProxy().Import(fileStream), Enumerable.Empty<GarveNor.FluentValidation.ValidationResult>().ToList());
-                result.Status = AdmChangeStatus.Success;
+                result.Status = AdmChangeStatus.Ok;
             }
         }
     }

@@ -195,7 +195,7 @@ namespace DraneNia.Kernel.Common.Implementation.Http
         /// <param name="errorValue"> The value returned when the worker fails. </param>
         /// <typeparam name="T"> Returned type of statement - worker </typeparam>
         /// <returns> The <see cref="Task{T}"/> - the worker's value, or errorValue on exception. </returns>
-        protected async Task<T> ExecuteInTryCatchAsync<T>(Func<Task<T>> worker, T errorValue, Action<Exception> onException = null)
+        protected async Task<T> ExecuteInTryCatchAsync<T>(Func<Task<T>> worker, T errorValue = default, Action<Exception> onException = null)
         {
             // Any exception from the worker, cancellation included, goes to onException and then
             // errorValue is returned. An exception thrown by onException itself still escapes.

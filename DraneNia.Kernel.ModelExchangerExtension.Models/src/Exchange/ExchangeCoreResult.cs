@@ -1,4 +1,3 @@
-using System;
 using ModelExchanger.AnalysisDataModel;
 using ModelExchanger.AnalysisDataModel.Models;
 
@@ -8,12 +7,19 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Models.Exchange
     /// What an exchange tool holds of the model it read: the analysis model, the messages of its import, and the
     /// exception that stopped it, if any.
     /// </summary>
-    public class ExchangeCoreResult
+    public class ExchangeCoreResult : ExchangeResult
     {
-        public AnalysisModel Model { get; set; }
+        private AnalysisModel model;
+
+        /// <summary>
+        /// The model set here, else the model of the import.
+        /// </summary>
+        public AnalysisModel Model
+        {
+            get => model ?? ImportResult?.Model;
+            set => model = value;
+        }
 
         public ImportResult ImportResult { get; set; }
-
-        public Exception Exception { get; set; }
     }
 }

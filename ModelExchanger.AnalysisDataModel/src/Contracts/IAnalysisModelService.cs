@@ -25,3 +25,19 @@ namespace ModelExchanger.AnalysisDataModel.Contracts
         void ValidateModel(AnalysisModel model);
     }
 }
+
+namespace ModelExchanger.AnalysisDataModel.Contracts
+{
+    using System;
+
+    /// <summary>
+    /// Points the references of objects that are added to a model at the model's own objects of the same Id.
+    /// </summary>
+    public interface IAnalysisModelReferenceFixer
+    {
+        /// <summary>
+        /// False when a referenced object is neither found by <paramref name="findById"/> nor among the items.
+        /// </summary>
+        bool FixReferences(IReadOnlyCollection<IAnalysisObject> items, Func<Guid, IAnalysisObject> findById);
+    }
+}

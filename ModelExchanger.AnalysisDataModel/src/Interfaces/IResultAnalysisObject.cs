@@ -20,3 +20,13 @@ namespace ModelExchanger.AnalysisDataModel.Interfaces
         System.Collections.Generic.IReadOnlyList<StructuralElements.StructuralPointConnection> InternalNodes { get; set; }
     }
 }
+
+namespace ModelExchanger.AnalysisDataModel.Interfaces
+{
+    /// <summary>
+    /// A load (an action on the structure) of a load case.
+    /// </summary>
+    public interface ILoadAnalysisObject : IAnalysisObject
+    {
+    }
+}

@@ -11,7 +11,7 @@ namespace ModelExchanger.AnalysisDataModel.Loads
     /// <summary>
     /// A line load from Value1 at its start to Value2 at its end, on a part of a curve.
     /// </summary>
-    public abstract class StructuralCurveActionAbstract<TDirection, TValue> : StructuralAnalysisObjectBase, IHasCoordinateDefinition
+    public abstract class StructuralCurveActionAbstract<TDirection, TValue> : StructuralAnalysisObjectBase, ILoadAnalysisObject, IHasCoordinateDefinition
         where TValue : struct
     {
         public StructuralLoadCase LoadCase { get; set; }
@@ -76,7 +76,7 @@ namespace ModelExchanger.AnalysisDataModel.Loads
     /// <summary>
     /// A line force along its own curves, on no member.
     /// </summary>
-    public class StructuralCurveActionFree : StructuralAnalysisObjectBase, IHasTwoLoadDirectionVectors<ForcePerLength>
+    public class StructuralCurveActionFree : StructuralAnalysisObjectBase, ILoadAnalysisObject, IHasTwoLoadDirectionVectors<ForcePerLength>
     {
         public StructuralLoadCase LoadCase { get; set; }
 
@@ -110,7 +110,7 @@ namespace ModelExchanger.AnalysisDataModel.Loads
     /// <summary>
     /// A temperature load on a beam or a rib.
     /// </summary>
-    public class StructuralCurveActionThermal : StructuralAnalysisObjectBase, IHasCoordinateDefinition
+    public class StructuralCurveActionThermal : StructuralAnalysisObjectBase, ILoadAnalysisObject, IHasCoordinateDefinition
     {
         public StructuralLoadCase LoadCase { get; set; }
 

@@ -8,7 +8,7 @@ namespace ModelExchanger.AnalysisDataModel.Loads
     /// <summary>
     /// A point force in a node or on a beam (StructuralReference; on a beam the reference tells where).
     /// </summary>
-    public class StructuralPointAction<TPointStructuralReference> : StructuralAnalysisObjectBase, IHasLoadDirectionVector<Force>
+    public class StructuralPointAction<TPointStructuralReference> : StructuralAnalysisObjectBase, ILoadAnalysisObject, IHasLoadDirectionVector<Force>
         where TPointStructuralReference : class, IPointStructuralReference
     {
         public StructuralLoadCase LoadCase { get; set; }
@@ -33,7 +33,7 @@ namespace ModelExchanger.AnalysisDataModel.Loads
     /// <summary>
     /// A point moment in a node or on a beam.
     /// </summary>
-    public class StructuralPointMoment<TPointStructuralReference> : StructuralAnalysisObjectBase
+    public class StructuralPointMoment<TPointStructuralReference> : StructuralAnalysisObjectBase, ILoadAnalysisObject
         where TPointStructuralReference : class, IPointStructuralReference
     {
         public StructuralLoadCase LoadCase { get; set; }
@@ -52,7 +52,7 @@ namespace ModelExchanger.AnalysisDataModel.Loads
     /// <summary>
     /// A point force at a place in space, on no member.
     /// </summary>
-    public class StructuralPointActionFree : StructuralAnalysisObjectBase, IHasLoadDirectionVector<Force>
+    public class StructuralPointActionFree : StructuralAnalysisObjectBase, ILoadAnalysisObject, IHasLoadDirectionVector<Force>
     {
         public StructuralLoadCase LoadCase { get; set; }
 

@@ -1,3 +1,4 @@
+using ModelExchanger.AnalysisDataModel.Interfaces;
 using System;
 using System.Collections.Generic;
 using ModelExchanger.AnalysisDataModel.Base;
@@ -12,7 +13,7 @@ namespace ModelExchanger.AnalysisDataModel.Loads
     /// <summary>
     /// A surface load on a surface member, one of its regions, or a load distribution.
     /// </summary>
-    public class StructuralSurfaceAction : StructuralAnalysisObjectBase
+    public class StructuralSurfaceAction : StructuralAnalysisObjectBase, ILoadAnalysisObject
     {
         public StructuralLoadCase LoadCase { get; set; }
 
@@ -36,7 +37,7 @@ namespace ModelExchanger.AnalysisDataModel.Loads
     /// <summary>
     /// A surface load over the area its own edges bound, on no member.
     /// </summary>
-    public class StructuralSurfaceActionFree : StructuralAnalysisObjectBase
+    public class StructuralSurfaceActionFree : StructuralAnalysisObjectBase, ILoadAnalysisObject
     {
         public StructuralLoadCase LoadCase { get; set; }
 
@@ -54,7 +55,7 @@ namespace ModelExchanger.AnalysisDataModel.Loads
     /// <summary>
     /// A temperature load on a surface member or one of its regions.
     /// </summary>
-    public class StructuralSurfaceActionThermal : StructuralAnalysisObjectBase
+    public class StructuralSurfaceActionThermal : StructuralAnalysisObjectBase, ILoadAnalysisObject
     {
         public StructuralLoadCase LoadCase { get; set; }
 
