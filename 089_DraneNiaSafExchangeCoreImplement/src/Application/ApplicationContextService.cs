@@ -93,9 +93,9 @@ namespace DraneNia.SafExchange.Core.Implementation.Application
 
     public void WriteModelOutput(SafExchangeOutputJsonCore data)
     {
-      // The model counts as OK only when an exchange exists with status Changed; a missing
+      // The model counts as OK only when an exchange exists with status Ok; a missing
       // exchange gives false.
-      data.IsModelOk = storeService.Exchange?.Status == AdmChangeStatus.Changed;
+      data.IsModelOk = storeService.Exchange?.Status == AdmChangeStatus.Ok;
       // The mapping can only be OK when the model is OK and no cross-section is left unmapped.
       data.IsMappingOk = data.IsModelOk && !mappingService.GetNotMapped(storeService.CrossSectionMapping).Any();
       fileReaderWriter.WriteApplicationOutputFile(data);

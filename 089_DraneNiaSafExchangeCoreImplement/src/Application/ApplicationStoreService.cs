@@ -6,7 +6,6 @@ namespace DraneNia.SafExchange.Core.Implementation.Application
     using DraneNia.Kernel.ModelExchangerExtension.Models.CrossSection;
     using DraneNia.Kernel.ModelExchangerExtension.Models.Exchange;
     using DraneNia.Kernel.ModelExchangerExtension.Models.MappingRules;
-    using DraneNia.SafExchange.Core.Contracts.Application.Store;
     using DraneNia.SafExchange.Core.Implementation.AppInOut;
     using DraneNia.SafExchange.Core.Implementation.ViewModels.Export;
     using System;

@@ -1,7 +1,6 @@
 using GarveNor.CodeContracts;
 using MvvmCross.IoC;
 using DraneNia.Kernel.Common.Contracts.Application;
-using DraneNia.Kernel.Common.Contracts.Position;
 using DraneNia.Kernel.Common.Models.App;
 using DraneNia.Kernel.ModelExchangerExtension.Contracts;
 using DraneNia.Kernel.ModelExchangerExtension.Contracts.AnalysisModelModifications;

@@ -8,7 +8,6 @@ using GarveNor.CodeContracts;
 
 using DraneNia.Kernel.ApplicationShared.Implementation.Events;
 using DraneNia.Kernel.Common.Contracts.Application;
-using DraneNia.Kernel.Common.Contracts.Application.Communication;
 using DraneNia.Kernel.Common.Contracts.Application.Wpf;
 using DraneNia.Kernel.Common.Contracts.Communication;
 using DraneNia.Kernel.Common.Contracts.Integration;

@@ -11,7 +11,7 @@ namespace DraneNia.Kernel.Common.Models.Application
             InputFileJsonPath = inputFileJsonPath;
         }
 
-        public TInput UserSetting { get; }
+        public TInput UserSetting { get; set; }
 
         public string InputFileJsonPath { get; }
     }

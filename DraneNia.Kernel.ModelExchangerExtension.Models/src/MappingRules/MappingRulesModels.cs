@@ -27,7 +27,7 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Models.MappingRules
     {
         public string Mapped { get; set; }
 
-        public IList<string> SourceNames { get; set; } = new List<string>();
+        public ISet<string> SourceNames { get; set; } = new HashSet<string>();
     }
 
     public class MappingRuleJson

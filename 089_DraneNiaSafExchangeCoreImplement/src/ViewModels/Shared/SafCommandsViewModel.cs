@@ -11,7 +11,6 @@ using DraneNia.Kernel.MvvmCross.Contracts.ViewModels;
 using DraneNia.Kernel.MvvmCross.Implementation.ViewModels;
 using DraneNia.SafExchange.Core.Implementation.Application;
 using DraneNia.SafExchange.Core.Implementation.Events;
-using DraneNia.SafExchange.Core.Implementation.Questions;
 
 using System;
 using System.Linq;
