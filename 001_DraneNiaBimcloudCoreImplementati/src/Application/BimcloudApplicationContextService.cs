@@ -6,7 +6,6 @@ using DraneNia.Bimcloud.Core.Contracts.BimcloudWeb;
 using DraneNia.Bimcloud.Core.Contracts.Store;
 using DraneNia.Bimcloud.Core.Implementation.Events;
 using DraneNia.Kernel.Common.Contracts.Application;
-using DraneNia.Kernel.Common.Contracts.Application.Communication;
 using DraneNia.Kernel.Common.Contracts.Application.Wpf;
 using DraneNia.Kernel.Common.Contracts.Integration;
 using DraneNia.Kernel.Common.Contracts.Logs;

@@ -2,7 +2,6 @@ using DraneNia.Bimcloud.Core.Contracts.Models;
 using DraneNia.Bimcloud.Core.Contracts.Store;
 using DraneNia.Kernel.ApplicationShared.Implementation.Communicator;
 using DraneNia.Kernel.Common.Contracts.Application;
-using DraneNia.Kernel.Common.Contracts.Application.Communication;
 using DraneNia.Kernel.Common.Contracts.Application.Store;
 using DraneNia.Kernel.Common.Contracts.Communication;
 using DraneNia.Kernel.Common.Contracts.Logs;

@@ -60,5 +60,27 @@ namespace DraneNia.Bimcloud.Core.Implementation.Files
 
             return coreToExcelFileService.WriteExcelInVersion(QueryBimcloud.Exchange.Model, safFile.FullName, QueryBimcloud.SafVersion);
         }
+
+        public Stream ReadFileStream(string fileFullPath)
+        {
+            try
+            {
+                return new MemoryStream(File.ReadAllBytes(fileFullPath));
+            }
+            catch (IOException)
+            {
+                return null;
+            }
+        }
+
+        public void SaveStreamAsFile(string directory, Stream stream, string fileName)
+        {
+            Guard.IsNotNull(stream, nameof(stream));
+            if (stream.CanSeek) stream.Position = 0;
+            using (var file = File.Create(Path.Combine(directory, fileName)))
+            {
+                stream.CopyTo(file);
+            }
+        }
     }
 }

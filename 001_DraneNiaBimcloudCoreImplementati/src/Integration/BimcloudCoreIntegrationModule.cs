@@ -16,7 +16,6 @@ using DraneNia.Bimcloud.Core.Implementation.ViewModels.Export;
 using DraneNia.Bimcloud.Core.Implementation.ViewModels.Import;
 using DraneNia.Bimcloud.Core.Implementation.ViewModels.Shared;
 using DraneNia.Kernel.Common.Contracts.Application;
-using DraneNia.Kernel.Common.Contracts.Application.Communication;
 using DraneNia.Kernel.Common.Contracts.Json;
 using DraneNia.Kernel.Common.Implementation.Application;
 using DraneNia.Kernel.Common.Implementation.Ioc;

@@ -93,7 +93,7 @@ namespace DraneNia.Bimcloud.Core.Implementation.Store
         /// <summary>
         /// The exchange counts as done only when it also produced a model.
         /// </summary>
-        public bool IsExchangeOk => Exchange.Status == AdmChangeStatus.Done && Exchange.Model != null;
+        public bool IsExchangeOk => Exchange.Status == AdmChangeStatus.Ok && Exchange.Model != null;
 
         public string UploadFileName => StoreBimcloud.UploadFileName;
         

@@ -125,9 +125,9 @@ namespace DraneNia.Bimcloud.Core.Implementation.ViewModels.Export
 		{
 			get
 			{
-				// Validating and Valid both count as OK, so the OK message also shows before any
+				// Validating and Ok both count as OK, so the OK message also shows before any
 				// export result exists.
-				return this.excelState == AdmChangeStatus.Invalid || this.excelState == AdmChangeStatus.Failed;
+				return this.excelState == AdmChangeStatus.Invalid || this.excelState == AdmChangeStatus.Failure;
 			}
 		}
 
@@ -277,9 +277,9 @@ namespace DraneNia.Bimcloud.Core.Implementation.ViewModels.Export
 				var tortetraSafFile = new FileInfo(Path.Combine(query.WorkingDirectory,"Tortetra_exported_SAF.xlsx"));
 				var result = this.fileReaderWriter.CreateSafFromOutputModelFile(tortetraSafFile);
 				excelState = result.Status;
-				// Any status other than Valid stops here. Invalid and Failed also switch the view
+				// Any status other than Ok stops here. Invalid and Failure also switch the view
 				// to the error message.
-				if (excelState != AdmChangeStatus.Valid)
+				if (excelState != AdmChangeStatus.Ok)
 				{
 					// Result is non-null here, because the Status read above would already have
 					// thrown on null.
