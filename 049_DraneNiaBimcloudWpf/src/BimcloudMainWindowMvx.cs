@@ -1,6 +1,5 @@
 using System.Windows;
 using DraneNia.Bimcloud.Core.Contracts.Application;
-using DraneNia.Bimcloud.Core.Implementation.ViewModels.Main;
 using DraneNia.Kernel.Common.Contracts.Application.Wpf;
 using DraneNia.Kernel.MvvmCross.Wpf.Window;
 

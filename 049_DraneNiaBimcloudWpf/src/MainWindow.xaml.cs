@@ -5,7 +5,6 @@ using MvvmCross.Platforms.Wpf.Views;
 using DraneNia.Bimcloud.Core.Contracts.Application;
 using DraneNia.Kernel.Common.Contracts.Application.Wpf;
 using DraneNia.Kernel.MvvmCross.Wpf.Window;
-using DraneNia.Kernel.MvvmCross.Wpf.Window.SafBackStage.Palette;
 using Telerik.Windows.Controls.MaterialPalette;
 
 namespace DraneNia.Bimcloud.Wpf

@@ -53,6 +53,11 @@ namespace DraneNia.Bimcloud.Core.Contracts.Models
 
         public string Name => IsFile ? FileData.Name : FolderData.Name;
 
+        /// <summary>
+        /// The folder's content is in the tree.
+        /// </summary>
+        public bool IsLoaded { get; set; }
+
         public override string ToString() => Name;
     }
 }
