@@ -34,7 +34,7 @@ namespace BimTools.Tests
         {
             Directory.CreateDirectory(Path.Combine(folder, "storage", "Models"));
             server = new BimcloudServerStandIn(Path.Combine(folder, "storage"), "engineer", "secret");
-            server.Start(MvvmCrossCoreApplication.Instance().ContainerBusiness.Resolve<IPortService>().FindEmptyPortOnLocalHost(47500, 50).FinalPort);
+            server.Start(TestModel.FreePort(47500));
         }
 
         public void Dispose() => server.Dispose();

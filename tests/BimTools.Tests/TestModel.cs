@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using DraneNia.Kernel.Common.Contracts.Ports;
+using DraneNia.Kernel.Common.Implementation.App;
+using DraneNia.Kernel.Common.Integration.Modules;
 using ModelExchanger.AnalysisDataModel;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Enums.Results;
@@ -27,6 +30,14 @@ namespace BimTools.Tests
         public static string Folder()
         {
             return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "BimTools.Tests", Guid.NewGuid().ToString("N"))).FullName;
+        }
+
+        public static int FreePort(int start)
+        {
+            using (var bootstrapper = new BootstrapperBase())
+            {
+                return bootstrapper.Boostrapp<CommonIntegrationModule>().Resolve<IPortService>().FindEmptyPortOnLocalHost(start, 50).FinalPort;
+            }
         }
 
         public static AnalysisModel Create(string name = "Frame")
