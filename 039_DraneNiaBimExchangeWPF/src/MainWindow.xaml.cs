@@ -100,9 +100,9 @@ namespace DraneNia.BimExchange.WPF
 
         private void DimensionChangeForMode(ApplicationBimMode bimMode)
         {
-            // Send and Receive get a narrow 400-pixel window, every other mode 800; height is
+            // Export and ImportCreate get a narrow 400-pixel window, every other mode 800; height is
             // always 600.
-            if (bimMode == ApplicationBimMode.Send || bimMode == ApplicationBimMode.Receive)
+            if (bimMode == ApplicationBimMode.Export || bimMode == ApplicationBimMode.ImportCreate)
             {
                 Width = 400;
             }

@@ -5,7 +5,7 @@ using MvvmCross.Platforms.Wpf.Views;
 using DraneNia.Bimcloud.Core.Contracts.Application;
 using DraneNia.Kernel.Common.Contracts.Application.Wpf;
 using DraneNia.Kernel.MvvmCross.Wpf.Window;
-using Telerik.Windows.Controls.MaterialPalette;
+using DraneNia.Kernel.MvvmCross.Wpf.Window.SafBackStage.Palette;
 
 namespace DraneNia.Bimcloud.Wpf
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
+using DraneNia.Kernel.ModelExchangerExtension.Models.BimPlus;
 using DraneNia.Kernel.ModelExchangerExtension.Models.Export;
 using DraneNia.Kernel.ModelExchangerExtension.Models.Exchange;
 using DraneNia.Kernel.ModelExchangerExtension.Models.MappingRules;
@@ -172,6 +173,19 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Contracts.Services
     public interface ICoreToBimPlusService
     {
         Task<ExchangeResult> ExportAsync(AnalysisModel model, BimPlusApiConnectionInfo bimPlusApiConnectionInfo, RevisionInfo revisionInfo = null);
+
+        CoreToBimPlusConfiguration ConfigurationProperties { get; }
+
+        /// <summary>
+        /// Exports the model; a failure comes back as Error with its message.
+        /// </summary>
+        Task<ExchangeResult> ExportToBimPlus(AnalysisModel model, BimPlusApiConnectionInfo bimPlusApiConnectionInfo, ExportSetting exportSetting, string startDirectory, CancellationToken cancellationToken);
+
+        /// <summary>
+        /// As ExportToBimPlus; when checking, a model whose objects of one kind share a name is not exported and
+        /// comes back as InvalidChange with the names in its message.
+        /// </summary>
+        Task<ExchangeResult> ExportToBimPlusCheckDuplicatedNames(AnalysisModel model, BimPlusApiConnectionInfo bimPlusApiConnectionInfo, ExportSetting exportSetting, string startDirectory, CancellationToken cancellationToken, bool isCheckingDuplicatedNames);
 
         Task FixRevisionAfterExportAsync(Guid? divisionId, RevisionInfo revisionInfo, Func<Guid, CancellationToken, Task<BimPlusApiRevision[]>> getDivisionRevisionsFunc, Func<Guid, string, string, CancellationToken?, Task> updateRevisionInfo);
     }

@@ -2,22 +2,24 @@
 // Material theme, which every themed control reads.
 using System.Windows.Media;
 
-namespace Telerik.Windows.Controls.MaterialPalette
+namespace Telerik.Windows.Controls
 {
-    public static class Palette
+    public class MaterialPalette
     {
-        public static FontFamily FontFamily { get; set; }
+        public static MaterialPalette Palette { get; } = new MaterialPalette();
 
-        public static double FontSizeS { get; set; }
+        public FontFamily FontFamily { get; set; }
 
-        public static double FontSize { get; set; }
+        public double FontSizeS { get; set; }
 
-        public static double FontSizeL { get; set; }
+        public double FontSize { get; set; }
 
-        public static Color MainColor { get; set; }
+        public double FontSizeL { get; set; }
 
-        public static Color AlternativeColor { get; set; }
+        public Color MainColor { get; set; }
 
-        public static Color PrimaryNormalColor { get; set; }
+        public Color AlternativeColor { get; set; }
+
+        public Color PrimaryNormalColor { get; set; }
     }
 }

@@ -54,6 +54,8 @@ namespace DraneNia.BimExchange.Core.Implementation.Application
 
         public IBimExchangeSetting Setting => this.bimExchangeSetting;
 
+        public string StartDirectory => AppDomain.CurrentDomain.BaseDirectory;
+
         public IBimExchangeApplicationEventHandlers EventHandlers { get; }
 
         public void InitializeContext(BimExchangeApplicationContext context)

@@ -4,7 +4,6 @@ using System.Linq;
 using GarveNor.CodeContracts;
 using ModelExchanger.AnalysisDataModel.Models;
 using DraneNia.BimExchange.Core.Contracts.Application;
-using DraneNia.BimExchange.Core.Contracts.CoreModel;
 using DraneNia.BimExchange.Core.Implementation.ViewModels.Export;
 using DraneNia.BimExchange.Core.Models.AppInOut;
 using DraneNia.BimExchange.Core.Models.Events;
@@ -66,6 +65,8 @@ namespace DraneNia.BimExchange.Core.Implementation.CoreModel
         #region Public Methods
 
         public ExchangeCoreResult ActualExportModel { get; private set; }
+
+        public AnalysisModel Result => GetModelForExport();
 
         public BimPlusExportAdmModelInfo GetExportModelBusyInfo()
         {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using ModelExchanger.AnalysisDataModel.Result;
+using DraneNia.BimExchange.Core.Implementation.ViewModels.Export;
 using MvvmCross.Commands;
 using DraneNia.BimExchange.Core.Contracts.Application;
 using DraneNia.BimExchange.Core.Implementation.Authentication;

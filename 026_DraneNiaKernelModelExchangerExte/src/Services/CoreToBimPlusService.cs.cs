@@ -8,7 +8,9 @@ using ModelExchanger.BimPlus.Conversion.Contracts;
 using ModelExchanger.Excel.Conversion.Contracts;
 using DraneNia.Kernel.ModelExchangerExtension.Contracts.Ioc;
 using DraneNia.Kernel.ModelExchangerExtension.Contracts.Services;
+using DraneNia.Kernel.ModelExchangerExtension.Models.BimPlus;
 using DraneNia.Kernel.ModelExchangerExtension.Models.Exchange;
+using DraneNia.Kernel.ModelExchangerExtension.Models.Export;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
@@ -55,6 +57,35 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Implementation.Services
 
             // Just to make it readable (just one parameter call to BimPlus to update revision name and description):
             await updateRevisionInfo(lastRevision.Id, revisionInfo.Name, revisionInfo.Description, token);
+        }
+
+        public CoreToBimPlusConfiguration ConfigurationProperties { get; } = new CoreToBimPlusConfiguration();
+
+        public Task<ExchangeResult> ExportToBimPlus(AnalysisModel model, BimPlusApiConnectionInfo bimPlusApiConnectionInfo, ExportSetting exportSetting, string startDirectory, System.Threading.CancellationToken cancellationToken)
+        {
+            return ExportToBimPlusCheckDuplicatedNames(model, bimPlusApiConnectionInfo, exportSetting, startDirectory, cancellationToken, false);
+        }
+
+        public async Task<ExchangeResult> ExportToBimPlusCheckDuplicatedNames(AnalysisModel model, BimPlusApiConnectionInfo bimPlusApiConnectionInfo, ExportSetting exportSetting, string startDirectory,
+            System.Threading.CancellationToken cancellationToken, bool isCheckingDuplicatedNames)
+        {
+            if (isCheckingDuplicatedNames && model != null)
+            {
+                var duplicated = model.Where(item => item.Name != null).GroupBy(item => new { Type = item.GetType().Name, item.Name }).Where(group => group.Count() > 1)
+                    .Select(group => $"{group.Key.Type} '{group.Key.Name}'").ToList();
+                if (duplicated.Any())
+                    return new ExchangeResult { Status = AdmChangeStatus.InvalidChange, Message = string.Join(Environment.NewLine, duplicated) };
+            }
+
+            cancellationToken.ThrowIfCancellationRequested();
+            try
+            {
+                return await ExportAsync(model, bimPlusApiConnectionInfo).ConfigureAwait(false);
+            }
+            catch (Exception exception)
+            {
+                return new ExchangeResult { Status = AdmChangeStatus.Error, Message = exception.Message, Exception = exception };
+            }
         }
 
         public async Task<ExchangeResult> ExportAsync(AnalysisModel model, BimPlusApiConnectionInfo bimPlusApiConnectionInfo,

@@ -1,5 +1,4 @@
 using DraneNia.BimExchange.Core.Models.AppInOut;
-using DraneNia.BimExchange.Core.Contracts.Core;
 
 using System.Windows.Controls;
 

@@ -138,3 +138,14 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Models.BimPlus
         public bool IsValid { get; set; }
     }
 }
+
+namespace DraneNia.Kernel.ModelExchangerExtension.Models.BimPlus
+{
+    /// <summary>
+    /// How an export to BIM+ runs: whether it first checks that the structural names are unique.
+    /// </summary>
+    public class CoreToBimPlusConfiguration
+    {
+        public bool IsCheckingDuplicatedNames { get; set; } = true;
+    }
+}

@@ -145,6 +145,19 @@ namespace DraneNia.Kernel.MvvmCross.Implementation.ViewModels
         public bool CanNavigateBack => CanNavigateBackExecute?.Invoke() ?? true;
 
         public override void Prepare(TParameter parameter) => base.Prepare(Guard.IsNotNull(parameter, nameof(parameter)));
+
+        /// <summary>
+        /// Removes what the view model registered; runs when its view is destroyed.
+        /// </summary>
+        public virtual void Unregister()
+        {
+        }
+
+        public override void ViewDestroy(bool viewFinishing = true)
+        {
+            base.ViewDestroy(viewFinishing);
+            if (viewFinishing) Unregister();
+        }
     }
 
     /// <summary>
@@ -224,5 +237,16 @@ namespace DraneNia.Kernel.MvvmCross.Implementation.ViewModels
             await base.Initialize().ConfigureAwait(false);
             await startService.StartAsync().ConfigureAwait(false);
         }
+    }
+}
+
+namespace DraneNia.Kernel.MvvmCross.Implementation.ViewModels
+{
+    /// <summary>
+    /// A navigation parameter that tells where its view model goes back to.
+    /// </summary>
+    public interface IViewModelContextNavigationBack
+    {
+        Func<Task<bool>> NavigationCallBack { get; set; }
     }
 }

@@ -25,6 +25,8 @@ namespace ModelExchanger.AnalysisDataModel.Models
 
         public StructuralAnalysisModel StructuralAnalysisModel { get; }
 
+        public int Count => items.Count;
+
         /// <summary>
         /// Errors found by the last validation.
         /// </summary>

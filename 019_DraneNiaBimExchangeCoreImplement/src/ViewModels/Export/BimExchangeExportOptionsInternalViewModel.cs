@@ -57,7 +57,7 @@ namespace DraneNia.BimExchange.Core.Implementation.ViewModels.Export
                                         (data) => { this.Results.LoadCaseExport = data; },
                                         Kernel.ModelExchangerExtension.Models.Export.LoadExportStatus.All,
                                         Kernel.ModelExchangerExtension.Models.Export.LoadExportStatus.None,
-                                        Kernel.ModelExchangerExtension.Models.Export.LoadExportStatus.Selection);
+                                        Kernel.ModelExchangerExtension.Models.Export.LoadExportStatus.Selected);
            
             this.Combinations = new BimExchangeExportOptionsOneGroupViewModel<StructuralLoadCombination, Kernel.ModelExchangerExtension.Models.Export.LoadExportStatus>(
                                         prepareExportedLoadElementsSelectionFromViewModel,
@@ -65,7 +65,7 @@ namespace DraneNia.BimExchange.Core.Implementation.ViewModels.Export
                                         (data) => { this.Results.CombinationExport = data; },
                                         Kernel.ModelExchangerExtension.Models.Export.LoadExportStatus.All,
                                         Kernel.ModelExchangerExtension.Models.Export.LoadExportStatus.None,
-                                        Kernel.ModelExchangerExtension.Models.Export.LoadExportStatus.Selection);
+                                        Kernel.ModelExchangerExtension.Models.Export.LoadExportStatus.Selected);
 
             // The result groups get a getter for the whole result setting rather than a single
             // value.
@@ -96,7 +96,7 @@ namespace DraneNia.BimExchange.Core.Implementation.ViewModels.Export
         /// </summary>
         public void PrepareLoadCase()
         {
-            this.exportSelectionExtensions.SetSelectionAll(this.Results, Kernel.ModelExchangerExtension.Models.Export.ExportLoadType.LoadCases, this.LoadCases.CanIncludeAll);            
+            this.exportSelectionExtensions.SetSelectionAll(this.Results, Kernel.ModelExchangerExtension.Models.Export.ExportLoadType.LoadCase, this.LoadCases.CanIncludeAll);            
             if (this.LoadCases.SelectedItems != null && this.LoadCases.CanIncludeSelection)
             {
                 foreach (var item in this.LoadCases.SelectedItems)
@@ -113,7 +113,7 @@ namespace DraneNia.BimExchange.Core.Implementation.ViewModels.Export
         /// </summary>
         public void PrepareCombination()
         {
-            this.exportSelectionExtensions.SetSelectionAll(this.Results, Kernel.ModelExchangerExtension.Models.Export.ExportLoadType.Combinations, this.Combinations.CanIncludeAll);
+            this.exportSelectionExtensions.SetSelectionAll(this.Results, Kernel.ModelExchangerExtension.Models.Export.ExportLoadType.Combination, this.Combinations.CanIncludeAll);
             
             if (this.Combinations.SelectedItems != null && this.Combinations.CanIncludeSelection)
             {

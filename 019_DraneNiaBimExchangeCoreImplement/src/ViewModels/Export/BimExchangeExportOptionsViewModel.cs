@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using DraneNia.BimExchange.Core.Contracts.Application;
 using DraneNia.BimExchange.Core.Implementation.CoreModel;
-using DraneNia.BimExchange.Core.Implementation.Extensions;
 using DraneNia.BimExchange.Core.Models.Events;
 using DraneNia.Kernel.Common.Contracts.Application;
 using DraneNia.Kernel.Common.Implementation.CallBacks;

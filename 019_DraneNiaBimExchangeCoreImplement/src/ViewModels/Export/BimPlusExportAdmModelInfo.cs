@@ -3,7 +3,6 @@ using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using DraneNia.BimExchange.Core.Contracts.Application;
 using DraneNia.BimExchange.Core.Implementation.CoreModel;
-using DraneNia.BimExchange.Core.Implementation.Extensions;
 using DraneNia.Kernel.Common.Contracts.Application;
 using DraneNia.Kernel.Common.Models.App;
 using DraneNia.Kernel.ModelExchangerExtension.Models.BimPlus;

@@ -1,4 +1,3 @@
-using DraneNia.BimExchange.Core.Contracts.Import;
 using DraneNia.BimExchange.Core.Implementation.ViewModels.ModelInformations;
 using DraneNia.BimExchange.Core.Implementation.ViewModels.Menu;
 using DraneNia.BimExchange.Core.Models.Events;

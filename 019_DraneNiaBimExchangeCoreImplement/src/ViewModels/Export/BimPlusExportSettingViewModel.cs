@@ -24,7 +24,6 @@ namespace DraneNia.BimExchange.Core.Implementation.ViewModels.Export
     using DraneNia.BimExchange.Core.Implementation.CoreModel;
     using DraneNia.BimExchange.Core.Implementation.ViewModels.BimPlus;
     using DraneNia.Kernel.ModelExchangerExtension.Contracts.AnalysisModelModifications;
-    using DraneNia.Kernel.MvvmCross.Integration.ViewToViewModelNaming;
     using DraneNia.BimExchange.Core.Models.ViewModel;
     /// <summary>
     /// View model for the bim plus settings.

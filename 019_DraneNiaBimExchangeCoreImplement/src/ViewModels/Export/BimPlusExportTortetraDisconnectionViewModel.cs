@@ -138,7 +138,7 @@ namespace DraneNia.BimExchange.Core.Implementation.ViewModels.Export
        
             // Undefine means the write has not reached a final state, so the dialog stays in its
             // started state.
-            if (coreModelChangedEventPayLoad.ModelInPayload.ModelWriteStatus == ModelWriteStatus.Undefine)
+            if (coreModelChangedEventPayLoad.ModelInPayload.ModelWriteStatus == ModelWriteStatus.Undefined)
             {
                 return;
             }
@@ -146,8 +146,8 @@ namespace DraneNia.BimExchange.Core.Implementation.ViewModels.Export
             // colour.
             operationFinished = true;    
             Status = "Disconnection finished";
-            DialogHeader = coreModelChangedEventPayLoad.ModelInPayload.ModelWriteStatus == ModelWriteStatus.Succeeded ? "Disconnection finished successfully !" : "Disconnection finished with error !";
-            OperationColor = coreModelChangedEventPayLoad.ModelInPayload.ModelWriteStatus == ModelWriteStatus.Succeeded ? "LawnGreen" : "Red";
+            DialogHeader = coreModelChangedEventPayLoad.ModelInPayload.ModelWriteStatus == ModelWriteStatus.Connected ? "Disconnection finished successfully !" : "Disconnection finished with error !";
+            OperationColor = coreModelChangedEventPayLoad.ModelInPayload.ModelWriteStatus == ModelWriteStatus.Connected ? "LawnGreen" : "Red";
             // Needed because OperationColor and IsOperationFinished have no change notification of
             // their own.
             this.RaiseAllPropertiesChanged();

@@ -2,21 +2,15 @@ namespace DraneNia.BimExchange.Core.Implementation.ViewModels.Export
 {
     using System;
     using GarveNor.Events;
-    using Ioc;
-    using Ioc.IoC;
     using ModelExchanger.BimPlus.Client.Contracts;
     using ModelExchanger.BimPlus.Client.Models;
     using ModelExchanger.BimPlus.Conversion.Contracts;
-    using ModelExchanger.BimPlus.Conversion.Models;
     using MvvmCross.ViewModels;
     using GarveNor.CodeContracts;
     using System.Resources;
-    using DraneNia.Kernel.MvvmCross.Implementation.ViewNames;
-    using MvvmCross.ViewModels.Result;
     using DraneNia.Kernel.MvvmCross.Contracts.Ioc;
     using DraneNia.Kernel.MvvmCross.Contracts.ViewModels;
     using DraneNia.Kernel.ModelExchangerExtension.Models.BimPlus;
-    using DraneNia.Kernel.MvvmCross.Integration.ViewToViewModelNaming;
     using DraneNia.BimExchange.Core.Implementation.ViewModels.ExportImport;
     using System.Threading.Tasks;
     using DraneNia.Kernel.ModelExchangerExtension.Contracts.Ioc;
@@ -155,7 +149,7 @@ namespace DraneNia.BimExchange.Core.Implementation.ViewModels.Export
                 // CancelTokenSource.
                 exchangeResult = await bimPlusToCore.ExportToBimPlusCheckDuplicatedNames(coreModelService.Result, parameter.BimPlusApiConnectionInfo, appContextService.Setting?.BimPlusExportSettings, this.appContextService.StartDirectory, default, true);
 
-                if (exchangeResult.Status == ExchangeResultStatus.IntegrityCheckError)
+                if (exchangeResult.Status == AdmChangeStatus.InvalidChange)
                 {
                     // Marked finished while the duplicate-name dialog is open, so the progress
                     // display shows 100 during the dialog.
@@ -187,11 +181,11 @@ namespace DraneNia.BimExchange.Core.Implementation.ViewModels.Export
             // An integrity error on the second pass, or an exchange error on either path, leads to
             // the error screen; any other status, apart from Completed, leaves the dialog as it
             // is.
-            if (exchangeResult.Status == ExchangeResultStatus.IntegrityCheckError || exchangeResult.Status == ExchangeResultStatus.ExchangeError)
+            if (exchangeResult.Status == AdmChangeStatus.InvalidChange || exchangeResult.Status == AdmChangeStatus.Error)
             {
                 this.authenticationService.Navigation.Navigate<BimPlusExportErrorViewModel>();
             }
-            else if (exchangeResult.Status == ExchangeResultStatus.Completed)
+            else if (exchangeResult.Status == AdmChangeStatus.Ok)
             {
                 this.DialogHeader = "Upload finished successfully !";
                 await this.RaiseAllPropertiesChanged();

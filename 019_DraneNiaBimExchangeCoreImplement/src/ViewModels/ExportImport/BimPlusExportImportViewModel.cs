@@ -17,6 +17,11 @@ namespace DraneNia.BimExchange.Core.Implementation.ViewModels.ExportImport
         where TParameter : IViewModelContextNavigationBack
     {
         private string status = "Exchange BIM+ started .....";
+
+        /// <summary>
+        /// Cancels the running exchange.
+        /// </summary>
+        protected System.Threading.CancellationTokenSource CancelTokenSource { get; set; } = new System.Threading.CancellationTokenSource();
         private bool isOperationOk;
         private bool isOperationFinished;
         protected readonly IBimExchangeApplicationContextService appContextService;

@@ -4,7 +4,6 @@ using DraneNia.BimExchange.Core.Contracts.Application;
 using DraneNia.BimExchange.Core.Implementation.Authentication;
 using DraneNia.BimExchange.Core.Implementation.ViewModels.BimPlus;
 using DraneNia.BimExchange.Core.Implementation.ViewModels.ModelInformations;
-using DraneNia.BimExchange.Core.Models.BimPlus;
 using DraneNia.BimExchange.Core.Models.ViewModel;
 using DraneNia.Kernel.ModelExchangerExtension.Contracts.BimPlus;
 using DraneNia.Kernel.MvvmCross.Contracts.Ioc;

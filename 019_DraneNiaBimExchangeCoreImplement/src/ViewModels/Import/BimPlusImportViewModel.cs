@@ -73,7 +73,7 @@ namespace DraneNia.BimExchange.Core.Implementation.ViewModels.Import
         /// <summary>
         /// Opening is allowed only after the service reports a successful write.
         /// </summary>
-        public bool CanModelFileBeOpen => this.coreModelService?.ModelWriteStatus == Models.AppInOut.ModelWriteStatus.Ok;
+        public bool CanModelFileBeOpen => this.coreModelService?.ModelWriteStatus == Models.AppInOut.ModelWriteStatus.Connected;
 
         /// <summary>
         /// A placeholder until a download sets the path; it is not an existing file, so the open

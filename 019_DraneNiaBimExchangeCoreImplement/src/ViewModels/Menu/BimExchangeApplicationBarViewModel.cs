@@ -139,7 +139,7 @@ namespace DraneNia.BimExchange.Core.Implementation.ViewModels.Menu
             }
 
             if (this.appContextService.Setting.GetBimMode() == ApplicationBimMode.Connected &&
-                this.coreModelService.ModelWriteStatus == ModelWriteStatus.Unset)
+                this.coreModelService.ModelWriteStatus == ModelWriteStatus.Undefined)
             {
                 return false;
             }

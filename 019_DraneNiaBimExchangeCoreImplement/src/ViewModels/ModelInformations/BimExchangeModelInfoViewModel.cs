@@ -29,7 +29,7 @@ namespace DraneNia.BimExchange.Core.Implementation.ViewModels.ModelInformations
         /// <summary>
         /// Placeholder shown until the first refresh replaces it with the service's status text.
         /// </summary>
-        private string modelStatus = $"{nameof(ModelWriteStatus)}:{ModelWriteStatus.Unset}";
+        private string modelStatus = $"{nameof(ModelWriteStatus)}:{ModelWriteStatus.Undefined}";
         private string modelPath = "...";
 
         public BimExchangeModelInfoViewModel(
@@ -152,7 +152,7 @@ namespace DraneNia.BimExchange.Core.Implementation.ViewModels.ModelInformations
             new MvxCommand(() => { Process.Start("explorer.exe", this.ModelDirectoryShared); },
                 () => Directory.Exists(this.ModelDirectoryShared));
 
-        public bool CanModelFileBeOpen => this.coreModelService?.ModelWriteStatus == ModelWriteStatus.OK;
+        public bool CanModelFileBeOpen => this.coreModelService?.ModelWriteStatus == ModelWriteStatus.Connected;
 
         public bool CanErrorFileBeOpen => this.coreModelService?.ModelWriteStatus == ModelWriteStatus.Error;
 
@@ -163,7 +163,7 @@ namespace DraneNia.BimExchange.Core.Implementation.ViewModels.ModelInformations
         private void CoreModelChangedHandler()
         {
             this.ModelStatus = this.coreModelService?.ModelStatus;
-            if (this.coreModelService?.ModelWriteStatus == ModelWriteStatus.OK)
+            if (this.coreModelService?.ModelWriteStatus == ModelWriteStatus.Connected)
             {
                 this.ModelPath = Path.GetFileName(this.coreModelService?.ModelPath);
             }

@@ -1,4 +1,3 @@
-using DraneNia.BimExchange.Core.Contracts.Core;
 
 namespace DraneNia.BimExchange.WPF.Views.Import
 {

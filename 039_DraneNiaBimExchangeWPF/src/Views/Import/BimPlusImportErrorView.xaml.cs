@@ -1,8 +1,5 @@
-using DraneNia.BimExchange.Core.Models.AppInOut.Import;
-using DraneNia.BimExchange.Core.Contracts.Core;
 
 
-using MvvmCross.Binding.Extensions;
 
 namespace DraneNia.BimExchange.WPF.Views.Import
 {

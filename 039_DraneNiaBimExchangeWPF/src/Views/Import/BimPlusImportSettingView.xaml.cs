@@ -1,4 +1,3 @@
-using DraneNia.BimExchange.Core.Models.AppInOut.Import;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,5 +1,3 @@
-using DraneNia.BimExchange.Core.Models.AppInOut.Application;
-using DraneNia.BimExchange.Core.Contracts.Core;
 using System;
 using System.Collections.Generic;
 using System.Windows;

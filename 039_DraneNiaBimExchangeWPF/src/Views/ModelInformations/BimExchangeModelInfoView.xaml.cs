@@ -1,6 +1,3 @@
-using MvvmCross.Binding.Extensions;
-using DraneNia.BimExchange.Core.Models.AppInOut.Result;
-using DraneNia.BimExchange.Core.Contracts.Core;
 
 namespace DraneNia.BimExchange.WPF.Views.ModelInformations
 {
