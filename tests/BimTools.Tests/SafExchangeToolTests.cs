@@ -1,4 +1,14 @@
+using System;
 using System.IO;
+using System.Threading;
+using DraneNia.Kernel.Common.Contracts.Communication;
+using DraneNia.Kernel.Common.Implementation.App;
+using DraneNia.Kernel.Common.Integration.Modules;
+using DraneNia.Kernel.Common.Models.ApplicationsIO.Shared;
+using DraneNia.Kernel.ModelExchangerExtension.Models.Exchange;
+using DraneNia.SafExchange.Core.Implementation.ViewModels.Export;
+using ModelExchanger.AnalysisDataModel.StructuralElements;
+using ModelExchanger.Tools.Excel;
 using System.Linq;
 using DraneNia.Kernel.Common.Implementation.Application;
 using DraneNia.Kernel.Common.Models.App;
@@ -16,6 +26,75 @@ namespace BimTools.Tests
     public class SafExchangeToolTests
     {
         private readonly string folder = TestModel.Folder();
+
+        [Fact]
+        public void HostSwitchesTheToolOverThePipeAndGetsItsModelAsSafInTheChosenVersion()
+        {
+            var key = Guid.NewGuid().ToString("N");
+            var input = new SafExchangeInputJsonCore
+            {
+                WorkingDirectory = Directory.CreateDirectory(Path.Combine(folder, "work")).FullName,
+                WorkingDirectoryShared = Directory.CreateDirectory(Path.Combine(folder, "shared")).FullName,
+                IsExport = true,
+                ConnectionKey = key,
+            };
+            var inputPath = ToolHost.WriteInput(input.WorkingDirectory, input);
+            var outputPath = Path.Combine(input.WorkingDirectory, input.OutputFileName);
+            var saf = Path.Combine(folder, "exported.xlsx");
+            using (var bootstrapper = new BootstrapperBase())
+            using (var host = bootstrapper.Boostrapp<CommonIntegrationModule>().Resolve<IPipeServer>())
+            {
+                var asked = new ManualResetEventSlim();
+                host.RegisterMessageCallback(SafExchangeInputJsonCoreBase.StartTortetraJsonExportPipeMsgName(), () =>
+                {
+                    MvvmCrossCoreApplication.Instance().ContainerBusiness.Resolve<ICoreToJsonFileService>().WriteJson(TestModel.Create(), input.AdmTortetraExportFileFullPath());
+                    input.TortetraModelExportInfo.IsOk = true;
+                    ToolHost.WriteInput(input.WorkingDirectory, input);
+                    asked.Set();
+                    host.Write(SafExchangeInputJsonCoreBase.TortetraJsonExportFinishedPipeMsgName());
+                });
+                host.RegisterDefaultMessageCallback(message => { });
+                var hostRun = host.StartAsync(key);
+                var tool = new ToolHost().Start<SafExchangeApplication>(new SafExchangeApplicationStartUp(MvvmCrossCoreApplication.Instance(), new ApplicationStateExporter<SafExchangeOutputJsonCore>()), inputPath);
+                host.Write(host.ServerRegistrationReadyMsg);
+                host.Write(host.ConTextSwitchShowName);
+                var shown = Poll(() => ToolHost.Read<SafExchangeOutputJsonCore>(outputPath).ApplicationViewState == ApplicationViewState.Started);
+                tool.Provider.Resolve<ISafExchangeExternal>().ConnectResult(payload => new SaveFileEventResult { FileFullPath = saf, IsValid = true }, typeof(SaveFileEventPayload));
+                var export = tool.Screen<SafExportComposedViewModel>().SafFileExportViewModel;
+                export.IsAutoSafOpen = false;
+                export.SafVersionSelected = export.SafVersions.Single(version => version.UserVersion == "2.0.0");
+                export.ExportCommand.Execute();
+                var written = asked.Wait(TimeSpan.FromSeconds(30)) && Poll(() => File.Exists(saf) && !export.IsExportRunning);
+                var read = MvvmCrossCoreApplication.Instance().ContainerBusiness.Resolve<IExcelToCoreFileService>().ReadExcel(saf);
+
+                Assert.True(shown);
+                Assert.True(written);
+                Assert.Equal(AdmChangeStatus.Ok, read.Status);
+                Assert.Equal(3, read.Model.OfType<StructuralPointConnection>().Count());
+                var excel = new ExcelWrapper();
+                excel.Open(new MemoryStream(File.ReadAllBytes(saf)));
+                excel.SetCurrentWorksheet("Info");
+                Assert.Equal("2.0.0", excel.GetStringValue(1, 2));
+            }
+        }
+
+        private static bool Poll(Func<bool> condition)
+        {
+            for (var attempt = 0; attempt < 300; attempt++)
+            {
+                try
+                {
+                    if (condition()) return true;
+                }
+                catch (IOException)
+                {
+                }
+
+                Thread.Sleep(100);
+            }
+
+            return false;
+        }
 
         [Fact]
         public void SafFileOpensMapsItsCrossSectionsWithARuleFromTheLibraryAndIsAccepted()
