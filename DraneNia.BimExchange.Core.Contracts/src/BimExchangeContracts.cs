@@ -106,7 +106,7 @@ namespace DraneNia.BimExchange.Core.Contracts.Application
         bool IsSharedReady();
 
         /// <summary>
-        /// The host wrote its model again, and with it the BIM+ connection of its file: that is read again.
+        /// The host wrote its model again.
         /// </summary>
         void IsModelWriteStatusChangedCallBack();
 

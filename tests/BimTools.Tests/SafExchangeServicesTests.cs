@@ -7,7 +7,10 @@ using DraneNia.Kernel.ModelExchangerExtension.Contracts.AnalysisModelModificatio
 using DraneNia.Kernel.ModelExchangerExtension.Contracts.Saf;
 using DraneNia.Kernel.ModelExchangerExtension.Contracts.Services;
 using DraneNia.Kernel.ModelExchangerExtension.Integration.Modules;
+using DraneNia.Kernel.ModelExchangerExtension.Contracts.Export;
 using DraneNia.Kernel.ModelExchangerExtension.Models.Exchange;
+using DraneNia.Kernel.ModelExchangerExtension.Models.Export;
+using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.Libraries;
 using ModelExchanger.AnalysisDataModel.Results.OneD;
 using ModelExchanger.AnalysisDataModel.Results.OneD.Magnitudes;
@@ -69,6 +72,29 @@ namespace BimTools.Tests
             Assert.Equal(AdmChangeStatus.Warning, read.Status);
             Assert.Contains("Worksheet: 'StructuralPointConnection', name: 'N1'", text);
             Assert.Contains("has the same value as on row", text);
+        }
+
+        [Fact]
+        public void ExportPreparationKeepsTheChosenLoadResultsAndLeavesLoadsOut()
+        {
+            var model = TestModel.Create();
+            var selection = container.Resolve<IExportSelectionExtensions>();
+            var setting = new ExportSetting { CanExportLoad = false };
+            selection.PrepareDefaultLoadItems(setting.Results, model);
+            setting.Results.CanExportResults = true;
+            setting.Results.CombinationExport = LoadExportStatus.Selected;
+            setting.Results.OneD.CanExportResults = true;
+            setting.Results.OneD.CanExportInternalForces = true;
+            setting.Results.OneD.CanExportFirstLastSection = true;
+            selection.SelectItem(setting.Results, model.OfType<StructuralLoadCombination>().Single().Id);
+
+            var prepared = container.Resolve<IExportModelPreparer>().PrepareModel(model, setting);
+            var beam = prepared.OfType<StructuralCurveMember>().Single(member => member.Name == "B1");
+
+            Assert.Equal(new[] { "LC1", "CO1" }, setting.Results.Loads.Values.Select(load => load.Name));
+            Assert.Equal("CO1", beam.Results.Single().LoadTypeName);
+            Assert.Equal(new[] { 0d, 6d }, beam.Results.Single().Sections.Select(section => section.X));
+            Assert.Equal(model.Count(), prepared.Count());
         }
 
         [Fact]

@@ -48,9 +48,19 @@ namespace DraneNia.BimExchange.Core.Implementation.Application
 
         public bool IsSharedReady() => context != null;
 
-        public void IsModelWriteStatusChangedCallBack() => bimPlusSetting.SetWorkingDirectory(UserSetting.Shared.WorkingSharedDirectory);
+        /// <summary>
+        /// The BIM+ setting stays as the tool keeps it: it was read at the start and the tool writes each change.
+        /// </summary>
+        public void IsModelWriteStatusChangedCallBack()
+        {
+        }
 
-        public void PrepareForReLoad() => bimPlusSetting.SetWorkingDirectory(UserSetting.Shared.WorkingSharedDirectory);
+        /// <summary>
+        /// A reload keeps the user's BIM+ setting and export setting.
+        /// </summary>
+        public void PrepareForReLoad()
+        {
+        }
 
         public string GetWorkingDirectoryFullPath() => UserSetting.Shared.WorkingDirectory;
 

@@ -120,13 +120,13 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Models.Export
         public void AddItemForExport(ExportLoadElement element) => Loads[element.Id] = element;
 
         /// <summary>
-        /// The offered load of that name; a result of an action load is looked up among the load cases, of a
-        /// reaction among the combinations.
+        /// The offered load of that name; a load case or combination must also be of that type, while the
+        /// result kinds Action and Reaction look up the name alone.
         /// </summary>
         public ExportLoadElement IsLoadForExportElementName(string name, ExportLoadType type)
         {
-            var loadType = type == ExportLoadType.Action ? ExportLoadType.LoadCase : type == ExportLoadType.Reaction ? ExportLoadType.Combination : type;
-            return Loads.Values.FirstOrDefault(item => item.Name == name && item.LoadType == loadType);
+            var byName = type == ExportLoadType.Action || type == ExportLoadType.Reaction;
+            return Loads.Values.FirstOrDefault(item => item.Name == name && (byName || item.LoadType == type));
         }
     }
 }
