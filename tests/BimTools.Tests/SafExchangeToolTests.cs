@@ -110,7 +110,8 @@ namespace BimTools.Tests
             var saf = Path.Combine(folder, "frame.xlsx");
             MvvmCrossCoreApplication.Instance().ContainerBusiness.Resolve<ICoreToExcelFileService>().WriteExcel(TestModel.Create(), saf);
             var external = tool.Provider.Resolve<ISafExchangeExternal>();
-            external.ConnectResult(payload => new OpenFileEventResult(saf), typeof(OpenFileEventPayload));
+            var rulesWorkbook = Path.Combine(folder, "rules.xlsx");
+            external.ConnectResult(payload => new OpenFileEventResult(((OpenFileEventPayload)payload).FileName == "SAF.xlsx" ? saf : rulesWorkbook), typeof(OpenFileEventPayload));
 
             external.ApplicationReloadAsync().Wait();
             var import = tool.Screen<SafImportComposedViewModel>();
@@ -122,6 +123,10 @@ namespace BimTools.Tests
             library.CodeForTypeSelected = "200";
             library.CreateRuleForSelectionCommand.Execute();
             var mapped = ToolHost.Read<SafExchangeOutputJsonCore>(Path.Combine(input.WorkingDirectory, input.OutputFileName));
+            var files = tool.Provider.Resolve<ISafExchangeFileReaderWriter>();
+            files.WriteExcelCrossSectionRules(rulesWorkbook);
+            tool.Provider.Resolve<IApplicationStoreService>().MappingRulesStorage = new MappingRulesStorage();
+            mapping.LoadCssMappingFromExcelCommandAsync.ExecuteAsync().Wait();
             import.SafCommandsViewModel.OkCommand.Execute();
             var accepted = ToolHost.Read<SafExchangeOutputJsonCore>(Path.Combine(input.WorkingDirectory, input.OutputFileName));
 
@@ -131,6 +136,7 @@ namespace BimTools.Tests
             Assert.False(opened.IsMappingOk);
             Assert.Equal("HEA200", mapping.Items.Single(item => item.SourceName == "hea200").MappingName);
             Assert.True(mapped.IsMappingOk);
+            Assert.Equal("IPE200", mapping.Items.Single(item => item.SourceName == "XYZ77").MappingName);
             Assert.Equal("IPE200", ToolHost.Read<MappingRulesJsonStorage>(Path.Combine(input.WorkingDirectoryShared, input.MappingRulesFileName)).CrossSection.Single(rule => rule.Source == "XYZ77").Mapped);
             Assert.True(accepted.IsValid);
             Assert.Equal(ApplicationViewState.Hidden, accepted.ApplicationViewState);
