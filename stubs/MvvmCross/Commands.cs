@@ -10,8 +10,6 @@ namespace MvvmCross.Commands
         void Execute();
 
         bool CanExecute();
-
-        void RaiseCanExecuteChanged();
     }
 
     public interface IMvxAsyncCommand : IMvxCommand
@@ -30,7 +28,11 @@ namespace MvvmCross.Commands
             this.canExecute = canExecute;
         }
 
-        public event EventHandler CanExecuteChanged;
+        public event EventHandler CanExecuteChanged
+        {
+            add { }
+            remove { }
+        }
 
         public bool CanExecute() => canExecute?.Invoke() ?? true;
 
@@ -42,8 +44,6 @@ namespace MvvmCross.Commands
         }
 
         public void Execute(object parameter) => Execute();
-
-        public void RaiseCanExecuteChanged() => CanExecuteChanged?.Invoke(this, EventArgs.Empty);
     }
 
     public class MvxCommand<T> : IMvxCommand
@@ -57,7 +57,11 @@ namespace MvvmCross.Commands
             this.canExecute = canExecute;
         }
 
-        public event EventHandler CanExecuteChanged;
+        public event EventHandler CanExecuteChanged
+        {
+            add { }
+            remove { }
+        }
 
         public bool CanExecute() => CanExecute(null);
 
@@ -69,8 +73,6 @@ namespace MvvmCross.Commands
         {
             if (CanExecute(parameter)) execute(parameter is T value ? value : default);
         }
-
-        public void RaiseCanExecuteChanged() => CanExecuteChanged?.Invoke(this, EventArgs.Empty);
     }
 
     /// <summary>
@@ -87,7 +89,11 @@ namespace MvvmCross.Commands
             this.canExecute = canExecute;
         }
 
-        public event EventHandler CanExecuteChanged;
+        public event EventHandler CanExecuteChanged
+        {
+            add { }
+            remove { }
+        }
 
         public bool CanExecute() => canExecute?.Invoke() ?? true;
 
@@ -98,7 +104,5 @@ namespace MvvmCross.Commands
         public void Execute(object parameter) => ExecuteAsync(parameter);
 
         public Task ExecuteAsync(object parameter = null) => CanExecute() ? execute() : Task.CompletedTask;
-
-        public void RaiseCanExecuteChanged() => CanExecuteChanged?.Invoke(this, EventArgs.Empty);
     }
 }

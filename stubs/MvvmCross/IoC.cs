@@ -29,10 +29,6 @@ namespace MvvmCross.IoC
 
     public interface IMvxIoCProvider
     {
-        bool CanResolve(Type type);
-
-        bool CanResolve<T>() where T : class;
-
         T Resolve<T>() where T : class;
 
         object Resolve(Type type);
@@ -52,18 +48,12 @@ namespace MvvmCross.IoC
 
         void LazyConstructAndRegisterSingleton<TInterface, TType>() where TInterface : class where TType : class, TInterface;
 
-        T IoCConstruct<T>() where T : class;
-
         object IoCConstruct(Type type);
     }
 
     public sealed class MvxIoCProvider : IMvxIoCProvider
     {
         private readonly Dictionary<Type, Func<Type, object>> registrations = new Dictionary<Type, Func<Type, object>>();
-
-        public bool CanResolve(Type type) => Find(type) != null;
-
-        public bool CanResolve<T>() where T : class => CanResolve(typeof(T));
 
         public T Resolve<T>() where T : class => (T)Resolve(typeof(T));
 
@@ -93,8 +83,6 @@ namespace MvvmCross.IoC
 
         public void LazyConstructAndRegisterSingleton<TInterface, TType>() where TInterface : class where TType : class, TInterface =>
             RegisterSingleton(typeof(TInterface), () => IoCConstruct(typeof(TType)));
-
-        public T IoCConstruct<T>() where T : class => (T)IoCConstruct(typeof(T));
 
         public object IoCConstruct(Type type)
         {

@@ -2,7 +2,6 @@
 // notification, the notify task, the application with its app start, and navigation that builds the view
 // model through the IoC container and runs its life-cycle.
 using System;
-using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
@@ -17,15 +16,7 @@ namespace MvvmCross.ViewModels
 
         Task Initialize();
 
-        void ViewCreated();
-
         void ViewAppearing();
-
-        void ViewAppeared();
-
-        void ViewDisappearing();
-
-        void ViewDisappeared();
 
         void ViewDestroy(bool viewFinishing = true);
     }
@@ -51,14 +42,6 @@ namespace MvvmCross.ViewModels
         /// Tells that every property may have changed (an empty property name).
         /// </summary>
         public Task RaiseAllPropertiesChanged() => RaisePropertyChanged(string.Empty);
-
-        protected bool SetProperty<T>(ref T storage, T value, [CallerMemberName] string propertyName = null)
-        {
-            if (EqualityComparer<T>.Default.Equals(storage, value)) return false;
-            storage = value;
-            RaisePropertyChanged(propertyName);
-            return true;
-        }
     }
 
     public abstract class MvxViewModel : MvxNotifyPropertyChanged, IMvxViewModel
@@ -69,23 +52,7 @@ namespace MvvmCross.ViewModels
 
         public virtual Task Initialize() => Task.CompletedTask;
 
-        public virtual void ViewCreated()
-        {
-        }
-
         public virtual void ViewAppearing()
-        {
-        }
-
-        public virtual void ViewAppeared()
-        {
-        }
-
-        public virtual void ViewDisappearing()
-        {
-        }
-
-        public virtual void ViewDisappeared()
         {
         }
 
@@ -104,18 +71,14 @@ namespace MvvmCross.ViewModels
     /// </summary>
     public sealed class MvxNotifyTask : MvxNotifyPropertyChanged
     {
-        private MvxNotifyTask(Task task)
+        private MvxNotifyTask()
         {
-            Task = task;
         }
-
-        public Task Task { get; }
-
-        public bool IsCompleted => Task.IsCompleted;
 
         public static MvxNotifyTask Create(Func<Task> function, Action<Exception> onException = null)
         {
-            return new MvxNotifyTask(RunAsync(function, onException));
+            RunAsync(function, onException);
+            return new MvxNotifyTask();
         }
 
         private static async Task RunAsync(Func<Task> function, Action<Exception> onException)
@@ -134,8 +97,6 @@ namespace MvvmCross.ViewModels
     public interface IMvxAppStart
     {
         Task StartAsync(object hint = null);
-
-        bool IsStarted { get; }
     }
 
     /// <summary>
@@ -150,11 +111,8 @@ namespace MvvmCross.ViewModels
             this.navigationService = navigationService;
         }
 
-        public bool IsStarted { get; private set; }
-
         public async Task StartAsync(object hint = null)
         {
-            IsStarted = true;
             await navigationService.Navigate<TViewModel>().ConfigureAwait(false);
         }
     }
@@ -224,9 +182,7 @@ namespace MvvmCross.Navigation
             viewModel.Prepare();
             prepare(viewModel);
             await viewModel.Initialize().ConfigureAwait(false);
-            viewModel.ViewCreated();
             viewModel.ViewAppearing();
-            viewModel.ViewAppeared();
             DidNavigate?.Invoke(this, new MvxNavigateEventArgs(viewModel));
             return true;
         }
