@@ -4,17 +4,18 @@ using System.Linq;
 using DraneNia.Kernel.Common.Contracts.Ioc;
 using DraneNia.Kernel.Common.Implementation.App;
 using DraneNia.Kernel.ModelExchangerExtension.Contracts.AnalysisModelModifications;
+using DraneNia.Kernel.ModelExchangerExtension.Contracts.Export;
 using DraneNia.Kernel.ModelExchangerExtension.Contracts.Saf;
 using DraneNia.Kernel.ModelExchangerExtension.Contracts.Services;
 using DraneNia.Kernel.ModelExchangerExtension.Integration.Modules;
-using DraneNia.Kernel.ModelExchangerExtension.Contracts.Export;
 using DraneNia.Kernel.ModelExchangerExtension.Models.Exchange;
 using DraneNia.Kernel.ModelExchangerExtension.Models.Export;
-using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.Libraries;
+using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.Results.OneD;
 using ModelExchanger.AnalysisDataModel.Results.OneD.Magnitudes;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
+using ModelExchanger.AnalysisDataModel.StructuralReferences.Curves;
 using Xunit;
 
 namespace BimTools.Tests
@@ -52,6 +53,9 @@ namespace BimTools.Tests
                 Assert.Same(read.Model.OfType<StructuralPointConnection>().Single(node => node.Name == "N3"), beam.Curves.Single().Nodes[1]);
                 Assert.Equal(6, beam.Curves.Single().Nodes[1].X.Meters, 9);
                 Assert.Equal(-13.5, ((InternalForcesMagnitude1D)beam.Results.Single(result => result.LoadTypeName == "CO1").Sections[1].Magnitude).My);
+                var load = read.Model.OfType<StructuralCurveAction<CurveStructuralReferenceOnBeam>>().Single();
+                Assert.Same(beam, load.StructuralReference.ReferenceMember);
+                Assert.Equal(-5, load.Value1.KilonewtonsPerMeter, 9);
             }
 
             Assert.Equal(new[] { "1.0.5", "2.0.0", "2.1.0" }, versions.Select(version => version.ToString(3)));
@@ -94,7 +98,8 @@ namespace BimTools.Tests
             Assert.Equal(new[] { "LC1", "CO1" }, setting.Results.Loads.Values.Select(load => load.Name));
             Assert.Equal("CO1", beam.Results.Single().LoadTypeName);
             Assert.Equal(new[] { 0d, 6d }, beam.Results.Single().Sections.Select(section => section.X));
-            Assert.Equal(model.Count(), prepared.Count());
+            Assert.Equal(model.Count() - 1, prepared.Count());
+            Assert.Empty(prepared.OfType<StructuralCurveAction<CurveStructuralReferenceOnBeam>>());
         }
 
         [Fact]

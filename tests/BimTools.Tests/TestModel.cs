@@ -14,6 +14,7 @@ using ModelExchanger.AnalysisDataModel.Results.OneD;
 using ModelExchanger.AnalysisDataModel.Results.OneD.Magnitudes;
 using ModelExchanger.AnalysisDataModel.Services;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
+using ModelExchanger.AnalysisDataModel.StructuralReferences.Curves;
 using ModelExchanger.AnalysisDataModel.Subtypes;
 using UnitsNet;
 
@@ -22,8 +23,8 @@ using UnitsNet;
 namespace BimTools.Tests
 {
     /// <summary>
-    /// A frame of two columns and a beam (HEA200 and a profile the library lacks), with a load case, a
-    /// combination and internal forces on the beam for both.
+    /// A frame of two columns and a beam (HEA200 and a profile the library lacks), with a load case, a line load
+    /// on the beam, a combination and internal forces on the beam for both.
     /// </summary>
     internal static class TestModel
     {
@@ -60,6 +61,7 @@ namespace BimTools.Tests
             new AnalysisModelService().AddItemsToModel(model, new IAnalysisObject[]
             {
                 new ModelInformation(Guid.NewGuid(), name), steel, hea, odd, nodes[0], nodes[1], nodes[2], Member("C1", odd, nodes[0], nodes[1]), beam, group, loadCase, combination,
+                new StructuralCurveAction<CurveStructuralReferenceOnBeam> { Name = "LL1", LoadCase = loadCase, Value1 = ForcePerLength.FromKilonewtonsPerMeter(-5), StructuralReference = new CurveStructuralReferenceOnBeam(beam) },
             });
             return model;
         }

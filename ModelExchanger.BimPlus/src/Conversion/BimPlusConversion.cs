@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using GarveNor.CodeContracts;
+using GarveNor.Events;
 using GarveNor.Exceptions;
 using ModelExchanger.AnalysisDataModel.Models;
 using ModelExchanger.BimPlus.Client.Implementation;
@@ -43,15 +44,18 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation
     using ModelExchanger.BimPlus.Conversion.Contracts;
 
     /// <summary>
-    /// The model travels in its JSON form; each call signs in with its own client.
+    /// The model travels in its JSON form; each call signs in with its own client and tells its progress
+    /// (ProgressEvent: signed in, model written, uploaded).
     /// </summary>
     public sealed class BimPlusExportService : IBimPlusExportService, IBimPlusExportWithRevisionService
     {
         private readonly IJsonExportService jsonExport;
+        private readonly IEventService eventService;
 
-        public BimPlusExportService(IJsonExportService jsonExport)
+        public BimPlusExportService(IJsonExportService jsonExport, IEventService eventService)
         {
             this.jsonExport = Guard.IsNotNull(jsonExport, nameof(jsonExport));
+            this.eventService = Guard.IsNotNull(eventService, nameof(eventService));
         }
 
         public Task ExportAsync(AnalysisModel model, BimPlusApiConnectionInfo connectionInfo) => ExportAsync(model, connectionInfo, null);
@@ -62,6 +66,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation
             Guard.IsNotNull(connectionInfo, nameof(connectionInfo));
             var client = new BimPlusClient();
             await client.AuthenticateAsync(connectionInfo).ConfigureAwait(false);
+            eventService.Publish(new ProgressEvent(10, "Signed in"));
             var divisionId = connectionInfo.DivisionId;
             if (!divisionId.HasValue)
             {
@@ -72,7 +77,9 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation
 
             var stream = new MemoryStream();
             jsonExport.Export(model, stream);
+            eventService.Publish(new ProgressEvent(50, "Model written"));
             await client.UploadModelAsync(divisionId.Value, stream.ToArray(), revisionInfo, CancellationToken.None).ConfigureAwait(false);
+            eventService.Publish(new ProgressEvent(100, "Uploaded"));
         }
     }
 

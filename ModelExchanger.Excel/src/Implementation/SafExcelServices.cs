@@ -34,19 +34,24 @@ namespace ModelExchanger.Excel.Conversion.Implementation
 
     /// <summary>
     /// The layout of a SAF file: the worksheet "Info" holds the version; every kind of object of the model has
-    /// its worksheet, named after its type, with a header row ("Id", "Name", then the properties) and a row per
-    /// object. Quantities stand in their base unit, enums by name, a referenced object by its Name, anything
+    /// its worksheet, named after its type, with a header row ("Id", "Name", for a generic kind "ReferenceType"
+    /// with its type arguments, then the properties) and a row per object. Quantities stand in their base unit, enums by name, a referenced object by its Name, anything
     /// else (lists, curves, results...) as JSON in which objects are named the same way.
     /// </summary>
     internal static class SafLayout
     {
         public const string InfoSheet = "Info";
         public const string VersionKey = "SAF version";
+        public const string ReferenceType = "ReferenceType";
 
         public static IEnumerable<PropertyInfo> Columns(Type type) =>
             type.GetProperties().Where(p => p.CanRead && p.GetSetMethod() != null && p.GetIndexParameters().Length == 0 && p.Name != nameof(IAnalysisObject.Id) && p.Name != nameof(IAnalysisObject.Name));
 
-        public static string SheetName(Type type) => type.Name.Length > 31 ? type.Name.Substring(0, 31) : type.Name;
+        public static string SheetName(Type type)
+        {
+            var name = type.IsGenericType ? type.Name.Substring(0, type.Name.IndexOf('`')) : type.Name;
+            return name.Length > 31 ? name.Substring(0, 31) : name;
+        }
 
         public static bool IsCellValue(Type type)
         {
@@ -96,19 +101,23 @@ namespace ModelExchanger.Excel.Conversion.Implementation
             excel.SetValue(1, 2, version.ToString(3));
             var serializer = JsonSerializer.Create(AdmJsonSerializer.CreateSettings(new NameReferenceConverter((type, name) => null)));
             serializer.Formatting = Formatting.None;
-            foreach (var group in model.GroupBy(item => item.GetType()))
+            foreach (var group in model.GroupBy(item => SafLayout.SheetName(item.GetType())))
             {
-                var columns = SafLayout.Columns(group.Key).ToList();
-                excel.CreateWorksheet(SafLayout.SheetName(group.Key));
+                var generic = group.First().GetType().IsGenericType;
+                var first = generic ? 4 : 3;
+                var columns = SafLayout.Columns(group.First().GetType()).Select(property => property.Name).ToList();
+                excel.CreateWorksheet(group.Key);
                 excel.SetValue(1, 1, nameof(IAnalysisObject.Id));
                 excel.SetValue(1, 2, nameof(IAnalysisObject.Name));
-                for (var column = 0; column < columns.Count; column++) excel.SetValue(1, column + 3, columns[column].Name);
+                if (generic) excel.SetValue(1, 3, SafLayout.ReferenceType);
+                for (var column = 0; column < columns.Count; column++) excel.SetValue(1, column + first, columns[column]);
                 var row = 2;
                 foreach (var item in group)
                 {
                     excel.SetValue(row, 1, item.Id.ToString());
                     excel.SetValue(row, 2, item.Name);
-                    for (var column = 0; column < columns.Count; column++) excel.SetValue(row, column + 3, ToCell(columns[column].GetValue(item), serializer));
+                    if (generic) excel.SetValue(row, 3, string.Join(",", item.GetType().GetGenericArguments().Select(argument => argument.Name)));
+                    for (var column = 0; column < columns.Count; column++) excel.SetValue(row, column + first, ToCell(item.GetType().GetProperty(columns[column]).GetValue(item), serializer));
                     row++;
                 }
             }
@@ -137,8 +146,10 @@ namespace ModelExchanger.Excel.Conversion.Implementation
 
     public sealed class ExcelReader : IExcelReader
     {
-        private static readonly IReadOnlyDictionary<string, Type> ObjectTypes = typeof(AnalysisModel).Assembly.GetExportedTypes()
-            .Where(type => typeof(IAnalysisObject).IsAssignableFrom(type) && type.IsClass && !type.IsAbstract && !type.IsGenericTypeDefinition && type.GetConstructor(Type.EmptyTypes) != null)
+        private static readonly IReadOnlyList<Type> ModelTypes = typeof(AnalysisModel).Assembly.GetExportedTypes();
+
+        private static readonly IReadOnlyDictionary<string, Type> ObjectTypes = ModelTypes
+            .Where(type => typeof(IAnalysisObject).IsAssignableFrom(type) && type.IsClass && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null)
             .GroupBy(SafLayout.SheetName).ToDictionary(group => group.Key, group => group.First());
 
         private readonly IAnalysisModelService modelService;
@@ -159,13 +170,27 @@ namespace ModelExchanger.Excel.Conversion.Implementation
             var rows = new List<(IAnalysisObject Item, string Sheet, int Row, Dictionary<PropertyInfo, string> Cells)>();
             foreach (var sheet in excel.GetWorksheetNames().Where(ObjectTypes.ContainsKey))
             {
-                var type = ObjectTypes[sheet];
                 excel.SetCurrentWorksheet(sheet);
                 var dimension = excel.GetDimensionOfCurrentWorksheet();
                 var columns = Enumerable.Range(1, dimension.EndColumn).ToDictionary(column => column, column => excel.GetStringValue(1, column));
-                var properties = SafLayout.Columns(type).ToDictionary(property => property.Name);
+                var referenceColumn = columns.FirstOrDefault(column => column.Value == SafLayout.ReferenceType).Key;
                 for (var row = 2; row <= dimension.EndRow; row++)
                 {
+                    var type = ObjectTypes[sheet];
+                    if (type.IsGenericTypeDefinition)
+                    {
+                        var arguments = (excel.GetStringValue(row, referenceColumn) ?? string.Empty).Split(',').Select(name => ModelTypes.FirstOrDefault(candidate => candidate.Name == name)).ToArray();
+                        if (arguments.Length != type.GetGenericArguments().Length || arguments.Contains(null))
+                        {
+                            messages.Add(new ValidationResult(new ValidationIdentifier(sheet, excel.GetStringValue(row, 2), row.ToString(CultureInfo.InvariantCulture)),
+                                new[] { new InvalidFormatErrorMessage(SafLayout.ReferenceType, excel.GetStringValue(row, referenceColumn), type.Name) }));
+                            continue;
+                        }
+
+                        type = type.MakeGenericType(arguments);
+                    }
+
+                    var properties = SafLayout.Columns(type).ToDictionary(property => property.Name);
                     var item = (IAnalysisObject)Activator.CreateInstance(type);
                     var cells = new Dictionary<PropertyInfo, string>();
                     foreach (var column in columns.Where(column => column.Value != null))
