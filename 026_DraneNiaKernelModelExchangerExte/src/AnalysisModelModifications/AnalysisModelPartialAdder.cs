@@ -46,7 +46,7 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Implementation.AnalysisModelMo
         private PartialAddResult PartialAddInternal(IReadOnlyCollection<IAnalysisObject> items, AnalysisModel analysisModel, bool fixReferences) {
             var status = this.CheckConditions(items, analysisModel);
             if (status!=null) return status;
-            // Starts as Failed so that an early return or an exception leaves a failure; only the
+            // Starts as Failure so that an early return or an exception leaves a failure; only the
             // model inspection can set Ok. Names joins item names, e.g. "B1|B2".
             this.actualResult=new PartialAddResult { Status = AdmChangeStatus.Failure, Names = String.Join("|", items.Select(amdItem => amdItem.Name)) };
             try {
@@ -66,7 +66,7 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Implementation.AnalysisModelMo
             }
         private void FixReferences(IReadOnlyCollection<IAnalysisObject> items, AnalysisModel analysisModel, bool fixReferences) {
             if (fixReferences) {
-                // When the fix fails, nothing is added and the status stays Failed.
+                // When the fix fails, nothing is added and the status stays Failure.
                 if (!this.CallReferencesFixer(items, analysisModel)) 
                     return;
                 }

@@ -124,7 +124,7 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Implementation.Services
                 bimPlusApiConnectionInfo.RevisionNumber = backUp; // Restore the original value.
             }
 
-            // Success is returned whenever no exception escapes. That includes the case where the
+            // Ok is returned whenever no exception escapes. That includes the case where the
             // revision export failed with a ModelExchangerException and no retry ran.
             return new ExchangeResult { Status = AdmChangeStatus.Ok };
         }

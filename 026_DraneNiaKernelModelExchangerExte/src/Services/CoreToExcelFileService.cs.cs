@@ -63,7 +63,7 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Implementation.Services
         }
 
         /// <summary>
-        /// Status is set to Success only after the writer finishes. Validation runs after the
+        /// Status is set to Ok only after the writer finishes. Validation runs after the
         /// stream is closed, so a validation exception turns the status into Warning even though
         /// the file was written.
         /// </summary>

@@ -31,7 +31,7 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Implementation.Services
             var inputFile = new FileInfo(fileName);
             using (var fileStream = inputFile.Open(FileMode.Open, FileAccess.Read, FileShare.None))
             {
-                // JSON import reports no validation results, so the status is always Success if
+                // JSON import reports no validation results, so the status is always Ok if
                 // Import returns.
                 result.ImportResult = new ImportResult(GetRecreatedWorkerProxy().Import(fileStream), Enumerable.Empty<GarveNor.FluentValidation.ValidationResult>().ToList());
                 result.Status = AdmChangeStatus.Ok;
