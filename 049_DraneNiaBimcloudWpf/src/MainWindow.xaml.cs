@@ -6,7 +6,6 @@ using DraneNia.Bimcloud.Core.Contracts.Application;
 using DraneNia.Kernel.Common.Contracts.Application.Wpf;
 using DraneNia.Kernel.MvvmCross.Wpf.Window;
 using DraneNia.Kernel.MvvmCross.Wpf.Window.SafBackStage.Palette;
-using Telerik.Windows.Controls.MaterialPalette;
 
 namespace DraneNia.Bimcloud.Wpf
 {

@@ -8,7 +8,9 @@ using ModelExchanger.BimPlus.Conversion.Contracts;
 using ModelExchanger.Excel.Conversion.Contracts;
 using DraneNia.Kernel.ModelExchangerExtension.Contracts.Ioc;
 using DraneNia.Kernel.ModelExchangerExtension.Contracts.Services;
+using DraneNia.Kernel.ModelExchangerExtension.Models.BimPlus;
 using DraneNia.Kernel.ModelExchangerExtension.Models.Exchange;
+using DraneNia.Kernel.ModelExchangerExtension.Models.Export;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
@@ -57,6 +59,35 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Implementation.Services
             await updateRevisionInfo(lastRevision.Id, revisionInfo.Name, revisionInfo.Description, token);
         }
 
+        public CoreToBimPlusConfiguration ConfigurationProperties { get; } = new CoreToBimPlusConfiguration();
+
+        public Task<ExchangeResult> ExportToBimPlus(AnalysisModel model, BimPlusApiConnectionInfo bimPlusApiConnectionInfo, ExportSetting exportSetting, string startDirectory, System.Threading.CancellationToken cancellationToken)
+        {
+            return ExportToBimPlusCheckDuplicatedNames(model, bimPlusApiConnectionInfo, exportSetting, startDirectory, cancellationToken, false);
+        }
+
+        public async Task<ExchangeResult> ExportToBimPlusCheckDuplicatedNames(AnalysisModel model, BimPlusApiConnectionInfo bimPlusApiConnectionInfo, ExportSetting exportSetting, string startDirectory,
+            System.Threading.CancellationToken cancellationToken, bool isCheckingDuplicatedNames)
+        {
+            if (isCheckingDuplicatedNames && model != null)
+            {
+                var duplicated = model.Where(item => item.Name != null).GroupBy(item => new { Type = item.GetType().Name, item.Name }).Where(group => group.Count() > 1)
+                    .Select(group => $"{group.Key.Type} '{group.Key.Name}'").ToList();
+                if (duplicated.Any())
+                    return new ExchangeResult { Status = AdmChangeStatus.InvalidChange, Message = string.Join(Environment.NewLine, duplicated) };
+            }
+
+            cancellationToken.ThrowIfCancellationRequested();
+            try
+            {
+                return await ExportAsync(model, bimPlusApiConnectionInfo).ConfigureAwait(false);
+            }
+            catch (Exception exception)
+            {
+                return new ExchangeResult { Status = AdmChangeStatus.Error, Message = exception.Message, Exception = exception };
+            }
+        }
+
         public async Task<ExchangeResult> ExportAsync(AnalysisModel model, BimPlusApiConnectionInfo bimPlusApiConnectionInfo,
             RevisionInfo revisionInfo = null)
         {
@@ -93,9 +124,9 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Implementation.Services
                 bimPlusApiConnectionInfo.RevisionNumber = backUp; // Restore the original value.
             }
 
-            // Success is returned whenever no exception escapes. That includes the case where the
+            // Ok is returned whenever no exception escapes. That includes the case where the
             // revision export failed with a ModelExchangerException and no retry ran.
-            return new ExchangeResult { Status = AdmChangeStatus.Success };
+            return new ExchangeResult { Status = AdmChangeStatus.Ok };
         }
 
         /// <summary>
