@@ -1141,6 +1141,18 @@ namespace ExternalResultsAPI
 			GC.KeepAlive(this);
 		}
 
+		/// <summary>
+		/// Opens the results that the host's init string names: "folder|projectId|solverType|modelType",
+		/// where the numbers may be left out (project 1, solver and model type 0).
+		/// </summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool Init(string strInit)
+		{
+			string[] parts = strInit.Split('|');
+			int Part(int i) => parts.Length > i ? int.Parse(parts[i], System.Globalization.CultureInfo.InvariantCulture) : (i == 1 ? 1 : 0);
+			return Init(parts[0], (byte)Part(1), Part(2), Part(3));
+		}
+
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool Init(string strFolder, byte nProjectID, int nSolverType, int nModelType)
 		{

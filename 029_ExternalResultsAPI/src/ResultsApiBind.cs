@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace ExternalResultsAPI
 {
@@ -8,6 +10,28 @@ namespace ExternalResultsAPI
 		{
 			m_pspType = Module1.CreateResultTypeRef(pType);
 		}
+
+		public unsafe int GetFemResultType() => Module1.GetFemResultType(Module1.amr(m_pspType));
+
+		public unsafe Guid GetID() => Module1.GetResultTypeID(Module1.amr(m_pspType));
+
+		public unsafe string GetResultName() => Module1.GetResultName(Module1.amr(m_pspType));
+
+		public unsafe int GetMagnitudesCount() => Module1.GetMagnitudeNames(Module1.amr(m_pspType)).Length;
+
+		public unsafe string GetMagnitudeName(int index) => Module1.GetMagnitudeNames(Module1.amr(m_pspType))[index];
+
+		/// <summary>
+		/// 0 for a value held as a number, 1 for one held as text (see eValueType).
+		/// </summary>
+		public unsafe int GetMagnitudeValueType(int index) => Module1.GetMagnitudeValueType(Module1.amr(m_pspType), index);
+
+		/// <summary>
+		/// The magnitude of the same meaning in the result type it is read from (each magnitude is its own here).
+		/// </summary>
+		public int GetConnectedMagnitude(int index) => index;
+
+		public unsafe bool IsFEMResult() => Module1.GetFemResultType(Module1.amr(m_pspType)) > 0;
 	}
 
 	public partial class CXEP_DynamicResultType
@@ -53,7 +77,15 @@ namespace ExternalResultsAPI
 		/// <summary>
 		/// The case is an entity kind (3 is a load case) and its number.
 		/// </summary>
-		public unsafe void SetCase(uint caseType, uint caseNumber) => Module1.SetCase(m_pResultKey, caseType, caseNumber);
+		public unsafe void SetCase(int caseType, uint caseNumber) => Module1.SetCase(m_pResultKey, (uint)caseType, caseNumber);
+
+		public unsafe CXEP_ResultType GetResultType() => new CXEP_ResultType(Module1.GetKeyResultType(m_pResultKey));
+
+		public unsafe Guid GetResultTypeID() => Module1.GetResultTypeID(Module1.GetKeyResultType(m_pResultKey));
+
+		public unsafe void SetResultType(Guid resultTypeId) => Module1.SetKeyResultType(m_pResultKey, resultTypeId);
+
+		public unsafe string GetTextOutput() => Module1.GetKeyText(m_pResultKey);
 
 		private void ReleaseOnDispose() => ReleaseOnFinalize();
 
@@ -69,9 +101,33 @@ namespace ExternalResultsAPI
 	{
 		public unsafe double GetValue(uint nMagnitude, uint nIndex) => Module1.GetValue(m_pResult, nMagnitude, nIndex);
 
-		public unsafe uint GetSectionCount() => Module1.GetSectionCount(m_pResult);
+		public unsafe int GetSectionCount() => (int)Module1.GetSectionCount(m_pResult);
 
-		public unsafe uint GetMeshElementCount() => Module1.GetMeshElementCount(m_pResult);
+		public unsafe int GetMeshElementCount() => (int)Module1.GetMeshElementCount(m_pResult);
+
+		public unsafe string GetValueStr(uint nMagnitude, uint nIndex) => Module1.GetValueStr(m_pResult, nMagnitude, nIndex);
+
+		/// <summary>
+		/// Returns 1 when the value was written, 0 for a magnitude or index outside the result.
+		/// </summary>
+		public unsafe int SetValue(uint nMagnitude, uint nIndex, double value) => Module1.SetValue(m_pResult, nMagnitude, nIndex, value);
+
+		public unsafe int SetValueStr(uint nMagnitude, uint nIndex, string value) => Module1.SetValueStr(m_pResult, nMagnitude, nIndex, value);
+
+		public unsafe string GetMagnitudeName(uint nMagnitude) => Module1.GetMagnitudeName(m_pResult, nMagnitude);
+
+		public unsafe CXEP_ResultType GetResultType() => new CXEP_ResultType(Module1.GetResultType(m_pResult));
+
+		/// <summary>
+		/// The first and last layer that hold values of the magnitude; false when none does.
+		/// </summary>
+		public unsafe bool FindMinMaxLayers(uint nMagnitude, ref int layerMin, ref int layerMax) =>
+			Module1.FindMinMaxLayers(m_pResult, nMagnitude, ref layerMin, ref layerMax);
+
+		/// <summary>
+		/// The result as a text table: its key, then the magnitude names and one line per section, element or node.
+		/// </summary>
+		public unsafe string GetTextOutput() => Module1.GetTextOutput(m_pResult);
 
 		private void ReleaseOnDispose() => ReleaseOnFinalize();
 
@@ -131,10 +187,10 @@ namespace ExternalResultsAPI
 				: null;
 		}
 
-		private unsafe Dictionary<uint, string> CreateDictionaryFromMap(CEP_NameMap* pMap) => new Dictionary<uint, string>(Module1.MapEntries(pMap));
+		private unsafe Dictionary<uint, string> CreateDictionaryFromMap(CEP_NameMap* pMap) => Module1.MapEntries(pMap).ToDictionary(p => p.Key, p => p.Value);
 
-		private unsafe Dictionary<uint, uint> CreateDictionaryFromMap(CEP_IdMap* pMap) => new Dictionary<uint, uint>(Module1.MapEntries(pMap));
+		private unsafe Dictionary<uint, uint> CreateDictionaryFromMap(CEP_IdMap* pMap) => Module1.MapEntries(pMap).ToDictionary(p => p.Key, p => p.Value);
 
-		private unsafe Dictionary<string, uint> CreateDictionaryFromMap(CEP_LoadCaseMap* pMap) => new Dictionary<string, uint>(Module1.MapEntries(pMap));
+		private unsafe Dictionary<string, uint> CreateDictionaryFromMap(CEP_LoadCaseMap* pMap) => Module1.MapEntries(pMap).ToDictionary(p => p.Key, p => p.Value);
 	}
 }

@@ -18,6 +18,8 @@ namespace Tortetra.Win32.IO
 
         public string Name => System.IO.Path.GetFileName(m_path);
 
+        public string Extension => System.IO.Path.GetExtension(m_path);
+
         public bool Exists => System.IO.File.Exists(m_path);
 
         public System.IO.FileStream Open(FileMode mode) =>
@@ -46,6 +48,8 @@ namespace Tortetra.Win32.IO
         public string FullName => m_path;
 
         public string Name => System.IO.Path.GetFileName(m_path);
+
+        public string Extension => System.IO.Path.GetExtension(m_path);
 
         public bool Exists => System.IO.Directory.Exists(m_path);
 

@@ -25,14 +25,14 @@ namespace XEP_Common
 
     /// <summary>
     /// Project file extensions of the host application: the filter form for directory searches
-    /// and the ending form for comparing file names.
+    /// and the ending form (the extension without its dot) for comparing file names.
     /// </summary>
     public static class EsaExtension
     {
-        public const string EsaFilterExtensionEnd = ".esa";
-        public const string EsaFilterExtension = "*" + EsaFilterExtensionEnd;
-        public const string EsaDemoFilterExtensionEnd = ".esad";
-        public const string EsaViewerFilterExtensionEnd = ".esav";
-        public const string EsaViewerFilterExtension = "*" + EsaViewerFilterExtensionEnd;
+        public const string EsaFilterExtensionEnd = "esa";
+        public const string EsaFilterExtension = "*." + EsaFilterExtensionEnd;
+        public const string EsaDemoFilterExtensionEnd = "esad";
+        public const string EsaViewerFilterExtensionEnd = "esav";
+        public const string EsaViewerFilterExtension = "*." + EsaViewerFilterExtensionEnd;
     }
 }

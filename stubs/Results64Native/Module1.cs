@@ -179,14 +179,88 @@ public static unsafe class Module1
     public static double aye(CEP_Result* result, uint section) => Result(result).SectionPositions[section];
     /// <summary>Each call hands out a new handle to the result's key, so every wrapper frees its own.</summary>
     public static CEP_ResultKey* axz(CEP_Result* result) => (CEP_ResultKey*)Add(Result(result).Key);
-    /// <summary>The stand-in keeps no layers: the list is the result itself and it is empty.</summary>
+    /// <summary>A result has one layer, layer 0: the list is the result itself.</summary>
     public static CEP_LayerList* aya(CEP_Result* result) => (CEP_LayerList*)result;
-    public static int ams(CEP_LayerList* layers) => 0;
+    public static int ams(CEP_LayerList* layers) => 1;
     public static int ayb(CEP_Result* result) => 0;
     public static int ayc(CEP_Result* result, int layer) => layer >= 0 && layer < ams(aya(result)) ? 1 : 0;
     public static double GetValue(CEP_Result* result, uint magnitude, uint index) => Result(result).Rows[(int)index][magnitude];
     public static uint GetSectionCount(CEP_Result* result) => Result(result).Key.EntityType == 1 ? (uint)Result(result).Rows.Count : 0;
     public static uint GetMeshElementCount(CEP_Result* result) => Result(result).Key.EntityType == 2 ? (uint)Result(result).Rows.Count : 0;
+
+    public static string GetValueStr(CEP_Result* result, uint magnitude, uint index) =>
+        GetValue(result, magnitude, index).ToString("R", CultureInfo.InvariantCulture);
+
+    public static int SetValue(CEP_Result* result, uint magnitude, uint index, double value)
+    {
+        var rows = Result(result).Rows;
+        int width = Math.Max((int)magnitude + 1, rows.FirstOrDefault()?.Length ?? 0);
+        while (rows.Count <= index)
+            rows.Add(new double[width]);
+        for (int i = 0; i < rows.Count; i++)
+            if (rows[i].Length < width)
+                rows[i] = rows[i].Concat(new double[width - rows[i].Length]).ToArray();
+        rows[(int)index][magnitude] = value;
+        return 1;
+    }
+
+    /// <summary>Values are held as numbers: text that is no number is refused.</summary>
+    public static int SetValueStr(CEP_Result* result, uint magnitude, uint index, string value) =>
+        double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out double number) ? SetValue(result, magnitude, index, number) : 0;
+
+    /// <summary>With one layer a magnitude that the result holds is in layer 0 alone.</summary>
+    public static bool FindMinMaxLayers(CEP_Result* result, uint magnitude, ref int layerMin, ref int layerMax)
+    {
+        if (magnitude >= axy(result) || Result(result).Rows.Count == 0)
+            return false;
+        layerMin = layerMax = 0;
+        return true;
+    }
+
+    public static CEP_ResultType* GetResultType(CEP_Result* result) => (CEP_ResultType*)Add(new ResultTypeData { FemResultType = Result(result).Key.ResultType });
+
+    public static string GetTextOutput(CEP_Result* result)
+    {
+        var data = Result(result);
+        var text = new System.Text.StringBuilder(KeyText(data.Key)).AppendLine();
+        var names = MagnitudeNames(data.Key.ResultType, (int)axy(result));
+        text.AppendLine(string.Join("\t", new[] { "#" }.Concat(names)));
+        for (int row = 0; row < data.Rows.Count; row++)
+            text.AppendLine(string.Join("\t", new[] { row.ToString(CultureInfo.InvariantCulture) }
+                .Concat(data.Rows[row].Select(v => v.ToString("G6", CultureInfo.InvariantCulture)))));
+        return text.ToString();
+    }
+
+    // Result types: the FEM result type number stands for the type; its id is that number in a Guid.
+    private static readonly Dictionary<int, string[]> s_magnitudes = new()
+    {
+        [1] = new[] { "u_x", "u_y", "u_z", "fi_x", "fi_y", "fi_z" },
+        [2] = new[] { "m_x", "m_y", "m_xy", "v_x", "v_y", "n_x", "n_y" },
+        [4] = new[] { "sig_x", "sig_y", "tau_xy", "sig_1", "sig_2" },
+        [7] = new[] { "N", "V_y", "V_z", "M_x", "M_y", "M_z" },
+        [11] = new[] { "R_x", "R_y", "R_z", "M_x", "M_y", "M_z" },
+        [17] = new[] { "R_x", "R_y", "R_z", "M_x", "M_y", "M_z" },
+        [31] = new[] { "N", "V_y", "V_z", "M_x", "M_y", "M_z", "-", "-", "M_w", "M_xp", "M_xs" },
+        [32] = new[] { "u_x", "u_y", "u_z", "fi_x", "fi_y", "fi_z" },
+    };
+
+    private static string[] MagnitudeNames(int femResultType, int count) =>
+        s_magnitudes.TryGetValue(femResultType, out var names) ? names
+            : Enumerable.Range(0, count).Select(i => "V" + i.ToString(CultureInfo.InvariantCulture)).ToArray();
+
+    private static string KeyText(ResultKeyData key) => string.Format(CultureInfo.InvariantCulture,
+        "ResultType={0} EntityType={1} EntityId={2} CaseType={3} Case={4} Dimension={5} CoordSystem={6}",
+        key.ResultType, key.EntityType, key.EntityId, key.CaseType, key.CaseNumber, key.Dimension, key.CoordSystem);
+
+    public static string GetMagnitudeName(CEP_Result* result, uint magnitude) => MagnitudeNames(Result(result).Key.ResultType, (int)axy(result))[magnitude];
+    public static int GetFemResultType(CEP_ResultType* type) => Get<ResultTypeData>(type).FemResultType;
+    public static Guid GetResultTypeID(CEP_ResultType* type) => new Guid(GetFemResultType(type), 0, 0, new byte[8]);
+    public static string GetResultName(CEP_ResultType* type) => "FEM result " + GetFemResultType(type).ToString(CultureInfo.InvariantCulture);
+    public static string[] GetMagnitudeNames(CEP_ResultType* type) => MagnitudeNames(GetFemResultType(type), 0);
+    public static int GetMagnitudeValueType(CEP_ResultType* type, int index) => 0;
+    public static CEP_ResultType* GetKeyResultType(CEP_ResultKey* key) => (CEP_ResultType*)Add(new ResultTypeData { FemResultType = Key(key).ResultType });
+    public static void SetKeyResultType(CEP_ResultKey* key, Guid resultTypeId) => Key(key).ResultType = BitConverter.ToInt32(resultTypeId.ToByteArray(), 0);
+    public static string GetKeyText(CEP_ResultKey* key) => KeyText(Key(key));
 
     // The results API of one project folder.
     public static CEP_ResultsAPI* CreateResultsApi() => (CEP_ResultsAPI*)Add(new ResultsApiData());

@@ -16,7 +16,7 @@ namespace EnvESA80
     [ComSourceInterfaces("EnvESA80._IEnvESADataServerEvents\0\0")]
     [TypeLibType(TypeLibTypeFlags.FCanCreate)]
     [ComImport()]
-    public class EnvESADataServerClass :
+    public partial class EnvESADataServerClass :
         IEnvESADataServer, 
         EnvESADataServer,
         _IEnvESADataServerEvents_Event
@@ -140,7 +140,7 @@ namespace EnvESA80
     [ComSourceInterfaces("EnvESA80._IEnvESAProjectEvents\0\0")]
     [TypeLibType(TypeLibTypeFlags.FCanCreate)]
     [ComImport()]
-    public class EnvESAProjectClass :
+    public partial class EnvESAProjectClass :
         IEnvESAProject, 
         EnvESAProject,
         _IEnvESAProjectEvents_Event

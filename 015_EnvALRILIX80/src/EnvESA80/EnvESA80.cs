@@ -63,6 +63,12 @@ namespace EnvESA80
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall), System.Runtime.InteropServices.DispId(0x6002000f)]
         [return: System.Runtime.InteropServices.ComAliasName("EnvESA80.TEnvESAApp_Errors")]
         TEnvESAApp_Errors Visible([System.Runtime.InteropServices.In, System.Runtime.InteropServices.ComAliasName("EnvESA80.TEnvESAApp_ShowWindow")] TEnvESAApp_ShowWindow State);
+        [System.Runtime.InteropServices.DispId(0x60020010)]
+        string TempDir { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] get; [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [param: System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] set; }
+        [System.Runtime.InteropServices.DispId(0x60020011)]
+        bool IsViewer { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        [System.Runtime.InteropServices.DispId(0x60020012)]
+        bool IsStudent { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
         /// <summary>
         /// The DispId here jumps from 0x6002000f to 0x60020013. The vtable position comes from the
         /// declaration order and not from the DispId, so this member must stay last.
@@ -150,12 +156,23 @@ namespace EnvESA80
     public interface IEnvESAProject
     {
         /// <summary>
+        /// Folder of the project's request exchange, with a trailing backslash; its EPROC_REQUEST and
+        /// EPROC_OUTPUT subfolders carry the task files.
+        /// </summary>
+        [System.Runtime.InteropServices.DispId(0x60020000)]
+        string ProjectCommRootPath { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] get; }
+        /// <summary>
         /// This returns a plain bool, unlike the TEnvESAApp_Errors codes used by the application
         /// interface. With the default bool marshalling, a four-byte value that is non-zero reads
         /// as true.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall), System.Runtime.InteropServices.DispId(0x60020002)]
         bool SaveToFile([System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string bsProjectPath);
+        /// <summary>
+        /// The project's data server, an IEnvESADataServer.
+        /// </summary>
+        [System.Runtime.InteropServices.DispId(0x60020003)]
+        object EnvDataServer { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.IDispatch)] get; }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall), System.Runtime.InteropServices.DispId(0x60020004)]
         void ReleaseEnvDataServer();
         /// <summary>

@@ -69,6 +69,24 @@ namespace EnvESA80
         [DispId(1610743812)]
         [return: ComAliasName("EnvESA80.TEnvESAApp_Errors")]
         TEnvESAApp_Errors Close();
+        
+        /// <summary>
+        /// The application object, an EnvESAApp, once ESAAppOpen has succeeded.
+        /// </summary>
+        [DispId(1610743813)]
+        object ESAApp { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.IDispatch)] get; }
+        
+        /// <summary>
+        /// The secured pipe to the application, an EnvESAAppPipe; it can start the application itself.
+        /// </summary>
+        [DispId(1610743814)]
+        object ESAAppPipe { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.IDispatch)] get; }
+        
+        /// <summary>
+        /// Class id of the application server that ESAAppOpen starts or attaches to.
+        /// </summary>
+        [DispId(1610743815)]
+        Guid ESAAppClassId { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] [param: In] set; }
     }
     
     [ComImport()]
@@ -76,6 +94,23 @@ namespace EnvESA80
     [Guid("E108D3FE-49B9-46D9-8FB1-16902AEB6C95")]
     public interface IEnvESAApp
     {
+        [DispId(1610743808)]
+        Guid ActiveProjectID { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        
+        /// <summary>
+        /// Property accessor with a parameter, called as a method: the open project with this id.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [SpecialName]
+        [DispId(1610743809)]
+        IEnvESAProject get_ProjectByID([In] Guid ProjectID);
+        
+        [DispId(1610743810)]
+        bool IsStudent { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        
+        [DispId(1610743811)]
+        bool IsViewer { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        
         /// <summary>
         /// pProjectID is written by the callee. If the call throws, the caller's Guid variable is
         /// not assigned.

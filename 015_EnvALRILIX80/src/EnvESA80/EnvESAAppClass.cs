@@ -14,7 +14,7 @@ namespace EnvESA80
 	[Guid("EA18DACE-1DF0-42E4-801F-6DFEF0B4FDAB")]
 	[ComSourceInterfaces("EnvESA80._IEnvESAAppEvents\0\0")]
 	[ClassInterface(ClassInterfaceType.None)]
-	public class EnvESAAppClass : IEnvESAApp, EnvESAApp, _IEnvESAAppEvents_Event
+	public partial class EnvESAAppClass : IEnvESAApp, EnvESAApp, _IEnvESAAppEvents_Event
 	{
 		/// <summary>
 		/// Members with the same name as in EnvESAAppPipeClass carry different DispIds (OpenProject

@@ -13,7 +13,7 @@ namespace EnvESA80
 	[ClassInterface(ClassInterfaceType.None)]
 	[Guid("DE5C9FE6-D801-4871-90D5-F798BD058914")]
 	[TypeLibType(TypeLibTypeFlags.FCanCreate)]
-	public class EnvESAAppPipeClass : IEnvESAAppPipe, EnvESAAppPipe
+	public partial class EnvESAAppPipeClass : IEnvESAAppPipe, EnvESAAppPipe
 	{
 		/// <summary>
 		/// The runtime's COM interop supplies the body, which is why every member is extern. The

@@ -13,7 +13,7 @@ namespace EnvESA80
 	[TypeLibType(TypeLibTypeFlags.FCanCreate)]
 	[Guid("B4CCD2B9-CD03-4A68-B3AF-4E93437AFC8C")]
 	[ComSourceInterfaces("EnvESA80._IEnvESAEvents\0\0")]
-	public class EnvESAClass : IEnvESA, EnvESA, _IEnvESAEvents_Event
+	public partial class EnvESAClass : IEnvESA, EnvESA, _IEnvESAEvents_Event
 	{
 		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 		[DispId(1610743808)]

@@ -45,7 +45,7 @@ namespace XEP_ESA_ATL
         private XEP_IRunModeInfo _runInfoModel;
         private int _esaProcessId = 0;
         private bool _canBeEsaClosed = false;
-        private TEnvESAApp_ShowWindow _cShowHideWindow = TEnvESAApp_ShowWindow.EnvESAApp_Hide;
+        private TEnvESAApp_ShowWindow _cShowHideWindow = TEnvESAApp_ShowWindow.eEPShowWindowHide;
         private EsaSecureConnection _esaAppPipe = new EsaSecureConnection();
         #region Constructor
         [ImportingConstructor]
@@ -67,7 +67,7 @@ namespace XEP_ESA_ATL
 
         public void RunEsaVisibleAsync(EsaActionCallBack<string> runEsa)
         {
-            RunEsaTask(TEnvESAApp_ShowWindow.EnvESAApp_ShowNormal, runEsa);
+            RunEsaTask(TEnvESAApp_ShowWindow.eEPShowWindowShowNormal, runEsa);
         }
 
         public void RunEsaInvisibleAsync(EsaActionCallBack<string> runEsa)
@@ -79,7 +79,7 @@ namespace XEP_ESA_ATL
 
         public void ShowEsaAsync()
         {
-            Task showTask = new Task(() => { VisibleEsa(TEnvESAApp_ShowWindow.EnvESAApp_ShowNormal); } );
+            Task showTask = new Task(() => { VisibleEsa(TEnvESAApp_ShowWindow.eEPShowWindowShowNormal); } );
             showTask.Start();
         }
 
@@ -136,12 +136,12 @@ namespace XEP_ESA_ATL
             if (UseTaskForCall())
             {
                 //2014-01-10 access to ESA pipes must be from thread with OLE message loop (starts with STAThread)
-                Task esaVisibleTask = new Task(() => RunESA(TEnvESAApp_ShowWindow.EnvESAApp_ShowNormal, runEsa));
+                Task esaVisibleTask = new Task(() => RunESA(TEnvESAApp_ShowWindow.eEPShowWindowShowNormal, runEsa));
                 esaVisibleTask.Start();
                 esaVisibleTask.Wait();
                 return;
             }
-            RunESA(TEnvESAApp_ShowWindow.EnvESAApp_ShowNormal, runEsa);
+            RunESA(TEnvESAApp_ShowWindow.eEPShowWindowShowNormal, runEsa);
         }
 
         public bool CloseEsaAsyncWait()
@@ -179,7 +179,7 @@ namespace XEP_ESA_ATL
             try
             {
                 IEP_GUIDArray projectTypesIDs = null;
-                TEnvESAApp_Errors errorCode = TEnvESAApp_Errors.EnvESAApp_NotOK;
+                TEnvESAApp_Errors errorCode = TEnvESAApp_Errors.eErrFail;
                 if (UseTaskForCall())
                 {
                     //2014-01-10 - App methods must be called on thread with OLE message loop (attribute STAThread)
@@ -193,7 +193,7 @@ namespace XEP_ESA_ATL
                 }
                 // True only with an OK code and a non-null array; an empty array still returns
                 // true with an empty list.
-                if (TEnvESAApp_Errors.EnvESAApp_OK == errorCode)
+                if (TEnvESAApp_Errors.eSucceeded == errorCode)
                 {
                      if (projectTypesIDs != null)
                         {
@@ -225,7 +225,7 @@ namespace XEP_ESA_ATL
             int isOpen = 0;
             int isVisibleInt = 0;
             int isMyEsaInstanceInt = 0;
-            TEnvESAApp_Errors retVal = TEnvESAApp_Errors.EnvESAApp_NotOK;
+            TEnvESAApp_Errors retVal = TEnvESAApp_Errors.eErrFail;
             try
             {
                 if (UseTaskForCall())
@@ -248,7 +248,7 @@ namespace XEP_ESA_ATL
                 return false;
             }
             
-            if (TEnvESAApp_Errors.EnvESAApp_OK != retVal)
+            if (TEnvESAApp_Errors.eSucceeded != retVal)
                 return false;
 
             isVisible = (isVisibleInt == 0) ? false : true;
@@ -387,13 +387,13 @@ namespace XEP_ESA_ATL
 
             try
             {
-                TEnvESAApp_Errors retVal = TEnvESAApp_Errors.EnvESAApp_NotOK;
+                TEnvESAApp_Errors retVal = TEnvESAApp_Errors.eErrFail;
                 // A first failure may mean the engine is still starting. It is polled about once a
                 // second for up to about 61 s, and the open is tried once more when the engine
                 // answers.
                 retVal = _esaAppPipe.OpenJalvaVex(nShowApp, out _esaProcessId);
 
-                if (TEnvESAApp_Errors.EnvESAApp_OK != retVal)
+                if (TEnvESAApp_Errors.eSucceeded != retVal)
                 {
                     Thread.Sleep(1000);
                     for (int i = 0; i < 60; i++)
@@ -401,9 +401,9 @@ namespace XEP_ESA_ATL
                         int isOpen = 0;
                         int isVisibleInt = 0;
                         int isMyEsaInstanceInt = 0;
-                        TEnvESAApp_Errors retIsOpen = TEnvESAApp_Errors.EnvESAApp_NotOK;
+                        TEnvESAApp_Errors retIsOpen = TEnvESAApp_Errors.eErrFail;
                         retIsOpen = _esaAppPipe.IsJalvaVexOpen(out isOpen, out isVisibleInt, out isMyEsaInstanceInt);
-                        if (TEnvESAApp_Errors.EnvESAApp_OK == retIsOpen)  // ESA is starting => retVal was EnvESAApp_NotOk
+                        if (TEnvESAApp_Errors.eSucceeded == retIsOpen)  // ESA is starting => retVal was EnvESAApp_NotOk
                         {
                             retVal = _esaAppPipe.OpenJalvaVex(nShowApp, out _esaProcessId);
                             break;
@@ -412,7 +412,7 @@ namespace XEP_ESA_ATL
                     }
                 }
 
-                if (retVal != TEnvESAApp_Errors.EnvESAApp_OK)
+                if (retVal != TEnvESAApp_Errors.eSucceeded)
                 {
                     string strErr = String.Empty;
                     switch (retVal)
@@ -421,27 +421,27 @@ namespace XEP_ESA_ATL
                             strErr = "Failed calling ESAAppOpen";
                             break;
                             
-                        case TEnvESAApp_Errors.EnvESAApp_BadPath:
+                        case TEnvESAApp_Errors.eErrAppOpenInvalidAppPath:
                            strErr = "Unable to find application from this path";
                             break;
                             
-                        case TEnvESAApp_Errors.EnvESAApp_ESAInstanceExist:
+                        case TEnvESAApp_Errors.eErrAppOpenSecondInstance:
                             strErr = "It is not possible to run second ESA instance from same path";
                             break;
                             
-                        case TEnvESAApp_Errors.EnvESAApp_UnableToCreateServer:
+                        case TEnvESAApp_Errors.eErrAppOpenDCOM:
                             strErr = "Unable to create DCOM ESA server";
                             break;
                             
-                        case TEnvESAApp_Errors.EnvESAApp_DispatchMarshallingFailed:
+                        case TEnvESAApp_Errors.eErrAppOpenMarshalling:
                             strErr = "Error in ESA server IDispatch marshalling. Please register ESAAutomation";
                             break;
                             
-                        case TEnvESAApp_Errors.EnvESAApp_ServerCommunicationFailed:
+                        case TEnvESAApp_Errors.eErrAppOpenDCOMCommunication:
                             strErr = "Error in ESA server communication";
                             break;
                             
-                        case TEnvESAApp_Errors.EnvESAApp_ServerExecutionFaild:
+                        case TEnvESAApp_Errors.eErrAppOpenServerExecutionFailed:
                             strErr = "Server execution failed. ESA Application must be terminated manually";
                             break;
                         }
@@ -534,7 +534,7 @@ namespace XEP_ESA_ATL
             // Workspaces open without showing the engine; the other types bring it to the front
             // first.
             if (projectType != ProjectType.Workspace)
-                VisibleEsa(TEnvESAApp_ShowWindow.EnvESAApp_ShowNormal);
+                VisibleEsa(TEnvESAApp_ShowWindow.eEPShowWindowShowNormal);
 
             if (_envEsa == null)
             {
@@ -549,7 +549,7 @@ namespace XEP_ESA_ATL
                 IOpeningProject openPrj = OpeningProjectFactory.GetOpeningProject(projectType, _envEsa, _logger, _runInfoModel);
                 TEnvESAApp_Errors retVal = openPrj.Open(projectPath, out guid);
 
-                if (TEnvESAApp_Errors.EnvESAApp_OK != retVal)
+                if (TEnvESAApp_Errors.eSucceeded != retVal)
                 {
                     EsaCallback(projectOpened, false, "Opening project failed! " + retVal.ToString());
                     return;
@@ -576,13 +576,13 @@ namespace XEP_ESA_ATL
                  return;
             }
 
-                VisibleEsa(TEnvESAApp_ShowWindow.EnvESAApp_ShowNormal);
+                VisibleEsa(TEnvESAApp_ShowWindow.eEPShowWindowShowNormal);
 
             try
             {
                 Guid guid;
                 TEnvESAApp_Errors retVal = _esaAppPipe.CreateProject(newProjectType, out guid);
-                if (TEnvESAApp_Errors.EnvESAApp_OK != retVal)
+                if (TEnvESAApp_Errors.eSucceeded != retVal)
                 {
                     EsaCallback(projectOpened, false, String.Empty);
                     return;
@@ -645,7 +645,7 @@ namespace XEP_ESA_ATL
                     }
                     // A successful start does not count toward the limit; the loop checks the
                     // engine again.
-                    if (!RunESA(TEnvESAApp_ShowWindow.EnvESAApp_Hide, null))
+                    if (!RunESA(TEnvESAApp_ShowWindow.eEPShowWindowHide, null))
                     {
                         count++;
                         if (count == maxEsaStart)
@@ -689,7 +689,7 @@ namespace XEP_ESA_ATL
         {
             onAlive = false;
             int response = 0;
-            TEnvESAApp_Errors retVal = TEnvESAApp_Errors.EnvESAApp_NotOK;
+            TEnvESAApp_Errors retVal = TEnvESAApp_Errors.eErrFail;
             try
             {
                 retVal = _esaAppPipe.IsResponding(out response);
@@ -699,7 +699,7 @@ namespace XEP_ESA_ATL
                 LogAndMessage(ex.ToString());
                 return false;
             }
-            if (TEnvESAApp_Errors.EnvESAApp_OK != retVal)
+            if (TEnvESAApp_Errors.eSucceeded != retVal)
             {
                 return false;   // ESA is shut down
             }

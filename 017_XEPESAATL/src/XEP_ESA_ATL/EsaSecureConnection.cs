@@ -72,7 +72,7 @@ namespace XEP_ESA_ATL
         {
             _esaProcessId = 0;
             if (!CheckEsaConnection())
-                return TEnvESAApp_Errors.EnvESAApp_NotOK;
+                return TEnvESAApp_Errors.eErrFail;
             lock (_esaAccessLock)
             {
                 return _esaAppPipe.OpenJalvaVex(nShowApp, out _esaProcessId);
@@ -91,7 +91,7 @@ namespace XEP_ESA_ATL
             isMyEsaInstanceInt = 0;
 
             if (!CheckEsaConnection())
-                return TEnvESAApp_Errors.EnvESAApp_NotOK;
+                return TEnvESAApp_Errors.eErrFail;
             lock (_esaAccessLock)
             {
                 return _esaAppPipe.IsJalvaVexOpen(out isOpen, out isVisibleInt, out isMyEsaInstanceInt);
@@ -112,7 +112,7 @@ namespace XEP_ESA_ATL
         {
             projectId = Guid.Empty;
             if (!CheckEsaConnection())
-                return TEnvESAApp_Errors.EnvESAApp_NotOK;
+                return TEnvESAApp_Errors.eErrFail;
 
             lock (_esaAccessLock)
             {
@@ -140,7 +140,7 @@ namespace XEP_ESA_ATL
         {
             response = 0;
             if (!CheckEsaConnection())
-                return TEnvESAApp_Errors.EnvESAApp_NotOK;
+                return TEnvESAApp_Errors.eErrFail;
 
             lock (_esaAccessLock)
             {
@@ -152,7 +152,7 @@ namespace XEP_ESA_ATL
         {
             projectTypesIDs = null;
             if (!CheckEsaConnection())
-                return TEnvESAApp_Errors.EnvESAApp_NotOK;
+                return TEnvESAApp_Errors.eErrFail;
 
             lock(_esaAccessLock)
             {

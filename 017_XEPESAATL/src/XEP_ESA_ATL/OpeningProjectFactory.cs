@@ -88,7 +88,7 @@ namespace XEP_ESA_ATL
             {
                 // ToString names the concrete opener in the log unless a subclass overrides it.
                 LoggerHelper.LogException(_logger, "Failed calling ESAApp Open in class = " + ToString(), Category.Exception, Priority.High);
-                return TEnvESAApp_Errors.EnvESAAppError_UnknowError;
+                return TEnvESAApp_Errors.eErrFail;
             }
 
             // Any exception from OpenIntern, COM ones included, is logged and turned into
@@ -103,7 +103,7 @@ namespace XEP_ESA_ATL
                 LoggerHelper.LogException(_logger, "Failed calling ESAApp Open in class = " + ToString(), Category.Exception, Priority.High);
             }
 
-            return TEnvESAApp_Errors.EnvESAAppError_UnknowError;
+            return TEnvESAApp_Errors.eErrFail;
         }
         #endregion
 
@@ -135,7 +135,7 @@ namespace XEP_ESA_ATL
         {
             projectId = Guid.Empty;
             // Undefined is only a placeholder, since both branches overwrite it.
-            TEnvESAApp_Errors ret = TEnvESAApp_Errors.EnvESAAppError_Undefined;
+            TEnvESAApp_Errors ret = TEnvESAApp_Errors.eErrUninitialized;
             // In child mode the Post variant is used, and it yields no project id. projectId stays
             // Guid.Empty even when the result is Ok, so callers must not rely on the id in this
             // mode.
@@ -149,7 +149,7 @@ namespace XEP_ESA_ATL
             }
 
             // Any non-Ok result is logged and still returned unchanged for the caller to handle.
-            if (ret != TEnvESAApp_Errors.EnvESAAppError_Ok)
+            if (ret != TEnvESAApp_Errors.eSucceeded)
             {
                 LoggerHelper.LogException(_logger, "Failed calling ESAApp OpenProject", Category.Exception, Priority.High);
             }
@@ -175,7 +175,7 @@ namespace XEP_ESA_ATL
         protected override TEnvESAApp_Errors OpenIntern(string projectPath, out Guid projectId)
         {
             projectId = Guid.Empty;
-            TEnvESAApp_Errors ret = TEnvESAApp_Errors.EnvESAAppError_Undefined;
+            TEnvESAApp_Errors ret = TEnvESAApp_Errors.eErrUninitialized;
             // In child mode the Post variant is used, as in OpeningDefaultProject, so projectId
             // stays Guid.Empty.
             if (_runInfoModel != null && _runInfoModel.IsStartedAsChild)
@@ -187,7 +187,7 @@ namespace XEP_ESA_ATL
                 ret = _esaApp.NewProjectFromTemplate(projectPath, out projectId);
             }
 
-            if (ret != TEnvESAApp_Errors.EnvESAAppError_Ok)
+            if (ret != TEnvESAApp_Errors.eSucceeded)
             {
                 LoggerHelper.LogException(_logger, "Failed calling ESAApp NewProjectFromTemplateAsync", Category.Exception, Priority.High);
             }
@@ -213,7 +213,7 @@ namespace XEP_ESA_ATL
         protected override TEnvESAApp_Errors OpenIntern(string projectPath, out Guid projectId)
         {
             projectId = Guid.Empty;
-            TEnvESAApp_Errors ret = TEnvESAApp_Errors.EnvESAAppError_Undefined;
+            TEnvESAApp_Errors ret = TEnvESAApp_Errors.eErrUninitialized;
             // In child mode the Post variant is used, as in OpeningDefaultProject, so projectId
             // stays Guid.Empty.
             if (_runInfoModel != null && _runInfoModel.IsStartedAsChild)
@@ -225,7 +225,7 @@ namespace XEP_ESA_ATL
                 ret = _esaApp.ImportProjectFromFile(projectPath, out projectId);
             }
 
-            if (ret != TEnvESAApp_Errors.EnvESAAppError_Ok)
+            if (ret != TEnvESAApp_Errors.eSucceeded)
             {
                 LoggerHelper.LogException(_logger, "Failed calling ESAApp ImportProjectFromFile", Category.Exception, Priority.High);
             }

@@ -1,4 +1,4 @@
-namespace EnvALRILIX80 {
+namespace EnvESA80 {
 using System;
 using System.Runtime.InteropServices;
 using System.Collections;
@@ -7,11 +7,11 @@ using System.Runtime.InteropServices.ComTypes;
 using System.Runtime.CompilerServices;
 using Microsoft.Win32;
 /// <summary>
-/// COM Event Provider Class for EnvALRILIX80._IEnvALRILIXAppEvents
+/// COM Event Provider Class for EnvESA80._IEnvESAAppEvents
 /// </summary>
 #pragma warning disable 618
-sealed class _IEnvALRILIXAppEvents_EventProvider : 
-    _IEnvALRILIXAppEvents_Event, 
+sealed partial class _IEnvESAAppEvents_EventProvider : 
+    _IEnvESAAppEvents_Event, 
     System.IDisposable
 {
     /// <summary>
@@ -39,7 +39,7 @@ sealed class _IEnvALRILIXAppEvents_EventProvider :
         return;
     }
     
-    public void add_OnOpenProject(_IEnvALRILIXAppEvents_OnOpenProjectEventHandler handler)
+    public void add_OnOpenProject(_IEnvESAAppEvents_OnOpenProjectEventHandler handler)
     {
         bool tmpLockTaken = false;
         try {
@@ -51,7 +51,7 @@ sealed class _IEnvALRILIXAppEvents_EventProvider :
             if ((this.m_ConnectionPoint == null)) {
                 this.Init();
             }
-            _IEnvALRILIXAppEvents_SinkHelper tmpSinkHelper = new _IEnvALRILIXAppEvents_SinkHelper();
+            _IEnvESAAppEvents_SinkHelper tmpSinkHelper = new _IEnvESAAppEvents_SinkHelper();
             int tmpCookie = 0;
             // Each handler gets its own sink and its own connection. That connection also delivers
             // the other four events, and the sink drops them.
@@ -70,7 +70,7 @@ sealed class _IEnvALRILIXAppEvents_EventProvider :
         }
     }
     
-    public void remove_OnOpenProject(_IEnvALRILIXAppEvents_OnOpenProjectEventHandler handler)
+    public void remove_OnOpenProject(_IEnvESAAppEvents_OnOpenProjectEventHandler handler)
     {
         bool tmpLockTaken = false;
         try {
@@ -79,7 +79,7 @@ sealed class _IEnvALRILIXAppEvents_EventProvider :
             if ((null != this.m_aEventSinkHelpers)) {
                 int tmpCount = this.m_aEventSinkHelpers.Count;
                 for (int tmpIndex = 0; (tmpIndex < tmpCount); tmpIndex = (tmpIndex + 1)) {
-                    _IEnvALRILIXAppEvents_SinkHelper tmpSink = ((_IEnvALRILIXAppEvents_SinkHelper)(this.m_aEventSinkHelpers[tmpIndex]));
+                    _IEnvESAAppEvents_SinkHelper tmpSink = ((_IEnvESAAppEvents_SinkHelper)(this.m_aEventSinkHelpers[tmpIndex]));
                     // Sinks made for other events have a null open-project delegate and are
                     // skipped. Matching uses Delegate.Equals, and only the first match is removed.
                     if (((null != tmpSink.m_OnOpenProjectDelegate) 
@@ -109,7 +109,7 @@ sealed class _IEnvALRILIXAppEvents_EventProvider :
         }
     }
     
-    public void add_OnCloseProject(_IEnvALRILIXAppEvents_OnCloseProjectEventHandler handler)
+    public void add_OnCloseProject(_IEnvESAAppEvents_OnCloseProjectEventHandler handler)
     {
         bool tmpLockTaken = false;
         try {
@@ -118,7 +118,7 @@ sealed class _IEnvALRILIXAppEvents_EventProvider :
                 // The connection point is acquired lazily on the first add of any kind.
                 this.Init();
             }
-            _IEnvALRILIXAppEvents_SinkHelper tmpSinkHelper = new _IEnvALRILIXAppEvents_SinkHelper();
+            _IEnvESAAppEvents_SinkHelper tmpSinkHelper = new _IEnvESAAppEvents_SinkHelper();
             int tmpCookie = 0;
             // This is a separate sink and connection per handler, so adding the same handler twice
             // produces two calls per event.
@@ -135,7 +135,7 @@ sealed class _IEnvALRILIXAppEvents_EventProvider :
         }
     }
     
-    public void remove_OnCloseProject(_IEnvALRILIXAppEvents_OnCloseProjectEventHandler handler)
+    public void remove_OnCloseProject(_IEnvESAAppEvents_OnCloseProjectEventHandler handler)
     {
         bool tmpLockTaken = false;
         try {
@@ -144,7 +144,7 @@ sealed class _IEnvALRILIXAppEvents_EventProvider :
             if ((null != this.m_aEventSinkHelpers)) {
                 int tmpCount = this.m_aEventSinkHelpers.Count;
                 for (int tmpIndex = 0; (tmpIndex < tmpCount); tmpIndex = (tmpIndex + 1)) {
-                    _IEnvALRILIXAppEvents_SinkHelper tmpSink = ((_IEnvALRILIXAppEvents_SinkHelper)(this.m_aEventSinkHelpers[tmpIndex]));
+                    _IEnvESAAppEvents_SinkHelper tmpSink = ((_IEnvESAAppEvents_SinkHelper)(this.m_aEventSinkHelpers[tmpIndex]));
                     // Only sinks created by add_OnCloseProject have this delegate set. The first
                     // match by Delegate.Equals is removed.
                     if (((null != tmpSink.m_OnCloseProjectDelegate) 
@@ -173,7 +173,7 @@ sealed class _IEnvALRILIXAppEvents_EventProvider :
         }
     }
     
-    public void add_OnProjectViewOpen(_IEnvALRILIXAppEvents_OnProjectViewOpenEventHandler handler)
+    public void add_OnProjectViewOpen(_IEnvESAAppEvents_OnProjectViewOpenEventHandler handler)
     {
         bool tmpLockTaken = false;
         try {
@@ -182,7 +182,7 @@ sealed class _IEnvALRILIXAppEvents_EventProvider :
                 // The connection point is acquired lazily on the first add of any kind.
                 this.Init();
             }
-            _IEnvALRILIXAppEvents_SinkHelper tmpSinkHelper = new _IEnvALRILIXAppEvents_SinkHelper();
+            _IEnvESAAppEvents_SinkHelper tmpSinkHelper = new _IEnvESAAppEvents_SinkHelper();
             int tmpCookie = 0;
             // This is a separate sink and connection per handler, so duplicates produce duplicate
             // calls.
@@ -199,7 +199,7 @@ sealed class _IEnvALRILIXAppEvents_EventProvider :
         }
     }
     
-    public void remove_OnProjectViewOpen(_IEnvALRILIXAppEvents_OnProjectViewOpenEventHandler handler)
+    public void remove_OnProjectViewOpen(_IEnvESAAppEvents_OnProjectViewOpenEventHandler handler)
     {
         bool tmpLockTaken = false;
         try {
@@ -208,7 +208,7 @@ sealed class _IEnvALRILIXAppEvents_EventProvider :
             if ((null != this.m_aEventSinkHelpers)) {
                 int tmpCount = this.m_aEventSinkHelpers.Count;
                 for (int tmpIndex = 0; (tmpIndex < tmpCount); tmpIndex = (tmpIndex + 1)) {
-                    _IEnvALRILIXAppEvents_SinkHelper tmpSink = ((_IEnvALRILIXAppEvents_SinkHelper)(this.m_aEventSinkHelpers[tmpIndex]));
+                    _IEnvESAAppEvents_SinkHelper tmpSink = ((_IEnvESAAppEvents_SinkHelper)(this.m_aEventSinkHelpers[tmpIndex]));
                     // Only sinks created by add_OnProjectViewOpen have this delegate set. The
                     // first match by Delegate.Equals is removed.
                     if (((null != tmpSink.m_OnProjectViewOpenDelegate) 
@@ -237,7 +237,7 @@ sealed class _IEnvALRILIXAppEvents_EventProvider :
         }
     }
     
-    public void add_OnProjectViewClose(_IEnvALRILIXAppEvents_OnProjectViewCloseEventHandler handler)
+    public void add_OnProjectViewClose(_IEnvESAAppEvents_OnProjectViewCloseEventHandler handler)
     {
         bool tmpLockTaken = false;
         try {
@@ -246,7 +246,7 @@ sealed class _IEnvALRILIXAppEvents_EventProvider :
                 // The connection point is acquired lazily on the first add of any kind.
                 this.Init();
             }
-            _IEnvALRILIXAppEvents_SinkHelper tmpSinkHelper = new _IEnvALRILIXAppEvents_SinkHelper();
+            _IEnvESAAppEvents_SinkHelper tmpSinkHelper = new _IEnvESAAppEvents_SinkHelper();
             int tmpCookie = 0;
             // This is a separate sink and connection per handler, so duplicates produce duplicate
             // calls.
@@ -263,7 +263,7 @@ sealed class _IEnvALRILIXAppEvents_EventProvider :
         }
     }
     
-    public void remove_OnProjectViewClose(_IEnvALRILIXAppEvents_OnProjectViewCloseEventHandler handler)
+    public void remove_OnProjectViewClose(_IEnvESAAppEvents_OnProjectViewCloseEventHandler handler)
     {
         bool tmpLockTaken = false;
         try {
@@ -272,7 +272,7 @@ sealed class _IEnvALRILIXAppEvents_EventProvider :
             if ((null != this.m_aEventSinkHelpers)) {
                 int tmpCount = this.m_aEventSinkHelpers.Count;
                 for (int tmpIndex = 0; (tmpIndex < tmpCount); tmpIndex = (tmpIndex + 1)) {
-                    _IEnvALRILIXAppEvents_SinkHelper tmpSink = ((_IEnvALRILIXAppEvents_SinkHelper)(this.m_aEventSinkHelpers[tmpIndex]));
+                    _IEnvESAAppEvents_SinkHelper tmpSink = ((_IEnvESAAppEvents_SinkHelper)(this.m_aEventSinkHelpers[tmpIndex]));
                     // Only sinks created by add_OnProjectViewClose have this delegate set. The
                     // first match by Delegate.Equals is removed.
                     if (((null != tmpSink.m_OnProjectViewCloseDelegate) 
@@ -301,7 +301,7 @@ sealed class _IEnvALRILIXAppEvents_EventProvider :
         }
     }
     
-    public void add_OnChangeAppSkin(_IEnvALRILIXAppEvents_OnChangeAppSkinEventHandler handler)
+    public void add_OnChangeAppSkin(_IEnvESAAppEvents_OnChangeAppSkinEventHandler handler)
     {
         bool tmpLockTaken = false;
         try {
@@ -310,7 +310,7 @@ sealed class _IEnvALRILIXAppEvents_EventProvider :
                 // The connection point is acquired lazily on the first add of any kind.
                 this.Init();
             }
-            _IEnvALRILIXAppEvents_SinkHelper tmpSinkHelper = new _IEnvALRILIXAppEvents_SinkHelper();
+            _IEnvESAAppEvents_SinkHelper tmpSinkHelper = new _IEnvESAAppEvents_SinkHelper();
             int tmpCookie = 0;
             // This is a separate sink and connection per handler, so duplicates produce duplicate
             // calls.
@@ -327,7 +327,7 @@ sealed class _IEnvALRILIXAppEvents_EventProvider :
         }
     }
     
-    public void remove_OnChangeAppSkin(_IEnvALRILIXAppEvents_OnChangeAppSkinEventHandler handler)
+    public void remove_OnChangeAppSkin(_IEnvESAAppEvents_OnChangeAppSkinEventHandler handler)
     {
         bool tmpLockTaken = false;
         try {
@@ -336,7 +336,7 @@ sealed class _IEnvALRILIXAppEvents_EventProvider :
             if ((null != this.m_aEventSinkHelpers)) {
                 int tmpCount = this.m_aEventSinkHelpers.Count;
                 for (int tmpIndex = 0; (tmpIndex < tmpCount); tmpIndex = (tmpIndex + 1)) {
-                    _IEnvALRILIXAppEvents_SinkHelper tmpSink = ((_IEnvALRILIXAppEvents_SinkHelper)(this.m_aEventSinkHelpers[tmpIndex]));
+                    _IEnvESAAppEvents_SinkHelper tmpSink = ((_IEnvESAAppEvents_SinkHelper)(this.m_aEventSinkHelpers[tmpIndex]));
                     // Only sinks created by add_OnChangeAppSkin have this delegate set. The first
                     // match by Delegate.Equals is removed.
                     if (((null != tmpSink.m_OnChangeAppSkinDelegate) 
@@ -365,7 +365,7 @@ sealed class _IEnvALRILIXAppEvents_EventProvider :
         }
     }
 
-    public _IEnvALRILIXAppEvents_EventProvider(object container)
+    public _IEnvESAAppEvents_EventProvider(object container)
     {
         // The cast throws InvalidCastException when container does not implement
         // IConnectionPointContainer.

@@ -1,4 +1,4 @@
-namespace EnvALRILIX80 {
+namespace EnvESA80 {
 using System;
 using System.Runtime.InteropServices;
 using System.Collections;
@@ -7,11 +7,11 @@ using System.Runtime.InteropServices.ComTypes;
 using System.Runtime.CompilerServices;
 using Microsoft.Win32;
 /// <summary>
-/// COM Event Provider Class for EnvALRILIX80.IEnvALRILIXDataServerEvents
+/// COM Event Provider Class for EnvESA80._IEnvESAProjectEvents
 /// </summary>
 #pragma warning disable 618
-sealed class _IEnvALRILIXDataServerEvents_EventProvider : 
-    _IEnvALRILIXDataServerEvents_Event, 
+sealed partial class _IEnvESAProjectEvents_EventProvider : 
+    _IEnvESAProjectEvents_Event, 
     System.IDisposable
 {
     /// <summary>
@@ -31,14 +31,14 @@ sealed class _IEnvALRILIXDataServerEvents_EventProvider :
     {
         IConnectionPoint tmpConnectionPoint = null;
         // This is the interface id of the source interface requested from the container.
-        Guid tmpIID = new Guid(0x0EFDB7AFF, 0x0B27B, 0x04CC2, 0x0BD, 0x0B3, 0x04E, 0x0BC, 0x033, 0x0BD, 0x042, 0x099);
+        Guid tmpIID = new Guid(0x0377D94B0, 0x0BF21, 0x04C9B, 0x099, 0x001, 0x050, 0x06D, 0x06D, 0x07F, 0x0A5, 0x010);
         ((IConnectionPointContainer)(this.m_wkConnectionPointContainer.Target)).FindConnectionPoint(ref tmpIID, out tmpConnectionPoint);
         this.m_ConnectionPoint = ((IConnectionPoint)(tmpConnectionPoint));
         this.m_aEventSinkHelpers = new ArrayList();
         return;
     }
     
-    public void add_OnChangedDs(_IEnvALRILIXDataServerEvents_OnChangedDsEventHandler handler)
+    public void add_OnProcessorNotify(_IEnvESAProjectEvents_OnProcessorNotifyEventHandler handler)
     {
         bool tmpLockTaken = false;
         try {
@@ -49,14 +49,14 @@ sealed class _IEnvALRILIXDataServerEvents_EventProvider :
             if ((this.m_ConnectionPoint == null)) {
                 this.Init();
             }
-            _IEnvALRILIXDataServerEvents_SinkHelper tmpSinkHelper = new _IEnvALRILIXDataServerEvents_SinkHelper();
+            _IEnvESAProjectEvents_SinkHelper tmpSinkHelper = new _IEnvESAProjectEvents_SinkHelper();
             int tmpCookie = 0;
             // Each handler gets a separate sink and connection, so a duplicate add produces
             // duplicate calls.
             this.m_ConnectionPoint.Advise(tmpSinkHelper, out tmpCookie);
             // The cookie is stored so remove can Unadvise this connection.
             tmpSinkHelper.m_dwCookie = tmpCookie;
-            tmpSinkHelper.m_OnChangedDsDelegate = handler;
+            tmpSinkHelper.m_OnProcessorNotifyDelegate = handler;
             this.m_aEventSinkHelpers.Add(tmpSinkHelper);
         }
         finally {
@@ -66,7 +66,7 @@ sealed class _IEnvALRILIXDataServerEvents_EventProvider :
         }
     }
     
-    public void remove_OnChangedDs(_IEnvALRILIXDataServerEvents_OnChangedDsEventHandler handler)
+    public void remove_OnProcessorNotify(_IEnvESAProjectEvents_OnProcessorNotifyEventHandler handler)
     {
         bool tmpLockTaken = false;
         try {
@@ -75,10 +75,10 @@ sealed class _IEnvALRILIXDataServerEvents_EventProvider :
             if ((null != this.m_aEventSinkHelpers)) {
                 int tmpCount = this.m_aEventSinkHelpers.Count;
                 for (int tmpIndex = 0; (tmpIndex < tmpCount); tmpIndex = (tmpIndex + 1)) {
-                    _IEnvALRILIXDataServerEvents_SinkHelper tmpSink = ((_IEnvALRILIXDataServerEvents_SinkHelper)(this.m_aEventSinkHelpers[tmpIndex]));
+                    _IEnvESAProjectEvents_SinkHelper tmpSink = ((_IEnvESAProjectEvents_SinkHelper)(this.m_aEventSinkHelpers[tmpIndex]));
                     // Matching uses Delegate.Equals, and only the first matching sink is removed.
-                    if (((null != tmpSink.m_OnChangedDsDelegate) 
-                                && tmpSink.m_OnChangedDsDelegate.Equals(handler))) {
+                    if (((null != tmpSink.m_OnProcessorNotifyDelegate) 
+                                && tmpSink.m_OnProcessorNotifyDelegate.Equals(handler))) {
                         this.m_aEventSinkHelpers.RemoveAt(tmpIndex);
                         this.m_ConnectionPoint.Unadvise(tmpSink.m_dwCookie);
                         // tmpCount was taken before RemoveAt, so a value of 1 means no sinks
@@ -102,7 +102,7 @@ sealed class _IEnvALRILIXDataServerEvents_EventProvider :
             }
         }
     }
-    public _IEnvALRILIXDataServerEvents_EventProvider(object container)
+    public _IEnvESAProjectEvents_EventProvider(object container)
     {
         // The cast throws InvalidCastException for a container without IConnectionPointContainer.
         this.m_wkConnectionPointContainer = new System.WeakReference(((IConnectionPointContainer)(container)), false);

@@ -1,21 +1,21 @@
-namespace EnvALRILIX80 {
+namespace EnvESA80 {
 using System.Runtime.InteropServices;
 /// <summary>
-/// COM Event Helper Class for EnvALRILIX80._IEnvALRILIXEvents
+/// COM Event Helper Class for EnvESA80._IEnvESAEvents
 /// </summary>
 [ClassInterface(ClassInterfaceType.None)]
 [TypeLibType(TypeLibTypeFlags.FHidden)]
-public sealed class _IEnvALRILIXEvents_SinkHelper: _IEnvALRILIXEvents
+public sealed class _IEnvESAEvents_SinkHelper: _IEnvESAEvents
 {
     /// <summary>
     /// event delegate
     /// </summary>
-    public _IEnvALRILIXEvents_OnALRILIXAppOpenEventHandler m_OnALRILIXAppOpenDelegate;
+    public _IEnvESAEvents_OnESAAppOpenEventHandler m_OnESAAppOpenDelegate;
 
     /// <summary>
     /// event delegate
     /// </summary>
-    public _IEnvALRILIXEvents_OnALRILIXAppQuitEventHandler m_OnALRILIXAppQuitDelegate;
+    public _IEnvESAEvents_OnESAAppQuitEventHandler m_OnESAAppQuitDelegate;
 
     /// <summary>
     /// Declared public to prevent compiler warning for unused field.
@@ -24,29 +24,29 @@ public sealed class _IEnvALRILIXEvents_SinkHelper: _IEnvALRILIXEvents
 
     /// <summary>
     /// The Common Language Runtime calls this method when 
-    /// EnvALRILIX80._IEnvALRILIXEvents_Event.OnALRILIXAppOpen is called.
+    /// EnvESA80._IEnvESAEvents_Event.OnESAAppOpen is called.
     /// </summary>
-    public void OnALRILIXAppOpen()
+    public void OnESAAppOpen()
     {
         // Each helper is advised for a single handler, so only one delegate is ever set. For a
-        // helper created by add_OnALRILIXAppQuit this delegate stays null and the call does
+        // helper created by add_OnESAAppQuit this delegate stays null and the call does
         // nothing.
-        if (m_OnALRILIXAppOpenDelegate != null) {
-            m_OnALRILIXAppOpenDelegate();
+        if (m_OnESAAppOpenDelegate != null) {
+            m_OnESAAppOpenDelegate();
             return;
         }
     }
 
     /// <summary>
     /// The Common Language Runtime calls this method when 
-    /// EnvALRILIX80._IEnvALRILIXEvents_Event.OnALRILIXAppQuit is called.
+    /// EnvESA80._IEnvESAEvents_Event.OnESAAppQuit is called.
     /// </summary>
-    public void OnALRILIXAppQuit()
+    public void OnESAAppQuit()
     {
-        // The null check skips helpers that were created by add_OnALRILIXAppOpen, because the
+        // The null check skips helpers that were created by add_OnESAAppOpen, because the
         // quit delegate is never set on those.
-        if (m_OnALRILIXAppQuitDelegate != null) {
-            m_OnALRILIXAppQuitDelegate();
+        if (m_OnESAAppQuitDelegate != null) {
+            m_OnESAAppQuitDelegate();
             return;
         }
     }
@@ -54,12 +54,12 @@ public sealed class _IEnvALRILIXEvents_SinkHelper: _IEnvALRILIXEvents
     /// <summary>
     /// default constructor
     /// </summary>
-    internal _IEnvALRILIXEvents_SinkHelper()
+    internal _IEnvESAEvents_SinkHelper()
     {
         // The cookie stays 0 until the provider stores the value returned by Advise.
         this.m_dwCookie = 0;
-        this.m_OnALRILIXAppOpenDelegate = null;
-        this.m_OnALRILIXAppQuitDelegate = null;
+        this.m_OnESAAppOpenDelegate = null;
+        this.m_OnESAAppQuitDelegate = null;
         return;
     }
 }

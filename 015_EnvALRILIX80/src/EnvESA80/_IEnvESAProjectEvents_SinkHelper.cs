@@ -1,16 +1,16 @@
-namespace EnvALRILIX80 {
+namespace EnvESA80 {
 using System.Runtime.InteropServices;
 /// <summary>
-/// COM Event Helper Class for EnvALRILIX80._IEnvALRILIXProjectEvents
+/// COM Event Helper Class for EnvESA80._IEnvESAProjectEvents
 /// </summary>
 [ClassInterface(ClassInterfaceType.None)]
 [TypeLibType(TypeLibTypeFlags.FHidden)]
-public sealed class _IEnvALRILIXProjectEvents_SinkHelper: _IEnvALRILIXProjectEvents
+public sealed class _IEnvESAProjectEvents_SinkHelper: _IEnvESAProjectEvents
 {
     /// <summary>
     /// event delegate
     /// </summary>
-    public _IEnvALRILIXProjectEvents_OnProcessorNotifyEventHandler m_OnProcessorNotifyDelegate;
+    public _IEnvESAProjectEvents_OnProcessorNotifyEventHandler m_OnProcessorNotifyDelegate;
 
     /// <summary>
     /// Declared public to prevent compiler warning for unused field.
@@ -19,9 +19,9 @@ public sealed class _IEnvALRILIXProjectEvents_SinkHelper: _IEnvALRILIXProjectEve
     
     /// <summary>
     /// The Common Language Runtime calls this method when 
-    /// EnvALRILIX80._IEnvALRILIXProjectEvents_Event.OnProcessorNotify is called.
+    /// EnvESA80._IEnvESAProjectEvents_Event.OnProcessorNotify is called.
     /// </summary>
-    public void OnProcessorNotify([In] TEnvALRILIXProcessor_NotifyType nNotify)
+    public void OnProcessorNotify([In] TEnvESAProcessor_NotifyType nNotify)
     {
         // The delegate is null only if no handler was stored. nNotify is passed through unchanged.
         if (m_OnProcessorNotifyDelegate != null) {
@@ -33,7 +33,7 @@ public sealed class _IEnvALRILIXProjectEvents_SinkHelper: _IEnvALRILIXProjectEve
     /// <summary>
     /// default constructor
     /// </summary>
-    internal _IEnvALRILIXProjectEvents_SinkHelper()
+    internal _IEnvESAProjectEvents_SinkHelper()
     {
         // The cookie stays 0 until the provider stores the result of Advise.
         this.m_dwCookie = 0;

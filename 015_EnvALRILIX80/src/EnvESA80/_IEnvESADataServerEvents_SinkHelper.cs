@@ -1,16 +1,16 @@
-namespace EnvALRILIX80 {
+namespace EnvESA80 {
 using System.Runtime.InteropServices;
 /// <summary>
-/// COM Event Helper Class for EnvALRILIX80.IEnvALRILIXDataServerEvents
+/// COM Event Helper Class for EnvESA80.IEnvESADataServerEvents
 /// </summary>
 [ClassInterface(ClassInterfaceType.None)]
 [TypeLibType(TypeLibTypeFlags.FHidden)]
-public sealed class _IEnvALRILIXDataServerEvents_SinkHelper: _IEnvALRILIXDataServerEvents
+public sealed class _IEnvESADataServerEvents_SinkHelper: _IEnvESADataServerEvents
 {
     /// <summary>
     /// event delegate
     /// </summary>
-    public _IEnvALRILIXDataServerEvents_OnChangedDsEventHandler m_OnChangedDsDelegate;
+    public _IEnvESADataServerEvents_OnChangedDsEventHandler m_OnChangedDsDelegate;
 
     /// <summary>
     /// Declared public to prevent compiler warning for unused field.
@@ -19,7 +19,7 @@ public sealed class _IEnvALRILIXDataServerEvents_SinkHelper: _IEnvALRILIXDataSer
     
     /// <summary>
     /// The Common Language Runtime calls this method when 
-    /// EnvALRILIX80.IEnvALRILIXDataServerEvents_Event.OnChangedDs is called.
+    /// EnvESA80.IEnvESADataServerEvents_Event.OnChangedDs is called.
     /// </summary>
     public void OnChangedDs([In] [MarshalAs(UnmanagedType.BStr)] string DsName)
     {
@@ -34,7 +34,7 @@ public sealed class _IEnvALRILIXDataServerEvents_SinkHelper: _IEnvALRILIXDataSer
     /// <summary>
     /// default constructor
     /// </summary>
-    internal _IEnvALRILIXDataServerEvents_SinkHelper()
+    internal _IEnvESADataServerEvents_SinkHelper()
     {
         // The cookie stays 0 until the provider stores the result of Advise.
         this.m_dwCookie = 0;

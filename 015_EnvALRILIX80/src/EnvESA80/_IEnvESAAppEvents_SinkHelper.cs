@@ -1,37 +1,37 @@
-namespace EnvALRILIX80 {
+namespace EnvESA80 {
 using System;
 using System.Runtime.InteropServices;
 /// <summary>
-/// COM Event Helper Class for EnvALRILIX80._IEnvALRILIXAppEvents
+/// COM Event Helper Class for EnvESA80._IEnvESAAppEvents
 /// </summary>
 [ClassInterface(ClassInterfaceType.None)]
 [TypeLibType(TypeLibTypeFlags.FHidden)]
-public sealed class _IEnvALRILIXAppEvents_SinkHelper: _IEnvALRILIXAppEvents
+public sealed class _IEnvESAAppEvents_SinkHelper: _IEnvESAAppEvents
 {
     /// <summary>
     /// event delegate
     /// </summary>
-    public _IEnvALRILIXAppEvents_OnOpenProjectEventHandler m_OnOpenProjectDelegate;
+    public _IEnvESAAppEvents_OnOpenProjectEventHandler m_OnOpenProjectDelegate;
 
     /// <summary>
     /// event delegate
     /// </summary>
-    public _IEnvALRILIXAppEvents_OnCloseProjectEventHandler m_OnCloseProjectDelegate;
+    public _IEnvESAAppEvents_OnCloseProjectEventHandler m_OnCloseProjectDelegate;
 
     /// <summary>
     /// event delegate
     /// </summary>
-    public _IEnvALRILIXAppEvents_OnProjectViewOpenEventHandler m_OnProjectViewOpenDelegate;
+    public _IEnvESAAppEvents_OnProjectViewOpenEventHandler m_OnProjectViewOpenDelegate;
 
     /// <summary>
     /// event delegate
     /// </summary>
-    public _IEnvALRILIXAppEvents_OnProjectViewCloseEventHandler m_OnProjectViewCloseDelegate;
+    public _IEnvESAAppEvents_OnProjectViewCloseEventHandler m_OnProjectViewCloseDelegate;
 
     /// <summary>
     /// event delegate
     /// </summary>
-    public _IEnvALRILIXAppEvents_OnChangeAppSkinEventHandler m_OnChangeAppSkinDelegate;
+    public _IEnvESAAppEvents_OnChangeAppSkinEventHandler m_OnChangeAppSkinDelegate;
 
     /// <summary>
     /// Declared public to prevent compiler warning for unused field.
@@ -40,7 +40,7 @@ public sealed class _IEnvALRILIXAppEvents_SinkHelper: _IEnvALRILIXAppEvents
     
     /// <summary>
     /// The Common Language Runtime calls this method when 
-    /// EnvALRILIX80._IEnvALRILIXAppEvents_Event.OnOpenProject is called.
+    /// EnvESA80._IEnvESAAppEvents_Event.OnOpenProject is called.
     /// </summary>
     public void OnOpenProject([In] ref Guid ProjectId)
     {
@@ -55,7 +55,7 @@ public sealed class _IEnvALRILIXAppEvents_SinkHelper: _IEnvALRILIXAppEvents
     
     /// <summary>
     /// The Common Language Runtime calls this method when 
-    /// EnvALRILIX80._IEnvALRILIXAppEvents_Event.OnCloseProject is called.
+    /// EnvESA80._IEnvESAAppEvents_Event.OnCloseProject is called.
     /// </summary>
     public void OnCloseProject([In] ref Guid ProjectId)
     {
@@ -69,7 +69,7 @@ public sealed class _IEnvALRILIXAppEvents_SinkHelper: _IEnvALRILIXAppEvents
     
     /// <summary>
     /// The Common Language Runtime calls this method when 
-    /// EnvALRILIX80._IEnvALRILIXAppEvents_Event.OnProjectViewOpen is called.
+    /// EnvESA80._IEnvESAAppEvents_Event.OnProjectViewOpen is called.
     /// </summary>
     public void OnProjectViewOpen([In] ref Guid ProjectId, [In] int nViewType)
     {
@@ -83,7 +83,7 @@ public sealed class _IEnvALRILIXAppEvents_SinkHelper: _IEnvALRILIXAppEvents
     
     /// <summary>
     /// The Common Language Runtime calls this method when 
-    /// EnvALRILIX80._IEnvALRILIXAppEvents_Event.OnProjectViewClose is called.
+    /// EnvESA80._IEnvESAAppEvents_Event.OnProjectViewClose is called.
     /// </summary>
     public void OnProjectViewClose([In] ref Guid ProjectId, [In] int nViewType)
     {
@@ -97,7 +97,7 @@ public sealed class _IEnvALRILIXAppEvents_SinkHelper: _IEnvALRILIXAppEvents
     
     /// <summary>
     /// The Common Language Runtime calls this method when 
-    /// EnvALRILIX80._IEnvALRILIXAppEvents_Event.OnChangeAppSkin is called.
+    /// EnvESA80._IEnvESAAppEvents_Event.OnChangeAppSkin is called.
     /// </summary>
     public void OnChangeAppSkin([In] ref Guid SkinCode)
     {
@@ -112,7 +112,7 @@ public sealed class _IEnvALRILIXAppEvents_SinkHelper: _IEnvALRILIXAppEvents
     /// <summary>
     /// default constructor
     /// </summary>
-    internal _IEnvALRILIXAppEvents_SinkHelper()
+    internal _IEnvESAAppEvents_SinkHelper()
     {
         // All delegates start null. The provider sets exactly one of them after Advise, and the
         // cookie is filled in at the same point.

@@ -1,4 +1,4 @@
-namespace EnvALRILIX80 {
+namespace EnvESA80 {
 using System;
 using System.Runtime.InteropServices;
 using System.Collections;
@@ -7,11 +7,11 @@ using System.Runtime.InteropServices.ComTypes;
 using System.Runtime.CompilerServices;
 using Microsoft.Win32;
 /// <summary>
-/// COM Event Provider Class for EnvALRILIX80._IEnvALRILIXEvents
+/// COM Event Provider Class for EnvESA80._IEnvESAEvents
 /// </summary>
 #pragma warning disable 618
-sealed class _IEnvALRILIXEvents_EventProvider : 
-    _IEnvALRILIXEvents_Event, 
+sealed partial class _IEnvESAEvents_EventProvider : 
+    _IEnvESAEvents_Event, 
     System.IDisposable
 {
     /// <summary>
@@ -39,7 +39,7 @@ sealed class _IEnvALRILIXEvents_EventProvider :
         return;
     }
     
-    public void add_OnALRILIXAppOpen(_IEnvALRILIXEvents_OnALRILIXAppOpenEventHandler handler)
+    public void add_OnESAAppOpen(_IEnvESAEvents_OnESAAppOpenEventHandler handler)
     {
         bool tmpLockTaken = false;
         try {
@@ -52,14 +52,14 @@ sealed class _IEnvALRILIXEvents_EventProvider :
             if ((this.m_ConnectionPoint == null)) {
                 this.Init();
             }
-            _IEnvALRILIXEvents_SinkHelper tmpSinkHelper = new _IEnvALRILIXEvents_SinkHelper();
+            _IEnvESAEvents_SinkHelper tmpSinkHelper = new _IEnvESAEvents_SinkHelper();
             int tmpCookie = 0;
             // Every handler gets its own sink and its own COM connection. Adding the same handler
             // twice gives two connections and two calls per event.
             this.m_ConnectionPoint.Advise(tmpSinkHelper, out tmpCookie);
             // The cookie is kept so that remove can Unadvise exactly this connection.
             tmpSinkHelper.m_dwCookie = tmpCookie;
-            tmpSinkHelper.m_OnALRILIXAppOpenDelegate = handler;
+            tmpSinkHelper.m_OnESAAppOpenDelegate = handler;
             // The sink is recorded only after Advise succeeds. If Advise throws, the list is
             // unchanged.
             this.m_aEventSinkHelpers.Add(tmpSinkHelper);
@@ -71,7 +71,7 @@ sealed class _IEnvALRILIXEvents_EventProvider :
         }
     }
     
-    public void remove_OnALRILIXAppOpen(_IEnvALRILIXEvents_OnALRILIXAppOpenEventHandler handler)
+    public void remove_OnESAAppOpen(_IEnvESAEvents_OnESAAppOpenEventHandler handler)
     {
         bool tmpLockTaken = false;
         try {
@@ -80,13 +80,13 @@ sealed class _IEnvALRILIXEvents_EventProvider :
             if ((null != this.m_aEventSinkHelpers)) {
                 int tmpCount = this.m_aEventSinkHelpers.Count;
                 for (int tmpIndex = 0; (tmpIndex < tmpCount); tmpIndex = (tmpIndex + 1)) {
-                    _IEnvALRILIXEvents_SinkHelper tmpSink = ((_IEnvALRILIXEvents_SinkHelper)(this.m_aEventSinkHelpers[tmpIndex]));
+                    _IEnvESAEvents_SinkHelper tmpSink = ((_IEnvESAEvents_SinkHelper)(this.m_aEventSinkHelpers[tmpIndex]));
                     // Matching uses Delegate.Equals, meaning the same target and the same method.
                     // Only the first match is removed, so a handler that was added twice must be
                     // removed twice. Sinks made for AppQuit have a null open delegate and are
                     // skipped.
-                    if (((null != tmpSink.m_OnALRILIXAppOpenDelegate) 
-                                && tmpSink.m_OnALRILIXAppOpenDelegate.Equals(handler))) {
+                    if (((null != tmpSink.m_OnESAAppOpenDelegate) 
+                                && tmpSink.m_OnESAAppOpenDelegate.Equals(handler))) {
                         this.m_aEventSinkHelpers.RemoveAt(tmpIndex);
                         this.m_ConnectionPoint.Unadvise(tmpSink.m_dwCookie);
                         // tmpCount is the count before RemoveAt. A value of 1 means the list is
@@ -112,7 +112,7 @@ sealed class _IEnvALRILIXEvents_EventProvider :
         }
     }
 
-    public void add_OnALRILIXAppQuit(_IEnvALRILIXEvents_OnALRILIXAppQuitEventHandler handler)
+    public void add_OnESAAppQuit(_IEnvESAEvents_OnESAAppQuitEventHandler handler)
     {
         bool tmpLockTaken = false;
         try {
@@ -120,11 +120,11 @@ sealed class _IEnvALRILIXEvents_EventProvider :
             if ((this.m_ConnectionPoint == null)) {
                 this.Init();
             }
-            _IEnvALRILIXEvents_SinkHelper tmpSinkHelper = new _IEnvALRILIXEvents_SinkHelper();
+            _IEnvESAEvents_SinkHelper tmpSinkHelper = new _IEnvESAEvents_SinkHelper();
             int tmpCookie = 0;
             this.m_ConnectionPoint.Advise(tmpSinkHelper, out tmpCookie);
             tmpSinkHelper.m_dwCookie = tmpCookie;
-            tmpSinkHelper.m_OnALRILIXAppQuitDelegate = handler;
+            tmpSinkHelper.m_OnESAAppQuitDelegate = handler;
             this.m_aEventSinkHelpers.Add(tmpSinkHelper);
         }
         finally {
@@ -134,7 +134,7 @@ sealed class _IEnvALRILIXEvents_EventProvider :
         }
     }
     
-    public void remove_OnALRILIXAppQuit(_IEnvALRILIXEvents_OnALRILIXAppQuitEventHandler handler)
+    public void remove_OnESAAppQuit(_IEnvESAEvents_OnESAAppQuitEventHandler handler)
     {
         bool tmpLockTaken = false;
         try {
@@ -142,11 +142,11 @@ sealed class _IEnvALRILIXEvents_EventProvider :
             if ((null != this.m_aEventSinkHelpers)) {
                 int tmpCount = this.m_aEventSinkHelpers.Count;
                 for (int tmpIndex = 0; (tmpIndex < tmpCount); tmpIndex = (tmpIndex + 1)) {
-                    _IEnvALRILIXEvents_SinkHelper tmpSink = ((_IEnvALRILIXEvents_SinkHelper)(this.m_aEventSinkHelpers[tmpIndex]));
+                    _IEnvESAEvents_SinkHelper tmpSink = ((_IEnvESAEvents_SinkHelper)(this.m_aEventSinkHelpers[tmpIndex]));
                     // Same matching rule as for AppOpen. Sinks made for AppOpen are skipped
                     // because their quit delegate is null.
-                    if (((null != tmpSink.m_OnALRILIXAppQuitDelegate) 
-                                && tmpSink.m_OnALRILIXAppQuitDelegate.Equals(handler))) {
+                    if (((null != tmpSink.m_OnESAAppQuitDelegate) 
+                                && tmpSink.m_OnESAAppQuitDelegate.Equals(handler))) {
                         this.m_aEventSinkHelpers.RemoveAt(tmpIndex);
                         this.m_ConnectionPoint.Unadvise(tmpSink.m_dwCookie);
                         // If this was the last sink of either kind, the connection point is
@@ -171,7 +171,7 @@ sealed class _IEnvALRILIXEvents_EventProvider :
         }
     }
 
-    public _IEnvALRILIXEvents_EventProvider(object container)
+    public _IEnvESAEvents_EventProvider(object container)
     {
         // The cast throws InvalidCastException when container does not implement
         // IConnectionPointContainer.

@@ -1,0 +1,308 @@
+// Stand-in for the host engineering application behind its automation library (EnvESA80): an open project and
+// its data server. A project file (.esa) is here a zip archive: its analysis model as ADM JSON (adm_model.json),
+// its results (results.txt, read by stubs/Results64Native), its project info and pictures. An open project works
+// in its own folder under the application's Temp folder, where it also answers the requests put into its
+// EPROC_REQUEST folder, in EPROC_OUTPUT, from the results that the folder holds.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Threading;
+using System.Xml.Linq;
+using EnvESA80;
+using ExternalResultsAPI;
+using ModelExchanger.AnalysisDataModel;
+using ModelExchanger.AnalysisDataModel.Loads;
+using ModelExchanger.AnalysisDataModel.Models;
+using ModelExchanger.AnalysisDataModel.Services;
+using ModelExchanger.AnalysisDataModel.StructuralElements;
+using ModelExchanger.Json.Conversion.Implementation;
+
+namespace EsaHost
+{
+    public sealed class EsaProject : EnvESAProject
+    {
+        internal const string ModelFileName = "adm_model.json";
+        private const string RequestFolder = "EPROC_REQUEST", OutputFolder = "EPROC_OUTPUT";
+        private readonly EsaApplication app;
+        private readonly Timer requestWatch;
+
+        private EsaProject(EsaApplication app, string filePath)
+        {
+            this.app = app;
+            FilePath = filePath;
+            Folder = Path.Combine(app.TempDir, Id.ToString("N"));
+            Directory.CreateDirectory(Path.Combine(Folder, RequestFolder));
+            Directory.CreateDirectory(Path.Combine(Folder, OutputFolder));
+            DataServer = new EsaDataServer(this);
+            requestWatch = new Timer(_ => AnswerRequests(), null, 100, 100);
+        }
+
+        internal Guid Id { get; } = Guid.NewGuid();
+
+        /// <summary>The file the project was opened from and is saved to; null for a new project.</summary>
+        internal string FilePath { get; private set; }
+
+        internal string Folder { get; }
+
+        internal AnalysisModel Model { get; set; } = new AnalysisModel();
+
+        internal List<string> Commands { get; } = new List<string>();
+
+        internal EsaDataServer DataServer { get; }
+
+        internal static EsaProject Create(EsaApplication app) => new EsaProject(app, null);
+
+        /// <summary>Opens a project file (keeping its path) or a template (a new project with its content).</summary>
+        internal static EsaProject Open(EsaApplication app, string path, bool keepPath)
+        {
+            if (!File.Exists(path))
+                return null;
+            var project = new EsaProject(app, keepPath ? path : null);
+            try
+            {
+                ZipFile.ExtractToDirectory(path, project.Folder);
+                project.ReadModel(Path.Combine(project.Folder, ModelFileName));
+            }
+            catch (InvalidDataException)
+            {
+                project.Close(false);
+                return null;
+            }
+            return project;
+        }
+
+        /// <summary>A new project from another file: an ADM JSON model or another project file.</summary>
+        internal static EsaProject Import(EsaApplication app, string path)
+        {
+            if (string.Equals(Path.GetExtension(path), ".esa", StringComparison.OrdinalIgnoreCase))
+                return Open(app, path, false);
+            if (!File.Exists(path) || !string.Equals(Path.GetExtension(path), ".json", StringComparison.OrdinalIgnoreCase))
+                return null;
+            var project = new EsaProject(app, null);
+            project.ReadModel(path);
+            return project;
+        }
+
+        internal bool Update(string path)
+        {
+            if (!File.Exists(path))
+                return false;
+            var service = new AnalysisModelService();
+            foreach (var item in LoadModel(path))
+            {
+                if (Model.Any(o => o.Id == item.Id))
+                    service.Update(Model, item);
+                else
+                    service.AddItemToModel(Model, item);
+            }
+            return true;
+        }
+
+        internal static AnalysisModel LoadModel(string path)
+        {
+            using (var stream = File.OpenRead(path))
+                return new JsonImportService(new AnalysisModelService()).Import(stream);
+        }
+
+        internal void ReadModel(string path)
+        {
+            Model = File.Exists(path) ? LoadModel(path) : new AnalysisModel();
+        }
+
+        internal void WriteModel(string path)
+        {
+            using (var stream = File.Create(path))
+                new JsonExportService().Export(Model, stream);
+        }
+
+        internal void Close(bool save)
+        {
+            if (save && FilePath != null)
+                SaveToFile(FilePath);
+            requestWatch.Dispose();
+            try
+            {
+                Directory.Delete(Folder, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+
+        public string ProjectCommRootPath => Folder + "\\";
+
+        public object EnvDataServer => DataServer;
+
+        /// <summary>Writes the project file: the model and every file of the project's folder but the request folders.</summary>
+        public bool SaveToFile(string bsProjectPath)
+        {
+            string path = EsaApplication.LocalPath(bsProjectPath);
+            WriteModel(Path.Combine(Folder, ModelFileName));
+            if (File.Exists(path))
+                File.Delete(path);
+            using (var archive = ZipFile.Open(path, ZipArchiveMode.Create))
+                foreach (var file in Directory.GetFiles(Folder, "*", SearchOption.AllDirectories))
+                {
+                    string name = file.Substring(Folder.Length + 1).Replace('\\', '/');
+                    if (!name.StartsWith(RequestFolder + "/") && !name.StartsWith(OutputFolder + "/"))
+                        archive.CreateEntryFromFile(file, name);
+                }
+            FilePath = path;
+            return true;
+        }
+
+        /// <summary>The results of the project are those of its folder: "folder|projectId|solverType|modelType".</summary>
+        public void GetResultsAPIInitString(out string pbsResultsInitializationString)
+        {
+            pbsResultsInitializationString = File.Exists(Path.Combine(Folder, "results.txt")) ? Folder + "|1|0|0" : string.Empty;
+        }
+
+        /// <summary>
+        /// Writes the id table of one data-server container (a JSON array of unique id and data-server id) and
+        /// returns the file's path.
+        /// </summary>
+        public void GetMappingUniqueID(Guid dataType, out string fileMapping)
+        {
+            fileMapping = Path.Combine(Folder, "mapping_" + dataType.ToString("N") + ".json");
+            var items = DataServer.Container(dataType).Select((id, index) =>
+                string.Format(CultureInfo.InvariantCulture, "{{\"id1\":\"{0}\",\"id2\":{1}}}", id, index + 1));
+            File.WriteAllText(fileMapping, "[" + string.Join(",", items) + "]");
+        }
+
+        public void SynchronizeDS(TEnvESA_SynchronizeType syncType, TEnvESA_SynchronizeDirection syncDirection)
+        {
+            // The analysis data model is the project's model: the model file of the project's folder is written from
+            // it or read into it, for the ADM service to load or to have saved.
+            string path = Path.Combine(Folder, ModelFileName);
+            if (syncDirection == TEnvESA_SynchronizeDirection.eEnvESA_SyncDir_From_DS_To_ExternalSource)
+                WriteModel(path);
+            else
+                ReadModel(path);
+        }
+
+        /// <summary>
+        /// Answers each request of the request folder with a file of the same name in the output folder: a result
+        /// table is there when the project's results folder holds results for the load case asked for.
+        /// </summary>
+        private void AnswerRequests()
+        {
+            foreach (var request in Directory.GetFiles(Path.Combine(Folder, RequestFolder), "*.xml"))
+            {
+                string status;
+                try
+                {
+                    status = ResultTableStatus(XDocument.Load(request));
+                }
+                catch (System.Xml.XmlException)
+                {
+                    status = "BadRequest";
+                }
+                catch (IOException)
+                {
+                    continue;
+                }
+                var answer = new XElement("XEPDOCURL", new XElement("Response", new XAttribute("Status", status)));
+                answer.Save(Path.Combine(Folder, OutputFolder, Path.GetFileName(request)));
+                File.Delete(request);
+            }
+        }
+
+        private string ResultTableStatus(XDocument request)
+        {
+            var task = request.Descendants("Task").FirstOrDefault();
+            if ((string)task?.Attribute("Type") != "ResultTable")
+                return "UnknownTask";
+            string initString;
+            GetResultsAPIInitString(out initString);
+            if (initString.Length == 0)
+                return "NoResults";
+            using (var results = new CXEP_SimpleResultsAPI())
+            {
+                if (!results.Init(initString))
+                    return "NoResults";
+                var loadCase = request.Descendants("Data").FirstOrDefault(d => (string)d.Attribute("Name") == "Load_case");
+                uint caseNumber;
+                if (loadCase != null && uint.TryParse((string)loadCase.Attribute("DsId"), out caseNumber)
+                    && !results.GetLoadCasesDict().ContainsValue(caseNumber))
+                    return "NoResults";
+            }
+            return "OK";
+        }
+
+        public void ReleaseEnvDataServer()
+        {
+        }
+
+        public void ReleaseCalcManagerInhibitor()
+        {
+        }
+
+        public void StartProcessor() => OnProcessorNotify?.Invoke(TEnvESAProcessor_NotifyType.eEPNotify_Start);
+
+        public void StopProcessor() => OnProcessorNotify?.Invoke(TEnvESAProcessor_NotifyType.eEPNotify_Stop);
+
+        public void ProceedProcessor() => OnProcessorNotify?.Invoke(TEnvESAProcessor_NotifyType.eEPNotify_FinishRequest);
+
+        public void StoreProjectViewToFile(int ViewID, int ImageWidth, int ImageHeight, string bsViewInfoFilePath) =>
+            throw new NotSupportedException("The application draws no views.");
+
+        public event _IEnvESAProjectEvents_OnProcessorNotifyEventHandler OnProcessorNotify;
+    }
+
+    /// <summary>
+    /// The data server of a project: its containers hold the project's objects by unique id, numbered from 1 in
+    /// their order in the model.
+    /// </summary>
+    public sealed class EsaDataServer : EnvESADataServer
+    {
+        private static readonly Dictionary<Guid, Type> s_containers = new Dictionary<Guid, Type>
+        {
+            [new Guid("0908d21f-481f-11d4-ab84-00c06c452330")] = typeof(StructuralLoadCase),
+            [new Guid("c0fbf7e1-4a71-11d4-ab86-00c06c452330")] = typeof(StructuralLoadCombination),
+            [new Guid("1CBCA4DE-355B-40F7-A91D-8EFD26A6404D")] = typeof(StructuralPointSupport),
+            [new Guid("61FC64DE-5B75-4074-BF61-DA1AAA0A194C")] = typeof(StructuralCurveConnection),
+            [new Guid("24449635-FE8C-46B5-8C97-9E0CA33F0E70")] = typeof(StructuralEdgeConnection),
+        };
+
+        private readonly EsaProject project;
+
+        internal EsaDataServer(EsaProject project)
+        {
+            this.project = project;
+        }
+
+        internal List<Guid> Container(Guid container) =>
+            s_containers.TryGetValue(container, out var type)
+                ? project.Model.Where(type.IsInstanceOfType).Select(o => o.Id).ToList()
+                : new List<Guid>();
+
+        /// <summary>The container and data-server id of an object; id 0 when the container does not hold it.</summary>
+        public void FindIdentByUniqueId(Guid containerType, Guid uniqueId, out Guid pRetValContainerType, out int pRetValId)
+        {
+            pRetValContainerType = containerType;
+            pRetValId = Container(containerType).IndexOf(uniqueId) + 1;
+        }
+
+        public int get_IsExistContainer(Guid identType) => throw new NotSupportedException();
+        public int get_SizeContainer(Guid container) => throw new NotSupportedException();
+        public int get_IsExistObject(Guid type, int id) => throw new NotSupportedException();
+        public int get_FirstId(Guid type) => throw new NotSupportedException();
+        public int get_NextId(Guid type, int preId) => throw new NotSupportedException();
+        public int get_FirstContainer(out Guid type) => throw new NotSupportedException();
+        public int get_NextContainer(Guid pretype, out Guid type) => throw new NotSupportedException();
+        public void MakeUnLock(string bsLockInMMBuffer) => throw new NotSupportedException();
+        public void MakeBackLock(string bsLockInMMBuffer) => throw new NotSupportedException();
+        public void AddFloatContainer(Guid identType, Guid _creator) => throw new NotSupportedException();
+        public int get_RemoveContainer(Guid identType) => throw new NotSupportedException();
+        public void FeaturesContainer(Guid type, string bsArrayOutMMBuffer) => throw new NotSupportedException();
+        public void ContainersOfFeature(Guid feature, string bsArrayOutMMBuffer) => throw new NotSupportedException();
+        public void ObjectDirectRef(Guid type, int id, string bsArrayOutMMBuffer) => throw new NotSupportedException();
+        public void ObjectBackRef(Guid type, int id, string bsArrayOutMMBuffer) => throw new NotSupportedException();
+        public void SafeDeleteList(string bsDeleteListInMMBuffer, Guid DeleteSetupObjType) => throw new NotSupportedException();
+
+        public event _IEnvESADataServerEvents_OnChangedDsEventHandler OnChangedDs;
+    }
+}
