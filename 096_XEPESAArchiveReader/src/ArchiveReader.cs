@@ -17,30 +17,24 @@ namespace XEP_ESAArchiveReader
     /// </summary>
     public class ArchiveReader : IDisposable
     {
-        [DllImport("EP_Archive.dll", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
-        public static extern bool OpenEsaUncompressedPartArchive(string fileName, string esaTempFile, ref long readerToken);
+        // The entry points of the host's archive library (EP_Archive.dll), here its stand-in (stubs/EPArchive).
+        public static bool OpenEsaUncompressedPartArchive(string fileName, string esaTempFile, ref long readerToken) => EP_Archive.OpenEsaUncompressedPartArchive(fileName, esaTempFile, ref readerToken);
 
-        [DllImport("EP_Archive.dll", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
-        public static extern bool CloseEsaUncompressedPartArchive(long readerToken);
+        public static bool CloseEsaUncompressedPartArchive(long readerToken) => EP_Archive.CloseEsaUncompressedPartArchive(readerToken);
 
-        [DllImport("EP_Archive.dll", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
-        public static extern bool GetLastUncompressedPartArchiveError(long readerToken, StringBuilder lpString, uint nMaxCount);
+        public static bool GetLastUncompressedPartArchiveError(long readerToken, StringBuilder lpString, uint nMaxCount) => EP_Archive.GetLastUncompressedPartArchiveError(readerToken, lpString, nMaxCount);
 
-        [DllImport("EP_Archive.dll", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
-        public static extern bool GetEsaUncompressedPartFileCount(long readerToken, ref uint fileCount);
+        public static bool GetEsaUncompressedPartFileCount(long readerToken, ref uint fileCount) => EP_Archive.GetEsaUncompressedPartFileCount(readerToken, ref fileCount);
 
-        [DllImport("EP_Archive.dll", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
-        public static extern bool GetEsaUncompressedPartFileName(long readerToken, uint fileIndex, StringBuilder lpString, uint nMaxCount);
+        public static bool GetEsaUncompressedPartFileName(long readerToken, uint fileIndex, StringBuilder lpString, uint nMaxCount) => EP_Archive.GetEsaUncompressedPartFileName(readerToken, fileIndex, lpString, nMaxCount);
 
-        [DllImport("EP_Archive.dll", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
-        public static extern bool GetEsaUncompressedPartFileBuffer(
+        public static bool GetEsaUncompressedPartFileBuffer(
             long readerToken,
             uint fileIndex,
             out IntPtr data,     
-            out ulong dataSize);
+            out ulong dataSize) => EP_Archive.GetEsaUncompressedPartFileBuffer(readerToken, fileIndex, out data, out dataSize);
 
-        [DllImport("EP_Archive.dll", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
-        public static extern bool FreeEsaUncompressedPartFileBuffer(long readerToken, IntPtr data);
+        public static bool FreeEsaUncompressedPartFileBuffer(long readerToken, IntPtr data) => EP_Archive.FreeEsaUncompressedPartFileBuffer(readerToken, data);
         /// <summary>
         /// Capacity passed to the native string calls; longer names or messages are cut to this
         /// length.
