@@ -47,7 +47,7 @@ namespace Solver
 
     public string get_lang()
     {
-      string default_lang = eLangRfem.ENU.ToString();
+      string default_lang = eLang.ENU.ToString();
       string default_lang_user = get_arg((int)eArgsRFEM.lang, default_lang);
 
       // LANGUAGE

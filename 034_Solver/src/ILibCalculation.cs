@@ -26,6 +26,7 @@ namespace Solver
         void AddPointToGraf2(LibEventSolverApiArgs e);
         void AddPointToGraf2long(LibEventSolverApiArgs e);
         void NewLogBatData(LibEventSolverApiArgs e);
+        void LogBatLine(LibEventSolverApiArgs e);
         void SetNumberToText(LibEventSolverApiArgs e);
         void Trace(LibEventSolverApiArgs e);
         void WriteTextToLOG(LibEventSolverApiArgs e);

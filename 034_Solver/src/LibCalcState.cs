@@ -14,5 +14,6 @@ namespace Solver
         CompleteIteration,
         ShowDataTableNonlinear,
         Exception,
+        CompleteTimeIteration,
     }
 }

@@ -17,10 +17,10 @@ public class LibCalculactionData
     public ePlatform platform { get; set; }
     public LibCalcState actual_state { get; set; }
     public LibDialogState dialog_state { get; set; }
-    public eTypeOfCalculation type_of_calculation { get; set; }
+    public eCaller type_of_calculation { get; set; }
     public bool IsException { get; set; }
 
-    public LibCalculactionData(LibCommandLineArguments p_command_line_arguments, eTypeOfCalculation p_type_xml_file)
+    public LibCalculactionData(LibCommandLineArguments p_command_line_arguments, eCaller p_type_xml_file)
     {
       IsException = false;
       command_line_arguments = p_command_line_arguments;
@@ -30,7 +30,7 @@ public class LibCalculactionData
       platform = ePlatform.x64;
 
       //Cteni parametru z external edit.
-      data_ee = new LibFileDataEE(command_line_arguments);
+      LibGlob.data_ee = data_ee = new LibFileDataEE(command_line_arguments);
 
       //Nacitani stringu
       string File_Name_Strings = "RF_RC_Solv_Strings.xml";
@@ -38,9 +38,9 @@ public class LibCalculactionData
       // system field, case-insensitively. Any other type keeps the RFEM file.
       switch (type_of_calculation)
       {
-        case eTypeOfCalculation.RFEM: File_Name_Strings = "RF_RC_Solv_Strings.xml"; break;
-        case eTypeOfCalculation.ESA: File_Name_Strings = "SolverStrings.xml"; break;
-        case eTypeOfCalculation.DEVE:
+        case eCaller.RFEM: File_Name_Strings = "RF_RC_Solv_Strings.xml"; break;
+        case eCaller.ESA: File_Name_Strings = "SolverStrings.xml"; break;
+        case eCaller.DEVE:
           {
             File_Name_Strings = "SolverStrings.xml";
             if (data_ee.system.ToUpper() == "RFEM")
@@ -54,8 +54,7 @@ public class LibCalculactionData
       File_Name_Strings = data_ee.prg_dir + File_Name_Strings;
 
       //Jazyk
-      solver_string_table = new LibSolverStringTable(File_Name_Strings,
-                                                     command_line_arguments.GetLanguage());
+      solver_string_table = new LibSolverStringTable(File_Name_Strings);
 
       //Fortran moduly
       fortran_modul = new LibFortranModul(platform, data_ee, command_line_arguments,
@@ -87,7 +86,7 @@ public class LibCalculactionData
 
               // With NoDlg 1 the window is only minimized, so ShowDialog still blocks until it
               // closes.
-              if (data_ee.NoDlg == 1)
+              if (data_ee.no_dlg == 1)
               {
                 //Komunikace s RFEMem v klavesnicovem rezimu - nebudeme nikde zobrazovat solver
                 form_active.WindowState = FormWindowState.Minimized;
@@ -96,7 +95,7 @@ public class LibCalculactionData
               {
                 // A taskbar entry is shown only when running standalone without a host window
                 // handle.
-                if (LibGlob.calculation_data.fortran_modul.system == eSystem.STANDALONE && LibGlob.ESA_parentWindow == IntPtr.Zero)
+                if (LibGlob.calculation_data.fortran_modul.system == eSystem.STANDALONE && LibGlob.Arguments.parent_hwnd_IntPtr == IntPtr.Zero)
                 {
                   //Solver spustim samostatne, zobrazim ho v taskbaru
                   formSpruceNonLinDlg.ShowInTaskbar = true;
@@ -115,14 +114,14 @@ public class LibCalculactionData
               formSolver = new LibFormDlgSprut(p_form_main);
               form_active = formSolver;
 
-              if (data_ee.NoDlg == 1)
+              if (data_ee.no_dlg == 1)
               {
                 //Komunikace s RFEMem v klavesnicovem rezimu - nebudeme nikde zobrazovat solver
                 formSolver.WindowState = FormWindowState.Minimized;
               }
               else
               {
-                if (LibGlob.calculation_data.fortran_modul.system == eSystem.STANDALONE && LibGlob.ESA_parentWindow == IntPtr.Zero)
+                if (LibGlob.calculation_data.fortran_modul.system == eSystem.STANDALONE && LibGlob.Arguments.parent_hwnd_IntPtr == IntPtr.Zero)
                 {
                   //Solver spustim samostatne, zobrazim ho v taskbaru
                   formSolver.ShowInTaskbar = true;
@@ -139,7 +138,7 @@ public class LibCalculactionData
         // is shown when the launched application is RFEM.
         if (IsException)
         {
-          if (LibGlob.TypSpusteneAplikace != eTypeOfCalculation.RFEM)
+          if (LibGlob.Arguments.caller != eCaller.RFEM)
           {
             LibFormException formException = new LibFormException(command_line_arguments.args,
                 platform.ToString(), data_ee.GetWorkDir(), command_line_arguments.GetELang());

@@ -40,7 +40,7 @@ namespace Solver
       return  args[1];
     }
 
-    public eLangRfem GetELang()
+    public eLang GetELang()
     {    
       return  LibMyConvert.ToEnumLang(GetLanguage());
     }

@@ -7,6 +7,7 @@ namespace Solver
     {
         NotDefined,
         Canceled,
-        CompleteIteration
+        CompleteIteration,
+        CompleteTimeIteration
     }
 }

@@ -30,12 +30,12 @@ namespace Solver
         string[] args {get; set;}
         string platform { get; set; }
         string work_dir { get; set; }
-        eLangRfem lang { get; set; }
+        eLang lang { get; set; }
         ForDiagnosticLogFile diagnostic_file { get; set; }
 
         //---------------------------------------------------
         // Constructor
-        public LibFormException(string[] p_args, string p_platform, string p_work_dir, eLangRfem p_lang)
+        public LibFormException(string[] p_args, string p_platform, string p_work_dir, eLang p_lang)
         {
             InitializeComponent();
 

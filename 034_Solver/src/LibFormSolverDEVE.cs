@@ -61,7 +61,7 @@ namespace Solver
     {
       InitializeComponent();
 
-      LibGlob.TypSpusteneAplikace = eTypeOfCalculation.DEVE;
+      LibGlob.Arguments.caller = eCaller.DEVE;
 
       args = p_args;
 
@@ -126,9 +126,9 @@ namespace Solver
         application_data_path_xml = Application.StartupPath + "\\" + product_name + ".xml";
 
         comboBox_lang.Items.Clear();
-        foreach (string s in Enum.GetNames(typeof(eLangRfem)))
+        foreach (string s in Enum.GetNames(typeof(eLang)))
           comboBox_lang.Items.Add(s.ToUpper());
-        // The language defaults to the third name of eLangRfem. With fewer names this throws, and
+        // The language defaults to the third name of eLang. With fewer names this throws, and
         // the catch below reports it.
         comboBox_lang.SelectedIndex = 2;
 
@@ -306,7 +306,7 @@ namespace Solver
       }
     }
 
-    private void ReadFileEE(string FileName, eLangRfem lang)
+    private void ReadFileEE(string FileName, eLang lang)
     {
       try
       {
@@ -324,7 +324,7 @@ namespace Solver
 
         // Only the value 1 checks the box; any other value clears it. On writing, the box maps
         // back to 1 or 0.
-        if (file_data_ee.NoDlg == 1) this.checkBoxNoDlg.Checked = true;
+        if (file_data_ee.no_dlg == 1) this.checkBoxNoDlg.Checked = true;
         else  this.checkBoxNoDlg.Checked = false;
 
         this.label_solved.Text = file_data_ee.Solved.ToString();
@@ -393,7 +393,7 @@ namespace Solver
     }
 
 
-    private void  WriteFileEE(string FileName, eLangRfem lang)
+    private void  WriteFileEE(string FileName, eLang lang)
     {
       try
       {
@@ -406,8 +406,8 @@ namespace Solver
         file_data_ee.name = this.comboBoxName.Text;
         file_data_ee.work_dir = this.label_work_dir.Text;
         file_data_ee.prg_dir = this.label_prg_dir.Text;
-        if (checkBoxNoDlg.Checked) file_data_ee.NoDlg = 1;
-        else file_data_ee.NoDlg = 0;
+        if (checkBoxNoDlg.Checked) file_data_ee.no_dlg = 1;
+        else file_data_ee.no_dlg = 0;
 
         // The text came from Solved.ToString() in the same culture, so it parses back. Empty text,
         // as left after a file switch, makes the conversion throw, and the write is reported as
@@ -451,7 +451,7 @@ namespace Solver
 
       file_data_ee.TestDir();
 
-      eLangRfem lang = LibMyConvert.ToEnumLang(this.comboBox_lang.Text);
+      eLang lang = LibMyConvert.ToEnumLang(this.comboBox_lang.Text);
 
       try
       {
@@ -475,7 +475,7 @@ namespace Solver
         this.comboBox_lang.Text,
         "0",
         this.comboBox_spec.Text),
-        eTypeOfCalculation.DEVE);
+        eCaller.DEVE);
 
       // The call does not return until the calculation dialog closes, so the "end" event is logged
       // after the run.
@@ -519,9 +519,9 @@ namespace Solver
                                                         "0",
                                                         this.comboBox_spec.Text);
 
-        // A PRO file is required unless femtors is chosen in the dialog or set in LibGlob.spec.
+        // A PRO file is required unless femtors is chosen in the dialog or set in LibGlob.Arguments.spec.
         if (command_line_arguments.GetESpec() != eSpec.femtors)
-          if (LibGlob.spec != eSpec.femtors)
+          if (LibGlob.Arguments.spec != eSpec.femtors)
             if (!File.Exists(file_data_ee.GetFullNamePRO()))
             {
               LibGlob.MessageBoxShowError("Na pracovním adresáři '" + file_data_ee.work_dir + "'\nchybí soubor PRO '" + file_data_ee.GetFullNamePRO() + "'\ndefinovaný v souboru EE$ '" + file_name_ee + "'.");
@@ -570,7 +570,7 @@ namespace Solver
                 this.comboBox_lang.Text,
                 "0",
                 this.comboBox_spec.Text),
-                eTypeOfCalculation.DEVE);
+                eCaller.DEVE);
         }
 
         if (LibGlob.MessageBoxShowQuestion("Zobrazení průběhu výpočtu bude potlačeno (NoDialog = 1 v EE$).\nSkutečně chcete spustit výpočet?") != DialogResult.Yes)

@@ -28,8 +28,8 @@ namespace Solver
 		LibFileDataEE data_ee { get; set; }
 		LibSolverStringTable solver_string_table { get; set; }
 
-		eLangRfem lang { get; set; }
-		eTypeOfCalculation type_of_calculation { get; set; }
+		eLang lang { get; set; }
+		eCaller type_of_calculation { get; set; }
 		LibCommandLineArguments command_line_arguments { get; set; }
 
 		public string NameSolverDlg { get; set; }
@@ -82,14 +82,14 @@ namespace Solver
 		}
 
 		// konstruktor
-		public LibFortranModul(ePlatform p_platform, LibFileDataEE p_data_ee, LibCommandLineArguments p_command_line_arguments, LibSolverStringTable p_solver_string_table, eTypeOfCalculation p_type_of_calculation)
+		public LibFortranModul(ePlatform p_platform, LibFileDataEE p_data_ee, LibCommandLineArguments p_command_line_arguments, LibSolverStringTable p_solver_string_table, eCaller p_type_of_calculation)
 		{
 			command_line_arguments = p_command_line_arguments;
 			platform = p_platform;
 			data_ee = p_data_ee;
-			LibGlob.spec = command_line_arguments.GetESpec();
+			LibGlob.Arguments.spec = command_line_arguments.GetESpec();
 			solver_string_table = p_solver_string_table;
-			lang = command_line_arguments.GetELang();
+			LibGlob.Arguments.lang = lang = command_line_arguments.GetELang();
 			type_of_calculation = p_type_of_calculation;
 		}
 
@@ -209,7 +209,7 @@ namespace Solver
 			}
 			else if ((typ_solver_dlg == eDialog.DLG_SPRUT))
 			{
-				if (LibGlob.spec == eSpec.soilin) DLG_NAME = solver_string_table.LoadString(eStringTable.IDS_B_0000, 40);
+				if (LibGlob.Arguments.spec == eSpec.soilin) DLG_NAME = solver_string_table.LoadString(eStringTable.IDS_B_0000, 40);
 				else DLG_NAME = solver_string_table.LoadString(eStringTable.IDS_B_0000, 10);
 			}
 
@@ -223,7 +223,7 @@ namespace Solver
 			{
 				switch (type_of_calculation)
 				{
-					case eTypeOfCalculation.RFEM:
+					case eCaller.RFEM:
 						// A zero handle means there is no host dialog to write to, so nothing is
 						// sent to the native library.
 						if (command_line_arguments.GetHwndRfem() != 0)
@@ -252,7 +252,7 @@ namespace Solver
 			{
 				switch (type_of_calculation)
 				{
-					case eTypeOfCalculation.RFEM:
+					case eCaller.RFEM:
 						if (command_line_arguments.GetHwndRfem() != 0)
 						{
 							DLG_NAME = GetTextRFEM(DLG_NAME);
@@ -290,10 +290,10 @@ namespace Solver
 			// Overwrites the platform title built above, so the " 32 bit." or " 64 bit." suffix
 			// never reaches the dialog. The title becomes the upper-cased spec name, e.g.
 			// "RF-SOLVER" once prefixed.
-			NameSolverDlg = LibGlob.spec.ToString().ToUpper();
+			NameSolverDlg = LibGlob.Arguments.spec.ToString().ToUpper();
 			SET_RFEM_DLG_INIT("RF-" + NameSolverDlg);
 
-			switch (LibGlob.spec)
+			switch (LibGlob.Arguments.spec)
 			{
 				case eSpec.solver:
 					switch (platform)
@@ -609,7 +609,7 @@ namespace Solver
 			string file_name = data_ee.work_dir + data_ee.name + ".PRO";
 
 			//  file pro
-			if (LibGlob.spec == eSpec.femtors) LibGlob.pro = null; else LibGlob.pro = new LibFilePro();
+			if (LibGlob.Arguments.spec == eSpec.femtors) LibGlob.pro = null; else LibGlob.pro = new LibFilePro();
 
 			//  specifikace typu vypoctu
 			if (typ_solver_dlg == eDialog.DLG_SPRUT)

@@ -93,6 +93,30 @@ namespace Solver
 
         #endregion
 
+        #region GetLineString()
+        /// <summary>
+        /// One line of the results file: the grid columns in order, separated by ';'.
+        /// </summary>
+        public string GetLineString()
+        {
+            return string.Join(";", this.id, this.show, this.step, LibMyConvert.eVector_u_fi_ToString(this.par), this.node, this.incr,
+                this.iter, this.value, this.percent_force, this.is_full_load, this.unit);
+        }
+
+        /// <summary>
+        /// Names of the grid columns without the "column_" prefix, e.g. "ID;SHOW;STEP;...".
+        /// </summary>
+        public string GetLineHeader()
+        {
+            string[] names = new string[(int)eGridViewColumn.column_count];
+            for (int i = 0; i < names.Length; i++)
+            {
+                names[i] = ((eGridViewColumn)i).ToString().Substring("column_".Length).ToUpper();
+            }
+            return string.Join(";", names);
+        }
+        #endregion
+
         #region public DataTableCreate()
         void DataTableColumnAddID(DataTable data_table)
         {

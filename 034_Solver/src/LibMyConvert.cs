@@ -43,16 +43,16 @@ namespace Solver
             eParameter par_new;
             switch (p_par)
             {
-                case eVector_u_fi.u_vx:
-                case eVector_u_fi.u_vy:
-                case eVector_u_fi.u_vz:
-                case eVector_u_fi.u_u:
+                case eVector_u_fi.ux:
+                case eVector_u_fi.uy:
+                case eVector_u_fi.uz:
+                case eVector_u_fi.u:
                     par_new = eParameter.u;
                     break;
-                case eVector_u_fi.fi_vx:
-                case eVector_u_fi.fi_vy:
-                case eVector_u_fi.fi_vz:
-                case eVector_u_fi.fi_fi:
+                case eVector_u_fi.fix:
+                case eVector_u_fi.fiy:
+                case eVector_u_fi.fiz:
+                case eVector_u_fi.fi:
                     par_new = eParameter.fi;
                     break;
                 // Any value not listed falls back to u.
@@ -86,31 +86,31 @@ namespace Solver
             return (T)Enum.Parse(typeof(T), text);
         }
 
-        public static eLangRfem ToEnumLang(string text)
+        public static eLang ToEnumLang(string text)
         {
             try
             {
                 // The name is matched in upper case; unknown or null text falls back to ENU.
-                return (eLangRfem)System.Enum.Parse(typeof(eLangRfem), text.ToUpper());
+                return (eLang)System.Enum.Parse(typeof(eLang), text.ToUpper());
             }
             catch
             {
-                return eLangRfem.ENU;
+                return eLang.ENU;
             }
 
         }
 
-        public static Encoding GetEncoding(eLangRfem lang)
+        public static Encoding GetEncoding(eLang lang)
         {
             return Encoding.Default;
         }
 
         ///kodova stranka se urci podle jazykoveho nastaveni RFEMu.
-        public static Encoding GetEncoding2(eLangRfem lang)
+        public static Encoding GetEncoding2(eLang lang)
         {
             // Russian uses code page 1251 and every other language uses the system default code
             // page.
-            if (lang == eLangRfem.RUS)
+            if (lang == eLang.RUS)
             {
                 Encoding enc = Encoding.GetEncoding(1251);
                 return enc;
@@ -126,7 +126,7 @@ namespace Solver
         /// </summary>
         /// <param name="a"></param>
         /// <returns></returns>
-        public static string ByteArrayToStr(eLangRfem lang, byte[] a)
+        public static string ByteArrayToStr(eLang lang, byte[] a)
         {
             return LibMyConvert.GetEncoding2(lang).GetString(a);
         }
@@ -138,7 +138,7 @@ namespace Solver
         /// <param name="b"></param>
         /// <param name="Length"></param>
         /// <returns></returns>
-        unsafe public static string FixedByteArrayToString(eLangRfem lang, byte* b, Int32 Length)
+        unsafe public static string FixedByteArrayToString(eLang lang, byte* b, Int32 Length)
         {
             // A buffer whose first byte is 0 gives an empty string without being decoded.
             if (*b == 0) return "";
@@ -164,7 +164,7 @@ namespace Solver
         /// <param name="lang"></param>
         /// <param name="str"></param>
         /// <returns></returns>
-        public static Byte[] StrToByteArray(eLangRfem lang, string str)
+        public static Byte[] StrToByteArray(eLang lang, string str)
         {
             Encoding enc = LibMyConvert.GetEncoding2(lang);
             return enc.GetBytes(str);
@@ -179,7 +179,7 @@ namespace Solver
         /// <param name="FixedByteArray"></param>
         /// <param name="Length"></param>
         public static unsafe void StringToFixedByteArray(
-            eLangRfem lang,
+            eLang lang,
             string String,
             int MaxLengthFixedByteArray,
             byte* FixedByteArray,

@@ -12,14 +12,14 @@ namespace Solver
         string PrjName;
         string PathNameNoExt;
         eSystem system;
-        eLangRfem lang;
+        eLang lang;
         bool isESA;
 
         public LibNumberToText(
             string p_PrjWorkDir,
             string p_PrjName,
             eSystem p_system,
-            eLangRfem p_lang,
+            eLang p_lang,
             LibSolverStringTable p_solver_string_table)
         {
             PrjWorkDir = p_PrjWorkDir;

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 
 using Solver;
 using System.Data;
+using System.IO;
 
 namespace Solver
 {
@@ -539,5 +540,35 @@ namespace Solver
             return table;
         }
  #endregion
+
+        #region SaveToCvs()
+        /// <summary>
+        /// Writes every result, a header line first, to the next free "&lt;name&gt;.csv_N" of the
+        /// run's folder (the current one while the module runs); nothing is written without results.
+        /// </summary>
+        public void SaveToCvs()
+        {
+            if (this.list_par_glob.Count == 0)
+            {
+                return;
+            }
+            int count = Directory.GetFiles(Directory.GetCurrentDirectory(), "*.csv_*").Length;
+            List<string> lines = new List<string>();
+            lines.Add(this.list_par_glob[0].GetLineHeader());
+            foreach (LibGrafPar graf_par in this.list_par_glob)
+            {
+                lines.Add(graf_par.GetLineString());
+            }
+            File.WriteAllLines(Solver.LibGlob.data_ee.name + ".csv_" + (count + 1).ToString(), lines);
+        }
+
+        /// <summary>
+        /// Nothing is dropped: the graph and table windows still show the results after the run,
+        /// and a new batch of results gets a new ManagerData.
+        /// </summary>
+        public void DataClean()
+        {
+        }
+        #endregion
     }
 }

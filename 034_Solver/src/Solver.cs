@@ -22,17 +22,22 @@ namespace Solver
         count
     }
 
-    public enum eTypeOfCalculation
+    public enum eCaller
     {
         ESA,
         RFEM,
-        DEVE
+        DEVE,
+        MANAGER,
+        COMPILE_XML,
+        COMPILE_XML_ESA,
+        COMPILE_XML_RFEM
     }
 
     public enum eSystem
     {
         ESA,
-        RFEM
+        RFEM,
+        STANDALONE
     }
 
     public enum eSpec
@@ -52,6 +57,10 @@ namespace Solver
         newmark,
         dynout,
         femtors,
+        soilin_sm,
+        nepr,
+        nepr_cfs,
+        nepr_nl,
     }
 
     public enum eStringTable

@@ -12,5 +12,6 @@ namespace Solver
         DLG_SPRUT = 4,
         DLG_SPRUT_D = 5,
         DLG_SOILIN = 6,
+        DLG_SOLVER_ND = 7,
     }
 }

@@ -29,5 +29,10 @@ namespace Solver
         eWriteTextToLOG = 21,
         eSetKill = 22,
         eNewLogBatData = 23,
+        eSM_Error = 24,
+        eSM_GetCaller = 25,
+        eSoilinIter = 26,
+        eAddPointToGraf3long = 27,
+        eLogBatLine = 28,
     }
 }

@@ -116,7 +116,7 @@ namespace Solver
             // not, these casts throw InvalidCastException when the object is constructed.
             i_lib_calculation = (ILibCalculation)(object)LibGlob.calculation_data.form_active;
             i_tcp_lib_calculation = (ITcpLibCalculation)(object)LibGlob.calculation_data.form_active;
-            number_to_text = new LibNumberToText(LibGlob.data_ee.work_dir, LibGlob.data_ee.name, LibGlob.Arguments.system, LibGlob.Arguments.lang);
+            number_to_text = new LibNumberToText(LibGlob.data_ee.work_dir, LibGlob.data_ee.name, LibGlob.Arguments.system, LibGlob.Arguments.lang, LibGlob.calculation_data.solver_string_table);
             status = new LibStatus(LibGlob.data_ee.work_dir, LibGlob.data_ee.name, LibGlob.Arguments.lang);
             file_log_err = new LibFileLOG_ERR(LibGlob.data_ee.work_dir, LibGlob.data_ee.name, LibGlob.Arguments.lang);
             file_log = new LibFileLOG(LibGlob.data_ee.work_dir, LibGlob.data_ee.name, LibGlob.data_ee.prg_dir, LibGlob.Arguments.lang);
@@ -179,7 +179,7 @@ namespace Solver
                 UdalostPriselPaket += EventSolverApi;
             }
 
-            LibGlob.calculation_data.actual_state = eLibCalcState.Calculating;
+            LibGlob.calculation_data.actual_state = LibCalcState.Calculating;
             if (LibGlob.data_ee.no_dlg == 0)
             {
                 LibGlob.IsDialog = true;
@@ -285,8 +285,9 @@ namespace Solver
                 // HardSolverExit ends the run by throwing ApplicationException("SolverExit") from
                 // inside a callback, which unwinds out of the native call. Only that message is
                 // treated as a normal stop and unloads the library; any other ApplicationException
-                // is rethrown.
-                if (arg.Message != "SolverExit")
+                // is rethrown. Under Mono, Control.Invoke hands the exception of the form's thread
+                // back wrapped in a TargetInvocationException, so the innermost one is checked.
+                if (arg.GetBaseException().Message != "SolverExit")
                 {
                     throw arg;
                 }
@@ -316,7 +317,7 @@ namespace Solver
         {
             // The state is set to End before throwing, so later callbacks and the form see the run
             // as finished.
-            LibGlob.calculation_data.actual_state = eLibCalcState.End;
+            LibGlob.calculation_data.actual_state = LibCalcState.End;
             throw new ApplicationException("SolverExit");
         }
 
@@ -324,7 +325,7 @@ namespace Solver
         {
             // Once the state is Canceled, the next callback from the module ends the run at once
             // instead of answering the event.
-            if (LibGlob.calculation_data.actual_state == eLibCalcState.Canceled)
+            if (LibGlob.calculation_data.actual_state == LibCalcState.Canceled)
             {
                 HardSolverExit();
                 return;
@@ -338,20 +339,20 @@ namespace Solver
             // is reset to NotDefined so each request is delivered only once.
             switch (LibGlob.calculation_data.dialog_state)
             {
-                case eLibDialogState.Canceled:
+                case LibDialogState.Canceled:
                     data_event.Cancel = 1;
-                    LibGlob.calculation_data.actual_state = eLibCalcState.Canceled;
-                    LibGlob.calculation_data.dialog_state = eLibDialogState.NotDefined;
+                    LibGlob.calculation_data.actual_state = LibCalcState.Canceled;
+                    LibGlob.calculation_data.dialog_state = LibDialogState.NotDefined;
                     break;
-                case eLibDialogState.CompleteIteration:
+                case LibDialogState.CompleteIteration:
                     data_event.Cancel = 2;
-                    LibGlob.calculation_data.actual_state = eLibCalcState.CompleteIteration;
-                    LibGlob.calculation_data.dialog_state = eLibDialogState.NotDefined;
+                    LibGlob.calculation_data.actual_state = LibCalcState.CompleteIteration;
+                    LibGlob.calculation_data.dialog_state = LibDialogState.NotDefined;
                     break;
-                case eLibDialogState.CompleteTimeIteration:
+                case LibDialogState.CompleteTimeIteration:
                     data_event.Cancel = 3;
-                    LibGlob.calculation_data.actual_state = eLibCalcState.CompleteTimeIteration;
-                    LibGlob.calculation_data.dialog_state = eLibDialogState.NotDefined;
+                    LibGlob.calculation_data.actual_state = LibCalcState.CompleteTimeIteration;
+                    LibGlob.calculation_data.dialog_state = LibDialogState.NotDefined;
                     break;
                 default:
                     data_event.Cancel = 0;
@@ -363,22 +364,22 @@ namespace Solver
             // Calculating. Events of other types leave Cancel as the first switch set it.
             switch (LibGlob.calculation_data.actual_state)
             {
-                case eLibCalcState.Canceled:
+                case LibCalcState.Canceled:
                     data_event.Cancel = 1;
                     break;
-                case eLibCalcState.CompleteIteration:
+                case LibCalcState.CompleteIteration:
                     if (data_event.Type == 12)
                     {
                         data_event.Cancel = 2;
-                        LibGlob.calculation_data.actual_state = eLibCalcState.Calculating;
+                        LibGlob.calculation_data.actual_state = LibCalcState.Calculating;
                     }
 
                     break;
-                case eLibCalcState.CompleteTimeIteration:
+                case LibCalcState.CompleteTimeIteration:
                     if (data_event.Type == 12)
                     {
                         data_event.Cancel = 3;
-                        LibGlob.calculation_data.actual_state = eLibCalcState.Calculating;
+                        LibGlob.calculation_data.actual_state = LibCalcState.Calculating;
                     }
 
                     break;
@@ -478,14 +479,14 @@ namespace Solver
             // The message box is modal, so the calculation thread waits inside the callback until
             // it is closed. The run then resumes.
             LibGlob.MessageBoxShowInformation("Pause");
-            LibGlob.calculation_data.actual_state = eLibCalcState.Calculating;
+            LibGlob.calculation_data.actual_state = LibCalcState.Calculating;
         }
 
         private void PauseShowDataTableNonlinear()
         {
             // The table dialog is modal; the calculation resumes only after it closes.
             new LibFormShowDataTableNonlinear().ShowDialog();
-            LibGlob.calculation_data.actual_state = eLibCalcState.Calculating;
+            LibGlob.calculation_data.actual_state = LibCalcState.Calculating;
         }
 
         public void SolverApiEventMANAGER(LibEventSolverApiArgs e)
@@ -614,11 +615,11 @@ namespace Solver
         {
             switch (LibGlob.calculation_data.actual_state)
             {
-                case eLibCalcState.Pause:
+                case LibCalcState.Pause:
                     PauseBreakClick();
                     i_lib_calculation.SetCursorDefault();
                     break;
-                case eLibCalcState.ShowDataTableNonlinear:
+                case LibCalcState.ShowDataTableNonlinear:
                     PauseShowDataTableNonlinear();
                     i_lib_calculation.SetCursorDefault();
                     break;
@@ -750,7 +751,7 @@ namespace Solver
                 case eEVENT.eSetKill:
                     // A kill from the module marks the run as canceled, writes the aborted status
                     // and then ends the native call.
-                    LibGlob.calculation_data.actual_state = eLibCalcState.Canceled;
+                    LibGlob.calculation_data.actual_state = LibCalcState.Canceled;
                     status.MakeCalculationAbortedESA();
                     i_lib_calculation.SetKill(e);
                     HardSolverExit();

@@ -76,14 +76,14 @@ namespace Solver
                 // The module name is read after the failure, so fortran_modul must already be set
                 // by Init.
                 this.WriteExceptionMessageToLog("RuntimeWrappedException", LibGlob.calculation_data.fortran_modul.NameFortranDll, rw_ex);
-                LibGlob.calculation_data.actual_state = eLibCalcState.Exception;
+                LibGlob.calculation_data.actual_state = LibCalcState.Exception;
                 e.Result = 0;
             }
             catch (AccessViolationException a_ex)
             {
                 LibGlob.calculation_data.IsException = true;
                 this.WriteExceptionMessageToLog("AccessViolationException", LibGlob.calculation_data.fortran_modul.NameFortranDll, a_ex);
-                LibGlob.calculation_data.actual_state = eLibCalcState.Exception;
+                LibGlob.calculation_data.actual_state = LibCalcState.Exception;
                 e.Result = 0;
             }
             catch (ApplicationException ae_ex)
@@ -97,7 +97,7 @@ namespace Solver
                 LibGlob.calculation_data.IsException = true;
                 this.WriteExceptionMessageToLog("Exception", LibGlob.calculation_data.fortran_modul.NameFortranDll, ex);
 
-                LibGlob.calculation_data.actual_state = eLibCalcState.Exception;
+                LibGlob.calculation_data.actual_state = LibCalcState.Exception;
                 e.Result = 0;
             }
         }

@@ -55,6 +55,7 @@ namespace Solver
             LibGlob.Arguments.Make();
             LibGlob.log_file = new LogFile(LibGlob.Arguments.guid);
             LibGlob.log_file.Open();
+            LibGlob.manager_string_table = new ManagerStrings(LibGlob.Arguments.system, LibGlob.Arguments.lang);
             //
             LibParCommunication.type_of_communication = eTypeOfCommunication.OTHER;
             //
@@ -120,7 +121,7 @@ namespace Solver
             switch (LibGlob.Arguments.caller)
             {
                 case eCaller.DEVE:
-                    Application.Run(new LibFormSolverDEVE());
+                    Application.Run(new LibFormSolverDEVE(LibGlob.Arguments.ARGS_puvodni));
                     break;
                 case eCaller.ESA:
                     Application.Run(new LibFormSolverESA());

@@ -116,7 +116,7 @@ namespace Solver.XML
 
       string xml_uri = Path.Combine(xml_dir, xml_namw);
       string class_uri = Path.Combine(src_dir, class_file);
-      Solver.JSON.LibSolverStringTable libSolverStringTable = new Solver.JSON.LibSolverStringTable(xml_uri);
+      LibSolverStringTable libSolverStringTable = new LibSolverStringTable(xml_uri);
       libSolverStringTable.VygenerujSolverStringsCs(class_uri, class_name);
     }
 
@@ -130,7 +130,7 @@ namespace Solver.XML
 
       string xml_uri = Path.Combine(xml_dir, xml_namw);
       string class_uri = Path.Combine(src_dir, class_file);
-      Solver.JSON.LibSolverStringTable libSolverStringTable = new Solver.JSON.LibSolverStringTable(xml_uri);
+      LibSolverStringTable libSolverStringTable = new LibSolverStringTable(xml_uri);
       libSolverStringTable.VygenerujSolverStringsCs(class_uri, class_name);
     }
 

@@ -3,7 +3,7 @@ namespace Solver
     /// <summary>
     /// Numbering must stay fixed because the values select text encoding and string lookup.
     /// </summary>
-    public enum eLangGardezo
+    public enum eLang
     {
         ENU = 0,
         DEU = 1,

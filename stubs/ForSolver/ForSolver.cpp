@@ -1,0 +1,177 @@
+// Stand-in for the native Fortran solver library For.dll / For64.dll that Solver.exe (034/035) calls
+// through P/Invoke (Solver.exe.config maps both names to libForSolver.so). The real library loads the
+// engine DLL it is named (NEXX64.DLL, SPRUT64.DLL, ...) and runs it; this one runs a plain
+// incremental-iterative calculation of the project in the current folder and reports it through the
+// same callbacks: texts, progress, the iterations of each load increment, a log line and the end.
+// Read from <project>.PRO: NINCR (load increments, default 1) and MAXITER (iterations per increment,
+// default 10). The deformation of each increment approaches i/NINCR * 0.01 m, halving the error in
+// every iteration, until the error is below 0.1 % of it or MAXITER is reached. Between iterations
+// the module asks for the state of the calculation; the answer (Cancel) 1 stops the run, 2 and 3
+// complete the increment. After SetNoSendData(1) no texts or graph points are sent.
+#include <cstdint>
+#include <cstdio>
+#include <cstdlib>
+#include <cstring>
+#include <strings.h>
+#include <string>
+
+#pragma pack(push, 1)
+struct DATA_EVENT
+{
+    int32_t Type, Short1, Short2, Short3;
+    int64_t Long1, Long2;
+    int32_t Cancel, Status, MessageId, Reserve;
+    double Value, PercentForce;
+    int32_t Message1Length, Message2Length;
+    char Message1[1024], Message2[1024];
+    uint64_t CheckAlignment;
+};
+#pragma pack(pop)
+
+typedef void (*PAGE_CALC)(DATA_EVENT*);
+
+enum
+{
+    eLightButton = 0, eSetText = 1, eKonec3 = 5, eSetProgress1 = 11, eGetStateCalculation = 12,
+    eGetText = 14, eGetName = 15, eAddPointToGraf2long = 18, eWriteTextToLOG = 21, eSM_GetCaller = 25
+};
+
+static int64_t no_send_data = 0;
+
+static DATA_EVENT& NewEvent(DATA_EVENT& e, int type, const char* message1 = "")
+{
+    memset(&e, 0, sizeof(e));
+    e.Type = type;
+    snprintf(e.Message1, sizeof(e.Message1), "%s", message1);
+    e.Message1Length = (int32_t)strlen(e.Message1);
+    e.CheckAlignment = ~0ULL;
+    return e;
+}
+
+static int ReadPro(const std::string& project, const char* key, int default_value)
+{
+    FILE* f = fopen((project + ".PRO").c_str(), "r");
+    if (!f)
+        return default_value;
+    char line[1024];
+    int value = default_value;
+    size_t length = strlen(key);
+    while (fgets(line, sizeof(line), f))
+    {
+        char* p = line;
+        while (*p == ' ' || *p == '\t')
+            p++;
+        if (strncasecmp(p, key, length) != 0)
+            continue;
+        p += length;
+        while (*p == ' ' || *p == '\t')
+            p++;
+        if (*p == '=')
+            value = atoi(p + 1);
+    }
+    fclose(f);
+    return value;
+}
+
+static int Run(PAGE_CALC page_calc, const char* dll, const char* funkce, const char* projekt, int sm_caller)
+{
+    DATA_EVENT e;
+    page_calc(&NewEvent(e, eSM_GetCaller));
+    NewEvent(e, eLightButton).Short1 = 1;
+    page_calc(&e);
+    NewEvent(e, eGetText).MessageId = 20104;
+    page_calc(&e);
+    std::string title = std::string(e.Message1) + " - " + dll + " " + funkce;
+    page_calc(&NewEvent(e, eGetName));
+    std::string name = e.Message1;
+    if (!no_send_data)
+    {
+        NewEvent(e, eSetText, (title + ": " + name).c_str());
+        e.Short1 = e.Short2 = 1;
+        page_calc(&e);
+    }
+
+    int nincr = ReadPro(projekt, "NINCR", 1), maxiter = ReadPro(projekt, "MAXITER", 10), status = 0, incr;
+    for (incr = 1; incr <= nincr && status == 0; incr++)
+    {
+        double target = 0.01 * incr / nincr, u = 0.01 * (incr - 1) / nincr;
+        for (int iter = 1; iter <= maxiter; iter++)
+        {
+            page_calc(&NewEvent(e, eGetStateCalculation));
+            if (e.Cancel == 1)
+                status = 1;
+            if (e.Cancel != 0)
+                break;
+            u += (target - u) / 2;
+            bool converged = (target - u) < 0.001 * target;
+            NewEvent(e, eAddPointToGraf2long);
+            e.Long1 = incr;
+            e.Long2 = iter;
+            e.Short3 = 1;
+            e.Value = -u;
+            e.PercentForce = (double)incr / nincr;
+            e.Status = converged || iter == maxiter;
+            if (!no_send_data)
+                page_calc(&e);
+            if (converged)
+                break;
+        }
+        NewEvent(e, eSetProgress1);
+        e.Short1 = 100;
+        e.Short2 = 100 * incr / nincr;
+        page_calc(&e);
+    }
+
+    char text[256];
+    snprintf(text, sizeof(text), "%s: %d of %d increments, caller %d", funkce, incr - 1, nincr, sm_caller);
+    page_calc(&NewEvent(e, eWriteTextToLOG, text));
+    NewEvent(e, eKonec3);
+    e.Short1 = status;
+    e.Short2 = incr - 1;
+    page_calc(&e);
+    return 0;
+}
+
+extern "C"
+{
+    int CallFunctionFromDLL(PAGE_CALC page_calc, const char* dll, const char* funkce, const char* projekt, const char* pracovni_adresar,
+        const char* par_lang, int64_t hwnd_rfem, int typ_dialogu, short rfem_isNelin, int rfem_Incr, int rfem_NComb, int rfem_NCase,
+        int NoDlg, int rfem_iComb, int sm_caller)
+    {
+        return Run(page_calc, dll, funkce, projekt, sm_caller);
+    }
+
+    int CallFunctionFromDLL_SOILIN(PAGE_CALC page_calc, const char* dll, const char* funkce, const char* projekt, const char* pracovni_adresar,
+        int iter, const char* par_lang, int64_t hwnd_rfem, int typ_dialogu, short rfem_isNelin, int rfem_Incr, int rfem_NComb, int rfem_NCase,
+        int NoDlg, int rfem_iComb, int sm_caller)
+    {
+        return Run(page_calc, dll, funkce, projekt, sm_caller);
+    }
+
+    int CallFunctionFromDLL_NEPR(PAGE_CALC page_calc, const char* dll, const char* funkce, const char* projekt, const char* par_lang,
+        int64_t hwnd_rfem, int typ_dialogu, short rfem_isNelin, int rfem_Incr, int rfem_NComb, int rfem_NCase, int NoDlg, int rfem_iComb,
+        int sm_caller)
+    {
+        return Run(page_calc, dll, funkce, projekt, sm_caller);
+    }
+
+    int FreeLibraryDLL()
+    {
+        return 0;
+    }
+
+    void SetNoSendData(int64_t no_dlg)
+    {
+        no_send_data = no_dlg;
+    }
+
+    int VpisC(int radek, int sloupec, const char* text)
+    {
+        return 0;
+    }
+
+    int SET_HWND(int64_t hwnd_rfem)
+    {
+        return 0;
+    }
+}
