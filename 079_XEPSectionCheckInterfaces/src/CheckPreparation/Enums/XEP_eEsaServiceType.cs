@@ -12,6 +12,11 @@ namespace XEP_SectionCheckInterfaces.CheckPreparation.Enums
         eCrack,
         eStressLim,
         eDeflection,
-        eDetailingProv
+        eDetailingProv,
+        eUnknown,
+        /// <summary>
+        /// The simple ULS check service, which has no check of its own.
+        /// </summary>
+        eSimpleUls
     }
 }
