@@ -3,7 +3,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using XEP_CheckManager.Events;
 using XEP_CheckManager.Model.Interfaces;
 using XEP_CheckManager.ResTrans;

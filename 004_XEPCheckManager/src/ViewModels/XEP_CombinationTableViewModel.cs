@@ -1,5 +1,5 @@
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -135,7 +135,7 @@ namespace XEP_CheckManager.ViewModels
                 // throws from inside this catch block.
                 System.Windows.Application.Current.Properties.Add("AplicationStartException", e);
 
-                m_dialogService.ShowException(e, PrideLor.Exceptions.XEP_eExceptionDegree.Fatal);
+                m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.Fatal);
             }
         }
 
@@ -332,7 +332,7 @@ namespace XEP_CheckManager.ViewModels
             {
                 // Errors are shown as a dialog instead of being thrown, so a failed request cannot
                 // break the binding that set SelectedItem.
-                m_dialogService.ShowException(e.ToString(), PrideLor.Services.XEP_eDialogImage.Error);
+                m_dialogService.ShowException(e.ToString(), PrideLor.Services.OBVOLOR_eDialogImage.Error);
             }
         }
 

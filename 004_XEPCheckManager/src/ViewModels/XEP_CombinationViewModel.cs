@@ -150,7 +150,7 @@ namespace XEP_CheckManager.ViewModels
                 // inside this catch block.
                 System.Windows.Application.Current.Properties.Add("AplicationStartException", e);
 
-                m_dialogService.ShowException(e, PrideLor.Exceptions.XEP_eExceptionDegree.Fatal);
+                m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.Fatal);
             }
         }
 

@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using XEP_CheckManager.ViewModels;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace XEP_CheckManager.Views
 {

@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using XEP_CheckManager.ViewModels;
-using Microsoft.Practices.Unity;
+using Unity;
 using PrideLor.Exceptions;
 
 namespace XEP_CheckManager.Views

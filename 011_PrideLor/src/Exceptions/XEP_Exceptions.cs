@@ -109,6 +109,15 @@ namespace PrideLor.Exceptions
             }
         }
 
+        /// <summary>
+        /// Always throws: for a branch that must not be reached.
+        /// </summary>
+        public static void CheckBool<Tex>(string error)
+            where Tex : Exception, new()
+        {
+            CheckBool<Tex>(error, true);
+        }
+
         public static void CheckBool<Tex>(bool true4Exception)
             where Tex : Exception, new()
         {

@@ -1,6 +1,6 @@
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using ZalraVan.Model.Abstract.Setting;
 using ZalraVan.Model.Concrete.Setting;
 using RalviFen.Section.Abstract.Callbacks;
@@ -36,7 +36,7 @@ using RalviFen.Section.Concrete.Shared;
 using RalviFen.Section.Concrete.Tooltip;
 using RalviFen.Section.Views;
 using RalviFen.Section.Views.ToolTips;
-using OBVOLOR_Prism.Implementation;
+using XEP_Prism.Implementation;
 
 namespace RalviFen.Section.Module
 {
@@ -44,7 +44,7 @@ namespace RalviFen.Section.Module
     /// Section drawing region
     /// </summary>
     [Microsoft.Practices.Prism.Modularity.Module(ModuleName = "RalviFenSectionModule")]
-    public class RalviFenSectionModule : OBVOLOR_Module
+    public class RalviFenSectionModule : XEP_Module
     {
         /// <summary>
         /// creates new instance of <see cref="RalviFenSectionModule"/>
@@ -68,11 +68,11 @@ namespace RalviFen.Section.Module
             RegisterType<IXEP_UnrecognizedController, OBVOLOR_UnrecognizedController>();
             // Each section shape has its own controller type; the manager chooses among them from
             // the mode context.
-            RegisterType<IXEP_RectangleFreeController, OBVOLOR_RectangleFreeController>();
+            RegisterType<IXEP_RectangleFreeController, XEP_RectangleFreeController>();
             RegisterType<IXEP_RectangleRecognizedController, OBVOLOR_RectangleRecognizedController>();
-            RegisterType<IXEP_CircularRecognizedController, OBVOLOR_CircularRecognizedController>();
-            RegisterType<IXEP_TRecognizedController, OBVOLOR_TRecognizedController>();
-            RegisterType<IXEP_LRecognizedController, OBVOLOR_LRecognizedController>();
+            RegisterType<IXEP_CircularRecognizedController, XEP_CircularRecognizedController>();
+            RegisterType<IXEP_TRecognizedController, XEP_TRecognizedController>();
+            RegisterType<IXEP_LRecognizedController, XEP_LRecognizedController>();
             RegisterType<IXEP_CircleFreeController, OBVOLOR_CircleFreeController>();
 
             // helpers for drawing barInLayers
@@ -133,9 +133,9 @@ namespace RalviFen.Section.Module
             RegisterType<IXEP_GridLinesTextDrawHelp, OBVOLOR_GridLinesTextDrawHelp>();
 
             // setting manager
-            RegisterSingleton<IXEP_DrawingSettings, OBVOLOR_DrawingSettings>();
-            RegisterType<IXEP_DrawingSetting, OBVOLOR_DrawingSettingBase>();
-            RegisterType<IXEP_DrawingSettingGrid, OBVOLOR_DrawingSettingGrid>();
+            RegisterSingleton<IXEP_DrawingSettings, XEP_DrawingSettings>();
+            RegisterType<IXEP_DrawingSetting, XEP_DrawingSettingBase>();
+            RegisterType<IXEP_DrawingSettingGrid, XEP_DrawingSettingGrid>();
 
             // tooltip view models
             RegisterType<IXEP_LayerBarToolTipViewModel, OBVOLOR_LayerBarToolTipViewModel>();
@@ -167,14 +167,14 @@ namespace RalviFen.Section.Module
             RegisterViewWithRegion<RalviFenSectionView>("RalviFen.Section_sectionDrawer");
             // The region names must match the region names used in the views exactly; if a name is
             // wrong, the view is never shown.
-            RegisterViewWithRegion<OBVOLOR_DrawingSettingView>("RalviFen.Section_sectionDrawerSetting");
+            RegisterViewWithRegion<XEP_DrawingSettingView>("RalviFen.Section_sectionDrawerSetting");
 
             // Each tooltip kind has its own region, so the tooltip views are placed independently.
             RegisterViewWithRegion<RalviFenTooltipView>("RalviFen.Section_drawingUITooltipView");
-            RegisterViewWithRegion<OBVOLOR_FreeBarToolTipView>("RalviFen.Section_drawingUIFreeBarToolTipView");
-            RegisterViewWithRegion<OBVOLOR_LayerBarToolTipView>("RalviFen.Section_drawingUILayerBarToolTipView");
-            RegisterViewWithRegion<OBVOLOR_MousePosToolTipView>("RalviFen.Section_drawingUIMousePosToolTipView");
-            RegisterViewWithRegion<OBVOLOR_ShapePointToolTipView>("RalviFen.Section_drawingUIShapePointToolTipView");
+            RegisterViewWithRegion<XEP_FreeBarToolTipView>("RalviFen.Section_drawingUIFreeBarToolTipView");
+            RegisterViewWithRegion<XEP_LayerBarToolTipView>("RalviFen.Section_drawingUILayerBarToolTipView");
+            RegisterViewWithRegion<XEP_MousePosToolTipView>("RalviFen.Section_drawingUIMousePosToolTipView");
+            RegisterViewWithRegion<XEP_ShapePointToolTipView>("RalviFen.Section_drawingUIShapePointToolTipView");
         }
     }
 }

@@ -1,13 +1,13 @@
 using System.Diagnostics;
 using PrideLor.Info;
 using ZalraVan.Model.Abstract.Shared;
-using OBVOLOR_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Abstract;
 using RalviFen.Section.Abstract.Controllers;
 using RalviFen.Section.Events.Internal;
 using RalviFen.Section.Events.Public;
-using OBVOLOR_Prism.Extension;
-using OBVOLOR_Prism.Infrastructure;
-using OBVOLOR_Prism.Interfaces;
+using XEP_Prism.Extension;
+using XEP_Prism.Infrastructure;
+using XEP_Prism.Interfaces;
 using Microsoft.Practices.Prism.Events;
 
 namespace RalviFen.Section.ViewModels
@@ -16,7 +16,7 @@ namespace RalviFen.Section.ViewModels
     /// Class that hold and drive all tab frame and drawing view things
     /// all observable things are placed in this class
     /// </summary>
-    public class RalviFenSectionViewModel : OBVOLOR_ObservableObject
+    public class RalviFenSectionViewModel : XEP_ObservableObject
     {
         private readonly IXEP_AplicationInfo m_aplicationInfo;
 

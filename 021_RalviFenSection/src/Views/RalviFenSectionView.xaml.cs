@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using RalviFen.Section.ViewModels;
-using Microsoft.Practices.Unity;
+using Unity;
 using ZalraVan.Model.Abstract.Shared;
 using RalviFen.Section.Abstract.Callbacks;
 using System.Windows.Media;

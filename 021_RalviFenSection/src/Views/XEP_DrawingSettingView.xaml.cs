@@ -1,6 +1,6 @@
 using System.Windows.Controls;
 using RalviFen.Section.ViewModels;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace RalviFen.Section.Views
 {

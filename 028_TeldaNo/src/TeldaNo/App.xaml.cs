@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Threading;
 using System.Diagnostics;
 using PrideLor.Infrastructure;
-using OBVOLOR_LanguageInitializer;
+using XEP_LanguageInitializer;
 using IxleRio.Abstract;
 using IxleRio.Concrete;
 using TeldaNo.ApplicationStart;

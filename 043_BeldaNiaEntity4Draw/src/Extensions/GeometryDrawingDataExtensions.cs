@@ -1,5 +1,5 @@
 using System.Windows.Media;
-using OBVOLOR_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Abstract;
 
 namespace BeldaNia.Entity4Draw.Extensions
 {

@@ -1,8 +1,8 @@
 using System.Windows;
 using System.Windows.Media;
-using OBVOLOR_DrawFramework.Shared.Abstract;
-using OBVOLOR_DrawFramework.Shared.Infrastructure;
-using OBVOLOR_GeometryUtils.Infrastructure;
+using XEP_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Infrastructure;
+using XEP_GeometryUtils.Infrastructure;
 
 namespace BeldaNia.Entity4Draw.Extensions
 {
@@ -15,19 +15,19 @@ namespace BeldaNia.Entity4Draw.Extensions
         /// </summary>
         public static IXEP_GeometryDrawingDataItem CreateBoundingBox(this Geometry geoReal, string name, int index)
         {
-            PathGeometry myPathGeometry = OBVOLOR_GeometryFactory.CreatePathGeometry();
+            PathGeometry myPathGeometry = XEP_GeometryFactory.CreatePathGeometry();
             PointCollection myPointCollection = new PointCollection();
             myPointCollection.Add(geoReal.Bounds.BottomLeft);
             myPointCollection.Add(geoReal.Bounds.BottomRight);
             myPointCollection.Add(geoReal.Bounds.TopRight);
             myPointCollection.Add(geoReal.Bounds.TopLeft);
             myPointCollection.Add(geoReal.Bounds.BottomLeft);
-            myPathGeometry.Figures.Add(OBVOLOR_GeometryOperations.Create(myPointCollection));
+            myPathGeometry.Figures.Add(XEP_GeometryOperations.Create(myPointCollection));
             // With a single closed rectangle, EvenOdd and Nonzero fill the same area. The rule
             // only matters if more figures are added later.
             myPathGeometry.FillRule = FillRule.EvenOdd;
 
-            IXEP_GeometryDrawingDataItem result = OBVOLOR_DrawingSharedFactory.CreateGeometryDrawingDataItem();
+            IXEP_GeometryDrawingDataItem result = XEP_DrawingSharedFactory.CreateGeometryDrawingDataItem();
             result.Geometry = myPathGeometry;
             result.Name = name;
             result.ID = index;

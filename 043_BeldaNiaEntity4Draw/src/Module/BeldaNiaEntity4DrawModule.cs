@@ -1,7 +1,6 @@
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
-using OBVOLOR_Prism.Implementation;
-using OBVOLOR_Prism.Interface;
+using Unity;
+using XEP_Prism.Implementation;
 using BeldaNia.Entity4Draw.Abstract.CrossSection;
 using BeldaNia.Entity4Draw.Concrete.CrossSection;
 using BeldaNia.Entity4Draw.Abstract.Cover;
@@ -34,7 +33,7 @@ namespace BeldaNia.Entity4Draw.Module
     /// refers to the old name.
     /// </summary>
     [Module(ModuleName = "BeldaNiaEntity4DrawModule")]
-    public class BeldaNiaEntity4DrawModule : OBVOLOR_Module
+    public class BeldaNiaEntity4DrawModule : XEP_Module
     {
         public BeldaNiaEntity4DrawModule(IUnityContainer container)
             : base(container)

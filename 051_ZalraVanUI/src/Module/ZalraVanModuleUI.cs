@@ -1,6 +1,6 @@
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using ZalraVan.Model;
 using ZalraVan.UI.Service;
 using ZalraVan.UI.ViewModels.ReinforcementProperties;
@@ -62,7 +62,7 @@ namespace ZalraVan.UI.Module
                 RegisterType<IXEP_MainConcreteSectionViewModelInternalService, XEP_MainConcreteSectionViewModelInternalService>();
             }
 
-            RegisterType<IXEP_ShowValidationErrorRange, XEP_ShowValidationErrorRange>();
+            RegisterType<IXEP_ShowValidationErrorRange, OBVOLOR_ShowValidationErrorRange>();
         }
 
 

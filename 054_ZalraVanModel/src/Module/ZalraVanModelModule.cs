@@ -1,5 +1,5 @@
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using ZalraVan.Model.Abstract.Cover;
 using ZalraVan.Model.Abstract.CrossSection;
 using ZalraVan.Model.Abstract.CrossSection.Orientations;
@@ -35,12 +35,12 @@ namespace ZalraVan.Model.Module {
         /// item interface yields a fresh object.
         /// </summary>
         public override void InitializeOnlyTypes() {
-            RegisterType<IXEP_ShapeKey, XEP_ShapeKey>();
-            RegisterType<IXEP_Shape, XEP_Shape>();
-            RegisterType<IXEP_ShapeCircle, XEP_ShapeCircle>();
-            RegisterType<IXEP_ShapeRectangle, XEP_ShapeRectangle>();
-            RegisterType<IXEP_ShapeT, XEP_ShapeT>();
-            RegisterType<IXEP_ShapeL, XEP_ShapeL>();
+            RegisterType<IXEP_ShapeKey, OBVOLOR_ShapeKey>();
+            RegisterType<IXEP_Shape, OBVOLOR_Shape>();
+            RegisterType<IXEP_ShapeCircle, OBVOLOR_ShapeCircle>();
+            RegisterType<IXEP_ShapeRectangle, OBVOLOR_ShapeRectangle>();
+            RegisterType<IXEP_ShapeT, OBVOLOR_ShapeT>();
+            RegisterType<IXEP_ShapeL, OBVOLOR_ShapeL>();
             RegisterType<IXEP_ShapeManager, XEP_ShapeManager>();
             RegisterType<IXEP_Bar, XEP_Bar>();
             RegisterType<IXEP_FreeBar, XEP_FreeBar>();
@@ -54,8 +54,8 @@ namespace ZalraVan.Model.Module {
             RegisterType<IXEP_BarsInLayerInfo, XEP_BarsInLayerInfo>();
             RegisterType<IXEP_BarsInLayerKey, XEP_BarsInLayerKey>();
             RegisterType<IXEP_BarKey, XEP_BarKey>();
-            RegisterType<IXEP_CoverData, XEP_CoverData>();
-            RegisterType<IXEP_ShapeGenerator, XEP_ShapeGenerator>();
+            RegisterType<IXEP_CoverData, OBVOLOR_CoverData>();
+            RegisterType<IXEP_ShapeGenerator, OBVOLOR_ShapeGenerator>();
             RegisterType<IXEP_Manager4StirrupLayout, XEP_Manager4StirrupLayout>();
 
             RegisterType<IXEP_FreeStirrup, XEP_FreeStirrup>();
@@ -70,9 +70,9 @@ namespace ZalraVan.Model.Module {
             RegisterType<IXEP_LayerSelectionManager, XEP_LayerSelectionManager>();
             RegisterType<IXEP_StirrupLayoutSelection, XEP_StirrupLayoutSelection>();
             RegisterType<IXEP_StirrupLayoutSelectionManager, XEP_StirrupLayoutSelectionManager>();
-            RegisterType<IXEP_GridPoint, XEP_GridPoint>();
+            RegisterType<IXEP_GridPoint, OBVOLOR_GridPoint>();
             RegisterType<IXEP_GridLine, XEP_GridLine>();
-            RegisterType<IXEP_GridLines, XEP_GridLines>();
+            RegisterType<IXEP_GridLines, OBVOLOR_GridLines>();
             RegisterType<IXEP_ShapeOrientation4L, XEP_ShapeOrientation4L>();
             RegisterType<IXEP_ShapeOrientation4T, XEP_ShapeOrientation4T>();
             RegisterType<IXEP_ShapeOrientationNone, XEP_ShapeOrientationNone>();

@@ -23,6 +23,21 @@ namespace XEP_SectionCheckInterfaces.Infrastructure
         /// <summary>
         /// Represents a Rib.
         /// </summary>
-        eRib
+        eRib,
+
+        /// <summary>
+        /// Not yet known, e.g. in a cleared section model.
+        /// </summary>
+        eUndefined,
+
+        /// <summary>
+        /// A footing, which may have a top or a bottom layer only.
+        /// </summary>
+        eFooting,
+
+        /// <summary>
+        /// A member of plain concrete, without reinforcement.
+        /// </summary>
+        ePlainConcrete
     }
 }

@@ -36,7 +36,7 @@ using ZalraVanProperties.Model.Concrete.LayoutData.ShearReinf;
 using ZalraVanProperties.Model.Concrete.LayoutRepository;
 using ZalraVanProperties.Model.Concrete.Layouts;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using ZalraVanProperties.Model.Concrete.AppReload;
 using ZalraVanProperties.Model.Concrete.FreeBars;
 using ZalraVanProperties.Model.Concrete.FreeStirrups;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media;
 
-using PrideLor.Presentation.Services;
 using PrideLor.Services;
 using XEP_Prism.Interfaces;
 

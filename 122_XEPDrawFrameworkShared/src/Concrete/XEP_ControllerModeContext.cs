@@ -13,7 +13,7 @@ namespace XEP_DrawFramework.Shared.Concrete
   {
     public XEP_ControllerModeContext()
     {
-      CrossSectionType = XEP_eCrossSectionType.eNoneSelected;
+      CrossSectionType = XEP_eCrossSectionType.eUnrecognized;
       IsFreeLayoutActive = false;
     }
 

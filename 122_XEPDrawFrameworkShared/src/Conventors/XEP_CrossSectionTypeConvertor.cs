@@ -27,7 +27,7 @@ namespace XEP_DrawFramework.Shared.Conventors
       String result = string.Empty;
       switch (type)
       {
-        case XEP_eCrossSectionType.eNoneSelected:
+        case XEP_eCrossSectionType.eUnrecognized:
           result = ResTrans.LanguageShared.UNRECOGNIZED;
           break;
 
@@ -66,7 +66,7 @@ namespace XEP_DrawFramework.Shared.Conventors
       String type = value.ToString();
       if (LanguageShared.UNRECOGNIZED == type)
       {
-        return XEP_eCrossSectionType.eNoneSelected;
+        return XEP_eCrossSectionType.eUnrecognized;
       }
       else if (LanguageShared.RECTANGLE == type)
       {
@@ -86,9 +86,9 @@ namespace XEP_DrawFramework.Shared.Conventors
       }
       else
       {
-        // Unmatched text raises an error; eNoneSelected is the result if execution continues.
+        // Unmatched text raises an error; eUnrecognized is the result if execution continues.
         XEP_Exceptions.CheckBool<ArgumentException>(LanguageShared.CROSSSECTION_TYPE_CONVERTOR_CONVERTBACK);
-        return XEP_eCrossSectionType.eNoneSelected;
+        return XEP_eCrossSectionType.eUnrecognized;
       }
     }
   }

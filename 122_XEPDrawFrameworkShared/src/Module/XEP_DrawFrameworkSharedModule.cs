@@ -1,5 +1,5 @@
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using XEP_DrawFramework.Shared.Abstract;
 using XEP_DrawFramework.Shared.Concrete;

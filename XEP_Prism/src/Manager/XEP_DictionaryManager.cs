@@ -11,7 +11,7 @@ namespace XEP_Prism.Manager
     /// </summary>
     public class XEP_DictionaryManager<T> : IXEP_DictionaryManager<T> where T : class
     {
-        private readonly IXEP_Resolver<T> m_resolver;
+        protected readonly IXEP_Resolver<T> m_resolver;
 
         public XEP_DictionaryManager(IXEP_Resolver<T> resolver)
         {
@@ -21,7 +21,7 @@ namespace XEP_Prism.Manager
 
         public IDictionary<int, T> Items { get; private set; }
 
-        public void Clear()
+        public virtual void Clear()
         {
             Items.Clear();
         }

@@ -1,5 +1,5 @@
-using OBVOLOR_DrawFramework.Canvas.Abstract.CanvasObjects;
-using OBVOLOR_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Canvas.Abstract.CanvasObjects;
+using XEP_DrawFramework.Shared.Abstract;
 
 namespace RalviFen.Section.Abstract.Callbacks
 {

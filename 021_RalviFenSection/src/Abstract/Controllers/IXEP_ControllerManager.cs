@@ -1,4 +1,4 @@
-using OBVOLOR_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Abstract;
 using RalviFen.Section.Abstract.Callbacks;
 using RalviFen.Section.Events.Internal;
 

@@ -37,7 +37,7 @@ namespace RalviFen.Section.Abstract.Controllers
         {
             // Throws InvalidOperationException when the callbacks or their RenderAllCallBack are
             // missing, before any geometry is recalculated.
-            OBVOLOR_Exceptions.CheckNull<System.InvalidOperationException>(
+            XEP_Exceptions.CheckNull<System.InvalidOperationException>(
                 Language.RENDER_ALL_CALLBACK_NOT_SET,
                 m_callbacks,
                 m_callbacks?.RenderAllCallBack);

@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Media;
-using OBVOLOR_DrawFramework.Canvas.Abstract.VisualObjects;
+using XEP_DrawFramework.Canvas.Abstract.VisualObjects;
 using RalviFen.Section.Abstract.Tooltip;
 using RalviFen.Section.Events.Internal;
 

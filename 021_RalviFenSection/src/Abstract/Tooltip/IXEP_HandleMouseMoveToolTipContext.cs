@@ -1,5 +1,5 @@
 using System.Windows;
-using OBVOLOR_DrawFramework.Canvas.Abstract.VisualObjects;
+using XEP_DrawFramework.Canvas.Abstract.VisualObjects;
 using RalviFen.Section.Abstract.Shared;
 
 namespace RalviFen.Section.Abstract.Tooltip

@@ -4,15 +4,15 @@ using PrideLor.Extensions;
 using System.Windows;
 using PrideLor.Info;
 using ZalraVan.Model.Abstract.Shared;
-using OBVOLOR_DrawFramework.Canvas.Abstract.VisualObjects;
-using OBVOLOR_Prism.Infrastructure;
+using XEP_DrawFramework.Canvas.Abstract.VisualObjects;
+using XEP_Prism.Infrastructure;
 
 namespace RalviFen.Section.Abstract.Tooltip
 {
     /// <summary>
     /// Abstract class for ToolTip <see cref="OBVOLOR_ObservableObject"/>
     /// </summary>
-    public abstract class OBVOLOR_ToolTipViewModelBase : OBVOLOR_ObservableObject
+    public abstract class OBVOLOR_ToolTipViewModelBase : XEP_ObservableObject
     {
         /// <summary>
         /// Property name of <see cref="Descri"/>

@@ -14,7 +14,7 @@ namespace RalviFen.Section.Concrete.Controllers
   /// <summary>
   /// Class providing drawing of Circle with free bars 
   /// </summary>
-  class OBVOLOR_CircleFreeController : OBVOLOR_CircularRecognizedController, IXEP_CircleFreeController
+  class OBVOLOR_CircleFreeController : XEP_CircularRecognizedController, IXEP_CircleFreeController
   {
     /// <summary>
     /// Class constructor

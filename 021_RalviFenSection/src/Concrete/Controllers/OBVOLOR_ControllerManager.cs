@@ -1,11 +1,11 @@
 using System.Collections.Generic;
 using ZalraVan.Model.Abstract.Setting;
-using OBVOLOR_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Abstract;
 using RalviFen.Section.Abstract.Callbacks;
 using RalviFen.Section.Abstract.Controllers;
 using RalviFen.Section.Events.Internal;
-using OBVOLOR_Prism.Interfaces;
-using OBVOLOR_SectionCheckInterfaces.Infrastructure;
+using XEP_Prism.Interfaces;
+using XEP_SectionCheckInterfaces.Infrastructure;
 
 namespace RalviFen.Section.Concrete.Controllers
 {
@@ -70,25 +70,25 @@ namespace RalviFen.Section.Concrete.Controllers
             m_modeContext = m_resModeContext.Resolve();
 
             //Add controllers
-            m_controllers[CreateKey(OBVOLOR_eCrossSectionType.eUnrecognized, true)] = unrecognized;
+            m_controllers[CreateKey(XEP_eCrossSectionType.eUnrecognized, true)] = unrecognized;
             // Unrecognized sections use the same controller whether or not free layout is active,
             // so both keys point to one instance.
-            m_controllers[CreateKey(OBVOLOR_eCrossSectionType.eUnrecognized, false)] = unrecognized;
+            m_controllers[CreateKey(XEP_eCrossSectionType.eUnrecognized, false)] = unrecognized;
 
             // For circular sections, false maps to the recognized controller and true to the
             // free-layout controller.
-            m_controllers[CreateKey(OBVOLOR_eCrossSectionType.eCircular, false)] = circularReco;
-            m_controllers[CreateKey(OBVOLOR_eCrossSectionType.eCircular, true)] = circularRecoFree;
+            m_controllers[CreateKey(XEP_eCrossSectionType.eCircular, false)] = circularReco;
+            m_controllers[CreateKey(XEP_eCrossSectionType.eCircular, true)] = circularRecoFree;
 
-            m_controllers[CreateKey(OBVOLOR_eCrossSectionType.eRectangular, false)] = rectReco;
-            m_controllers[CreateKey(OBVOLOR_eCrossSectionType.eRectangular, true)] = rectRecoFree;
-            m_controllers[CreateKey(OBVOLOR_eCrossSectionType.eTRecognized, false)] = tReco;
+            m_controllers[CreateKey(XEP_eCrossSectionType.eRectangular, false)] = rectReco;
+            m_controllers[CreateKey(XEP_eCrossSectionType.eRectangular, true)] = rectRecoFree;
+            m_controllers[CreateKey(XEP_eCrossSectionType.eTRecognized, false)] = tReco;
             // T and L sections in free-layout mode share the rectangular free-layout controller,
             // so one instance can sit under several keys and gets its settings applied and its
             // objects unregistered more than once per update.
-            m_controllers[CreateKey(OBVOLOR_eCrossSectionType.eTRecognized, true)] = rectRecoFree;
-            m_controllers[CreateKey(OBVOLOR_eCrossSectionType.eLRecognized, false)] = lReco;
-            m_controllers[CreateKey(OBVOLOR_eCrossSectionType.eLRecognized, true)] = rectRecoFree;
+            m_controllers[CreateKey(XEP_eCrossSectionType.eTRecognized, true)] = rectRecoFree;
+            m_controllers[CreateKey(XEP_eCrossSectionType.eLRecognized, false)] = lReco;
+            m_controllers[CreateKey(XEP_eCrossSectionType.eLRecognized, true)] = rectRecoFree;
             // Must be set before Prepare or ChangeSetting, because Update4ModeChange passes it to
             // every controller.
             DrawingSetting = drawingSetting;
@@ -205,7 +205,7 @@ namespace RalviFen.Section.Concrete.Controllers
             }
         }
 
-        private IXEP_ControllerModeContext CreateKey(OBVOLOR_eCrossSectionType type, bool isFreeLayoutActive)
+        private IXEP_ControllerModeContext CreateKey(XEP_eCrossSectionType type, bool isFreeLayoutActive)
         {
             IXEP_ControllerModeContext res = m_resModeContext.Resolve();
             res.CrossSectionType = type;

@@ -14,7 +14,7 @@ using RalviFen.Section.Abstract.DrawingHelper.FreeStirrups;
 namespace RalviFen.Section.Concrete.Controllers
 {
     /// <summary> 圆形混凝土截面Controller类 </summary>
-    internal class XEP_CircularRecognizedController: XEP_BaseController ,IXEP_CircularRecognizedController
+    internal class XEP_CircularRecognizedController: OBVOLOR_BaseController ,IXEP_CircularRecognizedController
     {
          
         /// <summary> 构造圆形截面Controller </summary>

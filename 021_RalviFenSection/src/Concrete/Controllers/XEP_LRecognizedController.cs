@@ -13,7 +13,7 @@ using RalviFen.Section.Abstract.DrawingHelper.FreeStirrups;
 namespace RalviFen.Section.Concrete.Controllers
 {
     /// <summary> L 混凝土截面Controller类 </summary>
-    internal class XEP_LRecognizedController: XEP_BaseController ,IXEP_LRecognizedController
+    internal class XEP_LRecognizedController: OBVOLOR_BaseController ,IXEP_LRecognizedController
     {
 
         /// <summary> 构造拼装截面Controller </summary>

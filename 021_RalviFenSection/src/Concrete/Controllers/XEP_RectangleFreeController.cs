@@ -14,7 +14,7 @@ using RalviFen.Section.Abstract.DrawingHelper.FreeStirrups;
 namespace RalviFen.Section.Concrete.Controllers
 {
     /// <summary> 矩形自由截面Controller类 </summary>
-    internal class XEP_RectangleFreeController: XEP_RectangleRecognizedController, IXEP_RectangleFreeController
+    internal class XEP_RectangleFreeController: OBVOLOR_RectangleRecognizedController, IXEP_RectangleFreeController
     {
          
         /// <summary> 构造矩形自由截面Controller </summary>

@@ -14,7 +14,7 @@ using RalviFen.Section.Abstract.DrawingHelper.FreeStirrups;
 namespace RalviFen.Section.Concrete.Controllers
 {
     /// <summary> T 混凝土截面Controller类 </summary>
-    internal class XEP_TRecognizedController : XEP_BaseController, IXEP_TRecognizedController
+    internal class XEP_TRecognizedController : OBVOLOR_BaseController, IXEP_TRecognizedController
     {
 
         /// <summary> 构造T截面Controller </summary>

@@ -6,8 +6,8 @@ using System.Windows.Media;
 using PrideLor.Exceptions;
 using PrideLor.Extensions;
 using PrideLor.Services;
-using OBVOLOR_DrawFramework.Canvas.Abstract.VisualObjects;
-using OBVOLOR_DrawFramework.Shared.Infrastructure;
+using XEP_DrawFramework.Canvas.Abstract.VisualObjects;
+using XEP_DrawFramework.Shared.Infrastructure;
 using RalviFen.Section.Abstract.Services;
 using RalviFen.Section.Abstract.Shared;
 using RalviFen.Section.Abstract.Tooltip;
@@ -52,7 +52,7 @@ namespace RalviFen.Section.Concrete.Services
                                             IXEP_MousePositionOnCrossSectionViewModel mousePositionOnCrossSectionViewModel)
 	    {
             m_visualExcludedNames = new List<string>();
-            OBVOLOR_CollectionExtensions.Add(m_visualExcludedNames, OBVOLOR_DrawFrameworkConstants.s_Entity4MouseTracking);
+            XEP_CollectionExtensions.Add(m_visualExcludedNames, XEP_DrawFrameworkConstants.s_Entity4MouseTracking);
             m_dialogService = diaSer;
             m_mouseContext = mouseContext;
             m_realPosCalc = realPosCalc;
@@ -72,19 +72,19 @@ namespace RalviFen.Section.Concrete.Services
         public IXEP_ToolTipSettingViewModel SettingViewModel { get { return m_settingViewModel; } }
         public IXEP_LayerBarToolTipViewModel LayerBarViewModel
         {
-            get { return GetViewModel<IXEP_LayerBarToolTipViewModel>(OBVOLOR_DrawFramework.Shared.Infrastructure.OBVOLOR_DrawFrameworkConstants.s_Entity4DrawBarLayers); }
+            get { return GetViewModel<IXEP_LayerBarToolTipViewModel>(XEP_DrawFramework.Shared.Infrastructure.XEP_DrawFrameworkConstants.s_Entity4DrawBarLayers); }
         }
         public IXEP_FreeBarToolTipViewModel FreeBarViewModel
         {
-            get { return GetViewModel<IXEP_FreeBarToolTipViewModel>(OBVOLOR_DrawFramework.Shared.Infrastructure.OBVOLOR_DrawFrameworkConstants.s_Entity4DrawFreeBars); }
+            get { return GetViewModel<IXEP_FreeBarToolTipViewModel>(XEP_DrawFramework.Shared.Infrastructure.XEP_DrawFrameworkConstants.s_Entity4DrawFreeBars); }
         }
         public IXEP_ShapePointToolTipViewModel ShapePointToolTipViewModel 
         { 
-            get { return GetViewModel<IXEP_ShapePointToolTipViewModel>(OBVOLOR_DrawFrameworkConstants.s_Entity4DrawCssShapePoints); }
+            get { return GetViewModel<IXEP_ShapePointToolTipViewModel>(XEP_DrawFrameworkConstants.s_Entity4DrawCssShapePoints); }
         }
         public IXEP_MousePositionOnCrossSectionViewModel MousePositionOnCrossSectionViewModel
         {
-            get { return GetViewModel<IXEP_MousePositionOnCrossSectionViewModel>(OBVOLOR_DrawFrameworkConstants.s_Entity4DrawCssShape); }
+            get { return GetViewModel<IXEP_MousePositionOnCrossSectionViewModel>(XEP_DrawFrameworkConstants.s_Entity4DrawCssShape); }
         }
         /// <summary>
         /// All four callbacks must be set; until they are, every hit test returns null and no

@@ -22,7 +22,7 @@ namespace RalviFen.Section.Concrete.Shared
         public Point CalculateRealPoint(Point mousePoint)
         {
             // Transformator must be assigned before use; HandleMouseMove sets it on every move.
-            OBVOLOR_Exceptions.CheckNull<InvalidOperationException>("", Transformator);
+            XEP_Exceptions.CheckNull<InvalidOperationException>("", Transformator);
             return Transformator.Matrix.Transform(mousePoint);
         }
         #endregion

@@ -1,5 +1,5 @@
 using System.Windows;
-using OBVOLOR_DrawFramework.Canvas.Abstract.VisualObjects;
+using XEP_DrawFramework.Canvas.Abstract.VisualObjects;
 using RalviFen.Section.Abstract.Shared;
 using RalviFen.Section.Abstract.Tooltip;
 

@@ -11,11 +11,11 @@ using ZalraVan.Model.Abstract.Properties;
 using ZalraVan.Model.Abstract.Reiforcement4Layout;
 using ZalraVan.Model.Abstract.Shared;
 using ZalraVan.Model.Enumerators;
-using OBVOLOR_DrawFramework.Canvas.Abstract.VisualObjects;
-using OBVOLOR_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Canvas.Abstract.VisualObjects;
+using XEP_DrawFramework.Shared.Abstract;
 using RalviFen.Section.Abstract.Tooltip;
 using RalviFen.Section.ResTrans;
-using OBVOLOR_SectionCheckInterfaces;
+using XEP_SectionCheckInterfaces;
 using PrideLor.Info;
 using PrideLor.Utility;
 using System.Windows.Media;
@@ -32,7 +32,7 @@ namespace RalviFen.Section.Concrete.Tooltip
     {
         #region Constructor
         //***********************************************************
-        public OBVOLOR_LayerBarToolTipViewModel(IXEP_AplicationInfo appInfo, IZalraVanManager manager) : base(OBVOLOR_DrawFramework.Shared.Infrastructure.OBVOLOR_DrawFrameworkConstants.s_Entity4DrawBarLayers, appInfo, manager)
+        public OBVOLOR_LayerBarToolTipViewModel(IXEP_AplicationInfo appInfo, IZalraVanManager manager) : base(XEP_DrawFramework.Shared.Infrastructure.XEP_DrawFrameworkConstants.s_Entity4DrawBarLayers, appInfo, manager)
         {
             Descri = Language.ACT_POINT;
         }
@@ -60,7 +60,7 @@ namespace RalviFen.Section.Concrete.Tooltip
                 // where they sit.
                 foreach (var kpBar in kpLayer.Items.Values)
                 {
-                    if (kpBar.BarKey.ID == context.HitTest.VisualItem.BaseGeo.ID && OBVOLOR_MathUtils.CompareDouble(kpBar.Position.X, actPoint.X, 1e-06) && OBVOLOR_MathUtils.CompareDouble(kpBar.Position.Y, actPoint.Y, 1e-06))
+                    if (kpBar.BarKey.ID == context.HitTest.VisualItem.BaseGeo.ID && XEP_MathUtils.CompareDouble(kpBar.Position.X, actPoint.X, 1e-06) && XEP_MathUtils.CompareDouble(kpBar.Position.Y, actPoint.Y, 1e-06))
                     {
                         actBar = kpBar;
                         // The break leaves only the inner loop; the outer loop goes on through the

@@ -11,12 +11,12 @@ using ZalraVan.Model.Abstract.Properties;
 using ZalraVan.Model.Abstract.Reiforcement4Layout;
 using ZalraVan.Model.Abstract.Shared;
 using ZalraVan.Model.Enumerators;
-using OBVOLOR_DrawFramework.Canvas.Abstract.VisualObjects;
-using OBVOLOR_DrawFramework.Shared.Abstract;
-using OBVOLOR_DrawFramework.Shared.Infrastructure;
+using XEP_DrawFramework.Canvas.Abstract.VisualObjects;
+using XEP_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Infrastructure;
 using RalviFen.Section.Abstract.Tooltip;
 using RalviFen.Section.ResTrans;
-using OBVOLOR_SectionCheckInterfaces;
+using XEP_SectionCheckInterfaces;
 
 namespace RalviFen.Section.Concrete.Tooltip
 {
@@ -30,7 +30,7 @@ namespace RalviFen.Section.Concrete.Tooltip
         #region Constructor
         //***********************************************************
         public OBVOLOR_MousePositionOnCrossSectionViewModel(IXEP_AplicationInfo appInfo, IZalraVanManager manager)
-            : base(OBVOLOR_DrawFrameworkConstants.s_Entity4DrawCssShape, appInfo, manager)
+            : base(XEP_DrawFrameworkConstants.s_Entity4DrawCssShape, appInfo, manager)
         {
             // All tooltip view models share the same caption, so the view tells them apart only by
             // which one is visible.
@@ -38,7 +38,7 @@ namespace RalviFen.Section.Concrete.Tooltip
             // The service treats the mouse-tracking visual as a forced change on every move, so
             // this view model must accept that name too or the readout would stop updating over
             // it.
-            AddAdditionalVisualNames(OBVOLOR_DrawFrameworkConstants.s_Entity4MouseTracking);      
+            AddAdditionalVisualNames(XEP_DrawFrameworkConstants.s_Entity4MouseTracking);      
         }
         #endregion
 

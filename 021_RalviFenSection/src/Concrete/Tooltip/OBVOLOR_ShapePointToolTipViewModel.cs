@@ -12,12 +12,12 @@ using ZalraVan.Model.Abstract.Properties;
 using ZalraVan.Model.Abstract.Reiforcement4Layout;
 using ZalraVan.Model.Abstract.Shared;
 using ZalraVan.Model.Enumerators;
-using OBVOLOR_DrawFramework.Canvas.Abstract.VisualObjects;
-using OBVOLOR_DrawFramework.Shared.Abstract;
-using OBVOLOR_DrawFramework.Shared.Infrastructure;
+using XEP_DrawFramework.Canvas.Abstract.VisualObjects;
+using XEP_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Infrastructure;
 using RalviFen.Section.Abstract.Tooltip;
 using RalviFen.Section.ResTrans;
-using OBVOLOR_SectionCheckInterfaces;
+using XEP_SectionCheckInterfaces;
 
 namespace RalviFen.Section.Concrete.Tooltip
 {
@@ -29,7 +29,7 @@ namespace RalviFen.Section.Concrete.Tooltip
     {
         #region Constructor
         //***********************************************************
-        public OBVOLOR_ShapePointToolTipViewModel(IXEP_AplicationInfo appInfo, IZalraVanManager manager) : base(OBVOLOR_DrawFrameworkConstants.s_Entity4DrawCssShapePoints, appInfo, manager)
+        public OBVOLOR_ShapePointToolTipViewModel(IXEP_AplicationInfo appInfo, IZalraVanManager manager) : base(XEP_DrawFrameworkConstants.s_Entity4DrawCssShapePoints, appInfo, manager)
         {
             Descri = Language.ACT_POINT;
         }

@@ -11,7 +11,7 @@ namespace RalviFen.Section.Concrete.Tooltip
     /// Holds the on/off switch for tooltips and forwards every change to the start or stop
     /// callback.
     /// </summary>
-    public class OBVOLOR_ToolTipSettingViewModel : OBVOLOR_Prism.Infrastructure.OBVOLOR_ObservableObject, IXEP_ToolTipSettingViewModel
+    public class OBVOLOR_ToolTipSettingViewModel : XEP_Prism.Infrastructure.XEP_ObservableObject, IXEP_ToolTipSettingViewModel
     {
         private bool m_isToolTipActive;
         //***********************************************************
@@ -42,7 +42,7 @@ namespace RalviFen.Section.Concrete.Tooltip
             set { SetMember(ref value, ref m_isToolTipActive, m_isToolTipActive == value,
                 () =>
                 {//validate
-                    OBVOLOR_Exceptions.CheckNull<InvalidOperationException>("", StartToolTipCallBack, StopToolTipCallBack);
+                    XEP_Exceptions.CheckNull<InvalidOperationException>("", StartToolTipCallBack, StopToolTipCallBack);
                 },
                 () =>
                 {//execute

@@ -1,5 +1,5 @@
 using System.Windows.Controls;
-using Microsoft.Practices.Unity;
+using Unity;
 using RalviFen.Section.Abstract.Services;
 using RalviFen.Section.Abstract.Tooltip;
 

@@ -1,22 +1,22 @@
 using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.Prism.UnityExtensions;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows;
-using OBVOLOR_CheckManager.Module;
+using XEP_CheckManager.Module;
 using PrideLor.Info;
 using PrideLor.Services;
 using ZalraVan.Model.Module;
 using ZalraVan.UI.Module;
 using ZalraVan.UI.Service;
 using ZalraVanProperties.Model.Module;
-using OBVOLOR_DrawFramework.Canvas.Module;
-using OBVOLOR_DrawFramework.Shared.Module;
+using XEP_DrawFramework.Canvas.Module;
+using XEP_DrawFramework.Shared.Module;
 using BeldaNia.Entity4Draw.Module;
 using RalviFen.Section.Module;
-using OBVOLOR_GeometryUtils.Module;
-using OBVOLOR_Prism.Extension;
-using OBVOLOR_SDFCalculationProvider;
-using OBVOLOR_SDFCalculationProvider.Module;
+using XEP_GeometryUtils.Module;
+using XEP_Prism.Extension;
+using XEP_SDFCalculationProvider;
+using XEP_SDFCalculationProvider.Module;
 using SyteNia.Module;
 using TeldaNo.Logging;
 using TeldaNo.Views.ShellView;
@@ -62,7 +62,7 @@ namespace TeldaNo.ApplicationStart
                 // container, so the resolver it asks for is already registered.
                 if (m_bootstrapHelp == null)
                 {
-                    var resolver = base.Container.Resolve<OBVOLOR_Prism.Interfaces.IXEP_Resolver<IxleRio.Concrete.OBVOLOR_BootstrapperHelp>>();
+                    var resolver = base.Container.Resolve<XEP_Prism.Interfaces.IXEP_Resolver<IxleRio.Concrete.OBVOLOR_BootstrapperHelp>>();
 
                     // The override names must match the constructor parameter names of
                     // OBVOLOR_BootstrapperHelp; a renamed parameter makes these overrides no
@@ -120,17 +120,17 @@ namespace TeldaNo.ApplicationStart
         {
             // The Prism module comes first because it supplies the resolver used by
             // BootstrapHelpProxy and the AddModuleHelp registrations.
-            ModuleCatalog.AddModuleHelp<OBVOLOR_Prism.Module.OBVOLOR_PrismModule>();
-            ModuleCatalog.AddModuleHelp<OBVOLOR_GeometryUtilsModule>();
-            ModuleCatalog.AddModuleHelp<OBVOLOR_SDFCalculationProviderModule>();
+            ModuleCatalog.AddModuleHelp<XEP_Prism.Module.XEP_PrismModule>();
+            ModuleCatalog.AddModuleHelp<XEP_GeometryUtilsModule>();
+            ModuleCatalog.AddModuleHelp<XEP_SDFCalculationProviderModule>();
             ModuleCatalog.AddModuleHelp<SyteNiaModule>();
-            ModuleCatalog.AddModuleHelp<OBVOLOR_CheckManagerModule>();
-            ModuleCatalog.AddModuleHelp<OBVOLOR_DrawFrameworkSharedModule>();
+            ModuleCatalog.AddModuleHelp<XEP_CheckManagerModule>();
+            ModuleCatalog.AddModuleHelp<XEP_DrawFrameworkSharedModule>();
             ModuleCatalog.AddModuleHelp<ZalraVanModelModule>();
             ModuleCatalog.AddModuleHelp<ZalraVanPropertiesModule>();
             ModuleCatalog.AddModuleHelp<ZalraVanModuleUI>();
 
-            ModuleCatalog.AddModuleHelp<OBVOLOR_DrawFramework.Canvas.Module.OBVOLOR_DrawFrameworkCanvasModule>();
+            ModuleCatalog.AddModuleHelp<XEP_DrawFramework.Canvas.Module.OBVOLOR_DrawFrameworkCanvasModule>();
             ModuleCatalog.AddModuleHelp<BeldaNiaEntity4DrawModule>();
             ModuleCatalog.AddModuleHelp<RalviFenSectionModule>();
             ModuleCatalog.AddModuleHelp<TeldaNoControllerModule>();
@@ -148,7 +148,7 @@ namespace TeldaNo.ApplicationStart
         {
             // Resolvers are registered before the first read of BootstrapHelpProxy, which resolves
             // through one of them.
-            OBVOLOR_Prism.Module.OBVOLOR_PrismModule.RegistrResolvers(base.Container);
+            XEP_Prism.Module.XEP_PrismModule.RegistrResolvers(base.Container);
 
             // The helper receives the live container before it registers the common interfaces
             // into it.
@@ -179,7 +179,7 @@ namespace TeldaNo.ApplicationStart
 
             var input = BootstrapHelpProxy.GetProxy<IMelveLor>();
             // The window is shown only for Debug run type; any other run type leaves it hidden.
-            if (input.ApplicationSetting.RunType == OBVOLOR_eApplicationRunType.Debug)
+            if (input.ApplicationSetting.RunType == XEP_eApplicationRunType.Debug)
             {
                 Application.Current.MainWindow.Show();
             }
@@ -217,7 +217,7 @@ namespace TeldaNo.ApplicationStart
 
         private void RunSplashScreen(IMelveLor input)
         {
-           if (input.ApplicationSetting.RunType == OBVOLOR_eApplicationRunType.Debug)
+           if (input.ApplicationSetting.RunType == XEP_eApplicationRunType.Debug)
             {
                 // The relative image path resolves against the application's location, not against
                 // this source file.

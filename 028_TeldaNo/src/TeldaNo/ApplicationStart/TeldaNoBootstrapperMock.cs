@@ -1,10 +1,10 @@
 using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.Prism.UnityExtensions;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows;
 using PrideLor.Services;
-using OBVOLOR_Prism.Extension;
-using OBVOLOR_Prism.Interfaces;
+using XEP_Prism.Extension;
+using XEP_Prism.Interfaces;
 using TeldaNo.Logging;
 using TeldaNo.Views.ShellView;
 using IxleRio.Abstract;
@@ -46,7 +46,7 @@ namespace TeldaNo.ApplicationStart
                 // overrides.
                 if (m_bootstrapHelp == null)
                 {
-                    var resolver = base.Container.Resolve<OBVOLOR_Prism.Interfaces.IXEP_Resolver<IxleRio.Concrete.OBVOLOR_BootstrapperHelp>>();
+                    var resolver = base.Container.Resolve<XEP_Prism.Interfaces.IXEP_Resolver<IxleRio.Concrete.OBVOLOR_BootstrapperHelp>>();
 
                     m_bootstrapHelp =
                         resolver.Resolve(
@@ -99,7 +99,7 @@ namespace TeldaNo.ApplicationStart
         {
             // Only the Prism module is loaded, which is enough to supply the resolvers the helper
             // needs.
-            ModuleCatalog.AddModuleHelp<OBVOLOR_Prism.Module.OBVOLOR_PrismModule>();
+            ModuleCatalog.AddModuleHelp<XEP_Prism.Module.XEP_PrismModule>();
         }
 
         /// <summary>
@@ -108,7 +108,7 @@ namespace TeldaNo.ApplicationStart
         /// <returns>The shell of the application.</returns>
         protected override DependencyObject CreateShell()
         {
-            OBVOLOR_Prism.Module.OBVOLOR_PrismModule.RegistrResolvers(base.Container);
+            XEP_Prism.Module.XEP_PrismModule.RegistrResolvers(base.Container);
 
             // Common interfaces are not registered here, unlike the full bootstrapper.
             BootstrapHelpProxy.ResetUnityContainer(base.Container);

@@ -9,7 +9,7 @@ namespace BeldaNia.Entity4Draw.Abstract.BoundsHelp
     public interface IXEP_BoundsHelper
     {
         double GetMoveLimit4GridOnOff();
-        double GetMoveLimit4GridOnOffCover(OBVOLOR_eCoverValueType type);
+        double GetMoveLimit4GridOnOffCover(XEP_eCoverValueType type);
 
     }
 }

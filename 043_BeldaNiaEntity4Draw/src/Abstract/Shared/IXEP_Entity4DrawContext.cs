@@ -5,10 +5,9 @@ namespace BeldaNia.Entity4Draw.Abstract.Shared
     using ZalraVan.Model.Abstract.Shared;
     using ZalraVan.Model.Abstract.Setting;
 
-    using OBVOLOR_Prism.Interfaces;
-    using OBVOLOR_Prism.SharedInterface;
+    using XEP_Prism.Interfaces;
 
-    using OBVOLOR_DrawFramework.Shared.Abstract;
+    using XEP_DrawFramework.Shared.Abstract;
     using PrideLor.Services;
 
     using BeldaNia.Entity4Draw.Abstract.General;

@@ -4,12 +4,12 @@ namespace BeldaNia.Entity4Draw.Concrete.Axis
     
     using PrideLor.Exceptions;
     
-    using OBVOLOR_DrawFramework.Shared.Abstract;
-    using OBVOLOR_DrawFramework.Shared.Infrastructure;
+    using XEP_DrawFramework.Shared.Abstract;
+    using XEP_DrawFramework.Shared.Infrastructure;
 
     using BeldaNia.Entity4Draw.ResTrans;
 
-    using OBVOLOR_GeometryUtils.Infrastructure;
+    using XEP_GeometryUtils.Infrastructure;
 
     using BeldaNia.Entity4Draw.Abstract.Shared;
     using BeldaNia.Entity4Draw.Abstract.Axis;
@@ -47,9 +47,9 @@ namespace BeldaNia.Entity4Draw.Concrete.Axis
         {
             // Bounds come from the model manager, so drawing without one throws
             // InvalidOperationException rather than a null reference.
-            OBVOLOR_Exceptions.CheckNull<System.InvalidOperationException>(Language.MANAGER_IS_NOT_SET, this.ModelManager);
+            XEP_Exceptions.CheckNull<System.InvalidOperationException>(Language.MANAGER_IS_NOT_SET, this.ModelManager);
 
-            IXEP_GeometryDrawingData result = OBVOLOR_DrawingSharedFactory.CreateGeometryDrawingData();
+            IXEP_GeometryDrawingData result = XEP_DrawingSharedFactory.CreateGeometryDrawingData();
             
             var bounds = this.ModelManager.Bounds;
             // The arrow is a tenth of the larger bounds side; for a 0.4 by 0.6 section the sign
@@ -92,7 +92,7 @@ namespace BeldaNia.Entity4Draw.Concrete.Axis
         /// Outline runs tail-top, shoulder, barb, tip, barb, shoulder, tail-bottom and back to the
         /// first point.
         /// </summary>
-        private static OBVOLOR_DrawFramework.Shared.Abstract.IXEP_GeometryDrawingDataItem CreateArrow(double signSize, double scale, double overszieScale)
+        private static XEP_DrawFramework.Shared.Abstract.IXEP_GeometryDrawingDataItem CreateArrow(double signSize, double scale, double overszieScale)
         {
             var points = new System.Windows.Media.PointCollection();
 
@@ -126,10 +126,10 @@ namespace BeldaNia.Entity4Draw.Concrete.Axis
             return CreateGeoItemFomPoints(points, "horizontal axis", 0);
         }
 
-        private static OBVOLOR_DrawFramework.Shared.Abstract.IXEP_GeometryDrawingDataItem CreateGeoItemFomPoints(System.Windows.Media.PointCollection points, string type, int index)
+        private static XEP_DrawFramework.Shared.Abstract.IXEP_GeometryDrawingDataItem CreateGeoItemFomPoints(System.Windows.Media.PointCollection points, string type, int index)
         {
-            var geometry = OBVOLOR_GeometryFactory.CreatePathGeometry();
-            var figure = OBVOLOR_GeometryOperations.Create(points);
+            var geometry = XEP_GeometryFactory.CreatePathGeometry();
+            var figure = XEP_GeometryOperations.Create(points);
             // Closing the figure lets the fill cover the whole arrow rather than leaving an open
             // polyline.
             figure.IsClosed = true;
@@ -138,7 +138,7 @@ namespace BeldaNia.Entity4Draw.Concrete.Axis
             // EvenOdd fill; the outline does not cross itself, so the whole arrow is filled.
             geometry.FillRule = System.Windows.Media.FillRule.EvenOdd;
             
-            var result = OBVOLOR_DrawingSharedFactory.CreateGeometryDrawingDataItem();
+            var result = XEP_DrawingSharedFactory.CreateGeometryDrawingDataItem();
             result.Geometry = geometry;
 
             (result as IXEP_IHaveName).Name = type;

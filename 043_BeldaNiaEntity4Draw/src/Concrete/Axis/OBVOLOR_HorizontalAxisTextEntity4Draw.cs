@@ -8,11 +8,10 @@ namespace BeldaNia.Entity4Draw.Concrete.Axis
 
 	using ZalraVan.Model.Infrastructure;
 
-	using OBVOLOR_DrawFramework.Shared.Infrastructure;
-	using OBVOLOR_DrawFramework.Shared.Abstract;
+	using XEP_DrawFramework.Shared.Infrastructure;
+	using XEP_DrawFramework.Shared.Abstract;
 
-	using OBVOLOR_Prism.Interfaces;
-	using OBVOLOR_Prism.SharedInterface;
+	using XEP_Prism.Interfaces;
 
 	using System.Windows;
 	using System.Windows.Media;
@@ -65,7 +64,7 @@ namespace BeldaNia.Entity4Draw.Concrete.Axis
 
     public override IXEP_GeometryDrawingData CreateGeoData(IXEP_CanvasDrawContext context)
     {
-        OBVOLOR_Exceptions.CheckNull<System.InvalidOperationException>(Language.MANAGER_IS_NOT_SET, this.ModelManager);
+        XEP_Exceptions.CheckNull<System.InvalidOperationException>(Language.MANAGER_IS_NOT_SET, this.ModelManager);
 
         // Visual brush and pen lists are cleared on each rebuild, so repeated redraws do not pile
         // up old entries.
@@ -82,9 +81,9 @@ namespace BeldaNia.Entity4Draw.Concrete.Axis
         // tip.
         double signSize = OBVOLOR_HorizontalAxisEntity4Draw.GetSignSize(bounds, 0.1);
 
-        visualList.Add(CreateVisualText(OBVOLOR_DrawingConstants.s_StartPoint, signSize, 12, DrawHelp));
+        visualList.Add(CreateVisualText(XEP_DrawingConstants.s_StartPoint, signSize, 12, DrawHelp));
 
-        IXEP_GeometryDrawingData result = OBVOLOR_DrawingSharedFactory.CreateGeometryDrawingData();
+        IXEP_GeometryDrawingData result = XEP_DrawingSharedFactory.CreateGeometryDrawingData();
         
         int index = 0;
         
@@ -113,7 +112,7 @@ namespace BeldaNia.Entity4Draw.Concrete.Axis
         visual.Value = GetText();
         visual.Height = textHeight;
         // Bottom alignment puts the text above its origin, so the label sits over the arrow.
-        visual.VerticalTextAlligment = OBVOLOR_eVerticalTextAlligment.Bottom;
+        visual.VerticalTextAlligment = XEP_eVerticalTextAlligment.eBottom;
 
         return visual;
     }

@@ -2,14 +2,14 @@ namespace BeldaNia.Entity4Draw.Concrete.Axis
 {
     using System.Windows;
     
-    using OBVOLOR_DrawFramework.Shared.Abstract;
-    using OBVOLOR_DrawFramework.Shared.Infrastructure;
+    using XEP_DrawFramework.Shared.Abstract;
+    using XEP_DrawFramework.Shared.Infrastructure;
     
     using PrideLor.Exceptions;
 
     using BeldaNia.Entity4Draw.ResTrans;
 
-    using OBVOLOR_GeometryUtils.Infrastructure;
+    using XEP_GeometryUtils.Infrastructure;
 
     using BeldaNia.Entity4Draw.Abstract.Shared;
     using BeldaNia.Entity4Draw.Abstract.Axis;
@@ -46,9 +46,9 @@ namespace BeldaNia.Entity4Draw.Concrete.Axis
         {
             // Bounds come from the model manager, so drawing without one throws
             // InvalidOperationException.
-            OBVOLOR_Exceptions.CheckNull<System.InvalidOperationException>(Language.MANAGER_IS_NOT_SET, this.ModelManager);
+            XEP_Exceptions.CheckNull<System.InvalidOperationException>(Language.MANAGER_IS_NOT_SET, this.ModelManager);
 
-            IXEP_GeometryDrawingData result = OBVOLOR_DrawingSharedFactory.CreateGeometryDrawingData();
+            IXEP_GeometryDrawingData result = XEP_DrawingSharedFactory.CreateGeometryDrawingData();
 
             var bounds = this.ModelManager.Bounds;
             // The sign size matches the horizontal axis, a tenth of the larger bounds side, so
@@ -90,7 +90,7 @@ namespace BeldaNia.Entity4Draw.Concrete.Axis
         /// This is the horizontal outline with X and Y swapped: tail, shoulder, barb, tip, barb,
         /// shoulder, tail, then back to the start.
         /// </summary>
-        private static OBVOLOR_DrawFramework.Shared.Abstract.IXEP_GeometryDrawingDataItem CreateArrow(double signSize, double signAxisScale, double overszieScale)
+        private static XEP_DrawFramework.Shared.Abstract.IXEP_GeometryDrawingDataItem CreateArrow(double signSize, double signAxisScale, double overszieScale)
         {
             var points = new System.Windows.Media.PointCollection();
 
@@ -122,17 +122,17 @@ namespace BeldaNia.Entity4Draw.Concrete.Axis
             return CreateGeoItemFomPoints(points, "vertical axis", 0);
         }
 
-        private static OBVOLOR_DrawFramework.Shared.Abstract.IXEP_GeometryDrawingDataItem CreateGeoItemFomPoints(System.Windows.Media.PointCollection points, string type, int index)
+        private static XEP_DrawFramework.Shared.Abstract.IXEP_GeometryDrawingDataItem CreateGeoItemFomPoints(System.Windows.Media.PointCollection points, string type, int index)
         {
-            var geometry = OBVOLOR_GeometryFactory.CreatePathGeometry();
-            var figure = OBVOLOR_GeometryOperations.Create(points);
+            var geometry = XEP_GeometryFactory.CreatePathGeometry();
+            var figure = XEP_GeometryOperations.Create(points);
             figure.IsClosed = true;
 
             geometry.Figures.Add(figure);
             // EvenOdd fill; the outline does not cross itself, so the whole arrow is filled.
             geometry.FillRule = System.Windows.Media.FillRule.EvenOdd;
 
-            var result = OBVOLOR_DrawingSharedFactory.CreateGeometryDrawingDataItem();
+            var result = XEP_DrawingSharedFactory.CreateGeometryDrawingDataItem();
             result.Geometry = geometry;
 
             (result as IXEP_IHaveName).Name = type;

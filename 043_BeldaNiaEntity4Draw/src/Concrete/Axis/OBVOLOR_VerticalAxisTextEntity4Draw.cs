@@ -8,11 +8,10 @@ namespace BeldaNia.Entity4Draw.Concrete.Axis
 
 	using ZalraVan.Model.Infrastructure;
 
-	using OBVOLOR_DrawFramework.Shared.Infrastructure;
-	using OBVOLOR_DrawFramework.Shared.Abstract;
+	using XEP_DrawFramework.Shared.Infrastructure;
+	using XEP_DrawFramework.Shared.Abstract;
 
-	using OBVOLOR_Prism.Interfaces;
-	using OBVOLOR_Prism.SharedInterface;
+	using XEP_Prism.Interfaces;
 
 	using System.Windows;
 	using System.Windows.Media;
@@ -68,7 +67,7 @@ namespace BeldaNia.Entity4Draw.Concrete.Axis
 
     public override IXEP_GeometryDrawingData CreateGeoData(IXEP_CanvasDrawContext context)
     {
-        OBVOLOR_Exceptions.CheckNull<System.InvalidOperationException>(Language.MANAGER_IS_NOT_SET, this.ModelManager);
+        XEP_Exceptions.CheckNull<System.InvalidOperationException>(Language.MANAGER_IS_NOT_SET, this.ModelManager);
 
         // The brush and pen lists are rebuilt on each draw, so repeated redraws do not keep stale
         // entries.
@@ -84,9 +83,9 @@ namespace BeldaNia.Entity4Draw.Concrete.Axis
         double signSize = OBVOLOR_VerticalAxisEntity4Draw.GetSignSize(bounds, 0.1);
 
         // This label uses a height of 16, compared with 12 for "y".
-        visualList.Add(CreateVisualText(OBVOLOR_DrawingConstants.s_StartPoint, signSize, 16, DrawHelp));
+        visualList.Add(CreateVisualText(XEP_DrawingConstants.s_StartPoint, signSize, 16, DrawHelp));
 
-        IXEP_GeometryDrawingData result = OBVOLOR_DrawingSharedFactory.CreateGeometryDrawingData();
+        IXEP_GeometryDrawingData result = XEP_DrawingSharedFactory.CreateGeometryDrawingData();
        
         int index = 0;
         
@@ -114,7 +113,7 @@ namespace BeldaNia.Entity4Draw.Concrete.Axis
         visual.HorizontalTextAlignment = System.Windows.TextAlignment.Center;
         // Top alignment puts the text on the other side of its origin from the bottom-aligned "y"
         // label.
-        visual.VerticalTextAlligment = OBVOLOR_eVerticalTextAlligment.Top;
+        visual.VerticalTextAlligment = XEP_eVerticalTextAlligment.eTop;
         visual.Height = textHeight;
 
         return visual;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using OBVOLOR_DrawFramework.Shared.Abstract;
-using OBVOLOR_DrawFramework.Shared.Infrastructure;
+using XEP_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Infrastructure;
 using PrideLor.Exceptions;
 using ZalraVan.Model.Abstract.Reiforcement4Layout;
 using System.Windows.Media;
@@ -30,9 +30,9 @@ namespace BeldaNia.Entity4Draw.Concrete.BarsInLayer
         {
             // ModelManager is read to build the second argument, so a null manager fails here
             // before the check itself runs.
-            OBVOLOR_Exceptions.CheckNull<System.InvalidOperationException>(Language.MANAGER_IS_NOT_SET, ModelManager, ModelManager.Manager4BarsLayout);
+            XEP_Exceptions.CheckNull<System.InvalidOperationException>(Language.MANAGER_IS_NOT_SET, ModelManager, ModelManager.Manager4BarsLayout);
 
-            IXEP_GeometryDrawingData data = OBVOLOR_DrawingSharedFactory.CreateGeometryDrawingData();
+            IXEP_GeometryDrawingData data = XEP_DrawingSharedFactory.CreateGeometryDrawingData();
             this.VisualBrushes.Clear();
             this.VisualPens.Clear();
 
@@ -72,7 +72,7 @@ namespace BeldaNia.Entity4Draw.Concrete.BarsInLayer
         {
             var brushStorger = drawHelp.BrushHelp.NotSelected;
             var penStorger = drawHelp.PenHelp.NotSelected;
-            if (layer.Info.DetailingType == OBVOLOR_eDetailingTypeBars.Detailing)
+            if (layer.Info.DetailingType == XEP_eDetailingTypeBars.eYes)
             {
                 brushStorger = drawHelp.BrushHelp.Detailing;
                 penStorger = drawHelp.PenHelp.Detailing;
@@ -88,7 +88,7 @@ namespace BeldaNia.Entity4Draw.Concrete.BarsInLayer
         {
             var text = $"{layer.Info.NumberOfBars}∅{conventor.Convert(layer.Info.Diameter, null, null, null)}";
 
-            if (layer.Info.Position == OBVOLOR_eLayerPosition.CENTER) text = $"{layer.Info.NumberOfBars}+{text}";
+            if (layer.Info.Position == XEP_eLayerPosition.eSide) text = $"{layer.Info.NumberOfBars}+{text}";
 
             return text;
         }

@@ -1,5 +1,5 @@
 using System.Windows.Media;
-using OBVOLOR_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Abstract;
 using BeldaNia.Entity4Draw.Concrete.General;
 using BeldaNia.Entity4Draw.Abstract.Shared;
 using BeldaNia.Entity4Draw.Infrastructure;

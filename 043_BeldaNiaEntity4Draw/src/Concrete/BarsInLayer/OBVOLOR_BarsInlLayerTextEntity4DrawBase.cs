@@ -5,8 +5,8 @@ using ZalraVan.Model.Abstract.Reiforcement4Layout;
 using System.Windows;
 using System.Windows.Media;
 using PrideLor.Exceptions;
-using OBVOLOR_DrawFramework.Shared.Abstract;
-using OBVOLOR_DrawFramework.Shared.Infrastructure;
+using XEP_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Infrastructure;
 using BeldaNia.Entity4Draw.Concrete.General;
 using BeldaNia.Entity4Draw.Abstract.BoundsHelp;
 using BeldaNia.Entity4Draw.Abstract.Shared;
@@ -44,7 +44,7 @@ namespace BeldaNia.Entity4Draw.Concrete.BarsInLayer
 
         public override IXEP_GeometryDrawingData CreateGeoData(IXEP_CanvasDrawContext context)
         {
-            OBVOLOR_Exceptions.CheckNull<System.InvalidOperationException>(Language.MANAGER_IS_NOT_SET, ModelManager);
+            XEP_Exceptions.CheckNull<System.InvalidOperationException>(Language.MANAGER_IS_NOT_SET, ModelManager);
 
             this.VisualBrushes.Clear();
             this.VisualPens.Clear();
@@ -66,13 +66,13 @@ namespace BeldaNia.Entity4Draw.Concrete.BarsInLayer
                 }
             }
 
-            IXEP_GeometryDrawingData data = OBVOLOR_DrawingSharedFactory.CreateGeometryDrawingData();
+            IXEP_GeometryDrawingData data = XEP_DrawingSharedFactory.CreateGeometryDrawingData();
 
             var index = 0;
             var pxm = context.Pixels4Meter(bounds);
             // The scale must be positive. Values up to 0 within 0.1 are rejected before any text
             // is turned into geometry.
-            OBVOLOR_Exceptions.CheckBool<System.ArgumentException>(PrideLor.Math.OBVOLOR_MathUtils.IsLessOrEqual(pxm, 0, 0.1));
+            XEP_Exceptions.CheckBool<System.ArgumentException>(PrideLor.Math.XEP_MathUtils.IsLessOrEqual(pxm, 0, 0.1));
             foreach (var visual in visuals)
             {
                 data.GeometryInfo.Add(visual.CreateGeometry(pxm, index.ToString(), index)); 
@@ -93,7 +93,7 @@ namespace BeldaNia.Entity4Draw.Concrete.BarsInLayer
         {
             var height = layer.Items.First().Value.Position.Y;
 
-            if (layer.Info.Position == OBVOLOR_eLayerPosition.CENTER)
+            if (layer.Info.Position == XEP_eLayerPosition.eSide)
             {
                 // A single-bar centre layer takes the same Y as the default, so its label is not
                 // moved.

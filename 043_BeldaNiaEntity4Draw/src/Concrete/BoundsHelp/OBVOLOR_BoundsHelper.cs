@@ -33,7 +33,7 @@ namespace BeldaNia.Entity4Draw.Concrete.BoundsHelp
         /// Returns the cover label offset for one side. With the grid on: 0.015 for left/right,
         /// 0.005 for bottom, 0 for top. With the grid off: 0.010 for left/right and 0 otherwise.
         /// </summary>
-        public double GetMoveLimit4GridOnOffCover(OBVOLOR_eCoverValueType type)
+        public double GetMoveLimit4GridOnOffCover(XEP_eCoverValueType type)
         {
 
             // The grid text entity is looked up by its visual name; if that name is missing from
@@ -43,11 +43,10 @@ namespace BeldaNia.Entity4Draw.Concrete.BoundsHelp
                 double move = 0;
                 switch (type)
                 {
-                    case OBVOLOR_eCoverValueType.LEFT:
-                    case OBVOLOR_eCoverValueType.RIGHT:
+                    case XEP_eCoverValueType.eSide:
                         move = 0.015;
                         break;
-                    case OBVOLOR_eCoverValueType.BOTTOM:
+                    case XEP_eCoverValueType.eBottom:
                         move = 0.005;
                         break;
                     default:
@@ -60,8 +59,7 @@ namespace BeldaNia.Entity4Draw.Concrete.BoundsHelp
                 double move = 0;
                 switch (type)
                 {
-                    case OBVOLOR_eCoverValueType.LEFT:
-                    case OBVOLOR_eCoverValueType.RIGHT:
+                    case XEP_eCoverValueType.eSide:
                         move = 0.010;
                         break;
                     default:

@@ -4,9 +4,9 @@ using ZalraVan.Model.Abstract.Cover;
 using ZalraVan.Model.Infrastructure;
 using PrideLor.Exceptions;
 using PrideLor.Extensions;
-using OBVOLOR_GeometryUtils.Infrastructure;
-using OBVOLOR_DrawFramework.Shared.Abstract;
-using OBVOLOR_DrawFramework.Shared.Infrastructure;
+using XEP_GeometryUtils.Infrastructure;
+using XEP_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Infrastructure;
 using BeldaNia.Entity4Draw.Abstract.Cover;
 using BeldaNia.Entity4Draw.Abstract.Shared;
 using BeldaNia.Entity4Draw.Infrastructure;
@@ -30,9 +30,9 @@ namespace BeldaNia.Entity4Draw.Concrete.Cover
 
         public override IXEP_GeometryDrawingData CreateGeoData(IXEP_CanvasDrawContext context)
         {
-            OBVOLOR_Exceptions.CheckNull<InvalidOperationException>(Language.MANAGER_IS_NOT_SET, ModelManager);
+            XEP_Exceptions.CheckNull<InvalidOperationException>(Language.MANAGER_IS_NOT_SET, ModelManager);
 
-            IXEP_GeometryDrawingData geoData = OBVOLOR_DrawingSharedFactory.CreateGeometryDrawingData();
+            IXEP_GeometryDrawingData geoData = XEP_DrawingSharedFactory.CreateGeometryDrawingData();
 
             // if there are no stirrups, no cover sign for stirrups should be visible
 
@@ -45,8 +45,8 @@ namespace BeldaNia.Entity4Draw.Concrete.Cover
                 double signSize = GetSignSize(bounds);
                 // Marker size is a tenth of the bounds width, for example 0.04 for a 0.4 wide
                 // section.
-                geoData.GeometryInfo.Add(AddOneCoverSignVertical(bounds, signSize, ModelManager.Cover, OBVOLOR_eCoverValueType.CoverC, 0));
-                AddBrushAndPen(ModelManager.Cover, OBVOLOR_eCoverValueType.CoverC, DrawHelp, VisualBrushes, VisualPens);
+                geoData.GeometryInfo.Add(AddOneCoverSignVertical(bounds, signSize, ModelManager.Cover, XEP_eCoverValueType.eUniform, 0));
+                AddBrushAndPen(ModelManager.Cover, XEP_eCoverValueType.eUniform, DrawHelp, VisualBrushes, VisualPens);
             }
 
             CheckBrushAndPenEmpty(DrawHelp.PenHelp.NotSelected, DrawHelp.BrushHelp.NotSelected);

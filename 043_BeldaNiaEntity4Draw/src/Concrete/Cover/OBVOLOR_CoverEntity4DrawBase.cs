@@ -5,14 +5,14 @@ using ZalraVan.Model.Abstract.Cover;
 using ZalraVan.Model.Infrastructure;
 using PrideLor.Exceptions;
 using PrideLor.Extensions;
-using OBVOLOR_GeometryUtils.Infrastructure;
+using XEP_GeometryUtils.Infrastructure;
 using BeldaNia.Entity4Draw.Abstract.General;
 using BeldaNia.Entity4Draw.Abstract.Shared;
 using BeldaNia.Entity4Draw.Concrete.General;
 using BeldaNia.Entity4Draw.Infrastructure;
 using BeldaNia.Entity4Draw.ResTrans;
-using OBVOLOR_DrawFramework.Shared.Abstract;
-using OBVOLOR_DrawFramework.Shared.Infrastructure;
+using XEP_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Infrastructure;
 
 namespace BeldaNia.Entity4Draw.Concrete.Cover
 {
@@ -43,7 +43,7 @@ namespace BeldaNia.Entity4Draw.Concrete.Cover
         }
 
         /// <param name="isBottom">determines whether the cover is on the bottom border, otherwise its on the top</param>
-        public static IXEP_GeometryDrawingDataItem AddOneCoverSignHorizontal(Rect bounds, double signSize, IXEP_CoverData cover, OBVOLOR_eCoverValueType type, bool isBottom, int index)
+        public static IXEP_GeometryDrawingDataItem AddOneCoverSignHorizontal(Rect bounds, double signSize, IXEP_CoverData cover, XEP_eCoverValueType type, bool isBottom, int index)
         {
             PointCollection points = new PointCollection();
             // isBottom picks the bottom-center point of the bounds, otherwise the top-center
@@ -66,7 +66,7 @@ namespace BeldaNia.Entity4Draw.Concrete.Cover
         /// <summary>
         /// Returns the cover sign at the left center of given rectangle
         /// </summary>
-        public static IXEP_GeometryDrawingDataItem AddOneCoverSignVertical(Rect bounds, double signSize, IXEP_CoverData cover, OBVOLOR_eCoverValueType type, int index)
+        public static IXEP_GeometryDrawingDataItem AddOneCoverSignVertical(Rect bounds, double signSize, IXEP_CoverData cover, XEP_eCoverValueType type, int index)
         {
             PointCollection points = new PointCollection();
 
@@ -81,7 +81,7 @@ namespace BeldaNia.Entity4Draw.Concrete.Cover
             return CreateGeoItemFomPoints(points, type, index);
         }
 
-        public static IXEP_GeometryDrawingDataItem AddOneCoverSignVerticalOnRight(Rect bounds, double signSize, IXEP_CoverData cover, OBVOLOR_eCoverValueType type, int index)
+        public static IXEP_GeometryDrawingDataItem AddOneCoverSignVerticalOnRight(Rect bounds, double signSize, IXEP_CoverData cover, XEP_eCoverValueType type, int index)
         {
             PointCollection points = new PointCollection();
 
@@ -99,13 +99,13 @@ namespace BeldaNia.Entity4Draw.Concrete.Cover
         /// The item name is the cover type name, and the ID is the index passed in, which keeps it
         /// in line with its brush and pen entry.
         /// </summary>
-        public static IXEP_GeometryDrawingDataItem CreateGeoItemFomPoints(PointCollection points, OBVOLOR_eCoverValueType type, int index)
+        public static IXEP_GeometryDrawingDataItem CreateGeoItemFomPoints(PointCollection points, XEP_eCoverValueType type, int index)
         {
-            PathGeometry pathGeo = OBVOLOR_GeometryFactory.CreatePathGeometry();
+            PathGeometry pathGeo = XEP_GeometryFactory.CreatePathGeometry();
             pathGeo.Figures.Add(points.Create());
             pathGeo.FillRule = System.Windows.Media.FillRule.Nonzero;
 
-            IXEP_GeometryDrawingDataItem item = OBVOLOR_DrawingSharedFactory.CreateGeometryDrawingDataItem();
+            IXEP_GeometryDrawingDataItem item = XEP_DrawingSharedFactory.CreateGeometryDrawingDataItem();
             item.Geometry = pathGeo;
             item.Name = type.ToString();
             item.ID = index;
@@ -118,14 +118,14 @@ namespace BeldaNia.Entity4Draw.Concrete.Cover
         /// Has to be called once right after each item is added, so the brush and pen lists line up
         /// with the geometry list.
         /// </summary>
-        public static void AddBrushAndPen(IXEP_CoverData cover, OBVOLOR_eCoverValueType type, IXEP_DrawColorHelp drawHelp, IList<Brush> visualBrushes, IList<Pen> visualPens)
+        public static void AddBrushAndPen(IXEP_CoverData cover, XEP_eCoverValueType type, IXEP_DrawColorHelp drawHelp, IList<Brush> visualBrushes, IList<Pen> visualPens)
         {
             var brushPen = SelectBrushPen(cover, type, drawHelp);
             visualBrushes.Add(brushPen.Key);
             visualPens.Add(brushPen.Value);
         }
 
-        public static KeyValuePair<Brush, Pen> SelectBrushPen(IXEP_CoverData cover, OBVOLOR_eCoverValueType type, IXEP_DrawColorHelp drawHelp)
+        public static KeyValuePair<Brush, Pen> SelectBrushPen(IXEP_CoverData cover, XEP_eCoverValueType type, IXEP_DrawColorHelp drawHelp)
         {
             Brush brush = drawHelp.BrushHelp.Selected;
             Pen pen = drawHelp.PenHelp.Selected;

@@ -7,9 +7,9 @@ using BeldaNia.Entity4Draw.Abstract.Cover;
 using BeldaNia.Entity4Draw.Abstract.Shared;
 using BeldaNia.Entity4Draw.Infrastructure;
 using BeldaNia.Entity4Draw.ResTrans;
-using OBVOLOR_DrawFramework.Shared.Abstract;
-using OBVOLOR_DrawFramework.Shared.Infrastructure;
-using OBVOLOR_SectionCheckInterfaces.Infrastructure;
+using XEP_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Infrastructure;
+using XEP_SectionCheckInterfaces.Infrastructure;
 
 namespace BeldaNia.Entity4Draw.Concrete.Cover
 {
@@ -39,9 +39,9 @@ namespace BeldaNia.Entity4Draw.Concrete.Cover
         #region Overrides of IXEP_Entity4Draw
         public override IXEP_GeometryDrawingData CreateGeoData(IXEP_CanvasDrawContext context)
         {
-            OBVOLOR_Exceptions.CheckNull<InvalidOperationException>(Language.MANAGER_IS_NOT_SET, ModelManager);
+            XEP_Exceptions.CheckNull<InvalidOperationException>(Language.MANAGER_IS_NOT_SET, ModelManager);
 
-            IXEP_GeometryDrawingData geoData = OBVOLOR_DrawingSharedFactory.CreateGeometryDrawingData();
+            IXEP_GeometryDrawingData geoData = XEP_DrawingSharedFactory.CreateGeometryDrawingData();
 
             VisualBrushes.Clear();
             VisualPens.Clear();
@@ -50,19 +50,19 @@ namespace BeldaNia.Entity4Draw.Concrete.Cover
             double signSize = GetSignSize(bounds);
 
             // cover horizontal is on special layout
-            if (ModelManager.ShapeManager.MemberType != OBVOLOR_eMemberType.PlainConcrete)
+            if (ModelManager.ShapeManager.MemberType != XEP_eMemberType.ePlainConcrete)
             {
                 // A cover type is passed together with an isBottom flag; CoverCtop goes with true,
                 // so it is placed at the bottom-center anchor.
-                geoData.GeometryInfo.Add(AddOneCoverSignHorizontal(bounds, signSize, ModelManager.Cover, OBVOLOR_eCoverValueType.CoverCtop, true, 0));
-                AddBrushAndPen(ModelManager.Cover, OBVOLOR_eCoverValueType.CoverCtop, DrawHelp, VisualBrushes, VisualPens);
+                geoData.GeometryInfo.Add(AddOneCoverSignHorizontal(bounds, signSize, ModelManager.Cover, XEP_eCoverValueType.eTop, true, 0));
+                AddBrushAndPen(ModelManager.Cover, XEP_eCoverValueType.eTop, DrawHelp, VisualBrushes, VisualPens);
 
                 // CoverCbottom goes with false, so it is placed at the top-center anchor.
-                geoData.GeometryInfo.Add(AddOneCoverSignHorizontal(bounds, signSize, ModelManager.Cover, OBVOLOR_eCoverValueType.CoverCbottom, false, 1));
-                AddBrushAndPen(ModelManager.Cover, OBVOLOR_eCoverValueType.CoverCbottom, DrawHelp, VisualBrushes, VisualPens);
+                geoData.GeometryInfo.Add(AddOneCoverSignHorizontal(bounds, signSize, ModelManager.Cover, XEP_eCoverValueType.eBottom, false, 1));
+                AddBrushAndPen(ModelManager.Cover, XEP_eCoverValueType.eBottom, DrawHelp, VisualBrushes, VisualPens);
 
-                geoData.GeometryInfo.Add(AddVerticalCoverSign(bounds, signSize, ModelManager.Cover, OBVOLOR_eCoverValueType.CoverCleft, 2));
-                AddBrushAndPen(ModelManager.Cover, OBVOLOR_eCoverValueType.CoverCleft, DrawHelp, VisualBrushes, VisualPens);
+                geoData.GeometryInfo.Add(AddVerticalCoverSign(bounds, signSize, ModelManager.Cover, XEP_eCoverValueType.eSide, 2));
+                AddBrushAndPen(ModelManager.Cover, XEP_eCoverValueType.eSide, DrawHelp, VisualBrushes, VisualPens);
             } else
             {
                 // Plain concrete draws only the horizontal covers listed in LayerPositions, so the
@@ -70,21 +70,21 @@ namespace BeldaNia.Entity4Draw.Concrete.Cover
                 // 1.
                 int index = 0;
 
-                if (ModelManager.Cover.LayerPositions.Contains(OBVOLOR_eLayerPosition.Top))
+                if (ModelManager.Cover.LayerPositions.Contains(XEP_eLayerPosition.eTop))
                 {
-                    geoData.GeometryInfo.Add(AddOneCoverSignHorizontal(bounds, signSize, ModelManager.Cover, OBVOLOR_eCoverValueType.CoverCtop, true, index));
-                    AddBrushAndPen(ModelManager.Cover, OBVOLOR_eCoverValueType.CoverCtop, DrawHelp, VisualBrushes, VisualPens);
+                    geoData.GeometryInfo.Add(AddOneCoverSignHorizontal(bounds, signSize, ModelManager.Cover, XEP_eCoverValueType.eTop, true, index));
+                    AddBrushAndPen(ModelManager.Cover, XEP_eCoverValueType.eTop, DrawHelp, VisualBrushes, VisualPens);
                     index++;
                 }
-                if (ModelManager.Cover.LayerPositions.Contains(OBVOLOR_eLayerPosition.Bottom))
+                if (ModelManager.Cover.LayerPositions.Contains(XEP_eLayerPosition.eBottom))
                 {
-                    geoData.GeometryInfo.Add(AddOneCoverSignHorizontal(bounds, signSize, ModelManager.Cover, OBVOLOR_eCoverValueType.CoverCbottom, false, index));
-                    AddBrushAndPen(ModelManager.Cover, OBVOLOR_eCoverValueType.CoverCbottom, DrawHelp, VisualBrushes, VisualPens);
+                    geoData.GeometryInfo.Add(AddOneCoverSignHorizontal(bounds, signSize, ModelManager.Cover, XEP_eCoverValueType.eBottom, false, index));
+                    AddBrushAndPen(ModelManager.Cover, XEP_eCoverValueType.eBottom, DrawHelp, VisualBrushes, VisualPens);
                     index++;
                 }
 
-                geoData.GeometryInfo.Add(AddOneCoverSignVertical(bounds, signSize, ModelManager.Cover, OBVOLOR_eCoverValueType.CoverCleft, index));
-                AddBrushAndPen(ModelManager.Cover, OBVOLOR_eCoverValueType.CoverCleft, DrawHelp, VisualBrushes, VisualPens);
+                geoData.GeometryInfo.Add(AddOneCoverSignVertical(bounds, signSize, ModelManager.Cover, XEP_eCoverValueType.eSide, index));
+                AddBrushAndPen(ModelManager.Cover, XEP_eCoverValueType.eSide, DrawHelp, VisualBrushes, VisualPens);
             }
 
 
@@ -97,9 +97,9 @@ namespace BeldaNia.Entity4Draw.Concrete.Cover
         /// This ignores its type and index arguments and always builds the CoverCleft marker with
         /// index 2; derived classes can override it.
         /// </summary>
-        protected virtual IXEP_GeometryDrawingDataItem AddVerticalCoverSign(Rect bounds, double signSize, IXEP_CoverData cover, OBVOLOR_eCoverValueType type, int index)
+        protected virtual IXEP_GeometryDrawingDataItem AddVerticalCoverSign(Rect bounds, double signSize, IXEP_CoverData cover, XEP_eCoverValueType type, int index)
         {
-            return AddOneCoverSignVertical(bounds, signSize, ModelManager.Cover, OBVOLOR_eCoverValueType.CoverCleft, 2);
+            return AddOneCoverSignVertical(bounds, signSize, ModelManager.Cover, XEP_eCoverValueType.eSide, 2);
         }
 
         #endregion Overrides of IXEP_Entity4Draw

@@ -5,9 +5,9 @@ using ZalraVan.Model.Abstract.Cover;
 using ZalraVan.Model.Infrastructure;
 using PrideLor.Exceptions;
 using PrideLor.Extensions;
-using OBVOLOR_GeometryUtils.Infrastructure;
-using OBVOLOR_DrawFramework.Shared.Abstract;
-using OBVOLOR_DrawFramework.Shared.Infrastructure;
+using XEP_GeometryUtils.Infrastructure;
+using XEP_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Infrastructure;
 using BeldaNia.Entity4Draw.Abstract.BoundsHelp;
 using BeldaNia.Entity4Draw.Abstract.Cover;
 using BeldaNia.Entity4Draw.Abstract.Shared;
@@ -30,7 +30,7 @@ namespace BeldaNia.Entity4Draw.Concrete.Cover
 
         public override IXEP_GeometryDrawingData CreateGeoData(IXEP_CanvasDrawContext context)
         {
-            OBVOLOR_Exceptions.CheckNull<InvalidOperationException>(Language.MANAGER_IS_NOT_SET, ModelManager);
+            XEP_Exceptions.CheckNull<InvalidOperationException>(Language.MANAGER_IS_NOT_SET, ModelManager);
 
             VisualBrushes.Clear();
             VisualPens.Clear();
@@ -45,10 +45,10 @@ namespace BeldaNia.Entity4Draw.Concrete.Cover
             {
                 // Text height comes from the shared text definition, in the same units that are
                 // later scaled by pixels per meter.
-                textData.Add(CreateVisualText(ModelManager.Cover, bounds, OBVOLOR_TextDefinition.TextHeight(), OBVOLOR_eCoverValueType.CoverC));
+                textData.Add(CreateVisualText(ModelManager.Cover, bounds, OBVOLOR_TextDefinition.TextHeight(), XEP_eCoverValueType.eUniform));
             }
 
-            IXEP_GeometryDrawingData geoData = OBVOLOR_DrawingSharedFactory.CreateGeometryDrawingData();
+            IXEP_GeometryDrawingData geoData = XEP_DrawingSharedFactory.CreateGeometryDrawingData();
 
             // Pixels per meter for these bounds, used to size the text geometry on the canvas.
             double pixels = context.Pixels4Meter(bounds);

@@ -4,8 +4,8 @@ using System.Windows.Media;
 using PrideLor.Exceptions;
 using PrideLor.Extensions;
 using ZalraVan.Model.Infrastructure;
-using OBVOLOR_DrawFramework.Shared.Abstract;
-using OBVOLOR_DrawFramework.Shared.Infrastructure;
+using XEP_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Infrastructure;
 using BeldaNia.Entity4Draw.Abstract.BoundsHelp;
 using BeldaNia.Entity4Draw.Abstract.Cover;
 using BeldaNia.Entity4Draw.Abstract.General;
@@ -56,13 +56,12 @@ namespace BeldaNia.Entity4Draw.Concrete.Cover
         /// Side labels are right-aligned so the text ends at its origin and grows away from the
         /// section; top and bottom are centred over the edge.
         /// </summary>
-        protected TextAlignment GetHorizontalTextAlignment(OBVOLOR_eCoverValueType type)
+        protected TextAlignment GetHorizontalTextAlignment(XEP_eCoverValueType type)
         {
             var alligment = TextAlignment.Center;
             switch (type)
             {
-                case OBVOLOR_eCoverValueType.LEFT:
-                case OBVOLOR_eCoverValueType.RIGHT:
+                case XEP_eCoverValueType.eSide:
                     alligment = TextAlignment.Right;
                     break;
             }
@@ -75,23 +74,23 @@ namespace BeldaNia.Entity4Draw.Concrete.Cover
         /// Top text sits on its origin line (grows upward) and bottom text hangs from it (grows
         /// downward), so both stay outside the section.
         /// </summary>
-        protected OBVOLOR_eVerticalTextAlligment GetVerticalTextAlligment(OBVOLOR_eCoverValueType type)
+        protected XEP_eVerticalTextAlligment GetVerticalTextAlligment(XEP_eCoverValueType type)
         {
-            var alligment = OBVOLOR_eVerticalTextAlligment.MIDDLE;
+            var alligment = XEP_eVerticalTextAlligment.eCenter;
             switch (type)
             {
-                case OBVOLOR_eCoverValueType.TOP:
-                    alligment = OBVOLOR_eVerticalTextAlligment.BOTTOM;
+                case XEP_eCoverValueType.eTop:
+                    alligment = XEP_eVerticalTextAlligment.eBottom;
                     break;
-                case OBVOLOR_eCoverValueType.BOTTOM:
-                    alligment = OBVOLOR_eVerticalTextAlligment.TOP;
+                case XEP_eCoverValueType.eBottom:
+                    alligment = XEP_eVerticalTextAlligment.eTop;
                     break;
             }
 
             return alligment;
         }
 
-        protected IXEP_VisualText CreateVisualText(ZalraVan.Model.Abstract.Cover.IXEP_CoverData cover, Rect boundsCrossSection, double textHeight, OBVOLOR_eCoverValueType type)
+        protected IXEP_VisualText CreateVisualText(ZalraVan.Model.Abstract.Cover.IXEP_CoverData cover, Rect boundsCrossSection, double textHeight, XEP_eCoverValueType type)
         {
             var resText = m_resText.Resolve();
             // The text colour follows the same brush choice as the cover drawing, so detailing and
@@ -112,26 +111,24 @@ namespace BeldaNia.Entity4Draw.Concrete.Cover
         /// The offset is in model units (meters), the same as the bounds. With bounds from 0 to 0.5
         /// and a bottom offset of 0.005, the bottom label sits at Y = 0.495.
         /// </summary>
-        protected virtual Point GetTextPosition(Rect boundsCrossSection, OBVOLOR_eCoverValueType type, double moveLimit, bool useMoveLimit = true)
+        protected virtual Point GetTextPosition(Rect boundsCrossSection, XEP_eCoverValueType type, double moveLimit, bool useMoveLimit = true)
         {
             Point pt = new Point();
             switch (type)
             {
-                case OBVOLOR_eCoverValueType.BOTTOM:
+                case XEP_eCoverValueType.eBottom:
                     pt = boundsCrossSection.GetBottomCenter();
                     if(useMoveLimit)
                         pt.Y -= moveLimit;
                     break;
-                case OBVOLOR_eCoverValueType.LEFT:
-                case OBVOLOR_eCoverValueType.RIGHT:
-                    // Left and right both anchor at the left edge, so a right cover value is drawn
-                    // on the left side.
+                case XEP_eCoverValueType.eSide:
+                    // The side cover is drawn at the left edge.
                     pt = boundsCrossSection.GetLeftCenter();
                     pt.Y = boundsCrossSection.GetLeftCenter().Y;
                     if(useMoveLimit)
                         pt.X -= moveLimit;
                     break;
-                case OBVOLOR_eCoverValueType.TOP:
+                case XEP_eCoverValueType.eTop:
                     pt = boundsCrossSection.GetTopCenter();
                     if(useMoveLimit)
                         pt.Y += moveLimit;
@@ -139,7 +136,7 @@ namespace BeldaNia.Entity4Draw.Concrete.Cover
                 default:
                     // Any other enum value reaches this check, which is given a null value and so
                     // is expected to throw.
-                    OBVOLOR_Exceptions.CheckNull<NotImplementedException>(Language.COVER_TEXT_RECT_ENUM, null);
+                    XEP_Exceptions.CheckNull<NotImplementedException>(Language.COVER_TEXT_RECT_ENUM, null);
                     break;
             }
 

@@ -3,13 +3,13 @@ using System.Linq;
 using PrideLor.Exceptions;
 using System.Windows;
 using ZalraVan.Model.Infrastructure;
-using OBVOLOR_DrawFramework.Shared.Abstract;
-using OBVOLOR_DrawFramework.Shared.Infrastructure;
+using XEP_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Infrastructure;
 using BeldaNia.Entity4Draw.Abstract.BoundsHelp;
 using BeldaNia.Entity4Draw.Abstract.Shared;
 using BeldaNia.Entity4Draw.Infrastructure;
 using BeldaNia.Entity4Draw.ResTrans;
-using OBVOLOR_SectionCheckInterfaces.Infrastructure;
+using XEP_SectionCheckInterfaces.Infrastructure;
 
 namespace BeldaNia.Entity4Draw.Concrete.Cover
 {
@@ -34,7 +34,7 @@ namespace BeldaNia.Entity4Draw.Concrete.Cover
 
         public override IXEP_GeometryDrawingData CreateGeoData(IXEP_CanvasDrawContext context)
         {
-            OBVOLOR_Exceptions.CheckNull<System.InvalidOperationException>(Language.MANAGER_IS_NOT_SET, ModelManager);
+            XEP_Exceptions.CheckNull<System.InvalidOperationException>(Language.MANAGER_IS_NOT_SET, ModelManager);
 
             this.VisualBrushes.Clear();
             this.VisualPens.Clear();
@@ -44,26 +44,26 @@ namespace BeldaNia.Entity4Draw.Concrete.Cover
 
             // A footing may have only a top or only a bottom layer, so its top and bottom values
             // are drawn only when that layer exists; the left value is always drawn.
-            if (ModelManager.ShapeManager.MemberType != OBVOLOR_eMemberType.FOOTING)
+            if (ModelManager.ShapeManager.MemberType != XEP_eMemberType.eFooting)
             {
-                visuals.Add(CreateVisualText(ModelManager.Cover, bounds, OBVOLOR_TextDefinition.TextHeight(), OBVOLOR_eCoverValueType.BOTTOM));
-                visuals.Add(CreateVisualText(ModelManager.Cover, bounds, OBVOLOR_TextDefinition.TextHeight(), OBVOLOR_eCoverValueType.TOP));
-                visuals.Add(CreateVisualText(ModelManager.Cover, bounds, OBVOLOR_TextDefinition.TextHeight(), OBVOLOR_eCoverValueType.LEFT));
+                visuals.Add(CreateVisualText(ModelManager.Cover, bounds, OBVOLOR_TextDefinition.TextHeight(), XEP_eCoverValueType.eBottom));
+                visuals.Add(CreateVisualText(ModelManager.Cover, bounds, OBVOLOR_TextDefinition.TextHeight(), XEP_eCoverValueType.eTop));
+                visuals.Add(CreateVisualText(ModelManager.Cover, bounds, OBVOLOR_TextDefinition.TextHeight(), XEP_eCoverValueType.eSide));
             }
             else
             {
-                if (ModelManager.Cover.LayerPositions.Contains(OBVOLOR_eLayerPosition.BOTTOM))
+                if (ModelManager.Cover.LayerPositions.Contains(XEP_eLayerPosition.eBottom))
                 {
-                    visuals.Add(CreateVisualText(ModelManager.Cover, bounds, OBVOLOR_TextDefinition.TextHeight(), OBVOLOR_eCoverValueType.BOTTOM));
+                    visuals.Add(CreateVisualText(ModelManager.Cover, bounds, OBVOLOR_TextDefinition.TextHeight(), XEP_eCoverValueType.eBottom));
                 }
-                if (ModelManager.Cover.LayerPositions.Contains(OBVOLOR_eLayerPosition.TOP))
+                if (ModelManager.Cover.LayerPositions.Contains(XEP_eLayerPosition.eTop))
                 {
-                    visuals.Add(CreateVisualText(ModelManager.Cover, bounds, OBVOLOR_TextDefinition.TextHeight(), OBVOLOR_eCoverValueType.TOP));
+                    visuals.Add(CreateVisualText(ModelManager.Cover, bounds, OBVOLOR_TextDefinition.TextHeight(), XEP_eCoverValueType.eTop));
                 }
-                visuals.Add(CreateVisualText(ModelManager.Cover, bounds, OBVOLOR_TextDefinition.TextHeight(), OBVOLOR_eCoverValueType.LEFT));
+                visuals.Add(CreateVisualText(ModelManager.Cover, bounds, OBVOLOR_TextDefinition.TextHeight(), XEP_eCoverValueType.eSide));
             }
 
-            IXEP_GeometryDrawingData data = OBVOLOR_DrawingSharedFactory.CreateGeometryDrawingData();
+            IXEP_GeometryDrawingData data = XEP_DrawingSharedFactory.CreateGeometryDrawingData();
 
             var index = 0;
             // The scale is taken once from the section bounds, so every label uses the same pixel

@@ -3,8 +3,8 @@ using BeldaNia.Entity4Draw.Abstract.CrossSection;
 using BeldaNia.Entity4Draw.Concrete.General;
 using BeldaNia.Entity4Draw.Abstract.Shared;
 using BeldaNia.Entity4Draw.Infrastructure;
-using OBVOLOR_DrawFramework.Shared.Infrastructure;
-using OBVOLOR_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Infrastructure;
+using XEP_DrawFramework.Shared.Abstract;
 using System.Windows;
 using PrideLor.Exceptions;
 using PrideLor.Utility;
@@ -33,9 +33,9 @@ namespace BeldaNia.Entity4Draw.Concrete.CrossSection
 
         public override IXEP_GeometryDrawingData CreateGeoData(IXEP_CanvasDrawContext context)
         {
-            OBVOLOR_Exceptions.CheckNull<InvalidOperationException>(Language.MANAGER_IS_NOT_SET, ModelManager);
+            XEP_Exceptions.CheckNull<InvalidOperationException>(Language.MANAGER_IS_NOT_SET, ModelManager);
 
-            IXEP_GeometryDrawingData geoData = OBVOLOR_DrawingSharedFactory.CreateGeometryDrawingData();
+            IXEP_GeometryDrawingData geoData = XEP_DrawingSharedFactory.CreateGeometryDrawingData();
             // The index runs on across all shapes, so marker IDs stay unique over the whole
             // section, in the order shapes and then points are listed.
             int index = 0;
@@ -43,7 +43,7 @@ namespace BeldaNia.Entity4Draw.Concrete.CrossSection
             {
                 foreach (Point pointIn in item.Polygon.Points)
                 {
-                    IXEP_GeometryDrawingDataItem geoItem = OBVOLOR_DrawingSharedFactory.CreateGeometryDrawingDataItem();
+                    IXEP_GeometryDrawingDataItem geoItem = XEP_DrawingSharedFactory.CreateGeometryDrawingDataItem();
                     geoItem.PrepareFrom(pointIn, m_diam, index);
                     geoData.GeometryInfo.Add(geoItem);
                     index++;

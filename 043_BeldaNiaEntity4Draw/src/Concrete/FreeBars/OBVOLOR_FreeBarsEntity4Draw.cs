@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Media;
-using OBVOLOR_DrawFramework.Shared.Abstract;
-using OBVOLOR_DrawFramework.Shared.Infrastructure;
+using XEP_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Infrastructure;
 using PrideLor.Exceptions;
 using BeldaNia.Entity4Draw.Abstract.Shared;
 using BeldaNia.Entity4Draw.Concrete.General;
@@ -43,9 +43,9 @@ namespace BeldaNia.Entity4Draw.Concrete.FreeBars
         /// </summary>
         public override IXEP_GeometryDrawingData CreateGeoData(IXEP_CanvasDrawContext context)
         {
-            OBVOLOR_Exceptions.CheckNull<InvalidOperationException>(Language.MANAGER_IS_NOT_SET, ModelManager, ModelManager.Manager4BarsFree);
+            XEP_Exceptions.CheckNull<InvalidOperationException>(Language.MANAGER_IS_NOT_SET, ModelManager, ModelManager.Manager4BarsFree);
 
-            IXEP_GeometryDrawingData geoData = OBVOLOR_DrawingSharedFactory.CreateGeometryDrawingData();
+            IXEP_GeometryDrawingData geoData = XEP_DrawingSharedFactory.CreateGeometryDrawingData();
             // The brush and pen lists are rebuilt on every call; without clearing they would grow
             // and fall out of step with the geometry.
             VisualBrushes.Clear();
@@ -76,7 +76,7 @@ namespace BeldaNia.Entity4Draw.Concrete.FreeBars
             Brush brush = drawHelp.BrushHelp.NotSelected;
             Pen pen = drawHelp.PenHelp.NotSelected;
 
-            if (freeBar.DetailingType == OBVOLOR_eDetailingTypeBars.Detailing)
+            if (freeBar.DetailingType == XEP_eDetailingTypeBars.eYes)
             {
                 brush = drawHelp.BrushHelp.Detailing;
                 pen = drawHelp.PenHelp.Detailing;

@@ -6,8 +6,8 @@ namespace BeldaNia.Entity4Draw.Concrete.FreeStirrups
   using ZalraVan.Model.Abstract.Reinforcement4General;
   using ZalraVan.Model.Abstract.Reiforcement4Layout;
 
-  using OBVOLOR_DrawFramework.Shared.Abstract;
-  using OBVOLOR_DrawFramework.Shared.Infrastructure;
+  using XEP_DrawFramework.Shared.Abstract;
+  using XEP_DrawFramework.Shared.Infrastructure;
 
   using BeldaNia.Entity4Draw.Abstract.FreeStirrups;
   using BeldaNia.Entity4Draw.Abstract.Shared;
@@ -31,8 +31,8 @@ namespace BeldaNia.Entity4Draw.Concrete.FreeStirrups
     /// <returns>Geometry.</returns>
     public override IXEP_GeometryDrawingData CreateGeoData(IXEP_CanvasDrawContext context)
     {
-      OBVOLOR_Exceptions.CheckNull<System.InvalidOperationException>(ResTransLanguage.MANAGER_IS_NOT_SET, ModelManager);
-      var geoData = OBVOLOR_DrawingSharedFactory.CreateGeometryDrawingData();
+      XEP_Exceptions.CheckNull<System.InvalidOperationException>(ResTransLanguage.MANAGER_IS_NOT_SET, ModelManager);
+      var geoData = XEP_DrawingSharedFactory.CreateGeometryDrawingData();
       // The pen and brush lists are rebuilt on every call so they match the new geometry items one
       // for one.
       VisualBrushes.Clear();

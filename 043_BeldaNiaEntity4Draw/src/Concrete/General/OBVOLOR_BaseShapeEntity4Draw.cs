@@ -5,14 +5,14 @@ namespace BeldaNia.Entity4Draw.Concrete.General
   using ZalraVan.Model.Abstract.Setting;
   using ZalraVan.Model.Abstract.Shared;
 
-  using OBVOLOR_DrawFramework.Shared.Abstract;
+  using XEP_DrawFramework.Shared.Abstract;
 
   using BeldaNia.Entity4Draw.Abstract.General;
   using BeldaNia.Entity4Draw.Abstract.Shared;
   #endregion//Using_directives
 
   /// <summary>Base class for shape drawing entity.</summary>
-  internal abstract class OBVOLOR_BaseShapeEntity4Draw : OBVOLOR_Entity4DrawBase
+  internal abstract class OBVOLOR_BaseShapeEntity4Draw : XEP_Entity4DrawBase
   {
     /// <summary>Initializes a new instance of the <see cref="OBVOLOR_BaseShapeEntity4Draw"/> class.</summary>
     /// <param name="visualObjectName">Name of visual object which is draw.</param>

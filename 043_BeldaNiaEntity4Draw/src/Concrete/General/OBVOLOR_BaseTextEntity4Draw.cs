@@ -1,10 +1,10 @@
 namespace BeldaNia.Entity4Draw.Concrete.General
 {
   #region using_directives
-  using OBVOLOR_DrawFramework.Shared.Abstract;
+  using XEP_DrawFramework.Shared.Abstract;
 
   using BeldaNia.Entity4Draw.Abstract.Shared;
-  using OBVOLOR_Prism.Interfaces;
+  using XEP_Prism.Interfaces;
   #endregion
   /// <summary>Base class for text drawing entity.</summary>
   internal abstract class OBVOLOR_BaseTextEntity4Draw : OBVOLOR_BaseShapeEntity4Draw

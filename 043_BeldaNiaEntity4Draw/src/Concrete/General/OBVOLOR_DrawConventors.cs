@@ -3,8 +3,8 @@ namespace BeldaNia.Entity4Draw.Concrete.General
   #region using_directives
   using System.Windows.Data;
 
-  using OBVOLOR_SectionCheckCommonLibrary.Conventors;
-  using OBVOLOR_DrawFramework.Shared.Conventors;
+  using XEP_SectionCheckCommonLibrary.Conventors;
+  using XEP_DrawFramework.Shared.Conventors;
   using PrideLor.Converters;
   using BeldaNia.Entity4Draw.Abstract.General;
   #endregion//using_directives
@@ -22,9 +22,9 @@ namespace BeldaNia.Entity4Draw.Concrete.General
     /// <param name="conventorLayerPos">Conventor for layer possition.</param>
     /// <param name="shapePointConventor">Conventor for section point.</param>
     /// <param name="quotationRemovingConvertor">Conventor for removing quotation in file name which xps has in its names.</param>
-    public OBVOLOR_DrawConventors(OBVOLOR_CrossSectionBarsDimensionsConventor barDiamCon, OBVOLOR_CrossSectionLenghtConventor cssLenght,
-                              OBVOLOR_CrossSectionBarsAreaConventor area, OBVOLOR_BarPositionConventor barPosition,
-                              OBVOLOR_LayerPositionConventor conventorLayerPos, OBVOLOR_ShapePointConventor shapePointConventor,
+    public OBVOLOR_DrawConventors(XEP_CrossSectionBarsDimensionsConventor barDiamCon, XEP_CrossSectionLenghtConventor cssLenght,
+                              XEP_CrossSectionBarsAreaConventor area, XEP_BarPositionConventor barPosition,
+                              XEP_LayerPositionConventor conventorLayerPos, XEP_ShapePointConventor shapePointConventor,
                               OBVOLOR_QuotationRemovingConverter quotationRemovingConvertor)
     {
       // Each converter is stored only through the IValueConverter interface, so callers use it

@@ -3,8 +3,8 @@ namespace BeldaNia.Entity4Draw.Concrete.General
   #region Using_Directives
   using System.Windows.Media;
 
-  using OBVOLOR_DrawFramework.Shared.Abstract;
-  using OBVOLOR_DrawFramework.Shared.Infrastructure;
+  using XEP_DrawFramework.Shared.Abstract;
+  using XEP_DrawFramework.Shared.Infrastructure;
 
   using BeldaNia.Entity4Draw.Abstract.General;
   using BeldaNia.Entity4Draw.Abstract.Shared;
@@ -13,7 +13,7 @@ namespace BeldaNia.Entity4Draw.Concrete.General
   using ZalraVan.Model.Abstract.Setting;
   using PrideLor.Exceptions;
   using PrideLor.SharedInterface;
-  using OBVOLOR_GeometryUtils.Infrastructure;
+  using XEP_GeometryUtils.Infrastructure;
   using ResTransLanguage = BeldaNia.Entity4Draw.ResTrans.Language;
   #endregion//Using_Directives
 
@@ -39,9 +39,9 @@ namespace BeldaNia.Entity4Draw.Concrete.General
     /// <returns>Geometry.</returns>
     public override IXEP_GeometryDrawingData CreateGeoData(IXEP_CanvasDrawContext context)
     {
-      OBVOLOR_Exceptions.CheckNull<System.InvalidOperationException>(ResTransLanguage.MANAGER_IS_NOT_SET, ModelManager);
-      var geoData = OBVOLOR_DrawingSharedFactory.CreateGeometryDrawingData();
-      PathGeometry pathGeo = OBVOLOR_GeometryFactory.CreatePathGeometry();
+      XEP_Exceptions.CheckNull<System.InvalidOperationException>(ResTransLanguage.MANAGER_IS_NOT_SET, ModelManager);
+      var geoData = XEP_DrawingSharedFactory.CreateGeometryDrawingData();
+      PathGeometry pathGeo = XEP_GeometryFactory.CreatePathGeometry();
       // The section bounds are widened on each side by the text offsets; for example, a 1×2
       // rectangle with offsets 0.1 and 0.2 becomes 1.2×2.4. Rect.Inflate on Rect.Empty returns
       // Empty.
@@ -50,7 +50,7 @@ namespace BeldaNia.Entity4Draw.Concrete.General
       pathGeo.AddGeometry(rectangeGeo);
       // Nonzero fill so the single rectangle is filled as one area.
       pathGeo.FillRule = FillRule.Nonzero;
-      IXEP_GeometryDrawingDataItem geoItem = OBVOLOR_DrawingSharedFactory.CreateGeometryDrawingDataItem();
+      IXEP_GeometryDrawingDataItem geoItem = XEP_DrawingSharedFactory.CreateGeometryDrawingDataItem();
       geoItem.Geometry = pathGeo;
       geoItem.Name = string.Empty;
       // ID -1 and an empty name mark this as the one helper item, not a model element.

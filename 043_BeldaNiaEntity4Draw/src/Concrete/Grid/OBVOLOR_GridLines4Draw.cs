@@ -3,8 +3,8 @@ namespace BeldaNia.Entity4Draw.Concrete.Grid
   #region using_directives
   using System.Windows.Media;
 
-  using OBVOLOR_DrawFramework.Shared.Abstract;
-  using OBVOLOR_DrawFramework.Shared.Infrastructure;
+  using XEP_DrawFramework.Shared.Abstract;
+  using XEP_DrawFramework.Shared.Infrastructure;
 
   using BeldaNia.Entity4Draw.Abstract.Shared;
   using BeldaNia.Entity4Draw.Abstract.Grid;
@@ -16,7 +16,7 @@ namespace BeldaNia.Entity4Draw.Concrete.Grid
   using System.Windows;
   using PrideLor.Exceptions;
   using PrideLor.SharedInterface;
-  using OBVOLOR_GeometryUtils.Infrastructure;
+  using XEP_GeometryUtils.Infrastructure;
   using System.Linq;
   using ResTransLanguage = BeldaNia.Entity4Draw.ResTrans.Language;
 
@@ -40,8 +40,8 @@ namespace BeldaNia.Entity4Draw.Concrete.Grid
     /// <returns>Geometry.</returns>
     public override IXEP_GeometryDrawingData CreateGeoData(IXEP_CanvasDrawContext context)
     {
-      OBVOLOR_Exceptions.CheckNull<System.InvalidOperationException>(ResTransLanguage.MANAGER_IS_NOT_SET, ModelManager);
-      var geoData = OBVOLOR_DrawingSharedFactory.CreateGeometryDrawingData();
+      XEP_Exceptions.CheckNull<System.InvalidOperationException>(ResTransLanguage.MANAGER_IS_NOT_SET, ModelManager);
+      var geoData = XEP_DrawingSharedFactory.CreateGeometryDrawingData();
 
       // Each grid line becomes one open polyline item named and numbered after the line.
       foreach (IXEP_GridLine line in ModelManager.GridLines.Lines.Values)
@@ -70,16 +70,16 @@ namespace BeldaNia.Entity4Draw.Concrete.Grid
     /// <returns>Geometry item of the grid line.</returns>
     private static IXEP_GeometryDrawingDataItem CreateGeoItemFromPoints(IList<IXEP_GridPoint> points, string type, int index)
     {
-      var geometry = OBVOLOR_GeometryFactory.CreatePathGeometry();
+      var geometry = XEP_GeometryFactory.CreatePathGeometry();
       // The figure runs through the grid points in list order, so that order decides how the line
       // is drawn.
-      PathFigure figure = OBVOLOR_GeometryOperations.Create(new PointCollection(points.Select(x=>x.Position).ToList()));
+      PathFigure figure = XEP_GeometryOperations.Create(new PointCollection(points.Select(x=>x.Position).ToList()));
       // Open and unfilled: a grid line is only stroked and never closes into an area.
       figure.IsClosed = false;
       figure.IsFilled = false;
       geometry.Figures.Add(figure);
       geometry.FillRule = FillRule.EvenOdd;
-      var gridData = OBVOLOR_DrawingSharedFactory.CreateGeometryDrawingDataItem();
+      var gridData = XEP_DrawingSharedFactory.CreateGeometryDrawingDataItem();
       gridData.Geometry = geometry;
       gridData.Name = type;
       gridData.ID = index;

@@ -3,8 +3,8 @@ namespace BeldaNia.Entity4Draw.Concrete.Grid
   #region using_directives
   using System.Windows;
 
-  using OBVOLOR_DrawFramework.Shared.Abstract;
-  using OBVOLOR_DrawFramework.Shared.Infrastructure;
+  using XEP_DrawFramework.Shared.Abstract;
+  using XEP_DrawFramework.Shared.Infrastructure;
 
   using BeldaNia.Entity4Draw.Abstract.Grid;
   using BeldaNia.Entity4Draw.Abstract.Shared;
@@ -19,7 +19,7 @@ namespace BeldaNia.Entity4Draw.Concrete.Grid
 
   using ResTransLanguage = BeldaNia.Entity4Draw.ResTrans.Language;
   using System.Windows.Media;
-  using OBVOLOR_GeometryUtils.Infrastructure;
+  using XEP_GeometryUtils.Infrastructure;
   #endregion//using_directives
 
   /// <summary>Entity for drawing the value texts of the grid lines.</summary>
@@ -50,11 +50,11 @@ namespace BeldaNia.Entity4Draw.Concrete.Grid
     /// <returns>Geometry.</returns>
     public override IXEP_GeometryDrawingData CreateGeoData(IXEP_CanvasDrawContext context)
     {
-      IXEP_GeometryDrawingData geoData = OBVOLOR_DrawingSharedFactory.CreateGeometryDrawingData();
+      IXEP_GeometryDrawingData geoData = XEP_DrawingSharedFactory.CreateGeometryDrawingData();
       // X texts are added before Y texts, so text IDs restart at 0 for each type and repeat
       // between the two calls.
-      CreateTexts(geoData, context, OBVOLOR_eGridLinesType.X);
-      CreateTexts(geoData, context, OBVOLOR_eGridLinesType.Y);
+      CreateTexts(geoData, context, XEP_eGridLinesType.eVerLineMain);
+      CreateTexts(geoData, context, XEP_eGridLinesType.eHorLineMain);
       CheckBrushAndPenEmpty(DrawHelp.PenHelp.NotSelected, DrawHelp.BrushHelp.NotSelected);
       return geoData;
     }
@@ -62,12 +62,12 @@ namespace BeldaNia.Entity4Draw.Concrete.Grid
     /// <param name="geoData">Geometry data to which the texts are added.</param>
     /// <param name="context">Drawing panel.</param>
     /// <param name="lineType">Type of the grid line.</param>
-    private void CreateTexts(IXEP_GeometryDrawingData geoData, IXEP_CanvasDrawContext context, OBVOLOR_eGridLinesType lineType)
+    private void CreateTexts(IXEP_GeometryDrawingData geoData, IXEP_CanvasDrawContext context, XEP_eGridLinesType lineType)
     {
       double textHeight = DrawingSetting.HelpersSetting[VisualObjectName].TextHeight;
       // Throws InvalidOperationException when no model manager is set; it is checked before Bounds
       // and GridLines are read.
-      OBVOLOR_Exceptions.CheckNull<System.InvalidOperationException>(ResTransLanguage.MANAGER_IS_NOT_SET, ModelManager);
+      XEP_Exceptions.CheckNull<System.InvalidOperationException>(ResTransLanguage.MANAGER_IS_NOT_SET, ModelManager);
       Rect boundRect = ModelManager.Bounds;
       // The text scale comes from the section bounds, so the text size follows the section extent.
       double pixels4Meter = context.Pixels4Meter(boundRect);
@@ -79,14 +79,14 @@ namespace BeldaNia.Entity4Draw.Concrete.Grid
       {
         // Intersection points get no label and do not advance the index, so IDs stay consecutive
         // over the labelled points.
-        if (gridPoint.PointType == OBVOLOR_eGridPointType.Intersection)
+        if (gridPoint.PointType == XEP_eGridPointType.ePointInner)
         {
           continue;
         }
         Point position = gridPoint.Position;
         TextAlignment horizAlign = TextAlignment.Center;
 
-        if (gridPoint.PointType == OBVOLOR_eGridPointType.Bottom || gridPoint.PointType == OBVOLOR_eGridPointType.Top)
+        if (gridPoint.PointType == XEP_eGridPointType.ePointBottom || gridPoint.PointType == XEP_eGridPointType.ePointTop)
         {
           // Scaling by 1.04 pushes the text 4 % farther from the origin, so the shift grows with
           // distance; for example, Y = 2.0 becomes 2.08. A point at Y = 0 does not move.
@@ -94,11 +94,11 @@ namespace BeldaNia.Entity4Draw.Concrete.Grid
         }
         else
         {
-          if (gridPoint.PointType == OBVOLOR_eGridPointType.Left)
+          if (gridPoint.PointType == XEP_eGridPointType.ePointLeft)
           {
             horizAlign = TextAlignment.Left;
           }
-          if (gridPoint.PointType == OBVOLOR_eGridPointType.Right)
+          if (gridPoint.PointType == XEP_eGridPointType.ePointRight)
           {
             horizAlign = TextAlignment.Right;
           }
@@ -114,19 +114,19 @@ namespace BeldaNia.Entity4Draw.Concrete.Grid
         geoItem.Is4BoundRecalculation = false;
         switch (gridPoint.PointType)
         {
-          case OBVOLOR_eGridPointType.Left:
-            geoItem.SpecialPosition = OBVOLOR_eVisualElementSpecialPosition.LeftOfBounds;
+          case XEP_eGridPointType.ePointLeft:
+            geoItem.SpecialPosition = XEP_eVisualElementSpecialPosition.eMaxLeft;
             break;
-          case OBVOLOR_eGridPointType.Right:
-            geoItem.SpecialPosition = OBVOLOR_eVisualElementSpecialPosition.RightOfBounds;
+          case XEP_eGridPointType.ePointRight:
+            geoItem.SpecialPosition = XEP_eVisualElementSpecialPosition.eMaxRight;
             break;
-          case OBVOLOR_eGridPointType.Bottom:
-            geoItem.SpecialPosition = OBVOLOR_eVisualElementSpecialPosition.BottomOfBounds;
+          case XEP_eGridPointType.ePointBottom:
+            geoItem.SpecialPosition = XEP_eVisualElementSpecialPosition.eMaxBottom;
             break;
-          case OBVOLOR_eGridPointType.Top:
-            geoItem.SpecialPosition = OBVOLOR_eVisualElementSpecialPosition.TopOfBounds;
+          case XEP_eGridPointType.ePointTop:
+            geoItem.SpecialPosition = XEP_eVisualElementSpecialPosition.eMaxTop;
             break;
-          case OBVOLOR_eGridPointType.Intersection:
+          case XEP_eGridPointType.ePointInner:
             break;
         }
         geoData.GeometryInfo.Add(geoItem);

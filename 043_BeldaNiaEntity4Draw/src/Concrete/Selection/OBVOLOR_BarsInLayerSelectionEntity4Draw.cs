@@ -1,6 +1,6 @@
 using PrideLor.Exceptions;
-using OBVOLOR_DrawFramework.Shared.Abstract;
-using OBVOLOR_DrawFramework.Shared.Infrastructure;
+using XEP_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Infrastructure;
 using BeldaNia.Entity4Draw.Abstract.Selection;
 using BeldaNia.Entity4Draw.Concrete.BarsInLayer;
 using BeldaNia.Entity4Draw.Extensions;
@@ -30,9 +30,9 @@ namespace BeldaNia.Entity4Draw.Concrete.Selection
         public override IXEP_GeometryDrawingData CreateGeoData(IXEP_CanvasDrawContext context)
         {
             // Checks the manager and the bar layout manager together before anything is drawn.
-            OBVOLOR_Exceptions.CheckNull<System.InvalidOperationException>(Language.MANAGER_IS_NOT_SET, ModelManager, ModelManager.Manager4BarsLayout);
+            XEP_Exceptions.CheckNull<System.InvalidOperationException>(Language.MANAGER_IS_NOT_SET, ModelManager, ModelManager.Manager4BarsLayout);
 
-            IXEP_GeometryDrawingData geoData = OBVOLOR_DrawingSharedFactory.CreateGeometryDrawingData();
+            IXEP_GeometryDrawingData geoData = XEP_DrawingSharedFactory.CreateGeometryDrawingData();
             VisualBrushes.Clear();
             VisualPens.Clear();
 

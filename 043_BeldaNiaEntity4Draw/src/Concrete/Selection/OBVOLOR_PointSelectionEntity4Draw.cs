@@ -3,8 +3,8 @@ namespace BeldaNia.Entity4Draw.Concrete.Selection
   #region Using_Directives
   using System.Windows.Media;
 
-  using OBVOLOR_DrawFramework.Shared.Abstract;
-  using OBVOLOR_DrawFramework.Shared.Infrastructure;
+  using XEP_DrawFramework.Shared.Abstract;
+  using XEP_DrawFramework.Shared.Infrastructure;
 
   using BeldaNia.Entity4Draw.Abstract.Selection;
   using BeldaNia.Entity4Draw.Abstract.Shared;
@@ -44,13 +44,13 @@ namespace BeldaNia.Entity4Draw.Concrete.Selection
     {
       // Throws InvalidOperationException when no model manager is set; no geometry is built in
       // that case.
-      OBVOLOR_Exceptions.CheckNull<System.InvalidOperationException>(ResTransLanguage.MANAGER_IS_NOT_SET, ModelManager);
-      var geoData = OBVOLOR_DrawingSharedFactory.CreateGeometryDrawingData();
+      XEP_Exceptions.CheckNull<System.InvalidOperationException>(ResTransLanguage.MANAGER_IS_NOT_SET, ModelManager);
+      var geoData = XEP_DrawingSharedFactory.CreateGeometryDrawingData();
 
       // One geometry item per selected point; an empty selection yields empty drawing data.
       foreach (IXEP_SelectionPoint selPoint in ModelManager.SelectionManager.PointSelection.Items.Values)
       {
-        IXEP_GeometryDrawingDataItem geoItem = OBVOLOR_DrawingSharedFactory.CreateGeometryDrawingDataItem();
+        IXEP_GeometryDrawingDataItem geoItem = XEP_DrawingSharedFactory.CreateGeometryDrawingDataItem();
         // The model's Y and Z coordinates map to the screen point's X and Y, and the diameter sets
         // the drawn size.
         geoItem.PrepareFrom(new System.Windows.Point(selPoint.PositionY, selPoint.PositionZ), selPoint.Diameter, selPoint.ID, selPoint.Name);

@@ -1,9 +1,9 @@
 using ZalraVan.Model.Abstract.Setting;
-using OBVOLOR_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Abstract;
 using BeldaNia.Entity4Draw.Abstract.General;
 using ZalraVan.Model.Abstract.Shared;
 using PrideLor.Services;
-using OBVOLOR_Prism.Interfaces;
+using XEP_Prism.Interfaces;
 
 namespace BeldaNia.Entity4Draw.Concrete.Shared
 {

@@ -1,11 +1,11 @@
 using System.Windows.Media;
 using PrideLor.Exceptions;
 using ZalraVan.Model.Abstract.Reiforcement4Layout;
-using OBVOLOR_DrawFramework.Shared.Abstract;
-using OBVOLOR_DrawFramework.Shared.Infrastructure;
+using XEP_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Infrastructure;
 using BeldaNia.Entity4Draw.Abstract.Stirrups;
 using BeldaNia.Entity4Draw.ResTrans;
-using OBVOLOR_GeometryUtils.Infrastructure;
+using XEP_GeometryUtils.Infrastructure;
 
 namespace BeldaNia.Entity4Draw.Concrete.Stirrups
 {
@@ -25,9 +25,9 @@ namespace BeldaNia.Entity4Draw.Concrete.Stirrups
 		#region IXEP_Entity4Draw
 		public override IXEP_GeometryDrawingData CreateGeoData(IXEP_CanvasDrawContext context)
 		{
-			OBVOLOR_Exceptions.CheckNull<System.InvalidOperationException>(Language.MANAGER_IS_NOT_SET, ModelManager);
+			XEP_Exceptions.CheckNull<System.InvalidOperationException>(Language.MANAGER_IS_NOT_SET, ModelManager);
 
-			IXEP_GeometryDrawingData geoData = OBVOLOR_DrawingSharedFactory.CreateGeometryDrawingData();
+			IXEP_GeometryDrawingData geoData = XEP_DrawingSharedFactory.CreateGeometryDrawingData();
 			VisualBrushes.Clear();
 			VisualPens.Clear();
 

@@ -2,12 +2,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media;
 using ZalraVan.Model.Abstract.Reiforcement4Layout;
-using OBVOLOR_DrawFramework.Shared.Abstract;
-using OBVOLOR_DrawFramework.Shared.Infrastructure;
+using XEP_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Infrastructure;
 using BeldaNia.Entity4Draw.Abstract.General;
 using BeldaNia.Entity4Draw.Concrete.General;
 using BeldaNia.Entity4Draw.Infrastructure;
-using OBVOLOR_GeometryUtils.Infrastructure;
+using XEP_GeometryUtils.Infrastructure;
 
 namespace BeldaNia.Entity4Draw.Concrete.Stirrups
 {
@@ -54,9 +54,9 @@ namespace BeldaNia.Entity4Draw.Concrete.Stirrups
         /// </summary>
         protected IXEP_GeometryDrawingDataItem CreateExactShape(IXEP_StirrupBranch branch, double offset)
         {
-            IXEP_GeometryDrawingDataItem geoItem = OBVOLOR_DrawingSharedFactory.CreateGeometryDrawingDataItem();
+            IXEP_GeometryDrawingDataItem geoItem = XEP_DrawingSharedFactory.CreateGeometryDrawingDataItem();
 
-            PathGeometry pathGeo = OBVOLOR_GeometryFactory.CreatePathGeometry();
+            PathGeometry pathGeo = XEP_GeometryFactory.CreatePathGeometry();
             pathGeo.FillRule = FillRule.EvenOdd;
             PointCollection shapePoints = branch.Polygon.Points;
 
@@ -68,7 +68,7 @@ namespace BeldaNia.Entity4Draw.Concrete.Stirrups
                 // A polygon whose first and last points coincide within the tolerance is treated
                 // as a closed loop and both offsets are closed; an open branch uses rounded
                 // offsets and only the inner offset is closed.
-                if (OBVOLOR_PointExtensions.IsEqual(shapePoints.First(), shapePoints.Last(), delta))
+                if (XEP_PointExtensions.IsEqual(shapePoints.First(), shapePoints.Last(), delta))
                 {
                     pathGeo.Figures.Add(CreatePathFigure(shapePoints, offset, false, true, true));
                     pathGeo.Figures.Add(CreatePathFigure(shapePoints, -offset, false, true, true));
@@ -89,7 +89,7 @@ namespace BeldaNia.Entity4Draw.Concrete.Stirrups
         {
             // Rounded selects rounded offsetting; the same 10000 argument is passed to both
             // variants.
-            var pathFigure = OBVOLOR_GeometryOperations.Create(rounded ? pointCol.OffSetRounded(offset, 10000) : pointCol.OffSet(offset, 10000));
+            var pathFigure = XEP_GeometryOperations.Create(rounded ? pointCol.OffSetRounded(offset, 10000) : pointCol.OffSet(offset, 10000));
             pathFigure.IsFilled = isFilled;
             pathFigure.IsClosed = isClosed;
             return pathFigure;

@@ -4,13 +4,13 @@ using System.Windows.Media;
 using BeldaNia.Entity4Draw.Concrete.General;
 using BeldaNia.Entity4Draw.Infrastructure;
 using ZalraVan.Model.Abstract.Reiforcement4Layout;
-using OBVOLOR_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Abstract;
 using PrideLor.Exceptions;
 using BeldaNia.Entity4Draw.ResTrans;
 using BeldaNia.Entity4Draw.Abstract.General;
-using OBVOLOR_DrawFramework.Shared.Infrastructure;
+using XEP_DrawFramework.Shared.Infrastructure;
 using BeldaNia.Entity4Draw.Abstract.BoundsHelp;
-using OBVOLOR_GeometryUtils.Infrastructure;
+using XEP_GeometryUtils.Infrastructure;
 
 namespace BeldaNia.Entity4Draw.Concrete.Stirrups
 {
@@ -64,7 +64,7 @@ namespace BeldaNia.Entity4Draw.Concrete.Stirrups
 		/// </summary>
 		public override IXEP_GeometryDrawingData CreateGeoData(IXEP_CanvasDrawContext context)
 		{
-            OBVOLOR_Exceptions.CheckNull<System.InvalidOperationException>(Language.MANAGER_IS_NOT_SET, ModelManager);
+            XEP_Exceptions.CheckNull<System.InvalidOperationException>(Language.MANAGER_IS_NOT_SET, ModelManager);
 
 			VisualBrushes.Clear();
 			VisualPens.Clear();
@@ -83,7 +83,7 @@ namespace BeldaNia.Entity4Draw.Concrete.Stirrups
 			// The pixel scale comes from the section bounds so text height converts consistently.
 			double pixels = context.Pixels4Meter(boundsCrossSection);
 
-			IXEP_GeometryDrawingData geoData = OBVOLOR_DrawingSharedFactory.CreateGeometryDrawingData();
+			IXEP_GeometryDrawingData geoData = XEP_DrawingSharedFactory.CreateGeometryDrawingData();
 			int idCounter = 0;
 
 			foreach (var visText in textList)

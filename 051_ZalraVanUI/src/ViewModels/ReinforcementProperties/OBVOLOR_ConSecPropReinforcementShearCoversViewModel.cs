@@ -11,9 +11,9 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
     using ZalraVanProperties.Model.Abstract.Shared;
     using ZalraVanProperties.Model.Extensions;
     using Microsoft.Practices.Prism.Commands;
-    using OBVOLOR_Prism.Extension;
-    using OBVOLOR_Prism.Infrastructure;
-    using OBVOLOR_Prism.Interfaces;
+    using XEP_Prism.Extension;
+    using XEP_Prism.Infrastructure;
+    using XEP_Prism.Interfaces;
     using Shared;
     using PrideLor.Exceptions;
     using PrideLor.Info;
@@ -26,7 +26,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
     /// Holds at most one cover view model, built for the shear data of the active layout; the
     /// collection is empty when there is no such data.
     /// </summary>
-    public class OBVOLOR_ShearReinfCoversViewModel : OBVOLOR_BaseViewModel
+    public class OBVOLOR_ShearReinfCoversViewModel : XEP_BaseViewModel
     {
         #region Private Fields
         private const string c_pnCovers = "Covers";
@@ -35,7 +35,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
 
         private readonly IXEP_Resolver<IXEP_ShowValidationErrorRange> m_resValidation;
 
-        private readonly IXEP_EventResolver<OBVOLOR_ConSecPropTextBoxCoverFocusChangeInternalEvent> m_resFocus;
+        private readonly IXEP_EventResolver<XEP_ConSecPropTextBoxCoverFocusChangeInternalEvent> m_resFocus;
         private readonly ObservableCollection<OBVOLOR_ShearReinfCoverViewModel> m_covers;
         private readonly IXEP_EventResolver<ZalraVanPropertiesModelChangeInternalEvent> m_resModelChange;
         private bool m_isReleatedStirrupNameVisible;
@@ -45,9 +45,9 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
         public OBVOLOR_ShearReinfCoversViewModel(
             IXEP_AplicationInfo appInfo,
             IXEP_Resolver<IXEP_ShowValidationErrorRange> resValidation,
-            IXEP_EventResolver<OBVOLOR_ConSecPropTextBoxCoverFocusChangeInternalEvent> resFocus,
+            IXEP_EventResolver<XEP_ConSecPropTextBoxCoverFocusChangeInternalEvent> resFocus,
             IXEP_EventResolver<ZalraVanPropertiesModelChangeInternalEvent> resEvent,
-            IXEP_EventResolver<OBVOLOR_ConSecPropReloadAllViewsInternalEvent> resEventAll,
+            IXEP_EventResolver<XEP_ConSecPropReloadAllViewsInternalEvent> resEventAll,
             IZalraVanPropertiesManager manager,
             PrideLor.Services.IXEP_DialogService diaSer)
             : base(resEventAll, appInfo, manager.LayoutManager, diaSer)
@@ -130,7 +130,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
             // The stirrup name is shown only when the layout has at least one stirrup.
             this.m_isReleatedStirrupNameVisible = (this.m_manager.ActiveLayout.ShearData4Layout.Stirrups.Items.Count() > 0);
             // The uniform cover edge is offered only for tube cross-sections.
-            this.m_isUniformCoverEdgeVisible = m_manager.ActiveLayout.Key.CrossSectionType == OBVOLOR_SectionCheckInterfaces.Infrastructure.OBVOLOR_eCrossSectionType.Tube;
+            this.m_isUniformCoverEdgeVisible = m_manager.ActiveLayout.Key.CrossSectionType == XEP_SectionCheckInterfaces.Infrastructure.XEP_eCrossSectionType.Tube;
 
             this.RaisePropertyChanged(c_pnCovers);
             this.RaisePropertyChanged(c_pnIsReleatedStirrupNameVisible);
@@ -151,7 +151,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
     /// before it is written back to the model, and a model change event is published after every
     /// accepted edit.
     /// </summary>
-    public class OBVOLOR_ShearReinfCoverViewModel : OBVOLOR_Prism.Infrastructure.OBVOLOR_ObservableObject, IDataErrorInfo
+    public class OBVOLOR_ShearReinfCoverViewModel : XEP_Prism.Infrastructure.XEP_ObservableObject, IDataErrorInfo
     {
         #region Private Fields
         private readonly IXEP_AplicationInfo m_aplicationInfo;
@@ -170,7 +170,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
         private readonly IXEP_ShowValidationErrorRange m_sideValidator;
         private readonly IXEP_ShowValidationErrorRange m_uniformValidator;
         
-        private readonly OBVOLOR_ConSecPropTextBoxCoverFocusChangeInternalEvent m_pubFocusChange;
+        private readonly XEP_ConSecPropTextBoxCoverFocusChangeInternalEvent m_pubFocusChange;
         private readonly ZalraVanPropertiesModelChangeInternalEvent m_pubModelChange;
         #endregion Private Fields
 
@@ -206,7 +206,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
               IXEP_AplicationInfo appInfo,
             IXEP_DialogService diaSer,
             IXEP_Resolver<IXEP_ShowValidationErrorRange> resValidation,
-            IXEP_EventResolver<OBVOLOR_ConSecPropTextBoxCoverFocusChangeInternalEvent> resFocus,
+            IXEP_EventResolver<XEP_ConSecPropTextBoxCoverFocusChangeInternalEvent> resFocus,
             IXEP_EventResolver<ZalraVanPropertiesModelChangeInternalEvent> resEvent,
             IXEP_ShearReinforcementLayoutData model)
         {
@@ -216,7 +216,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
                 this.m_aplicationInfo = appInfo;
 
                 //check
-                OBVOLOR_Exceptions.CheckNull<System.ArgumentException>(ResTrans.Language.SHEAR_REINF_COVER_VM_MODEL_NULL, model);
+                XEP_Exceptions.CheckNull<System.ArgumentException>(ResTrans.Language.SHEAR_REINF_COVER_VM_MODEL_NULL, model);
 
                 //init
                 this.m_dialogService = diaSer;
@@ -356,7 +356,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
             {
                 // A new command object is built on every get, so its CanExecute state is not kept
                 // between bindings.
-                return new DelegateCommand<OBVOLOR_eCoverValueType?>
+                return new DelegateCommand<XEP_eCoverValueType?>
                     (this.TextBoxGotFocusExecute,
                     this.CanTextBoxGotFocusExecute);
             }
@@ -514,7 +514,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
         {
             // Values below 0 by more than 1e-06 become 0; anything from -1e-06 upward is kept as
             // it is.
-            if(OBVOLOR_MathUtils.IsLessThan(cover,0, 1e-06))
+            if(XEP_MathUtils.IsLessThan(cover,0, 1e-06))
             {
                 return 0;
             }
@@ -526,7 +526,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
         /// Used when mouse moves over drawing.
         /// </summary>
         /// <param name="type">Cover which is changing</param>
-        private void TextBoxGotFocusExecute(OBVOLOR_eCoverValueType? type)
+        private void TextBoxGotFocusExecute(XEP_eCoverValueType? type)
         {
             //update model
             if(this.m_model != null)
@@ -535,7 +535,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
                 this.m_model.Cover.FocusType = type;
             }
             //publish
-            this.m_pubFocusChange.Publish(new OBVOLOR_ConSecPropTextBoxCoverFocusChangeInternalEventPayload() { IsGotFocus = true, CoverValueType = type });
+            this.m_pubFocusChange.Publish(new XEP_ConSecPropTextBoxCoverFocusChangeInternalEventPayload() { IsGotFocus = true, CoverValueType = type });
         }
         /// <summary>
         /// Gets called if cover TextBox loses focus. 
@@ -549,14 +549,14 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
                 this.m_model.Cover.FocusType = null;
             }
             //publish
-            this.m_pubFocusChange.Publish(new OBVOLOR_ConSecPropTextBoxCoverFocusChangeInternalEventPayload() { IsLostFocus = true, CoverValueType = null });
+            this.m_pubFocusChange.Publish(new XEP_ConSecPropTextBoxCoverFocusChangeInternalEventPayload() { IsLostFocus = true, CoverValueType = null });
         }
         /// <summary>
         /// Defines if textBox focus can execute
         /// </summary>
         /// <param name="type">Cover which was changed</param>
         /// <returns></returns>
-        private bool CanTextBoxGotFocusExecute(OBVOLOR_eCoverValueType? type)
+        private bool CanTextBoxGotFocusExecute(XEP_eCoverValueType? type)
         {
             // A focus event without a cover type cannot be executed, so nothing is highlighted.
             if (!type.HasValue)

@@ -7,13 +7,13 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
     using Shared;
     using PrideLor.Info;
     using PrideLor.Services;
-    using OBVOLOR_Prism.Extension;
-    using OBVOLOR_Prism.Interfaces;
+    using XEP_Prism.Extension;
+    using XEP_Prism.Interfaces;
 
     /// <summary>
     /// View model base for reinforcement properties of all <see langword="Members"/> with access to reinforcement data
     /// </summary>
-    public class OBVOLOR_ConSecPropReinforcementViewModel : OBVOLOR_BaseViewModel, IDisposable
+    public class OBVOLOR_ConSecPropReinforcementViewModel : XEP_BaseViewModel, IDisposable
     {
         #region Private Fields
         private bool m_isFreeLayoutVisible;
@@ -43,7 +43,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
         /// <param name="diaSer">Parameter for <see cref="IXEP_DialogService" /></param>
         public OBVOLOR_ConSecPropReinforcementViewModel(
             IXEP_AplicationInfo appInfo,
-            IXEP_EventResolver<OBVOLOR_ConSecPropReloadAllViewsInternalEvent> resEventAll,
+            IXEP_EventResolver<XEP_ConSecPropReloadAllViewsInternalEvent> resEventAll,
             IZalraVanPropertiesManager manager,
             IXEP_DialogService diaSer)
             : base(resEventAll, appInfo, manager.LayoutManager, diaSer)
@@ -128,7 +128,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
             {
                 // Shear reinforcement is hidden only for tendon members.
                 this.m_isShearReinforcementVisisbleVisible =
-                    (this.m_manager.ActiveLayout.Key.MemberType != OBVOLOR_SectionCheckInterfaces.Infrastructure.OBVOLOR_eMemberType.Tendon);
+                    (this.m_manager.ActiveLayout.Key.MemberType != XEP_SectionCheckInterfaces.Infrastructure.XEP_eMemberType.Tendon);
             }
 
             this.RaisePropertyChanged(c_pnIsFreeLayoutVisible);

@@ -8,8 +8,8 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
     using ZalraVanProperties.Model.Abstract.LayoutData.LongitudinalReinf;
     using ZalraVanProperties.Model.Abstract.Shared;
     using Microsoft.Practices.Prism.Commands;
-    using OBVOLOR_Prism.Extension;
-    using OBVOLOR_Prism.Interfaces;
+    using XEP_Prism.Extension;
+    using XEP_Prism.Interfaces;
     using Shared;
     using PrideLor.Info;
     using PrideLor.Services;
@@ -17,23 +17,23 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
     /// Lists the longitudinal layouts that match the key of the active layout, ordered by ID, and
     /// publishes a layout change event when the user selects a different one.
     /// </summary>
-    public class OBVOLOR_LongitudinalReinforcementLayoutsViewModel : OBVOLOR_BaseViewModel
+    public class OBVOLOR_LongitudinalReinforcementLayoutsViewModel : XEP_BaseViewModel
     {
         #region Private Fields
         private const string c_pnLayouts = "Layouts";
         private const string c_pnSelectedItem = "SelectedItem";
 
-        private readonly ObservableCollection<OBVOLOR_LongReinfLayoutViewModel> m_layouts;
-        private OBVOLOR_LongReinfLayoutViewModel m_selectedItem;
+        private readonly ObservableCollection<XEP_LongReinfLayoutViewModel> m_layouts;
+        private XEP_LongReinfLayoutViewModel m_selectedItem;
         
         private readonly IZalraVanPropertiesManager m_cssManager;
-        private readonly OBVOLOR_ConSecPropReinfLayoutChangeInternalEvent m_pubLayoutChange;
+        private readonly XEP_ConSecPropReinfLayoutChangeInternalEvent m_pubLayoutChange;
         #endregion Private Fields
 
         public OBVOLOR_LongitudinalReinforcementLayoutsViewModel(
             IXEP_AplicationInfo appInfo,
-            IXEP_EventResolver<OBVOLOR_ConSecPropReinfLayoutChangeInternalEvent> resEvent,
-            IXEP_EventResolver<OBVOLOR_ConSecPropReloadAllViewsInternalEvent> resEventAll,
+            IXEP_EventResolver<XEP_ConSecPropReinfLayoutChangeInternalEvent> resEvent,
+            IXEP_EventResolver<XEP_ConSecPropReloadAllViewsInternalEvent> resEventAll,
             IZalraVanPropertiesManager manager,
             IXEP_DialogService diaSer)
             : base(resEventAll, appInfo, manager.LayoutManager, diaSer)
@@ -41,7 +41,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
             try
             {
                 //init
-                this.m_layouts = new ObservableCollection<OBVOLOR_LongReinfLayoutViewModel>();
+                this.m_layouts = new ObservableCollection<XEP_LongReinfLayoutViewModel>();
                 this.m_pubLayoutChange = resEvent.Resolve();
                 this.m_cssManager = manager;
                 //initial things
@@ -61,14 +61,14 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
         /// <summary>
         /// Gets the existing layouts for this member
         /// </summary>
-        public ObservableCollection<OBVOLOR_LongReinfLayoutViewModel> Layouts
+        public ObservableCollection<XEP_LongReinfLayoutViewModel> Layouts
         {
             get { return this.m_layouts; }
         }
         /// <summary>
         /// Gets or sets the <see cref="IXEP_LongitudinalLayoutData"/> as <see cref="OBVOLOR_LongReinfLayoutViewModel"/>
         /// </summary>
-        public OBVOLOR_LongReinfLayoutViewModel SelectedItem
+        public XEP_LongReinfLayoutViewModel SelectedItem
         {
             get { return this.m_selectedItem; }
             set
@@ -112,7 +112,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
             var newItems = this.m_manager.LongLayoutData.Layouts.FindLayouts(this.m_manager.ActiveLayout.Key).OrderBy(item => item.ID);
             foreach (var item in newItems)
             {
-                this.m_layouts.Add(new OBVOLOR_LongReinfLayoutViewModel(this.m_dialogService, this.m_cssManager, item));
+                this.m_layouts.Add(new XEP_LongReinfLayoutViewModel(this.m_dialogService, this.m_cssManager, item));
             }
 
             // The selection is matched by layout name against the key of the active layout. It is
@@ -142,7 +142,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
                 // Clearing the selection publishes nothing.
                 if (this.m_selectedItem == null)
                     return;
-                this.m_pubLayoutChange.Publish(new OBVOLOR_ConSecPropReinfLayoutChangeInternalEventPayload() { LongitudinalModel = this.m_selectedItem.Model });
+                this.m_pubLayoutChange.Publish(new XEP_ConSecPropReinfLayoutChangeInternalEventPayload() { LongitudinalModel = this.m_selectedItem.Model });
             }
             catch (Exception ex)
             {

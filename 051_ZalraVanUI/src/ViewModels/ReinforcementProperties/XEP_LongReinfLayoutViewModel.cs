@@ -80,7 +80,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
 
                 // If diaSer was null or the failure came before it was assigned, this call throws
                 // from inside the catch block.
-                m_dialogService.ShowException(e, XEP_eExceptionDegree.Fatal);
+                m_dialogService.ShowException(e, OBVOLOR_eExceptionDegree.Fatal);
             }
         }
 

@@ -80,7 +80,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
 
                 // Depends on diaSer being non-null and already stored; otherwise the handler
                 // itself throws.
-                m_dialogService.ShowException(e, XEP_eExceptionDegree.Fatal);
+                m_dialogService.ShowException(e, OBVOLOR_eExceptionDegree.Fatal);
             }
         }
 

@@ -90,7 +90,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
                 */
                 Application.Current.Properties.Add("AplicationStartException", e);
 
-                m_dialogService.ShowException(e, PrideLor.Exceptions.XEP_eExceptionDegree.Fatal);
+                m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.Fatal);
             }
         }
 
@@ -199,7 +199,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
             {
                 // Failures are shown as information and are not rethrown, so setting the selection
                 // never fails for the binding.
-                m_dialogService.ShowException(e.ToString(), PrideLor.Services.XEP_eDialogImage.Information);
+                m_dialogService.ShowException(e.ToString(), PrideLor.Services.OBVOLOR_eDialogImage.Information);
             }
         }
         #endregion

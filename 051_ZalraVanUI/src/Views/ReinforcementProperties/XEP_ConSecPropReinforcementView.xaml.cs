@@ -1,5 +1,5 @@
 using System.Windows.Controls;
-using Microsoft.Practices.Unity;
+using Unity;
 using ZalraVan.UI.ViewModels.ReinforcementProperties;
 
 namespace ZalraVan.UI.Views.ReinforcementProperties
@@ -16,10 +16,10 @@ namespace ZalraVan.UI.Views.ReinforcementProperties
       ///////////////////////////////////////////////////////////////////
       // ViewModel
       [Dependency]
-    public XEP_ConSecPropReinforcementViewModel ViewModel
+    public OBVOLOR_ConSecPropReinforcementViewModel ViewModel
     {
         // Returns null rather than throwing when the context is missing or of another type.
-        get { return this.DataContext as XEP_ConSecPropReinforcementViewModel; }
+        get { return this.DataContext as OBVOLOR_ConSecPropReinforcementViewModel; }
         // Injected by Unity after construction. Until then, bindings in this view have no source.
         set { this.DataContext = value; }
     }

@@ -1,5 +1,5 @@
 using System.Windows.Controls;
-using Microsoft.Practices.Unity;
+using Unity;
 using ZalraVan.UI.ViewModels.ReinforcementProperties;
 
 namespace ZalraVan.UI.Views.ReinforcementProperties
@@ -18,10 +18,10 @@ namespace ZalraVan.UI.Views.ReinforcementProperties
     /// a field.
     /// </summary>
     [Dependency]
-    public XEP_LongitudinalReinforcementLayoutsViewModel ViewModel
+    public OBVOLOR_LongitudinalReinforcementLayoutsViewModel ViewModel
     {
       // Null when the context is unset or of a different type.
-      get { return this.DataContext as XEP_LongitudinalReinforcementLayoutsViewModel; }
+      get { return this.DataContext as OBVOLOR_LongitudinalReinforcementLayoutsViewModel; }
       set { this.DataContext = value; }
     }
 

@@ -1,5 +1,5 @@
 using System.Windows.Controls;
-using Microsoft.Practices.Unity;
+using Unity;
 using ZalraVan.UI.ViewModels.ReinforcementProperties;
 
 namespace ZalraVan.UI.Views.ReinforcementProperties
@@ -16,11 +16,11 @@ namespace ZalraVan.UI.Views.ReinforcementProperties
       ///////////////////////////////////////////////////////////////////
       // ViewModel
       [Dependency]
-      public XEP_ShearReinfCoversViewModel ViewModel
+      public OBVOLOR_ShearReinfCoversViewModel ViewModel
       {
           // Yields null while the data context is unset or holds another type, because the as cast
           // never throws.
-          get { return this.DataContext as XEP_ShearReinfCoversViewModel; }
+          get { return this.DataContext as OBVOLOR_ShearReinfCoversViewModel; }
           // Unity injects this after the constructor has run, so bindings get their source only
           // after InitializeComponent.
           set { this.DataContext = value; }

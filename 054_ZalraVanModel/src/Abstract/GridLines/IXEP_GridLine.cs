@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ZalraVan.Model.Infrastructure;
-using XEP_DrawFramework.Shared.Abstract.Drawing;
 
 namespace ZalraVan.Model.Abstract.GridLines {
     /// <summary>

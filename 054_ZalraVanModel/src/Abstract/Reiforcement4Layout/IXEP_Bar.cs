@@ -1,6 +1,5 @@
 using System.Windows;
 using PrideLor.SharedInterface;
-using XEP_DrawFramework.Shared.Abstract.Drawing;
 
 namespace ZalraVan.Model.Abstract.Reiforcement4Layout {
     /// <summary>

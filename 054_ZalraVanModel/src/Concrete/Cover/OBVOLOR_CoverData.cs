@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using ZalraVan.Model.Abstract.Cover;
 using ZalraVan.Model.Infrastructure;
-using OBVOLOR_DrawFramework.Shared.Infrastructure;
+using XEP_DrawFramework.Shared.Infrastructure;
 
 namespace ZalraVan.Model.Concrete.Cover
 {
@@ -11,18 +11,18 @@ namespace ZalraVan.Model.Concrete.Cover
         {
             // Starts with no cover values and no layer positions. A null FocusType means no cover
             // value is focused.
-            Covers = new Dictionary<OBVOLOR_eCoverValueType, double>();
-            LayerPositions = new List<OBVOLOR_eLayerPosition>();
+            Covers = new Dictionary<XEP_eCoverValueType, double>();
+            LayerPositions = new List<XEP_eLayerPosition>();
             FocusType = null;
         }
 
         #region IXEP_CoverData Members
 
-        public IList<OBVOLOR_eLayerPosition> LayerPositions { get; set; }
+        public IList<XEP_eLayerPosition> LayerPositions { get; set; }
 
-        public Dictionary<OBVOLOR_eCoverValueType, double> Covers { get; set; }
+        public Dictionary<XEP_eCoverValueType, double> Covers { get; set; }
 
-        public OBVOLOR_eCoverValueType? FocusType { get; set; }
+        public XEP_eCoverValueType? FocusType { get; set; }
         #endregion
     }
 }

@@ -5,12 +5,12 @@ using PrideLor.Exceptions;
 using ZalraVan.Model.Abstract;
 using ZalraVan.Model.Abstract.CrossSection;
 using ZalraVan.Model.Concrete.Shared;
-using OBVOLOR_GeometryUtils.Interfaces;
-using OBVOLOR_Prism.Interfaces;
+using XEP_GeometryUtils.Interfaces;
+using XEP_Prism.Interfaces;
 
 namespace ZalraVan.Model.Concrete.CrossSection
 {
-    class OBVOLOR_Shape : OBVOLOR_ShapeBase, IXEP_Shape
+    class OBVOLOR_Shape : XEP_ShapeBase, IXEP_Shape
     {
         private readonly IXEP_Resolver<IXEP_Shape> m_res;
         /// <summary>
@@ -43,7 +43,7 @@ namespace ZalraVan.Model.Concrete.CrossSection
 
         public void AddHole(IXEP_Polygon2D polygon)
         {
-            OBVOLOR_Exceptions.CheckBool<InvalidOperationException>(ResTrans.Language.CREATE_POLYGON_FIRST, Polygon.Lines.Count == 0);
+            XEP_Exceptions.CheckBool<InvalidOperationException>(ResTrans.Language.CREATE_POLYGON_FIRST, Polygon.Lines.Count == 0);
             Holes.Add(polygon);
         }
 

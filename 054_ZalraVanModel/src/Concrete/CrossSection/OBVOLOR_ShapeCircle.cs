@@ -1,7 +1,7 @@
 using System.Windows;
 using ZalraVan.Model.Abstract.CrossSection;
-using OBVOLOR_GeometryUtils.Infrastructure;
-using OBVOLOR_Prism.Interfaces;
+using XEP_GeometryUtils.Infrastructure;
+using XEP_Prism.Interfaces;
 
 namespace ZalraVan.Model.Concrete.CrossSection
 {
@@ -35,7 +35,7 @@ namespace ZalraVan.Model.Concrete.CrossSection
         {
             base.Copy(target);
             // The clone gets its own copy of the centre point and the same size and segment count.
-            target.m_center = OBVOLOR_GeometryOperations.Copy(m_center);
+            target.m_center = XEP_GeometryOperations.Copy(m_center);
             target.m_partsCount = m_partsCount;
             target.m_diameter = m_diameter;
         }

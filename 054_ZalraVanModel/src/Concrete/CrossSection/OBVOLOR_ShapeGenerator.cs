@@ -5,7 +5,7 @@ using System.Windows.Media;
 using PrideLor.Exceptions;
 using PrideLor.Math;
 using ZalraVan.Model.Abstract.CrossSection;
-using OBVOLOR_GeometryUtils.Infrastructure;
+using XEP_GeometryUtils.Infrastructure;
 
 namespace ZalraVan.Model.Concrete.CrossSection
 {
@@ -15,8 +15,8 @@ namespace ZalraVan.Model.Concrete.CrossSection
         {
             // A width or height at or below 0, within a tolerance of 1e-6, is rejected with an
             // ArgumentException.
-            OBVOLOR_Exceptions.CheckBool<ArgumentException>(ResTrans.Language.SHAPE_GEN_CREATE_RECT_WIDTH, OBVOLOR_MathUtils.IsLessOrEqual(width, 0.0, 1e-6));
-            OBVOLOR_Exceptions.CheckBool<ArgumentException>(ResTrans.Language.SHAPE_GEN_CREATE_RECT_HEIGHT, OBVOLOR_MathUtils.IsLessOrEqual(height, 0.0, 1e-6));
+            XEP_Exceptions.CheckBool<ArgumentException>(ResTrans.Language.SHAPE_GEN_CREATE_RECT_WIDTH, XEP_MathUtils.IsLessOrEqual(width, 0.0, 1e-6));
+            XEP_Exceptions.CheckBool<ArgumentException>(ResTrans.Language.SHAPE_GEN_CREATE_RECT_HEIGHT, XEP_MathUtils.IsLessOrEqual(height, 0.0, 1e-6));
             PointCollection collection = new PointCollection();
             double halfWidth = width / 2.0;
             double halfHeight = height / 2.0;
@@ -35,10 +35,10 @@ namespace ZalraVan.Model.Concrete.CrossSection
         // http://en.wikipedia.org/wiki/Ellipse
         public PointCollection CreateCircle(Point center, double radius, int partsCounts, double paramA = 0, double paramB = 0, bool firstEqualsLast = false)
         {
-            OBVOLOR_Exceptions.CheckNull<ArgumentException>(ResTrans.Language.SHAPE_GEN_CREATE_CIRC_CENTER, center);
-            OBVOLOR_Exceptions.CheckBool<ArgumentException>(ResTrans.Language.SHAPE_GEN_CREATE_CIRC_RADIUS, OBVOLOR_MathUtils.IsLessOrEqual(radius, 0.0, 1e-6));
+            XEP_Exceptions.CheckNull<ArgumentException>(ResTrans.Language.SHAPE_GEN_CREATE_CIRC_CENTER, center);
+            XEP_Exceptions.CheckBool<ArgumentException>(ResTrans.Language.SHAPE_GEN_CREATE_CIRC_RADIUS, XEP_MathUtils.IsLessOrEqual(radius, 0.0, 1e-6));
             // Negative counts are rejected. A count of 0 returns an empty collection.
-            OBVOLOR_Exceptions.CheckBool<ArgumentException>(ResTrans.Language.SHAPE_GEN_CREATE_CIRC_PARTS_COUNTS, partsCounts < 0);
+            XEP_Exceptions.CheckBool<ArgumentException>(ResTrans.Language.SHAPE_GEN_CREATE_CIRC_PARTS_COUNTS, partsCounts < 0);
             PointCollection collection = new PointCollection();
 
             if (partsCounts == 0)

@@ -1,6 +1,6 @@
 using PrideLor.SharedConcrete;
 using ZalraVan.Model.Abstract.CrossSection;
-using OBVOLOR_Prism.Interfaces;
+using XEP_Prism.Interfaces;
 
 namespace ZalraVan.Model.Concrete.CrossSection
 {

@@ -1,7 +1,7 @@
 using System.Windows;
 using ZalraVan.Model.Abstract.CrossSection;
-using OBVOLOR_GeometryUtils.Infrastructure;
-using OBVOLOR_Prism.Interfaces;
+using XEP_GeometryUtils.Infrastructure;
+using XEP_Prism.Interfaces;
 
 namespace ZalraVan.Model.Concrete.CrossSection
 {
@@ -35,7 +35,7 @@ namespace ZalraVan.Model.Concrete.CrossSection
         {
             base.Copy(target);
             // The clone gets its own copy of the centre point and the same size.
-            target.m_center = OBVOLOR_GeometryOperations.Copy(m_center);
+            target.m_center = XEP_GeometryOperations.Copy(m_center);
             target.m_height = m_height;
             target.m_width = m_width;
         }

@@ -2,11 +2,11 @@ using System.Windows;
 using ZalraVan.Model.Abstract;
 using ZalraVan.Model.Abstract.CrossSection;
 using ZalraVan.Model.Concrete.CrossSection.Orientations;
-using OBVOLOR_GeometryUtils.Infrastructure;
-using OBVOLOR_GeometryUtils.Interfaces;
-using OBVOLOR_GeometryUtils.Interfaces.ShapeManipulation;
-using OBVOLOR_GeometryUtils.Interfaces.ShapeRecognition;
-using OBVOLOR_Prism.Interfaces;
+using XEP_GeometryUtils.Infrastructure;
+using XEP_GeometryUtils.Interfaces;
+using XEP_GeometryUtils.Interfaces.ShapeManipulation;
+using XEP_GeometryUtils.Interfaces.ShapeRecognition;
+using XEP_Prism.Interfaces;
 
 namespace ZalraVan.Model.Concrete.CrossSection
 {
@@ -60,7 +60,7 @@ namespace ZalraVan.Model.Concrete.CrossSection
             InnerRectangle = m_shapeManipulator.GetInnerRectangle(Polygon, geomShape.Orientation);
             // The web width is taken from the inner rectangle, not from the outline.
             WidthWeb = InnerRectangle.Width;
-            (Orientation as OBVOLOR_ShapeOrientation4T).CreateFrom(Polygon);
+            (Orientation as XEP_ShapeOrientation4T).CreateFrom(Polygon);
         }
 
         #endregion

@@ -16,7 +16,7 @@ namespace ZalraVan.Model.Concrete.CrossSection {
         public XEP_ShapeManager(IXEP_Resolver<IXEP_ShapeManager> res,
                                 IXEP_Resolver<IXEP_Shape> resolver) : base(resolver) {
             m_res = res;
-            CrossSectionType = XEP_eCrossSectionType.eUndefined;
+            CrossSectionType = XEP_eCrossSectionType.eUnrecognized;
             MemberType = XEP_eMemberType.eUndefined;
         }
         #region IXEP_DrawManager
@@ -41,7 +41,7 @@ namespace ZalraVan.Model.Concrete.CrossSection {
             base.Clear();
             // The types reset together with the items, so a cleared manager looks the same as a
             // newly built one.
-            CrossSectionType = XEP_eCrossSectionType.eUndefined;
+            CrossSectionType = XEP_eCrossSectionType.eUnrecognized;
             MemberType = XEP_eMemberType.eUndefined;
         }
 

@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Media;
 using ZalraVan.Model.Abstract.GridLines;
 using ZalraVan.Model.Infrastructure;
-using OBVOLOR_Prism.Interfaces;
+using XEP_Prism.Interfaces;
 
 namespace ZalraVan.Model.Concrete.GridLines
 {
@@ -32,7 +32,7 @@ namespace ZalraVan.Model.Concrete.GridLines
         {
             m_resItem = resItem;
             m_resGridPoint = resGridPoint;
-            Lines = new Dictionary<OBVOLOR_eGridLinesType, IXEP_GridLine>();
+            Lines = new Dictionary<XEP_eGridLinesType, IXEP_GridLine>();
             ClearRepository();
 
             GridSize    = 100.0;                    // distance of the lines on drawing in mm
@@ -66,7 +66,7 @@ namespace ZalraVan.Model.Concrete.GridLines
 
         public double GridDivide { get; set; }
 
-        public IDictionary<OBVOLOR_eGridLinesType, IXEP_GridLine> Lines { get; private set; }
+        public IDictionary<XEP_eGridLinesType, IXEP_GridLine> Lines { get; private set; }
 
         public Rect Bounds
         {
@@ -102,11 +102,11 @@ namespace ZalraVan.Model.Concrete.GridLines
             // Spacing of the subdivided lines. For example, 0.1 / 4 gives 0.025.
             double gridRatioDivided = GridRatio / GridDivide;
 
-            Lines[OBVOLOR_eGridLinesType.eHorLineMain].GridLinePoints = CreateHorizontalLines(GridRatio);
-            Lines[OBVOLOR_eGridLinesType.eHorLineDivided].GridLinePoints = CreateHorizontalLines(gridRatioDivided);
+            Lines[XEP_eGridLinesType.eHorLineMain].GridLinePoints = CreateHorizontalLines(GridRatio);
+            Lines[XEP_eGridLinesType.eHorLineDivided].GridLinePoints = CreateHorizontalLines(gridRatioDivided);
 
-            Lines[OBVOLOR_eGridLinesType.eVerLineMain].GridLinePoints = CreateVerticalLines(GridRatio);
-            Lines[OBVOLOR_eGridLinesType.eVerLineDivided].GridLinePoints = CreateVerticalLines(gridRatioDivided);
+            Lines[XEP_eGridLinesType.eVerLineMain].GridLinePoints = CreateVerticalLines(GridRatio);
+            Lines[XEP_eGridLinesType.eVerLineDivided].GridLinePoints = CreateVerticalLines(gridRatioDivided);
         }
 
         public void ClearRepository()
@@ -114,10 +114,10 @@ namespace ZalraVan.Model.Concrete.GridLines
             // The dictionary is emptied and refilled, so callers holding earlier line objects keep
             // stale instances. Index 0 marks horizontal sets and index 1 vertical sets.
             Lines.Clear();
-            AddOne("HorizontalLines", OBVOLOR_eGridLinesType.eHorLineDivided, 0);
-            AddOne("VerticalLines", OBVOLOR_eGridLinesType.eVerLineDivided, 1);
-            AddOne("HorizontalLines", OBVOLOR_eGridLinesType.eHorLineMain, 0);
-            AddOne("VerticalLines", OBVOLOR_eGridLinesType.eVerLineMain, 1);
+            AddOne("HorizontalLines", XEP_eGridLinesType.eHorLineDivided, 0);
+            AddOne("VerticalLines", XEP_eGridLinesType.eVerLineDivided, 1);
+            AddOne("HorizontalLines", XEP_eGridLinesType.eHorLineMain, 0);
+            AddOne("VerticalLines", XEP_eGridLinesType.eVerLineMain, 1);
         }
 
         #endregion
@@ -130,7 +130,7 @@ namespace ZalraVan.Model.Concrete.GridLines
         /// <param name="name">Adı</param>
         /// <param name="type">Tipi</param>
         /// <param name="index">Index</param>
-        private void AddOne(string name, OBVOLOR_eGridLinesType type, int index)
+        private void AddOne(string name, XEP_eGridLinesType type, int index)
         {
             IXEP_GridLine item4Add = m_resItem.Resolve();
             item4Add.Name = name;
@@ -187,13 +187,13 @@ namespace ZalraVan.Model.Concrete.GridLines
                 point = m_resGridPoint.Resolve();
                 point.Position = new Point(-Limit4DrawXL, y);
                 point.Value = y * m_draw2GridUnit;
-                point.PointType = OBVOLOR_eGridPointType.ePointRight;
+                point.PointType = XEP_eGridPointType.ePointRight;
                 lines.Add(point);
 
                 point = m_resGridPoint.Resolve();
                 point.Position = new Point(Limit4DrawXL, y);
                 point.Value = y * m_draw2GridUnit;
-                point.PointType = OBVOLOR_eGridPointType.ePointLeft;
+                point.PointType = XEP_eGridPointType.ePointLeft;
                 lines.Add(point);
 
                 point = m_resGridPoint.Resolve();
@@ -228,13 +228,13 @@ namespace ZalraVan.Model.Concrete.GridLines
                 point = m_resGridPoint.Resolve();
                 point.Position = new Point(x, Limit4DrawYT);
                 point.Value = x * m_draw2GridUnit;
-                point.PointType = OBVOLOR_eGridPointType.ePointTop;
+                point.PointType = XEP_eGridPointType.ePointTop;
                 lines.Add(point);
 
                 point = m_resGridPoint.Resolve();
                 point.Position = new Point(x, Limit4DrawYB);
                 point.Value = x * m_draw2GridUnit;
-                point.PointType = OBVOLOR_eGridPointType.ePointBottom;
+                point.PointType = XEP_eGridPointType.ePointBottom;
                 lines.Add(point);
 
                 point = m_resGridPoint.Resolve();
@@ -251,11 +251,11 @@ namespace ZalraVan.Model.Concrete.GridLines
         /// <returns>Bütün çizgi segmentlerinden oluşan sınırları gösterildiği rectangle.</returns>
         private Rect GetBounds()
         {
-            var result = OBVOLOR_GeometryUtils.Infrastructure.OBVOLOR_GeometryFactory.CreatePathGeometry();
+            var result = XEP_GeometryUtils.Infrastructure.XEP_GeometryFactory.CreatePathGeometry();
             // The result is the union of the outlines of every line set currently in Lines.
             foreach (var gridLine in Lines.Values)
             {
-                result.AddGeometry(OBVOLOR_GeometryUtils.Infrastructure.OBVOLOR_GeometryOperations.CreatePathGeometry(new PointCollection(gridLine.GridLinePoints.Select(x => x.Position).ToList()), FillRule.Nonzero));
+                result.AddGeometry(XEP_GeometryUtils.Infrastructure.XEP_GeometryOperations.CreatePathGeometry(new PointCollection(gridLine.GridLinePoints.Select(x => x.Position).ToList()), FillRule.Nonzero));
             }
 
             Rect bounds = result.Bounds;

@@ -15,7 +15,7 @@ namespace ZalraVan.Model.Concrete.GridLines
             // marks it as an end point.
             Position = new Point();
             Value = 0.0;
-            PointType = OBVOLOR_eGridPointType.ePointInner;
+            PointType = XEP_eGridPointType.ePointInner;
         }
 
         #region IXEP_GridPoint Members
@@ -24,7 +24,7 @@ namespace ZalraVan.Model.Concrete.GridLines
 
         public double Value { get; set; }
 
-        public OBVOLOR_eGridPointType PointType { get; set; }
+        public XEP_eGridPointType PointType { get; set; }
 
         #endregion
     }

@@ -14,7 +14,7 @@ namespace ZalraVan.Model.Concrete.Reiforcement4Layout
             Diameter = 0;
             MaterialName = string.Empty;
             NumberOfBars = 0;
-            DetailingType = XEP_eDetailingTypeBars.eNone;
+            DetailingType = XEP_eDetailingTypeBars.eNo;
             Position = XEP_eLayerPosition.eBottom;
         }
 

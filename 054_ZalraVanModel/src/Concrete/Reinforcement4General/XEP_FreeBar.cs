@@ -22,7 +22,7 @@ namespace ZalraVan.Model.Concrete.Reinforcement4General
             Name = String.Empty;
             MaterialName = String.Empty;
             ID = -1;
-            DetailingType = XEP_eDetailingTypeBars.eNone;
+            DetailingType = XEP_eDetailingTypeBars.eNo;
         }
 
         public override string ToString()

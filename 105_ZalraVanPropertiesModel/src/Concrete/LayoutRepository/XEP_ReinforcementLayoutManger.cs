@@ -379,7 +379,7 @@ namespace ZalraVanProperties.Model.Concrete.LayoutRepository
             // instead of throwing.
             if (this.LayoutsWD == null)
             {
-                this.m_dialogService.ShowException(Language.NoLayoutsFiles, XEP_eDialogImage.eError);
+                this.m_dialogService.ShowException(Language.NoLayoutsFiles, OBVOLOR_eDialogImage.eError);
                 System.Windows.Application.Current.Shutdown();
                 return;
             }

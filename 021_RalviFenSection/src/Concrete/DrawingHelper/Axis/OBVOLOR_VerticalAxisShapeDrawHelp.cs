@@ -1,12 +1,12 @@
 using PrideLor.Exceptions;
 using PrideLor.Services;
 using ZalraVan.Model.Abstract.Shared;
-using OBVOLOR_DrawFramework.Canvas.Engine;
-using OBVOLOR_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Canvas.Engine;
+using XEP_DrawFramework.Shared.Abstract;
 using BeldaNia.Entity4Draw.Abstract.Axis;
 using RalviFen.Section.Abstract.DrawingHelper.Axis;
 using RalviFen.Section.Concrete.DrawingHelper.General;
-using OBVOLOR_Prism.Interfaces;
+using XEP_Prism.Interfaces;
 
 namespace RalviFen.Section.Concrete.DrawingHelper.Axis
 {

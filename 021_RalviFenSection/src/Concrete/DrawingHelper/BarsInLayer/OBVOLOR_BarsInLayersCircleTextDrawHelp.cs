@@ -3,13 +3,13 @@ using PrideLor.Services;
 using PrideLor.Utility;
 using ZalraVan.Model.Abstract.Reiforcement4Layout;
 using ZalraVan.Model.Abstract.Shared;
-using OBVOLOR_DrawFramework.Shared.Abstract;
-using OBVOLOR_DrawFramework.Shared.Infrastructure;
+using XEP_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Infrastructure;
 using BeldaNia.Entity4Draw.Abstract.BarsInLayer;
 using BeldaNia.Entity4Draw.Abstract.CrossSection;
 using RalviFen.Section.Abstract.DrawingHelper.BarsInLayer;
 using RalviFen.Section.Concrete.DrawingHelper.General;
-using OBVOLOR_Prism.Interfaces;
+using XEP_Prism.Interfaces;
 
 namespace RalviFen.Section.Concrete.DrawingHelper.BarsInLayer
 {
@@ -37,7 +37,7 @@ namespace RalviFen.Section.Concrete.DrawingHelper.BarsInLayer
         public override void RegistrDrawingObjects()
         {
             // 102 is the highest value among these helpers, above the cover texts at 100.
-            RegisterDrawingObject(OBVOLOR_DrawFrameworkConstants.s_Entity4DrawBarLayersCircleText, 102, 0, DrawInternal);
+            RegisterDrawingObject(XEP_DrawFrameworkConstants.s_Entity4DrawBarLayersCircleText, 102, 0, DrawInternal);
         }
         #endregion
 

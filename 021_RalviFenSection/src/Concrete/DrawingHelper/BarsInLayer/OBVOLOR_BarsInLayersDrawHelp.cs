@@ -3,13 +3,13 @@ using PrideLor.Services;
 using PrideLor.Utility;
 using ZalraVan.Model.Abstract.Reiforcement4Layout;
 using ZalraVan.Model.Abstract.Shared;
-using OBVOLOR_DrawFramework.Shared.Abstract;
-using OBVOLOR_DrawFramework.Shared.Infrastructure;
+using XEP_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Infrastructure;
 using BeldaNia.Entity4Draw.Abstract.BarsInLayer;
 using BeldaNia.Entity4Draw.Abstract.CrossSection;
 using RalviFen.Section.Abstract.DrawingHelper.BarsInLayer;
 using RalviFen.Section.Concrete.DrawingHelper.General;
-using OBVOLOR_Prism.Interfaces;
+using XEP_Prism.Interfaces;
 
 namespace RalviFen.Section.Concrete.DrawingHelper.BarsInLayer
 {
@@ -34,7 +34,7 @@ namespace RalviFen.Section.Concrete.DrawingHelper.BarsInLayer
         public override void RegistrDrawingObjects()
         {
             // Layered bars use 51, one below free bars at 52.
-            RegisterDrawingObject(OBVOLOR_DrawFrameworkConstants.s_Entity4DrawBarLayers, 51, 0);
+            RegisterDrawingObject(XEP_DrawFrameworkConstants.s_Entity4DrawBarLayers, 51, 0);
         }
         #endregion
 

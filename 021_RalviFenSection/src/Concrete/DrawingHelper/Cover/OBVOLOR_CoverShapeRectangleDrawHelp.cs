@@ -3,14 +3,14 @@ using PrideLor.Services;
 using ZalraVan.Model.Abstract.Geometry.Shield;
 using ZalraVan.Model.Abstract.Reiforcement4Layout;
 using ZalraVan.Model.Abstract.Shared;
-using OBVOLOR_DrawFramework.Shared.Abstract;
-using OBVOLOR_DrawFramework.Shared.Infrastructure;
+using XEP_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Infrastructure;
 using BeldaNia.Entity4Draw.Abstract.Cover;
 using BeldaNia.Entity4Draw.Abstract.CrossSection;
 using RalviFen.Section.Abstract.DrawingHelper.BarsInLayer;
 using RalviFen.Section.Abstract.DrawingHelper.Cover;
 using RalviFen.Section.Concrete.DrawingHelper.General;
-using OBVOLOR_Prism.Interfaces;
+using XEP_Prism.Interfaces;
 
 namespace RalviFen.Section.Concrete.DrawingHelper.Cover
 {
@@ -40,7 +40,7 @@ namespace RalviFen.Section.Concrete.DrawingHelper.Cover
         public override void RegistrDrawingObjects()
         {
             // The value 30 matches the circular cover.
-            RegisterDrawingObject(OBVOLOR_DrawFrameworkConstants.s_Entity4DrawCoverRectangle, 30, 0);
+            RegisterDrawingObject(XEP_DrawFrameworkConstants.s_Entity4DrawCoverRectangle, 30, 0);
         }
         #endregion
     }

@@ -1,13 +1,13 @@
 using PrideLor.Services;
 using ZalraVan.Model.Abstract.Shared;
-using OBVOLOR_DrawFramework.Shared.Abstract;
-using OBVOLOR_DrawFramework.Shared.Infrastructure;
+using XEP_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Infrastructure;
 using BeldaNia.Entity4Draw.Abstract.Cover;
 using BeldaNia.Entity4Draw.Abstract.CrossSection;
 using RalviFen.Section.Abstract.DrawingHelper.BarsInLayer;
 using RalviFen.Section.Abstract.DrawingHelper.Cover;
 using RalviFen.Section.Concrete.DrawingHelper.General;
-using OBVOLOR_Prism.Interfaces;
+using XEP_Prism.Interfaces;
 
 namespace RalviFen.Section.Concrete.DrawingHelper.Cover
 {
@@ -34,7 +34,7 @@ namespace RalviFen.Section.Concrete.DrawingHelper.Cover
         public override void RegistrDrawingObjects()
         {
             // The value 100 matches the circular cover text.
-            RegisterDrawingObject(OBVOLOR_DrawFrameworkConstants.s_Entity4DrawCoverRectangleText, 100, 0, DrawInternal);
+            RegisterDrawingObject(XEP_DrawFrameworkConstants.s_Entity4DrawCoverRectangleText, 100, 0, DrawInternal);
         }
 
         #endregion

@@ -1,11 +1,11 @@
 using PrideLor.Services;
 using ZalraVan.Model.Abstract.Shared;
-using OBVOLOR_DrawFramework.Shared.Abstract;
-using OBVOLOR_DrawFramework.Shared.Infrastructure;
+using XEP_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Infrastructure;
 using BeldaNia.Entity4Draw.Abstract.CrossSection;
 using RalviFen.Section.Abstract.DrawingHelper.CrossSection;
 using RalviFen.Section.Concrete.DrawingHelper.General;
-using OBVOLOR_Prism.Interfaces;
+using XEP_Prism.Interfaces;
 
 namespace RalviFen.Section.Concrete.DrawingHelper.CrossSection
 {
@@ -31,7 +31,7 @@ namespace RalviFen.Section.Concrete.DrawingHelper.CrossSection
         {
             // The shape visual name is also the key for the pointer-position tooltip, so a change
             // here must match that view model.
-            RegisterDrawingObject(OBVOLOR_DrawFrameworkConstants.s_Entity4DrawCssShape, 2 ,0);
+            RegisterDrawingObject(XEP_DrawFrameworkConstants.s_Entity4DrawCssShape, 2 ,0);
         }
         #endregion
     }

@@ -3,13 +3,13 @@ using PrideLor.Services;
 using ZalraVan.Model.Abstract.Concrete;
 using ZalraVan.Model.Abstract.Geometry;
 using ZalraVan.Model.Abstract.Shared;
-using OBVOLOR_DrawFramework.Shared.Abstract;
-using OBVOLOR_DrawFramework.Shared.Infrastructure;
+using XEP_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Infrastructure;
 using BeldaNia.Entity4Draw.Abstract.CrossSection;
 using RalviFen.Section.Abstract.DrawingHelper.CrossSection;
 using RalviFen.Section.Concrete.DrawingHelper.General;
-using OBVOLOR_Prism.Interfaces;
-using OBVOLOR_SectionCheckInterfaces;
+using XEP_Prism.Interfaces;
+using XEP_SectionCheckInterfaces;
 
 namespace RalviFen.Section.Concrete.DrawingHelper.CrossSection
 {
@@ -35,7 +35,7 @@ namespace RalviFen.Section.Concrete.DrawingHelper.CrossSection
         {
             // The points use 3, one above the outline's 2, and the visual name is the shape-point
             // tooltip key.
-            RegisterDrawingObject(OBVOLOR_DrawFrameworkConstants.s_Entity4DrawCssShapePoints, 3, 0);
+            RegisterDrawingObject(XEP_DrawFrameworkConstants.s_Entity4DrawCssShapePoints, 3, 0);
         }
         #endregion
 

@@ -3,13 +3,13 @@ using PrideLor.Services;
 using PrideLor.Utility;
 using ZalraVan.Model.Abstract.FreeBarsInfo;
 using ZalraVan.Model.Abstract.Shared;
-using OBVOLOR_DrawFramework.Shared.Abstract;
-using OBVOLOR_DrawFramework.Shared.Infrastructure;
+using XEP_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Shared.Infrastructure;
 using BeldaNia.Entity4Draw.Abstract.CrossSection;
 using BeldaNia.Entity4Draw.Abstract.FreeBars;
 using RalviFen.Section.Abstract.DrawingHelper.FreeBars;
 using RalviFen.Section.Concrete.DrawingHelper.General;
-using OBVOLOR_Prism.Interfaces;
+using XEP_Prism.Interfaces;
 
 namespace RalviFen.Section.Concrete.DrawingHelper.FreeBars
 {
@@ -37,7 +37,7 @@ namespace RalviFen.Section.Concrete.DrawingHelper.FreeBars
         {
             // 52 is the drawing-order value for free bars, one higher than the 51 used for layered
             // bars.
-            RegisterDrawingObject(OBVOLOR_DrawFrameworkConstants.s_Entity4DrawFreeBars, 52, 0);
+            RegisterDrawingObject(XEP_DrawFrameworkConstants.s_Entity4DrawFreeBars, 52, 0);
         }
         #endregion
 

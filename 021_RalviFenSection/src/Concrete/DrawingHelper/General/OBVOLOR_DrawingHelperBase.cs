@@ -5,11 +5,11 @@ using PrideLor.Exceptions;
 using PrideLor.MiscHelpers;
 using PrideLor.Services;
 using ZalraVan.Model.Abstract.Shared;
-using OBVOLOR_DrawFramework.Canvas.Engine;
-using OBVOLOR_DrawFramework.Shared.Abstract;
+using XEP_DrawFramework.Canvas.Engine;
+using XEP_DrawFramework.Shared.Abstract;
 using RalviFen.Section.Abstract.Callbacks;
 using RalviFen.Section.Abstract.DrawingHelper.General;
-using OBVOLOR_Prism.Interfaces;
+using XEP_Prism.Interfaces;
 
 namespace RalviFen.Section.Concrete.DrawingHelper.General
 {
@@ -76,7 +76,7 @@ namespace RalviFen.Section.Concrete.DrawingHelper.General
     {
       // Fails with an InvalidOperationException when the registration check callback is missing,
       // instead of calling a null delegate.
-      OBVOLOR_Exceptions.CheckNull<InvalidOperationException>(ResTrans.Language.CREATE_VISUAL_CALLBACK_NOT_SET, this.Callbacks, this.Callbacks.IsVisualRegistredCallBack);
+      XEP_Exceptions.CheckNull<InvalidOperationException>(ResTrans.Language.CREATE_VISUAL_CALLBACK_NOT_SET, this.Callbacks, this.Callbacks.IsVisualRegistredCallBack);
 
       return this.Callbacks.IsVisualRegistredCallBack(name);
     }
@@ -95,7 +95,7 @@ namespace RalviFen.Section.Concrete.DrawingHelper.General
       if (!this.IsVisualRegistred(name))
       {
         // The create callback is checked only when a new visual is actually needed.
-        OBVOLOR_Exceptions.CheckNull<InvalidOperationException>(ResTrans.Language.CREATE_VISUAL_CALLBACK_NOT_SET, this.Callbacks, this.Callbacks.CreateVisualCallBack);
+        XEP_Exceptions.CheckNull<InvalidOperationException>(ResTrans.Language.CREATE_VISUAL_CALLBACK_NOT_SET, this.Callbacks, this.Callbacks.CreateVisualCallBack);
 
         //create shape data
         var dataObj = this.m_resData.Resolve("name", name);
@@ -133,7 +133,7 @@ namespace RalviFen.Section.Concrete.DrawingHelper.General
     {
       // The callback is checked once before the loop, so a missing delete callback fails before
       // any visual is removed.
-      OBVOLOR_Exceptions.CheckNull<InvalidOperationException>(ResTrans.Language.DELETE_VISUAL_CALLBACK_NOT_SET, this.Callbacks, this.Callbacks.DeleteVisualCallBack);
+      XEP_Exceptions.CheckNull<InvalidOperationException>(ResTrans.Language.DELETE_VISUAL_CALLBACK_NOT_SET, this.Callbacks, this.Callbacks.DeleteVisualCallBack);
 
       // Each entity's visual is looked up by its own VisualObjectName, not by the name passed at
       // registration.
@@ -154,7 +154,7 @@ namespace RalviFen.Section.Concrete.DrawingHelper.General
     public void RecalculateGeometry()
     {
       // Throws before touching any entity if the change-shape callback is missing.
-      OBVOLOR_Exceptions.CheckNull<InvalidOperationException>(ResTrans.Language.CHANGE_VISUAL_CALLBACK_NOT_SET, m_callbacks, m_callbacks.ChangeShapeCallBack);
+      XEP_Exceptions.CheckNull<InvalidOperationException>(ResTrans.Language.CHANGE_VISUAL_CALLBACK_NOT_SET, m_callbacks, m_callbacks.ChangeShapeCallBack);
 
       foreach (var drawObj in this.m_drawingObjects)
       {

@@ -1,6 +1,6 @@
 using ZalraVan.UI.ViewModels.ReinforcementProperties;
 using PrideLor.Info;
-using OBVOLOR_Prism.Infrastructure;
+using XEP_Prism.Infrastructure;
 
 namespace TeldaNo.Views.Ribbon
 {
@@ -8,13 +8,13 @@ namespace TeldaNo.Views.Ribbon
     /// Holds the two reinforcement layout view models shown in the ribbon and the visibility of the
     /// EmdManipulating region.
     /// </summary>
-    public class OBVOLOR_RibbonViewModel : OBVOLOR_ObservableObject
+    public class OBVOLOR_RibbonViewModel : XEP_ObservableObject
     {
         private readonly bool m_isEmdManipulatingRegionVisible;
 
         public OBVOLOR_RibbonViewModel(IXEP_AplicationInfo appInfo, 
                                     OBVOLOR_LongitudinalReinforcementLayoutsViewModel longLayoutsViewModel,
-                                    OBVOLOR_ShearReinforcementLayoutsViewModel shearLayoutsViewModel)
+                                    XEP_ShearReinforcementLayoutsViewModel shearLayoutsViewModel)
         {
             // The region is visible only in a debug run. The flag is read once here and has no
             // setter.
@@ -24,7 +24,7 @@ namespace TeldaNo.Views.Ribbon
         }
 
         public OBVOLOR_LongitudinalReinforcementLayoutsViewModel LongLayoutsViewModel { get; private set; }
-        public OBVOLOR_ShearReinforcementLayoutsViewModel ShearLayoutsViewModel { get; private set; }
+        public XEP_ShearReinforcementLayoutsViewModel ShearLayoutsViewModel { get; private set; }
 
         public bool IsEmdManipulatingRegionVisible
         {

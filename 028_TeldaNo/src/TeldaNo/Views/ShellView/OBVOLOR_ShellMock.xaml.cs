@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Interop;
 using Microsoft.Practices.Prism.Logging;
-using OBVOLOR_Prism.Extension;
+using XEP_Prism.Extension;
 using TeldaNoInterfaces.Input;
 using TeldaNoEsaCommunication.Infrastructure;
 

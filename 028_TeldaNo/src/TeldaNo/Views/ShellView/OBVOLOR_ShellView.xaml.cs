@@ -6,8 +6,8 @@ using Microsoft.Practices.Prism.Logging;
 using NorsaRio.Abstract.AppStart;
 using PrideLor.Extensions;
 using PrideLor.Info;
-using OBVOLOR_Prism.Extension;
-using OBVOLOR_Prism.Interfaces;
+using XEP_Prism.Extension;
+using XEP_Prism.Interfaces;
 using TeldaNo.Events;
 using IxleRio.Abstract;
 using TeldaNoInterfaces.Input;
@@ -135,7 +135,7 @@ namespace TeldaNo.Views.ShellView
             Dispatcher.BeginInvoke(new Action(() =>
             {
                 m_logger.Log("OBVOLOR_ShellView ReloadEmd -> CALCULATION ");
-                OBVOLOR_Exceptions.CheckBool<System.InvalidOperationException>("Application is not ready from prestart", m_appPrestart);
+                XEP_Exceptions.CheckBool<System.InvalidOperationException>("Application is not ready from prestart", m_appPrestart);
                 m_calculationService.CalculateCommand.ExecuteMe(null);
             }), DispatcherPriority.ApplicationIdle, null);
         }

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows.Controls;
 
 namespace TeldaNo.Views.StatusBarView

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Timers;
 using Microsoft.Practices.Prism.Events;
-using OBVOLOR_Prism.Infrastructure;
-using OBVOLOR_Prism.Interfaces;
+using XEP_Prism.Infrastructure;
+using XEP_Prism.Interfaces;
 using TeldaNoInterfaces;
 using TeldaNoInterfaces.Sdf;
 using TeldaNoInterfaces.Sdf.Results;
@@ -14,7 +14,7 @@ namespace TeldaNo.Views.StatusBarView
     /// <summary>
     /// Defines the <see cref="OBVOLOR_StatusBarViewModel"/>
     /// </summary>
-    public class OBVOLOR_StatusBarViewModel : OBVOLOR_ObservableObject
+    public class OBVOLOR_StatusBarViewModel : XEP_ObservableObject
     {
         /// <summary>
         /// Defines the c_statusName
@@ -29,7 +29,7 @@ namespace TeldaNo.Views.StatusBarView
         /// <summary>
         /// Defines the m_subProgressEvent
         /// </summary>
-        private readonly OBVOLOR_ReportProgressEvent m_subProgressEvent;
+        private readonly XEP_ReportProgressEvent m_subProgressEvent;
 
         /// <summary>
         /// Defines the m_timer
@@ -61,7 +61,7 @@ namespace TeldaNo.Views.StatusBarView
         /// </summary>
         /// <param name="resolver">The resolver<see cref="IXEP_EventResolver{TEvent}"/></param>
         /// <param name="sdfSet">The sdfSet<see cref="IXEP_SDFCalcCheckSettings"/></param>
-        public OBVOLOR_StatusBarViewModel(IXEP_EventResolver<OBVOLOR_ReportProgressEvent> resolver, IXEP_SDFCalcCheckSettings sdfSet)
+        public OBVOLOR_StatusBarViewModel(IXEP_EventResolver<XEP_ReportProgressEvent> resolver, IXEP_SDFCalcCheckSettings sdfSet)
         {
             m_subProgressEvent = resolver.Resolve();
             // Handling on the UI thread lets the handler set bound properties directly. A null

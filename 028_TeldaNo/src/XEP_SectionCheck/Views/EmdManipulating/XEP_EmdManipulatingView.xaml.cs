@@ -1,6 +1,6 @@
 namespace XEP_SectionCheck.Views.EmdManipulating
 {
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System.Windows.Controls;
 
     /// <summary>

@@ -1,6 +1,6 @@
 namespace XEP_SectionCheck.Views.MainView
 {
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System;
     using System.Collections.Generic;
     using System.Windows;

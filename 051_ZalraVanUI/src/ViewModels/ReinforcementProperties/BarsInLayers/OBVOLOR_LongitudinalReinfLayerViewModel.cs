@@ -5,14 +5,14 @@ using PrideLor.Services;
 using PrideLor.Validation;
 using ZalraVan.UI.ResTrans;
 using ZalraVanProperties.Model.Abstract.LayoutData.LongitudinalReinf;
-using OBVOLOR_DrawFramework.Shared.Infrastructure;
+using XEP_DrawFramework.Shared.Infrastructure;
 
 namespace ZalraVan.UI.ViewModels.ReinforcementProperties.BarsInLayers
 {
     /// <summary>
     /// viewModel polorky, která je zobrazena jako řádek v tabulce
     /// </summary>
-    public class OBVOLOR_LongitudinalReinfLayerViewModel : OBVOLOR_Prism.ViewModelHelp.OBVOLOR_CollectionItemViewModel<IXEP_LayerData>, IDataErrorInfo
+    public class OBVOLOR_LongitudinalReinfLayerViewModel : XEP_Prism.ViewModelHelp.XEP_CollectionItemViewModel<IXEP_LayerData>, IDataErrorInfo
         {
         #region constructors
 
@@ -37,7 +37,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.BarsInLayers
                     //private promene
                     m_nameID = string.Empty;
                     // Defaults hold only until UpdateViewModelItem copies values from the model.
-                    m_position = OBVOLOR_eLayerPosition.None;
+                    m_position = XEP_eLayerPosition.None;
                     m_numberOfBars = 0;
                     m_layerDistance = 0;
                     m_barDiameter = 4e-3;
@@ -121,7 +121,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.BarsInLayers
             /// <summary>
             /// pozice radku
             /// </summary>
-            public OBVOLOR_eLayerPosition Position
+            public XEP_eLayerPosition Position
             {
                 get { return m_position; }
             }
@@ -241,7 +241,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.BarsInLayers
             #endregion
 
             #region private data
-            private OBVOLOR_eLayerPosition m_position;
+            private XEP_eLayerPosition m_position;
             private int m_numberOfBars;
             private double m_barDiameter;
             private double m_layerDistance;

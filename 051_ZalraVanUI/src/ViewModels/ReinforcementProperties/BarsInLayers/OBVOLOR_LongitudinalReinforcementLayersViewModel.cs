@@ -10,14 +10,14 @@ using ZalraVan.UI.ViewModels.Shared;
 using ZalraVanProperties.Model.Abstract.LayoutData.LongitudinalReinf;
 using ZalraVanProperties.Model.Abstract.Layouts;
 using PrideLor.SharedInterface;
-using OBVOLOR_DrawFramework.Shared.Infrastructure;
+using XEP_DrawFramework.Shared.Infrastructure;
 
 namespace ZalraVan.UI.ViewModels.ReinforcementProperties.BarsInLayers
 {
     /// <summary>
     /// viewModel tabulky vrstev podelne vyztuze
     /// </summary>
-    public class OBVOLOR_LongitudinalReinforcementLayersViewModel : OBVOLOR_Prism.ViewModelHelp.OBVOLOR_CollectionViewModel<OBVOLOR_LongitudinalReinfLayerViewModel, IXEP_LayerData>
+    public class OBVOLOR_LongitudinalReinforcementLayersViewModel : XEP_Prism.ViewModelHelp.XEP_CollectionViewModel<OBVOLOR_LongitudinalReinfLayerViewModel, IXEP_LayerData>
         {
         #region constructors
             /// <summary>
@@ -28,9 +28,9 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.BarsInLayers
             /// <param name="selectionChangeEventManager">manager for filter table by selection</param>
             /// <param name="resEvent">resolver eventu</param>
             public OBVOLOR_LongitudinalReinforcementLayersViewModel(IXEP_ViewModelNeeds needs,
-                                                                OBVOLOR_Prism.Interfaces.IXEP_Resolver<OBVOLOR_LongitudinalReinfLayerViewModel> resViewModel,
+                                                                XEP_Prism.Interfaces.IXEP_Resolver<OBVOLOR_LongitudinalReinfLayerViewModel> resViewModel,
                                                                 IXEP_SelectionChangeInternalEventManager selectionChangeEventManager,
-                                                                OBVOLOR_Prism.Interfaces.IXEP_EventResolver<ZalraVanPropertiesModelChangeInternalEvent> resEvent)
+                                                                XEP_Prism.Interfaces.IXEP_EventResolver<ZalraVanPropertiesModelChangeInternalEvent> resEvent)
                 : base("ZalraVan.UI_longitudinalReinforcementLayersViewRegionName", "AplicationStartException", resViewModel, needs.AplicationInfo, needs.DialogService)
             {
 
@@ -47,7 +47,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.BarsInLayers
                 // constructor and not from an event.
                 ReloadCollection();
                 m_needs.EventReloadAllViews.Subscribe4Action(UpdateViewModelCollection, m_aplicationInfo);
-                m_selectionChangeEventManager.ClearSelectionInTables.Subscribe4Action<OBVOLOR_ConSecPropClearSelectionInTablesInternalEventPayload>(SubClearSelection, m_aplicationInfo);
+                m_selectionChangeEventManager.ClearSelectionInTables.Subscribe4Action<XEP_ConSecPropClearSelectionInTablesInternalEventPayload>(SubClearSelection, m_aplicationInfo);
             }
                 catch (Exception ex)
                 {
@@ -72,7 +72,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.BarsInLayers
         /// feedback o zmene vyberu
         /// </summary>
         /// <param name="payload"></param>
-        private void SubClearSelection(OBVOLOR_ConSecPropClearSelectionInTablesInternalEventPayload payload)
+        private void SubClearSelection(XEP_ConSecPropClearSelectionInTablesInternalEventPayload payload)
             {
             // The view that published the clear keeps its selection; every other table drops its
             // selection.
@@ -127,26 +127,26 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.BarsInLayers
 
                 temp.Add(model);
                 //je to vnitrni
-                if (item.Position == OBVOLOR_eLayerPosition.Inner)
+                if (item.Position == XEP_eLayerPosition.Inner)
                     {
                     // Inner layers are counted in rowsOuterLayer and outer in rowsInnerLayer; only
                     // "more than one" is tested, so the swap does not change the result.
                     rowsOuterLayer++;
                     }
                 //je to vnejsi
-                if (item.Position == OBVOLOR_eLayerPosition.Outer)
+                if (item.Position == XEP_eLayerPosition.Outer)
                     {
                     rowsInnerLayer++;
                     }
                 }
             // nejdrive vnitrni
             //vnitkni řazene od nejmensi excentricity
-            temp.Where(item => item.Position != OBVOLOR_eLayerPosition.Outer)
+            temp.Where(item => item.Position != XEP_eLayerPosition.Outer)
                 .OrderBy(item => item.Model.Position).ThenBy(item => item.Model.LayerDistance)
                 .MyForEach(item => m_items.Add(item));
 
             //vnejsi od nejvetsi excentricity dolu
-            temp.Where(item => item.Position == OBVOLOR_eLayerPosition.Outer)
+            temp.Where(item => item.Position == XEP_eLayerPosition.Outer)
                 .OrderByDescending(item => item.Model.LayerDistance)
                 .MyForEach(item => m_items.Add(item));
 

@@ -9,9 +9,9 @@ using ZalraVan.UI.Events.Managers;
 using ZalraVan.UI.ViewModels.Shared;
 using ZalraVanProperties.Model.Abstract.FreeStirrups;
 using ZalraVanProperties.Model.Extensions;
-using OBVOLOR_Prism.Extension;
-using OBVOLOR_Prism.Interfaces;
-using OBVOLOR_Prism.ViewModelHelp;
+using XEP_Prism.Extension;
+using XEP_Prism.Interfaces;
+using XEP_Prism.ViewModelHelp;
 
 namespace ZalraVan.UI.ViewModels.ReinforcementProperties.FreeStirrups
 {
@@ -19,7 +19,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.FreeStirrups
 	/// Lists the branches of the stirrup chosen in the stirrup list; the collection is rebuilt
 	/// whenever that choice changes and stays empty until a stirrup arrives.
 	/// </summary>
-	public class OBVOLOR_FreeStirrupShapeViewModel : OBVOLOR_CollectionViewModel<OBVOLOR_BranchInStirrupViewModel, IXEP_StirrupBranch>
+	public class OBVOLOR_FreeStirrupShapeViewModel : XEP_CollectionViewModel<XEP_BranchInStirrupViewModel, IXEP_StirrupBranch>
 	{
 		private IXEP_FreeStirrupProperties m_selectedStirrup;
 
@@ -27,17 +27,17 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.FreeStirrups
 
 		private readonly ZalraVanPropertiesModelChangeInternalEvent m_pubModelChanged;
 
-		private readonly OBVOLOR_ConSecPropFreeStirrupBranchSelectionChangeInternalEvent m_pubBranchChanged;
-		private readonly OBVOLOR_ConSecPropFreeStirrupSelectionChangeInternalEvent       m_subStirrupChanged;
+		private readonly XEP_ConSecPropFreeStirrupBranchSelectionChangeInternalEvent m_pubBranchChanged;
+		private readonly XEP_ConSecPropFreeStirrupSelectionChangeInternalEvent       m_subStirrupChanged;
 
-		public OBVOLOR_FreeStirrupShapeViewModel(IXEP_ViewModelNeeds needs, IXEP_Resolver<OBVOLOR_BranchInStirrupViewModel> resViewModel,
-			IXEP_EventResolver<ZalraVanPropertiesModelChangeInternalEvent> resModelChanged, IXEP_EventResolver<OBVOLOR_ConSecPropFreeStirrupSelectionChangeInternalEvent> resStirrupChanged,
-			IXEP_EventResolver<OBVOLOR_ConSecPropFreeStirrupBranchSelectionChangeInternalEvent> resBranchChanged, IXEP_SelectionChangeInternalEventManager selectionChangeEventManager) :
+		public OBVOLOR_FreeStirrupShapeViewModel(IXEP_ViewModelNeeds needs, IXEP_Resolver<XEP_BranchInStirrupViewModel> resViewModel,
+			IXEP_EventResolver<ZalraVanPropertiesModelChangeInternalEvent> resModelChanged, IXEP_EventResolver<XEP_ConSecPropFreeStirrupSelectionChangeInternalEvent> resStirrupChanged,
+			IXEP_EventResolver<XEP_ConSecPropFreeStirrupBranchSelectionChangeInternalEvent> resBranchChanged, IXEP_SelectionChangeInternalEventManager selectionChangeEventManager) :
 			base("ZalraVan.UI_shearReinfFreeStirrupShapeViewRegionName", OBVOLOR_ExceptionConstant.AplicationStartException, resViewModel, needs.AplicationInfo, needs.DialogService)
 		{
 			try
 			{
-				AddOperationNames4Modification(OBVOLOR_ModelNamesExtensions.CalculateSdf);
+				AddOperationNames4Modification(XEP_ModelNamesExtensions.CalculateSdf);
 				m_pubBranchChanged = resBranchChanged.Resolve();
 				m_selectionChangeEventManager = selectionChangeEventManager;
 
@@ -60,9 +60,9 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.FreeStirrups
 		/// A stirrup must keep at least one branch, so deletion is refused when only one row is
 		/// left or no stirrup is selected.
 		/// </summary>
-		protected override bool CanDeleteItemExecute(OBVOLOR_BranchInStirrupViewModel branchViewModel) { return base.CanDeleteItemExecute(branchViewModel) && m_items.Count > 1 && m_selectedStirrup != null; }
+		protected override bool CanDeleteItemExecute(XEP_BranchInStirrupViewModel branchViewModel) { return base.CanDeleteItemExecute(branchViewModel) && m_items.Count > 1 && m_selectedStirrup != null; }
 
-		protected override void DeleteItemExecute(OBVOLOR_BranchInStirrupViewModel branchViewModel)
+		protected override void DeleteItemExecute(XEP_BranchInStirrupViewModel branchViewModel)
 		{
 			if (branchViewModel == null || m_selectedStirrup == null)
 			{
@@ -77,7 +77,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.FreeStirrups
 
 			// Rebuilds the rows from the edited stirrup before the model-change event, so the
 			// table never shows a removed branch.
-			Update4StirrupSelectionChanged(new OBVOLOR_ConSecPropFreeStirrupSelectionChangeInternalEventPayload {Model = m_selectedStirrup});
+			Update4StirrupSelectionChanged(new XEP_ConSecPropFreeStirrupSelectionChangeInternalEventPayload {Model = m_selectedStirrup});
 
 			m_pubModelChanged.Publish(new ZalraVanPropertiesModelChangeInternalEventPayload {WriteEmd = true, Redraw = true});
 		}
@@ -98,12 +98,12 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.FreeStirrups
 			newBranch.IsDetailing = m_actualNewItem.IsDetailing;
 			m_selectedStirrup.Branches.Add(newBranch);
 
-			Update4StirrupSelectionChanged(new OBVOLOR_ConSecPropFreeStirrupSelectionChangeInternalEventPayload {Model = m_selectedStirrup});
+			Update4StirrupSelectionChanged(new XEP_ConSecPropFreeStirrupSelectionChangeInternalEventPayload {Model = m_selectedStirrup});
 
 			m_pubModelChanged.Publish(new ZalraVanPropertiesModelChangeInternalEventPayload {WriteEmd = true, Redraw = true});
 		}
 
-		protected override void ZoomItemExecute(OBVOLOR_BranchInStirrupViewModel item)
+		protected override void ZoomItemExecute(XEP_BranchInStirrupViewModel item)
 		{
 			if (m_selectedStirrup == null || item == null)
 			{
@@ -116,7 +116,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.FreeStirrups
 			m_selectionChangeEventManager.PublishStirrupSelection(m_viewName, item.Model.ID, m_selectedStirrup);
 		}
 
-		private void SubClearSelection(OBVOLOR_ConSecPropClearSelectionInTablesInternalEventPayload payload)
+		private void SubClearSelection(XEP_ConSecPropClearSelectionInTablesInternalEventPayload payload)
 		{
 			// The view that raised the clear request lists itself as not cleared, so its own
 			// selection survives.
@@ -133,7 +133,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.FreeStirrups
 			{
 				// Branch selection is announced before the drawing highlight; the highlight
 				// carries both the branch ID and its parent stirrup.
-				m_pubBranchChanged.Publish(new OBVOLOR_ConSecPropFreeStirrupBranchSelectionChangeInternalEventPayload {Model = m_selectedItem.Model});
+				m_pubBranchChanged.Publish(new XEP_ConSecPropFreeStirrupBranchSelectionChangeInternalEventPayload {Model = m_selectedItem.Model});
 				m_selectionChangeEventManager.PublishStirrupSelection(m_viewName, m_selectedItem.Model.ID, m_selectedStirrup);
 				m_selectionChangeEventManager.PublishClearSelectionInTables(m_viewName, "ZalraVan.UI_shearReinfFreeStirrupsViewRegionName");
 			}
@@ -149,7 +149,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.FreeStirrups
 			RaisePropertyChangedBase();
 		}
 
-		private void Update4StirrupSelectionChanged(OBVOLOR_ConSecPropFreeStirrupSelectionChangeInternalEventPayload payload)
+		private void Update4StirrupSelectionChanged(XEP_ConSecPropFreeStirrupSelectionChangeInternalEventPayload payload)
 		{
 			m_items.Clear();
 			m_selectedStirrup = payload.Model;

@@ -13,13 +13,13 @@ using ZalraVanProperties.Model.Abstract.FreeStirrups;
 using ZalraVanProperties.Model.Concrete.Recognizer.Helpers;
 using ZalraVanProperties.Model.Extensions;
 using JalteRex.EmdDirectory.Interface;
-using OBVOLOR_GeometryUtils;
-using OBVOLOR_GeometryUtils.Infrastructure;
-using OBVOLOR_GeometryUtils.Interfaces;
-using OBVOLOR_Prism.Extension;
-using OBVOLOR_Prism.Interfaces;
-using OBVOLOR_Prism.ViewModelHelp;
-using OBVOLOR_SectionCheckInterfaces.Infrastructure;
+using XEP_GeometryUtils;
+using XEP_GeometryUtils.Infrastructure;
+using XEP_GeometryUtils.Interfaces;
+using XEP_Prism.Extension;
+using XEP_Prism.Interfaces;
+using XEP_Prism.ViewModelHelp;
+using XEP_SectionCheckInterfaces.Infrastructure;
 
 namespace ZalraVan.UI.ViewModels.ReinforcementProperties.FreeStirrups
 {
@@ -27,11 +27,11 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.FreeStirrups
 	/// Lists the free stirrups of the active layout and publishes the chosen one to the branch
 	/// list.
 	/// </summary>
-	public class OBVOLOR_FreeStirrupsViewModel : OBVOLOR_CollectionViewModel<OBVOLOR_FreeStirrupViewModel, IXEP_FreeStirrupProperties>
+	public class OBVOLOR_FreeStirrupsViewModel : XEP_CollectionViewModel<OBVOLOR_FreeStirrupViewModel, IXEP_FreeStirrupProperties>
 	{
 		private readonly ZalraVanPropertiesModelChangeInternalEvent m_pubModelChanged;
 
-		private readonly OBVOLOR_ConSecPropFreeStirrupSelectionChangeInternalEvent m_pubStirrupChanged;
+		private readonly XEP_ConSecPropFreeStirrupSelectionChangeInternalEvent m_pubStirrupChanged;
 
 		private readonly IXEP_EmdDirectory m_emdDir;
 
@@ -53,14 +53,14 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.FreeStirrups
 			IXEP_EmdDirectory emdDir, IXEP_Resolver<IXEP_StirrupBranch> resBranch,
 			IXEP_Resolver<OBVOLOR_FreeStirrupViewModel> resViewModel,
 			IXEP_SelectionChangeInternalEventManager selectionChangeEventManager,
-			IXEP_EventResolver<OBVOLOR_ConSecPropFreeStirrupSelectionChangeInternalEvent> resStirrupChanged,
+			IXEP_EventResolver<XEP_ConSecPropFreeStirrupSelectionChangeInternalEvent> resStirrupChanged,
 			IXEP_EventResolver<ZalraVanPropertiesModelChangeInternalEvent> resEvent) :
 			base("ZalraVan.UI_shearReinfFreeStirrupsViewRegionName", OBVOLOR_ExceptionConstant.AplicationStartException, resViewModel, needs.AplicationInfo,
 				needs.DialogService)
 		{
 			try
 			{
-				AddOperationNames4Modification(OBVOLOR_ModelNamesExtensions.CalculateSdf);
+				AddOperationNames4Modification(XEP_ModelNamesExtensions.CalculateSdf);
 				m_shapeGenerator        = shapeGenerator;
 				m_emdDir                = emdDir;
 				m_resBranch             = resBranch;
@@ -148,7 +148,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.FreeStirrups
 			m_selectionChangeEventManager.PublishStirrupSelection(m_viewName, -1, m_selectedItem?.Model);
 		}
 
-		private void SubClearSelection(OBVOLOR_ConSecPropClearSelectionInTablesInternalEventPayload payload)
+		private void SubClearSelection(XEP_ConSecPropClearSelectionInTablesInternalEventPayload payload)
 		{
 			if (!payload.NotClearedViews.Contains(m_viewName))
 			{
@@ -162,7 +162,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.FreeStirrups
 		{
 			// Published even when the selection is null, so the branch list empties when no
 			// stirrup is selected.
-			m_pubStirrupChanged.Publish(new OBVOLOR_ConSecPropFreeStirrupSelectionChangeInternalEventPayload
+			m_pubStirrupChanged.Publish(new XEP_ConSecPropFreeStirrupSelectionChangeInternalEventPayload
 			{
 				Model = m_selectedItem?.Model
 			});
@@ -270,16 +270,16 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.FreeStirrups
 
 			// For a circular section the first shape's circle is used whatever shape was passed,
 			// with radius diameter/2 minus the offset, e.g. 0.40 m diameter gives 0.18 m.
-			if (m_needs.Manager.ShapeManager.CrossSectionType == OBVOLOR_eCrossSectionType.Circle)
+			if (m_needs.Manager.ShapeManager.CrossSectionType == XEP_eCrossSectionType.Circle)
 			{
 				IXEP_ShapeCircle circle = m_needs.Manager.ShapeManager.Items.First().Value as IXEP_ShapeCircle;
-				var circlePolygon = OBVOLOR_GeometryFactory.CreatePolygon2D();
+				var circlePolygon = XEP_GeometryFactory.CreatePolygon2D();
 				circlePolygon.CreateFrom(m_shapeGenerator.CreateCircle(new Point(0, 0), circle.Diameter / 2 - offSet));
 				return circlePolygon;
 			}
 
 			var    shape   = ((IXEP_ShapeInner) shape4Job).InnerWorkingPolygon;
-			var    polygon = OBVOLOR_GeometryFactory.CreatePolygon2D();
+			var    polygon = XEP_GeometryFactory.CreatePolygon2D();
 			// A negative offset moves the outline inward; the result is closed before the polygon
 			// is built.
 			polygon.CreateFrom(shape.Points.OffSet(-offSet, 10000d)
@@ -290,14 +290,14 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.FreeStirrups
 
 		private string GetStirrupsMaterialNameFromMemberData()
 		{
-			OBVOLOR_eMemberType        memberType = OBVOLOR_eMemberType.OBVOLOR_Column;
+			XEP_eMemberType        memberType = XEP_eMemberType.OBVOLOR_Column;
 			// Piles take the column material entry; every other member type uses its own.
-			if (m_needs.Manager.LayoutManager.ActiveLayout.Key.MemberType != OBVOLOR_eMemberType.OBVOLOR_Pile)
+			if (m_needs.Manager.LayoutManager.ActiveLayout.Key.MemberType != XEP_eMemberType.OBVOLOR_Pile)
 			{
 				memberType = m_needs.Manager.LayoutManager.ActiveLayout.Key.MemberType;
 			}
 
-			var stirrupName = OBVOLOR_RecognizeHelper.GetMemberTypeEmdString(memberType);
+			var stirrupName = XEP_RecognizeHelper.GetMemberTypeEmdString(memberType);
 
 			var stirrupMaterialMemberDataRef = m_emdDir.MemberDataFromSetupFile.GetStirrupsMaterialRef(stirrupName);
 			var material                     = m_emdDir.MaterialEmdFile.GetMaterialName4MaterialIDOrName(stirrupMaterialMemberDataRef);

@@ -16,7 +16,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.Stirrups
     /// <summary>
     /// viewModel polozky stributo, ktery je zobrazes v tabulce
     /// </summary>
-    public class OBVOLOR_ShearReinfStirrupViewModel : OBVOLOR_Prism.ViewModelHelp.OBVOLOR_CollectionItemViewModel<IXEP_StirrupData> , IDataErrorInfo
+    public class OBVOLOR_ShearReinfStirrupViewModel : XEP_Prism.ViewModelHelp.XEP_CollectionItemViewModel<IXEP_StirrupData> , IDataErrorInfo
         {
         #region constructors
             /// <summary>
@@ -26,7 +26,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.Stirrups
             /// <param name="showValidationErrorRangeRes">výraz pro výpis.</param>
             /// <param name="conventors">jednotky.</param>
             /// <param name="model">model pro konstruktor</param>
-            public OBVOLOR_ShearReinfStirrupViewModel(IXEP_DialogService diaSer, OBVOLOR_Prism.Interfaces.IXEP_Resolver<IXEP_ShowValidationErrorRange> showValidationErrorRangeRes,
+            public OBVOLOR_ShearReinfStirrupViewModel(IXEP_DialogService diaSer, XEP_Prism.Interfaces.IXEP_Resolver<IXEP_ShowValidationErrorRange> showValidationErrorRangeRes,
                                                                     BeldaNia.Entity4Draw.Abstract.General.IXEP_DrawConventors conventors , IXEP_StirrupData model ) : base("AplicationStartException", model, diaSer)
                 {
                 // Any exception here is stored under the same key passed to the base constructor
@@ -175,7 +175,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.Stirrups
                 // Checks the fixed interval 1e-3 to 1 with tolerance 1e-6 directly, not
                 // m_spacingValidator, so the stored range and the shown error use separate
                 // definitions.
-                set { base.SetMemberAllways(ref value, ref m_spacing, m_spacing != value && OBVOLOR_MathUtils.IsOnInterval(value, 1e-3, 1, 1e-6), null, new Action(SetPropertyCallBack), c_pnSpacing); }
+                set { base.SetMemberAllways(ref value, ref m_spacing, m_spacing != value && XEP_MathUtils.IsOnInterval(value, 1e-3, 1, 1e-6), null, new Action(SetPropertyCallBack), c_pnSpacing); }
                 }
 
             /// <summary>
@@ -212,7 +212,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.Stirrups
                 get { return m_mandrel; }
                 // Accepts 1 to 10 with tolerance 1e-6, while the Range attribute allows 0 to 10,
                 // so 0 passes the attribute but is not stored.
-                set { base.SetMemberAllways(ref value, ref m_mandrel, m_mandrel != value && OBVOLOR_MathUtils.IsOnInterval(value, 1, 10, 1e-6), null, new Action(SetPropertyCallBack), c_pnMandrel); }
+                set { base.SetMemberAllways(ref value, ref m_mandrel, m_mandrel != value && XEP_MathUtils.IsOnInterval(value, 1, 10, 1e-6), null, new Action(SetPropertyCallBack), c_pnMandrel); }
                 }
         #endregion
 
@@ -309,7 +309,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.Stirrups
             private const string c_pnMaterial = "Material";
             private const string c_pnMandrel = "Mandrel";
 
-            private readonly OBVOLOR_Prism.Interfaces.IXEP_Resolver<IXEP_ShowValidationErrorRange> m_showValidationErrorRangeRes;
+            private readonly XEP_Prism.Interfaces.IXEP_Resolver<IXEP_ShowValidationErrorRange> m_showValidationErrorRangeRes;
             private readonly IXEP_ShowValidationErrorRange m_diameterValidator;
             private readonly IXEP_ShowValidationErrorRange m_spacingValidator;
             private IXEP_ShowValidationErrorRange m_branchDistanceValidator;

@@ -24,7 +24,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.Stirrups
     /// <summary>
     /// 
     /// </summary>
-    public class XEP_ShearReinfStirrupsViewModel : XEP_CollectionViewModel<XEP_ShearReinfStirrupViewModel,
+    public class XEP_ShearReinfStirrupsViewModel : XEP_CollectionViewModel<OBVOLOR_ShearReinfStirrupViewModel,
         IXEP_StirrupData>
     {
         #region Fields
@@ -86,7 +86,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.Stirrups
         /// 
         /// </summary>
         public XEP_ShearReinfStirrupsViewModel(IXEP_ViewModelNeeds needs,
-            IXEP_Resolver<XEP_ShearReinfStirrupViewModel> resViewModel, IXEP_SelectionChangeInternalEventManager selectionChangeEventManager,
+            IXEP_Resolver<OBVOLOR_ShearReinfStirrupViewModel> resViewModel, IXEP_SelectionChangeInternalEventManager selectionChangeEventManager,
             IXEP_EventResolver<ZalraVanPropertiesModelChangeInternalEvent> resEvent) :
         base("ZalraVan.UI_shearReinforcementStirrupsViewRegionName",
             "AplicationStartException", resViewModel, needs.AplicationInfo, needs.DialogService)
@@ -129,7 +129,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.Stirrups
                 */
                 Application.Current.Properties.Add("AplicationStartException", e);
 
-                m_dialogService.ShowException(e, PrideLor.Exceptions.XEP_eExceptionDegree.Fatal);
+                m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.Fatal);
             }
         }
         #endregion

@@ -1,6 +1,6 @@
 namespace ZalraVan.UI.Views.CrossSectionProperties.CrossSection
 {
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System;
     using System.Windows;
     using System.Windows.Controls;

@@ -1,5 +1,5 @@
 using System.Windows.Controls;
-using Microsoft.Practices.Unity;
+using Unity;
 using ZalraVan.UI.ViewModels.CrossSectionProperties.Selection;
 
 namespace ZalraVan.UI.Views.CrossSectionProperties.Selection

@@ -1,5 +1,5 @@
 using System.Windows.Controls;
-using Microsoft.Practices.Unity;
+using Unity;
 using ZalraVan.UI.ViewModels.ReinforcementProperties.BarsInLayers;
 
 namespace ZalraVan.UI.Views.ReinforcementProperties.BarsInLayers
@@ -16,10 +16,10 @@ namespace ZalraVan.UI.Views.ReinforcementProperties.BarsInLayers
       ///////////////////////////////////////////////////////////////////
       // ViewModel
       [Dependency]
-      public XEP_LongitudinalReinforcementLayersViewModel ViewModel
+      public OBVOLOR_LongitudinalReinforcementLayersViewModel ViewModel
       {
           // Null before Unity injects the view model, or when the context holds some other type.
-          get { return this.DataContext as XEP_LongitudinalReinforcementLayersViewModel; }
+          get { return this.DataContext as OBVOLOR_LongitudinalReinforcementLayersViewModel; }
           // Storing it as the data context lets child elements inherit it without explicit binding
           // sources.
           set { this.DataContext = value; }

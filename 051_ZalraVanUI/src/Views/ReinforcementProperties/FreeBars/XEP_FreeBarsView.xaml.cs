@@ -1,6 +1,6 @@
 using System.Windows.Controls;
 using System.Windows;
-using Microsoft.Practices.Unity;
+using Unity;
 using ZalraVan.UI.ViewModels.ReinforcementProperties.FreeBars;
 
 namespace ZalraVan.UI.Views.ReinforcementProperties.FreeBars

@@ -1,6 +1,6 @@
 using System.Windows.Controls;
 using System.Windows;
-using Microsoft.Practices.Unity;
+using Unity;
 using ZalraVan.UI.ViewModels.ReinforcementProperties.FreeStirrups;
 
 namespace ZalraVan.UI.Views.ReinforcementProperties.FreeStirrups
@@ -17,9 +17,9 @@ namespace ZalraVan.UI.Views.ReinforcementProperties.FreeStirrups
       ///////////////////////////////////////////////////////////////////
       // ViewModel
       [Dependency]
-      public XEP_FreeStirrupShapeViewModel ViewModel
+      public OBVOLOR_FreeStirrupShapeViewModel ViewModel
       {
-          get { return this.DataContext as XEP_FreeStirrupShapeViewModel; }
+          get { return this.DataContext as OBVOLOR_FreeStirrupShapeViewModel; }
           // Also copies the view model onto both inner roots.
           set { this.DataContext = value; UpdateDataContext(); }
       }

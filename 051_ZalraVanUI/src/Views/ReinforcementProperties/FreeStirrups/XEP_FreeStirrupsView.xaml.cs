@@ -1,6 +1,6 @@
 using System.Windows.Controls;
 using System.Windows;
-using Microsoft.Practices.Unity;
+using Unity;
 using ZalraVan.UI.ViewModels.ReinforcementProperties.FreeStirrups;
 
 namespace ZalraVan.UI.Views.ReinforcementProperties.FreeStirrups
@@ -17,9 +17,9 @@ namespace ZalraVan.UI.Views.ReinforcementProperties.FreeStirrups
       ///////////////////////////////////////////////////////////////////
       // ViewModel
       [Dependency]
-      public XEP_FreeStirrupsViewModel ViewModel
+      public OBVOLOR_FreeStirrupsViewModel ViewModel
       {
-          get { return this.DataContext as XEP_FreeStirrupsViewModel; }
+          get { return this.DataContext as OBVOLOR_FreeStirrupsViewModel; }
           // Also pushes the view model to both named inner roots.
           set { this.DataContext = value; UpdateDataContext(); }
       }

@@ -32,8 +32,8 @@ namespace ZalraVan.Model.Concrete.CrossSection.Orientations {
             switch (eCssType) {
                 // The cast through object compiles for any T but throws InvalidCastException when
                 // T does not fit the resolved instance.
-                case XEP_eCrossSectionType.eT: return (T)(object)m_resT.Resolve();
-                case XEP_eCrossSectionType.eL: return (T)(object)m_resL.Resolve();
+                case XEP_eCrossSectionType.eTShape: return (T)(object)m_resT.Resolve();
+                case XEP_eCrossSectionType.eLShape: return (T)(object)m_resL.Resolve();
             }
             return (T)(object)m_resNone.Resolve();
         }

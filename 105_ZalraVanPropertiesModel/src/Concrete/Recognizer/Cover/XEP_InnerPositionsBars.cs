@@ -1,6 +1,6 @@
 using System.Linq;
 using System.Windows;
-using Microsoft.Practices.Unity;
+using Unity;
 using ZalraVanProperties.Model.Abstract.Recognizer.Cover;
 using ZalraVanProperties.Model.Abstract.ReinfPositions;
 using ZalraVanProperties.Model.Concrete.Recognizer.Helpers;
