@@ -7,7 +7,7 @@ namespace XEP_SectionCheckInterfaces.Extensions
         /// <summary>
         /// Maps stored integer codes to member types; the codes are not the enum's own values.
         /// </summary>
-        public static XEP_eMemberType GetMemberTypeFromInt(int memberTypeInt)
+        public static XEP_eMemberType GetMemberTypeFromInt(this int memberTypeInt)
         {
             switch (memberTypeInt)
             {

@@ -14,6 +14,15 @@ namespace XEP_SectionCheckInterfaces.Infrastructure
         /// Any other solid shape, given by its outline.
         /// </summary>
         eGeneral,
-        eTube
+        eTube,
+        eIShape,
+        /// <summary>
+        /// A section that gets only the materials of its layout, whose bar positions are set already.
+        /// </summary>
+        e1of2,
+        /// <summary>
+        /// A section without reinforcement, which gets no standard layout.
+        /// </summary>
+        eNonReinforced
     }
 }

@@ -38,6 +38,26 @@ namespace XEP_SectionCheckInterfaces.Infrastructure
         /// <summary>
         /// A member of plain concrete, without reinforcement.
         /// </summary>
-        ePlainConcrete
+        ePlainConcrete,
+
+        /// <summary>
+        /// A wall, whose cover is written like a beam's.
+        /// </summary>
+        eWall,
+
+        /// <summary>
+        /// A member bar, whose stirrup material is not in the calculation data.
+        /// </summary>
+        eMemberBar,
+
+        /// <summary>
+        /// A column of a 2D model, which has no circular sections.
+        /// </summary>
+        eColumn2D,
+
+        /// <summary>
+        /// Rectangular piles, which have no circular sections.
+        /// </summary>
+        eRectanglePiles
     }
 }

@@ -12,7 +12,7 @@ namespace ZalraVanProperties.Model.Extensions
         /// </summary>
         public static int GetRealNumberOfBars(this XEP_eLayerPosition position,int numOfBars)
         {
-            if (position == XEP_eLayerPosition.eSymmetric)
+            if (position == XEP_eLayerPosition.eSide)
             {
                 return numOfBars * 2;
             }

@@ -179,6 +179,24 @@ namespace ZalraVanProperties.Model.ResTrans {
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to FreeStirrups.
+        /// </summary>
+        public static string FREE_STIRRUPS_MANAGER_ITEMS {
+            get {
+                return ResourceManager.GetString("FREE_STIRRUPS_MANAGER_ITEMS", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to FreeStirrup.
+        /// </summary>
+        public static string FREE_STIRRUPS_PROPERTIES_STIRRUP {
+            get {
+                return ResourceManager.GetString("FREE_STIRRUPS_PROPERTIES_STIRRUP", resourceCulture);
+            }
+        }
+        
         public static string FREE_STIRRUP_MANAGER_NULL {
             get {
                 return ResourceManager.GetString("FREE_STIRRUP_MANAGER_NULL", resourceCulture);

@@ -32,7 +32,7 @@ namespace XEP_GeometryUtils.Infrastructure
             return geometry;
         }
 
-        public static Point Copy(Point point)
+        public static Point Copy(this Point point)
         {
             return new Point(point.X, point.Y);
         }

@@ -32,6 +32,33 @@ namespace XEP_GeometryUtils.Infrastructure
             return polygon;
         }
 
+        public static PointCollection ToPointCollection(this IEnumerable<Point> points)
+        {
+            return new PointCollection(points);
+        }
+
+        /// <summary>
+        /// Centroid of the area of the closed outline; an outline without area gives the mean of
+        /// its points.
+        /// </summary>
+        public static Point CalcPolygonCentroid(this PointCollection points)
+        {
+            double area = 0, x = 0, y = 0;
+            for (int i = 0; i < points.Count; i++)
+            {
+                Point a = points[i], b = points[(i + 1) % points.Count];
+                double cross = a.X * b.Y - b.X * a.Y;
+                area += cross;
+                x += (a.X + b.X) * cross;
+                y += (a.Y + b.Y) * cross;
+            }
+            if (Math.Abs(area) < c_precision)
+            {
+                return new Point(points.Average(p => p.X), points.Average(p => p.Y));
+            }
+            return new Point(x / (3 * area), y / (3 * area));
+        }
+
         /// <summary>
         /// The outline moved outwards by delta (inwards when negative) with sharp corners. The
         /// points are rounded to 1/scale while offsetting. An outline whose last point is its

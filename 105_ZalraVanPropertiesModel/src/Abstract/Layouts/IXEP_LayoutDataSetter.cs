@@ -2,7 +2,6 @@ namespace ZalraVanProperties.Model.Abstract.Layouts
 {
     using Tortetra.Win32.IO;
 
-    using JalteRex.Shared.Enums;
     using JalteRex.EmdDirectory.Interface;
     
     using ZalraVanProperties.Model.Abstract.Recognizer;

@@ -1,6 +1,5 @@
 namespace ZalraVanProperties.Model.Abstract.Recognizer
 {
-    using Shared.Enums;
 
     using XEP_SectionCheckInterfaces.Infrastructure;
     using ZalraVanProperties.Model.Abstract.LayoutData.Cover;

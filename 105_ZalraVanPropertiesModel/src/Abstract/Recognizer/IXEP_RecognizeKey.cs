@@ -1,6 +1,5 @@
 namespace ZalraVanProperties.Model.Abstract.Recognizer
 {
-    using PrideLor.General;
     using PrideLor.Xml;
 
     using ZalraVan.Model.Abstract.CrossSection;

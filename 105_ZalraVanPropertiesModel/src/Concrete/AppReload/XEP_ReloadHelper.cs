@@ -73,12 +73,12 @@ namespace ZalraVanProperties.Model.Concrete.AppReload
             bool isFreeLayout = false;
             switch (addDataCalculationType)
             {
-                case XEP_eAddDataCalculationType.eAutomaticCalculation:
-                case XEP_eAddDataCalculationType.eCalculationWithBars:
+                case XEP_eAddDataCalculationType.eEmdMember:
+                case XEP_eAddDataCalculationType.eEmdSectionNoReinfData:
                     isFreeLayout = m_reloadHelperMember.Run(m_propertiesModelManager.ShapeManager,
                         m_propertiesModelManager.LayoutManager);
                     break;
-                case XEP_eAddDataCalculationType.eSerializationLoad:
+                case XEP_eAddDataCalculationType.eEmdSection:
                     isFreeLayout = PrepareSection(reinfLayoutSerializationFilePath, emdBeamPath);
                     break;
                 default:

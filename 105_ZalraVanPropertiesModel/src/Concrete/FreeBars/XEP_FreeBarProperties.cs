@@ -121,7 +121,7 @@ namespace ZalraVanProperties.Model.Concrete.FreeBars
             // fall out of step with BarDiameter.
             ret.Area = XEP_MathUtils.BarArea(this.BarDiameter);
             ret.MaterialName = this.Material;
-            ret.DetailingType = this.Detailing ? XEP_eDetailingTypeBars.eDetailed : XEP_eDetailingTypeBars.eNotDetailed;
+            ret.DetailingType = this.Detailing ? XEP_eDetailingTypeBars.eYes : XEP_eDetailingTypeBars.eNo;
             return ret;
         }
 

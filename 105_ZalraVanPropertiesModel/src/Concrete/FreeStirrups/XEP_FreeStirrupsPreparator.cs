@@ -2,13 +2,11 @@ using System;
 using System.Collections.Generic;
 using PrideLor.Exceptions;
 using PrideLor.Extensions;
-using ZalraVan.Model.Abstract.LayoutData.ShearReinf;
 using ZalraVan.Model.Abstract.Reiforcement4Layout;
 using ZalraVanProperties.Model.Abstract.FreeStirrups;
 using ZalraVanProperties.Model.Abstract.Layouts;
 using ZalraVanProperties.Model.Abstract.LayoutData.ShearReinf;
 using ZalraVanProperties.Model.ResTrans;
-using ZalraVanProperties.Model.Utils;
 using XEP_Prism.Interfaces;
 
 namespace ZalraVanProperties.Model.Concrete.FreeStirrups

@@ -3,7 +3,6 @@ using System.Xml.Linq;
 using PrideLor.Exceptions;
 using PrideLor.Extensions;
 using PrideLor.Xml;
-using ZalraVan.Model.Abstract.LayoutData.ShearReinf;
 using ZalraVan.Model.Abstract.Reiforcement4Layout;
 using ZalraVanProperties.Model.Abstract.FreeStirrups;
 using ZalraVanProperties.Model.Abstract.Layouts;

@@ -4,7 +4,6 @@ using System.Linq;
 using PrideLor.Exceptions;
 using PrideLor.Math; 
 using ZalraVan.Model.Abstract.CrossSection;
-using ZalraVan.Model.Abstract.CrossSection.Circle;
 using ZalraVan.Model.Infrastructure;
 using ZalraVanProperties.Model.Abstract.LayoutActualizer;
 using ZalraVanProperties.Model.Abstract.LayoutData.ShearReinf;
@@ -74,11 +73,11 @@ namespace ZalraVanProperties.Model.Concrete.LayoutActualizer
         {
             switch (eCssType)
             {
-                case XEP_eCrossSectionType.eNotSpecified:
-                case XEP_eCrossSectionType.eSquareOrRectangular:
-                case XEP_eCrossSectionType.eCircular:
-                case XEP_eCrossSectionType.eTShaped:
-                case XEP_eCrossSectionType.eLShaped:
+                case XEP_eCrossSectionType.eUnrecognized:
+                case XEP_eCrossSectionType.eRectangle:
+                case XEP_eCrossSectionType.eCircle:
+                case XEP_eCrossSectionType.eTShape:
+                case XEP_eCrossSectionType.eLShape:
                     return true;
             }
             // The throw ends the method, so the return after it only satisfies the compiler.
@@ -129,19 +128,19 @@ namespace ZalraVanProperties.Model.Concrete.LayoutActualizer
             double width = 0.0;
             switch (shapeManager.CrossSectionType)
             {
-                case XEP_eCrossSectionType.eSquareOrRectangular:
+                case XEP_eCrossSectionType.eRectangle:
                     width = FindWidthRectangle(shapeManager, isHorizontalStirrup);
                     break;
-                case XEP_eCrossSectionType.eTShaped:
+                case XEP_eCrossSectionType.eTShape:
                     width = FindWidthT(shapeManager);
                     break;
-                case XEP_eCrossSectionType.eLShaped:
+                case XEP_eCrossSectionType.eLShape:
                     width = FindWidthL(shapeManager);
                     break;
-                case XEP_eCrossSectionType.eCircular:
+                case XEP_eCrossSectionType.eCircle:
                     width = FindWidthCircle(shapeManager);
                     break;
-                case XEP_eCrossSectionType.eNotSpecified:
+                case XEP_eCrossSectionType.eUnrecognized:
                     break;
             }
             return width;

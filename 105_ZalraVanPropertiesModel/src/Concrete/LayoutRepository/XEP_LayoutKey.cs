@@ -33,14 +33,14 @@ namespace ZalraVanProperties.Model.Concrete.LayoutRepository
         public XEP_LayoutKey(IXEP_Resolver<IXEP_LayoutKey> recLayoutKey, IXEP_OrientationResolver orientationRes)
         {
             m_resLayoutKey = recLayoutKey;
-            MemberType = XEP_eMemberType.Column;
-            CrossSectionType = XEP_eCrossSectionType.None;
+            MemberType = XEP_eMemberType.eColumn;
+            CrossSectionType = XEP_eCrossSectionType.eUnrecognized;
             LongitudinalLayoutName = string.Empty;
             ShearLayoutName = string.Empty;
             m_resOrientation = orientationRes;
             // The orientation must match the section type, so it is resolved again whenever the
             // type is read from XML.
-            CssOrientation = m_resOrientation.Resolve<IXEP_ShapeOrientation>(XEP_eCrossSectionType.None);
+            CssOrientation = m_resOrientation.Resolve<IXEP_ShapeOrientation>(XEP_eCrossSectionType.eUnrecognized);
         }
 
         public XEP_eMemberType MemberType { get; set; }
@@ -73,7 +73,7 @@ namespace ZalraVanProperties.Model.Concrete.LayoutRepository
         /// </summary>
         public bool IsFreeLayout()
         {
-            if (CrossSectionType == XEP_eCrossSectionType.None ||
+            if (CrossSectionType == XEP_eCrossSectionType.eUnrecognized ||
                 string.IsNullOrEmpty(LongitudinalLayoutName) ||
                 string.IsNullOrEmpty(ShearLayoutName))
                 return true;
@@ -89,9 +89,9 @@ namespace ZalraVanProperties.Model.Concrete.LayoutRepository
             {
                 // Missing attributes fall back to the same defaults the constructor sets.
                 MemberType =
-                    elemXmlInput.AttributeAsEnum(c_xmlAttMemberType, XEP_eMemberType.Column);
+                    elemXmlInput.AttributeAsEnum(c_xmlAttMemberType, XEP_eMemberType.eColumn);
                 CrossSectionType =
-                    elemXmlInput.AttributeAsEnum(c_xmlAttCrossSectionType, XEP_eCrossSectionType.None);
+                    elemXmlInput.AttributeAsEnum(c_xmlAttCrossSectionType, XEP_eCrossSectionType.eUnrecognized);
                 LongitudinalLayoutName = elemXmlInput.GetAttributeValue(c_xmlAttLongitudinalLayoutName, string.Empty);
                 ShearLayoutName = elemXmlInput.GetAttributeValue(c_xmlAttShearLayoutName, string.Empty);
                 // This must follow reading CrossSectionType, because the orientation type depends

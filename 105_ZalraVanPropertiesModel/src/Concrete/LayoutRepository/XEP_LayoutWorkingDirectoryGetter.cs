@@ -41,8 +41,8 @@ namespace ZalraVanProperties.Model.Concrete.LayoutRepository
             exception += CreateDirectoryInfo(System.Environment.CurrentDirectory).FullName;
             // When nothing is found, the error shows only the last path searched, then the
             // application shuts down. Callers still get null back and must handle it.
-            diaSer.ShowException(exception, OBVOLOR_eDialogImage.eError);
-            diaSer.ShowException(Language.APP_WILL_BE_TERMINATED, OBVOLOR_eDialogImage.eError);
+            diaSer.ShowException(exception, OBVOLOR_eDialogImage.Error);
+            diaSer.ShowException(Language.APP_WILL_BE_TERMINATED, OBVOLOR_eDialogImage.Error);
             Application.Current.Shutdown();
             return null;
         }

@@ -284,26 +284,26 @@ namespace ZalraVanProperties.Model.Concrete.LayoutRepository
             switch (key.CrossSectionType) // for basic cross sections only
             {
                 // select empty layounts
-                case XEP_eCrossSectionType.eCSSUnrecognized: // 0
+                case XEP_eCrossSectionType.eUnrecognized: // 0
                     // The same empty name is used for both longitudinal and shear. The shear cache
                     // therefore has to hold layouts named with the "LReinf_" prefix for this
                     // lookup to succeed.
                     key.LongitudinalLayoutName = XEP_ReinforcementLayoutManger.c_nameLReinfUnrecognizedEmpty;
                     key.ShearLayoutName = XEP_ReinforcementLayoutManger.c_nameLReinfUnrecognizedEmpty;
                     break;
-                case XEP_eCrossSectionType.eCSSRect: // 1
+                case XEP_eCrossSectionType.eRectangle: // 1
                     key.LongitudinalLayoutName = XEP_ReinforcementLayoutManger.c_nameLReinfRectEmpty;
                     key.ShearLayoutName = XEP_ReinforcementLayoutManger.c_nameLReinfRectEmpty;
                     break;
-                case XEP_eCrossSectionType.eCSSCircle: // 2
+                case XEP_eCrossSectionType.eCircle: // 2
                     key.LongitudinalLayoutName = XEP_ReinforcementLayoutManger.c_nameLReinfCircleEmpty;
                     key.ShearLayoutName = XEP_ReinforcementLayoutManger.c_nameLReinfCircleEmpty;
                     break;
-                case XEP_eCrossSectionType.eCSST: // 3
+                case XEP_eCrossSectionType.eTShape: // 3
                     key.LongitudinalLayoutName = XEP_ReinforcementLayoutManger.c_nameLReinfTEmpty;
                     key.ShearLayoutName = XEP_ReinforcementLayoutManger.c_nameLReinfTEmpty;
                     break;              
-                case XEP_eCrossSectionType.eCSSL: // 4
+                case XEP_eCrossSectionType.eLShape: // 4
                     key.LongitudinalLayoutName = XEP_ReinforcementLayoutManger.c_nameLReinfLEmpty;
                     key.ShearLayoutName = XEP_ReinforcementLayoutManger.c_nameLReinfLEmpty;
                     break;
@@ -356,7 +356,7 @@ namespace ZalraVanProperties.Model.Concrete.LayoutRepository
             // CheckBool throws when its condition is true. The longitudinal layout must therefore
             // be rectangular or free.
             XEP_Exceptions.CheckBool<InvalidOperationException>(m_errorMesssage + Language.NO_ACTIVELAYOUT_LONGDATA,
-               (this.ActiveLayout.LongData4Layout.LayoutType != XEP_eLayoutType.eRectLayout &&
+               (this.ActiveLayout.LongData4Layout.LayoutType != XEP_eLayoutType.eLongitudinal &&
                this.ActiveLayout.LongData4Layout.LayoutType != XEP_eLayoutType.eFreeLayout));
 
             // assign Data for shear ACTUAL layout
@@ -379,7 +379,7 @@ namespace ZalraVanProperties.Model.Concrete.LayoutRepository
             // instead of throwing.
             if (this.LayoutsWD == null)
             {
-                this.m_dialogService.ShowException(Language.NoLayoutsFiles, OBVOLOR_eDialogImage.eError);
+                this.m_dialogService.ShowException(Language.NoLayoutsFiles, OBVOLOR_eDialogImage.Error);
                 System.Windows.Application.Current.Shutdown();
                 return;
             }

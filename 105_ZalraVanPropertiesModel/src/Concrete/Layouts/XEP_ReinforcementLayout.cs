@@ -11,7 +11,6 @@ using ZalraVanProperties.Model.Abstract.Layouts;
 using ZalraVanProperties.Model.Abstract.Recognizer.PositionCalculators;
 using ZalraVanProperties.Model.Infrastructure;
 using ZalraVanProperties.Model.ResTrans;
-using XEP_DrawFramework.Shared.Scene;
 
 namespace ZalraVanProperties.Model.Concrete.Layouts
 {
@@ -120,7 +119,7 @@ namespace ZalraVanProperties.Model.Concrete.Layouts
         /// </summary>
         public void RecalculatePositions(IXEP_ShapeManager shapeManager)
         {
-            if (Key.CrossSectionType != XEP_SectionCheckInterfaces.Infrastructure.XEP_eCrossSectionType.None)
+            if (Key.CrossSectionType != XEP_SectionCheckInterfaces.Infrastructure.XEP_eCrossSectionType.eUnrecognized)
                 ReinfPositions = m_positionCalculator.RecalculateLayoutPositions(this, shapeManager);
         }
     }

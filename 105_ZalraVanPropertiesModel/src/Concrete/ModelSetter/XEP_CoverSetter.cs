@@ -48,19 +48,19 @@ namespace ZalraVanProperties.Model.Concrete.ModelSetter
 
             // IsFreeLayout reads LongData4Layout without a null check, so shear data without
             // longitudinal data throws here.
-            XEP_eTypeOfCover coverType = IsFreeLayout(activelayout) ? XEP_eTypeOfCover.XEP_FREE_LAYOUT_COVER : XEP_eTypeOfCover.XEP_AUTO_COVER;
+            XEP_eTypeOfCover coverType = IsFreeLayout(activelayout) ? XEP_eTypeOfCover.eUser : XEP_eTypeOfCover.eAuto;
             switch (activelayout.Key.MemberType)
             {
-                case XEP_eMemberType.XEP_BEAM:
-                case XEP_eMemberType.XEP_WASH_WALL:
+                case XEP_eMemberType.eBeam:
+                case XEP_eMemberType.eWall:
                     FillCoverBeam(coverIO, cover, coverType);
                     break;
 
-                case XEP_eMemberType.XEP_COLUMN:
+                case XEP_eMemberType.eColumn:
                     FillCoverColumn(coverIO, cover, coverType);
                     break;
 
-                case XEP_eMemberType.XEP_BEAM_SLAB:
+                case XEP_eMemberType.eBeamAsSlab:
                     FillCoverBeamSlab(coverIO, cover, coverType);
                     break;
 
@@ -107,7 +107,7 @@ namespace ZalraVanProperties.Model.Concrete.ModelSetter
         /// </summary>
         private double GetColumnCoverValue(IXEP_CoverData cover)
         {
-            if (m_cssType == XEP_eCrossSectionType.XEP_CIRCLE)
+            if (m_cssType == XEP_eCrossSectionType.eCircle)
             {
                 return cover.UniformEdgeCover;
             }

@@ -13,6 +13,7 @@ using JalteRex.EmdDirectory.Interface;
 using XEP_GeometryUtils.Interfaces;
 using XEP_GeometryUtils.Interfaces.ShapeRecognition;
 using XEP_GeometryUtils.Infrastructure;
+using XEP_GeometryUtils.Implementation.ShapeRecognition;
 using XEP_SectionCheckInterfaces.Infrastructure;
 
 namespace ZalraVanProperties.Model.Concrete.ModelSetter
@@ -43,6 +44,36 @@ namespace ZalraVanProperties.Model.Concrete.ModelSetter
         }
 
         #region IXEP_CrossSectionShapeFiller Members
+        /// <summary>
+        /// Reads the polygons of the cross-section file, then replaces them with the standard
+        /// shape that the first one is recognized as; an unrecognized section keeps the polygons.
+        /// </summary>
+        public void Fill(IXEP_ShapeManager shapeManager, IXEP_EmdDirectory emdDir)
+        {
+            shapeManager.Clear();
+            Fill4Unrecognized(shapeManager, emdDir);
+            IXEP_GeomShape geomShape = RecognizeGeomShape(shapeManager, emdDir);
+            switch (geomShape?.Type)
+            {
+                case XEP_eGeomShapeType.eRectangle:
+                    Fill4Rectangle(shapeManager, m_resShapeRect.Resolve);
+                    shapeManager.CrossSectionType = XEP_eCrossSectionType.eRectangle;
+                    break;
+                case XEP_eGeomShapeType.eCircle:
+                    Fill4Circle(shapeManager, m_resShapeCircle.Resolve);
+                    shapeManager.CrossSectionType = XEP_eCrossSectionType.eCircle;
+                    break;
+                case XEP_eGeomShapeType.eTShape:
+                    Fill4T(shapeManager, m_resShapeT.Resolve, geomShape);
+                    shapeManager.CrossSectionType = XEP_eCrossSectionType.eTShape;
+                    break;
+                case XEP_eGeomShapeType.eLShape:
+                    Fill4L(shapeManager, m_resShapeL.Resolve, geomShape);
+                    shapeManager.CrossSectionType = XEP_eCrossSectionType.eLShape;
+                    break;
+            }
+        }
+
         private IXEP_GeomShape RecognizeGeomShape(IXEP_ShapeManager shapeManager, IXEP_EmdDirectory emdDir)
         {
             // The check runs on an empty item set, so a section with no shapes stops here before
@@ -63,7 +94,7 @@ namespace ZalraVanProperties.Model.Concrete.ModelSetter
                 Fill4Unrecognized(shapeManager, emdDir);
                 // Set after the polygons are filled, so the section ends up UNDEFINED however the
                 // polygons were stored.
-                shapeManager.CrossSectionType = XEP_eCrossSectionType.UNDEFINED;
+                shapeManager.CrossSectionType = XEP_eCrossSectionType.eUnrecognized;
                 return null;
             }
         }

@@ -91,7 +91,7 @@ namespace ZalraVanProperties.Model.Concrete.ModelSetter
                 barsInLayer.Info.Area = XEP_MathUtils.BarArea(data.BarDiameter);
                 barsInLayer.Info.Diameter = data.BarDiameter;
                 barsInLayer.Info.NumberOfBars = data.NumberOfBars;
-                barsInLayer.Info.DetailingType = data.Detailing ? XEP_eDetailingTypeBars.YES : XEP_eDetailingTypeBars.NO;
+                barsInLayer.Info.DetailingType = data.Detailing ? XEP_eDetailingTypeBars.eYes : XEP_eDetailingTypeBars.eNo;
                 barsInLayer.Info.MaterialName = data.Material;
                 barsInLayer.Info.Position = data.Position;
 
@@ -190,11 +190,11 @@ namespace ZalraVanProperties.Model.Concrete.ModelSetter
             IXEP_StirrupPositions stirrupsPositions,
             IXEP_ShearReinforcementLayoutData shearData4Layout)
         {
-            cover.Covers[ZalraVan.Model.Infrastructure.XEP_eCoverValueType.Bottom] = shearData4Layout.Cover.BottomEdgeCover;
-            cover.Covers[ZalraVan.Model.Infrastructure.XEP_eCoverValueType.Top] = shearData4Layout.Cover.TopEdgeCover;
+            cover.Covers[ZalraVan.Model.Infrastructure.XEP_eCoverValueType.eBottom] = shearData4Layout.Cover.BottomEdgeCover;
+            cover.Covers[ZalraVan.Model.Infrastructure.XEP_eCoverValueType.eTop] = shearData4Layout.Cover.TopEdgeCover;
             // The side cover value is stored under Right only. No other side key is written here.
-            cover.Covers[ZalraVan.Model.Infrastructure.XEP_eCoverValueType.Right] = shearData4Layout.Cover.SideEdgeCover;
-            cover.Covers[ZalraVan.Model.Infrastructure.XEP_eCoverValueType.Uniform] = shearData4Layout.Cover.UniformEdgeCover;
+            cover.Covers[ZalraVan.Model.Infrastructure.XEP_eCoverValueType.eSide] = shearData4Layout.Cover.SideEdgeCover;
+            cover.Covers[ZalraVan.Model.Infrastructure.XEP_eCoverValueType.eUniform] = shearData4Layout.Cover.UniformEdgeCover;
             cover.FocusType = shearData4Layout.Cover.FocusType;
             // Clearing first keeps repeated fills from piling up positions. Afterwards the list
             // holds one position per longitudinal layer, in layer order.

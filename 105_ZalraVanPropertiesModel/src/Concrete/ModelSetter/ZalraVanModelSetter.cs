@@ -84,7 +84,7 @@ namespace ZalraVanProperties.Model.Concrete.ModelSetter
             // overriding the value just set.
             if (activeLayout.LongData4Layout == null || activeLayout.ShearData4Layout == null)
             {
-                m_modelManager.ModeContext.CrossSectionType = XEP_eCrossSectionType.XEP_UNDEFINED;
+                m_modelManager.ModeContext.CrossSectionType = XEP_eCrossSectionType.eUnrecognized;
             }
         }
     }

@@ -90,7 +90,7 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer
 
             XEP_eMemberType memberType = XEP_RecognizeHelper.RecognizeMemberType(emdDir);
             IXEP_LayoutKey basicKey = m_memberCssRecognizer.CreateLayoutKey(memberType, cssShapeManager);
-            if (basicKey.CrossSectionType == XEP_eCrossSectionType.eCss_None)
+            if (basicKey.CrossSectionType == XEP_eCrossSectionType.eUnrecognized)
             {
                 recKeyEmd = null;
                 return basicKey; //return not concrete base member type
@@ -238,11 +238,11 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer
         {
             switch (cssType)
             {
-                case XEP_eCrossSectionType.eCss_Circle:
+                case XEP_eCrossSectionType.eCircle:
                     return m_layerRecognizerCircleRes.Resolve();
-                case XEP_eCrossSectionType.eCss_Rectangle:
-                case XEP_eCrossSectionType.eCss_T:
-                case XEP_eCrossSectionType.eCss_I:
+                case XEP_eCrossSectionType.eRectangle:
+                case XEP_eCrossSectionType.eTShape:
+                case XEP_eCrossSectionType.eIShape:
                     return m_layerRecognizerRectangleRes.Resolve("recKey", m_recKey);
                 default:
                     // An unsupported section type throws; the null return after it only satisfies

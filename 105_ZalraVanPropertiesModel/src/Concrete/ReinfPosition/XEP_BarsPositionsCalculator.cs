@@ -82,7 +82,7 @@ namespace ZalraVanProperties.Model.Concrete.ReinfPosition
             {
                 // A middle layer yields two vertical lines, left and right side; top and bottom
                 // layers yield one horizontal line.
-                if (iLongData.Position == XEP_eLayerPosition.eMiddle)
+                if (iLongData.Position == XEP_eLayerPosition.eSide)
                     tempList.Add(CalculateTwoPositionsLines(iLongData, shearData.Cover, stirrupDiameter, cssShape));
                 else
                 {
@@ -145,8 +145,8 @@ namespace ZalraVanProperties.Model.Concrete.ReinfPosition
         /// </summary>
         private List<Point> CalculateTwoPositionsLines(IXEP_LayerData layer, IXEP_CoverData cover, double stirrupDiameter, XEP_ReinfPositionsCalculator.XEP_Rectangle cssShape)
         {
-            Point origin = CalculateLayerOrigin(layer, XEP_eLayerPosition.eMiddleLeft, cover, stirrupDiameter, cssShape);
-            Point origin2 = CalculateLayerOrigin(layer, XEP_eLayerPosition.eMiddleRight, cover, stirrupDiameter, cssShape);
+            Point origin = CalculateLayerOrigin(layer, XEP_eLayerPosition.eLeft, cover, stirrupDiameter, cssShape);
+            Point origin2 = CalculateLayerOrigin(layer, XEP_eLayerPosition.eRight, cover, stirrupDiameter, cssShape);
             Vector offset = CalculateBarsOffset(layer, cover, stirrupDiameter, cssShape, layer.NumberOfBars);
 
             List<Point> outPointList = CreateLineOfPositionsExceptBeginEnd(origin, offset, (layer.NumberOfBars + 2));
@@ -218,7 +218,7 @@ namespace ZalraVanProperties.Model.Concrete.ReinfPosition
 
             // Side lines start below the stirrup rounding, other layers below the centre of the
             // adjacent top bar.
-            if (position == XEP_eLayerPosition.eMiddleLeft || position == XEP_eLayerPosition.eMiddleRight)
+            if (position == XEP_eLayerPosition.eLeft || position == XEP_eLayerPosition.eRight)
                 deviationTopLeft = m_localYminus * (edgeTopCoverLocalY + stirrupDiameter + rounding);
             else
                 deviationTopLeft = m_localYminus * (edgeTopCoverLocalY + stirrupDiameter + m_topAdjacentBarDiameter / 2);
@@ -245,10 +245,10 @@ namespace ZalraVanProperties.Model.Concrete.ReinfPosition
                 case XEP_eLayerPosition.eBottom:
                     res = bottomLeft + layerDistance * m_localY + roundingOffset * m_localX;
                     break;
-                case XEP_eLayerPosition.eMiddleLeft:
+                case XEP_eLayerPosition.eLeft:
                     res = topLeft + layerDistance * m_localX;
                     break;
-                case XEP_eLayerPosition.eMiddleRight:
+                case XEP_eLayerPosition.eRight:
                     res = topRight + layerDistance * m_localXminus;
                     break;
 
@@ -308,11 +308,11 @@ namespace ZalraVanProperties.Model.Concrete.ReinfPosition
                     // Bars span the full width, so n bars give n - 1 gaps.
                     output = m_localX * innerLengthX / numOfBarsWithOffsets;
                     break;
-                case XEP_eLayerPosition.eMiddleLeft:
-                case XEP_eLayerPosition.eMiddleRight:
+                case XEP_eLayerPosition.eLeft:
+                case XEP_eLayerPosition.eRight:
                     output = m_localYminus * innerLengthY / numOfBarsWithOffsets;
                     break;
-                case XEP_eLayerPosition.eMiddle:
+                case XEP_eLayerPosition.eSide:
                     // Middle bars exclude both ends, so n bars need n + 1 gaps across the height.
                     output = m_localYminus * innerLengthY / (numOfBars + 1);
                     break;
@@ -328,7 +328,7 @@ namespace ZalraVanProperties.Model.Concrete.ReinfPosition
 
             // Middle layers span between the two stirrup bends instead of between bar centres, so
             // the bar diameter is not subtracted.
-            if (position == XEP_eLayerPosition.eMiddle)
+            if (position == XEP_eLayerPosition.eSide)
                 innerLengthY = cssHeight - topCover - botomCover - 2 * stirrupDiameter - 2 * rounding;
             else
                 innerLengthY = cssHeight - topCover - botomCover - barDiameter - 2 * stirrupDiameter;

@@ -3,9 +3,8 @@ namespace ZalraVanProperties.Model.Concrete.ReinfPosition
     using System.Windows.Media;
 
     using ZalraVan.Model.Abstract.CrossSection;
-    using ZalraVan.Model.Concrete.Math;
 
-    using XEP_ReinfPositionsCalculator;
+    using static XEP_ReinfPositionsCalculator;
 
     /// <summary>
     /// Prove some extra method for preparation for positions calculation.

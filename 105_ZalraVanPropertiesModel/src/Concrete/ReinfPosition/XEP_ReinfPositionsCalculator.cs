@@ -50,7 +50,7 @@ namespace ZalraVanProperties.Model.Concrete.ReinfPosition
                 return m_resReinfPositions.Resolve();
             
             //circle cross-section
-            if (layout.Key.CrossSectionType == XEP_eCrossSectionType.eCircular)
+            if (layout.Key.CrossSectionType == XEP_eCrossSectionType.eCircle)
                 return RecalculateLayoutPositionsCircle(layout, cssShapeManager);
             else
                 //standard cross-section - not circle

@@ -4,7 +4,7 @@ using System.Windows;
 using System.Collections.Generic;
 using ZalraVanProperties.Model.Abstract.Recognizer;
 using ZalraVanProperties.Model.Abstract.ReinfPositions;
-using XEP_ReinfPositionsCalculator;
+using static ZalraVanProperties.Model.Concrete.ReinfPosition.XEP_ReinfPositionsCalculator;
 using PrideLor.Exceptions;
 using PrideLor.Utility;
 using ZalraVanProperties.Model.Abstract.LayoutData.Cover;

@@ -145,7 +145,7 @@ namespace ZalraVanProperties.Model.Concrete.Serialization
             }
             catch (Exception ex)
             {
-                m_dialogService.ShowException(ex, OBVOLOR_eExceptionDegree.Error);
+                m_dialogService.ShowException(ex, OBVOLOR_eExceptionDegree.eFull);
                 return false;
             }
         }

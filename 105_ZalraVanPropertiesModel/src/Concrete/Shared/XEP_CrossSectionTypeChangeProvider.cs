@@ -144,7 +144,7 @@ namespace ZalraVanProperties.Model.Concrete.Shared
             // When either side is eNone, only free layouts match; otherwise only non-free layouts
             // of the same cross-section and member type match. So switching to eNone always
             // selects a free layout.
-            return layout.CrossSectionType == XEP_eCrossSectionType.eNone || key.CrossSectionType == XEP_eCrossSectionType.eNone
+            return layout.CrossSectionType == XEP_eCrossSectionType.eUnrecognized || key.CrossSectionType == XEP_eCrossSectionType.eUnrecognized
                 ? layout.CrossSectionType == key.CrossSectionType &&
                   layout.MemberType == key.MemberType &&
                   layout.LayoutType == XEP_eLayoutType.eFreeLayout
@@ -159,7 +159,7 @@ namespace ZalraVanProperties.Model.Concrete.Shared
         {
             // Same matching rule as the longitudinal overload: eNone pairs only with free layouts,
             // and any other type pairs only with non-free layouts.
-            return layout.CrossSectionType == XEP_eCrossSectionType.eNone || key.CrossSectionType == XEP_eCrossSectionType.eNone
+            return layout.CrossSectionType == XEP_eCrossSectionType.eUnrecognized || key.CrossSectionType == XEP_eCrossSectionType.eUnrecognized
                 ? layout.CrossSectionType == key.CrossSectionType &&
                   layout.MemberType == key.MemberType &&
                   layout.LayoutType == XEP_eLayoutType.eFreeLayout
@@ -178,7 +178,7 @@ namespace ZalraVanProperties.Model.Concrete.Shared
 
             // For eNone the existing shapes are kept, and the switch below adds nothing, so the
             // outline stays editable as a free shape.
-            if (crossSectionType != XEP_eCrossSectionType.eNone)
+            if (crossSectionType != XEP_eCrossSectionType.eUnrecognized)
             {
                 manager.ShapeManager.Clear();
             }
@@ -188,13 +188,13 @@ namespace ZalraVanProperties.Model.Concrete.Shared
 
             switch (crossSectionType)
             {
-                case XEP_eCrossSectionType.eRectangular:
+                case XEP_eCrossSectionType.eRectangle:
                     {
                         this.PrepareShape4Rectangle(manager, material);
                         break;
                     }
 
-                case XEP_eCrossSectionType.eCircular:
+                case XEP_eCrossSectionType.eCircle:
                     {
                         var shape = this.m_resShapeCircle.Resolve();
                         // Default circle centred at the origin, 0.3 across with 72 segments (5
@@ -210,7 +210,7 @@ namespace ZalraVanProperties.Model.Concrete.Shared
         private void PrepareShape4Rectangle(IZalraVanPropertiesManager manager, string material)
         {
             var shape = this.m_resShapeRect.Resolve();
-            if (manager.LayoutManager.ActiveLayout.Key.MemberType == XEP_eMemberType.eSlab)
+            if (manager.LayoutManager.ActiveLayout.Key.MemberType == XEP_eMemberType.eBeamAsSlab)
             {
                 // Slabs default to a wide, thin strip of 1.0 by 0.2; other members default to 0.3
                 // by 0.5.
@@ -230,7 +230,7 @@ namespace ZalraVanProperties.Model.Concrete.Shared
         {
             // Conversion to free bars and stirrups only happens when switching to eNone; other
             // types rely on the structured layout chosen by PrepareActiveLayoutKey.
-            if (crossSectionType != XEP_eCrossSectionType.eNone)
+            if (crossSectionType != XEP_eCrossSectionType.eUnrecognized)
             {
                 return;
             }

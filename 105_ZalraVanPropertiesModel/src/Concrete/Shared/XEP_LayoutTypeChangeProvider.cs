@@ -7,6 +7,7 @@ using ZalraVanProperties.Model.Abstract.LayoutData.LongitudinalReinf;
 using ZalraVanProperties.Model.Abstract.LayoutData.ShearReinf;
 using ZalraVanProperties.Model.Abstract.Shared;
 using ZalraVanProperties.Model.ResTrans;
+using ZalraVanProperties.Model.Infrastructure;
 
 namespace ZalraVanProperties.Model.Concrete.Shared
 {

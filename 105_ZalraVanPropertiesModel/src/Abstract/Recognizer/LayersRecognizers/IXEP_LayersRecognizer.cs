@@ -1,6 +1,5 @@
 namespace ZalraVanProperties.Model.Abstract.Recognizer.LayersRecognizers
 {
-    using Shared.Enums;
 
     using XEP_SectionCheckInterfaces.Infrastructure;
     using ZalraVanProperties.Model.Abstract.LayoutData.LongitudinalReinf;

@@ -1,6 +1,5 @@
 namespace ZalraVanProperties.Model.Abstract.Recognizer.Stirrups
 {
-    using Shared.Enums;
 
     using ZalraVan.Model.Abstract.CrossSection;
     using ZalraVanProperties.Model.Abstract.LayoutData.ShearReinf;

@@ -18,7 +18,7 @@ namespace ZalraVanProperties.Model.Concrete.LayoutData.FreeLayouts
     {
       ID = -1;
       IconsData = icon;
-      CrossSectionType = XEP_eCrossSectionType.Unknown;
+      CrossSectionType = XEP_eCrossSectionType.eUnrecognized;
       Name = string.Empty;
     }
 
@@ -37,12 +37,12 @@ namespace ZalraVanProperties.Model.Concrete.LayoutData.FreeLayouts
         if (elemXmlInput == null || elemXmlInput.Name != "FreeLayout")
         {
           IconsData.Clear();
-          CrossSectionType = XEP_eCrossSectionType.Unknown;
+          CrossSectionType = XEP_eCrossSectionType.eUnrecognized;
           Name = string.Empty;
           return;
         }
         Name = elemXmlInput.GetAttributeValue("Name", string.Empty);
-        CrossSectionType = elemXmlInput.AttributeAsEnum<XEP_eCrossSectionType>("CrossSectionType", XEP_eCrossSectionType.Unknown);
+        CrossSectionType = elemXmlInput.AttributeAsEnum<XEP_eCrossSectionType>("CrossSectionType", XEP_eCrossSectionType.eUnrecognized);
         // Element returns null when there is no Icons child, and the icons reader then just clears
         // its items.
         IconsData.ReadXmlElement(elemXmlInput.Element("Icons"));

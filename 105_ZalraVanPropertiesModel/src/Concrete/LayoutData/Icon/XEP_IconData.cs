@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Linq;
 using PrideLor.Xml;
-using PrideLor.Helper;
 using XEP_SectionCheckInterfaces.Infrastructure;
 using PrideLor.Exceptions;
 using ZalraVanProperties.Model.Abstract.LayoutData.Icon;
@@ -25,7 +24,7 @@ namespace ZalraVanProperties.Model.Concrete.LayoutData.Icon
     {
       IconPath = string.Empty;
       ID = -1;
-      MemberType = XEP_eMemberType.Column;
+      MemberType = XEP_eMemberType.eColumn;
       this.m_resOrientation = resOrientation;
       Orientation = null;
     }
@@ -44,10 +43,10 @@ namespace ZalraVanProperties.Model.Concrete.LayoutData.Icon
       // element throws here instead of being skipped.
       XEP_Exceptions.CheckBool<ArgumentException>(elemXmlInput == null || elemXmlInput.Name != c_xmlElemName);
       
-      MemberType = elemXmlInput.AttributeAsEnum<XEP_eMemberType>(c_xmlAttMemberType, XEP_eMemberType.Column);
+      MemberType = elemXmlInput.AttributeAsEnum<XEP_eMemberType>(c_xmlAttMemberType, XEP_eMemberType.eColumn);
       // CssType must be read before the orientation is resolved, because it selects which
       // orientation type is created.
-      CssType = elemXmlInput.AttributeAsEnum<XEP_eCrossSectionType>(c_xmlAttCssType, XEP_eCrossSectionType.ConcreteRectangle);
+      CssType = elemXmlInput.AttributeAsEnum<XEP_eCrossSectionType>(c_xmlAttCssType, XEP_eCrossSectionType.eRectangle);
       IconPath = elemXmlInput.GetAttributeValue(c_xmlAttIconPath, string.Empty);
       
       Orientation = m_resOrientation.Resolve<IXEP_ShapeOrientation>(CssType);

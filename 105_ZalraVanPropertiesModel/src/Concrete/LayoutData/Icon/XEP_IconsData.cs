@@ -15,7 +15,7 @@ namespace ZalraVanProperties.Model.Concrete.LayoutData.Icon
   /// </summary>
   class XEP_IconsData : XEP_DictionaryManager<IXEP_IconData>, IXEP_IconsData
   {
-    public XEP_IconsData(IXEP_Resolver<XEP_IconData> resolver) : base(resolver)
+    public XEP_IconsData(IXEP_Resolver<IXEP_IconData> resolver) : base(resolver)
     {
     }
 

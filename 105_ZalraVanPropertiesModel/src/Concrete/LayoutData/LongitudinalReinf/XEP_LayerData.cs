@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Linq;
-using PrideLor.Helper;
 using PrideLor.Exceptions;
 using PrideLor.Extensions;
 using PrideLor.Xml;
@@ -29,7 +28,7 @@ namespace ZalraVanProperties.Model.Concrete.LayoutData.LongitudinalReinf
     {
       ID = -1;
 
-      Position = XEP_eLayerPosition.Undefined;
+      Position = XEP_eLayerPosition.eNone;
       NumberOfBars = 2;
       BarDiameter = 0.0;
       LayerDistance = 0.0;
@@ -71,7 +70,7 @@ namespace ZalraVanProperties.Model.Concrete.LayoutData.LongitudinalReinf
         // The XML "ID" attribute maps to NameID, not to the numeric ID, which the owning
         // collection assigns.
         NameID = elemXmlInput.GetAttributeValue(c_xmlAttID, c_baseNameID);
-        Position = elemXmlInput.AttributeAsEnum<XEP_eLayerPosition>(c_xmlAttPosition, XEP_eLayerPosition.Undefined);
+        Position = elemXmlInput.AttributeAsEnum<XEP_eLayerPosition>(c_xmlAttPosition, XEP_eLayerPosition.eNone);
         // Missing attributes fall back to the same defaults as the constructor, so an empty Layer
         // element reads as a fresh layer.
         NumberOfBars = elemXmlInput.GetAttributeValue(c_xmlAttNumberOfBars, 2);

@@ -27,7 +27,7 @@ namespace ZalraVanProperties.Model.Concrete.LayoutData.LongitudinalReinf
             ID = -1;
             Layers = layers;
             IconsData = icons;
-            CrossSectionType = XEP_eCrossSectionType.eRectangular;
+            CrossSectionType = XEP_eCrossSectionType.eRectangle;
             MemberType = XEP_eMemberType.eColumn;
             Name = String.Empty;
             LayoutType = XEP_eLayoutType.eLongitudinal;
@@ -73,7 +73,7 @@ namespace ZalraVanProperties.Model.Concrete.LayoutData.LongitudinalReinf
             // A missing name gives an empty string, the same as the constructor default.
             Name = elemXmlInput.GetAttributeValue(c_xmlAttName, String.Empty);
             LayoutType = elemXmlInput.AttributeAsEnum(c_xmlAttLayoutType, XEP_eLayoutType.eLongitudinal);
-            CrossSectionType = elemXmlInput.AttributeAsEnum(c_xmlAttCrossSectionType, XEP_eCrossSectionType.eRectangular);
+            CrossSectionType = elemXmlInput.AttributeAsEnum(c_xmlAttCrossSectionType, XEP_eCrossSectionType.eRectangle);
             MemberType = elemXmlInput.AttributeAsEnum(c_xmlAttMemberType, XEP_eMemberType.eColumn);
 
             // Icons and Layers read into the instances passed to the constructor, so both must be

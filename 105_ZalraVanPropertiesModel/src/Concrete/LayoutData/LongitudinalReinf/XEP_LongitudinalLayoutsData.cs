@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml.Linq;
 using PrideLor.Extensions;
 using PrideLor.Exceptions;
-using PrideLor.Helper;
 using XEP_Prism.Interfaces;
 using XEP_Prism.Manager;
 using ZalraVanProperties.Model.Abstract.LayoutData.LongitudinalReinf;

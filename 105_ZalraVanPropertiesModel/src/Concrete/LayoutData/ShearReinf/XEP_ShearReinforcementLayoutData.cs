@@ -34,7 +34,7 @@ namespace ZalraVanProperties.Model.Concrete.LayoutData.ShearReinf
             Cover = cover;
             Stirrups = res;
             IconsData = icon;
-            CrossSectionType = XEP_eCrossSectionType.eRectangular;
+            CrossSectionType = XEP_eCrossSectionType.eRectangle;
             MemberType = XEP_eMemberType.eColumn;
             LayoutType = XEP_eLayoutType.eShear;
             
@@ -75,7 +75,7 @@ namespace ZalraVanProperties.Model.Concrete.LayoutData.ShearReinf
                 BaseReadAttributes(elemXmlInput);
                 // Missing attributes fall back to the same defaults the constructor sets.
                 LayoutType = elemXmlInput.AttributeAsEnum(c_xmlAttLayoutType, XEP_eLayoutType.eShear);
-                CrossSectionType = elemXmlInput.AttributeAsEnum(c_xmlAttCrossSectionType, XEP_eCrossSectionType.eRectangular);
+                CrossSectionType = elemXmlInput.AttributeAsEnum(c_xmlAttCrossSectionType, XEP_eCrossSectionType.eRectangle);
                 MemberType = elemXmlInput.AttributeAsEnum(c_xmlAttMemberType, XEP_eMemberType.eColumn);
 
                 // The child parts read into the existing instances, so they must not be null here.

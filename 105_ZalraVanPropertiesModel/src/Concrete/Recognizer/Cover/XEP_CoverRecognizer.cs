@@ -14,6 +14,7 @@ using JalteRex.EmdFiles.Interface;
 using XEP_GeometryUtils.Interfaces;
 using XEP_Prism.Interfaces;
 using XEP_SectionCheckInterfaces.Infrastructure;
+using ZalraVanProperties.Model.Concrete.LayoutData.Cover;
 
 namespace ZalraVanProperties.Model.Concrete.Recognizer.Cover
 {
@@ -79,7 +80,7 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.Cover
         /// </summary>
         private void EvaluateResult(IXEP_CoverData coverData, XEP_eCrossSectionType cssType, ref IXEP_eReinfRecognitionResult recognizeResult)
         {
-            if (cssType == XEP_eCrossSectionType.XEP_CIRCLE)
+            if (cssType == XEP_eCrossSectionType.eCircle)
             {
                 recognizeResult = coverData.UniformEdgeCover == -1 ? IXEP_eReinfRecognitionResult.eUnknownLayout : recognizeResult;
             }
@@ -95,12 +96,12 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.Cover
             {
                 // General and T sections are handled like rectangles, using only the extreme X and
                 // Y of the outline.
-                case XEP_eCrossSectionType.XEP_RECTANGLE:
-                case XEP_eCrossSectionType.XEP_GENERAL:
-                case XEP_eCrossSectionType.XEP_T_CSS:
+                case XEP_eCrossSectionType.eRectangle:
+                case XEP_eCrossSectionType.eGeneral:
+                case XEP_eCrossSectionType.eTShape:
                     return new XEP_AutoCoverCalcRect(GetInnerPositions(), m_resConSectionProperties, m_emdDir);
 
-                case XEP_eCrossSectionType.XEP_CIRCLE:
+                case XEP_eCrossSectionType.eCircle:
                     return new XEP_AutoCoverCalcCircle(GetInnerPositions(), m_resConSectionProperties, m_emdDir);
             }
             return null;

@@ -30,13 +30,13 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.Helpers
             switch (memberType)
             {
                 case XEP_eMemberType.eBeam:
-                case XEP_eMemberType.eGeneral:
+                case XEP_eMemberType.eRib:
                     return "Beam";
 
                 case XEP_eMemberType.eColumn:
                     return "Column";
 
-                case XEP_eMemberType.eBeamSlab:
+                case XEP_eMemberType.eBeamAsSlab:
                     return "BeamSlab";
             }
 
@@ -61,10 +61,10 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.Helpers
                 case XEP_eMemberType.eColumn:
                     return 2;
 
-                case XEP_eMemberType.eGeneral:
+                case XEP_eMemberType.eRib:
                     return 4;
 
-                case XEP_eMemberType.eBeamSlab:
+                case XEP_eMemberType.eBeamAsSlab:
                     return 128;
             }
 
@@ -160,16 +160,16 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.Helpers
             switch (coverTypeInt)
             {
                 case 0:
-                    return XEP_eTypeOfCover.eAxesOfReinf;
+                    return XEP_eTypeOfCover.eAuto;
 
                 case 1:
-                    return XEP_eTypeOfCover.eOuterSideOfBars;
+                    return XEP_eTypeOfCover.eUser;
             }
 
             // Other integers throw; the return after it only satisfies the compiler.
             XEP_Exceptions.Throw<System.NotImplementedException>(ResTrans.Language.INT_TO_COVER_TYPE);
 
-            return XEP_eTypeOfCover.eOuterSideOfBars;
+            return XEP_eTypeOfCover.eUser;
         }
 
         /// <summary>
@@ -181,10 +181,10 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.Helpers
         {
             switch (coverType)
             {
-                case XEP_eTypeOfCover.eAxesOfReinf:
+                case XEP_eTypeOfCover.eAuto:
                     return 0;
 
-                case XEP_eTypeOfCover.eOuterSideOfBars:
+                case XEP_eTypeOfCover.eUser:
                     return 1;
             }
 

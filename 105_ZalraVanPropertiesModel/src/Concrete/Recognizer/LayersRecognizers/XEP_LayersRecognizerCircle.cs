@@ -116,7 +116,7 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.LayersRecognizers
             layer.Bars.Add(bar);
             // Every circular layer is placed in the middle of the section; no top or bottom
             // position exists for rings.
-            layer.Position = XEP_eLayerPosition.eInTheMiddleOfTheSection;
+            layer.Position = XEP_eLayerPosition.eSide;
             layer.RefMaterial = bar.RefMaterial;
 
             return layer as U;
@@ -295,7 +295,7 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.LayersRecognizers
             layerData.BarDiameter = layer.CommonDiameter;
             // Rings carry no layer distance; every one is written as 0.
             layerData.LayerDistance = 0;
-            layerData.Position = XEP_eLayerPosition.eInTheMiddleOfTheSection;
+            layerData.Position = XEP_eLayerPosition.eSide;
             layerData.NumberOfBars = layer.Bars.Count();
             layerData.Material = layer.RefMaterial;
             // Only a flag value of 1 means detailing; any other value maps to false.
@@ -309,7 +309,7 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.LayersRecognizers
             // A fresh instance is taken from the resolver on each call.
             XEP_LongitudinalLayoutData longLayoutData = this.m_longLayoutDataRes.Resolve();
             longLayoutData.Layers = layersData;
-            longLayoutData.CrossSectionType = XEP_eCrossSectionType.eCircular;
+            longLayoutData.CrossSectionType = XEP_eCrossSectionType.eCircle;
             longLayoutData.MemberType = memberType;
             return longLayoutData;
         }

@@ -222,14 +222,14 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.LayersRecognizers
 
     private void SetDistanceZeroLayers(Dictionary<XEP_BarsLayerKeyRect, XEP_BarsLayerRect> layersDict)
     {
-      IEnumerable<KeyValuePair<XEP_BarsLayerKeyRect, XEP_BarsLayerRect>> topLayers = layersDict.Where((KeyValuePair<XEP_BarsLayerKeyRect, XEP_BarsLayerRect> item) => item.Value.Position == XEP_eLayerPosition.eTopLayer);
+      IEnumerable<KeyValuePair<XEP_BarsLayerKeyRect, XEP_BarsLayerRect>> topLayers = layersDict.Where((KeyValuePair<XEP_BarsLayerKeyRect, XEP_BarsLayerRect> item) => item.Value.Position == XEP_eLayerPosition.eTop);
       XEP_BarsLayerRect highestTopLayer = topLayers.OrderByDescending((KeyValuePair<XEP_BarsLayerKeyRect, XEP_BarsLayerRect> l) => l.Key.Y).FirstOrDefault().Value;
       if (highestTopLayer != null)
       {
         highestTopLayer.Distance = 0d;
       }
 
-      IEnumerable<KeyValuePair<XEP_BarsLayerKeyRect, XEP_BarsLayerRect>> botLayers = layersDict.Where((KeyValuePair<XEP_BarsLayerKeyRect, XEP_BarsLayerRect> item) => item.Value.Position == XEP_eLayerPosition.eBottomLayer);
+      IEnumerable<KeyValuePair<XEP_BarsLayerKeyRect, XEP_BarsLayerRect>> botLayers = layersDict.Where((KeyValuePair<XEP_BarsLayerKeyRect, XEP_BarsLayerRect> item) => item.Value.Position == XEP_eLayerPosition.eBottom);
       XEP_BarsLayerRect highestBotLayer = botLayers.OrderByDescending((KeyValuePair<XEP_BarsLayerKeyRect, XEP_BarsLayerRect> l) => l.Key.Y).FirstOrDefault().Value;
       if (highestBotLayer != null)
       {
@@ -239,8 +239,8 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.LayersRecognizers
 
     private void CalculateDistancesForNonAdjacentLayers(Dictionary<XEP_BarsLayerKeyRect, XEP_BarsLayerRect> layersDict)
     {
-      XEP_BarsLayerRect topAdjacentLayer = layersDict.Values.FirstOrDefault((XEP_BarsLayerRect l) => l.Distance == 0d && l.Position == XEP_eLayerPosition.eTopLayer);
-      XEP_BarsLayerRect botAdjacentLayer = layersDict.Values.FirstOrDefault((XEP_BarsLayerRect l) => l.Distance == 0d && l.Position == XEP_eLayerPosition.eBottomLayer);
+      XEP_BarsLayerRect topAdjacentLayer = layersDict.Values.FirstOrDefault((XEP_BarsLayerRect l) => l.Distance == 0d && l.Position == XEP_eLayerPosition.eTop);
+      XEP_BarsLayerRect botAdjacentLayer = layersDict.Values.FirstOrDefault((XEP_BarsLayerRect l) => l.Distance == 0d && l.Position == XEP_eLayerPosition.eBottom);
 
       if (topAdjacentLayer == null || botAdjacentLayer == null)
       {
@@ -254,7 +254,7 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.LayersRecognizers
         XEP_BarsLayerRect layer = layersDict[key];
         if (layer.Distance == -1d)
         {
-          if (layer.Position == XEP_eLayerPosition.eTopLayer)
+          if (layer.Position == XEP_eLayerPosition.eTop)
           {
             // The distance is measured from the reference layer's key Y on the same side. Example:
             // a reference at 0.25 and a layer at 0.20 give 0.05.
@@ -440,7 +440,7 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.LayersRecognizers
       ld.Position = layer.Position;
       ld.Detailing = layer.Bars.First().IsDetailing == 1;
 
-      if (ld.Position == XEP_eLayerPosition.eSideLayer)
+      if (ld.Position == XEP_eLayerPosition.eSide)
       {
         this.CalcNumBarsForSideLayer(layer, ld);
       }
@@ -473,7 +473,7 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.LayersRecognizers
     {
       // Rectangular beams are exempt from the rule that exactly one top and one bottom adjacent
       // layer must exist.
-      if (this.m_memberType != XEP_eMemberType.eRectangularBeam)
+      if (this.m_memberType != XEP_eMemberType.eBeam)
       {
         if (!this.CheckTopBottomAdjacentExists(layers))
         {
@@ -491,12 +491,12 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.LayersRecognizers
 
     private bool CheckTopBottomAdjacentExists(List<IXEP_LayerData> layers)
     {
-      if (layers.Count(l => l.Position == XEP_eLayerPosition.eTopLayer && l.LayerDistance == 0) != 1)
+      if (layers.Count(l => l.Position == XEP_eLayerPosition.eTop && l.LayerDistance == 0) != 1)
       {
         return false;
       }
 
-      if (layers.Count(l => l.Position == XEP_eLayerPosition.eBottomLayer && l.LayerDistance == 0) != 1)
+      if (layers.Count(l => l.Position == XEP_eLayerPosition.eBottom && l.LayerDistance == 0) != 1)
       {
         return false;
       }
@@ -508,7 +508,7 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.LayersRecognizers
     {
       // A single bar is allowed only in a side layer, where the count is halved. For example, 2
       // bars without central bars give 1.
-      return layers.All(l => l.NumberOfBars != 1 || l.Position == XEP_eLayerPosition.eSideLayer);
+      return layers.All(l => l.NumberOfBars != 1 || l.Position == XEP_eLayerPosition.eSide);
     }
 
     private XEP_eLayerPosition CalculateLayersPosition(XEP_BarsLayerRect layer)
@@ -516,7 +516,7 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.LayersRecognizers
       Point cs_origin = new Point(0, 0);
       // The section origin is taken as the split line: layers above Y 0 are top layers, and layers
       // at or below it are bottom layers.
-      return cs_origin.Y < layer.Key.Y ? XEP_eLayerPosition.eTopLayer : XEP_eLayerPosition.eBottomLayer;
+      return cs_origin.Y < layer.Key.Y ? XEP_eLayerPosition.eTop : XEP_eLayerPosition.eBottom;
     }
 
     private void RecognizeSideLayer(Dictionary<XEP_BarsLayerKeyRect, XEP_BarsLayerRect> layersDict)

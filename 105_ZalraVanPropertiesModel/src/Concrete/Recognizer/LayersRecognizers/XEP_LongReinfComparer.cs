@@ -37,16 +37,16 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.LayersRecognizers
         {
             // Only top, bottom, left and middle positions are compared; layers at any other
             // position are ignored.
-            if (!this.CheckLayersCountOnPosition(longDataEmd, longDataLayout, XEP_eLayerPosition.eTopOfTheSection))
+            if (!this.CheckLayersCountOnPosition(longDataEmd, longDataLayout, XEP_eLayerPosition.eTop))
                 return false;
 
-            if (!this.CheckLayersCountOnPosition(longDataEmd, longDataLayout, XEP_eLayerPosition.eBottomOfTheSection))
+            if (!this.CheckLayersCountOnPosition(longDataEmd, longDataLayout, XEP_eLayerPosition.eBottom))
                 return false;
 
-            if (!this.CheckLayersCountOnPosition(longDataEmd, longDataLayout, XEP_eLayerPosition.eLeftOfTheSection))
+            if (!this.CheckLayersCountOnPosition(longDataEmd, longDataLayout, XEP_eLayerPosition.eLeft))
                 return false;
 
-            if (!this.CheckLayersCountOnPosition(longDataEmd, longDataLayout, XEP_eLayerPosition.eInTheMiddleOfTheSection))
+            if (!this.CheckLayersCountOnPosition(longDataEmd, longDataLayout, XEP_eLayerPosition.eSide))
                 return false;
 
             return true;
@@ -55,16 +55,16 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.LayersRecognizers
         private bool CheckLayersDetailing(IXEP_LongitudinalLayoutData longDataEmd, IXEP_LongitudinalLayoutData longDataLayout)
         {
             // A detailing mismatch at any position gives a partial result, not an unknown layout.
-            if (!this.CheckLayersDetailingOnPosition(longDataEmd, longDataLayout, XEP_eLayerPosition.eTopOfTheSection))
+            if (!this.CheckLayersDetailingOnPosition(longDataEmd, longDataLayout, XEP_eLayerPosition.eTop))
                 return false;
 
-            if (!this.CheckLayersDetailingOnPosition(longDataEmd, longDataLayout, XEP_eLayerPosition.eBottomOfTheSection))
+            if (!this.CheckLayersDetailingOnPosition(longDataEmd, longDataLayout, XEP_eLayerPosition.eBottom))
                 return false;
 
-            if (!this.CheckLayersDetailingOnPosition(longDataEmd, longDataLayout, XEP_eLayerPosition.eLeftOfTheSection))
+            if (!this.CheckLayersDetailingOnPosition(longDataEmd, longDataLayout, XEP_eLayerPosition.eLeft))
                 return false;
 
-            if (!this.CheckLayersDetailingOnPosition(longDataEmd, longDataLayout, XEP_eLayerPosition.eInTheMiddleOfTheSection))
+            if (!this.CheckLayersDetailingOnPosition(longDataEmd, longDataLayout, XEP_eLayerPosition.eSide))
                 return false;
 
 

@@ -215,7 +215,7 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.LayersRecognizers
             // A NaN key means the side layer has no single axis Y.
             var key = new XEP_BarsLayerKeyRect(double.NaN);
             var sideLayer = new XEP_BarsLayerRect(key);
-            sideLayer.Position = XEP_eLayerPosition.SideMid;
+            sideLayer.Position = XEP_eLayerPosition.eSide;
             // Zero distance also marks the layer as outer in CheckTopBottomAdjacentExists and
             // GetDistance.
             sideLayer.Distance = 0.0;
@@ -240,10 +240,10 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.LayersRecognizers
 
         private bool CheckTopBottomAdjacentExists(Dictionary<XEP_BarsLayerKeyRect, XEP_BarsLayerRect> layersDict)
         {
-            if (!layersDict.Values.Any(l => l.Position == XEP_eLayerPosition.Bottom && l.Distance == 0.0))
+            if (!layersDict.Values.Any(l => l.Position == XEP_eLayerPosition.eBottom && l.Distance == 0.0))
                 return false;
 
-            if (!layersDict.Values.Any(l => l.Position == XEP_eLayerPosition.Top && l.Distance == 0.0))
+            if (!layersDict.Values.Any(l => l.Position == XEP_eLayerPosition.eTop && l.Distance == 0.0))
                 return false;
 
             return true;

@@ -31,7 +31,7 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.MemberCssType
             IXEP_LayoutKey key = m_keyRes.Resolve();
             key.MemberType = memberType;
             key.CrossSectionType = cssShapeManager.CrossSectionType;
-            if (key.CrossSectionType == XEP_eCrossSectionType.eCss_None)
+            if (key.CrossSectionType == XEP_eCrossSectionType.eUnrecognized)
                 return key; //return not concrete (ie load) member type
 
             // A concrete section must have at least one shape item, because the orientation is
@@ -49,8 +49,8 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.MemberCssType
             // caller treats them as not concrete.
             if (memberType == XEP_eMemberType.eColumn2D || memberType == XEP_eMemberType.eRectanglePiles ) 
             {
-                if (cssType == XEP_eCrossSectionType.eCss_Circle)
-                    key.CrossSectionType = XEP_eCrossSectionType.eCss_None;
+                if (cssType == XEP_eCrossSectionType.eCircle)
+                    key.CrossSectionType = XEP_eCrossSectionType.eUnrecognized;
             }
         }
         #endregion

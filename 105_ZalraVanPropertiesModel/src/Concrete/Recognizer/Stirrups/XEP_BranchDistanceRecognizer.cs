@@ -35,7 +35,7 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.Stirrups
         public double RecognizeBranchDistance(List<List<Point>> shapes, XEP_eCrossSectionType cssType, XEP_eBranchOrientation orientation, out IXEP_eReinfRecognitionResult recognizeResult)
         {        
             // Circular sections have no branch distance and count as fully recognized with 0.
-            if(cssType == XEP_eCrossSectionType.eCss_Circle)
+            if(cssType == XEP_eCrossSectionType.eCircle)
             {
                 recognizeResult = IXEP_eReinfRecognitionResult.eRecognized_Fully;
                 return 0;

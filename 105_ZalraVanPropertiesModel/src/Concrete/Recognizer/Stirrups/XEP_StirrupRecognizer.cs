@@ -110,7 +110,7 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.Stirrups
 
             // The list holds one stirrup, so it is stored under key 0.
             foreach(var su in stirrupDataList)
-                stirratupsData.Stirrups.Items.Add(index++, su);
+                stirratupsData.Items.Add(index++, su);
              
             return stirratupsData;
         }
