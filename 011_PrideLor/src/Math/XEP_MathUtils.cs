@@ -13,7 +13,7 @@ namespace PrideLor.Math
         /// <summary>
         /// True when the two values differ by no more than the precision.
         /// </summary>
-        public static bool CompareDouble(double first, double second, double precision = c_defaultPrecision)
+        public static bool CompareDouble(this double first, double second, double precision = c_defaultPrecision)
         {
             return System.Math.Abs(first - second) <= precision;
         }

@@ -53,11 +53,11 @@ namespace RalviFen.Section.ViewModels
 
             // Each flag is read from one key while its toggle writes several; the axis flag, for
             // example, reads only the horizontal-axis key but sets four keys.
-            this.m_isGridShown = drawingSetting.HelpersSetting["XEP_DrawFramework_entity4DrawGridLines"].IsOn;
-            this.m_isBarsShown = drawingSetting.HelpersSetting["XEP_DrawFramework_entity4DrawBarLayers"].IsOn;
-            this.m_isStirrupsShown = drawingSetting.HelpersSetting["XEP_DrawFramework_entity4DrawStirrups"].IsOn;
-            this.m_isCoverShown = drawingSetting.HelpersSetting["XEP_DrawFramework_entity4DrawCoverRectangle"].IsOn;
-            this.m_isAxisShown = drawingSetting.HelpersSetting["XEP_DrawFramework_entity4DrawHorizontalAxis"].IsOn;
+            this.m_isGridShown = drawingSetting.HelpersSetting["OBVOLOR_DrawFramework_entity4DrawGridLines"].IsOn;
+            this.m_isBarsShown = drawingSetting.HelpersSetting["OBVOLOR_DrawFramework_entity4DrawBarLayers"].IsOn;
+            this.m_isStirrupsShown = drawingSetting.HelpersSetting["OBVOLOR_DrawFramework_entity4DrawStirrups"].IsOn;
+            this.m_isCoverShown = drawingSetting.HelpersSetting["OBVOLOR_DrawFramework_entity4DrawCoverRectangle"].IsOn;
+            this.m_isAxisShown = drawingSetting.HelpersSetting["OBVOLOR_DrawFramework_entity4DrawHorizontalAxis"].IsOn;
             // Grid size 100 and division 4 are fixed starting values, not read from the settings
             // and not published at construction.
             this.m_gridSize = 100d;
@@ -194,22 +194,22 @@ namespace RalviFen.Section.ViewModels
             // hidden separately through this view model.
             payload.Setting.Add(new RalviFenEventChangeSettingPayloadItem()
             {
-                SettingKey = "XEP_DrawFramework_entity4DrawHorizontalAxis",
+                SettingKey = "OBVOLOR_DrawFramework_entity4DrawHorizontalAxis",
                 SettingValue = value,
             });
             payload.Setting.Add(new RalviFenEventChangeSettingPayloadItem()
             {
-                SettingKey = "XEP_DrawFramework_entity4DrawVerticalAxis",
+                SettingKey = "OBVOLOR_DrawFramework_entity4DrawVerticalAxis",
                 SettingValue = value,
             });
             payload.Setting.Add(new RalviFenEventChangeSettingPayloadItem()
             {
-                SettingKey = "XEP_DrawFramework_entity4DrawHorizontalAxisText",
+                SettingKey = "OBVOLOR_DrawFramework_entity4DrawHorizontalAxisText",
                 SettingValue = value,
             });
             payload.Setting.Add(new RalviFenEventChangeSettingPayloadItem()
             {
-                SettingKey = "XEP_DrawFramework_entity4DrawVerticalAxisText",
+                SettingKey = "OBVOLOR_DrawFramework_entity4DrawVerticalAxisText",
                 SettingValue = value
             });
 
@@ -225,13 +225,13 @@ namespace RalviFen.Section.ViewModels
 
             payload.Setting.Add(new RalviFenEventChangeSettingPayloadItem()
             {
-                SettingKey = "XEP_DrawFramework_entity4DrawGridLines",
+                SettingKey = "OBVOLOR_DrawFramework_entity4DrawGridLines",
                 SettingValue = value,
             });
             
             payload.Setting.Add(new RalviFenEventChangeSettingPayloadItem()
             {
-                SettingKey = "XEP_DrawFramework_entity4DrawGridLinesText",
+                SettingKey = "OBVOLOR_DrawFramework_entity4DrawGridLinesText",
                 SettingValue = value,
             });
 
@@ -248,22 +248,22 @@ namespace RalviFen.Section.ViewModels
 
             payload.Setting.Add(new RalviFenEventChangeSettingPayloadItem()
             {
-                SettingKey = "XEP_DrawFramework_entity4DrawCoverRectangle",
+                SettingKey = "OBVOLOR_DrawFramework_entity4DrawCoverRectangle",
                 SettingValue = value,
             });
             payload.Setting.Add(new RalviFenEventChangeSettingPayloadItem()
             {
-                SettingKey = "XEP_DrawFramework_entity4DrawCoverRectangleText",
+                SettingKey = "OBVOLOR_DrawFramework_entity4DrawCoverRectangleText",
                 SettingValue = value,
             });
             payload.Setting.Add(new RalviFenEventChangeSettingPayloadItem()
             {
-                SettingKey = "XEP_DrawFramework_entity4DrawCoverCircle",
+                SettingKey = "OBVOLOR_DrawFramework_entity4DrawCoverCircle",
                 SettingValue = value,
             });
             payload.Setting.Add(new RalviFenEventChangeSettingPayloadItem()
             {
-                SettingKey = "XEP_DrawFramework_entity4DrawCoverCircleText",
+                SettingKey = "OBVOLOR_DrawFramework_entity4DrawCoverCircleText",
                 SettingValue = value,
             });
 
@@ -280,22 +280,22 @@ namespace RalviFen.Section.ViewModels
 
             payload.Setting.Add(new RalviFenEventChangeSettingPayloadItem()
             {
-                SettingKey = "XEP_DrawFramework_entity4DrawBarLayers",
+                SettingKey = "OBVOLOR_DrawFramework_entity4DrawBarLayers",
                 SettingValue = value,
             });
             payload.Setting.Add(new RalviFenEventChangeSettingPayloadItem()
             {
-                SettingKey = "XEP_DrawFramework_entity4DrawBarLayersText",
+                SettingKey = "OBVOLOR_DrawFramework_entity4DrawBarLayersText",
                 SettingValue = value,
             });
             payload.Setting.Add(new RalviFenEventChangeSettingPayloadItem()
             {
-                SettingKey = "XEP_DrawFramework_entity4DrawBarLayersCircleText",
+                SettingKey = "OBVOLOR_DrawFramework_entity4DrawBarLayersCircleText",
                 SettingValue = value,
             });
             payload.Setting.Add(new RalviFenEventChangeSettingPayloadItem()
             {
-                SettingKey = "XEP_DrawFramework_entity4DrawFreeBars",
+                SettingKey = "OBVOLOR_DrawFramework_entity4DrawFreeBars",
                 SettingValue = value,
             });
 
@@ -312,22 +312,22 @@ namespace RalviFen.Section.ViewModels
 
             payload.Setting.Add(new RalviFenEventChangeSettingPayloadItem()
             {
-                SettingKey = "XEP_DrawFramework_entity4DrawStirrups",
+                SettingKey = "OBVOLOR_DrawFramework_entity4DrawStirrups",
                 SettingValue = value,
             });
             payload.Setting.Add(new RalviFenEventChangeSettingPayloadItem()
             {
-                SettingKey = "XEP_DrawFramework_entity4DrawStirrupsText",
+                SettingKey = "OBVOLOR_DrawFramework_entity4DrawStirrupsText",
                 SettingValue = value,
             });
             payload.Setting.Add(new RalviFenEventChangeSettingPayloadItem()
             {
-                SettingKey = "XEP_DrawFramework_entity4DrawStirrupsCircleText",
+                SettingKey = "OBVOLOR_DrawFramework_entity4DrawStirrupsCircleText",
                 SettingValue = value,
             });
             payload.Setting.Add(new RalviFenEventChangeSettingPayloadItem()
             {
-                SettingKey = "XEP_DrawFramework_entity4DrawFreeStirrups",
+                SettingKey = "OBVOLOR_DrawFramework_entity4DrawFreeStirrups",
                 SettingValue = value,
             });
 

@@ -21,6 +21,26 @@ namespace RalviFen.Section.Views
 
         private IRalviFenToolTipService m_toolTipService;
 
+        /// <summary>
+        /// Connects the drawing callbacks to the canvas and the tooltip service to the view.
+        /// </summary>
+        public RalviFenSectionView(IZalraVanManager modelManager, IXEP_DrawingCallbacks callback, IRalviFenToolTipService toolTipService)
+        {
+            InitializeComponent();
+            m_modelManager = modelManager;
+            m_callback = callback;
+            m_callback.RenderAllCallBack = xaml_drawingSurface.RenderAll;
+            m_callback.CreateVisualCallBack = xaml_drawingSurface.Create;
+            m_callback.ChangeShapeCallBack = xaml_drawingSurface.Change;
+            m_callback.IsVisualRegistredCallBack = xaml_drawingSurface.IsRegistred;
+            m_callback.DeleteVisualCallBack = xaml_drawingSurface.Delete;
+            m_toolTipService = toolTipService;
+            m_toolTipService.GetHitTestInfoCallBack = GetHitTestInfo;
+            m_toolTipService.IsContextMenuAvailableCallBack = () => xaml_drawingSurface.ContextMenu == null || !xaml_drawingSurface.ContextMenu.IsOpen;
+            m_toolTipService.TogglePlacementCallBack = ToggleToolTipPlacement;
+            m_toolTipService.GetActualTransformMatrixCallBack = GetGeoTransformMatrix;
+        }
+
         [Dependency]
         public RalviFenSectionViewModel ViewModel
         {

@@ -10,32 +10,32 @@ namespace XEP_DrawFramework.Shared.Infrastructure
     /// Entity names must stay unique, since they identify drawing entities across the draw
     /// framework; s_Entity4DrawAll lists every one of them.
     /// </summary>
-    public const string c_entity4DrawShapeOffset = "XEP_DrawFramework_entity4DrawShapeOffset";
-    public const string c_entity4DrawCssShape = "XEP_DrawFramework_entity4DrawCssShape";
-    public const string c_entity4DrawCssShapePoints = "XEP_DrawFramework_entity4DrawCssShapePoints";
+    public const string c_entity4DrawShapeOffset = "OBVOLOR_DrawFramework_entity4DrawShapeOffset";
+    public const string c_entity4DrawCssShape = "OBVOLOR_DrawFramework_entity4DrawCssShape";
+    public const string c_entity4DrawCssShapePoints = "OBVOLOR_DrawFramework_entity4DrawCssShapePoints";
 
-    public const string c_entity4DrawBarLayers = "XEP_DrawFramework_entity4DrawBarLayers";
-    public const string c_entity4DrawBarLayersText = "XEP_DrawFramework_entity4DrawBarLayersText";
-    public const string c_entity4DrawBarLayersCircleText = "XEP_DrawFramework_entity4DrawBarLayersCircleText";
-    public const string c_entity4DrawStirrups = "XEP_DrawFramework_entity4DrawStirrups";
-    public const string c_entity4DrawStirrupsText = "XEP_DrawFramework_entity4DrawStirrupsText";
-    public const string c_entity4DrawStirrupsCircleText = "XEP_DrawFramework_entity4DrawStirrupsCircleText";
-    public const string c_entity4DrawCoverRectangle = "XEP_DrawFramework_entity4DrawCoverRectangle";
-    public const string c_entity4DrawCoverRectangleText = "XEP_DrawFramework_entity4DrawCoverRectangleText";
-    public const string c_entity4DrawCoverCircle = "XEP_DrawFramework_entity4DrawCoverCircle";
-    public const string c_entity4DrawCoverCircleText = "XEP_DrawFramework_entity4DrawCoverCircleText";
-    public const string c_entity4DrawFreeBars = "XEP_DrawFramework_entity4DrawFreeBars";
-    public const string c_entity4DrawFreeStirrups = "XEP_DrawFramework_entity4DrawFreeStirrups";
-    public const string c_entity4DrawHorizontalAxis = "XEP_DrawFramework_entity4DrawHorizontalAxis";
-    public const string c_entity4DrawVerticalAxis = "XEP_DrawFramework_entity4DrawVerticalAxis";
-    public const string c_entity4DrawHorizontalAxisText = "XEP_DrawFramework_entity4DrawHorizontalAxisText";
-    public const string c_entity4DrawVerticalAxisText = "XEP_DrawFramework_entity4DrawVerticalAxisText";
-    public const string c_entity4DrawPointSelection = "XEP_DrawFramework_entity4DrawPointSelection";
-    public const string c_entity4DrawFreeStirrupSelection = "XEP_DrawFramework_entity4DrawFreeStirrupSelection";
-    public const string c_entity4DrawLayoutStirrupSelection = "XEP_DrawFramework_entity4DrawLayoutStirrupSelection";
-    public const string c_entity4DrawBarLayersSelection = "XEP_DrawFramework_entity4DrawBarLayersSelection";
-    public const string c_entity4DrawGridLines = "XEP_DrawFramework_entity4DrawGridLines";
-    public const string c_entity4DrawGridLinesText = "XEP_DrawFramework_entity4DrawGridLinesText";
+    public const string c_entity4DrawBarLayers = "OBVOLOR_DrawFramework_entity4DrawBarLayers";
+    public const string c_entity4DrawBarLayersText = "OBVOLOR_DrawFramework_entity4DrawBarLayersText";
+    public const string c_entity4DrawBarLayersCircleText = "OBVOLOR_DrawFramework_entity4DrawBarLayersCircleText";
+    public const string c_entity4DrawStirrups = "OBVOLOR_DrawFramework_entity4DrawStirrups";
+    public const string c_entity4DrawStirrupsText = "OBVOLOR_DrawFramework_entity4DrawStirrupsText";
+    public const string c_entity4DrawStirrupsCircleText = "OBVOLOR_DrawFramework_entity4DrawStirrupsCircleText";
+    public const string c_entity4DrawCoverRectangle = "OBVOLOR_DrawFramework_entity4DrawCoverRectangle";
+    public const string c_entity4DrawCoverRectangleText = "OBVOLOR_DrawFramework_entity4DrawCoverRectangleText";
+    public const string c_entity4DrawCoverCircle = "OBVOLOR_DrawFramework_entity4DrawCoverCircle";
+    public const string c_entity4DrawCoverCircleText = "OBVOLOR_DrawFramework_entity4DrawCoverCircleText";
+    public const string c_entity4DrawFreeBars = "OBVOLOR_DrawFramework_entity4DrawFreeBars";
+    public const string c_entity4DrawFreeStirrups = "OBVOLOR_DrawFramework_entity4DrawFreeStirrups";
+    public const string c_entity4DrawHorizontalAxis = "OBVOLOR_DrawFramework_entity4DrawHorizontalAxis";
+    public const string c_entity4DrawVerticalAxis = "OBVOLOR_DrawFramework_entity4DrawVerticalAxis";
+    public const string c_entity4DrawHorizontalAxisText = "OBVOLOR_DrawFramework_entity4DrawHorizontalAxisText";
+    public const string c_entity4DrawVerticalAxisText = "OBVOLOR_DrawFramework_entity4DrawVerticalAxisText";
+    public const string c_entity4DrawPointSelection = "OBVOLOR_DrawFramework_entity4DrawPointSelection";
+    public const string c_entity4DrawFreeStirrupSelection = "OBVOLOR_DrawFramework_entity4DrawFreeStirrupSelection";
+    public const string c_entity4DrawLayoutStirrupSelection = "OBVOLOR_DrawFramework_entity4DrawLayoutStirrupSelection";
+    public const string c_entity4DrawBarLayersSelection = "OBVOLOR_DrawFramework_entity4DrawBarLayersSelection";
+    public const string c_entity4DrawGridLines = "OBVOLOR_DrawFramework_entity4DrawGridLines";
+    public const string c_entity4DrawGridLinesText = "OBVOLOR_DrawFramework_entity4DrawGridLinesText";
 
 
 

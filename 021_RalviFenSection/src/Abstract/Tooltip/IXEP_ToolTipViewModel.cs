@@ -1,4 +1,3 @@
-using RalviFen.Section.Infrastructure.Contexts;
 using System;
 
 namespace RalviFen.Section.Abstract.Tooltip

@@ -77,18 +77,18 @@ namespace RalviFen.Section.Concrete.Controllers
 
             // For circular sections, false maps to the recognized controller and true to the
             // free-layout controller.
-            m_controllers[CreateKey(XEP_eCrossSectionType.eCircular, false)] = circularReco;
-            m_controllers[CreateKey(XEP_eCrossSectionType.eCircular, true)] = circularRecoFree;
+            m_controllers[CreateKey(XEP_eCrossSectionType.eCircle, false)] = circularReco;
+            m_controllers[CreateKey(XEP_eCrossSectionType.eCircle, true)] = circularRecoFree;
 
-            m_controllers[CreateKey(XEP_eCrossSectionType.eRectangular, false)] = rectReco;
-            m_controllers[CreateKey(XEP_eCrossSectionType.eRectangular, true)] = rectRecoFree;
-            m_controllers[CreateKey(XEP_eCrossSectionType.eTRecognized, false)] = tReco;
+            m_controllers[CreateKey(XEP_eCrossSectionType.eRectangle, false)] = rectReco;
+            m_controllers[CreateKey(XEP_eCrossSectionType.eRectangle, true)] = rectRecoFree;
+            m_controllers[CreateKey(XEP_eCrossSectionType.eTShape, false)] = tReco;
             // T and L sections in free-layout mode share the rectangular free-layout controller,
             // so one instance can sit under several keys and gets its settings applied and its
             // objects unregistered more than once per update.
-            m_controllers[CreateKey(XEP_eCrossSectionType.eTRecognized, true)] = rectRecoFree;
-            m_controllers[CreateKey(XEP_eCrossSectionType.eLRecognized, false)] = lReco;
-            m_controllers[CreateKey(XEP_eCrossSectionType.eLRecognized, true)] = rectRecoFree;
+            m_controllers[CreateKey(XEP_eCrossSectionType.eTShape, true)] = rectRecoFree;
+            m_controllers[CreateKey(XEP_eCrossSectionType.eLShape, false)] = lReco;
+            m_controllers[CreateKey(XEP_eCrossSectionType.eLShape, true)] = rectRecoFree;
             // Must be set before Prepare or ChangeSetting, because Update4ModeChange passes it to
             // every controller.
             DrawingSetting = drawingSetting;

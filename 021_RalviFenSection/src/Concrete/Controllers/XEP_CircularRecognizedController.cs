@@ -63,69 +63,69 @@ namespace RalviFen.Section.Concrete.Controllers
         {
 
             //截面偏移量绘制帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawShapeOffset"] =  offSetDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawShapeOffset"] =  offSetDH;
 
             //圆形截面形态绘图帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawCssShape"] = conDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawCssShape"] = conDH;
 
             //圆形截面钢筋绘图帮助器 
-            m_helpers["XEP_DrawFramework_entity4DrawBarLayers"] = barsInLayerDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawBarLayers"] = barsInLayerDH;
 
             // 圆形截面钢筋文本绘图帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawBarLayersCircleText"] = barsInLayerTextDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawBarLayersCircleText"] = barsInLayerTextDH;
 
             //圆形截面外形点绘图帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawCssShapePoints"] = shapePointsDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawCssShapePoints"] = shapePointsDH;
 
             //截面水平轴绘图帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawHorizontalAxis"] = horAxisDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawHorizontalAxis"] = horAxisDH;
 
             //截面垂直轴绘制帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawVerticalAxis"] = verAxisDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawVerticalAxis"] = verAxisDH;
 
             
             //截面水平轴绘制帮助器 ①
-            m_helpers["XEP_DrawFramework_entity4DrawHorizontalAxisText"] = horAxisTextDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawHorizontalAxisText"] = horAxisTextDH;
 
             //截面垂直轴绘制帮助器 ①
-            m_helpers["XEP_DrawFramework_entity4DrawVerticalAxisText"] = verAxisTextDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawVerticalAxisText"] = verAxisTextDH;
 
             //保护层形态绘制图帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawCoverCircle"] = coverDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawCoverCircle"] = coverDH;
 
             //保护层文本绘制帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawCoverCircleText"] = coverTextDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawCoverCircleText"] = coverTextDH;
 
             //箍筋形态绘制图帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawStirrups"] = stirrupsDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawStirrups"] = stirrupsDH;
 
             //箍筋文本绘制帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawStirrupsCircleText"] = stirrupsTextDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawStirrupsCircleText"] = stirrupsTextDH;
 
             //截面点的选择绘图帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawPointSelection"] = pointSelDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawPointSelection"] = pointSelDH;
 
             //截面自由箍筋的选择绘图帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawFreeStirrupSelection"] = stirrupSelectionDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawFreeStirrupSelection"] = stirrupSelectionDH;
 
             //截面钢筋层的选择绘图帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawBarLayersSelection"] = barsInLayerSelectionDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawBarLayersSelection"] = barsInLayerSelectionDH;
 
             //截面箍筋的选择绘图帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawLayoutStirrupSelection"] = layoutStirrupDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawLayoutStirrupSelection"] = layoutStirrupDH;
 
             //轴线网格线绘图帮助器 ①
-            m_helpers["XEP_DrawFramework_entity4DrawGridLines"] = horGridLinesDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawGridLines"] = horGridLinesDH;
 
             //轴线网格线绘图帮助器 ①
-            m_helpers["XEP_DrawFramework_entity4DrawGridLinesText"] = horGridLinesTextDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawGridLinesText"] = horGridLinesTextDH;
 
 
             //自由钢筋绘图帮助器 
-            m_helpers["XEP_DrawFramework_entity4DrawFreeBars"] = freeBarHelp;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawFreeBars"] = freeBarHelp;
 
             //自由箍筋绘图帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawFreeStirrups"] = freeStirrupsDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawFreeStirrups"] = freeStirrupsDH;
 
         }
     }

@@ -63,69 +63,69 @@ namespace RalviFen.Section.Concrete.Controllers
 
 
             //组装识别截面绘图帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawCssShape"] = conDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawCssShape"] = conDH;
 
             //组装识别截面外形点绘图帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawCssShapePoints"] = shapePointsDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawCssShapePoints"] = shapePointsDH;
 
             //组装识别截面钢筋层绘图帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawBarLayers"] = barsInLayerDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawBarLayers"] = barsInLayerDH;
 
             //组装识别截面钢筋层绘图① 帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawBarLayersText"] = barLayersTextDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawBarLayersText"] = barLayersTextDH;
 
             //组装识别截面箍筋绘图帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawStirrups"] = stirrupsDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawStirrups"] = stirrupsDH;
 
             //组装识别截面箍筋绘图① 帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawStirrupsText"] = stirrupsTextDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawStirrupsText"] = stirrupsTextDH;
 
             //组装识别截面保护层绘图帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawCoverRectangle"] = coverDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawCoverRectangle"] = coverDH;
 
             //组装识别截面保护层绘图① 帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawCoverRectangleText"] = coverTextDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawCoverRectangleText"] = coverTextDH;
 
             //截面水平轴绘图帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawHorizontalAxis"] = horAxisDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawHorizontalAxis"] = horAxisDH;
 
             //截面垂直轴绘制帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawVerticalAxis"] = verAxisDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawVerticalAxis"] = verAxisDH;
 
             //截面水平轴绘制帮助器 ①
-            m_helpers["XEP_DrawFramework_entity4DrawHorizontalAxisText"] = horAxisTextDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawHorizontalAxisText"] = horAxisTextDH;
 
             //截面垂直轴绘制帮助器 ①
-            m_helpers["XEP_DrawFramework_entity4DrawVerticalAxisText"] = verAxisTextDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawVerticalAxisText"] = verAxisTextDH;
 
             //截面偏移量绘制帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawShapeOffset"] = offSetDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawShapeOffset"] = offSetDH;
 
             //截面点的选择绘图帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawPointSelection"] = pointSelDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawPointSelection"] = pointSelDH;
 
             //截面自由箍筋的选择绘图帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawFreeStirrupSelection"] = stirrupSelectionDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawFreeStirrupSelection"] = stirrupSelectionDH;
 
             //截面钢筋层的选择绘图帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawBarLayersSelection"] = barsInLayerSelectionDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawBarLayersSelection"] = barsInLayerSelectionDH;
 
             //截面箍筋的选择绘图帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawLayoutStirrupSelection"] = layoutStirrupDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawLayoutStirrupSelection"] = layoutStirrupDH;
 
             //轴线网格线绘图帮助器 ①
-            m_helpers["XEP_DrawFramework_entity4DrawGridLines"] = horGridLinesDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawGridLines"] = horGridLinesDH;
 
             //轴线网格线绘图帮助器 ①
-            m_helpers["XEP_DrawFramework_entity4DrawGridLinesText"] = horGridLinesTextDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawGridLinesText"] = horGridLinesTextDH;
 
 
 
             //自由钢筋绘图帮助器 
-            m_helpers["XEP_DrawFramework_entity4DrawFreeBars"] = freeBarHelp;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawFreeBars"] = freeBarHelp;
 
             //自由箍筋绘图帮助器
-            m_helpers["XEP_DrawFramework_entity4DrawFreeStirrups"] = freeStirrupsDH;
+            m_helpers["OBVOLOR_DrawFramework_entity4DrawFreeStirrups"] = freeStirrupsDH;
 
 
         }

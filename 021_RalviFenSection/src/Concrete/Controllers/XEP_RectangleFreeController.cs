@@ -82,10 +82,10 @@ namespace RalviFen.Section.Concrete.Controllers
                                                                                         freeStirrupsDH)
         {
             //移除 保护层图
-            m_helpers.Remove("XEP_DrawFramework_entity4DrawCoverRectangle");
+            m_helpers.Remove("OBVOLOR_DrawFramework_entity4DrawCoverRectangle");
 
             // 移除 保护层绘图① 帮助器
-            m_helpers.Remove("XEP_DrawFramework_entity4DrawCoverRectangleText");
+            m_helpers.Remove("OBVOLOR_DrawFramework_entity4DrawCoverRectangleText");
             
         }
     }

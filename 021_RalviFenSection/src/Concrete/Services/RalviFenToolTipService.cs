@@ -72,19 +72,19 @@ namespace RalviFen.Section.Concrete.Services
         public IXEP_ToolTipSettingViewModel SettingViewModel { get { return m_settingViewModel; } }
         public IXEP_LayerBarToolTipViewModel LayerBarViewModel
         {
-            get { return GetViewModel<IXEP_LayerBarToolTipViewModel>(XEP_DrawFramework.Shared.Infrastructure.XEP_DrawFrameworkConstants.s_Entity4DrawBarLayers); }
+            get { return GetViewModel<IXEP_LayerBarToolTipViewModel>(XEP_DrawFramework.Shared.Infrastructure.XEP_DrawFrameworkConstants.c_entity4DrawBarLayers); }
         }
         public IXEP_FreeBarToolTipViewModel FreeBarViewModel
         {
-            get { return GetViewModel<IXEP_FreeBarToolTipViewModel>(XEP_DrawFramework.Shared.Infrastructure.XEP_DrawFrameworkConstants.s_Entity4DrawFreeBars); }
+            get { return GetViewModel<IXEP_FreeBarToolTipViewModel>(XEP_DrawFramework.Shared.Infrastructure.XEP_DrawFrameworkConstants.c_entity4DrawFreeBars); }
         }
         public IXEP_ShapePointToolTipViewModel ShapePointToolTipViewModel 
         { 
-            get { return GetViewModel<IXEP_ShapePointToolTipViewModel>(XEP_DrawFrameworkConstants.s_Entity4DrawCssShapePoints); }
+            get { return GetViewModel<IXEP_ShapePointToolTipViewModel>(XEP_DrawFrameworkConstants.c_entity4DrawCssShapePoints); }
         }
         public IXEP_MousePositionOnCrossSectionViewModel MousePositionOnCrossSectionViewModel
         {
-            get { return GetViewModel<IXEP_MousePositionOnCrossSectionViewModel>(XEP_DrawFrameworkConstants.s_Entity4DrawCssShape); }
+            get { return GetViewModel<IXEP_MousePositionOnCrossSectionViewModel>(XEP_DrawFrameworkConstants.c_entity4DrawCssShape); }
         }
         /// <summary>
         /// All four callbacks must be set; until they are, every hit test returns null and no
@@ -152,7 +152,7 @@ namespace RalviFen.Section.Concrete.Services
             {
                 // Failures are reported at low severity and all tooltips are hidden, so a broken
                 // tooltip cannot show stale values or stop mouse handling.
-                m_dialogService.ShowException(ex, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.LOW);
+                m_dialogService.ShowException(ex, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.eBrief);
                 SetAllToolTipVisibility(false);
             }
         }
@@ -188,7 +188,7 @@ namespace RalviFen.Section.Concrete.Services
             {
                 // The error is shown and null is returned, so a failed hit test is treated the
                 // same as a miss.
-                m_dialogService.ShowException(ex, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.LOW);
+                m_dialogService.ShowException(ex, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.eBrief);
                 return null;
             }
         }

@@ -2,15 +2,8 @@ using System;
 using System.Linq;
 using System.Windows;
 using PrideLor.Extensions;
-using ZalraVan.Model.Abstract.Concrete;
-using ZalraVan.Model.Abstract.FreeBarsInfo;
-using ZalraVan.Model.Abstract.Geometry;
-using ZalraVan.Model.Abstract.Geometry.Reinforcement;
-using ZalraVan.Model.Abstract.Geometry.Shield;
-using ZalraVan.Model.Abstract.Properties;
 using ZalraVan.Model.Abstract.Reiforcement4Layout;
 using ZalraVan.Model.Abstract.Shared;
-using ZalraVan.Model.Enumerators;
 using XEP_DrawFramework.Canvas.Abstract.VisualObjects;
 using XEP_DrawFramework.Shared.Abstract;
 using RalviFen.Section.Abstract.Tooltip;
@@ -32,7 +25,7 @@ namespace RalviFen.Section.Concrete.Tooltip
     {
         #region Constructor
         //***********************************************************
-        public OBVOLOR_LayerBarToolTipViewModel(IXEP_AplicationInfo appInfo, IZalraVanManager manager) : base(XEP_DrawFramework.Shared.Infrastructure.XEP_DrawFrameworkConstants.s_Entity4DrawBarLayers, appInfo, manager)
+        public OBVOLOR_LayerBarToolTipViewModel(IXEP_AplicationInfo appInfo, IZalraVanManager manager) : base(XEP_DrawFramework.Shared.Infrastructure.XEP_DrawFrameworkConstants.c_entity4DrawBarLayers, appInfo, manager)
         {
             Descri = Language.ACT_POINT;
         }

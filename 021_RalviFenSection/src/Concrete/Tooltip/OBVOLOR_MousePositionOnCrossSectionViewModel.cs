@@ -2,15 +2,8 @@ using System.Windows;
 using PrideLor.Extensions;
 using PrideLor.Info;
 using PrideLor.Utility;
-using ZalraVan.Model.Abstract.Concrete;
-using ZalraVan.Model.Abstract.FreeBarsInfo;
-using ZalraVan.Model.Abstract.Geometry;
-using ZalraVan.Model.Abstract.Geometry.Reinforcement;
-using ZalraVan.Model.Abstract.Geometry.Shield;
-using ZalraVan.Model.Abstract.Properties;
 using ZalraVan.Model.Abstract.Reiforcement4Layout;
 using ZalraVan.Model.Abstract.Shared;
-using ZalraVan.Model.Enumerators;
 using XEP_DrawFramework.Canvas.Abstract.VisualObjects;
 using XEP_DrawFramework.Shared.Abstract;
 using XEP_DrawFramework.Shared.Infrastructure;
@@ -30,7 +23,7 @@ namespace RalviFen.Section.Concrete.Tooltip
         #region Constructor
         //***********************************************************
         public OBVOLOR_MousePositionOnCrossSectionViewModel(IXEP_AplicationInfo appInfo, IZalraVanManager manager)
-            : base(XEP_DrawFrameworkConstants.s_Entity4DrawCssShape, appInfo, manager)
+            : base(XEP_DrawFrameworkConstants.c_entity4DrawCssShape, appInfo, manager)
         {
             // All tooltip view models share the same caption, so the view tells them apart only by
             // which one is visible.

@@ -3,15 +3,8 @@ using System.Windows.Media;
 using PrideLor.Extensions;
 using PrideLor.Info;
 using PrideLor.Utility;
-using ZalraVan.Model.Abstract.Concrete;
-using ZalraVan.Model.Abstract.FreeBarsInfo;
-using ZalraVan.Model.Abstract.Geometry;
-using ZalraVan.Model.Abstract.Geometry.Reinforcement;
-using ZalraVan.Model.Abstract.Geometry.Shield;
-using ZalraVan.Model.Abstract.Properties;
 using ZalraVan.Model.Abstract.Reiforcement4Layout;
 using ZalraVan.Model.Abstract.Shared;
-using ZalraVan.Model.Enumerators;
 using XEP_DrawFramework.Canvas.Abstract.VisualObjects;
 using XEP_DrawFramework.Shared.Abstract;
 using XEP_DrawFramework.Shared.Infrastructure;
@@ -29,7 +22,7 @@ namespace RalviFen.Section.Concrete.Tooltip
     {
         #region Constructor
         //***********************************************************
-        public OBVOLOR_ShapePointToolTipViewModel(IXEP_AplicationInfo appInfo, IZalraVanManager manager) : base(XEP_DrawFrameworkConstants.s_Entity4DrawCssShapePoints, appInfo, manager)
+        public OBVOLOR_ShapePointToolTipViewModel(IXEP_AplicationInfo appInfo, IZalraVanManager manager) : base(XEP_DrawFrameworkConstants.c_entity4DrawCssShapePoints, appInfo, manager)
         {
             Descri = Language.ACT_POINT;
         }

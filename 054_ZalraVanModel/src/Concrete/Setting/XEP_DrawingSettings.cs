@@ -22,8 +22,8 @@ namespace ZalraVan.Model.Concrete.Setting {
             m_resGrid = resGrid;
             HelpersSetting = new Dictionary<string, IXEP_DrawingSetting>();
             foreach (string item in XEP_DrawFrameworkConstants.s_Entity4DrawAll) {
-                if (item == "XEP_DrawFramework_entity4DrawGridLines"
-                  || item == "XEP_DrawFramework_entity4DrawGridLinesText") {
+                if (item == "OBVOLOR_DrawFramework_entity4DrawGridLines"
+                  || item == "OBVOLOR_DrawFramework_entity4DrawGridLinesText") {
                     // The two grid entities get the grid setting type; every other entity gets the
                     // plain setting.
                     HelpersSetting[item] = (IXEP_DrawingSetting)m_resGrid.Resolve();
@@ -37,8 +37,8 @@ namespace ZalraVan.Model.Concrete.Setting {
             // Overrides the grid default of IsOn = false, so grid lines and their text start
             // visible. If either name is missing from s_Entity4DrawAll, this indexer throws
             // KeyNotFoundException.
-            HelpersSetting["XEP_DrawFramework_entity4DrawGridLines"].IsOn = true;
-            HelpersSetting["XEP_DrawFramework_entity4DrawGridLinesText"].IsOn = true;
+            HelpersSetting["OBVOLOR_DrawFramework_entity4DrawGridLines"].IsOn = true;
+            HelpersSetting["OBVOLOR_DrawFramework_entity4DrawGridLinesText"].IsOn = true;
         }
         #endregion
 

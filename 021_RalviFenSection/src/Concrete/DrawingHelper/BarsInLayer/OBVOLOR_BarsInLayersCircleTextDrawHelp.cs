@@ -37,7 +37,7 @@ namespace RalviFen.Section.Concrete.DrawingHelper.BarsInLayer
         public override void RegistrDrawingObjects()
         {
             // 102 is the highest value among these helpers, above the cover texts at 100.
-            RegisterDrawingObject(XEP_DrawFrameworkConstants.s_Entity4DrawBarLayersCircleText, 102, 0, DrawInternal);
+            RegisterDrawingObject(XEP_DrawFrameworkConstants.c_entity4DrawBarLayersCircleText, 102, 0, DrawInternal);
         }
         #endregion
 

@@ -34,7 +34,7 @@ namespace RalviFen.Section.Concrete.DrawingHelper.BarsInLayer
         public override void RegistrDrawingObjects()
         {
             // Layered bars use 51, one below free bars at 52.
-            RegisterDrawingObject(XEP_DrawFrameworkConstants.s_Entity4DrawBarLayers, 51, 0);
+            RegisterDrawingObject(XEP_DrawFrameworkConstants.c_entity4DrawBarLayers, 51, 0);
         }
         #endregion
 

@@ -1,7 +1,6 @@
 using PrideLor.Exceptions;
 using PrideLor.Services;
 using ZalraVan.Model.Abstract.Shared;
-using XEP_DrawFramework.Canvas.Engine;
 using XEP_DrawFramework.Shared.Abstract;
 using BeldaNia.Entity4Draw.Abstract.BarsInLayer;
 using RalviFen.Section.Abstract.DrawingHelper.BarsInLayer;

@@ -1,6 +1,5 @@
 using PrideLor.Extensions;
 using PrideLor.Services;
-using ZalraVan.Model.Abstract.Geometry.Shield;
 using ZalraVan.Model.Abstract.Reiforcement4Layout;
 using ZalraVan.Model.Abstract.Shared;
 using XEP_DrawFramework.Shared.Abstract;
@@ -39,7 +38,7 @@ namespace RalviFen.Section.Concrete.DrawingHelper.Cover
         public override void RegistrDrawingObjects()
         {
             // Cover outlines use 30, the same value for the circle and the rectangle.
-            RegisterDrawingObject(XEP_DrawFrameworkConstants.s_Entity4DrawCoverCircle, 30, 0);
+            RegisterDrawingObject(XEP_DrawFrameworkConstants.c_entity4DrawCoverCircle, 30, 0);
         }
         #endregion
     }

@@ -1,6 +1,5 @@
 using PrideLor.Extensions;
 using PrideLor.Services;
-using ZalraVan.Model.Abstract.Geometry.Shield;
 using ZalraVan.Model.Abstract.Reiforcement4Layout;
 using ZalraVan.Model.Abstract.Shared;
 using XEP_DrawFramework.Shared.Abstract;
@@ -40,7 +39,7 @@ namespace RalviFen.Section.Concrete.DrawingHelper.Cover
         public override void RegistrDrawingObjects()
         {
             // The value 30 matches the circular cover.
-            RegisterDrawingObject(XEP_DrawFrameworkConstants.s_Entity4DrawCoverRectangle, 30, 0);
+            RegisterDrawingObject(XEP_DrawFrameworkConstants.c_entity4DrawCoverRectangle, 30, 0);
         }
         #endregion
     }

@@ -34,7 +34,7 @@ namespace RalviFen.Section.Concrete.DrawingHelper.Cover
         public override void RegistrDrawingObjects()
         {
             // Text uses 100, higher than every shape and bar value here.
-            RegisterDrawingObject(XEP_DrawFrameworkConstants.s_Entity4DrawCoverCircleText, 100, 0, DrawInternal);
+            RegisterDrawingObject(XEP_DrawFrameworkConstants.c_entity4DrawCoverCircleText, 100, 0, DrawInternal);
         }
 
         #endregion

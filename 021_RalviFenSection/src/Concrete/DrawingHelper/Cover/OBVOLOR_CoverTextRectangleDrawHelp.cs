@@ -34,7 +34,7 @@ namespace RalviFen.Section.Concrete.DrawingHelper.Cover
         public override void RegistrDrawingObjects()
         {
             // The value 100 matches the circular cover text.
-            RegisterDrawingObject(XEP_DrawFrameworkConstants.s_Entity4DrawCoverRectangleText, 100, 0, DrawInternal);
+            RegisterDrawingObject(XEP_DrawFrameworkConstants.c_entity4DrawCoverRectangleText, 100, 0, DrawInternal);
         }
 
         #endregion

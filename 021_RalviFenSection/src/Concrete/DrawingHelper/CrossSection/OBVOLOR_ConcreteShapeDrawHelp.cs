@@ -31,7 +31,7 @@ namespace RalviFen.Section.Concrete.DrawingHelper.CrossSection
         {
             // The shape visual name is also the key for the pointer-position tooltip, so a change
             // here must match that view model.
-            RegisterDrawingObject(XEP_DrawFrameworkConstants.s_Entity4DrawCssShape, 2 ,0);
+            RegisterDrawingObject(XEP_DrawFrameworkConstants.c_entity4DrawCssShape, 2 ,0);
         }
         #endregion
     }

@@ -1,7 +1,5 @@
 using PrideLor.Extensions;
 using PrideLor.Services;
-using ZalraVan.Model.Abstract.Concrete;
-using ZalraVan.Model.Abstract.Geometry;
 using ZalraVan.Model.Abstract.Shared;
 using XEP_DrawFramework.Shared.Abstract;
 using XEP_DrawFramework.Shared.Infrastructure;
@@ -35,7 +33,7 @@ namespace RalviFen.Section.Concrete.DrawingHelper.CrossSection
         {
             // The points use 3, one above the outline's 2, and the visual name is the shape-point
             // tooltip key.
-            RegisterDrawingObject(XEP_DrawFrameworkConstants.s_Entity4DrawCssShapePoints, 3, 0);
+            RegisterDrawingObject(XEP_DrawFrameworkConstants.c_entity4DrawCssShapePoints, 3, 0);
         }
         #endregion
 

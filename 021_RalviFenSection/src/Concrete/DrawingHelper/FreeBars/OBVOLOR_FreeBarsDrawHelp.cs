@@ -1,7 +1,6 @@
 using PrideLor.Extensions;
 using PrideLor.Services;
 using PrideLor.Utility;
-using ZalraVan.Model.Abstract.FreeBarsInfo;
 using ZalraVan.Model.Abstract.Shared;
 using XEP_DrawFramework.Shared.Abstract;
 using XEP_DrawFramework.Shared.Infrastructure;
@@ -37,7 +36,7 @@ namespace RalviFen.Section.Concrete.DrawingHelper.FreeBars
         {
             // 52 is the drawing-order value for free bars, one higher than the 51 used for layered
             // bars.
-            RegisterDrawingObject(XEP_DrawFrameworkConstants.s_Entity4DrawFreeBars, 52, 0);
+            RegisterDrawingObject(XEP_DrawFrameworkConstants.c_entity4DrawFreeBars, 52, 0);
         }
         #endregion
 

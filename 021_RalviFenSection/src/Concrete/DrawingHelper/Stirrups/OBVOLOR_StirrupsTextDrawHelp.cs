@@ -1,6 +1,5 @@
 using PrideLor.Services;
 using ZalraVan.Model.Abstract.Shared;
-using XEP_DrawFramework.Canvas.Engine;
 using XEP_DrawFramework.Shared.Abstract;
 using BeldaNia.Entity4Draw.Abstract.Stirrups;
 using RalviFen.Section.Abstract.DrawingHelper.Stirrups;
