@@ -15,7 +15,6 @@ using ZalraVan.UI.Views.ReinforcementProperties.FreeBars;
 using ZalraVan.UI.Views.ReinforcementProperties.FreeStirrups;
 using ZalraVan.UI.Views.ReinforcementProperties.Stirrups;
 using XEP_Prism.Implementation;
-using XEP_SectionCheckInterfaces.Services;
 using ZalraVan.UI.Views.CrossSectionProperties;
 using ZalraVan.UI.Views.CrossSectionProperties.GeneralShape;
 using ZalraVan.UI.Events.Managers;

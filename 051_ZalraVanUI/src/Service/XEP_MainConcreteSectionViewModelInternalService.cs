@@ -126,7 +126,7 @@ namespace ZalraVan.UI.Service
                 // The exception is stored under a fixed application property key before it is
                 // shown as fatal.
                 Application.Current.Properties.Add("AplicationStartException", e);
-                this.m_dialogService.ShowException(e, OBVOLOR_eExceptionDegree.FATAL_EXCEPTION);
+                this.m_dialogService.ShowException(e, OBVOLOR_eExceptionDegree.eFull);
             }
         }
         #endregion

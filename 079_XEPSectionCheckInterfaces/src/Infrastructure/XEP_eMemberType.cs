@@ -58,6 +58,11 @@ namespace XEP_SectionCheckInterfaces.Infrastructure
         /// <summary>
         /// Rectangular piles, which have no circular sections.
         /// </summary>
-        eRectanglePiles
+        eRectanglePiles,
+
+        /// <summary>
+        /// A tendon, which has no shear reinforcement.
+        /// </summary>
+        eTendon
     }
 }

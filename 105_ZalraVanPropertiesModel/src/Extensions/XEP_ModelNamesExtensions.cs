@@ -12,6 +12,11 @@ namespace ZalraVanProperties.Model.Extensions
 
     public static class XEP_ModelNamesExtensions
     {
+        /// <summary>
+        /// Name of the operation that runs the check calculation.
+        /// </summary>
+        public const string CalculateSdf = "CalculateSdf";
+
         #region Reinforcement names
 
 

@@ -12,5 +12,10 @@ namespace XEP_DrawFramework.Shared.Infrastructure
         eSide = 3,
         eNone = 4,
         eBottom = 5,
+        /// <summary>
+        /// Layers of a two-row layout: the inner and the outer row.
+        /// </summary>
+        eInner = 6,
+        eOuter = 7,
     }
 }

@@ -32,6 +32,18 @@ namespace XEP_GeometryUtils.Infrastructure
             return polygon;
         }
 
+        /// <summary>
+        /// Repeats the first point at the end unless the outline ends there already.
+        /// </summary>
+        public static PointCollection CloseShape(this PointCollection points)
+        {
+            if (points.Count > 0 && !points.First().IsEqual(points.Last(), c_precision))
+            {
+                points.Add(points.First());
+            }
+            return points;
+        }
+
         public static PointCollection ToPointCollection(this IEnumerable<Point> points)
         {
             return new PointCollection(points);

@@ -42,6 +42,15 @@ namespace XEP_Prism.ViewModelHelp
         }
 
         /// <summary>
+        /// Shows the model's values again and tells the view that every property changed.
+        /// </summary>
+        protected void ReloadItem()
+        {
+            UpdateViewModelItem();
+            RaisePropertyChangedBase();
+        }
+
+        /// <summary>
         /// Copies the view model's values into the model.
         /// </summary>
         protected virtual void UpdateModelItem()

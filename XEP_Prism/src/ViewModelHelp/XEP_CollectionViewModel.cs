@@ -58,6 +58,8 @@ namespace XEP_Prism.ViewModelHelp
             set { SetMember(ref value, ref m_selectedItem, ReferenceEquals(m_selectedItem, value), null, SubscribeSelectedItemChanged, c_pnSelectedItem); }
         }
 
+        public bool IsItemSelected => m_selectedItem != null;
+
         public DelegateCommand CreateItemCommand { get; }
 
         public DelegateCommand<TVM> DeleteItemCommand { get; }

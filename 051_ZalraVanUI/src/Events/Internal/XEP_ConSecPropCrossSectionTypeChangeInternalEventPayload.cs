@@ -8,7 +8,7 @@ namespace ZalraVan.UI.Events.Internal
         public XEP_ConSecPropCrossSectionTypeChangeInternalEventPayload()
         {
             // With no type set, the payload reports GeneralShape.
-            CrosssectionType = XEP_eCrossSectionType.GeneralShape;
+            CrosssectionType = XEP_eCrossSectionType.eGeneral;
         }
 
         public XEP_eCrossSectionType CrosssectionType { get; set; }

@@ -11,7 +11,7 @@ namespace ZalraVan.UI.Events.Internal
         {
             IsGotFocus = false;
             IsLostFocus = false;
-            CoverValueType = XEP_eCoverValueType.Mechanical;
+            CoverValueType = XEP_eCoverValueType.eMechanical;
         }
         /// <summary>
         /// true if cover has got focus

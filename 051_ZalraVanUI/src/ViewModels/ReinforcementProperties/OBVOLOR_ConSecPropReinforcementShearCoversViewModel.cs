@@ -70,7 +70,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
             catch (Exception e)
             {
                 System.Windows.Application.Current.Properties.Add("AplicationStartException", e);
-                this.m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.Fatal);
+                this.m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.eFull);
             }
         }
 
@@ -130,7 +130,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
             // The stirrup name is shown only when the layout has at least one stirrup.
             this.m_isReleatedStirrupNameVisible = (this.m_manager.ActiveLayout.ShearData4Layout.Stirrups.Items.Count() > 0);
             // The uniform cover edge is offered only for tube cross-sections.
-            this.m_isUniformCoverEdgeVisible = m_manager.ActiveLayout.Key.CrossSectionType == XEP_SectionCheckInterfaces.Infrastructure.XEP_eCrossSectionType.Tube;
+            this.m_isUniformCoverEdgeVisible = m_manager.ActiveLayout.Key.CrossSectionType == XEP_SectionCheckInterfaces.Infrastructure.XEP_eCrossSectionType.eTube;
 
             this.RaisePropertyChanged(c_pnCovers);
             this.RaisePropertyChanged(c_pnIsReleatedStirrupNameVisible);
@@ -273,7 +273,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
             catch (Exception e)
             {
                 System.Windows.Application.Current.Properties.Add("AplicationStartException", e);
-                this.m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.Fatal);
+                this.m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.eFull);
             }
         }
 

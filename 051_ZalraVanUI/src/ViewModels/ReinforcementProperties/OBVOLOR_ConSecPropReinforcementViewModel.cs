@@ -70,7 +70,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
                 // Properties.Add throws if the key already exists, so a second failing view model
                 // would throw from inside this handler before the dialog is shown.
                 System.Windows.Application.Current.Properties.Add("AplicationStartException", e);
-                this.m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.Fatal);
+                this.m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.eFull);
             }
         }
         /// <summary>
@@ -128,7 +128,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
             {
                 // Shear reinforcement is hidden only for tendon members.
                 this.m_isShearReinforcementVisisbleVisible =
-                    (this.m_manager.ActiveLayout.Key.MemberType != XEP_SectionCheckInterfaces.Infrastructure.XEP_eMemberType.Tendon);
+                    (this.m_manager.ActiveLayout.Key.MemberType != XEP_SectionCheckInterfaces.Infrastructure.XEP_eMemberType.eTendon);
             }
 
             this.RaisePropertyChanged(c_pnIsFreeLayoutVisible);

@@ -4,7 +4,6 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
     using System.Collections.ObjectModel;
     using System.Linq;
     using ZalraVan.UI.Events.Internal;
-    using ZalraVanProperties.Model.Abstract.DataPackages;
     using ZalraVanProperties.Model.Abstract.LayoutData.LongitudinalReinf;
     using ZalraVanProperties.Model.Abstract.Shared;
     using Microsoft.Practices.Prism.Commands;
@@ -53,7 +52,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
             catch (Exception e)
             {
                 System.Windows.Application.Current.Properties.Add("AplicationStartException", e);
-                this.m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.Fatal);
+                this.m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.eFull);
             }
         }
 

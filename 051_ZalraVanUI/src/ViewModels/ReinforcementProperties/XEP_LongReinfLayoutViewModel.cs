@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows;
 using PrideLor.Services;
-using ZalraVan.UI.Enums.Internal;
 using ZalraVan.UI.ResTrans;
 using ZalraVanProperties.Model.Abstract.Layouts;
 using ZalraVanProperties.Model.Abstract.LayoutData.Icon;
@@ -80,7 +79,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
 
                 // If diaSer was null or the failure came before it was assigned, this call throws
                 // from inside the catch block.
-                m_dialogService.ShowException(e, OBVOLOR_eExceptionDegree.Fatal);
+                m_dialogService.ShowException(e, OBVOLOR_eExceptionDegree.eFull);
             }
         }
 

@@ -3,7 +3,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using ZalraVan.UI.Events.Internal;
-using ZalraVan.UI.Events.Internal.PayloadExtension;
+using XEP_Prism.Extension;
 using ZalraVan.UI.ViewModels.Shared;
 using ZalraVanProperties.Model.Abstract.LayoutData.ShearReinf;
 using ZalraVanProperties.Model.Abstract.Shared;
@@ -90,7 +90,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
                 */
                 Application.Current.Properties.Add("AplicationStartException", e);
 
-                m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.Fatal);
+                m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.eFull);
             }
         }
 

@@ -3,7 +3,6 @@ using PrideLor.Services;
 using ZalraVan.UI.Events.Internal;
 using ZalraVanProperties.Model.Abstract.Shared;
 using XEP_Prism.Interfaces;
-using XEP_SectionCheckInterfaces.Services;
 
 namespace ZalraVan.UI.ViewModels.Shared
 {

@@ -38,7 +38,7 @@ namespace ZalraVan.UI.ViewModels.Shared
             catch (Exception e)
             {
                 Application.Current.Properties.Add("AplicationStartException", e);
-                this.m_dialogService.ShowException(e, OBVOLOR_eExceptionDegree.FATAL_EXCEPTION);
+                this.m_dialogService.ShowException(e, OBVOLOR_eExceptionDegree.eFull);
             }
         }
         #endregion

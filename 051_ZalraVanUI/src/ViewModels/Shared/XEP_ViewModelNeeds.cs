@@ -31,7 +31,7 @@ namespace ZalraVan.UI.ViewModels.Shared
             catch (Exception e)
             {
                 Application.Current.Properties.Add("AplicationStartException", e);
-                this.DialogService.ShowException(e, OBVOLOR_eExceptionDegree.FATAL_EXCEPTION);
+                this.DialogService.ShowException(e, OBVOLOR_eExceptionDegree.eFull);
             }
         }
 

@@ -37,7 +37,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.BarsInLayers
                     //private promene
                     m_nameID = string.Empty;
                     // Defaults hold only until UpdateViewModelItem copies values from the model.
-                    m_position = XEP_eLayerPosition.None;
+                    m_position = XEP_eLayerPosition.eNone;
                     m_numberOfBars = 0;
                     m_layerDistance = 0;
                     m_barDiameter = 4e-3;
@@ -57,7 +57,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.BarsInLayers
                 // Properties.Add throws if this key already exists, for example when several rows
                 // fail.
                 System.Windows.Application.Current.Properties.Add("AplicationStartException", ex);
-                m_dialogService.ShowException(ex, OBVOLOR_eExceptionDegree.Critical);
+                m_dialogService.ShowException(ex, OBVOLOR_eExceptionDegree.eFull);
                 }
             }
         #endregion

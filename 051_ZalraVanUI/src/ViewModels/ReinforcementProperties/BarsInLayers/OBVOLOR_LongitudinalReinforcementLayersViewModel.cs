@@ -5,6 +5,7 @@ using PrideLor.Extensions;
 using PrideLor.Exceptions;
 using PrideLor.Utility;
 using ZalraVan.UI.Events.Internal;
+using XEP_Prism.Extension;
 using ZalraVan.UI.Events.Managers;
 using ZalraVan.UI.ViewModels.Shared;
 using ZalraVanProperties.Model.Abstract.LayoutData.LongitudinalReinf;
@@ -52,7 +53,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.BarsInLayers
                 catch (Exception ex)
                 {
                     System.Windows.Application.Current.Properties.Add("AplicationStartException", ex);
-                    m_dialogService.ShowException(ex, OBVOLOR_eExceptionDegree.Critical);
+                    m_dialogService.ShowException(ex, OBVOLOR_eExceptionDegree.eFull);
                 }
             }
         #endregion
@@ -127,26 +128,26 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.BarsInLayers
 
                 temp.Add(model);
                 //je to vnitrni
-                if (item.Position == XEP_eLayerPosition.Inner)
+                if (item.Position == XEP_eLayerPosition.eInner)
                     {
                     // Inner layers are counted in rowsOuterLayer and outer in rowsInnerLayer; only
                     // "more than one" is tested, so the swap does not change the result.
                     rowsOuterLayer++;
                     }
                 //je to vnejsi
-                if (item.Position == XEP_eLayerPosition.Outer)
+                if (item.Position == XEP_eLayerPosition.eOuter)
                     {
                     rowsInnerLayer++;
                     }
                 }
             // nejdrive vnitrni
             //vnitkni řazene od nejmensi excentricity
-            temp.Where(item => item.Position != XEP_eLayerPosition.Outer)
+            temp.Where(item => item.Position != XEP_eLayerPosition.eOuter)
                 .OrderBy(item => item.Model.Position).ThenBy(item => item.Model.LayerDistance)
                 .MyForEach(item => m_items.Add(item));
 
             //vnejsi od nejvetsi excentricity dolu
-            temp.Where(item => item.Position == XEP_eLayerPosition.Outer)
+            temp.Where(item => item.Position == XEP_eLayerPosition.eOuter)
                 .OrderByDescending(item => item.Model.LayerDistance)
                 .MyForEach(item => m_items.Add(item));
 

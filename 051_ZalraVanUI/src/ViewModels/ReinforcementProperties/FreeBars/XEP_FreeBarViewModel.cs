@@ -51,7 +51,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.FreeBars
             catch (Exception ex)
             {
                 System.Windows.Application.Current.Properties.Add("AplicationStartException", ex);
-                m_dialogService.ShowException(ex, OBVOLOR_eExceptionDegree.Terminate);
+                m_dialogService.ShowException(ex, OBVOLOR_eExceptionDegree.eFull);
                 return;
             }
         }

@@ -61,7 +61,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.FreeBars
                 // second failing view model adding the same key would throw from inside this
                 // handler.
                 System.Windows.Application.Current.Properties.Add("AplicationStartException", ex);
-                m_dialogService.ShowException(ex, OBVOLOR_eExceptionDegree.Terminate);
+                m_dialogService.ShowException(ex, OBVOLOR_eExceptionDegree.eFull);
                 return;
             }
         }

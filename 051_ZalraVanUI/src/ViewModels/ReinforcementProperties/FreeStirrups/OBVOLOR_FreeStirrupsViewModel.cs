@@ -236,7 +236,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.FreeStirrups
 			if (m_needs.Manager.LayoutManager.ActiveLayout.ShearData4Layout != null)
 			{
 				// Delete is offered only when the layout holds free stirrups alone.
-				m_isDeleteStirrupVisible = m_needs.Manager.LayoutManager.ActiveLayout.ShearData4Layout.LayoutType == eOBVOLOR_ShearDataLayoutType.FreeStirrupOnly;
+				m_isDeleteStirrupVisible = m_needs.Manager.LayoutManager.ActiveLayout.ShearData4Layout.LayoutType == ZalraVanProperties.Model.Infrastructure.XEP_eLayoutType.eFreeLayout;
 			}
 
 			RaisePropertyChanged(c_pnIsCreateNewStirrupVisible);
@@ -270,11 +270,11 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.FreeStirrups
 
 			// For a circular section the first shape's circle is used whatever shape was passed,
 			// with radius diameter/2 minus the offset, e.g. 0.40 m diameter gives 0.18 m.
-			if (m_needs.Manager.ShapeManager.CrossSectionType == XEP_eCrossSectionType.Circle)
+			if (m_needs.Manager.ShapeManager.CrossSectionType == XEP_eCrossSectionType.eCircle)
 			{
 				IXEP_ShapeCircle circle = m_needs.Manager.ShapeManager.Items.First().Value as IXEP_ShapeCircle;
 				var circlePolygon = XEP_GeometryFactory.CreatePolygon2D();
-				circlePolygon.CreateFrom(m_shapeGenerator.CreateCircle(new Point(0, 0), circle.Diameter / 2 - offSet));
+				circlePolygon.CreateFrom(m_shapeGenerator.CreateCircle(new Point(0, 0), circle.Diameter / 2 - offSet, circle.PartsCount));
 				return circlePolygon;
 			}
 
@@ -290,9 +290,9 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.FreeStirrups
 
 		private string GetStirrupsMaterialNameFromMemberData()
 		{
-			XEP_eMemberType        memberType = XEP_eMemberType.OBVOLOR_Column;
+			XEP_eMemberType        memberType = XEP_eMemberType.eColumn;
 			// Piles take the column material entry; every other member type uses its own.
-			if (m_needs.Manager.LayoutManager.ActiveLayout.Key.MemberType != XEP_eMemberType.OBVOLOR_Pile)
+			if (m_needs.Manager.LayoutManager.ActiveLayout.Key.MemberType != XEP_eMemberType.eRectanglePiles)
 			{
 				memberType = m_needs.Manager.LayoutManager.ActiveLayout.Key.MemberType;
 			}

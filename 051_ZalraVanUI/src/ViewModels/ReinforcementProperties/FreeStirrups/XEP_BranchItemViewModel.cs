@@ -40,7 +40,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.FreeStirrups
             catch (Exception ex)
             {
                 System.Windows.Application.Current.Properties.Add("AplicationStartException", ex);
-                m_dialogService.ShowException(ex, OBVOLOR_eExceptionDegree.Terminate);
+                m_dialogService.ShowException(ex, OBVOLOR_eExceptionDegree.eFull);
                 return;
             }
         }

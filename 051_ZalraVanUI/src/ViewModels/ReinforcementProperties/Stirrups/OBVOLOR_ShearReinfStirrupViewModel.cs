@@ -70,7 +70,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.Stirrups
                     // Properties.Add throws if the key is already present, so a second failing
                     // construction throws from inside this handler.
                     Application.Current.Properties.Add("AplicationStartException", ex);
-                    m_dialogService.ShowException(ex, OBVOLOR_eExceptionDegree.Critical);
+                    m_dialogService.ShowException(ex, OBVOLOR_eExceptionDegree.eFull);
                 }
             }
         #endregion

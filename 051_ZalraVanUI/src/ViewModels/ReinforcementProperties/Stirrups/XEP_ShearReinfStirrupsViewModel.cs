@@ -2,19 +2,17 @@ using System;
 using System.Linq;
 using System.Windows;
 using ZalraVan.UI.Events.Internal;
-using ZalraVan.UI.Events.Internal.PayloadExtension;
+using XEP_Prism.Extension;
 using ZalraVan.UI.Events.Managers;
 using PrideLor.SharedInterface;
 using PrideLor.Utility;
 using PrideLor.Services;
-using ZalraVan.UI.Services.Dialogs;
 using ZalraVan.UI.ViewModels.Shared;
 using ZalraVanProperties.Model.Abstract.Layouts;
 using ZalraVanProperties.Model.Abstract.LayoutData.ShearReinf;
 using ZalraVanProperties.Model.Abstract.LayoutRepository;
 using ZalraVanProperties.Model.Abstract.Shared;
 using XEP_Prism.Interfaces;
-using PrideLor.Collections;
 using ZalraVan.UI.ResTrans;
 using XEP_Prism.ViewModelHelp;
 using XEP_SectionCheckInterfaces.Infrastructure;
@@ -129,7 +127,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.Stirrups
                 */
                 Application.Current.Properties.Add("AplicationStartException", e);
 
-                m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.Fatal);
+                m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.eFull);
             }
         }
         #endregion
@@ -232,7 +230,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.Stirrups
                 // Mandrel is shown for every cross-section type except Other. This reads
                 // ActiveLayout again, which is the same object as layout unless it changed during
                 // the loop.
-                if (m_needs.Manager.LayoutManager.ActiveLayout.Key.CrossSectionType == XEP_eCrossSectionType.Other) m_isMandrelVisible = false;
+                if (m_needs.Manager.LayoutManager.ActiveLayout.Key.CrossSectionType == XEP_eCrossSectionType.eGeneral) m_isMandrelVisible = false;
                 RaisePropertyChanged(c_pnIsBranchDistanceVisible);
                 RaisePropertyChanged(c_pnIsMandrelVisible);
                 RaisePropertyChanged(c_pnIsSpacingWarning);

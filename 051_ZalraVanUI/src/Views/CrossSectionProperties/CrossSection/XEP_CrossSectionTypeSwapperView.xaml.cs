@@ -30,9 +30,9 @@ namespace ZalraVan.UI.Views.CrossSectionProperties.CrossSection
                 this.DataContext = value;
                 // These names must match the proxy names registered with AddUserControlProxy in
                 // the constructor.
-                value.ViewNames[XEP_eCrossSectionType.Unrecognized] = "ZalraVan.UI_crossSectionTypeUnrecognizedViewRegionName";
-                value.ViewNames[XEP_eCrossSectionType.Circle] = "ZalraVan.UI_crossSectionTypeCircleViewRegionName";
-                value.ViewNames[XEP_eCrossSectionType.Rectangle] = "ZalraVan.UI_crossSectionTypeRectangleViewRegionName";
+                value.ViewNames[XEP_eCrossSectionType.eUnrecognized] = "ZalraVan.UI_crossSectionTypeUnrecognizedViewRegionName";
+                value.ViewNames[XEP_eCrossSectionType.eCircle] = "ZalraVan.UI_crossSectionTypeCircleViewRegionName";
+                value.ViewNames[XEP_eCrossSectionType.eRectangle] = "ZalraVan.UI_crossSectionTypeRectangleViewRegionName";
                 // ViewModel is read when the callback runs, so it uses whatever DataContext holds
                 // at that moment.
                 value.SwitchViewCallBack = new Action(() =>
