@@ -9,7 +9,6 @@ using Microsoft.Practices.Prism.Regions;
 using Microsoft.Win32;
 using XEP_Common;
 using XEP_DialogService;
-using XEP_ESA_ATL;
 using XEP_Interfaces;
 using System.Threading;
 using System.ComponentModel.Composition;
@@ -457,7 +456,7 @@ namespace StartUpScreen.ViewModel
             {
                 if (_dialogService != null)
                 {
-                    _dialogService.ShowInform(ResTrans.Resources.LockManClosed, XEP_DialogDisplayState.Normal);
+                    _dialogService.ShowInform(ResTrans.Resources.LockManClosed, XEP_DialogDisplayState.eShowDefault);
                 }
                 return;
             }
@@ -856,26 +855,26 @@ namespace StartUpScreen.ViewModel
         /// </summary>
         private void InformActivatedView(int selectedItemIndex)
         {
-            NordevanProjectTypeMenu projectType = NordevanProjectTypeMenu.None;
+            NordevanProjectTypeMenu projectType = NordevanProjectTypeMenu.eNotDefined;
             switch (selectedItemIndex)
             {
                 case 0:
-                    projectType = NordevanProjectTypeMenu.New;
+                    projectType = NordevanProjectTypeMenu.eNewProjectMenu;
                     break;
                 case 1:
-                    projectType = NordevanProjectTypeMenu.Open;
+                    projectType = NordevanProjectTypeMenu.eUserProjectMenu;
                     break;
                 case 2:
-                    projectType = NordevanProjectTypeMenu.Recent;
+                    projectType = NordevanProjectTypeMenu.eRecentProjectMenu;
                     break;
                 case 3:
-                    projectType = NordevanProjectTypeMenu.Banking;
+                    projectType = NordevanProjectTypeMenu.eDemoProjectMenu;
                     break;
                 default:
-                    projectType = NordevanProjectTypeMenu.None;
+                    projectType = NordevanProjectTypeMenu.eNotDefined;
                     break;
             }
-            if (_eventAgregator != null && projectType != NordevanProjectTypeMenu.None)
+            if (_eventAgregator != null && projectType != NordevanProjectTypeMenu.eNotDefined)
             {
                 _eventAgregator.GetEvent<NordevanProjectTypeMenuChangedEvent>().Publish(projectType);
             }

@@ -35,7 +35,7 @@ namespace StartUpScreen.ViewModel
                 {
                     // A separator is added only when the last item is also right aligned. When the
                     // last item is left aligned, the right item is simply appended after it.
-                    _items.Add(new XEP_StatusBarBasicItem() { Type = XEP_StatusBarBasicItemType.Seperator });
+                    _items.Add(new XEP_StatusBarBasicItem() { Type = XEP_StatusBarBasicItemType.eSeparator });
                 }
                 _items.Add(item);
             }
@@ -48,7 +48,7 @@ namespace StartUpScreen.ViewModel
                     // the bar is not empty.
                     if (0 < _items.Count)
                     {
-                        _items.Add(new XEP_StatusBarBasicItem() { Type = XEP_StatusBarBasicItemType.Seperator });
+                        _items.Add(new XEP_StatusBarBasicItem() { Type = XEP_StatusBarBasicItemType.eSeparator });
                     }
                     _items.Add(item);
                 }
@@ -59,7 +59,7 @@ namespace StartUpScreen.ViewModel
                     // in only when left items already precede that item.
                     if (0 < _items.IndexOf(firstRightStatusItem))
                     {
-                        _items.Insert(_items.IndexOf(firstRightStatusItem), new XEP_StatusBarBasicItem() { Type = XEP_StatusBarBasicItemType.Seperator });
+                        _items.Insert(_items.IndexOf(firstRightStatusItem), new XEP_StatusBarBasicItem() { Type = XEP_StatusBarBasicItemType.eSeparator });
                     }
                     _items.Insert(_items.IndexOf(firstRightStatusItem), item);
                 }
@@ -79,7 +79,7 @@ namespace StartUpScreen.ViewModel
             int indexOfItem = _items.IndexOf(item);
             // Removes the separator just before the item, if there is one. The separator that
             // belonged to the next item then separates it from the item before.
-            if (0 < indexOfItem && _items[indexOfItem - 1].Type == XEP_StatusBarBasicItemType.Seperator)
+            if (0 < indexOfItem && _items[indexOfItem - 1].Type == XEP_StatusBarBasicItemType.eSeparator)
             {
                 _items.Remove(_items[indexOfItem - 1]);
             }

@@ -20,6 +20,10 @@ namespace Tortetra.Win32.IO
 
         public bool Exists => System.IO.File.Exists(m_path);
 
+        public long Length => new System.IO.FileInfo(m_path).Length;
+
+        public System.DateTime LastWriteTime => System.IO.File.GetLastWriteTime(m_path);
+
         public System.IO.FileStream Open(FileMode mode) =>
             System.IO.File.Open(m_path, (System.IO.FileMode)mode);
 
@@ -48,6 +52,8 @@ namespace Tortetra.Win32.IO
         public string Name => System.IO.Path.GetFileName(m_path);
 
         public bool Exists => System.IO.Directory.Exists(m_path);
+
+        public System.DateTime LastWriteTime => System.IO.Directory.GetLastWriteTime(m_path);
 
         public DirectoryInfo Parent
         {

@@ -111,7 +111,7 @@ namespace XEP_NewProject.ViewModel
             }
 
             // Only NordevanProjectTypeMenuChanged events equal to this value are acted on.
-            NordevanProjectType = NordevanProjectTypeMenu.NewProject;
+            NordevanProjectType = NordevanProjectTypeMenu.eNewProjectMenu;
             
             // Elapsed fires on a pool thread, which is safe because the reload marshals to the
             // dispatcher itself.
@@ -362,14 +362,14 @@ namespace XEP_NewProject.ViewModel
             if (!Tortetra.Win32.IO.File.Exists(SelectedFile.Path))
             {
                 if (_dialogService != null)
-                    _dialogService.ShowError(SelectedFile.Path + " " + ResTrans.Resources.FileNotFound, XEP_DialogDisplayState.Normal);
+                    _dialogService.ShowError(SelectedFile.Path + " " + ResTrans.Resources.FileNotFound, XEP_DialogDisplayState.eShowDefault);
                 return false;
             }
 
             if (_openEsaProject == null)
             {
                 if (_dialogService != null)
-                    _dialogService.ShowError(ResTrans.Resources.InternalProblem, XEP_DialogDisplayState.UnExpected);
+                    _dialogService.ShowError(ResTrans.Resources.InternalProblem, XEP_DialogDisplayState.eShowAlways);
                 return false;
             }
             return true;

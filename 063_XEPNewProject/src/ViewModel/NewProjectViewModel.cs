@@ -301,7 +301,7 @@ namespace XEP_NewProject.ViewModel
         private void NordevanProjectTypeMenuChanged(NordevanProjectTypeMenu projectType)
         {
             // Only the New project menu triggers an immediate refresh.
-            if(NordevanProjectTypeMenu.NewProject != projectType)
+            if(NordevanProjectTypeMenu.eNewProjectMenu != projectType)
             {
                 return;
             }
@@ -324,7 +324,7 @@ namespace XEP_NewProject.ViewModel
             {
                 eventAgregator.GetEvent<NordevanStartedEvent>().Subscribe(EsaStarted, ThreadOption.UIThread, true);
             }
-            NordevanProjectType = NordevanProjectTypeMenu.BrowseProject;
+            NordevanProjectType = NordevanProjectTypeMenu.eUserProjectMenu;
         }
 
         private void EsaStarted(object obj)
@@ -399,7 +399,7 @@ namespace XEP_NewProject.ViewModel
             _esaAtlConnection = esaAtlConnection;
             Title = XEP_ProjectManager.CommonResources.ResTrans.Resources.RecentProjects;
             _logger = logger;
-            NordevanProjectType = NordevanProjectTypeMenu.RecentProject;
+            NordevanProjectType = NordevanProjectTypeMenu.eRecentProjectMenu;
             if (eventAgregator != null)
             {
                 eventAgregator.GetEvent<NordevanStartedEvent>().Subscribe(EsaStarted, ThreadOption.UIThread, true);
@@ -592,7 +592,7 @@ namespace XEP_NewProject.ViewModel
             : base(userSettings, openEsaProject, dialogService, eventAgregator)
         {
             Title = XEP_ProjectManager.CommonResources.ResTrans.Resources.StartUp;
-            NordevanProjectType = NordevanProjectTypeMenu.StartUpProject;
+            NordevanProjectType = NordevanProjectTypeMenu.eDemoProjectMenu;
         }
         
         /// <summary>
