@@ -33,23 +33,23 @@ namespace XEP_CheckManager.Conventors
 
             switch (theValue)
             {
-                case (XEP_eCrossSectionType.Unknown):
+                case (XEP_eCrossSectionType.eUnrecognized):
                     result = PictUnre;
                     break;
 
-                case (XEP_eCrossSectionType.Rectangular):
+                case (XEP_eCrossSectionType.eRectangle):
                     result = PictRect;
                     break;
 
-                case (XEP_eCrossSectionType.TShape):
+                case (XEP_eCrossSectionType.eTShape):
                     result = PictTShape;
                     break;
 
-                case (XEP_eCrossSectionType.LShape):
+                case (XEP_eCrossSectionType.eLShape):
                     result = PictLShape;
                     break;
 
-                case (XEP_eCrossSectionType.Circular):
+                case (XEP_eCrossSectionType.eCircle):
                     result = PictCirc;
                     break;
 

@@ -102,7 +102,7 @@ namespace XEP_CheckManager.ViewModels
             {
                 System.Windows.Application.Current.Properties.Add("AplicationStartException", e);
 
-                m_dialogService.ShowException(e, OBVOLOR_eExceptionDegree.Fatal);
+                m_dialogService.ShowException(e, OBVOLOR_eExceptionDegree.eFull);
             }
         }
         #endregion Constructor

@@ -113,7 +113,7 @@ namespace XEP_CheckManager.ViewModels
             {
                 System.Windows.Application.Current.Properties.Add("AplicationStartException", e);
 
-                m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.Fatal);
+                m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.eFull);
             }
         }
 

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows;
 using Microsoft.Practices.Prism.Events;
 using Unity;
+using Unity.Resolution;
 using XEP_CheckManager.Events;
 using XEP_CheckManager.Model.Interfaces;
 using XEP_CheckManager.ResTrans;

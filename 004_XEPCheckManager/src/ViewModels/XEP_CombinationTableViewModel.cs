@@ -135,7 +135,7 @@ namespace XEP_CheckManager.ViewModels
                 // throws from inside this catch block.
                 System.Windows.Application.Current.Properties.Add("AplicationStartException", e);
 
-                m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.Fatal);
+                m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.eFull);
             }
         }
 

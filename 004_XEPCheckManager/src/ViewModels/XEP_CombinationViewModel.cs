@@ -138,7 +138,7 @@ namespace XEP_CheckManager.ViewModels
 
                 // Rectangular is only the starting value; Reload replaces it with the shape that
                 // m_emdDir recognizes.
-                m_cssShape = XEP_SectionCheckInterfaces.Infrastructure.XEP_eCrossSectionType.RECTANGULAR;
+                m_cssShape = XEP_SectionCheckInterfaces.Infrastructure.XEP_eCrossSectionType.eRectangle;
 
                 // Reload needs every field above to be set first, because it reads the model, the
                 // settings, the ID fields and m_emdDir.
@@ -150,7 +150,7 @@ namespace XEP_CheckManager.ViewModels
                 // inside this catch block.
                 System.Windows.Application.Current.Properties.Add("AplicationStartException", e);
 
-                m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.Fatal);
+                m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.eFull);
             }
         }
 

@@ -137,7 +137,7 @@ namespace XEP_CheckManager.ViewModels
 
                 // ShowException gets the exception after it is stored, so a duplicate key in the
                 // Add above stops before the dialog is shown.
-                m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.Fatal); 
+                m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.eFull); 
             }
         }
 

@@ -7,7 +7,7 @@ namespace PrideLor.Checkers
         /// </summary>
         private const double c_errorValue = 3;
 
-        public static double CheckCheckValue(double checkValue)
+        public static double CheckCheckValue(this double checkValue)
         {
             if (double.IsNaN(checkValue))
                 return c_errorValue;

@@ -80,7 +80,7 @@ namespace PrideLor.Math
         /// <summary>
         /// The item with the greatest value, or the default when the list is empty.
         /// </summary>
-        public static T FindMaxValue<T>(IList<T> items, Func<T, double> value)
+        public static T FindMaxValue<T>(this IList<T> items, Func<T, double> value)
         {
             T max = default(T);
             bool found = false;

@@ -45,6 +45,16 @@ namespace XEP_Prism.Infrastructure
         }
 
         /// <summary>
+        /// As SetMember above, for a value passed by value: when it differs, sets the member,
+        /// calls excludeRaiseProperty and raises PropertyChanged for each name.
+        /// </summary>
+        protected void SetMember<T>(T value, ref T member, bool isSame, Action excludeRaiseProperty = null,
+            params string[] PropertyNames)
+        {
+            SetMember(ref value, ref member, isSame, null, excludeRaiseProperty, PropertyNames);
+        }
+
+        /// <summary>
         /// Sets the member only when doSet, but raises PropertyChanged in either case, so a
         /// rejected value shown in a view falls back to the kept one.
         /// </summary>

@@ -1,4 +1,4 @@
-// Stand-in for Telerik UI for WPF's grid view family (RadTreeListView, its rows and columns, column
+// Stand-in for Telerik UI for WPF's grid view family (RadGridView, RadTreeListView, its rows and columns, column
 // widths and sorting), which NuGet does not serve: each the plain WPF control it extends.
 using System;
 using System.Collections.ObjectModel;
@@ -59,7 +59,7 @@ namespace Telerik.Windows.Controls
         }
     }
 
-    public class GridViewColumn : DependencyObject
+    public class GridViewColumn : FrameworkContentElement
     {
         public GridViewLength Width { get; set; } = new GridViewLength(0, true);
 
@@ -98,9 +98,9 @@ namespace Telerik.Windows.Controls
     }
 
     /// <summary>
-    /// A tree of rows in columns, here a list of the items with its columns, filters and sorting.
+    /// Rows in columns, here a list of the items with its columns, filters and sorting.
     /// </summary>
-    public class RadTreeListView : ListBox
+    public class GridViewDataControl : ListBox
     {
         public ObservableCollection<GridViewColumn> Columns { get; } = new ObservableCollection<GridViewColumn>();
 
@@ -117,6 +117,17 @@ namespace Telerik.Windows.Controls
             Sorting?.Invoke(this, args);
             return args.Cancel ? state : args.NewSortingState;
         }
+    }
+
+    public class RadGridView : GridViewDataControl
+    {
+    }
+
+    /// <summary>
+    /// A tree of rows; its children are shown as the items give them.
+    /// </summary>
+    public class RadTreeListView : GridViewDataControl
+    {
     }
 
     public static class ParentOfTypeExtensions

@@ -3,8 +3,6 @@ using System.Linq;
 using XEP_CheckManager.Model.Interfaces;
 using PrideLor.Math;
 using PrideLor.Services;
-using JalteRex.InternalForces.Results;
-using JalteRex.LoadData.Interface;
 using XEP_SectionCheckInterfaces.Sdf;
 using XEP_SectionCheckInterfaces.Sdf.Input;
 using XEP_SectionCheckInterfaces.Sdf.Results;

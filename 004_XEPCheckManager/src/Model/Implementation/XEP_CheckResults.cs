@@ -5,8 +5,6 @@ using XEP_CheckManager.Model.Infrastructure;
 using XEP_CheckManager.Model.Interfaces;
 using PrideLor.Extensions;
 using PrideLor.Math;
-using JalteRex.InternalForces.Results;
-using JalteRex.LoadData.Interface;
 using XEP_SectionCheckInterfaces.Sdf;
 using XEP_SectionCheckInterfaces.Sdf.Results;
 

@@ -4,7 +4,6 @@ using XEP_CheckManager.Model.Infrastructure;
 using XEP_CheckManager.Model.Interfaces;
 using PrideLor.Math;
 using JalteRex.EmdData.Interface;
-using JalteRex.EmdData.Records;
 
 namespace XEP_CheckManager.Model.Implementation
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using JalteRex.EmdData.Interface;
-using JalteRex.EmdData.Records;
 
 namespace XEP_CheckManager.Model.Interfaces
 {
