@@ -13,7 +13,7 @@ namespace PrideLor.Math
         /// <summary>
         /// True when the two values differ by no more than the precision.
         /// </summary>
-        public static bool CompareDouble(double first, double second, double precision = c_defaultPrecision)
+        public static bool CompareDouble(this double first, double second, double precision = c_defaultPrecision)
         {
             return System.Math.Abs(first - second) <= precision;
         }
@@ -80,7 +80,7 @@ namespace PrideLor.Math
         /// <summary>
         /// The item with the greatest value, or the default when the list is empty.
         /// </summary>
-        public static T FindMaxValue<T>(IList<T> items, Func<T, double> value)
+        public static T FindMaxValue<T>(this IList<T> items, Func<T, double> value)
         {
             T max = default(T);
             bool found = false;

@@ -14,7 +14,7 @@ using RalviFen.Section.Abstract.DrawingHelper.FreeStirrups;
 namespace RalviFen.Section.Concrete.Controllers
 {
     /// <summary> 矩形自由截面Controller类 </summary>
-    internal class XEP_RectangleFreeController: XEP_RectangleRecognizedController, IXEP_RectangleFreeController
+    internal class XEP_RectangleFreeController: OBVOLOR_RectangleRecognizedController, IXEP_RectangleFreeController
     {
          
         /// <summary> 构造矩形自由截面Controller </summary>
@@ -82,10 +82,10 @@ namespace RalviFen.Section.Concrete.Controllers
                                                                                         freeStirrupsDH)
         {
             //移除 保护层图
-            m_helpers.Remove("XEP_DrawFramework_entity4DrawCoverRectangle");
+            m_helpers.Remove("OBVOLOR_DrawFramework_entity4DrawCoverRectangle");
 
             // 移除 保护层绘图① 帮助器
-            m_helpers.Remove("XEP_DrawFramework_entity4DrawCoverRectangleText");
+            m_helpers.Remove("OBVOLOR_DrawFramework_entity4DrawCoverRectangleText");
             
         }
     }
