@@ -1,6 +1,6 @@
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using ZalraVan.Model;
 using ZalraVan.UI.Service;
 using ZalraVan.UI.ViewModels.ReinforcementProperties;
@@ -15,7 +15,6 @@ using ZalraVan.UI.Views.ReinforcementProperties.FreeBars;
 using ZalraVan.UI.Views.ReinforcementProperties.FreeStirrups;
 using ZalraVan.UI.Views.ReinforcementProperties.Stirrups;
 using XEP_Prism.Implementation;
-using XEP_SectionCheckInterfaces.Services;
 using ZalraVan.UI.Views.CrossSectionProperties;
 using ZalraVan.UI.Views.CrossSectionProperties.GeneralShape;
 using ZalraVan.UI.Events.Managers;
@@ -62,7 +61,7 @@ namespace ZalraVan.UI.Module
                 RegisterType<IXEP_MainConcreteSectionViewModelInternalService, XEP_MainConcreteSectionViewModelInternalService>();
             }
 
-            RegisterType<IXEP_ShowValidationErrorRange, XEP_ShowValidationErrorRange>();
+            RegisterType<IXEP_ShowValidationErrorRange, OBVOLOR_ShowValidationErrorRange>();
         }
 
 
