@@ -4,7 +4,6 @@ using System.Net;
 using System.Net.Http;
 using System.Text;
 using BimPlus.LightCaseClient;
-using BimPlus.LightCaseClient.Support;
 using BimPlus.Sdk.Data.Authentication;
 using BimPlus.Sdk.Data.TenantDto;
 using BimPlus.Sdk.Data.UserAdministration;

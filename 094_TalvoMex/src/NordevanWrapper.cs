@@ -1,4 +1,3 @@
-using BimPlus.Client.Integration.SemanticBIM.ModelStructure;
 using System;
 using System.Collections;
 using System.IO;

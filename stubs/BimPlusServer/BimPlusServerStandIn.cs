@@ -123,7 +123,7 @@ namespace BimPlusServer
                 if ((string)login["user_id"] != userName || (string)login["password"] != password) return HttpStatusCode.Unauthorized;
                 var token = Guid.NewGuid().ToString("N");
                 tokens.Add(token);
-                return new JObject { ["access_token"] = token, ["expires_in"] = TokenSeconds, ["user_id"] = userId };
+                return new JObject { ["access_token"] = token, ["token_type"] = "BimPlus", ["expires_in"] = TokenSeconds, ["user_id"] = userId };
             }
 
             var given = authorization?.StartsWith("BimPlus ") == true ? authorization.Substring(8) : null;

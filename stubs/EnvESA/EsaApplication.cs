@@ -46,6 +46,9 @@ namespace EsaHost
 
         public Guid ActiveProjectID { get; private set; }
 
+        /// <summary>The active project of the application that runs, or null.</summary>
+        public static EsaProject ActiveProject => (EsaProject)Running?.get_ProjectByID(Running.ActiveProjectID);
+
         public bool IsStudent => false;
 
         /// <summary>Without a licence the application runs as a viewer.</summary>

@@ -43,15 +43,18 @@ namespace EsaHost
         internal Guid Id { get; } = Guid.NewGuid();
 
         /// <summary>The file the project was opened from and is saved to; null for a new project.</summary>
-        internal string FilePath { get; private set; }
+        public string FilePath { get; private set; }
 
         internal string Folder { get; }
 
-        internal AnalysisModel Model { get; set; } = new AnalysisModel();
+        public AnalysisModel Model { get; internal set; } = new AnalysisModel();
 
         internal List<string> Commands { get; } = new List<string>();
 
-        internal EsaDataServer DataServer { get; }
+        public EsaDataServer DataServer { get; }
+
+        /// <summary>The unique ids of the selected objects of the project's model.</summary>
+        public List<Guid> Selection { get; } = new List<Guid>();
 
         internal static EsaProject Create(EsaApplication app) => new EsaProject(app, null);
 
@@ -267,12 +270,27 @@ namespace EsaHost
             [new Guid("24449635-FE8C-46B5-8C97-9E0CA33F0E70")] = typeof(StructuralEdgeConnection),
         };
 
+        private static readonly Dictionary<ulong, EsaDataServer> s_handles = new Dictionary<ulong, EsaDataServer>();
         private readonly EsaProject project;
 
         internal EsaDataServer(EsaProject project)
         {
             this.project = project;
+            lock (s_handles)
+                s_handles[Handle = (ulong)s_handles.Count + 1] = this;
         }
+
+        /// <summary>The number by which the application's modules reach this data server.</summary>
+        public ulong Handle { get; }
+
+        public static EsaDataServer FromHandle(ulong handle)
+        {
+            lock (s_handles)
+                return s_handles.TryGetValue(handle, out var dataServer) ? dataServer : null;
+        }
+
+        /// <summary>The settings that the application's modules keep with the project, by name.</summary>
+        public Dictionary<string, string> Settings { get; } = new Dictionary<string, string>();
 
         internal List<Guid> Container(Guid container) =>
             s_containers.TryGetValue(container, out var type)

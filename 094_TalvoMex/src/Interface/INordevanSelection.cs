@@ -1,4 +1,3 @@
-using BimPlus.Client.Integration.SemanticBIM.ModelStructure;
 using System.Collections;
 
 namespace TalvoMex.Interface
