@@ -6,6 +6,13 @@ namespace ExternalResultsAPI
 {
 	public partial class CXEP_ResultType
 	{
+		/// <summary>
+		/// A result type of no FEM result.
+		/// </summary>
+		public unsafe CXEP_ResultType() : this(Module1.CreateResultType())
+		{
+		}
+
 		public unsafe CXEP_ResultType(CEP_ResultType* pType)
 		{
 			m_pspType = Module1.CreateResultTypeRef(pType);
@@ -99,6 +106,13 @@ namespace ExternalResultsAPI
 
 	public partial class CXEP_Result
 	{
+		/// <summary>
+		/// A result with no key and no values.
+		/// </summary>
+		public unsafe CXEP_Result() : this(Module1.CreateEmptyResult())
+		{
+		}
+
 		public unsafe double GetValue(uint nMagnitude, uint nIndex) => Module1.GetValue(m_pResult, nMagnitude, nIndex);
 
 		public unsafe int GetSectionCount() => (int)Module1.GetSectionCount(m_pResult);

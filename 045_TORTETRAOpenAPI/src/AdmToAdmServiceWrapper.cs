@@ -231,8 +231,8 @@ namespace TORTETRA.OpenAPI
             try
             {
                 logger.Info("Executing ESAAppQuit function.");
-                if (MyEnvEsa.ESAAppQuit(TEnvESAApp_SaveChanges.EnvESA_AppQuit_SaveChanges_No) !=
-                    TEnvESAApp_Errors.EnvESA_Error_NoError)
+                if (MyEnvEsa.ESAAppQuit(TEnvESAApp_SaveChanges.eEPSaveChangesNo) !=
+                    TEnvESAApp_Errors.eSucceeded)
                 {
                     LogError("Failed calling ESAAppQuit function.");
                     return;
@@ -264,7 +264,7 @@ namespace TORTETRA.OpenAPI
             string hubName;
             try
             {
-                startResult = app.CreateAnalyticalDataModelService(TEnvESA_ADMServiceMode.EnvESA_ADMService_CreateAndStart_AsClient,
+                startResult = app.CreateAnalyticalDataModelService(TEnvESA_ADMServiceMode.eEnvESA_ADMServiceMode_ServerWithClient,
                                                                                      out connectionUrl, out hubName);
             }
             catch (Exception ex)
@@ -273,7 +273,7 @@ namespace TORTETRA.OpenAPI
                 return false;
             }
 
-            if (startResult != TEnvESAApp_Errors.EnvESA_Error_NoError)
+            if (startResult != TEnvESAApp_Errors.eSucceeded)
             {
                 LogError($"Failed to start Server and Client! Result: {startResult}");
                 return false;
@@ -324,11 +324,11 @@ namespace TORTETRA.OpenAPI
                 // stopped as well.
                 if (bIsAttachMode)
                 {
-                    closeResult = app.StopAnalyticalDataModelService(TEnvESA_ADMServiceCloseMode.EnvESA_ADMService_OnlyDisconnect);
+                    closeResult = app.StopAnalyticalDataModelService(TEnvESA_ADMServiceCloseMode.eEnvESA_ADMServiceCloseMode_Detach);
                 }
                 else
                 {
-                    closeResult = app.StopAnalyticalDataModelService(TEnvESA_ADMServiceCloseMode.EnvESA_ADMService_StopAndDisconnect);
+                    closeResult = app.StopAnalyticalDataModelService(TEnvESA_ADMServiceCloseMode.eEnvESA_ADMServiceCloseMode_Exit);
                 }
 
 
@@ -339,7 +339,7 @@ namespace TORTETRA.OpenAPI
                 return false;
             }
 
-            if (closeResult != TEnvESAApp_Errors.EnvESA_Error_NoError)
+            if (closeResult != TEnvESAApp_Errors.eSucceeded)
             {
                 LogError($"Failed to stop Server and Client! Result: {closeResult}");
                 return false;
@@ -416,8 +416,8 @@ namespace TORTETRA.OpenAPI
                 {
                     var app = (EnvESAApp)MyEnvEsa.ESAApp;
                     var proj = app.get_ProjectByID(app.ActiveProjectID);
-                    var syncType = TEnvESA_SynchronizeType.EnvESA_Sync_Changes;
-                    var syncDirection = TEnvESA_SynchronizeDirection.EnvESA_SyncDir_ESA2DS;
+                    var syncType = TEnvESA_SynchronizeType.eEnvESA_SyncType_ADM;
+                    var syncDirection = TEnvESA_SynchronizeDirection.eEnvESA_SyncDir_From_DS_To_ExternalSource;
                     proj.SynchronizeDS(syncType, syncDirection);
                 }
                 catch (Exception ex)
@@ -464,8 +464,8 @@ namespace TORTETRA.OpenAPI
                 {
                     var app = (EnvESAApp)MyEnvEsa.ESAApp;
                     var proj = app.get_ProjectByID(app.ActiveProjectID);
-                    var syncType = TEnvESA_SynchronizeType.EnvESA_Sync_Changes;
-                    var syncDirection = TEnvESA_SynchronizeDirection.EnvESA_SyncDir_DS2ESA;
+                    var syncType = TEnvESA_SynchronizeType.eEnvESA_SyncType_ADM;
+                    var syncDirection = TEnvESA_SynchronizeDirection.eEnvESA_SyncDir_From_ExternalSource_To_DS;
                     proj.SynchronizeDS(syncType, syncDirection);
                 }
                 catch (Exception ex)
@@ -501,31 +501,31 @@ namespace TORTETRA.OpenAPI
             // started or attached.
             MyEnvEsa.ESAAppClassId = CLSID_ApplicationControl;
             TEnvESAApp_Errors hres = MyEnvEsa.ESAAppOpen(nShowApp);
-            if (hres != TEnvESAApp_Errors.EnvESA_Error_NoError)
+            if (hres != TEnvESAApp_Errors.eSucceeded)
             {
                 // unchecked lets enum constants outside the int range wrap to the same bit pattern
                 // as (int)hres, so the cases can match.
                 switch ((int)hres)
                 {
-                    case unchecked((int)TEnvESAApp_Errors.EnvESA_Error_ESAApp_Timeout_Start):
+                    case unchecked((int)TEnvESAApp_Errors.eErrAppOpenStartEsaTimeout):
                         LogError("Server start timeout. JalvaVex Application must be terminated manually!");
                         break;
-                    case unchecked((int)TEnvESAApp_Errors.EnvESA_Error_ESAApp_Run):
+                    case unchecked((int)TEnvESAApp_Errors.eErrAppOpenServerExecutionFailed):
                         LogError("Server execution failed. JalvaVex Application must be terminated manually!");
                         break;
-                    case unchecked((int)TEnvESAApp_Errors.EnvESA_Error_ESAApp_Communication):
+                    case unchecked((int)TEnvESAApp_Errors.eErrAppOpenDCOMCommunication):
                         LogError("Error in JalvaVex server communication!");
                         break;
-                    case unchecked((int)TEnvESAApp_Errors.EnvESA_Error_ESAApp_RPCmarshaling):
+                    case unchecked((int)TEnvESAApp_Errors.eErrAppOpenMarshalling):
                         LogError("Error in JalvaVex server IDispatch marshaling. Please register ESAAutomation!");
                         break;
-                    case unchecked((int)TEnvESAApp_Errors.EnvESA_Error_ESAApp_GetClassObject):
+                    case unchecked((int)TEnvESAApp_Errors.eErrAppOpenDCOM):
                         LogError("Unable to create DCOM JalvaVex server!");
                         break;
-                    case unchecked((int)TEnvESAApp_Errors.EnvESA_Error_ESAApp_RunningESAApp):
+                    case unchecked((int)TEnvESAApp_Errors.eErrAppOpenSecondInstance):
                         LogError("It is not possible to run second JalvaVex instance from same path!");
                         break;
-                    case unchecked((int)TEnvESAApp_Errors.EnvESA_Error_ESAApp_NotFound):
+                    case unchecked((int)TEnvESAApp_Errors.eErrAppOpenInvalidAppPath):
                         LogError("Unable to find application from this path!");
                         break;
                     default:
@@ -566,7 +566,7 @@ namespace TORTETRA.OpenAPI
         public bool OpenProject(string esaFile, out Guid projectID)
         {
             EnvESAApp app = (EnvESAApp)MyEnvEsa.ESAApp;
-            if (app.OpenProject(esaFile, out projectID) != TEnvESAApp_Errors.EnvESA_Error_NoError)
+            if (app.OpenProject(esaFile, out projectID) != TEnvESAApp_Errors.eSucceeded)
             {
                 LogError("Failed calling ESAApp OpenProject! " + esaFile);
                 projectID = Guid.Empty;
@@ -585,7 +585,7 @@ namespace TORTETRA.OpenAPI
         public bool CloseProject(TEnvESAApp_SaveChanges saveChanges, Guid ProjID)
         {
             EnvESAApp app = (EnvESAApp)MyEnvEsa.ESAApp;
-            if (app.CloseProject(saveChanges, ProjID) != TEnvESAApp_Errors.EnvESA_Error_NoError)
+            if (app.CloseProject(saveChanges, ProjID) != TEnvESAApp_Errors.eSucceeded)
             {
                 LogError("Failed calling ESAApp CloseProject! " + ProjID.ToString());
                 return false;
@@ -604,7 +604,7 @@ namespace TORTETRA.OpenAPI
             // The id is captured before closing, so the list lookup afterwards refers to the
             // closed project.
             var myGuidValue = app.ActiveProjectID;
-            if (app.CloseProject(saveChanges, app.ActiveProjectID) != TEnvESAApp_Errors.EnvESA_Error_NoError)
+            if (app.CloseProject(saveChanges, app.ActiveProjectID) != TEnvESAApp_Errors.eSucceeded)
             {
                 LogError("Failed calling ESAApp CloseProject! " + myGuidValue.ToString());
                 return false;
@@ -620,7 +620,7 @@ namespace TORTETRA.OpenAPI
         public bool CreateProject(Guid projectTypeID, out Guid projectID)
         {
             EnvESAApp app = (EnvESAApp)MyEnvEsa.ESAApp;
-            if (app.CreateProject(projectTypeID, out projectID) != TEnvESAApp_Errors.EnvESA_Error_NoError)
+            if (app.CreateProject(projectTypeID, out projectID) != TEnvESAApp_Errors.eSucceeded)
             {
                 LogError($"Failed calling ESAApp CreateProject! {projectTypeID}");
                 return false;
@@ -653,7 +653,7 @@ namespace TORTETRA.OpenAPI
                 LogError(ex, "Failed calling ESAApp command - " + cmd + " with parameters: " + cmdParameters);
                 return false;
             }
-            if (result != TEnvESAApp_Errors.EnvESA_Error_NoError)
+            if (result != TEnvESAApp_Errors.eSucceeded)
             {
                 LogError("Failed calling ESAApp command - " + cmd + " with parameters: " + cmdParameters);
                 return false;

@@ -354,7 +354,7 @@ namespace TORTETRA.OpenAPI
             // On failure the error code is logged and null is returned instead of throwing.
             ESA.TEnvESAApp_Errors openStatus = ServiceWrapper.EnvESAApp.ImportProjectFromFile(projectPath, out newProjectUuid);
 
-            if (openStatus == ESA.TEnvESAApp_Errors.ESAAPP_OK)
+            if (openStatus == ESA.TEnvESAApp_Errors.eSucceeded)
             {
                 newProjectID = (ApiGuid)newProjectUuid;
                 EsaProject proj = new EsaProject(ServiceWrapper, newProjectUuid);

@@ -244,13 +244,13 @@ namespace TORTETRA.OpenAPI_InT
                 {
                     // Reads local deformation of the helical member for LC2 and only prints it.
                     var rkey = new ResultKey();
-                    rkey.EntityType = eDsElementType.DS_ELTYPE_MEMBERS;
+                    rkey.EntityType = eDsElementType.eDsElementType_Beam;
                     rkey.EntityName = beamName;
-                    rkey.CaseType = eDsElementType.DS_ELTYPE_LOADCASE;
+                    rkey.CaseType = eDsElementType.eDsElementType_LoadCase;
                     rkey.CaseId = loadCase2Guid;
-                    rkey.Dimension = eDimension.DIM_1D;
-                    rkey.ResultType = eResultType.RT_DEFORMATION;
-                    rkey.CoordSystem = eCoordSystem.COORD_SY_LOCAL;
+                    rkey.Dimension = eDimension.eDim_1D;
+                    rkey.ResultType = eResultType.belveNixBeamDeformation;
+                    rkey.CoordSystem = eCoordSystem.eCoordSys_Local;
                     var res = results.LoadResult(rkey);
 
                     if (res != null)
@@ -263,13 +263,13 @@ namespace TORTETRA.OpenAPI_InT
                 {
                     var rkey = new ResultKey();
 
-                    rkey.EntityType = eDsElementType.DS_ELTYPE_MESHED_SLABS;
+                    rkey.EntityType = eDsElementType.eDsElementType_Slab;
                     rkey.EntityName = slabName;
-                    rkey.CaseType = eDsElementType.DS_ELTYPE_LOADCASE;
+                    rkey.CaseType = eDsElementType.eDsElementType_LoadCase;
                     rkey.CaseId = loadCase2Guid;
-                    rkey.Dimension = eDimension.DIM_2D;
-                    rkey.ResultType = eResultType.RT_DISPLACEMENT;
-                    rkey.CoordSystem = eCoordSystem.COORD_SY_LOCAL;
+                    rkey.Dimension = eDimension.eDim_2D;
+                    rkey.ResultType = eResultType.belveNixDeformations;
+                    rkey.CoordSystem = eCoordSystem.eCoordSys_Local;
                     var res = results.LoadResult(rkey);
 
                     if (res != null)
@@ -279,7 +279,7 @@ namespace TORTETRA.OpenAPI_InT
 
                     // The same key is reused with only the result type changed, so slab, case and
                     // coordinate system stay the same as for displacement.
-                    rkey.ResultType = eResultType.RT_PRINCIPAL_STRESS;
+                    rkey.ResultType = eResultType.belveNixStress;
                     var res_stress = results.LoadResult(rkey);
 
                     if (res_stress != null)

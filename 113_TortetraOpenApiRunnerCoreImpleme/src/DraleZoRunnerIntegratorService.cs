@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using Tortetra.OpenApiRunner.Core.Contracts.ApplicationsIO;
-using Tortetra.OpenApiRunner.Core.Contracts.Exceptions;
 using Tortetra.OpenApiRunner.Core.Contracts.Integration;
 using DraneNia.Kernel.Common.Contracts.Application;
 using DraneNia.Kernel.Common.Contracts.Ioc;

@@ -253,6 +253,8 @@ public static unsafe class Module1
         key.ResultType, key.EntityType, key.EntityId, key.CaseType, key.CaseNumber, key.Dimension, key.CoordSystem);
 
     public static string GetMagnitudeName(CEP_Result* result, uint magnitude) => MagnitudeNames(Result(result).Key.ResultType, (int)axy(result))[magnitude];
+    public static CEP_ResultType* CreateResultType() => (CEP_ResultType*)Add(new ResultTypeData());
+    public static CEP_Result* CreateEmptyResult() => (CEP_Result*)Add(new ResultData { Key = new ResultKeyData() });
     public static int GetFemResultType(CEP_ResultType* type) => Get<ResultTypeData>(type).FemResultType;
     public static Guid GetResultTypeID(CEP_ResultType* type) => new Guid(GetFemResultType(type), 0, 0, new byte[8]);
     public static string GetResultName(CEP_ResultType* type) => "FEM result " + GetFemResultType(type).ToString(CultureInfo.InvariantCulture);

@@ -16,7 +16,7 @@ namespace TORTETRA.OpenAPI.ResultsCalculation
             switch (entityType)
             {
                 case eDsElementType.eDsElementType_Node:
-                case eDsElementType.eDsElementType_LineSupportPoint:
+                case eDsElementType.eDsElementType_PointSupportLine:
                 case eDsElementType.eDsElementType_PointSupportPoint:
                     {
                         return true;

@@ -37,7 +37,7 @@ namespace TORTETRA.OpenAPI.StructureModelDefinition
     /// </summary>
     [Guid("121F7891-8350-4647-B89B-8AC57C8D5D8E")]
     [ClassInterface(ClassInterfaceType.AutoDual)]
-    public class CrossSectionParametric : StructureEntity
+    public partial class CrossSectionParametric : StructureEntity
     {
         /// <summary>
         /// The parameters array is stored without a copy, so later changes the caller makes to it

@@ -6,7 +6,7 @@ namespace TORTETRA.OpenAPI.StructureModelDefinition
 {
     [Guid("08E7D68E-CF64-4E39-8D5E-E22DFAEFE782")]
     [ClassInterface(ClassInterfaceType.AutoDual)]
-    public class LoadCase : StructureEntity
+    public partial class LoadCase : StructureEntity
     {
         public LoadCase(ApiGuid id, string name, int actionType, ApiGuid loadGroupId, int loadCaseType)
         {

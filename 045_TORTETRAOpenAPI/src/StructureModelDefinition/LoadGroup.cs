@@ -4,7 +4,7 @@ namespace TORTETRA.OpenAPI.StructureModelDefinition
 {
     [Guid("2CCF572C-DFB4-4961-97F4-969FF8AAC00F")]
     [ClassInterface(ClassInterfaceType.AutoDual)]
-    public class LoadGroup : StructureEntity
+    public partial class LoadGroup : StructureEntity
     {
         public LoadGroup(ApiGuid id, string name, int type)
         {

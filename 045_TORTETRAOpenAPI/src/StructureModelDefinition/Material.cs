@@ -4,7 +4,7 @@ namespace TORTETRA.OpenAPI.StructureModelDefinition
 {
     [Guid("0F6313CA-F813-459D-8B3A-C3D89B6F2BC5")]
     [ClassInterface(ClassInterfaceType.AutoDual)]
-    public class Material : StructureEntity
+    public partial class Material : StructureEntity
     {
         public Material(ApiGuid id, string name, int type, string quality)
         {

@@ -8,7 +8,7 @@ namespace TORTETRA.OpenAPI.StructureModelDefinition
     /// </summary>
     [Guid("78A0824D-8BBE-42BC-A16D-BC2E53D02E56")]
     [ClassInterface(ClassInterfaceType.AutoDual)]
-    public class PointLoadFree : StructureEntity
+    public partial class PointLoadFree : StructureEntity
     {
         /// <summary>
         /// Every argument is stored as given, with no range check. Direction is a plain int, and

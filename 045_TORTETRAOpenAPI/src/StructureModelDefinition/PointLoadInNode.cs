@@ -4,7 +4,7 @@ namespace TORTETRA.OpenAPI.StructureModelDefinition
 {
     [Guid("0517ED95-ADB9-45B0-BFE5-20948AD7055E")]
     [ClassInterface(ClassInterfaceType.AutoDual)]
-    public class PointLoadInNode : StructureEntity
+    public partial class PointLoadInNode : StructureEntity
     {
         /// <summary>
         /// Links a load value to a load case and a node by their API identifiers. Neither

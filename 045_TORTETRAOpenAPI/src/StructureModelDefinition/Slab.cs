@@ -4,7 +4,7 @@ namespace TORTETRA.OpenAPI.StructureModelDefinition
 {
     [Guid("25827317-198A-4C1C-BB77-5D2542212BA5")]
     [ClassInterface(ClassInterfaceType.AutoDual)]
-    public class Slab : StructureEntity
+    public partial class Slab : StructureEntity
     {
         /// <summary>
         /// Thickness and the material reference are stored without checks. Eccentricity is not set

@@ -8,7 +8,7 @@ namespace TORTETRA.OpenAPI.StructureModelDefinition
     /// </summary>
     [Guid("A16F45A9-23F8-415D-AFEC-0D44CA6D3B0F")]
     [ClassInterface(ClassInterfaceType.AutoDual)]
-    public class SurfaceLoad : StructureEntity
+    public partial class SurfaceLoad : StructureEntity
     {
         /// <summary>
         /// Value comes before loadCaseId here, while PointLoadFree takes loadCaseId first.

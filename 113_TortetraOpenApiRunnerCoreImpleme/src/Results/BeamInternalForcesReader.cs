@@ -38,13 +38,13 @@ namespace Tortetra.OpenApiRunner.Core.Implementation.Results
                     {
                         ResultKey = new ResultKey()
                         {
-                            EntityType = Results64Enums.eDsElementType.eDsElementType_SAMEMBER,
+                            EntityType = Results64Enums.eDsElementType.eDsElementType_Beam,
                             EntityName = member.Name,
-                            CaseType = Results64Enums.eDsElementType.eDsElementType_LOADCASE,
+                            CaseType = Results64Enums.eDsElementType.eDsElementType_LoadCase,
                             CaseId = loadCase.Id,
-                            Dimension = Results64Enums.eDimension.eDim1D,
+                            Dimension = Results64Enums.eDimension.eDim_1D,
                             ResultType = Results64Enums.eResultType.eResultTypeLocInternForce,
-                            CoordSystem = Results64Enums.eCoordSystem.eCSLocal
+                            CoordSystem = Results64Enums.eCoordSystem.eCoordSys_Local
                         }
                     };
                     // Load result from DotNetApi
@@ -59,13 +59,13 @@ namespace Tortetra.OpenApiRunner.Core.Implementation.Results
                     {
                         ResultKey = new ResultKey()
                         {
-                            EntityType = Results64Enums.eDsElementType.eDsElementType_SAMEMBER,
+                            EntityType = Results64Enums.eDsElementType.eDsElementType_Beam,
                             EntityName = member.Name,
-                            CaseType = Results64Enums.eDsElementType.eDsElementType_LOADCASE,
+                            CaseType = Results64Enums.eDsElementType.eDsElementType_LoadCase,
                             CaseId = loadCase.Id,
-                            Dimension = Results64Enums.eDimension.eDim1D,
+                            Dimension = Results64Enums.eDimension.eDim_1D,
                             ResultType = Results64Enums.eResultType.eResultTypeLocInternForce,
-                            CoordSystem = Results64Enums.eCoordSystem.eCSLocal
+                            CoordSystem = Results64Enums.eCoordSystem.eCoordSys_Local
                         }
                     };
                     // Load result from DotNetApi
@@ -110,12 +110,12 @@ namespace Tortetra.OpenApiRunner.Core.Implementation.Results
                         {
                             var magn = new InternalForcesMagnitude1D
                             {
-                                N = Force.FromNewtons(scResult.GetValue((int)Result1DColumns.SingleValue, secIndex)),
-                                Vy = Force.FromNewtons(scResult.GetValue((int)Result1DColumns.Py, secIndex)),
-                                Vz = Force.FromNewtons(scResult.GetValue((int)Result1DColumns.Pz, secIndex)),
-                                Mx = Torque.FromNewtonMeters(scResult.GetValue((int)Result1DColumns.Mx, secIndex)),
-                                My = Torque.FromNewtonMeters(scResult.GetValue((int)Result1DColumns.My, secIndex)),
-                                Mz = Torque.FromNewtonMeters(scResult.GetValue((int)Result1DColumns.Mz, secIndex)),
+                                N = scResult.GetValue((int)Result1DColumns.SingleValue, secIndex),
+                                Vy = scResult.GetValue((int)Result1DColumns.Py, secIndex),
+                                Vz = scResult.GetValue((int)Result1DColumns.Pz, secIndex),
+                                Mx = scResult.GetValue((int)Result1DColumns.Mx, secIndex),
+                                My = scResult.GetValue((int)Result1DColumns.My, secIndex),
+                                Mz = scResult.GetValue((int)Result1DColumns.Mz, secIndex),
                             };
                             // Values are taken as newtons, newton-metres and metres without
                             // conversion.

@@ -197,6 +197,16 @@ namespace ModelExchanger.AnalysisDataModel.Results.OneD
     /// </summary>
     public class Section
     {
+        public Section()
+        {
+        }
+
+        public Section(UnitsNet.Length x, IMagnitude1D magnitude)
+        {
+            X = x.Meters;
+            Magnitude = magnitude;
+        }
+
         public double X { get; set; }
 
         public IMagnitude1D Magnitude { get; set; }
@@ -222,6 +232,28 @@ namespace ModelExchanger.AnalysisDataModel.Results.OneD
 
     public class InternalForces1D : Result1DBase
     {
+        public InternalForces1D()
+        {
+        }
+
+        /// <summary>
+        /// The internal forces of a member for a load case or combination, in its local system given by the
+        /// member's LCS adjustment.
+        /// </summary>
+        public InternalForces1D(string memberName, string loadTypeName, ModelExchanger.AnalysisDataModel.Enums.Results.LoadGroup loadGroup, CoordinateSystem coordinateSystem,
+            UnitsNet.Angle lcsRotation, CurveLCSType lcsType, UnitsNet.Length lcsX, UnitsNet.Length lcsY, UnitsNet.Length lcsZ, IEnumerable<Section> sections)
+        {
+            MemberName = memberName;
+            LoadTypeName = loadTypeName;
+            LoadGroup = loadGroup;
+            CoordinateSystem = coordinateSystem;
+            LCSRotation = lcsRotation.Radians;
+            LCSType = lcsType;
+            LcsX = lcsX.Meters;
+            LcsY = lcsY.Meters;
+            LcsZ = lcsZ.Meters;
+            Sections = new List<Section>(sections);
+        }
     }
 
     public class Deformation1D : Result1DBase
