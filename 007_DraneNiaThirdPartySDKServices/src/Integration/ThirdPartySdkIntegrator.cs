@@ -285,7 +285,7 @@ namespace DraneNia.ThirdParty.SDK.Services.Integration
             {
                 // Any other message, whether from another registrant or not yet handled, throws
                 // from inside the communicator's event dispatch rather than signalling the wait.
-                if (message.Status == ApiMessageStatus.Handled && message.Identifier == registration.Identifier)
+                if (message.Status == ApiMessageStatus.ProcessedWithSuccess && message.Identifier == registration.Identifier)
                 {
                     logger.Info(message.Message);
                     waitHandle.Set();

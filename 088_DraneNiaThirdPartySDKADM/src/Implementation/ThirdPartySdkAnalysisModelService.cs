@@ -178,7 +178,7 @@ namespace DraneNia.ThirdParty.SDK.ADM.Implementation
                 eventService.Publish(LogEvent.Error("Response status is error: " + response.Message));
             }
 
-            return response.Status == ApiMessageStatus.Success || response.Status == ApiMessageStatus.Warning;
+            return response.Status == ApiMessageStatus.ProcessedWithSuccess || response.Status == ApiMessageStatus.Warning;
         }
     }
 }

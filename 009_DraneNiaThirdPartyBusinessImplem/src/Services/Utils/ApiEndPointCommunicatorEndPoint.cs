@@ -5,7 +5,6 @@ namespace DraneNia.ThirdParty.Business.Implementation.Services.Utils
 
     using GarveNor.CodeContracts;
     using GarveNor.Events;
-    using DraneNia.ThirdParty.Business.Implementation.Extensions;
     using DraneNia.ThirdParty.Business.Implementation.Models.Api;
     using DraneNia.ThirdParty.Business.Implementation.Services.Communication;
     using DraneNia.ThirdParty.SDK.Models.Configuration;

@@ -41,7 +41,7 @@ namespace DraneNia.ThirdParty.SDK.ADM.Implementation.Read
                         AreRelConnectsSurfaceEdgeEdgeIndexesZeroBased = true
                     };
                     var result = this.excelImportService.Read(stream, settings);
-                    return result.AnalysisModel;
+                    return result.Model;
                 }
             }
             catch(ModelExchangerException exception)
