@@ -132,13 +132,13 @@ namespace DraneNia.ThirdParty.Poc.Wpf.ViewModels
             this.Response = Newtonsoft.Json.JsonConvert.SerializeObject(response, Newtonsoft.Json.Formatting.Indented);
 
             // Read from SAF Excel file
-            if (response.Source.Identification.Type == ApiCommandType.ReadSaf ||
-                response.Source.Identification.Type == ApiCommandType.ReadSelectionSaf ||
-                response.Source.Identification.Type == ApiCommandType.Read3rdPartySelectionSaf)
+            if (response.Source.Identification.Type == ApiCommandType.ReadSafAll ||
+                response.Source.Identification.Type == ApiCommandType.ReadSafEndPointSelection ||
+                response.Source.Identification.Type == ApiCommandType.ReadSaf3RdPartySelection)
             {
                 // On failure, an empty name tells the window to show MsgLabel (status and message)
                 // instead of a file.
-                string fullNameFile = response.Status == ApiResponseStatus.Success ? this.GetSafFileFullNameResponse(response) : string.Empty;
+                string fullNameFile = response.Status == ApiResponseStatus.Completed ? this.GetSafFileFullNameResponse(response) : string.Empty;
                 this.importSaf?.Invoke(fullNameFile, this.MsgLabel);
             }
         }
