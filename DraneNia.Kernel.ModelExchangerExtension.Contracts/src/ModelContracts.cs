@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using DraneNia.Kernel.ModelExchangerExtension.Models.AnalysisModelModifications;
 using DraneNia.Kernel.ModelExchangerExtension.Models.Exchange;
@@ -19,6 +20,14 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Contracts.AnalysisModelInspect
         bool AreResultsOnBeams(AnalysisModel coreModel);
 
         bool AreResultsInPoints(AnalysisModel coreModel);
+    }
+
+    /// <summary>
+    /// Looks at the current model of its owner, which it reads through the getter that the owner attaches.
+    /// </summary>
+    public interface IAnalysisModelInspector
+    {
+        void AttachModelGetter(Func<AnalysisModel> modelGetter);
     }
 }
 
@@ -78,6 +87,21 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Contracts.AnalysisModelModific
         PartialAddResult AddToModelWithReferenceFix(IReadOnlyCollection<IAnalysisObject> items);
 
         PartialAddResult AddToModel(IReadOnlyCollection<IAnalysisObject> items);
+    }
+
+    /// <summary>
+    /// Changes the held model and hands each change on to the applications that share it.
+    /// </summary>
+    public interface IAnalysisModelModificator
+    {
+        /// <summary>
+        /// The model becomes the held one, whole.
+        /// </summary>
+        bool TrySynchronizeModel(AnalysisModel model);
+
+        bool TryAddToModel(IReadOnlyList<IAnalysisObject> items);
+
+        bool TryRemoveItemFromModel(IAnalysisObject item);
     }
 
     /// <summary>

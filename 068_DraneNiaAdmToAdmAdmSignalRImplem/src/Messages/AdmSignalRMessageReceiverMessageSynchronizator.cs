@@ -42,7 +42,7 @@ internal sealed class AdmSignalRMessageReceiverMessageSynchronizator : IAdmSigna
             // These types need no disk work here and always count as success.
             case AdmSignalRMessageType.SynchronizeBothModelFromReceiver:
             case AdmSignalRMessageType.Information:
-            case AdmSignalRMessageType.Confirmation:
+            case AdmSignalRMessageType.ConfirmationSucess:
             case AdmSignalRMessageType.Json:
                 return true;
             default:

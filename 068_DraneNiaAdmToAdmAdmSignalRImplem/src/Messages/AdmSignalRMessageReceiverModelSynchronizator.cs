@@ -46,9 +46,9 @@ internal sealed class AdmSignalRMessageReceiverModelSynchronizator : IAdmSignalR
 
             foreach (IModelSynchronizator worker in this.workers)
             {
-                // isOk is overwritten on each pass, so only the last worker's result is returned.
-                // Every worker runs, even after an earlier one fails.
-                isOk = worker.TryHandleMessage(x => this.messageTypeChecker.CheckActualJsonMessageType(x), modelHolder, this.data);
+                // Every worker runs, even after an earlier one fails; one failing worker fails the
+                // message.
+                isOk &= worker.TryHandleMessage(x => this.messageTypeChecker.CheckActualJsonMessageType(x), modelHolder, this.data);
             }
         }
 

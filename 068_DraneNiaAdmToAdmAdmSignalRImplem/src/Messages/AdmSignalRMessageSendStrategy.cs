@@ -235,7 +235,7 @@ namespace DraneNia.AdmToAdm.AdmSignalR.Implementation.Messages
 				// was queued before them.
 				SendPrevious();
 				LogDequeue(out var workDataFromQueue);
-				if (workDataFromQueue.MsgType == AdmSignalRMessageType.Confirmation)
+				if (workDataFromQueue.MsgType == AdmSignalRMessageType.ConfirmationSucess)
 				{
 					SendConfirmationCallBack(workDataFromQueue);
 				}
@@ -277,30 +277,30 @@ namespace DraneNia.AdmToAdm.AdmSignalR.Implementation.Messages
 			// IsModel is checked before IsDelete, so Model wins when both are set.
 			if (workDataFromQueue.IsModel)
 			{
-				return AdmSignalRJsonMessageType.Model;
+				return AdmSignalRJsonMessageType.MsgModel;
 			}
 
 			if (workDataFromQueue.IsDelete)
 			{
-				return AdmSignalRJsonMessageType.Delete;
+				return AdmSignalRJsonMessageType.MsgItemDelete;
 			}
 
-			return AdmSignalRJsonMessageType.SynchroMessage;
+			return AdmSignalRJsonMessageType.MsgItemModified;
 		}
 
 		private IList<AdmSignalRJsonMessageType> GetEnumTypes(QueueWorkData workDataFromQueue)
 		{
 			if (workDataFromQueue.IsModel)
 			{
-				return msgExtension.GetEnumTypesForComplete(AdmSignalRJsonMessageType.Model);
+				return msgExtension.GetEnumTypesForComplete(AdmSignalRJsonMessageType.MsgModel);
 			}
 
 			if (workDataFromQueue.IsDelete)
 			{
-				return msgExtension.GetEnumTypesForComplete(AdmSignalRJsonMessageType.Delete);
+				return msgExtension.GetEnumTypesForComplete(AdmSignalRJsonMessageType.MsgItemDelete);
 			}
 
-			return msgExtension.GetEnumTypesForComplete(AdmSignalRJsonMessageType.SynchroMessage);
+			return msgExtension.GetEnumTypesForComplete(AdmSignalRJsonMessageType.MsgItemModified);
 		}
 	}
 }

@@ -200,7 +200,7 @@ internal sealed class AdmSignalRMessageSender : IAdmSignalRMessageSender
             return sendResult;
         }
 
-        sendResult.IsOk = this.sendStrategy.TryAddConfirmation(sendResult.Id, $"Confimation of:{messageType}", AdmSignalRMessageType.Confirmation);
+        sendResult.IsOk = this.sendStrategy.TryAddConfirmation(sendResult.Id, $"Confimation of:{messageType}", AdmSignalRMessageType.ConfirmationSucess);
         return sendResult;
     }
 }

@@ -69,7 +69,7 @@ namespace DraneNia.AdmToAdm.AdmSignalR.Implementation.Messages
 					// a null setting would throw here after processing has already run.
 					logger.Log("Model path: " + Path.Combine(setting.AnalysisModelLoadSaveDirectoryPath, setting.AnalysisModelJsonFileName), Category.Information);
 					break;
-				case AdmSignalRMessageType.Confirmation:
+				case AdmSignalRMessageType.ConfirmationSucess:
 				case AdmSignalRMessageType.Request:
 					break;
 				default:
@@ -94,7 +94,7 @@ namespace DraneNia.AdmToAdm.AdmSignalR.Implementation.Messages
 			}
 			switch (payload.MessageType)
 			{
-				case AdmSignalRMessageType.Confirmation:
+				case AdmSignalRMessageType.ConfirmationSucess:
 					logger.Log($"Confirmation | Id:{payload?.Id}", Category.Information);
 					break;
 				case AdmSignalRMessageType.Request:

@@ -1,5 +1,4 @@
 using ModelExchanger.AnalysisDataModel.Models;
-using DraneNia.AdmToAdm.AdmSignalR.Contracts.AnalysisModelModification;
 using DraneNia.AdmToAdm.AdmSignalR.Contracts.Client;
 using DraneNia.AdmToAdm.AdmSignalR.Contracts.Messages;
 using DraneNia.AdmToAdm.AdmSignalR.Contracts.Services;
@@ -96,7 +95,7 @@ namespace DraneNia.AdmToAdm.AdmSignalR.Implementation.Services
 
       // For a load response the current model is synchronized before the receiver handles the
       // payload.
-      if (payload.MessageType == AdmSignalRMessageType.ResponseMessageLoad)
+      if (payload.MessageType == AdmSignalRMessageType.SynchronizeBothModelFromReceiver)
       {
         Modifications.TrySynchronizeModel(AnalysisModel);
       }

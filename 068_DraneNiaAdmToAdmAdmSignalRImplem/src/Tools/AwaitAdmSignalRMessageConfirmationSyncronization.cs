@@ -63,7 +63,7 @@ namespace DraneNia.AdmToAdm.AdmSignalR.Implementation.Tools
           isSynchronizationDone = true;
           ConfirmationCallBack();
         }
-      }, AdmSignalRMessageType.ResponseMessageSynchro);
+      }, AdmSignalRMessageType.Json);
     }
   }
 }

@@ -57,11 +57,12 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Integration.Modules
         private void RegisterModelChanges()
         {
             IocContainer.RegisterType<IAnalysisModelInfo, AnalysisModelInfo>();
+            IocContainer.RegisterType<IAnalysisModelInspector, AnalysisModelInspector>();
             IocContainer.RegisterType<IAnalysisModelErrorWarningInspector, AnalysisModelErrorWarningInspector>();
             IocContainer.RegisterType<IAnalysisModelChanger, AnalysisModelChanger>();
             IocContainer.RegisterType<IAnalysisModelPartialAdder, AnalysisModelPartialAdder>();
             IocContainer.RegisterSingletonLazy<IAnalysisModelHolder, AnalysisModelHolder>();
-            IocContainer.RegisterDecorator<IAnalysisModelHolder, LoggingAnalysisModelHolder>(LifeStyle.Singleton);
+            IocContainer.RegisterDecorator<IAnalysisModelHolder, LoggingAnalysisModelHolder>();
         }
 
         private void RegisterBimPlus()

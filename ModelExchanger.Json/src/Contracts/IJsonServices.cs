@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.IO;
+using ModelExchanger.AnalysisDataModel;
 using ModelExchanger.AnalysisDataModel.Models;
 
 namespace ModelExchanger.Json.Conversion.Contracts
@@ -9,6 +11,13 @@ namespace ModelExchanger.Json.Conversion.Contracts
     public interface IJsonImportService
     {
         AnalysisModel Import(Stream stream);
+
+        AnalysisModel Import(string json);
+
+        /// <summary>
+        /// The objects of the JSON text, their references pointed at the model's objects of the same Id.
+        /// </summary>
+        IReadOnlyCollection<IAnalysisObject> Import(string json, AnalysisModel model);
     }
 
     /// <summary>
@@ -17,5 +26,12 @@ namespace ModelExchanger.Json.Conversion.Contracts
     public interface IJsonExportService
     {
         void Export(AnalysisModel model, Stream stream);
+
+        string Export(AnalysisModel model);
+
+        /// <summary>
+        /// The JSON text of some objects, with the objects they refer to.
+        /// </summary>
+        string Export(IReadOnlyList<IAnalysisObject> items);
     }
 }

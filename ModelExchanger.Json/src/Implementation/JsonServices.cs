@@ -5,6 +5,7 @@ using System.Text;
 using GarveNor.CodeContracts;
 using ModelExchanger.AnalysisDataModel;
 using ModelExchanger.AnalysisDataModel.Contracts;
+using ModelExchanger.AnalysisDataModel.Implementation.Repositories;
 using ModelExchanger.AnalysisDataModel.Models;
 using ModelExchanger.Json.Conversion.Contracts;
 using Newtonsoft.Json;
@@ -26,15 +27,31 @@ namespace ModelExchanger.Json.Conversion.Implementation
                 JsonSerializer.Create(AdmJsonSerializer.CreateSettings()).Serialize(writer, model.ToList(), typeof(List<IAnalysisObject>));
             }
         }
+
+        public string Export(AnalysisModel model)
+        {
+            Guard.IsNotNull(model, nameof(model));
+            return Export(model.ToList());
+        }
+
+        public string Export(IReadOnlyList<IAnalysisObject> items)
+        {
+            Guard.IsNotNull(items, nameof(items));
+            return JsonConvert.SerializeObject(items.ToList(), typeof(List<IAnalysisObject>), AdmJsonSerializer.CreateSettings());
+        }
     }
 
     public sealed class JsonImportService : IJsonImportService
     {
         private readonly IAnalysisModelService modelService;
+        private readonly IAnalysisModelReferenceFixer referenceFixer;
+        private readonly IAnalysisModelRepository repository;
 
-        public JsonImportService(IAnalysisModelService modelService)
+        public JsonImportService(IAnalysisModelService modelService, IAnalysisModelReferenceFixer referenceFixer, IAnalysisModelRepository repository)
         {
             this.modelService = Guard.IsNotNull(modelService, nameof(modelService));
+            this.referenceFixer = Guard.IsNotNull(referenceFixer, nameof(referenceFixer));
+            this.repository = Guard.IsNotNull(repository, nameof(repository));
         }
 
         /// <summary>
@@ -49,6 +66,34 @@ namespace ModelExchanger.Json.Conversion.Implementation
                 items = (List<IAnalysisObject>)JsonSerializer.Create(AdmJsonSerializer.CreateSettings()).Deserialize(reader, typeof(List<IAnalysisObject>));
             }
 
+            return ToModel(items);
+        }
+
+        public AnalysisModel Import(string json)
+        {
+            Guard.IsNotNull(json, nameof(json));
+            return ToModel(Read(json));
+        }
+
+        /// <summary>
+        /// A referenced object that the model lacks stays as it was read.
+        /// </summary>
+        public IReadOnlyCollection<IAnalysisObject> Import(string json, AnalysisModel model)
+        {
+            Guard.IsNotNull(json, nameof(json));
+            Guard.IsNotNull(model, nameof(model));
+            var items = Read(json);
+            referenceFixer.FixReferences(items, id => repository.GetById(model, id));
+            return items;
+        }
+
+        private static List<IAnalysisObject> Read(string json)
+        {
+            return JsonConvert.DeserializeObject<List<IAnalysisObject>>(json, AdmJsonSerializer.CreateSettings()) ?? new List<IAnalysisObject>();
+        }
+
+        private AnalysisModel ToModel(List<IAnalysisObject> items)
+        {
             var model = new AnalysisModel();
             modelService.AddItemsToModel(model, items ?? new List<IAnalysisObject>());
             modelService.ValidateModel(model);

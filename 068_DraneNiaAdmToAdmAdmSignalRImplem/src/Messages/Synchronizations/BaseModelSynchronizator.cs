@@ -181,7 +181,7 @@ namespace DraneNia.AdmToAdm.AdmSignalR.Implementation.Messages.Synchronizations
       var refModelAddResult = modelHolder.AddToModelWithReferenceFix(objects);
       data.IsSynchronizationCompleted = true;
 
-      return refModelAddResult.Status == Kernel.ModelExchangerExtension.Models.Exchange.AdmChangeStatus.Changed;
+      return refModelAddResult.Status == Kernel.ModelExchangerExtension.Models.Exchange.AdmChangeStatus.Ok;
     }
   }
 
