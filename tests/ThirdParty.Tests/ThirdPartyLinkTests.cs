@@ -1,5 +1,7 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using DraneNia.Kernel.Common.Implementation.App;
 using DraneNia.Kernel.ModelExchangerExtension.Contracts.Services;
 using DraneNia.Kernel.ModelExchangerExtension.Integration.Modules;
@@ -41,6 +43,29 @@ namespace ThirdParty.Tests
             Assert.Equal(new[] { "sent=True", "read=Ok", "saved=True", "shutdown=True" }, File.ReadAllLines(Path.Combine(folder, "RESULT")));
             TestModel.AssertSame(container.Resolve<IJsonToCoreFileService>().ReadJson(modelOut).Model);
             TestModel.AssertSame(container.Resolve<IJsonToCoreFileService>().ReadJson(project).Model);
+        }
+
+        [Fact]
+        public void ExperimentalCommandOfAThirdPartyIsRefusedByTheConnector()
+        {
+            var project = Path.Combine(folder, "other.json");
+            File.WriteAllText(project, "[]");
+            var result = Path.Combine(folder, "RESULT");
+            var id = Guid.NewGuid();
+
+            using (var host = new JalvaVexHost(Path.Combine(folder, "project.json")))
+            {
+                host.Start(folder, Libraries);
+                Assert.True(host.StartExternalApp(new ExternalAppConfig("Open", Path.Combine(Libraries, "ThirdPartyApp.exe")) { ThirdPartyId = id, AdditionalCommandLineParams = $"{id} open \"{project}\"" }));
+                var watch = Stopwatch.StartNew();
+                while ((!File.Exists(result) || new FileInfo(result).Length == 0) && watch.Elapsed < TimeSpan.FromMinutes(2))
+                {
+                    Thread.Sleep(100);
+                }
+
+                Assert.Equal(new[] { "opened=False" }, File.ReadAllLines(result));
+                Assert.Empty(host.Messages);
+            }
         }
     }
 }
