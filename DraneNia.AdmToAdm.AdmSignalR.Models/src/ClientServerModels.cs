@@ -2,6 +2,8 @@ using System;
 
 namespace DraneNia.AdmToAdm.AdmSignalR.Models.Server
 {
+    using DraneNia.AdmToAdm.AdmSignalR.Models.Client;
+
     /// <summary>
     /// Where a server is to listen: a start URL and, optionally, a port.
     /// </summary>
@@ -16,21 +18,6 @@ namespace DraneNia.AdmToAdm.AdmSignalR.Models.Server
         public string StartUrl { get; }
 
         public int? Port { get; }
-    }
-
-    /// <summary>
-    /// The full URL of a server and the name of its hub.
-    /// </summary>
-    public class SignalRServerConnectionInfo
-    {
-        public SignalRServerConnectionInfo(string fullStartUrl)
-        {
-            FullStartUrl = fullStartUrl;
-        }
-
-        public string FullStartUrl { get; }
-
-        public string HubName { get; set; }
     }
 
     public class SignalRServerConnectionContext
@@ -50,7 +37,20 @@ namespace DraneNia.AdmToAdm.AdmSignalR.Models.Server
 
 namespace DraneNia.AdmToAdm.AdmSignalR.Models.Client
 {
-    using DraneNia.AdmToAdm.AdmSignalR.Models.Server;
+    /// <summary>
+    /// The full URL of a server and the name of its hub.
+    /// </summary>
+    public class SignalRServerConnectionInfo
+    {
+        public SignalRServerConnectionInfo(string fullStartUrl)
+        {
+            FullStartUrl = fullStartUrl;
+        }
+
+        public string FullStartUrl { get; }
+
+        public string HubName { get; set; }
+    }
 
     /// <summary>
     /// The server a client connects to, and the client's name.

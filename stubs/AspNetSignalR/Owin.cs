@@ -50,8 +50,21 @@ namespace Microsoft.Owin.Hosting
             startup.GetMethod("Configuration").Invoke(Activator.CreateInstance(startup, true), new object[] { builder });
             builder.Properties.TryGetValue(typeof(HubConfiguration).FullName, out var configuration);
             var hubs = configuration == null ? Enumerable.Empty<Type>()
-                : AppDomain.CurrentDomain.GetAssemblies().Where(assembly => !assembly.IsDynamic).SelectMany(Types).Where(type => typeof(Hub).IsAssignableFrom(type) && !type.IsAbstract);
+                : AppDomain.CurrentDomain.GetAssemblies().Where(assembly => !assembly.IsDynamic).SelectMany(Types).Where(IsHub).ToList();
             return new SignalRServer(options.Urls.Single(), (HubConfiguration)configuration, hubs);
+        }
+
+        /// <summary>A type whose own types cannot be loaded here (a WPF window's under Mono) is no hub.</summary>
+        private static bool IsHub(Type type)
+        {
+            try
+            {
+                return typeof(Hub).IsAssignableFrom(type) && !type.IsAbstract;
+            }
+            catch (TypeLoadException)
+            {
+                return false;
+            }
         }
 
         private static IEnumerable<Type> Types(Assembly assembly)

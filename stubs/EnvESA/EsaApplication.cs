@@ -62,6 +62,7 @@ namespace EsaHost
 
         internal void Quit()
         {
+            StopAdmService();
             lock (typeof(EsaApplication))
                 if (Running == this)
                     Running = null;

@@ -18,7 +18,6 @@ using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.Models;
 using ModelExchanger.AnalysisDataModel.Services;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
-using ModelExchanger.Json.Conversion.Implementation;
 
 namespace EsaHost
 {
@@ -91,10 +90,11 @@ namespace EsaHost
 
         internal bool Update(string path)
         {
-            if (!File.Exists(path))
+            var update = File.Exists(path) ? app.ReadModel(path) : null;
+            if (update == null)
                 return false;
             var service = new AnalysisModelService();
-            foreach (var item in LoadModel(path))
+            foreach (var item in update)
             {
                 if (Model.Any(o => o.Id == item.Id))
                     service.Update(Model, item);
@@ -104,21 +104,9 @@ namespace EsaHost
             return true;
         }
 
-        internal static AnalysisModel LoadModel(string path)
-        {
-            using (var stream = File.OpenRead(path))
-                return new JsonImportService(new AnalysisModelService()).Import(stream);
-        }
-
         internal void ReadModel(string path)
         {
-            Model = File.Exists(path) ? LoadModel(path) : new AnalysisModel();
-        }
-
-        internal void WriteModel(string path)
-        {
-            using (var stream = File.Create(path))
-                new JsonExportService().Export(Model, stream);
+            Model = (File.Exists(path) ? app.ReadModel(path) : null) ?? new AnalysisModel();
         }
 
         internal void Close(bool save)
@@ -143,7 +131,7 @@ namespace EsaHost
         public bool SaveToFile(string bsProjectPath)
         {
             string path = EsaApplication.LocalPath(bsProjectPath);
-            WriteModel(Path.Combine(Folder, ModelFileName));
+            app.WriteModel(Model, Path.Combine(Folder, ModelFileName));
             if (File.Exists(path))
                 File.Delete(path);
             using (var archive = ZipFile.Open(path, ZipArchiveMode.Create))
@@ -180,8 +168,9 @@ namespace EsaHost
             // The analysis data model is the project's model: the model file of the project's folder is written from
             // it or read into it, for the ADM service to load or to have saved.
             string path = Path.Combine(Folder, ModelFileName);
+            app.UseAdmFolder(Folder);
             if (syncDirection == TEnvESA_SynchronizeDirection.eEnvESA_SyncDir_From_DS_To_ExternalSource)
-                WriteModel(path);
+                app.WriteModel(Model, path);
             else
                 ReadModel(path);
         }

@@ -36,7 +36,7 @@ namespace Tortetra.OpenApiRunner.Core.Implementation.Application
             var read = DraleZoIntegratorService.Instance().GetJsonToCoreFileService().ReadJson(modelPath);
             var model = read.Model ?? throw new InvalidDataException($"The ADM model {modelPath} cannot be read: {read.Status}");
 
-            var draleZo = new DraleZoContext(Path.GetDirectoryName(typeof(OpenApiEnvironment).Assembly.Location), environment => Work(environment, input, modelPath, model))
+            var draleZo = new DraleZoContext(Path.GetDirectoryName(typeof(OpenApiEnvironment).Assembly.Location), environment => Work(environment, input, model))
             {
                 YourAppTempFullPath = input.WorkingDirectory
             };
@@ -54,13 +54,19 @@ namespace Tortetra.OpenApiRunner.Core.Implementation.Application
             }
         }
 
-        private object Work(OpenApiEnvironment environment, OpenApiRunnerInputJsonCore input, string modelPath, AnalysisModel model)
+        /// <summary>
+        /// The model goes to the application through a file of the environment's own temp folder: the run clears
+        /// the application's temp folder, where the input may lie.
+        /// </summary>
+        private object Work(OpenApiEnvironment environment, OpenApiRunnerInputJsonCore input, AnalysisModel model)
         {
             if (!environment.RunJalvaVex(OpenApiEnvironment.GuiMode.ShowWindowHide))
             {
                 throw new InvalidOperationException("The application does not start: " + string.Join("; ", environment.ErrorRepository.Errors));
             }
 
+            var modelPath = Path.Combine(environment.AppTempPath, "AdmModel.json");
+            DraleZoIntegratorService.Instance().GetCoreToJsonFileService().WriteJson(model, modelPath);
             var project = environment.ImportProjectFromFile(OpenApiEnvironment.TypeOfExtProject.TypeXML, modelPath, out _)
                 ?? throw new InvalidOperationException("The application does not import " + modelPath);
             log.AppendLine("Imported " + modelPath);

@@ -21,7 +21,8 @@ namespace ModelExchanger.BimPlus.Integration.Bootstrapper
         }
 
         private static bool IsService(Type type) =>
-            type.Namespace == typeof(AnalysisModelService).Namespace || type.Namespace == typeof(JsonImportService).Namespace ||
+            type.Namespace == typeof(AnalysisModelService).Namespace || type.Namespace == typeof(ModelExchanger.AnalysisDataModel.Implementation.Repositories.AnalysisModelRepository).Namespace ||
+            type.Namespace == typeof(JsonImportService).Namespace ||
             type.Namespace == typeof(BimPlusClient).Namespace || type.Namespace == typeof(BimPlusExportService).Namespace;
     }
 }
