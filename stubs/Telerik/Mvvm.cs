@@ -31,6 +31,10 @@ namespace Telerik.Windows.Controls
         private readonly Action<object> execute;
         private readonly Predicate<object> canExecute;
 
+        public DelegateCommand(Action<object> execute) : this(execute, null)
+        {
+        }
+
         public DelegateCommand(Action<object> execute, Predicate<object> canExecute)
         {
             this.execute = execute;
