@@ -17,6 +17,9 @@ namespace BimPlus.LightCaseClient
 
     public static class GenericProxies
     {
+        /// <summary>The server's JSON names its members in camel case.</summary>
+        private static readonly JsonSerializerSettings Json = new JsonSerializerSettings { ContractResolver = new Newtonsoft.Json.Serialization.CamelCasePropertyNamesContractResolver() };
+
         public static ClientConfiguration CreateDefaultConfiguration() => new ClientConfiguration();
 
         public static T RestGet<T>(string url, ClientConfiguration config) where T : class =>
@@ -26,10 +29,10 @@ namespace BimPlus.LightCaseClient
             RestPost<TResponse, TRequest>(url, request, null);
 
         public static TResponse RestPost<TResponse, TRequest>(string url, TRequest request, ClientConfiguration config) where TResponse : class =>
-            Read<TResponse>(Send(HttpMethod.Post, url, JsonConvert.SerializeObject(request), config));
+            Read<TResponse>(Send(HttpMethod.Post, url, JsonConvert.SerializeObject(request, Json), config));
 
         public static TResponse RestPut<TResponse, TRequest>(string url, TRequest request, ClientConfiguration config) where TResponse : class =>
-            Read<TResponse>(Send(HttpMethod.Put, url, JsonConvert.SerializeObject(request), config));
+            Read<TResponse>(Send(HttpMethod.Put, url, JsonConvert.SerializeObject(request, Json), config));
 
         public static bool RestDelete(string url, ClientConfiguration config) =>
             Send(HttpMethod.Delete, url, null, config)?.IsSuccessStatusCode == true;

@@ -81,7 +81,7 @@ namespace BimPlusServer
             object answer;
             try
             {
-                answer = Route(request.HttpMethod, request.Url.AbsolutePath.TrimEnd('/').Split('/').Skip(1).ToArray(), request.QueryString, request.Headers["Authorization"], body);
+                answer = Route(request.HttpMethod, request.Url.AbsolutePath.TrimEnd('/').Split('/').Skip(1).ToArray(), request.QueryString, request.Headers["Authorization"], FormFile(request.ContentType, body) ?? body);
             }
             catch (KeyNotFoundException)
             {
@@ -111,8 +111,8 @@ namespace BimPlusServer
         }
 
         /// <summary>
-        /// Routes below /v2: authorize, users/{id}, teams, and per team slug projects, their divisions, the
-        /// divisions' disciplines, revisions and model, and revisions/{id}.
+        /// Routes below /v2: authorize, users/{id}, teams, and per team slug projects, their divisions, a model
+        /// imported into a project's division, the divisions' disciplines, revisions and model, and revisions/{id}.
         /// </summary>
         private object Route(string method, string[] path, System.Collections.Specialized.NameValueCollection query, string authorization, byte[] body)
         {
@@ -126,7 +126,8 @@ namespace BimPlusServer
                 return new JObject { ["access_token"] = token, ["token_type"] = "BimPlus", ["expires_in"] = TokenSeconds, ["user_id"] = userId };
             }
 
-            var given = authorization?.StartsWith("BimPlus ") == true ? authorization.Substring(8) : null;
+            // A token is a GUID, given in any of its written forms.
+            var given = authorization?.StartsWith("BimPlus ") == true && Guid.TryParse(authorization.Substring(8), out var givenToken) ? givenToken.ToString("N") : null;
             if (given == null || !tokens.Contains(given)) return HttpStatusCode.Unauthorized;
             if (path[1] == "authorize")
             {
@@ -142,6 +143,9 @@ namespace BimPlusServer
             {
                 case "projects" when rest.Length == 1:
                     return method == "POST" ? Add(state.Projects, path[1], Read(body)) : (object)state.Projects.Where(item => item.Parent == path[1]).ToList();
+                case "projects" when rest.Length == 5 && rest[2] == "model" && rest[4] == "importasync" && method == "POST":
+                    Find(state.Projects, rest[1]);
+                    return Upload(Find(state.Divisions, rest[3]), query, body);
                 case "projects" when rest.Length == 3 && rest[2] == "divisions":
                     var project = Find(state.Projects, rest[1]);
                     return method == "POST" ? Add(state.Divisions, project.Id.ToString(), Read(body)) : (object)state.Divisions.Where(item => item.Parent == project.Id.ToString()).ToList();
@@ -173,6 +177,36 @@ namespace BimPlusServer
             Directory.CreateDirectory(Path.GetDirectoryName(file));
             File.WriteAllBytes(file, body);
             return revision;
+        }
+
+        /// <summary>
+        /// The content of the first file of a multipart form (an import posts its model so), or null for any other
+        /// body.
+        /// </summary>
+        private static byte[] FormFile(string contentType, byte[] body)
+        {
+            var marker = "boundary=";
+            var at = contentType?.IndexOf(marker, StringComparison.OrdinalIgnoreCase) ?? -1;
+            if (at < 0) return null;
+            var boundary = Encoding.ASCII.GetBytes("--" + contentType.Substring(at + marker.Length).Trim('"'));
+            var start = IndexOf(body, boundary, 0);
+            var content = start < 0 ? -1 : IndexOf(body, Encoding.ASCII.GetBytes("\r\n\r\n"), start);
+            var end = content < 0 ? -1 : IndexOf(body, boundary, content);
+            if (end < 0) return null;
+            content += 4;
+            return body.Skip(content).Take(end - 2 - content).ToArray();
+        }
+
+        private static int IndexOf(byte[] data, byte[] part, int from)
+        {
+            for (var i = from; i <= data.Length - part.Length; i++)
+            {
+                var j = 0;
+                while (j < part.Length && data[i + j] == part[j]) j++;
+                if (j == part.Length) return i;
+            }
+
+            return -1;
         }
 
         /// <summary>
