@@ -52,9 +52,18 @@ namespace DesignForms.Tests
             throw new Exception("No session for " + ClientEndPoint);
         }
 
+        /// <summary>
+        /// Ends the sessions (and their connection-test timers, which would otherwise fire after the
+        /// test domain is unloaded), then the window.
+        /// </summary>
         public void Dispose()
         {
-            Form.Invoke((Action)(() => Form.Close()));
+            Form.Invoke((Action)(() =>
+            {
+                foreach (TSessionControl C in Form.MainPanel.Controls)
+                    C.Session.Close();
+                Form.Close();
+            }));
             UI.Join(10000);
         }
     }
