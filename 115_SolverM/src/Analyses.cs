@@ -1,5 +1,5 @@
-using Errors;
-using SolverMi.XML;
+using static SolverM.Errors;
+using static SolverMi.XML;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -7,7 +7,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using VelkaData;
+using static SolverM.VelkaData;
 
 namespace SolverM
 {

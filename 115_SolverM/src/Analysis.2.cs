@@ -1,4 +1,3 @@
-using SolverM.Objects.Materials;
 using System.Linq;
 
 namespace SolverM
@@ -9,7 +8,6 @@ namespace SolverM
     using System;
     using System.Xml.Serialization;
     using System.Collections.Generic;
-    using Stringify = Stringify_m.Stringify;
     using Formatting = Newtonsoft.Json.Formatting;
     using JsonConvert = Newtonsoft.Json.JsonConvert;
     using Serilog;

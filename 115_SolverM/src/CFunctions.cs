@@ -8,7 +8,7 @@ namespace SolverM
     using System.Collections.Generic;
     using System.Linq;
 
-    using FileLX;
+    using static SolverM.FileLX;
 
     /// <summary>
     /// Geometric intersection functions

@@ -1,5 +1,4 @@
 using SolverMc.Functions;
-using static SolverM.VelkaData.SurfaceLoad_TemperatureMass_base;
 
 namespace SolverM;
 

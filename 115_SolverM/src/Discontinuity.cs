@@ -1,6 +1,5 @@
-using SolverM.Tools;
 using SolverMc;
-using SolverMi.XML;
+using static SolverMi.XML;
 using System;
 using System.Collections.Generic;
 

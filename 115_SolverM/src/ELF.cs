@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SolverMi;
 using SolverMc;
-using VelkaData;
+using static SolverM.VelkaData;
 
 namespace SolverM
 {

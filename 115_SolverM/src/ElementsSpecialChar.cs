@@ -3,7 +3,7 @@ using SolverMc;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using VelkaData;
+using static SolverM.VelkaData;
 
 namespace SolverM
 {

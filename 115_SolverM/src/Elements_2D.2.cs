@@ -1,6 +1,6 @@
-using Errors;
+using static SolverM.Errors;
 using SolverMc;
-using VelkaData;
+using static SolverM.VelkaData;
 
 namespace SolverM;
 

@@ -4,7 +4,7 @@
 
 namespace SolverM
 {
-    using FileLX;
+    using static SolverM.FileLX;
 
     /// <summary>
     /// Holds the index layout of a model file header and the direction of a stiffness change.

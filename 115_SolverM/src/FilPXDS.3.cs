@@ -1,9 +1,9 @@
 using System;
-using InputBinaryFile;
+using static SolverM.InputBinaryFile;
 using System.Collections.Generic;
 using System.Collections;
 using System.IO;
-using VelkaData;
+using static SolverM.VelkaData;
 using SolverM;
 using SolverMc;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using System.IO;
 using System.Data;
 using static SolverM.FilePKON.Contact0D;
-using static SolverM.Durability.GroupOfDurability;
 
 namespace SolverM
 {

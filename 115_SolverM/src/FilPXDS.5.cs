@@ -1,4 +1,3 @@
-using NumericalMethods;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,9 +1,7 @@
 using static SolverM.FilPXDS.Elements_2D;
-using VelkaData;
-using Errors;
-using DeepCopyLibrary;
+using static SolverM.VelkaData;
+using static SolverM.Errors;
 using SolverMc;
-using static SolverM.ElementsValues;
 namespace SolverM
 {
     public partial class FilPXDS

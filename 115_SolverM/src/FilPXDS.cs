@@ -1,6 +1,5 @@
 using SolverM;
 using SolverMc;
-using SolverMd;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.Metrics;

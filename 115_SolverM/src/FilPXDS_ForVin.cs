@@ -1,5 +1,4 @@
-using DamBreach;
-using MinorTask;
+using static SolverM.MinorTask;
 using Newtonsoft.Json;
 using Serilog;
 using Serilog.Events;
@@ -18,10 +17,9 @@ using System.Runtime.CompilerServices;
 using System.Runtime.ConstrainedExecution;
 using System.Security.Cryptography;
 using System.Text.Json;
-using VelkaData;
-using VelkaData.Mesh;
-using VelkaData.Mesh.Mto;
-using DV = VelkaData.Mesh.DatabaseMesh;
+using static SolverM.VelkaData;
+using static SolverM.VelkaData.Mesh;
+using static SolverM.VelkaData.Mesh.Mto;
 namespace SolverM
 {
 	public partial class FilPXDS

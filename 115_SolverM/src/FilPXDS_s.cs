@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using InformApp.Solver;
-using Logging;
-using SolverM.MathEx;
 namespace SolverM
 {
   public partial class FilPXDS

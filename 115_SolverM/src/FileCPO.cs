@@ -1,12 +1,11 @@
-using MinorTask;
+using static SolverM.MinorTask;
 using Newtonsoft.Json.Bson;
 using SolverMc;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.ConstrainedExecution;
-using VelkaData;
-using VelkaData.Models;
+using static SolverM.VelkaData;
 
 namespace SolverM
 {

@@ -1,6 +1,5 @@
 using CLI;
 using Newtonsoft.Json.Linq;
-using SolverM.Soilin;
 using SolverMc;
 using System;
 using System.Collections.Concurrent;
@@ -11,8 +10,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Numerics;
 using System.Resources;
-using VelkaData;
-using static FileRS.Header;
+using static SolverM.VelkaData;
 using static SolverM.FileISB.Data_in_point;
 using static SolverM.FileISB.Settings;
 using static SolverM.FileISB.Material_data;

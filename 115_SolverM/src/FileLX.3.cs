@@ -1,13 +1,11 @@
-using MinorTask;
+using static SolverM.MinorTask;
 using SolverM;
 using SolverMc;
-using SolverMc.AnalysesInfo;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using VelkaData;
-using static SolverM.FileLX.LoadEcc;
+using static SolverM.VelkaData;
 
 namespace SolverM
 {

@@ -21,16 +21,11 @@
 #undef k_balickovani
 using SolverMi;
 using SolverMc;
-using static SolverM.FunctionsGeneral;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using VelkaData;
-using static SolverM.FileMJ.MemberKinetic;
-using static SolverM.FileMJ;
+using static SolverM.VelkaData;
 using Serilog;
-using VelkaMatice;
-using static VelkaData.Building;
 using System.Text.Json.Serialization;
 
 namespace SolverM

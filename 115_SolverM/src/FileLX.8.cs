@@ -1,7 +1,7 @@
 using Newtonsoft.Json;
 using System;
 using System.Linq;
-using VelkaData;
+using static SolverM.VelkaData;
 
 namespace SolverM
 {

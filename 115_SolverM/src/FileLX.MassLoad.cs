@@ -4,7 +4,6 @@ using SolverMc.Geometry;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static contest_form;
 using static SolverM.FileLX;
 using static SolverM.FileLX.MassLoad.LoadMassBase;
 using static SolverMc.Functions;

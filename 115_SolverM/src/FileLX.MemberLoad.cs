@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using VelkaData;
+using static SolverM.VelkaData;
 using SolverMc;
 
 namespace SolverM

@@ -3,7 +3,6 @@ using SolverM;
 using SolverMc.Geometry;
 using System;
 using System.Linq;
-using static contest_form;
 using static SolverM.FileLX;
 using static SolverMc.Functions;
 using static SolverM.VelkaData;

@@ -1,7 +1,4 @@
-using LinearStatic;
-using MemberSurface;
-using Prototypes;
-using VelkaData;
+using static SolverM.VelkaData;
 using static SolverMc.Functions;
 
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static VelkaData;
+using static SolverM.VelkaData;
 using SolverMc;
 using SolverM;
 namespace SolverM

@@ -2,9 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using SolverM.Databazove_pouzivane;
 using SolverMc;
-using VelkaData;
+using static SolverM.VelkaData;
 
 namespace SolverM
 {

@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
 using SolverMc;
-using VelkaData;
+using static SolverM.VelkaData;
 
 
 namespace SolverM

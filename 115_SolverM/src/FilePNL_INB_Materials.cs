@@ -1,10 +1,7 @@
 using SolverM;
 using SolverMc;
-using Velka;
-using VelkaData;
-using VelkaMath;
-using static VelkaData.EntitiesData;
-using static VelkaData.Material;
+using static SolverM.VelkaData;
+using static SolverM.VelkaData.Material;
 
 namespace SolverM
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
-using SolverMi.XML;
+using static SolverMi.XML;
 
 namespace SolverM
 {

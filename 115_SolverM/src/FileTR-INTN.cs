@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using System.IO;
 using System.Linq;
-using MinorTask;
+using static SolverM.MinorTask;
 using static SolverMc.Functions.FEM;
 
 namespace SolverM {

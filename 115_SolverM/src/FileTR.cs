@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using VelkaData;
+using static SolverM.VelkaData;
 using static FortranFunctions;
 
 namespace SolverM

@@ -7,11 +7,7 @@ using System.IO;
 using System;
 using System.Numerics;
 
-using static LanguageSupport;
 using static SolverM.VelkaData;
-using static SolverM.ClassReportSettings;
-using static SolverM.DataBase.FemDataBase;
-using static SolverM.FilCSB;
 
 using Path = System.IO.Path;
 

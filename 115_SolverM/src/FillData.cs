@@ -1,10 +1,9 @@
 using System.Collections.Generic;
 using System;
-using MinorTask;
+using static SolverM.MinorTask;
 using static SolverM.VelkaData;
 using System.Linq;
 using SolverM;
-using SimpleMathLibrary;
 
 namespace SolverM
 {

@@ -1,6 +1,6 @@
 using Serilog;
 using SolverMc;
-using SolverMi.XML;
+using static SolverMi.XML;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-using NewCommunication;
+using static SolverM.NewCommunication;
 using SolverMi.Objects;
 using System;
 using System.Collections.Generic;

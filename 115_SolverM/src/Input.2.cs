@@ -1,7 +1,7 @@
-using MinorTask;
+using static SolverM.MinorTask;
 using Newtonsoft.Json;
 using System.Text;
-using VelkaData;
+using static SolverM.VelkaData;
 
 namespace SolverM
 {

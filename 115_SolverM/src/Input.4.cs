@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NewCommunication;
-using VelkaData;
+using static SolverM.NewCommunication;
+using static SolverM.VelkaData;
 using System.IO;
-using MinorTask;
-using static NewCommunication.ActionsExtensions;
+using static SolverM.MinorTask;
 using static SolverMc.Manager;
-using static VelkaData.ParsabilityHelper;
-using static VelkaData.Loads;
+using static SolverM.VelkaData.Loads;
 
 namespace SolverM
 {

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using SolverMc;
-using MinorTask;
-using NewCommunication;
+using static SolverM.MinorTask;
+using static SolverM.NewCommunication;
 
 namespace SolverM
 {

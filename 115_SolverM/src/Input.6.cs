@@ -1,14 +1,9 @@
-using AnalysisSettings_SolverInput;
-using MinorTask;
-using SolverErrors;
+using static SolverM.MinorTask;
 using System.Net.Sockets;
 using System.Security.Cryptography;
 using static SolverMc.Constants;
 using static SolverMc.FilesMy;
 using static SolverMc.RamOOMKill;
-using MinNodes = (System.Collections.Generic.List<VelkaData.Associations.Additional_line>,
-                 System.Collections.Generic.Dictionary<int, VelkaData.Geotechnical_models.SurfaceGroup>,
-                 System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<VelkaData.Nodes.Node>>);
 
 namespace SolverM
 {

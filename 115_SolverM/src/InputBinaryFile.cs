@@ -7,9 +7,9 @@ using System.Runtime.ConstrainedExecution;
 using System.Text;
 using Serilog;
 using SolverM;
-using Errors;
+using static SolverM.Errors;
 using Newtonsoft.Json;
-using static VelkaData;
+using static SolverM.VelkaData;
 
 namespace SolverM {
 	public class InputBinaryFile {

@@ -1,8 +1,8 @@
-using NewCommunication;
+using static SolverM.NewCommunication;
 using Serilog;
 using System.Collections.Concurrent;
-using static VelkaData.VD_data;
-using Action = NewCommunication.Action;
+using static SolverM.VelkaData.VD_data;
+using Action = SolverM.NewCommunication.Action;
 
 namespace SolverM
 {

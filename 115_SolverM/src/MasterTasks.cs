@@ -1,8 +1,8 @@
-using NewCommunication;
+using static SolverM.NewCommunication;
 using System.Collections.Concurrent;
 using System.Xml.XPath;
-using VelkaData;
-using Action = NewCommunication.Action;
+using static SolverM.VelkaData;
+using Action = SolverM.NewCommunication.Action;
 
 namespace SolverM
 {

@@ -1,5 +1,5 @@
 using System;
-using SolverMi.XML;
+using static SolverMi.XML;
 
 namespace SolverM
 {

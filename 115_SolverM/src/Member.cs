@@ -1,5 +1,5 @@
 using Newtonsoft.Json;
-using SolverMi.XML;
+using static SolverMi.XML;
 using System;
 using System.Collections.Generic;
 using System.Linq;

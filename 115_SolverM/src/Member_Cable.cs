@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using SolverMi.XML;
+using static SolverMi.XML;
 
 namespace SolverM
 {

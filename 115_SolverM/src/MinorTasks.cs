@@ -1,8 +1,7 @@
-using Communication;
+using static SolverM.Communication;
 using Newtonsoft.Json;
 using Serilog;
 using SolverMc;
-using SolverMc.Manager;
 using SolverMi;
 using System;
 using System.Collections.Concurrent;
@@ -15,7 +14,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Timers;
-using VelkaData;
+using static SolverM.VelkaData;
 using static SolverMc.AnalysesInfo;
 using static SolverMc.Functions;
 using Task = System.Threading.Tasks.Task;

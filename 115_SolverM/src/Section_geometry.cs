@@ -11,7 +11,6 @@ using SolverMc;
 using static SolverMc.FemTors;
 using StructureModificationN = SolverM.VelkaData.StructureModification.DeactivationMemberSectionPhysicalPart;
 using System.Numerics;
-using SolverMc.AnalysesInfo;
 
 namespace SolverM
 {

@@ -6,7 +6,6 @@ using System.Reflection.Metadata;
 using Newtonsoft.Json;
 using SolverMc;
 using SolverMc.GlobAn;
-using SolverMc.StructureSolution.ReinfConcrSection;
 
 namespace SolverM
 {

@@ -1,9 +1,6 @@
 using Newtonsoft.Json;
-using SolverM.Tools;
 using SolverMc;
-using SolverMc.Manager;
-using SolverMc.My;
-using SolverMi.XML;
+using static SolverMi.XML;
 using System;
 using System.Collections.Generic;
 using System.IO;

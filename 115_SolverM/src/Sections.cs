@@ -6,24 +6,11 @@ using System.Linq;
 using System.Security.AccessControl;
 using System.Security.Cryptography.X509Certificates;
 
-using MD = MDialog.StructureModificationDialog;
-using Common.TaskInfo;
-using Copy.TaskInfo;
-using Data.TaskInfo;
-using Fem.TaskInfo;
-using AgeFi.TaskInfo;
-using Grid.TaskInfo;
-using Macro.TaskInfo;
-using MDialog.TaskInfo;
-using Output.TaskInfo;
-using Page.TaskInfo;
-using Preprocessor.TaskInfo;
-using MinorTask;
+using static SolverM.MinorTask;
 using Newtonsoft.Json;
 using static SolverM.VelkaData;
 using SolverM;
 using SolverMc;
-using static MDialog.StructureModificationDialog.Total;
 
 
 namespace SolverM

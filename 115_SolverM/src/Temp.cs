@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using SolverMi.XML;
+using static SolverMi.XML;
 
 namespace SolverM
 {

@@ -1,17 +1,7 @@
-using MinorTask;
+using static SolverM.MinorTask;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using SolverM.Manager;
-using SolverM.Manager.Files;
-using SolverM.Manager.Solver;
-using SolverM.Manager.Support;
-using SolverM2.InfoCommand;
-using SolverM2.Messages;
-using SolverM2.Mesh;
-using SolverM2.Mesh.Element;
 using SolverMc;
-using SolverMc.AnalysesInfo;
-using SolverMc.ExternalCalculation;
 using SolverMi;
 using SolverMi.Materials.ElementLibrary;
 using System;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
 using SolverMc;
-using SolverMi.XML;
+using static SolverMi.XML;
 
 namespace SolverM;
 

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
-using SolverM.NumMath;
-using SolverM.NumMath.SLAU;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using System.Runtime.InteropServices;

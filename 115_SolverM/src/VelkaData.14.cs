@@ -2,11 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using verM = SolverMi.XML;
-using SolverM.Helpers;
-using RStab;
-using SolverM.Helpers;
-using SolverM.VelkaDataHelpers;
-using SolverM.Shared;
 using System.IO;
  
 namespace SolverM

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
-using SolverMi.XML;
+using static SolverMi.XML;
 using static SolverMc.Functions;
 using System.Dynamic;
 

@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 using Serilog;
-using SolverMi.XML;
+using static SolverMi.XML;
 using System;
 using System.Collections.Generic;
 using System.Linq;

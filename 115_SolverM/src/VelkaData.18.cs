@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using SolverMi.XML;
+using static SolverMi.XML;
 using Newtonsoft.Json;
 using SolverMc;
 

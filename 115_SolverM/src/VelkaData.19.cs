@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SolverMi.XML;
+using static SolverMi.XML;
 
 namespace SolverM
 {

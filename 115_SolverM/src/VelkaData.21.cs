@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Linq;
 using static SolverM.VelkaData;
-using SolverMi.XML;
+using static SolverMi.XML;
 
 
 

@@ -1,8 +1,7 @@
 using Serilog;
 using Serilog.Core;
 using SolverMc;
-using SolverMc.Hypermat_diagnostic_manager;
-using SolverMi.XML;
+using static SolverMi.XML;
 using static SolverM.VelkaData;
 
 namespace SolverM;

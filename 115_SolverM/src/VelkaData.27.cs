@@ -1,7 +1,7 @@
-using FilPXDS.Elements_2D;
-using FilPXDS.Elements_3D;
+using static SolverM.FilPXDS.Elements_2D;
+using static SolverM.FilPXDS.Elements_3D;
 using SolverM;
-using SolverMi.XML;
+using static SolverMi.XML;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,10 +2,8 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using Newtonsoft.Json;
-using SolverM.IO;
 using Serilog;
-using SolverMi.XML;
-using static SolverM.VelkaData.Spring_column_base;
+using static SolverMi.XML;
 using static SolverM.VelkaData.StructureModification;
 using static SolverMc.Functions;
 

@@ -1,7 +1,7 @@
 using Newtonsoft.Json;
 using Serilog;
 using SolverMc.Functions;
-using SolverMi.XML;
+using static SolverMi.XML;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-using SolverMi.XML;
+using static SolverMi.XML;
 using SolverMc;
 using System;
 using System.Collections.Generic;

@@ -1,8 +1,8 @@
-using FileLX;
-using FileLX.MemberLoad;
+using static SolverM.FileLX;
+using static SolverM.FileLX.MemberLoad;
 using Newtonsoft.Json;
 using SolverMc;
-using SolverMi.XML;
+using static SolverMi.XML;
 using System;
 using System.Collections.Generic;
 using System.Linq;

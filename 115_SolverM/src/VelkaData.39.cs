@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using SolverMi.XML;
+using static SolverMi.XML;
 
 namespace SolverM
 {

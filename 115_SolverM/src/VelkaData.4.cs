@@ -5,12 +5,11 @@ using System.IO;
 using System.Linq;
 using System.Xml;
 using System.Xml.Serialization;
-using System.Xml.Serialization.Advanced;
 using IXmlLineInfo = System.Xml.IXmlLineInfo;
 using Newtonsoft.Json;
 using SolverMc;
 using SolverMi;
-using SolverMi.XML;
+using static SolverMi.XML;
 namespace SolverM
 {
     public partial class VelkaData

@@ -2,7 +2,6 @@ namespace SolverM
 {
     using Newtonsoft.Json;
     using Serilog;
-    using SolverM.Solvers.General_function;
     using System;
     using System.Collections.Generic;
     using System.Linq;

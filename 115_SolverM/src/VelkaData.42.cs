@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SolverMi.XML;
+using static SolverMi.XML;
 
 namespace SolverM
 {

@@ -7,10 +7,7 @@ using System.Linq;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Serilog;
-using SolverM.BL;
-using SolverM.DB;
-using SolverMi.XML;
-using SolverM.MeshGeneration;
+using static SolverMi.XML;
 
 namespace SolverM
 {

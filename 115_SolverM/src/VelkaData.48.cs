@@ -1,11 +1,9 @@
 #define TRACE
 using System.Collections.Generic;
 using System.Linq;
-using InputBinaryFile;
-using MemoryMap;
+using static SolverM.InputBinaryFile;
 using Newtonsoft.Json;
 using SolverM.Worker;
-using Xml;
 
 namespace SolverM
 {

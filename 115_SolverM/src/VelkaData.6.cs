@@ -1,4 +1,4 @@
-using Errors;
+using static SolverM.Errors;
 using SolverMc;
 using System;
 using System.Collections.Generic;

@@ -1,37 +1,27 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Base;
-using MinorTask;
-using TimeHelper;
+using static SolverM.MinorTask;
 
-using InputBinaryFile;
+using static SolverM.InputBinaryFile;
 using Newtonsoft.Json;
-using TextTable;
 
 using SolverMi.InputData.Loading.Elf.Generic;
 using SolverMi.InputData.Loading.Elf;
 using System.Runtime.InteropServices;
-using Foran;
 using System.ComponentModel.DataAnnotations;
 using Newtonsoft.Json.Linq;
 using SolverMi.InputData.Loading;
-using SolverMi.XML;
+using static SolverMi.XML;
 using System.Security.Principal;
 using System.Runtime.Intrinsics.X86;
 using System.Collections.Concurrent;
-using MPalac;
-using static MPalac.Mpalac.Format;
 using static SolverM.VelkaData.Dependency;
 using Vector = double[];
 using static SolverMi.InputData.Loading.Elf.Midas.BRXmlParser;
-using Foran.OasysDashboard.Menus;
-using SolverM.Mesh.Mto.PointMover;
 using System.Runtime.Loader;
 using System.Runtime.InteropServices.Marshalling;
-using LinearSolverLibrary;
 using static SolverM.VelkaData;
-using TableTransposition;
 
 namespace SolverM
 {

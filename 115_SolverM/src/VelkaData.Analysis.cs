@@ -7,7 +7,6 @@ using System.Text;
 using Newtonsoft.Json;
 using SolverMi;
 using SolverM;
-using static SolverM.Logging.Table;
 using static SolverM.VelkaData;
 
 namespace SolverM

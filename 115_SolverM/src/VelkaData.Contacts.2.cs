@@ -4,7 +4,6 @@ using System.Data.Common;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Newtonsoft.Json;
-using SolverM.Exceptions;
 using static SolverM.VelkaData.Contacts.ContactsSumTable;
 
 namespace SolverM;

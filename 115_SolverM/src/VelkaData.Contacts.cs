@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SolverMi.Enums;
 using static SolverM.VelkaData.StructureModification;
-using SolverMi.XML;
+using static SolverMi.XML;
 using static SolverM.VelkaData.Member;
 using System.Diagnostics.CodeAnalysis;
 using SolverMi.Helper0;

@@ -2,17 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SolverM;
-using SolverM.XML;
-using SolverMc.Task;
 using Newtonsoft.Json;
-using SolverMc.Calculation;
-using SolverM.A386;
 using System.Reflection.Emit;
 using SolverMc.Stability;
-using SolverM.SectionCalc;
-using SolverM.Communication;
-using SolverMc.Mb4_h1;
-using SolverMc.IndependentMesh;
 using static SolverMc.A386.ExportBeamToA386;
 
 namespace SolverM

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
-using SolverMi.XML;
+using static SolverMi.XML;
 using static SolverMc.Functions;
 using System.Dynamic;
 

@@ -1,6 +1,6 @@
 using System;
 using SolverMc;
-using SolverMi.XML;
+using static SolverMi.XML;
 
 namespace SolverM
 {

@@ -1,9 +1,8 @@
 using SolverM;
-using SolverMi.XML;
+using static SolverMi.XML;
 using System.Collections.Generic;
 using System.Linq;
 using static SolverM.VelkaData;
-using static SolverM.VelkaData.Combination;
 using static SolverM.VelkaData.MovingLoads;
 
 namespace SolverM

@@ -1,5 +1,5 @@
 using SolverM;
-using SolverMi.XML;
+using static SolverMi.XML;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,4 +1,4 @@
-using InputBinaryFile;
+using static SolverM.InputBinaryFile;
 using Newtonsoft.Json;
 using Serilog;
 using System;

@@ -2,12 +2,12 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Collections.Generic;
-using NewCommunication;
+using static SolverM.NewCommunication;
 using Serilog;
 using static SolverM.VelkaData;
 using static SolverM.VelkaData.Analyses;
-using static InputBinaryFile.BinaryFile;
-using Action = NewCommunication.Action;
+using static SolverM.InputBinaryFile.BinaryFile;
+using Action = SolverM.NewCommunication.Action;
 
 namespace SolverM
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using SolverMi.XML;
+using static SolverMi.XML;
 using SolverM;
 using XML = SolverMi.XML;
 

@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 using SolverMc;
-using SolverMi.XML;
+using static SolverMi.XML;
 using System;
 
 namespace SolverM;

@@ -1,6 +1,6 @@
 using SolverMc;
 using SolverMi;
-using SolverMi.XML;
+using static SolverMi.XML;
 using System;
 using System.Collections.Generic;
 using System.IO;

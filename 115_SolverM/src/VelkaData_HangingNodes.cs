@@ -1,5 +1,5 @@
 using SolverMc;
-using SolverMi.XML;
+using static SolverMi.XML;
 using System.Data;
 
 namespace SolverM;

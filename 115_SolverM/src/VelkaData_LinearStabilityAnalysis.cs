@@ -1,6 +1,5 @@
 using System;
 using verM = SolverMi.XML;
-using SolverM.Helpers;
 
 
 namespace SolverM

@@ -1,6 +1,6 @@
 using System;
 
-using SolverMi.XML;
+using static SolverMi.XML;
 using SolverMc;
 
 using static SolverMc.Functions;

@@ -6,7 +6,7 @@ using Newtonsoft.Json;
 using SolverM;
 using SolverMc;
 
-using SolverMi.XML;
+using static SolverMi.XML;
 
 namespace SolverM
 {

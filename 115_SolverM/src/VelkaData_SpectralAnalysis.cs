@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using verM = SolverMi.XML;
-using SolverM.Helpers;
 
 
 namespace SolverM

@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using SolverM.Helpers;
-using SolverMi.XML;
+using static SolverMi.XML;
 
 
 namespace SolverM

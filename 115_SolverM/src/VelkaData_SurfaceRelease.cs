@@ -1,4 +1,4 @@
-using SolverMi.XML;
+using static SolverMi.XML;
 using System.Xml.Serialization;
 using SolverMc;
 

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
-using SolverMi.XML;
+using static SolverMi.XML;
 using Newtonsoft.Json;
 
 namespace SolverM

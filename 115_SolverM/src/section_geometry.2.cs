@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using static SolverM.VelkaData;
-using static SolverM.VelkaData.Fds.Imposed;
 using static SolverM.VelkaData.StructureModification;
 
 namespace SolverM

@@ -1,4 +1,4 @@
-using Manager;
+using static SolverM.Manager;
 using Newtonsoft.Json;
 using Serilog;
 using Serilog.Sinks.File;

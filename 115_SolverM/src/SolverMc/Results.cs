@@ -1,4 +1,3 @@
-using Dorrenia;
 using Serilog;
 using Serilog.Sinks.File;
 using System;

@@ -1,4 +1,4 @@
-using LibGlob;
+using static SolverM.Worker.LibGlob;
 
 namespace SolverM.Worker
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
 using System.Text;
-using LibGlob;
+using static SolverM.Worker.LibGlob;
 
 namespace SolverM.Worker
 {

@@ -1,6 +1,4 @@
-using InputBinaryFile;
-using MathSolver;
-using StartMngr;
+using static SolverM.InputBinaryFile;
 using SolverMi;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
