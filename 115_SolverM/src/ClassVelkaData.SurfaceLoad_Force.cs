@@ -1,11 +1,11 @@
-using SolverMc.Functions;
+using static SolverMc.Functions;
 
 namespace SolverM;
 
 public partial class VelkaData
 {
     [Serializable]
-    public class SurfaceLoad_Force_base
+    public partial class SurfaceLoad_Force_base
     {
         /// <summary>
         /// Reads a property named "direction" by reflection, so any subclass with that property

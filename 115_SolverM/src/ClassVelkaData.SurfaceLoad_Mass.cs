@@ -1,4 +1,4 @@
-using SolverMc.Functions;
+using static SolverMc.Functions;
 
 namespace SolverM;
 

@@ -1,11 +1,10 @@
-using SolverMc.Functions;
+using static SolverMc.Functions;
 
 namespace SolverM;
 
 public partial class VelkaData
 {
-    [Serializable]
-    public class SurfaceLoad_Multiphysics : SurfaceLoad_base
+    public partial class SurfaceLoad_Multiphysics : SurfaceLoad_base
     {
         public enum e_type
         {

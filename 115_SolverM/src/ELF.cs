@@ -4,6 +4,7 @@ using System.Linq;
 using SolverMi;
 using SolverMc;
 using static SolverM.VelkaData;
+using Functions = SolverMc.Functions;
 
 namespace SolverM
 {

@@ -4,6 +4,7 @@ using System.Linq;
 using System.IO;
 using static SolverM.VelkaData;
 using SolverMc;
+using Functions = SolverMc.Functions;
 
 namespace SolverM
 {

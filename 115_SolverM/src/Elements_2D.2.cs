@@ -1,6 +1,7 @@
 using static SolverM.Errors;
 using SolverMc;
 using static SolverM.VelkaData;
+using Functions = SolverMc.Functions;
 
 namespace SolverM;
 

@@ -9,13 +9,13 @@ namespace SolverM
     /// <summary>
     /// Holds the index layout of a model file header and the direction of a stiffness change.
     /// </summary>
-    public class FilPXDS
+    public partial class FilPXDS
     {
         /// <summary>
         /// Index constants into the header array; each member is a position in that array, not a
         /// value stored there.
         /// </summary>
-        public static class Header
+        public static partial class Header
         {
             /// <summary>
             /// Public enum - indices PX_Header

@@ -6,6 +6,7 @@ using System.IO;
 using static SolverM.VelkaData;
 using SolverM;
 using SolverMc;
+using Functions = SolverMc.Functions;
 
 #pragma warning disable CS1587 // XML comment is not placed on a valid language element
 #pragma warning disable CS8618 // Non-nullable field is uninitialized. Consider declaring as nullable.

@@ -2,6 +2,7 @@ using static SolverM.FilPXDS.Elements_2D;
 using static SolverM.VelkaData;
 using static SolverM.Errors;
 using SolverMc;
+using Functions = SolverMc.Functions;
 namespace SolverM
 {
     public partial class FilPXDS

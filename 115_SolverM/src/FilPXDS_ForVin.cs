@@ -20,6 +20,7 @@ using System.Text.Json;
 using static SolverM.VelkaData;
 using static SolverM.VelkaData.Mesh;
 using static SolverM.VelkaData.Mesh.Mto;
+using Functions = SolverMc.Functions;
 namespace SolverM
 {
 	public partial class FilPXDS

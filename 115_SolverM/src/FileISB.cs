@@ -16,6 +16,7 @@ using static SolverM.FileISB.Settings;
 using static SolverM.FileISB.Material_data;
 using static SolverM.FileISB.Header;
 using static SolverMc.Functions;
+using Functions = SolverMc.Functions;
 
 namespace SolverM
 {

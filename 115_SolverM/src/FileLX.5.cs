@@ -27,6 +27,7 @@ using System.Linq;
 using static SolverM.VelkaData;
 using Serilog;
 using System.Text.Json.Serialization;
+using Functions = SolverMc.Functions;
 
 namespace SolverM
 {

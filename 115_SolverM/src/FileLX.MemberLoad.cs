@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using static SolverM.VelkaData;
 using SolverMc;
+using Functions = SolverMc.Functions;
 
 namespace SolverM
 {

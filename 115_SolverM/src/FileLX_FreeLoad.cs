@@ -4,6 +4,7 @@ using System.Linq;
 using System.Numerics;
 using SolverMc;
 using static SolverM.VelkaData;
+using Functions = SolverMc.Functions;
 
 namespace SolverM
 {

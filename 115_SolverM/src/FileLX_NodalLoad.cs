@@ -4,6 +4,7 @@ using System.Linq;
 using static SolverM.VelkaData;
 using SolverMc;
 using SolverM;
+using Functions = SolverMc.Functions;
 namespace SolverM
 {
     public partial class FileLX

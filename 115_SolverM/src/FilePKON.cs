@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using SolverMc;
 using static SolverM.VelkaData;
+using Functions = SolverMc.Functions;
 
 namespace SolverM
 {

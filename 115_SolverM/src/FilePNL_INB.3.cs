@@ -5,6 +5,7 @@ using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
 using SolverMc;
 using static SolverM.VelkaData;
+using Functions = SolverMc.Functions;
 
 
 namespace SolverM

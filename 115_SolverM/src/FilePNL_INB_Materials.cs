@@ -2,6 +2,7 @@ using SolverM;
 using SolverMc;
 using static SolverM.VelkaData;
 using static SolverM.VelkaData.Material;
+using Functions = SolverMc.Functions;
 
 namespace SolverM
 {

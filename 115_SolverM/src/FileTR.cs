@@ -8,6 +8,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using static SolverM.VelkaData;
 using static FortranFunctions;
+using Functions = SolverMc.Functions;
 
 namespace SolverM
 {

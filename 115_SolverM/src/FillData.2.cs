@@ -10,6 +10,7 @@ using System.Numerics;
 using static SolverM.VelkaData;
 
 using Path = System.IO.Path;
+using Functions = SolverMc.Functions;
 
 namespace SolverM
 {

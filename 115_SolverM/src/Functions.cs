@@ -8,7 +8,7 @@ namespace SolverM
     public partial class VelkaData
     {
         [Serializable]
-        public partial class Functions
+        public partial class Functions : SolverMc.Functions
         {
             public Functions() { }
             /// <summary>

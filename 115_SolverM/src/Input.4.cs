@@ -10,10 +10,8 @@ using static SolverM.VelkaData.Loads;
 
 namespace SolverM
 {
-    [Serializable]
-    public class Input
+    public partial class Input
     {
-        public SolverMc.FilesMy Files;
 
         public void CreateDiscontinuitiesFiles(TaskInfo taskInfo, List<Discontinuity> discontinuity)
         {

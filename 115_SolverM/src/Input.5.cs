@@ -8,10 +8,8 @@ using static SolverM.NewCommunication;
 
 namespace SolverM
 {
-    [Serializable]
-    public class Input
+    public partial class Input
     {
-        public FilesMy Files;
         public void CopyDependencyFiles(List<VelkaData.Task> tasks, MinorTask.TaskInfo ti, VelkaData VD)
         {
             // Bit 16 of the task spec selects repeat mode. Without it only the first task is

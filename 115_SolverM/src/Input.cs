@@ -10,7 +10,7 @@ namespace SolverM
     /// Specifies settings for advanced static analysis.
     /// </summary>
     [Serializable()]
-    public class Input
+    public partial class Input
     {
         /// <summary>
         /// Provides representation of all input files into the solver.

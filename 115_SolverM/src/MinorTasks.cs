@@ -18,6 +18,7 @@ using static SolverM.VelkaData;
 using static SolverMc.AnalysesInfo;
 using static SolverMc.Functions;
 using Task = System.Threading.Tasks.Task;
+using Functions = SolverMc.Functions;
 namespace SolverM
 {
     public class MinorTasks

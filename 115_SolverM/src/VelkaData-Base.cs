@@ -658,11 +658,9 @@ namespace SolverM
             }
         }
 
-        [Serializable]
         public partial class Supports
         {
             public bool convert_member_load_to_nodal { get; private set; }
-            private int? memberTrussSubsoil;
         }
     }
 }

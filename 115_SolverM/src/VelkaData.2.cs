@@ -5,8 +5,6 @@ namespace SolverM
 {
     public partial class VelkaData
     {
-        // All information about materials that is required in SolverC
-        public Materials materials;
 
         #region Fill
         /// <summary>

@@ -5,7 +5,6 @@ using Newtonsoft.Json;
 using System.Linq;
 
 namespace SolverM {
-    [Serializable]
     public partial class VelkaData {
 
         #region Releases

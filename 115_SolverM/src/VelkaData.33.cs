@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 using Serilog;
-using SolverMc.Functions;
+using static SolverMc.Functions;
 using static SolverMi.XML;
 using System;
 using System.Collections.Generic;

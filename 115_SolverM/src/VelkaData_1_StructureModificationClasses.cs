@@ -11,9 +11,6 @@ namespace SolverM
     [Serializable]
     public partial class StructureModification
     {
-      public List<MemberModification_base> members;
-      public List<SurfaceModification> surfaces;
-      public long? curingTime;
 
 
       /// <summary>

@@ -1,4 +1,5 @@
 using static SolverM.Worker.LibGlob;
+using Solver;
 
 namespace SolverM.Worker
 {
@@ -6,8 +7,8 @@ namespace SolverM.Worker
     {
         public object form_active { get; set; }
         public LibFortranModul fortran_modul { get; set; }
-        public eLibCalcState actual_state { get; set; }
-        public eLibDialogState dialog_state { get; set; }
+        public LibCalcState actual_state { get; set; }
+        public LibDialogState dialog_state { get; set; }
         /// <summary>
         /// Once this is true, no further messages should be shown, because an error has already
         /// been reported in one of the sections.

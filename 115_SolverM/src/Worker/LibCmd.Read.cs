@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Net.Sockets;
 using System.Text;
 using static SolverM.Worker.LibGlob;
+using Solver;
 
 namespace SolverM.Worker
 {

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using Newtonsoft.Json;
 using SolverMi;
+using Solver;
 
 namespace SolverM.Worker
 {

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Solver;
 
 namespace SolverM.Worker
 {

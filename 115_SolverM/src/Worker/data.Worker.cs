@@ -1,4 +1,5 @@
 using System;
+using Solver;
 
 namespace SolverM.Worker
 {
@@ -113,11 +114,11 @@ namespace SolverM.Worker
             js = js.Replace("'", "\"");
             return js;
         }
-        public eLibCalcState get_actual_state()
+        public LibCalcState get_actual_state()
         {
             // Reads "status" from data already parsed into this object; ToJson never writes a
             // status field.
-            return LibGlob.ParseEnum<eLibCalcState>(JsonParse("status"));
+            return LibGlob.ParseEnum<LibCalcState>(JsonParse("status"));
         }
 
     }

@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Text.Json;
 using System.Xml.Serialization;
+using Solver;
 
 namespace SolverM.Worker
 {
