@@ -61,6 +61,15 @@ namespace Solver
         nepr,
         nepr_cfs,
         nepr_nl,
+        nepr10,
+        nepr14,
+        nepr15,
+        femdynam_sm,
+        newmark_sm,
+        pasternak_sm,
+        femtors_plast,
+        femtors_phase,
+        femtors_cross_phase,
     }
 
     public enum eStringTable

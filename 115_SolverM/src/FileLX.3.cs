@@ -465,9 +465,9 @@ namespace SolverM
                     // dictionaries do not reach it. Empty dictionaries leave the combined value in
                     // place.
                     if (shrinkage_1D?.Count > 0)
-                        result_lx.shrinkage_1D = VelkaData.Functions.DeepClone(shrinkage_1D);
+                        result_lx.shrinkage_1D = VelkaData.DeepClone(shrinkage_1D);
                     if (shrinkage_2D?.Count > 0)
-                        result_lx.shrinkage_2D = VelkaData.Functions.DeepClone(shrinkage_2D);
+                        result_lx.shrinkage_2D = VelkaData.DeepClone(shrinkage_2D);
                 }
                 result_file = TryWrite(result_lx, result_file_path, set, input);
             }

@@ -3,7 +3,7 @@ namespace SolverMi;
 
 public static partial class XML
 {
-    public partial class B_spline_line
+    public partial class B_spline_line : line_base
     {
         public double degree { get; set; }
     }
@@ -39,10 +39,10 @@ public static partial class XML
         public double? tolerance { get; set; }
         public uint line { get; set; }
     }
-    public partial class along_line_perpendicular
+    public partial class along_line_perpendicular : integrate_line_to_line_along_base
     {
     }
-    public partial class along_line_relative
+    public partial class along_line_relative : integrate_line_to_line_along_base
     {
     }
     public partial class analysis_base
@@ -59,7 +59,7 @@ public static partial class XML
         public bool cutting_patterns { get; set; }
         public double settings { get; set; }
     }
-    public partial class analysis_influence
+    public partial class analysis_influence : analysis_base
     {
         public analysis_influenceMember_influence member_influence { get; set; }
         public analysis_influenceSurface_influence surface_influence { get; set; }
@@ -90,7 +90,7 @@ public static partial class XML
         public bool node_idSpecified { get; set; }
         public double node_id { get; set; }
     }
-    public partial class analysis_modal
+    public partial class analysis_modal : analysis_base
     {
         public initial_state_base initial_state { get; set; }
         public bool initial_shapeSpecified { get; set; }
@@ -104,21 +104,21 @@ public static partial class XML
         public bool limit_ncpuSpecified { get; set; }
         public int? limit_ncpu { get; set; }
     }
-    public partial class analysis_spectral
+    public partial class analysis_spectral : analysis_base
     {
         public bool rotation_ZSpecified { get; set; }
         public double rotation_Z { get; set; }
         public bool torsion_about_z_signSpecified { get; set; }
         public sign_type torsion_about_z_sign { get; set; }
     }
-    public partial class analysis_stability_linear
+    public partial class analysis_stability_linear : analysis_base
     {
         public initial_state_base increasing_state { get; set; }
         public initial_state_base initial_state { get; set; }
         public bool initial_shapeSpecified { get; set; }
         public uint initial_shape { get; set; }
     }
-    public partial class analysis_stability_nonlinear
+    public partial class analysis_stability_nonlinear : analysis_base
     {
         public initial_state_base initial_state { get; set; }
         public bool initial_shapeSpecified { get; set; }
@@ -131,7 +131,7 @@ public static partial class XML
     {
         public bool geostatical_initial_stresses { get; set; }
     }
-    public partial class analysis_static
+    public partial class analysis_static : analysis_base
     {
         public initial_state_base initial_state { get; set; }
         public bool thermal_analysisSpecified { get; set; }
@@ -170,7 +170,7 @@ public static partial class XML
     {
         public artificial_shape_for_visualization create_artificial_shape_for_visualization { get; set; }
     }
-    public partial class analysis_time
+    public partial class analysis_time : analysis_base
     {
         public initial_state_base initial_state { get; set; }
         public bool initial_shapeSpecified { get; set; }
@@ -194,7 +194,7 @@ public static partial class XML
     {
         public bool geostatical_initial_stresses { get; set; }
     }
-    public partial class analysis_timeLoad_case
+    public partial class analysis_timeLoad_case : load_case_ref_in_analysis
     {
         public uint diagram1 { get; set; }
         public bool time_slipSpecified { get; set; }
@@ -211,7 +211,7 @@ public static partial class XML
     public partial class analysis_timeMasses
     {
     }
-    public partial class arc_line
+    public partial class arc_line : line_base
     {
     }
     public partial class artificial_shape_for_visualization
@@ -225,7 +225,7 @@ public static partial class XML
     {
         public double reduction_factor_of_stiffness { get; set; }
     }
-    public partial class assign_stiffness
+    public partial class assign_stiffness : geotechnical_analysis_settings_base
     {
         public uint analysis { get; set; }
         public assign_stiffnessSurface_models_coefficients surface_models_coefficients { get; set; }
@@ -248,10 +248,10 @@ public static partial class XML
     public partial class automatic_mesh_refinement_base
     {
     }
-    public partial class automatic_mesh_refinement_default
+    public partial class automatic_mesh_refinement_default : automatic_mesh_refinement_base
     {
     }
-    public partial class automatic_mesh_refinement_user_values
+    public partial class automatic_mesh_refinement_user_values : automatic_mesh_refinement_base
     {
         public bool refine_master { get; set; }
         public bool refine_slave { get; set; }
@@ -275,7 +275,7 @@ public static partial class XML
         public bool additional_rotationSpecified { get; set; }
         public double? additional_rotation { get; set; }
     }
-    public partial class axes_rotation_nonparallel_to_line
+    public partial class axes_rotation_nonparallel_to_line : axes_rotation_base
     {
         public bool acute_angle { get; set; }
         public axes_rotation_nonparallel_to_linePoint_1 point_1 { get; set; }
@@ -299,15 +299,15 @@ public static partial class XML
         public bool zSpecified { get; set; }
         public double z { get; set; }
     }
-    public partial class axes_rotation_parallel_to_surface
+    public partial class axes_rotation_parallel_to_surface : axes_rotation_base
     {
         public vector_3d vector { get; set; }
     }
-    public partial class axes_rotation_to_vector_in_plane
+    public partial class axes_rotation_to_vector_in_plane : axes_rotation_base
     {
         public vector_3d vector { get; set; }
     }
-    public partial class axes_rotation_to_vector_in_plane_defined_by_point
+    public partial class axes_rotation_to_vector_in_plane_defined_by_point : axes_rotation_base
     {
         public axes_rotation_to_vector_in_plane_defined_by_pointPoint point { get; set; }
     }
@@ -320,7 +320,7 @@ public static partial class XML
         public bool zSpecified { get; set; }
         public double z { get; set; }
     }
-    public partial class axes_rotation_to_vector_in_plane_normal_to_line
+    public partial class axes_rotation_to_vector_in_plane_normal_to_line : axes_rotation_base
     {
         public axes_rotation_to_vector_in_plane_normal_to_linePoint_1 point_1 { get; set; }
         public axes_rotation_to_vector_in_plane_normal_to_linePoint_2 point_2 { get; set; }
@@ -343,18 +343,18 @@ public static partial class XML
         public bool zSpecified { get; set; }
         public double z { get; set; }
     }
-    public partial class axis_rotation_angle
+    public partial class axis_rotation_angle : axes_rotation_base
     {
         public double angle { get; set; }
     }
-    public partial class axis_rotation_parallel_to_coordinate_system
+    public partial class axis_rotation_parallel_to_coordinate_system : axes_rotation_base
     {
     }
-    public partial class axis_rotation_parallel_to_lines
+    public partial class axis_rotation_parallel_to_lines : axes_rotation_base
     {
         public double[] lines { get; set; }
     }
-    public partial class axis_rotation_to_point
+    public partial class axis_rotation_to_point : axes_rotation_base
     {
         public axis_rotation_to_pointPoint_1 point_1 { get; set; }
         public axis_rotation_to_pointPoint_2 point_2 { get; set; }
@@ -391,7 +391,7 @@ public static partial class XML
     {
         BERNOULLI
     }
-    public partial class bezier_spline_line
+    public partial class bezier_spline_line : line_base
     {
     }
     public partial class boundary_line
@@ -399,7 +399,7 @@ public static partial class XML
         public bool cutting_patterns_allowance_at_cutting_lineSpecified { get; set; }
         public double cutting_patterns_allowance_at_cutting_line { get; set; }
     }
-    public partial class circle_line
+    public partial class circle_line : line_base
     {
     }
     public partial class circular_force_linear_type
@@ -432,7 +432,7 @@ public static partial class XML
     {
         public double value { get; set; }
     }
-    public partial class conical_line
+    public partial class conical_line : line_base
     {
         public vector_3d local_axis_x { get; set; }
         public vector_3d local_axis_y { get; set; }
@@ -508,18 +508,18 @@ public static partial class XML
         public bool zSpecified { get; set; }
         public int z { get; set; }
     }
-    public partial class curve_creep
+    public partial class curve_creep : material_visco_isotropic_elastic_generalized_kelvin_chainViscoelastic_properties
     {
         public bool number_chain_elementsSpecified { get; set; }
         public double number_chain_elements { get; set; }
         public diagram_xy curve_creep1 { get; set; }
     }
-    public partial class curve_creep_dll
+    public partial class curve_creep_dll : material_visco_isotropic_elastic_generalized_kelvin_chainViscoelastic_properties
     {
         public bool number_chain_elementsSpecified { get; set; }
         public double number_chain_elements { get; set; }
     }
-    public partial class curve_relaxation
+    public partial class curve_relaxation : viscoelastic_properties_relaxation_or_properities
     {
         public bool number_chain_elementsSpecified { get; set; }
         public double number_chain_elements { get; set; }
@@ -535,14 +535,14 @@ public static partial class XML
         public bool number_chain_elementsSpecified { get; set; }
         public double number_chain_elements { get; set; }
     }
-    public partial class cut_line
+    public partial class cut_line : line_base
     {
         public uint[] surfaces { get; set; }
     }
-    public partial class cut_via_section
+    public partial class cut_via_section : cut_line
     {
     }
-    public partial class cut_via_two_lines
+    public partial class cut_via_two_lines : cut_line
     {
     }
     public partial class cutting_pattern_I
@@ -703,7 +703,7 @@ public static partial class XML
         _1st_segment,
         WHOLE
     }
-    public partial class diagram_xy
+    public partial class diagram_xy : diagram_xy_base
     {
         public diagram_xyNode[] node { get; set; }
         public bool diagram_startSpecified { get; set; }
@@ -719,7 +719,7 @@ public static partial class XML
     public partial class diagram_xy_base
     {
     }
-    public partial class diagram_xy_function
+    public partial class diagram_xy_function : diagram_xy_base
     {
         public bool time_limitSpecified { get; set; }
         public double? time_limit { get; set; }
@@ -727,12 +727,13 @@ public static partial class XML
         public bool diagram_endSpecified { get; set; }
         public extrapolation_type diagram_start { get; set; }
         public extrapolation_type diagram_end { get; set; }
+        public string definition { get; set; }
     }
-    public partial class diagram_xy_ref
+    public partial class diagram_xy_ref : diagram_xy_base
     {
         public uint @ref { get; set; }
     }
-    public partial class diaphragm_constraint
+    public partial class diaphragm_constraint : nodal_constraint_base
     {
     }
     public partial class direct_material_parameters_reduction
@@ -758,13 +759,13 @@ public static partial class XML
         PHI_Z,
         DOF_7
     }
-    public partial class direction_general
+    public partial class direction_general : direction_type_base
     {
     }
-    public partial class direction_global
+    public partial class direction_global : direction_type_base
     {
     }
-    public partial class direction_local
+    public partial class direction_local : direction_type_base
     {
     }
     public enum direction_pushover
@@ -777,7 +778,7 @@ public static partial class XML
     public partial class direction_type_base
     {
     }
-    public partial class direction_vector
+    public partial class direction_vector : direction_type_base
     {
         public double x { get; set; }
         public double y { get; set; }
@@ -802,7 +803,7 @@ public static partial class XML
         ONE,
         ALL
     }
-    public partial class duplicate_line
+    public partial class duplicate_line : line_base
     {
         public double id { get; set; }
         public bool persistentSpecified { get; set; }
@@ -811,7 +812,7 @@ public static partial class XML
         public double[] nodes_on_line { get; set; }
         public double original { get; set; }
     }
-    public partial class duplicate_node
+    public partial class duplicate_node : node_base
     {
         public double original { get; set; }
     }
@@ -831,19 +832,19 @@ public static partial class XML
         ROOT_OF_CHARACTERISTIC_POLYNOMIAL,
         SUBSPACE_ITERATION
     }
-    public partial class elastic_friction
+    public partial class elastic_friction : contact_solid_types_base
     {
         public perpendicular_contact_type perpendicular_type { get; set; }
         public double shear_stiffness { get; set; }
         public double friction_coefficient { get; set; }
     }
-    public partial class elastic_friction_with_limit
+    public partial class elastic_friction_with_limit : contact_solid_types_base
     {
         public perpendicular_contact_type perpendicular_type { get; set; }
         public double shear_stiffness { get; set; }
         public double limit_stress { get; set; }
     }
-    public partial class elastic_solid_behavior
+    public partial class elastic_solid_behavior : contact_solid_types_base
     {
         public perpendicular_contact_type perpendicular_type { get; set; }
         public double shear_stiffness { get; set; }
@@ -863,7 +864,7 @@ public static partial class XML
         public uint[] surfaces { get; set; }
         public uint[] solids { get; set; }
     }
-    public partial class equal_condition_constraint
+    public partial class equal_condition_constraint : nodal_constraint_base
     {
         public constraint_condition[] constraint_condition { get; set; }
     }
@@ -877,17 +878,17 @@ public static partial class XML
         public double? period_max { get; set; }
         public seismic_force_type seismic_force { get; set; }
     }
-    public partial class equivalent_lateral_forces_distribution_of_accelerations_from_mode_shape
+    public partial class equivalent_lateral_forces_distribution_of_accelerations_from_mode_shape : equivalent_lateral_forces_base
     {
         public uint mode_shape { get; set; }
     }
-    public partial class equivalent_lateral_forces_distribution_of_accelerations_linear
+    public partial class equivalent_lateral_forces_distribution_of_accelerations_linear : equivalent_lateral_forces_base
     {
         public double? overturning_reference_level_Z { get; set; }
         public bool period_inputSpecified { get; set; }
         public double period_input { get; set; }
     }
-    public partial class equivalent_lateral_forces_distribution_of_accelerations_polynomial
+    public partial class equivalent_lateral_forces_distribution_of_accelerations_polynomial : equivalent_lateral_forces_base
     {
         public bool period_inputSpecified { get; set; }
         public double? period_input { get; set; }
@@ -895,7 +896,7 @@ public static partial class XML
         public uint mode_shape { get; set; }
         public double? overturning_reference_level_Z { get; set; }
     }
-    public partial class explicit_nonlinear
+    public partial class explicit_nonlinear : time_analysis_base
     {
         public bool plate_bending_theorySpecified { get; set; }
         public neglect_masses_type neglect_masses { get; set; }
@@ -911,6 +912,7 @@ public static partial class XML
     public partial class explicit_nonlinearRayleigh_damping
     {
         public double? alpha { get; set; }
+        public bool alphaSpecified { get; set; }
     }
     public partial class explicit_nonlinearTime
     {
@@ -925,11 +927,11 @@ public static partial class XML
         TEARING,
         YIELDING
     }
-    public partial class failure_if_perpendicular_contact_failed
+    public partial class failure_if_perpendicular_contact_failed : contact_solid_types_base
     {
         public perpendicular_contact_type perpendicular_type { get; set; }
     }
-    public partial class finite_element_data_1d_center
+    public partial class finite_element_data_1d_center : finite_element_data_block_element_base
     {
         public double d11 { get; set; }
         public double d15 { get; set; }
@@ -955,7 +957,7 @@ public static partial class XML
         public bool ez2Specified { get; set; }
         public int ez2 { get; set; }
     }
-    public partial class finite_element_data_1d_center_section
+    public partial class finite_element_data_1d_center_section : finite_element_data_block_element_base
     {
         public uint section { get; set; }
         public bool ex1Specified { get; set; }
@@ -971,7 +973,7 @@ public static partial class XML
         public bool ez2Specified { get; set; }
         public int ez2 { get; set; }
     }
-    public partial class finite_element_data_2d_center
+    public partial class finite_element_data_2d_center : finite_element_data_block_element_base
     {
         public double d11 { get; set; }
         public double d12 { get; set; }
@@ -999,14 +1001,14 @@ public static partial class XML
         public bool ezSpecified { get; set; }
         public double ez { get; set; }
     }
-    public partial class finite_element_data_2d_center_section
+    public partial class finite_element_data_2d_center_section : finite_element_data_block_element_base
     {
         public double alfa { get; set; }
         public uint section { get; set; }
         public bool ezSpecified { get; set; }
         public double ez { get; set; }
     }
-    public partial class finite_element_data_3d_center
+    public partial class finite_element_data_3d_center : finite_element_data_block_element_base
     {
         public double d11 { get; set; }
         public double d12 { get; set; }
@@ -1018,7 +1020,7 @@ public static partial class XML
         public double d55 { get; set; }
         public double d66 { get; set; }
     }
-    public partial class finite_element_data_3d_center_material
+    public partial class finite_element_data_3d_center_material : finite_element_data_block_element_base
     {
         public uint material { get; set; }
     }
@@ -1075,19 +1077,19 @@ public static partial class XML
         public bool weighting_factorSpecified { get; set; }
         public double weighting_factor { get; set; }
     }
-    public partial class footfall_diagramsResponse_reduction
+    public partial class footfall_diagramsResponse_reduction : diagram_xy_base
     {
         public bool interpolationSpecified { get; set; }
         public diagram_interpolation_type interpolation { get; set; }
         public response_spectrum_diagram_type type { get; set; }
     }
-    public partial class footfall_diagramsWeighting_factors_xy
+    public partial class footfall_diagramsWeighting_factors_xy : diagram_xy_base
     {
         public bool interpolationSpecified { get; set; }
         public diagram_interpolation_type interpolation { get; set; }
         public response_spectrum_diagram_type type { get; set; }
     }
-    public partial class footfall_diagramsWeighting_factors_z
+    public partial class footfall_diagramsWeighting_factors_z : diagram_xy_base
     {
         public bool interpolationSpecified { get; set; }
         public diagram_interpolation_type interpolation { get; set; }
@@ -1126,15 +1128,15 @@ public static partial class XML
         public distance_type type { get; set; }
         public projection_plane_base plane { get; set; }
     }
-    public partial class frequency_response
+    public partial class frequency_response : harmonic_analysis_type_base
     {
         public double[] frequencies { get; set; }
     }
-    public partial class full_force_transmission
+    public partial class full_force_transmission : contact_solid_types_base
     {
         public perpendicular_contact_type perpendicular_type { get; set; }
     }
-    public partial class full_harmonic_analysis
+    public partial class full_harmonic_analysis : time_analysis_base
     {
         public harmonic_analysis_type_base type { get; set; }
         public bool plate_bending_theorySpecified { get; set; }
@@ -1165,10 +1167,10 @@ public static partial class XML
         public double c2_x { get; set; }
         public double c2_y { get; set; }
     }
-    public partial class geotechnical_solids
+    public partial class geotechnical_solids : solver_inputStructureGeotechnical_model
     {
     }
-    public partial class geotechnical_surfaces
+    public partial class geotechnical_surfaces : solver_inputStructureGeotechnical_model
     {
     }
     public partial class global_contact_type
@@ -1205,7 +1207,7 @@ public static partial class XML
     public partial class imperfection_case_base
     {
     }
-    public partial class imperfection_case_sum
+    public partial class imperfection_case_sum : imperfection_case_base
     {
         public imperfection_case_sumImperfection_case_assignement[] imperfection_case_assignement { get; set; }
         public uint id { get; set; }
@@ -1215,7 +1217,7 @@ public static partial class XML
         public uint @ref { get; set; }
         public double factor { get; set; }
     }
-    public partial class imperfection_eigenmode
+    public partial class imperfection_eigenmode : imperfection_case_base
     {
         public reference_location_type reference_location { get; set; }
         public uint id { get; set; }
@@ -1242,7 +1244,7 @@ public static partial class XML
         public double height_floor { get; set; }
         public double maximum_radius { get; set; }
     }
-    public partial class improved_reduced_systems
+    public partial class improved_reduced_systems : reduction_for_modal_analysis_base
     {
         public uint id { get; set; }
         public double global_height_floor { get; set; }
@@ -1260,7 +1262,7 @@ public static partial class XML
     public partial class independent_mesh_quadratic
     {
     }
-    public partial class independent_mesh_spherical_region
+    public partial class independent_mesh_spherical_region : independent_mesh_technology_base
     {
         public bool approx_region_minSpecified { get; set; }
         public uint approx_region_min { get; set; }
@@ -1290,7 +1292,7 @@ public static partial class XML
     public partial class independent_mesh_technology_base
     {
     }
-    public partial class independent_mesh_weights
+    public partial class independent_mesh_weights : independent_mesh_technology_base
     {
         public independent_mesh_spherical_region_selection[] spherical_region_for_solids { get; set; }
     }
@@ -1315,7 +1317,7 @@ public static partial class XML
     {
         public uint[] @ref { get; set; }
     }
-    public partial class initial_sway_via_table
+    public partial class initial_sway_via_table : imperfection_case_base
     {
         public initial_sway_via_tableLevel_imperfection[] level_imperfection { get; set; }
         public uint id { get; set; }
@@ -1328,17 +1330,17 @@ public static partial class XML
         public double e_y { get; set; }
         public double e_z { get; set; }
     }
-    public partial class integrate_line_continue
+    public partial class integrate_line_continue : integrate_line_to_line_ends_base
     {
         public double entity { get; set; }
     }
-    public partial class integrate_line_node
+    public partial class integrate_line_node : integrate_line_to_line_ends_base
     {
     }
-    public partial class integrate_line_perpendicular
+    public partial class integrate_line_perpendicular : integrate_line_to_line_ends_base
     {
     }
-    public partial class integrate_line_position
+    public partial class integrate_line_position : integrate_line_to_line_ends_base
     {
     }
     public partial class integrate_line_to_line_along_base
@@ -1347,7 +1349,7 @@ public static partial class XML
     public partial class integrate_line_to_line_ends_base
     {
     }
-    public partial class inter_section_line
+    public partial class inter_section_line : line_base
     {
         public double accuracy_penetration { get; set; }
     }
@@ -1418,7 +1420,7 @@ public static partial class XML
         public double[] master_line_part { get; set; }
         public double[] slave_line_part { get; set; }
     }
-    public partial class line_connection_elastic
+    public partial class line_connection_elastic : line_connection_base
     {
         public bool release_typeSpecified { get; set; }
         public uint release_type { get; set; }
@@ -1433,8 +1435,9 @@ public static partial class XML
         public double translation_z_factor { get; set; }
         public bool rotation_phi_x_factorSpecified { get; set; }
         public double rotation_phi_x_factor { get; set; }
+        public uint[] ids { get; set; }
     }
-    public partial class line_connection_rigid
+    public partial class line_connection_rigid : line_connection_base
     {
     }
     public partial class line_connection_rotation_angle
@@ -1454,7 +1457,7 @@ public static partial class XML
     {
         public uint surface { get; set; }
     }
-    public partial class line_connection_weld
+    public partial class line_connection_weld : line_connection_base
     {
         public double height { get; set; }
     }
@@ -1481,7 +1484,7 @@ public static partial class XML
     {
         public double location { get; set; }
     }
-    public partial class line_deformation
+    public partial class line_deformation : line_load_base
     {
         public line_deformationX x { get; set; }
         public line_deformationY y { get; set; }
@@ -1529,7 +1532,7 @@ public static partial class XML
     {
         public double[] values { get; set; }
     }
-    public partial class line_force_moment
+    public partial class line_force_moment : line_load_base
     {
         public line_force_momentEccentricity_start eccentricity_start { get; set; }
         public line_force_momentEccentricity_end eccentricity_end { get; set; }
@@ -1628,7 +1631,7 @@ public static partial class XML
         public uint surface { get; set; }
         public uint[] specific_lines { get; set; }
     }
-    public partial class line_hinge_modification_factor
+    public partial class line_hinge_modification_factor : line_hinge_modification_base
     {
         public bool translation_x_factorSpecified { get; set; }
         public double translation_x_factor { get; set; }
@@ -1652,7 +1655,7 @@ public static partial class XML
     {
         public double value { get; set; }
     }
-    public partial class line_mass
+    public partial class line_mass : line_load_base
     {
         public member_load_uniform_local_mass[] uniform_mass { get; set; }
         public member_load_concentrated_local_mass[] concentrated_mass { get; set; }
@@ -1663,19 +1666,19 @@ public static partial class XML
         public uint[] lines { get; set; }
         public double layers_count { get; set; }
     }
-    public partial class line_mesh_refinement_gradually
+    public partial class line_mesh_refinement_gradually : line_mesh_refinement_base
     {
         public double number_of_rows { get; set; }
     }
-    public partial class line_mesh_refinement_number_of_finite_elements
+    public partial class line_mesh_refinement_number_of_finite_elements : line_mesh_refinement_base
     {
         public double number_of_finite_elements { get; set; }
     }
-    public partial class line_mesh_refinement_target_finite_element_length
+    public partial class line_mesh_refinement_target_finite_element_length : line_mesh_refinement_base
     {
         public double length { get; set; }
     }
-    public partial class line_multiphysics
+    public partial class line_multiphysics : line_load_base
     {
     }
     public partial class line_reactivation_type
@@ -1702,7 +1705,7 @@ public static partial class XML
         public double start { get; set; }
         public double end { get; set; }
     }
-    public partial class line_release
+    public partial class line_release : releases_base
     {
         public uint release_type { get; set; }
         public double original { get; set; }
@@ -1731,7 +1734,7 @@ public static partial class XML
         public uint surface { get; set; }
         public uint[] specific_lines { get; set; }
     }
-    public partial class line_release_modification_factor
+    public partial class line_release_modification_factor : line_release_modification_base
     {
         public bool translation_x_factorSpecified { get; set; }
         public double translation_x_factor { get; set; }
@@ -1771,7 +1774,7 @@ public static partial class XML
         public uint[] refs { get; set; }
         public uint[] specific_lines { get; set; }
     }
-    public partial class line_support_local
+    public partial class line_support_local : line_support_base
     {
         public rotation_angle_around_axis rotation_angle { get; set; }
     }
@@ -1802,7 +1805,7 @@ public static partial class XML
         PARABOLA,
         SPLINE
     }
-    public partial class linear_stability
+    public partial class linear_stability : analysis_setting_base
     {
         public bool consider_favourable_effect_due_to_tensionSpecified { get; set; }
         public bool consider_favourable_effect_due_to_tension { get; set; }
@@ -1843,7 +1846,7 @@ public static partial class XML
         public double multiplier { get; set; }
         public diagram_xy_base diagram { get; set; }
     }
-    public partial class load_case_ref_in_time_analysis
+    public partial class load_case_ref_in_time_analysis : load_case_ref_in_analysis
     {
         public bool diagram1Specified { get; set; }
         public bool time_slipSpecified { get; set; }
@@ -1870,10 +1873,10 @@ public static partial class XML
         SURFACE,
         ENDPRESTRESS
     }
-    public partial class local_cubic_spline_line
+    public partial class local_cubic_spline_line : line_base
     {
     }
-    public partial class local_imperfections_only
+    public partial class local_imperfections_only : imperfection_case_base
     {
         public uint id { get; set; }
         public local_imperfections_onlyCriterion[] criterion { get; set; }
@@ -1931,7 +1934,7 @@ public static partial class XML
     public partial class material_initial_strain_base_surface
     {
     }
-    public partial class material_isotropic_anisotropic_damage_concrete
+    public partial class material_isotropic_anisotropic_damage_concrete : material_base
     {
         public double elasticity_modulus { get; set; }
         public double shear_modulus { get; set; }
@@ -1944,7 +1947,7 @@ public static partial class XML
         public bool only_linear_elastic { get; set; }
         public double reference_element_size { get; set; }
     }
-    public partial class material_isotropic_damage_faria
+    public partial class material_isotropic_damage_faria : material_base
     {
         public bool linearity_typeSpecified { get; set; }
         public bool only_linear_elasticSpecified { get; set; }
@@ -1957,7 +1960,7 @@ public static partial class XML
         public double specific_weight { get; set; }
         public double thermal_expansion_coefficient { get; set; }
     }
-    public partial class material_isotropic_damage_mazars
+    public partial class material_isotropic_damage_mazars : material_base
     {
         public double elasticity_modulus { get; set; }
         public double shear_modulus { get; set; }
@@ -1970,7 +1973,7 @@ public static partial class XML
         public bool only_linear_elastic { get; set; }
         public double reference_element_size { get; set; }
     }
-    public partial class material_isotropic_linear_elastic
+    public partial class material_isotropic_linear_elastic : material_base
     {
         public double elasticity_modulus { get; set; }
         public double shear_modulus { get; set; }
@@ -1983,7 +1986,7 @@ public static partial class XML
         public double specific_weight { get; set; }
         public double thermal_expansion_coefficient { get; set; }
     }
-    public partial class material_isotropic_nonlinear_elastic_drucker_prager
+    public partial class material_isotropic_nonlinear_elastic_drucker_prager : material_base
     {
         public double elasticity_modulus { get; set; }
         public double shear_modulus { get; set; }
@@ -2020,7 +2023,7 @@ public static partial class XML
         public double ultimate_tensile_strength_x { get; set; }
         public double ultimate_tensile_strength_y { get; set; }
     }
-    public partial class material_isotropic_nonlinear_elastic_mises
+    public partial class material_isotropic_nonlinear_elastic_mises : material_base
     {
         public double elasticity_modulus { get; set; }
         public double shear_modulus { get; set; }
@@ -2032,7 +2035,7 @@ public static partial class XML
         public bool only_linear_elasticSpecified { get; set; }
         public bool only_linear_elastic { get; set; }
     }
-    public partial class material_isotropic_nonlinear_elastic_mohr_coulomb
+    public partial class material_isotropic_nonlinear_elastic_mohr_coulomb : material_base
     {
         public double elasticity_modulus { get; set; }
         public double shear_modulus { get; set; }
@@ -2044,7 +2047,7 @@ public static partial class XML
         public bool only_linear_elasticSpecified { get; set; }
         public bool only_linear_elastic { get; set; }
     }
-    public partial class material_isotropic_nonlinear_elastic_tresca
+    public partial class material_isotropic_nonlinear_elastic_tresca : material_base
     {
         public double elasticity_modulus { get; set; }
         public double shear_modulus { get; set; }
@@ -2056,7 +2059,7 @@ public static partial class XML
         public bool only_linear_elasticSpecified { get; set; }
         public bool only_linear_elastic { get; set; }
     }
-    public partial class material_isotropic_nonlinear_elastic_without_wall_tension_surface
+    public partial class material_isotropic_nonlinear_elastic_without_wall_tension_surface : material_base
     {
         public bool linearity_typeSpecified { get; set; }
         public bool only_linear_elasticSpecified { get; set; }
@@ -2067,7 +2070,7 @@ public static partial class XML
         public double specific_weight { get; set; }
         public double thermal_expansion_coefficient { get; set; }
     }
-    public partial class material_isotropic_plastic_drucker_prager
+    public partial class material_isotropic_plastic_drucker_prager : material_base
     {
         public double elasticity_modulus { get; set; }
         public double shear_modulus { get; set; }
@@ -2215,7 +2218,7 @@ public static partial class XML
         public double friction_angle { get; set; }
         public double dilatancy_angle { get; set; }
     }
-    public partial class material_isotropic_plastic_geotechnics_mohr_coulomb_classic
+    public partial class material_isotropic_plastic_geotechnics_mohr_coulomb_classic : material_isotropic_plastic_geotechnics_mohr_coulomb_abbo_sloan
     {
     }
     public partial class material_isotropic_plastic_member
@@ -2259,7 +2262,7 @@ public static partial class XML
         public diagram_xy_base diagram_stress_strain { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
     }
-    public partial class material_isotropic_plastic_mises
+    public partial class material_isotropic_plastic_mises : material_base
     {
         public double elasticity_modulus { get; set; }
         public double shear_modulus { get; set; }
@@ -2272,7 +2275,7 @@ public static partial class XML
         public bool only_linear_elastic { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
     }
-    public partial class material_isotropic_plastic_mohr_coulomb
+    public partial class material_isotropic_plastic_mohr_coulomb : material_base
     {
         public double elasticity_modulus { get; set; }
         public double shear_modulus { get; set; }
@@ -2285,7 +2288,7 @@ public static partial class XML
         public bool only_linear_elastic { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
     }
-    public partial class material_isotropic_plastic_tresca
+    public partial class material_isotropic_plastic_tresca : material_base
     {
         public double elasticity_modulus { get; set; }
         public double shear_modulus { get; set; }
@@ -2298,7 +2301,7 @@ public static partial class XML
         public bool only_linear_elastic { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
     }
-    public partial class material_isotropic_reinforcement
+    public partial class material_isotropic_reinforcement : material_base
     {
         public bool linearity_typeSpecified { get; set; }
         public bool only_linear_elasticSpecified { get; set; }
@@ -2400,7 +2403,7 @@ public static partial class XML
         public double shear_fracture_energy_xz { get; set; }
         public double shear_fracture_energy_xy { get; set; }
     }
-    public partial class material_orthotropic_linear_elastic_layer
+    public partial class material_orthotropic_linear_elastic_layer : material_base
     {
         public double poisson_ratio_xy { get; set; }
         public double poisson_ratio_yx { get; set; }
@@ -2416,7 +2419,7 @@ public static partial class XML
     public partial class material_orthotropic_linear_elastic_solid_stiffness_matrix
     {
     }
-    public partial class material_orthotropic_linear_elastic_stiffness_matrix_layer
+    public partial class material_orthotropic_linear_elastic_stiffness_matrix_layer : material_base
     {
         public double d11 { get; set; }
         public double d12 { get; set; }
@@ -2561,13 +2564,13 @@ public static partial class XML
         public bool use_dllSpecified { get; set; }
         public double use_dll { get; set; }
     }
-    public partial class material_relaxation_formula
+    public partial class material_relaxation_formula : material_relaxation_base
     {
         public double ro1000 { get; set; }
         public bool kpSpecified { get; set; }
         public double kp { get; set; }
     }
-    public partial class material_relaxation_table
+    public partial class material_relaxation_table : material_relaxation_base
     {
         public double fp { get; set; }
         public double fpk { get; set; }
@@ -2675,7 +2678,7 @@ public static partial class XML
     public partial class member_eccentricity_base
     {
     }
-    public partial class member_eccentricity_global
+    public partial class member_eccentricity_global : member_eccentricity_base
     {
         public bool xSpecified { get; set; }
         public double x { get; set; }
@@ -2687,7 +2690,7 @@ public static partial class XML
         public bool member_hinge_eccentricity { get; set; }
         public double id { get; set; }
     }
-    public partial class member_eccentricity_local
+    public partial class member_eccentricity_local : member_eccentricity_base
     {
         public bool xSpecified { get; set; }
         public double x { get; set; }
@@ -2699,7 +2702,7 @@ public static partial class XML
         public bool member_hinge_eccentricity { get; set; }
         public double id { get; set; }
     }
-    public partial class member_force_moment
+    public partial class member_force_moment : member_load_base
     {
         public member_force_momentEccentricity_start eccentricity_start { get; set; }
         public member_force_momentEccentricity_end eccentricity_end { get; set; }
@@ -2745,7 +2748,7 @@ public static partial class XML
         public double y { get; set; }
         public double z { get; set; }
     }
-    public partial class member_form_finding
+    public partial class member_form_finding : member_load_ff_base
     {
         public member_form_findingAverage_load[] average_load { get; set; }
         public member_form_findingMinimal_load[] minimal_load { get; set; }
@@ -2864,7 +2867,7 @@ public static partial class XML
         public double value { get; set; }
         public direction_type_base direction_type { get; set; }
     }
-    public partial class member_hinge_deactivate
+    public partial class member_hinge_deactivate : member_hinge_modification_base
     {
         public contact_deactivation_type deactivation_type { get; set; }
     }
@@ -2873,7 +2876,7 @@ public static partial class XML
         public uint[] refs { get; set; }
         public member_sides member_side { get; set; }
     }
-    public partial class member_hinge_modification_factor
+    public partial class member_hinge_modification_factor : member_hinge_modification_base
     {
         public bool translation_x_factorSpecified { get; set; }
         public double translation_x_factor { get; set; }
@@ -2901,7 +2904,7 @@ public static partial class XML
         public spring_base phi_z { get; set; }
         public spring_base warping { get; set; }
     }
-    public partial class member_imperfection_type
+    public partial class member_imperfection_type : member_imperfection_type_base
     {
         public double[] distances { get; set; }
         public bool typeSpecified { get; set; }
@@ -2913,7 +2916,7 @@ public static partial class XML
     {
         public double[] member { get; set; }
     }
-    public partial class member_imperfection_type_general
+    public partial class member_imperfection_type_general : member_imperfection_type_base
     {
         public member_imperfection_type_generalY[] y { get; set; }
         public member_imperfection_type_generalZ[] z { get; set; }
@@ -2962,7 +2965,7 @@ public static partial class XML
         public double? sign_location_middle { get; set; }
         public double? sign_location_end { get; set; }
     }
-    public partial class member_load_base
+    public partial class member_load_base : member_load_base_all
     {
         public double id { get; set; }
         public uint[] members { get; set; }
@@ -3029,7 +3032,7 @@ public static partial class XML
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
     }
-    public partial class member_load_ff_base
+    public partial class member_load_ff_base : member_load_base_all
     {
         public double id { get; set; }
         public member_load_ff_baseMember_set[] member_set { get; set; }
@@ -3053,10 +3056,10 @@ public static partial class XML
         public member_load_rotary_motionAxisnode1 axisnode1 { get; set; }
         public member_load_rotary_motionAxisnode2 axisnode2 { get; set; }
     }
-    public partial class member_load_rotary_motionAxisnode1
+    public partial class member_load_rotary_motionAxisnode1 : member_eccentricity_global
     {
     }
-    public partial class member_load_rotary_motionAxisnode2
+    public partial class member_load_rotary_motionAxisnode2 : member_eccentricity_global
     {
     }
     public partial class member_load_uniform_force
@@ -3174,7 +3177,7 @@ public static partial class XML
     {
         public double value { get; set; }
     }
-    public partial class member_mass
+    public partial class member_mass : member_load_base
     {
         public member_load_uniform_local_mass[] uniform_mass { get; set; }
         public member_load_concentrated_local_mass[] concentrated_mass { get; set; }
@@ -3187,7 +3190,7 @@ public static partial class XML
         public double[] distances { get; set; }
         public double[] node_id { get; set; }
     }
-    public partial class member_modification_base
+    public partial class member_modification_base : member_properties_modification
     {
         public uint[] refs { get; set; }
     }
@@ -3215,19 +3218,19 @@ public static partial class XML
     public partial class member_nonlinearity_base
     {
     }
-    public partial class member_nonlinearity_slippage
+    public partial class member_nonlinearity_slippage : member_nonlinearity_base
     {
         public double u_c { get; set; }
         public double u_t { get; set; }
         public double id { get; set; }
     }
-    public partial class member_nonlinearity_tearing
+    public partial class member_nonlinearity_tearing : member_nonlinearity_base
     {
         public double n_c { get; set; }
         public double n_t { get; set; }
         public double id { get; set; }
     }
-    public partial class member_nonlinearity_yielding
+    public partial class member_nonlinearity_yielding : member_nonlinearity_base
     {
         public double n_c { get; set; }
         public double n_t { get; set; }
@@ -3239,11 +3242,11 @@ public static partial class XML
         public bool tendon_prestressing { get; set; }
         public bool act_in_compressionSpecified { get; set; }
     }
-    public partial class member_rotary_motion
+    public partial class member_rotary_motion : member_load_base
     {
         public member_load_rotary_motion[] rotary_motion { get; set; }
     }
-    public partial class member_rotation
+    public partial class member_rotation : member_load_base
     {
         public member_load_uniform_local_rotation[] uniform_local { get; set; }
         public member_load_uniform_rotation[] uniform { get; set; }
@@ -3255,7 +3258,7 @@ public static partial class XML
     public partial class member_section_base
     {
     }
-    public partial class member_section_geometry
+    public partial class member_section_geometry : member_section_base
     {
         public member_section_geometryNodes[] nodes { get; set; }
         public double id { get; set; }
@@ -3320,7 +3323,7 @@ public static partial class XML
     public partial class member_section_geometryGradient_mesh_on_lines
     {
     }
-    public partial class member_section_geometryNodes
+    public partial class member_section_geometryNodes : node_yz
     {
         public double id { get; set; }
     }
@@ -3331,7 +3334,7 @@ public static partial class XML
         public physical_line[] lines { get; set; }
         public physical_surface[] surfaces { get; set; }
     }
-    public partial class member_section_geometrySurfaces
+    public partial class member_section_geometrySurfaces : surface_member_section
     {
         public double id { get; set; }
     }
@@ -3340,7 +3343,7 @@ public static partial class XML
         PnLin,
         Linear
     }
-    public partial class member_section_properties
+    public partial class member_section_properties : member_section_base
     {
         public double axial_area { get; set; }
         public bool shear_deactivationSpecified { get; set; }
@@ -3382,7 +3385,7 @@ public static partial class XML
     {
         public bool moments_of_bending_ratioSpecified { get; set; }
     }
-    public partial class member_section_rigid
+    public partial class member_section_rigid : member_section_base
     {
         public uint id { get; set; }
     }
@@ -3393,7 +3396,7 @@ public static partial class XML
     public partial class member_set_base
     {
     }
-    public partial class member_set_tendon
+    public partial class member_set_tendon : member_set_base
     {
         public uint[] macros { get; set; }
         public uint[] tendon_members { get; set; }
@@ -3407,7 +3410,7 @@ public static partial class XML
         START,
         END
     }
-    public partial class member_stiffness_matrix
+    public partial class member_stiffness_matrix : member_section_base
     {
         public double id { get; set; }
         public member_stiffness_matrixPlastic_code_values plastic_code_values { get; set; }
@@ -3446,7 +3449,7 @@ public static partial class XML
     {
         public double? reduction_factor { get; set; }
     }
-    public partial class member_stiffness_modification_code_base
+    public partial class member_stiffness_modification_code_base : member_stiffness_modification_code_aisc
     {
     }
     public partial class member_stiffness_modification_code_csa
@@ -3484,7 +3487,7 @@ public static partial class XML
     public partial class member_stiffness_modification_total_stiffness_factor
     {
     }
-    public partial class member_strain
+    public partial class member_strain : member_load_base
     {
         public member_load_local_strain_absolut[] absolute_value { get; set; }
         public member_load_uniform_local_strain[] uniform_local { get; set; }
@@ -3532,12 +3535,12 @@ public static partial class XML
         public bool reduction_of_winkler_rotationSpecified { get; set; }
         public int? reduction_of_winkler_rotation { get; set; }
     }
-    public partial class member_temperature
+    public partial class member_temperature : member_load_base
     {
         public member_load_uniform_temperature[] uniform { get; set; }
         public member_load_variable_temperature[] variable { get; set; }
     }
-    public partial class member_type_beam
+    public partial class member_type_beam : member_base
     {
         public double section { get; set; }
         public bool start_hingeSpecified { get; set; }
@@ -3564,7 +3567,7 @@ public static partial class XML
         public uint line { get; set; }
         public beam_theory element_theory { get; set; }
     }
-    public partial class member_type_buckling
+    public partial class member_type_buckling : member_base
     {
         public double section { get; set; }
         public bool start_eccentricitySpecified { get; set; }
@@ -3573,17 +3576,18 @@ public static partial class XML
         public uint end_eccentricity { get; set; }
         public member_eccentricities_base member_eccentricities { get; set; }
     }
-    public partial class member_type_cable
+    public partial class member_type_cable : member_base
     {
         public bool act_in_compressionSpecified { get; set; }
         public bool act_in_compression { get; set; }
         public uint section { get; set; }
+        public segment_type[] segment { get; set; }
     }
-    public partial class member_type_cable_on_pulley_old
+    public partial class member_type_cable_on_pulley_old : member_base
     {
         public uint section { get; set; }
     }
-    public partial class member_type_compression
+    public partial class member_type_compression : member_base
     {
         public double section { get; set; }
         public bool start_eccentricitySpecified { get; set; }
@@ -3592,7 +3596,7 @@ public static partial class XML
         public uint end_eccentricity { get; set; }
         public member_eccentricities_base member_eccentricities { get; set; }
     }
-    public partial class member_type_rigid
+    public partial class member_type_rigid : member_base
     {
         public bool subsoilSpecified { get; set; }
         public double subsoil { get; set; }
@@ -3613,7 +3617,7 @@ public static partial class XML
         public uint line { get; set; }
         public bool lineSpecified { get; set; }
     }
-    public partial class member_type_spring
+    public partial class member_type_spring : member_base
     {
         public bool specific_weightSpecified { get; set; }
         public bool area_for_self_weightSpecified { get; set; }
@@ -3623,7 +3627,7 @@ public static partial class XML
         public bool dashpotSpecified { get; set; }
         public double? dashpot { get; set; }
     }
-    public partial class member_type_tension
+    public partial class member_type_tension : member_base
     {
         public double section { get; set; }
         public bool start_eccentricitySpecified { get; set; }
@@ -3632,7 +3636,7 @@ public static partial class XML
         public uint end_eccentricity { get; set; }
         public member_eccentricities_base member_eccentricities { get; set; }
     }
-    public partial class member_type_truss
+    public partial class member_type_truss : member_base
     {
         public bool nonlinearitySpecified { get; set; }
         public double nonlinearity { get; set; }
@@ -3644,7 +3648,7 @@ public static partial class XML
         public member_eccentricities_base member_eccentricities { get; set; }
         public node_on_member[] node_on_member { get; set; }
     }
-    public partial class member_type_truss_n
+    public partial class member_type_truss_n : member_base
     {
         public bool nonlinearitySpecified { get; set; }
         public double nonlinearity { get; set; }
@@ -3826,7 +3830,7 @@ public static partial class XML
     public partial class min_curvature_surface
     {
     }
-    public partial class modal_analysis
+    public partial class modal_analysis : analysis_setting_base
     {
         public bool mass_lumpingSpecified { get; set; }
         public bool eigenvectors_beyond_frequencySpecified { get; set; }
@@ -3846,7 +3850,7 @@ public static partial class XML
         public bool precision_of_convergence_criteriaSpecified { get; set; }
         public double? precision_of_convergence_criteria { get; set; }
     }
-    public partial class modal_linear
+    public partial class modal_linear : time_analysis_base
     {
         public uint id { get; set; }
         public modal_linearTime time { get; set; }
@@ -3858,7 +3862,7 @@ public static partial class XML
         public double saving_time_step { get; set; }
         public double end_time { get; set; }
     }
-    public partial class mode_superposition_harmonic_analysis
+    public partial class mode_superposition_harmonic_analysis : time_analysis_base
     {
         public harmonic_analysis_type_base type { get; set; }
         public uint id { get; set; }
@@ -3874,10 +3878,10 @@ public static partial class XML
     public partial class moving_load_distance_base
     {
     }
-    public partial class moving_load_distance_fixed
+    public partial class moving_load_distance_fixed : moving_load_distance_base
     {
     }
-    public partial class moving_load_distance_variable
+    public partial class moving_load_distance_variable : moving_load_distance_base
     {
     }
     public partial class neglect_masses_element_type
@@ -3908,7 +3912,7 @@ public static partial class XML
         public neglect_masses_element_type[] supports_at_lines { get; set; }
         public neglect_masses_element_type[] supports_at_surfaces { get; set; }
     }
-    public partial class newmark_linear
+    public partial class newmark_linear : time_analysis_base
     {
         public bool plate_bending_theorySpecified { get; set; }
         public neglect_masses_type neglect_masses { get; set; }
@@ -3922,7 +3926,7 @@ public static partial class XML
         public double saving_time_step { get; set; }
         public double end_time { get; set; }
     }
-    public partial class newmark_nonlinear
+    public partial class newmark_nonlinear : time_analysis_base
     {
         public bool plate_bending_theorySpecified { get; set; }
         public neglect_masses_type neglect_masses { get; set; }
@@ -3964,7 +3968,7 @@ public static partial class XML
         public uint id { get; set; }
         public uint central_node { get; set; }
     }
-    public partial class nodal_deformation
+    public partial class nodal_deformation : nodal_load_base
     {
         public nodal_deformationX x { get; set; }
         public nodal_deformationY y { get; set; }
@@ -4010,7 +4014,7 @@ public static partial class XML
         public double pressure { get; set; }
         public double phi { get; set; }
     }
-    public partial class nodal_force_moment
+    public partial class nodal_force_moment : nodal_load_base
     {
         public nodal_force_momentForce[] force { get; set; }
         public nodal_force_momentMoment[] moment { get; set; }
@@ -4049,7 +4053,7 @@ public static partial class XML
         public double value { get; set; }
         public mass_direction direction { get; set; }
     }
-    public partial class nodal_mass
+    public partial class nodal_mass : nodal_load_base
     {
         public nodal_load_mass_base[] mass { get; set; }
     }
@@ -4057,7 +4061,7 @@ public static partial class XML
     {
         public double[] nodes { get; set; }
     }
-    public partial class nodal_mesh_refinement_circular
+    public partial class nodal_mesh_refinement_circular : nodal_mesh_refinement_base
     {
         public nodal_mesh_refinement_circular_types type { get; set; }
         public double radius { get; set; }
@@ -4075,7 +4079,7 @@ public static partial class XML
         RADIAL_AND_GRADUALLY_COMBINED,
         TRAPEZOID
     }
-    public partial class nodal_mesh_refinement_rectangular
+    public partial class nodal_mesh_refinement_rectangular : nodal_mesh_refinement_base
     {
         public double inside_finite_element_length { get; set; }
         public nodal_mesh_refinement_rectangularVectorU vectorU { get; set; }
@@ -4093,7 +4097,7 @@ public static partial class XML
         public double y { get; set; }
         public double z { get; set; }
     }
-    public partial class nodal_multiphysics
+    public partial class nodal_multiphysics : nodal_load_base
     {
     }
     public partial class nodal_reactivation_type
@@ -4117,7 +4121,7 @@ public static partial class XML
         public references_type_deactivation[] types { get; set; }
         public references_type_deactivation[] ids { get; set; }
     }
-    public partial class nodal_support_column_base
+    public partial class nodal_support_column_base : nodal_supportsNodal_support
     {
         public uint[] surface_ids { get; set; }
         public uint[] nodes { get; set; }
@@ -4128,7 +4132,7 @@ public static partial class XML
     {
         public double diameter { get; set; }
     }
-    public partial class nodal_support_column_foundations
+    public partial class nodal_support_column_foundations : nodal_support_column_base
     {
         public uint id { get; set; }
         public spring_base translation_x { get; set; }
@@ -4137,7 +4141,7 @@ public static partial class XML
         public spring_base shear_xz { get; set; }
         public spring_base shear_yz { get; set; }
     }
-    public partial class nodal_support_column_nodal
+    public partial class nodal_support_column_nodal : nodal_support_column_base
     {
         public spring_base x { get; set; }
         public spring_base y { get; set; }
@@ -4158,7 +4162,7 @@ public static partial class XML
         public uint[] refs { get; set; }
         public uint[] specific_nodes { get; set; }
     }
-    public partial class nodal_support_general
+    public partial class nodal_support_general : nodal_supportsNodal_support
     {
         public double id { get; set; }
         public double[] nodes { get; set; }
@@ -4200,7 +4204,7 @@ public static partial class XML
     {
         public uint[] nodes { get; set; }
     }
-    public partial class node
+    public partial class node : reference_location_type
     {
         public uint @ref { get; set; }
     }
@@ -4208,7 +4212,7 @@ public static partial class XML
     {
         public double id { get; set; }
     }
-    public partial class node_modification_base
+    public partial class node_modification_base : node_modification_move
     {
         public uint[] refs { get; set; }
     }
@@ -4217,6 +4221,7 @@ public static partial class XML
     }
     public partial class node_modification_move
     {
+        public uint as_node { get; set; }
     }
     public partial class node_on_member
     {
@@ -4224,7 +4229,7 @@ public static partial class XML
         public double distance_on_line { get; set; }
         public distance_type type { get; set; }
     }
-    public partial class node_release
+    public partial class node_release : releases_base
     {
         public uint release_type { get; set; }
         public double original { get; set; }
@@ -4237,7 +4242,7 @@ public static partial class XML
         public uint[] ids { get; set; }
         public uint[] types { get; set; }
     }
-    public partial class node_release_modification_factor
+    public partial class node_release_modification_factor : node_release_modification_base
     {
         public bool translation_x_factorSpecified { get; set; }
         public double translation_x_factor { get; set; }
@@ -4266,7 +4271,7 @@ public static partial class XML
         public double y { get; set; }
         public double z { get; set; }
     }
-    public partial class nonlinear_stability
+    public partial class nonlinear_stability : analysis_setting_base
     {
         public static_analysis_content setting_explicitly { get; set; }
         public bool setting_by_reference_to_static_analysis_settingsSpecified { get; set; }
@@ -4280,7 +4285,7 @@ public static partial class XML
         public double load_factor_increment { get; set; }
         public uint id { get; set; }
     }
-    public partial class normal_node
+    public partial class normal_node : node_base
     {
         public bool xSpecified { get; set; }
         public double x { get; set; }
@@ -4290,21 +4295,21 @@ public static partial class XML
         public double z { get; set; }
         public double id { get; set; }
     }
-    public partial class notional_loads_from_load_case
+    public partial class notional_loads_from_load_case : imperfection_case_base
     {
         public uint id { get; set; }
         public uint load_case { get; set; }
         public bool multiplierSpecified { get; set; }
         public int multiplier { get; set; }
     }
-    public partial class nurbs_line
+    public partial class nurbs_line : line_base
     {
         public double degree { get; set; }
         public double[] knot { get; set; }
         public double[] definition_node_weights { get; set; }
         public control_point_nurbs[] control_point_nurbs { get; set; }
     }
-    public partial class on_surface_line
+    public partial class on_surface_line : line_base
     {
         public double on_surface { get; set; }
         public double[] parametric_coordinate_start { get; set; }
@@ -4314,7 +4319,7 @@ public static partial class XML
     {
         public double id { get; set; }
     }
-    public partial class opening_surface
+    public partial class opening_surface : opening_base
     {
         public uint[] lines { get; set; }
         public uint id { get; set; }
@@ -4364,7 +4369,7 @@ public static partial class XML
         LINEAR,
         ITERATIVE
     }
-    public partial class pasternak_model_calculate
+    public partial class pasternak_model_calculate : geotechnical_analysis_settings_subsoil_model
     {
         public bool maximum_number_iterationSpecified { get; set; }
         public int maximum_number_iteration { get; set; }
@@ -4439,41 +4444,41 @@ public static partial class XML
         public double shear_strength { get; set; }
         public double shear_stiffness { get; set; }
     }
-    public partial class plane_definable
+    public partial class plane_definable : projection_plane_base
     {
         public plane_definableNode[] node { get; set; }
         public bool projection_load_onSpecified { get; set; }
         public double interval_from { get; set; }
         public double interval_to { get; set; }
     }
-    public partial class plane_definableNode
+    public partial class plane_definableNode : point_xy
     {
         public double x { get; set; }
         public double y { get; set; }
     }
-    public partial class plane_xy
+    public partial class plane_xy : projection_plane_base
     {
         public plane_xyNode[] node { get; set; }
     }
-    public partial class plane_xyNode
+    public partial class plane_xyNode : point_xy
     {
         public double x { get; set; }
         public double y { get; set; }
     }
-    public partial class plane_xz
+    public partial class plane_xz : projection_plane_base
     {
         public plane_xzNode[] node { get; set; }
     }
-    public partial class plane_xzNode
+    public partial class plane_xzNode : point_xz
     {
         public double x { get; set; }
         public double z { get; set; }
     }
-    public partial class plane_yz
+    public partial class plane_yz : projection_plane_base
     {
         public plane_yzNode[] node { get; set; }
     }
-    public partial class plane_yzNode
+    public partial class plane_yzNode : point_yz
     {
         public double y { get; set; }
         public double z { get; set; }
@@ -4549,7 +4554,7 @@ public static partial class XML
         public bool ySpecified { get; set; }
         public double y { get; set; }
     }
-    public partial class poly_line
+    public partial class poly_line : line_base
     {
         public uint[] definition_nodes { get; set; }
     }
@@ -4608,7 +4613,7 @@ public static partial class XML
         GAUSS_LEGENDRE_QUADRATURE,
         CLENSHAW_CURTIS_QUADRATURE
     }
-    public partial class quaternion_type
+    public partial class quaternion_type : rotation_ref_base
     {
         public uint id { get; set; }
         public double x { get; set; }
@@ -4626,7 +4631,7 @@ public static partial class XML
     {
         public double id { get; set; }
     }
-    public partial class radial_mesh
+    public partial class radial_mesh : radial_mesh_refinement_base
     {
         public int surface { get; set; }
         public uint segments { get; set; }
@@ -4688,7 +4693,7 @@ public static partial class XML
         public uint[] surfaces { get; set; }
         public uint[] solids { get; set; }
     }
-    public partial class reduction_mass_to_node_type
+    public partial class reduction_mass_to_node_type : reduction_for_modal_analysis_base
     {
         public uint id { get; set; }
         public reduction_mass_to_node[] reduction_node { get; set; }
@@ -4726,7 +4731,7 @@ public static partial class XML
         FREQUENCY,
         PERIOD
     }
-    public partial class rigid_body_constraint
+    public partial class rigid_body_constraint : nodal_constraint_base
     {
         public rigid_body_constraintHinges hinges { get; set; }
     }
@@ -4736,12 +4741,12 @@ public static partial class XML
         public uint[] lines { get; set; }
         public uint[] surfaces { get; set; }
     }
-    public partial class rigid_friction
+    public partial class rigid_friction : contact_solid_types_base
     {
         public perpendicular_contact_type perpendicular_type { get; set; }
         public double friction_coefficient { get; set; }
     }
-    public partial class rigid_friction_with_limit
+    public partial class rigid_friction_with_limit : contact_solid_types_base
     {
         public perpendicular_contact_type perpendicular_type { get; set; }
         public double limit_stress { get; set; }
@@ -4780,7 +4785,7 @@ public static partial class XML
         public bool rotation_angleSpecified { get; set; }
         public double? rotation_angle { get; set; }
     }
-    public partial class rotation_matrix
+    public partial class rotation_matrix : rotation_base
     {
         public double r11 { get; set; }
         public double r12 { get; set; }
@@ -4793,7 +4798,7 @@ public static partial class XML
         public double r33 { get; set; }
         public coordinate_origin coordinate_origin { get; set; }
     }
-    public partial class rotation_matrix_type
+    public partial class rotation_matrix_type : rotation_ref_base
     {
         public uint id { get; set; }
         public double r11 { get; set; }
@@ -4806,7 +4811,7 @@ public static partial class XML
         public double r32 { get; set; }
         public double r33 { get; set; }
     }
-    public partial class rotation_ref
+    public partial class rotation_ref : rotation_base
     {
         public uint @ref { get; set; }
     }
@@ -4869,7 +4874,7 @@ public static partial class XML
     {
         NEGATIVE
     }
-    public partial class single_line
+    public partial class single_line : line_base
     {
         public uint[] definition_nodes { get; set; }
     }
@@ -4879,7 +4884,7 @@ public static partial class XML
         DIN,
         EC
     }
-    public partial class soilin_model_calculate
+    public partial class soilin_model_calculate : geotechnical_analysis_settings_base
     {
         public int maximum_number_iteration { get; set; }
         public double soil_rigid_factor { get; set; }
@@ -4895,15 +4900,15 @@ public static partial class XML
     public partial class solid_axes_rotation_base
     {
     }
-    public partial class solid_axes_rotation_general_curve
+    public partial class solid_axes_rotation_general_curve : solid_axes_rotation_base
     {
         public uint[] curves { get; set; }
     }
-    public partial class solid_axes_rotation_plane_curve
+    public partial class solid_axes_rotation_plane_curve : solid_axes_rotation_base
     {
         public uint[] curves { get; set; }
     }
-    public partial class solid_axes_rotation_point_and_vector
+    public partial class solid_axes_rotation_point_and_vector : solid_axes_rotation_base
     {
         public vector_3d vector { get; set; }
         public solid_axes_rotation_point_and_vectorPoint point { get; set; }
@@ -4917,11 +4922,11 @@ public static partial class XML
         public bool zSpecified { get; set; }
         public double z { get; set; }
     }
-    public partial class solid_axes_rotation_surface
+    public partial class solid_axes_rotation_surface : solid_axes_rotation_base
     {
         public uint[] surfaces { get; set; }
     }
-    public partial class solid_axes_rotation_two_point
+    public partial class solid_axes_rotation_two_point : solid_axes_rotation_base
     {
         public solid_axes_rotation_two_pointPoint_1 point_1 { get; set; }
         public solid_axes_rotation_two_pointPoint_2 point_2 { get; set; }
@@ -4944,7 +4949,7 @@ public static partial class XML
         public bool zSpecified { get; set; }
         public double z { get; set; }
     }
-    public partial class solid_axes_rotation_two_vector
+    public partial class solid_axes_rotation_two_vector : solid_axes_rotation_base
     {
         public vector_3d vector_1 { get; set; }
         public vector_3d vector_2 { get; set; }
@@ -4952,12 +4957,12 @@ public static partial class XML
     public partial class solid_base
     {
     }
-    public partial class solid_force
+    public partial class solid_force : solid_load_base
     {
         public solid_load_uniform_force[] uniform_force { get; set; }
         public solid_load_buoyancy[] buoyancy_load { get; set; }
     }
-    public partial class solid_form_finding
+    public partial class solid_form_finding : solid_load_ff_base
     {
         public solid_form_findingVolume_increment[] volume_increment { get; set; }
         public solid_form_findingResulting_volume[] resulting_volume { get; set; }
@@ -5001,7 +5006,7 @@ public static partial class XML
         public bool gradientSpecified { get; set; }
         public int gradient { get; set; }
     }
-    public partial class solid_load_base
+    public partial class solid_load_base : solid_load_base_all
     {
         public double id { get; set; }
         public uint[] solids { get; set; }
@@ -5014,7 +5019,7 @@ public static partial class XML
     {
         public double value { get; set; }
     }
-    public partial class solid_load_ff_base
+    public partial class solid_load_ff_base : solid_load_base_all
     {
         public double id { get; set; }
         public solid_load_ff_baseSolid_set[] solid_set { get; set; }
@@ -5045,7 +5050,7 @@ public static partial class XML
     {
         public double value { get; set; }
     }
-    public partial class solid_load_uniform_mass
+    public partial class solid_load_uniform_mass : solid_load_uniform_global_mass
     {
     }
     public partial class solid_load_uniform_strain
@@ -5058,7 +5063,7 @@ public static partial class XML
     {
         public double value { get; set; }
     }
-    public partial class solid_mass
+    public partial class solid_mass : solid_load_base
     {
         public solid_load_uniform_mass[] uniform_global_mass { get; set; }
     }
@@ -5067,7 +5072,7 @@ public static partial class XML
         ONLY_GENEX,
         GENEX_AND_T3D_FOR_GENEX
     }
-    public partial class solid_model_calculate
+    public partial class solid_model_calculate : geotechnical_analysis_settings_base
     {
         public bool reset_small_strain_state { get; set; }
         public bool bisection_lambdaSpecified { get; set; }
@@ -5079,12 +5084,12 @@ public static partial class XML
     public partial class solid_modification_deactivate
     {
     }
-    public partial class solid_modification_initial_conditions
+    public partial class solid_modification_initial_conditions : solid_modification_base
     {
         public bool gas_parametersSpecified { get; set; }
         public uint gas_parameters { get; set; }
     }
-    public partial class solid_modification_material
+    public partial class solid_modification_material : solid_modification_base
     {
         public bool materialSpecified { get; set; }
         public uint material { get; set; }
@@ -5095,21 +5100,21 @@ public static partial class XML
         public bool material_initial_strainSpecified { get; set; }
         public uint material_initial_strain { get; set; }
     }
-    public partial class solid_rotary_motion
+    public partial class solid_rotary_motion : solid_load_base
     {
         public member_load_rotary_motion[] rotary_motion { get; set; }
     }
-    public partial class solid_strain
+    public partial class solid_strain : solid_load_base
     {
         public solid_load_uniform_strain[] uniform_strain { get; set; }
         public solid_load_linear_in_strain[] linear_in_strain { get; set; }
     }
-    public partial class solid_temperature
+    public partial class solid_temperature : solid_load_base
     {
         public solid_load_uniform_temperature[] uniform_temperature { get; set; }
         public solid_load_linear_in_temperature[] linear_in_temperature { get; set; }
     }
-    public partial class solid_type_contact
+    public partial class solid_type_contact : solid_base
     {
         public uint id { get; set; }
         public uint[] definition_surfaces { get; set; }
@@ -5127,7 +5132,7 @@ public static partial class XML
         public bool deactivate_solid_rotational_degrees { get; set; }
         public double contact_type { get; set; }
     }
-    public partial class solid_type_gas
+    public partial class solid_type_gas : solid_base
     {
         public uint id { get; set; }
         public uint[] definition_surfaces { get; set; }
@@ -5144,7 +5149,7 @@ public static partial class XML
         public bool deactivate_solid_rotational_degreesSpecified { get; set; }
         public bool deactivate_solid_rotational_degrees { get; set; }
     }
-    public partial class solid_type_standard
+    public partial class solid_type_standard : solid_base
     {
         public uint material { get; set; }
         public uint id { get; set; }
@@ -5217,7 +5222,7 @@ public static partial class XML
     {
         public uint id { get; set; }
     }
-    public partial class solver_inputLoadingResponse_spectrum_diagram
+    public partial class solver_inputLoadingResponse_spectrum_diagram : diagram_xy_base
     {
         public response_spectrum_diagram_type type { get; set; }
         public uint id { get; set; }
@@ -5249,13 +5254,14 @@ public static partial class XML
         public solver_inputMesh_settingsGlobal_settings global_settings { get; set; }
         public solver_inputMesh_settingsIndependent_mesh_settings independent_mesh_settings { get; set; }
     }
-    public partial class solver_inputMesh_settingsGlobal_settings
+    public partial class solver_inputMesh_settingsGlobal_settings : mesh_global_settings
     {
         public mesh_global_settingsFree_member_division_settings free_member_division_settings { get; set; }
     }
     public partial class solver_inputMesh_settingsIndependent_mesh_settings
     {
         public mesh_independent_connection_settingsRefinement refinement { get; set; }
+        public independent_mesh_technology_base mesh_technology { get; set; }
     }
     public partial class solver_inputMesh_settingsRefinement_settings
     {
@@ -5317,6 +5323,8 @@ public static partial class XML
         public solid_gas_parameter[] solid_gas_parameters { get; set; }
         public solver_inputStructureMember_sections member_sections { get; set; }
         public surface_section_base[] surface_sections { get; set; }
+        public material_relaxation_base[] material_relaxations { get; set; }
+        public solver_inputStructureMaterial_visco_parameters material_visco_parameters { get; set; }
     }
     public partial class solver_inputStructureGeotechnical_model
     {
@@ -5336,6 +5344,7 @@ public static partial class XML
         public string project_name { get; set; }
         public bool use_lagrange_multipliersSpecified { get; set; }
         public bool use_lagrange_multipliers { get; set; }
+        public bool model_typeSpecified { get; set; }
     }
     public partial class solver_inputStructureIndividual_reference_temperatures
     {
@@ -5360,6 +5369,13 @@ public static partial class XML
         public bool convert_member_load_to_nodalSpecified { get; set; }
         public bool convert_member_load_to_nodal { get; set; }
         public line_support_base[] line_support { get; set; }
+    }
+    public partial class solver_inputStructureMaterial_visco_parameters
+    {
+        public bool max_ageSpecified { get; set; }
+        public long? max_age { get; set; }
+        public bool min_ageSpecified { get; set; }
+        public long? min_age { get; set; }
     }
     public partial class solver_inputStructureMember_sections
     {
@@ -5394,7 +5410,7 @@ public static partial class XML
     public partial class solver_inputStructureRebars
     {
     }
-    public partial class solver_inputStructureSurface_contacts
+    public partial class solver_inputStructureSurface_contacts : solid_type_contact
     {
         public double contact_type { get; set; }
     }
@@ -5412,7 +5428,7 @@ public static partial class XML
         WALL_XZ_PLANE_STRAIN,
         WALL_XZ_ROTATIONAL_SYMMETRY
     }
-    public partial class specific_frequency_period_response
+    public partial class specific_frequency_period_response : harmonic_analysis_type_base
     {
         public uint period_division { get; set; }
     }
@@ -5440,10 +5456,10 @@ public static partial class XML
         public bool zpaSpecified { get; set; }
         public double? zpa { get; set; }
     }
-    public partial class spline_line
+    public partial class spline_line : line_base
     {
     }
-    public partial class spring_base
+    public partial class spring_base : spring_inefficacy
     {
         public bool materialSpecified { get; set; }
         public uint material { get; set; }
@@ -5479,19 +5495,19 @@ public static partial class XML
         public bool material_visco_parameterSpecified { get; set; }
         public double material_visco_parameter { get; set; }
     }
-    public partial class spring_friction_one_force
+    public partial class spring_friction_one_force : spring_base
     {
         public double coefficient { get; set; }
     }
-    public partial class spring_friction_plane
+    public partial class spring_friction_plane : spring_base
     {
         public double coefficient { get; set; }
     }
-    public partial class spring_friction_resultant
+    public partial class spring_friction_resultant : spring_base
     {
         public double coefficient { get; set; }
     }
-    public partial class spring_friction_two_forces
+    public partial class spring_friction_two_forces : spring_base
     {
         public double[] coefficients { get; set; }
     }
@@ -5500,7 +5516,7 @@ public static partial class XML
         public double value { get; set; }
         public spring_inefficacy_type inefficacy_type { get; set; }
     }
-    public partial class spring_inefficacy_definition_friction_in_plane_xy
+    public partial class spring_inefficacy_definition_friction_in_plane_xy : spring_base
     {
         public double coefficient { get; set; }
     }
@@ -5511,7 +5527,7 @@ public static partial class XML
         INACTIVE_ALL_IF_NEGATIVE_FORCE,
         INACTIVE_ALL_IF_POSITIVE_FORCE
     }
-    public partial class spring_inefficacy_yielding_from_contact_stress
+    public partial class spring_inefficacy_yielding_from_contact_stress : spring_base
     {
         public double stress { get; set; }
     }
@@ -5520,27 +5536,27 @@ public static partial class XML
         public bool rigid { get; set; }
         public bool valueSpecified { get; set; }
     }
-    public partial class spring_scaffold
+    public partial class spring_scaffold : spring_base
     {
         public double gap { get; set; }
         public double exc_0 { get; set; }
         public double exc_max { get; set; }
     }
-    public partial class spring_scaffold_hinge
+    public partial class spring_scaffold_hinge : spring_base
     {
         public diagram_xy_base diagram_force_displacement { get; set; }
     }
-    public partial class spring_scaffold_hinge_uy_uz
+    public partial class spring_scaffold_hinge_uy_uz : spring_base
     {
         public diagram_xy_base diagram_force_displacement { get; set; }
     }
-    public partial class spring_scaffold_support
+    public partial class spring_scaffold_support : spring_base
     {
         public double gap { get; set; }
         public double exc_0 { get; set; }
         public double exc_max { get; set; }
     }
-    public partial class static_analysis
+    public partial class static_analysis : analysis_setting_base
     {
         public bool calculate_instabil_structureSpecified { get; set; }
         public bool incrementsSpecified { get; set; }
@@ -5633,7 +5649,7 @@ public static partial class XML
         LARGE_DEFORMATIONS,
         LARGE_DEFORMATIONS_POSTCRITICAL
     }
-    public partial class static_deformation
+    public partial class static_deformation : imperfection_case_base
     {
         public reference_location_type reference_location { get; set; }
         public uint id { get; set; }
@@ -5692,10 +5708,22 @@ public static partial class XML
     {
         public node_release_modification_base[] node_releases { get; set; }
         public surface_release_modification_base[] surface_releases { get; set; }
+        public structure_modification_typeContactsLine_releases line_releases { get; set; }
+        public structure_modification_typeContactsLine_connections line_connections { get; set; }
+    }
+    public partial class structure_modification_typeContactsLine_connections
+    {
+        public int Length { get; set; }
+    }
+    public partial class structure_modification_typeContactsLine_releases
+    {
+        public int Length { get; set; }
     }
     public partial class structure_modification_typeGlobal_properties
     {
         public double? relative_humidity { get; set; }
+        public bool relative_humiditySpecified { get; set; }
+        public bool curing_timeSpecified { get; set; }
     }
     public partial class structure_modification_typeLine_supports
     {
@@ -5728,7 +5756,7 @@ public static partial class XML
     {
         public uint analysis { get; set; }
     }
-    public partial class submodel_reference_different_model
+    public partial class submodel_reference_different_model : submodel_import_deformationsModel_reference
     {
         public string model_path { get; set; }
     }
@@ -5817,7 +5845,7 @@ public static partial class XML
         Item2,
         AUTOMATIC
     }
-    public partial class surface_deformation
+    public partial class surface_deformation : surface_load_base
     {
         public surface_load_uniform_local_force[] uniform { get; set; }
         public surface_load_linear_in_local_force[] linear_in { get; set; }
@@ -5854,7 +5882,7 @@ public static partial class XML
         public double pressure { get; set; }
         public double phi { get; set; }
     }
-    public partial class surface_force
+    public partial class surface_force : surface_load_base
     {
         public surface_load_uniform_force[] uniform_force { get; set; }
         public surface_load_uniform_local_force[] uniform_local_force { get; set; }
@@ -5867,7 +5895,7 @@ public static partial class XML
         public surface_load_variable_type[] variable_force { get; set; }
         public surface_load_variable_local_type[] variable_local_force { get; set; }
     }
-    public partial class surface_form_finding
+    public partial class surface_form_finding : surface_load_ff_base
     {
         public surface_load_form_finding[] load { get; set; }
         public surface_load_projection_in_ortogonal_direction_form_finding[] projection_load_in_ortogonal_direction { get; set; }
@@ -5875,7 +5903,7 @@ public static partial class XML
         public surface_load_projection_default_form_finding[] projection_load_default_direction { get; set; }
         public surface_load_density_form_finding[] load_density { get; set; }
     }
-    public partial class surface_general_geometry_definition
+    public partial class surface_general_geometry_definition : surface_baseGeometry_definition
     {
     }
     public partial class surface_heat_flux_linear_in
@@ -5937,7 +5965,7 @@ public static partial class XML
         public double y { get; set; }
         public double z { get; set; }
     }
-    public partial class surface_imperfections
+    public partial class surface_imperfections : imperfection_case_base
     {
         public uint id { get; set; }
     }
@@ -5951,7 +5979,7 @@ public static partial class XML
         public bool cohesionSpecified { get; set; }
         public double cohesion { get; set; }
     }
-    public partial class surface_load_base
+    public partial class surface_load_base : surface_load_base_all
     {
         public double id { get; set; }
         public double[] surfaces { get; set; }
@@ -5967,7 +5995,7 @@ public static partial class XML
         public double value_1 { get; set; }
         public double value_2 { get; set; }
     }
-    public partial class surface_load_ff_base
+    public partial class surface_load_ff_base : surface_load_base_all
     {
         public double id { get; set; }
         public surface_load_ff_baseSurface_set[] surface_set { get; set; }
@@ -6139,7 +6167,7 @@ public static partial class XML
         public double value { get; set; }
         public varying_load_along_perimeter_base varying_load_along_perimeter { get; set; }
     }
-    public partial class surface_mass
+    public partial class surface_mass : surface_load_base
     {
         public surface_load_linear_in_local_mass[] linear_in_local_mass { get; set; }
         public surface_load_linear_in_mass[] linear_in_mass { get; set; }
@@ -6159,14 +6187,14 @@ public static partial class XML
     {
         public uint[] refs { get; set; }
     }
-    public partial class surface_modification_creep
+    public partial class surface_modification_creep : surface_modification_base
     {
         public int creep_coefficient { get; set; }
     }
     public partial class surface_modification_deactivate
     {
     }
-    public partial class surface_modification_material
+    public partial class surface_modification_material : surface_modification_base
     {
         public uint[] layers { get; set; }
         public bool materialSpecified { get; set; }
@@ -6179,7 +6207,7 @@ public static partial class XML
         public uint material_initial_strain { get; set; }
         public bool curing_timeSpecified { get; set; }
     }
-    public partial class surface_modification_partial_factors
+    public partial class surface_modification_partial_factors : surface_modification_base
     {
         public bool bending_and_torsional_stiffness_factorSpecified { get; set; }
         public double bending_and_torsional_stiffness_factor { get; set; }
@@ -6198,11 +6226,11 @@ public static partial class XML
         public bool shear_coupling_deactivationSpecified { get; set; }
         public bool shear_coupling_deactivation { get; set; }
     }
-    public partial class surface_modification_semirigid
+    public partial class surface_modification_semirigid : surface_modification_base
     {
         public semirigid_type type { get; set; }
     }
-    public partial class surface_modification_stiffness_matrix_factors
+    public partial class surface_modification_stiffness_matrix_factors : surface_modification_base
     {
         public bool k11Specified { get; set; }
         public double k11 { get; set; }
@@ -6251,11 +6279,11 @@ public static partial class XML
         public bool mass_factorSpecified { get; set; }
         public double mass_factor { get; set; }
     }
-    public partial class surface_modification_total_stiffness_factor
+    public partial class surface_modification_total_stiffness_factor : surface_modification_base
     {
         public double total_stiffness_factor { get; set; }
     }
-    public partial class surface_multiphysics
+    public partial class surface_multiphysics : surface_load_base
     {
     }
     public partial class surface_nonstiff_membrane
@@ -6263,11 +6291,11 @@ public static partial class XML
         public bool act_in_compressionSpecified { get; set; }
         public bool act_in_compression { get; set; }
     }
-    public partial class surface_nurbs_geometry_definition
+    public partial class surface_nurbs_geometry_definition : surface_baseGeometry_definition
     {
         public control_point_nurbs[] control_point_nurbs { get; set; }
     }
-    public partial class surface_nurbs_independent_geometry_definition
+    public partial class surface_nurbs_independent_geometry_definition : surface_baseGeometry_definition
     {
         public control_point_nurbs[] control_point_nurbs { get; set; }
         public int degree_u { get; set; }
@@ -6275,27 +6303,27 @@ public static partial class XML
         public double[] knot_u { get; set; }
         public double[] knot_v { get; set; }
     }
-    public partial class surface_nurbs_open_cascade_string
+    public partial class surface_nurbs_open_cascade_string : surface_baseGeometry_definition
     {
         public string definition { get; set; }
     }
     public partial class surface_part
     {
     }
-    public partial class surface_pipe_geometry_definition
+    public partial class surface_pipe_geometry_definition : surface_baseGeometry_definition
     {
         public uint trajectory { get; set; }
     }
-    public partial class surface_pipe_independent_geometry_definition
+    public partial class surface_pipe_independent_geometry_definition : surface_baseGeometry_definition
     {
         public uint trajectory { get; set; }
         public double radius { get; set; }
     }
-    public partial class surface_ponding
+    public partial class surface_ponding : surface_load_base
     {
         public surface_load_uniform_ponding[] uniform { get; set; }
     }
-    public partial class surface_quadrangle_geometry_definition
+    public partial class surface_quadrangle_geometry_definition : surface_baseGeometry_definition
     {
         public uint[] corner_nodes { get; set; }
     }
@@ -6311,7 +6339,7 @@ public static partial class XML
         public surface_load_uniform_local_force[] uniform_local { get; set; }
         public surface_load_linear_in_local_force[] linear_in_local { get; set; }
     }
-    public partial class surface_release
+    public partial class surface_release : releases_base
     {
         public bool partial_overlapSpecified { get; set; }
         public bool partial_overlap { get; set; }
@@ -6332,7 +6360,7 @@ public static partial class XML
         public uint[] ids { get; set; }
         public uint[] types { get; set; }
     }
-    public partial class surface_release_modification_factor
+    public partial class surface_release_modification_factor : surface_release_modification_base
     {
         public bool translation_x_factorSpecified { get; set; }
         public double translation_x_factor { get; set; }
@@ -6348,16 +6376,16 @@ public static partial class XML
         public spring_base translation_y { get; set; }
         public spring_base translation_z { get; set; }
     }
-    public partial class surface_rotary_motion
+    public partial class surface_rotary_motion : surface_load_base
     {
         public member_load_rotary_motion[] rotary_motion { get; set; }
     }
-    public partial class surface_rotated_geometry_definition
+    public partial class surface_rotated_geometry_definition : surface_baseGeometry_definition
     {
         public vector_3d vector_rotation { get; set; }
         public double rotation_angle { get; set; }
     }
-    public partial class surface_rotated_independent_geometry_definition
+    public partial class surface_rotated_independent_geometry_definition : surface_baseGeometry_definition
     {
         public vector_3d vector_rotation { get; set; }
         public double rotation_angle { get; set; }
@@ -6373,7 +6401,7 @@ public static partial class XML
     {
         public bool materialSpecified { get; set; }
     }
-    public partial class surface_section_laminated
+    public partial class surface_section_laminated : surface_section_base
     {
         public double id { get; set; }
         public bool phase_sectionSpecified { get; set; }
@@ -6410,7 +6438,7 @@ public static partial class XML
         public drying_type drying_sides { get; set; }
         public quadrature_type quadrature_type { get; set; }
     }
-    public partial class surface_section_stiffness_matrix
+    public partial class surface_section_stiffness_matrix : surface_section_base
     {
         public double self_thickness { get; set; }
         public surface_section_stiffness_matrixStiffness_matrix stiffness_matrix { get; set; }
@@ -6448,11 +6476,11 @@ public static partial class XML
         public double d38 { get; set; }
         public double rotation_z_axis { get; set; }
     }
-    public partial class surface_section_swap_modification
+    public partial class surface_section_swap_modification : surface_modification_base
     {
         public uint new_section { get; set; }
     }
-    public partial class surface_section_uniform
+    public partial class surface_section_uniform : surface_section_base
     {
         public double thickness { get; set; }
         public double id { get; set; }
@@ -6470,7 +6498,7 @@ public static partial class XML
         public bool quadrature_typeSpecified { get; set; }
         public quadrature_type quadrature_type { get; set; }
     }
-    public partial class surface_section_variable
+    public partial class surface_section_variable : surface_section_base
     {
         public double[] definition_nodes { get; set; }
         public double[] thicknesses { get; set; }
@@ -6489,7 +6517,7 @@ public static partial class XML
         public bool quadrature_typeSpecified { get; set; }
         public quadrature_type quadrature_type { get; set; }
     }
-    public partial class surface_section_variable_circle
+    public partial class surface_section_variable_circle : surface_section_base
     {
         public double thickness_center { get; set; }
         public double id { get; set; }
@@ -6508,7 +6536,7 @@ public static partial class XML
         public bool quadrature_typeSpecified { get; set; }
         public quadrature_type quadrature_type { get; set; }
     }
-    public partial class surface_section_variable_direction
+    public partial class surface_section_variable_direction : surface_section_base
     {
         public double[] definition_nodes { get; set; }
         public double[] thicknesses { get; set; }
@@ -6524,11 +6552,11 @@ public static partial class XML
         public quadrature_type quadrature_type { get; set; }
         public plate_thickness_direction direction { get; set; }
     }
-    public partial class surface_snow
+    public partial class surface_snow : surface_load_base
     {
         public surface_load_according_inclination_snow[] according_inclination { get; set; }
     }
-    public partial class surface_strain
+    public partial class surface_strain : surface_load_base
     {
         public surface_load_uniform_local_strain[] uniform_local_strain { get; set; }
         public surface_load_linear_3nodes_local_strain[] linear_3nodes_local_strain { get; set; }
@@ -6564,7 +6592,7 @@ public static partial class XML
         public spring_base shear_xz { get; set; }
         public spring_base shear_yz { get; set; }
     }
-    public partial class surface_support
+    public partial class surface_support : surface_support_base
     {
     }
     public partial class surface_support_base
@@ -6583,7 +6611,7 @@ public static partial class XML
         public uint[] refs { get; set; }
         public uint[] specific_surfaces { get; set; }
     }
-    public partial class surface_support_local
+    public partial class surface_support_local : surface_support_base
     {
     }
     public partial class surface_support_modification_base
@@ -6606,21 +6634,21 @@ public static partial class XML
         public bool rotation_phi_z_factorSpecified { get; set; }
         public double rotation_phi_z_factor { get; set; }
     }
-    public partial class surface_temperature
+    public partial class surface_temperature : surface_load_base
     {
         public surface_load_uniform_local_temperature[] uniform_local_temperature { get; set; }
         public surface_load_linear_3nodes_local_temperature[] linear_3nodes_local_temperature { get; set; }
         public surface_load_linear_in_local_temperature[] linear_in_local_temperature { get; set; }
         public surface_load_radial_local_temperature[] radial_local_temperature { get; set; }
     }
-    public partial class surface_trailed_geometry_definition
+    public partial class surface_trailed_geometry_definition : surface_baseGeometry_definition
     {
         public uint trajectory { get; set; }
         public bool rotation_angleSpecified { get; set; }
         public double rotation_angle { get; set; }
         public uint[] trailed_lines { get; set; }
     }
-    public partial class surface_type_duplicate
+    public partial class surface_type_duplicate : surface_base
     {
         public double original { get; set; }
         public bool sectionSpecified { get; set; }
@@ -6633,13 +6661,13 @@ public static partial class XML
         public bool face_alignmentSpecified { get; set; }
         public surface_alignment_type face_alignment { get; set; }
     }
-    public partial class surface_type_for_modelling
+    public partial class surface_type_for_modelling : surface_base
     {
         public bool subsoilSpecified { get; set; }
         public double subsoil { get; set; }
         public double id { get; set; }
     }
-    public partial class surface_type_rigid
+    public partial class surface_type_rigid : surface_base
     {
         public bool eccentricitySpecified { get; set; }
         public double? eccentricity { get; set; }
@@ -6647,7 +6675,7 @@ public static partial class XML
         public double subsoil { get; set; }
         public double id { get; set; }
     }
-    public partial class surface_type_standard
+    public partial class surface_type_standard : surface_base
     {
         public double section { get; set; }
         public bool eccentricitySpecified { get; set; }
@@ -6666,19 +6694,19 @@ public static partial class XML
         LOCAL,
         GLOBAL
     }
-    public partial class task_analysis
+    public partial class task_analysis : task_base
     {
     }
     public partial class task_base
     {
     }
-    public partial class task_clean_result_files
+    public partial class task_clean_result_files : task_base
     {
         public double id { get; set; }
         public double[] analyses { get; set; }
         public double[] sections { get; set; }
     }
-    public partial class task_mesh_generation
+    public partial class task_mesh_generation : task_base
     {
         public uint id { get; set; }
         public bool auto_mesh_refinementSpecified { get; set; }
@@ -6686,10 +6714,10 @@ public static partial class XML
         public bool only_meshSpecified { get; set; }
         public bool only_mesh { get; set; }
     }
-    public partial class task_min_curvature
+    public partial class task_min_curvature : task_base
     {
     }
-    public partial class task_sections
+    public partial class task_sections : task_base
     {
         public double id { get; set; }
         public double section { get; set; }
@@ -6702,10 +6730,10 @@ public static partial class XML
         public double calculational_axial_tensile_strength { get; set; }
         public double exponent_tension_stiffening { get; set; }
     }
-    public partial class tension_stiffening_modified_quast
+    public partial class tension_stiffening_modified_quast : tension_stiffening_base
     {
     }
-    public partial class tension_stiffening_quast
+    public partial class tension_stiffening_quast : tension_stiffening_base
     {
         public double exponent_parabola { get; set; }
         public double calculational_crack_strain { get; set; }
@@ -6714,7 +6742,7 @@ public static partial class XML
     {
         public uint @ref { get; set; }
     }
-    public partial class time_analysis_base
+    public partial class time_analysis_base : footfall_analysis
     {
     }
     public partial class time_dependent_analysis
@@ -6729,23 +6757,23 @@ public static partial class XML
     public partial class time_dependent_analysis_setting_base
     {
     }
-    public partial class time_dependent_analysis_setting_function
+    public partial class time_dependent_analysis_setting_function : time_dependent_analysis_setting_base
     {
         public bool time_incrementsSpecified { get; set; }
         public int? time_increments { get; set; }
         public diagram_xy_base function { get; set; }
     }
-    public partial class time_dependent_analysis_setting_linear
+    public partial class time_dependent_analysis_setting_linear : time_dependent_analysis_setting_base
     {
         public double time_increments { get; set; }
     }
-    public partial class time_dependent_analysis_setting_logarithmic
+    public partial class time_dependent_analysis_setting_logarithmic : time_dependent_analysis_setting_base
     {
         public int? time_increments { get; set; }
         public bool initial_time_stepSpecified { get; set; }
         public double? initial_time_step { get; set; }
     }
-    public partial class traject_line
+    public partial class traject_line : line_base
     {
         public double angle_rotation { get; set; }
         public double[] definition_trajectory { get; set; }
@@ -6801,7 +6829,7 @@ public static partial class XML
         public bool zSpecified { get; set; }
         public int z { get; set; }
     }
-    public partial class viscoelastic_parameters_creep
+    public partial class viscoelastic_parameters_creep : material_visco_isotropic_elastic_generalized_kelvin_chainViscoelastic_properties
     {
         public bool e_modulus_oneSpecified { get; set; }
         public double e_modulus_one { get; set; }

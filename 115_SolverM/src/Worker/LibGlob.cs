@@ -756,9 +756,9 @@ namespace SolverM.Worker
             this.list_par_glob = new List<LibGrafPar>();
 
             this.dictionary_manager_par = new Dictionary<int, ManagerPar>();
-            // One manager per parameter index from disp_x up to 7; Add indexes this dictionary
+            // One manager per parameter index from the first (u) up to 7; Add indexes this dictionary
             // directly, so data.par must fall within this range.
-            for (int i = (int)eVector_u_fi.disp_x; i < 8; i++)
+            for (int i = (int)eVector_u_fi.u; i < 8; i++)
             {
                 this.dictionary_manager_par[i] = new ManagerPar(i);
             }
@@ -862,10 +862,10 @@ namespace SolverM.Worker
             switch ((eVector_u_fi)data.par)
             {
                 // U
-                case eVector_u_fi.disp_x:
-                case eVector_u_fi.disp_y:
-                case eVector_u_fi.disp_z:
-                case eVector_u_fi.force_norm:
+                case eVector_u_fi.ux:
+                case eVector_u_fi.uy:
+                case eVector_u_fi.uz:
+                case eVector_u_fi.u:
                     {
                         if (this.max_axis_y_u < howMax)
                         {
@@ -874,10 +874,10 @@ namespace SolverM.Worker
                         break;
                     }
                 // FI
-                case eVector_u_fi.rot_x:
-                case eVector_u_fi.rot_y:
-                case eVector_u_fi.rot_z:
-                case eVector_u_fi.last_iteration:
+                case eVector_u_fi.fix:
+                case eVector_u_fi.fiy:
+                case eVector_u_fi.fiz:
+                case eVector_u_fi.fi:
                     {
                         if (this.max_axis_y_fi < howMax)
                         {
@@ -1101,15 +1101,15 @@ namespace SolverM.Worker
         {
             switch (p_par)
             {
-                case eVector_u_fi.disp_x:     // 0
-                case eVector_u_fi.disp_y:     // 1
-                case eVector_u_fi.disp_z:     // 2
-                case eVector_u_fi.force_norm: // 3
+                case eVector_u_fi.ux:
+                case eVector_u_fi.uy:
+                case eVector_u_fi.uz:
+                case eVector_u_fi.u:
                     return eParameter.u;
-                case eVector_u_fi.rot_x:
-                case eVector_u_fi.rot_y:
-                case eVector_u_fi.rot_z:
-                case eVector_u_fi.last_iteration:
+                case eVector_u_fi.fix:
+                case eVector_u_fi.fiy:
+                case eVector_u_fi.fiz:
+                case eVector_u_fi.fi:
                     return eParameter.fi;
                 // Unknown values are counted as displacement-type.
                 default:
