@@ -11,6 +11,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Solver;
+using Solver.JSON;
 
 namespace SolverM.Worker
 {

@@ -1,5 +1,6 @@
 using System;
 using Solver;
+using Solver.JSON;
 
 namespace SolverM.Worker
 {

@@ -6,6 +6,7 @@ using System.Text;
 using System.Text.Json;
 using System.Xml.Serialization;
 using Solver;
+using Solver.JSON;
 
 namespace SolverM.Worker
 {
