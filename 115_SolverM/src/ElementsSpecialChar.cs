@@ -3,7 +3,8 @@ using SolverMc;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using VelkaData;
+using static SolverM.VelkaData;
+using Functions = SolverMc.Functions;
 
 namespace SolverM
 {

@@ -2,8 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using VelkaData;
+using static SolverM.VelkaData;
 using SolverMc;
+using Functions = SolverMc.Functions;
 
 namespace SolverM
 {

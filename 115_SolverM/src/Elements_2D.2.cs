@@ -1,6 +1,7 @@
-using Errors;
+using static SolverM.Errors;
 using SolverMc;
-using VelkaData;
+using static SolverM.VelkaData;
+using Functions = SolverMc.Functions;
 
 namespace SolverM;
 

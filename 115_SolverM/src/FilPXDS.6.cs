@@ -1,9 +1,8 @@
 using static SolverM.FilPXDS.Elements_2D;
-using VelkaData;
-using Errors;
-using DeepCopyLibrary;
+using static SolverM.VelkaData;
+using static SolverM.Errors;
 using SolverMc;
-using static SolverM.ElementsValues;
+using Functions = SolverMc.Functions;
 namespace SolverM
 {
     public partial class FilPXDS

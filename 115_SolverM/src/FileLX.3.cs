@@ -1,13 +1,12 @@
-using MinorTask;
+using static SolverM.MinorTask;
 using SolverM;
 using SolverMc;
-using SolverMc.AnalysesInfo;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using VelkaData;
-using static SolverM.FileLX.LoadEcc;
+using static SolverM.VelkaData;
+using Functions = SolverMc.Functions;
 
 namespace SolverM
 {
@@ -466,9 +465,9 @@ namespace SolverM
                     // dictionaries do not reach it. Empty dictionaries leave the combined value in
                     // place.
                     if (shrinkage_1D?.Count > 0)
-                        result_lx.shrinkage_1D = VelkaData.Functions.DeepClone(shrinkage_1D);
+                        result_lx.shrinkage_1D = VelkaData.DeepClone(shrinkage_1D);
                     if (shrinkage_2D?.Count > 0)
-                        result_lx.shrinkage_2D = VelkaData.Functions.DeepClone(shrinkage_2D);
+                        result_lx.shrinkage_2D = VelkaData.DeepClone(shrinkage_2D);
                 }
                 result_file = TryWrite(result_lx, result_file_path, set, input);
             }

@@ -6,7 +6,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using VelkaData;
+using static SolverM.VelkaData;
+using Functions = SolverMc.Functions;
 
 namespace SolverM
 {

@@ -2,8 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using VelkaData;
+using static SolverM.VelkaData;
 using SolverMc;
+using Functions = SolverMc.Functions;
 
 namespace SolverM
 {

@@ -1,9 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static VelkaData;
+using static SolverM.VelkaData;
 using SolverMc;
 using SolverM;
+using Functions = SolverMc.Functions;
 namespace SolverM
 {
     public partial class FileLX

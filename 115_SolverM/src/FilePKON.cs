@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using SolverM.Databazove_pouzivane;
 using SolverMc;
-using VelkaData;
+using static SolverM.VelkaData;
+using Functions = SolverMc.Functions;
 
 namespace SolverM
 {

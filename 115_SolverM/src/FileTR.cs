@@ -6,8 +6,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using VelkaData;
+using static SolverM.VelkaData;
 using static FortranFunctions;
+using Functions = SolverMc.Functions;
 
 namespace SolverM
 {

@@ -7,13 +7,10 @@ using System.IO;
 using System;
 using System.Numerics;
 
-using static LanguageSupport;
 using static SolverM.VelkaData;
-using static SolverM.ClassReportSettings;
-using static SolverM.DataBase.FemDataBase;
-using static SolverM.FilCSB;
 
 using Path = System.IO.Path;
+using Functions = SolverMc.Functions;
 
 namespace SolverM
 {

@@ -1,14 +1,14 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using SolverMi.XML;
+using static SolverMi.XML;
 
 namespace SolverM
 {
     public partial class VelkaData
     {
         [Serializable]
-        public partial class Functions
+        public partial class Functions : SolverMc.Functions
         {
             public Functions() { }
             /// <summary>

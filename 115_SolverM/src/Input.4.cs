@@ -1,21 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NewCommunication;
-using VelkaData;
+using static SolverM.NewCommunication;
+using static SolverM.VelkaData;
 using System.IO;
-using MinorTask;
-using static NewCommunication.ActionsExtensions;
+using static SolverM.MinorTask;
 using static SolverMc.Manager;
-using static VelkaData.ParsabilityHelper;
-using static VelkaData.Loads;
+using static SolverM.VelkaData.Loads;
 
 namespace SolverM
 {
-    [Serializable]
-    public class Input
+    public partial class Input
     {
-        public SolverMc.FilesMy Files;
 
         public void CreateDiscontinuitiesFiles(TaskInfo taskInfo, List<Discontinuity> discontinuity)
         {

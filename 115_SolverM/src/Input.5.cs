@@ -3,15 +3,13 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using SolverMc;
-using MinorTask;
-using NewCommunication;
+using static SolverM.MinorTask;
+using static SolverM.NewCommunication;
 
 namespace SolverM
 {
-    [Serializable]
-    public class Input
+    public partial class Input
     {
-        public FilesMy Files;
         public void CopyDependencyFiles(List<VelkaData.Task> tasks, MinorTask.TaskInfo ti, VelkaData VD)
         {
             // Bit 16 of the task spec selects repeat mode. Without it only the first task is
