@@ -16,6 +16,10 @@ public class CheckStrategyFlexureEC : CheckStrategyBase
     /// </summary>
     public override DesignCheckBase.ECheckType GetCheckType() { return DesignCheckBase.ECheckType.CH_EC_FLEXURE; }
     public override DCE.ECheckType GetExecuteCheckType() { return DCE.ECheckType.DCE_FLEXURE; }
+    public override unsafe void GenerateRecord(DCE.IDesignMemberCheck* member_calculator, ulong section_id, OutputFile* file)
+    {
+        WriteResultRecords(member_calculator, section_id, file, 0);
+    }
 }
 
 /// <summary>
@@ -28,6 +32,10 @@ public class CheckStrategyFlexureEC23 : CheckStrategyBase
     public CheckStrategyFlexureEC23(IXEP_EmdDirectory emdDir) : base(emdDir) { }
     public override DesignCheckBase.ECheckType GetCheckType() { return DesignCheckBase.ECheckType.CH_EC_FLEXURE; }
     public override DCE.ECheckType GetExecuteCheckType() { return DCE.ECheckType.DCE_FLEXURE; }
+    public override unsafe void GenerateRecord(DCE.IDesignMemberCheck* member_calculator, ulong section_id, OutputFile* file)
+    {
+        WriteResultRecords(member_calculator, section_id, file, 0);
+    }
 }
 
 public class CheckStrategyShearEC23 : CheckStrategyBase
@@ -35,6 +43,10 @@ public class CheckStrategyShearEC23 : CheckStrategyBase
     public CheckStrategyShearEC23(IXEP_EmdDirectory emdDir) : base(emdDir) { }
     public override DesignCheckBase.ECheckType GetCheckType() { return DesignCheckBase.ECheckType.CH_EC_SHEAR; }
     public override DCE.ECheckType GetExecuteCheckType() { return DCE.ECheckType.DCE_SHEAR; }
+    public override unsafe void GenerateRecord(DCE.IDesignMemberCheck* member_calculator, ulong section_id, OutputFile* file)
+    {
+        WriteResultRecords(member_calculator, section_id, file, 0);
+    }
 }
 
 public class CheckStrategyStressLimitationEC23 : CheckStrategyBase
@@ -42,6 +54,10 @@ public class CheckStrategyStressLimitationEC23 : CheckStrategyBase
     public CheckStrategyStressLimitationEC23(IXEP_EmdDirectory emdDir) : base(emdDir) { }
     public override DesignCheckBase.ECheckType GetCheckType() { return DesignCheckBase.ECheckType.CH_EC_SLS_STRESS_LIMITATION; }
     public override DCE.ECheckType GetExecuteCheckType() { return DCE.ECheckType.DCE_STRESS_LIMITATION; }
+    public override unsafe void GenerateRecord(DCE.IDesignMemberCheck* member_calculator, ulong section_id, OutputFile* file)
+    {
+        WriteResultRecords(member_calculator, section_id, file, 0);
+    }
 
 }
 
@@ -60,6 +76,13 @@ public class CheckStrategySlendernessEC23 : CheckStrategyBase
         GenerateRecord(member_calculator, section_id, file, 0);
     }
     /// <summary>
+    /// Writes the records of the combination with its index value.
+    /// </summary>
+    public override unsafe void GenerateRecord(DCE.IDesignMemberCheck* member_calculator, ulong section_id, OutputFile* file, int combination_id)
+    {
+        WriteResultRecords(member_calculator, section_id, file, GetCombinationIndexValue(section_id, combination_id));
+    }
+    /// <summary>
     /// Converts the combination id directly into the index value, so combination 3 becomes 3.0 with
     /// no lookup against the section.
     /// </summary>
@@ -75,6 +98,10 @@ public class CheckStrategyTorsionEC23 : CheckStrategyBase
     public CheckStrategyTorsionEC23(IXEP_EmdDirectory emdDir) : base(emdDir) { }
     public override DesignCheckBase.ECheckType GetCheckType() { return DesignCheckBase.ECheckType.CH_EC_TORSION; }
     public override DCE.ECheckType GetExecuteCheckType() { return DCE.ECheckType.DCE_TORSION; }
+    public override unsafe void GenerateRecord(DCE.IDesignMemberCheck* member_calculator, ulong section_id, OutputFile* file)
+    {
+        WriteResultRecords(member_calculator, section_id, file, 0);
+    }
 }
 public class CheckStrategyDeflectionEC23 : CheckStrategyBase
 {
@@ -82,6 +109,10 @@ public class CheckStrategyDeflectionEC23 : CheckStrategyBase
     public CheckStrategyDeflectionEC23(IXEP_EmdDirectory emdDir) : base(emdDir) { }
     public override DesignCheckBase.ECheckType GetCheckType() { return DesignCheckBase.ECheckType.CH_EC_SLS_DEFLECTION; }
     public override DCE.ECheckType GetExecuteCheckType() { return DCE.ECheckType.DCE_DEFLECTION; }
+    public override unsafe void GenerateRecord(DCE.IDesignMemberCheck* member_calculator, ulong section_id, OutputFile* file)
+    {
+        WriteResultRecords(member_calculator, section_id, file, 0);
+    }
 
 
 
@@ -92,6 +123,10 @@ public class CheckStrategyCrackWidthEC23 : CheckStrategyBase
     public CheckStrategyCrackWidthEC23(IXEP_EmdDirectory emdDir) : base(emdDir) { }
     public override DesignCheckBase.ECheckType GetCheckType() { return DesignCheckBase.ECheckType.CH_EC_SLS_CRACK_WIDTH; }
     public override DCE.ECheckType GetExecuteCheckType() { return DCE.ECheckType.DCE_CRACK_WIDTH; }
+    public override unsafe void GenerateRecord(DCE.IDesignMemberCheck* member_calculator, ulong section_id, OutputFile* file)
+    {
+        WriteResultRecords(member_calculator, section_id, file, 0);
+    }
 
 
 
@@ -102,6 +137,10 @@ public class CheckStrategyInteractionEC23 : CheckStrategyBase
     public CheckStrategyInteractionEC23(IXEP_EmdDirectory emdDir) : base(emdDir) { }
     public override DesignCheckBase.ECheckType GetCheckType() { return DesignCheckBase.ECheckType.CH_EC_INTERACTION; }
     public override DCE.ECheckType GetExecuteCheckType() { return DCE.ECheckType.DCE_INTERACTION; }
+    public override unsafe void GenerateRecord(DCE.IDesignMemberCheck* member_calculator, ulong section_id, OutputFile* file)
+    {
+        WriteResultRecords(member_calculator, section_id, file, 0);
+    }
 }
 public class CheckStrategyInternalForcesEC23 : CheckStrategyBase
 {
@@ -114,6 +153,13 @@ public class CheckStrategyInternalForcesEC23 : CheckStrategyBase
     public override unsafe void GenerateRecord(DCE.IDesignMemberCheck* member_calculator, ulong section_id, OutputFile* file)
     {
         GenerateRecord(member_calculator, section_id, file, 0);
+    }
+    /// <summary>
+    /// Writes the records of the combination with its index value.
+    /// </summary>
+    public override unsafe void GenerateRecord(DCE.IDesignMemberCheck* member_calculator, ulong section_id, OutputFile* file, int combination_id)
+    {
+        WriteResultRecords(member_calculator, section_id, file, GetCombinationIndexValue(section_id, combination_id));
     }
     double GetCombinationIndexValue(ulong section, int combination_id)
     {

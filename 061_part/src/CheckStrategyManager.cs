@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
-using DCE;
-using DCS;
+using XEP_CheckStandard.NET.DesignCheckEvaluator;
 
 
 using JalteRex.EmdDirectory.Interface;

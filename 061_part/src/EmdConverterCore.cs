@@ -9,7 +9,7 @@ using JalteRex.EmdData.Inputs.Abstract;
 using JalteRex.EmdFiles.Interface;
 using JalteRex.Infrastructure;
 using JalteRex.EmdDirectory.Interface;
-using DCE;
+using DCE = XEP_CheckStandard.NET.DesignCheckEvaluator;
 
 public partial class EmdConverterCore : IDisposable
 {
@@ -842,7 +842,7 @@ public partial class EmdConverterCore : IDisposable
                 if (tendonEmdDir.TendonGeomFile != null)
                 {
                     var geomData = tendonEmdDir.TendonGeomFile.GetTendonData();
-                    if (geomData != null && geomData.TendonType == XEP_eTendonBarType.XEP_TBT_Pretensioning)
+                    if (geomData != null && geomData.TendonType == XEP_eTendonBarType.Pretensioned)
                     {
                         return true;
                     }

@@ -1,13 +1,3 @@
-using vec2d;
-using JalteRex.EmdMaterial.Interface;
-using JalteRex.EmdReinforcement.Interface;
-using JalteRex.EmdReinforcement.Type;
-using JalteRex.EmdReinforcement;
-using JalteRex.EmdSection.Interface;
-using JalteRex.EmdElement.Interfaces;
-using JalteRex.EmdGeometry.Type;
-using JalteRex.EmdMaterial;
-using EmdInterfaceHelper;
 using System;
 using _float = System.Single;
 using System.Collections.Generic;

@@ -1,15 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using DesignCheckBase;
 using JalteRex.EmdDirectory.Interface;
-using JalteRex.EmdGeometry.Interface;
-using UlsShear2D;
-using vec2d;
-using DCS;
-using DCE;
-using Mopts;
-using EmdInterfaceHelper;
-using CSDRC;
+using XEP_CheckStandard.NET.DesignCheckEvaluator;
+using DCE = XEP_CheckStandard.NET.DesignCheckEvaluator;
 
 
 
@@ -45,6 +40,41 @@ public abstract class CheckStrategyBase : ICheckStrategy
     }
 
     /// <summary>
+    /// Sets the evaluator to this strategy's check under the given code.
+    /// </summary>
+    public virtual unsafe void ConfigureCheck(ICheckConfiguration * config, string code)
+    {
+        config->Configuration.Check = GetExecuteCheckType();
+        config->Configuration.Code = code;
+    }
+
+    /// <summary>
+    /// Writes a record for each result of the check at the section: member, section, position,
+    /// combination (index and name), extreme, check, check value and OK or NOT OK, then the EWN
+    /// codes given for the section; a detailed file also gets the values the result was computed
+    /// from. A check value over 1 marks the results as failed.
+    /// </summary>
+    protected unsafe void WriteResultRecords(IDesignMemberCheck * member_calculator, ulong section_id, OutputFile * file, double combinationIndex)
+    {
+        string member = m_emdDir.MemberInfoFile.GetMemberName();
+        double position = m_emdDir.PlaceFile.GetSectionPos((int)section_id);
+        string ewn = m_EWNlist == null ? string.Empty
+            : string.Join(",", m_EWNlist.Where(e => e.Item2 == section_id).Select(e => e.Item1));
+        foreach (var result in member_calculator->Check.Results(section_id))
+        {
+            bool ok = result.CheckValue <= 1.0;
+            m_bGenerateResultsOk &= ok;
+            var fields = new List<object> { member, section_id, position, combinationIndex, result.Combination, result.Extreme,
+                GetCheckType().ToString(), result.CheckValue, ok ? "OK" : "NOT OK", ewn };
+            if (file->File.Detailed)
+            {
+                fields.AddRange(result.Values.Attributes().Select(a => (object)(a.Name + "=" + a.Value)));
+            }
+            file->File.WriteRecord(fields.ToArray());
+        }
+    }
+
+    /// <summary>
     /// The two enums come from different libraries and are both named ECheckType, so each must be
     /// fully qualified.
     /// </summary>
@@ -72,6 +102,11 @@ public class CheckStrategyDesignEC23 : CheckStrategyBase
     public override DCE.ECheckType GetExecuteCheckType()
     {
         return DCE.ECheckType.REINFORCEMENT_DESIGN;
+    }
+
+    public override unsafe void GenerateRecord(DCE.IDesignMemberCheck * member_calculator, ulong section_id, OutputFile * file)
+    {
+        WriteResultRecords(member_calculator, section_id, file, 0);
     }
 }
 

@@ -1,13 +1,31 @@
 using System;
 using System.Collections.Generic;
-using IESI07AsdCsInteropEc2Model;
-
-using vec2d;
 using _ulong = System.UInt64;
 using JalteRex.EmdDirectory.Interface;
 
 public class SDM_Filler_EC : SDM_Filler_Base
 {
+    public override unsafe DataModel * CreateDataModel(DataModel * p0, bool isSimple)
+    {
+        *p0 = DceEngine.SectionDataModel.Create("EC", isSimple);
+        return p0;
+    }
+
+    public override unsafe bool FillLocale(ISDMUnified * sdm, IXEP_EmdDirectory emdDir)
+    {
+        return FillLocaleOfSetup(sdm, emdDir);
+    }
+
+    public override unsafe bool FillConcreteMaterials(ISDMUnified * sdm, MaterialVector * vecMaterialsCrt, IXEP_EmdDirectory emdDir)
+    {
+        return FillConcretes(sdm, vecMaterialsCrt, emdDir);
+    }
+
+    public override unsafe bool FillReinforcementMaterials(ISDMUnified * sdm, MaterialVector * vecMaterialsRf, IXEP_EmdDirectory emdDir)
+    {
+        return FillReinforcements(sdm, vecMaterialsRf, emdDir);
+    }
+
     /// <summary>
     /// Prestress materials are not filled for this generation, yet it still reports success.
     /// </summary>

@@ -15,26 +15,39 @@ namespace DceEngine
         /// </summary>
         public static T* Create<T>(object target) where T : unmanaged
         {
+            var block = (int*)Marshal.AllocHGlobal(sizeof(T));
+            *block = Register(target);
+            return (T*)block;
+        }
+
+        public static TObject Get<TObject>(void* block) where TObject : class => block == null ? null : Get<TObject>(*(int*)block);
+
+        public static TObject Get<TObject>(int handle) where TObject : class
+        {
             lock (Objects)
             {
-                int handle = ++_next;
-                Objects[handle] = target;
-                var block = (int*)Marshal.AllocHGlobal(sizeof(T));
-                *block = handle;
-                return (T*)block;
+                return Objects.TryGetValue(handle, out var target) ? target as TObject : null;
             }
         }
 
-        public static TObject Get<TObject>(void* block) where TObject : class
+        /// <summary>
+        /// Binds the object to a new handle, for a block that its caller holds (a native object
+        /// constructed in place).
+        /// </summary>
+        public static int Register(object target)
         {
-            if (block == null)
-            {
-                return null;
-            }
-
             lock (Objects)
             {
-                return Objects.TryGetValue(*(int*)block, out var target) ? target as TObject : null;
+                Objects[++_next] = target;
+                return _next;
+            }
+        }
+
+        public static void Release(int handle)
+        {
+            lock (Objects)
+            {
+                Objects.Remove(handle);
             }
         }
 
@@ -48,14 +61,9 @@ namespace DceEngine
         /// </summary>
         public static void Close(void* block)
         {
-            if (block == null)
+            if (block != null)
             {
-                return;
-            }
-
-            lock (Objects)
-            {
-                Objects.Remove(*(int*)block);
+                Release(*(int*)block);
             }
         }
 
