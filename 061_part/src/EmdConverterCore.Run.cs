@@ -154,7 +154,7 @@ public partial class EmdConverterCore
     /// Fills the section's model: locale, materials, the outline's parts, the active bars and the
     /// stirrups, the tendons at the section with their inclination, the member data and the
     /// internal forces of each load combination (critical ones only, unless non-critical ones are
-    /// exported), each with its named parts; a full model also gets the setup values.
+    /// exported), each with the named parts it holds; a full model also gets the setup values.
     /// </summary>
     unsafe private bool FillSDM(int section, ISDMUnified* sdm)
     {
@@ -217,7 +217,7 @@ public partial class EmdConverterCore
             var total = new DCE.InternalForcesSDM { N = forces.N, Vy = forces.Vy, Vz = forces.Vz, Mx = forces.Mx, My = forces.My, Mz = forces.Mz };
             sdm->Model.AddInternalForces(combination.CombiKey, combination.ExtremeName,
                 GetDCECombinationType(combination.CombiType, combination.Type, combination.LimitState, code), (int)GetDCELoadCaseType(combination.Type), total);
-            foreach (IXEP_EmdInternalForcesSubCombiData part in forces.InternalForceSubCombiData)
+            foreach (IXEP_EmdInternalForcesSubCombiData part in forces.InternalForceSubCombiData.Where(part => part.IsValid))
             {
                 InternalForcesSet partForces;
                 IXEP_EmdInternalForcesSubCombiData partData = part;

@@ -33,7 +33,7 @@ namespace EmdConverterUT
         /// </summary>
         public UT_EmdLoader()
         {
-            m_helper = XEP_CommonLibFactory.GetUTHelper();
+            m_helper = OBVOLOR_CommonLibFactory.GetUTHelper();
         }
 
         public void InitEachBase(string testPath, string beamID)
@@ -168,8 +168,8 @@ namespace EmdConverterUT
             {
                 // The output name pattern Sect_<id>.xml must match what Run writes for the section
                 // id passed as the third argument.
-                bool ok = System.IO.File.ReadLines(m_xml4testDir.FullName + @"\Sect_" + sId.ToString() + ".xml")
-                    .SequenceEqual(System.IO.File.ReadLines(m_outputDir.FullName + @"\Sect_" + sId.ToString() + ".xml"));
+                bool ok = System.IO.File.ReadLines(System.IO.Path.Combine(m_xml4testDir.FullName, "Sect_" + sId.ToString() + ".xml"))
+                    .SequenceEqual(System.IO.File.ReadLines(System.IO.Path.Combine(m_outputDir.FullName, "Sect_" + sId.ToString() + ".xml")));
                 Assert.That(ok, Is.True, string.Format(@"Section {0} mismatch", sId));
             }
         }
@@ -210,8 +210,8 @@ namespace EmdConverterUT
             var args = new string[3] { m_emdDir.FullName, m_outputDir.FullName, "5" };
             ec.Run(args);
 
-            bool ok = System.IO.File.ReadLines(m_xml4testDir.FullName + @"\Sect_5.xml")
-                .SequenceEqual(System.IO.File.ReadLines(m_outputDir.FullName + @"\Sect_5.xml"));
+            bool ok = System.IO.File.ReadLines(System.IO.Path.Combine(m_xml4testDir.FullName, "Sect_5.xml"))
+                .SequenceEqual(System.IO.File.ReadLines(System.IO.Path.Combine(m_outputDir.FullName, "Sect_5.xml")));
             Assert.That(ok, Is.True);
         }
 

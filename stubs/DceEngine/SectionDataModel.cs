@@ -111,19 +111,19 @@ namespace DceEngine
         /// Adds a concrete (Pa); the first one added is the model's concrete. Returns its id.
         /// </summary>
         public ulong AddConcrete(string name, double fck, double fctm, double fctk005, double ecm, int cementClass, int aggregate) =>
-            AddMaterial(new XElement("Concrete", new XAttribute("Name", name), Number("fck", fck), Number("fctm", fctm),
-                Number("fctk005", fctk005), Number("Ecm", ecm), new XAttribute("CementClass", cementClass), new XAttribute("Aggregate", aggregate)));
+            AddMaterial("Concrete", new XAttribute("Name", name), Number("fck", fck), Number("fctm", fctm),
+                Number("fctk005", fctk005), Number("Ecm", ecm), new XAttribute("CementClass", cementClass), new XAttribute("Aggregate", aggregate));
 
         public ulong AddReinforcement(string name, double fyk, double es, double k, double epsUk) =>
-            AddMaterial(new XElement("Steel", new XAttribute("Name", name), Number("fyk", fyk), Number("Es", es), Number("k", k), Number("eps_uk", epsUk)));
+            AddMaterial("Steel", new XAttribute("Name", name), Number("fyk", fyk), Number("Es", es), Number("k", k), Number("eps_uk", epsUk));
 
         public ulong AddPrestress(string name, double fpk, double fp01k, double ep, double area) =>
-            AddMaterial(new XElement("Prestress", new XAttribute("Name", name), Number("fpk", fpk), Number("fp01k", fp01k), Number("Ep", ep), Number("Area", area)));
+            AddMaterial("Prestress", new XAttribute("Name", name), Number("fpk", fpk), Number("fp01k", fp01k), Number("Ep", ep), Number("Area", area));
 
-        private ulong AddMaterial(XElement material)
+        private ulong AddMaterial(string kind, params XAttribute[] values)
         {
-            material.AddFirst(new XAttribute("Id", ++_lastMaterial));
-            var last = _root.Elements(material.Name).LastOrDefault();
+            var material = new XElement(kind, new XAttribute("Id", ++_lastMaterial), values);
+            var last = _root.Elements().LastOrDefault(element => element.Attribute("Id") != null);
             if (last == null)
             {
                 _root.AddFirst(material);
