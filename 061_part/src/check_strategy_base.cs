@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using DesignCheckBase;
 using JalteRex.EmdDirectory.Interface;
@@ -52,7 +53,7 @@ public abstract class CheckStrategyBase : ICheckStrategy
     /// Writes a record for each result of the check at the section: member, section, position,
     /// combination (index and name), extreme, check, check value and OK or NOT OK, then the EWN
     /// codes given for the section; a detailed file also gets the values the result was computed
-    /// from. A check value over 1 marks the results as failed.
+    /// from, each as its name and its value. A check value over 1 marks the results as failed.
     /// </summary>
     protected unsafe void WriteResultRecords(IDesignMemberCheck * member_calculator, ulong section_id, OutputFile * file, double combinationIndex)
     {
@@ -68,7 +69,11 @@ public abstract class CheckStrategyBase : ICheckStrategy
                 GetCheckType().ToString(), result.CheckValue, ok ? "OK" : "NOT OK", ewn };
             if (file->File.Detailed)
             {
-                fields.AddRange(result.Values.Attributes().Select(a => (object)(a.Name + "=" + a.Value)));
+                foreach (var value in result.Values.Attributes())
+                {
+                    fields.Add(value.Name.LocalName);
+                    fields.Add(double.TryParse(value.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out double number) ? (object)number : value.Value);
+                }
             }
             file->File.WriteRecord(fields.ToArray());
         }

@@ -213,14 +213,14 @@ namespace DceEngine
 
         /// <summary>
         /// The engine's setup file of the model: the partial factors of the stand-in's checks
-        /// (DceSetup) and the code's values (SUBCODE, one element a value, its components as "v").
+        /// (DceSetup, persistent values of EC2:2023 when set) and the code's values (SUBCODE, one element a value, its components as "v").
         /// </summary>
         public string SetupXml()
         {
             var setup = new XElement("DceSetup", new XAttribute("Code", (string)_root.Attribute("Code") ?? string.Empty));
             var gammaC = SetupValue("EC23_GAMMA_C");
             var gammaS = SetupValue("EC23_GAMMA_S");
-            if (gammaC?.Length > 0 && gammaS?.Length > 0)
+            if (gammaC?.Length > 0 && gammaS?.Length > 0 && gammaC[0] > 0 && gammaS[0] > 0)
             {
                 setup.Add(Parameter("GammaC", gammaC[0]), Parameter("GammaS", gammaS[0]));
             }
