@@ -58,7 +58,7 @@ namespace BimTools.Tests
                 var tool = new ToolHost().Start<SafExchangeApplication>(new SafExchangeApplicationStartUp(MvvmCrossCoreApplication.Instance(), new ApplicationStateExporter<SafExchangeOutputJsonCore>()), inputPath);
                 host.Write(host.ServerRegistrationReadyMsg);
                 host.Write(host.ConTextSwitchShowName);
-                var shown = Poll(() => ToolHost.Read<SafExchangeOutputJsonCore>(outputPath).ApplicationViewState == ApplicationViewState.Started);
+                var shown = Poll(() => ToolHost.Read<SafExchangeOutputJsonCore>(outputPath)?.ApplicationViewState == ApplicationViewState.Started);
                 tool.Provider.Resolve<ISafExchangeExternal>().ConnectResult(payload => new SaveFileEventResult { FileFullPath = saf, IsValid = true }, typeof(SaveFileEventPayload));
                 var export = tool.Screen<SafExportComposedViewModel>().SafFileExportViewModel;
                 export.IsAutoSafOpen = false;
