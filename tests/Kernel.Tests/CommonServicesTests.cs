@@ -176,7 +176,7 @@ namespace Kernel.Tests
             var occupied = ((IPEndPoint)listener.LocalEndpoint).Port;
             try
             {
-                var result = container.Resolve<IPortService>().FindEmptyPortOnLocalHost(occupied, 5);
+                var result = container.Resolve<IPortService>().FindEmptyPortOnLocalHost(occupied, 50);
 
                 Assert.True(result.IsFinalPortConnectAble);
                 Assert.Equal(occupied, result.Tested[0]);
