@@ -93,7 +93,7 @@ namespace DraneNia.AdmToAdm.AdmSignalR.Implementation.Services
     {
       Guard.IsNotNull(payload, nameof(payload));
 
-      // For a load response the current model is synchronized before the receiver handles the
+      // Asked for its model, this side sends its current model before the receiver handles the
       // payload.
       if (payload.MessageType == AdmSignalRMessageType.SynchronizeBothModelFromReceiver)
       {

@@ -5,7 +5,6 @@ using System.Text;
 using GarveNor.CodeContracts;
 using ModelExchanger.AnalysisDataModel;
 using ModelExchanger.AnalysisDataModel.Contracts;
-using ModelExchanger.AnalysisDataModel.Implementation.Repositories;
 using ModelExchanger.AnalysisDataModel.Models;
 using ModelExchanger.Json.Conversion.Contracts;
 using Newtonsoft.Json;
@@ -45,13 +44,11 @@ namespace ModelExchanger.Json.Conversion.Implementation
     {
         private readonly IAnalysisModelService modelService;
         private readonly IAnalysisModelReferenceFixer referenceFixer;
-        private readonly IAnalysisModelRepository repository;
 
-        public JsonImportService(IAnalysisModelService modelService, IAnalysisModelReferenceFixer referenceFixer, IAnalysisModelRepository repository)
+        public JsonImportService(IAnalysisModelService modelService, IAnalysisModelReferenceFixer referenceFixer)
         {
             this.modelService = Guard.IsNotNull(modelService, nameof(modelService));
             this.referenceFixer = Guard.IsNotNull(referenceFixer, nameof(referenceFixer));
-            this.repository = Guard.IsNotNull(repository, nameof(repository));
         }
 
         /// <summary>
@@ -83,7 +80,7 @@ namespace ModelExchanger.Json.Conversion.Implementation
             Guard.IsNotNull(json, nameof(json));
             Guard.IsNotNull(model, nameof(model));
             var items = Read(json);
-            referenceFixer.FixReferences(items, id => repository.GetById(model, id));
+            referenceFixer.FixReferences(items, id => model.FirstOrDefault(item => item.Id == id));
             return items;
         }
 
