@@ -1,5 +1,4 @@
 using ModelExchanger.AnalysisDataModel.Models;
-using DraneNia.AdmToAdm.AdmSignalR.Contracts.AnalysisModelModification;
 using DraneNia.AdmToAdm.AdmSignalR.Contracts.Client;
 using DraneNia.AdmToAdm.AdmSignalR.Contracts.Messages;
 using DraneNia.AdmToAdm.AdmSignalR.Contracts.Services;
@@ -94,9 +93,9 @@ namespace DraneNia.AdmToAdm.AdmSignalR.Implementation.Services
     {
       Guard.IsNotNull(payload, nameof(payload));
 
-      // For a load response the current model is synchronized before the receiver handles the
+      // Asked for its model, this side sends its current model before the receiver handles the
       // payload.
-      if (payload.MessageType == AdmSignalRMessageType.ResponseMessageLoad)
+      if (payload.MessageType == AdmSignalRMessageType.SynchronizeBothModelFromReceiver)
       {
         Modifications.TrySynchronizeModel(AnalysisModel);
       }

@@ -26,15 +26,29 @@ namespace ModelExchanger.Json.Conversion.Implementation
                 JsonSerializer.Create(AdmJsonSerializer.CreateSettings()).Serialize(writer, model.ToList(), typeof(List<IAnalysisObject>));
             }
         }
+
+        public string Export(AnalysisModel model)
+        {
+            Guard.IsNotNull(model, nameof(model));
+            return Export(model.ToList());
+        }
+
+        public string Export(IReadOnlyList<IAnalysisObject> items)
+        {
+            Guard.IsNotNull(items, nameof(items));
+            return JsonConvert.SerializeObject(items.ToList(), typeof(List<IAnalysisObject>), AdmJsonSerializer.CreateSettings());
+        }
     }
 
     public sealed class JsonImportService : IJsonImportService
     {
         private readonly IAnalysisModelService modelService;
+        private readonly IAnalysisModelReferenceFixer referenceFixer;
 
-        public JsonImportService(IAnalysisModelService modelService)
+        public JsonImportService(IAnalysisModelService modelService, IAnalysisModelReferenceFixer referenceFixer)
         {
             this.modelService = Guard.IsNotNull(modelService, nameof(modelService));
+            this.referenceFixer = Guard.IsNotNull(referenceFixer, nameof(referenceFixer));
         }
 
         /// <summary>
@@ -49,6 +63,34 @@ namespace ModelExchanger.Json.Conversion.Implementation
                 items = (List<IAnalysisObject>)JsonSerializer.Create(AdmJsonSerializer.CreateSettings()).Deserialize(reader, typeof(List<IAnalysisObject>));
             }
 
+            return ToModel(items);
+        }
+
+        public AnalysisModel Import(string json)
+        {
+            Guard.IsNotNull(json, nameof(json));
+            return ToModel(Read(json));
+        }
+
+        /// <summary>
+        /// A referenced object that the model lacks stays as it was read.
+        /// </summary>
+        public IReadOnlyCollection<IAnalysisObject> Import(string json, AnalysisModel model)
+        {
+            Guard.IsNotNull(json, nameof(json));
+            Guard.IsNotNull(model, nameof(model));
+            var items = Read(json);
+            referenceFixer.FixReferences(items, id => model.FirstOrDefault(item => item.Id == id));
+            return items;
+        }
+
+        private static List<IAnalysisObject> Read(string json)
+        {
+            return JsonConvert.DeserializeObject<List<IAnalysisObject>>(json, AdmJsonSerializer.CreateSettings()) ?? new List<IAnalysisObject>();
+        }
+
+        private AnalysisModel ToModel(List<IAnalysisObject> items)
+        {
             var model = new AnalysisModel();
             modelService.AddItemsToModel(model, items ?? new List<IAnalysisObject>());
             modelService.ValidateModel(model);
