@@ -8,6 +8,7 @@ using System.Timers;
 using System.Windows;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Commands;
+using DelegateCommand = Microsoft.Practices.Prism.Commands.DelegateCommand;
 using Microsoft.Practices.Prism.Events;
 using Tortetra.Win32.IO;
 using Telerik.Windows.Controls;
