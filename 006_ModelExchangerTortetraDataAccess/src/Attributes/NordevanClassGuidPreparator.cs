@@ -1,4 +1,5 @@
 using DataModelDataAccess.Attributes;
+using ModelExchanger.Tortetra.DataAccess.Contracts;
 using ModelExchanger.Tortetra.DataAccess.Models.Attributes;
 using Tortetra.Conversion.Contracts.Attributes;
 using System;
@@ -11,7 +12,7 @@ namespace ModelExchanger.Tortetra.DataAccess.Implementation.Attributes
 	/// <summary>
 	/// Nordevan class guid preparator.
 	/// </summary>
-	public class NordevanClassGuidPreparator : INordevanClassGuidPreparator
+	public class NordevanClassGuidPreparator : INordevanClassGuidPreparator, INordevanAttributeService
 	{
 		/// <summary>
 		/// Prepares the guids.
@@ -71,5 +72,7 @@ namespace ModelExchanger.Tortetra.DataAccess.Implementation.Attributes
 			res = Guid.Parse(string.IsNullOrEmpty(att.TortetraClassIdJson) == false ? att.TortetraClassIdJson : att.TortetraClassId);
 			return res;
 		}
+
+		Guid INordevanAttributeService.FindNordevanClassGuid(Type typeForJob) => FindNordevanClassGuid(typeForJob);
 	}
 }

@@ -63,7 +63,7 @@ namespace DraneNia.JalvaVex.Conversion.Implementation.IntegrationUtils
 
         var result = excelToCore.ReadExcel(sourceFile);
 
-        if (result.Status != AdmChangeStatus.OK)
+        if (result.Status != AdmChangeStatus.Ok)
         {
             return false;
         }
@@ -92,7 +92,7 @@ namespace DraneNia.JalvaVex.Conversion.Implementation.IntegrationUtils
         modelService.ValidateModel(result.Model);
         var resultSaf = coreToExcel.WriteExcel(result.Model, destinationFile);
 
-        return resultSaf.Status == AdmChangeStatus.OK;
+        return resultSaf.Status == AdmChangeStatus.Ok;
     }
 
     /// <summary>
@@ -197,13 +197,13 @@ namespace DraneNia.JalvaVex.Conversion.Implementation.IntegrationUtils
 
             ExchangeNordevanToCoreResult exchangedResult = exchangeNordevanToAdm.Exchange(new ExchangeNordevanToCoreContext(sourceExcluded));
 
-            if (exchangedResult.Status != AdmChangeStatus.OK)
+            if (exchangedResult.Status != AdmChangeStatus.Ok)
             {
                 return false;
             }
             ExchangeResult resultSaf = coreToExcel.WriteExcel(exchangedResult.Model, destinationFile);
 
-            return resultSaf.Status == AdmChangeStatus.OK;
+            return resultSaf.Status == AdmChangeStatus.Ok;
         }
 
         /// <summary>

@@ -50,7 +50,7 @@ namespace DraneNia.JalvaVex.Conversion.Implementation.ModelExchange {
 
         #region Private
         /// <summary>
-        /// Order matters: the model must be prepared and marked ImportSuccess before
+        /// Order matters: the model must be prepared and marked Ok before
         /// HandleUnsupported, which does nothing for any other status.
         /// </summary>
         private void DoJob(ExchangeCoreToNordevanResult result, ExchangeCoreToNordevanContext context)
@@ -59,7 +59,7 @@ namespace DraneNia.JalvaVex.Conversion.Implementation.ModelExchange {
             // steps only ever see the prepared model.
             result.Model = nordevanImport.Import(context.Model);
             result.Model = nordevanModelService.PrepareModelForImport(result.Model);
-            result.Status = AdmChangeStatus.ImportSuccess;
+            result.Status = AdmChangeStatus.Ok;
             HandleUnsupported(result, context);
 
             // Modifications run last, after the side file is written, so that file reflects the
@@ -77,13 +77,13 @@ namespace DraneNia.JalvaVex.Conversion.Implementation.ModelExchange {
         /// </summary>
         private void HandleError(ExchangeCoreToNordevanResult result, Exception exception) {
             result.Exception = exception;
-            result.Status = AdmChangeStatus.ImportFailed;
+            result.Status = AdmChangeStatus.Failure;
         }
 
         private void HandleUnsupported(ExchangeCoreToNordevanResult result, ExchangeCoreToNordevanContext context) {
             // Without a path the side file is skipped silently, and the import still counts as
             // successful.
-            if (result == null || result.Status != AdmChangeStatus.ImportSuccess || string.IsNullOrWhiteSpace(context?.NotSupportedJsonFileFullPath)) {
+            if (result == null || result.Status != AdmChangeStatus.Ok || string.IsNullOrWhiteSpace(context?.NotSupportedJsonFileFullPath)) {
                 return;
             }
 

@@ -58,7 +58,7 @@ namespace DraneNia.JalvaVex.Conversion.Implementation.ModelExchange {
 
         private void HandleError(ExchangeNordevanToCoreResult result, Exception exception) {
             result.Exception = exception;
-            result.Status = AdmChangeStatus.ExportFailed;
+            result.Status = AdmChangeStatus.Failure;
         }
 
         private void DoJob(ExchangeNordevanToCoreContext context, ExchangeNordevanToCoreResult result) {
@@ -73,7 +73,7 @@ namespace DraneNia.JalvaVex.Conversion.Implementation.ModelExchange {
             // A model that fails validation is still returned in the result, together with an
             // exception whose message and Data["VALIDATION"] entry hold the validation messages.
             if (!hasValidate) {
-                result.Status = AdmChangeStatus.ExportFailed;
+                result.Status = AdmChangeStatus.Failure;
                 var mess = result.Model.GetValidationMessages();
                 result.Exception = new InvalidOperationException(mess);
                 result.Exception.Data["VALIDATION"] = mess;
@@ -81,7 +81,7 @@ namespace DraneNia.JalvaVex.Conversion.Implementation.ModelExchange {
                 return;
             }
 
-            result.Status = AdmChangeStatus.ExportSuccess;
+            result.Status = AdmChangeStatus.Ok;
         }
 
         private void HandleUnsupported(ExchangeNordevanToCoreContext context)

@@ -140,7 +140,7 @@ namespace DraneNia.JalvaVex.Conversion.Implementation.Modification
 
         private void HandleCssChanges(DataModelDataAccess.NordevanModel model)
         {
-            transformationService.TransformCrossSections(model, ModelExchanger.Tortetra.DataAccess.Contracts.Modification.NordevanObjectTransformationWorkflow.ModelImport);
+            transformationService.TransformCrossSections(model, ModelExchanger.Tortetra.DataAccess.Contracts.Modification.NordevanObjectTransformationWorkflow.Import);
         }
     }
 }

@@ -8,8 +8,6 @@ using DraneNia.JalvaVex.Conversion.Contracts.NordevanModelUtils;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ModelExchanger.Tortetra.Conversion.Contracts.Storey;
-using ModelExchanger.Tortetra.DataAccess.Models.Extensions;
 using DraneNia.JalvaVex.Conversion.Contracts.Storey;
 using DraneNia.JalvaVex.Conversion.Implementation.Ioc;
 using INordevanStoreyService = DraneNia.JalvaVex.Conversion.Contracts.Storey.INordevanStoreyService;

@@ -1,5 +1,4 @@
 using GarveNor.CodeContracts;
-using GarveNor.Contracts.CodeContracts;
 using DataModelDataAccess;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.Tortetra.Conversion.Contracts.ModelInfo;

@@ -12,7 +12,7 @@ namespace ModelExchanger.AnalysisDataModel.Models
     /// The analysis model: its objects in the order they were added, and the result of the last validation.
     /// Objects are added, updated and removed through IAnalysisModelService.
     /// </summary>
-    public class AnalysisModel : IEnumerable<IAnalysisObject>
+    public class AnalysisModel : IReadOnlyCollection<IAnalysisObject>
     {
         private readonly List<IAnalysisObject> items = new List<IAnalysisObject>();
 

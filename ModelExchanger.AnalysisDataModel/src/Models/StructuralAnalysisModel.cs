@@ -17,6 +17,8 @@ namespace ModelExchanger.AnalysisDataModel.Models
             this.model = model;
         }
 
+        internal AnalysisModel Model => model;
+
         /// <summary>
         /// The subsoils of the surface supports, each once.
         /// </summary>

@@ -1,5 +1,4 @@
 using System;
-using ILinearInterpolationService = DraneNia.JalvaVex.Conversion.Contracts.Utils.Interpolation.ILinearInterpolationService;
 
 namespace DraneNia.JalvaVex.Conversion.Implementation.Utils.Interpolation;
 

@@ -2,7 +2,6 @@ using DraneNia.JalvaVex.Conversion.Models.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using IProcessService = DraneNia.JalvaVex.Conversion.Contracts.Utils.Processes.IProcessService;
 
 namespace DraneNia.JalvaVex.Conversion.Implementation.Utils.Processes;
 

@@ -1,6 +1,5 @@
 using Microsoft.Win32;
 using System;
-using IWindowsRegistryService = DraneNia.JalvaVex.Conversion.Contracts.Utils.WindowsRegistry.IWindowsRegistryService;
 
 namespace DraneNia.JalvaVex.Conversion.Implementation.Utils.WindowsRegistry
 {

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using ModelExchanger.AnalysisDataModel.Models;
+using DraneNia.JalvaVex.Conversion.Models.ZenneliaMasonry;
+
+namespace DraneNia.JalvaVex.Conversion.Implementation.ZenneliaMasonry
+{
+    /// <summary>
+    /// The contract of <see cref="NonSelectedMembersRemover"/>.
+    /// </summary>
+    public interface INonSelectedMembersRemover
+    {
+        void Remove(AnalysisModel model, IReadOnlyList<Member2DGeometry> newGeometrySelection);
+    }
+}
