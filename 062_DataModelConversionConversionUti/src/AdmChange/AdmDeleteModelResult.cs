@@ -10,9 +10,9 @@ namespace DataModelConversion.ConversionUtils.AdmChange
     public class AdmDeleteModelResult
     {
         /// <summary>
-        /// Starts as NotFinished until the delete process sets the final status.
+        /// Starts as Pending until the delete process sets the final status.
         /// </summary>
-        public AdmChangeStatus Status { get; set; } = AdmChangeStatus.NotFinished;
+        public AdmChangeStatus Status { get; set; } = AdmChangeStatus.Pending;
 
         /// <summary>
         /// Starts empty so elements that could not be deleted can be added directly.

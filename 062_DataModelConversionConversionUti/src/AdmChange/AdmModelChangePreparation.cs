@@ -229,7 +229,7 @@ namespace DataModelConversion.ConversionUtils.AdmChange
         /// <summary>
         /// Gets or sets the Status
         /// </summary>
-        public AdmChangeStatus Status { get; set; } = AdmChangeStatus.NotDone;
+        public AdmChangeStatus Status { get; set; } = AdmChangeStatus.None;
 
         #endregion
     }

@@ -175,7 +175,7 @@ namespace DataModelConversion.ConversionUtils.AdmChange
             updateModel.UpdateModel = treeConversionService.PutElementsInOrder(updateModel.UpdateModel);
             
             // Complete
-            updateModel.Status = AdmChangeStatus.Success;
+            updateModel.Status = AdmChangeStatus.Ok;
 
             return updateModel;
         }

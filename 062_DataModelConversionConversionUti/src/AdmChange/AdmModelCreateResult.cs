@@ -9,7 +9,7 @@ namespace DataModelConversion.ConversionUtils.AdmChange
 	/// </summary>
 	public class AdmModelCreateResult
     {
-        public AdmChangeStatus Status { get; set; } = AdmChangeStatus.NotFinished;
+        public AdmChangeStatus Status { get; set; } = AdmChangeStatus.Pending;
 
         public AdmModelExchangeInformation ExchangeInformation { get; set; } = new AdmModelExchangeInformation();
 

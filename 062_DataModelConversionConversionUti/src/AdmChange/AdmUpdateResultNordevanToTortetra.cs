@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using DataModelConversion.ConversionUtils.Extensions;
+using DataModelDataAccess;
 using ModelExchanger.Tortetra.DataAccess.Models.Model;
 using DraneNia.Kernel.ModelExchangerExtension.Models.Exchange;
 
@@ -13,7 +14,7 @@ namespace DataModelConversion.ConversionUtils.AdmChange
     /// </summary>
     public class AdmUpdateResultNordevanToTortetra
     {
-        public AdmChangeStatus Status { get; set; } = AdmChangeStatus.ExceptionHappened;
+        public AdmChangeStatus Status { get; set; } = AdmChangeStatus.Error;
         public Exception Exception { get; set; }
         /// <summary>
         /// Result parts start as empty instances, so report code does not need a null check unless

@@ -1,8 +1,6 @@
 using System;
 using ModelExchanger.Tortetra.DataAccess.Models.Model;
-using ModelExchanger.Tortetra.DataAccess.Models.Project;
 using DraneNia.Kernel.ModelExchangerExtension.Contracts.Services;
-using DraneNia.Kernel.ModelExchangerExtension.Models.Entities;
 using DraneNia.Kernel.ModelExchangerExtension.Models.Exchange;
 using DraneNia.JalvaVex.Conversion.Contracts.Integration;
 using DraneNia.JalvaVex.Conversion.Integration.Tortetra;
@@ -25,7 +23,7 @@ namespace DataModelConversion.ConversionUtils.AdmChange
                 return false;
             }
             nordevanCoreResult.Info = PrepareInfo(nordevanCoreResult);
-             if (nordevanCoreResult.Status != AdmChangeStatus.ChangeDone)
+             if (nordevanCoreResult.Status != AdmChangeStatus.Ok)
              {
                  return false;
              }
@@ -33,7 +31,7 @@ namespace DataModelConversion.ConversionUtils.AdmChange
              IJalvaVexConversionIntegrationService service = JalvaVexConversionIntegrationService.Instance();
              ICoreToJsonFileService exporter = service.GetCoreToJsonFileService();
             var result = exporter.WriteJson(nordevanCoreResult.Model, admFullPath);
-             if (result.Status != AdmChangeStatus.ChangeDone)
+             if (result.Status != AdmChangeStatus.Ok)
              {
                  nordevanCoreResult.Info.Message = "Error saving ADM json model !";
                  nordevanCoreResult.Info.Message += Environment.NewLine;
@@ -49,7 +47,7 @@ namespace DataModelConversion.ConversionUtils.AdmChange
             // Checks run from the earliest stage onward, so the message reports the first stage
             // that failed.
             AdmModelExportResult tortetraResult = nordevanCoreResult.NordevanExchange as AdmModelExportResult;
-            if (tortetraResult == null || tortetraResult.Status != AdmChangeStatus.ChangeDone)
+            if (tortetraResult == null || tortetraResult.Status != AdmChangeStatus.Ok)
             {
                 info.Message = "Error during conversion Jalvavex -> NORDEVAN C# model !";
                 info.Message += Environment.NewLine;
@@ -59,7 +57,7 @@ namespace DataModelConversion.ConversionUtils.AdmChange
                 info.Message += GetExceptionMsg(exception);
                 return info;
             }   
-            if (nordevanCoreResult.Status != AdmChangeStatus.ChangeDone)
+            if (nordevanCoreResult.Status != AdmChangeStatus.Ok)
             {
                 info.Message = "Error during conversion NORDEVAN C# -> ADM Core C# model !";
                 info.Message += Environment.NewLine;
@@ -84,7 +82,7 @@ namespace DataModelConversion.ConversionUtils.AdmChange
             }
 
              // This is always true here because the earlier status check returned otherwise.
-             if (nordevanCoreResult.Status == AdmChangeStatus.ChangeDone)
+             if (nordevanCoreResult.Status == AdmChangeStatus.Ok)
              {
                  info.Excluded = tortetraResult.Mapping.ExcludedElements();
                  info.ExchangeInformation = tortetraResult.Mapping.ExchangeInformation.GetInformations();

@@ -2,6 +2,7 @@ using System;
 using GarveNor.CodeContracts;
 using DataModelConversion.ConversionUtils.Extensions;
 using ModelExchanger.Tortetra.DataAccess.Models.Interfaces;
+using DataModelDataAccess;
 using ModelExchanger.Tortetra.DataAccess.Models.Model;
 
 namespace DataModelConversion.ConversionUtils.AdmChange

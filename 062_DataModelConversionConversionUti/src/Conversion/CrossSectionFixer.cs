@@ -5,7 +5,6 @@ using System.Text;
 using DataModelConversion.ConversionUtils.Enums;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.Tortetra.DataAccess.Models.Libraries;
-using DraneNia.JalvaVex.Conversion.Models.MdbConversionMapping;
 
 namespace DataModelConversion.ConversionUtils.Conversion
 {

@@ -1,3 +1,4 @@
+using DataModelConversion.ConversionUtils.NordevanData;
 using DataModelConversion.ConversionUtils.Enums;
 
 namespace DataModelConversion.ConversionUtils.Conversion

@@ -1,3 +1,4 @@
+using DataModelConversion.ConversionUtils.NordevanData;
 using System;
 using System.Collections.Generic;
 using DataModelConversion.ConversionUtils.Enums;

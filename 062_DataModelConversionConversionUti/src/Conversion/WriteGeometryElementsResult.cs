@@ -1,3 +1,4 @@
+using DataModelConversion.ConversionUtils.NordevanData;
 namespace DataModelConversion.ConversionUtils.Conversion
 {
 

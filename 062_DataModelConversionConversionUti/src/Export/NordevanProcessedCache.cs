@@ -13,7 +13,6 @@ using ModelExchanger.Tortetra.DataAccess.Models.Subtypes.CrossSectionShape;
 using System.Reflection;
 using ModelExchanger.Tortetra.DataAccess.Models.Infrastructure;
 using GarveNor.Model;
-using DataModelConversion.ConversionUtils.Logs;
 using ModelExchanger.Tortetra.DataAccess.Models.Information;
 using ModelExchanger.Tortetra.DataAccess.Models.Subtypes;
 

@@ -10,7 +10,7 @@ namespace DataModelConversion.ConversionUtils.Extensions
     /// </summary>
     public static class NordevanObjectExtensions
     {
-        public static string GetNordevanTypeName(Type typeForJob)
+        public static string GetNordevanTypeName(this Type typeForJob)
         {
             var extension = JalvaVexConversionIntegrationService.Instance().GetConversionService<INordevanObjectExtensions>();
             return extension.GetNordevanTypeName(typeForJob);
@@ -34,7 +34,7 @@ namespace DataModelConversion.ConversionUtils.Extensions
             // through unchanged.
             if (tName.StartsWith("Nordevan"))
             {
-                tName = tName.Substring(3);
+                tName = tName.Substring("Nordevan".Length);
             }
 
             return tName;

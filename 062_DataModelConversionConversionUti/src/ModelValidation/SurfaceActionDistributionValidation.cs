@@ -1,5 +1,6 @@
 using System;
 using GarveNor.CodeContracts;
+using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.Tortetra.DataAccess.Models.Model;
 
 namespace DataModelConversion.ConversionUtils.ModelValidation
@@ -12,7 +13,7 @@ namespace DataModelConversion.ConversionUtils.ModelValidation
 		public static bool IsImportToTortetraError(NordevanStructuralSurfaceActionDistribution model)
 		{
 			Guard.IsNotNull(model, "Model can not be null !");
-			if (model.LoadPanelsType == LoadPanelsTypeSurfaceActionDistribution.ToOpeningEdges)
+			if (model.LoadPanelsType == LoadPanelsTypeSurfaceActionDistribution.eLoadToOpeningEdges)
 				return true;
 
 			return false;
@@ -31,7 +32,7 @@ namespace DataModelConversion.ConversionUtils.ModelValidation
 			// error.
 			message += $"{nameof(NordevanStructuralSurfaceActionDistribution)}(Load panel) '{model.Name}' can not be imported to nordevan: {Environment.NewLine}";
 
-			if (model.LoadPanelsType == LoadPanelsTypeSurfaceActionDistribution.ToOpeningEdges)
+			if (model.LoadPanelsType == LoadPanelsTypeSurfaceActionDistribution.eLoadToOpeningEdges)
 			{
 				message += $"Panel type 'to opening edges' is invalid.{Environment.NewLine}";
 			}
@@ -45,7 +46,7 @@ namespace DataModelConversion.ConversionUtils.ModelValidation
 			Guard.IsNotNull(model, "Model can not be null !");
 			// Import accepts only tributary area transfer and 'All' selection for nodes, edges and
 			// beams; anything else is a warning, not an error.
-			var valid =  model.LoadTransferMethod == LoadTransferMethodSurfaceActionDistribution.TributaryArea
+			var valid =  model.LoadTransferMethod == LoadTransferMethodSurfaceActionDistribution.eGenerMethodTributaryArea
 			       && IsValidTypeSelectionImport(model.TypeSelectionNodes)
 			       && IsValidTypeSelectionImport(model.TypeSelectionEdges)
 			        && IsValidTypeSelectionImport(model.TypeSelectionBeams);
@@ -75,7 +76,7 @@ namespace DataModelConversion.ConversionUtils.ModelValidation
 				message += $"Selection of entities 'All' is used {Environment.NewLine}";
 			}
 
-			if (model.LoadTransferMethod != LoadTransferMethodSurfaceActionDistribution.TributaryArea)
+			if (model.LoadTransferMethod != LoadTransferMethodSurfaceActionDistribution.eGenerMethodTributaryArea)
 			{
 				message += $"Load transfer method is not supported. Load transfer method imported as 'Tributary area'.{Environment.NewLine}";
 			}
@@ -102,7 +103,7 @@ namespace DataModelConversion.ConversionUtils.ModelValidation
 		public static bool IsExportToNordevanError(NordevanStructuralSurfaceActionDistribution model)
 		{
 			Guard.IsNotNull(model, "Model can not be null !");
-			if (model.LoadPanelsType == LoadPanelsTypeSurfaceActionDistribution.ToOpeningEdges)
+			if (model.LoadPanelsType == LoadPanelsTypeSurfaceActionDistribution.eLoadToOpeningEdges)
 				return true;
 
 			return false;
@@ -119,7 +120,7 @@ namespace DataModelConversion.ConversionUtils.ModelValidation
 
 			message += $"{nameof(NordevanStructuralSurfaceActionDistribution)}(Load panel) '{model.Name}' can not be exported to nordevan: {Environment.NewLine}";
 
-			if (model.LoadPanelsType == LoadPanelsTypeSurfaceActionDistribution.ToOpeningEdges)
+			if (model.LoadPanelsType == LoadPanelsTypeSurfaceActionDistribution.eLoadToOpeningEdges)
 			{
 				message += $"Panel type 'to opening edges' is invalid.{Environment.NewLine}";
 			}
@@ -134,7 +135,7 @@ namespace DataModelConversion.ConversionUtils.ModelValidation
 			Guard.IsNotNull(model, "Model can not be null !");
 			// Export accepts any selection except 'By type', together with tributary area
 			// transfer.
-			var valid =  model.LoadTransferMethod == LoadTransferMethodSurfaceActionDistribution.TributaryArea
+			var valid =  model.LoadTransferMethod == LoadTransferMethodSurfaceActionDistribution.eGenerMethodTributaryArea
 			       && IsValidTypeSelection(model.TypeSelectionNodes)
 			       && IsValidTypeSelection(model.TypeSelectionEdges)
 			        && IsValidTypeSelection(model.TypeSelectionBeams);
@@ -146,7 +147,7 @@ namespace DataModelConversion.ConversionUtils.ModelValidation
 
 		public static bool IsValidTypeSelection(TypeSelectionSurfaceActionDistribution typeSelectionNodes)
 		{
-			if (typeSelectionNodes == TypeSelectionSurfaceActionDistribution.ByType)
+			if (typeSelectionNodes == TypeSelectionSurfaceActionDistribution.eSelectionByType)
 			{
 				return false;
 			}
@@ -169,7 +170,7 @@ namespace DataModelConversion.ConversionUtils.ModelValidation
 			}
 
 			// Other transfer methods are exported as tributary area.
-			if (model.LoadTransferMethod != LoadTransferMethodSurfaceActionDistribution.TributaryArea)
+			if (model.LoadTransferMethod != LoadTransferMethodSurfaceActionDistribution.eGenerMethodTributaryArea)
 			{
 				message += $"Load transfer method is not supported. Load transfer method exported as 'Tributary area'.{Environment.NewLine}";
 			}

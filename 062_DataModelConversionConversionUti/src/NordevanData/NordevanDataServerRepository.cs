@@ -1,6 +1,5 @@
 using GarveNor.CodeContracts;
 using ModelExchanger.AnalysisDataModel.Enums;
-using ModelExchanger.AnalysisDataModel.Models.Loads.Fields;
 using ModelExchanger.Tortetra.DataAccess.Models.Interfaces;
 using DraneNia.JalvaVex.Conversion.Models.NordevanData;
 using System;

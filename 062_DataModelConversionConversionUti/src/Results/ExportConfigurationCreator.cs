@@ -1,7 +1,5 @@
 using DataModelConversion.ConversionUtils.Extensions;
 using DataModelConversion.ConversionUtils.Export;
-using ModelExchanger.Tortetra.DataAccess.Contracts.Mapping;
-using ModelExchanger.Tortetra.DataAccess.Models.Common;
 using ModelExchanger.Tortetra.DataAccess.Models.Model;
 using ModelExchanger.Tortetra.DataAccess.Models.Results;
 using DraneNia.Kernel.ModelExchangerExtension.Models.Export;

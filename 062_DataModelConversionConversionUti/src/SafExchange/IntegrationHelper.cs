@@ -1,3 +1,4 @@
+using DraneNia.Kernel.Common.Contracts.Integration;
 using DraneNia.Kernel.Common.Implementation.Communication;
 using DraneNia.Kernel.Common.Integration.Applications.SafExchange;
 using DraneNia.Kernel.Common.Integration.Integration;

@@ -16,7 +16,6 @@ using DraneNia.Kernel.ModelExchangerExtension.Models.Exchange;
 using DraneNia.JalvaVex.Conversion.Contracts;
 using DraneNia.JalvaVex.Conversion.Contracts.Integration;
 using DraneNia.JalvaVex.Conversion.Contracts.ModelExchange;
-using DraneNia.JalvaVex.Conversion.Contracts.ModelExchangeFiles;
 using DraneNia.JalvaVex.Conversion.Integration.Tortetra;
 using DraneNia.JalvaVex.Conversion.Models;
 using DraneNia.JalvaVex.Conversion.Models.ModelExchange;
@@ -420,7 +419,7 @@ namespace DataModelConversion.ConversionUtils.SafExchange
 			var result = new ExchangeNordevanToCoreResult
 			{
 				NordevanExchange = nordevanResult,
-				Status = AdmChangeStatus.NotDone,
+				Status = AdmChangeStatus.None,
 			};
 			// Returns NotDone without calling the service when the input is missing or not Ok.
 			if (nordevanResult?.Mapping?.Model == null || nordevanResult.Status != AdmChangeStatus.Ok)

@@ -45,5 +45,9 @@ namespace DataModelConversion.ConversionUtils.SafExchange
         /// </summary>
         NotDone,
 
+        ErrorValidationNordevanAdm,
+
+        ErrorValidationAdm,
+
     }
 }

@@ -9,7 +9,6 @@ using DraneNia.Kernel.ModelExchangerExtension.Contracts.Services;
 using DraneNia.Kernel.ModelExchangerExtension.Models.Exchange;
 using DraneNia.JalvaVex.Conversion.Contracts;
 using DraneNia.JalvaVex.Conversion.Contracts.ModelExchange;
-using DraneNia.JalvaVex.Conversion.Contracts.ModelExchangeFiles;
 using DraneNia.JalvaVex.Conversion.Integration.Tortetra;
 using DraneNia.JalvaVex.Conversion.Models;
 using DraneNia.JalvaVex.Conversion.Models.ModelExchange;

@@ -8,7 +8,6 @@ using ModelExchanger.Tortetra.DataAccess.Contracts;
 using ModelExchanger.Tortetra.DataAccess.Models.Attributes;
 using ModelExchanger.Tortetra.DataAccess.Models.Base;
 using ModelExchanger.Tortetra.DataAccess.Models.Interfaces;
-using DraneNia.JalvaVex.Conversion.Contracts.Attributes;
 using DraneNia.JalvaVex.Conversion.Integration.Tortetra;
 
 namespace DataModelConversion.ConversionUtils.Utils
