@@ -12,9 +12,9 @@ namespace DataModelConversion
         //--------------------------------------------------------------------
         public AdmDeleteModelResult DeleteObjectsInNordevanDs(ulong pTortetraDsTarget, NordevanDataServer dataForDelete)
         {
-            // Default result reports NotDone with every input item listed as not deleted.
+            // Default result reports None with every input item listed as not deleted.
             AdmDeleteModelResult result = new AdmDeleteModelResult();
-            result.Status = AdmChangeStatus.NotDone;
+            result.Status = AdmChangeStatus.None;
             result.NotDeletedElements = dataForDelete;
 
             if (dataForDelete == null)
@@ -26,7 +26,7 @@ namespace DataModelConversion
             // An empty set counts as successfully deleted, with no call into the data store.
             if (dataForDelete.IsEmpty())
             {
-                result.Status = AdmChangeStatus.Done;
+                result.Status = AdmChangeStatus.Ok;
                 return result;
             }
 

@@ -39,5 +39,11 @@ namespace DataModelConversion
               this.WriteNoGeneralCss(pDs, pTarget, css);
             }
         }
+
+        unsafe public override bool FixWithSourceElem(IEP_DsHandler* pDs, IEP_DsElement* pTarget, FixWithSourceElemContext source)
+        {
+            // The data server takes the object's properties as they are.
+            return true;
+        }
     }
 }

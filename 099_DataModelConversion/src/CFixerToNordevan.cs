@@ -43,6 +43,13 @@ namespace DataModelConversion
         {
         }
 
+        /// <summary>
+        /// The same fix with the data server and the element in one context; the load fixers convert their angle here.
+        /// </summary>
+        unsafe public virtual void FixWithSourceElem(FixersTortetraContext* context, FixWithSourceElemContext target)
+        {
+        }
+
         unsafe public virtual void FixWithProcessedCache(IEP_DsHandler* pDs, IEP_DsElement* pSource, FixWithSourceElemContext target, NordevanProcessedCache processed)
         {
         }

@@ -11,6 +11,7 @@ using DataModelDataAccess.Subtypes;
 using ModelExchanger.Tortetra.DataAccess.Models.Interfaces;
 using ModelExchanger.Tortetra.DataAccess.Models.Model;
 using DraneNia.JalvaVex.Conversion.Integration.Tortetra;
+using ModelExchanger.AnalysisDataModel.Enums;
 
 namespace DataModelConversion
 {
@@ -156,7 +157,7 @@ namespace DataModelConversion
 	}
 
 	/// A general mapper for repository of fixers between the NordevanObjects and the Tortetra DataModel.
-	public class CFixersToTortetraRepository
+	public partial class CFixersToTortetraRepository
 	{
 		private Dictionary<Type,CFixerToTortetra> m_fixers;
 		private Dictionary<Type,CFixerToTortetra> m_parentFixers;
@@ -360,7 +361,7 @@ namespace DataModelConversion
 
 				// Only line segments of the following curve are reversed; other shapes keep their
 				// node order.
-				if (nextCurve.GeometricalShape != NordevanEnumCurveBase.NORDEVAN_ECURVEBASE_LINE)
+				if (nextCurve.GeometricalShape != CurveGeometricalShape.Line)
 					continue;
 
 				var nextNodeStart = nextCurve.NodeStart;
@@ -390,7 +391,7 @@ namespace DataModelConversion
 			curCurveStart = nordevanCurves.ElementAt(0);
 
 			// Only a first curve that is a line is reversed.
-			if(curCurveStart.GeometricalShape != NordevanEnumCurveBase.NORDEVAN_ECURVEBASE_LINE)
+			if(curCurveStart.GeometricalShape != CurveGeometricalShape.Line)
 				return;
 
 			curCurveNext = nordevanCurves.ElementAt(1);
@@ -510,7 +511,7 @@ namespace DataModelConversion
 	}
 
 	/// Manage handling the bookkeeping around Adm Id's
-	public class CAdmIdHandler
+	public partial class CAdmIdHandler
 	{
 		private CAdmIdHandler()
 		{

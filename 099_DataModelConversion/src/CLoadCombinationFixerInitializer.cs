@@ -14,7 +14,7 @@ namespace DataModelConversion
         public LoadCombinationFixer Initialize(LoadCombinationFixer fixer)
         {
             // A null fixer throws here instead of failing later on the first Add call.
-            Guard.IsNotNull(fixer, "Fixer can not be null");
+            GarveNor.CodeContracts.Guard.IsNotNull(fixer, "Fixer can not be null");
 
             // The EC codes run 4 to 11, one standard per code.
             fixer.AddCombinationStandardEc(4, LoadCaseCombinationStandard.ECEN);

@@ -27,5 +27,11 @@ namespace DataModelConversion
             return data;
         }
         
+
+        unsafe public override bool FixWithSourceElem(IEP_DsHandler* pDs, IEP_DsElement* pTarget, FixWithSourceElemContext source)
+        {
+            // The data server takes the object's properties as they are.
+            return true;
+        }
     }
 }

@@ -42,11 +42,8 @@ namespace DataModelConversion
 		private unsafe CGeoMakerProxy* m_nordevanGeoMakerProxy;
 
 		//----------------------------------------------------------------
-		private CResultsReaderToNordevan m_resultReader;
 		//----------------------------------------------------------------
 		private ReflectionCache m_reflectionCache;
-		private DraneNia.JalvaVex.Conversion.Models.Configuration.ReflectionCache m_reflectionCacheConfiguration;
-		private DraneNia.JalvaVex.Conversion.Contracts.Configuration.INordevanReflectionService m_reflectionService;
 		//----------------------------------------------------------------
 
 		#endregion //Fields

@@ -1,6 +1,5 @@
 using DataModelConversion.ConversionUtils.AdmChange;
 using ModelExchanger.AnalysisDataModel.Enums;
-using ModelExchanger.Tortetra.DataAccess.Helper;
 using ModelExchanger.Tortetra.DataAccess.Models.Interfaces;
 using ModelExchanger.Tortetra.DataAccess.Models.Loads;
 using ModelExchanger.Tortetra.DataAccess.Models.Model;

@@ -1,6 +1,5 @@
 using DataModelConversion.ConversionUtils.AdmChange;
 using ModelExchanger.AnalysisDataModel.Enums;
-using ModelExchanger.AnalysisDataModel.Model.CommonModel;
 using ModelExchanger.Tortetra.DataAccess.Models.Model;
 using System;
 using UnitsNet;
@@ -44,7 +43,7 @@ namespace DataModelConversion
                 else
                 {
                     // Any non-zero Ez is not applied, so the user is warned instead.
-                    source.AddInformation(AdmModelExchangeInformationType.MemberRibConnectionEccentricityWarning);
+                    source.AddInformation(AdmModelExchangeInformationType.NotSupportedEccentricityEzImport);
                 }
             }
 
@@ -55,7 +54,7 @@ namespace DataModelConversion
             {
                 // Continuous, hinge and rigid connection types are reported as errors, while any
                 // other connection type passes silently.
-                source.AddInformation(AdmModelExchangeInformationType.MemberRibConnectionJointError);
+                source.AddInformation(AdmModelExchangeInformationType.Rib_NotSupportedTypeConnection);
             }
 
             return true;

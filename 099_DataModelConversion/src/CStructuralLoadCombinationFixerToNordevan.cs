@@ -8,7 +8,7 @@ namespace DataModelConversion
     /// Fixer for exported load combinations; it changes nothing on the target and only decides
     /// whether a source element is exported.
     /// </summary>
-    public class CStructuralLoadCombinationFixerToNordevan : CFixerToNordevan
+    public partial class CStructuralLoadCombinationFixerToNordevan : CFixerToNordevan
     {
         private LoadCombinationFixer m_fixer;
 

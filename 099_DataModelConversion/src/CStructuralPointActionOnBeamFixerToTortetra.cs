@@ -21,5 +21,11 @@ namespace DataModelConversion
 
             return true;
         }
+
+        unsafe public override bool FixWithSourceElem(IEP_DsHandler* pDs, IEP_DsElement* pTarget, FixWithSourceElemContext source)
+        {
+            // The data server takes the object's properties as they are.
+            return true;
+        }
     }
 }

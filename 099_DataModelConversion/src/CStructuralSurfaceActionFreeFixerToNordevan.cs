@@ -1,3 +1,4 @@
+using DataModelConversion.ConversionUtils.AdmChange;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,7 +14,7 @@ namespace DataModelConversion
     /// Fixer for free surface loads; per curve index it may hold replacement points for arcs, and
     /// those replace the curve's own nodes.
     /// </summary>
-    public class CStructuralSurfaceActionFreeFixerToNordevan : CFixerToNordevan
+    public partial class CStructuralSurfaceActionFreeFixerToNordevan : CFixerToNordevan
     {
         private SurfaceActionFreeHelper m_helper;
         private unsafe CGeomUtils* m_utils;
@@ -148,6 +149,11 @@ namespace DataModelConversion
         private class ChangeDataForArc
         {
             public List<NordevanCoordinate> coordinates = new List<NordevanCoordinate>();
+        }
+
+        unsafe public override void FixWithSourceElem(IEP_DsHandler* pDs, IEP_DsElement* pSource, FixWithSourceElemContext target)
+        {
+            // Nothing to do: the object is made from the element's properties.
         }
     }
 }

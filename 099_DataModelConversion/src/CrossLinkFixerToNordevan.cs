@@ -1,11 +1,8 @@
 using System;
 using DataModelConversion.ConversionUtils;
 using DataModelConversion.ConversionUtils.AdmChange;
-using DataModelConversion.ConversionUtils.Neptune;
 using ModelExchanger.Tortetra.DataAccess.Models.Connections;
 using DraneNia.JalvaVex.Conversion.Contracts;
-using DraneNia.JalvaVex.Conversion.Implementation.Export;
-using DraneNia.JalvaVex.Conversion.Implementation.Fixers;
 using GarveNor.CodeContracts;
 
 namespace DataModelConversion
@@ -23,12 +20,12 @@ namespace DataModelConversion
             // Any null argument throws an ArgumentException through the guard.
             if (pDs == null || pSource == null || target == null)
             {
-                Guard.IsTrue<ArgumentException>(false, "Invalid input !");
+                GarveNor.CodeContracts.Guard.IsTrue<ArgumentException>(false, "Invalid input !");
             }
 
             string message = "Target can not be null";
             // The context must carry a rigid cross link; a missing one throws here.
-            crossLink = Guard.IsNotNull(target.GetItem<NordevanRelConnectsRigidCross>(), message);
+            crossLink = GarveNor.CodeContracts.Guard.IsNotNull(target.GetItem<NordevanRelConnectsRigidCross>(), message);
 
             // Stiff cross: all translations and rotations are stiff; any other type keeps its
             // flags as given.

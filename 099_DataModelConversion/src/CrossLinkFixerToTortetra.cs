@@ -1,10 +1,7 @@
 using DataModelConversion.ConversionUtils;
 using DataModelConversion.ConversionUtils.AdmChange;
-using DataModelConversion.ConversionUtils.Neptune;
 using ModelExchanger.Tortetra.DataAccess.Models.Connections;
 using DraneNia.JalvaVex.Conversion.Contracts;
-using DraneNia.JalvaVex.Conversion.Implementation.Export;
-using DraneNia.JalvaVex.Conversion.Implementation.Fixers;
 using GarveNor.CodeContracts;
 
 namespace DataModelConversion

@@ -87,5 +87,10 @@ namespace DataModelConversion
 		}
 		//---------------------------------------------------------------------------------------
 		#endregion //Methods
-	}
+	
+        unsafe public override void FixWithSourceElem(IEP_DsHandler* pDs, IEP_DsElement* pSource, FixWithSourceElemContext target)
+        {
+            // Nothing to do: the object is made from the element's properties.
+        }
+    }
 }

@@ -1,17 +1,11 @@
 using DraneNia.JalvaVex.Conversion.Contracts;
-using DraneNia.JalvaVex.Conversion.Implementation.Fixers;
 using DataModelConversion.ConversionUtils;
 using DataModelConversion.ConversionUtils.AdmChange;
-using DataModelConversion.ConversionUtils.Neptune;
-using GarveNor.General;
-using LoadProvider;
 using ModelExchanger.AnalysisDataModel;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Subtypes;
-using ModelExchanger.Tortetra.Conversion.Primitives.Enums.NordevanAna;
 using ModelExchanger.Tortetra.DataAccess.Models.Interfaces;
 using ModelExchanger.Tortetra.DataAccess.Models.Loads;
-using ModelExchanger.Tortetra.DataAccess.Models.Primitives;
 using DraneNia.JalvaVex.Conversion.Integration.Tortetra;
 using DraneNia.JalvaVex.Conversion.Contracts.Integration;
 using DraneNia.Kernel.ModelExchangerExtension.Models;
@@ -42,7 +36,7 @@ namespace DataModelConversion
     /// <summary>
     /// Static helper for load angles; the private constructor stops instances.
     /// </summary>
-    public class LoadAngleConverter
+    public partial class LoadAngleConverter
     {
         private LoadAngleConverter() { }
     }

@@ -1,7 +1,6 @@
 using DataModelConversion.ConversionUtils.AdmChange;
 using DataModelConversion.ConversionUtils.Conversion;
 using ModelExchanger.AnalysisDataModel.Enums;
-using ModelExchanger.AnalysisDataModel.Enums.EnumsConversions;
 using ModelExchanger.Tortetra.DataAccess.Models.Interfaces;
 using ModelExchanger.Tortetra.DataAccess.Models.Loads;
 using ModelExchanger.Tortetra.DataAccess.Models.Model;

@@ -1,5 +1,4 @@
 using GarveNor.CodeContracts;
-using ModelExchanger.Tortetra.DataAccess.Models.Geometry;
 
 namespace DataModelConversion
 {
@@ -13,7 +12,7 @@ namespace DataModelConversion
         public GeneralCrossSectionBase(GeneralCrossSectionDataConverter converter)
         {
             // A null converter fails at construction.
-            this.converter = Guard.IsNotNull(converter, "Converter can not be null");
+            this.converter = GarveNor.CodeContracts.Guard.IsNotNull(converter, "Converter can not be null");
         }
     }
 }

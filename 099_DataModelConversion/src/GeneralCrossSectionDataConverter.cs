@@ -1,9 +1,7 @@
 using GarveNor.CodeContracts;
 using DataModelConversion.ConversionUtils.Conversion;
 using ModelExchanger.AnalysisDataModel.Subtypes.CrossSectionShape;
-using ModelExchanger.Tortetra.DataAccess.Models.Geometry;
 using ModelExchanger.Tortetra.DataAccess.Models.Subtypes;
-using DraneNia.Kernel.Common.Contracts.Math;
 using UnitsNet;
 using Point2D = ModelExchanger.AnalysisDataModel.Subtypes.CrossSectionShape.Point2D;
 
@@ -22,8 +20,8 @@ namespace DataModelConversion
         {
             // Both collaborators are required; a null one fails at construction rather than on
             // first use.
-            this.geoNordevanToTortetra = Guard.IsNotNull(geoNordevanToTortetra, "Geometry can not be null !");
-            this.generalConverter = Guard.IsNotNull(generalConverter, "Converter can not be null");
+            this.geoNordevanToTortetra = GarveNor.CodeContracts.Guard.IsNotNull(geoNordevanToTortetra, "Geometry can not be null !");
+            this.generalConverter = GarveNor.CodeContracts.Guard.IsNotNull(generalConverter, "Converter can not be null");
         }
 
         public GeneralCssConverter GetConverterGeneral()

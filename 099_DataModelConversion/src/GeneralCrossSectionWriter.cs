@@ -8,7 +8,7 @@ using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.Tortetra.DataAccess.Models.Libraries;
 namespace DataModelConversion
 {
-    public class GeneralCrossSectionWriter: GeneralCrossSectionBase
+    public partial class GeneralCrossSectionWriter: GeneralCrossSectionBase
     {
         private PolygonClockWiseValidator polygonClockWiseValidator;
         private unsafe CGeomUtils* m_utils;

@@ -27,4 +27,9 @@ internal partial class GeneratedLoadSurfaceFixerToNordevan : CFixerToNordevan
         nordevanSurfaceLoad = target.GetItem<NordevanStructuralGeneratedSurfaceAction>();
         SetLoadCase(pSource, nordevanSurface, nordevanSurfaceLoad);
     }
+
+    public unsafe override void FixWithSourceElem(IEP_DsHandler* pDs, IEP_DsElement* pSource, FixWithSourceElemContext target)
+    {
+        // Nothing to do: the object is made from the element's properties.
+    }
 }

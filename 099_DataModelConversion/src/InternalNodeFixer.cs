@@ -1,3 +1,4 @@
+using DataModelConversion.ConversionUtils.AdmChange;
 using ModelExchanger.Tortetra.DataAccess.Models.Interfaces;
 using ModelExchanger.Tortetra.DataAccess.Models.Model;
 
@@ -12,5 +13,11 @@ namespace DataModelConversion
         unsafe CGeomUtils* m_utils;
 
         public override bool IsNodeDependencyFixer() => true;
+
+        unsafe public override bool FixWithSourceElem(IEP_DsHandler* pDs, IEP_DsElement* pTarget, FixWithSourceElemContext source)
+        {
+            // The data server takes the object's properties as they are.
+            return true;
+        }
     }
 }

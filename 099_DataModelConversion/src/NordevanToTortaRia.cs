@@ -3,7 +3,7 @@ namespace DataModelConversion
     /// <summary>
     /// Holds no state; Update is called on it from the service call helper.
     /// </summary>
-    public class NordevanToTortaRia
+    public partial class NordevanToTortaRia
     {
         public NordevanToTortaRia()
         { }

@@ -3,7 +3,7 @@ namespace DataModelConversion
     /// <summary>
     /// Holds no state and no members other than the constructor.
     /// </summary>
-    public class NordevanToTortetraExchange
+    public partial class NordevanToTortetraExchange
     {
         public NordevanToTortetraExchange()
         { }

@@ -1,5 +1,4 @@
 using DataModelConversion.ConversionUtils.AdmChange;
-using ModelExchanger.Tortetra.DataAccess.Helper;
 using ModelExchanger.Tortetra.DataAccess.Models.Loads;
 
 namespace DataModelConversion

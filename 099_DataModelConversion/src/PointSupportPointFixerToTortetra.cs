@@ -1,3 +1,4 @@
+using DataModelConversion.ConversionUtils.AdmChange;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.Tortetra.DataAccess.Models.Model;
 
@@ -9,5 +10,11 @@ namespace DataModelConversion
         /// This fixer only reports that it depends on nodes.
         /// </summary>
         public override bool IsNodeDependencyFixer() => true;
+
+        unsafe public override bool FixWithSourceElem(IEP_DsHandler* pDs, IEP_DsElement* pTarget, FixWithSourceElemContext source)
+        {
+            // The data server takes the object's properties as they are.
+            return true;
+        }
     }
 }

@@ -1,5 +1,4 @@
 using ModelExchanger.AnalysisDataModel.Enums;
-using ModelExchanger.Tortetra.DataAccess.LibraryProvider.Contracts;
 using ModelExchanger.Tortetra.DataAccess.Models.Interfaces;
 using ModelExchanger.Tortetra.DataAccess.Models.Model;
 
@@ -8,7 +7,7 @@ namespace DataModelConversion
     /// <summary>
     /// Empty class with no members.
     /// </summary>
-    public class ProjectInformationConverter
+    public partial class ProjectInformationConverter
     {
 
     }

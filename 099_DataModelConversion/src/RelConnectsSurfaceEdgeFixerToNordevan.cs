@@ -1,6 +1,5 @@
 using GarveNor.CodeContracts;
 using DataModelConversion.ConversionUtils.AdmChange;
-using ModelExchanger.AnalysisDataModel.Model.SEModel;
 using ModelExchanger.Tortetra.DataAccess.Models.Model;
 using System;
 using UnitsNet;
@@ -24,7 +23,7 @@ namespace DataModelConversion
             if (pDs == null || pSource == null || target == null)
             {
                 // This guard always fails, so any null argument throws an ArgumentException.
-                Guard.IsTrue<ArgumentException>(false, "Invalid input !");
+                GarveNor.CodeContracts.Guard.IsTrue<ArgumentException>(false, "Invalid input !");
             }
 
             const string message = "Target can not be null";

@@ -1,5 +1,4 @@
 using DataModelConversion.ConversionUtils.AdmChange;
-using ModelExchanger.AnalysisDataModel.Model.SEModel;
 using ModelExchanger.Tortetra.DataAccess.Models.Model;
 using UnitsNet;
 

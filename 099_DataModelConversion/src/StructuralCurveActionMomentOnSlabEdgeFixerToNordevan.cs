@@ -27,11 +27,11 @@ namespace DataModelConversion
             if (pDs == null || pSource == null || target == null)
             { 
                 // This guard always fails, so any null argument throws an ArgumentException.
-                Guard.IsTrue<ArgumentException>(false, "Invalid input !");
+                GarveNor.CodeContracts.Guard.IsTrue<ArgumentException>(false, "Invalid input !");
             }
 
             string message = "Target can not be null";
-            nordevanCurveActionMomentOnSlabEdge = Guard.IsNotNull(target.GetItem<NordevanStructuralCurveActionMomentOnSlabEdge>(),
+            nordevanCurveActionMomentOnSlabEdge = GarveNor.CodeContracts.Guard.IsNotNull(target.GetItem<NordevanStructuralCurveActionMomentOnSlabEdge>(),
                                                             message);
 
             // This uses the same helper as the curve-load export, so both keep the same edge

@@ -27,12 +27,12 @@ namespace DataModelConversion
             if (pDs == null || pSource == null || target == null)
             {
                 // This guard always fails, so any null argument throws an ArgumentException.
-                Guard.IsTrue<ArgumentException>(false, "Invalid input !");
+                GarveNor.CodeContracts.Guard.IsTrue<ArgumentException>(false, "Invalid input !");
             }
 
             const string message = "Target can not be null";
             nordevanCurveActionOnSlabEdge =
-                Guard.IsNotNull(target.GetItem<NordevanStructuralCurveActionOnSlabEdge>(),
+                GarveNor.CodeContracts.Guard.IsNotNull(target.GetItem<NordevanStructuralCurveActionOnSlabEdge>(),
                                 message);
 
             // This shifts the edge index in the same way as the moment variant.

@@ -22,7 +22,7 @@ namespace DataModelConversion
             if (pDs == null || pSource == null || target == null)
             {
                 // This guard always fails, so any null argument throws an ArgumentException.
-                Guard.IsTrue<ArgumentException>(false, "Invalid input !");
+                GarveNor.CodeContracts.Guard.IsTrue<ArgumentException>(false, "Invalid input !");
             }
 
             const string message = "Target can not be null";

@@ -16,12 +16,12 @@ namespace DataModelConversion
             {
                 // Guard with a false condition throws ArgumentException, so any null input stops
                 // here.
-                Guard.IsTrue<ArgumentException>(false, "Invalid input !");
+                GarveNor.CodeContracts.Guard.IsTrue<ArgumentException>(false, "Invalid input !");
             }
             string message = "Target can not be null";
             // Throws when the context has no surface connection, so the validity check below never
             // sees null.
-            nordevanStructuralSurfaceConnection = Guard.IsNotNull<ModelExchanger.Tortetra.DataAccess.Models.Model.NordevanStructuralSurfaceConnection>(target.GetItem<ModelExchanger.Tortetra.DataAccess.Models.Model.NordevanStructuralSurfaceConnection>(), message);
+            nordevanStructuralSurfaceConnection = GarveNor.CodeContracts.Guard.IsNotNull<ModelExchanger.Tortetra.DataAccess.Models.Model.NordevanStructuralSurfaceConnection>(target.GetItem<ModelExchanger.Tortetra.DataAccess.Models.Model.NordevanStructuralSurfaceConnection>(), message);
             if (!StructuralSurfaceConnectionHelper.IsValidForExport(nordevanStructuralSurfaceConnection))
             {
                 target.AddInformationMsg(AdmModelExchangeInformationType.Warning, StructuralSurfaceConnectionHelper.MessageForExportToNordevan(nordevanStructuralSurfaceConnection));

@@ -18,14 +18,14 @@ namespace DataModelConversion
             string message;
             if (pDs == null || pSource == null || target == null)
             {
-                Guard.IsTrue<ArgumentException>(false, "Invalid input !");
+                GarveNor.CodeContracts.Guard.IsTrue<ArgumentException>(false, "Invalid input !");
             }
-            nordevanElem = Guard.IsNotNull<ModelExchanger.Tortetra.DataAccess.Models.Model.NordevanStructuralSurfaceActionDistribution>(target.GetItem<ModelExchanger.Tortetra.DataAccess.Models.Model.NordevanStructuralSurfaceActionDistribution>(), "Target can not be null");
+            nordevanElem = GarveNor.CodeContracts.Guard.IsNotNull<ModelExchanger.Tortetra.DataAccess.Models.Model.NordevanStructuralSurfaceActionDistribution>(target.GetItem<ModelExchanger.Tortetra.DataAccess.Models.Model.NordevanStructuralSurfaceActionDistribution>(), "Target can not be null");
             // The message is built before the check so it is ready to use as the exception text.
             message = SurfaceActionDistributionValidation.ErrorMessageForExportToNordevan(nordevanElem);
             // Throws InvalidOperationException on an export error, so the warning check below runs
             // only for exportable elements.
-            Guard.IsTrue<InvalidOperationException>(!SurfaceActionDistributionValidation.IsExportToNordevanError(nordevanElem), message);
+            GarveNor.CodeContracts.Guard.IsTrue<InvalidOperationException>(!SurfaceActionDistributionValidation.IsExportToNordevanError(nordevanElem), message);
             if (SurfaceActionDistributionValidation.IsExportToNordevanWarning(nordevanElem))
             {
                 target.AddInformationMsg(AdmModelExchangeInformationType.Warning, SurfaceActionDistributionValidation.MessageForExportToNordevan(nordevanElem));

@@ -58,5 +58,9 @@ namespace DataModelConversion.ConversionUtils.AdmChange
         /// Not supported information in the Model Info in Adm model import
         /// </summary>
         NotSupportedModelInfoImport,
+        CrossLinkNotSupported,
+        EdgeConnectionWarning,
+        Warning,
+        SurfaceActionRotationAngleWarning,
     }
 }

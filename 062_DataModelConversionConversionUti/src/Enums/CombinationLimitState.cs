@@ -24,5 +24,9 @@ namespace DataModelConversion.ConversionUtils.Enums
         /// SLS Linear
         /// </summary>
         SlsLinear = 3,
+        ULSUnf = 4,
+        ULSPrm = 5,
+        ULSAcc = 6,
+        SLS = 7,
     }
 }

@@ -36,5 +36,15 @@ namespace DataModelConversion.ConversionUtils.Enums
         /// Profiles defined as section pairs
         /// </summary>
         SectionPairs,
+
+        /// <summary>
+        /// Catalogues of the main program's profile library, by their library id.
+        /// </summary>
+        cClimaxLGuid,
+        cEurocodeCoreCatalogGuid,
+        cfibersec_lguid,
+        csweden_lguid,
+        ctubes_lguid,
+        cBamnameSectionLibrary,
     }
 }
