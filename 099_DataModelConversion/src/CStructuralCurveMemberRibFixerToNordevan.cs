@@ -17,9 +17,9 @@ namespace DataModelConversion
          public override bool IsValidType(ModelExchanger.Tortetra.DataAccess.Models.Interfaces.INordevanObject newElem)
          {
              var rib = newElem as ModelExchanger.Tortetra.DataAccess.Models.Model.NordevanStructuralCurveMemberRib;
-             // Accepts only rib objects whose member type is MRib; other types or a rib with
+             // Accepts only rib objects whose member type is Rib; other types or a rib with
              // another member type are rejected.
-             return rib != null && rib.Type == Member1DType.MRib;
+             return rib != null && rib.Type == Member1DType.Rib;
          }
          //---------------------------------------------------------
     }

@@ -103,12 +103,12 @@ namespace DataModelConversion
                 try
                 {
                     var item = m_mapper.Read(element, nordevanType);
+                    exportContext.Fixers.FixWithSourceElem(m_pDS, element.Pointer, new FixWithSourceElemContext(null, exchangeInformation, item));
                     if (!exportContext.Fixers.IsValidType(item))
                     {
                         continue;
                     }
 
-                    exportContext.Fixers.FixWithSourceElem(m_pDS, element.Pointer, new FixWithSourceElemContext(null, exchangeInformation, item));
                     exportContext.NordevanProcessingCache.AddElem4Type(nordevanType, item);
                     foreach (var property in materialProperties)
                     {
@@ -448,5 +448,46 @@ namespace DataModelConversion
         }
 
         public static unsafe bool ReleaseAdmIdConnections(IUnknown* dataServer) => ReleaseAdmIdConnections((ulong)dataServer);
+    }
+}
+
+namespace DataModelConversion
+{
+    public partial class ModelExchangerServiceCallHelper
+    {
+        public static unsafe AdmUpdateResultNordevanToTortetra AdmUpdate(AdmModelExchangeContex exchangeContext, NordevanModel source, ulong dataServer)
+        {
+            return AdmUpdate(exchangeContext, source, (void*)dataServer);
+        }
+
+        /// <summary>
+        /// Updates the target data server with the model of the source one (no results, with the loads).
+        /// </summary>
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public static bool UpdateWithRoundTrip(ulong dataServerSource, ulong dataServerTarget)
+        {
+            var exportConfiguration = new ExportConfigurationTortetraToNordevan { ExportLoadObjects = true };
+            exportConfiguration.PrepareNoResultsExport();
+            var export = new TortetraToNordevanExchange().Exchange(exportConfiguration, dataServerSource, 0L);
+            if (export.Status != AdmChangeStatus.Ok)
+            {
+                return false;
+            }
+
+            return AdmUpdate(ModelExchangerUtils.PrepareExchangeContext(), export.Mapping.Model, dataServerTarget).Status == AdmChangeStatus.Ok;
+        }
+    }
+
+    /// <summary>
+    /// The exchange context and error texts of the main program's model exchange.
+    /// </summary>
+    public static class ModelExchangerUtils
+    {
+        public static AdmModelExchangeContex PrepareExchangeContext()
+        {
+            return new AdmModelExchangeContex(null) { Data = new AdmModelExchangeContextData() };
+        }
+
+        public static string GetTortetraErrorMsg(Exception ex, string direction) => ConversionUtils.SafExchange.ModelExchangerUtilsManaged.GetTortetraErrorMsg(ex, direction);
     }
 }

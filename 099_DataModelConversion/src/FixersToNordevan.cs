@@ -1,4 +1,6 @@
 using DataModelConversion.ConversionUtils.AdmChange;
+using ModelExchanger.AnalysisDataModel.Enums;
+using ModelExchanger.Tortetra.DataAccess.Models.Model;
 
 namespace DataModelConversion
 {
@@ -7,9 +9,16 @@ namespace DataModelConversion
     /// </summary>
     public class CStructuralCurveMemberBaseFixerToNordevan : CFixerToNordevan
     {
+        /// <summary>
+        /// A member read from the data server's rib class is a rib.
+        /// </summary>
         unsafe public override void FixWithSourceElem(IEP_DsHandler* pDs, IEP_DsElement* pSource, FixWithSourceElemContext target)
         {
-            // Nothing to do: the member is made from the element's properties.
+            var rib = target.GetItem<NordevanStructuralCurveMemberRib>();
+            if (rib != null)
+            {
+                rib.Type = Member1DType.Rib;
+            }
         }
     }
 }

@@ -9,7 +9,7 @@ namespace DataModelConversion
     /// Static entry points that forward calls to readers and the update service; the private
     /// constructor blocks instantiation.
     /// </summary>
-    public class ModelExchangerServiceCallHelper
+    public partial class ModelExchangerServiceCallHelper
     {
         private ModelExchangerServiceCallHelper()
         { }

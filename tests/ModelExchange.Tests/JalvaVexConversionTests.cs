@@ -21,39 +21,45 @@ namespace ModelExchange.Tests
         [Fact]
         public void Model_with_storeys_exchanged_to_the_analysis_model_and_back_gets_storeys_in_order_with_their_heights()
         {
-            var service = JalvaVexConversionIntegrationService.Instance();
-            var nordevan = new NordevanModelBuilder().CreateModel(addModelInfo: true);
-            nordevan.Add(NordevanStructuralStoreyBuilder.Setup().WithHeight(Length.Zero).Build());
+            MainProgramThread.Run(() =>
+            {
+                var service = JalvaVexConversionIntegrationService.Instance();
+                var nordevan = new NordevanModelBuilder().CreateModel(addModelInfo: true);
+                nordevan.Add(NordevanStructuralStoreyBuilder.Setup().WithHeight(Length.Zero).Build());
 
-            var adm = service.GetConversionService<IExchangeNordevanToAdm>().Exchange(new ExchangeNordevanToCoreContext(nordevan));
-            Assert.True(adm.Status == AdmChangeStatus.Ok, adm.Exception?.Message);
+                var adm = service.GetConversionService<IExchangeNordevanToAdm>().Exchange(new ExchangeNordevanToCoreContext(nordevan));
+                Assert.True(adm.Status == AdmChangeStatus.Ok, adm.Exception?.Message);
 
-            var back = service.GetConversionService<IExchangeAdmToNordevan>().Exchange(new ExchangeCoreToNordevanContext(adm.Model));
-            Assert.True(back.Status == AdmChangeStatus.Ok, back.Exception?.ToString());
-            var storeys = back.Model.AllObjects.OfType<NordevanStructuralStorey>().ToList();
-            Assert.Equal(new[] { 0.0, 3.0, 6.0 }, storeys.Select(x => x.HeightLevel.Meters));
-            Assert.Equal(new[] { 3.0, 3.0 }, storeys.Take(2).Select(x => x.GetHeight().Meters));
+                var back = service.GetConversionService<IExchangeAdmToNordevan>().Exchange(new ExchangeCoreToNordevanContext(adm.Model));
+                Assert.True(back.Status == AdmChangeStatus.Ok, back.Exception?.ToString());
+                var storeys = back.Model.AllObjects.OfType<NordevanStructuralStorey>().ToList();
+                Assert.Equal(new[] { 0.0, 3.0, 6.0 }, storeys.Select(x => x.HeightLevel.Meters));
+                Assert.Equal(new[] { 3.0, 3.0 }, storeys.Take(2).Select(x => x.GetHeight().Meters));
+            });
         }
 
         [Fact]
         public void Update_of_a_stored_model_lists_the_changed_member_for_update_the_missing_one_for_delete_and_the_new_one_for_create()
         {
-            var nordevan = new NordevanModelBuilder().CreateModel();
-            var beams = nordevan.AllObjects.OfType<NordevanStructuralCurveMember>().Where(x => x.GetType() == typeof(NordevanStructuralCurveMember)).ToList();
-            var classGuid = NordevanPropertyUtils.FindNordevanClassGuid(typeof(NordevanStructuralCurveMember));
-            var stored = new NordevanDataServer();
-            stored.AddItem(new NordevanDataServerItem(classGuid, beams[0].Id, 7, beams[0].Name) { SpecificData = new NordevanDataServerItemSpecificDataBeam() });
-            var deleted = new NordevanDataServerItem(classGuid, Guid.NewGuid(), 8, "deleted beam") { SpecificData = new NordevanDataServerItemSpecificDataBeam() };
-            stored.AddItem(deleted);
+            MainProgramThread.Run(() =>
+            {
+                var nordevan = new NordevanModelBuilder().CreateModel();
+                var beams = nordevan.AllObjects.OfType<NordevanStructuralCurveMember>().Where(x => x.GetType() == typeof(NordevanStructuralCurveMember)).ToList();
+                var classGuid = NordevanPropertyUtils.FindNordevanClassGuid(typeof(NordevanStructuralCurveMember));
+                var stored = new NordevanDataServer();
+                stored.AddItem(new NordevanDataServerItem(classGuid, beams[0].Id, 7, beams[0].Name) { SpecificData = new NordevanDataServerItemSpecificDataBeam() });
+                var deleted = new NordevanDataServerItem(classGuid, Guid.NewGuid(), 8, "deleted beam") { SpecificData = new NordevanDataServerItemSpecificDataBeam() };
+                stored.AddItem(deleted);
 
-            var treeMaker = JalvaVexConversionIntegrationService.Instance().GetConversionService<INordevanModelService>();
-            var change = new AdmModelChangePreparator(new AdmChangeBase(treeMaker)).PrepareUpdateModel(stored, nordevan);
+                var treeMaker = JalvaVexConversionIntegrationService.Instance().GetConversionService<INordevanModelService>();
+                var change = new AdmModelChangePreparator(new AdmChangeBase(treeMaker)).PrepareUpdateModel(stored, nordevan);
 
-            Assert.Equal(AdmChangeStatus.Ok, change.Status);
-            var updated = Assert.Single(change.UpdateModel.AllObjects.OfType<NordevanStructuralCurveMember>());
-            Assert.Equal((beams[0].Id, 7), (updated.Id, updated.NordevanId));
-            Assert.Equal(new[] { 8 }, change.DeleteModel.GetAllItems().Select(x => x.DsId));
-            Assert.Equal(beams.Skip(1).Select(x => x.Id), change.CreateModel.AllObjects.OfType<NordevanStructuralCurveMember>().Where(x => x.GetType() == typeof(NordevanStructuralCurveMember)).Select(x => x.Id));
+                Assert.Equal(AdmChangeStatus.Ok, change.Status);
+                var updated = Assert.Single(change.UpdateModel.AllObjects.OfType<NordevanStructuralCurveMember>());
+                Assert.Equal((beams[0].Id, 7), (updated.Id, updated.NordevanId));
+                Assert.Equal(new[] { 8 }, change.DeleteModel.GetAllItems().Select(x => x.DsId));
+                Assert.Equal(beams.Skip(1).Select(x => x.Id), change.CreateModel.AllObjects.OfType<NordevanStructuralCurveMember>().Where(x => x.GetType() == typeof(NordevanStructuralCurveMember)).Select(x => x.Id));
+            });
         }
     }
 }

@@ -55,13 +55,13 @@ namespace AdmToAdm
             response = TortetraMemoryCache.Instance.Resolve<ExchangeCacheCore>().ReadJson(managedFilePath);
             // A failed read stops the method before the model exchanger service is created, so
             // nothing is applied to the project.
-            if (response.Status != AdmChangeStatus.OK)
+            if (response.Status != AdmChangeStatus.Ok)
             {
                 return false;
             }
             MES = new ModelExchangerService.ModelExchangerService();
             result = MES.UpdateWithCoreModel(dataServer, response.Model);
-            if (result.Status != AdmChangeStatus.OK)
+            if (result.Status != AdmChangeStatus.Ok)
             {
                 return false;
             }
@@ -77,13 +77,13 @@ namespace AdmToAdm
             string managedFilePath = null;
             managedFilePath = new string(filePath);
             response = TortetraMemoryCache.Instance.Resolve<ExchangeCacheCore>().ReadJson(managedFilePath);
-            if (response.Status != AdmChangeStatus.OK)
+            if (response.Status != AdmChangeStatus.Ok)
             {
                 return false;
             }
             MES = new ModelExchangerService.ModelExchangerService();
             result = MES.ImportCoreModel(dataServer, response.Model);
-            if (result.Status != AdmChangeStatus.OK)
+            if (result.Status != AdmChangeStatus.Ok)
             {
                 return false;
             }

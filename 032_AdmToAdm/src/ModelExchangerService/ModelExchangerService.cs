@@ -1,11 +1,9 @@
 namespace ModelExchangerService
 {
-    using GarveNor.LargeString;
     using DataModelConversion;
     using DataModelConversion.ConversionUtils.AdmChange;
     using DataModelConversion.ConversionUtils.Export;
     using DataModelConversion.ConversionUtils.Extensions;
-    using DataModelConversion.ConversionUtils.ModelValidate;
     using DataModelConversion.ConversionUtils.SafExchange;
     using DataModelConversion.ConversionUtils.NordevanData;
     using DataModelDataAccess;
@@ -65,7 +63,7 @@ namespace ModelExchangerService
             var tortetra2sen = new TortetraToNordevanExchange();
             tortetraToNordevan = tortetra2sen.Exchange(exportConfiguration, dataServer, 0L);
 
-            if (!ShowError(tortetraToNordevan.Exception, "TORTETRA -> NORDEVAN", tortetraToNordevan.Status == AdmChangeStatus.Success))
+            if (!ShowError(tortetraToNordevan.Exception, "TORTETRA -> NORDEVAN", tortetraToNordevan.Status == AdmChangeStatus.Ok))
                 return null;
 
             return tortetraToNordevan.Mapping;
@@ -78,7 +76,7 @@ namespace ModelExchangerService
             // later call until another method resets it.
             m_showDialog = bShowDialog;
             var nordevanModel = ReadSafFileInternal((ulong)dataServer, fileName);
-            if (nordevanModel == null || nordevanModel.Status != AdmChangeStatus.Success)
+            if (nordevanModel == null || nordevanModel.Status != AdmChangeStatus.Ok)
             {
                 ShowDialog("ReadSafFileInternal Failed");
                 return false;
@@ -89,7 +87,7 @@ namespace ModelExchangerService
             // Surface edge connection information is shown before the update so it reflects the
             // model as read from the file.
             update = ModelExchangerServiceCallHelper.AdmUpdate(this.PrepareExchangeContext(), nordevanModel.Model, dataServer);
-            if (!ShowError(update.Exception, "NORDEVAN model UPDATE", update.Status == AdmChangeStatus.Success))
+            if (!ShowError(update.Exception, "NORDEVAN model UPDATE", update.Status == AdmChangeStatus.Ok))
             {
                 ShowDialog("AdmUpdate Failed");
                 return false;
@@ -130,7 +128,7 @@ namespace ModelExchangerService
             var tortetra2sen = new TortetraToNordevanExchange();
             tortetraToNordevanExport = tortetra2sen.Exchange(exportConfiguration, dataServer, 0L);
 
-            if (tortetraToNordevanExport.Status != AdmChangeStatus.Success)
+            if (tortetraToNordevanExport.Status != AdmChangeStatus.Ok)
                 return false;
 
             var jsonService = this.Integrator().GetNordevanModelJsonService();
@@ -138,7 +136,7 @@ namespace ModelExchangerService
             JsonWriteResults writeResult = jsonService.WriteWithFlatConverter
                 (destinationPath, tortetraToNordevanExport.Mapping.Model.CorrectModel(ignoreColor));
 
-            if (writeResult.Status != JsonWriteStatus.Success)
+            if (writeResult.Status != JsonWriteStatus.Ok)
                 return false;
 
             return true;
@@ -156,7 +154,7 @@ namespace ModelExchangerService
             var tortetra2sen = new TortetraToNordevanExchange();
             AdmModelExportResult admToNordevanExport = tortetra2sen.Exchange(exportConfiguration, dataServer, 0L);
 
-            if (admToNordevanExport.Status != AdmChangeStatus.Success)
+            if (admToNordevanExport.Status != AdmChangeStatus.Ok)
                 return false;
 
             NordevanToTortetraExchange nordevan2scia = new NordevanToTortetraExchange();
@@ -174,7 +172,7 @@ namespace ModelExchangerService
 
             var admToTortetraImport = nordevan2scia.Exchange(context, nordevanModel, dataServer);
 
-            if (admToTortetraImport.Status != AdmChangeStatus.Success)
+            if (admToTortetraImport.Status != AdmChangeStatus.Ok)
                 return false;
 
             return true;
@@ -210,7 +208,7 @@ namespace ModelExchangerService
             ExchangeNordevanToCoreResult coreRes = null;
             m_showDialog = false;
             coreRes = new ExchangeNordevanToCoreResult();
-            coreRes.Status = AdmChangeStatus.Failed;
+            coreRes.Status = AdmChangeStatus.Failure;
             var nordevanContext = this.PrepareExchangeContext();
             if (nordevanContext == null)
             {
@@ -246,12 +244,12 @@ namespace ModelExchangerService
             // A null exchange result is reported as a conversion error with no exception attached.
             if (tortetraToNordevan == null)
             {
-                coreRes.Status = AdmChangeStatus.ConversionError;
+                coreRes.Status = AdmChangeStatus.Error;
                 SetCoreResultErrorMessage(coreRes, null, "TORTETRA -> NORDEVAN");
                 return coreRes;
             }
 
-            if (!ShowError(tortetraToNordevan.Exception, "TORTETRA -> NORDEVAN", tortetraToNordevan.Status == AdmChangeStatus.Success))
+            if (!ShowError(tortetraToNordevan.Exception, "TORTETRA -> NORDEVAN", tortetraToNordevan.Status == AdmChangeStatus.Ok))
             {
                 coreRes.Status = tortetraToNordevan.Status;
                 coreRes.Exception = tortetraToNordevan.Exception;
@@ -270,7 +268,7 @@ namespace ModelExchangerService
         {
             var res = new AdmUpdateResultNordevanToTortetra();
             // The result starts as a conversion error so every early return reports failure.
-            res.Status = AdmChangeStatus.ConversionError;
+            res.Status = AdmChangeStatus.Error;
             m_showDialog = false;
             var nordevanModel = this.GetNordevanModelFromCore(dataServer, model);
             if (nordevanModel == null)
@@ -279,7 +277,7 @@ namespace ModelExchangerService
                 return res;
             }
 
-            if (nordevanModel.Status != AdmChangeStatus.Success)
+            if (nordevanModel.Status != AdmChangeStatus.Ok)
             {
                 res.Exception = nordevanModel.Exception;
                 ShowDialog("GetNordevanModelFromCore Failed");
@@ -288,7 +286,7 @@ namespace ModelExchangerService
 
             res = ModelExchangerServiceCallHelper.AdmUpdate(this.PrepareExchangeContext(), nordevanModel.Model, dataServer);
 
-            if (!ShowError(res.Exception, "NORDEVAN model UPDATE", res.Status == AdmChangeStatus.Success))
+            if (!ShowError(res.Exception, "NORDEVAN model UPDATE", res.Status == AdmChangeStatus.Ok))
             {
                 ShowDialog("AdmUpdate Failed");
                 return res;
@@ -300,7 +298,7 @@ namespace ModelExchangerService
         public AdmImportResultNordevanToTortetra ImportCoreModel(ulong dataServer, AnalysisModel model)
         {
             var res = new AdmImportResultNordevanToTortetra();
-            res.Status = AdmChangeStatus.ConversionError;
+            res.Status = AdmChangeStatus.Error;
             m_showDialog = false;
             var nordevanModel = this.GetNordevanModelFromCore(dataServer, model);
             if (nordevanModel == null)
@@ -309,7 +307,7 @@ namespace ModelExchangerService
                 return res;
             }
 
-            if (nordevanModel.Status != AdmChangeStatus.Success)
+            if (nordevanModel.Status != AdmChangeStatus.Ok)
             {
                 res.Exception = nordevanModel.Exception;
                 ShowDialog("GetNordevanModelFromCore Failed");
@@ -337,17 +335,17 @@ namespace ModelExchangerService
         {
             AdmImportResultNordevanToTortetra importRes = null;
             importRes = new AdmImportResultNordevanToTortetra();
-            importRes.Status = AdmChangeStatus.Failed;
+            importRes.Status = AdmChangeStatus.Failure;
             // A missing model, a failed conversion or a null data server yields a Failed result
             // without starting the exchange.
-            if (nordevanModel == null || nordevanModel.Status != AdmChangeStatus.Success || dataServer == null)
+            if (nordevanModel == null || nordevanModel.Status != AdmChangeStatus.Ok || dataServer == null)
                 return importRes;
 
             NordevanToTortetraExchange nordevan2scia = new NordevanToTortetraExchange();
 
             importRes = nordevan2scia.Exchange(this.PrepareExchangeContext(), nordevanModel.Model, dataServer);
 
-            if (!ShowError(importRes.Exception, "NORDEVAN -> TORTETRA", importRes.Status == AdmChangeStatus.Success))
+            if (!ShowError(importRes.Exception, "NORDEVAN -> TORTETRA", importRes.Status == AdmChangeStatus.Ok))
                 return importRes;
 
             return importRes;
@@ -469,7 +467,7 @@ namespace ModelExchangerService
                 return new ExchangeCoreToNordevanResult();
             }
 
-            if (!this.ShowError(coreModel.Exception, "EXCEL -> CORE", coreModel.Status == AdmChangeStatus.Success))
+            if (!this.ShowError(coreModel.Exception, "EXCEL -> CORE", coreModel.Status == AdmChangeStatus.Ok))
                 return new ExchangeCoreToNordevanResult();
 
             if (coreModel.Model == null)
@@ -541,7 +539,7 @@ namespace ModelExchangerService
             }
 
             AdmImportResultNordevanToTortetra importResult = ImportNordevanModelInternal(exChangeRes, dataServer);
-            if (importResult == null || importResult.Status != AdmChangeStatus.Success)
+            if (importResult == null || importResult.Status != AdmChangeStatus.Ok)
                 return false;
 
             if (showExchangeInformations)

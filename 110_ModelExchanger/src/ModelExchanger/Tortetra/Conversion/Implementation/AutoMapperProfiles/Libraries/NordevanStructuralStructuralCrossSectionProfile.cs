@@ -62,10 +62,12 @@ namespace ModelExchanger.Tortetra.Conversion.Implementation.AutoMapperProfiles.L
                 .ConstructUsing(ConstructCrossSection)
                 .AddDestinationItemToDictionary();
 
-            // Parametric sections keep Shape and Parameters. The after-map converter then adds
+            // Each kind of section gives the exchange model's CrossSectionType, by which it is built again on the way
+            // back. Parametric sections keep Shape and Parameters. The after-map converter then adds
             // general-section data to the result, so it runs only after the member mapping is
             // done.
             CreateMap<StructuralParametricCrossSection, NordevanStructuralCrossSection>()
+                .ForMember(dest => dest.CrossSectionType, opt => opt.MapFrom(source => ModelExchanger.AnalysisDataModel.Enums.CrossSectionType.PARAMETRIC))
                 .ForMember(dest => dest.FormCode, opt => opt.Ignore())
                 .ForMember(dest => dest.DescriptionId, opt => opt.Ignore())
                 .ForMember(dest => dest.Profile, opt => opt.Ignore())
@@ -75,6 +77,7 @@ namespace ModelExchanger.Tortetra.Conversion.Implementation.AutoMapperProfiles.L
                 .ReverseMap();
 
             CreateMap<StructuralCompoundCrossSection, NordevanStructuralCrossSection>()
+                .ForMember(dest => dest.CrossSectionType, opt => opt.MapFrom(source => ModelExchanger.AnalysisDataModel.Enums.CrossSectionType.COMPOUND))
                 .ForMember(dest => dest.FormCode, opt => opt.Ignore())
                 .ForMember(dest => dest.DescriptionId, opt => opt.Ignore())
                 .ForMember(dest => dest.Definition, opt => opt.Ignore())
@@ -85,6 +88,7 @@ namespace ModelExchanger.Tortetra.Conversion.Implementation.AutoMapperProfiles.L
             // format. On the way back it is parsed into DescriptionId, and DescriptionId.DEFAULT
             // is used when the text cannot be converted.
             CreateMap<StructuralManufacturedCrossSection, NordevanStructuralCrossSection>()
+                .ForMember(dest => dest.CrossSectionType, opt => opt.MapFrom(source => ModelExchanger.AnalysisDataModel.Enums.CrossSectionType.MANUFACTURED))
                 .ForMember(dest => dest.Shape, opt => opt.Ignore())
                 .ForMember(dest => dest.Parameters, opt => opt.Ignore())
                 .ForMember(dest => dest.DescriptionId, opt => opt.MapFrom(x => x.DescriptionId.ToString()))
@@ -94,6 +98,7 @@ namespace ModelExchanger.Tortetra.Conversion.Implementation.AutoMapperProfiles.L
                 .ForMember(dest => dest.DescriptionId, opt => opt.MapFrom(source => idConverter.Convert(source.DescriptionId, DescriptionId.DEFAULT)));
 
             CreateMap<StructuralCombinationCrossSection, NordevanStructuralCrossSection>()
+                .ForMember(dest => dest.CrossSectionType, opt => opt.MapFrom(source => ModelExchanger.AnalysisDataModel.Enums.CrossSectionType.COMBINATION))
                 .ForMember(dest => dest.Shape, opt => opt.Ignore())
                 .ForMember(dest => dest.DescriptionId, opt => opt.MapFrom(x => x.DescriptionId.ToString()))
                 .ForMember(dest => dest.Definition, opt => opt.Ignore())
@@ -102,6 +107,7 @@ namespace ModelExchanger.Tortetra.Conversion.Implementation.AutoMapperProfiles.L
                 .ForMember(dest => dest.DescriptionId, opt => opt.MapFrom(source => idConverter.Convert(source.DescriptionId, DescriptionId.DEFAULT)));
 
             CreateMap<StructuralGeneralCrossSection, NordevanStructuralCrossSection>()
+                .ForMember(dest => dest.CrossSectionType, opt => opt.MapFrom(source => ModelExchanger.AnalysisDataModel.Enums.CrossSectionType.GENERAL))
                 .ForMember(dest => dest.FormCode, opt => opt.Ignore())
                 .ForMember(dest => dest.DescriptionId, opt => opt.Ignore())
                 .ForMember(dest => dest.Shape, opt => opt.Ignore())
