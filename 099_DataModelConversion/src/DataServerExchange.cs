@@ -224,7 +224,8 @@ namespace DataModelConversion
                 var mapper = new NordevanDsElementMapper(server, changeBase.GetDependecyTree());
                 result.CreateResult = DataServerWriter.Create(mapper, result.ChangeData.CreateModel, changeBase.GetDependecyTree());
                 result.UpdateResult = DataServerWriter.Update(mapper, result.ChangeData.UpdateModel, changeBase.GetDependecyTree());
-                delete.DeleteObjectsInNordevanDs((ulong)dataServer, result.ChangeData.FinalDeleteModel);
+                // The updated cross-sections stay while members use them; the final delete takes those no longer used.
+                delete.DeleteObjectsInNordevanDs((ulong)dataServer, result.ChangeData.FinalDeleteModel.GetAllItems().Where(item => !NordevanDsElementMapper.IsReferenced(server, server.Find(item.DsType, item.DsId))).ToList());
                 result.Status = result.CreateResult.Status == AdmChangeStatus.Ok && result.UpdateResult.Status == AdmChangeStatus.Ok ? AdmChangeStatus.Ok : AdmChangeStatus.Error;
             }
             catch (Exception exception)
@@ -278,8 +279,7 @@ namespace DataModelConversion
                     var source = new FixWithSourceElemContext(model, information, item);
                     var context = new FixersTortetraContext { DataServer = pDs };
                     CFixersToTortetraRepository.FixSourceWithContext(fixer, &context, source);
-                    DsElement element = isUpdate ? mapper.Server.Find(item.NordevanId) : null;
-                    element = mapper.Write(item, element != null && element.ClassId == NordevanDsElementMapper.ClassId(type) ? element : null);
+                    var element = mapper.Write(item);
                     if (fixer != null)
                     {
                         var done = isUpdate ? fixer.FixWithSourceElemUpdate(pDs, element.Pointer, source) : fixer.FixWithSourceElem(pDs, element.Pointer, source);

@@ -28,6 +28,7 @@ namespace DataModelConversion
         private readonly ReflectionCache reflectionCache = new ReflectionCache();
         private readonly Dictionary<INordevanObject, DsElement> elements = new Dictionary<INordevanObject, DsElement>(ReferenceComparer.Instance);
         private readonly Dictionary<DsElement, INordevanObject> objects = new Dictionary<DsElement, INordevanObject>();
+        private readonly HashSet<INordevanObject> written = new HashSet<INordevanObject>(ReferenceComparer.Instance);
 
         /// <param name="nordevanTypes">The Nordevan types an element may be read as, the first of its class wins.</param>
         public NordevanDsElementMapper(DsServer server, IEnumerable<Type> nordevanTypes)
@@ -43,8 +44,8 @@ namespace DataModelConversion
         public static Guid ClassId(Type nordevanType) => NordevanPropertyUtils.FindNordevanClassGuid(nordevanType);
 
         /// <summary>
-        /// The element of an object: the one it was written to, else the element of its class with its id, else a new
-        /// element.
+        /// The element of an object: the one it was written to, else the element of its class with its NordevanId, else
+        /// the one with its id, else a new element.
         /// </summary>
         public DsElement ElementFor(INordevanObject item, out bool isNew)
         {
@@ -55,7 +56,8 @@ namespace DataModelConversion
             }
 
             var classId = ClassId(item.GetType());
-            element = item.Id == Guid.Empty ? null : server.OfClass(classId).FirstOrDefault(candidate => candidate.AdmId == item.Id);
+            element = server.OfClass(classId).FirstOrDefault(candidate => candidate.Id == item.NordevanId)
+                      ?? (item.Id == Guid.Empty ? null : server.OfClass(classId).FirstOrDefault(candidate => candidate.AdmId == item.Id));
             if (element == null)
             {
                 element = server.Add(classId, item.Name);
@@ -67,8 +69,8 @@ namespace DataModelConversion
         }
 
         /// <summary>
-        /// Writes the object's properties to its element; a referenced object that has no element yet gets one with
-        /// its properties.
+        /// Writes the object's properties to its element; a referenced object that this mapper has not written yet is
+        /// written with it (the nodes of an updated member...).
         /// </summary>
         public DsElement Write(INordevanObject item, DsElement element = null)
         {
@@ -81,6 +83,7 @@ namespace DataModelConversion
                 element = ElementFor(item, out _);
             }
 
+            written.Add(item);
             element.Name = item.Name;
             element.AdmId = item.Id;
             item.NordevanId = element.Id;
@@ -148,6 +151,27 @@ namespace DataModelConversion
             return property == null || element == null ? null : FromDs(element.GetProperty(Key(property)), 0);
         }
 
+        /// <summary>
+        /// Whether another element of the data server refers to the element.
+        /// </summary>
+        public static bool IsReferenced(DsServer server, DsElement element)
+        {
+            return server.Elements.Any(other => other != element && other.PropertyKeys.Any(key => Refers(other.GetProperty(key), element, 0)));
+        }
+
+        private static bool Refers(object value, DsElement element, int depth)
+        {
+            switch (value)
+            {
+                case DsElement reference:
+                    return reference == element;
+                case DsPart part when depth <= MaxDepth:
+                    return (part.Items ?? part.Fields.Values.ToArray()).Any(item => Refers(item, element, depth + 1));
+                default:
+                    return false;
+            }
+        }
+
         private void Connect(INordevanObject item, DsElement element)
         {
             elements[item] = element;
@@ -181,8 +205,8 @@ namespace DataModelConversion
 
             if (value is INordevanObject reference)
             {
-                var element = ElementFor(reference, out var isNew);
-                return isNew ? Write(reference, element) : element;
+                var element = ElementFor(reference, out _);
+                return written.Contains(reference) ? element : Write(reference, element);
             }
 
             if (value is Array array)

@@ -7,6 +7,9 @@ using DraneNia.JalvaVex.Conversion.Integration.Tortetra;
 using DraneNia.JalvaVex.Conversion.Models.ModelExchange;
 using DraneNia.Kernel.ModelExchangerExtension.Models.Exchange;
 using ModelExchanger.AnalysisDataModel;
+using ModelExchanger.AnalysisDataModel.Loads;
+using ModelExchanger.AnalysisDataModel.Services;
+using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.Tortetra.DataAccess.DataBuilders;
 using ModelExchanger.Tortetra.DataAccess.Models.Model;
 using Xunit;
@@ -42,6 +45,37 @@ namespace ModelExchange.Tests
                     var back = service.ImportCoreModel((ulong)empty.Unknown, exported.Model);
                     Assert.True(back.Status == AdmChangeStatus.Ok, back.Exception?.ToString());
                     Assert.Equal(server.Elements.GroupBy(x => x.ClassId).ToDictionary(x => x.Key, x => x.Count()), empty.Elements.GroupBy(x => x.ClassId).ToDictionary(x => x.Key, x => x.Count()));
+                }
+            });
+        }
+
+        [Fact]
+        public unsafe void Update_of_the_data_server_with_a_changed_analysis_model_moves_a_node_deletes_a_combination_and_keeps_the_other_elements()
+        {
+            MainProgramThread.Run(() =>
+            {
+                var nordevan = new NordevanModelBuilder().CreateModel(addModelInfo: true);
+                var adm = JalvaVexConversionIntegrationService.Instance().GetConversionService<IExchangeNordevanToAdm>().Exchange(new ExchangeNordevanToCoreContext(nordevan)).Model;
+                var service = new ModelExchangerService.ModelExchangerService();
+                using (var server = new DsServer())
+                {
+                    Assert.Equal(AdmChangeStatus.Ok, service.ImportCoreModel((ulong)server.Unknown, adm).Status);
+                    var before = server.Elements.ToList();
+                    var changed = service.ExportCoreModel((ulong)server.Unknown, null).Model;
+                    var node = changed.OfType<StructuralPointConnection>().First();
+                    node.X += UnitsNet.Length.FromMeters(1);
+                    var combination = changed.OfType<StructuralLoadCombination>().First();
+                    new AnalysisModelService().RemoveItemFromModel(changed, combination);
+
+                    var update = service.UpdateWithCoreModel((ulong)server.Unknown, changed);
+
+                    Assert.True(update.Status == AdmChangeStatus.Ok, update.Exception?.ToString());
+                    var exported = service.ExportCoreModel((ulong)server.Unknown, null);
+                    Assert.True(exported.Status == AdmChangeStatus.Ok, exported.Info?.Message + exported.Exception);
+                    var after = exported.Model;
+                    Assert.Equal(node.X, after.OfType<StructuralPointConnection>().Single(x => x.Name == node.Name).X);
+                    Assert.DoesNotContain(combination.Name, after.OfType<StructuralLoadCombination>().Select(x => x.Name));
+                    Assert.Equal(before.Where(x => x.Name != combination.Name).Select(x => x.Id), server.Elements.Select(x => x.Id));
                 }
             });
         }

@@ -89,6 +89,12 @@ namespace ModelExchanger.Tortetra.DataAccess.Implementation.ModelInfo
                    IgnoredObject.StructuralLoadCombination,
                    new[] { typeof(StructuralLoadCombination) },
                    new[] { typeof(NordevanStructuralLoadCombination) });
+            // Point masses (group Actions) have no class on either side; the kind is registered so that a model
+            // that ignores them, or their group, gets an empty set for it.
+            AddOne(IgnoredGroups.Actions,
+                   IgnoredObject.PointMasses,
+                   Array.Empty<Type>(),
+                   Array.Empty<Type>());
 
 
             // One kind can map to several generic closings on the exchange side and to a different
