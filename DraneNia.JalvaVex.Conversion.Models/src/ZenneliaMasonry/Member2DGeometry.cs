@@ -4,12 +4,13 @@ using Infrastructure.Geometry;
 namespace DraneNia.JalvaVex.Conversion.Models.ZenneliaMasonry
 {
     /// <summary>
-    /// The role of a 2D member in a masonry link export.
+    /// The role of a 2D member in a masonry link export: the link is made for one wall, the selected one, with the
+    /// slabs, roofs and diagonals around it.
     /// </summary>
     public enum Member2DType
     {
         Selected,
-        Wall,
+        Wall = Selected,
         Slab,
         Roof,
         Diagonal,
