@@ -604,7 +604,7 @@ namespace SolverM
                                         visco_name_e_size(visco_param, ref name, out variables[3]);
                                         size = SolverMc.FemPnLin.NumberStateValue(M.GetType().Name.ToString().ToUpper(), name, variables, 1);
                                     }
-                                    else if (M.tension_stiffening.type != VelkaData.Material.e_tension_stiffening_type.No)
+                                    else if (M.tension_stiffening.type != VelkaData.TensionStiffening.type_stiffness_tension.WITHOUT_TENSION_STIFFENING)
                                     {
                                         num = 2;
                                         size = SolverMc.FemPnLin.NumberStateValue(M.GetType().Name.ToString().ToUpper() + "_MEMBER", name, variables, 1);

@@ -12,7 +12,7 @@ namespace SolverM
             /// Linearity defaults to NonLinear when the input omits it, and only_linear_elastic
             /// defaults to false; LinearType combines the two into the final linear type.
             /// </summary>
-            public Material_isotropic_plastic_geotechnics_modified_hardening_soil(material_isotropic_plastic_geotechnics_modified_hardening_soil rim, int i, VelkaData.MaterialViscoParameters mvp) : base(rim, i, mvp, LinearType(rim.linearity_typeSpecified ? ConvertMaterialLinearType(rim.linearity_type) : e_linear_type.NonLinear, rim.only_linear_elasticSpecified ? rim.only_linear_elastic : false))
+            public Material_isotropic_plastic_geotechnics_modified_hardening_soil(material_isotropic_plastic_geotechnics_modified_hardening_soil rim, int i, VelkaData.MaterialViscoParameters mvp) : base(rim, i, mvp, LinearType(rim.linearity_typeSpecified ? ConvertMaterialLinearType(rim.linearity_type) : e_linear_type.Nonlinear, rim.only_linear_elasticSpecified ? rim.only_linear_elastic : false))
             {
                 // An unspecified nonlinear_behavior leaves behavior at whatever the base
                 // constructor set.
@@ -82,7 +82,7 @@ namespace SolverM
                 double? shear_modulus_initial_reference, double? shear_strain_treshold)
                 : base(material_id, material_ix, elasticity_modulus, shear_modulus, poisson_ratio, thermal_expansion_coefficient, specific_weight, temperature)
             {
-                linear_type = linear ? e_linear_type.Linear : e_linear_type.NonLinear;
+                linear_type = linear ? e_linear_type.Linear : e_linear_type.Nonlinear;
                 // Only codes 0 (Elastic) and 1 (Plastic) are mapped. Any other code leaves
                 // behavior unchanged, with no error.
                 switch (nonlinear_behavior)

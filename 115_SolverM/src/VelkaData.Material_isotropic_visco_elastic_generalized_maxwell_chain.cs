@@ -19,7 +19,7 @@ namespace SolverM
             /// <summary>
             /// vd is dereferenced in the base call, so a null vd throws before the body runs.
             /// </summary>
-            public Material_isotropic_visco_elastic_generalized_maxwell_chain(material_isotropic_visco_elastic_generalized_maxwell_chain rim, int i, VelkaData vd) : base(rim, i, vd.materials.materialViscoParameters, LinearType(rim.linearity_typeSpecified ? ConvertMaterialLinearType(rim.linearity_type) : e_linear_type.NonLinear, rim.only_linear_elasticSpecified ? rim.only_linear_elastic : false))
+            public Material_isotropic_visco_elastic_generalized_maxwell_chain(material_isotropic_visco_elastic_generalized_maxwell_chain rim, int i, VelkaData vd) : base(rim, i, vd.materials.materialViscoParameters, LinearType(rim.linearity_typeSpecified ? ConvertMaterialLinearType(rim.linearity_type) : e_linear_type.Nonlinear, rim.only_linear_elasticSpecified ? rim.only_linear_elastic : false))
             {
                 E = rim.elasticity_modulus;
                 G = rim.shear_modulus;
@@ -79,7 +79,7 @@ namespace SolverM
             {
                 this.fittingFunction = fittingFunction;
                 this.e_modulus_one = e_modulus_one;
-                linear_type = linear ? e_linear_type.Linear : e_linear_type.NonLinear;
+                linear_type = linear ? e_linear_type.Linear : e_linear_type.Nonlinear;
             }
 
             /// <summary>

@@ -1915,11 +1915,35 @@ public static partial class XML
     }
     public partial class material_base
     {
+        public uint id { get; set; }
+        public material_linearity_type linearity_type { get; set; }
+        public bool linearity_typeSpecified { get; set; }
+        public bool only_linear_elastic { get; set; }
+        public bool only_linear_elasticSpecified { get; set; }
+        public bool xfem_discontinuity { get; set; }
+        public bool xfem_discontinuitySpecified { get; set; }
+        public double density { get; set; }
+        public bool densitySpecified { get; set; }
+        public double heat_capacity { get; set; }
+        public bool heat_capacitySpecified { get; set; }
+        public double moisture_capacity { get; set; }
+        public bool moisture_capacitySpecified { get; set; }
+        public double diffusion_coefficient { get; set; }
+        public bool diffusion_coefficientSpecified { get; set; }
+        public double[] thermal_conductivity { get; set; }
+        public double[] permeability_coefficient { get; set; }
     }
-    public partial class material_developer
+    public partial class material_developer : material_base
     {
     }
-    public partial class material_gas
+    public enum material_drainage_type
+    {
+        DRAINED,
+        UNDRAINED_A,
+        UNDRAINED_B,
+        UNDRAINED_C
+    }
+    public partial class material_gas : material_base
     {
     }
     public partial class material_initial_strain_base
@@ -1934,75 +1958,43 @@ public static partial class XML
     public partial class material_initial_strain_base_surface
     {
     }
-    public partial class material_isotropic_anisotropic_damage_concrete : material_base
+    public partial class material_isotropic_anisotropic_damage_concrete : material_isotropic_base
     {
-        public double elasticity_modulus { get; set; }
-        public double shear_modulus { get; set; }
-        public double poisson_ratio { get; set; }
-        public double specific_weight { get; set; }
-        public double thermal_expansion_coefficient { get; set; }
-        public diagram_xy diagram_stress_strain { get; set; }
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
-        public double reference_element_size { get; set; }
-    }
-    public partial class material_isotropic_damage_faria : material_base
-    {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public diagram_xy diagram_stress_strain { get; set; }
         public double reference_element_size { get; set; }
-        public double elasticity_modulus { get; set; }
-        public double shear_modulus { get; set; }
-        public double poisson_ratio { get; set; }
-        public double specific_weight { get; set; }
-        public double thermal_expansion_coefficient { get; set; }
     }
-    public partial class material_isotropic_damage_mazars : material_base
+    public partial class material_isotropic_base : material_base
     {
         public double elasticity_modulus { get; set; }
         public double shear_modulus { get; set; }
         public double poisson_ratio { get; set; }
         public double specific_weight { get; set; }
         public double thermal_expansion_coefficient { get; set; }
+    }
+    public partial class material_isotropic_damage_faria : material_isotropic_base
+    {
         public diagram_xy diagram_stress_strain { get; set; }
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public double reference_element_size { get; set; }
     }
-    public partial class material_isotropic_linear_elastic : material_base
+    public partial class material_isotropic_damage_mazars : material_isotropic_base
     {
-        public double elasticity_modulus { get; set; }
-        public double shear_modulus { get; set; }
-        public double poisson_ratio { get; set; }
-        public double specific_weight { get; set; }
-        public double thermal_expansion_coefficient { get; set; }
-    }
-    public partial class material_isotropic_linear_elastic_stiffness_matrix
-    {
-        public double specific_weight { get; set; }
-        public double thermal_expansion_coefficient { get; set; }
-    }
-    public partial class material_isotropic_nonlinear_elastic_drucker_prager : material_base
-    {
-        public double elasticity_modulus { get; set; }
-        public double shear_modulus { get; set; }
-        public double poisson_ratio { get; set; }
-        public double specific_weight { get; set; }
-        public double thermal_expansion_coefficient { get; set; }
         public diagram_xy diagram_stress_strain { get; set; }
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
+        public double reference_element_size { get; set; }
     }
-    public partial class material_isotropic_nonlinear_elastic_geotechnics_soil
+    public partial class material_isotropic_linear_elastic : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
+    }
+    public partial class material_isotropic_linear_elastic_stiffness_matrix : material_base
+    {
+        public double specific_weight { get; set; }
+        public double thermal_expansion_coefficient { get; set; }
+    }
+    public partial class material_isotropic_nonlinear_elastic_drucker_prager : material_isotropic_base
+    {
+        public diagram_xy diagram_stress_strain { get; set; }
+    }
+    public partial class material_isotropic_nonlinear_elastic_geotechnics_soil : material_isotropic_base
+    {
         public double cohesion { get; set; }
         public double friction_angle { get; set; }
         public double e_oedometric_reference { get; set; }
@@ -2014,103 +2006,56 @@ public static partial class XML
         public double? shear_modus_initial_reference { get; set; }
         public double? shear_strainthreshold { get; set; }
     }
-    public partial class material_isotropic_nonlinear_elastic_masonry_surface
+    public partial class material_isotropic_nonlinear_elastic_masonry_surface : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public double hardening_modulus { get; set; }
         public double ultimate_tensile_strength_x { get; set; }
         public double ultimate_tensile_strength_y { get; set; }
     }
-    public partial class material_isotropic_nonlinear_elastic_mises : material_base
+    public partial class material_isotropic_nonlinear_elastic_mises : material_isotropic_base
     {
-        public double elasticity_modulus { get; set; }
-        public double shear_modulus { get; set; }
-        public double poisson_ratio { get; set; }
-        public double specific_weight { get; set; }
-        public double thermal_expansion_coefficient { get; set; }
         public diagram_xy diagram_stress_strain { get; set; }
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
     }
-    public partial class material_isotropic_nonlinear_elastic_mohr_coulomb : material_base
+    public partial class material_isotropic_nonlinear_elastic_mohr_coulomb : material_isotropic_base
     {
-        public double elasticity_modulus { get; set; }
-        public double shear_modulus { get; set; }
-        public double poisson_ratio { get; set; }
-        public double specific_weight { get; set; }
-        public double thermal_expansion_coefficient { get; set; }
         public diagram_xy diagram_stress_strain { get; set; }
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
     }
-    public partial class material_isotropic_nonlinear_elastic_tresca : material_base
+    public partial class material_isotropic_nonlinear_elastic_tresca : material_isotropic_base
     {
-        public double elasticity_modulus { get; set; }
-        public double shear_modulus { get; set; }
-        public double poisson_ratio { get; set; }
-        public double specific_weight { get; set; }
-        public double thermal_expansion_coefficient { get; set; }
         public diagram_xy diagram_stress_strain { get; set; }
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
     }
-    public partial class material_isotropic_nonlinear_elastic_without_wall_tension_surface : material_base
+    public partial class material_isotropic_nonlinear_elastic_without_wall_tension_surface : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
-        public double elasticity_modulus { get; set; }
-        public double shear_modulus { get; set; }
-        public double poisson_ratio { get; set; }
-        public double specific_weight { get; set; }
-        public double thermal_expansion_coefficient { get; set; }
     }
-    public partial class material_isotropic_plastic_drucker_prager : material_base
+    public partial class material_isotropic_plastic_drucker_prager : material_isotropic_base
     {
-        public double elasticity_modulus { get; set; }
-        public double shear_modulus { get; set; }
-        public double poisson_ratio { get; set; }
-        public double specific_weight { get; set; }
-        public double thermal_expansion_coefficient { get; set; }
         public diagram_xy diagram_stress_strain { get; set; }
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
     }
-    public partial class material_isotropic_plastic_geotechnics_cam_clay
+    public partial class material_isotropic_plastic_geotechnics_cam_clay : material_isotropic_base
     {
-        public double id { get; set; }
         public double unit_void_ratio { get; set; }
         public double kappa { get; set; }
         public bool reference_pressureSpecified { get; set; }
         public double reference_pressure { get; set; }
-        public double poisson_ratio { get; set; }
         public bool temperatureSpecified { get; set; }
         public double temperature { get; set; }
         public double lambda { get; set; }
         public double csl_inclination { get; set; }
         public double ocr { get; set; }
         public bool saturated_specific_weightSpecified { get; set; }
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
         public bool drainage_typeSpecified { get; set; }
         public bool structural_strength_coefficientSpecified { get; set; }
         public double structural_strength_coefficient { get; set; }
         public double pop { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
+        public material_drainage_type drainage_type { get; set; }
+        public double saturated_specific_weight { get; set; }
     }
-    public partial class material_isotropic_plastic_geotechnics_hoek_brown
+    public partial class material_isotropic_plastic_geotechnics_hoek_brown : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
         public double ultimate_compressive_strength_intact_rock { get; set; }
         public double strength_m_b_parameter { get; set; }
@@ -2121,12 +2066,10 @@ public static partial class XML
         public double dilatancy_a_g_parameter { get; set; }
         public bool structural_strength_coefficientSpecified { get; set; }
         public double structural_strength_coefficient { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
     }
-    public partial class material_isotropic_plastic_geotechnics_jointed_rock
+    public partial class material_isotropic_plastic_geotechnics_jointed_rock : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
         public bool temperatureSpecified { get; set; }
         public bool structural_strength_coefficientSpecified { get; set; }
@@ -2174,12 +2117,13 @@ public static partial class XML
         public bool tension_cut_off_3 { get; set; }
         public bool tension_cut_off_strength_3Specified { get; set; }
         public double tension_cut_off_strength_3 { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
+        public material_mass_yield_criteria mass_yield_criteria { get; set; }
+        public material_planes_yield_criteria planes_yield_criteria { get; set; }
+        public double temperature { get; set; }
     }
-    public partial class material_isotropic_plastic_geotechnics_modified_hardening_soil
+    public partial class material_isotropic_plastic_geotechnics_modified_hardening_soil : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
         public double cohesion { get; set; }
         public double friction_angle { get; set; }
@@ -2205,143 +2149,90 @@ public static partial class XML
         public bool shear_strain_thresholdSpecified { get; set; }
         public double? shear_modulus_initial_reference { get; set; }
         public double? shear_strain_threshold { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
     }
-    public partial class material_isotropic_plastic_geotechnics_mohr_coulomb_abbo_sloan
+    public partial class material_isotropic_plastic_geotechnics_mohr_coulomb_abbo_sloan : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
         public bool structural_strength_coefficientSpecified { get; set; }
         public double structural_strength_coefficient { get; set; }
         public double cohesion { get; set; }
         public double friction_angle { get; set; }
         public double dilatancy_angle { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
     }
     public partial class material_isotropic_plastic_geotechnics_mohr_coulomb_classic : material_isotropic_plastic_geotechnics_mohr_coulomb_abbo_sloan
     {
     }
-    public partial class material_isotropic_plastic_member
+    public partial class material_isotropic_plastic_member : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public diagram_xy_base diagram_stress_strain { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
         public bool damageSpecified { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
     }
-    public partial class material_isotropic_plastic_membrane_drucker_prager
+    public partial class material_isotropic_plastic_membrane_drucker_prager : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public diagram_xy_base diagram_stress_strain { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
     }
-    public partial class material_isotropic_plastic_membrane_mises
+    public partial class material_isotropic_plastic_membrane_mises : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public diagram_xy_base diagram_stress_strain { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
     }
-    public partial class material_isotropic_plastic_membrane_mohr_coulomb
+    public partial class material_isotropic_plastic_membrane_mohr_coulomb : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public diagram_xy_base diagram_stress_strain { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
     }
-    public partial class material_isotropic_plastic_membrane_tresca
+    public partial class material_isotropic_plastic_membrane_tresca : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public diagram_xy_base diagram_stress_strain { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
     }
-    public partial class material_isotropic_plastic_mises : material_base
+    public partial class material_isotropic_plastic_mises : material_isotropic_base
     {
-        public double elasticity_modulus { get; set; }
-        public double shear_modulus { get; set; }
-        public double poisson_ratio { get; set; }
-        public double specific_weight { get; set; }
-        public double thermal_expansion_coefficient { get; set; }
-        public diagram_xy diagram_stress_strain { get; set; }
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
-        public bool nonlinear_behaviorSpecified { get; set; }
-    }
-    public partial class material_isotropic_plastic_mohr_coulomb : material_base
-    {
-        public double elasticity_modulus { get; set; }
-        public double shear_modulus { get; set; }
-        public double poisson_ratio { get; set; }
-        public double specific_weight { get; set; }
-        public double thermal_expansion_coefficient { get; set; }
-        public diagram_xy diagram_stress_strain { get; set; }
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
-        public bool nonlinear_behaviorSpecified { get; set; }
-    }
-    public partial class material_isotropic_plastic_tresca : material_base
-    {
-        public double elasticity_modulus { get; set; }
-        public double shear_modulus { get; set; }
-        public double poisson_ratio { get; set; }
-        public double specific_weight { get; set; }
-        public double thermal_expansion_coefficient { get; set; }
-        public diagram_xy diagram_stress_strain { get; set; }
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
-        public bool nonlinear_behaviorSpecified { get; set; }
-    }
-    public partial class material_isotropic_reinforcement : material_base
-    {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public diagram_xy diagram_stress_strain { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
-        public double elasticity_modulus { get; set; }
-        public double shear_modulus { get; set; }
-        public double poisson_ratio { get; set; }
-        public double specific_weight { get; set; }
-        public double thermal_expansion_coefficient { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
     }
-    public partial class material_isotropic_visco_elastic_generalized_kelvin_chain
+    public partial class material_isotropic_plastic_mohr_coulomb : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
-        public double elasticity_modulus { get; set; }
-        public specific_weight specific_weight { get; set; }
+        public diagram_xy diagram_stress_strain { get; set; }
+        public bool nonlinear_behaviorSpecified { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
+    }
+    public partial class material_isotropic_plastic_tresca : material_isotropic_base
+    {
+        public diagram_xy diagram_stress_strain { get; set; }
+        public bool nonlinear_behaviorSpecified { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
+    }
+    public partial class material_isotropic_reinforcement : material_isotropic_base
+    {
+        public diagram_xy diagram_stress_strain { get; set; }
+        public bool nonlinear_behaviorSpecified { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
+    }
+    public partial class material_isotropic_visco_elastic_generalized_kelvin_chain : material_isotropic_base
+    {
         public material_isotropic_visco_elastic_generalized_kelvin_chainViscoelastic_properties viscoelastic_properties { get; set; }
     }
     public partial class material_isotropic_visco_elastic_generalized_kelvin_chainViscoelastic_properties
     {
         public bool aging { get; set; }
     }
-    public partial class material_isotropic_visco_elastic_generalized_maxwell_chain
+    public partial class material_isotropic_visco_elastic_generalized_maxwell_chain : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
-        public double elasticity_modulus { get; set; }
-        public specific_weight specific_weight { get; set; }
     }
-    public partial class material_isotropic_visco_elastic_standard_linear_solid
+    public partial class material_isotropic_visco_elastic_standard_linear_solid : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public material_isotropic_visco_elastic_standard_linear_solidViscoelastic_properties viscoelastic_properties { get; set; }
-        public double elasticity_modulus { get; set; }
     }
     public partial class material_isotropic_visco_elastic_standard_linear_solidViscoelastic_properties
     {
@@ -2349,6 +2240,18 @@ public static partial class XML
         public double e_modulus_one { get; set; }
         public double eta { get; set; }
         public double e_modulus_viscosity { get; set; }
+    }
+    public enum material_linearity_type
+    {
+        LINEAR,
+        NONLINEAR,
+        MATERIALLY_NONLINEAR,
+        MATERIALLY_AND_GEOMETRICALLY_NONLINEAR
+    }
+    public enum material_mass_yield_criteria
+    {
+        ELASTIC,
+        MOHR_COULOMB
     }
     public partial class material_modification_creep
     {
@@ -2366,11 +2269,15 @@ public static partial class XML
     {
         public uint[] refs { get; set; }
     }
-    public partial class material_orthotropic_damage_sandhaas
+    public enum material_nonlinear_behavior
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
+        ELASTIC,
+        PLASTIC,
+        BILINEAR,
+        IDEAL_PLASTIC
+    }
+    public partial class material_orthotropic_damage_sandhaas : material_base
+    {
         public double elasticity_modulus_x { get; set; }
         public double elasticity_modulus_y { get; set; }
         public double elasticity_modulus_z { get; set; }
@@ -2416,7 +2323,7 @@ public static partial class XML
         public double shear_modulus_yz { get; set; }
         public double shear_modulus_xz { get; set; }
     }
-    public partial class material_orthotropic_linear_elastic_solid_stiffness_matrix
+    public partial class material_orthotropic_linear_elastic_solid_stiffness_matrix : material_base
     {
     }
     public partial class material_orthotropic_linear_elastic_stiffness_matrix_layer : material_base
@@ -2433,13 +2340,13 @@ public static partial class XML
         public double shear_modulus_yz { get; set; }
         public double shear_modulus_xz { get; set; }
     }
-    public partial class material_orthotropic_linear_elastic_surface_stiffness_matrix
+    public partial class material_orthotropic_linear_elastic_surface_stiffness_matrix : material_base
     {
         public double specific_weight { get; set; }
         public double thermal_expansion_coefficient_x { get; set; }
         public double thermal_expansion_coefficient_y { get; set; }
     }
-    public partial class material_orthotropic_linear_elastic_timber
+    public partial class material_orthotropic_linear_elastic_timber : material_base
     {
         public double elasticity_modulus_x { get; set; }
         public double elasticity_modulus_y { get; set; }
@@ -2456,7 +2363,7 @@ public static partial class XML
         public double thermal_expansion_coefficient_x { get; set; }
         public double thermal_expansion_coefficient_y { get; set; }
     }
-    public partial class material_orthotropic_membrane_nonlinear_elastic_surface
+    public partial class material_orthotropic_membrane_nonlinear_elastic_surface : material_base
     {
         public double elasticity_modulus_x { get; set; }
         public double elasticity_modulus_y { get; set; }
@@ -2466,11 +2373,8 @@ public static partial class XML
         public double thermal_expansion_coefficient_x { get; set; }
         public double thermal_expansion_coefficient_y { get; set; }
     }
-    public partial class material_orthotropic_plastic_rankine_hill_surface
+    public partial class material_orthotropic_plastic_rankine_hill_surface : material_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public double elasticity_modulus_x { get; set; }
         public double elasticity_modulus_y { get; set; }
         public double shear_modulus_yz { get; set; }
@@ -2482,11 +2386,8 @@ public static partial class XML
         public double thermal_expansion_coefficient_y { get; set; }
         public rankine_hill_parameters_base parameters { get; set; }
     }
-    public partial class material_orthotropic_plastic_tsai_wu_solid
+    public partial class material_orthotropic_plastic_tsai_wu_solid : material_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public double elasticity_modulus_x { get; set; }
         public double elasticity_modulus_y { get; set; }
         public double elasticity_modulus_z { get; set; }
@@ -2513,11 +2414,8 @@ public static partial class XML
         public double ultimate_shear_strength_xz { get; set; }
         public double ultimate_shear_strength_xy { get; set; }
     }
-    public partial class material_orthotropic_plastic_tsai_wu_surface
+    public partial class material_orthotropic_plastic_tsai_wu_surface : material_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public double elasticity_modulus_x { get; set; }
         public double elasticity_modulus_y { get; set; }
         public double shear_modulus_yz { get; set; }
@@ -2535,11 +2433,8 @@ public static partial class XML
         public double ultimate_tensile_strength_y { get; set; }
         public double ultimate_shear_strength_xy { get; set; }
     }
-    public partial class material_orthotropic_plastic_weld_surface
+    public partial class material_orthotropic_plastic_weld_surface : material_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public double elasticity_modulus_x { get; set; }
         public double elasticity_modulus_y { get; set; }
         public double shear_modulus_yz { get; set; }
@@ -2557,6 +2452,11 @@ public static partial class XML
         public double parameter_xz { get; set; }
         public double parameter_xy { get; set; }
         public double parameter_x_xz { get; set; }
+    }
+    public enum material_planes_yield_criteria
+    {
+        MOHR_COULOMB_SIMPLE,
+        BARTON_BANDIS
     }
     public partial class material_relaxation_base
     {
@@ -2577,7 +2477,7 @@ public static partial class XML
         public diagram_xy relaxation_loss_diagram { get; set; }
         public diagram_xy relative_decrease_of_stress_diagram { get; set; }
     }
-    public partial class material_soilin
+    public partial class material_soilin : material_base
     {
         public double elasticity_modulus { get; set; }
         public double poisson_ratio { get; set; }
@@ -2587,7 +2487,7 @@ public static partial class XML
         public bool saturated_specific_weightSpecified { get; set; }
         public double saturated_specific_weight { get; set; }
     }
-    public partial class material_thermal
+    public partial class material_thermal : material_base
     {
         public thermal_material_reference[] material { get; set; }
     }
@@ -2595,31 +2495,19 @@ public static partial class XML
     {
         public uint new_material { get; set; }
     }
-    public partial class material_visco_isotropic_elastic_generalized_kelvin_chain
+    public partial class material_visco_isotropic_elastic_generalized_kelvin_chain : material_isotropic_base
     {
-        public double id { get; set; }
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public material_visco_isotropic_elastic_generalized_kelvin_chainViscoelastic_properties viscoelastic_properties { get; set; }
     }
     public partial class material_visco_isotropic_elastic_generalized_kelvin_chainViscoelastic_properties
     {
         public bool aging { get; set; }
     }
-    public partial class material_visco_isotropic_elastic_generalized_maxwell_chain
+    public partial class material_visco_isotropic_elastic_generalized_maxwell_chain : material_isotropic_base
     {
-        public double id { get; set; }
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
     }
-    public partial class material_visco_isotropic_elastic_standard_linear_solid
+    public partial class material_visco_isotropic_elastic_standard_linear_solid : material_isotropic_base
     {
-        public double id { get; set; }
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public material_visco_isotropic_elastic_standard_linear_solidViscoelastic_properties viscoelastic_properties { get; set; }
     }
     public partial class material_visco_isotropic_elastic_standard_linear_solidViscoelastic_properties
@@ -2629,7 +2517,7 @@ public static partial class XML
         public double eta { get; set; }
         public double e_modulus_viscosity { get; set; }
     }
-    public partial class material_woven_membrane_microstructure
+    public partial class material_woven_membrane_microstructure : material_base
     {
         public material_woven_membrane_microstructureFibers fibers { get; set; }
         public material_woven_membrane_microstructureLinks links { get; set; }
@@ -2650,12 +2538,15 @@ public static partial class XML
     }
     public partial class material_woven_membrane_microstructureFibers
     {
+        public material_nonlinear_behavior part_nonlinearity { get; set; }
     }
     public partial class material_woven_membrane_microstructureLinks
     {
+        public material_nonlinear_behavior part_nonlinearity { get; set; }
     }
     public partial class material_woven_membrane_microstructureSupports
     {
+        public material_nonlinear_behavior part_nonlinearity { get; set; }
     }
     public partial class member_base
     {
