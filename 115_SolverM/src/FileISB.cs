@@ -766,7 +766,7 @@ namespace SolverM
                 if (mesh != null && surfgrp23d != null && surfgrp23d.support_surfaces != null)
                 {
 
-                    string mk2 = System.IO.Path.Combine(RootWorkingFolder, Manager.WorkingFolders.GeotechnicalSurfaces + masiveID2);
+                    string mk2 = System.IO.Path.Combine(RootWorkingFolder, SolverMc.Manager.WorkingFolders.GeotechnicalSurfaces + masiveID2);
 
 
                     Dictionary<int, (int, Material)> dataMatIx = new Dictionary<int, (int, Material)>();

@@ -144,11 +144,11 @@ namespace SolverM
                                 int sourceAnalysisId = loads[i].lc[j].inherited_loads.Value.Item1;
 
                                 // Locate the saved info of the source analysis.
-                                AnInfo sourceInfo;
+                                SolverMc.AnalysesInfo.AnInfo sourceInfo;
                                 // Any missing, unreadable or failed source analysis makes the
                                 // whole combination throw. The inherited part is never silently
                                 // dropped.
-                                if (!AnInfo.TryLoadAnInfo(info.RootWorkingFolder, AnalysesInfo.e_type.Analysis, info.name, sourceAnalysisId, out sourceInfo, false) || sourceInfo == null)
+                                if (!SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(info.RootWorkingFolder, AnalysesInfo.e_type.Analysis, info.name, sourceAnalysisId, out sourceInfo, false) || sourceInfo == null)
                                 {
                                     throw new Exception($"inherited loads: source analysis {sourceAnalysisId} not found (its info/LX is not available).");
                                 }
@@ -219,7 +219,7 @@ namespace SolverM
         /// <param name="taskInfo">Task info</param>
         /// /// <param name="ext">Extension of result file</param>
         /// <param name="nonlinStabMult">Multiplier used only in case of FemBaseType = Nonlinearity_stability (16) to distinguish between geometric nonlinear loading files used (default value is 1 - .LXN) only</param>
-        public static bool TryCombinateLxAndWriteResultLx(string folder, string name, List<(int analysisId, double analysFactor)> analysisId, List<string> ifolder, List<int> femBaseType, TaskInfo taskInfo, FilesMy input, string ext, double? nonlinStabMult = null, bool IignoreMemberDefEcc = false, AnInfo ai = null)
+        public static bool TryCombinateLxAndWriteResultLx(string folder, string name, List<(int analysisId, double analysFactor)> analysisId, List<string> ifolder, List<int> femBaseType, TaskInfo taskInfo, FilesMy input, string ext, double? nonlinStabMult = null, bool IignoreMemberDefEcc = false, SolverMc.AnalysesInfo.AnInfo ai = null)
         {
             // Each analysis adds one or more paths to three parallel lists, and each path gets its
             // factor and eccentricity flag at the same position. The three lists must stay the

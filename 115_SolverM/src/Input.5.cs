@@ -29,13 +29,13 @@ namespace SolverM
                 {
                     VelkaData.AnalysisTask analysisTask = (VelkaData.AnalysisTask)task;
                     CopyDependencySection_1d(VD.sections, ti.WorkingFolder, ti.RootWorkingFolder, ti.name);
-                    AnalysesInfo.AnInfo anInfo;
-                    if (AnalysesInfo.AnInfo.TryLoadAnInfo(ti.RootWorkingFolder, AnalysesInfo.e_type.Analysis, ti.name, analysisTask.analysis.id, out anInfo))
+                    SolverMc.AnalysesInfo.AnInfo anInfo;
+                    if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(ti.RootWorkingFolder, AnalysesInfo.e_type.Analysis, ti.name, analysisTask.analysis.id, out anInfo))
                     {
                         for (int i = 0; i < analysisTask.analysis.dependency.Count; i++)
                         {
-                            List<AnalysesInfo.AnInfo> anInfoDependency;
-                            if (AnalysesInfo.AnInfo.TryLoadAnInfo(ti.RootWorkingFolder, analysisTask.analysis.dependency[i].GetAnInfoType(), ti.name, analysisTask.analysis.dependency[i].analysisId.Select(x => (int?)x.Item1).ToList(), out anInfoDependency))
+                            List<SolverMc.AnalysesInfo.AnInfo> anInfoDependency;
+                            if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(ti.RootWorkingFolder, analysisTask.analysis.dependency[i].GetAnInfoType(), ti.name, analysisTask.analysis.dependency[i].analysisId.Select(x => (int?)x.Item1).ToList(), out anInfoDependency))
                             {
                                 switch (analysisTask.analysis.dependency[i].typ)
                                 {
@@ -342,10 +342,10 @@ namespace SolverM
                                                 // matrices. A numbered version is preferred when it
                                                 // exists and is written here under the unsuffixed
                                                 // name.
-                                                var allOutputFiles = Manager.Files.Nepr.OutputRest
-                                                    .Concat(Manager.Files.SM.Output)
-                                                    .Except(Manager.Files.Genex.Output)
-                                                    .Except(Manager.Files.TransMatrices.List) //transformation matrices are treated separately.
+                                                var allOutputFiles = SolverMc.Manager.Files.Nepr.OutputRest
+                                                    .Concat(SolverMc.Manager.Files.SM.Output)
+                                                    .Except(SolverMc.Manager.Files.Genex.Output)
+                                                    .Except(SolverMc.Manager.Files.TransMatrices.List) //transformation matrices are treated separately.
                                                     .ToList();
                                                 for (int filesI = 0; filesI < allOutputFiles.Count; filesI++)
                                                 {
@@ -390,7 +390,7 @@ namespace SolverM
                         // be loaded, the check is skipped.
                         if (sectionTask.sectionGeometry.id_org != null && sectionTask.sectionGeometry.modified)
                         {
-                            if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(ti.RootWorkingFolder, SolverMc.AnalysesInfo.e_type.Section, ti.name, sectionTask.sectionGeometry.id_org.Value, out AnalysesInfo.AnInfo anInfo_org))
+                            if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(ti.RootWorkingFolder, SolverMc.AnalysesInfo.e_type.Section, ti.name, sectionTask.sectionGeometry.id_org.Value, out SolverMc.AnalysesInfo.AnInfo anInfo_org))
                             {
                                 string fs = System.IO.Path.Combine(anInfo_org.folder, sectionTask.sectionGeometry.GetSection2SubfolderName());
                                 if (!System.IO.Directory.Exists(fs))
@@ -423,7 +423,7 @@ namespace SolverM
                     var sectionGeometry = (VelkaData.Section_geometry)sections.GetMemberSectionById(section_id);
 
                     int section_geometry_id = section_id;
-                    if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(RootWorkingFolder, AnalysesInfo.e_type.Section, name, section_geometry_id, out AnalysesInfo.AnInfo anInfo))
+                    if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(RootWorkingFolder, AnalysesInfo.e_type.Section, name, section_geometry_id, out SolverMc.AnalysesInfo.AnInfo anInfo))
                     {
                         string fileName = sectionGeometry.CreateFemTorsName();
                         string fileCreateTo = null;

@@ -77,7 +77,7 @@ namespace SolverM
             // The last mesh dependency wins when several are present.
             if (dep.FindLastIndex(x => x.typ == VelkaData.Dependency.type.Mesh) is var meshIndex && meshIndex > -1)
             {
-                if (AnalysesInfo.AnInfo.TryLoadAnInfo(sourceRootWorkingFolder, AnalysesInfo.e_type.Analysis, name, dep[meshIndex].analysisId.Select(x => (int?)x.Item1).ToList(), out List<AnalysesInfo.AnInfo> anInfoList, false) is var loaded && loaded)
+                if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(sourceRootWorkingFolder, AnalysesInfo.e_type.Analysis, name, dep[meshIndex].analysisId.Select(x => (int?)x.Item1).ToList(), out List<SolverMc.AnalysesInfo.AnInfo> anInfoList, false) is var loaded && loaded)
                 {
                     // Only geometrically nonlinear third-order results deform the mesh; in any
                     // other case the XYZ file is copied unchanged from the source analysis folder.
@@ -117,7 +117,7 @@ namespace SolverM
 
         public static void CreatePARADC(VelkaData.NodalLoad_deformation.ImportDeformation id, VelkaData.Mesh mesh, string nDigitsFormat, string sourceRootWorkingFolder, string sourceFolder, string destFolder, string name, int analysisId, int ndof)
         {
-            if (AnalysesInfo.AnInfo.TryLoadAnInfo(sourceRootWorkingFolder, AnalysesInfo.e_type.Analysis, name, analysisId, out AnalysesInfo.AnInfo anInfoDest))
+            if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(sourceRootWorkingFolder, AnalysesInfo.e_type.Analysis, name, analysisId, out SolverMc.AnalysesInfo.AnInfo anInfoDest))
             {
                 double[,] deformationDest = FemBase.ReadDeformation(sourceFolder, name,
                     new() {(analysisId, 1.0)}, new() { anInfoDest.femBaseType }, null, false, 0, ndof, false, null);
@@ -250,23 +250,23 @@ namespace SolverM
             // Takes the first mesh dependency, while ChangeXyzFile takes the last.
             int meshIndex = t.analysis.dependency.FindIndex(x => x.typ == VelkaData.Dependency.type.Mesh);
 
-            List<AnalysesInfo.AnInfo> anInfoList = null;
+            List<SolverMc.AnalysesInfo.AnInfo> anInfoList = null;
             bool loaded = false;
 
             // both lists must be of the same size and content
-            if (Manager.Files.Nexx.OutputTr.Count != Manager.Files.Nexx.InputTr.Count)
+            if (SolverMc.Manager.Files.Nexx.OutputTr.Count != SolverMc.Manager.Files.Nexx.InputTr.Count)
             {
                 throw new Exception("Wrong list of transformation matrices!");
             }
 
             if (meshIndex > -1)
             {
-                loaded = AnalysesInfo.AnInfo.TryLoadAnInfo(ti.RootWorkingFolder, t.analysis.dependency[meshIndex].GetAnInfoType(),
+                loaded = SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(ti.RootWorkingFolder, t.analysis.dependency[meshIndex].GetAnInfoType(),
                     ti.name, new List<int?>() { t.analysis.dependency[meshIndex].analysisId.First().Item1 }, out anInfoList, false);
             }
             else
             {
-                loaded = AnalysesInfo.AnInfo.TryLoadAnInfo(ti.RootWorkingFolder, AnalysesInfo.e_type.TransMatrices, ti.name, null, out anInfoList, false);
+                loaded = SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(ti.RootWorkingFolder, AnalysesInfo.e_type.TransMatrices, ti.name, null, out anInfoList, false);
             }
 
 
@@ -288,10 +288,10 @@ namespace SolverM
             }
 
             // loop over all transformation matrices
-            for (int i = 0; i < Manager.Files.Nexx.OutputTr.Count; i++)
+            for (int i = 0; i < SolverMc.Manager.Files.Nexx.OutputTr.Count; i++)
             {
                 string sourceFileName;
-                string baseTRfileName = ti.name + "." + Manager.Files.Nexx.InputTr[i];
+                string baseTRfileName = ti.name + "." + SolverMc.Manager.Files.Nexx.InputTr[i];
                 if (meshIndex > -1)
                 {
                     // Nonlinear or type 11 sources are always read from the numbered result file,
@@ -299,12 +299,12 @@ namespace SolverM
                     if (anInfoList[0].IsLinear(nDigitsFormat) == false || anInfoList[0].femBaseType == 11)
                     {
                         // Nonlinear analyses, typically, change file number in results
-                        sourceFileName = ti.name + "." + Manager.Files.Nexx.OutputTr[i] + t.analysis.dependency[meshIndex].analysisId.First().Item1.ToString(nDigitsFormat);
+                        sourceFileName = ti.name + "." + SolverMc.Manager.Files.Nexx.OutputTr[i] + t.analysis.dependency[meshIndex].analysisId.First().Item1.ToString(nDigitsFormat);
                     }
-                    else if (t.analysis.dependency.Count > 0 && File.Exists(Path.Combine(anInfoList[0].folder, ti.name + "." + Manager.Files.Nexx.OutputTr[i] + t.analysis.dependency[meshIndex].analysisId.First().Item1.ToString(nDigitsFormat))))
+                    else if (t.analysis.dependency.Count > 0 && File.Exists(Path.Combine(anInfoList[0].folder, ti.name + "." + SolverMc.Manager.Files.Nexx.OutputTr[i] + t.analysis.dependency[meshIndex].analysisId.First().Item1.ToString(nDigitsFormat))))
                     {
                         // Linear analysis, typically results in same file without file number extension
-                        sourceFileName = ti.name + "." + Manager.Files.Nexx.OutputTr[i] + t.analysis.dependency[meshIndex].analysisId.First().Item1.ToString(nDigitsFormat);
+                        sourceFileName = ti.name + "." + SolverMc.Manager.Files.Nexx.OutputTr[i] + t.analysis.dependency[meshIndex].analysisId.First().Item1.ToString(nDigitsFormat);
                     }
                     else
                     {

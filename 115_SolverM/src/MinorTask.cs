@@ -469,7 +469,7 @@ namespace SolverM
 			// state is copied aside, the backup is restored, and the result counts as success.
 			if (Functions.BitIsSet(taskInfo.spec, (int)TaskInfo.e_spec.independentMeshRefinement))
 			{
-				string sor = Path.Combine(taskInfo.RootWorkingFolder, WorkingFolders.Mesh_org);
+				string sor = Path.Combine(taskInfo.RootWorkingFolder, SolverMc.Manager.WorkingFolders.Mesh_org);
 				if (Directory.Exists(sor))
 				{
 					Directory.Delete(sor, true);
@@ -478,7 +478,7 @@ namespace SolverM
 				ven = Genex_PUVODNI.CallIndependentPart(taskInfo.ProgramFolder, Path.Combine(taskInfo.WorkingFolder, taskInfo.name), out iterations, out indTraslations, taskInfo);
 				if (!ven)
 				{
-					Mlink.CopyContentOfFolder(taskInfo.WorkingFolder, Path.Combine(taskInfo.RootWorkingFolder, WorkingFolders.Mesh_independent_err));
+					Mlink.CopyContentOfFolder(taskInfo.WorkingFolder, Path.Combine(taskInfo.RootWorkingFolder, SolverMc.Manager.WorkingFolders.Mesh_independent_err));
 					Directory.Delete(taskInfo.WorkingFolder, true);
 
 					Mlink.CopyContentOfFolder(sor, taskInfo.WorkingFolder);
@@ -1593,13 +1593,13 @@ namespace SolverM
 				// When vacatko is set and every merged task's saved info points to the same folder
 				// that no longer exists, that folder name is reused.
 				if (vacatko && task != null && AnalysesInfo.TryGetAnInfoType(task[0], out var anType) && anType == default
-					&& AnalysesInfo.AnInfo.TryLoadAnInfo(RootWorkingFolder, anType, name, task[0].GetInternalId(), out var anInfo, true)
+					&& SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(RootWorkingFolder, anType, name, task[0].GetInternalId(), out var anInfo, true)
 					&& !Directory.Exists(anInfo.folder))
 				{
 					bool sameFolder = true;
 					foreach (VelkaData.Task t in task)
 					{
-						if (AnalysesInfo.AnInfo.TryLoadAnInfo(RootWorkingFolder, anType, name, t.GetInternalId(), out var tInfo, true))
+						if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(RootWorkingFolder, anType, name, t.GetInternalId(), out var tInfo, true))
 						{
 							sameFolder = tInfo.folder == anInfo.folder;
 						}
@@ -1644,7 +1644,7 @@ namespace SolverM
 						break;
 					case e_task.Mesh:
 					case e_task.CuttingPattern:
-						length = SolverMc.Manager.Files.SM.PathCheck.Genex(name) + WorkingFolders.Mesh_org_not.Length;
+						length = SolverMc.Manager.Files.SM.PathCheck.Genex(name) + SolverMc.Manager.WorkingFolders.Mesh_org_not.Length;
 						break;
 					case e_task.Section:
 						length = SolverMc.Manager.Files.SM.PathCheck.Sections(name);
@@ -1719,36 +1719,36 @@ namespace SolverM
 						{
 							if (task[0] is VelkaData.SubStructureTask ssTask && ssTask.substructure != null)
 							{
-								folder = Path.Combine(folder, WorkingFolders.SubStructure + "_" + ssTask.subAnalysisId.ToString(), ssTask.substructure.id.ToString());
+								folder = Path.Combine(folder, SolverMc.Manager.WorkingFolders.SubStructure + "_" + ssTask.subAnalysisId.ToString(), ssTask.substructure.id.ToString());
 							}
 							else
 							{
-								folder = Path.Combine(folder, WorkingFolders.SubStructure);
+								folder = Path.Combine(folder, SolverMc.Manager.WorkingFolders.SubStructure);
 							}
 						}
 						break;
 					case e_task.Mesh:
 					case e_task.CuttingPattern:
-						folder = WorkingFolders.Mesh;
+						folder = SolverMc.Manager.WorkingFolders.Mesh;
 						break;
 					case e_task.Section:
 						folder = ((VelkaData.SectionTask)task[0]).sectionGeometry.WorkingFolderPath();
 						break;
 					case e_task.Discontinuity:
-						folder = WorkingFolders.Discontinuity + workingFolderId;
+						folder = SolverMc.Manager.WorkingFolders.Discontinuity + workingFolderId;
 						break;
 					case e_task.TransMatrices:
-						folder = WorkingFolders.TransMatrices;
+						folder = SolverMc.Manager.WorkingFolders.TransMatrices;
 						break;
 					case e_task.NodalConstraints:
-						folder = WorkingFolders.NodalConstraints;
+						folder = SolverMc.Manager.WorkingFolders.NodalConstraints;
 						break;
 					case e_task.CurveFitting:
-						folder = WorkingFolders.CurveFitting;
+						folder = SolverMc.Manager.WorkingFolders.CurveFitting;
 						break;
 					case e_task.GeotechnicalSurfaces:
 						VelkaData.MinCurvatureTask mcTask = (VelkaData.MinCurvatureTask)task[0];
-						folder = WorkingFolders.GeotechnicalSurfaces + mcTask.model.id.ToString();
+						folder = SolverMc.Manager.WorkingFolders.GeotechnicalSurfaces + mcTask.model.id.ToString();
 						break;
 					case e_task.Clean:
 						break;
@@ -1788,7 +1788,7 @@ namespace SolverM
 									DirectoryInfo dir = new(WorkingFolder);
 									foreach (DirectoryInfo subDir in dir.GetDirectories())
 									{
-										if (subDir.Name != "SeRe" && subDir.Name != WorkingFolders.SectionModification)
+										if (subDir.Name != "SeRe" && subDir.Name != SolverMc.Manager.WorkingFolders.SectionModification)
 										{
 											Directory.Delete(subDir.FullName, true);
 										}

@@ -542,10 +542,10 @@ namespace SolverM
                                             // restored. The task then continues as successful.
                                             if (!ok)
                                             {
-                                                string outputFolder2 = Path.Combine(taskInfo.RootWorkingFolder, WorkingFolders.Mesh_org);
+                                                string outputFolder2 = Path.Combine(taskInfo.RootWorkingFolder, SolverMc.Manager.WorkingFolders.Mesh_org);
                                                 if (!Directory.Exists(outputFolder2)) throw new Exception("Missing directory " + outputFolder2 + "!");
 
-                                                Mlink.CopyContentOfFolder(taskInfo.WorkingFolder, Path.Combine(taskInfo.RootWorkingFolder, WorkingFolders.Mesh_independent_err), SearchOption.TopDirectoryOnly);
+                                                Mlink.CopyContentOfFolder(taskInfo.WorkingFolder, Path.Combine(taskInfo.RootWorkingFolder, SolverMc.Manager.WorkingFolders.Mesh_independent_err), SearchOption.TopDirectoryOnly);
                                                 Directory.Delete(taskInfo.WorkingFolder, true);
 
                                                 Mlink.CopyContentOfFolder(outputFolder2, taskInfo.WorkingFolder, SearchOption.TopDirectoryOnly);
@@ -963,7 +963,7 @@ namespace SolverM
                 }
                 foreach (DirectoryInfo di in directory.GetDirectories("*", SearchOption.TopDirectoryOnly))
                 {
-                    if (di.Name != WorkingFolders.SlopeStabilityBackup)
+                    if (di.Name != SolverMc.Manager.WorkingFolders.SlopeStabilityBackup)
                         Directory.Delete(di.FullName, true);
                 }
             }
@@ -1007,7 +1007,7 @@ namespace SolverM
             {
                 string folderForSubstrusture = MinorTask.TaskInfo.GetWorkingFolder(ti.task, task.task, ti.WfId);
                 string workingFolderSub = Path.Combine(ti.RootWorkingFolder, folderForSubstrusture);
-                if (workingFolderSub.Contains(WorkingFolders.SubStructure) && Directory.Exists(workingFolderSub))
+                if (workingFolderSub.Contains(SolverMc.Manager.WorkingFolders.SubStructure) && Directory.Exists(workingFolderSub))
                 {
                     Directory.Delete(workingFolderSub, true);
                 }
@@ -1042,7 +1042,7 @@ namespace SolverM
                         DirectoryInfo[] subDirectories = directory.GetDirectories("*", SearchOption.TopDirectoryOnly);
                         for (int j = 0; j < subDirectories.Length; j++)
                         {
-                            if (subDirectories[j].Name == WorkingFolders.SlopeStabilityBackup)
+                            if (subDirectories[j].Name == SolverMc.Manager.WorkingFolders.SlopeStabilityBackup)
                             {
                                 continue;
                             }
@@ -1341,10 +1341,10 @@ namespace SolverM
                                                     string reductSecondKeyPath = Path.Combine(anInfo!.First().folder, reductFirstKeyName);
 
                                                     Directory.CreateDirectory(reductFirstKeyPath);
-                                                    Mlink.CopyFiles(Files.AE.Input, thisDyciIndex, "reduct", reductSecondKeyPath, reductFirstKeyPath);
-                                                    Mlink.CopyFiles(Files.AE.Input, string.Empty, "reduct", reductSecondKeyPath, reductFirstKeyPath);
+                                                    Mlink.CopyFiles(SolverMc.Manager.Files.AE.Input, thisDyciIndex, "reduct", reductSecondKeyPath, reductFirstKeyPath);
+                                                    Mlink.CopyFiles(SolverMc.Manager.Files.AE.Input, string.Empty, "reduct", reductSecondKeyPath, reductFirstKeyPath);
                                                     reductSecondKeyPath = taskInfo.WorkingFolder;
-                                                    Mlink.CopyFiles(Files.FemDynam.Result, num4d3, taskInfo.name, reductSecondKeyPath, reductFirstKeyPath, "reduct");
+                                                    Mlink.CopyFiles(SolverMc.Manager.Files.FemDynam.Result, num4d3, taskInfo.name, reductSecondKeyPath, reductFirstKeyPath, "reduct");
                                                 }
                                             }
                                         }
@@ -1445,12 +1445,12 @@ namespace SolverM
                 {
                     if (ct.mesh)
                     {
-                        string path = Path.Combine(taskInfo.RootWorkingFolder, WorkingFolders.Mesh);
+                        string path = Path.Combine(taskInfo.RootWorkingFolder, SolverMc.Manager.WorkingFolders.Mesh);
                         if (System.IO.Directory.Exists(path))
                             System.IO.Directory.Delete(path, true);
-                        for (int i = 0; i < Files.Genex.Output.Count; i++)
+                        for (int i = 0; i < SolverMc.Manager.Files.Genex.Output.Count; i++)
                         {
-                            path = taskInfo.name + "." + Files.Genex.Output[i];
+                            path = taskInfo.name + "." + SolverMc.Manager.Files.Genex.Output[i];
                             string path2 = Path.Combine(taskInfo.RootWorkingFolder, path);
                             if (System.IO.File.Exists(path2))
                                 System.IO.File.Delete(path2);
@@ -1465,7 +1465,7 @@ namespace SolverM
                     }
                     for (int i = 0; i < ct.sections.Count; i++)
                     {
-                        string path = Path.Combine(taskInfo.RootWorkingFolder, WorkingFolders.Section + ct.sections[i].ToString());
+                        string path = Path.Combine(taskInfo.RootWorkingFolder, SolverMc.Manager.WorkingFolders.Section + ct.sections[i].ToString());
                         if (System.IO.Directory.Exists(path))
                             System.IO.Directory.Delete(path, true);
                         path = Path.Combine(taskInfo.RootWorkingFolder, SolverMc.AnalysesInfo.GetRelativeSectionInfoFilePath(taskInfo.name, ct.sections[i]));
@@ -2191,7 +2191,7 @@ namespace SolverM
                     {
                         // Factor tested in the step that just finished.
                         double lambda = at.analysis.bisection.lambda;
-                        string path = Path.Combine(taskInfo.WorkingFolder, WorkingFolders.SlopeStabilityBackup);
+                        string path = Path.Combine(taskInfo.WorkingFolder, SolverMc.Manager.WorkingFolders.SlopeStabilityBackup);
                         // A step counts as converged only when the solver succeeded and at least
                         // one increment was recorded.
                         bool convergence = cRun[t];

@@ -280,9 +280,9 @@ namespace SolverM
                 // Derived sections use id_org, so they share the parent's base folder and differ
                 // only by the section2 subfolder. A modified section gets a further subfolder
                 // named by the Guid from SetGuid.
-                string folder = Path.Combine(Manager.WorkingFolders.Section + (id_org.HasValue ? id_org.Value : id), GetSection2SubfolderName());
+                string folder = Path.Combine(SolverMc.Manager.WorkingFolders.Section + (id_org.HasValue ? id_org.Value : id), GetSection2SubfolderName());
                 if (modified)
-                    folder = Path.Combine(folder, Manager.WorkingFolders.SectionModification, guid_info.Item2.ToString());
+                    folder = Path.Combine(folder, SolverMc.Manager.WorkingFolders.SectionModification, guid_info.Item2.ToString());
 
                 return folder;
             }
@@ -529,7 +529,7 @@ namespace SolverM
                 {
                     if (id_org.HasValue)
                     {
-                        if (AnInfo.TryLoadAnInfo(ti.RootWorkingFolder, e_type.Section, ti.name, id_org.Value, out AnInfo an_info, false))
+                        if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(ti.RootWorkingFolder, e_type.Section, ti.name, id_org.Value, out SolverMc.AnalysesInfo.AnInfo an_info, false))
                         {
                             string org_folder = an_info.folder;
                             if (!Directory.Exists(org_folder))

@@ -438,7 +438,7 @@ namespace SolverM
                                     ix = ++last_sec_id;
                                     moved = true;
 
-                                    if (AnalysesInfo.AnInfo.TryLoadAnInfo(workingFolder, AnalysesInfo.e_type.Section, ai.name, r.Item1.Item2, out var org_ai, false))
+                                    if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(workingFolder, AnalysesInfo.e_type.Section, ai.name, r.Item1.Item2, out var org_ai, false))
                                     {
                                         org_ai.ChangeSectionNumber(ix);
 
@@ -488,7 +488,7 @@ namespace SolverM
                         {
                             if (moved_IXs.TryGetValue(r.Item1.Item2, out var ix))
                             {
-                                if (AnalysesInfo.AnInfo.TryLoadAnInfo(workingFolder, AnalysesInfo.e_type.Section, ai.name, ix, out var org_ai, false))
+                                if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(workingFolder, AnalysesInfo.e_type.Section, ai.name, ix, out var org_ai, false))
                                 {
                                     var calc_path = Path.Combine(folder, ai.folder, "SeRe", name + "." + r.Item3);
 

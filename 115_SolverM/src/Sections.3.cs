@@ -27,7 +27,7 @@ namespace SolverM
             {
                 List<Section_geometry> mss = new List<Section_geometry>();
                 {
-                    _ = AnalysesInfo.TryGetInfoFiles(workingFolder, out List<AnalysesInfo.AnInfo> ai, AnalysesInfo.e_type.Section, name);
+                    _ = AnalysesInfo.TryGetInfoFiles(workingFolder, out List<SolverMc.AnalysesInfo.AnInfo> ai, AnalysesInfo.e_type.Section, name);
                     Dictionary<int, int> mapped_section_ids = [];
                     // Ids already used by analysis sections are counted, so the new ids assigned
                     // below are above both the table keys and these.
@@ -40,7 +40,7 @@ namespace SolverM
                     // New sections get the indexes that follow the last existing member section,
                     // so the first one read gets Count.
                     int max_ix = sections.member_sections.Count - 1;
-                    foreach (AnalysesInfo.AnInfo info in ai)
+                    foreach (SolverMc.AnalysesInfo.AnInfo info in ai)
                     {
                         // Reading member sections created by modifications
                         if (!info.error && string.IsNullOrWhiteSpace(info.tag) && info.references != null)
@@ -73,7 +73,7 @@ namespace SolverM
                                     if (((IReadOnlyDictionary<int, int>)sections.member_sections_table.sections).ContainsKey(tra.Item1.id))
                                     {
                                         id_set = ++max_mem_sec_id;
-                                        if (AnalysesInfo.AnInfo.TryLoadAnInfo(workingFolder, AnalysesInfo.e_type.Section, info.name, tra.Item1.id, out AnalysesInfo.AnInfo section_sub_info, false))
+                                        if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(workingFolder, AnalysesInfo.e_type.Section, info.name, tra.Item1.id, out SolverMc.AnalysesInfo.AnInfo section_sub_info, false))
                                         {
                                             section_sub_info.ChangeSectionNumber(id_set);
                                             // Dictionary.Add throws if the same referenced id is
@@ -103,13 +103,13 @@ namespace SolverM
             private static List<Section_geometry> LoadCalculatedModifiedMemberSectionsOld(Sections sections, string workingFolder, string name)
             {
                 List<Section_geometry> mss = new List<Section_geometry>();
-                _ = AnalysesInfo.TryGetInfoFiles(workingFolder, out List<AnalysesInfo.AnInfo> ai, AnalysesInfo.e_type.Section, name);
-                foreach (AnalysesInfo.AnInfo info in ai)
+                _ = AnalysesInfo.TryGetInfoFiles(workingFolder, out List<SolverMc.AnalysesInfo.AnInfo> ai, AnalysesInfo.e_type.Section, name);
+                foreach (SolverMc.AnalysesInfo.AnInfo info in ai)
                 {
                     // Reading member sections created by modifications during bisection!!
                     if (!info.error)
                     {
-                        string bisDir = Path.Combine(workingFolder, info.folder, WorkingFolders.SectionModification);
+                        string bisDir = Path.Combine(workingFolder, info.folder, SolverMc.Manager.WorkingFolders.SectionModification);
                         if (Directory.Exists(bisDir))
                         {
                             DirectoryInfo bisections = new DirectoryInfo(bisDir);

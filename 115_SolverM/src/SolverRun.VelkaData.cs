@@ -222,7 +222,7 @@ namespace SolverM
                             {
                                 if (mi1.limit_force_analysis != null)
                                 {
-                                    if (AnalysesInfo.AnInfo.TryLoadAnInfo(ti.RootWorkingFolder, SolverMc.AnalysesInfo.e_type.Project, ti.name, mi1.limit_force_analysis.Value, out AnalysesInfo.AnInfo anInfo) == true)
+                                    if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(ti.RootWorkingFolder, SolverMc.AnalysesInfo.e_type.Project, ti.name, mi1.limit_force_analysis.Value, out SolverMc.AnalysesInfo.AnInfo anInfo) == true)
                                     {
                                         // Result file path is built from the analysis folder, name
                                         // and result extension, which depends on the task's digit
@@ -296,7 +296,7 @@ namespace SolverM
                     // Also covers ImperfectionDeformationEigen, which derives from this type. For
                     // eigen results a mode number is passed, and the static case passes null.
                     case ImperfectionDeformationStatic i1:
-                        if (AnalysesInfo.AnInfo.TryLoadAnInfo(ti.RootWorkingFolder, SolverMc.AnalysesInfo.e_type.Analysis, ti.name, i1.analysis, out AnalysesInfo.AnInfo anInfo_def) == true)
+                        if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(ti.RootWorkingFolder, SolverMc.AnalysesInfo.e_type.Analysis, ti.name, i1.analysis, out SolverMc.AnalysesInfo.AnInfo anInfo_def) == true)
                         {
                             int? mode = null;
                             if (i1 is ImperfectionDeformationEigen edef) { mode = edef.mode; }

@@ -601,7 +601,7 @@ namespace SolverM
                 bool ret = false;
                 // If no analysis info is found the method returns false without touching the
                 // current path.
-                if (AnInfo.TryLoadAnInfo(rootWorkingFolder, SolverMc.AnalysesInfo.e_type.NodalConstraints, name, id, out var info))
+                if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(rootWorkingFolder, SolverMc.AnalysesInfo.e_type.NodalConstraints, name, id, out var info))
                 {
                     var file = Path.Combine(info.folder, name + "." + SolverMc.Manager.Files.NodalConstraint.GetResultExt(id));
                     if (System.IO.File.Exists(file))
