@@ -57,7 +57,7 @@ namespace SolverM
         /// the same element id comes up again. rt, mesh, loads and sdc are all dereferenced where
         /// they are used, so only fileTR, members, surfaces and solids can really be left null.
         /// </summary>
-        public static void FillData(ElementsSpecialChar ET, ReferenceTemperatures rt, FileTR fileTR = null, List<Loads> loads = null, Mesh mesh = null, List<Member> members = null, List<Surface> surfaces = null, List<Solid> solids = null, Mesh.Sdc sdc = null)
+        public static void FillData(ElementsSpecialChar ET, ReferenceTemperatures rt, FileTR fileTR = null, List<Loads> loads = null, VelkaData.Mesh mesh = null, List<Member> members = null, List<Surface> surfaces = null, List<Solid> solids = null, VelkaData.Mesh.Sdc sdc = null)
         {
             if (rt != null)
             {
@@ -66,7 +66,7 @@ namespace SolverM
                 {
                     // Objects without a macro in the mesh are skipped quietly. A second entry that
                     // covers an element already present makes Add throw.
-                    if (mesh.mto.macro1d.TryGetValue(item.Key, out Mesh.Mto.Macro1d macroParam))
+                    if (mesh.mto.macro1d.TryGetValue(item.Key, out VelkaData.Mesh.Mto.Macro1d macroParam))
                     {
                         // lastElem is inclusive, so a macro with firstElem 10 and lastElem 12
                         // fills elements 10, 11 and 12.
@@ -78,7 +78,7 @@ namespace SolverM
                 }
                 foreach (var item in rt.surfaces)
                 {
-                    if (mesh.mto.macro2d.TryGetValue(item.Key, out Mesh.Mto.Macro2d macroParam))
+                    if (mesh.mto.macro2d.TryGetValue(item.Key, out VelkaData.Mesh.Mto.Macro2d macroParam))
                     {
                         for (int i = macroParam.firstElem; i < macroParam.lastElem + 1; i++)
                         {
@@ -88,7 +88,7 @@ namespace SolverM
                 }
                 foreach (var item in rt.solids)
                 {
-                    if (mesh.mto.macro3d.TryGetValue(item.Key, out Mesh.Mto.Macro3d macroParam))
+                    if (mesh.mto.macro3d.TryGetValue(item.Key, out VelkaData.Mesh.Mto.Macro3d macroParam))
                     {
                         for (int i = macroParam.firstElem; i < macroParam.lastElem + 1; i++)
                         {
@@ -143,7 +143,7 @@ namespace SolverM
                                                             // 1D macro gives a default macroParam, and the loop
                                                             // below then runs only as the default firstElem and
                                                             // lastElem allow.
-                                                            mesh.mto.macro1d.TryGetValue(members_comp[l].id, out Mesh.Mto.Macro1d macroParam);
+                                                            mesh.mto.macro1d.TryGetValue(members_comp[l].id, out VelkaData.Mesh.Mto.Macro1d macroParam);
                                                             for (int n = macroParam.firstElem; n < macroParam.lastElem + 1; n++)
                                                             {
                                                                 // The unscaled-by-length uniform value is added to
@@ -160,7 +160,7 @@ namespace SolverM
                                                                 // values are not zero.
                                                                 if (var_temp.values[0] != 0 || var_temp.values[1] != 0)
                                                                 {
-                                                                    mesh.mto.macro1d.TryGetValue(members_comp[l].id, out Mesh.Mto.Macro1d macroParam1d);
+                                                                    mesh.mto.macro1d.TryGetValue(members_comp[l].id, out VelkaData.Mesh.Mto.Macro1d macroParam1d);
                                                                     // Lengths are per element, in macro order, so index
                                                                     // n matches element firstElem + n.
                                                                     double[] lengths = mesh.GetMacro1dLenghts(members_comp[l].id, true, false, true, false, fileTR);
@@ -369,7 +369,7 @@ namespace SolverM
         /// the distance from the axis.
         /// </summary>
         private static void FillSurfaceLoadVar(double[] values_x, double lc_factor, FileLX.LoadDistribution? load_distribution, int[] nodes, double[] axis_node_1, double[] axis_node_2,
-            direction? dir, direction? lin_dir, Dictionary<int, (double, bool)> surface_load, double reference_temperature, Mesh mesh, List<Surface> surface)
+            direction? dir, direction? lin_dir, Dictionary<int, (double, bool)> surface_load, double reference_temperature, VelkaData.Mesh mesh, List<Surface> surface)
         {
             // The return value is not used here.
             FileLX.LXFunction.DirectionPozition(dir);
@@ -385,7 +385,7 @@ namespace SolverM
             for (int i = 0; i < surface.Count; i++)
             {
                 // Surfaces with no 2D macro in the mesh are skipped.
-                if (mesh.mto.macro2d.TryGetValue(surface[i].id, out Mesh.Mto.Macro2d macroParam))
+                if (mesh.mto.macro2d.TryGetValue(surface[i].id, out VelkaData.Mesh.Mto.Macro2d macroParam))
                 {
                     for (int j = 0; j < macroParam.lastElem - macroParam.firstElem + 1; j++)
                     {
@@ -428,7 +428,7 @@ namespace SolverM
         /// to the value.
         /// </summary>
         private static void FillSolidLoadVar(double[] values_x, double lc_factor, int[] nodes, direction? lin_dir,
-            Dictionary<int, (double, bool)> solid_load, double reference_temperature, Mesh mesh, List<Solid> solid)
+            Dictionary<int, (double, bool)> solid_load, double reference_temperature, VelkaData.Mesh mesh, List<Solid> solid)
         {
             // length stays 1 and gradient stays 0 when lin_dir is null, so a uniform load gives
             // values_x[0].
@@ -455,7 +455,7 @@ namespace SolverM
             for (int i = 0; i < solid.Count; i++)
             {
                 // The return value is not checked, as in the member branch.
-                mesh.mto.macro3d.TryGetValue(solid[i].id, out Mesh.Mto.Macro3d macroParam);
+                mesh.mto.macro3d.TryGetValue(solid[i].id, out VelkaData.Mesh.Mto.Macro3d macroParam);
                 for (int j = 0; j < macroParam.lastElem - macroParam.firstElem + 1; j++)
                 {
                     int element_id = macroParam.firstElem + j;

@@ -38,7 +38,7 @@ namespace SolverM
           {
             int key;
             mesh.relmacr.release_0d.TryGetValue(contacts.node_releases[index].id, out key);
-            Mesh.Mto.Macro1d macro1d = mesh.mto.GetMacro1d(key);
+            VelkaData.Mesh.Mto.Macro1d macro1d = mesh.mto.GetMacro1d(key);
             int firstElem = macro1d.firstElem;
             // The 0D contact element is taken from the macro's first end, or from its last end
             // when the first is 0; 0 at both ends means no contact element was meshed.
@@ -73,7 +73,7 @@ namespace SolverM
               num2 = nhVar.data.contact_0d.contact_0d_type.Count + 1;
               nhVar.data.contact_0d.contact_0d_type.Add(releaseType, num2);
             }
-            Mesh.E1dc.E1dcData e1dcData;
+            VelkaData.Mesh.E1dc.E1dcData e1dcData;
             // The release index is shifted by the number of end types that existed before this
             // pass, so the new ids follow on after them.
             if (mesh.elem0d.elements_0d_member.TryGetValue(release_id, out e1dcData))
@@ -97,7 +97,7 @@ namespace SolverM
         {
           int key;
           LineRelease lineRelease = contacts.line_releases[index1];
-          Mesh.Mto.Macro2d macro2d = (Mesh.Mto.Macro2d) null;
+          VelkaData.Mesh.Mto.Macro2d macro2d = (VelkaData.Mesh.Mto.Macro2d) null;
           mesh.relmacr.release_1d.TryGetValue(lineRelease.general_id, out key);
           mesh.mto.macro2d.TryGetValue(key, out macro2d);
           int firstElem = macro2d.firstElem;
@@ -130,7 +130,7 @@ namespace SolverM
             num5 += mesh.elem0d.elements_0d_surface[first1dElem].sberna;
           for (int first1dElem = macro2d.first1dElem; first1dElem < macro2d.last1dElem + 1; ++first1dElem)
           {
-            Mesh.E1dc.E1dcData e1dcData = mesh.elem0d.elements_0d_surface[first1dElem];
+            VelkaData.Mesh.E1dc.E1dcData e1dcData = mesh.elem0d.elements_0d_surface[first1dElem];
             // The surface element index is clamped to the macro's last element, so later contact
             // elements reuse the last surface element when the contact elements outnumber the
             // surface elements.
@@ -196,7 +196,7 @@ namespace SolverM
         {
           int key;
           SurfaceRelease surfaceRelease = contacts.surface_releases[index1];
-          Mesh.Mto.Macro3d macro3d = (Mesh.Mto.Macro3d) null;
+          VelkaData.Mesh.Mto.Macro3d macro3d = (VelkaData.Mesh.Mto.Macro3d) null;
           mesh.relmacr.release_2d.TryGetValue(surfaceRelease.id, out key);
           mesh.mto.macro3d.TryGetValue(key, out macro3d);
           int firstElem = macro3d.firstElem;
@@ -215,7 +215,7 @@ namespace SolverM
           modif = nhVar.data.contact_2d.contact_2d_type.TryGetValue(surfaceRelease.release.ix + 1, out FilePKON.Contact2D.ReleaseType releaseType) ? releaseType.modif : 0;
           for (int first1dElem = macro3d.first1dElem; first1dElem < macro3d.last1dElem + 1; ++first1dElem)
           {
-            Mesh.E1dc.E1dcData e1dcData = mesh.elem0d.elements_0d_solid[first1dElem];
+            VelkaData.Mesh.E1dc.E1dcData e1dcData = mesh.elem0d.elements_0d_solid[first1dElem];
             int typ_pru;
             element_3d.stiffness_type_id.TryGetValue(firstElem, out typ_pru);
             int contact_type_property = 0;
@@ -249,7 +249,7 @@ namespace SolverM
           if (contacts.connection[index] is LineConnection)
           {
             LineConnection connection = (LineConnection) contacts.connection[index];
-            Mesh.Mto.Macro2d macro2d = (Mesh.Mto.Macro2d) null;
+            VelkaData.Mesh.Mto.Macro2d macro2d = (VelkaData.Mesh.Mto.Macro2d) null;
             mesh.relmacr.release_1d.TryGetValue(connection.general_id, out key);
             mesh.mto.macro2d.TryGetValue(key, out macro2d);
             if (connection.old_merge)
@@ -281,7 +281,7 @@ namespace SolverM
             {
               int index2 = Math.Min(macro2d.firstElem + index1, macro2d.lastElem);
               int index3 = macro2d.first1dElem + index1;
-              Mesh.E1dc.E1dcData e1dcData = mesh.elem0d.elements_0d_surface[index3];
+              VelkaData.Mesh.E1dc.E1dcData e1dcData = mesh.elem0d.elements_0d_surface[index3];
               if (!Functions.SequenceEqual(ref xList1, e1dcData.TRX, 0.0) || !Functions.SequenceEqual(ref xList2, e1dcData.TRY, 0.0))
               {
                 xList1 = e1dcData.TRX;
@@ -341,7 +341,7 @@ namespace SolverM
               key = contactSolidBySolid2.solid.id;
               break;
           }
-          Mesh.Mto.Macro3d macro3d = (Mesh.Mto.Macro3d) null;
+          VelkaData.Mesh.Mto.Macro3d macro3d = (VelkaData.Mesh.Mto.Macro3d) null;
           mesh.mto.macro3d.TryGetValue(key, out macro3d);
           int firstElem = macro3d.firstElem;
           double[] vc = (double[]) null;
@@ -349,7 +349,7 @@ namespace SolverM
           double[] xList = (double[]) null;
           for (int first1dElem = macro3d.first1dElem; first1dElem < macro3d.last1dElem + 1; ++first1dElem)
           {
-            Mesh.E1dc.E1dcData e1dcData = mesh.elem0d.elements_0d_solid_contactr[first1dElem];
+            VelkaData.Mesh.E1dc.E1dcData e1dcData = mesh.elem0d.elements_0d_solid_contactr[first1dElem];
             if (!Functions.SequenceEqual(ref vc, e1dcData.TRX, 0.0) || !Functions.SequenceEqual(ref vc2, e1dcData.TRY, 0.0))
             {
               vc = e1dcData.TRX;

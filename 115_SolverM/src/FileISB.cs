@@ -620,7 +620,7 @@ namespace SolverM
             return exist;
         }
 
-        public static bool TryCreate(string RootWorkingFolder, int massiveID, List<int> surfaceMassive, Dictionary<int, GeotechnicalMasive> geotechnical_masive, string name, Mesh mesh, Materials materials, SurfaceGroup masivee, bool globalAxisDown, FilPXDS filePXDS, 
+        public static bool TryCreate(string RootWorkingFolder, int massiveID, List<int> surfaceMassive, Dictionary<int, GeotechnicalMasive> geotechnical_masive, string name, VelkaData.Mesh mesh, Materials materials, SurfaceGroup masivee, bool globalAxisDown, FilPXDS filePXDS, 
             GeotechnicalPasternakSettings.calc_C_type? paster_type_calc,
             bool generate_edge_nodes_springs, bool generate_edge_lines_springs,
             HeaderFile header, Settings geo_setting, out FileISB filedata)
@@ -795,7 +795,7 @@ namespace SolverM
 
                             List<int> ayyy = new List<int>();
                             // The mesh is loaded again for every surface of the region.
-                            Mesh mesh1 = VelkaData.Mesh.LoadMesh(tmpfolder, name);
+                            VelkaData.Mesh mesh1 = VelkaData.Mesh.LoadMesh(tmpfolder, name);
                             foreach (Line ls in pkg2.geometry.lines)
                             {
                                 if (mesh1.lin.line_table.TryGetValue(ls.id, out int value1))

@@ -631,11 +631,11 @@ namespace SolverM
       ///////////////////////////////////////////////////////// Uloha s rotujicim telesem ///////////////////////////////////
 
       public static void FillLoadRotatyMotionMember(VelkaData.Materials mats, double[] acceleration, double[] velocity, double acceleration_of_gravity, double[] axis_node_1,
-                                                  double[] axis_node_2, ElementsSpecialChar ESC, List<MemberLoad.MemberLoadBase> load, Mesh mesh, List<Member> member)
+                                                  double[] axis_node_2, ElementsSpecialChar ESC, List<MemberLoad.MemberLoadBase> load, VelkaData.Mesh mesh, List<Member> member)
       {
         for (int i = 0; i < member.Count; i++)
         {
-          Mesh.Mto.Macro1d b = mesh.mto.GetMacro1d(member[i].id);
+          VelkaData.Mesh.Mto.Macro1d b = mesh.mto.GetMacro1d(member[i].id);
           MemberSection start_section = member[i].parts.First().start_section;
           for (int element_id = b.firstElem; element_id < b.lastElem + 1; element_id++)
           {
@@ -698,7 +698,7 @@ namespace SolverM
       {
         for (int i = 0; i < surface.Count; i++)
         {
-          Mesh.Mto.Macro2d a;
+          VelkaData.Mesh.Mto.Macro2d a;
           if (mesh.mto.macro2d.TryGetValue(surface[i].id, out a))
             for (int j = 0; j < a.lastElem - a.firstElem + 1; j++)
             {
@@ -755,7 +755,7 @@ namespace SolverM
         {
           // The lookup result is not checked, so a solid missing from macro3d would use a default
           // a.
-          mesh.mto.macro3d.TryGetValue(solid[i].id, out Mesh.Mto.Macro3d a);
+          mesh.mto.macro3d.TryGetValue(solid[i].id, out VelkaData.Mesh.Mto.Macro3d a);
           for (int j = 0; j < a.lastElem - a.firstElem + 1; j++)
           {
             int element_id = a.firstElem + j;

@@ -44,7 +44,7 @@ namespace SolverM
             /// if both are null nothing is added.
             /// </summary>
             public static void FillMemberLoadTemperatureCalc(double lc_factor, int dir_tr, direction? dir_rot, double[] value_t, double[] value_dt, double[] distances_org,
-            bool flag_b, distance_type? distance_type_org, Materials materials, Mesh mesh, List<Member> member, ElementsSpecialChar ESC,
+            bool flag_b, distance_type? distance_type_org, Materials materials, VelkaData.Mesh mesh, List<Member> member, ElementsSpecialChar ESC,
             FileLX lx, FilPXDS filPXDS, bool secExc = false)
             {
                 MaterialContext context;
@@ -341,7 +341,7 @@ namespace SolverM
             public static void AddMemberLoadToListVar(int element_number, int load_type, int force_type,
                 int direction, int load_degree, double value_1, double value_2, double distance_1, double distance_2,
                 coordinete_system? coordinete_system_ecc, double[] ecc_start, double[] ecc_grad, double section_rotation_alfa, double lenght_start, double lenght_end, int flag,
-                double[] member_transformation_matrix, FileLX lx, FileTR fileTR, bool member_on_line_support, Mesh mesh, double length, VaryingLoad_in_direction varyingLoad, 
+                double[] member_transformation_matrix, FileLX lx, FileTR fileTR, bool member_on_line_support, VelkaData.Mesh mesh, double length, VaryingLoad_in_direction varyingLoad, 
                 double[] ecc_shift = null, double[] member_ecc_start = null, double[] member_ecc_end = null)
             {
                 // A load that is zero at both ends adds nothing.
@@ -447,7 +447,7 @@ namespace SolverM
                 int direction, int load_degree, double value_1, double value_2, double distance_1, double distance_2,
                 coordinete_system? coordinete_system_ecc, double[] ecc_start, double[] ecc_grad, double section_rotation_alfa,
                 double lenght_start, double lenght_end, int flag, double[] member_transformation_matrix, FileLX lx, FileTR fileTR,
-                bool member_on_line_support, Mesh mesh, double length, double[] ecc_shift = null, double[] member_ecc_start = null, double[] member_ecc_end = null
+                bool member_on_line_support, VelkaData.Mesh mesh, double length, double[] ecc_shift = null, double[] member_ecc_start = null, double[] member_ecc_end = null
                 )
             {
                 if (value_1 == 0 && value_2 == 0) return;

@@ -202,7 +202,7 @@ namespace SolverM
                     return force;
                 }
 
-                public static double[] GetCenterOfGravityOnSolid(int elem_id, Mesh mesh)
+                public static double[] GetCenterOfGravityOnSolid(int elem_id, VelkaData.Mesh mesh)
                 {
                     List<double> x_vals = new List<double>(8);
                     List<double> y_vals = new List<double>(8);
@@ -224,7 +224,7 @@ namespace SolverM
                     return new double[] { x_vals.Sum() / x_vals.Count, y_vals.Sum() / y_vals.Count, z_vals.Sum() / z_vals.Count };
                 }
 
-                public static bool TryGetObjematezisteTelesa(int elem_id, Mesh mesh, out double[] Tez, out double Objem, bool useOrigMesh = true)
+                public static bool TryGetObjematezisteTelesa(int elem_id, VelkaData.Mesh mesh, out double[] Tez, out double Objem, bool useOrigMesh = true)
                 {
                     bool hasTezistePrut = true;
                     Objem = 0;
@@ -343,7 +343,7 @@ namespace SolverM
                     direction? lin_dir,
                     LoadType loadType,
                     SortedDictionary<int, SurfaceLoad.SurfaceLoadBase> load_s,
-                    Mesh mesh, List<Solid> solid, ElementsSpecialChar ESC)
+                    VelkaData.Mesh mesh, List<Solid> solid, ElementsSpecialChar ESC)
                 {
                     double delkaRozdilu = 1;
                     double[] distance = new double[3];
@@ -373,7 +373,7 @@ namespace SolverM
                     }
                     for (int i = 0; i < solid.Count; i++)
                     {
-                        mesh.mto.macro3d.TryGetValue(solid[i].id, out Mesh.Mto.Macro3d solid_elem);
+                        mesh.mto.macro3d.TryGetValue(solid[i].id, out VelkaData.Mesh.Mto.Macro3d solid_elem);
                         double[] f_value = new double[3];
                         double[] d_value = new double[3];
                         for (int j = 0; j < (solid_elem.lastElem - solid_elem.firstElem + 1); j++)// cykluje pres elementy u solidu
@@ -440,14 +440,14 @@ namespace SolverM
                     Rotation rotation,
                     LoadType loadType,
                     SortedDictionary<int, SurfaceLoad.SurfaceLoadBase> load_s,
-                    Mesh mesh, List<Solid> solid,
+                    VelkaData.Mesh mesh, List<Solid> solid,
                     HashSet<int> onlyOnSolids = null)
                 {
                     for (int ii = 0; ii < solid.Count; ii++)
                     {
                         if (onlyOnSolids == null || onlyOnSolids.Contains(solid[ii].id))
                         {
-                            mesh.mto.macro3d.TryGetValue(solid[ii].id, out Mesh.Mto.Macro3d solid_elem1);
+                            mesh.mto.macro3d.TryGetValue(solid[ii].id, out VelkaData.Mesh.Mto.Macro3d solid_elem1);
                             int vellist = values.Length;
                             if (rotation != null)
                                 values = Functions.MatrixXVector(rotation.AssignRotationMatrixArray(false), values);

@@ -296,7 +296,7 @@ namespace SolverM
 
                 for (int i = 0; i < member.Count; i++)
                 {
-                    Mesh.Mto.Macro1d m = mesh.mto.GetMacro1d(member[i].id);
+                    VelkaData.Mesh.Mto.Macro1d m = mesh.mto.GetMacro1d(member[i].id);
                     // This stays false throughout, so every segment is passed with unchanged
                     // coordinates.
                     bool change_coordinates = false;

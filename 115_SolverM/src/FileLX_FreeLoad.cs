@@ -307,7 +307,7 @@ namespace SolverM
             /// <summary>
             /// Rozložení zatížení v ploše
             /// </summary>
-            public static void InfluenceLoad(ref FileLX lx, int quantity, double value, int load_type, int? node_id, direction? dir, projection? proj, Plane plane, Rotation rotation, SortedDictionary<Tuple<int, int>, double> nodal_load_force, Mesh mesh, Surface[] surfaces, FileTR fileTR)
+            public static void InfluenceLoad(ref FileLX lx, int quantity, double value, int load_type, int? node_id, direction? dir, projection? proj, Plane plane, Rotation rotation, SortedDictionary<Tuple<int, int>, double> nodal_load_force, VelkaData.Mesh mesh, Surface[] surfaces, FileTR fileTR)
             {
                 if (surfaces.Length > 0)
                 {
@@ -330,7 +330,7 @@ namespace SolverM
 
                             for (int i = 0; i < surfaces.Length; i++)
                             {
-                                if (mesh.mto.macro2d.TryGetValue(surfaces[i].id, out Mesh.Mto.Macro2d temp))
+                                if (mesh.mto.macro2d.TryGetValue(surfaces[i].id, out VelkaData.Mesh.Mto.Macro2d temp))
                                 {
                                     // Elements of a macro are numbered one after another from
                                     // firstElem to lastElem inclusive.
@@ -346,7 +346,7 @@ namespace SolverM
                                             double result_distance = 0;
                                             for (int j = 0; j < coordinate_surface.Count; j++)
                                             {
-                                                double zx = Mesh.CalcDistanceTwoPoints(coordinate_of_load9.First().Value, coordinate_surface[j], orientation_yz, orientation_xz, orientation_xy);
+                                                double zx = VelkaData.Mesh.CalcDistanceTwoPoints(coordinate_of_load9.First().Value, coordinate_surface[j], orientation_yz, orientation_xz, orientation_xy);
                                                 // j == 0 seeds the minimum, so the nearest node is
                                                 // found without a start value. On equal distances
                                                 // the first node wins.
@@ -389,7 +389,7 @@ namespace SolverM
                         int surface_influance_node = 0;
                         for (int i = 0; i < surfaces.Length; i++)
                         {
-                            if (mesh.mto.macro2d.TryGetValue(surfaces[i].id, out Mesh.Mto.Macro2d temp))
+                            if (mesh.mto.macro2d.TryGetValue(surfaces[i].id, out VelkaData.Mesh.Mto.Macro2d temp))
                             {
                                 for (int k = 0; k < temp.lastElem - temp.firstElem + 1; k++)
                                 {
@@ -408,7 +408,7 @@ namespace SolverM
                                             double result_distance = 0;
                                             for (int j = 0; j < coordinate_surface.Count; j++)
                                             {
-                                                double zx = Mesh.CalcDistanceTwoPoints(coordinate_of_load.First().Value, coordinate_surface[j], orientation_yz, orientation_xz, orientation_xy);
+                                                double zx = VelkaData.Mesh.CalcDistanceTwoPoints(coordinate_of_load.First().Value, coordinate_surface[j], orientation_yz, orientation_xz, orientation_xy);
                                                 if (j == 0 || result_distance> zx)
                                                 {
                                                     result_distance = zx;
@@ -443,7 +443,7 @@ namespace SolverM
             /// mvl_nodal_load_force is given, each element's share is also stored under that
             /// element's node array.
             /// </summary>
-            public static void FreeConcentrateLoad(double value, direction? dir, projection? proj, Plane plane, Rotation rotation, SortedDictionary<Tuple<int, int>, double> nodal_load_force, Mesh mesh, Surface[] surfaces, FileTR fileTR, load_mass_conversion? mass_conversion = null, bool? global_axis_down = null, SortedDictionary<int[], SortedDictionary<Tuple<int, int>, double>> mvl_nodal_load_force = null)
+            public static void FreeConcentrateLoad(double value, direction? dir, projection? proj, Plane plane, Rotation rotation, SortedDictionary<Tuple<int, int>, double> nodal_load_force, VelkaData.Mesh mesh, Surface[] surfaces, FileTR fileTR, load_mass_conversion? mass_conversion = null, bool? global_axis_down = null, SortedDictionary<int[], SortedDictionary<Tuple<int, int>, double>> mvl_nodal_load_force = null)
             {
                 if (surfaces.Length > 0)
                 {
@@ -463,7 +463,7 @@ namespace SolverM
                     // maps below.
                     for (int i = 0; i < surfaces.Length; i++)
                     {
-                        if (mesh.mto.macro2d.TryGetValue(surfaces[i].id, out Mesh.Mto.Macro2d temp))
+                        if (mesh.mto.macro2d.TryGetValue(surfaces[i].id, out VelkaData.Mesh.Mto.Macro2d temp))
                         {
                             for (int k = 0; k < temp.lastElem - temp.firstElem + 1; k++)
                             {

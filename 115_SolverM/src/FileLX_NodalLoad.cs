@@ -25,7 +25,7 @@ namespace SolverM
 
                 public enum line_load_type { uniform, variable, concentrate }
 
-                public static void FillNodalMassFromVariableMemberLoads(double[] Ivalues, double[] Idistances, double coeficient, direction? direction, bool mass_one_dir, line_load_type load_distribution, distance_type? distance_type, projection? proj, Rotation rotation, FileTR fileTR, Mesh mesh, List<Member> member, load_mass_conversion mass_conversion, bool global_axis_down, Manager.e_system system, FileLX lx)
+                public static void FillNodalMassFromVariableMemberLoads(double[] Ivalues, double[] Idistances, double coeficient, direction? direction, bool mass_one_dir, line_load_type load_distribution, distance_type? distance_type, projection? proj, Rotation rotation, FileTR fileTR, VelkaData.Mesh mesh, List<Member> member, load_mass_conversion mass_conversion, bool global_axis_down, Manager.e_system system, FileLX lx)
                 {
                     for (int m = 0; m < member.Count; m++)
                     {
@@ -285,7 +285,7 @@ namespace SolverM
                 /// Mass is stored as magnitudes: calc_value[0] goes to the start node and
                 /// calc_value[1] to the end node, each added to all three parts (1-3).
                 /// </summary>
-                public static void NodalMassAddToNodes(int elem_id, double[] calc_value, SortedDictionary<Tuple<int, int>, double> nodal_load_mass, Mesh.Beams elem1d)
+                public static void NodalMassAddToNodes(int elem_id, double[] calc_value, SortedDictionary<Tuple<int, int>, double> nodal_load_mass, VelkaData.Mesh.Beams elem1d)
                 {
                     for (int i = 0; i < 2; i++)
                     {

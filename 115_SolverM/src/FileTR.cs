@@ -177,7 +177,7 @@ namespace SolverM
         /// <summary>
         /// Creates the BTRI matrices of 1D elements
         /// </summary>
-        public static Dictionary<int, BTRI> CreateBTRI(Members members, Mesh mesh, VelkaData.VelkaData VD)
+        public static Dictionary<int, BTRI> CreateBTRI(Members members, VelkaData.Mesh mesh, VelkaData VD)
         {
             var ven = new Dictionary<int, BTRI>();
 
@@ -204,7 +204,7 @@ namespace SolverM
                                 axis = FortranFunctions.axis_rotation(rn.axis);
                                 // The node rotation is deep-cloned, so later changes to rot_node
                                 // cannot alter the member's input data.
-                                rot_node = (RotationByNode)VelkaData.VelkaData.DeepClone(rn);
+                                rot_node = (RotationByNode)VelkaData.DeepClone(rn);
                                 break;
 
                             case RotationByAngle ra:

@@ -31,7 +31,7 @@ namespace SolverM
                         {
                             case Surface_standard surface_standard:
                                 {
-                                    if (mesh.mto.macro2d.TryGetValue(surfId, out Mesh.Mto.Macro2d macro))
+                                    if (mesh.mto.macro2d.TryGetValue(surfId, out VelkaData.Mesh.Mto.Macro2d macro))
                                     {
                                         var alignment = surface_standard.alignment;
 
@@ -66,7 +66,7 @@ namespace SolverM
                                 }
                             case Surface_modelling surface_modelling:
                                 {
-                                    if (mesh.mto.macro2d.TryGetValue(surfaces.surface[j].id, out Mesh.Mto.Macro2d macro))
+                                    if (mesh.mto.macro2d.TryGetValue(surfaces.surface[j].id, out VelkaData.Mesh.Mto.Macro2d macro))
                                     {
                                         // Modelling surfaces and duplicated surfaces without a
                                         // section get a single stiffness with NCSS_s 101 instead
@@ -86,7 +86,7 @@ namespace SolverM
                                 }
                             case DuplicatedSurface duplicatedSurface:
                                 {
-                                    if (mesh.mto.macro2d.TryGetValue(surfaces.surface[j].id, out Mesh.Mto.Macro2d macro))
+                                    if (mesh.mto.macro2d.TryGetValue(surfaces.surface[j].id, out VelkaData.Mesh.Mto.Macro2d macro))
                                     {
 
                                         var alignment = duplicatedSurface.alignment;
@@ -131,7 +131,7 @@ namespace SolverM
                                         // The macro returned here is used without checking the
                                         // result, so every id in org_surface_ids must exist in the
                                         // mesh macros.
-                                        mesh.mto.macro2d.TryGetValue(l[z], out Mesh.Mto.Macro2d macro2d);
+                                        mesh.mto.macro2d.TryGetValue(l[z], out VelkaData.Mesh.Mto.Macro2d macro2d);
                                         // Only original surfaces whose first element already has a
                                         // stiffness id take part, so those surfaces must be
                                         // processed earlier in the loop than this support column.
@@ -146,7 +146,7 @@ namespace SolverM
                                         }
                                     }
 
-                                    mesh.mto.macro2d.TryGetValue(surfaces.surface[j].id, out Mesh.Mto.Macro2d macro);
+                                    mesh.mto.macro2d.TryGetValue(surfaces.surface[j].id, out VelkaData.Mesh.Mto.Macro2d macro);
                                     // With no collected stiffness the column surface gets no
                                     // stiffness at all and its elements are left untouched.
                                     if (stiffnessList?.Count > 0)
@@ -226,7 +226,7 @@ namespace SolverM
                                 if (value == 1 || value == 3)
                                 {
                                     //Získám makro a prooberu všechny elementy.
-                                    mesh.mto.macro2d.TryGetValue(surf_id, out Mesh.Mto.Macro2d macro);
+                                    mesh.mto.macro2d.TryGetValue(surf_id, out VelkaData.Mesh.Mto.Macro2d macro);
                                     // Element ids of a macro are contiguous from firstElem to
                                     // lastElem inclusive, e.g. 11..15 gives five elements.
                                     for (int j = 0; j < macro.lastElem - macro.firstElem + 1; j++)

@@ -13,7 +13,7 @@ namespace SolverM
         /// a plain ".PRO" copy for the first task. Every task must be an AnalysisTask or the method
         /// throws. When neprHack is set, a START line is added if none exists.
         /// </summary>
-        public void CreateProFile(VelkaData.VelkaData VD, List<VelkaData.Task> task, TaskInfo taskInfo, bool neprHack = false)
+        public void CreateProFile(VelkaData VD, List<VelkaData.Task> task, TaskInfo taskInfo, bool neprHack = false)
         {
             // Only a Probat merge makes one file per task. A Lin merge, or no merge, handles just
             // task[0], and its lines are later copied to the file names of the other merged tasks.

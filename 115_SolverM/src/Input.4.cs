@@ -44,7 +44,7 @@ namespace SolverM
             return;
         }
 
-        public void CreateCutdFile(VelkaData.VelkaData vd, string name)
+        public void CreateCutdFile(VelkaData vd, string name)
         {
             List<string> outFile = new List<string>();
             string N = string.Empty;
@@ -115,7 +115,7 @@ namespace SolverM
             }
         }
 
-        public void CreatePatdFile(VelkaData.CuttingPatternTask cutPat, VelkaData.VelkaData vd, string name)
+        public void CreatePatdFile(VelkaData.CuttingPatternTask cutPat, VelkaData vd, string name)
         {
             List<string> outFile = new List<string>();
             string N = string.Empty;
@@ -158,7 +158,7 @@ namespace SolverM
             Files.AddFile(new SolverMc.FilesMy.File(name + ".PATD", outFile));
         }
 
-        public void CreateOpatdFile(VelkaData.VelkaData VD, Input input, string name)
+        public void CreateOpatdFile(VelkaData VD, Input input, string name)
         {
             if (VD.lines.cutLines == null)
             {
@@ -295,7 +295,7 @@ namespace SolverM
             input.Files.AddFile(new SolverMc.FilesMy.File(name + ".OPATD", outFile));
         }
 
-        public void CreateNxlFile(VelkaData.VelkaData VD, List<Task> tasks, TaskInfo taskInfo)
+        public void CreateNxlFile(VelkaData VD, List<Task> tasks, TaskInfo taskInfo)
         {
             List<int> nonlin = new List<int>();
 
@@ -368,7 +368,7 @@ namespace SolverM
             }
         }
 
-        public void CreateDiscontinuitesXFEM(VelkaData.VelkaData VD, VelkaData.Task[] tasks, MinorTask.TaskInfo taskInfo)
+        public void CreateDiscontinuitesXFEM(VelkaData VD, VelkaData.Task[] tasks, MinorTask.TaskInfo taskInfo)
         {
 
         }
@@ -382,7 +382,7 @@ namespace SolverM
             return Section_geometry.CreateMatcsString(sectionGeometry, actions);
         }
 
-        public bool CreateMatcs(TaskInfo ti, VelkaData.SectionTask t, Input input, VelkaData.VelkaData VD)
+        public bool CreateMatcs(TaskInfo ti, VelkaData.SectionTask t, Input input, VelkaData VD)
         {
             var matcs = VelkaData.Section_geometry.CreateMatcsString(t.sectionGeometry, ti.actions);
             // The file name comes from the section geometry, not from the task name.

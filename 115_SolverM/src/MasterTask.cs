@@ -30,7 +30,7 @@ namespace SolverM
 
         }
         public object zamek_vd { get; private set; } = new object();
-        private MasterTask(MyQueue<Action> actions, string workingFolder, string name, VelkaData.VelkaData vd)
+        private MasterTask(MyQueue<Action> actions, string workingFolder, string name, VelkaData vd)
         {
             this.actions = actions;
             this.workingFolder = workingFolder;
@@ -105,7 +105,7 @@ namespace SolverM
             ControlInputString(filePath);
             ControlInputString(workingFolder);
             ControlInputString(programFolder, true);
-            if (VelkaData.VelkaData.TryCreate(actions, filePath, workingFolder, programFolder, set, out VelkaData.VelkaData? vd))
+            if (VelkaData.TryCreate(actions, filePath, workingFolder, programFolder, set, out VelkaData? vd))
             {
                 // Bit 8 of the set flags turns on archiving a copy of the input file.
                 if (SolverMc.Functions.BitIsSet(set, 8))

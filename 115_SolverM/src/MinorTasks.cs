@@ -1294,10 +1294,10 @@ namespace SolverM
                             case e_task.GeotechnicalSurfaces:
                                 break;
                             case e_task.Mesh:
-                                Mesh.RelmacrTable.AddDataToRelMacr(taskInfo.WorkingFolder, taskInfo.name, t.vd.vd);
+                                VelkaData.Mesh.RelmacrTable.AddDataToRelMacr(taskInfo.WorkingFolder, taskInfo.name, t.vd.vd);
                                 // The job's mesh is reloaded from the new output, so later tasks
                                 // use it.
-                                t.vd.vd.mesh = Mesh.LoadMesh(taskInfo.WorkingFolder, taskInfo.name);
+                                t.vd.vd.mesh = VelkaData.Mesh.LoadMesh(taskInfo.WorkingFolder, taskInfo.name);
                                 break;
                             case e_task.Section:
                                 string temp1 = Path.Combine(taskInfo.WorkingFolder, "FemTors");
