@@ -148,7 +148,7 @@ namespace SolverM
                                 // Any missing, unreadable or failed source analysis makes the
                                 // whole combination throw. The inherited part is never silently
                                 // dropped.
-                                if (!SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(info.RootWorkingFolder, AnalysesInfo.e_type.Analysis, info.name, sourceAnalysisId, out sourceInfo, false) || sourceInfo == null)
+                                if (!SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(info.RootWorkingFolder, SolverMc.AnalysesInfo.e_type.Analysis, info.name, sourceAnalysisId, out sourceInfo, false) || sourceInfo == null)
                                 {
                                     throw new Exception($"inherited loads: source analysis {sourceAnalysisId} not found (its info/LX is not available).");
                                 }

@@ -521,7 +521,7 @@ namespace SolverM
                 {
                     // Missing or failed analysis info throws, but a missing or empty PKON file
                     // only gives an empty table.
-                    if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(taskInfo.RootWorkingFolder, AnalysesInfo.e_type.Analysis, taskInfo.name, analyses[0][0].item1, out SolverMc.AnalysesInfo.AnInfo anInfo) && anInfo.error == false)
+                    if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(taskInfo.RootWorkingFolder, SolverMc.AnalysesInfo.e_type.Analysis, taskInfo.name, analyses[0][0].item1, out SolverMc.AnalysesInfo.AnInfo anInfo) && anInfo.error == false)
                     {
                         if (FilePKON.PkonTab.ReadContactTab(Path.Combine(anInfo.folder, taskInfo.name + ".PKON" +
                                                                                                 (anInfo.femBaseType == 1 ? "" : anInfo.num.Value.ToString(taskInfo.nDigitsFormat))),

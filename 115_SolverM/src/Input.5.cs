@@ -30,7 +30,7 @@ namespace SolverM
                     VelkaData.AnalysisTask analysisTask = (VelkaData.AnalysisTask)task;
                     CopyDependencySection_1d(VD.sections, ti.WorkingFolder, ti.RootWorkingFolder, ti.name);
                     SolverMc.AnalysesInfo.AnInfo anInfo;
-                    if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(ti.RootWorkingFolder, AnalysesInfo.e_type.Analysis, ti.name, analysisTask.analysis.id, out anInfo))
+                    if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(ti.RootWorkingFolder, SolverMc.AnalysesInfo.e_type.Analysis, ti.name, analysisTask.analysis.id, out anInfo))
                     {
                         for (int i = 0; i < analysisTask.analysis.dependency.Count; i++)
                         {
@@ -423,7 +423,7 @@ namespace SolverM
                     var sectionGeometry = (VelkaData.Section_geometry)sections.GetMemberSectionById(section_id);
 
                     int section_geometry_id = section_id;
-                    if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(RootWorkingFolder, AnalysesInfo.e_type.Section, name, section_geometry_id, out SolverMc.AnalysesInfo.AnInfo anInfo))
+                    if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(RootWorkingFolder, SolverMc.AnalysesInfo.e_type.Section, name, section_geometry_id, out SolverMc.AnalysesInfo.AnInfo anInfo))
                     {
                         string fileName = sectionGeometry.CreateFemTorsName();
                         string fileCreateTo = null;
@@ -440,7 +440,7 @@ namespace SolverM
                         // already exists in the sections folder, for example written earlier in
                         // this loop.
                         string fileFolder = System.IO.Path.Combine(WorkingFolder_sections, FemTors.CreateName(sectionGeometry.section_parent.Value) + ".CSCHARB");
-                        if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(RootWorkingFolder, AnalysesInfo.e_type.Section, name, sectionGeometry.section_parent.Value, out anInfo))
+                        if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(RootWorkingFolder, SolverMc.AnalysesInfo.e_type.Section, name, sectionGeometry.section_parent.Value, out anInfo))
                         {
                             sectionGeometry = (VelkaData.Section_geometry)sections.GetMemberSectionById(sectionGeometry.section_parent.Value);
                             fileFolder = System.IO.Path.Combine(RootWorkingFolder, anInfo.folder);

@@ -77,7 +77,7 @@ namespace SolverM
             // The last mesh dependency wins when several are present.
             if (dep.FindLastIndex(x => x.typ == VelkaData.Dependency.type.Mesh) is var meshIndex && meshIndex > -1)
             {
-                if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(sourceRootWorkingFolder, AnalysesInfo.e_type.Analysis, name, dep[meshIndex].analysisId.Select(x => (int?)x.Item1).ToList(), out List<SolverMc.AnalysesInfo.AnInfo> anInfoList, false) is var loaded && loaded)
+                if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(sourceRootWorkingFolder, SolverMc.AnalysesInfo.e_type.Analysis, name, dep[meshIndex].analysisId.Select(x => (int?)x.Item1).ToList(), out List<SolverMc.AnalysesInfo.AnInfo> anInfoList, false) is var loaded && loaded)
                 {
                     // Only geometrically nonlinear third-order results deform the mesh; in any
                     // other case the XYZ file is copied unchanged from the source analysis folder.
@@ -117,7 +117,7 @@ namespace SolverM
 
         public static void CreatePARADC(VelkaData.NodalLoad_deformation.ImportDeformation id, VelkaData.Mesh mesh, string nDigitsFormat, string sourceRootWorkingFolder, string sourceFolder, string destFolder, string name, int analysisId, int ndof)
         {
-            if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(sourceRootWorkingFolder, AnalysesInfo.e_type.Analysis, name, analysisId, out SolverMc.AnalysesInfo.AnInfo anInfoDest))
+            if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(sourceRootWorkingFolder, SolverMc.AnalysesInfo.e_type.Analysis, name, analysisId, out SolverMc.AnalysesInfo.AnInfo anInfoDest))
             {
                 double[,] deformationDest = FemBase.ReadDeformation(sourceFolder, name,
                     new() {(analysisId, 1.0)}, new() { anInfoDest.femBaseType }, null, false, 0, ndof, false, null);
@@ -266,7 +266,7 @@ namespace SolverM
             }
             else
             {
-                loaded = SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(ti.RootWorkingFolder, AnalysesInfo.e_type.TransMatrices, ti.name, null, out anInfoList, false);
+                loaded = SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(ti.RootWorkingFolder, SolverMc.AnalysesInfo.e_type.TransMatrices, ti.name, null, out anInfoList, false);
             }
 
 

@@ -401,7 +401,7 @@ namespace SolverM
                 var cso_res = new List<Section_geometry>();
 
                 var folder = workingFolder;
-                AnalysesInfo.TryGetInfoFiles(folder, out var directorys, AnalysesInfo.e_type.Section, name);
+                SolverMc.AnalysesInfo.TryGetInfoFiles(folder, out var directorys, SolverMc.AnalysesInfo.e_type.Section, name);
 
                 var moved_IXs = new Dictionary<int, int>();
 
@@ -438,7 +438,7 @@ namespace SolverM
                                     ix = ++last_sec_id;
                                     moved = true;
 
-                                    if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(workingFolder, AnalysesInfo.e_type.Section, ai.name, r.Item1.Item2, out var org_ai, false))
+                                    if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(workingFolder, SolverMc.AnalysesInfo.e_type.Section, ai.name, r.Item1.Item2, out var org_ai, false))
                                     {
                                         org_ai.ChangeSectionNumber(ix);
 
@@ -488,7 +488,7 @@ namespace SolverM
                         {
                             if (moved_IXs.TryGetValue(r.Item1.Item2, out var ix))
                             {
-                                if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(workingFolder, AnalysesInfo.e_type.Section, ai.name, ix, out var org_ai, false))
+                                if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(workingFolder, SolverMc.AnalysesInfo.e_type.Section, ai.name, ix, out var org_ai, false))
                                 {
                                     var calc_path = Path.Combine(folder, ai.folder, "SeRe", name + "." + r.Item3);
 

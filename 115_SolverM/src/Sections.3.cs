@@ -27,7 +27,7 @@ namespace SolverM
             {
                 List<Section_geometry> mss = new List<Section_geometry>();
                 {
-                    _ = AnalysesInfo.TryGetInfoFiles(workingFolder, out List<SolverMc.AnalysesInfo.AnInfo> ai, AnalysesInfo.e_type.Section, name);
+                    _ = SolverMc.AnalysesInfo.TryGetInfoFiles(workingFolder, out List<SolverMc.AnalysesInfo.AnInfo> ai, SolverMc.AnalysesInfo.e_type.Section, name);
                     Dictionary<int, int> mapped_section_ids = [];
                     // Ids already used by analysis sections are counted, so the new ids assigned
                     // below are above both the table keys and these.
@@ -73,7 +73,7 @@ namespace SolverM
                                     if (((IReadOnlyDictionary<int, int>)sections.member_sections_table.sections).ContainsKey(tra.Item1.id))
                                     {
                                         id_set = ++max_mem_sec_id;
-                                        if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(workingFolder, AnalysesInfo.e_type.Section, info.name, tra.Item1.id, out SolverMc.AnalysesInfo.AnInfo section_sub_info, false))
+                                        if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(workingFolder, SolverMc.AnalysesInfo.e_type.Section, info.name, tra.Item1.id, out SolverMc.AnalysesInfo.AnInfo section_sub_info, false))
                                         {
                                             section_sub_info.ChangeSectionNumber(id_set);
                                             // Dictionary.Add throws if the same referenced id is
@@ -103,7 +103,7 @@ namespace SolverM
             private static List<Section_geometry> LoadCalculatedModifiedMemberSectionsOld(Sections sections, string workingFolder, string name)
             {
                 List<Section_geometry> mss = new List<Section_geometry>();
-                _ = AnalysesInfo.TryGetInfoFiles(workingFolder, out List<SolverMc.AnalysesInfo.AnInfo> ai, AnalysesInfo.e_type.Section, name);
+                _ = SolverMc.AnalysesInfo.TryGetInfoFiles(workingFolder, out List<SolverMc.AnalysesInfo.AnInfo> ai, SolverMc.AnalysesInfo.e_type.Section, name);
                 foreach (SolverMc.AnalysesInfo.AnInfo info in ai)
                 {
                     // Reading member sections created by modifications during bisection!!

@@ -406,7 +406,7 @@ namespace SolverM
                     }
 
                     var setionIdReadedFromFiles = new List<int>();
-                    if (AnalysesInfo.TryGetInfoFiles(VD.workingFolder, out var infos, AnalysesInfo.e_type.Section, VD.name))
+                    if (SolverMc.AnalysesInfo.TryGetInfoFiles(VD.workingFolder, out var infos, SolverMc.AnalysesInfo.e_type.Section, VD.name))
                     {
                         // Only entries with no error and an empty tag are taken; num must hold a
                         // value for every such entry, or Value throws.

@@ -26,7 +26,7 @@ namespace SolverM
             {
                 Debugger.Launch();
             }
-            ManageFiles.Run_(@"c:\Users\jdoe\AppData\Local\Zennefen\RFEM6_6.00.0000\instanceV2_29292_132724560847973791\weld_discuss_rf6_0\content\!solver", "Data", ManageFiles.e_action.FB_DEL_MESH, AnalysesInfo.e_type.Mesh);
+            ManageFiles.Run_(@"c:\Users\jdoe\AppData\Local\Zennefen\RFEM6_6.00.0000\instanceV2_29292_132724560847973791\weld_discuss_rf6_0\content\!solver", "Data", ManageFiles.e_action.FB_DEL_MESH, SolverMc.AnalysesInfo.e_type.Mesh);
 
 
         }

@@ -482,7 +482,7 @@ namespace SolverM
 
                 // The file is looked up in the TransMatrices folder. The method returns true if
                 // either block was read.
-                if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(taskInfo.RootWorkingFolder, AnalysesInfo.e_type.TransMatrices,
+                if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(taskInfo.RootWorkingFolder, SolverMc.AnalysesInfo.e_type.TransMatrices,
                     taskInfo.name, null, out var anInfo, false))
                 {
                     var name = taskInfo.name + ".SDP";

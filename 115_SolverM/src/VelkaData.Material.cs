@@ -206,5 +206,18 @@ namespace SolverM
                 G *= f;
             }
         }
+
+        public partial class Materials
+        {
+            public Material GetMaterialById(int id)
+            {
+                return material[IdToIxMaterial(id)];
+            }
+            public bool TryGetMaterialById(int id, out Material mat)
+            {
+                mat = materialIds.TryGetValue(id, out int ix) ? material[ix] : null;
+                return mat != null;
+            }
+        }
     }
 }
