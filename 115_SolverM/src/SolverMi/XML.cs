@@ -79,16 +79,19 @@ public static partial class XML
         public double member_id { get; set; }
         public double distance { get; set; }
         public distance_type distance_type { get; set; }
+        public influence_quantity_member quantity { get; set; }
     }
     public partial class analysis_influenceSupported_node_influence
     {
         public double node_id { get; set; }
+        public influence_quantity_member quantity { get; set; }
     }
     public partial class analysis_influenceSurface_influence
     {
         public double surface_id { get; set; }
         public bool node_idSpecified { get; set; }
         public double node_id { get; set; }
+        public influence_quantity_surface quantity { get; set; }
     }
     public partial class analysis_modal : analysis_base
     {
@@ -244,6 +247,9 @@ public static partial class XML
     {
         public bool load_caseSpecified { get; set; }
         public bool load_combinationSpecified { get; set; }
+    }
+    public partial class automatic_groundwater_surface_pressure : surface_fluid_base
+    {
     }
     public partial class automatic_mesh_refinement_base
     {
@@ -446,6 +452,12 @@ public static partial class XML
     public partial class constraint_condition
     {
     }
+    public enum constraint_plane
+    {
+        XY,
+        XZ,
+        YZ
+    }
     public enum contact_deactivation_type
     {
         STIFFEN,
@@ -538,6 +550,12 @@ public static partial class XML
     public partial class cut_line : line_base
     {
         public uint[] surfaces { get; set; }
+        public cut_line_types cut_type { get; set; }
+    }
+    public enum cut_line_types
+    {
+        GEODESIC,
+        SECTION
     }
     public partial class cut_via_section : cut_line
     {
@@ -735,6 +753,7 @@ public static partial class XML
     }
     public partial class diaphragm_constraint : nodal_constraint_base
     {
+        public constraint_plane constraint_plane { get; set; }
     }
     public partial class direct_material_parameters_reduction
     {
@@ -1128,6 +1147,11 @@ public static partial class XML
         public distance_type type { get; set; }
         public projection_plane_base plane { get; set; }
     }
+    public enum free_load_projection
+    {
+        DEFINABLE,
+        GLOBAL
+    }
     public partial class frequency_response : harmonic_analysis_type_base
     {
         public double[] frequencies { get; set; }
@@ -1143,6 +1167,15 @@ public static partial class XML
         public neglect_masses_type neglect_masses { get; set; }
         public uint id { get; set; }
         public bool mass_lumpingSpecified { get; set; }
+    }
+    public enum general_contact_method
+    {
+        off,
+        lagrange_multipliers,
+        penalty,
+        explicit_stability,
+        kinematic_method,
+        energy_method
     }
     public partial class geotechnical_analysis_settings_base
     {
@@ -1191,6 +1224,7 @@ public static partial class XML
         public uint[] master_elements { get; set; }
         public uint[] slave_elements { get; set; }
         public direction direction { get; set; }
+        public general_contact_method method { get; set; }
     }
     public partial class hanging_nodes_2d
     {
@@ -1296,6 +1330,38 @@ public static partial class XML
     {
         public independent_mesh_spherical_region_selection[] spherical_region_for_solids { get; set; }
     }
+    public enum influence_quantity_member
+    {
+        N_X,
+        V_Y,
+        V_Z,
+        M_T,
+        M_Y,
+        M_Z,
+        U_X,
+        U_Y,
+        U_Z,
+        PHI_X,
+        PHI_Y,
+        PHI_Z
+    }
+    public enum influence_quantity_surface
+    {
+        N_X,
+        N_Y,
+        N_XY,
+        V_X,
+        V_Y,
+        M_X,
+        M_Y,
+        M_XY,
+        U_X,
+        U_Y,
+        U_Z,
+        PHI_X,
+        PHI_Y,
+        PHI_Z
+    }
     public partial class initial_state_base
     {
         public initial_state_baseAnalysis[] analysis { get; set; }
@@ -1329,6 +1395,10 @@ public static partial class XML
         public double e_x { get; set; }
         public double e_y { get; set; }
         public double e_z { get; set; }
+    }
+    public enum instability_criterion
+    {
+        DEFORMATION_RATE
     }
     public partial class integrate_line_continue : integrate_line_to_line_ends_base
     {
@@ -1757,6 +1827,9 @@ public static partial class XML
         public spring_base phi_z { get; set; }
         public spring_base dof_7 { get; set; }
     }
+    public partial class line_support : line_support_base
+    {
+    }
     public partial class line_support_base
     {
         public double id { get; set; }
@@ -1893,6 +1966,9 @@ public static partial class XML
         public bool mean_compression_from_analysisSpecified { get; set; }
         public uint mean_compression_from_analysis { get; set; }
         public member_imperfection_type_base[] member_imperfection { get; set; }
+    }
+    public partial class location_with_largest_displacement : reference_location_type
+    {
     }
     public enum mass_direction
     {
@@ -2452,6 +2528,13 @@ public static partial class XML
         public double parameter_xz { get; set; }
         public double parameter_xy { get; set; }
         public double parameter_x_xz { get; set; }
+        public material_orthotropic_plastic_weld_surface_standard standard { get; set; }
+    }
+    public enum material_orthotropic_plastic_weld_surface_standard
+    {
+        MISES,
+        EN_1993_1_8,
+        ANSI_AISC_360
     }
     public enum material_planes_yield_criteria
     {
@@ -4341,6 +4424,7 @@ public static partial class XML
         public bool projection_load_onSpecified { get; set; }
         public double interval_from { get; set; }
         public double interval_to { get; set; }
+        public free_load_projection projection_load_on { get; set; }
     }
     public partial class plane_definableNode : point_xy
     {
@@ -4517,10 +4601,17 @@ public static partial class XML
         public int surface { get; set; }
         public int node { get; set; }
         public uint[] lines { get; set; }
+        public radial_contact type { get; set; }
     }
     public partial class radial_connection_base
     {
         public double id { get; set; }
+    }
+    public enum radial_contact
+    {
+        NODE,
+        EDGE,
+        ELEMENT
     }
     public partial class radial_mesh : radial_mesh_refinement_base
     {
@@ -4790,6 +4881,16 @@ public static partial class XML
     }
     public partial class solid_axes_rotation_base
     {
+        public solid_axes_rotation_definition_axes_type axes_definition { get; set; }
+    }
+    public enum solid_axes_rotation_definition_axes_type
+    {
+        XYZ,
+        XZY,
+        YXZ,
+        YZX,
+        ZXY,
+        ZYX
     }
     public partial class solid_axes_rotation_general_curve : solid_axes_rotation_base
     {
@@ -5508,6 +5609,8 @@ public static partial class XML
         public static_analysis_contentIterative_method_settingsSecond_order_refer_internal_forces_to_deformed_structure second_order_refer_internal_forces_to_deformed_structure { get; set; }
         public bool instability_criterionSpecified { get; set; }
         public bool terminate_calculation_criterionSpecified { get; set; }
+        public instability_criterion instability_criterion { get; set; }
+        public terminate_calculation_criterion terminate_calculation_criterion { get; set; }
     }
     public partial class static_analysis_contentIterative_method_settingsSecond_order_refer_internal_forces_to_deformed_structure
     {
@@ -5744,31 +5847,34 @@ public static partial class XML
     public partial class surface_discontinuity
     {
     }
-    public partial class surface_fluid_flux_linear_in
+    public partial class surface_fluid_base
+    {
+    }
+    public partial class surface_fluid_flux_linear_in : surface_fluid_base
     {
         public uint[] nodes { get; set; }
         public double[] fluxes { get; set; }
     }
-    public partial class surface_fluid_flux_uniform
+    public partial class surface_fluid_flux_uniform : surface_fluid_base
     {
         public double flux { get; set; }
     }
-    public partial class surface_fluid_pressure_linear_in
+    public partial class surface_fluid_pressure_linear_in : surface_fluid_base
     {
         public uint[] nodes { get; set; }
         public double[] pressures { get; set; }
     }
-    public partial class surface_fluid_pressure_uniform
+    public partial class surface_fluid_pressure_uniform : surface_fluid_base
     {
         public double pressure { get; set; }
     }
-    public partial class surface_fluid_transfer_linear_in
+    public partial class surface_fluid_transfer_linear_in : surface_fluid_base
     {
         public uint[] nodes { get; set; }
         public double[] pressures { get; set; }
         public double[] phis { get; set; }
     }
-    public partial class surface_fluid_transfer_uniform
+    public partial class surface_fluid_transfer_uniform : surface_fluid_base
     {
         public double pressure { get; set; }
         public double phi { get; set; }
@@ -5797,31 +5903,34 @@ public static partial class XML
     public partial class surface_general_geometry_definition : surface_baseGeometry_definition
     {
     }
-    public partial class surface_heat_flux_linear_in
+    public partial class surface_heat_base
+    {
+    }
+    public partial class surface_heat_flux_linear_in : surface_heat_base
     {
         public uint[] nodes { get; set; }
         public double[] fluxs { get; set; }
     }
-    public partial class surface_heat_flux_uniform
+    public partial class surface_heat_flux_uniform : surface_heat_base
     {
         public double flux { get; set; }
     }
-    public partial class surface_heat_temperature_linear_in
+    public partial class surface_heat_temperature_linear_in : surface_heat_base
     {
         public uint[] nodes { get; set; }
         public double[] temperatures { get; set; }
     }
-    public partial class surface_heat_temperature_uniform
+    public partial class surface_heat_temperature_uniform : surface_heat_base
     {
         public double temperature { get; set; }
     }
-    public partial class surface_heat_transfer_linear_in
+    public partial class surface_heat_transfer_linear_in : surface_heat_base
     {
         public uint[] nodes { get; set; }
         public double[] temperatures { get; set; }
         public double[] alphas { get; set; }
     }
-    public partial class surface_heat_transfer_uniform
+    public partial class surface_heat_transfer_uniform : surface_heat_base
     {
         public double temperature { get; set; }
         public double alpha { get; set; }
@@ -6176,11 +6285,25 @@ public static partial class XML
     }
     public partial class surface_multiphysics : surface_load_base
     {
+        public surface_heat_base heat_conduction { get; set; }
+        public surface_fluid_base fluid_flow { get; set; }
     }
-    public partial class surface_nonstiff_membrane
+    public partial class surface_nonstiff_base
+    {
+    }
+    public partial class surface_nonstiff_masonry : surface_nonstiff_base
+    {
+    }
+    public partial class surface_nonstiff_membrane : surface_nonstiff_base
     {
         public bool act_in_compressionSpecified { get; set; }
         public bool act_in_compression { get; set; }
+    }
+    public partial class surface_nonstiff_recoc_crack : surface_nonstiff_base
+    {
+    }
+    public partial class surface_nonstiff_recoc_creep : surface_nonstiff_base
+    {
     }
     public partial class surface_nurbs_geometry_definition : surface_baseGeometry_definition
     {
@@ -6568,6 +6691,7 @@ public static partial class XML
     }
     public partial class surface_type_standard : surface_base
     {
+        public surface_nonstiff_base nonlinearity { get; set; }
         public double section { get; set; }
         public bool eccentricitySpecified { get; set; }
         public double? eccentricity { get; set; }
@@ -6628,6 +6752,10 @@ public static partial class XML
     {
         public double exponent_parabola { get; set; }
         public double calculational_crack_strain { get; set; }
+    }
+    public enum terminate_calculation_criterion
+    {
+        INCREMENT_NOT_CONVERGED
     }
     public partial class thermal_material_reference
     {
@@ -6763,5 +6891,12 @@ public static partial class XML
     {
         public bool cutting_pattern_allowance_at_cutting_lineSpecified { get; set; }
         public double cutting_pattern_allowance_at_cutting_line { get; set; }
+        public welding_line_types alignment_type { get; set; }
+    }
+    public enum welding_line_types
+    {
+        HALF_OF_WELD_ALLOWANCE_TO_NEIGBOURDING_PATTERN,
+        WELD_ALLOWANCE_TO_LEFT_PATTERN,
+        WELD_ALLOWANCE_TO_RIGHT_PATTERN
     }
 }
