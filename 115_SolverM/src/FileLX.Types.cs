@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+
 namespace SolverM
 {
     public partial class FileLX
@@ -30,6 +33,19 @@ namespace SolverM
                 Element,
                 Boundary_node,
                 Boundary_strip
+            }
+        }
+
+        public partial class NodalLoad
+        {
+            public partial class NodalLoadBase
+            {
+                /// <summary>Adds a value to the load of a node in one direction (key: node, direction); loads on the same key sum up.</summary>
+                public static void AddValue(int node_id, int direction, double value, SortedDictionary<Tuple<int, int>, double> nodal_load)
+                {
+                    var key = Tuple.Create(node_id, direction);
+                    nodal_load[key] = nodal_load.TryGetValue(key, out double old) ? old + value : value;
+                }
             }
         }
     }
