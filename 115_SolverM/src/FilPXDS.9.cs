@@ -34,14 +34,14 @@ namespace SolverM
 					// bytes each in the file; header_array[n] is then read as an absolute byte
 					// offset or count in data_array.
 					int[] header_array = SolverMc.Functions.ConvertByteToArrayInt(data_array.Take(512*2).ToArray());
-					DratavexData.model_type mdoel_type = ReadData.GetModelTypeByInt(header_array[Header.e_ix.PX_MODEL.GetHashCode()]); ;
+					VelkaData.model_type mdoel_type = ReadData.GetModelTypeByInt(header_array[Header.e_ix.PX_MODEL.GetHashCode()]); ;
 
 					// Reading the model type from the header here lets a caller parse a raw buffer
 					// without knowing the model type in advance.
 					return TryRead(header_array, data_array, mdoel_type, out read_1d);
 				}
 
-				public static bool TryRead(int[] header_array, byte[] data_bin, DratavexData.model_type model_type, out ElementsR_1D read_1d)
+				public static bool TryRead(int[] header_array, byte[] data_bin, VelkaData.model_type model_type, out ElementsR_1D read_1d)
 				{
 					// result is never set to false, so this overload always returns true; parse
 					// failures surface as exceptions from the element constructors.
@@ -74,7 +74,7 @@ namespace SolverM
 
 
 
-                private void ReadStiffness(int[] header_array, byte[] data_bin, DratavexData.model_type model_type)
+                private void ReadStiffness(int[] header_array, byte[] data_bin, VelkaData.model_type model_type)
                 {
                     int pocdel_tab_type_1d_elem = header_array[Header.e_ix.PX_1D_TUH_TYP_TAB.GetHashCode()];
                     int number_1d_elements = header_array[5];// 5,//         , POCPRVU, int 4  pocet 1D prvky
@@ -103,7 +103,7 @@ namespace SolverM
                     }
                 }
 
-                public void Element1DStiffness(int[] header_array, byte[] array, DratavexData.model_type model_type)
+                public void Element1DStiffness(int[] header_array, byte[] array, VelkaData.model_type model_type)
                 {
                     int byte_adress_table_chain = header_array[Header.e_ix.PX_1D_TUH_BYTE.GetHashCode()];
                     int start_adress_table_chain = header_array[Header.e_ix.PX_1D_TUH_TAB.GetHashCode()];
@@ -121,7 +121,7 @@ namespace SolverM
                     }
                 }
 
-                private void ReadSectionChange(int[] header_array, byte[] data_bin, DratavexData.model_type model_type)
+                private void ReadSectionChange(int[] header_array, byte[] data_bin, VelkaData.model_type model_type)
                 {
                     int pocdel_tab_type_1d_elem = header_array[Header.e_ix.PX_CSS_CHANGE_TYP_TAB.GetHashCode()];
                     int number_1d_elements = header_array[5];// 5,//         , POCPRVU, int 4  pocet 1D prvky
@@ -147,7 +147,7 @@ namespace SolverM
                     }
                 }
 
-                public void Element1DSectionChange(int[] header_array, byte[] array, DratavexData.model_type model_type)
+                public void Element1DSectionChange(int[] header_array, byte[] array, VelkaData.model_type model_type)
                 {
                     int start_adress_table_chain = header_array[Header.e_ix.PX_CSS_CHANGE_TAB.GetHashCode()];
                     // A negative offset marks an absent table; nothing is read and the list stays
@@ -189,7 +189,7 @@ namespace SolverM
                 }
 
                 /// <summary> PX_1D_SUBS_BYTE: b odresa pocatku1 podpory na hranici 1D prvku. </summary>
-                public void Element1DSubsoil(int[] header_array, byte[] array, DratavexData.model_type model_type, List<Elements_1D.Subsoil> ven)
+                public void Element1DSubsoil(int[] header_array, byte[] array, VelkaData.model_type model_type, List<Elements_1D.Subsoil> ven)
                 {
                     int byte_adress_table_chain = header_array[Header.e_ix.PX_1D_SUBS_BYTE.GetHashCode()];
                     int start_adress_table_chain = header_array[Header.e_ix.PX_1D_SUBS_TAB.GetHashCode()];
@@ -226,7 +226,7 @@ namespace SolverM
                 /// PX_1D_REL_TAB: a Typ pripojeneho uzlu
                 /// 0 1D prvek, 1 0D prvek, 2 2D prvek.
                 /// </summary>
-                public void Element1DRelease(int[] header_array, byte[] array, DratavexData.model_type model_type, List<Elements_1D.Release> ven)
+                public void Element1DRelease(int[] header_array, byte[] array, VelkaData.model_type model_type, List<Elements_1D.Release> ven)
                 {
                     int byte_adress_table_chain = header_array[Header.e_ix.PX_1D_REL_BYTE.GetHashCode()];
                     int start_adress_table_chain = header_array[Header.e_ix.PX_1D_REL_TAB.GetHashCode()];
@@ -241,7 +241,7 @@ namespace SolverM
                 /// <summary> PX_1D_EXC_TAB: 
                 /// Structure with data see PX_1D_EXC_BYTE
                 /// </summary>
-                public void Element1DEccentricity(int[] header_array, byte[] array, DratavexData.model_type model_type, List<Elements_1D.Eccentricity> ven)
+                public void Element1DEccentricity(int[] header_array, byte[] array, VelkaData.model_type model_type, List<Elements_1D.Eccentricity> ven)
                 {
                     int byte_adress_table_chain = header_array[Header.e_ix.PX_1D_EXC_BYTE.GetHashCode()];
                     int start_adress_table_chain = header_array[Header.e_ix.PX_1D_EXC_TAB.GetHashCode()];
@@ -254,7 +254,7 @@ namespace SolverM
                 }
 
                 /// <summary> PX_1D_ROT_BYTE: b odresa pocatku 1 rotace vetknuti na hranici 1D prvku. </summary>
-                public void Element1DRotation(int[] header_array, byte[] array, DratavexData.model_type model_type, List<Elements_1D.Rotation> ven)
+                public void Element1DRotation(int[] header_array, byte[] array, VelkaData.model_type model_type, List<Elements_1D.Rotation> ven)
                 {
                     int byte_adress_table_chain = header_array[Header.e_ix.PX_1D_ROT_BYTE.GetHashCode()];
                     int start_adress_table_chain = header_array[Header.e_ix.PX_1D_ROT_TAB.GetHashCode()];
@@ -306,7 +306,7 @@ namespace SolverM
             /// header; no record bytes are written for the stiffness entries.
             /// </summary>
             public static void Void(BinaryWriter br, ref int[] header_array,
-				Dictionary<int, Elements_1D.Stiffness> element_1D_stiffness, DratavexData.model_type model_type)
+				Dictionary<int, Elements_1D.Stiffness> element_1D_stiffness, VelkaData.model_type model_type)
 			{
                 long start_position = br.BaseStream.Position;
                 int count_values = element_1D_stiffness?.Count ?? 0;
@@ -317,15 +317,15 @@ namespace SolverM
 					{
 						switch (model_type)
 						{
-							case DratavexData.model_type.PLATE:
+							case VelkaData.model_type.PLATE:
 								break;
-							case DratavexData.model_type.WALL_XY:
+							case VelkaData.model_type.WALL_XY:
 								break;
-							case DratavexData.model_type.SHELL:
+							case VelkaData.model_type.SHELL:
 								break;
-							case DratavexData.model_type.WARPING:
+							case VelkaData.model_type.WARPING:
 								break;
-							case DratavexData.model_type.MEMBRANE:
+							case VelkaData.model_type.MEMBRANE:
 								break;
 							default:
 								// An unknown model type throws only when the dictionary is
@@ -399,7 +399,7 @@ namespace SolverM
             }
 
             public static void NodalConstraint(BinaryWriter br, ref int[] header_array,
-				List<DratavexData.NodalConstraint> nodal_constraints, DratavexData.model_type model_type)
+				List<VelkaData.NodalConstraint> nodal_constraints, VelkaData.model_type model_type)
 			{
                 if (nodal_constraints != null && nodal_constraints.Count > 0)
 				{
@@ -407,7 +407,7 @@ namespace SolverM
 
 					// The list is copied so that a change to the caller's list during writing does
 					// not change the loop length.
-					List<DratavexData.NodalConstraint> nc_to_write = new(nodal_constraints);
+					List<VelkaData.NodalConstraint> nc_to_write = new(nodal_constraints);
 
 					int vazby_length = nc_to_write.Count;
 
@@ -418,7 +418,7 @@ namespace SolverM
                     {
 						// An unset direction is written as 0f, so each record has a fixed number
 						// of floats for its model type.
-						void TryGetDirectionWriteType(DratavexData.direction dir)
+						void TryGetDirectionWriteType(VelkaData.direction dir)
 						{
 							if (nc_to_write[i].vazby.TryGetValue(dir, out double value))
 							{
@@ -437,37 +437,37 @@ namespace SolverM
 						// must use the same model type.
 						switch (model_type)
 						{
-							case DratavexData.model_type.PLATE:
-								TryGetDirectionWriteType(DratavexData.direction.x);
-								TryGetDirectionWriteType(DratavexData.direction.phi_x);
-								TryGetDirectionWriteType(DratavexData.direction.phi_y);
+							case VelkaData.model_type.PLATE:
+								TryGetDirectionWriteType(VelkaData.direction.x);
+								TryGetDirectionWriteType(VelkaData.direction.phi_x);
+								TryGetDirectionWriteType(VelkaData.direction.phi_y);
 							break;
-							case DratavexData.model_type.WALL_XY:
-								TryGetDirectionWriteType(DratavexData.direction.x);
-								TryGetDirectionWriteType(DratavexData.direction.y);
-								TryGetDirectionWriteType(DratavexData.direction.phi_z);
+							case VelkaData.model_type.WALL_XY:
+								TryGetDirectionWriteType(VelkaData.direction.x);
+								TryGetDirectionWriteType(VelkaData.direction.y);
+								TryGetDirectionWriteType(VelkaData.direction.phi_z);
 							break;
-							case DratavexData.model_type.SHELL:
-								TryGetDirectionWriteType(DratavexData.direction.x);
-								TryGetDirectionWriteType(DratavexData.direction.y);
-								TryGetDirectionWriteType(DratavexData.direction.z);
-								TryGetDirectionWriteType(DratavexData.direction.phi_x);
-								TryGetDirectionWriteType(DratavexData.direction.phi_y);
-								TryGetDirectionWriteType(DratavexData.direction.phi_z);
+							case VelkaData.model_type.SHELL:
+								TryGetDirectionWriteType(VelkaData.direction.x);
+								TryGetDirectionWriteType(VelkaData.direction.y);
+								TryGetDirectionWriteType(VelkaData.direction.z);
+								TryGetDirectionWriteType(VelkaData.direction.phi_x);
+								TryGetDirectionWriteType(VelkaData.direction.phi_y);
+								TryGetDirectionWriteType(VelkaData.direction.phi_z);
 							break;
-							case DratavexData.model_type.WARPING:
-								TryGetDirectionWriteType(DratavexData.direction.x);
-								TryGetDirectionWriteType(DratavexData.direction.y);
-								TryGetDirectionWriteType(DratavexData.direction.z);
-								TryGetDirectionWriteType(DratavexData.direction.phi_x);
-								TryGetDirectionWriteType(DratavexData.direction.phi_y);
-								TryGetDirectionWriteType(DratavexData.direction.phi_z);
-								TryGetDirectionWriteType(DratavexData.direction.dof_7);
+							case VelkaData.model_type.WARPING:
+								TryGetDirectionWriteType(VelkaData.direction.x);
+								TryGetDirectionWriteType(VelkaData.direction.y);
+								TryGetDirectionWriteType(VelkaData.direction.z);
+								TryGetDirectionWriteType(VelkaData.direction.phi_x);
+								TryGetDirectionWriteType(VelkaData.direction.phi_y);
+								TryGetDirectionWriteType(VelkaData.direction.phi_z);
+								TryGetDirectionWriteType(VelkaData.direction.dof_7);
 							break;
-							case DratavexData.model_type.MEMBRANE:
-								TryGetDirectionWriteType(DratavexData.direction.x);
-								TryGetDirectionWriteType(DratavexData.direction.y);
-								TryGetDirectionWriteType(DratavexData.direction.z);
+							case VelkaData.model_type.MEMBRANE:
+								TryGetDirectionWriteType(VelkaData.direction.x);
+								TryGetDirectionWriteType(VelkaData.direction.y);
+								TryGetDirectionWriteType(VelkaData.direction.z);
 							break;
 							default:
 							throw new Exception("Unknown model type:\"" + model_type.GetType().ToString() + "\".");
@@ -475,8 +475,8 @@ namespace SolverM
 
 						int length_nodes = nc_to_write[i].nodes_path.Count;
 						// Foundation had to write the length+1 for foundation marker.
-						if (nc_to_write[i].typ == DratavexData.NodalConstraint.e_type.diaphragm
-							|| nc_to_write[i].typ == DratavexData.NodalConstraint.e_type.rigid_body)
+						if (nc_to_write[i].typ == VelkaData.NodalConstraint.e_type.diaphragm
+							|| nc_to_write[i].typ == VelkaData.NodalConstraint.e_type.rigid_body)
 						{
 							// Diaphragm and rigid body constraints with more than two nodes
 							// declare one extra node, which is written after the node list.
@@ -506,8 +506,8 @@ namespace SolverM
 
 						SolverMc.Functions.Write(br, nc_to_write[i].nodes_path, foundation_node);
 						// Write foundation node into not constrained part of nodal constraint.
-						if (nc_to_write[i].typ == DratavexData.NodalConstraint.e_type.diaphragm
-							|| nc_to_write[i].typ == DratavexData.NodalConstraint.e_type.rigid_body)
+						if (nc_to_write[i].typ == VelkaData.NodalConstraint.e_type.diaphragm
+							|| nc_to_write[i].typ == VelkaData.NodalConstraint.e_type.rigid_body)
 						{
 							if (length_nodes > 2)
 							{
