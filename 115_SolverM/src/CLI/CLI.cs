@@ -12,7 +12,7 @@ public sealed class CFemBaseResW : IDisposable
 {
     private IntPtr _h;
 
-    public CFemBaseResW(IntPtr fbNet, bool osaZUp)
+    public CFemBaseResW(IntPtr fbNet, bool osaZUp = false)
     {
         // The native side takes the axis flag as a byte, so true becomes 1 and false becomes 0.
         // The returned handle is kept for every later call and released only in Dispose or the
