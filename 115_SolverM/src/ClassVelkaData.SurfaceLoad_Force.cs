@@ -92,7 +92,7 @@ public partial class VelkaData
         /// <summary>
         /// Rotates and moves the load's plane in place; unknown subclasses throw.
         /// </summary>
-        public void Transform(Quaternion rotation, double[] vector)
+        public void Transform(SolverMc.Functions.Quaternion rotation, double[] vector)
         {
             switch (this)
             {
