@@ -403,7 +403,7 @@ namespace SolverM
                     {
                         if (mm2.material_change?.Count > 0)
                         {
-                            List<(List<int>, int, int?, int?)> l2 = mm2.material_change.Select(x => (x.layers != null ? x.layers.ToList() : null, x.mat_id, x.viscosity, x.shrinkage)).ToList();
+                            List<(List<int>, int, int?, int?)> l2 = mm2.material_change.Select(x => (x.layers != null ? x.layers.ToList() : null, x.material, x.viscosity, x.shrinkage)).ToList();
                             mat_change_list.AddRange(l2);
                         }
                     }
@@ -561,7 +561,7 @@ namespace SolverM
                     {
                         if (mm2.material_change?.Count > 0)
                         {
-                            List<(List<int>, int, int?, int?)> l2 = mm2.material_change.Select(x => (x.layers != null ? x.layers.ToList() : null, x.mat_id, x.viscosity, x.shrinkage)).ToList();
+                            List<(List<int>, int, int?, int?)> l2 = mm2.material_change.Select(x => (x.layers != null ? x.layers.ToList() : null, x.material, x.viscosity, x.shrinkage)).ToList();
                             mat_change_list.AddRange(l2);
                         }
                     }

@@ -31,8 +31,8 @@ namespace SolverM
                         if(modis.material_change?.Count > 0)
                         {
                             List<(List<int>? element_list, int material, int? viscosity, int? shrinkage)> activations_variable = modis.material_change.Select(x => 
-                                                                                                                            (x.element_list != null ? 
-                                                                                                                                x.element_list.ToList() : 
+                                                                                                                            (x.layers != null ? 
+                                                                                                                                x.layers.ToList() : 
                                                                                                                                 null,
                                                                                                                             x.material,
                                                                                                                             x.viscosity,
@@ -194,7 +194,7 @@ namespace SolverM
                         {
                             List<(List<int>? element_list, int material, int? viscosity, int? shrinkage)> activations_variable = modis.material_change.Select(
                                                                                                                             x => (
-                                                                                                                            x.element_list != null ? x.element_list.ToList() : null,
+                                                                                                                            x.layers != null ? x.layers.ToList() : null,
                                                                                                                             x.material,
                                                                                                                             x.viscosity,
                                                                                                                             x.shrinkage)).ToList();
@@ -551,10 +551,10 @@ namespace SolverM
                             // Only changes that target every element (null list) or that list this
                             // layer's id apply to this layer.
                             List<(List<int>? element_list, int material, int? viscosity, int? shrinkage)> activations_variable = modis.material_change.Where(
-                                                                                                                            x => (x.element_list == null || 
-                                                                                                                                    x.element_list.Contains(id))).Select(
+                                                                                                                            x => (x.layers == null || 
+                                                                                                                                    x.layers.Contains(id))).Select(
                                                                                                                             x => (
-                                                                                                                            x.element_list != null ? x.element_list.ToList() : null,
+                                                                                                                            x.layers != null ? x.layers.ToList() : null,
                                                                                                                             x.material,
                                                                                                                             x.viscosity, x.shrinkage)).ToList();
                             modifications.AddRange(activations_variable); 

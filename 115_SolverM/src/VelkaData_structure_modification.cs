@@ -663,7 +663,7 @@ namespace SolverM
                 /// <summary>
                 /// material to change, new section, new aging_dll
                 /// </summary>
-                public List<(List<int>, int, int?, int?, long?)> material_change;
+                public List<(List<int> layers, int material, int? viscosity, int? shrinkage, long? curing_time)> material_change;
 
                 /// <summary>
                 /// mass calculation factor
