@@ -253,7 +253,11 @@ namespace SolverM
             /// <summary>  
             /// Variable distribution defined by a mathematical function (z or alfa).  
             /// </summary> 
-            FunctionZorAlfa =   4
+            FunctionZorAlfa =   4,
+            /// <summary>
+            /// A free load spread continuously over its region (the shape is given by the polygon type).
+            /// </summary>
+            Continues = 5
             }
 
 
