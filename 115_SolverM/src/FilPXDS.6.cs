@@ -15,7 +15,7 @@ namespace SolverM
             public partial class Stiffness
             {
 
-                public static Stiffness GetStiffness(int elem_id, SurfaceSection Isection, Surface_standard.e_nonlinearity nonlinearity, Material material, Materials materials, Sections sections,
+                public static Stiffness GetStiffness(int elem_id, SurfaceSection Isection, Surface_standard.e_nonlinearity nonlinearity, Material material, VelkaData.Materials materials, Sections sections,
                                                      int number_integration_node_lam, int surface_quadrature_type, TimeDependent time_dependent, out LaminateUnit lam_unit, bool thermal_analysis, 
                                                      bool fluid_analysis, bool diffusion_analysis, model_type model, double length_beam = 0, bool phase_section = false, long? curingTime = null, double? relativeHumidity = null)
                 {

@@ -337,7 +337,7 @@ namespace SolverM
 
             return result;
         }
-        public static void AddDataIfInRegion(CMinCurvatureW min_curvature, SurfaceGroup.SoilRegion oblast, Materials materials, bool globalAxisDown, 
+        public static void AddDataIfInRegion(CMinCurvatureW min_curvature, SurfaceGroup.SoilRegion oblast, VelkaData.Materials materials, bool globalAxisDown, 
             List<double[]> polygone_node, double[] teziste, FileISB filedata, int pocet_vrstev_v_regionu,
             List<int> sample, Dictionary<int, SurfaceGroup.SoilSample> soil_samples,
             Dictionary<(int, int, SurfaceGroup.SoilDataValueType), double> min_data, Dictionary<(int, int, SurfaceGroup.SoilDataValueType), (int, bool, List<double>)> table_data, int data_id, 
@@ -374,7 +374,7 @@ namespace SolverM
 
 
 
-        public static void GetDataFor(Materials materials, List<int> material_ix, List<double> lenght_layer, int k, double[] result, ref double water,
+        public static void GetDataFor(VelkaData.Materials materials, List<int> material_ix, List<double> lenght_layer, int k, double[] result, ref double water,
             double[] teziste, Dictionary<FileISB.Material_data, int> material_data, int oblast_id, List<int> sample, Dictionary<int, SurfaceGroup.SoilSample> soil_samples,
             Dictionary<(int, int, SurfaceGroup.SoilDataValueType), (int, bool, List<double>)> table_data, Dictionary<(int, int, SurfaceGroup.SoilDataValueType), double> min_data)
         {
@@ -620,7 +620,7 @@ namespace SolverM
             return exist;
         }
 
-        public static bool TryCreate(string RootWorkingFolder, int massiveID, List<int> surfaceMassive, Dictionary<int, GeotechnicalMasive> geotechnical_masive, string name, VelkaData.Mesh mesh, Materials materials, SurfaceGroup masivee, bool globalAxisDown, FilPXDS filePXDS, 
+        public static bool TryCreate(string RootWorkingFolder, int massiveID, List<int> surfaceMassive, Dictionary<int, GeotechnicalMasive> geotechnical_masive, string name, VelkaData.Mesh mesh, VelkaData.Materials materials, SurfaceGroup masivee, bool globalAxisDown, FilPXDS filePXDS, 
             GeotechnicalPasternakSettings.calc_C_type? paster_type_calc,
             bool generate_edge_nodes_springs, bool generate_edge_lines_springs,
             HeaderFile header, Settings geo_setting, out FileISB filedata)

@@ -44,7 +44,7 @@ namespace SolverM
             /// if both are null nothing is added.
             /// </summary>
             public static void FillMemberLoadTemperatureCalc(double lc_factor, int dir_tr, direction? dir_rot, double[] value_t, double[] value_dt, double[] distances_org,
-            bool flag_b, distance_type? distance_type_org, Materials materials, VelkaData.Mesh mesh, List<Member> member, ElementsSpecialChar ESC,
+            bool flag_b, distance_type? distance_type_org, VelkaData.Materials materials, VelkaData.Mesh mesh, List<Member> member, ElementsSpecialChar ESC,
             FileLX lx, FilPXDS filPXDS, bool secExc = false)
             {
                 MaterialContext context;

@@ -337,7 +337,7 @@ namespace SolverM
                 }
 
                 public static void FillSolidLoadVar(
-                    Materials materials,
+                    VelkaData.Materials materials,
                     double[] values_x, double[] values_y, double[] values_z, double lc_factor,
                     int[] nodes,//pole uzlu p5nod musi mit delku 2!!!
                     direction? lin_dir,

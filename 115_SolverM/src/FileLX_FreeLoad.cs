@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Numerics;
 using SolverMc;
 using static SolverM.VelkaData;
 using Functions = SolverMc.Functions;

@@ -295,7 +295,7 @@ namespace SolverM
             input.Files.AddFile(new SolverMc.FilesMy.File(name + ".OPATD", outFile));
         }
 
-        public void CreateNxlFile(VelkaData VD, List<Task> tasks, TaskInfo taskInfo)
+        public void CreateNxlFile(VelkaData VD, List<VelkaData.Task> tasks, TaskInfo taskInfo)
         {
             List<int> nonlin = new List<int>();
 
@@ -377,7 +377,7 @@ namespace SolverM
         /// The materials argument is not passed on; only the geometry and the action queue are
         /// used.
         /// </summary>
-        public static List<string> CreateMatcsString(Section_geometry sectionGeometry, Materials materials, MyQueue<NewCommunication.Action> actions = null)
+        public static List<string> CreateMatcsString(Section_geometry sectionGeometry, VelkaData.Materials materials, MyQueue<NewCommunication.Action> actions = null)
         {
             return Section_geometry.CreateMatcsString(sectionGeometry, actions);
         }

@@ -127,11 +127,11 @@ namespace SolverM
                 // Only phased sections whose ORG folder already holds the XYZ_CSF file take this
                 // path. The files ending in "_CSF" are copied into the working folder first, and
                 // the copy there is the one transformed.
-                if (t.sectionGeometry.phased_section && File.Exists(xyz_path))
+                if (t.sectionGeometry.phased_section && System.IO.File.Exists(xyz_path))
                 {
                     SolverMc.Mlink.CopyContentOfFolder(org_folder_path, taskInfo.WorkingFolder, System.IO.SearchOption.TopDirectoryOnly, null, "_CSF", true);
                     xyz_path = System.IO.Path.Combine(taskInfo.WorkingFolder, t.sectionGeometry.CreateFemTorsName() + ".XYZ_CSF");
-                    if (File.Exists(xyz_path))
+                    if (System.IO.File.Exists(xyz_path))
                     {
                         SolverMc.FemTors.IData.CreateIData(System.IO.Path.Combine(taskInfo.WorkingFolder, t.sectionGeometry.CreateFemTorsName()), SolverMc.FemTors.IData.e_file.Output, out SolverMc.FemTors.IData iData);
                         if (iData != null)

@@ -343,7 +343,7 @@ namespace SolverM
 
             if (!string.IsNullOrWhiteSpace(filePath) && File.Exists(filePath))
             {
-                using (XmlReader xReader = XmlReader.Create(filePath))
+                using (System.Xml.XmlReader xReader = System.Xml.XmlReader.Create(filePath))
                 {
                     xReader.MoveToContent();
                     while (xReader.Read())

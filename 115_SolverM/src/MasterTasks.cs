@@ -149,7 +149,7 @@ namespace SolverM
             }
         }
 
-        public async Task MinorTaskEnd(MinorTaskEnd a)
+        public async System.Threading.Tasks.Task MinorTaskEnd(MinorTaskEnd a)
         {
             await RemoveTask(a.guid);
         }
@@ -158,7 +158,7 @@ namespace SolverM
         /// The entry is removed from the master task's own map first, and the global maps change
         /// only if that removal succeeded. This keeps the three maps consistent with each other.
         /// </summary>
-        public async Task RemoveTask(Guid guid)
+        public async System.Threading.Tasks.Task RemoveTask(Guid guid)
         {
             lock (zamek_mTasks)
             {
@@ -179,7 +179,7 @@ namespace SolverM
         /// Only the global lookups are cleared here. The master task keeps its own tasksId entries.
         /// The keys are copied with ToList, so the loop works on a snapshot.
         /// </summary>
-        public async Task RemoveAllTasksOfMasterTask(Guid guid)
+        public async System.Threading.Tasks.Task RemoveAllTasksOfMasterTask(Guid guid)
         {
             lock (zamek_mTasks)
             {

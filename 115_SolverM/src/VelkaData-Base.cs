@@ -15,7 +15,6 @@ using System.Text;
 using System.Xml.Serialization;
 using ArgumentException = System.ArgumentException;
 using Exception = System.Exception;
-using File = SolverMi.XML.File;
 using Functions = SolverMc.Functions;
 
 namespace SolverM

@@ -99,7 +99,7 @@ namespace SolverM
             int elem_id,
             int section_macro_id,
             double heigth,
-            Stiffness stiff,
+            FilPXDS.Elements_2D.Stiffness stiff,
             Sections sections,
             Materials mat,
             ElementsSpecialChar ESC,

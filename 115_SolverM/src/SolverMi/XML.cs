@@ -7,9 +7,6 @@ public static partial class XML
     {
         public double degree { get; set; }
     }
-    public partial class File
-    {
-    }
     public enum accelerogram_application
     {
         FORCES,
