@@ -20,6 +20,7 @@ namespace SolverM
             public enum e_drainage_type { Drained, UndrainedA, UndrainedB, UndrainedC }
             public enum e_mass_yield_criteria { Elastic, MohrCoulomb }
             public enum e_planes_yield_criteria { MohrCoulombSimple, BartonBandis }
+            public enum e_material_stiffness_matrix { Tangent = 0, Elastic = 1 }
 
             public int id { get; private set; }
             /// <summary>The id of the material this one was derived from (modification, temperature), else null.</summary>
@@ -130,6 +131,8 @@ namespace SolverM
             };
             public static e_drainage_type ConvertDrainageType(material_drainage_type t) => (e_drainage_type)(int)t;
             public static e_mass_yield_criteria ConvertMassYieldCriteriaType(material_mass_yield_criteria t) => (e_mass_yield_criteria)(int)t;
+            public static e_material_stiffness_matrix ConvertMaterialStiffnessMatrix(material_stiffness_matrix_type t)
+                => t == material_stiffness_matrix_type.ELASTIC ? e_material_stiffness_matrix.Elastic : e_material_stiffness_matrix.Tangent;
             public static e_planes_yield_criteria ConvertPlanesYieldCriteriaType(material_planes_yield_criteria t) => (e_planes_yield_criteria)(int)t;
 
             /// <summary>The material of a member section (its first physical material).</summary>
@@ -218,6 +221,16 @@ namespace SolverM
                 mat = materialIds.TryGetValue(id, out int ix) ? material[ix] : null;
                 return mat != null;
             }
+        }
+
+        public partial class Material_isotropic_plastic
+        {
+            public Function diagram { get; private set; }
+            public Material.e_nonlinear_behavior behavior { get; private set; }
+            public TensionStiffening tension_stiffening { get; private set; }
+            public bool damage { get; private set; }
+
+            public Material_isotropic_plastic() { }
         }
     }
 }

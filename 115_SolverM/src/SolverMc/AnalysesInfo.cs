@@ -1419,33 +1419,33 @@ namespace SolverMc
                 // throws before any file is written.
                 int jf = model_type switch
                 {
-                    (int)e_model_type.MEMBRANE => 3,
-                    (int)e_model_type.SHELL => 6,
-                    (int)e_model_type.WARPING => 7,
+                    (int)SolverM.VelkaData.model_type.MEMBRANE => 3,
+                    (int)SolverM.VelkaData.model_type.SHELL => 6,
+                    (int)SolverM.VelkaData.model_type.WARPING => 7,
                     _ => throw new Exception("Unknown model_type for RN jf (expected MEMBRANE/SHELL/WARPING).")
                 };
 
                 int nfi_e = model_type switch
                 {
-                    (int)e_model_type.MEMBRANE => 3,
-                    (int)e_model_type.SHELL => 8,
-                    (int)e_model_type.WARPING => 8,
+                    (int)SolverM.VelkaData.model_type.MEMBRANE => 3,
+                    (int)SolverM.VelkaData.model_type.SHELL => 8,
+                    (int)SolverM.VelkaData.model_type.WARPING => 8,
                     _ => throw new Exception("Unknown model_type for RN result blocks (expected MEMBRANE/SHELL/WARPING).")
                 };
 
                 int nfi_b = model_type switch
                 {
-                    (int)e_model_type.MEMBRANE => 3,
-                    (int)e_model_type.SHELL => 6,
-                    (int)e_model_type.WARPING => 8,
+                    (int)SolverM.VelkaData.model_type.MEMBRANE => 3,
+                    (int)SolverM.VelkaData.model_type.SHELL => 6,
+                    (int)SolverM.VelkaData.model_type.WARPING => 8,
                     _ => throw new Exception("Unknown model_type for RN result blocks (expected MEMBRANE/SHELL/WARPING).")
                 };
 
                 int nfi_b7 = model_type switch
                 {
-                    (int)e_model_type.MEMBRANE => 3,
-                    (int)e_model_type.SHELL => 6,
-                    (int)e_model_type.WARPING => 7,
+                    (int)SolverM.VelkaData.model_type.MEMBRANE => 3,
+                    (int)SolverM.VelkaData.model_type.SHELL => 6,
+                    (int)SolverM.VelkaData.model_type.WARPING => 7,
                     _ => throw new Exception("Unknown model_type for RN result blocks (expected MEMBRANE/SHELL/WARPING).")
                 };
 

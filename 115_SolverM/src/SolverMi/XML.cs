@@ -2129,6 +2129,7 @@ public static partial class XML
     }
     public partial class material_isotropic_plastic_geotechnics_hoek_brown : material_isotropic_base
     {
+        public material_stiffness_matrix_type material_stiffness_matrix { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
         public double ultimate_compressive_strength_intact_rock { get; set; }
         public double strength_m_b_parameter { get; set; }
@@ -2239,6 +2240,8 @@ public static partial class XML
     }
     public partial class material_isotropic_plastic_member : material_isotropic_base
     {
+        public tension_stiffening_base tension_stiffening { get; set; }
+        public bool damage { get; set; }
         public diagram_xy_base diagram_stress_strain { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
         public bool damageSpecified { get; set; }
@@ -2566,6 +2569,11 @@ public static partial class XML
         public double specific_weight { get; set; }
         public bool saturated_specific_weightSpecified { get; set; }
         public double saturated_specific_weight { get; set; }
+    }
+    public enum material_stiffness_matrix_type
+    {
+        TANGENT,
+        ELASTIC
     }
     public partial class material_thermal : material_base
     {
