@@ -17,7 +17,7 @@ namespace SolverM
             public double e_modulus_one { get; private set; } = double.NaN;
             public int chain_size { get; private set; } = 7;
 
-            public Material_visco_isotropic_elastic_generalized_kelvin_chain(material_visco_isotropic_elastic_generalized_kelvin_chain rim, int i, VelkaData vd, long? max_age = null) : base(checked((int)rim.id), i, e_name.MATERIAL_VISCO_ISOTROPIC_ELASTIC_GENERALIZED_KELVIN_CHAIN, LinearType(rim.linearity_typeSpecified ? ConvertMaterialLinearType(rim.linearity_type) : e_linear_type.Nonlinear, rim.only_linear_elasticSpecified ? rim.only_linear_elastic : false), e_typ.curve)
+            public Material_visco_isotropic_elastic_generalized_kelvin_chain(material_visco_isotropic_elastic_generalized_kelvin_chain rim, int i, VelkaData vd, long? max_age = null) : base(checked((int)rim.id), i, e_name.MATERIAL_VISCO_ISOTROPIC_ELASTIC_GENERALIZED_KELVIN_CHAIN, Material.LinearType(rim.linearity_typeSpecified ? Material.ConvertMaterialLinearType(rim.linearity_type) : Material.e_linear_type.Nonlinear, rim.only_linear_elasticSpecified ? rim.only_linear_elastic : false), e_typ.curve)
             {
                 // aging is read from the common properties before the type switch.
                 aging = rim.viscoelastic_properties.aging;
@@ -70,7 +70,7 @@ namespace SolverM
             /// Chain size comes from the fitting function, so fittingFunction must not be null.
             /// This constructor always marks the material as NonLinear.
             /// </summary>
-            public Material_visco_isotropic_elastic_generalized_kelvin_chain(int id, int i, bool aging, Function.FittingFunction fittingFunction, double e_modulus_one) : base(id, i, e_name.MATERIAL_VISCO_ISOTROPIC_ELASTIC_GENERALIZED_KELVIN_CHAIN, e_linear_type.Nonlinear, e_typ.curve)
+            public Material_visco_isotropic_elastic_generalized_kelvin_chain(int id, int i, bool aging, Function.FittingFunction fittingFunction, double e_modulus_one) : base(id, i, e_name.MATERIAL_VISCO_ISOTROPIC_ELASTIC_GENERALIZED_KELVIN_CHAIN, Material.e_linear_type.Nonlinear, e_typ.curve)
             {
                 this.aging = aging;
                 this.fittingFunction = fittingFunction;

@@ -22,7 +22,7 @@ namespace SolverM
             /// and ignores only_linear_elastic. A non-null max_age is passed on to the fitting as a
             /// flag.
             /// </summary>
-            public Material_visco_isotropic_elastic_generalized_maxwell_chain(material_visco_isotropic_elastic_generalized_maxwell_chain rim, int i, VelkaData vd, long? max_age = null) : base(checked((int)rim.id), i, e_name.MATERIAL_VISCO_ISOTROPIC_ELASTIC_GENERALIZED_MAXWELL_CHAIN, rim.linearity_typeSpecified ? ConvertMaterialLinearType(rim.linearity_type) : LinearType(e_linear_type.Nonlinear, rim.only_linear_elasticSpecified ? rim.only_linear_elastic : false), e_typ.curve)
+            public Material_visco_isotropic_elastic_generalized_maxwell_chain(material_visco_isotropic_elastic_generalized_maxwell_chain rim, int i, VelkaData vd, long? max_age = null) : base(checked((int)rim.id), i, e_name.MATERIAL_VISCO_ISOTROPIC_ELASTIC_GENERALIZED_MAXWELL_CHAIN, rim.linearity_typeSpecified ? Material.ConvertMaterialLinearType(rim.linearity_type) : Material.LinearType(Material.e_linear_type.Nonlinear, rim.only_linear_elasticSpecified ? rim.only_linear_elastic : false), e_typ.curve)
             {
                 switch (rim.viscoelastic_properties)
                 {
@@ -84,7 +84,7 @@ namespace SolverM
             /// The chain size is taken from the supplied fitting function, so fittingFunction must
             /// not be null.
             /// </summary>
-            public Material_visco_isotropic_elastic_generalized_maxwell_chain(int id, int i, Function.FittingFunction fittingFunction, double e_modulus_one) : base(id, i, e_name.MATERIAL_VISCO_ISOTROPIC_ELASTIC_GENERALIZED_MAXWELL_CHAIN, e_linear_type.Nonlinear, e_typ.curve)
+            public Material_visco_isotropic_elastic_generalized_maxwell_chain(int id, int i, Function.FittingFunction fittingFunction, double e_modulus_one) : base(id, i, e_name.MATERIAL_VISCO_ISOTROPIC_ELASTIC_GENERALIZED_MAXWELL_CHAIN, Material.e_linear_type.Nonlinear, e_typ.curve)
             {
                 this.fittingFunction = fittingFunction;
                 this.e_modulus_one = e_modulus_one;

@@ -2583,7 +2583,7 @@ public static partial class XML
     {
         public uint new_material { get; set; }
     }
-    public partial class material_visco_isotropic_elastic_generalized_kelvin_chain : material_isotropic_base
+    public partial class material_visco_isotropic_elastic_generalized_kelvin_chain : material_base
     {
         public material_visco_isotropic_elastic_generalized_kelvin_chainViscoelastic_properties viscoelastic_properties { get; set; }
     }
@@ -2591,10 +2591,10 @@ public static partial class XML
     {
         public bool aging { get; set; }
     }
-    public partial class material_visco_isotropic_elastic_generalized_maxwell_chain : material_isotropic_base
+    public partial class material_visco_isotropic_elastic_generalized_maxwell_chain : material_base
     {
     }
-    public partial class material_visco_isotropic_elastic_standard_linear_solid : material_isotropic_base
+    public partial class material_visco_isotropic_elastic_standard_linear_solid : material_base
     {
         public material_visco_isotropic_elastic_standard_linear_solidViscoelastic_properties viscoelastic_properties { get; set; }
     }
