@@ -68,7 +68,7 @@ namespace SolverM
         /// </summary>
         public bool modified_1d = false;
 
-        public (double[] ecf, double[] etf) GetEccOf1dElement(int elem)
+        public (double[] Start, double[] End) GetEccOf1dElement(int elem)
         {
             // Returns (null, null) when no eccentricity file has been read.
             if (ecc is not null)

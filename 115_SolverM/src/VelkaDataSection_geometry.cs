@@ -41,7 +41,8 @@ public partial class VelkaData
 		public string matcsx { get; private set; } = string.Empty;
 		public bool shear_eccentricity_deactivation { get; private set; } = true;
 
-		public (bool error, Guid id) guid_info { get; private set; } = (false, Guid.NewGuid());
+		public (bool done, Guid task) guid_info { get; private set; } = (false, Guid.NewGuid());
+		public void SetGuid(bool done, Guid task) => guid_info = (done, task);
 		private Tables table { get; }
 		public Nodes nodes { get; private set; }
 		public Lines lines { get; private set; }
