@@ -42,7 +42,6 @@ public partial class VelkaData
 		public bool shear_eccentricity_deactivation { get; private set; } = true;
 
 		public (bool done, Guid task) guid_info { get; private set; } = (false, Guid.NewGuid());
-		public void SetGuid(bool done, Guid task) => guid_info = (done, task);
 		private Tables table { get; }
 		public Nodes nodes { get; private set; }
 		public Lines lines { get; private set; }
