@@ -13,7 +13,7 @@ namespace SolverM
             /// <summary>
             /// formfonnding - 3D konstrukce z n->3D
             /// </summary>
-            public class Element_3D
+            public partial class Element_3D
             {
                 /// <summary>
                 /// cislo 3D prvku z FILETR
