@@ -728,6 +728,8 @@ public static partial class XML
     }
     public partial class diagram_xyNode
     {
+        public bool ySpecified { get; set; }
+        public bool xSpecified { get; set; }
         public double x { get; set; }
         public double y { get; set; }
     }
@@ -1436,7 +1438,10 @@ public static partial class XML
         public uint dimension { get; set; }
         public uint @ref { get; set; }
     }
-    public partial class limit_nodal_deformation
+    public partial class limit_base
+    {
+    }
+    public partial class limit_nodal_deformation : limit_base
     {
         public limit_value_direction direction { get; set; }
         public bool nodeSpecified { get; set; }
@@ -1447,7 +1452,7 @@ public static partial class XML
     {
         public double value { get; set; }
     }
-    public partial class limit_strains
+    public partial class limit_strains : limit_base
     {
         public limit_strain[] limit { get; set; }
     }
@@ -1470,6 +1475,7 @@ public static partial class XML
     }
     public partial class line_base
     {
+        public object[] Items { get; set; }
         public double id { get; set; }
         public bool persistentSpecified { get; set; }
         public bool persistent { get; set; }
@@ -1897,6 +1903,7 @@ public static partial class XML
     }
     public partial class load_case
     {
+        public own_load_base[] own_load { get; set; }
         public double id { get; set; }
         public load_caseInherited_loads inherited_loads { get; set; }
         public nodal_load_base[] nodal_load { get; set; }
@@ -2647,6 +2654,7 @@ public static partial class XML
     }
     public partial class member_eccentricities_base
     {
+        public part_eccentricity[] part { get; set; }
     }
     public partial class member_eccentricities_global
     {
@@ -4252,6 +4260,7 @@ public static partial class XML
     }
     public partial class nonlinear_stability : analysis_setting_base
     {
+        public limit_base limit_value { get; set; }
         public static_analysis_content setting_explicitly { get; set; }
         public bool setting_by_reference_to_static_analysis_settingsSpecified { get; set; }
         public double setting_by_reference_to_static_analysis_settings { get; set; }
@@ -5113,6 +5122,8 @@ public static partial class XML
     }
     public partial class solid_type_contact : solid_base
     {
+        public uint[] surface2 { get; set; }
+        public uint[] surface1 { get; set; }
         public uint id { get; set; }
         public uint[] definition_surfaces { get; set; }
         public uint[] integrated_nodes { get; set; }
