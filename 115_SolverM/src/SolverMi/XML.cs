@@ -3770,6 +3770,21 @@ public static partial class XML
         public uint[] surfaces { get; set; }
         public uint[] solids { get; set; }
     }
+    public partial class mesh_refinement_settings
+    {
+        public solver_inputMesh_settingsRefinement_settingsSurface_reverse_local_axis surface_reverse_local_axis { get; set; }
+        public nodal_mesh_refinement_base[] nodal_mesh_refinement { get; set; }
+        public line_mesh_refinement_base[] line_mesh_refinement { get; set; }
+        public mesh_refinement_settingsSurface_mesh_refinement[] surface_mesh_refinement { get; set; }
+        public mesh_refinement_settingsSolid_mesh_refinement[] solid_mesh_refinement { get; set; }
+        public radial_mesh_refinement_base[] radial_mesh_refinement { get; set; }
+        public mesh_refinement_settingsSurface_mesh_refinement_triangle surface_mesh_refinement_triangle { get; set; }
+        public mesh_refinement_settingsSolid_layered_mesh[] solid_layered_mesh { get; set; }
+        public mesh_refinement_settingsPrefer_mapped_mesh prefer_mapped_mesh { get; set; }
+        public mesh_refinement_settingsPrefer_mapped_mesh_on_member prefer_mapped_mesh_on_member { get; set; }
+        public mesh_refinement_settingsAuto_mesh_refinement auto_mesh_refinement { get; set; }
+        public uint[] excluded_nodes { get; set; }
+    }
     public partial class mesh_refinement_settingsAuto_mesh_refinement
     {
         public uint analysis { get; set; }
@@ -4962,6 +4977,7 @@ public static partial class XML
     }
     public partial class solid_base
     {
+        public uint[] definition_surfaces { get; set; }
     }
     public partial class solid_force : solid_load_base
     {
@@ -5177,6 +5193,20 @@ public static partial class XML
         public bool material_initial_strainSpecified { get; set; }
         public uint material_initial_strain { get; set; }
     }
+    public partial class solids
+    {
+        public solidsSolid_settings solid_settings { get; set; }
+        public solid_base[] solid { get; set; }
+    }
+    public partial class solidsSolid_settings
+    {
+        public bool without_rotation_dofsSpecified { get; set; }
+        public bool without_rotation_dofs { get; set; }
+        public bool stabilization_element_material_linearSpecified { get; set; }
+        public double stabilization_element_material_linear { get; set; }
+        public bool stabilization_element_material_nonlinearSpecified { get; set; }
+        public double stabilization_element_material_nonlinear { get; set; }
+    }
     public partial class solver_input
     {
         public solver_inputStructure structure { get; set; }
@@ -5258,7 +5288,7 @@ public static partial class XML
     }
     public partial class solver_inputMesh_settings
     {
-        public solver_inputMesh_settingsRefinement_settings refinement_settings { get; set; }
+        public mesh_refinement_settings refinement_settings { get; set; }
         public solver_inputMesh_settingsGlobal_settings global_settings { get; set; }
         public solver_inputMesh_settingsIndependent_mesh_settings independent_mesh_settings { get; set; }
     }
@@ -5270,14 +5300,6 @@ public static partial class XML
     {
         public mesh_independent_connection_settingsRefinement refinement { get; set; }
         public independent_mesh_technology_base mesh_technology { get; set; }
-    }
-    public partial class solver_inputMesh_settingsRefinement_settings
-    {
-        public solver_inputMesh_settingsRefinement_settingsSurface_reverse_local_axis surface_reverse_local_axis { get; set; }
-        public nodal_mesh_refinement_base[] nodal_mesh_refinement { get; set; }
-        public line_mesh_refinement_base[] line_mesh_refinement { get; set; }
-        public mesh_refinement_settingsSurface_mesh_refinement[] surface_mesh_refinement { get; set; }
-        public mesh_refinement_settingsSolid_mesh_refinement[] solid_mesh_refinement { get; set; }
     }
     public partial class solver_inputMesh_settingsRefinement_settingsSurface_reverse_local_axis
     {
@@ -5299,7 +5321,7 @@ public static partial class XML
         public node_base[] nodes { get; set; }
         public reduction_for_modal_analysis_base[] reductions_for_modal_analysis { get; set; }
         public line_base[] lines { get; set; }
-        public surfaces? surfaces { get; set; }
+        public surfaces surfaces { get; set; }
         public member_eccentricity_base[] member_eccentricities { get; set; }
         public member_subsoil_type[] member_subsoils { get; set; }
         public solver_inputStructureLine_supports line_supports { get; set; }
@@ -5310,7 +5332,7 @@ public static partial class XML
         public solver_inputStructureLine_releases line_releases { get; set; }
         public surface_release[] surface_releases { get; set; }
         public contact_solid_types_base[] contact_solid_types { get; set; }
-        public solids? solids { get; set; }
+        public solids solids { get; set; }
         public solver_inputStructureSurface_contacts[] surface_contacts { get; set; }
         public solver_inputStructureLine_connections line_connections { get; set; }
         public solver_inputStructureRadial_connections radial_connections { get; set; }
@@ -5825,6 +5847,7 @@ public static partial class XML
         public uint[] integrated_lines_independent { get; set; }
         public uint[] integrated_surfaces_independent { get; set; }
         public surface_baseIntersection_definition[] intersection_definition { get; set; }
+        public line_hinge_base[] line_hinge { get; set; }
     }
     public partial class surface_baseAge
     {
@@ -6719,6 +6742,26 @@ public static partial class XML
         public double id { get; set; }
         public bool membraneSpecified { get; set; }
         public bool membrane { get; set; }
+    }
+    public partial class surfaces
+    {
+        public surface_base[] surface { get; set; }
+        public surfacesSurface_settings surface_settings { get; set; }
+    }
+    public partial class surfacesSurface_settings
+    {
+        public bool stabilization_element_material_linearSpecified { get; set; }
+        public double stabilization_element_material_linear { get; set; }
+        public bool stabilization_element_material_nonlinearSpecified { get; set; }
+        public double stabilization_element_material_nonlinear { get; set; }
+        public bool number_of_integration_pointsSpecified { get; set; }
+        public int number_of_integration_points { get; set; }
+        public bool save_results_in_all_integration_pointsSpecified { get; set; }
+        public bool save_results_in_all_integration_points { get; set; }
+        public bool membranes_act_in_compressionSpecified { get; set; }
+        public bool membranes_act_in_compression { get; set; }
+        public bool quadrature_typeSpecified { get; set; }
+        public quadrature_type quadrature_type { get; set; }
     }
     public enum system_type
     {
