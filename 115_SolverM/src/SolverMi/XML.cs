@@ -56,6 +56,78 @@ public static partial class XML
         public bool cutting_patterns { get; set; }
         public double settings { get; set; }
     }
+    public partial class analysis_equivalent_load : analysis_spectral_base
+    {
+        public uint reference_to_static_analysis_settings { get; set; }
+        public bool rotation_ZSpecified { get; set; }
+        public double rotation_Z { get; set; }
+        public bool torsion_about_z_signSpecified { get; set; }
+        public sign_type torsion_about_z_sign { get; set; }
+    }
+    public partial class analysis_footfall : analysis_base
+    {
+        public uint modal_analysis { get; set; }
+        public uint footfall_diagram { get; set; }
+        public initial_state_base initial_state { get; set; }
+        public analysis_footfallLoad_case[] load_case { get; set; }
+        public analysis_footfallLoad_combination[] load_combination { get; set; }
+        public analysis_footfallMasses masses { get; set; }
+        public analysis_footfallAdditional_stresses additional_stresses { get; set; }
+    }
+    public partial class analysis_footfallAdditional_stresses
+    {
+        public bool geostatical_initial_stresses { get; set; }
+    }
+    public partial class analysis_footfallLoad_case : load_case_ref_in_analysis
+    {
+        public consideration_of_force_base consideration_of_force { get; set; }
+    }
+    public partial class analysis_footfallLoad_combination
+    {
+        public uint @ref { get; set; }
+        public bool phase_angleSpecified { get; set; }
+        public double phase_angle { get; set; }
+    }
+    public partial class analysis_footfallMasses
+    {
+    }
+    public partial class analysis_harmonic : analysis_base
+    {
+        public initial_state_base initial_state { get; set; }
+        public harmonic_analysis_type_base type { get; set; }
+        public analysis_harmonicLoad_case[] load_case { get; set; }
+        public analysis_harmonicLoad_combination[] load_combination { get; set; }
+        public analysis_harmonicMasses masses { get; set; }
+        public analysis_harmonicAdditional_stresses additional_stresses { get; set; }
+    }
+    public partial class analysis_harmonicAdditional_stresses
+    {
+        public bool geostatical_initial_stresses { get; set; }
+    }
+    public partial class analysis_harmonicLoad_case : load_case_ref_in_analysis
+    {
+        public consideration_of_force_base consideration_of_force { get; set; }
+        public bool phase_angleSpecified { get; set; }
+        public double phase_angle { get; set; }
+    }
+    public partial class analysis_harmonicLoad_combination
+    {
+        public uint @ref { get; set; }
+        public bool phase_angleSpecified { get; set; }
+        public double phase_angle { get; set; }
+    }
+    public partial class analysis_harmonicMasses
+    {
+    }
+    public partial class analysis_imperfection : analysis_base
+    {
+        public initial_state_base initial_state { get; set; }
+        public bool initial_shapeSpecified { get; set; }
+        public uint initial_shape { get; set; }
+        public bool imperfection_caseSpecified { get; set; }
+        public uint imperfection_case { get; set; }
+        public double[] discontinuities { get; set; }
+    }
     public partial class analysis_influence : analysis_base
     {
         public analysis_influenceMember_influence member_influence { get; set; }
@@ -98,6 +170,14 @@ public static partial class XML
         public bool reductionSpecified { get; set; }
         public uint reduction { get; set; }
     }
+    public partial class analysis_pushover : analysis_base
+    {
+        public uint modal_analysis { get; set; }
+        public initial_state_base initial_state { get; set; }
+        public double scale_factor { get; set; }
+        public bool rotation_zSpecified { get; set; }
+        public double rotation_z { get; set; }
+    }
     public partial class analysis_setting_base
     {
         public double id { get; set; }
@@ -110,6 +190,30 @@ public static partial class XML
         public double rotation_Z { get; set; }
         public bool torsion_about_z_signSpecified { get; set; }
         public sign_type torsion_about_z_sign { get; set; }
+    }
+    public partial class analysis_spectral_base : analysis_base
+    {
+        public uint modal_analysis { get; set; }
+        public analysis_spectral_baseMode_shapes mode_shapes { get; set; }
+        public bool eccentricity_xSpecified { get; set; }
+        public double? eccentricity_x { get; set; }
+        public bool eccentricity_ySpecified { get; set; }
+        public double? eccentricity_y { get; set; }
+        public bool filter_total_modal_mass_ratioSpecified { get; set; }
+        public double? filter_total_modal_mass_ratio { get; set; }
+        public bool filter_min_modal_mass_ratioSpecified { get; set; }
+        public double? filter_min_modal_mass_ratio { get; set; }
+        public uint response_spectrum_diagram { get; set; }
+        public double scale_factor { get; set; }
+    }
+    public partial class analysis_spectral_baseMode_shapes
+    {
+        public uint[] modes { get; set; }
+        public double[] damping { get; set; }
+    }
+    public partial class analysis_spectral_coeffs : analysis_spectral_base
+    {
+        public double[] spatial_coeffs { get; set; }
     }
     public partial class analysis_stability_linear : analysis_base
     {
@@ -169,6 +273,20 @@ public static partial class XML
     public partial class analysis_staticSubmodeling
     {
         public artificial_shape_for_visualization create_artificial_shape_for_visualization { get; set; }
+    }
+    public partial class analysis_static_node_load : analysis_base
+    {
+        public initial_state_base initial_state { get; set; }
+        public bool initial_shapeSpecified { get; set; }
+        public uint initial_shape { get; set; }
+        public uint[] nodes { get; set; }
+        public direction[] directions { get; set; }
+        public double[] directions_values { get; set; }
+    }
+    public partial class analysis_substructure : analysis_base
+    {
+        public substructure_generation[] substructures { get; set; }
+        public uint analysis_ref { get; set; }
     }
     public partial class analysis_time : analysis_base
     {
@@ -445,6 +563,7 @@ public static partial class XML
     }
     public partial class consideration_of_force_base
     {
+        public double @ref { get; set; }
     }
     public partial class constraint_condition
     {
@@ -4603,10 +4722,17 @@ public static partial class XML
         ELEMENT,
         PROJECTION
     }
-    public partial class push_over_normalized_displacement_type_modal_automatic
+    public partial class push_over_normalized_displacement_type_base
     {
     }
-    public partial class push_over_normalized_displacement_type_uniform
+    public partial class push_over_normalized_displacement_type_modal_automatic : push_over_normalized_displacement_type_base
+    {
+    }
+    public partial class push_over_normalized_displacement_type_modal_user : push_over_normalized_displacement_type_base
+    {
+        public uint mode_shape { get; set; }
+    }
+    public partial class push_over_normalized_displacement_type_uniform : push_over_normalized_displacement_type_base
     {
     }
     public enum quadrature_type
@@ -5232,7 +5358,7 @@ public static partial class XML
         public time_analysis_base[] time_analysis_settings { get; set; }
         public spectral_analysis[] spectral_analysis_settings { get; set; }
     }
-    public partial class solver_inputCutting_patterns
+    public partial class solver_inputCutting_patterns : cutting_patterns_group_base
     {
         public int id { get; set; }
     }
@@ -5473,6 +5599,7 @@ public static partial class XML
         public bool use_equivalent_linear_combination { get; set; }
         public bool overturning_reference_level_ZSpecified { get; set; }
         public double? overturning_reference_level_Z { get; set; }
+        public double id { get; set; }
     }
     public partial class spectral_analysisCombination_rules_for_periodic_responses
     {
@@ -6780,6 +6907,11 @@ public static partial class XML
         public double[] analyses { get; set; }
         public double[] sections { get; set; }
     }
+    public partial class task_cutting_patterns : task_base
+    {
+        public uint cutting_patterns_group { get; set; }
+        public uint id { get; set; }
+    }
     public partial class task_mesh_generation : task_base
     {
         public uint id { get; set; }
@@ -6822,6 +6954,7 @@ public static partial class XML
     }
     public partial class time_analysis_base : footfall_analysis
     {
+        public double id { get; set; }
     }
     public partial class time_dependent_analysis
     {
