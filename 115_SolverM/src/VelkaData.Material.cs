@@ -232,5 +232,19 @@ namespace SolverM
 
             public Material_isotropic_plastic() { }
         }
+
+        /// <summary>The isotropic linear elastic material: the isotropic values alone, always linear.</summary>
+        [Serializable]
+        public class Material_isotropic_linear_elastic : Material_isotropic_base
+        {
+            public Material_isotropic_linear_elastic() { }
+            public Material_isotropic_linear_elastic(material_isotropic_linear_elastic rim, int i, MaterialViscoParameters mvp)
+                : base(rim, i, mvp, e_linear_type.Linear) { }
+            public Material_isotropic_linear_elastic(int material_id, int material_ix, double temperature, double elasticity_modulus, double shear_modulus, double poisson_ratio, double specific_weight, double thermal_expansion_coefficient)
+                : base(material_id, material_ix, elasticity_modulus, shear_modulus, poisson_ratio, thermal_expansion_coefficient, specific_weight, temperature)
+            {
+                linear_type = e_linear_type.Linear;
+            }
+        }
     }
 }

@@ -1,3 +1,4 @@
+using SolverMi;
 using static SolverMi.XML;
 
 namespace SolverM

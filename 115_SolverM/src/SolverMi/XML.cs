@@ -636,6 +636,9 @@ public static partial class XML
         public bool zSpecified { get; set; }
         public int z { get; set; }
     }
+    public partial class crack : discontinuity_base
+    {
+    }
     public partial class curve_creep : material_visco_isotropic_elastic_generalized_kelvin_chainViscoelastic_properties
     {
         public bool number_chain_elementsSpecified { get; set; }
@@ -923,6 +926,8 @@ public static partial class XML
     }
     public partial class discontinuity_base
     {
+        public double id { get; set; }
+        public uint[] in_solids { get; set; }
     }
     public enum distance_projection_type
     {
@@ -4437,6 +4442,9 @@ public static partial class XML
         public double[] parametric_coordinate_start { get; set; }
         public double[] parametric_coordinate_end { get; set; }
     }
+    public partial class opening : discontinuity_base
+    {
+    }
     public partial class opening_base
     {
         public double id { get; set; }
@@ -5031,7 +5039,7 @@ public static partial class XML
         public double depth_m { get; set; }
         public uint[] massive { get; set; }
     }
-    public partial class solid_as_xfem
+    public partial class solid_as_xfem : discontinuity_base
     {
     }
     public partial class solid_axes_rotation_base
