@@ -246,5 +246,43 @@ namespace SolverM
                 linear_type = e_linear_type.Linear;
             }
         }
+
+        /// <summary>A gas filling (solids): it has no stiffness values of its own to read or to modify.</summary>
+        [Serializable]
+        public class Material_gas : Material
+        {
+            public Material_gas() { }
+            public Material_gas(material_gas rim, int i) : base(rim, i, e_linear_type.Linear) { }
+
+            /// <summary>No stiffness to scale, so a modification leaves it unchanged (as the stiffness-matrix materials).</summary>
+            public override void Modify(StructureModification.MaterialModification.MaterialModificationFactor m) { }
+        }
+
+        /// <summary>
+        /// An orthotropic solid given by its stiffness matrix: matrix holds D11, D12, D13, D22, D23, D33, D44, D55, D66;
+        /// with the specific weight and the thermal expansion in x, y and z.
+        /// </summary>
+        [Serializable]
+        public class Material_orthotropic_linear_elastic_solid_stiffness_matrix : Material
+        {
+            public double[] matrix { get; private set; } = new double[9];
+            public double specific_weight { get; private set; }
+            public double thermal_expansion_coefficient_x { get; private set; }
+            public double thermal_expansion_coefficient_y { get; private set; }
+            public double thermal_expansion_coefficient_z { get; private set; }
+
+            public Material_orthotropic_linear_elastic_solid_stiffness_matrix() { }
+            public Material_orthotropic_linear_elastic_solid_stiffness_matrix(material_orthotropic_linear_elastic_solid_stiffness_matrix rim, int i) : base(rim, i, e_linear_type.Linear)
+            {
+                matrix = [rim.d11, rim.d12, rim.d13, rim.d22, rim.d23, rim.d33, rim.d44, rim.d55, rim.d66];
+                specific_weight = rim.specific_weight;
+                thermal_expansion_coefficient_x = rim.thermal_expansion_coefficient_x;
+                thermal_expansion_coefficient_y = rim.thermal_expansion_coefficient_y;
+                thermal_expansion_coefficient_z = rim.thermal_expansion_coefficient_z;
+            }
+
+            /// <summary>Like the surface stiffness matrix, the given matrix is not scaled by a modification.</summary>
+            public override void Modify(StructureModification.MaterialModification.MaterialModificationFactor m) { }
+        }
     }
 }

@@ -2532,6 +2532,19 @@ public static partial class XML
     }
     public partial class material_orthotropic_linear_elastic_solid_stiffness_matrix : material_base
     {
+        public double d11 { get; set; }
+        public double d12 { get; set; }
+        public double d13 { get; set; }
+        public double d22 { get; set; }
+        public double d23 { get; set; }
+        public double d33 { get; set; }
+        public double d44 { get; set; }
+        public double d55 { get; set; }
+        public double d66 { get; set; }
+        public double specific_weight { get; set; }
+        public double thermal_expansion_coefficient_x { get; set; }
+        public double thermal_expansion_coefficient_y { get; set; }
+        public double thermal_expansion_coefficient_z { get; set; }
     }
     public partial class material_orthotropic_linear_elastic_stiffness_matrix_layer : material_base
     {
