@@ -2158,13 +2158,13 @@ public class FemMembRVE
             string path = Path.Combine(programFolder + "\\NEXX\\", importedFunction.dll);
 
             // předpokládá se 64bit
-            nint fplPtr = NativeMethods.LoadLibrary(path);
+            nint fplPtr = SolverM.NativeMethods.LoadLibrary(path);
 
             if (fplPtr == IntPtr.Zero)
             {
                 // Falls back to the plain file name, so the library can also sit next to the
                 // executable or on the search path.
-                fplPtr = NativeMethods.LoadLibrary(importedFunction.dll);
+                fplPtr = SolverM.NativeMethods.LoadLibrary(importedFunction.dll);
             }
 
             ptrList.Add(fplPtr);
@@ -2190,7 +2190,7 @@ public class FemMembRVE
             {
                 if (ptrList[i] != IntPtr.Zero)
                 {
-                    NativeMethods.FreeLibrary(ptrList[i]);
+                    SolverM.NativeMethods.FreeLibrary(ptrList[i]);
                     ptrList[i] = IntPtr.Zero;
                 }
             }
@@ -2223,7 +2223,7 @@ public class FemMembRVE
         }
         else
         {
-            IntPtr mro = NativeMethods.GetProcAddress(importedFunction.fplPtr, "MEMB_RVE_OPT");
+            IntPtr mro = SolverM.NativeMethods.GetProcAddress(importedFunction.fplPtr, "MEMB_RVE_OPT");
 
             importedFunction.fMembRveOptPtr = mro;
 

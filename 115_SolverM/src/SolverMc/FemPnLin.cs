@@ -50,12 +50,12 @@ namespace SolverMc
                 string dll_in_app_folder = Path.Combine(programFolder, DLL);
 
                 // Read dll from app folder
-                IntPtr fplPtr = NativeMethods.LoadLibrary(dll_in_app_folder);
+                IntPtr fplPtr = SolverM.NativeMethods.LoadLibrary(dll_in_app_folder);
 
                 // Check dll in system path
                 if (fplPtr == IntPtr.Zero)
                 {
-                    fplPtr = NativeMethods.LoadLibrary(DLL);
+                    fplPtr = SolverM.NativeMethods.LoadLibrary(DLL);
                 }
 
                 // Add pointer to pointer list
@@ -87,7 +87,7 @@ namespace SolverMc
                 {
                     if (ptr_list[i] != IntPtr.Zero)
                     {
-                        NativeMethods.FreeLibrary(ptr_list[i]);
+                        SolverM.NativeMethods.FreeLibrary(ptr_list[i]);
                         ptr_list[i] = IntPtr.Zero;
                     }
                 }
@@ -112,31 +112,31 @@ namespace SolverMc
             }
 
             // Functions
-            _fitting_iso_visco_elasticPtr = NativeMethods.GetProcAddress(_fplPtr, "FITTING_ISO_VISCO_ELASTIC");
+            _fitting_iso_visco_elasticPtr = SolverM.NativeMethods.GetProcAddress(_fplPtr, "FITTING_ISO_VISCO_ELASTIC");
             if (_fitting_iso_visco_elasticPtr == IntPtr.Zero)
             {
                 throw new Exception("Unable to load function FITTING_ISO_VISCO_ELASTIC from " + DLL);
             }
 
-            _get_number_state_valuePtr = NativeMethods.GetProcAddress(_fplPtr, "GET_NUMBER_STATE_VALUE_BY_MATERIAL_TYPE");
+            _get_number_state_valuePtr = SolverM.NativeMethods.GetProcAddress(_fplPtr, "GET_NUMBER_STATE_VALUE_BY_MATERIAL_TYPE");
             if (_get_number_state_valuePtr == IntPtr.Zero)
             {
                 throw new Exception("Unable to load function GET_NUMBER_STATE_VALUE_BY_MATERIAL_TYPE from " + DLL);
             }
 
-            _f_laminate_c_total_ortoPtr = NativeMethods.GetProcAddress(_fplPtr, "F_LAMINATE_C_TOTAL_ORTHO");
+            _f_laminate_c_total_ortoPtr = SolverM.NativeMethods.GetProcAddress(_fplPtr, "F_LAMINATE_C_TOTAL_ORTHO");
             if (_f_laminate_c_total_ortoPtr == IntPtr.Zero)
             {
                 throw new Exception("Unable to load function F_LAMINATE_C_TOTAL_ORTHO from " + DLL);
             }
 
-            _f_laminate_sigma_unitPtr = NativeMethods.GetProcAddress(_fplPtr, "F_LAMINATE_SIGMA_UNIT");
+            _f_laminate_sigma_unitPtr = SolverM.NativeMethods.GetProcAddress(_fplPtr, "F_LAMINATE_SIGMA_UNIT");
             if (_f_laminate_sigma_unitPtr == IntPtr.Zero)
             {
                 throw new Exception("Unable to load function F_LAMINATE_SIGMA_UNIT from " + DLL);
             }
 
-            _f_laminate_sigma_unit_IP_Ptr = NativeMethods.GetProcAddress(_fplPtr, "F_LAMINATE_SIGMA_UNIT_IP");
+            _f_laminate_sigma_unit_IP_Ptr = SolverM.NativeMethods.GetProcAddress(_fplPtr, "F_LAMINATE_SIGMA_UNIT_IP");
             if (_f_laminate_sigma_unit_IP_Ptr == IntPtr.Zero)
             {
                 throw new Exception("Unable to load function F_LAMINATE_SIGMA_UNIT_IP from " + DLL);
