@@ -7,6 +7,18 @@ public static partial class XML
     {
         public double degree { get; set; }
     }
+    public partial class accelerogram
+    {
+        public uint id { get; set; }
+        public accelerogramNode[] node { get; set; }
+    }
+    public partial class accelerogramNode
+    {
+        public double t { get; set; }
+        public double ax { get; set; }
+        public double ay { get; set; }
+        public double az { get; set; }
+    }
     public enum accelerogram_application
     {
         FORCES,
@@ -205,6 +217,7 @@ public static partial class XML
         public double? filter_min_modal_mass_ratio { get; set; }
         public uint response_spectrum_diagram { get; set; }
         public double scale_factor { get; set; }
+        public signed_results_using_dominant_mode_base signed_results { get; set; }
     }
     public partial class analysis_spectral_baseMode_shapes
     {
@@ -4764,6 +4777,14 @@ public static partial class XML
         GAUSS_LEGENDRE_QUADRATURE,
         CLENSHAW_CURTIS_QUADRATURE
     }
+    public partial class quaternion : rotation_base
+    {
+        public coordinate_origin coordinate_origin { get; set; }
+        public double w { get; set; }
+        public double z { get; set; }
+        public double y { get; set; }
+        public double x { get; set; }
+    }
     public partial class quaternion_type : rotation_ref_base
     {
         public uint id { get; set; }
@@ -5031,6 +5052,9 @@ public static partial class XML
     public enum sign_type
     {
         NEGATIVE
+    }
+    public partial class signed_results_using_dominant_mode_base
+    {
     }
     public partial class single_line : line_base
     {
@@ -5403,7 +5427,7 @@ public static partial class XML
         public load_case[] moving_load_set { get; set; }
         public imperfection_case_base[] imperfection_case { get; set; }
     }
-    public partial class solver_inputLoadingAccelerogram
+    public partial class solver_inputLoadingAccelerogram : accelerogram
     {
         public uint id { get; set; }
     }
@@ -5626,6 +5650,7 @@ public static partial class XML
     {
         public bool signed_results_using_dominant_modeSpecified { get; set; }
         public bool signed_results_using_dominant_mode { get; set; }
+        public signed_results_using_dominant_mode_base signed_results { get; set; }
     }
     public partial class spectral_analysisInclude_missing_masses
     {
@@ -5858,6 +5883,19 @@ public static partial class XML
         public double material { get; set; }
         public bool material_visco_parameterSpecified { get; set; }
         public double material_visco_parameter { get; set; }
+    }
+    public partial class strains : initial_state_base
+    {
+        public strainsStrain_multiplication strain_multiplication { get; set; }
+    }
+    public partial class strainsStrain_multiplication
+    {
+        public bool default_coefficientSpecified { get; set; }
+        public int default_coefficient { get; set; }
+        public strainsStrain_multiplicationIndividual_factors individual_factors { get; set; }
+    }
+    public partial class strainsStrain_multiplicationIndividual_factors
+    {
     }
     public enum stress_matrix_type
     {
@@ -7030,6 +7068,16 @@ public static partial class XML
     public partial class user_defined_refinement_of_last_increment
     {
         public uint value { get; set; }
+    }
+    public partial class using_dominant_mode_auto : signed_results_using_dominant_mode_base
+    {
+    }
+    public partial class using_dominant_mode_auto_directional : signed_results_using_dominant_mode_base
+    {
+    }
+    public partial class using_dominant_mode_manual : signed_results_using_dominant_mode_base
+    {
+        public uint mode { get; set; }
     }
     public partial class varying_load_along_perimeter_base
     {
