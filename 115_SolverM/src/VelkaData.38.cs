@@ -9,8 +9,7 @@ namespace SolverM
 {
     public partial class VelkaData
     {
-        [Serializable]
-        public class MemberLoad_variable_strain : MemberLoad_Strain_base
+        public partial class MemberLoad_variable_strain : MemberLoad_Strain_base
         {
             #region properties
             public projection on { get; private set; }
@@ -721,7 +720,7 @@ namespace SolverM
 
 
         [Serializable]
-        public class MemberLoad
+        public partial class MemberLoad
         {
             #region public parameters
 

@@ -7,7 +7,6 @@ namespace SolverM
     using System.Linq;
     using System.Reflection.Metadata;
 
-    [Serializable]
     public partial class VelkaData
     {
         public partial class SurfaceLoad_linear_mass_local : SurfaceLoad_Mass_base

@@ -520,7 +520,6 @@ namespace SolverM
         /// <summary>
         /// Structure modification.
         /// </summary>
-        [Serializable]
         public partial class StructureModification
         {
             public int id;

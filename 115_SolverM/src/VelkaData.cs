@@ -11,7 +11,6 @@ using Action = SolverM.NewCommunication.Action;
 
 namespace SolverM
 {
-    [Serializable]
     public partial class VelkaData
     {
         private string filePath;

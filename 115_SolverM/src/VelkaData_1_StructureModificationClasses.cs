@@ -5,7 +5,6 @@ using static SolverM.VelkaData;
 
 namespace SolverM
 {
-  [Serializable]
   public partial class VelkaData
   {
     [Serializable]
@@ -686,7 +685,7 @@ namespace SolverM
       }//END Of SupportReactivationBase
 
       [Serializable]
-      public class SupportReactivationNodal : SupportReactivationBase
+      public partial class SupportReactivationNodal : SupportReactivationBase
       {
         /// <summary>
         /// NaN marks a shift component that was not given, so zero remains a valid explicit shift.

@@ -7,7 +7,6 @@ using static SolverMc.Functions;
 using static SolverM.VelkaData;
 namespace SolverM
 {
-    [Serializable]
     public partial class VelkaData
 	{
         public partial class Material_isotropic_plastic : Material_isotropic_base
