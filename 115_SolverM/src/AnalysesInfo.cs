@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using SolverMi.SubmodelProportiesAndForces;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -6,7 +6,6 @@ using System.Diagnostics.Metrics;
 using System.IO;
 using System.Linq;
 using static SolverM.FilPXDS.TypeAndDeactivation;
-using static SolverMc.Minor;
 
 namespace SolverM
 {

@@ -1,5 +1,4 @@
 using static SolverM.NewCommunication;
-using SolverMi.Objects;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Reflection.Metadata;
 using Newtonsoft.Json;
 using SolverMc;
-using SolverMc.GlobAn;
 
 namespace SolverM
 {

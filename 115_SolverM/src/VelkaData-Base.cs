@@ -3,7 +3,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using SolverMc;
 using SolverMi;
-using SolverMi.Materials.ElementLibrary;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using VEC = SolverMi.Vec;
 
 namespace SolverM
 {

@@ -1,4 +1,3 @@
-using SolverMi.Libs;
 using static SolverMi.XML;
 using System;
 using System.Collections.Generic;

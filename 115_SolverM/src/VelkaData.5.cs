@@ -1,8 +1,4 @@
-using C = SolverMc.Cons;
-using MU = SolverMc.MinorUtils;
 using F = SolverMc.Functions;
-using MC = SolverMc.Cons_modul;
-using G = SolverMc.Globals;
 
 
 using System;

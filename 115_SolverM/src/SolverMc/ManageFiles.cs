@@ -3,7 +3,6 @@ using Newtonsoft.Json;
 using Serilog;
 using Serilog.Sinks.File;
 using SolverMi;
-using SolverMi.EC4;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
