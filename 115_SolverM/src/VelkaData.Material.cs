@@ -34,7 +34,7 @@ namespace SolverM
             public double? heat_capacity { get; private set; }
             public double? moisture_capacity { get; private set; }
             public double? diffusion_coefficient { get; private set; }
-            public (e_cementClass Class, double h, double rho, double E, bool concrete)? concrete { get; set; }
+            public (e_cementClass cic, double fcm28, double age, double E, bool beton)? concrete { get; set; }
             public (double Kxx, double Kyy, double? convection, double alfa1, double alfa2, double ambient)? thermal_conductivity { get; private set; }
             public (double Kxx, double Kyy, double? convection, double alfa1, double alfa2, double ambient)? permeability_coefficient { get; private set; }
 
