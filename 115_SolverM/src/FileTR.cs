@@ -68,7 +68,7 @@ namespace SolverM
         /// </summary>
         public bool modified_1d = false;
 
-        public (double[] ecf, double[] etf) GetEccOf1dElement(int elem)
+        public (double[] Start, double[] End) GetEccOf1dElement(int elem)
         {
             // Returns (null, null) when no eccentricity file has been read.
             if (ecc is not null)
@@ -177,7 +177,7 @@ namespace SolverM
         /// <summary>
         /// Creates the BTRI matrices of 1D elements
         /// </summary>
-        public static Dictionary<int, BTRI> CreateBTRI(Members members, Mesh mesh, VelkaData.VelkaData VD)
+        public static Dictionary<int, BTRI> CreateBTRI(Members members, VelkaData.Mesh mesh, VelkaData VD)
         {
             var ven = new Dictionary<int, BTRI>();
 
@@ -204,7 +204,7 @@ namespace SolverM
                                 axis = FortranFunctions.axis_rotation(rn.axis);
                                 // The node rotation is deep-cloned, so later changes to rot_node
                                 // cannot alter the member's input data.
-                                rot_node = (RotationByNode)VelkaData.VelkaData.DeepClone(rn);
+                                rot_node = (RotationByNode)VelkaData.DeepClone(rn);
                                 break;
 
                             case RotationByAngle ra:

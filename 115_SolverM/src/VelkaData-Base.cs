@@ -3,7 +3,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using SolverMc;
 using SolverMi;
-using SolverMi.Materials.ElementLibrary;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -15,7 +14,6 @@ using System.Text;
 using System.Xml.Serialization;
 using ArgumentException = System.ArgumentException;
 using Exception = System.Exception;
-using File = SolverMi.XML.File;
 using Functions = SolverMc.Functions;
 
 namespace SolverM
@@ -601,7 +599,7 @@ namespace SolverM
                 bool ret = false;
                 // If no analysis info is found the method returns false without touching the
                 // current path.
-                if (AnInfo.TryLoadAnInfo(rootWorkingFolder, SolverMc.AnalysesInfo.e_type.NodalConstraints, name, id, out var info))
+                if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(rootWorkingFolder, SolverMc.AnalysesInfo.e_type.NodalConstraints, name, id, out var info))
                 {
                     var file = Path.Combine(info.folder, name + "." + SolverMc.Manager.Files.NodalConstraint.GetResultExt(id));
                     if (System.IO.File.Exists(file))

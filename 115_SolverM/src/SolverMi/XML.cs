@@ -7,8 +7,17 @@ public static partial class XML
     {
         public double degree { get; set; }
     }
-    public partial class File
+    public partial class accelerogram
     {
+        public uint id { get; set; }
+        public accelerogramNode[] node { get; set; }
+    }
+    public partial class accelerogramNode
+    {
+        public double t { get; set; }
+        public double ax { get; set; }
+        public double ay { get; set; }
+        public double az { get; set; }
     }
     public enum accelerogram_application
     {
@@ -59,6 +68,78 @@ public static partial class XML
         public bool cutting_patterns { get; set; }
         public double settings { get; set; }
     }
+    public partial class analysis_equivalent_load : analysis_spectral_base
+    {
+        public uint reference_to_static_analysis_settings { get; set; }
+        public bool rotation_ZSpecified { get; set; }
+        public double rotation_Z { get; set; }
+        public bool torsion_about_z_signSpecified { get; set; }
+        public sign_type torsion_about_z_sign { get; set; }
+    }
+    public partial class analysis_footfall : analysis_base
+    {
+        public uint modal_analysis { get; set; }
+        public uint footfall_diagram { get; set; }
+        public initial_state_base initial_state { get; set; }
+        public analysis_footfallLoad_case[] load_case { get; set; }
+        public analysis_footfallLoad_combination[] load_combination { get; set; }
+        public analysis_footfallMasses masses { get; set; }
+        public analysis_footfallAdditional_stresses additional_stresses { get; set; }
+    }
+    public partial class analysis_footfallAdditional_stresses
+    {
+        public bool geostatical_initial_stresses { get; set; }
+    }
+    public partial class analysis_footfallLoad_case : load_case_ref_in_analysis
+    {
+        public consideration_of_force_base consideration_of_force { get; set; }
+    }
+    public partial class analysis_footfallLoad_combination
+    {
+        public uint @ref { get; set; }
+        public bool phase_angleSpecified { get; set; }
+        public double phase_angle { get; set; }
+    }
+    public partial class analysis_footfallMasses
+    {
+    }
+    public partial class analysis_harmonic : analysis_base
+    {
+        public initial_state_base initial_state { get; set; }
+        public harmonic_analysis_type_base type { get; set; }
+        public analysis_harmonicLoad_case[] load_case { get; set; }
+        public analysis_harmonicLoad_combination[] load_combination { get; set; }
+        public analysis_harmonicMasses masses { get; set; }
+        public analysis_harmonicAdditional_stresses additional_stresses { get; set; }
+    }
+    public partial class analysis_harmonicAdditional_stresses
+    {
+        public bool geostatical_initial_stresses { get; set; }
+    }
+    public partial class analysis_harmonicLoad_case : load_case_ref_in_analysis
+    {
+        public consideration_of_force_base consideration_of_force { get; set; }
+        public bool phase_angleSpecified { get; set; }
+        public double phase_angle { get; set; }
+    }
+    public partial class analysis_harmonicLoad_combination
+    {
+        public uint @ref { get; set; }
+        public bool phase_angleSpecified { get; set; }
+        public double phase_angle { get; set; }
+    }
+    public partial class analysis_harmonicMasses
+    {
+    }
+    public partial class analysis_imperfection : analysis_base
+    {
+        public initial_state_base initial_state { get; set; }
+        public bool initial_shapeSpecified { get; set; }
+        public uint initial_shape { get; set; }
+        public bool imperfection_caseSpecified { get; set; }
+        public uint imperfection_case { get; set; }
+        public double[] discontinuities { get; set; }
+    }
     public partial class analysis_influence : analysis_base
     {
         public analysis_influenceMember_influence member_influence { get; set; }
@@ -79,16 +160,19 @@ public static partial class XML
         public double member_id { get; set; }
         public double distance { get; set; }
         public distance_type distance_type { get; set; }
+        public influence_quantity_member quantity { get; set; }
     }
     public partial class analysis_influenceSupported_node_influence
     {
         public double node_id { get; set; }
+        public influence_quantity_member quantity { get; set; }
     }
     public partial class analysis_influenceSurface_influence
     {
         public double surface_id { get; set; }
         public bool node_idSpecified { get; set; }
         public double node_id { get; set; }
+        public influence_quantity_surface quantity { get; set; }
     }
     public partial class analysis_modal : analysis_base
     {
@@ -97,6 +181,14 @@ public static partial class XML
         public uint initial_shape { get; set; }
         public bool reductionSpecified { get; set; }
         public uint reduction { get; set; }
+    }
+    public partial class analysis_pushover : analysis_base
+    {
+        public uint modal_analysis { get; set; }
+        public initial_state_base initial_state { get; set; }
+        public double scale_factor { get; set; }
+        public bool rotation_zSpecified { get; set; }
+        public double rotation_z { get; set; }
     }
     public partial class analysis_setting_base
     {
@@ -110,6 +202,31 @@ public static partial class XML
         public double rotation_Z { get; set; }
         public bool torsion_about_z_signSpecified { get; set; }
         public sign_type torsion_about_z_sign { get; set; }
+    }
+    public partial class analysis_spectral_base : analysis_base
+    {
+        public uint modal_analysis { get; set; }
+        public analysis_spectral_baseMode_shapes mode_shapes { get; set; }
+        public bool eccentricity_xSpecified { get; set; }
+        public double? eccentricity_x { get; set; }
+        public bool eccentricity_ySpecified { get; set; }
+        public double? eccentricity_y { get; set; }
+        public bool filter_total_modal_mass_ratioSpecified { get; set; }
+        public double? filter_total_modal_mass_ratio { get; set; }
+        public bool filter_min_modal_mass_ratioSpecified { get; set; }
+        public double? filter_min_modal_mass_ratio { get; set; }
+        public uint response_spectrum_diagram { get; set; }
+        public double scale_factor { get; set; }
+        public signed_results_using_dominant_mode_base signed_results { get; set; }
+    }
+    public partial class analysis_spectral_baseMode_shapes
+    {
+        public uint[] modes { get; set; }
+        public double[] damping { get; set; }
+    }
+    public partial class analysis_spectral_coeffs : analysis_spectral_base
+    {
+        public double[] spatial_coeffs { get; set; }
     }
     public partial class analysis_stability_linear : analysis_base
     {
@@ -169,6 +286,20 @@ public static partial class XML
     public partial class analysis_staticSubmodeling
     {
         public artificial_shape_for_visualization create_artificial_shape_for_visualization { get; set; }
+    }
+    public partial class analysis_static_node_load : analysis_base
+    {
+        public initial_state_base initial_state { get; set; }
+        public bool initial_shapeSpecified { get; set; }
+        public uint initial_shape { get; set; }
+        public uint[] nodes { get; set; }
+        public direction[] directions { get; set; }
+        public double[] directions_values { get; set; }
+    }
+    public partial class analysis_substructure : analysis_base
+    {
+        public substructure_generation[] substructures { get; set; }
+        public uint analysis_ref { get; set; }
     }
     public partial class analysis_time : analysis_base
     {
@@ -244,6 +375,9 @@ public static partial class XML
     {
         public bool load_caseSpecified { get; set; }
         public bool load_combinationSpecified { get; set; }
+    }
+    public partial class automatic_groundwater_surface_pressure : surface_fluid_base
+    {
     }
     public partial class automatic_mesh_refinement_base
     {
@@ -442,9 +576,16 @@ public static partial class XML
     }
     public partial class consideration_of_force_base
     {
+        public double @ref { get; set; }
     }
     public partial class constraint_condition
     {
+    }
+    public enum constraint_plane
+    {
+        XY,
+        XZ,
+        YZ
     }
     public enum contact_deactivation_type
     {
@@ -508,6 +649,9 @@ public static partial class XML
         public bool zSpecified { get; set; }
         public int z { get; set; }
     }
+    public partial class crack : discontinuity_base
+    {
+    }
     public partial class curve_creep : material_visco_isotropic_elastic_generalized_kelvin_chainViscoelastic_properties
     {
         public bool number_chain_elementsSpecified { get; set; }
@@ -538,6 +682,12 @@ public static partial class XML
     public partial class cut_line : line_base
     {
         public uint[] surfaces { get; set; }
+        public cut_line_types cut_type { get; set; }
+    }
+    public enum cut_line_types
+    {
+        GEODESIC,
+        SECTION
     }
     public partial class cut_via_section : cut_line
     {
@@ -713,6 +863,8 @@ public static partial class XML
     }
     public partial class diagram_xyNode
     {
+        public bool ySpecified { get; set; }
+        public bool xSpecified { get; set; }
         public double x { get; set; }
         public double y { get; set; }
     }
@@ -735,6 +887,7 @@ public static partial class XML
     }
     public partial class diaphragm_constraint : nodal_constraint_base
     {
+        public constraint_plane constraint_plane { get; set; }
     }
     public partial class direct_material_parameters_reduction
     {
@@ -786,6 +939,8 @@ public static partial class XML
     }
     public partial class discontinuity_base
     {
+        public double id { get; set; }
+        public uint[] in_solids { get; set; }
     }
     public enum distance_projection_type
     {
@@ -1128,6 +1283,11 @@ public static partial class XML
         public distance_type type { get; set; }
         public projection_plane_base plane { get; set; }
     }
+    public enum free_load_projection
+    {
+        DEFINABLE,
+        GLOBAL
+    }
     public partial class frequency_response : harmonic_analysis_type_base
     {
         public double[] frequencies { get; set; }
@@ -1143,6 +1303,15 @@ public static partial class XML
         public neglect_masses_type neglect_masses { get; set; }
         public uint id { get; set; }
         public bool mass_lumpingSpecified { get; set; }
+    }
+    public enum general_contact_method
+    {
+        off,
+        lagrange_multipliers,
+        penalty,
+        explicit_stability,
+        kinematic_method,
+        energy_method
     }
     public partial class geotechnical_analysis_settings_base
     {
@@ -1191,6 +1360,7 @@ public static partial class XML
         public uint[] master_elements { get; set; }
         public uint[] slave_elements { get; set; }
         public direction direction { get; set; }
+        public general_contact_method method { get; set; }
     }
     public partial class hanging_nodes_2d
     {
@@ -1296,6 +1466,38 @@ public static partial class XML
     {
         public independent_mesh_spherical_region_selection[] spherical_region_for_solids { get; set; }
     }
+    public enum influence_quantity_member
+    {
+        N_X,
+        V_Y,
+        V_Z,
+        M_T,
+        M_Y,
+        M_Z,
+        U_X,
+        U_Y,
+        U_Z,
+        PHI_X,
+        PHI_Y,
+        PHI_Z
+    }
+    public enum influence_quantity_surface
+    {
+        N_X,
+        N_Y,
+        N_XY,
+        V_X,
+        V_Y,
+        M_X,
+        M_Y,
+        M_XY,
+        U_X,
+        U_Y,
+        U_Z,
+        PHI_X,
+        PHI_Y,
+        PHI_Z
+    }
     public partial class initial_state_base
     {
         public initial_state_baseAnalysis[] analysis { get; set; }
@@ -1329,6 +1531,10 @@ public static partial class XML
         public double e_x { get; set; }
         public double e_y { get; set; }
         public double e_z { get; set; }
+    }
+    public enum instability_criterion
+    {
+        DEFORMATION_RATE
     }
     public partial class integrate_line_continue : integrate_line_to_line_ends_base
     {
@@ -1369,7 +1575,10 @@ public static partial class XML
         public uint dimension { get; set; }
         public uint @ref { get; set; }
     }
-    public partial class limit_nodal_deformation
+    public partial class limit_base
+    {
+    }
+    public partial class limit_nodal_deformation : limit_base
     {
         public limit_value_direction direction { get; set; }
         public bool nodeSpecified { get; set; }
@@ -1380,7 +1589,7 @@ public static partial class XML
     {
         public double value { get; set; }
     }
-    public partial class limit_strains
+    public partial class limit_strains : limit_base
     {
         public limit_strain[] limit { get; set; }
     }
@@ -1403,6 +1612,7 @@ public static partial class XML
     }
     public partial class line_base
     {
+        public object[] Items { get; set; }
         public double id { get; set; }
         public bool persistentSpecified { get; set; }
         public bool persistent { get; set; }
@@ -1757,6 +1967,9 @@ public static partial class XML
         public spring_base phi_z { get; set; }
         public spring_base dof_7 { get; set; }
     }
+    public partial class line_support : line_support_base
+    {
+    }
     public partial class line_support_base
     {
         public double id { get; set; }
@@ -1827,6 +2040,7 @@ public static partial class XML
     }
     public partial class load_case
     {
+        public own_load_base[] own_load { get; set; }
         public double id { get; set; }
         public load_caseInherited_loads inherited_loads { get; set; }
         public nodal_load_base[] nodal_load { get; set; }
@@ -1894,6 +2108,9 @@ public static partial class XML
         public uint mean_compression_from_analysis { get; set; }
         public member_imperfection_type_base[] member_imperfection { get; set; }
     }
+    public partial class location_with_largest_displacement : reference_location_type
+    {
+    }
     public enum mass_direction
     {
         X,
@@ -1915,11 +2132,35 @@ public static partial class XML
     }
     public partial class material_base
     {
+        public uint id { get; set; }
+        public material_linearity_type linearity_type { get; set; }
+        public bool linearity_typeSpecified { get; set; }
+        public bool only_linear_elastic { get; set; }
+        public bool only_linear_elasticSpecified { get; set; }
+        public bool xfem_discontinuity { get; set; }
+        public bool xfem_discontinuitySpecified { get; set; }
+        public double density { get; set; }
+        public bool densitySpecified { get; set; }
+        public double heat_capacity { get; set; }
+        public bool heat_capacitySpecified { get; set; }
+        public double moisture_capacity { get; set; }
+        public bool moisture_capacitySpecified { get; set; }
+        public double diffusion_coefficient { get; set; }
+        public bool diffusion_coefficientSpecified { get; set; }
+        public double[] thermal_conductivity { get; set; }
+        public double[] permeability_coefficient { get; set; }
     }
-    public partial class material_developer
+    public partial class material_developer : material_base
     {
     }
-    public partial class material_gas
+    public enum material_drainage_type
+    {
+        DRAINED,
+        UNDRAINED_A,
+        UNDRAINED_B,
+        UNDRAINED_C
+    }
+    public partial class material_gas : material_base
     {
     }
     public partial class material_initial_strain_base
@@ -1934,75 +2175,43 @@ public static partial class XML
     public partial class material_initial_strain_base_surface
     {
     }
-    public partial class material_isotropic_anisotropic_damage_concrete : material_base
+    public partial class material_isotropic_anisotropic_damage_concrete : material_isotropic_base
     {
-        public double elasticity_modulus { get; set; }
-        public double shear_modulus { get; set; }
-        public double poisson_ratio { get; set; }
-        public double specific_weight { get; set; }
-        public double thermal_expansion_coefficient { get; set; }
-        public diagram_xy diagram_stress_strain { get; set; }
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
-        public double reference_element_size { get; set; }
-    }
-    public partial class material_isotropic_damage_faria : material_base
-    {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public diagram_xy diagram_stress_strain { get; set; }
         public double reference_element_size { get; set; }
-        public double elasticity_modulus { get; set; }
-        public double shear_modulus { get; set; }
-        public double poisson_ratio { get; set; }
-        public double specific_weight { get; set; }
-        public double thermal_expansion_coefficient { get; set; }
     }
-    public partial class material_isotropic_damage_mazars : material_base
+    public partial class material_isotropic_base : material_base
     {
         public double elasticity_modulus { get; set; }
         public double shear_modulus { get; set; }
         public double poisson_ratio { get; set; }
         public double specific_weight { get; set; }
         public double thermal_expansion_coefficient { get; set; }
+    }
+    public partial class material_isotropic_damage_faria : material_isotropic_base
+    {
         public diagram_xy diagram_stress_strain { get; set; }
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public double reference_element_size { get; set; }
     }
-    public partial class material_isotropic_linear_elastic : material_base
+    public partial class material_isotropic_damage_mazars : material_isotropic_base
     {
-        public double elasticity_modulus { get; set; }
-        public double shear_modulus { get; set; }
-        public double poisson_ratio { get; set; }
-        public double specific_weight { get; set; }
-        public double thermal_expansion_coefficient { get; set; }
-    }
-    public partial class material_isotropic_linear_elastic_stiffness_matrix
-    {
-        public double specific_weight { get; set; }
-        public double thermal_expansion_coefficient { get; set; }
-    }
-    public partial class material_isotropic_nonlinear_elastic_drucker_prager : material_base
-    {
-        public double elasticity_modulus { get; set; }
-        public double shear_modulus { get; set; }
-        public double poisson_ratio { get; set; }
-        public double specific_weight { get; set; }
-        public double thermal_expansion_coefficient { get; set; }
         public diagram_xy diagram_stress_strain { get; set; }
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
+        public double reference_element_size { get; set; }
     }
-    public partial class material_isotropic_nonlinear_elastic_geotechnics_soil
+    public partial class material_isotropic_linear_elastic : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
+    }
+    public partial class material_isotropic_linear_elastic_stiffness_matrix : material_base
+    {
+        public double specific_weight { get; set; }
+        public double thermal_expansion_coefficient { get; set; }
+    }
+    public partial class material_isotropic_nonlinear_elastic_drucker_prager : material_isotropic_base
+    {
+        public diagram_xy diagram_stress_strain { get; set; }
+    }
+    public partial class material_isotropic_nonlinear_elastic_geotechnics_soil : material_isotropic_base
+    {
         public double cohesion { get; set; }
         public double friction_angle { get; set; }
         public double e_oedometric_reference { get; set; }
@@ -2014,103 +2223,57 @@ public static partial class XML
         public double? shear_modus_initial_reference { get; set; }
         public double? shear_strainthreshold { get; set; }
     }
-    public partial class material_isotropic_nonlinear_elastic_masonry_surface
+    public partial class material_isotropic_nonlinear_elastic_masonry_surface : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public double hardening_modulus { get; set; }
         public double ultimate_tensile_strength_x { get; set; }
         public double ultimate_tensile_strength_y { get; set; }
     }
-    public partial class material_isotropic_nonlinear_elastic_mises : material_base
+    public partial class material_isotropic_nonlinear_elastic_mises : material_isotropic_base
     {
-        public double elasticity_modulus { get; set; }
-        public double shear_modulus { get; set; }
-        public double poisson_ratio { get; set; }
-        public double specific_weight { get; set; }
-        public double thermal_expansion_coefficient { get; set; }
         public diagram_xy diagram_stress_strain { get; set; }
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
     }
-    public partial class material_isotropic_nonlinear_elastic_mohr_coulomb : material_base
+    public partial class material_isotropic_nonlinear_elastic_mohr_coulomb : material_isotropic_base
     {
-        public double elasticity_modulus { get; set; }
-        public double shear_modulus { get; set; }
-        public double poisson_ratio { get; set; }
-        public double specific_weight { get; set; }
-        public double thermal_expansion_coefficient { get; set; }
         public diagram_xy diagram_stress_strain { get; set; }
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
     }
-    public partial class material_isotropic_nonlinear_elastic_tresca : material_base
+    public partial class material_isotropic_nonlinear_elastic_tresca : material_isotropic_base
     {
-        public double elasticity_modulus { get; set; }
-        public double shear_modulus { get; set; }
-        public double poisson_ratio { get; set; }
-        public double specific_weight { get; set; }
-        public double thermal_expansion_coefficient { get; set; }
         public diagram_xy diagram_stress_strain { get; set; }
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
     }
-    public partial class material_isotropic_nonlinear_elastic_without_wall_tension_surface : material_base
+    public partial class material_isotropic_nonlinear_elastic_without_wall_tension_surface : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
-        public double elasticity_modulus { get; set; }
-        public double shear_modulus { get; set; }
-        public double poisson_ratio { get; set; }
-        public double specific_weight { get; set; }
-        public double thermal_expansion_coefficient { get; set; }
     }
-    public partial class material_isotropic_plastic_drucker_prager : material_base
+    public partial class material_isotropic_plastic_drucker_prager : material_isotropic_base
     {
-        public double elasticity_modulus { get; set; }
-        public double shear_modulus { get; set; }
-        public double poisson_ratio { get; set; }
-        public double specific_weight { get; set; }
-        public double thermal_expansion_coefficient { get; set; }
         public diagram_xy diagram_stress_strain { get; set; }
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
     }
-    public partial class material_isotropic_plastic_geotechnics_cam_clay
+    public partial class material_isotropic_plastic_geotechnics_cam_clay : material_isotropic_base
     {
-        public double id { get; set; }
         public double unit_void_ratio { get; set; }
         public double kappa { get; set; }
         public bool reference_pressureSpecified { get; set; }
         public double reference_pressure { get; set; }
-        public double poisson_ratio { get; set; }
         public bool temperatureSpecified { get; set; }
         public double temperature { get; set; }
         public double lambda { get; set; }
         public double csl_inclination { get; set; }
         public double ocr { get; set; }
         public bool saturated_specific_weightSpecified { get; set; }
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
         public bool drainage_typeSpecified { get; set; }
         public bool structural_strength_coefficientSpecified { get; set; }
         public double structural_strength_coefficient { get; set; }
         public double pop { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
+        public material_drainage_type drainage_type { get; set; }
+        public double saturated_specific_weight { get; set; }
     }
-    public partial class material_isotropic_plastic_geotechnics_hoek_brown
+    public partial class material_isotropic_plastic_geotechnics_hoek_brown : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
+        public material_stiffness_matrix_type material_stiffness_matrix { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
         public double ultimate_compressive_strength_intact_rock { get; set; }
         public double strength_m_b_parameter { get; set; }
@@ -2121,12 +2284,10 @@ public static partial class XML
         public double dilatancy_a_g_parameter { get; set; }
         public bool structural_strength_coefficientSpecified { get; set; }
         public double structural_strength_coefficient { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
     }
-    public partial class material_isotropic_plastic_geotechnics_jointed_rock
+    public partial class material_isotropic_plastic_geotechnics_jointed_rock : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
         public bool temperatureSpecified { get; set; }
         public bool structural_strength_coefficientSpecified { get; set; }
@@ -2174,12 +2335,13 @@ public static partial class XML
         public bool tension_cut_off_3 { get; set; }
         public bool tension_cut_off_strength_3Specified { get; set; }
         public double tension_cut_off_strength_3 { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
+        public material_mass_yield_criteria mass_yield_criteria { get; set; }
+        public material_planes_yield_criteria planes_yield_criteria { get; set; }
+        public double temperature { get; set; }
     }
-    public partial class material_isotropic_plastic_geotechnics_modified_hardening_soil
+    public partial class material_isotropic_plastic_geotechnics_modified_hardening_soil : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
         public double cohesion { get; set; }
         public double friction_angle { get; set; }
@@ -2205,143 +2367,92 @@ public static partial class XML
         public bool shear_strain_thresholdSpecified { get; set; }
         public double? shear_modulus_initial_reference { get; set; }
         public double? shear_strain_threshold { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
     }
-    public partial class material_isotropic_plastic_geotechnics_mohr_coulomb_abbo_sloan
+    public partial class material_isotropic_plastic_geotechnics_mohr_coulomb_abbo_sloan : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
         public bool structural_strength_coefficientSpecified { get; set; }
         public double structural_strength_coefficient { get; set; }
         public double cohesion { get; set; }
         public double friction_angle { get; set; }
         public double dilatancy_angle { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
     }
     public partial class material_isotropic_plastic_geotechnics_mohr_coulomb_classic : material_isotropic_plastic_geotechnics_mohr_coulomb_abbo_sloan
     {
     }
-    public partial class material_isotropic_plastic_member
+    public partial class material_isotropic_plastic_member : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
+        public tension_stiffening_base tension_stiffening { get; set; }
+        public bool damage { get; set; }
         public diagram_xy_base diagram_stress_strain { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
         public bool damageSpecified { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
     }
-    public partial class material_isotropic_plastic_membrane_drucker_prager
+    public partial class material_isotropic_plastic_membrane_drucker_prager : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public diagram_xy_base diagram_stress_strain { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
     }
-    public partial class material_isotropic_plastic_membrane_mises
+    public partial class material_isotropic_plastic_membrane_mises : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public diagram_xy_base diagram_stress_strain { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
     }
-    public partial class material_isotropic_plastic_membrane_mohr_coulomb
+    public partial class material_isotropic_plastic_membrane_mohr_coulomb : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public diagram_xy_base diagram_stress_strain { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
     }
-    public partial class material_isotropic_plastic_membrane_tresca
+    public partial class material_isotropic_plastic_membrane_tresca : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public diagram_xy_base diagram_stress_strain { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
     }
-    public partial class material_isotropic_plastic_mises : material_base
+    public partial class material_isotropic_plastic_mises : material_isotropic_base
     {
-        public double elasticity_modulus { get; set; }
-        public double shear_modulus { get; set; }
-        public double poisson_ratio { get; set; }
-        public double specific_weight { get; set; }
-        public double thermal_expansion_coefficient { get; set; }
-        public diagram_xy diagram_stress_strain { get; set; }
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
-        public bool nonlinear_behaviorSpecified { get; set; }
-    }
-    public partial class material_isotropic_plastic_mohr_coulomb : material_base
-    {
-        public double elasticity_modulus { get; set; }
-        public double shear_modulus { get; set; }
-        public double poisson_ratio { get; set; }
-        public double specific_weight { get; set; }
-        public double thermal_expansion_coefficient { get; set; }
-        public diagram_xy diagram_stress_strain { get; set; }
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
-        public bool nonlinear_behaviorSpecified { get; set; }
-    }
-    public partial class material_isotropic_plastic_tresca : material_base
-    {
-        public double elasticity_modulus { get; set; }
-        public double shear_modulus { get; set; }
-        public double poisson_ratio { get; set; }
-        public double specific_weight { get; set; }
-        public double thermal_expansion_coefficient { get; set; }
-        public diagram_xy diagram_stress_strain { get; set; }
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
-        public bool nonlinear_behaviorSpecified { get; set; }
-    }
-    public partial class material_isotropic_reinforcement : material_base
-    {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public diagram_xy diagram_stress_strain { get; set; }
         public bool nonlinear_behaviorSpecified { get; set; }
-        public double elasticity_modulus { get; set; }
-        public double shear_modulus { get; set; }
-        public double poisson_ratio { get; set; }
-        public double specific_weight { get; set; }
-        public double thermal_expansion_coefficient { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
     }
-    public partial class material_isotropic_visco_elastic_generalized_kelvin_chain
+    public partial class material_isotropic_plastic_mohr_coulomb : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
-        public double elasticity_modulus { get; set; }
-        public specific_weight specific_weight { get; set; }
+        public diagram_xy diagram_stress_strain { get; set; }
+        public bool nonlinear_behaviorSpecified { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
+    }
+    public partial class material_isotropic_plastic_tresca : material_isotropic_base
+    {
+        public diagram_xy diagram_stress_strain { get; set; }
+        public bool nonlinear_behaviorSpecified { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
+    }
+    public partial class material_isotropic_reinforcement : material_isotropic_base
+    {
+        public diagram_xy diagram_stress_strain { get; set; }
+        public bool nonlinear_behaviorSpecified { get; set; }
+        public material_nonlinear_behavior nonlinear_behavior { get; set; }
+    }
+    public partial class material_isotropic_visco_elastic_generalized_kelvin_chain : material_isotropic_base
+    {
         public material_isotropic_visco_elastic_generalized_kelvin_chainViscoelastic_properties viscoelastic_properties { get; set; }
     }
     public partial class material_isotropic_visco_elastic_generalized_kelvin_chainViscoelastic_properties
     {
         public bool aging { get; set; }
     }
-    public partial class material_isotropic_visco_elastic_generalized_maxwell_chain
+    public partial class material_isotropic_visco_elastic_generalized_maxwell_chain : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
-        public double elasticity_modulus { get; set; }
-        public specific_weight specific_weight { get; set; }
     }
-    public partial class material_isotropic_visco_elastic_standard_linear_solid
+    public partial class material_isotropic_visco_elastic_standard_linear_solid : material_isotropic_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public material_isotropic_visco_elastic_standard_linear_solidViscoelastic_properties viscoelastic_properties { get; set; }
-        public double elasticity_modulus { get; set; }
     }
     public partial class material_isotropic_visco_elastic_standard_linear_solidViscoelastic_properties
     {
@@ -2349,6 +2460,18 @@ public static partial class XML
         public double e_modulus_one { get; set; }
         public double eta { get; set; }
         public double e_modulus_viscosity { get; set; }
+    }
+    public enum material_linearity_type
+    {
+        LINEAR,
+        NONLINEAR,
+        MATERIALLY_NONLINEAR,
+        MATERIALLY_AND_GEOMETRICALLY_NONLINEAR
+    }
+    public enum material_mass_yield_criteria
+    {
+        ELASTIC,
+        MOHR_COULOMB
     }
     public partial class material_modification_creep
     {
@@ -2366,11 +2489,15 @@ public static partial class XML
     {
         public uint[] refs { get; set; }
     }
-    public partial class material_orthotropic_damage_sandhaas
+    public enum material_nonlinear_behavior
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
+        ELASTIC,
+        PLASTIC,
+        BILINEAR,
+        IDEAL_PLASTIC
+    }
+    public partial class material_orthotropic_damage_sandhaas : material_base
+    {
         public double elasticity_modulus_x { get; set; }
         public double elasticity_modulus_y { get; set; }
         public double elasticity_modulus_z { get; set; }
@@ -2416,8 +2543,21 @@ public static partial class XML
         public double shear_modulus_yz { get; set; }
         public double shear_modulus_xz { get; set; }
     }
-    public partial class material_orthotropic_linear_elastic_solid_stiffness_matrix
+    public partial class material_orthotropic_linear_elastic_solid_stiffness_matrix : material_base
     {
+        public double d11 { get; set; }
+        public double d12 { get; set; }
+        public double d13 { get; set; }
+        public double d22 { get; set; }
+        public double d23 { get; set; }
+        public double d33 { get; set; }
+        public double d44 { get; set; }
+        public double d55 { get; set; }
+        public double d66 { get; set; }
+        public double specific_weight { get; set; }
+        public double thermal_expansion_coefficient_x { get; set; }
+        public double thermal_expansion_coefficient_y { get; set; }
+        public double thermal_expansion_coefficient_z { get; set; }
     }
     public partial class material_orthotropic_linear_elastic_stiffness_matrix_layer : material_base
     {
@@ -2433,13 +2573,13 @@ public static partial class XML
         public double shear_modulus_yz { get; set; }
         public double shear_modulus_xz { get; set; }
     }
-    public partial class material_orthotropic_linear_elastic_surface_stiffness_matrix
+    public partial class material_orthotropic_linear_elastic_surface_stiffness_matrix : material_base
     {
         public double specific_weight { get; set; }
         public double thermal_expansion_coefficient_x { get; set; }
         public double thermal_expansion_coefficient_y { get; set; }
     }
-    public partial class material_orthotropic_linear_elastic_timber
+    public partial class material_orthotropic_linear_elastic_timber : material_base
     {
         public double elasticity_modulus_x { get; set; }
         public double elasticity_modulus_y { get; set; }
@@ -2456,7 +2596,7 @@ public static partial class XML
         public double thermal_expansion_coefficient_x { get; set; }
         public double thermal_expansion_coefficient_y { get; set; }
     }
-    public partial class material_orthotropic_membrane_nonlinear_elastic_surface
+    public partial class material_orthotropic_membrane_nonlinear_elastic_surface : material_base
     {
         public double elasticity_modulus_x { get; set; }
         public double elasticity_modulus_y { get; set; }
@@ -2466,11 +2606,8 @@ public static partial class XML
         public double thermal_expansion_coefficient_x { get; set; }
         public double thermal_expansion_coefficient_y { get; set; }
     }
-    public partial class material_orthotropic_plastic_rankine_hill_surface
+    public partial class material_orthotropic_plastic_rankine_hill_surface : material_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public double elasticity_modulus_x { get; set; }
         public double elasticity_modulus_y { get; set; }
         public double shear_modulus_yz { get; set; }
@@ -2482,11 +2619,8 @@ public static partial class XML
         public double thermal_expansion_coefficient_y { get; set; }
         public rankine_hill_parameters_base parameters { get; set; }
     }
-    public partial class material_orthotropic_plastic_tsai_wu_solid
+    public partial class material_orthotropic_plastic_tsai_wu_solid : material_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public double elasticity_modulus_x { get; set; }
         public double elasticity_modulus_y { get; set; }
         public double elasticity_modulus_z { get; set; }
@@ -2513,11 +2647,8 @@ public static partial class XML
         public double ultimate_shear_strength_xz { get; set; }
         public double ultimate_shear_strength_xy { get; set; }
     }
-    public partial class material_orthotropic_plastic_tsai_wu_surface
+    public partial class material_orthotropic_plastic_tsai_wu_surface : material_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public double elasticity_modulus_x { get; set; }
         public double elasticity_modulus_y { get; set; }
         public double shear_modulus_yz { get; set; }
@@ -2535,11 +2666,8 @@ public static partial class XML
         public double ultimate_tensile_strength_y { get; set; }
         public double ultimate_shear_strength_xy { get; set; }
     }
-    public partial class material_orthotropic_plastic_weld_surface
+    public partial class material_orthotropic_plastic_weld_surface : material_base
     {
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public double elasticity_modulus_x { get; set; }
         public double elasticity_modulus_y { get; set; }
         public double shear_modulus_yz { get; set; }
@@ -2557,6 +2685,18 @@ public static partial class XML
         public double parameter_xz { get; set; }
         public double parameter_xy { get; set; }
         public double parameter_x_xz { get; set; }
+        public material_orthotropic_plastic_weld_surface_standard standard { get; set; }
+    }
+    public enum material_orthotropic_plastic_weld_surface_standard
+    {
+        MISES,
+        EN_1993_1_8,
+        ANSI_AISC_360
+    }
+    public enum material_planes_yield_criteria
+    {
+        MOHR_COULOMB_SIMPLE,
+        BARTON_BANDIS
     }
     public partial class material_relaxation_base
     {
@@ -2577,7 +2717,7 @@ public static partial class XML
         public diagram_xy relaxation_loss_diagram { get; set; }
         public diagram_xy relative_decrease_of_stress_diagram { get; set; }
     }
-    public partial class material_soilin
+    public partial class material_soilin : material_base
     {
         public double elasticity_modulus { get; set; }
         public double poisson_ratio { get; set; }
@@ -2587,7 +2727,12 @@ public static partial class XML
         public bool saturated_specific_weightSpecified { get; set; }
         public double saturated_specific_weight { get; set; }
     }
-    public partial class material_thermal
+    public enum material_stiffness_matrix_type
+    {
+        TANGENT,
+        ELASTIC
+    }
+    public partial class material_thermal : material_base
     {
         public thermal_material_reference[] material { get; set; }
     }
@@ -2595,31 +2740,19 @@ public static partial class XML
     {
         public uint new_material { get; set; }
     }
-    public partial class material_visco_isotropic_elastic_generalized_kelvin_chain
+    public partial class material_visco_isotropic_elastic_generalized_kelvin_chain : material_base
     {
-        public double id { get; set; }
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public material_visco_isotropic_elastic_generalized_kelvin_chainViscoelastic_properties viscoelastic_properties { get; set; }
     }
     public partial class material_visco_isotropic_elastic_generalized_kelvin_chainViscoelastic_properties
     {
         public bool aging { get; set; }
     }
-    public partial class material_visco_isotropic_elastic_generalized_maxwell_chain
+    public partial class material_visco_isotropic_elastic_generalized_maxwell_chain : material_base
     {
-        public double id { get; set; }
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
     }
-    public partial class material_visco_isotropic_elastic_standard_linear_solid
+    public partial class material_visco_isotropic_elastic_standard_linear_solid : material_base
     {
-        public double id { get; set; }
-        public bool linearity_typeSpecified { get; set; }
-        public bool only_linear_elasticSpecified { get; set; }
-        public bool only_linear_elastic { get; set; }
         public material_visco_isotropic_elastic_standard_linear_solidViscoelastic_properties viscoelastic_properties { get; set; }
     }
     public partial class material_visco_isotropic_elastic_standard_linear_solidViscoelastic_properties
@@ -2629,7 +2762,7 @@ public static partial class XML
         public double eta { get; set; }
         public double e_modulus_viscosity { get; set; }
     }
-    public partial class material_woven_membrane_microstructure
+    public partial class material_woven_membrane_microstructure : material_base
     {
         public material_woven_membrane_microstructureFibers fibers { get; set; }
         public material_woven_membrane_microstructureLinks links { get; set; }
@@ -2650,12 +2783,15 @@ public static partial class XML
     }
     public partial class material_woven_membrane_microstructureFibers
     {
+        public material_nonlinear_behavior part_nonlinearity { get; set; }
     }
     public partial class material_woven_membrane_microstructureLinks
     {
+        public material_nonlinear_behavior part_nonlinearity { get; set; }
     }
     public partial class material_woven_membrane_microstructureSupports
     {
+        public material_nonlinear_behavior part_nonlinearity { get; set; }
     }
     public partial class member_base
     {
@@ -2668,6 +2804,7 @@ public static partial class XML
     }
     public partial class member_eccentricities_base
     {
+        public part_eccentricity[] part { get; set; }
     }
     public partial class member_eccentricities_global
     {
@@ -3783,6 +3920,21 @@ public static partial class XML
         public uint[] surfaces { get; set; }
         public uint[] solids { get; set; }
     }
+    public partial class mesh_refinement_settings
+    {
+        public solver_inputMesh_settingsRefinement_settingsSurface_reverse_local_axis surface_reverse_local_axis { get; set; }
+        public nodal_mesh_refinement_base[] nodal_mesh_refinement { get; set; }
+        public line_mesh_refinement_base[] line_mesh_refinement { get; set; }
+        public mesh_refinement_settingsSurface_mesh_refinement[] surface_mesh_refinement { get; set; }
+        public mesh_refinement_settingsSolid_mesh_refinement[] solid_mesh_refinement { get; set; }
+        public radial_mesh_refinement_base[] radial_mesh_refinement { get; set; }
+        public mesh_refinement_settingsSurface_mesh_refinement_triangle surface_mesh_refinement_triangle { get; set; }
+        public mesh_refinement_settingsSolid_layered_mesh[] solid_layered_mesh { get; set; }
+        public mesh_refinement_settingsPrefer_mapped_mesh prefer_mapped_mesh { get; set; }
+        public mesh_refinement_settingsPrefer_mapped_mesh_on_member prefer_mapped_mesh_on_member { get; set; }
+        public mesh_refinement_settingsAuto_mesh_refinement auto_mesh_refinement { get; set; }
+        public uint[] excluded_nodes { get; set; }
+    }
     public partial class mesh_refinement_settingsAuto_mesh_refinement
     {
         public uint analysis { get; set; }
@@ -4273,6 +4425,7 @@ public static partial class XML
     }
     public partial class nonlinear_stability : analysis_setting_base
     {
+        public limit_base limit_value { get; set; }
         public static_analysis_content setting_explicitly { get; set; }
         public bool setting_by_reference_to_static_analysis_settingsSpecified { get; set; }
         public double setting_by_reference_to_static_analysis_settings { get; set; }
@@ -4314,6 +4467,9 @@ public static partial class XML
         public double on_surface { get; set; }
         public double[] parametric_coordinate_start { get; set; }
         public double[] parametric_coordinate_end { get; set; }
+    }
+    public partial class opening : discontinuity_base
+    {
     }
     public partial class opening_base
     {
@@ -4450,6 +4606,7 @@ public static partial class XML
         public bool projection_load_onSpecified { get; set; }
         public double interval_from { get; set; }
         public double interval_to { get; set; }
+        public free_load_projection projection_load_on { get; set; }
     }
     public partial class plane_definableNode : point_xy
     {
@@ -4599,10 +4756,17 @@ public static partial class XML
         ELEMENT,
         PROJECTION
     }
-    public partial class push_over_normalized_displacement_type_modal_automatic
+    public partial class push_over_normalized_displacement_type_base
     {
     }
-    public partial class push_over_normalized_displacement_type_uniform
+    public partial class push_over_normalized_displacement_type_modal_automatic : push_over_normalized_displacement_type_base
+    {
+    }
+    public partial class push_over_normalized_displacement_type_modal_user : push_over_normalized_displacement_type_base
+    {
+        public uint mode_shape { get; set; }
+    }
+    public partial class push_over_normalized_displacement_type_uniform : push_over_normalized_displacement_type_base
     {
     }
     public enum quadrature_type
@@ -4612,6 +4776,14 @@ public static partial class XML
         SIMPSONS_RULE,
         GAUSS_LEGENDRE_QUADRATURE,
         CLENSHAW_CURTIS_QUADRATURE
+    }
+    public partial class quaternion : rotation_base
+    {
+        public coordinate_origin coordinate_origin { get; set; }
+        public double w { get; set; }
+        public double z { get; set; }
+        public double y { get; set; }
+        public double x { get; set; }
     }
     public partial class quaternion_type : rotation_ref_base
     {
@@ -4626,10 +4798,17 @@ public static partial class XML
         public int surface { get; set; }
         public int node { get; set; }
         public uint[] lines { get; set; }
+        public radial_contact type { get; set; }
     }
     public partial class radial_connection_base
     {
         public double id { get; set; }
+    }
+    public enum radial_contact
+    {
+        NODE,
+        EDGE,
+        ELEMENT
     }
     public partial class radial_mesh : radial_mesh_refinement_base
     {
@@ -4874,6 +5053,9 @@ public static partial class XML
     {
         NEGATIVE
     }
+    public partial class signed_results_using_dominant_mode_base
+    {
+    }
     public partial class single_line : line_base
     {
         public uint[] definition_nodes { get; set; }
@@ -4894,11 +5076,21 @@ public static partial class XML
         public double depth_m { get; set; }
         public uint[] massive { get; set; }
     }
-    public partial class solid_as_xfem
+    public partial class solid_as_xfem : discontinuity_base
     {
     }
     public partial class solid_axes_rotation_base
     {
+        public solid_axes_rotation_definition_axes_type axes_definition { get; set; }
+    }
+    public enum solid_axes_rotation_definition_axes_type
+    {
+        XYZ,
+        XZY,
+        YXZ,
+        YZX,
+        ZXY,
+        ZYX
     }
     public partial class solid_axes_rotation_general_curve : solid_axes_rotation_base
     {
@@ -4956,6 +5148,7 @@ public static partial class XML
     }
     public partial class solid_base
     {
+        public uint[] definition_surfaces { get; set; }
     }
     public partial class solid_force : solid_load_base
     {
@@ -5116,6 +5309,8 @@ public static partial class XML
     }
     public partial class solid_type_contact : solid_base
     {
+        public uint[] surface2 { get; set; }
+        public uint[] surface1 { get; set; }
         public uint id { get; set; }
         public uint[] definition_surfaces { get; set; }
         public uint[] integrated_nodes { get; set; }
@@ -5169,6 +5364,20 @@ public static partial class XML
         public bool material_initial_strainSpecified { get; set; }
         public uint material_initial_strain { get; set; }
     }
+    public partial class solids
+    {
+        public solidsSolid_settings solid_settings { get; set; }
+        public solid_base[] solid { get; set; }
+    }
+    public partial class solidsSolid_settings
+    {
+        public bool without_rotation_dofsSpecified { get; set; }
+        public bool without_rotation_dofs { get; set; }
+        public bool stabilization_element_material_linearSpecified { get; set; }
+        public double stabilization_element_material_linear { get; set; }
+        public bool stabilization_element_material_nonlinearSpecified { get; set; }
+        public double stabilization_element_material_nonlinear { get; set; }
+    }
     public partial class solver_input
     {
         public solver_inputStructure structure { get; set; }
@@ -5194,7 +5403,7 @@ public static partial class XML
         public time_analysis_base[] time_analysis_settings { get; set; }
         public spectral_analysis[] spectral_analysis_settings { get; set; }
     }
-    public partial class solver_inputCutting_patterns
+    public partial class solver_inputCutting_patterns : cutting_patterns_group_base
     {
         public int id { get; set; }
     }
@@ -5218,7 +5427,7 @@ public static partial class XML
         public load_case[] moving_load_set { get; set; }
         public imperfection_case_base[] imperfection_case { get; set; }
     }
-    public partial class solver_inputLoadingAccelerogram
+    public partial class solver_inputLoadingAccelerogram : accelerogram
     {
         public uint id { get; set; }
     }
@@ -5250,7 +5459,7 @@ public static partial class XML
     }
     public partial class solver_inputMesh_settings
     {
-        public solver_inputMesh_settingsRefinement_settings refinement_settings { get; set; }
+        public mesh_refinement_settings refinement_settings { get; set; }
         public solver_inputMesh_settingsGlobal_settings global_settings { get; set; }
         public solver_inputMesh_settingsIndependent_mesh_settings independent_mesh_settings { get; set; }
     }
@@ -5262,14 +5471,6 @@ public static partial class XML
     {
         public mesh_independent_connection_settingsRefinement refinement { get; set; }
         public independent_mesh_technology_base mesh_technology { get; set; }
-    }
-    public partial class solver_inputMesh_settingsRefinement_settings
-    {
-        public solver_inputMesh_settingsRefinement_settingsSurface_reverse_local_axis surface_reverse_local_axis { get; set; }
-        public nodal_mesh_refinement_base[] nodal_mesh_refinement { get; set; }
-        public line_mesh_refinement_base[] line_mesh_refinement { get; set; }
-        public mesh_refinement_settingsSurface_mesh_refinement[] surface_mesh_refinement { get; set; }
-        public mesh_refinement_settingsSolid_mesh_refinement[] solid_mesh_refinement { get; set; }
     }
     public partial class solver_inputMesh_settingsRefinement_settingsSurface_reverse_local_axis
     {
@@ -5291,7 +5492,7 @@ public static partial class XML
         public node_base[] nodes { get; set; }
         public reduction_for_modal_analysis_base[] reductions_for_modal_analysis { get; set; }
         public line_base[] lines { get; set; }
-        public surfaces? surfaces { get; set; }
+        public surfaces surfaces { get; set; }
         public member_eccentricity_base[] member_eccentricities { get; set; }
         public member_subsoil_type[] member_subsoils { get; set; }
         public solver_inputStructureLine_supports line_supports { get; set; }
@@ -5302,7 +5503,7 @@ public static partial class XML
         public solver_inputStructureLine_releases line_releases { get; set; }
         public surface_release[] surface_releases { get; set; }
         public contact_solid_types_base[] contact_solid_types { get; set; }
-        public solids? solids { get; set; }
+        public solids solids { get; set; }
         public solver_inputStructureSurface_contacts[] surface_contacts { get; set; }
         public solver_inputStructureLine_connections line_connections { get; set; }
         public solver_inputStructureRadial_connections radial_connections { get; set; }
@@ -5443,11 +5644,13 @@ public static partial class XML
         public bool use_equivalent_linear_combination { get; set; }
         public bool overturning_reference_level_ZSpecified { get; set; }
         public double? overturning_reference_level_Z { get; set; }
+        public double id { get; set; }
     }
     public partial class spectral_analysisCombination_rules_for_periodic_responses
     {
         public bool signed_results_using_dominant_modeSpecified { get; set; }
         public bool signed_results_using_dominant_mode { get; set; }
+        public signed_results_using_dominant_mode_base signed_results { get; set; }
     }
     public partial class spectral_analysisInclude_missing_masses
     {
@@ -5617,6 +5820,8 @@ public static partial class XML
         public static_analysis_contentIterative_method_settingsSecond_order_refer_internal_forces_to_deformed_structure second_order_refer_internal_forces_to_deformed_structure { get; set; }
         public bool instability_criterionSpecified { get; set; }
         public bool terminate_calculation_criterionSpecified { get; set; }
+        public instability_criterion instability_criterion { get; set; }
+        public terminate_calculation_criterion terminate_calculation_criterion { get; set; }
     }
     public partial class static_analysis_contentIterative_method_settingsSecond_order_refer_internal_forces_to_deformed_structure
     {
@@ -5678,6 +5883,19 @@ public static partial class XML
         public double material { get; set; }
         public bool material_visco_parameterSpecified { get; set; }
         public double material_visco_parameter { get; set; }
+    }
+    public partial class strains : initial_state_base
+    {
+        public strainsStrain_multiplication strain_multiplication { get; set; }
+    }
+    public partial class strainsStrain_multiplication
+    {
+        public bool default_coefficientSpecified { get; set; }
+        public int default_coefficient { get; set; }
+        public strainsStrain_multiplicationIndividual_factors individual_factors { get; set; }
+    }
+    public partial class strainsStrain_multiplicationIndividual_factors
+    {
     }
     public enum stress_matrix_type
     {
@@ -5815,6 +6033,7 @@ public static partial class XML
         public uint[] integrated_lines_independent { get; set; }
         public uint[] integrated_surfaces_independent { get; set; }
         public surface_baseIntersection_definition[] intersection_definition { get; set; }
+        public line_hinge_base[] line_hinge { get; set; }
     }
     public partial class surface_baseAge
     {
@@ -5853,31 +6072,34 @@ public static partial class XML
     public partial class surface_discontinuity
     {
     }
-    public partial class surface_fluid_flux_linear_in
+    public partial class surface_fluid_base
+    {
+    }
+    public partial class surface_fluid_flux_linear_in : surface_fluid_base
     {
         public uint[] nodes { get; set; }
         public double[] fluxes { get; set; }
     }
-    public partial class surface_fluid_flux_uniform
+    public partial class surface_fluid_flux_uniform : surface_fluid_base
     {
         public double flux { get; set; }
     }
-    public partial class surface_fluid_pressure_linear_in
+    public partial class surface_fluid_pressure_linear_in : surface_fluid_base
     {
         public uint[] nodes { get; set; }
         public double[] pressures { get; set; }
     }
-    public partial class surface_fluid_pressure_uniform
+    public partial class surface_fluid_pressure_uniform : surface_fluid_base
     {
         public double pressure { get; set; }
     }
-    public partial class surface_fluid_transfer_linear_in
+    public partial class surface_fluid_transfer_linear_in : surface_fluid_base
     {
         public uint[] nodes { get; set; }
         public double[] pressures { get; set; }
         public double[] phis { get; set; }
     }
-    public partial class surface_fluid_transfer_uniform
+    public partial class surface_fluid_transfer_uniform : surface_fluid_base
     {
         public double pressure { get; set; }
         public double phi { get; set; }
@@ -5906,31 +6128,34 @@ public static partial class XML
     public partial class surface_general_geometry_definition : surface_baseGeometry_definition
     {
     }
-    public partial class surface_heat_flux_linear_in
+    public partial class surface_heat_base
+    {
+    }
+    public partial class surface_heat_flux_linear_in : surface_heat_base
     {
         public uint[] nodes { get; set; }
         public double[] fluxs { get; set; }
     }
-    public partial class surface_heat_flux_uniform
+    public partial class surface_heat_flux_uniform : surface_heat_base
     {
         public double flux { get; set; }
     }
-    public partial class surface_heat_temperature_linear_in
+    public partial class surface_heat_temperature_linear_in : surface_heat_base
     {
         public uint[] nodes { get; set; }
         public double[] temperatures { get; set; }
     }
-    public partial class surface_heat_temperature_uniform
+    public partial class surface_heat_temperature_uniform : surface_heat_base
     {
         public double temperature { get; set; }
     }
-    public partial class surface_heat_transfer_linear_in
+    public partial class surface_heat_transfer_linear_in : surface_heat_base
     {
         public uint[] nodes { get; set; }
         public double[] temperatures { get; set; }
         public double[] alphas { get; set; }
     }
-    public partial class surface_heat_transfer_uniform
+    public partial class surface_heat_transfer_uniform : surface_heat_base
     {
         public double temperature { get; set; }
         public double alpha { get; set; }
@@ -6285,11 +6510,25 @@ public static partial class XML
     }
     public partial class surface_multiphysics : surface_load_base
     {
+        public surface_heat_base heat_conduction { get; set; }
+        public surface_fluid_base fluid_flow { get; set; }
     }
-    public partial class surface_nonstiff_membrane
+    public partial class surface_nonstiff_base
+    {
+    }
+    public partial class surface_nonstiff_masonry : surface_nonstiff_base
+    {
+    }
+    public partial class surface_nonstiff_membrane : surface_nonstiff_base
     {
         public bool act_in_compressionSpecified { get; set; }
         public bool act_in_compression { get; set; }
+    }
+    public partial class surface_nonstiff_recoc_crack : surface_nonstiff_base
+    {
+    }
+    public partial class surface_nonstiff_recoc_creep : surface_nonstiff_base
+    {
     }
     public partial class surface_nurbs_geometry_definition : surface_baseGeometry_definition
     {
@@ -6677,6 +6916,7 @@ public static partial class XML
     }
     public partial class surface_type_standard : surface_base
     {
+        public surface_nonstiff_base nonlinearity { get; set; }
         public double section { get; set; }
         public bool eccentricitySpecified { get; set; }
         public double? eccentricity { get; set; }
@@ -6688,6 +6928,26 @@ public static partial class XML
         public double id { get; set; }
         public bool membraneSpecified { get; set; }
         public bool membrane { get; set; }
+    }
+    public partial class surfaces
+    {
+        public surface_base[] surface { get; set; }
+        public surfacesSurface_settings surface_settings { get; set; }
+    }
+    public partial class surfacesSurface_settings
+    {
+        public bool stabilization_element_material_linearSpecified { get; set; }
+        public double stabilization_element_material_linear { get; set; }
+        public bool stabilization_element_material_nonlinearSpecified { get; set; }
+        public double stabilization_element_material_nonlinear { get; set; }
+        public bool number_of_integration_pointsSpecified { get; set; }
+        public int number_of_integration_points { get; set; }
+        public bool save_results_in_all_integration_pointsSpecified { get; set; }
+        public bool save_results_in_all_integration_points { get; set; }
+        public bool membranes_act_in_compressionSpecified { get; set; }
+        public bool membranes_act_in_compression { get; set; }
+        public bool quadrature_typeSpecified { get; set; }
+        public quadrature_type quadrature_type { get; set; }
     }
     public enum system_type
     {
@@ -6705,6 +6965,11 @@ public static partial class XML
         public double id { get; set; }
         public double[] analyses { get; set; }
         public double[] sections { get; set; }
+    }
+    public partial class task_cutting_patterns : task_base
+    {
+        public uint cutting_patterns_group { get; set; }
+        public uint id { get; set; }
     }
     public partial class task_mesh_generation : task_base
     {
@@ -6738,12 +7003,17 @@ public static partial class XML
         public double exponent_parabola { get; set; }
         public double calculational_crack_strain { get; set; }
     }
+    public enum terminate_calculation_criterion
+    {
+        INCREMENT_NOT_CONVERGED
+    }
     public partial class thermal_material_reference
     {
         public uint @ref { get; set; }
     }
     public partial class time_analysis_base : footfall_analysis
     {
+        public double id { get; set; }
     }
     public partial class time_dependent_analysis
     {
@@ -6798,6 +7068,16 @@ public static partial class XML
     public partial class user_defined_refinement_of_last_increment
     {
         public uint value { get; set; }
+    }
+    public partial class using_dominant_mode_auto : signed_results_using_dominant_mode_base
+    {
+    }
+    public partial class using_dominant_mode_auto_directional : signed_results_using_dominant_mode_base
+    {
+    }
+    public partial class using_dominant_mode_manual : signed_results_using_dominant_mode_base
+    {
+        public uint mode { get; set; }
     }
     public partial class varying_load_along_perimeter_base
     {
@@ -6872,5 +7152,12 @@ public static partial class XML
     {
         public bool cutting_pattern_allowance_at_cutting_lineSpecified { get; set; }
         public double cutting_pattern_allowance_at_cutting_line { get; set; }
+        public welding_line_types alignment_type { get; set; }
+    }
+    public enum welding_line_types
+    {
+        HALF_OF_WELD_ALLOWANCE_TO_NEIGBOURDING_PATTERN,
+        WELD_ALLOWANCE_TO_LEFT_PATTERN,
+        WELD_ALLOWANCE_TO_RIGHT_PATTERN
     }
 }
