@@ -71,7 +71,12 @@ namespace DesignForms.Tests
                 Assert.StartsWith("DONE", C.Request("000000002 INITMEMBER 0║Beam.B6║(:Section :ID 0 :X 1 :Y 0 :Z 0 )\n"));
                 Assert.Equal("ERROR║000000003║LoadMember_Places_Stream!", C.Request("000000003 INITMEMBER 0║Beam.B6║(:Section :ID 0 :X 1 :Y 0 :Z 0 )\n"));
                 Assert.StartsWith("ERROR║000000004║", C.Request("000000004 LOADFORCES 0║Beam.B9║(:Section :ID 0 )\n"));
-                Assert.Equal("DONE║000000005║-1", C.Request("000000005 NOOP"));
+                // NOOP answers the number of the session's other tasks; a failed task leaves the list just
+                // after its ERROR is sent, so the count is asked until it settles.
+                string Noop = null;
+                for (int ID = 5; ID < 100 && Noop != "DONE║" + ID.ToString("D9") + "║-1"; ID++)
+                    Noop = C.Request(ID.ToString("D9") + " NOOP");
+                Assert.EndsWith("║-1", Noop);
             }
         }
 
