@@ -447,9 +447,9 @@ namespace CalcEditor
       this.ETB.CaretColor = System.Drawing.Color.Black;
       this.ETB.CommentPrefix = "//";
       this.ETB.ContextMenuStrip = this.ContMenu;
-      this.ETB.CurrentAlphabet = ControlsLibrary.eAlphabet.Latin;
+      this.ETB.CurrentAlphabet = ControlsLibrary.eAlphabet.Standard;
       this.ETB.CurrentLineColor = System.Drawing.Color.Transparent;
-      this.ETB.CurrentScript = ControlsLibrary.eCharScript.Normal;
+      this.ETB.CurrentScript = ControlsLibrary.eCharScript.Standard;
       this.ETB.Cursor = System.Windows.Forms.Cursors.IBeam;
       this.ETB.DelayedEventsInterval = 100;
       this.ETB.DelayedTextChangedInterval = 100;

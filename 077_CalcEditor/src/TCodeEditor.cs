@@ -442,8 +442,8 @@ namespace CalcEditor
     {
       if (IM_UpperIndex.Checked)
       {
-        ETB.Selection.SetScript(eCharScript.Normal);
-        ETB.CurrentScript = eCharScript.Normal;
+        ETB.Selection.SetScript(eCharScript.Standard);
+        ETB.CurrentScript = eCharScript.Standard;
       }
       else
       {
@@ -459,8 +459,8 @@ namespace CalcEditor
     {
       if (IM_LowerIndex.Checked)
       {
-        ETB.Selection.SetScript(eCharScript.Normal);
-        ETB.CurrentScript = eCharScript.Normal;
+        ETB.Selection.SetScript(eCharScript.Standard);
+        ETB.CurrentScript = eCharScript.Standard;
       }
       else
       {
@@ -485,7 +485,7 @@ namespace CalcEditor
           ETB.Selection = R;
         }
 
-        ETB.CurrentAlphabet = eAlphabet.Latin;
+        ETB.CurrentAlphabet = eAlphabet.Standard;
         IM_Greek.Checked = false;
         IM_Greek.Image = Properties.Resources.Greek;
       }
@@ -524,8 +524,8 @@ namespace CalcEditor
       ETB.Selection.Normalize();
       for (int Line = ETB.Selection.Start.iLine; Line <= ETB.Selection.End.iLine; Line++)
       {
-        ETB.TextSource[Line].Insert(0, new ControlsLibrary.Char('/', eCharScript.Normal, ""));
-        ETB.TextSource[Line].Insert(0, new ControlsLibrary.Char('/', eCharScript.Normal, ""));
+        ETB.TextSource[Line].Insert(0, new ControlsLibrary.Char('/', eCharScript.Standard, ""));
+        ETB.TextSource[Line].Insert(0, new ControlsLibrary.Char('/', eCharScript.Standard, ""));
       }
 
       ETB.SyntaxHighlighter.HighlightSyntax(ETB.Range);
@@ -662,7 +662,7 @@ namespace CalcEditor
           break;
 
         default:
-          if ((ETB.CurrentScript == eCharScript.Normal) && BuilderSettings.ShowIntelliSense)
+          if ((ETB.CurrentScript == eCharScript.Standard) && BuilderSettings.ShowIntelliSense)
             if (StructPath.VarNameRegex.IsMatch(e.KeyChar.ToString()))
             {
               // Typing a name character reads the tokens left of the caret. If the last token is
@@ -825,8 +825,8 @@ namespace CalcEditor
       var TmpVerticalScroll = ETB.VerticalScroll.Value;
       var TmpHorizontalScroll = ETB.HorizontalScroll.Value;
 
-      ETB.CurrentAlphabet = eAlphabet.Latin;
-      ETB.CurrentScript = eCharScript.Normal;
+      ETB.CurrentAlphabet = eAlphabet.Standard;
+      ETB.CurrentScript = eCharScript.Standard;
       ETB.Text = NewText;
 
       // The caret is restored only if its old place still exists in the new, possibly shorter
@@ -1142,7 +1142,7 @@ namespace CalcEditor
     private void IntelliSense_OnCommandSelected(object sender, CommandSelectedEventArgs e)
     {
       ETB.InsertText(e.Command);
-      ETB.CurrentScript = eCharScript.Normal;
+      ETB.CurrentScript = eCharScript.Standard;
 
       // A command ending in "(" opens a call, so its position is pushed just as a typed "(" would
       // be.

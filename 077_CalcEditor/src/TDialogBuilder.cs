@@ -498,9 +498,9 @@ namespace CalcEditor
 
 				switch (V.VariableType)
 				{
-					case eOpType.Double: DC = CreateControl("TDoubleInput"); ((DC as TDoubleInput) as TInput).Variable = V; break;
-					case eOpType.String: DC = CreateControl("TStringInput"); ((DC as TStringInput) as TInput).Variable = V; break;
-					case eOpType.Boolean: DC = CreateControl("TCheckBox"); ((DC as TCheckBox) as TInput).Variable = V; break;
+					case eOpType.otNumeric: DC = CreateControl("TDoubleInput"); ((DC as TDoubleInput) as TInput).Variable = V; break;
+					case eOpType.otString: DC = CreateControl("TStringInput"); ((DC as TStringInput) as TInput).Variable = V; break;
+					case eOpType.otBool: DC = CreateControl("TCheckBox"); ((DC as TCheckBox) as TInput).Variable = V; break;
 					// Variable types without a matching input are skipped here, whereas
 					// drag-and-drop throws for them.
 					default: DC = null; break;
@@ -1214,9 +1214,9 @@ namespace CalcEditor
 
 					switch (Variables[i].VariableType)
 					{
-						case eOpType.Double: DC = CreateControl("TDoubleInput"); ((DC as TDoubleInput) as TInput).Variable = (Variables[i] as TDouble); break;
-						case eOpType.String: DC = CreateControl("TStringInput"); ((DC as TStringInput) as TInput).Variable = (Variables[i] as TString); break;
-						case eOpType.Boolean: DC = CreateControl("TCheckBox"); ((DC as TCheckBox) as TInput).Variable = Variables[i]; break;
+						case eOpType.otNumeric: DC = CreateControl("TDoubleInput"); ((DC as TDoubleInput) as TInput).Variable = (Variables[i] as TDouble); break;
+						case eOpType.otString: DC = CreateControl("TStringInput"); ((DC as TStringInput) as TInput).Variable = (Variables[i] as TString); break;
+						case eOpType.otBool: DC = CreateControl("TCheckBox"); ((DC as TCheckBox) as TInput).Variable = Variables[i]; break;
 						default: throw new Exception("Invalid variable type in Control_DragDrop");
 					}
 

@@ -549,9 +549,9 @@ namespace CalcEditor
       TB.BackColor = Color.White;
       TB.CaretColor = Color.Black;
       TB.CommentPrefix = "//";
-      TB.CurrentAlphabet = eAlphabet.Latin;
+      TB.CurrentAlphabet = eAlphabet.Standard;
       TB.CurrentLineColor = Color.Transparent;
-      TB.CurrentScript = eCharScript.Normal;
+      TB.CurrentScript = eCharScript.Standard;
       TB.Cursor = Cursors.IBeam;
       TB.DelayedEventsInterval = 100;
       TB.DelayedTextChangedInterval = 100;

@@ -134,18 +134,18 @@ namespace Builder {
 
     private bool IsValideValue(TPropertySet PropSet, string S) {
       switch (PropSet.Type) {
-        case eOpType.doubleOp:
+        case eOpType.otNumeric:
           double d;
           // Uses the invariant culture with no thousands separators: "1.5" and "1e3" pass, "1,5"
           // fails.
           return double.TryParse(S, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out d);
-        case eOpType.stringOp:
+        case eOpType.otString:
           return true;
-        case eOpType.boolOp:
+        case eOpType.otBool:
           // Yes/no values are case-insensitive.
           S = S.ToUpper();
           return (S == "TRUE" || S == "FALSE");
-        case eOpType.structOp:
+        case eOpType.otObject:
           MatchCollection V = StructRegex.Matches(S);
           // A value missing its final ';', or with an extra member, fails here.
           if (V.Count != PropSet.StructMembers.Count)

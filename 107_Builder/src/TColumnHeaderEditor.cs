@@ -23,13 +23,13 @@ namespace Builder
             InitializeComponent();
             Combo_Type.DisplayMember = "Display";
             Combo_Type.ValueMember = "Value";
-            Combo_Type.DataSource = new List<eOpType> { eOpType.Numeric, eOpType.Boolean, eOpType.String, eOpType.Struct }.
+            Combo_Type.DataSource = new List<eOpType> { eOpType.otNumeric, eOpType.otBool, eOpType.otString, eOpType.otObject }.
                 Select(value => new { Display = value.ToString(), Value = value }).ToList();
 
             Col_Type.DisplayMember = "Display";
             Col_Type.ValueMember = "Value";
             // The Struct type is left out, so members cannot themselves be structures.
-            Col_Type.DataSource = new List<eOpType> { eOpType.Numeric, eOpType.Boolean, eOpType.String }.
+            Col_Type.DataSource = new List<eOpType> { eOpType.otNumeric, eOpType.otBool, eOpType.otString }.
                 Select(value => new { Display = value.ToString(), Value = value }).ToList();
 
             ETB_Symbol.TextChangedDelayed += InputChangedDelayed;
@@ -59,7 +59,7 @@ namespace Builder
 
             // The last row is the grid's new-row placeholder; it also starts as Numeric, like rows
             // the user adds.
-            StructGrid[1, StructGrid.Rows.Count-1].Value = eOpType.Numeric;
+            StructGrid[1, StructGrid.Rows.Count-1].Value = eOpType.otNumeric;
 
             return ShowDialog()==DialogResult.OK;
             }
@@ -107,7 +107,7 @@ namespace Builder
 
         private void StructGrid_UserAddedRow(object sender, DataGridViewRowEventArgs e)
             {
-            e.Row.Cells[1].Value=eOpType.Numeric;
+            e.Row.Cells[1].Value=eOpType.otNumeric;
             }
 
         private void StructGrid_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
@@ -117,7 +117,7 @@ namespace Builder
                 case 1:
                     // FormattedValue is the displayed text, so it is compared with the enum name.
                     // Non-numeric members get a read-only, grey unit cell.
-                    StructGrid[2, e.RowIndex].ReadOnly=e.FormattedValue.ToString()!=eOpType.Numeric.ToString();
+                    StructGrid[2, e.RowIndex].ReadOnly=e.FormattedValue.ToString()!=eOpType.otNumeric.ToString();
                     StructGrid[2, e.RowIndex].Style.BackColor=StructGrid[2, e.RowIndex].ReadOnly? Color.Silver:Color.White;
                     break;
 

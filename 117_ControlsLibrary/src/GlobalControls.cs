@@ -6,8 +6,8 @@ namespace ControlsLibrary
 {
     public delegate void DialogEvent(object sender, DialogEventArgs e);
 
-    public enum eAlphabet : int { Standard = 0, Greek = 1 }
-    public enum eCharScript : int { Standard = 0, Upper = 1, Lower = 2 }
+    public enum eAlphabet : int { Undefined = -1, Standard = 0, Greek = 1 }
+    public enum eCharScript : int { Undefined = -1, Standard = 0, Upper = 1, Lower = 2 }
     /// <summary>
     /// Numbering starts at 1, so a default or unset value is 0, which matches no member.
     /// </summary>

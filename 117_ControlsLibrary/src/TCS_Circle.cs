@@ -6,7 +6,7 @@ using System.Drawing;
 using System.ComponentModel.Design;
 
 using Equations4;
-using static Equations4.DynamicGraphics;
+using Equations4.DynamicGraphics;
 using ControlsLibrary.Dialog.Libaries.ConcreteSectionLibrary;
 using ControlsLibrary.Properties;
 

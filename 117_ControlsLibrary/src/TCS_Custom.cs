@@ -8,7 +8,7 @@ using System.Drawing.Text;
 
 using Equations4;
 using ControlsLibrary.Dialog.Libaries.ConcreteSectionLibrary;
-using static Equations4.DynamicGraphics;
+using Equations4.DynamicGraphics;
 
 namespace ControlsLibrary
 {

@@ -74,7 +74,7 @@ namespace ControlsLibrary
         /// <param name="DimStyle">Стиль размеров</param>
         /// <param name="P">Смещение сечения в графике</param>
         /// <param name="DrawReinf">Отрисовывать арматуру</param>
-        public override void PrepareGr(DynamicGraphics.TDimStyle DimStyle, PointD? P, bool DrawReinf)
+        public override void PrepareGr(Equations4.DynamicGraphics.TDimStyle DimStyle, PointD? P, bool DrawReinf)
         {
             // The dimension chain along the top reads R, B, R, and the chain on the left reads R,
             // H, R. A straight segment of zero length is skipped.

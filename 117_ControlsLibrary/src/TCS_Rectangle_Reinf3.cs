@@ -4,10 +4,7 @@ using System.Drawing .Design ;
 using System .Drawing ;
 using Equations4;
 using System.Linq;
-using DesignForms;
-using DesignForms .Properties ;
 using ControlsLibrary .Properties ;
-using CalculatorExecution;
 
 namespace ControlsLibrary
 {

@@ -278,10 +278,10 @@ namespace ControlsLibrary
                 // a structure holding both Text and Value.
                 switch (Variable.VariableType)
                 {
-                    case eOpType.Number:
+                    case eOpType.otNumeric:
                         VariableValue = Convert.ToDouble(CB.SelectedValue);
                         break;
-                    case eOpType.String:
+                    case eOpType.otString:
                         VariableValue = CB.Text;
                         break;
                     default:

@@ -310,7 +310,7 @@ namespace ControlsLibrary
                 // Description is indexed by language number.
                 L_Description.Text = D.Description[NewLanguage];
                 L_VarName.Text = D.Name;
-                L_Dim.Text = D.Unit.Dim;
+                L_Dim.Text = D.Unit.Text;
             }
             else
             {

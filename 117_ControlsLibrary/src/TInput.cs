@@ -88,13 +88,13 @@ namespace ControlsLibrary
             {
                 default:
                     return;
-                case eOpType.Double:
+                case eOpType.otNumeric:
                     VariableValue = CF.StrToDouble(N.Attributes["Value"].Value);
                     return;
-                case eOpType.Boolean:
+                case eOpType.otBool:
                     VariableValue = CF.StrToBool(N.Attributes["Value"].Value);
                     return;
-                case eOpType.String:
+                case eOpType.otString:
                     VariableValue = N.Attributes["Value"].Value;
                     return;
             }

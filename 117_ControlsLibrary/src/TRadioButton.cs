@@ -240,7 +240,7 @@ namespace ControlsLibrary
                 // the checked one writes, so each selection writes once. String variables receive
                 // the caption, others the numeric Value.
                 if (RB.Checked) {
-                    if (Variable.VariableType == eOpType.String) this.VariableValue = RB.Text;
+                    if (Variable.VariableType == eOpType.otString) this.VariableValue = RB.Text;
                     else this.VariableValue = RB.Value;
                     Dialog.OnInputChanged(this, null);
                 }

@@ -264,7 +264,7 @@ namespace ControlsLibrary
       }
       else
       {
-        ChildNode.SetAttribute("Val", CF.ObjectToString(Value, eOpType.None));
+        ChildNode.SetAttribute("Val", CF.ObjectToString(Value, eOpType.otNone));
         // GetType throws for null or other types; by then RemoveAll has run, so the document is
         // left partly built.
         ChildNode.SetAttribute("Type", GetType(Value));
@@ -314,10 +314,10 @@ namespace ControlsLibrary
       this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
       this.IM_Cancel = new System.Windows.Forms.ToolStripButton();
       this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
-      this.MemberDialog = new Equations4.TDialog();
-      this.SetupDialog = new Equations4.TDialog();
-      this.MainDialog = new Equations4.TDialog();
-      this.CommandDialog = new Equations4.TDialog();
+      this.MemberDialog = new ControlsLibrary.TDialog();
+      this.SetupDialog = new ControlsLibrary.TDialog();
+      this.MainDialog = new ControlsLibrary.TDialog();
+      this.CommandDialog = new ControlsLibrary.TDialog();
       this.IconMenu.SuspendLayout();
       this.SuspendLayout();
       // 

@@ -29,4 +29,7 @@ namespace Equations4
 
     /// <summary>How much of a run the trace keeps.</summary>
     public enum eTraceDetail { None, errors, all }
+
+    /// <summary>The program the engine runs in.</summary>
+    public enum eApplication { None, Editor, Equations, User, CalcExe, QuanevexDNDesktop }
 }

@@ -4,7 +4,7 @@ namespace Equations4
 {
     /// <summary>A point of a drawing or of a section outline, in metres.</summary>
     [Serializable]
-    public class PointD
+    public struct PointD
     {
         public double X { get; set; }
         public double Y { get; set; }

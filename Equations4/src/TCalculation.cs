@@ -27,6 +27,8 @@ namespace Equations4
         public TCalcResults Results;
         /// <summary>Texts of the script by their first-language text, one per language.</summary>
         public Dictionary<string, string[]> Texts = new Dictionary<string, string[]>();
+        /// <summary>The images of the calculation's library by name (report images, dialog backgrounds).</summary>
+        public Dictionary<string, TCalculationImage> Images = new Dictionary<string, TCalculationImage>();
         /// <summary>The compiled form: an assembly, and the operations whose Calc its code calls.</summary>
         public byte[] CompiledAssembly;
         public List<TOperation> CompiledOps;
@@ -283,7 +285,7 @@ namespace Equations4
         /// <summary>The codes of the languages of the texts, e.g. EN, DE-DE; the first is the script's own.</summary>
         public string[] Languages = { "EN" };
         public List<TPrerequisite> Prerequisities = new List<TPrerequisite>();
-        public List<string> URLs = new List<string>();
+        public string[] URLs = new string[0];
 
         /// <summary>The index of the language: its code, else the first of the same language (DE for DE-AT), else 0.</summary>
         public int GetLanguageIndex(string LangCode)
@@ -292,6 +294,62 @@ namespace Equations4
             int I = Array.FindIndex(Languages, L => string.Equals(L, LangCode, StringComparison.OrdinalIgnoreCase));
             if (I < 0) I = Array.FindIndex(Languages, L => L.Split('-')[0].Equals(LangCode.Split('-')[0], StringComparison.OrdinalIgnoreCase));
             return Math.Max(I, 0);
+        }
+    }
+
+    /// <summary>An image of a calculation's library: its name and its picture, kept as PNG.</summary>
+    [Serializable]
+    public class TCalculationImage
+    {
+        public string Name;
+        byte[] Data;
+        [NonSerialized] System.Drawing.Image _Image;
+
+        public TCalculationImage(string Name, System.Drawing.Image Image)
+        {
+            this.Name = Name;
+            this.Image = Image;
+        }
+
+        public System.Drawing.Image Image
+        {
+            get { return _Image ?? (_Image = Data == null ? null : System.Drawing.Image.FromStream(new MemoryStream(Data))); }
+            set
+            {
+                _Image = value;
+                using (var MS = new MemoryStream())
+                {
+                    new System.Drawing.Bitmap(value).Save(MS, System.Drawing.Imaging.ImageFormat.Png);
+                    Data = MS.ToArray();
+                }
+            }
+        }
+
+        public override string ToString() { return Name; }
+    }
+
+    /// <summary>
+    /// The variables of an old binary dialog block: a count, then per variable its name, its
+    /// kind (eOpType) and its value. The present format keeps no such block; it is read to be
+    /// passed over.
+    /// </summary>
+    public class TVariableCollection : TVariableList
+    {
+        public void LoadFromStream(TLoadContext Context)
+        {
+            BinaryReader BR = Context.BR;
+            int Count = BR.ReadInt32();
+            for (int i = 0; i < Count; i++)
+            {
+                TVariable V = CF.CreateVariable(BR.ReadString(), (eOpType)BR.ReadInt32());
+                switch (V.VariableType)
+                {
+                    case eOpType.otNumeric: V.Value = BR.ReadDouble(); break;
+                    case eOpType.otBool: V.Value = BR.ReadBoolean(); break;
+                    default: V.Value = BR.ReadString(); break;
+                }
+                AddVariable(V);
+            }
         }
     }
 

@@ -14,6 +14,9 @@ namespace Equations4
         public TCalculation ParentCalc = new TCalculation();
         public abstract TContext OwnContext { get; }
 
+        /// <summary>The number of languages of the calculation's texts.</summary>
+        public int LangCount { get { return ParentCalc.Header.Languages.Length; } }
+
         public object GetProperty(TContext Context, string PropName)
         {
             if (ParentCalc.Variables.TryGetValue(PropName, out TVariable V)) return V.Value;
@@ -115,7 +118,7 @@ namespace Equations4
             set { GetVariable(VariableName).Value = value; }
         }
 
-        public object this[TVariable Variable] { get { return Variable.Value; } }
+        public object this[TVariable Variable] { get { return Variable.Value; } set { Variable.Value = value; } }
 
         TVariable GetVariable(string Name)
         {

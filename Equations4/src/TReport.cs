@@ -174,6 +174,21 @@ namespace Equations4
             }
         }
 
+        /// <summary>Whether the page meets the area (in report units).</summary>
+        public bool VisibleAt(RectangleF Area) { return Bounds.IntersectsWith(Area); }
+
+        /// <summary>The page as an image at the zoom.</summary>
+        public Bitmap GetBMP(float Zoom)
+        {
+            Bitmap B = new Bitmap(Math.Max(1, (int)(Bounds.Width * Zoom)), Math.Max(1, (int)(Bounds.Height * Zoom)));
+            using (Graphics G = Graphics.FromImage(B))
+            {
+                G.ScaleTransform(Zoom, Zoom);
+                Draw(G);
+            }
+            return B;
+        }
+
         public Bitmap GetImage()
         {
             Bitmap B = new Bitmap((int)Bounds.Width, (int)Bounds.Height);

@@ -76,6 +76,9 @@ namespace Equations4
 
         public bool Contains(string Key) { return ContainsKey(Key); }
 
+        /// <summary>The structure at Path, made with the missing steps where it does not exist.</summary>
+        public TStructure CreatePath(string Path) { return (TStructure)this[Path, true]; }
+
         public bool ContainsPath(string Path)
         {
             try

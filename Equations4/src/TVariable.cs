@@ -27,6 +27,9 @@ namespace Equations4
             set { _Value = TRuntime.ToType(value, VariableType); }
         }
 
+        /// <summary>The value an input dialog gives the variable before a run.</summary>
+        public object DefaultValue { get { return Value; } set { Value = value; } }
+
         /// <summary>The type of the value as an expression reports it.</summary>
         public Type ValueType
         {
@@ -71,6 +74,14 @@ namespace Equations4
 
         public int Precision { get { return _Precision; } set { _Precision = value; } }
 
+        /// <summary>Whether a dialog lets the user enter the value (else it only shows it).</summary>
+        public bool IsInput = true;
+
+        public double SIValue { get { return (double)Value; } set { Value = value; } }
+
+        /// <summary>The value in its unit with Precision decimals, without the unit: as a grid or input box shows it.</summary>
+        public string GridString { get { return DimValue.ToString("F" + Math.Max(0, Precision), System.Globalization.CultureInfo.InvariantCulture); } }
+
         public double DimValue
         {
             get { return (double)Value / Unit.Coef; }
@@ -88,7 +99,6 @@ namespace Equations4
     {
         public TString(string Name) : base(Name) { _Value = ""; }
         public override eOpType VariableType { get { return eOpType.otString; } }
-        public string DefaultValue { get { return (string)Value; } set { Value = value; } }
     }
 
     [Serializable]
@@ -96,7 +106,6 @@ namespace Equations4
     {
         public TBoolean(string Name) : base(Name) { _Value = false; }
         public override eOpType VariableType { get { return eOpType.otBool; } }
-        public bool DefaultValue { get { return (bool)Value; } set { Value = value; } }
     }
 
     /// <summary>Any other value: a structure, a list, a point, an instance of a script class.</summary>

@@ -70,7 +70,24 @@ namespace Equations4
 
         public override bool Equals(object obj) { return Equals(obj as TUnit); }
         public override int GetHashCode() { return Dim.GetHashCode() ^ (Text ?? "").GetHashCode(); }
-        public override string ToString() { return Text + " " + Dim + " x" + Coef.ToString(CultureInfo.InvariantCulture); }
+        /// <summary>The unit's text, as UnitParser reads it back.</summary>
+        public override string ToString() { return Text; }
+
+        /// <summary>A unit saved by SaveToXml: &lt;Unit Text=..&gt;, read back through UnitParser.</summary>
+        public TUnit(System.Xml.XmlNode N)
+        {
+            if (!UnitParser.UnitParser.Parse(N.Attributes["Text"].Value, out TUnit U))
+                throw new Exception(string.Format(SM.Get("UnitError"), N.Attributes["Text"].Value));
+            Dim = U.Dim;
+            Coef = U.Coef;
+            Text = U.Text;
+        }
+
+        public void SaveToXml(System.Xml.XmlNode Parent)
+        {
+            var E = (System.Xml.XmlElement)Parent.AppendChild(Parent.OwnerDocument.CreateElement("Unit"));
+            E.SetAttribute("Text", Text);
+        }
     }
 }
 
