@@ -29,7 +29,22 @@ namespace Parser
 
         void SetOp(TOperation Op) { CurrentSemanticValue.Op = Op; }
         void SetO(object O) { CurrentSemanticValue.O = O; }
-        void SetInst(TOperation Op, int Line) { SetO(new List<Instruction> { new Instruction(Op, Line, TakeVC_ID()) }); }
+        void SetInst(TOperation Op, int Line) { SetO(new List<Instruction> { new Instruction(Register(Op), Line, TakeVC_ID()) }); }
+
+        /// <summary>
+        /// A statement that shows in the report takes the id and settings that GetVCSetting found
+        /// and stands for them in the calculation's visual components.
+        /// </summary>
+        TOperation Register(TOperation Op)
+        {
+            if (Op is VisualComponent VC && !string.IsNullOrEmpty(VC_ID))
+            {
+                VC.VC_ID = VC_ID;
+                VC.Settings = VCSetting ?? new TVCSetting();
+                MasterCLC.ParentCalc.VisualComponents[VC_ID] = VC;
+            }
+            return Op;
+        }
 
         /// <summary>The id GetVCSetting gave the statement being reduced; it is used once.</summary>
         string TakeVC_ID()

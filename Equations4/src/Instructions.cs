@@ -6,7 +6,7 @@ namespace Equations4
 {
     /// <summary>One statement of a program, with its line in the script and its visual-component id.</summary>
     [Serializable]
-    public class Instruction
+    public class Instruction : TOperation
     {
         public TOperation Op;
         public int CodeLine;
@@ -35,7 +35,15 @@ namespace Equations4
             }
         }
 
-        public string CS(TCSWriter W)
+        public override IEnumerable<TOperation> Children { get { yield return Op; } }
+
+        public override object GetResult(TContext Context)
+        {
+            Run(Context);
+            return null;
+        }
+
+        public override string CS(TCSWriter W)
         {
             if (Op is TStatement S) return S.CSStatement(W);
             return "global::Equations4.TCompiledBase.Ignore(" + Op.CS(W) + ");";
@@ -44,7 +52,7 @@ namespace Equations4
 
     /// <summary>A list of statements that runs until a flag (break, return ...) is raised.</summary>
     [Serializable]
-    public class TInstructionList
+    public class TInstructionList : TOperation
     {
         public Instruction[] Instructions = new Instruction[0];
 
@@ -60,7 +68,15 @@ namespace Equations4
             }
         }
 
-        public string CS(TCSWriter W) { return string.Join("\n", Instructions.Select(I => I.CS(W))); }
+        public override IEnumerable<TOperation> Children { get { return Instructions; } }
+
+        public override object GetResult(TContext Context)
+        {
+            Run(Context);
+            return null;
+        }
+
+        public override string CS(TCSWriter W) { return string.Join("\n", Instructions.Select(I => I.CS(W))); }
     }
 
     /// <summary>The compiled script of a calculation: its main statements.</summary>
@@ -83,7 +99,7 @@ namespace Equations4
     /// yes/no value assigned at the top level is shown as "Name = expression = value".
     /// </summary>
     [Serializable]
-    public class TAssignment : TStatement
+    public class TAssignment : VisualComponent
     {
         public TSDFExpression Left, Right;
         public eBinary? Op;
@@ -165,7 +181,7 @@ namespace Equations4
             this.Else = Else ?? new TInstructionList();
         }
 
-        public override IEnumerable<TOperation> Children { get { yield return Condition; foreach (var I in Then.Instructions.Concat(Else.Instructions)) yield return I.Op; } }
+        public override IEnumerable<TOperation> Children { get { yield return Condition; yield return Then; yield return Else; } }
 
         public override object GetResult(TContext Context)
         {
@@ -211,7 +227,7 @@ namespace Equations4
             this.Body = Body;
         }
 
-        public override IEnumerable<TOperation> Children { get { yield return Condition; foreach (var I in Body.Instructions) yield return I.Op; } }
+        public override IEnumerable<TOperation> Children { get { yield return Condition; yield return Body; } }
 
         public override object GetResult(TContext Context)
         {
@@ -248,7 +264,7 @@ namespace Equations4
 
         public override IEnumerable<TOperation> Children
         {
-            get { foreach (var I in Init.Instructions.Concat(Step.Instructions).Concat(Body.Instructions)) yield return I.Op; if (Condition != null) yield return Condition; }
+            get { yield return Init; if (Condition != null) yield return Condition; yield return Step; yield return Body; }
         }
 
         public override object GetResult(TContext Context)
@@ -278,7 +294,7 @@ namespace Equations4
             this.Body = Body;
         }
 
-        public override IEnumerable<TOperation> Children { get { yield return Item; yield return Collection; foreach (var I in Body.Instructions) yield return I.Op; } }
+        public override IEnumerable<TOperation> Children { get { yield return Item; yield return Collection; yield return Body; } }
 
         public static IEnumerable<object> Items(object C)
         {
@@ -317,7 +333,7 @@ namespace Equations4
 
         public override IEnumerable<TOperation> Children
         {
-            get { yield return Value; foreach (var L in Labels.Where(L => L != null)) yield return L; foreach (var I in Bodies.SelectMany(B => B.Instructions)) yield return I.Op; }
+            get { yield return Value; foreach (var L in Labels.Where(L => L != null)) yield return L; foreach (var B in Bodies) yield return B; }
         }
 
         public override object GetResult(TContext Context)

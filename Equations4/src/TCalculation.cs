@@ -24,6 +24,9 @@ namespace Equations4
         public TUserStyles UserStyles = new TUserStyles();
         public TNormRefSettings NormRefSettings = new TNormRefSettings();
         public List<TLayout> Layouts = new List<TLayout>();
+        public TResultGroupCollection ResultGroups = new TResultGroupCollection();
+        public TResultTableCollection ResultTables = new TResultTableCollection();
+        public TDrawingGroupCollection DrawGroups = new TDrawingGroupCollection();
         public TCalcResults Results;
         /// <summary>Texts of the script by their first-language text, one per language.</summary>
         public Dictionary<string, string[]> Texts = new Dictionary<string, string[]>();
@@ -50,7 +53,7 @@ namespace Equations4
         {
             if (Node == null) return;
             string[] Split(string S) { return S.Split('|'); }
-            if (Node["Languages"] != null) Header.Languages = Split(Node["Languages"].InnerText);
+            if (Node["Languages"] != null) Header.Languages = new TLanguageList(Split(Node["Languages"].InnerText));
             if (Node["Layouts"] != null)
                 foreach (XmlNode L in Node["Layouts"].ChildNodes) Layouts.Add(new TLayout { Name = Split(L.InnerText) });
             if (Node["Texts"] != null)
@@ -124,7 +127,7 @@ namespace Equations4
             IEnumerable<TInstructionList> Lists(TClass C) => C.UserFunctions.Values.Select(F => F.Body)
                 .Concat(C.Properties.Values.SelectMany(P => new[] { P.Getter, P.Setter }).Where(F => F != null).Select(F => F.Body));
             var All = new[] { Program.IL }.Concat(Lists(this)).Concat(UserClasses.Values.SelectMany(C => Lists(C).Concat(new[] { C.Init })));
-            return All.SelectMany(L => L.Instructions).Select(I => I.Op);
+            return All;
         }
 
         static void Visit(TOperation Op, TStack<TOperation> Parents, TVisitAction Action, object[] ActionParams)
@@ -276,23 +279,77 @@ namespace Equations4
         public bool Succeded { get { return Errors.Count == 0; } }
     }
 
-    /// <summary>The file, languages and prerequisites of a calculation.</summary>
+    /// <summary>A language of a calculation's texts: its code (EN, DE-DE, DEU ..).</summary>
     [Serializable]
-    public class TCalcHeader
+    public class TLanguage
+    {
+        public string Code;
+        public TLanguage(string Code) { this.Code = Code; }
+
+        /// <summary>The language's name, where the code names a known culture.</summary>
+        public string LangName
+        {
+            get
+            {
+                try { return System.Globalization.CultureInfo.GetCultures(System.Globalization.CultureTypes.AllCultures).FirstOrDefault(C => C.ThreeLetterWindowsLanguageName == Code)?.NativeName ?? new System.Globalization.CultureInfo(Code).NativeName; }
+                catch (System.Globalization.CultureNotFoundException) { return Code; }
+            }
+        }
+
+        public override string ToString() { return Code; }
+    }
+
+    /// <summary>The languages of a calculation by code, in their order: the index of a language is its place.</summary>
+    [Serializable]
+    public class TLanguageList : Dictionary<string, TLanguage>
+    {
+        public TLanguageList() { }
+        protected TLanguageList(System.Runtime.Serialization.SerializationInfo Info, System.Runtime.Serialization.StreamingContext Context) : base(Info, Context) { }
+
+        public TLanguageList(IEnumerable<string> Codes) { foreach (string C in Codes) this[C] = new TLanguage(C); }
+
+        public string[] Codes { get { return Keys.ToArray(); } }
+    }
+
+    /// <summary>The file, languages, names and prerequisites of a calculation, and what it is made for.</summary>
+    [Serializable]
+    public class TCalcHeader : System.ComponentModel.INotifyPropertyChanged
     {
         public string GUID = "";
         public string FileName = "";
-        /// <summary>The codes of the languages of the texts, e.g. EN, DE-DE; the first is the script's own.</summary>
-        public string[] Languages = { "EN" };
+        /// <summary>The languages of the texts, e.g. EN, DE-DE; the first is the script's own.</summary>
+        public TLanguageList Languages = new TLanguageList(new[] { "EN" });
         public List<TPrerequisite> Prerequisities = new List<TPrerequisite>();
         public string[] URLs = new string[0];
+        /// <summary>The name and description of the form, one per language.</summary>
+        public string[] FormNames = { "" }, FormDescriptions = { "" };
+        public int LicenceID;
+        string _EWNSource = "", _PluginNameSource = "";
+        eCheckType _CheckType;
+        public eNormCode NormCode;
+        public eStructuralMember ElementType;
+        public eLimitState LimitState;
+
+        [field: NonSerialized] public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        /// <summary>Raised when the pages of a deleted layout have been removed.</summary>
+        [field: NonSerialized] public event EventHandler deletePages_OnFinish;
+
+        void Changed(string Name) { PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(Name)); }
+
+        /// <summary>The file of the errors, warnings and notes the script raises (its texts).</summary>
+        public string EWNSource { get { return _EWNSource; } set { _EWNSource = value; Changed(nameof(EWNSource)); } }
+        public string PluginNameSource { get { return _PluginNameSource; } set { _PluginNameSource = value; Changed(nameof(PluginNameSource)); } }
+        public eCheckType CheckType { get { return _CheckType; } set { _CheckType = value; Changed(nameof(CheckType)); } }
+
+        public void OnDeletePagesFinished() { deletePages_OnFinish?.Invoke(this, EventArgs.Empty); }
 
         /// <summary>The index of the language: its code, else the first of the same language (DE for DE-AT), else 0.</summary>
         public int GetLanguageIndex(string LangCode)
         {
             if (string.IsNullOrEmpty(LangCode)) return 0;
-            int I = Array.FindIndex(Languages, L => string.Equals(L, LangCode, StringComparison.OrdinalIgnoreCase));
-            if (I < 0) I = Array.FindIndex(Languages, L => L.Split('-')[0].Equals(LangCode.Split('-')[0], StringComparison.OrdinalIgnoreCase));
+            string[] Codes = Languages.Codes;
+            int I = Array.FindIndex(Codes, L => string.Equals(L, LangCode, StringComparison.OrdinalIgnoreCase));
+            if (I < 0) I = Array.FindIndex(Codes, L => L.Split('-')[0].Equals(LangCode.Split('-')[0], StringComparison.OrdinalIgnoreCase));
             return Math.Max(I, 0);
         }
     }
@@ -355,7 +412,12 @@ namespace Equations4
 
     /// <summary>A layout of the report: its name in each language.</summary>
     [Serializable]
-    public class TLayout { public string[] Name; }
+    public class TLayout
+    {
+        public string[] Name;
+        /// <summary>Whether the layout is offered (an inactive one is kept but not drawn by the host).</summary>
+        public bool Active = true;
+    }
 
     /// <summary>The variables whose values are the calculation's results: those with an ESA id, in their order.</summary>
     [Serializable]

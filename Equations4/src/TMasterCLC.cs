@@ -15,7 +15,7 @@ namespace Equations4
         public abstract TContext OwnContext { get; }
 
         /// <summary>The number of languages of the calculation's texts.</summary>
-        public int LangCount { get { return ParentCalc.Header.Languages.Length; } }
+        public int LangCount { get { return ParentCalc.Header.Languages.Count; } }
 
         public object GetProperty(TContext Context, string PropName)
         {

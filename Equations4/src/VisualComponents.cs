@@ -54,15 +54,26 @@ namespace Equations4
 
     /// <summary>
     /// A statement of the script that shows in the report (a text, a formula, a block), known by
-    /// its id. Read from &lt;VC ID=".."&gt;&lt;Set Visible="0|1" Style=".."/&gt;...&lt;/VC&gt;, a Set per layout.
+    /// its id. Read from &lt;VC ID=".."&gt;&lt;Set Visible="0|1" Style=".."/&gt;...&lt;/VC&gt;, a Set per layout;
+    /// the parser gives the settings read so to the statement of the same id, which then stands
+    /// in the calculation's VisualComponents. Drawn, it has its place and size in the report.
     /// </summary>
     [Serializable]
-    public class VisualComponent
+    public class VisualComponent : TStatement
     {
         public string VC_ID = "";
         public TVCSetting Settings = new TVCSetting();
+        /// <summary>Its place (top left) and size in the drawn report, in report units.</summary>
+        public float X, Y;
+        public System.Drawing.SizeF Size;
+        /// <summary>The reference to the design code the component shows, if any.</summary>
+        public object NormReference;
 
         public VisualComponent() { }
+
+        /// <summary>The component alone has no run-time effect; a statement that is one does its own.</summary>
+        public override object GetResult(TContext Context) { return null; }
+        public override string CSStatement(TCSWriter W) { return ";"; }
 
         public VisualComponent(XmlNode Node, TUserStyles Styles)
         {

@@ -6,7 +6,7 @@ namespace Equations4
 {
     /// <summary>TEXT(text [; arguments]): a line of text in the report, translated to the language of the run.</summary>
     [Serializable]
-    public class TText : TStatement
+    public class TText : VisualComponent
     {
         public ExpressionList Params;
 
@@ -29,7 +29,7 @@ namespace Equations4
 
     /// <summary>IMG(name): an image of the calculation's library in the report.</summary>
     [Serializable]
-    public class TImage : TStatement
+    public class TImage : VisualComponent
     {
         public TSDFExpression Name;
 
@@ -49,7 +49,7 @@ namespace Equations4
 
     /// <summary>BLOCK(title) { ... }: statements whose report output stands under a heading.</summary>
     [Serializable]
-    public class TBlock : TStatement
+    public class TBlock : VisualComponent
     {
         public TSDFExpression Title;
         public TInstructionList Body;
@@ -60,7 +60,7 @@ namespace Equations4
             this.Body = Body;
         }
 
-        public override IEnumerable<TOperation> Children { get { if (Title != null) yield return Title; foreach (var I in Body.Instructions) yield return I.Op; } }
+        public override IEnumerable<TOperation> Children { get { if (Title != null) yield return Title; yield return Body; } }
 
         public override object GetResult(TContext Context)
         {
@@ -76,7 +76,7 @@ namespace Equations4
 
     /// <summary>PAGEBREAK(): the report goes on on a new page.</summary>
     [Serializable]
-    public class TPageBreak : TStatement
+    public class TPageBreak : VisualComponent
     {
         public override object GetResult(TContext Context)
         {

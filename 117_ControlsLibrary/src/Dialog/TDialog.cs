@@ -121,7 +121,7 @@ namespace ControlsLibrary
         {
             try { CI = CultureInfo.GetCultures(CultureTypes.AllCultures).FirstOrDefault(C => C.ThreeLetterWindowsLanguageName == LangCode) ?? CultureInfo.GetCultureInfo(LangCode); }
             catch (CultureNotFoundException) { }
-            string[] Languages = MasterCLC.ParentCalc.Header.Languages;
+            string[] Languages = MasterCLC.ParentCalc.Header.Languages.Codes;
             int i = Array.FindIndex(Languages, L => string.Equals(L, LangCode, StringComparison.OrdinalIgnoreCase) || string.Equals(L, CI.TwoLetterISOLanguageName, StringComparison.OrdinalIgnoreCase));
             SetLanguage(Math.Max(0, i));
         }
