@@ -66,6 +66,30 @@ namespace WpfControls
       Root.Sort(ViewType);
       DTV.ItemsSource = Root.ExternCLCs;
     }
+    /// <summary>
+    /// Visit callback: an extern calculation loaded by a constant path becomes a node under the
+    /// node of the calculation that loads it (P[0]), at the line of the loading statement. A file
+    /// met again counts one more copy under the same parent; met under another parent, it is
+    /// shown collapsed, as a guard against circular references. The others are searched in turn.
+    /// </summary>
+    private bool GetExternCLC(object Op, TStack<TOperation> Parents, params object[] P)
+    {
+      var Parent = P[0] as TCLCNode;
+      if (!(Op is OE_Calculation E) || !(E.Params[0] is StringLiteral S)) return true;
+      string Dir = Path.GetDirectoryName(Parent.FullPath ?? "") ?? "";
+      string Full = Path.IsPathRooted((string)S.Result) ? (string)S.Result : Path.Combine(Dir, ((string)S.Result).Replace('\\', Path.DirectorySeparatorChar));
+      int Line = (Parents.LastOrDefault(X => X is Instruction) as Instruction)?.CodeLine ?? 0;
+      var Same = Parent.ExternCLCs.FirstOrDefault(N => string.Equals(N.FullPath, Full, StringComparison.OrdinalIgnoreCase));
+      if (Same != null) { Same.Copies++; return true; }
+      if (Visited.TryGetValue(Full.ToUpper(), out TCLCNode Known)) { var C = Known.Clone(); C.CodeLine = Line; Parent.ExternCLCs.Add(C); return true; }
+      if (!File.Exists(Full)) return true;
+      TCalculation Extern = new TMasterCLC(Full).ParentCalc;
+      var Node = new TCLCNode(Extern, Parent == Root) { CodeLine = Line };
+      Parent.ExternCLCs.Add(Node);
+      Visited[Full.ToUpper()] = Node;
+      Extern.Visit(GetExternCLC, new object[] { Node });
+      return true;
+    }
     private void FileName_PreviewMouseDown(object sender, MouseButtonEventArgs e)
     {
       // Only collapsed nodes react here. Each click expands one more level.

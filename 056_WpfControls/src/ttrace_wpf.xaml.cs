@@ -19,7 +19,7 @@ namespace WpfControls
     /// Assigning a calculation replaces Trace with that calculation's own trace object.
     /// </summary>
     public TMasterCLC MasterCLC { get { return _MasterCLC; } set { _MasterCLC = value; Trace = _MasterCLC.Context.Trace; } }
-    public TTraceInfo Trace { get; private set; }
+    public TTrace Trace { get; private set; }
     /// <summary>
     /// Setting false detaches the XAML-attached double-click handlers that open source files.
     /// Setting true later does not attach them again.
@@ -60,7 +60,7 @@ namespace WpfControls
     {
       this.InitializeComponent();
       // Placeholder trace so bindings and commands have an object before MasterCLC is assigned.
-      Trace = new TTraceInfo(null);
+      Trace = new TTrace(null);
       this.DataContext = this;
     }
     /// <summary>

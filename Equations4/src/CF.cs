@@ -372,6 +372,13 @@ namespace Equations4
         public static string CustomLibraryFolder = PublicDataFolder + "CustomLibrary" + Path.DirectorySeparatorChar;
         public static string EMD_PredefinedMembers = PublicDataFolder + "Members" + Path.DirectorySeparatorChar;
         public static string EWNFilesFolder = PublicDataFolder + "EWN" + Path.DirectorySeparatorChar;
+        public static string PluginNameFilesFolder = PublicDataFolder + "ExtPlugins" + Path.DirectorySeparatorChar;
+
+        /// <summary>The folder of the EWN files of a kind of check (the EWN folder itself for none).</summary>
+        public static string GetEWNFilesFolder(eCheckType CheckType)
+        {
+            return CheckType == eCheckType.None ? EWNFilesFolder : EWNFilesFolder + CheckType + Path.DirectorySeparatorChar;
+        }
         public static string CalcEditorLayoutFile = UserDataFolder + "CalcEditorLayout.xml";
         public static string UserCodeSnippets = UserDataFolder + "CodeSnippets.xml";
         public static string DefaultStylesFile = UserDataFolder + "DefaultStyles.xml";

@@ -452,6 +452,8 @@ namespace Equations4
     {
         public readonly int CodeLine;
         public readonly string VC_ID;
+        /// <summary>The calculation the error happened in, once the trace has it.</summary>
+        public string CLC;
 
         public TRuntimeError(string Message, int CodeLine, string VC_ID) : base(Message)
         {

@@ -5,31 +5,33 @@ using System.Linq;
 
 namespace Equations4
 {
+    /// <summary>A result variable of a result set.</summary>
+    [Serializable]
+    public class TResult
+    {
+        public TVariable Variable;
+        public TResult(TVariable Variable) { this.Variable = Variable; }
+        public string Name { get { return Variable.Name; } }
+        public override string ToString() { return Variable.Name; }
+    }
+
     /// <summary>
     /// A named set of result variables that the host program shows together: its name in each
-    /// language (Names; Name is the first), whether the name goes to translation, and its
-    /// variables (by name, so the set survives a new compile of the script).
+    /// language (Names; Name is the first), whether the name goes to translation, and its results.
     /// </summary>
     [Serializable]
-    public abstract class TResultView
+    public abstract class TResultView : ObservableCollection<TResult>
     {
         public string[] Names = { "" };
         public bool TranslateName = true;
-        public List<string> VariableNames = new List<string>();
 
         protected TResultView(string Name, IEnumerable<TVariable> Variables)
         {
             Names = new[] { Name };
-            VariableNames = Variables.Select(V => V.Name).ToList();
+            foreach (TVariable V in Variables) Add(new TResult(V));
         }
 
         public string Name { get { return Names[0]; } set { Names[0] = value; } }
-
-        /// <summary>The variables of the set that the calculation has.</summary>
-        public IEnumerable<TVariable> GetVariables(TCalculation Calculation)
-        {
-            return VariableNames.Where(Calculation.Variables.ContainsKey).Select(N => Calculation.Variables[N]);
-        }
 
         public override string ToString() { return Name; }
     }

@@ -161,6 +161,34 @@ namespace Equations4
             return IDs;
         }
 
+        /// <summary>
+        /// The extern calculations the script loads by a constant path (beside its own file), and
+        /// their CLS files; with Nested, also those that they load.
+        /// </summary>
+        public void GetExternCLCs(out List<TCalculation> CLCs, out List<string> CLSs, bool Nested)
+        {
+            var Found = new List<TCalculation>();
+            var Names = new List<string>();
+            void Search(TCalculation Calc)
+            {
+                var Paths = new List<string>();
+                Calc.Visit((Op, Parents, P) => { if (Op is OE_Calculation E && E.Params[0] is StringLiteral S) Paths.Add((string)S.Result); return true; }, null);
+                string Dir = Path.GetDirectoryName(Calc.Header.FileName ?? "") ?? "";
+                foreach (string P in Paths.Distinct())
+                {
+                    string Full = Path.IsPathRooted(P) ? P : Path.Combine(Dir, P.Replace('\\', Path.DirectorySeparatorChar));
+                    if (Names.Contains(Path.ChangeExtension(Full, ".cls")) || Found.Any(C => C.Header.FileName == Full)) continue;
+                    if (!File.Exists(Full)) { Names.Add(Path.ChangeExtension(Full, ".cls")); continue; }
+                    TCalculation Extern = new TMasterCLC(Full).ParentCalc;
+                    Found.Add(Extern);
+                    if (Nested) Search(Extern);
+                }
+            }
+            Search(this);
+            CLCs = Found;
+            CLSs = Names;
+        }
+
         static string IOPath(object Op)
         {
             if (Op is IOPointer IO) return System.Text.RegularExpressions.Regex.Replace(IO.FullPath, @"\[\d+\]", "[]");

@@ -83,42 +83,167 @@ namespace Equations4
         public string VC_ID;
     }
 
-    /// <summary>A node of the trace of a run: a text and the nodes below it.</summary>
-    public class TTraceNode
+    /// <summary>Settings of every trace.</summary>
+    public static class TraceGlobalSettings
+    {
+        /// <summary>Whether the trace keeps every assignment (else only the errors).</summary>
+        public static bool IsDetailedTrace = true;
+    }
+
+    /// <summary>
+    /// A node of the trace of a run: a text, the script line it stands for and the nodes below it.
+    /// A viewer shows it selected, expanded and highlighted (a search hit) through its properties.
+    /// </summary>
+    public class TTraceNode : System.ComponentModel.INotifyPropertyChanged
     {
         public string Text = "";
+        public int CodeLine;
+        public TTraceNode Parent;
         public List<TTraceNode> Nodes = new List<TTraceNode>();
+        /// <summary>The node of the content tree that stands for this one, if any.</summary>
+        public TTraceNode ContentNode;
+        bool _IsSelected, _IsExpanded, _Highlighted;
+
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        void Changed(string Name) { PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(Name)); }
+
+        public bool IsSelected { get { return _IsSelected; } set { _IsSelected = value; Changed(nameof(IsSelected)); } }
+        public bool IsExpanded { get { return _IsExpanded; } set { _IsExpanded = value; Changed(nameof(IsExpanded)); } }
+        public bool Highlighted { get { return _Highlighted; } set { _Highlighted = value; Changed(nameof(Highlighted)); } }
+
+        public TTraceNode Add(TTraceNode Node)
+        {
+            Node.Parent = this;
+            Nodes.Add(Node);
+            return Node;
+        }
+
+        /// <summary>Selects the node, its parents expanded.</summary>
+        public void SelectTraceNode()
+        {
+            for (TTraceNode P = Parent; P != null; P = P.Parent) P.IsExpanded = true;
+            IsSelected = true;
+        }
+
+        public void SelectTraceContentNode() { ContentNode?.SelectTraceNode(); }
 
         public XmlElement ToXml(XmlDocument Doc)
         {
             XmlElement E = Doc.CreateElement("Node");
             E.SetAttribute("Text", Text);
+            E.SetAttribute("Line", CodeLine.ToString());
             foreach (TTraceNode N in Nodes) E.AppendChild(N.ToXml(Doc));
             return E;
         }
+
+        public static TTraceNode FromXml(XmlElement E)
+        {
+            TTraceNode N = new TTraceNode { Text = E.GetAttribute("Text"), CodeLine = int.TryParse(E.GetAttribute("Line"), out int L) ? L : 0 };
+            foreach (XmlElement C in E.ChildNodes.OfType<XmlElement>()) N.Add(FromXml(C));
+            return N;
+        }
+
+        public override string ToString() { return Text; }
     }
 
+    /// <summary>The node of a program (the calculation, an extern calculation, a function or method) and the calculation it belongs to.</summary>
+    public class TTraceNode_Program : TTraceNode
+    {
+        public eTraceNodeType NodeType;
+        public string CLC;
+        public bool HasErrors;
+    }
+
+    /// <summary>A node that sums up the nodes below it (no line of its own).</summary>
+    public class TTraceNode_Sum : TTraceNode { }
+
     /// <summary>
-    /// The trace of a run: the assignments made (with ExtendedInfo) and the errors. An error sets
-    /// HasErrors and CalcExeErrorReport, the text CalcExe reports.
+    /// The trace of a run: the assignments made (with ExtendedInfo and a detailed trace) and the
+    /// errors. An error sets HasErrors and CalcExeErrorReport, the text CalcExe reports. Finish
+    /// lists all nodes and the error nodes for a viewer; Search finds nodes by their text.
     /// </summary>
     public class TTrace
     {
-        public TTraceNode Root = new TTraceNode();
+        public TTraceNode_Program Root = new TTraceNode_Program { NodeType = eTraceNodeType.Program };
         public bool HasErrors;
         public string CalcExeErrorReport = "";
+        public List<TRuntimeError> RuntimeErrors = new List<TRuntimeError>();
+        public List<TTraceNode> AllNodes = new List<TTraceNode>();
+        public List<TTraceNode> ErrorNodes = new List<TTraceNode>();
+        /// <summary>The smallest share (0..1) of a run a node must take for a viewer to show it.</summary>
+        public double MinPct;
+
+        public TTrace() { }
+        public TTrace(TMasterCLC MasterCLC) { if (MasterCLC != null) Root.CLC = MasterCLC.FileName; }
+
+        public int ErrorCount { get { return RuntimeErrors.Count; } }
 
         public void Add(TContext Context, string Text)
         {
-            if (Context.ExtendedInfo) Root.Nodes.Add(new TTraceNode { Text = "Line " + Context.CodeLine + ": " + Text });
+            if (Context.ExtendedInfo && TraceGlobalSettings.IsDetailedTrace) Root.Add(new TTraceNode { Text = "Line " + Context.CodeLine + ": " + Text, CodeLine = Context.CodeLine });
         }
 
         public void AddError(string FileName, TRuntimeError E)
         {
             string Report = System.IO.Path.GetFileName(FileName) + " Line " + E.CodeLine + ": " + E.Message;
-            Root.Nodes.Add(new TTraceNode { Text = "ERROR: " + Report });
+            ErrorNodes.Add(Root.Add(new TTraceNode { Text = "ERROR: " + Report, CodeLine = E.CodeLine }));
+            E.CLC = FileName;
+            RuntimeErrors.Add(E);
             CalcExeErrorReport = HasErrors ? CalcExeErrorReport + "\r\n  " + Report : Report;
-            HasErrors = true;
+            HasErrors = Root.HasErrors = true;
+        }
+
+        /// <summary>Lists the nodes (depth first) and the error nodes again.</summary>
+        public void Finish(bool Full)
+        {
+            AllNodes = new List<TTraceNode>();
+            void Walk(TTraceNode N) { foreach (TTraceNode C in N.Nodes) { AllNodes.Add(C); Walk(C); } }
+            Walk(Root);
+            ErrorNodes = AllNodes.Where(N => N.Text.StartsWith("ERROR:")).ToList();
+        }
+
+        public void Clear()
+        {
+            Root.Nodes.Clear();
+            AllNodes.Clear();
+            ErrorNodes.Clear();
+            RuntimeErrors.Clear();
+            HasErrors = Root.HasErrors = false;
+            CalcExeErrorReport = "";
+        }
+
+        /// <summary>The nodes whose text holds the text (any case), highlighted.</summary>
+        public List<TTraceNode> Search(string Text)
+        {
+            var Hits = AllNodes.Where(N => !string.IsNullOrEmpty(Text) && N.Text.IndexOf(Text, StringComparison.OrdinalIgnoreCase) >= 0).ToList();
+            foreach (TTraceNode N in Hits) N.Highlighted = true;
+            return Hits;
+        }
+
+        /// <summary>The calculation the node belongs to: that of its nearest program node.</summary>
+        public string GetCLCPath(TTraceNode Node)
+        {
+            for (TTraceNode N = Node; N != null; N = N.Parent)
+                if (N is TTraceNode_Program P && P.CLC != null) return P.CLC;
+            return null;
+        }
+
+        public void SaveToXML(string FileName)
+        {
+            XmlDocument Doc = new XmlDocument();
+            XmlElement E = (XmlElement)Doc.AppendChild(Root.ToXml(Doc));
+            E.SetAttribute("CLC", Root.CLC ?? "");
+            Doc.Save(FileName);
+        }
+
+        public void LoadFromXML(string FileName)
+        {
+            XmlDocument Doc = new XmlDocument();
+            Doc.Load(FileName);
+            Clear();
+            Root.CLC = Doc.DocumentElement.GetAttribute("CLC");
+            foreach (XmlElement C in Doc.DocumentElement.ChildNodes.OfType<XmlElement>()) Root.Add(TTraceNode.FromXml(C));
+            Finish(true);
         }
     }
 

@@ -88,10 +88,10 @@ namespace WpfControls.CodeAnalysis {
         private TVarUse NewVA(TVU_Context Context) {
             // A branching operation gets a node that splits its uses by branch. Any other
             // operation ends the chain as a leaf.
-            if (Context.CurrentOp is IF)
-                return new TVarUse_IF(Context.CurrentOp as IF);
-            else if (Context.CurrentOp is SWITCH)
-                return new TVarUse_SWITCH(Context.CurrentOp as SWITCH);
+            if (Context.CurrentOp is TIf)
+                return new TVarUse_IF(Context.CurrentOp as TIf);
+            else if (Context.CurrentOp is TSwitch)
+                return new TVarUse_SWITCH(Context.CurrentOp as TSwitch);
             else return new TVarUse_VP(Context);
         }
     }
@@ -242,12 +242,12 @@ namespace WpfControls.CodeAnalysis {
 
     // === Objekt für eine If-Anweisung; der True/False Branch enthalten je einen TVarUseCollection
     internal class TVarUse_IF : TVarUse {
-        private IF Inst;
+        private TIf Inst;
         private TVarUseCollection TrueBranch = new TVarUseCollection();
         private TVarUseCollection FalseBranch = new TVarUseCollection();
 
         // === Konstruktor 
-        public TVarUse_IF(IF _Inst) {
+        public TVarUse_IF(TIf _Inst) {
             Inst = _Inst;
         }
 
@@ -270,7 +270,7 @@ namespace WpfControls.CodeAnalysis {
         internal override TVarUse GetAssignment(TVU_Context Context) {
             // The use is placed in the true branch if that branch object lies on the parent chain.
             // Everything else goes to the false branch.
-            if (Context.Parents.Contains(Inst.TrueBranch))
+            if (Context.Parents.Contains(Inst.Then))
                 return TrueBranch.GetAssignment(Context);
             else
                 return FalseBranch.GetAssignment(Context);
