@@ -1,4 +1,3 @@
-using DF_WpfControls;
 using Equations4;
 using System;
 using System.Collections.Generic;
@@ -9,7 +8,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using ZIP;
-using IxriRel;
 using TextBox = System.Windows.Controls.TextBox;
 using System.Text.RegularExpressions;
 
@@ -19,7 +17,7 @@ namespace CalcEditor
    /// Borderless, top-most hint window listing the overloads that fit a call being typed, with the
    /// current parameter in bold and its XML documentation.
    /// </summary>
-   public class TSyntaxInfo : Form
+   public partial class TSyntaxInfo : Form
    {
       TCalcEditor CalcEditor;
       int ParamIndex;
