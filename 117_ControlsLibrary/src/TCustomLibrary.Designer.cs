@@ -59,6 +59,7 @@ namespace ControlsLibrary
             GroupList = new ListBox();
             ItemList = new ListBox();
             Grid = new DataGridView();
+            Grid.Font = new Font("Microsoft Sans Serif", 8.25F);
             Description = new DataGridViewTextBoxColumn();
             Symbol = new ETBColumn();
             Value = new DataGridViewTextBoxColumn();

@@ -444,6 +444,7 @@ namespace ControlsLibrary
             this.L_VarName.BackColor = System.Drawing.Color.Transparent;
             this.L_VarName.Dock = System.Windows.Forms.DockStyle.Right;
             this.L_VarName.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.3F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
+            this.L_Description.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.3F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
             this.L_VarName.Location = new System.Drawing.Point(0, 0);
             this.L_VarName.Name = "L_VarName";
             this.L_VarName.Padding = new System.Windows.Forms.Padding(0, 0, 5, 0);

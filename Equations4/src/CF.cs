@@ -386,6 +386,10 @@ namespace Equations4
         /// <summary>The program that runs the components (the editor lets dialogs be edited).</summary>
         public static eApplication App = eApplication.None;
         public static string ApplicationVersion = typeof(Constants).Assembly.GetName().Version.ToString();
+        /// <summary>The languages the programs' own texts are given in (culture names).</summary>
+        public static string[] DefinedLanguages = { "en-US" };
+        /// <summary>Whether the user develops for the host program (its settings are then shown).</summary>
+        public static bool IsTortetraDeveloper;
 
         /// <summary>Iterations a WHILE loop may run before the calculation stops with an error.</summary>
         public static int WhileLimit = 100000;

@@ -90,8 +90,10 @@ namespace ControlsLibrary
 
         protected override void InitializeComponent()
         {
-            L_Description = new Label { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleLeft, AutoEllipsis = true };
-            L_VarName = new Label { Dock = DockStyle.Left, TextAlign = ContentAlignment.MiddleRight, AutoSize = false, Width = 60 };
+            // The parts get their own font first: the component shows its font through them.
+            L_Description = new Label { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleLeft, AutoEllipsis = true, Font = DefaultFont };
+            L_VarName = new Label { Dock = DockStyle.Left, TextAlign = ContentAlignment.MiddleRight, AutoSize = false, Width = 60, Font = DefaultFont };
+            Editor.Font = DefaultFont;
             VarPanel = new Panel { Dock = DockStyle.Right, Width = 160 };
             Editor.Dock = DockStyle.Fill;
             VarPanel.Controls.Add(Editor);
