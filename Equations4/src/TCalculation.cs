@@ -49,8 +49,9 @@ namespace Equations4
             if (Node == null) return;
             string[] Split(string S) { return S.Split('|'); }
             if (Node["Languages"] != null) Header.Languages = Split(Node["Languages"].InnerText);
+            if (Node["FormNames"] != null) Header.FormNames = Split(Node["FormNames"].InnerText);
             if (Node["Layouts"] != null)
-                foreach (XmlNode L in Node["Layouts"].ChildNodes) Layouts.Add(new TLayout { Name = Split(L.InnerText) });
+                foreach (XmlNode L in Node["Layouts"].ChildNodes) Layouts.Add(new TLayout { Name = Split(L.InnerText), Active = L.Attributes?["Active"]?.Value != "false" });
             if (Node["Texts"] != null)
                 foreach (XmlNode T in Node["Texts"].ChildNodes) { string[] Langs = Split(T.InnerText); Texts[Langs[0]] = Langs; }
             if (Node["Variables"] != null)
@@ -282,6 +283,8 @@ namespace Equations4
         public string FileName = "";
         /// <summary>The codes of the languages of the texts, e.g. EN, DE-DE; the first is the script's own.</summary>
         public string[] Languages = { "EN" };
+        /// <summary>The name of the form in each language.</summary>
+        public string[] FormNames = { "" };
         public List<TPrerequisite> Prerequisities = new List<TPrerequisite>();
         public List<string> URLs = new List<string>();
 
@@ -295,9 +298,9 @@ namespace Equations4
         }
     }
 
-    /// <summary>A layout of the report: its name in each language.</summary>
+    /// <summary>A layout of the report: its name in each language, and whether it is offered (switched on).</summary>
     [Serializable]
-    public class TLayout { public string[] Name; }
+    public class TLayout { public string[] Name; public bool Active = true; }
 
     /// <summary>The variables whose values are the calculation's results: those with an ESA id, in their order.</summary>
     [Serializable]
