@@ -97,6 +97,14 @@ namespace SectionCheck.Tests
         }
 
         [Fact]
+        public void MemberDataFromSetup_FindsTheConcreteDataUnderEachOfItsNames()
+        {
+            IXEP_MemberDataFromSetupEmdFile file = XEP_EmdFactory.CreateMemberDataFromSetupEmdFile();
+            file.Load(new MemoryStream(Encoding.UTF8.GetBytes("(:MemberData )\n  (:ConcreteSIA )\n    (:MemberType 2 )\n")));
+            Assert.Equal(2, file.GetMemberType());
+        }
+
+        [Fact]
         public void EmdDocument_ReadsQuotedTextPositionalValuesAndNesting_AndWritesThemBack()
         {
             string text = "(:Section :ID 1 :Name \"RECT (300x500) :a\" )\n"

@@ -46,21 +46,25 @@ namespace JalteRex.EmdFiles.Impl
         }
 
         /// <summary>
-        /// Follows the path of child names from parent and returns the first match on each level;
-        /// null when parent is null or a level is missing.
+        /// The first child of parent that has one of the names, which are alternative names of one
+        /// element tried in their order (e.g. "Concrete", "ConcreteSIA"); null when parent is null
+        /// or no child has any of them.
         /// </summary>
         public static IXEP_EmdElement GetElement(IXEP_EmdElement parent, params string[] names)
         {
-            IXEP_EmdElement element = parent;
+            if (parent == null)
+            {
+                return null;
+            }
             foreach (string name in names)
             {
-                if (element == null)
+                IXEP_EmdElement element = parent.Elements.Find(child => child.Name == name);
+                if (element != null)
                 {
-                    return null;
+                    return element;
                 }
-                element = element.Elements.Find(child => child.Name == name);
             }
-            return element;
+            return null;
         }
 
         /// <summary>
