@@ -847,7 +847,7 @@ namespace CalcExe
             {
                 string FileName = FI.Name.ToUpper();
                 if (FileName != "PLACES.EMD" && FileName != "MATERIALS.EMD" &&
-                !FileName.StartsWith("INTERNALFORCES") && !FileName.StartsWith("DEFORMATIONS") && !FileName.StartsWith("REACTIONFORCES") && !FileName.StartsWith("SHIFTEDINTERNALFORCES"))       // LibItems, Places and Results are not here
+                !FileName.StartsWith("INTERNALFORCES") && !FileName.StartsWith("DEFORMATIONS") && !FileName.StartsWith("REACTIONFORCES") && !FileName.StartsWith("SHIFTEDINTERNALFORCES") && !FileName.StartsWith("SLSINTERNALFORCES"))       // LibItems, Places and Results are not here
                 {
                     EMDReader.MergeChilds(this, EMDReader.ReadData(DataCache, this, File.ReadAllText(FI.FullName)));        // this = TMember
                 }

@@ -32,7 +32,7 @@ namespace SectionCheck.Tests
         /// setting: that one hands the national code to the WPF converters of 027, and Mono has no
         /// PresentationFramework to load them.
         /// </summary>
-        private static void ReadSettings(IMelveLor input, string path)
+        internal static void ReadSettings(IMelveLor input, string path)
         {
             XElement root = XDocument.Load(path).Element("SectionCheckInput");
             input.EmdInputSetting.ReadXmlElement(root);
@@ -40,6 +40,11 @@ namespace SectionCheck.Tests
             input.OverallTemplate.ReadXmlElement(root);
             input.AddDataSetting.ReadXmlElement(root);
             input.AutoSelectionSettting.ReadXmlElement(root);
+            foreach (var template in input.TemplatesSetting.TemplatesXml)
+            {
+                template.FormsPath = input.EmdInputSetting.FormsPath;
+            }
+            input.OverallTemplate.SectionCheckTemplate.FormsPath = input.EmdInputSetting.FormsPath;
         }
 
         [Fact]
