@@ -54,8 +54,9 @@ namespace Equations4
             if (Node == null) return;
             string[] Split(string S) { return S.Split('|'); }
             if (Node["Languages"] != null) Header.Languages = new TLanguageList(Split(Node["Languages"].InnerText));
+            if (Node["FormNames"] != null) Header.FormNames = Split(Node["FormNames"].InnerText);
             if (Node["Layouts"] != null)
-                foreach (XmlNode L in Node["Layouts"].ChildNodes) Layouts.Add(new TLayout { Name = Split(L.InnerText) });
+                foreach (XmlNode L in Node["Layouts"].ChildNodes) Layouts.Add(new TLayout { Name = Split(L.InnerText), Active = L.Attributes?["Active"]?.Value != "false" });
             if (Node["Texts"] != null)
                 foreach (XmlNode T in Node["Texts"].ChildNodes) { string[] Langs = Split(T.InnerText); Texts[Langs[0]] = Langs; }
             if (Node["Variables"] != null)
