@@ -60,7 +60,7 @@ namespace EmdConverterUT
 
             File.WriteAllText(Path.Combine(memberDir, "MemberInfo.emd"), "(:Member )\n  (:Name \"" + member + "\" )\n");
             File.WriteAllText(Path.Combine(memberDir, "1DMemberInfo.emd"), "(:Member )\n  (:Length " + Text(c_length) + " )\n  (:IsPrismatic 1 )\n");
-            File.WriteAllText(Path.Combine(memberDir, "MemberDataFromSetup.emd"), "(:MemberData )\n  (:Concrete )\n    (:ConcreteSIA )\n"
+            File.WriteAllText(Path.Combine(memberDir, "MemberDataFromSetup.emd"), "(:MemberData )\n  (:Concrete )\n    (:MemberType 1 )\n    (:ConcreteSIA )\n"
                 + "      (:ConcreteECEN23 )\n        (:MemberType 1 )\n  (:ConcreteECEN23 )\n");
             File.WriteAllText(Path.Combine(memberDir, "Materials.emd"), "(:Material :ID 1 :Name \"C30/37\" :Type eConcrete )\n"
                 + "  (:EC :Ecm 33000000000 :fck 30000000 :fctm 2900000 :fctk_05 2000000 :CementClass 1 :TypeOfAggregate 1 )\n"
