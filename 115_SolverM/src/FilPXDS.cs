@@ -1,13 +1,11 @@
 using SolverM;
 using SolverMc;
-using SolverMd;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.Metrics;
 using System.IO;
 using System.Linq;
 using static SolverM.FilPXDS.TypeAndDeactivation;
-using static SolverMc.Minor;
 
 namespace SolverM
 {

@@ -1,5 +1,4 @@
-using NewCommunication;
-using SolverMi.Objects;
+using static SolverM.NewCommunication;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,21 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NewCommunication;
-using VelkaData;
+using static SolverM.NewCommunication;
+using static SolverM.VelkaData;
 using System.IO;
-using MinorTask;
-using static NewCommunication.ActionsExtensions;
+using static SolverM.MinorTask;
 using static SolverMc.Manager;
-using static VelkaData.ParsabilityHelper;
-using static VelkaData.Loads;
+using static SolverM.VelkaData.Loads;
 
 namespace SolverM
 {
-    [Serializable]
-    public class Input
+    public partial class Input
     {
-        public SolverMc.FilesMy Files;
 
         public void CreateDiscontinuitiesFiles(TaskInfo taskInfo, List<Discontinuity> discontinuity)
         {
@@ -48,7 +44,7 @@ namespace SolverM
             return;
         }
 
-        public void CreateCutdFile(VelkaData.VelkaData vd, string name)
+        public void CreateCutdFile(VelkaData vd, string name)
         {
             List<string> outFile = new List<string>();
             string N = string.Empty;
@@ -119,7 +115,7 @@ namespace SolverM
             }
         }
 
-        public void CreatePatdFile(VelkaData.CuttingPatternTask cutPat, VelkaData.VelkaData vd, string name)
+        public void CreatePatdFile(VelkaData.CuttingPatternTask cutPat, VelkaData vd, string name)
         {
             List<string> outFile = new List<string>();
             string N = string.Empty;
@@ -162,7 +158,7 @@ namespace SolverM
             Files.AddFile(new SolverMc.FilesMy.File(name + ".PATD", outFile));
         }
 
-        public void CreateOpatdFile(VelkaData.VelkaData VD, Input input, string name)
+        public void CreateOpatdFile(VelkaData VD, Input input, string name)
         {
             if (VD.lines.cutLines == null)
             {
@@ -299,7 +295,7 @@ namespace SolverM
             input.Files.AddFile(new SolverMc.FilesMy.File(name + ".OPATD", outFile));
         }
 
-        public void CreateNxlFile(VelkaData.VelkaData VD, List<Task> tasks, TaskInfo taskInfo)
+        public void CreateNxlFile(VelkaData VD, List<VelkaData.Task> tasks, TaskInfo taskInfo)
         {
             List<int> nonlin = new List<int>();
 
@@ -372,7 +368,7 @@ namespace SolverM
             }
         }
 
-        public void CreateDiscontinuitesXFEM(VelkaData.VelkaData VD, VelkaData.Task[] tasks, MinorTask.TaskInfo taskInfo)
+        public void CreateDiscontinuitesXFEM(VelkaData VD, VelkaData.Task[] tasks, MinorTask.TaskInfo taskInfo)
         {
 
         }
@@ -381,12 +377,12 @@ namespace SolverM
         /// The materials argument is not passed on; only the geometry and the action queue are
         /// used.
         /// </summary>
-        public static List<string> CreateMatcsString(Section_geometry sectionGeometry, Materials materials, MyQueue<NewCommunication.Action> actions = null)
+        public static List<string> CreateMatcsString(Section_geometry sectionGeometry, VelkaData.Materials materials, MyQueue<NewCommunication.Action> actions = null)
         {
             return Section_geometry.CreateMatcsString(sectionGeometry, actions);
         }
 
-        public bool CreateMatcs(TaskInfo ti, VelkaData.SectionTask t, Input input, VelkaData.VelkaData VD)
+        public bool CreateMatcs(TaskInfo ti, VelkaData.SectionTask t, Input input, VelkaData VD)
         {
             var matcs = VelkaData.Section_geometry.CreateMatcsString(t.sectionGeometry, ti.actions);
             // The file name comes from the section geometry, not from the task name.

@@ -1,11 +1,10 @@
 using Newtonsoft.Json;
 using Serilog;
-using SolverMi.XML;
+using static SolverMi.XML;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using VEC = SolverMi.Vec;
 
 namespace SolverM
 {

@@ -1,12 +1,10 @@
 using System;
-using SolverMi.XML;
+using static SolverMi.XML;
 
 namespace SolverM
 {
     public partial class VelkaData
     {
-        // All information about materials that is required in SolverC
-        public Materials materials;
 
         #region Fill
         /// <summary>

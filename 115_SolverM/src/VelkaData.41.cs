@@ -2,13 +2,11 @@ namespace SolverM
 {
     using Newtonsoft.Json;
     using Serilog;
-    using SolverM.Solvers.General_function;
     using System;
     using System.Collections.Generic;
     using System.Linq;
     using System.Reflection.Metadata;
 
-    [Serializable]
     public partial class VelkaData
     {
         public partial class SurfaceLoad_linear_mass_local : SurfaceLoad_Mass_base

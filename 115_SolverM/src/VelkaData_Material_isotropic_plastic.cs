@@ -1,13 +1,12 @@
 using System;
 
-using SolverMi.XML;
+using static SolverMi.XML;
 using SolverMc;
 
 using static SolverMc.Functions;
 using static SolverM.VelkaData;
 namespace SolverM
 {
-    [Serializable]
     public partial class VelkaData
 	{
         public partial class Material_isotropic_plastic : Material_isotropic_base

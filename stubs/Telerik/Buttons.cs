@@ -1,11 +1,15 @@
-// Stand-in for Telerik UI for WPF (Telerik.Windows.Controls, buttons): a split button over the WPF button, its
-// drop-down content shown in a popup below it on a right click.
+// Stand-in for Telerik UI for WPF (Telerik.Windows.Controls, buttons): the button over the WPF button, and a split
+// button whose drop-down content shows in a popup below it on a right click.
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 
 namespace Telerik.Windows.Controls
 {
+    public class RadButton : Button
+    {
+    }
+
     public class RadSplitButton : Button
     {
         readonly Popup DropDown = new Popup { StaysOpen = false, Placement = PlacementMode.Bottom };

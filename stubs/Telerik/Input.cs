@@ -1,5 +1,5 @@
 // Stand-in for Telerik UI for WPF (Telerik.Windows.Controls, input controls): combo box, watermark text box,
-// password box and progress bar over the WPF controls.
+// password box, progress bar and auto-complete box over the WPF controls.
 using System.Windows;
 using System.Windows.Controls;
 
@@ -45,5 +45,16 @@ namespace Telerik.Windows.Controls
 
     public class RadProgressBar : ProgressBar
     {
+    }
+
+    /// <summary>
+    /// A box that offers the matching items of its list while the user types.
+    /// </summary>
+    public class RadAutoCompleteBox : ComboBox
+    {
+        public RadAutoCompleteBox()
+        {
+            IsEditable = true;
+        }
     }
 }
