@@ -1,5 +1,5 @@
 using System;
-using Microsoft.Practices.Unity;
+using Unity;
 using XEP_AddDataCalculator.Abstract.AppRun;
 using XEP_AddDataCalculator.Concrete.AppStart;
 using XEP_AddDataCalculator.Concrete.Logging;
@@ -23,7 +23,7 @@ namespace XEP_AddDataCalculator
         var startupData      = new XEP_StartupArgsData(new XEP_SCCmdLineParser(args));
         var logger           = new XEP_SectionCheckAddDataCalculatorLogger();
         var emd              = XEP_EmdFactory.CreateEmdDirectory();
-        var activityWatcher  = new XEP_ProcessActivityWatcher();
+        var activityWatcher  = new OBVOLOR_ProcessActivityWatcher();
         var protection       = new XEP_Protection();
         var processKiller    = new XEP_ProcessKiller();
         var bootStrapper     = new XEP_AddDataCalculatorBootstrapper(logger, startupData, emd, activityWatcher, protection, processKiller);

@@ -32,4 +32,10 @@ namespace Tortetra.Win32.IO
         public static string[] GetDirectories(string path, string searchPattern, SearchOption searchOption) =>
             System.IO.Directory.GetDirectories(Path.GetNormalPath(path), searchPattern, (System.IO.SearchOption)searchOption);
     }
+
+    public static class Helpers
+    {
+        public static void DeleteDirectory(string path, bool recursive) =>
+            System.IO.Directory.Delete(Path.GetNormalPath(path), recursive);
+    }
 }

@@ -1,5 +1,5 @@
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using XEP_AddDataCalculator.Abstract.AppRun;
 using XEP_AddDataCalculator.Abstract.Calculator;
 using XEP_AddDataCalculator.Abstract.CheckEngine;

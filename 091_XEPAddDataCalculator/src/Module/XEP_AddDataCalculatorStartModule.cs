@@ -1,6 +1,6 @@
 using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using XEP_AddDataCalculator.Abstract.ProcessHelp;
 using PrideLor.Exceptions;
 using PrideLor.Info;

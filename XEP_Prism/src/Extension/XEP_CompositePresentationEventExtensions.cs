@@ -25,5 +25,14 @@ namespace XEP_Prism.Extension
         {
             return ev.Subscribe4Action<TPayload>(payload => action(), appInfo);
         }
+
+        /// <summary>
+        /// Keeps the subscriber alive and calls it on a background thread, whatever the run.
+        /// </summary>
+        public static SubscriptionToken Subscribe4ActionBackgroundThread<TPayload>(this CompositePresentationEvent<TPayload> ev,
+            Action action)
+        {
+            return ev.Subscribe(payload => action(), ThreadOption.BackgroundThread, true);
+        }
     }
 }

@@ -1,4 +1,5 @@
 using GalnoNo.Abstract.Results;
+using XEP_AddDataCalculator.Abstract.AppRun;
 
 namespace XEP_AddDataCalculator.Abstract.CheckEngine
 {
@@ -7,6 +8,6 @@ namespace XEP_AddDataCalculator.Abstract.CheckEngine
         /// <summary>
         /// Runs the picture checks for the command context.
         /// </summary>
-        IXEP_AddDataResultRepository Run(XEP_AddDataCalculator.Abstract.AppRun.IXEP_AppCommandContext context);
+        IXEP_AddDataResultRepository Run(IXEP_AppCommandContext context);
     }
 }

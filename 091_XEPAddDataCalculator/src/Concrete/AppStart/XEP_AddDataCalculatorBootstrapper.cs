@@ -19,7 +19,7 @@ using XEP_Prism.Implementation.Bootstrapper;
 using XEP_Prism.Module;
 using XEP_SDFCalculationProvider;
 using Microsoft.Practices.Prism.Logging;
-using Microsoft.Practices.Unity;
+using Unity;
 using NorsaRio.Abstract.Activity;
 using NorsaRio.Abstract.AppStart;
 using PrideLor.Exceptions;
@@ -40,12 +40,12 @@ public class XEP_AddDataCalculatorBootstrapper : XEP_AppBootstrapperBase
 	private readonly IXEP_Protection m_protection;
 	private readonly IXEP_ProcessKiller m_killer;
 
-	protected XEP_AddDataCalculatorRepositoryModule m_repoModule;
+	protected OBVOLOR_AddDataCalculatorRepositoryModule m_repoModule;
 
 	public XEP_AddDataCalculatorBootstrapper(ILoggerFacade logger, IXEP_StartupArgsData startData,
 		IXEP_EmdDirectory emd, IXEP_ProcessActivityWatcher processWatcher, IXEP_Protection protection,
 		IXEP_ProcessKiller killer)
-		: base(new UnityContainer(), startData, logger, XEP_CommonLibFactory.CreateDialogService(), "XEP_SectionCheckAddDataCalculatorBootstrapper")
+		: base(new UnityContainer(), startData, logger, OBVOLOR_CommonLibFactory.CreateDialogService(), "XEP_SectionCheckAddDataCalculatorBootstrapper")
 	{
 		XEP_Exceptions.CheckNull<ArgumentException>(emd, protection, killer);
 		m_killer = killer;
@@ -54,8 +54,8 @@ public class XEP_AddDataCalculatorBootstrapper : XEP_AppBootstrapperBase
 		// On a failed licence check the user is told and the process is terminated.
 		m_protection.FailCallBack = () =>
 		{
-			XEP_CommonLibFactory.CreateDialogService()
-				.ShowException(Language.NotValidLicentAppWillBeTerminated, XEP_eDialogImage.Stop);
+			OBVOLOR_CommonLibFactory.CreateDialogService()
+				.ShowException(Language.NotValidLicentAppWillBeTerminated, OBVOLOR_eDialogImage.Stop);
 			// Also used for bad input XML and a lost parent process, so all these end through the
 			// killer.
 			ShutDown();
@@ -83,8 +83,8 @@ public class XEP_AddDataCalculatorBootstrapper : XEP_AppBootstrapperBase
 		m_moduleCatalog.Add(GetProxy<XEP_AddDataCalculatorModule>());
 		// A module set before the catalog is built takes the place of the default repository
 		// module.
-		m_moduleCatalog.Add(m_repoModule ?? GetProxy<XEP_AddDataCalculatorRepositoryModule>());
-		m_moduleCatalog.Add(GetProxy<XEP_AddDataCalculatorResultsModule>());
+		m_moduleCatalog.Add(m_repoModule ?? GetProxy<OBVOLOR_AddDataCalculatorRepositoryModule>());
+		m_moduleCatalog.Add(GetProxy<OBVOLOR_AddDataCalculatorResultsModule>());
 		m_moduleCatalog.Add(GetProxy<ZalraVanModelModule>());
 		m_moduleCatalog.Add(GetProxy<ZalraVanPropertiesModule>());
 	}
@@ -122,7 +122,7 @@ public class XEP_AddDataCalculatorBootstrapper : XEP_AppBootstrapperBase
 
 	protected virtual IXEP_AplicationInfo CreateAppInfo()
 	{
-		return XEP_CommonLibFactory.CreateAplicationInfo(false, true, false);
+		return OBVOLOR_CommonLibFactory.CreateAplicationInfo(false, true, false);
 	}
 
 	protected virtual void ReadInputXml(IGalnoNo input)
@@ -130,7 +130,7 @@ public class XEP_AddDataCalculatorBootstrapper : XEP_AppBootstrapperBase
 		m_logger.Log(m_errorHelp, "ReadInputXml call !");
 		if(!input.Read(m_startupData.AppXmlSettingPath))
 		{
-			m_dialogService.ShowException(Language.AppWillBeTerminated, XEP_eDialogImage.Stop);
+			m_dialogService.ShowException(Language.AppWillBeTerminated, OBVOLOR_eDialogImage.Stop);
 			ShutDown();
 		}
 	}

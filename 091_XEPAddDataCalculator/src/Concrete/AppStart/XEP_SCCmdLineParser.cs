@@ -7,7 +7,7 @@ namespace XEP_AddDataCalculator.Concrete.AppStart
 	/// <summary>
 	/// Treats the first argument as the settings XML path; further arguments are ignored.
 	/// </summary>
-	public class XEP_SCCmdLineParser : XEP_CmdLineParser
+	public class XEP_SCCmdLineParser : OBVOLOR_CmdLineParser
 	{
 		public XEP_SCCmdLineParser(string[] args)
 		{	

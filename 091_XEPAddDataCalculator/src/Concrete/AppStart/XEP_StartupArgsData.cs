@@ -10,7 +10,7 @@ namespace XEP_AddDataCalculator.Concrete.AppStart
 	/// </summary>
 	public class XEP_StartupArgsData : IXEP_StartupArgsData
 	{
-		public XEP_StartupArgsData(XEP_CmdLineParser arg)
+		public XEP_StartupArgsData(OBVOLOR_CmdLineParser arg)
 		{
 			// A missing argument leaves the parser without this key; what the indexer returns then
 			// is up to the parser.

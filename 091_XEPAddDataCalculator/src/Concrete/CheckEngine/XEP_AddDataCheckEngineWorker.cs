@@ -278,7 +278,7 @@ namespace XEP_AddDataCalculator.Concrete.CheckEngine
             {
                 result.CommandResult = XEP_eAppCommandResults.NoDataFound;
             }
-            else if (result.CommandResult == XEP_eAppCommandResults.OK)
+            else if (result.CommandResult == XEP_eAppCommandResults.Ok)
             {
                 result.CommandResult = XEP_eAppCommandResults.OperationSuccessfullyFinished;
 

@@ -58,7 +58,7 @@ public class XEP_CheckEngineEmdModifier : IXEP_CheckEngineEmdModifier
 	{
 		// A null item throws ArgumentNullException before any file is touched.
 		XEP_Exceptions.CheckNull<ArgumentNullException>(item);
-		if(item.AddDataCalculationType == XEP_eAddDataCalculationType.SectionAddDataCalculation)
+		if(item.AddDataCalculationType == XEP_eAddDataCalculationType.eEmdSection)
 		{
 			// A fresh layout is resolved per call, so a serialized layout from an earlier item
 			// cannot leak into this one.
@@ -72,7 +72,7 @@ public class XEP_CheckEngineEmdModifier : IXEP_CheckEngineEmdModifier
 		}
 		else
 		{
-			if(item.AddDataCalculationType == XEP_eAddDataCalculationType.ReinforcementAddDataCalculation)
+			if(item.AddDataCalculationType == XEP_eAddDataCalculationType.eEmdMember)
 			{
 				// Only when no reinforcement was entered in the model is a layout derived from the
 				// shear layouts; otherwise the model is left as it is.

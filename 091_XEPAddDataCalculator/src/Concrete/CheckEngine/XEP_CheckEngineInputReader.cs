@@ -71,7 +71,7 @@ public class XEP_CheckEngineInputReader : IXEP_CheckEngineInputReader
 		}
 		catch(Exception ex)
 		{
-			m_dialogService.ShowException(ex, XEP_eExceptionDegree.TotalStop);
+			m_dialogService.ShowException(ex, OBVOLOR_eExceptionDegree.eFull);
 			m_killer.Kill();
 		}
 	}

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using PrideLor.Exceptions;
 using JalteRex.EmdData.Inputs;
-using JalteRex.EmdData.Inputs.Members.LongReinforcement;
 using XEP_Prism.Interfaces;
 
 namespace XEP_AddDataCalculator.Concrete.ReinforcementReader

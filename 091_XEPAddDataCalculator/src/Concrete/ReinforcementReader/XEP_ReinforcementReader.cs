@@ -4,7 +4,6 @@ using GalnoNo.Abstract.Results;
 using PrideLor.Exceptions;
 using JalteRex.EmdData.Inputs;
 using JalteRex.EmdFiles.Interface;
-using XEP_Prism.BaseClasses.IOC.Unity;
 using XEP_Prism.Interfaces;
 using XEP_SectionCheckInterfaces.Infrastructure;
 
@@ -48,7 +47,7 @@ namespace XEP_AddDataCalculator.Concrete.ReinforcementReader
         {
             // Only Column members use the column format; every other member type falls back to the
             // beam format.
-            if (memType == XEP_eMemberType.Column)
+            if (memType == XEP_eMemberType.eColumn)
             {
                 // The argument -1 is passed as is to GetBars for both member types.
                 return m_readerColumn.Read(reinforcementFile.GetBars(-1));

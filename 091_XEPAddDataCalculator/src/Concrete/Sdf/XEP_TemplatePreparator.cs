@@ -38,7 +38,7 @@ namespace XEP_AddDataCalculator.Concrete.Sdf
       // InvalidOperationException, so the caller never continues with partial templates.
       if ( !m_settingService.PrepareAll() )
       {
-        m_dialogService.ShowException( m_settingService.Error, XEP_eDialogImage.Error );
+        m_dialogService.ShowException( m_settingService.Error, OBVOLOR_eDialogImage.Error );
         XEP_Exceptions.Throw<System.InvalidOperationException>( m_settingService.Error );
       }
     }
