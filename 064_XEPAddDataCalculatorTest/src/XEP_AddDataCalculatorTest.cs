@@ -24,17 +24,17 @@ namespace XEP_AddDataCalculatorTest
         {
             try
             {
-                var thread = new XEP_OtherThreadRunner();
+                var thread = new OBVOLOR_OtherThreadRunner();
                 thread.RunActionOnOtherThread(()
                     =>
                 {
                     var startupArgsDataMock = new Mock<IXEP_StartupArgsData>();
                     startupArgsDataMock.Setup(x => x.AppXmlSettingPath)
-                        .Returns("G:\\01.USER\\10.PROJECTS\\!Product16.1\\02.Bugfix\\Test\\NoAutoSelection\\Session_CD50C39E-3E2D-4D7D-8806-E89EE534A18B\\Communication\\XEP_AddDataCalcInput.xml");
+                        .Returns(args.Length > 0 ? args[0] : "G:\\01.USER\\10.PROJECTS\\!Product16.1\\02.Bugfix\\Test\\NoAutoSelection\\Session_CD50C39E-3E2D-4D7D-8806-E89EE534A18B\\Communication\\XEP_AddDataCalcInput.xml");
                     var bootstrapper = new XEP_AddDataCalculatorBootstrapper(
                         new XEP_SectionCheckAddDataCalculatorLogger(), startupArgsDataMock.Object,
                         XEP_EmdFactory.CreateEmdDirectory(),
-                        new XEP_ProcessActivityWatcher()
+                        new OBVOLOR_ProcessActivityWatcher()
                         , new UT_XEP_Protection()
                         , new XEP_ProcessKiller());
                     bootstrapper.BootStrap();
@@ -63,7 +63,7 @@ namespace XEP_AddDataCalculatorTest
         private static void TestStopPipe()
         {
             //Test Stop calculation
-            var thread = new XEP_OtherThreadRunner();
+            var thread = new OBVOLOR_OtherThreadRunner();
             thread.RunActionOnOtherThread(()
                 =>{Calculate();}, 0);
             // The 5000 ms pause gives the background calculation time to connect and start before
@@ -77,7 +77,7 @@ namespace XEP_AddDataCalculatorTest
             // Sleeps 500000 ms, about 8.3 minutes, after connecting and before any data is written
             // on the stop pipe.
             Thread.Sleep(500000);
-            IXEP_PipeString pipeString = new XEP_PipeString(UT_XEP_Application.MockLogger().Object);
+            IXEP_PipeString pipeString = new OBVOLOR_PipeString(UT_XEP_Application.MockLogger().Object);
             pipeString.PipeStream = pipeStopClient;
             pipeString.WriteString("Prdel");
             string resultAsync = pipeString.ReadString();
@@ -93,7 +93,7 @@ namespace XEP_AddDataCalculatorTest
             // Only 200 ms is allowed here, so the stop pipe server must already be listening again
             // after the first client closed.
             pipeKillClient.Connect(200);
-            IXEP_PipeString pipeString2 = new XEP_PipeString(UT_XEP_Application.MockLogger().Object);
+            IXEP_PipeString pipeString2 = new OBVOLOR_PipeString(UT_XEP_Application.MockLogger().Object);
             pipeString2.PipeStream = pipeKillClient;
             pipeString2.WriteString("XEP_ADDDATACALULATOR_MSG_KILL");
             string results2 = pipeString2.ReadString();
@@ -108,7 +108,7 @@ namespace XEP_AddDataCalculatorTest
             // Timeout is in milliseconds: 3 * 1000000 ms is about 50 minutes, so a service that
             // never opens the calculate pipe blocks here rather than failing fast.
             pipeClient.Connect(3 * 1000000);
-            IXEP_PipeString pipeString = new XEP_PipeString(UT_XEP_Application.MockLogger().Object);
+            IXEP_PipeString pipeString = new OBVOLOR_PipeString(UT_XEP_Application.MockLogger().Object);
             pipeString.PipeStream = pipeClient;
             pipeString.WriteString("XEP_ADDDATACALULATOR_MSG_CALCULATE_BRIEF");
             string resultAsync = pipeString.ReadString();
