@@ -33,6 +33,10 @@ public class XEP_AppCommandRunner : IXEP_AppCommandRunner
 
 		switch(context.CommandType)
 		{
+			// The calculate commands of the pipe check the add data and write the results XML.
+			case XEP_eAppCommands.e_CALCULATE_BRIEF:
+			case XEP_eAppCommands.e_CALCULATE_STANDARD:
+			case XEP_eAppCommands.e_CALCULATE_DETAILED:
 			case XEP_eAppCommands.CheckSectionAddData:
 				return m_runnerXml.RunCommand(context);
 			// Both preview commands go to the same picture runner.
