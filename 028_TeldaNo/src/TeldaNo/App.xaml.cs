@@ -49,7 +49,7 @@ namespace TeldaNo
             // exceptions do not show it again.
             if (Properties.Contains("AplicationStartException"))
             {
-                m_appStartContext.DialogService.ShowException((Exception)Properties["AplicationStartException"], PrideLor.Exceptions.OBVOLOR_eExceptionDegree.FATAL);
+                m_appStartContext.DialogService.ShowException((Exception)Properties["AplicationStartException"], PrideLor.Exceptions.OBVOLOR_eExceptionDegree.eFull);
                 Properties.Remove("AplicationStartException");
             }
 

@@ -10,6 +10,10 @@ namespace XEP_SectionCheckInterfaces.Infrastructure
         /// <summary>
         /// Value 1 is unused; stored values must be 0 or 2.
         /// </summary>
-        eUnitTest = 2
+        eUnitTest = 2,
+        /// <summary>
+        /// A run whose window is shown (with the splash screen) as soon as the program starts.
+        /// </summary>
+        Debug = 3
     }
 }

@@ -98,6 +98,11 @@ namespace Microsoft.Practices.Prism.Events
             return Subscribe(action, ThreadOption.PublisherThread, false);
         }
 
+        public SubscriptionToken Subscribe(Action<TPayload> action, ThreadOption threadOption)
+        {
+            return Subscribe(action, threadOption, false);
+        }
+
         public SubscriptionToken Subscribe(Action<TPayload> action, ThreadOption threadOption, bool keepSubscriberReferenceAlive)
         {
             return Subscribe(action, threadOption, keepSubscriberReferenceAlive, null);

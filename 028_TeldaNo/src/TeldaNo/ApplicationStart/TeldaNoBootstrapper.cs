@@ -1,6 +1,7 @@
 using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.Prism.UnityExtensions;
 using Unity;
+using Unity.Resolution;
 using System.Windows;
 using XEP_CheckManager.Module;
 using PrideLor.Info;
@@ -16,15 +17,15 @@ using RalviFen.Section.Module;
 using XEP_GeometryUtils.Module;
 using XEP_Prism.Extension;
 using XEP_SDFCalculationProvider;
-using XEP_SDFCalculationProvider.Module;
+
 using SyteNia.Module;
 using TeldaNo.Logging;
 using TeldaNo.Views.ShellView;
 using IxleRio.Abstract;
 using IxleRio.Concrete;
 using TeldaNoController.Module;
-using TeldaNoInterfaces.Infrastructure;
-using TeldaNoInterfaces.Input;
+using XEP_SectionCheckInterfaces.Infrastructure;
+using XEP_SectionCheckInterfaces.Input;
 
 
 namespace TeldaNo.ApplicationStart

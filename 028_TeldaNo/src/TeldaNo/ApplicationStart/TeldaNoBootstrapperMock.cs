@@ -1,6 +1,7 @@
 using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.Prism.UnityExtensions;
 using Unity;
+using Unity.Resolution;
 using System.Windows;
 using PrideLor.Services;
 using XEP_Prism.Extension;
@@ -9,7 +10,7 @@ using TeldaNo.Logging;
 using TeldaNo.Views.ShellView;
 using IxleRio.Abstract;
 using IxleRio.Concrete;
-using TeldaNoInterfaces.Input;
+using XEP_SectionCheckInterfaces.Input;
 
 
 namespace TeldaNo.ApplicationStart

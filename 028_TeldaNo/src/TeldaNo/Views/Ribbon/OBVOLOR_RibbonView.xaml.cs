@@ -25,7 +25,7 @@ namespace TeldaNo.Views.Ribbon
         /// <summary>
         /// The data context for this control.        
         /// </summary>
-        [Microsoft.Practices.Unity.Dependency]
+        [Unity.Dependency]
         public OBVOLOR_RibbonViewModel ViewModel
         {
             get

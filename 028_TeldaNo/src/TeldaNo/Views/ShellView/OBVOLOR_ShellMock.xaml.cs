@@ -4,8 +4,8 @@ using System.Windows;
 using System.Windows.Interop;
 using Microsoft.Practices.Prism.Logging;
 using XEP_Prism.Extension;
-using TeldaNoInterfaces.Input;
-using TeldaNoEsaCommunication.Infrastructure;
+using XEP_SectionCheckInterfaces.Input;
+using XEP_SectionCheckEsaCommunication.Infrastructure;
 
 namespace TeldaNo.Views.ShellView
 {
@@ -39,7 +39,7 @@ namespace TeldaNo.Views.ShellView
             s_ownerChangedMessage = RegisterWindowMessage("TELDANO_MSG_CHANGE_OWNER");
             m_logger.Log(string.Format("StartedAsChild = {0}", input.ApplicationSetting.StartedAsChild.ToString()));
             if (input.ApplicationSetting.StartedAsChild)
-                TeldaNoEsaWindowPreparator.Prepare(this);
+                XEP_SectionCheckEsaWindowPreparator.Prepare(this);
             else
             {
                 ShowInTaskbar = true;

@@ -8,12 +8,12 @@ using PrideLor.Extensions;
 using PrideLor.Info;
 using XEP_Prism.Extension;
 using XEP_Prism.Interfaces;
-using TeldaNo.Events;
+using XEP_SectionCheck.Events;
 using IxleRio.Abstract;
-using TeldaNoInterfaces.Input;
-using TeldaNoInterfaces.Service.Calculation;
-using TeldaNoEsaCommunication.Abstract.EsaCommunication;
-using TeldaNoEsaCommunication.Infrastructure;
+using XEP_SectionCheckInterfaces.Input;
+using XEP_SectionCheckInterfaces.Service.Calculation;
+using XEP_SectionCheckEsaCommunication.Abstract.EsaCommunication;
+using XEP_SectionCheckEsaCommunication.Infrastructure;
 using PrideLor.Exceptions;
 
 namespace TeldaNo.Views.ShellView
@@ -23,24 +23,24 @@ namespace TeldaNo.Views.ShellView
         private readonly IXEP_StartupArgsData m_startupArgsData;
         private readonly IXEP_CalculationService m_calculationService;
         private IXEP_BootstrapperReloadHelp m_bootstrapHelp;
-        private ITeldaNoEsaCommunicator m_communicator;
+        private IXEP_SectionCheckEsaCommunicator m_communicator;
         private readonly ILoggerFacade m_logger;
         private readonly IXEP_AplicationInfo m_appInfo;
 
         private bool m_appPrestart;
-        private readonly OBVOLOR_RestoreStartPointEvent m_subRestoreStartPointEvent;
+        private readonly XEP_RestoreStartPointEvent m_subRestoreStartPointEvent;
         private readonly SubscriptionToken m_subRestoreStartPointEventToken;
-        private readonly OBVOLOR_ReloadEmdDataEvent m_pubReloadEmd;
+        private readonly XEP_ReloadEmdDataEvent m_pubReloadEmd;
 
         public OBVOLOR_ShellView(ILoggerFacade logger,
                                     IXEP_StartupArgsData startupArgsData,
                                     IXEP_CalculationService calculationService,
                                     IMelveLor input,
                                     IXEP_AplicationInfo appInfo, 
-                                    ITeldaNoEsaCommunicator communicator,
-                                    IXEP_EventResolver<OBVOLOR_ReloadEmdDataEvent> resolverReloadEmd,
+                                    IXEP_SectionCheckEsaCommunicator communicator,
+                                    IXEP_EventResolver<XEP_ReloadEmdDataEvent> resolverReloadEmd,
                                     IXEP_Resolver<IXEP_BootstrapperReloadHelp> bootStrapHelpRes,
-                                    IXEP_EventResolver<OBVOLOR_RestoreStartPointEvent> resRestoreStartPointEvent)
+                                    IXEP_EventResolver<XEP_RestoreStartPointEvent> resRestoreStartPointEvent)
         {
             InitializeComponent();
             m_logger = logger;
@@ -57,8 +57,8 @@ namespace TeldaNo.Views.ShellView
             // Window_Loaded checks.
             if (input.ApplicationSetting.StartedAsChild)
             {
-                m_logger.Log("OBVOLOR_ShellView -> ITeldaNoEsaCommunicator preparation");
-                TeldaNoEsaWindowPreparator.Prepare(this);
+                m_logger.Log("OBVOLOR_ShellView -> IXEP_SectionCheckEsaCommunicator preparation");
+                XEP_SectionCheckEsaWindowPreparator.Prepare(this);
                 m_communicator = communicator;
                 m_communicator.WindowMessageCommunicator.AttachWindow(this);
                 m_communicator.PureMessageCommunicator.SetPureMessageHandler("OBVOLOR_SECTIONDIALOG_MSG_RELOAD_EMD", ReloadEmd);
@@ -129,7 +129,7 @@ namespace TeldaNo.Views.ShellView
                 while (m_appPrestart) { }
                 m_logger.Log(string.Format("OBVOLOR_ShellView App prestart done -> RELOAD started !"));
 
-                m_bootstrapHelp.ReloadEmd(() => { m_pubReloadEmd.Publish(new OBVOLOR_ReloadEmdDataPayLoad()); });
+                m_bootstrapHelp.ReloadEmd(() => { m_pubReloadEmd.Publish(new XEP_ReloadEmdDataPayLoad()); });
             }), DispatcherPriority.ApplicationIdle);
 
             Dispatcher.BeginInvoke(new Action(() =>

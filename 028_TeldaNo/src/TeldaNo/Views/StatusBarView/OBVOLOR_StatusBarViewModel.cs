@@ -4,9 +4,9 @@ using System.Timers;
 using Microsoft.Practices.Prism.Events;
 using XEP_Prism.Infrastructure;
 using XEP_Prism.Interfaces;
-using TeldaNoInterfaces;
-using TeldaNoInterfaces.Sdf;
-using TeldaNoInterfaces.Sdf.Results;
+using XEP_SectionCheckInterfaces;
+using XEP_SectionCheckInterfaces.Sdf;
+using XEP_SectionCheckInterfaces.Sdf.Results;
 using TeldaNo.ResTrans;
 
 namespace TeldaNo.Views.StatusBarView
