@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using SolverMi.SubmodelProportiesAndForces;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -7,7 +6,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using VelkaData;
+using static SolverM.VelkaData;
 
 namespace SolverM
 {

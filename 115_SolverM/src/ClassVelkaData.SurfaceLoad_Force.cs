@@ -1,11 +1,11 @@
-using SolverMc.Functions;
+using static SolverMc.Functions;
 
 namespace SolverM;
 
 public partial class VelkaData
 {
     [Serializable]
-    public class SurfaceLoad_Force_base
+    public partial class SurfaceLoad_Force_base
     {
         /// <summary>
         /// Reads a property named "direction" by reflection, so any subclass with that property
@@ -92,7 +92,7 @@ public partial class VelkaData
         /// <summary>
         /// Rotates and moves the load's plane in place; unknown subclasses throw.
         /// </summary>
-        public void Transform(Quaternion rotation, double[] vector)
+        public void Transform(SolverMc.Functions.Quaternion rotation, double[] vector)
         {
             switch (this)
             {

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using SolverMi;
 using SolverMc;
-using VelkaData;
+using static SolverM.VelkaData;
+using Functions = SolverMc.Functions;
 
 namespace SolverM
 {

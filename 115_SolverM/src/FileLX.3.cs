@@ -1,13 +1,12 @@
-using MinorTask;
+using static SolverM.MinorTask;
 using SolverM;
 using SolverMc;
-using SolverMc.AnalysesInfo;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using VelkaData;
-using static SolverM.FileLX.LoadEcc;
+using static SolverM.VelkaData;
+using Functions = SolverMc.Functions;
 
 namespace SolverM
 {
@@ -145,11 +144,11 @@ namespace SolverM
                                 int sourceAnalysisId = loads[i].lc[j].inherited_loads.Value.Item1;
 
                                 // Locate the saved info of the source analysis.
-                                AnInfo sourceInfo;
+                                SolverMc.AnalysesInfo.AnInfo sourceInfo;
                                 // Any missing, unreadable or failed source analysis makes the
                                 // whole combination throw. The inherited part is never silently
                                 // dropped.
-                                if (!AnInfo.TryLoadAnInfo(info.RootWorkingFolder, AnalysesInfo.e_type.Analysis, info.name, sourceAnalysisId, out sourceInfo, false) || sourceInfo == null)
+                                if (!SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(info.RootWorkingFolder, SolverMc.AnalysesInfo.e_type.Analysis, info.name, sourceAnalysisId, out sourceInfo, false) || sourceInfo == null)
                                 {
                                     throw new Exception($"inherited loads: source analysis {sourceAnalysisId} not found (its info/LX is not available).");
                                 }
@@ -220,7 +219,7 @@ namespace SolverM
         /// <param name="taskInfo">Task info</param>
         /// /// <param name="ext">Extension of result file</param>
         /// <param name="nonlinStabMult">Multiplier used only in case of FemBaseType = Nonlinearity_stability (16) to distinguish between geometric nonlinear loading files used (default value is 1 - .LXN) only</param>
-        public static bool TryCombinateLxAndWriteResultLx(string folder, string name, List<(int analysisId, double analysFactor)> analysisId, List<string> ifolder, List<int> femBaseType, TaskInfo taskInfo, FilesMy input, string ext, double? nonlinStabMult = null, bool IignoreMemberDefEcc = false, AnInfo ai = null)
+        public static bool TryCombinateLxAndWriteResultLx(string folder, string name, List<(int analysisId, double analysFactor)> analysisId, List<string> ifolder, List<int> femBaseType, TaskInfo taskInfo, FilesMy input, string ext, double? nonlinStabMult = null, bool IignoreMemberDefEcc = false, SolverMc.AnalysesInfo.AnInfo ai = null)
         {
             // Each analysis adds one or more paths to three parallel lists, and each path gets its
             // factor and eccentricity flag at the same position. The three lists must stay the
@@ -466,9 +465,9 @@ namespace SolverM
                     // dictionaries do not reach it. Empty dictionaries leave the combined value in
                     // place.
                     if (shrinkage_1D?.Count > 0)
-                        result_lx.shrinkage_1D = VelkaData.Functions.DeepClone(shrinkage_1D);
+                        result_lx.shrinkage_1D = VelkaData.DeepClone(shrinkage_1D);
                     if (shrinkage_2D?.Count > 0)
-                        result_lx.shrinkage_2D = VelkaData.Functions.DeepClone(shrinkage_2D);
+                        result_lx.shrinkage_2D = VelkaData.DeepClone(shrinkage_2D);
                 }
                 result_file = TryWrite(result_lx, result_file_path, set, input);
             }

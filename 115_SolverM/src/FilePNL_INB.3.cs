@@ -4,7 +4,8 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
 using SolverMc;
-using VelkaData;
+using static SolverM.VelkaData;
+using Functions = SolverMc.Functions;
 
 
 namespace SolverM

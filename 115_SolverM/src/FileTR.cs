@@ -6,8 +6,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using VelkaData;
+using static SolverM.VelkaData;
 using static FortranFunctions;
+using Functions = SolverMc.Functions;
 
 namespace SolverM
 {
@@ -67,7 +68,7 @@ namespace SolverM
         /// </summary>
         public bool modified_1d = false;
 
-        public (double[] ecf, double[] etf) GetEccOf1dElement(int elem)
+        public (double[] Start, double[] End) GetEccOf1dElement(int elem)
         {
             // Returns (null, null) when no eccentricity file has been read.
             if (ecc is not null)
@@ -176,7 +177,7 @@ namespace SolverM
         /// <summary>
         /// Creates the BTRI matrices of 1D elements
         /// </summary>
-        public static Dictionary<int, BTRI> CreateBTRI(Members members, Mesh mesh, VelkaData.VelkaData VD)
+        public static Dictionary<int, BTRI> CreateBTRI(Members members, VelkaData.Mesh mesh, VelkaData VD)
         {
             var ven = new Dictionary<int, BTRI>();
 
@@ -203,7 +204,7 @@ namespace SolverM
                                 axis = FortranFunctions.axis_rotation(rn.axis);
                                 // The node rotation is deep-cloned, so later changes to rot_node
                                 // cannot alter the member's input data.
-                                rot_node = (RotationByNode)VelkaData.VelkaData.DeepClone(rn);
+                                rot_node = (RotationByNode)VelkaData.DeepClone(rn);
                                 break;
 
                             case RotationByAngle ra:

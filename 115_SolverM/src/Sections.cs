@@ -6,24 +6,11 @@ using System.Linq;
 using System.Security.AccessControl;
 using System.Security.Cryptography.X509Certificates;
 
-using MD = MDialog.StructureModificationDialog;
-using Common.TaskInfo;
-using Copy.TaskInfo;
-using Data.TaskInfo;
-using Fem.TaskInfo;
-using AgeFi.TaskInfo;
-using Grid.TaskInfo;
-using Macro.TaskInfo;
-using MDialog.TaskInfo;
-using Output.TaskInfo;
-using Page.TaskInfo;
-using Preprocessor.TaskInfo;
-using MinorTask;
+using static SolverM.MinorTask;
 using Newtonsoft.Json;
 using static SolverM.VelkaData;
 using SolverM;
 using SolverMc;
-using static MDialog.StructureModificationDialog.Total;
 
 
 namespace SolverM
@@ -419,7 +406,7 @@ namespace SolverM
                     }
 
                     var setionIdReadedFromFiles = new List<int>();
-                    if (AnalysesInfo.TryGetInfoFiles(VD.workingFolder, out var infos, AnalysesInfo.e_type.Section, VD.name))
+                    if (SolverMc.AnalysesInfo.TryGetInfoFiles(VD.workingFolder, out var infos, SolverMc.AnalysesInfo.e_type.Section, VD.name))
                     {
                         // Only entries with no error and an empty tag are taken; num must hold a
                         // value for every such entry, or Value throws.

@@ -1,19 +1,8 @@
-using MinorTask;
+using static SolverM.MinorTask;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using SolverM.Manager;
-using SolverM.Manager.Files;
-using SolverM.Manager.Solver;
-using SolverM.Manager.Support;
-using SolverM2.InfoCommand;
-using SolverM2.Messages;
-using SolverM2.Mesh;
-using SolverM2.Mesh.Element;
 using SolverMc;
-using SolverMc.AnalysesInfo;
-using SolverMc.ExternalCalculation;
 using SolverMi;
-using SolverMi.Materials.ElementLibrary;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -25,7 +14,6 @@ using System.Text;
 using System.Xml.Serialization;
 using ArgumentException = System.ArgumentException;
 using Exception = System.Exception;
-using File = SolverMi.XML.File;
 using Functions = SolverMc.Functions;
 
 namespace SolverM
@@ -611,7 +599,7 @@ namespace SolverM
                 bool ret = false;
                 // If no analysis info is found the method returns false without touching the
                 // current path.
-                if (AnInfo.TryLoadAnInfo(rootWorkingFolder, SolverMc.AnalysesInfo.e_type.NodalConstraints, name, id, out var info))
+                if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(rootWorkingFolder, SolverMc.AnalysesInfo.e_type.NodalConstraints, name, id, out var info))
                 {
                     var file = Path.Combine(info.folder, name + "." + SolverMc.Manager.Files.NodalConstraint.GetResultExt(id));
                     if (System.IO.File.Exists(file))
@@ -668,11 +656,9 @@ namespace SolverM
             }
         }
 
-        [Serializable]
         public partial class Supports
         {
             public bool convert_member_load_to_nodal { get; private set; }
-            private int? memberTrussSubsoil;
         }
     }
 }

@@ -1,5 +1,5 @@
 using Newtonsoft.Json;
-using SolverMi.XML;
+using static SolverMi.XML;
 
 namespace SolverM
 {
@@ -520,7 +520,6 @@ namespace SolverM
         /// <summary>
         /// Structure modification.
         /// </summary>
-        [Serializable]
         public partial class StructureModification
         {
             public int id;

@@ -1,6 +1,6 @@
 using SolverMc;
 using SolverMi;
-using SolverMi.XML;
+using static SolverMi.XML;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -41,7 +41,7 @@ public partial class VelkaData
 		public string matcsx { get; private set; } = string.Empty;
 		public bool shear_eccentricity_deactivation { get; private set; } = true;
 
-		public (bool error, Guid id) guid_info { get; private set; } = (false, Guid.NewGuid());
+		public (bool done, Guid task) guid_info { get; private set; } = (false, Guid.NewGuid());
 		private Tables table { get; }
 		public Nodes nodes { get; private set; }
 		public Lines lines { get; private set; }

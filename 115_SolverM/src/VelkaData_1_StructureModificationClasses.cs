@@ -5,15 +5,11 @@ using static SolverM.VelkaData;
 
 namespace SolverM
 {
-  [Serializable]
   public partial class VelkaData
   {
     [Serializable]
     public partial class StructureModification
     {
-      public List<MemberModification_base> members;
-      public List<SurfaceModification> surfaces;
-      public long? curingTime;
 
 
       /// <summary>
@@ -689,7 +685,7 @@ namespace SolverM
       }//END Of SupportReactivationBase
 
       [Serializable]
-      public class SupportReactivationNodal : SupportReactivationBase
+      public partial class SupportReactivationNodal : SupportReactivationBase
       {
         /// <summary>
         /// NaN marks a shift component that was not given, so zero remains a valid explicit shift.

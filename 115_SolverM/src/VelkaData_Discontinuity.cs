@@ -1,4 +1,5 @@
-using SolverMi.XML;
+using SolverMi;
+using static SolverMi.XML;
 
 namespace SolverM
 {

@@ -24,9 +24,14 @@ namespace Equations4
         public TUserStyles UserStyles = new TUserStyles();
         public TNormRefSettings NormRefSettings = new TNormRefSettings();
         public List<TLayout> Layouts = new List<TLayout>();
+        public TResultGroupCollection ResultGroups = new TResultGroupCollection();
+        public TResultTableCollection ResultTables = new TResultTableCollection();
+        public TDrawingGroupCollection DrawGroups = new TDrawingGroupCollection();
         public TCalcResults Results;
         /// <summary>Texts of the script by their first-language text, one per language.</summary>
         public Dictionary<string, string[]> Texts = new Dictionary<string, string[]>();
+        /// <summary>The images of the calculation's library by name (report images, dialog backgrounds).</summary>
+        public Dictionary<string, TCalculationImage> Images = new Dictionary<string, TCalculationImage>();
         /// <summary>The compiled form: an assembly, and the operations whose Calc its code calls.</summary>
         public byte[] CompiledAssembly;
         public List<TOperation> CompiledOps;
@@ -48,9 +53,10 @@ namespace Equations4
         {
             if (Node == null) return;
             string[] Split(string S) { return S.Split('|'); }
-            if (Node["Languages"] != null) Header.Languages = Split(Node["Languages"].InnerText);
+            if (Node["Languages"] != null) Header.Languages = new TLanguageList(Split(Node["Languages"].InnerText));
+            if (Node["FormNames"] != null) Header.FormNames = Split(Node["FormNames"].InnerText);
             if (Node["Layouts"] != null)
-                foreach (XmlNode L in Node["Layouts"].ChildNodes) Layouts.Add(new TLayout { Name = Split(L.InnerText) });
+                foreach (XmlNode L in Node["Layouts"].ChildNodes) Layouts.Add(new TLayout { Name = Split(L.InnerText), Active = L.Attributes?["Active"]?.Value != "false" });
             if (Node["Texts"] != null)
                 foreach (XmlNode T in Node["Texts"].ChildNodes) { string[] Langs = Split(T.InnerText); Texts[Langs[0]] = Langs; }
             if (Node["Variables"] != null)
@@ -122,7 +128,7 @@ namespace Equations4
             IEnumerable<TInstructionList> Lists(TClass C) => C.UserFunctions.Values.Select(F => F.Body)
                 .Concat(C.Properties.Values.SelectMany(P => new[] { P.Getter, P.Setter }).Where(F => F != null).Select(F => F.Body));
             var All = new[] { Program.IL }.Concat(Lists(this)).Concat(UserClasses.Values.SelectMany(C => Lists(C).Concat(new[] { C.Init })));
-            return All.SelectMany(L => L.Instructions).Select(I => I.Op);
+            return All;
         }
 
         static void Visit(TOperation Op, TStack<TOperation> Parents, TVisitAction Action, object[] ActionParams)
@@ -154,6 +160,34 @@ namespace Equations4
             foreach (string E in Externs.Distinct())
                 IDs.UnionWith(OE_Calculation.Load(Instance.Context, E).ParentCalc.GetListOfESAIDs(Instance));
             return IDs;
+        }
+
+        /// <summary>
+        /// The extern calculations the script loads by a constant path (beside its own file), and
+        /// their CLS files; with Nested, also those that they load.
+        /// </summary>
+        public void GetExternCLCs(out List<TCalculation> CLCs, out List<string> CLSs, bool Nested)
+        {
+            var Found = new List<TCalculation>();
+            var Names = new List<string>();
+            void Search(TCalculation Calc)
+            {
+                var Paths = new List<string>();
+                Calc.Visit((Op, Parents, P) => { if (Op is OE_Calculation E && E.Params[0] is StringLiteral S) Paths.Add((string)S.Result); return true; }, null);
+                string Dir = Path.GetDirectoryName(Calc.Header.FileName ?? "") ?? "";
+                foreach (string P in Paths.Distinct())
+                {
+                    string Full = Path.IsPathRooted(P) ? P : Path.Combine(Dir, P.Replace('\\', Path.DirectorySeparatorChar));
+                    if (Names.Contains(Path.ChangeExtension(Full, ".cls")) || Found.Any(C => C.Header.FileName == Full)) continue;
+                    if (!File.Exists(Full)) { Names.Add(Path.ChangeExtension(Full, ".cls")); continue; }
+                    TCalculation Extern = new TMasterCLC(Full).ParentCalc;
+                    Found.Add(Extern);
+                    if (Nested) Search(Extern);
+                }
+            }
+            Search(this);
+            CLCs = Found;
+            CLSs = Names;
         }
 
         static string IOPath(object Op)
@@ -274,30 +308,145 @@ namespace Equations4
         public bool Succeded { get { return Errors.Count == 0; } }
     }
 
-    /// <summary>The file, languages and prerequisites of a calculation.</summary>
+    /// <summary>A language of a calculation's texts: its code (EN, DE-DE, DEU ..).</summary>
     [Serializable]
-    public class TCalcHeader
+    public class TLanguage
+    {
+        public string Code;
+        public TLanguage(string Code) { this.Code = Code; }
+
+        /// <summary>The language's name, where the code names a known culture.</summary>
+        public string LangName
+        {
+            get
+            {
+                try { return System.Globalization.CultureInfo.GetCultures(System.Globalization.CultureTypes.AllCultures).FirstOrDefault(C => C.ThreeLetterWindowsLanguageName == Code)?.NativeName ?? new System.Globalization.CultureInfo(Code).NativeName; }
+                catch (System.Globalization.CultureNotFoundException) { return Code; }
+            }
+        }
+
+        public override string ToString() { return Code; }
+    }
+
+    /// <summary>The languages of a calculation by code, in their order: the index of a language is its place.</summary>
+    [Serializable]
+    public class TLanguageList : Dictionary<string, TLanguage>
+    {
+        public TLanguageList() { }
+        protected TLanguageList(System.Runtime.Serialization.SerializationInfo Info, System.Runtime.Serialization.StreamingContext Context) : base(Info, Context) { }
+
+        public TLanguageList(IEnumerable<string> Codes) { foreach (string C in Codes) this[C] = new TLanguage(C); }
+
+        public string[] Codes { get { return Keys.ToArray(); } }
+    }
+
+    /// <summary>The file, languages, names and prerequisites of a calculation, and what it is made for.</summary>
+    [Serializable]
+    public class TCalcHeader : System.ComponentModel.INotifyPropertyChanged
     {
         public string GUID = "";
         public string FileName = "";
-        /// <summary>The codes of the languages of the texts, e.g. EN, DE-DE; the first is the script's own.</summary>
-        public string[] Languages = { "EN" };
+        /// <summary>The languages of the texts, e.g. EN, DE-DE; the first is the script's own.</summary>
+        public TLanguageList Languages = new TLanguageList(new[] { "EN" });
         public List<TPrerequisite> Prerequisities = new List<TPrerequisite>();
-        public List<string> URLs = new List<string>();
+        public string[] URLs = new string[0];
+        /// <summary>The name and description of the form, one per language.</summary>
+        public string[] FormNames = { "" }, FormDescriptions = { "" };
+        public int LicenceID;
+        string _EWNSource = "", _PluginNameSource = "";
+        eCheckType _CheckType;
+        public eNormCode NormCode;
+        public eStructuralMember ElementType;
+        public eLimitState LimitState;
+
+        [field: NonSerialized] public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        /// <summary>Raised when the pages of a deleted layout have been removed.</summary>
+        [field: NonSerialized] public event EventHandler deletePages_OnFinish;
+
+        void Changed(string Name) { PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(Name)); }
+
+        /// <summary>The file of the errors, warnings and notes the script raises (its texts).</summary>
+        public string EWNSource { get { return _EWNSource; } set { _EWNSource = value; Changed(nameof(EWNSource)); } }
+        public string PluginNameSource { get { return _PluginNameSource; } set { _PluginNameSource = value; Changed(nameof(PluginNameSource)); } }
+        public eCheckType CheckType { get { return _CheckType; } set { _CheckType = value; Changed(nameof(CheckType)); } }
+
+        public void OnDeletePagesFinished() { deletePages_OnFinish?.Invoke(this, EventArgs.Empty); }
 
         /// <summary>The index of the language: its code, else the first of the same language (DE for DE-AT), else 0.</summary>
         public int GetLanguageIndex(string LangCode)
         {
             if (string.IsNullOrEmpty(LangCode)) return 0;
-            int I = Array.FindIndex(Languages, L => string.Equals(L, LangCode, StringComparison.OrdinalIgnoreCase));
-            if (I < 0) I = Array.FindIndex(Languages, L => L.Split('-')[0].Equals(LangCode.Split('-')[0], StringComparison.OrdinalIgnoreCase));
+            string[] Codes = Languages.Codes;
+            int I = Array.FindIndex(Codes, L => string.Equals(L, LangCode, StringComparison.OrdinalIgnoreCase));
+            if (I < 0) I = Array.FindIndex(Codes, L => L.Split('-')[0].Equals(LangCode.Split('-')[0], StringComparison.OrdinalIgnoreCase));
             return Math.Max(I, 0);
+        }
+    }
+
+    /// <summary>An image of a calculation's library: its name and its picture, kept as PNG.</summary>
+    [Serializable]
+    public class TCalculationImage
+    {
+        public string Name;
+        byte[] Data;
+        [NonSerialized] System.Drawing.Image _Image;
+
+        public TCalculationImage(string Name, System.Drawing.Image Image)
+        {
+            this.Name = Name;
+            this.Image = Image;
+        }
+
+        public System.Drawing.Image Image
+        {
+            get { return _Image ?? (_Image = Data == null ? null : System.Drawing.Image.FromStream(new MemoryStream(Data))); }
+            set
+            {
+                _Image = value;
+                using (var MS = new MemoryStream())
+                {
+                    new System.Drawing.Bitmap(value).Save(MS, System.Drawing.Imaging.ImageFormat.Png);
+                    Data = MS.ToArray();
+                }
+            }
+        }
+
+        public override string ToString() { return Name; }
+    }
+
+    /// <summary>
+    /// The variables of an old binary dialog block: a count, then per variable its name, its
+    /// kind (eOpType) and its value. The present format keeps no such block; it is read to be
+    /// passed over.
+    /// </summary>
+    public class TVariableCollection : TVariableList
+    {
+        public void LoadFromStream(TLoadContext Context)
+        {
+            BinaryReader BR = Context.BR;
+            int Count = BR.ReadInt32();
+            for (int i = 0; i < Count; i++)
+            {
+                TVariable V = CF.CreateVariable(BR.ReadString(), (eOpType)BR.ReadInt32());
+                switch (V.VariableType)
+                {
+                    case eOpType.otNumeric: V.Value = BR.ReadDouble(); break;
+                    case eOpType.otBool: V.Value = BR.ReadBoolean(); break;
+                    default: V.Value = BR.ReadString(); break;
+                }
+                AddVariable(V);
+            }
         }
     }
 
     /// <summary>A layout of the report: its name in each language.</summary>
     [Serializable]
-    public class TLayout { public string[] Name; }
+    public class TLayout
+    {
+        public string[] Name;
+        /// <summary>Whether the layout is offered (an inactive one is kept but not drawn by the host).</summary>
+        public bool Active = true;
+    }
 
     /// <summary>The variables whose values are the calculation's results: those with an ESA id, in their order.</summary>
     [Serializable]

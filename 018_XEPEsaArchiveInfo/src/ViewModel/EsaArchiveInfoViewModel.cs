@@ -12,6 +12,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using Telerik.Windows.Controls;
+using DelegateCommand = Microsoft.Practices.Prism.Commands.DelegateCommand;
 using Path = Tortetra.Win32.IO.Path;
 using File = Tortetra.Win32.IO.File;
 using FileInfo = Tortetra.Win32.IO.FileInfo;

@@ -1,9 +1,8 @@
-using Manager;
+using static SolverM.Manager;
 using Newtonsoft.Json;
 using Serilog;
 using Serilog.Sinks.File;
 using SolverMi;
-using SolverMi.EC4;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -2,7 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
 using System.Text;
-using LibGlob;
+using static SolverM.Worker.LibGlob;
+using Solver;
 
 namespace SolverM.Worker
 {

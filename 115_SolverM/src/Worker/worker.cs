@@ -1,12 +1,12 @@
-using InputBinaryFile;
-using MathSolver;
-using StartMngr;
+using static SolverM.InputBinaryFile;
 using SolverMi;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Text.Json;
 using System.Xml.Serialization;
+using Solver;
+using Solver.JSON;
 
 namespace SolverM.Worker
 {
