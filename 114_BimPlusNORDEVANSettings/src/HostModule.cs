@@ -1,8 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
+using DataServer;
 using EsaHost;
 
 // The halves of the wrappers that the native glue held: they reach the host application that loads this module
@@ -12,11 +12,6 @@ internal partial class Module1
 {
     /// <summary>Frees a block of the native heap (the marshalling helpers' buffers).</summary>
     internal unsafe static void ReleaseHeapBlock(void* p0) => System.Runtime.InteropServices.Marshal.FreeHGlobal((IntPtr)p0);
-}
-
-/// <summary>A data server of the host, reached by its handle.</summary>
-internal struct IEP_DsHandler
-{
 }
 
 /// <summary>The host's selection of the active project.</summary>
@@ -30,12 +25,18 @@ namespace BimPlusNORDEVANSettings
     {
         private const string c_prefix = "BimPlus.";
 
+        /// <summary>
+        /// Class of the data-server element that holds a model's BIM+ settings (one per data server), a member each
+        /// of its properties.
+        /// </summary>
+        private static readonly Guid s_settingsClass = new Guid("5B1F0C2E-8D4A-4F7B-9E36-2C1A7D4B9E01");
+
         /// <summary>The settings of the active project's data server, disconnected when no project is open.</summary>
         public static BimPlusSettingsModel GetSetting() =>
-            Read(EsaApplication.ActiveProject?.DataServer) ?? new BimPlusSettingsModel();
+            Read(EsaApplication.ActiveProject?.DataServer.Store) ?? new BimPlusSettingsModel();
 
         public static bool SetSetting(BimPlusSettingsModel setting) =>
-            Write(EsaApplication.ActiveProject?.DataServer, setting);
+            Write(EsaApplication.ActiveProject?.DataServer.Store, setting);
 
         /// <summary>Id of the BIM+ project the active model is connected to; Guid.Empty when none.</summary>
         public static Guid GetProjectId() => GetSetting().ProjectId;
@@ -44,31 +45,38 @@ namespace BimPlusNORDEVANSettings
         public static Guid GetModelId() => GetSetting().ModelId;
 
         private unsafe static BimPlusSettingsModel GetSettingForDataServerInternal(IEP_DsHandler* pDs) =>
-            Read(EsaDataServer.FromHandle((ulong)pDs)) ?? new BimPlusSettingsModel();
+            Read(DsServer.From(pDs)) ?? new BimPlusSettingsModel();
 
         private unsafe static bool SetSettingForDataServerInternal(IEP_DsHandler* pDs, BimPlusSettingsModel setting) =>
-            Write(EsaDataServer.FromHandle((ulong)pDs), setting);
+            Write(DsServer.From(pDs), setting);
 
-        /// <summary>Null for a missing data server; a data server with no settings stored is disconnected.</summary>
-        private static BimPlusSettingsModel Read(EsaDataServer dataServer)
+        /// <summary>Null for a missing data server; a data server with no settings element is disconnected.</summary>
+        private static BimPlusSettingsModel Read(DsServer dataServer)
         {
             if (dataServer == null)
                 return null;
             var model = new BimPlusSettingsModel();
-            lock (dataServer.Settings)
-                foreach (var property in typeof(BimPlusSettingsModel).GetProperties())
-                    if (dataServer.Settings.TryGetValue(c_prefix + property.Name, out string value))
-                        property.SetValue(model, property.PropertyType == typeof(Guid) ? Guid.Parse(value) : Convert.ChangeType(value, property.PropertyType, CultureInfo.InvariantCulture));
+            lock (dataServer)
+            {
+                var element = dataServer.OfClass(s_settingsClass).FirstOrDefault();
+                if (element != null)
+                    foreach (var property in typeof(BimPlusSettingsModel).GetProperties())
+                        if (element.HasProperty(property.Name))
+                            property.SetValue(model, element.GetProperty(property.Name));
+            }
             return model;
         }
 
-        private static bool Write(EsaDataServer dataServer, BimPlusSettingsModel setting)
+        private static bool Write(DsServer dataServer, BimPlusSettingsModel setting)
         {
             if (dataServer == null || setting == null)
                 return false;
-            lock (dataServer.Settings)
+            lock (dataServer)
+            {
+                var element = dataServer.OfClass(s_settingsClass).FirstOrDefault() ?? dataServer.Add(s_settingsClass, "BimPlusSettings");
                 foreach (var property in typeof(BimPlusSettingsModel).GetProperties())
-                    dataServer.Settings[c_prefix + property.Name] = Convert.ToString(property.GetValue(setting), CultureInfo.InvariantCulture);
+                    element.SetProperty(property.Name, property.GetValue(setting));
+            }
             return true;
         }
     }

@@ -114,6 +114,7 @@ namespace EsaHost
             if (save && FilePath != null)
                 SaveToFile(FilePath);
             requestWatch.Dispose();
+            DataServer.Release();
             try
             {
                 Directory.Delete(Folder, true);
@@ -262,14 +263,21 @@ namespace EsaHost
         private static readonly Dictionary<ulong, EsaDataServer> s_handles = new Dictionary<ulong, EsaDataServer>();
         private readonly EsaProject project;
 
-        internal EsaDataServer(EsaProject project)
+        internal unsafe EsaDataServer(EsaProject project)
         {
             this.project = project;
+            Handle = (ulong)Store.Handler;
             lock (s_handles)
-                s_handles[Handle = (ulong)s_handles.Count + 1] = this;
+                s_handles[Handle] = this;
         }
 
-        /// <summary>The number by which the application's modules reach this data server.</summary>
+        /// <summary>
+        /// The elements that the application's modules keep with the project (their settings among them): the
+        /// main program's data server (stubs/DataServer).
+        /// </summary>
+        public DataServer.DsServer Store { get; } = new DataServer.DsServer();
+
+        /// <summary>The number by which the application's modules reach this data server: the address of its handler.</summary>
         public ulong Handle { get; }
 
         public static EsaDataServer FromHandle(ulong handle)
@@ -278,8 +286,12 @@ namespace EsaHost
                 return s_handles.TryGetValue(handle, out var dataServer) ? dataServer : null;
         }
 
-        /// <summary>The settings that the application's modules keep with the project, by name.</summary>
-        public Dictionary<string, string> Settings { get; } = new Dictionary<string, string>();
+        internal void Release()
+        {
+            lock (s_handles)
+                s_handles.Remove(Handle);
+            Store.Dispose();
+        }
 
         internal List<Guid> Container(Guid container) =>
             s_containers.TryGetValue(container, out var type)

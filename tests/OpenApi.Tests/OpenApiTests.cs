@@ -134,8 +134,13 @@ namespace OpenApi.Tests
 
             Assert.True(BimPlusSettings.SetSetting(new BimPlusSettingsModel { ProjectId = bimPlusProject, ModelId = Guid.NewGuid(), IsTortetraFileConnectedToBimPlus = true }));
             Assert.Equal(bimPlusProject, BimPlusSettings.GetProjectId());
+            // The settings are an element of the project's data server, reached as well by its handle.
+            var dataServer = EsaHost.EsaApplication.ActiveProject.DataServer;
+            Assert.Single(dataServer.Store.Elements);
+            Assert.Equal(bimPlusProject, BimPlusSettings.GetSettingForDataServer(dataServer.Handle).ProjectId);
             Assert.True(BimPlusSettings.Disconnect());
             Assert.Equal(Guid.Empty, BimPlusSettings.GetProjectId());
+            Assert.False(BimPlusSettings.GetSettingForDataServer(dataServer.Handle).IsTortetraFileConnectedToBimPlus);
 
             var selection = SelectionWrapper.ISelectionWrapper.GetSelectionWraper();
             var changes = 0;

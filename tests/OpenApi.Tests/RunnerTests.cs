@@ -1,18 +1,51 @@
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using DraneNia.Kernel.Common.Models.App;
+using ModelExchanger.AnalysisDataModel.StructuralElements;
+using Newtonsoft.Json;
 using Tortetra.OpenApiRunner.Core.Contracts.ApplicationsIO;
 using Tortetra.OpenApiRunner.Core.Implementation;
+using TORTETRA.OpenAPI;
+using TORTETRA.OpenAPI.Utils;
 using Xunit;
 
 namespace OpenApi.Tests
 {
     /// <summary>
-    /// The runner console (073) started by 113's integrator with an input that names a model file which is not
-    /// there: the run ends without reaching the application and says why in its output file. (048 runs the
-    /// console on the OpenAPI's own test model through the application.)
+    /// The runner console (073) on an argument file: the input JSON names the ADM model, the working directory and
+    /// the output file; the console imports the model into the application (the host stand-in beside it, in its own
+    /// process), calculates it and writes the model back with the output JSON.
     /// </summary>
     public class RunnerTests
     {
+        private static readonly string Console = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Tortetra.OpenApiRunner.Console.exe");
+
+        [Fact]
+        public void RunOnAnArgumentFileImportsCalculatesAndWritesTheModel()
+        {
+            var folder = TestFiles.Folder();
+            var model = new TortetraFileGetter().PrepareJsonTestModelFile(folder);
+            var input = new OpenApiRunnerInputJsonCore { WorkingDirectory = Path.Combine(folder, "work"), OutputFileName = "output.json" };
+            input.AdmConfig.AdmModelJsonFullPath = model;
+            var inputPath = Path.Combine(folder, "input.json");
+            File.WriteAllText(inputPath, JsonConvert.SerializeObject(input));
+
+            using (var process = Process.Start(new ProcessStartInfo(Console, "\"" + inputPath + "\"") { UseShellExecute = false }))
+            {
+                Assert.True(process.WaitForExit(300000));
+            }
+
+            var output = JsonConvert.DeserializeObject<OpenApiRunnerOutputJsonCore>(File.ReadAllText(Path.Combine(input.WorkingDirectory, "output.json")));
+            Assert.Equal(ApplicationState.Ok, output.ApplicationState);
+            Assert.True(output.IsModelOk);
+            Assert.Contains("Calculated", File.ReadAllText(output.LogFileFullPath()));
+            var written = DraleZoIntegratorService.Instance().GetJsonToCoreFileService().ReadJson(output.ModelFullPath).Model;
+            var read = DraleZoIntegratorService.Instance().GetJsonToCoreFileService().ReadJson(model).Model;
+            Assert.Equal(read.OfType<StructuralCurveMember>().Select(member => member.Name), written.OfType<StructuralCurveMember>().Select(member => member.Name));
+        }
+
+        /// <summary>Started by 113's integrator with a model file that is not there: the run says why in its output.</summary>
         [Fact]
         public void RunOnAMissingModelFailsToStartAndSaysWhy()
         {
