@@ -56,9 +56,13 @@ namespace BimTools.Tests
                 host.RegisterDefaultMessageCallback(message => { });
                 var hostRun = host.StartAsync(key);
                 var tool = new ToolHost().Start<SafExchangeApplication>(new SafExchangeApplicationStartUp(MvvmCrossCoreApplication.Instance(), new ApplicationStateExporter<SafExchangeOutputJsonCore>()), inputPath);
-                host.Write(host.ServerRegistrationReadyMsg);
-                host.Write(host.ConTextSwitchShowName);
-                var shown = Poll(() => ToolHost.Read<SafExchangeOutputJsonCore>(outputPath)?.ApplicationViewState == ApplicationViewState.Started);
+                // Written again until the tool shows: what the host writes before the tool's pipe client has connected is lost.
+                var shown = Poll(() =>
+                {
+                    host.Write(host.ServerRegistrationReadyMsg);
+                    host.Write(host.ConTextSwitchShowName);
+                    return ToolHost.Read<SafExchangeOutputJsonCore>(outputPath)?.ApplicationViewState == ApplicationViewState.Started;
+                });
                 tool.Provider.Resolve<ISafExchangeExternal>().ConnectResult(payload => new SaveFileEventResult { FileFullPath = saf, IsValid = true }, typeof(SaveFileEventPayload));
                 var export = tool.Screen<SafExportComposedViewModel>().SafFileExportViewModel;
                 export.IsAutoSafOpen = false;
