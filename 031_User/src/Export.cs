@@ -10,8 +10,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ControlsLibrary;
-using PE;
-using PE.Strings;
 using User.Properties;
 
 
@@ -69,7 +67,7 @@ namespace User
                     foreach (TProjectItem Item in Project)
                     {
                         //Title
-                        if (Settings.Default.ExportCaptions)
+                        if (Properties.Settings.Default.ExportCaptions)
                         DOC_Body.Append(OpenXMLTools.Text(Item.Caption, new System.Drawing.Font("Calibri", 12, System.Drawing.FontStyle.Bold)));
 
                         //Output

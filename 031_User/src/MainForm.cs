@@ -8,13 +8,10 @@ using Equations4;
 using ControlsLibrary;
 using System.Globalization;
 using System.Threading;
-using Telerik.WinControls.Layouts;
 using System.Diagnostics;
 using System.Drawing;
 using Telerik.WinControls.UI;
 using Tortetra.ALRILIX.Framework.Protection;
-using Eq3.Expression;
-using Telerik_Local;
 using User.Properties;
 
 namespace User

@@ -31,7 +31,7 @@ namespace User
 			IgnoreChanges = true;
 			ToExpand.Clear();
 			TContentNode Root = new TContentNode();
-			(CC.ProjectItem.MasterCLC.ParentCalc as TVarScope).Program.Visit(AddNode, new object[] { Root, CC.ProjectItem.Layout });
+			(CC.ProjectItem.MasterCLC.ParentCalc as TCalculation).Program.Visit(AddNode, new object[] { Root, CC.ProjectItem.Layout });
 			if (this.IsHandleCreated)
 			{
 				// Marshals to the UI thread because UpdateTree is also called from the
@@ -79,7 +79,7 @@ namespace User
 				// skips them.
 				if ((Op as TExternCLC).ExternLayout >= 0)
 				{
-					((Op as TExternCLC).ParentCalc as TVarScope).Program.Visit(AddNode, new object[] { ActionParams[0], (Op as TExternCLC).ExternLayout });
+					((Op as TExternCLC).ParentCalc as TCalculation).Program.Visit(AddNode, new object[] { ActionParams[0], (Op as TExternCLC).ExternLayout });
 				}
 				return false;
 			}

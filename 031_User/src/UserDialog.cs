@@ -7,7 +7,6 @@ using System.Xml;
 using Equations4;
 
 using ControlsLibrary;
-using PE;
 using User.Properties;
 
 

@@ -281,7 +281,7 @@ namespace User
             {
                 OpenProject51(Name);
             }
-            catch (ZIP.ZipException)     //Can catch ZIP errors only if a 5.1 project has been opened - won't be slowed down by previous attempts in the catch block
+            catch (ZipException)     //Can catch ZIP errors only if a 5.1 project has been opened - won't be slowed down by previous attempts in the catch block
             {
                 OpenProject50(Name);
             }
@@ -350,7 +350,7 @@ namespace User
             ProjectSettings.SaveToXML(P + "\\ProjectProperties.xml", false);  Z.AddFile(P + "\\ProjectProperties.xml", "");
 
             //*.clp_clc
-            TSaveContext SaveContext = new TSaveContext(eExternCLCReferenceType.FullPath, P);
+            TSaveContext SaveContext = new TSaveContext(eExternCLCReferenceType.Path, P);
 
             for (int i = 0; i < (CCs == null ? Count : CCs.Count); i++)
             {

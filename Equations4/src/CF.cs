@@ -27,7 +27,7 @@ namespace Equations4
             get { return _SteelSectionsDB ?? (_SteelSectionsDB = TSectionCategory.Load(Constants.PublicDataFolder + "SteelSections.xml")); }
         }
 
-        public static float StrToFloat(string Value)
+        public static float StrToFloat(this string Value)
         {
             return Convert.ToSingle(Value, CultureInfo.InvariantCulture);
         }
@@ -281,6 +281,45 @@ namespace Equations4
             else Image.Save(FileName, Format);
         }
 
+        /// <summary>The culture of an IETF tag (en-US); an unknown tag gives the invariant culture.</summary>
+        public static CultureInfo GetCulture_Ietf(string Tag)
+        {
+            try { return string.IsNullOrEmpty(Tag) ? CultureInfo.InvariantCulture : CultureInfo.GetCultureInfo(Tag); }
+            catch (CultureNotFoundException) { return CultureInfo.InvariantCulture; }
+        }
+
+        /// <summary>Appends an element of the name to the node, with the text when one is given.</summary>
+        public static XmlElement AddNode(XmlNode Parent, string Name, string Text)
+        {
+            XmlElement E = (Parent.OwnerDocument ?? (XmlDocument)Parent).CreateElement(Name);
+            if (Text != null) E.InnerText = Text;
+            Parent.AppendChild(E);
+            return E;
+        }
+
+        /// <summary>The report pages one below the other as one metafile.</summary>
+        public static System.Drawing.Imaging.Metafile GetMF(List<TParagraph> Pars)
+        {
+            TParagraph All = new TParagraph { Bounds = new RectangleF(0, 0, TReport.PageWidth, Math.Max(1, Pars.Count) * TReport.PageHeight) };
+            foreach (TParagraph P in Pars) All.Lines.AddRange(P.Lines);
+            return All.GetMF();
+        }
+
+        /// <summary>The mark drawn over the pages of a program run without a full licence.</summary>
+        public enum eWatermarkType { Professional, Demo, Student }
+
+        /// <summary>Writes the mark's name across the area in light grey, Step apart from the top, from X on.</summary>
+        public static void DrawWaterMarks(Graphics G, float X, float Step, RectangleF Area, eWatermarkType Type)
+        {
+            if (Step <= 0) return;
+            GraphicsState State = G.Save();
+            G.SetClip(Area);
+            using (Font F = new Font(FontFamily.GenericSansSerif, Math.Max(1, Step / 4), FontStyle.Bold, GraphicsUnit.Pixel))
+            using (Brush B = new SolidBrush(Color.FromArgb(60, Color.Gray)))
+                for (float Y = Area.Top; Y < Area.Bottom; Y += Step) G.DrawString(Type.ToString().ToUpper(), F, B, X, Y);
+            G.Restore(State);
+        }
+
         public static string GetTempFileName(bool Delete)
         {
             string F = System.IO.Path.GetTempFileName();
@@ -382,6 +421,20 @@ namespace Equations4
         public static string CalcEditorLayoutFile = UserDataFolder + "CalcEditorLayout.xml";
         public static string UserCodeSnippets = UserDataFolder + "CodeSnippets.xml";
         public static string DefaultStylesFile = UserDataFolder + "DefaultStyles.xml";
+        /// <summary>The shipped forms (CLC) the menus offer, and the form packages a user adds.</summary>
+        public static string TemplatesFolder = PublicDataFolder + "Templates" + Path.DirectorySeparatorChar;
+        public static string PackagesFolder = PublicDataFolder + "Packages" + Path.DirectorySeparatorChar;
+        /// <summary>The menu of forms: the user's own, else the shipped one.</summary>
+        public static string UserMenuDefinition = UserDataFolder + "MenuDefinition.xml";
+        public static string PublicMenuDefinition = PublicDataFolder + "MenuDefinition.xml";
+        /// <summary>The languages (culture names) a form may be written in.</summary>
+        public static string[] KnownLanguages = { "en-US", "de-DE", "fr-FR", "nl-NL", "cs-CZ", "sk-SK", "es-ES", "it-IT", "pl-PL" };
+        /// <summary>The national annexes of the Eurocodes by code (the NAD of a dialog's value set), with their names.</summary>
+        public static Dictionary<string, string> NAD_Codes = new Dictionary<string, string>
+        {
+            { "EN", "Standard EN" }, { "DIN", "German NA" }, { "NF", "French NA" }, { "NBN", "Belgian NA" }, { "NEN", "Dutch NA" },
+            { "CSN", "Czech NA" }, { "STN", "Slovak NA" }, { "BS", "British NA" }, { "ONORM", "Austrian NA" }, { "PN", "Polish NA" },
+        };
 
         /// <summary>The program that runs the components (the editor lets dialogs be edited).</summary>
         public static eApplication App = eApplication.None;

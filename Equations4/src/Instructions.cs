@@ -56,6 +56,16 @@ namespace Equations4
     {
         public Instruction[] Instructions = new Instruction[0];
 
+        /// <summary>
+        /// Calls Action for each statement of the list and, where it returns true, for the
+        /// operations below it; Parents holds the operations above, Files the extern calculations
+        /// the caller has already walked.
+        /// </summary>
+        public void Visit(TCalculation.TVisitAction Action, TStack<TOperation> Parents, List<string> Files, params object[] ActionParams)
+        {
+            foreach (Instruction I in Instructions) TCalculation.Visit(I, Parents, Action, ActionParams);
+        }
+
         public TInstructionList() { }
         public TInstructionList(IEnumerable<Instruction> Items) { Instructions = Items.ToArray(); }
 
@@ -84,6 +94,12 @@ namespace Equations4
     public class TProgram
     {
         public TInstructionList IL = new TInstructionList();
+
+        /// <summary>Calls Action for each operation of the main statements (see TCalculation.Visit).</summary>
+        public void Visit(TCalculation.TVisitAction Action, params object[] ActionParams)
+        {
+            IL.Visit(Action, new TStack<TOperation>(), new List<string>(), ActionParams);
+        }
     }
 
     /// <summary>An operation used as a statement; CSStatement gives its C# as a statement.</summary>

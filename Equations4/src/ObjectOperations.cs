@@ -179,9 +179,9 @@ namespace Equations4
         {
             string Dir = C.MasterCLC?.FileName != null ? System.IO.Path.GetDirectoryName(C.MasterCLC.FileName) : "";
             string Full = System.IO.Path.IsPathRooted(Path) ? Path : System.IO.Path.Combine(Dir, Path.Replace('\\', System.IO.Path.DirectorySeparatorChar));
-            if (C.MasterCLC == null) return new TMasterCLC(Full);
+            if (C.MasterCLC == null) return new TExternCLC(Full);
             if (!C.MasterCLC.ExternInstances.TryGetValue(Full, out TMasterCLC Extern))
-                C.MasterCLC.ExternInstances[Full] = Extern = new TMasterCLC(Full);
+                C.MasterCLC.ExternInstances[Full] = Extern = new TExternCLC(Full);
             return Extern;
         }
 

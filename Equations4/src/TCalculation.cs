@@ -80,6 +80,13 @@ namespace Equations4
         /// <summary>The calculation in a stream: a .NET binary-formatter graph of this object.</summary>
         public void SaveToStream(BinaryWriter BW, TSaveContext Context)
         {
+            Context.Calculations.Add(this);
+            if (Context.Folder != null)
+            {
+                GetExternCLCs(out List<TCalculation> Externs, out List<string> Missing, true);
+                Context.ExternCLCFiles.UnionWith(Externs.Select(C => C.Header.FileName));
+                foreach (string CLS in Missing) Context.ErrorMsgs.Add("The extern calculation '" + Path.ChangeExtension(CLS, ".clc") + "' is missing !");
+            }
             BW.Flush();
             new BinaryFormatter().Serialize(BW.BaseStream, this);
         }
@@ -131,7 +138,7 @@ namespace Equations4
             return All;
         }
 
-        static void Visit(TOperation Op, TStack<TOperation> Parents, TVisitAction Action, object[] ActionParams)
+        internal static void Visit(TOperation Op, TStack<TOperation> Parents, TVisitAction Action, object[] ActionParams)
         {
             Parents.Push(Op);
             if (Action(Op, Parents, ActionParams))
@@ -353,6 +360,9 @@ namespace Equations4
         /// <summary>The name and description of the form, one per language.</summary>
         public string[] FormNames = { "" }, FormDescriptions = { "" };
         public int LicenceID;
+        /// <summary>The material the form checks, and its author.</summary>
+        public eMaterial Material;
+        public string Autor = "";
         string _EWNSource = "", _PluginNameSource = "";
         eCheckType _CheckType;
         public eNormCode NormCode;
@@ -373,6 +383,15 @@ namespace Equations4
         public void OnDeletePagesFinished() { deletePages_OnFinish?.Invoke(this, EventArgs.Empty); }
 
         /// <summary>The index of the language: its code, else the first of the same language (DE for DE-AT), else 0.</summary>
+        /// <summary>The form's name in the language (its file name where it has none).</summary>
+        public string GetCalcName(string LangCode)
+        {
+            int I = GetLanguageIndex(LangCode);
+            string Name = I < FormNames.Length ? FormNames[I] : "";
+            if (string.IsNullOrEmpty(Name) && FormNames.Length > 0) Name = FormNames[0];
+            return string.IsNullOrEmpty(Name) ? Path.GetFileNameWithoutExtension(FileName ?? "") : Name;
+        }
+
         public int GetLanguageIndex(string LangCode)
         {
             if (string.IsNullOrEmpty(LangCode)) return 0;
@@ -381,6 +400,32 @@ namespace Equations4
             if (I < 0) I = Array.FindIndex(Codes, L => L.Split('-')[0].Equals(LangCode.Split('-')[0], StringComparison.OrdinalIgnoreCase));
             return Math.Max(I, 0);
         }
+    }
+
+    /// <summary>The header of a form's CLC file: its names, languages and what it is made for.</summary>
+    public class THeader
+    {
+        public readonly TCalcHeader Header;
+
+        public THeader(string CLC) { Header = new TMasterCLC(CLC).ParentCalc.Header; }
+
+        public string GetCalcName(string LangCode) { return Header.GetCalcName(LangCode); }
+
+        static string UILanguage { get { return System.Threading.Thread.CurrentThread.CurrentUICulture.ThreeLetterWindowsLanguageName; } }
+        /// <summary>The form's name and description in the language of the user interface.</summary>
+        public string LocalFormName { get { return GetCalcName(UILanguage); } }
+        public string LocalFormDescription
+        {
+            get
+            {
+                int I = Header.GetLanguageIndex(UILanguage);
+                return I < Header.FormDescriptions.Length ? Header.FormDescriptions[I] : "";
+            }
+        }
+        public string FileName { get { return Header.FileName; } }
+        public eNormCode NormCode { get { return Header.NormCode; } }
+        public eMaterial Material { get { return Header.Material; } }
+        public string Autor { get { return Header.Autor; } }
     }
 
     /// <summary>An image of a calculation's library: its name and its picture, kept as PNG.</summary>
@@ -482,7 +527,19 @@ namespace Equations4
         public eExternCLCReferenceType ReferenceType;
         public bool OptimiseMethodCall;
 
+        /// <summary>The calculations saved with the context (the last item's), the folder a project is saved in, and what went wrong.</summary>
+        public List<TCalculation> Calculations = new List<TCalculation>();
+        public string Folder;
+        public List<string> ErrorMsgs = new List<string>();
+        internal readonly HashSet<string> ExternCLCFiles = new HashSet<string>();
+
         public TSaveContext(eExternCLCReferenceType ReferenceType) { this.ReferenceType = ReferenceType; }
+
+        /// <summary>Saving into a folder (a project's): the extern calculations of what is saved are gathered to go with it.</summary>
+        public TSaveContext(eExternCLCReferenceType ReferenceType, string Folder) : this(ReferenceType) { this.Folder = Folder; }
+
+        /// <summary>The files of the extern calculations that the saved calculations load.</summary>
+        public IEnumerable<string> GetExternCLCFiles() { return ExternCLCFiles; }
     }
 
     /// <summary>The reader and file version a calculation is loaded with.</summary>
@@ -492,6 +549,10 @@ namespace Equations4
         public BinaryReader BR;
         public int Version;
 
+        /// <summary>The calculation being read.</summary>
+        public TCalculation Calculation;
+
         public TLoadContext(TMasterCLC MasterCLC) { this.MasterCLC = MasterCLC; }
+        public TLoadContext(TMasterCLC MasterCLC, TCalculation Calculation) : this(MasterCLC) { this.Calculation = Calculation; }
     }
 }

@@ -35,6 +35,12 @@ namespace Equations4
         public TTrace Trace = new TTrace();
         public TEWN EWN = new TEWN();
         public TMFList MF = new TMFList();
+        /// <summary>Whether the pages in MF are those of the last drawing (not of a cancelled or running one).</summary>
+        public bool LayoutIsReady;
+        /// <summary>The heights of the bookmarks of the last report, by name.</summary>
+        public Dictionary<string, float> Bookmarks = new Dictionary<string, float>();
+        /// <summary>The size of the last report, its pages one below the other.</summary>
+        public System.Drawing.SizeF Size { get { return new System.Drawing.SizeF(TReport.PageWidth, MF.Pars.Count * TReport.PageHeight); } }
         public TReport Report;
         public XmlNode XmlOutputNode;
         public string XmlOutput { get { return XmlOutputNode?.OuterXml; } }

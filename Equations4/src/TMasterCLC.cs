@@ -128,11 +128,28 @@ namespace Equations4
 
         public int GetLanguageIndex(string LangCode) { return ParentCalc.Header.GetLanguageIndex(LangCode); }
 
+        /// <summary>The code of the language of the index (the first for an index out of range).</summary>
+        public string GetLanguageCode(int Language)
+        {
+            string[] Codes = ParentCalc.Header.Languages.Codes;
+            return Codes.Length == 0 ? "" : Codes[Language >= 0 && Language < Codes.Length ? Language : 0];
+        }
+
+        /// <summary>The extern calculations the run has loaded (cleared to load them again).</summary>
+        public Dictionary<string, TMasterCLC> BuiltInObjects { get { return ExternInstances; } }
+
+        volatile bool DrawingCancelled;
+
+        /// <summary>The pages of a drawing that runs now are not kept.</summary>
+        public void CancelDrawing() { DrawingCancelled = true; }
+
         public void Calculate(int Language = 0) { Run(Language, 0, null); }
 
         /// <summary>Runs the program and lays its report out for the layout, in the language.</summary>
         public void Draw(int Layout, int Language)
         {
+            DrawingCancelled = false;
+            Context.LayoutIsReady = false;
             Run(Language, Layout, new TReport(ParentCalc, Layout, Context.XmlOutputNode));
         }
 
@@ -178,7 +195,12 @@ namespace Equations4
                 C.Flag = eInstFlag.eNone;
                 C.Report = null;
             }
-            if (Report != null && !Report.IsContainer) C.MF.Pars = Report.Finish();
+            if (Report != null && !Report.IsContainer && !DrawingCancelled)
+            {
+                C.Bookmarks.Clear();
+                C.MF.Pars = Report.Finish(C.Bookmarks);
+                C.LayoutIsReady = true;
+            }
         }
 
         public bool IsCompiled { get { return ParentCalc.CompiledAssembly != null; } }
@@ -208,5 +230,13 @@ namespace Equations4
             if (!IsCompiled) throw new Exception("The calculation was not compiled to C# !");
             return CompiledCLC.Run(IO, Inputs);
         }
+    }
+
+    /// <summary>A calculation that a script loads (LOADEXTERNCLC) and runs as an object; its report is drawn in ExternLayout (none when negative).</summary>
+    public class TExternCLC : TMasterCLC
+    {
+        public int ExternLayout;
+
+        public TExternCLC(string FileName) : base(FileName) { }
     }
 }

@@ -83,7 +83,14 @@ namespace Equations4
             Add(Context, "TAssignment", Name + " = " + Expression + " = " + VP.Variable.ValueText);
         }
 
-        public void AddBookMark(TContext Context, string Name) { AddXml(Context, "TBookMark", Name); }
+        readonly List<KeyValuePair<string, int>> BookMarks = new List<KeyValuePair<string, int>>();
+
+        /// <summary>A named place of the report; Finish gives its height in Context.Bookmarks.</summary>
+        public void AddBookMark(TContext Context, string Name)
+        {
+            BookMarks.Add(new KeyValuePair<string, int>(Name, Lines.Count));
+            AddXml(Context, "TBookMark", Name);
+        }
 
         public void AddPageBreak(TContext Context)
         {
@@ -117,12 +124,14 @@ namespace Equations4
         }
 
         /// <summary>The pages of the report; a page break or a full page starts a new one.</summary>
-        public List<TParagraph> Finish()
+        public List<TParagraph> Finish(Dictionary<string, float> Bookmarks = null)
         {
             List<TParagraph> Pages = new List<TParagraph>();
             TParagraph Page = null;
+            var LineTops = new List<float>();
             foreach (TReportLine L in Lines)
             {
+                LineTops.Add(Page == null ? Margin : Page.Bounds.Top + Margin + Page.Lines.Count * LineHeight);
                 if (Page == null || L.Type == "TPageBreak" || Page.Lines.Count * LineHeight >= PageHeight - 2 * Margin)
                 {
                     Page = new TParagraph { Bounds = new RectangleF(0, Pages.Count * PageHeight, PageWidth, PageHeight) };
@@ -130,6 +139,8 @@ namespace Equations4
                 }
                 if (L.Type != "TPageBreak") Page.Lines.Add(L);
             }
+            if (Bookmarks != null)
+                foreach (var B in BookMarks) Bookmarks[B.Key] = B.Value < LineTops.Count ? LineTops[B.Value] : Pages.Count * PageHeight;
             return Pages;
         }
     }
@@ -155,11 +166,31 @@ namespace Equations4
     {
         public readonly List<TReportLine> Lines = new List<TReportLine>();
         public RectangleF Bounds;
+        /// <summary>The scale the lines are drawn at (Bounds is given at it).</summary>
+        public float Zoom = 1;
 
         /// <summary>Draws the page with its top left corner at (0, 0).</summary>
         public void Draw(Graphics G)
         {
             G.Clear(Color.White);
+            System.Drawing.Drawing2D.GraphicsState State = G.Save();
+            G.ScaleTransform(Zoom, Zoom);
+            DrawLines(G);
+            G.Restore(State);
+        }
+
+        /// <summary>Draws the page's lines at (X, Y) of a larger drawing, at the zoom.</summary>
+        public void Draw(Graphics G, float X, float Y, float Zoom)
+        {
+            System.Drawing.Drawing2D.GraphicsState State = G.Save();
+            G.TranslateTransform(X, Y);
+            G.ScaleTransform(Zoom, Zoom);
+            DrawLines(G);
+            G.Restore(State);
+        }
+
+        void DrawLines(Graphics G)
+        {
             using (Font Normal = new Font(FontFamily.GenericSansSerif, 10), Bold = new Font(FontFamily.GenericSansSerif, 11, FontStyle.Bold))
             {
                 float Y = TReport.Margin;
@@ -214,7 +245,18 @@ namespace Equations4
     }
 
     /// <summary>The pages that drawing a layout produced.</summary>
-    public class TMFList { public List<TParagraph> Pars = new List<TParagraph>(); }
+    public class TMFList
+    {
+        public List<TParagraph> Pars = new List<TParagraph>();
+
+        /// <summary>All pages as one metafile, at the zoom.</summary>
+        public Metafile GetMF(float Zoom)
+        {
+            TParagraph All = new TParagraph { Bounds = new RectangleF(0, 0, TReport.PageWidth * Zoom, Math.Max(1, Pars.Count) * TReport.PageHeight * Zoom), Zoom = Zoom };
+            foreach (TParagraph P in Pars) All.Lines.AddRange(P.Lines);
+            return All.GetMF();
+        }
+    }
 
     /// <summary>
     /// Writes report pages. A page is written as a PNG image (Mono cannot record metafiles), to a
@@ -240,5 +282,16 @@ namespace Equations4
         public static string SaveToString(Metafile MF) { return Convert.ToBase64String(GetPNG(MF)); }
 
         public static void SaveToFile(Metafile MF, string FileName) { System.IO.File.WriteAllBytes(FileName, GetPNG(MF)); }
+
+        /// <summary>Puts the page's image on the clipboard; false when the clipboard takes none.</summary>
+        public static bool SavetoClipBoard(Metafile MF)
+        {
+            using (var MS = new System.IO.MemoryStream(GetPNG(MF)))
+            using (Image I = Image.FromStream(MS))
+            {
+                try { System.Windows.Forms.Clipboard.SetImage(I); return true; }
+                catch (System.Runtime.InteropServices.ExternalException) { return false; }
+            }
+        }
     }
 }

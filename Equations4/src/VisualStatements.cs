@@ -74,6 +74,44 @@ namespace Equations4
         public override string CSStatement(TCSWriter W) { return "{\n" + Body.CS(W) + "\n}"; }
     }
 
+    public enum eBlockStatus { NotSet, Running, Ending }
+
+    /// <summary>
+    /// A block with a caption per language that the report can fold: a collapsed block runs its
+    /// statements but shows only its caption. Status tells how far the last run got through it.
+    /// </summary>
+    [Serializable]
+    public class TCollapsibleBlock : TBlock
+    {
+        public TSDFExpression[] Caption;
+        public bool Collapsed;
+        public eBlockStatus Status;
+        /// <summary>Where the report draws the block's fold button.</summary>
+        public System.Drawing.RectangleF ButtonRect;
+
+        public TInstructionList Instructions { get { return Body; } }
+
+        public TCollapsibleBlock(TSDFExpression[] Caption, TInstructionList Body) : base(Caption.FirstOrDefault(), Body) { this.Caption = Caption; }
+
+        public override object GetResult(TContext Context)
+        {
+            Status = eBlockStatus.Running;
+            TSDFExpression C = Caption.Length == 0 ? null : Caption[Math.Min(Context.Language, Caption.Length - 1)];
+            C?.GetResult(Context);
+            TReport Report = Context.Report;
+            if (Collapsed && Report != null && Context.CallDepth == 0)
+            {
+                Report.Add(Context, "TBlock", C == null ? "" : TRuntime.ToStr(C.Result));
+                Context.Report = null;
+                try { Body.Run(Context); }
+                finally { Context.Report = Report; }
+            }
+            else base.GetResult(Context);
+            Status = eBlockStatus.Ending;
+            return null;
+        }
+    }
+
     /// <summary>PAGEBREAK(): the report goes on on a new page.</summary>
     [Serializable]
     public class TPageBreak : VisualComponent

@@ -68,6 +68,11 @@ namespace Telerik.WinControls.UI.Docking
     public enum DockState { Docked, TabbedDocument, Floating, AutoHide, Hidden }
     public enum DockType { ToolWindow, Document }
     public enum SplitPanelSizeMode { Auto, Absolute, Relative, Fill }
+    [Flags] public enum ToolStripCaptionButtons { None = 0, Close = 1, AutoHide = 2, SystemMenu = 4, All = 7 }
+    [Flags] public enum DocumentStripButtons { None = 0, Close = 1, SystemMenu = 2, All = 3 }
+
+    /// <summary>The dock's own context menu: whether it is shown now.</summary>
+    public class ContextMenuService { public bool IsMenuDisplayed { get; internal set; } }
 
     public class DockTabStrip : TabStripPanel { }
     public class DocumentTabStrip : DockTabStrip { }
@@ -83,6 +88,10 @@ namespace Telerik.WinControls.UI.Docking
     public class HostWindow : DockWindow
     {
         internal RadDock OwnerDock;
+
+        /// <summary>The caption and document buttons the pane shows (kept as set; the tab strip draws none).</summary>
+        public ToolStripCaptionButtons ToolCaptionButtons { get; set; } = ToolStripCaptionButtons.All;
+        public DocumentStripButtons DocumentButtons { get; set; } = DocumentStripButtons.All;
 
         public void LoadContent(Control C)
         {
@@ -206,7 +215,9 @@ namespace Telerik.WinControls.UI.Docking
         }
 
         /// <summary>Puts the control in a new window: into the strip when given (and Position is Fill), else into a new strip on that side.</summary>
-        public DockWindow DockControl(Control C, DockTabStrip Strip, DockPosition Position)
+        public HostWindow DockControl(Control C, DockPosition Position) { return DockControl(C, null, Position); }
+
+        public HostWindow DockControl(Control C, DockTabStrip Strip, DockPosition Position)
         {
             HostWindow W = new HostWindow { Name = C.GetType().Name, Text = C.Text, OwnerDock = this };
             W.LoadContent(C);
@@ -255,7 +266,14 @@ namespace Telerik.WinControls.UI.Docking
         }
 
         /// <summary>The layout: &lt;RadDock&gt;&lt;Strip Position= Width= Height=&gt;&lt;Window Name= Text= DockState=/&gt;..&lt;/Strip&gt;..&lt;/RadDock&gt;.</summary>
-        public void SaveToXml(string FileName)
+        public void SaveToXml(string FileName) { using (var W = new System.IO.StreamWriter(FileName)) SaveToXml(W); }
+
+        readonly ContextMenuService MenuService = new ContextMenuService();
+
+        /// <summary>The dock's services: its context menu.</summary>
+        public T GetService<T>() where T : class { return MenuService as T; }
+
+        public void SaveToXml(System.IO.TextWriter Writer)
         {
             XmlDocument Doc = new XmlDocument();
             XmlElement Root = (XmlElement)Doc.AppendChild(Doc.CreateElement("RadDock"));
@@ -273,15 +291,17 @@ namespace Telerik.WinControls.UI.Docking
                     WE.SetAttribute("DockState", W.DockState.ToString());
                 }
             }
-            Doc.Save(FileName);
+            Doc.Save(Writer);
         }
 
         /// <summary>Makes the strips and (empty) windows of a saved layout again; the program loads their content.</summary>
-        public void LoadFromXml(string FileName)
+        public void LoadFromXml(string FileName) { using (var R = new System.IO.StreamReader(FileName)) LoadFromXml(R); }
+
+        public void LoadFromXml(System.IO.TextReader Reader)
         {
             RemoveAllWindows();
             XmlDocument Doc = new XmlDocument();
-            Doc.Load(FileName);
+            Doc.Load(Reader);
             foreach (XmlElement SE in Doc.DocumentElement.ChildNodes.OfType<XmlElement>())
             {
                 DockPosition P = (DockPosition)Enum.Parse(typeof(DockPosition), SE.GetAttribute("Position"));

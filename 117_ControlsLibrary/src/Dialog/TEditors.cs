@@ -164,6 +164,20 @@ namespace ControlsLibrary
         public Color TabBGColor { get { return _TabBGColor; } set { _TabBGColor = value; Invalidate(); } }
         public bool ShowClosingCross { get; set; }
 
+        bool _HideTabs;
+        /// <summary>Shows the pages without their tabs (the selected page fills the control).</summary>
+        public bool HideTabs
+        {
+            get { return _HideTabs; }
+            set
+            {
+                _HideTabs = value;
+                Appearance = value ? TabAppearance.FlatButtons : TabAppearance.Normal;
+                SizeMode = value ? TabSizeMode.Fixed : TabSizeMode.Normal;
+                ItemSize = value ? new Size(0, 1) : new Size(58, 18);
+            }
+        }
+
         public TExtTabControl()
         {
             DrawMode = TabDrawMode.OwnerDrawFixed;
