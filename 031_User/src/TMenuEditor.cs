@@ -361,10 +361,11 @@ namespace User
             // 
             this.Gallery.Activation = System.Windows.Forms.ItemActivation.OneClick;
             resources.ApplyResources(this.Gallery, "Gallery");
+            // The groups are made here: Mono reads no list view group from a resource.
             this.Gallery.Groups.AddRange(new System.Windows.Forms.ListViewGroup[] {
-            ((System.Windows.Forms.ListViewGroup)(resources.GetObject("Gallery.Groups"))),
-            ((System.Windows.Forms.ListViewGroup)(resources.GetObject("Gallery.Groups1"))),
-            ((System.Windows.Forms.ListViewGroup)(resources.GetObject("Gallery.Groups2")))});
+            new System.Windows.Forms.ListViewGroup("Directory", "Directory"),
+            new System.Windows.Forms.ListViewGroup("Flags", "Flags"),
+            new System.Windows.Forms.ListViewGroup("Icons", "Icons")});
             this.Gallery.LargeImageList = this.ImgList;
             this.Gallery.MultiSelect = false;
             this.Gallery.Name = "Gallery";

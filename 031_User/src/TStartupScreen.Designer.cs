@@ -30,9 +30,10 @@ namespace User
             this.ListView.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.ListView.Cursor = System.Windows.Forms.Cursors.Default;
             resources.ApplyResources(this.ListView, "ListView");
+            // The groups are made here: Mono reads no list view group from a resource.
             this.ListView.Groups.AddRange(new System.Windows.Forms.ListViewGroup[] {
-            ((System.Windows.Forms.ListViewGroup)(resources.GetObject("ListView.Groups"))),
-            ((System.Windows.Forms.ListViewGroup)(resources.GetObject("ListView.Groups1")))});
+            new System.Windows.Forms.ListViewGroup("Projects", "Projects"),
+            new System.Windows.Forms.ListViewGroup("Forms", "Forms")});
             this.ListView.LargeImageList = this.Images;
             this.ListView.MultiSelect = false;
             this.ListView.Name = "ListView";

@@ -20,13 +20,14 @@ namespace ControlsLibrary
 
     /// <summary>
     /// BlockEvent suppresses the change event for this one assignment. Invoke is synchronous, so
-    /// the flag is cleared only after the change has been handled. Parent must already be set.
+    /// the flag is cleared only after the change has been handled. The item must belong to a tool strip (Owner):
+    /// its Parent is set only once the strip has laid it out, which under Mono is not before it is shown.
     /// </summary>
     public void SetSelectedIndex(int NewIndex, bool BlockEvent = false)
     {
       BlockChangeEvents = BlockEvent;
-      if (Parent.InvokeRequired)
-        Parent.Invoke(new Action(() => { SelectedIndex = NewIndex; }));
+      if (Owner.InvokeRequired)
+        Owner.Invoke(new Action(() => { SelectedIndex = NewIndex; }));
       else
         SelectedIndex = NewIndex;
       BlockChangeEvents = false;
@@ -34,9 +35,9 @@ namespace ControlsLibrary
 
     public int GetSelectedIndex()
     {
-      // Reads through the owning ToolStrip's thread; Parent must be set.
-      if (Parent.InvokeRequired)
-        return (int)Parent.Invoke(new Func<int>(() => { return SelectedIndex; }));
+      // Reads through the owning ToolStrip's thread.
+      if (Owner.InvokeRequired)
+        return (int)Owner.Invoke(new Func<int>(() => { return SelectedIndex; }));
       else return SelectedIndex;
     }
   }
