@@ -177,7 +177,7 @@ namespace User
                 if (!Params.ContainsKey("LANG")) Params["LANG"] = "ENU";
                 if (!Params.ContainsKey("PAR")) Params["PAR"] = "0";
 
-                TProjectItem Item = new TProjectItem(null, Params["CLC"]);
+                TProjectItem Item = new TProjectItem(new TUserProject(), Params["CLC"]);
                 // When DEFAULT is given, LANG and LAYOUT are not applied. A DEFAULT that matches
                 // no description loads nothing.
                 if (Params["DEFAULT"] != "" && Item.SetupDoc != null)

@@ -185,6 +185,7 @@ namespace Equations4
     }
 
     /// <summary>An instance of a script class: the values of the class's variables.</summary>
+    [Serializable]
     public class TClassInstance : IReflection, IContent
     {
         public readonly TUserClass Class;

@@ -38,8 +38,8 @@ namespace DesignForms.Tests
 
         static string ReportText(TProjectItem Item) { return string.Join("\n", Item.Pars.SelectMany(P => P.Lines).Select(L => L.Text)); }
 
-        /// <summary>Runs the body; a message box the program shows meanwhile is closed and fails the test.</summary>
-        static void NoMessages(Action Body)
+        /// <summary>Runs the body; the message boxes the program shows meanwhile are closed, and their texts given.</summary>
+        static List<string> Messages(Action Body)
         {
             var Texts = new List<string>();
             using (var T = new Timer { Interval = 200 })
@@ -54,8 +54,15 @@ namespace DesignForms.Tests
                     }
                 };
                 T.Start();
-                Body();
+                try { Body(); }
+                catch (Exception E) when (Texts.Count > 0) { throw new Exception(string.Join("\n", Texts), E); }
             }
+            return Texts;
+        }
+
+        static void NoMessages(Action Body)
+        {
+            List<string> Texts = Messages(Body);
             Assert.True(Texts.Count == 0, string.Join("\n", Texts));
         }
 
@@ -78,6 +85,228 @@ namespace DesignForms.Tests
                     Assert.Contains("45.00 kNm", ReportText(Item));
                 }
             });
+        }
+    
+        [Fact]
+        public void Project_WithTwoForms_SavedAndOpened()
+        {
+            string Form = BeamForm();
+            string CLP = Path.Combine(Path.GetDirectoryName(Form), "Two forms.clp");
+            NoMessages(() =>
+            {
+                using (var M = new MainForm())
+                {
+                    M.NewForm("Beam", Form);
+                    M.NewForm("Beam", Form);
+                    Fill(M.Project[0], 6.0, 10000.0);
+                    Fill(M.Project[1], 4.0, 5000.0);
+                    M.Project[1].Caption = "Second beam";
+                    M.SaveProject(CLP);
+                }
+                using (var M = new MainForm())
+                {
+                    M.OpenProject(CLP);
+                    Assert.Equal(2, M.Project.Count);
+                    Assert.Equal("Second beam", M.Project[1].Caption);
+                    Assert.Equal(6.0, (double)M.Project[0].MasterCLC["L"], 9);
+                    Assert.Equal(4.0, (double)M.Project[1].MasterCLC["L"], 9);
+                    M.Project[1].MasterCLC.Calculate();
+                    Assert.Equal(5000.0 * 16 / 8, (double)M.Project[1].MasterCLC["M"], 6);
+                }
+            });
+        }
+    
+        [Fact]
+        public void HeaderFooter_SavedAndLoaded_FillsPageFields()
+        {
+            string File = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
+            var Settings = new TProjectSettings();
+            Settings.Properties.Project.Name = "Bridge";
+            Settings.HF.HeaderContent.Add(new TTextBox(null, "<PROJECT.NAME>", new System.Drawing.Point(10, 5), new System.Drawing.Font("Arial", 10), System.Drawing.Color.Blue));
+            Settings.HF.HeaderContent.Add(new User.TPictureBox(null, new System.Drawing.Rectangle(400, 0, 40, 30), new System.Drawing.Bitmap(8, 8)));
+            Settings.HF.FooterContent.Add(new TTextBox(null, "Page <PAGE> of <PAGES>", new System.Drawing.Point(300, 2), new System.Drawing.Font("Arial", 8), System.Drawing.Color.Black) { Alignment = HorizontalAlignment.Center });
+            Settings.SaveToXML(File, false);
+
+            var Loaded = new TProjectSettings();
+            Loaded.LoadFromXML(File, false);
+            Assert.Equal("Bridge", Loaded.Properties.Project.Name);
+            Assert.Equal(new[] { typeof(TTextBox), typeof(User.TPictureBox) }, Loaded.HF.HeaderContent.Select(C => C.GetType()));
+            Assert.Equal(new System.Drawing.Rectangle(400, 0, 40, 30), Loaded.HF.HeaderContent[1].Bounds);
+            Assert.Equal(30 + 2, Loaded.HF.HeaderHeight);
+            var Footer = (TTextBox)Assert.Single(Loaded.HF.FooterContent);
+            Assert.Equal(HorizontalAlignment.Center, Footer.Alignment);
+
+            Loaded.HF.GetFooterMF(Loaded, 2, 5).Dispose();
+            Assert.Equal("Page 2 of 5", Footer.Text);
+            Loaded.HF.GetHeaderMF(Loaded, 1, 5).Dispose();
+            Assert.Equal("Bridge", ((TTextBox)Loaded.HF.HeaderContent[0]).Text);
+        }
+
+        /// <summary>A project of two forms, with a header, exported to Word: captions, one picture a report page, the header's text.</summary>
+        [Fact]
+        public void Project_ExportedToDOCX()
+        {
+            string Form = BeamForm();
+            string Docx = Path.Combine(Path.GetDirectoryName(Form), "Report.docx");
+            {
+                // The program then opens the document with the desktop's program for it, which Mono does not find: that is the one message.
+                List<string> Texts = Messages(() =>
+                {
+                    using (var M = new MainForm())
+                    {
+                        M.NewForm("Beam", Form);
+                        M.NewForm("Beam", Form);
+                        M.Project[0].Caption = "First beam";
+                        M.Project[1].Caption = "Second beam";
+                        M.Project.ProjectSettings.HF.HeaderContent.Add(new TTextBox(null, "Design report", new System.Drawing.Point(0, 0), new System.Drawing.Font("Arial", 10), System.Drawing.Color.Black));
+                        Export.ExportToDOCX(Docx, M.Project);
+                        int Pages = M.Project.Sum(I => I.Pars.Count);
+
+                        using (var Doc = DocumentFormat.OpenXml.Packaging.WordprocessingDocument.Open(Docx, false))
+                        {
+                            var Body = Doc.MainDocumentPart.Document.Body;
+                            var Texts = Body.Elements<DocumentFormat.OpenXml.Wordprocessing.Paragraph>().Select(P => P.InnerText).Where(T => T != "").ToList();
+                            Assert.Equal(new[] { "First beam", "Second beam" }, Texts);
+                            Assert.Equal(Pages, Body.Descendants<DocumentFormat.OpenXml.Drawing.Pictures.Picture>().Count());
+                            Assert.Equal(Pages, Doc.MainDocumentPart.ImageParts.Count());
+                            Assert.Contains("Design report", Doc.MainDocumentPart.HeaderParts.Single().Header.InnerText);
+                        }
+                    }
+                });
+                Assert.All(Texts, T => Assert.Contains(User.SM.Get("ExportError") + "Access denied", T));
+            }
+        }
+
+        [Fact]
+        public void Forms_ExportedAsImages()
+        {
+            string Form = BeamForm();
+            string Folder = Path.Combine(Path.GetDirectoryName(Form), "Images");
+            NoMessages(() =>
+            {
+                using (var M = new MainForm())
+                {
+                    M.NewForm("Beam", Form);
+                    M.Project[0].Caption = "Beam 1";
+                    var CCs = (List<CalcControl>)typeof(MainForm).GetMethod("GetCCList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(M, null);
+                    List<string> Files = TExportForm.ExportImages(CCs, Folder, ".png");
+
+                    Assert.Equal(M.Project[0].Pages.Count, Files.Count);
+                    Assert.Equal(Path.Combine(Folder, "Beam 1_001.png"), Files[0]);
+                    using (var Image = System.Drawing.Image.FromFile(Files[0]))
+                        Assert.Equal((int)M.Project.ProjectSettings.PageSettings.Page.Width + 1, Image.Width);
+                }
+            });
+        }
+
+        /// <summary>Batch regeneration: the forms of the IO file become a project with report pages in its folder; the IO file gets them and the exit code says how it went.</summary>
+        [Fact]
+        public void Batch_RegenerationFromIO()
+        {
+            string Form = BeamForm();
+            string Dir = Path.GetDirectoryName(Form);
+            string IOFile = Path.Combine(Dir, "IO.xml");
+            System.IO.File.WriteAllText(IOFile, "<Root><CLCs><CLC>" + Form + "</CLC></CLCs><Directory>" + Dir + "</Directory><GenerateOutput>TRUE</GenerateOutput><OutputLanguage>DE</OutputLanguage></Root>");
+            try
+            {
+                NoMessages(() => EngReport.Regen(IOFile));
+                Assert.Equal(0, Environment.ExitCode);
+                var IO = new System.Xml.XmlDocument();
+                IO.Load(IOFile);
+                Assert.True(System.IO.File.Exists(IO["Root"]["CLP"].InnerText));
+                var MFs = IO.SelectNodes("/Root/Output/Calculation/MF").Cast<System.Xml.XmlNode>().Select(N => N.InnerText.Replace('\\', '/')).ToList();
+                Assert.NotEmpty(MFs);
+                Assert.All(MFs, F => Assert.True(System.IO.File.Exists(F), F));
+                Assert.Empty(IO["Root"]["Errors"]?.ChildNodes.Cast<System.Xml.XmlNode>() ?? new System.Xml.XmlNode[0]);
+            }
+            finally { Environment.ExitCode = 0; }
+        }
+
+        /// <summary>Batch image export of a form: the image file and exit code 0; a CLC that is not there gives exit code 99 and no file.</summary>
+        [Fact]
+        public void Batch_ImageExport_AndMissingCLC()
+        {
+            string Form = BeamForm();
+            string Target = Path.Combine(Path.GetDirectoryName(Form), "Beam");
+            try
+            {
+                EngReport.DirectExportMFs(new Dictionary<string, string> { { "CLC", Form }, { "TARGET", Target }, { "FORMAT", "PNG" } });
+                Assert.Equal(0, Environment.ExitCode);
+                using (var Image = System.Drawing.Image.FromFile(Target + ".PNG")) Assert.True(Image.Height > 0);
+
+                EngReport.DirectExportMFs(new Dictionary<string, string> { { "CLC", Form + ".missing" }, { "TARGET", Target + "2" } });
+                Assert.Equal(99, Environment.ExitCode);
+                Assert.False(System.IO.File.Exists(Target + "2.PNG"));
+            }
+            finally { Environment.ExitCode = 0; }
+        }
+
+        /// <summary>The menu editor's tree (a folder holding a form) saved to the user's menu and read back into the Forms menu.</summary>
+        [Fact]
+        public void MenuEditor_TreeSavedAndLoaded()
+        {
+            string Form = BeamForm();
+            string OldTemplates = Constants.TemplatesFolder, OldMenu = Constants.UserMenuDefinition;
+            Constants.TemplatesFolder = Path.GetDirectoryName(Form) + Path.DirectorySeparatorChar;
+            Constants.UserMenuDefinition = Path.Combine(Path.GetDirectoryName(Form), "Menu.xml");
+            try
+            {
+                NoMessages(() =>
+                {
+                    var Tree = new TMenuTree();
+                    using (var Editor = new TMenuEditor(Tree))
+                    {
+                        var Calculations = (System.Data.DataTable)typeof(TMenuEditor).GetField("Calculations", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Editor);
+                        Assert.Contains(Calculations.Rows.Cast<System.Data.DataRow>(), R => (string)R["FileName"] == "BeamForm.clc");
+                        var Dir = new TDirNode { Text = "Beams" };
+                        Tree.InsertNode(Dir, null);
+                        Tree.InsertNode(new TCLCNode("Beam", "BeamForm.clc"), Dir);
+                        Tree.SaveToXML();
+                    }
+
+                    var Loaded = new TMenuTree();
+                    var LoadedDir = Assert.IsType<TDirNode>(Assert.Single(Loaded.Nodes.Cast<System.Windows.Forms.TreeNode>()));
+                    Assert.Equal("Beams", LoadedDir.Text);
+                    var CLC = Assert.IsType<TCLCNode>(Assert.Single(LoadedDir.Nodes.Cast<System.Windows.Forms.TreeNode>()));
+                    Assert.Equal("BeamForm.clc", CLC.ToolTipText);
+                    Assert.Equal("BeamForm", CLC.Text);
+
+                    var Forms = new ToolStripMenuItem();
+                    Forms.DropDownItems.AddRange(new ToolStripItem[] { new ToolStripMenuItem(), new ToolStripSeparator() });
+                    Loaded.FillFormsMenu(Forms, null);
+                    Assert.Equal("Beams", Forms.DropDownItems[2].Text);
+                });
+            }
+            finally
+            {
+                Constants.TemplatesFolder = OldTemplates;
+                Constants.UserMenuDefinition = OldMenu;
+            }
+        }
+
+        /// <summary>
+        /// The program started for a batch regeneration stops at the licence check: the licence
+        /// stand-in refuses, so the IO file is left as it was and no project is made.
+        /// </summary>
+        [Fact]
+        public void Start_RefusedByLicence()
+        {
+            string Dir = Path.Combine(Path.GetTempPath(), "DesignFormsTests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Dir);
+            string IOFile = Path.Combine(Dir, "IO.xml");
+            string IO = "<Root><CLCs /><Directory>" + Dir + "</Directory></Root>";
+            System.IO.File.WriteAllText(IOFile, IO);
+            var Start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "User.exe") + "\" \"-ER_REGEN:" + IOFile + "\"") { UseShellExecute = false };
+            using (var P = System.Diagnostics.Process.Start(Start))
+            {
+                Assert.True(P.WaitForExit(60000));
+                Assert.Equal(0, P.ExitCode);
+            }
+            Assert.Equal(IO, System.IO.File.ReadAllText(IOFile));
+            Assert.Equal(new[] { IOFile }, Directory.GetFiles(Dir));
+
+            Assert.Throws<ArgumentException>(() => Tortetra.ALRILIX.Framework.Protection.DefenderBind.SimpleInit(new[] { "-staging" }));
+            Assert.Equal(Tortetra.ALRILIX.Framework.Protection.eLicence.None, Tortetra.ALRILIX.Framework.Protection.DefenderBind.UserLicence);
         }
     }
 }
