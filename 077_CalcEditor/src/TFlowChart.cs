@@ -282,7 +282,7 @@ namespace CalcEditor
 
             Instruction I = RetVal[1] as Instruction;
 
-            if (I is InstructionList)
+            if (I is TInstructionList)
                 return null;
             else
                 return I;

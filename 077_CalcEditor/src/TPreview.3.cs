@@ -38,7 +38,7 @@ namespace CalcEditor
         // component is drawn as a dot.
         VC.Size.Width = 0;
         //если это переход на новую страницу - снимаем "перемещение" 
-        if (VC is TPageBreak) ((VC as TPageBreak).Active = false);
+        if (VC is TPageBreak) (VC as TPageBreak).Active = false;
       }
 
       //генерируем документ

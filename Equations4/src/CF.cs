@@ -298,6 +298,13 @@ namespace Equations4
             C.ResumeLayout();
             C.Refresh();
         }
+
+        /// <summary>Lets the control draw again, redrawing it at once where Redraw.</summary>
+        public static void ResumeDrawing(Control C, bool Redraw)
+        {
+            C.ResumeLayout();
+            if (Redraw) C.Refresh();
+        }
         #endregion
 
         #region Translations
@@ -388,6 +395,8 @@ namespace Equations4
         public static string ApplicationVersion = typeof(Constants).Assembly.GetName().Version.ToString();
         /// <summary>The languages the programs' own texts are given in (culture names).</summary>
         public static string[] DefinedLanguages = { "en-US" };
+        /// <summary>The languages a calculation may be translated to (culture names).</summary>
+        public static string[] KnownLanguages = System.Globalization.CultureInfo.GetCultures(System.Globalization.CultureTypes.SpecificCultures).Select(C => C.Name).OrderBy(N => N).ToArray();
         /// <summary>Whether the user develops for the host program (its settings are then shown).</summary>
         public static bool IsTortetraDeveloper;
 

@@ -6,6 +6,7 @@ using System.Linq;
 namespace Equations4
 {
     /// <summary>The size of a text with its sub- and superscripts: its width, and its height above (Up) and below (Down) the middle.</summary>
+    [Serializable]
     public struct VCSize
     {
         public float Width, Up, Down;

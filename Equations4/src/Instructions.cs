@@ -12,11 +12,19 @@ namespace Equations4
         public int CodeLine;
         public string VC_ID = "";
 
+        /// <summary>Where the flow chart of the program drew the statement.</summary>
+        [NonSerialized] TInstInfo _InstInfo;
+        public TInstInfo InstInfo { get { return _InstInfo ?? (_InstInfo = new TInstInfo()); } set { _InstInfo = value; } }
+
+        protected Instruction() { }
+
+        /// <summary>A statement that shows in the report takes the line too.</summary>
         public Instruction(TOperation Op, int CodeLine, string VC_ID)
         {
             this.Op = Op;
             this.CodeLine = CodeLine;
             this.VC_ID = VC_ID ?? "";
+            if (Op is VisualComponent VC) VC.CodeLine = CodeLine;
         }
 
         /// <summary>
@@ -46,13 +54,14 @@ namespace Equations4
         public override string CS(TCSWriter W)
         {
             if (Op is TStatement S) return S.CSStatement(W);
+            if (Op is VisualComponent VC) return VC.CSStatement(W);
             return "global::Equations4.TCompiledBase.Ignore(" + Op.CS(W) + ");";
         }
     }
 
     /// <summary>A list of statements that runs until a flag (break, return ...) is raised.</summary>
     [Serializable]
-    public class TInstructionList : TOperation
+    public partial class TInstructionList : TOperation
     {
         public Instruction[] Instructions = new Instruction[0];
 
@@ -84,6 +93,12 @@ namespace Equations4
     public class TProgram
     {
         public TInstructionList IL = new TInstructionList();
+
+        /// <summary>Calls Action for every operation of the main statements, as TCalculation.Visit does.</summary>
+        public void Visit(TCalculation.TVisitAction Action, params object[] ActionParams)
+        {
+            TCalculation.Visit(IL, new TStack<TOperation>(), Action, ActionParams);
+        }
     }
 
     /// <summary>An operation used as a statement; CSStatement gives its C# as a statement.</summary>

@@ -9,7 +9,7 @@ namespace Equations4
     public class TVarScope
     {
         public string Name = "";
-        public TVariableList Variables = new TVariableList();
+        public TVariableCollection Variables = new TVariableCollection();
     }
 
     /// <summary>A scope with functions and properties: the calculation or a script class.</summary>

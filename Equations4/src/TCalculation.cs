@@ -131,7 +131,7 @@ namespace Equations4
             return All;
         }
 
-        static void Visit(TOperation Op, TStack<TOperation> Parents, TVisitAction Action, object[] ActionParams)
+        internal static void Visit(TOperation Op, TStack<TOperation> Parents, TVisitAction Action, object[] ActionParams)
         {
             Parents.Push(Op);
             if (Action(Op, Parents, ActionParams))
@@ -419,8 +419,12 @@ namespace Equations4
     /// kind (eOpType) and its value. The present format keeps no such block; it is read to be
     /// passed over.
     /// </summary>
+    [Serializable]
     public class TVariableCollection : TVariableList
     {
+        public TVariableCollection() { }
+        protected TVariableCollection(System.Runtime.Serialization.SerializationInfo Info, System.Runtime.Serialization.StreamingContext Context) : base(Info, Context) { }
+
         public void LoadFromStream(TLoadContext Context)
         {
             BinaryReader BR = Context.BR;
@@ -474,7 +478,7 @@ namespace Equations4
         public ePrerequisiteType Type;
     }
 
-    public enum eExternCLCReferenceType { ID, Path }
+    public enum eExternCLCReferenceType { ID, ByFullFillePath }
 
     /// <summary>How a calculation is saved.</summary>
     public class TSaveContext

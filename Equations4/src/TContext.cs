@@ -36,6 +36,9 @@ namespace Equations4
         public TEWN EWN = new TEWN();
         public TMFList MF = new TMFList();
         public TReport Report;
+        /// <summary>Whether the last drawn run laid its report out (MF.Pars), and the size of the laid-out report.</summary>
+        public bool LayoutIsReady;
+        public System.Drawing.SizeF Size;
         public XmlNode XmlOutputNode;
         public string XmlOutput { get { return XmlOutputNode?.OuterXml; } }
         /// <summary>Names that RENAMEVAR gave variables for the report.</summary>
@@ -72,15 +75,6 @@ namespace Equations4
         }
 
         public string Translate(string Text) { return Calc == null ? Text : Calc.Translate(Text, Language); }
-    }
-
-    /// <summary>An error of a run: its message, the script line and visual component, and the trace text.</summary>
-    public class TErrorHandler
-    {
-        public string Message;
-        public string TraceDescription;
-        public int CodeLine;
-        public string VC_ID;
     }
 
     /// <summary>Settings of every trace.</summary>

@@ -155,6 +155,7 @@ namespace Equations4
             C.CLCs.Add(this);
             C.DisplayNames.Clear();
             C.Report = Report;
+            if (Report != null && !Report.IsContainer) C.LayoutIsReady = false;
             C.Flag = eInstFlag.eNone;
             C.CallDepth = 0;
             C.This = null;
@@ -170,7 +171,9 @@ namespace Equations4
             }
             catch (TRuntimeError E)
             {
-                C.Errors.Add(new TErrorHandler { Message = E.Message, CodeLine = E.CodeLine, VC_ID = E.VC_ID, TraceDescription = "Line " + E.CodeLine + ": " + E.Message });
+                TErrorHandler EH = new TErrorHandler { Message = E.Message, CodeLine = E.CodeLine, VC_ID = E.VC_ID, TraceDescription = "Line " + E.CodeLine + ": " + E.Message };
+                C.Errors.Add(EH);
+                Report?.AddErrors(new[] { EH });
                 C.Trace.AddError(FileName ?? ParentCalc.Header.FileName, E);
             }
             finally
@@ -178,7 +181,30 @@ namespace Equations4
                 C.Flag = eInstFlag.eNone;
                 C.Report = null;
             }
-            if (Report != null && !Report.IsContainer) C.MF.Pars = Report.Finish();
+            if (Report != null && !Report.IsContainer)
+            {
+                C.MF.Pars = Report.Finish();
+                C.Size = new System.Drawing.SizeF(TReport.PageWidth, C.MF.Pars.Count * TReport.PageHeight);
+                C.LayoutIsReady = true;
+            }
+        }
+
+        /// <summary>
+        /// Draws the layout and gives where lines of the report overlap: the common part of each
+        /// two that do (a block's title counts as a line), in report units. None gives an empty list.
+        /// </summary>
+        public List<System.Drawing.RectangleF> DetectCollisions(int Layout, int Language)
+        {
+            Draw(Layout, Language);
+            var Collisions = new List<System.Drawing.RectangleF>();
+            foreach (TParagraph Page in Context.MF.Pars)
+                for (int i = 0; i < Page.Lines.Count; i++)
+                    for (int j = i + 1; j < Page.Lines.Count; j++)
+                    {
+                        var R = System.Drawing.RectangleF.Intersect(Page.Lines[i].Bounds, Page.Lines[j].Bounds);
+                        if (R.Width > 0 && R.Height > 0) Collisions.Add(R);
+                    }
+            return Collisions;
         }
 
         public bool IsCompiled { get { return ParentCalc.CompiledAssembly != null; } }

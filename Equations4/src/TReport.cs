@@ -11,11 +11,11 @@ namespace Equations4
     /// The report of a drawn run. Visual statements add lines (texts, formulas, headings, images)
     /// unless their component is hidden in the layout; the lines are also written to the XML
     /// output when the context has an output node. Finish lays the lines out on pages, one
-    /// TParagraph per page.
+    /// TParagraph per page, each line where the style of its component in the layout puts it.
     /// </summary>
     public class TReport
     {
-        public const float PageWidth = 794, PageHeight = 1123, Margin = 48, LineHeight = 20;
+        public const float PageWidth = 794, PageHeight = 1123, Margin = 48;
 
         readonly int Layout;
         readonly TCalculation Calc;
@@ -45,15 +45,23 @@ namespace Equations4
             this.XmlNode = XmlNode;
         }
 
+        /// <summary>The component of the running statement, if it has one.</summary>
+        VisualComponent Component(TContext Context)
+        {
+            return Calc.VisualComponents.TryGetValue(Context.VC_ID ?? "", out VisualComponent VC) ? VC : null;
+        }
+
         /// <summary>Whether the component of the running statement is shown in the layout.</summary>
         bool Visible(TContext Context)
         {
-            return !(Calc.VisualComponents.TryGetValue(Context.VC_ID ?? "", out VisualComponent VC) && VC.Settings.Count > Layout && !VC.Settings[Layout].Visible);
+            VisualComponent VC = Component(Context);
+            return VC == null || VC.Settings[Layout].Visible;
         }
 
         string StyleName(TContext Context)
         {
-            return Calc.VisualComponents.TryGetValue(Context.VC_ID ?? "", out VisualComponent VC) && VC.Settings.Count > Layout && VC.Settings[Layout].StyleName != "" ? VC.Settings[Layout].StyleName : "%Def";
+            VisualComponent VC = Component(Context);
+            return VC != null && VC.Settings[Layout].StyleName != "" ? VC.Settings[Layout].StyleName : "%Def";
         }
 
         XmlElement AddXml(TContext Context, string Type, string Text)
@@ -70,17 +78,27 @@ namespace Equations4
         public void Add(TContext Context, string Type, string Text)
         {
             if (!Visible(Context)) return;
-            Lines.Add(new TReportLine(Type, Text, Indent));
+            Lines.Add(new TReportLine(Type, Text, Indent) { VC = Component(Context) });
             AddXml(Context, Type, Text);
         }
 
-        /// <summary>"Name = expression = value" of an assignment to a number, text or yes/no variable.</summary>
+        /// <summary>
+        /// "Name = expression = value" of an assignment to a number, text or yes/no variable; the
+        /// formula and the value only where the layout draws them. The name is the translated one
+        /// where the variable's name is translated.
+        /// </summary>
         public void AddAssignment(TContext Context, TAssignment A)
         {
             if (!(A.Left is VarPointer VP) || VP.Variable == null || VP.Variable.VariableType == eOpType.otObject) return;
-            string Name = Context.DisplayNames.TryGetValue(VP.Variable.Name, out string N) ? N : VP.Variable.Name;
+            TVariable V = VP.Variable;
+            string Name = Context.DisplayNames.TryGetValue(V.Name, out string N) ? N
+                : V.TranslateName && Context.Language < V.LocalNames.Length && V.LocalNames[Context.Language] != "" ? V.LocalNames[Context.Language] : V.Name;
             string Expression = A.Op == null ? A.Right.Text(Context) : new TBinaryOperation(A.Op.Value, A.Left, A.Right).Text(Context);
-            Add(Context, "TAssignment", Name + " = " + Expression + " = " + VP.Variable.ValueText);
+            TEqStyle Eq = A.Settings[Layout].EqStyle;
+            string Text = Name + (Eq.DrawFormula ? " = " + Expression : "") + (Eq.DrawResult || !Eq.DrawFormula ? " = " + V.ValueText : "");
+            if (!Visible(Context)) return;
+            Lines.Add(new TReportLine("TAssignment", Text, Indent) { VC = Component(Context), InFont1 = true });
+            AddXml(Context, "TAssignment", Name + " = " + Expression + " = " + V.ValueText);
         }
 
         public void AddBookMark(TContext Context, string Name) { AddXml(Context, "TBookMark", Name); }
@@ -88,7 +106,7 @@ namespace Equations4
         public void AddPageBreak(TContext Context)
         {
             if (!Visible(Context)) return;
-            Lines.Add(new TReportLine("TPageBreak", "", Indent));
+            Lines.Add(new TReportLine("TPageBreak", "", Indent) { VC = Component(Context) });
             AddXml(Context, "TPageBreak", null);
         }
 
@@ -96,7 +114,7 @@ namespace Equations4
 
         public void BeginBlock(TContext Context, string Title)
         {
-            Lines.Add(new TReportLine("TBlock", Title, Indent++));
+            Lines.Add(new TReportLine("TBlock", Title, Indent++) { VC = Component(Context) });
             Blocks.Push(XmlNode);
             XmlElement E = AddXml(Context, "TBlock", null);
             if (E != null) { E.SetAttribute("Title", Title); XmlNode = E; }
@@ -106,6 +124,7 @@ namespace Equations4
         {
             Indent--;
             XmlNode = Blocks.Pop();
+            Lines.Add(new TReportLine("TBlockEnd", "", Indent));
         }
 
         /// <summary>The report into which an extern calculation draws: a container of this one.</summary>
@@ -116,28 +135,120 @@ namespace Equations4
             return new TReport(this, Extern, E);
         }
 
-        /// <summary>The pages of the report; a page break or a full page starts a new one.</summary>
+        /// <summary>The errors of the run, shown where it stopped.</summary>
+        public void AddErrors(IEnumerable<TErrorHandler> Errors)
+        {
+            foreach (TErrorHandler E in Errors)
+                if (E.Settings[Layout].Visible) Lines.Add(new TReportLine("TError", E.Message, 0) { VC = E });
+        }
+
+        /// <summary>
+        /// Lays the lines out and gives the pages. Each line takes its size from its text in the
+        /// font of its style, then its place from the alignments of the style: across the page at
+        /// FixX, at its block's left, in the middle, at the right margin or right of the line it
+        /// stands on a row with (the set's Previous, else the line before it); down the page at
+        /// FixY of the page, aligned with that line, or below all that stands above. A line that
+        /// would reach past the bottom margin goes on a new page; so does what follows a page
+        /// break. A block spans its title and its lines. The components take the place of their
+        /// last line.
+        /// </summary>
         public List<TParagraph> Finish()
         {
             List<TParagraph> Pages = new List<TParagraph>();
             TParagraph Page = null;
+            float Top = 0, Bottom = 0;
+            TReportLine Prev = null;
+            Stack<TReportLine> Open = new Stack<TReportLine>();
+            void NewPage()
+            {
+                Page = new TParagraph { Bounds = new RectangleF(0, Pages.Count * PageHeight, PageWidth, PageHeight) };
+                Pages.Add(Page);
+                Top = Page.Bounds.Top;
+                Bottom = Top + Margin;
+            }
+            NewPage();
             foreach (TReportLine L in Lines)
             {
-                if (Page == null || L.Type == "TPageBreak" || Page.Lines.Count * LineHeight >= PageHeight - 2 * Margin)
+                if (L.Type == "TPageBreak")
                 {
-                    Page = new TParagraph { Bounds = new RectangleF(0, Pages.Count * PageHeight, PageWidth, PageHeight) };
-                    Pages.Add(Page);
+                    if (L.VC is TPageBreak PB) { PB.Active = true; PB.X = 0; PB.Y = Top + PageHeight; PB.Size = new VCSize(PageWidth, 0, 0); }
+                    NewPage();
+                    Prev = null;
+                    continue;
                 }
-                if (L.Type != "TPageBreak") Page.Lines.Add(L);
+                if (L.Type == "TBlockEnd")
+                {
+                    if (Open.Count > 0) EndBlock(Open.Pop(), Bottom);
+                    continue;
+                }
+                TVCSet Set = L.VC?.Settings[Layout] ?? new TVCSet();
+                TStyle S = Set.Style;
+                L.Font = L.Type == "TBlock" ? new Font(S.Font2, S.Font2.Style | FontStyle.Bold) : L.InFont1 ? S.Font1 : S.Font2;
+                L.Filled = Set.DrawStyle == eDrawStyle.dsFilled;
+                L.Size = CF.GetTextSize(L.Font, L.Text ?? "");
+                if (L.VC != null) { L.VC.DrawnText = L.Text; L.VC.DrawnInFont1 = L.InFont1; }
+                TReportLine Row = Set.Previous_ID != "" && Calc.VisualComponents.TryGetValue(Set.Previous_ID, out VisualComponent P) ? Last(P) : Set.Previous != null ? Last(Set.Previous) : Prev;
+                Place(L, S, Row, Top, Bottom);
+                if (L.Y + L.Size.Down > Top + PageHeight - Margin && Page.Lines.Count > 0 && S.VAlignment != eVAlignment.Fix)
+                {
+                    NewPage();
+                    Place(L, S, null, Top, Bottom);
+                }
+                Page.Lines.Add(L);
+                Bottom = Math.Max(Bottom, L.Y + L.Size.Down);
+                Prev = L;
+                if (L.Type == "TBlock") Open.Push(L);
+                if (L.VC != null) { L.VC.X = L.X; L.VC.Y = L.Y; L.VC.Size = L.Size; }
             }
+            while (Open.Count > 0) EndBlock(Open.Pop(), Bottom);
             return Pages;
+        }
+
+        /// <summary>The last line laid out of a component.</summary>
+        TReportLine Last(VisualComponent VC) { return Lines.LastOrDefault(L => L.VC == VC && L.Font != null); }
+
+        /// <summary>The block's component spans its title and what stands below it down to Bottom.</summary>
+        void EndBlock(TReportLine Title, float Bottom)
+        {
+            if (Title.VC == null) return;
+            float Right = Lines.SkipWhile(L => L != Title).TakeWhile(L => L.Font != null || L.Type == "TBlockEnd").Where(L => L.Font != null).Max(L => L.X + L.Size.Width);
+            Title.VC.X = Title.X;
+            Title.VC.Y = Title.Y - Title.Size.Up;
+            Title.VC.Size = new VCSize(Right - Title.X, 0, Bottom - Title.VC.Y);
+        }
+
+        /// <summary>Places the line by the style; without a line to align with, it goes below what stands above.</summary>
+        static void Place(TReportLine L, TStyle S, TReportLine Row, float Top, float Bottom)
+        {
+            switch (S.HAlignment)
+            {
+                case eHAlignment.Fix: L.X = S.FixX; break;
+                case eHAlignment.Center: L.X = (PageWidth - L.Size.Width) / 2 + S.SpacingX; break;
+                case eHAlignment.Right: L.X = PageWidth - Margin - L.Size.Width - S.SpacingX; break;
+                case eHAlignment.OnRow when Row != null: L.X = Row.X + Row.Size.Width + S.SpacingX; break;
+                default: L.X = Margin + 16 * L.Indent + S.SpacingX; break;
+            }
+            if (S.VAlignment == eVAlignment.Fix) { L.Y = Top + S.FixY + L.Size.Up; return; }
+            if (Row == null || S.VAlignment == eVAlignment.OnBlock) { L.Y = Bottom + S.SpacingY + L.Size.Up; return; }
+            switch (S.VAlignment)
+            {
+                case eVAlignment.Top: L.Y = Row.Y - Row.Size.Up + L.Size.Up + S.SpacingY; break;
+                case eVAlignment.Center: L.Y = Row.Y + S.SpacingY; break;
+                default: L.Y = Row.Y + Row.Size.Down - L.Size.Down + S.SpacingY; break;
+            }
         }
     }
 
+    /// <summary>A line of the report: its text and component; laid out, its font, place (X, middle line Y) and size.</summary>
     public class TReportLine
     {
         public readonly string Type, Text;
         public readonly int Indent;
+        public VisualComponent VC;
+        public bool InFont1, Filled;
+        public Font Font;
+        public float X, Y;
+        public VCSize Size;
 
         public TReportLine(string Type, string Text, int Indent)
         {
@@ -145,6 +256,8 @@ namespace Equations4
             this.Text = Text;
             this.Indent = Indent;
         }
+
+        public RectangleF Bounds { get { return new RectangleF(X, Y - Size.Up, Size.Width, Size.Height); } }
     }
 
     /// <summary>
@@ -160,17 +273,13 @@ namespace Equations4
         public void Draw(Graphics G)
         {
             G.Clear(Color.White);
-            using (Font Normal = new Font(FontFamily.GenericSansSerif, 10), Bold = new Font(FontFamily.GenericSansSerif, 11, FontStyle.Bold))
+            foreach (TReportLine L in Lines)
             {
-                float Y = TReport.Margin;
-                foreach (TReportLine L in Lines)
-                {
-                    float X = TReport.Margin + 16 * L.Indent;
-                    if (L.Type == "TImage")
-                        G.DrawRectangle(Pens.Gray, X, Y + 2, 120, TReport.LineHeight - 4);
-                    G.DrawString(L.Text, L.Type == "TBlock" ? Bold : Normal, Brushes.Black, L.Type == "TImage" ? X + 4 : X, Y);
-                    Y += TReport.LineHeight;
-                }
+                RectangleF R = L.Bounds;
+                R.Offset(0, -Bounds.Top);
+                if (L.Filled) G.FillRectangle(Brushes.WhiteSmoke, R);
+                if (L.Type == "TImage") G.DrawRectangle(Pens.Gray, R.X - 2, R.Y, R.Width + 4, R.Height);
+                G.DrawString(L.Text, L.Font, L.Type == "TError" ? Brushes.Red : Brushes.Black, R.X, R.Y);
             }
         }
 
@@ -225,6 +334,18 @@ namespace Equations4
         static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Metafile, TParagraph> Pages = new System.Runtime.CompilerServices.ConditionalWeakTable<Metafile, TParagraph>();
 
         internal static void Register(Metafile MF, TParagraph Page) { Pages.Add(MF, Page); }
+
+        /// <summary>A new metafile to draw into; its bounds are those of what is drawn.</summary>
+        public static Metafile CreateMF()
+        {
+            using (Bitmap Ref = new Bitmap(1, 1))
+            using (Graphics RefG = Graphics.FromImage(Ref))
+            {
+                IntPtr HDC = RefG.GetHdc();
+                try { return new Metafile(new System.IO.MemoryStream(), HDC, EmfType.EmfPlusDual); }
+                finally { RefG.ReleaseHdc(HDC); }
+            }
+        }
 
         static byte[] GetPNG(Metafile MF)
         {

@@ -17,7 +17,11 @@ namespace Equations4
         public string ESA_ID = "";
         protected object _Value;
 
-        protected TVariable(string Name) { this.Name = Name; }
+        /// <summary>The name the report shows, per language, where TranslateName; whether the description is translated.</summary>
+        public string[] LocalNames;
+        public bool TranslateName, TranslateDesc = true;
+
+        protected TVariable(string Name) { this.Name = Name; LocalNames = new[] { Name }; }
 
         public abstract eOpType VariableType { get; }
 
@@ -139,7 +143,11 @@ namespace Equations4
         {
             if (!ContainsKey(V.Name)) Order.Add(V.Name);
             this[V.Name] = V;
+            Changed?.Invoke(this, EventArgs.Empty);
         }
+
+        /// <summary>Raised when a variable is added or replaced.</summary>
+        [field: NonSerialized] public event EventHandler Changed;
 
         public new void Clear() { base.Clear(); Order.Clear(); }
 

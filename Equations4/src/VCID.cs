@@ -29,6 +29,9 @@ namespace Equations4
             return Dash >= 0 && int.TryParse(ID.Substring(Dash + 1), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out int N) ? N : 0;
         }
 
+        /// <summary>A translation id saved with ids of this form needs no update either.</summary>
+        public static string UpdateTranslationID(string ID) { return ID; }
+
         /// <summary>Code saved with ids of this form needs no update.</summary>
         public static string UpdateCodeIDs(string Code) { return Code; }
     }

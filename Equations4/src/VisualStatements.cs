@@ -78,6 +78,9 @@ namespace Equations4
     [Serializable]
     public class TPageBreak : VisualComponent
     {
+        /// <summary>Whether the last layout broke the page here (its Y is then where).</summary>
+        [NonSerialized] public bool Active;
+
         public override object GetResult(TContext Context)
         {
             if (Context.Report != null && Context.CallDepth == 0) Context.Report.AddPageBreak(Context);
