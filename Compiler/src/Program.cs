@@ -64,7 +64,7 @@ namespace Compiler
                     TCompileResult Result = MasterCLC.ParentCalc.Compile();
                     if (!Result.Succeded)
                     {
-                        foreach (string E in Result.Errors) Console.Error.WriteLine(CLS + ": error: " + E);
+                        foreach (System.CodeDom.Compiler.CompilerError E in Result.Errors) Console.Error.WriteLine(CLS + ": error: C# line " + E.Line + ": " + E.ErrorText);
                         return 2;
                     }
                 }

@@ -17,7 +17,7 @@ namespace Equations4
     /// Common functions: number parsing and formatting with the invariant culture, and method
     /// calls by name.
     /// </summary>
-    public static class CF
+    public static partial class CF
     {
         static List<TSectionCategory> _SteelSectionsDB;
 

@@ -11,7 +11,7 @@ namespace Equations4
     /// calls the same Calc of the operation, which the calculation keeps for it.
     /// </summary>
     [Serializable]
-    public abstract class TFunctionOp : TSDFExpression
+    public abstract partial class TFunctionOp : TSDFExpression
     {
         public ExpressionList Params;
 

@@ -6,11 +6,12 @@ namespace Equations4
 {
     /// <summary>One statement of a program, with its line in the script and its visual-component id.</summary>
     [Serializable]
-    public class Instruction : TOperation
+    public partial class Instruction : TOperation
     {
         public TOperation Op;
         public int CodeLine;
         public string VC_ID = "";
+        public TInstInfo InstInfo = new TInstInfo();
 
         public Instruction(TOperation Op, int CodeLine, string VC_ID)
         {
@@ -21,16 +22,21 @@ namespace Equations4
 
         /// <summary>
         /// Runs the statement. An error that is not yet a run-time error becomes one with this
-        /// statement's line and id.
+        /// statement's line and id. A debugging run may stop before it and at its error; a
+        /// cancelled run ends.
         /// </summary>
         public void Run(TContext Context)
         {
+            if (Context.Cancelled) throw new TDebugCancel();
+            Context.DebugInfo?.Stop(this, Context, null);
             Context.CodeLine = CodeLine;
             Context.VC_ID = VC_ID;
             try { Op.GetResult(Context); }
+            catch (TRuntimeError E) when (Context.DebugInfo != null && E.CodeLine == CodeLine) { Context.DebugInfo.Stop(this, Context, E); throw; }
             catch (TRuntimeError) { throw; }
             catch (Exception E) when (!(E is TFlowException))
             {
+                Context.DebugInfo?.Stop(this, Context, E);
                 throw new TRuntimeError(E is System.Reflection.TargetInvocationException && E.InnerException != null ? E.InnerException.Message : E.Message, CodeLine, VC_ID);
             }
         }
@@ -81,7 +87,7 @@ namespace Equations4
 
     /// <summary>The compiled script of a calculation: its main statements.</summary>
     [Serializable]
-    public class TProgram
+    public partial class TProgram
     {
         public TInstructionList IL = new TInstructionList();
     }
@@ -448,7 +454,7 @@ namespace Equations4
     }
 
     /// <summary>An error while a calculation runs, with the line and visual component where it happened.</summary>
-    public class TRuntimeError : Exception
+    public partial class TRuntimeError : Exception
     {
         public readonly int CodeLine;
         public readonly string VC_ID;

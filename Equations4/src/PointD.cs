@@ -21,7 +21,7 @@ namespace Equations4
     /// <summary>
     /// A stack that can be read at a depth: GetStackItem(0) is the top, 1 the item below it.
     /// </summary>
-    public class TStack<T> : System.Collections.Generic.List<T>
+    public partial class TStack<T> : System.Collections.Generic.List<T>
     {
         public void Push(T Item) { Add(Item); }
 

@@ -90,7 +90,7 @@ namespace Equations4
 
     /// <summary>DB, IO, EWN or Dialog of the running calculation.</summary>
     [Serializable]
-    public class CalculationPointer : TSDFExpression
+    public partial class CalculationPointer : TSDFExpression
     {
         public string Name;
 

@@ -14,7 +14,7 @@ namespace Equations4
 
     /// <summary>A scope with functions and properties: the calculation or a script class.</summary>
     [Serializable]
-    public class TClass : TVarScope
+    public partial class TClass : TVarScope
     {
         public Dictionary<string, TProperty> Properties = new Dictionary<string, TProperty>();
         /// <summary>Functions by unique name: the name, '|' and the count of parameters.</summary>
@@ -58,7 +58,7 @@ namespace Equations4
         }
     }
 
-    public class FunctionParam
+    public partial class FunctionParam
     {
         public eOpType Type;
         public string Name;
@@ -72,14 +72,14 @@ namespace Equations4
         }
     }
 
-    public class FunctionParamList : List<FunctionParam> { }
+    public partial class FunctionParamList : List<FunctionParam> { }
 
     /// <summary>
     /// A function of a script; its parameters are its first variables. A call keeps the values
     /// its variables had before it and gives them back afterwards, so a function may call itself.
     /// </summary>
     [Serializable]
-    public class TFunction : TVarScope
+    public partial class TFunction : TVarScope
     {
         public eFunctionReturnType ReturnKind;
         public eModifier Modifier = eModifier.Private;
@@ -132,6 +132,8 @@ namespace Equations4
             object OldThis = Context.This;
             int OldLine = Context.CodeLine;
             Context.CallDepth++;
+            Context.FunctionRuns.Push(new TFunctionRun(this));
+            if (This != null) Context.ClassInstances.Push(This);
             try
             {
                 foreach (TVariable V in Variables.Values) V.Value = CF.CreateVariable("", V.VariableType).Value;
@@ -144,6 +146,8 @@ namespace Equations4
             }
             finally
             {
+                Context.FunctionRuns.Pop();
+                if (This != null) Context.ClassInstances.Pop();
                 Context.CallDepth--;
                 Context.This = OldThis;
                 Context.CodeLine = OldLine;
@@ -185,7 +189,7 @@ namespace Equations4
     }
 
     /// <summary>An instance of a script class: the values of the class's variables.</summary>
-    public class TClassInstance : IReflection, IContent
+    public partial class TClassInstance : IReflection, IContent
     {
         public readonly TUserClass Class;
         public readonly Dictionary<string, object> Values = new Dictionary<string, object>();
@@ -228,7 +232,7 @@ namespace Equations4
     /// class, else a function of the running calculation. An unknown name is a run-time error.
     /// </summary>
     [Serializable]
-    public class CallFunction : TSDFExpression
+    public partial class CallFunction : TSDFExpression
     {
         public string FunctionUniqueName;
         public ExpressionList Params;
@@ -271,7 +275,7 @@ namespace Equations4
     /// of a known .NET type.
     /// </summary>
     [Serializable]
-    public class Initializer : TSDFExpression
+    public partial class Initializer : TSDFExpression
     {
         public TSDFExpression ClassName;
         public ExpressionList Params;

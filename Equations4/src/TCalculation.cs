@@ -15,7 +15,7 @@ namespace Equations4
     /// whose values are its results, and its C# form when it was compiled to one.
     /// </summary>
     [Serializable]
-    public class TCalculation : TClass
+    public partial class TCalculation : TClass
     {
         public TCalcHeader Header = new TCalcHeader();
         public TProgram Program = new TProgram();
@@ -65,6 +65,7 @@ namespace Equations4
                     TVariable Var = CF.CreateVariable(V.Attributes["Name"].Value, (eOpType)Enum.Parse(typeof(eOpType), V.Attributes["Type"]?.Value ?? "otNumeric"));
                     Var.ESA_ID = V.Attributes["ESA_ID"]?.Value ?? "";
                     if (V.Attributes["Description"] != null) Var.Description = Split(V.Attributes["Description"].Value);
+                    if (V.Attributes["Value"] != null) Var.Value = Var.VariableType == eOpType.otNumeric ? V.Attributes["Value"].Value.StrToDouble() : Var.VariableType == eOpType.otBool ? (object)V.Attributes["Value"].Value.StrToBool() : V.Attributes["Value"].Value;
                     Variables.AddVariable(Var);
                 }
             if (Node["Prerequisites"] != null)
@@ -109,14 +110,13 @@ namespace Equations4
         #endregion
 
         #region Visiting
-        public delegate bool TVisitAction(object Op, TStack<TOperation> Parents, params object[] ActionParams);
-
         /// <summary>
-        /// Calls Action for every operation of the program, the functions, properties and classes,
-        /// with the stack of operations above it (the operation itself at depth 0). Returning false
-        /// skips the operations below.
+        /// Calls Action for every statement of the program, the functions, properties and classes,
+        /// and for the operations below them, with the stack of operations above it (the operation
+        /// itself at depth 0). Lists of statements are passed through. Returning false skips the
+        /// operations below.
         /// </summary>
-        public void Visit(TVisitAction Action, params object[] ActionParams)
+        public override void Visit(Func<object, TStack<TOperation>, object[], bool> Action, params object[] ActionParams)
         {
             var Parents = new TStack<TOperation>();
             foreach (TOperation Op in AllStatements())
@@ -125,19 +125,9 @@ namespace Equations4
 
         IEnumerable<TOperation> AllStatements()
         {
-            IEnumerable<TInstructionList> Lists(TClass C) => C.UserFunctions.Values.Select(F => F.Body)
-                .Concat(C.Properties.Values.SelectMany(P => new[] { P.Getter, P.Setter }).Where(F => F != null).Select(F => F.Body));
-            var All = new[] { Program.IL }.Concat(Lists(this)).Concat(UserClasses.Values.SelectMany(C => Lists(C).Concat(new[] { C.Init })));
-            return All;
+            return new[] { Program.IL }.Concat(Statements(this)).Concat(UserClasses.Values.SelectMany(C => Statements(C).Concat(new[] { C.Init })));
         }
 
-        static void Visit(TOperation Op, TStack<TOperation> Parents, TVisitAction Action, object[] ActionParams)
-        {
-            Parents.Push(Op);
-            if (Action(Op, Parents, ActionParams))
-                foreach (TOperation Child in Op.Children) Visit(Child, Parents, Action, ActionParams);
-            Parents.Pop();
-        }
         #endregion
 
         /// <summary>
@@ -206,20 +196,11 @@ namespace Equations4
         public TCompileResult Compile()
         {
             TCompileResult Result = new TCompileResult();
-            TCSWriter W = new TCSWriter(this);
-            try
-            {
-                W.Line("public class TCompiled : global::Equations4.TCompiledBase {");
-                WriteMembers(W, this);
-                W.Line("public override void Body() {");
-                W.Line(Program.IL.CS(W));
-                W.Line("}");
-                foreach (TUserClass C in UserClasses.Values) WriteClass(W, C);
-                W.Line("}");
-            }
+            TCSWriter W;
+            try { W = WriteCS(); }
             catch (NotSupportedException E)
             {
-                Result.Errors.Add(E.Message);
+                Result.Errors.Add(new CompilerError("", 0, 0, "", E.Message));
                 return Result;
             }
             Result.Code = W.Code.ToString();
@@ -232,7 +213,7 @@ namespace Equations4
             {
                 CompilerResults R = Provider.CompileAssemblyFromSource(Options, Result.Code);
                 foreach (CompilerError E in R.Errors)
-                    if (!E.IsWarning) Result.Errors.Add("C# line " + E.Line + ": " + E.ErrorText);
+                    if (!E.IsWarning) Result.Errors.Add(E);
             }
             if (Result.Errors.Count == 0)
             {
@@ -304,7 +285,7 @@ namespace Equations4
     public class TCompileResult
     {
         public string Code = "";
-        public List<string> Errors = new List<string>();
+        public CompilerErrorCollection Errors = new CompilerErrorCollection();
         public bool Succeded { get { return Errors.Count == 0; } }
     }
 
@@ -385,7 +366,7 @@ namespace Equations4
 
     /// <summary>An image of a calculation's library: its name and its picture, kept as PNG.</summary>
     [Serializable]
-    public class TCalculationImage
+    public partial class TCalculationImage
     {
         public string Name;
         byte[] Data;
@@ -419,7 +400,7 @@ namespace Equations4
     /// kind (eOpType) and its value. The present format keeps no such block; it is read to be
     /// passed over.
     /// </summary>
-    public class TVariableCollection : TVariableList
+    public partial class TVariableCollection : TVariableList
     {
         public void LoadFromStream(TLoadContext Context)
         {

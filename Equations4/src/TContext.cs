@@ -10,7 +10,7 @@ namespace Equations4
     /// flags, the member, place and combination of CalcExe, the IO structure, the trace, the
     /// errors, warnings and notes, the report and its pages.
     /// </summary>
-    public class TContext
+    public partial class TContext
     {
         public TMasterCLC MasterCLC;
         public TCalculation Calc;
@@ -27,7 +27,7 @@ namespace Equations4
         public bool ExtendedInfo;
         public List<TErrorHandler> Errors = new List<TErrorHandler>();
         /// <summary>The calculations of the run, the running one last.</summary>
-        public List<TMasterCLC> CLCs = new List<TMasterCLC>();
+        public TStack<TMasterCLC> CLCs = new TStack<TMasterCLC>();
         public object Member;
         public object Place;
         public object Combi;
@@ -248,7 +248,7 @@ namespace Equations4
     }
 
     /// <summary>An error, warning or note raised by a script.</summary>
-    public class TEWN_Item
+    public partial class TEWN_Item
     {
         public string ID;
         public char Kind;

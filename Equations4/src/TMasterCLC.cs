@@ -9,7 +9,7 @@ namespace Equations4
     /// An instance of a calculation as a script sees another one: its variables and properties
     /// by name, its functions, Calculate and Draw (drawn into the caller's report).
     /// </summary>
-    public abstract class TCalcInstance : IReflection
+    public abstract partial class TCalcInstance : IReflection
     {
         public TCalculation ParentCalc = new TCalculation();
         public abstract TContext OwnContext { get; }
@@ -56,11 +56,10 @@ namespace Equations4
     /// (Context.MF.Pars). A CLC file is the Int32 version followed by the calculation
     /// (TCalculation.SaveToStream); a dialog part that may follow it is not read here.
     /// </summary>
-    public class TMasterCLC : TCalcInstance
+    public partial class TMasterCLC : TCalcInstance
     {
         public const int CLCVersion = 170005;
 
-        public string FileName;
         public TContext Context;
         public TStructure IO = new TStructure("IO");
         /// <summary>The input dialog of the calculation, when an application shows one.</summary>
@@ -157,6 +156,11 @@ namespace Equations4
             C.Report = Report;
             C.Flag = eInstFlag.eNone;
             C.CallDepth = 0;
+            C.Cancelled = false;
+            C.LayoutIsReady = false;
+            C.FunctionRuns.Clear();
+            C.ClassInstances.Clear();
+            C.MF.Report = Report;
             C.This = null;
             Inputs = ParentCalc.Variables.Values.ToDictionary(V => V, V => V.Value);
             try
@@ -173,12 +177,15 @@ namespace Equations4
                 C.Errors.Add(new TErrorHandler { Message = E.Message, CodeLine = E.CodeLine, VC_ID = E.VC_ID, TraceDescription = "Line " + E.CodeLine + ": " + E.Message });
                 C.Trace.AddError(FileName ?? ParentCalc.Header.FileName, E);
             }
+            catch (TDebugCancel) { }
             finally
             {
                 C.Flag = eInstFlag.eNone;
                 C.Report = null;
+                C.MF.Report = null;
             }
-            if (Report != null && !Report.IsContainer) C.MF.Pars = Report.Finish();
+            if (Report != null && !Report.IsContainer) { C.MF.Pars = Report.Finish(); C.LayoutIsReady = true; }
+            C.DebugInfo?.Finished();
         }
 
         public bool IsCompiled { get { return ParentCalc.CompiledAssembly != null; } }

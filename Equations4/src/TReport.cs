@@ -67,9 +67,12 @@ namespace Equations4
             return E;
         }
 
+        /// <summary>The count of collapsed blocks the running statement stands in: their lines are not shown.</summary>
+        internal int Collapsed;
+
         public void Add(TContext Context, string Type, string Text)
         {
-            if (!Visible(Context)) return;
+            if (!Visible(Context) || Collapsed > 0) return;
             Lines.Add(new TReportLine(Type, Text, Indent));
             AddXml(Context, Type, Text);
         }
@@ -87,7 +90,7 @@ namespace Equations4
 
         public void AddPageBreak(TContext Context)
         {
-            if (!Visible(Context)) return;
+            if (!Visible(Context) || Collapsed > 0) return;
             Lines.Add(new TReportLine("TPageBreak", "", Indent));
             AddXml(Context, "TPageBreak", null);
         }
@@ -96,7 +99,8 @@ namespace Equations4
 
         public void BeginBlock(TContext Context, string Title)
         {
-            Lines.Add(new TReportLine("TBlock", Title, Indent++));
+            if (Collapsed == 0) Lines.Add(new TReportLine("TBlock", Title, Indent));
+            Indent++;
             Blocks.Push(XmlNode);
             XmlElement E = AddXml(Context, "TBlock", null);
             if (E != null) { E.SetAttribute("Title", Title); XmlNode = E; }
@@ -214,7 +218,7 @@ namespace Equations4
     }
 
     /// <summary>The pages that drawing a layout produced.</summary>
-    public class TMFList { public List<TParagraph> Pars = new List<TParagraph>(); }
+    public partial class TMFList { public List<TParagraph> Pars = new List<TParagraph>(); }
 
     /// <summary>
     /// Writes report pages. A page is written as a PNG image (Mono cannot record metafiles), to a

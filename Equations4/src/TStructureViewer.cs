@@ -8,7 +8,7 @@ namespace Equations4
     /// Tree view of structures, dictionaries, lists and IContent objects. Children are made when a
     /// node is first expanded, so trees that refer back to their parents can be shown.
     /// </summary>
-    public class TStructureViewer : TreeView
+    public partial class TStructureViewer : TreeView
     {
         public void Clear() { Nodes.Clear(); }
 
@@ -22,7 +22,7 @@ namespace Equations4
         static TreeNode CreateNode(string Name, object Value)
         {
             bool HasChildren = Value is IContent || Value is IDictionary || (Value is IList && !(Value is string));
-            TreeNode Node = new TreeNode(HasChildren ? Name : Name + " = " + (Value ?? "null")) { Tag = Value };
+            TreeNode Node = new TreeNode(HasChildren ? Name : Name + " = " + (Value ?? "null")) { Tag = Value, Name = Name };
             if (HasChildren) Node.Nodes.Add(new TreeNode());   // placeholder until expanded
             return Node;
         }

@@ -9,7 +9,7 @@ namespace Equations4
     /// per language), the ESA id under which its value is exchanged, and its current value.
     /// </summary>
     [Serializable]
-    public abstract class TVariable
+    public abstract partial class TVariable
     {
         public string Name;
         public eModifier Modifier = eModifier.Private;
@@ -74,9 +74,6 @@ namespace Equations4
 
         public int Precision { get { return _Precision; } set { _Precision = value; } }
 
-        /// <summary>Whether a dialog lets the user enter the value (else it only shows it).</summary>
-        public bool IsInput = true;
-
         public double SIValue { get { return (double)Value; } set { Value = value; } }
 
         /// <summary>The value in its unit with Precision decimals, without the unit: as a grid or input box shows it.</summary>
@@ -118,7 +115,7 @@ namespace Equations4
 
     /// <summary>Variables by name, in the order they were added.</summary>
     [Serializable]
-    public class TVariableList : Dictionary<string, TVariable>
+    public partial class TVariableList : Dictionary<string, TVariable>
     {
         readonly List<string> Order = new List<string>();
 
@@ -137,7 +134,12 @@ namespace Equations4
         /// <summary>Adds the variable, or puts it in the place of one of the same name.</summary>
         public void AddVariable(TVariable V)
         {
-            if (!ContainsKey(V.Name)) Order.Add(V.Name);
+            if (TryGetValue(V.Name, out TVariable Old)) V.Index = Old.Index;
+            else
+            {
+                V.Index = Count == 0 ? 0 : Values.Max(X => X.Index) + 1;
+                Order.Add(V.Name);
+            }
             this[V.Name] = V;
         }
 

@@ -9,7 +9,7 @@ namespace Equations4
     /// number (4 hex digits), e.g. "00000000-001A". In saved code an id stands as "→ID" before the
     /// word it marks.
     /// </summary>
-    public static class VCID
+    public static partial class VCID
     {
         public const string IDPattern = "[0-9A-F]{8}-[0-9A-F]{4}";
 

@@ -89,7 +89,7 @@ namespace Equations4
     }
 
     [Serializable]
-    public class TVCCollection : Dictionary<string, VisualComponent>
+    public partial class TVCCollection : Dictionary<string, VisualComponent>
     {
         public TVCCollection() { }
         protected TVCCollection(System.Runtime.Serialization.SerializationInfo Info, System.Runtime.Serialization.StreamingContext Context) : base(Info, Context) { }

@@ -49,7 +49,7 @@ namespace Equations4
 
     /// <summary>BLOCK(title) { ... }: statements whose report output stands under a heading.</summary>
     [Serializable]
-    public class TBlock : VisualComponent
+    public class TBlock : TCollapsibleBlock
     {
         public TSDFExpression Title;
         public TInstructionList Body;
@@ -66,12 +66,25 @@ namespace Equations4
         {
             bool Drawn = Context.Report != null && Context.CallDepth == 0;
             if (Drawn) Context.Report.BeginBlock(Context, Title == null ? "" : Context.Translate(TRuntime.ToStr(Title.GetResult(Context))));
+            if (Drawn && Collapsed) Context.Report.Collapsed++;
             try { Body.Run(Context); }
-            finally { if (Drawn) Context.Report.EndBlock(); }
+            finally
+            {
+                if (Drawn && Collapsed) Context.Report.Collapsed--;
+                if (Drawn) Context.Report.EndBlock();
+            }
             return null;
         }
 
         public override string CSStatement(TCSWriter W) { return "{\n" + Body.CS(W) + "\n}"; }
+    }
+
+    /// <summary>A statement whose report output the reader may fold away under its heading (a BLOCK).</summary>
+    [Serializable]
+    public abstract class TCollapsibleBlock : VisualComponent
+    {
+        /// <summary>Whether the report shows only the heading of the block.</summary>
+        public bool Collapsed;
     }
 
     /// <summary>PAGEBREAK(): the report goes on on a new page.</summary>
