@@ -499,7 +499,7 @@ namespace CalcEditor
         foreach (TDouble Double in MasterCLC.ParentCalc.Variables.Values.Where(V=>V is TDouble))
         {
           TUnit U;
-          if (Equations4.UnitParser.UnitParser.Parse(Double.Unit.Dim,out U))
+          if (Equations4.UnitParser.UnitParser.Parse(Double.Unit.Text,out U))
             Double.Unit=U;
           else
             Double.Unit=new TUnit(SIUnit.Empty,1,"");

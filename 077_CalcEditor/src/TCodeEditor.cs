@@ -1033,7 +1033,7 @@ namespace CalcEditor
           foreach (FunctionParam Param in Function.ParamsDefinition.Params)
             SB.AppendLine("/// <param name=\"" + Param.ParamName + "\"></param>");
 
-          if (Function.ResultType != eFunctionReturnType.None)
+          if (Function.ResultType != eFunctionReturnType.eVoid)
             SB.AppendLine("/// <returns></returns>");
 
           // The final newline is trimmed so that the caret ends on the closing line of the

@@ -258,7 +258,7 @@ namespace CalcEditor
       List<PropertyDescriptor> ResultDescriptors = new List<PropertyDescriptor>();
       foreach (TVariable V in CI.ParentClass.Variables.Values)
       {
-        ResultDescriptors.Add(new TVariablePropertyDescriptor(V, CI.Values[V.Index]));
+        ResultDescriptors.Add(new TVariablePropertyDescriptor(V, CI.Values[V.Name]));
       }
       foreach (TProperty P in CI.ParentClass.Properties.Values)
       {

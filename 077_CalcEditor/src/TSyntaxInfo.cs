@@ -81,8 +81,8 @@ namespace CalcEditor
          // shows the window with "0 of 0".
          Methods = null;
          if (Op is GetMethod) Methods = GetSyntax(((Op as GetMethod).Base.GetResult(CalcEditor.MasterCLC.Context)), (Op as GetMethod).TargetName.ToUpper(), (Op as GetMethod).Params);
-         if (Op is CallFunction) Methods = GetSyntax(CalcEditor.MasterCLC, (Op as CallFunction).Function.Name.ToUpper(), (Op as CallFunction).Params);
-         if (Op is Function) Methods = GetSyntax(new SystemFunctions(), (Op as Function).FunctionName.ToUpper(), (Op as Function).Params);
+         if (Op is CallFunction) Methods = GetSyntax(CalcEditor.MasterCLC, (Op as CallFunction).Name.ToUpper(), (Op as CallFunction).Params);
+         if (Op is TFunctionOp) Methods = GetSyntax(new SystemFunctions(), (Op as TFunctionOp).FunctionName.ToUpper(), (Op as TFunctionOp).Params);
          if (Methods == null)
          {
             Visible = false;

@@ -106,9 +106,9 @@ namespace Equations4
         public void RemoveVariables(string[] Names) { foreach (string N in Names) RemoveVariable(N); }
 
         /// <summary>A copy of the list; Deep copies the variables too (as binary-serialized).</summary>
-        public TVariableList Clone(bool Deep)
+        public TVariableCollection Clone(bool Deep)
         {
-            TVariableList L = new TVariableList();
+            TVariableCollection L = new TVariableCollection();
             foreach (TVariable V in InOrder) L.AddVariable(Deep ? CF.DeepClone(V) : V);
             return L;
         }

@@ -36,7 +36,11 @@ namespace Equations4
         public byte[] CompiledAssembly;
         public List<TOperation> CompiledOps;
 
-        public TCalculation() { Results = new TCalcResults(this); }
+        public TCalculation()
+        {
+            Variables = new TVariableCollection();
+            Results = new TCalcResults(this);
+        }
 
         public string Translate(string Text, int Language)
         {

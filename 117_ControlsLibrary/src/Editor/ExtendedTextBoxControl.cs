@@ -147,6 +147,9 @@ namespace ControlsLibrary
     /// <summary>The lines without index markers and ids.</summary>
     public string[] Lines { get { return TextSource.Select(L => L.Text).ToArray(); } }
 
+    /// <summary>A line of the text: its characters with their scripts and visual-component ids.</summary>
+    public Line this[int iLine] { get { return TextSource[iLine]; } }
+
     /// <summary>The whole text.</summary>
     public Range Range
     {

@@ -17,6 +17,12 @@ namespace ControlsLibrary
       this.iLine = iLine;
     }
 
+    public void Offset(int dx, int dy)
+    {
+      iChar += dx;
+      iLine += dy;
+    }
+
     public bool Equals(Place Other) { return iChar == Other.iChar && iLine == Other.iLine; }
     public override bool Equals(object obj) { return obj is Place && Equals((Place)obj); }
     public override int GetHashCode() { return iLine * 65536 + iChar; }
