@@ -19,7 +19,7 @@ namespace Equations4
     }
 
     /// <summary>What the flow chart knows of a statement: its box, and the size of its box with the statements nested in it.</summary>
-    public class TInstInfo
+    public partial class TInstInfo
     {
         public TSchemaSize SchemaSize;
         public SizeF TotalSize;

@@ -9,7 +9,7 @@ namespace Equations4
     /// An instance of a calculation as a script sees another one: its variables and properties
     /// by name, its functions, Calculate and Draw (drawn into the caller's report).
     /// </summary>
-    public abstract class TCalcInstance : IReflection
+    public abstract partial class TCalcInstance : IReflection
     {
         public TCalculation ParentCalc = new TCalculation();
         public abstract TContext OwnContext { get; }
@@ -56,11 +56,10 @@ namespace Equations4
     /// (Context.MF.Pars). A CLC file is the Int32 version followed by the calculation
     /// (TCalculation.SaveToStream); a dialog part that may follow it is not read here.
     /// </summary>
-    public class TMasterCLC : TCalcInstance
+    public partial class TMasterCLC : TCalcInstance
     {
         public const int CLCVersion = 170005;
 
-        public string FileName;
         public TContext Context;
         public TStructure IO = new TStructure("IO");
         /// <summary>The input dialog of the calculation, when an application shows one.</summary>
@@ -155,9 +154,13 @@ namespace Equations4
             C.CLCs.Add(this);
             C.DisplayNames.Clear();
             C.Report = Report;
-            if (Report != null && !Report.IsContainer) C.LayoutIsReady = false;
             C.Flag = eInstFlag.eNone;
             C.CallDepth = 0;
+            C.Cancelled = false;
+            C.LayoutIsReady = false;
+            C.FunctionRuns.Clear();
+            C.ClassInstances.Clear();
+            C.MF.Report = Report;
             C.This = null;
             Inputs = ParentCalc.Variables.Values.ToDictionary(V => V, V => V.Value);
             try
@@ -176,10 +179,12 @@ namespace Equations4
                 Report?.AddErrors(new[] { EH });
                 C.Trace.AddError(FileName ?? ParentCalc.Header.FileName, E);
             }
+            catch (TDebugCancel) { }
             finally
             {
                 C.Flag = eInstFlag.eNone;
                 C.Report = null;
+                C.MF.Report = null;
             }
             if (Report != null && !Report.IsContainer)
             {
@@ -187,6 +192,7 @@ namespace Equations4
                 C.Size = new System.Drawing.SizeF(TReport.PageWidth, C.MF.Pars.Count * TReport.PageHeight);
                 C.LayoutIsReady = true;
             }
+            C.DebugInfo?.Finished();
         }
 
         /// <summary>

@@ -9,7 +9,7 @@ namespace Equations4
     /// number (4 hex digits), e.g. "00000000-001A". In saved code an id stands as "→ID" before the
     /// word it marks.
     /// </summary>
-    public static class VCID
+    public static partial class VCID
     {
         public const string IDPattern = "[0-9A-F]{8}-[0-9A-F]{4}";
 
@@ -28,9 +28,6 @@ namespace Equations4
             int Dash = ID.LastIndexOf('-');
             return Dash >= 0 && int.TryParse(ID.Substring(Dash + 1), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out int N) ? N : 0;
         }
-
-        /// <summary>A translation id saved with ids of this form needs no update either.</summary>
-        public static string UpdateTranslationID(string ID) { return ID; }
 
         /// <summary>Code saved with ids of this form needs no update.</summary>
         public static string UpdateCodeIDs(string Code) { return Code; }
