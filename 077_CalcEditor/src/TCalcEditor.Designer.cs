@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using WpfControls;
 
 namespace CalcEditor
 {
@@ -33,8 +32,7 @@ namespace CalcEditor
       this.DP = new Telerik.WinControls.UI.Docking.RadDock();
       this.DocContainer = new Telerik.WinControls.UI.Docking.DocumentContainer();
       this.HeaderTab = new System.Windows.Forms.TabPage();
-      this.elementHost1 = new System.Windows.Forms.Integration.ElementHost();
-      this.HeaderEditor = new WpfControls.THeaderEditor();
+      this.HeaderEditor = new THeaderEditorHost();
       this.DialogTab = new System.Windows.Forms.TabPage();
       this.DialogBuilder = new TDialogBuilder();
       this.ImagesTab = new System.Windows.Forms.TabPage();
@@ -126,16 +124,15 @@ namespace CalcEditor
       // 
       // HeaderTab
       // 
-      this.HeaderTab.Controls.Add(this.elementHost1);
+      this.HeaderTab.Controls.Add(this.HeaderEditor);
       resources.ApplyResources(this.HeaderTab, "HeaderTab");
       this.HeaderTab.Name = "HeaderTab";
       this.HeaderTab.UseVisualStyleBackColor = true;
       // 
       // elementHost1
       // 
-      resources.ApplyResources(this.elementHost1, "elementHost1");
-      this.elementHost1.Name = "elementHost1";
-      this.elementHost1.Child = this.HeaderEditor;
+      resources.ApplyResources(this.HeaderEditor, "elementHost1");
+      this.HeaderEditor.Name = "elementHost1";
       // 
       // DialogTab
       // 
@@ -203,8 +200,7 @@ namespace CalcEditor
 	private Telerik.WinControls.UI.Docking.RadDock DP;
 	private Telerik.WinControls.UI.Docking.DocumentContainer DocContainer;
 
-	private System.Windows.Forms.Integration.ElementHost elementHost1;
-	private THeaderEditor HeaderEditor;
+	private THeaderEditorHost HeaderEditor;
 
 	}
 }
