@@ -291,9 +291,9 @@ namespace CalcEditor.ExcelImport.Parser
 
 			//Init token map for two chars operators
 
-			TokenMap.Add("<>", (int)Tokens.NEQ);
-			TokenMap.Add("<=", (int)Tokens.LEQ);
-			TokenMap.Add(">=", (int)Tokens.GEQ);
+			TokenMap.Add("<>", (int)Tokens.NE);
+			TokenMap.Add("<=", (int)Tokens.LE);
+			TokenMap.Add(">=", (int)Tokens.GE);
 		}
 
 		public int GetNextToken()
@@ -307,7 +307,7 @@ namespace CalcEditor.ExcelImport.Parser
 				while (Index<TokenList.Count && TokenList[Index].Type=="space") Index+=1;
 
 				// Index keeps growing past the end, so every later call also returns EndOfTokens.
-				if (Index>=TokenList.Count) return (int)Tokens.EndOfTokens;
+				if (Index>=TokenList.Count) return (int)Tokens.EOF;
 
 				TokenValue.S=TokenList[Index].Content;
 
@@ -316,25 +316,25 @@ namespace CalcEditor.ExcelImport.Parser
 					case "NUMBER":
 						TokenValue.S=TokenList[Index].Content;
 
-						return (int)Tokens.Number;
+						return (int)Tokens.CONST;
 					// Strings and booleans are returned as Number, so the parser turns them into
 					// XLS_Const like numeric literals.
 					case "STRING":
 						TokenValue.S=TokenList[Index].Content;
 
-						return (int)Tokens.Number;
+						return (int)Tokens.CONST;
 					case "BOOL":
 						TokenValue.S=TokenList[Index].Content;
 
-						return (int)Tokens.Number;
+						return (int)Tokens.CONST;
 					case "VAR":
 						TokenValue.S=TokenList[Index].Content;
 
-						return (int)Tokens.Variable;
+						return (int)Tokens.VAR;
 					case "CMD":
 						TokenValue.S=TokenList[Index].Content;
 
-						return (int)Tokens.Command;
+						return (int)Tokens.CMD;
 					case "OP":
 						s=TokenList[Index].Content;
 
@@ -348,12 +348,12 @@ namespace CalcEditor.ExcelImport.Parser
 					case "space":
 						throw (new System.Exception("Inner exception in method GetNextToken."));
 					default:
-						return (int)Tokens.Error;
+						return (int)Tokens.error;
 				}
 			}
 			catch  //Something is wrong
 			{
-				return (int)Tokens.Error;
+				return (int)Tokens.error;
 			}
 		}
 
@@ -417,61 +417,61 @@ namespace CalcEditor.ExcelImport.Parser
 			// nonterminal (-1 Program, -2 Expression, -3 ExpressionList) with the state to go to
 			// after it. No state accepts a leading '=', '-' or '+', so the formula must come
 			// without its opening '=', and a unary sign as in -A1 or 2*-3 is a syntax error.
-			states[0]=new State(new int[] { (int)Tokens.Variable,29,(int)Tokens.Number,30,(int)Tokens.Command,31,'(',37,(int)Tokens.Error,42 }, new int[]{-1,1,-2,3});
-			states[1]=new State(new int[] { (int)Tokens.EndOfTokens,2 });
+			states[0]=new State(new int[] { (int)Tokens.VAR,29,(int)Tokens.CONST,30,(int)Tokens.CMD,31,'(',37,(int)Tokens.error,42 }, new int[]{-1,1,-2,3});
+			states[1]=new State(new int[] { (int)Tokens.EOF,2 });
 			states[2]=new State(-1);
-			states[3]=new State(new int[] { (int)Tokens.EndOfTokens,4,'=',5,'^',7,'+',9,'-',11,'*',13,'/',15,'&',17,(int)Tokens.NEQ,19,(int)Tokens.GEQ,21,(int)Tokens.LEQ,23,'>',25,'<',27,(int)Tokens.Error,41 });
+			states[3]=new State(new int[] { (int)Tokens.EOF,4,'=',5,'^',7,'+',9,'-',11,'*',13,'/',15,'&',17,(int)Tokens.NE,19,(int)Tokens.GE,21,(int)Tokens.LE,23,'>',25,'<',27,(int)Tokens.error,41 });
 			states[4]=new State(-2);
-			states[5]=new State(new int[] { (int)Tokens.Variable,29,(int)Tokens.Number,30,(int)Tokens.Command,31,'(',37 }, new int[]{-2,6});
+			states[5]=new State(new int[] { (int)Tokens.VAR,29,(int)Tokens.CONST,30,(int)Tokens.CMD,31,'(',37 }, new int[]{-2,6});
 			// '=' is shifted from every operator state, so it takes only the nearest operand on
 			// its left and everything to its right: A1+B1=C1 parses as A1+(B1=C1), and A1=B1+C1 as
 			// A1=(B1+C1).
-			states[6]=new State(new int[] { '=',5,'^',7,'+',9,'-',11,'*',13,'/',15,'&',17,(int)Tokens.NEQ,19,(int)Tokens.GEQ,21,(int)Tokens.LEQ,23,'>',25,'<',27,(int)Tokens.EndOfTokens,-11,(int)Tokens.Error,-11,')',-11,',',-11 });
-			states[7]=new State(new int[] { (int)Tokens.Variable,29,(int)Tokens.Number,30,(int)Tokens.Command,31,'(',37 }, new int[]{-2,8});
+			states[6]=new State(new int[] { '=',5,'^',7,'+',9,'-',11,'*',13,'/',15,'&',17,(int)Tokens.NE,19,(int)Tokens.GE,21,(int)Tokens.LE,23,'>',25,'<',27,(int)Tokens.EOF,-11,(int)Tokens.error,-11,')',-11,',',-11 });
+			states[7]=new State(new int[] { (int)Tokens.VAR,29,(int)Tokens.CONST,30,(int)Tokens.CMD,31,'(',37 }, new int[]{-2,8});
 			// After E^E every operator but '=' reduces, and states 14 and 16 do the same after '*'
 			// and '/', so ^, * and / share one left-associative level: 2*3^2 parses as (2*3)^2 and
 			// 2^3*4 as (2^3)*4.
-			states[8]=new State(new int[] { '=',5,'^',-12,'+',-12,'-',-12,'*',-12,'/',-12,'&',-12,(int)Tokens.NEQ,-12,(int)Tokens.GEQ,-12,(int)Tokens.LEQ,-12,'>',-12,'<',-12,(int)Tokens.EndOfTokens,-12,(int)Tokens.Error,-12,')',-12,',',-12 });
-			states[9]=new State(new int[] { (int)Tokens.Variable,29,(int)Tokens.Number,30,(int)Tokens.Command,31,'(',37 }, new int[]{-2,10});
+			states[8]=new State(new int[] { '=',5,'^',-12,'+',-12,'-',-12,'*',-12,'/',-12,'&',-12,(int)Tokens.NE,-12,(int)Tokens.GE,-12,(int)Tokens.LE,-12,'>',-12,'<',-12,(int)Tokens.EOF,-12,(int)Tokens.error,-12,')',-12,',',-12 });
+			states[9]=new State(new int[] { (int)Tokens.VAR,29,(int)Tokens.CONST,30,(int)Tokens.CMD,31,'(',37 }, new int[]{-2,10});
 			// '+' and '-' shift ^, * and / but reduce on each other, on comparisons and on '&', so
 			// A1-B1+C1 is (A1-B1)+C1 and A1+B1>C1 is (A1+B1)>C1.
-			states[10]=new State(new int[] { '=',5,'^',7,'+',-14,'-',-14,'*',13,'/',15,'&',-14,(int)Tokens.NEQ,-14,(int)Tokens.GEQ,-14,(int)Tokens.LEQ,-14,'>',-14,'<',-14,(int)Tokens.EndOfTokens,-14,(int)Tokens.Error,-14,')',-14,',',-14 });
-			states[11]=new State(new int[] { (int)Tokens.Variable,29,(int)Tokens.Number,30,(int)Tokens.Command,31,'(',37 }, new int[]{-2,12});
-			states[12]=new State(new int[] { '=',5,'^',7,'+',-15,'-',-15,'*',13,'/',15,'&',-15,(int)Tokens.NEQ,-15,(int)Tokens.GEQ,-15,(int)Tokens.LEQ,-15,'>',-15,'<',-15,(int)Tokens.EndOfTokens,-15,(int)Tokens.Error,-15,')',-15,',',-15 });
-			states[13]=new State(new int[] { (int)Tokens.Variable,29,(int)Tokens.Number,30,(int)Tokens.Command,31,'(',37 }, new int[]{-2,14});
-			states[14]=new State(new int[] { '=',5,'^',-16,'+',-16,'-',-16,'*',-16,'/',-16,'&',-16,(int)Tokens.NEQ,-16,(int)Tokens.GEQ,-16,(int)Tokens.LEQ,-16,'>',-16,'<',-16,(int)Tokens.EndOfTokens,-16,(int)Tokens.Error,-16,')',-16,',',-16 });
-			states[15]=new State(new int[] { (int)Tokens.Variable,29,(int)Tokens.Number,30,(int)Tokens.Command,31,'(',37 }, new int[]{-2,16});
-			states[16]=new State(new int[] { '=',5,'^',-17,'+',-17,'-',-17,'*',-17,'/',-17,'&',-17,(int)Tokens.NEQ,-17,(int)Tokens.GEQ,-17,(int)Tokens.LEQ,-17,'>',-17,'<',-17,(int)Tokens.EndOfTokens,-17,(int)Tokens.Error,-17,')',-17,',',-17 });
-			states[17]=new State(new int[] { (int)Tokens.Variable,29,(int)Tokens.Number,30,(int)Tokens.Command,31,'(',37 }, new int[]{-2,18});
+			states[10]=new State(new int[] { '=',5,'^',7,'+',-14,'-',-14,'*',13,'/',15,'&',-14,(int)Tokens.NE,-14,(int)Tokens.GE,-14,(int)Tokens.LE,-14,'>',-14,'<',-14,(int)Tokens.EOF,-14,(int)Tokens.error,-14,')',-14,',',-14 });
+			states[11]=new State(new int[] { (int)Tokens.VAR,29,(int)Tokens.CONST,30,(int)Tokens.CMD,31,'(',37 }, new int[]{-2,12});
+			states[12]=new State(new int[] { '=',5,'^',7,'+',-15,'-',-15,'*',13,'/',15,'&',-15,(int)Tokens.NE,-15,(int)Tokens.GE,-15,(int)Tokens.LE,-15,'>',-15,'<',-15,(int)Tokens.EOF,-15,(int)Tokens.error,-15,')',-15,',',-15 });
+			states[13]=new State(new int[] { (int)Tokens.VAR,29,(int)Tokens.CONST,30,(int)Tokens.CMD,31,'(',37 }, new int[]{-2,14});
+			states[14]=new State(new int[] { '=',5,'^',-16,'+',-16,'-',-16,'*',-16,'/',-16,'&',-16,(int)Tokens.NE,-16,(int)Tokens.GE,-16,(int)Tokens.LE,-16,'>',-16,'<',-16,(int)Tokens.EOF,-16,(int)Tokens.error,-16,')',-16,',',-16 });
+			states[15]=new State(new int[] { (int)Tokens.VAR,29,(int)Tokens.CONST,30,(int)Tokens.CMD,31,'(',37 }, new int[]{-2,16});
+			states[16]=new State(new int[] { '=',5,'^',-17,'+',-17,'-',-17,'*',-17,'/',-17,'&',-17,(int)Tokens.NE,-17,(int)Tokens.GE,-17,(int)Tokens.LE,-17,'>',-17,'<',-17,(int)Tokens.EOF,-17,(int)Tokens.error,-17,')',-17,',',-17 });
+			states[17]=new State(new int[] { (int)Tokens.VAR,29,(int)Tokens.CONST,30,(int)Tokens.CMD,31,'(',37 }, new int[]{-2,18});
 			// '&' shifts every arithmetic and comparison operator and reduces only on another '&'
 			// or a closing token, so it binds loosest apart from '='.
-			states[18]=new State(new int[] { '=',5,'^',7,'+',9,'-',11,'*',13,'/',15,'&',-18,(int)Tokens.NEQ,19,(int)Tokens.GEQ,21,(int)Tokens.LEQ,23,'>',25,'<',27,(int)Tokens.EndOfTokens,-18,(int)Tokens.Error,-18,')',-18,',',-18 });
-			states[19]=new State(new int[] { (int)Tokens.Variable,29,(int)Tokens.Number,30,(int)Tokens.Command,31,'(',37 }, new int[]{-2,20});
+			states[18]=new State(new int[] { '=',5,'^',7,'+',9,'-',11,'*',13,'/',15,'&',-18,(int)Tokens.NE,19,(int)Tokens.GE,21,(int)Tokens.LE,23,'>',25,'<',27,(int)Tokens.EOF,-18,(int)Tokens.error,-18,')',-18,',',-18 });
+			states[19]=new State(new int[] { (int)Tokens.VAR,29,(int)Tokens.CONST,30,(int)Tokens.CMD,31,'(',37 }, new int[]{-2,20});
 			// Comparisons shift arithmetic but reduce on '&' and on each other, so A1<B1<C1 is
 			// (A1<B1)<C1.
-			states[20]=new State(new int[] { '=',5,'^',7,'+',9,'-',11,'*',13,'/',15,'&',-19,(int)Tokens.NEQ,-19,(int)Tokens.GEQ,-19,(int)Tokens.LEQ,-19,'>',-19,'<',-19,(int)Tokens.EndOfTokens,-19,(int)Tokens.Error,-19,')',-19,',',-19 });
-			states[21]=new State(new int[] { (int)Tokens.Variable,29,(int)Tokens.Number,30,(int)Tokens.Command,31,'(',37 }, new int[]{-2,22});
-			states[22]=new State(new int[] { '=',5,'^',7,'+',9,'-',11,'*',13,'/',15,'&',-20,(int)Tokens.NEQ,-20,(int)Tokens.GEQ,-20,(int)Tokens.LEQ,-20,'>',-20,'<',-20,(int)Tokens.EndOfTokens,-20,(int)Tokens.Error,-20,')',-20,',',-20 });
-			states[23]=new State(new int[] { (int)Tokens.Variable,29,(int)Tokens.Number,30,(int)Tokens.Command,31,'(',37 }, new int[]{-2,24});
-			states[24]=new State(new int[] { '=',5,'^',7,'+',9,'-',11,'*',13,'/',15,'&',-21,(int)Tokens.NEQ,-21,(int)Tokens.GEQ,-21,(int)Tokens.LEQ,-21,'>',-21,'<',-21,(int)Tokens.EndOfTokens,-21,(int)Tokens.Error,-21,')',-21,',',-21 });
-			states[25]=new State(new int[] { (int)Tokens.Variable,29,(int)Tokens.Number,30,(int)Tokens.Command,31,'(',37 }, new int[]{-2,26});
-			states[26]=new State(new int[] { '=',5,'^',7,'+',9,'-',11,'*',13,'/',15,'&',-22,(int)Tokens.NEQ,-22,(int)Tokens.GEQ,-22,(int)Tokens.LEQ,-22,'>',-22,'<',-22,(int)Tokens.EndOfTokens,-22,(int)Tokens.Error,-22,')',-22,',',-22 });
-			states[27]=new State(new int[] { (int)Tokens.Variable,29,(int)Tokens.Number,30,(int)Tokens.Command,31,'(',37 }, new int[]{-2,28});
-			states[28]=new State(new int[] { '=',5,'^',7,'+',9,'-',11,'*',13,'/',15,'&',-23,(int)Tokens.NEQ,-23,(int)Tokens.GEQ,-23,(int)Tokens.LEQ,-23,'>',-23,'<',-23,(int)Tokens.EndOfTokens,-23,(int)Tokens.Error,-23,')',-23,',',-23 });
+			states[20]=new State(new int[] { '=',5,'^',7,'+',9,'-',11,'*',13,'/',15,'&',-19,(int)Tokens.NE,-19,(int)Tokens.GE,-19,(int)Tokens.LE,-19,'>',-19,'<',-19,(int)Tokens.EOF,-19,(int)Tokens.error,-19,')',-19,',',-19 });
+			states[21]=new State(new int[] { (int)Tokens.VAR,29,(int)Tokens.CONST,30,(int)Tokens.CMD,31,'(',37 }, new int[]{-2,22});
+			states[22]=new State(new int[] { '=',5,'^',7,'+',9,'-',11,'*',13,'/',15,'&',-20,(int)Tokens.NE,-20,(int)Tokens.GE,-20,(int)Tokens.LE,-20,'>',-20,'<',-20,(int)Tokens.EOF,-20,(int)Tokens.error,-20,')',-20,',',-20 });
+			states[23]=new State(new int[] { (int)Tokens.VAR,29,(int)Tokens.CONST,30,(int)Tokens.CMD,31,'(',37 }, new int[]{-2,24});
+			states[24]=new State(new int[] { '=',5,'^',7,'+',9,'-',11,'*',13,'/',15,'&',-21,(int)Tokens.NE,-21,(int)Tokens.GE,-21,(int)Tokens.LE,-21,'>',-21,'<',-21,(int)Tokens.EOF,-21,(int)Tokens.error,-21,')',-21,',',-21 });
+			states[25]=new State(new int[] { (int)Tokens.VAR,29,(int)Tokens.CONST,30,(int)Tokens.CMD,31,'(',37 }, new int[]{-2,26});
+			states[26]=new State(new int[] { '=',5,'^',7,'+',9,'-',11,'*',13,'/',15,'&',-22,(int)Tokens.NE,-22,(int)Tokens.GE,-22,(int)Tokens.LE,-22,'>',-22,'<',-22,(int)Tokens.EOF,-22,(int)Tokens.error,-22,')',-22,',',-22 });
+			states[27]=new State(new int[] { (int)Tokens.VAR,29,(int)Tokens.CONST,30,(int)Tokens.CMD,31,'(',37 }, new int[]{-2,28});
+			states[28]=new State(new int[] { '=',5,'^',7,'+',9,'-',11,'*',13,'/',15,'&',-23,(int)Tokens.NE,-23,(int)Tokens.GE,-23,(int)Tokens.LE,-23,'>',-23,'<',-23,(int)Tokens.EOF,-23,(int)Tokens.error,-23,')',-23,',',-23 });
 			states[29]=new State(-8);
 			states[30]=new State(-9);
 			states[31]=new State(new int[] { '(',32 });
 			// On ')' or ',' right after '(' an empty list is reduced and rule 7 appends to it, so
 			// F() has no parameters and F(,A1) has only A1; an empty argument is dropped.
-			states[32]=new State(new int[] { (int)Tokens.Variable,29,(int)Tokens.Number,30,(int)Tokens.Command,31,'(',37,')',-5,',',-5 }, new int[]{-3,33,-2,40});
+			states[32]=new State(new int[] { (int)Tokens.VAR,29,(int)Tokens.CONST,30,(int)Tokens.CMD,31,'(',37,')',-5,',',-5 }, new int[]{-3,33,-2,40});
 			states[33]=new State(new int[] { ')',34,',',35 });
 			states[34]=new State(-10);
-			states[35]=new State(new int[] { (int)Tokens.Variable,29,(int)Tokens.Number,30,(int)Tokens.Command,31,'(',37 }, new int[]{-2,36});
-			states[36]=new State(new int[] { '=',5,'^',7,'+',9,'-',11,'*',13,'/',15,'&',17,(int)Tokens.NEQ,19,(int)Tokens.GEQ,21,(int)Tokens.LEQ,23,'>',25,'<',27,')',-7,',',-7 });
-			states[37]=new State(new int[] { (int)Tokens.Variable,29,(int)Tokens.Number,30,(int)Tokens.Command,31,'(',37 }, new int[]{-2,38});
-			states[38]=new State(new int[] { ')',39,'=',5,'^',7,'+',9,'-',11,'*',13,'/',15,'&',17,(int)Tokens.NEQ,19,(int)Tokens.GEQ,21,(int)Tokens.LEQ,23,'>',25,'<',27 });
+			states[35]=new State(new int[] { (int)Tokens.VAR,29,(int)Tokens.CONST,30,(int)Tokens.CMD,31,'(',37 }, new int[]{-2,36});
+			states[36]=new State(new int[] { '=',5,'^',7,'+',9,'-',11,'*',13,'/',15,'&',17,(int)Tokens.NE,19,(int)Tokens.GE,21,(int)Tokens.LE,23,'>',25,'<',27,')',-7,',',-7 });
+			states[37]=new State(new int[] { (int)Tokens.VAR,29,(int)Tokens.CONST,30,(int)Tokens.CMD,31,'(',37 }, new int[]{-2,38});
+			states[38]=new State(new int[] { ')',39,'=',5,'^',7,'+',9,'-',11,'*',13,'/',15,'&',17,(int)Tokens.NE,19,(int)Tokens.GE,21,(int)Tokens.LE,23,'>',25,'<',27 });
 			states[39]=new State(-13);
-			states[40]=new State(new int[] { '=',5,'^',7,'+',9,'-',11,'*',13,'/',15,'&',17,(int)Tokens.NEQ,19,(int)Tokens.GEQ,21,(int)Tokens.LEQ,23,'>',25,'<',27,')',-6,',',-6 });
+			states[40]=new State(new int[] { '=',5,'^',7,'+',9,'-',11,'*',13,'/',15,'&',17,(int)Tokens.NE,19,(int)Tokens.GE,21,(int)Tokens.LE,23,'>',25,'<',27,')',-6,',',-6 });
 			states[41]=new State(-3);
 			states[42]=new State(-4);
 
@@ -508,7 +508,7 @@ namespace CalcEditor.ExcelImport.Parser
 
 		protected override void Initialize()
 		{
-			InitSpecialTokens((int)Tokens.Error, (int)Tokens.EndOfTokens);
+			InitSpecialTokens((int)Tokens.error, (int)Tokens.EOF);
 			InitStates(states);
 			InitRules(rules);
 			InitNonTerminals(nonTerms);
