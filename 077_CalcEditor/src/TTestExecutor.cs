@@ -145,11 +145,11 @@ namespace CalcEditor
 				// Generated output is captured right after calculating, because the logging below
 				// compares it with the expected values.
 				Test.GeneratedXMLOutput = MasterCLC.Context.XmlOutput;
-				Test.GeneratedTrace = MasterCLC.Context.Trace.ToString(eTraceDetail.Errors);
+				Test.GeneratedTrace = MasterCLC.Context.Trace.ToString(eTraceDetail.errors);
 
 				foreach (TRuntimeError RE in MasterCLC.Context.Trace.RuntimeErrors)
 				{
-					Test.Errors.Add("RuntimeError: " + RE.Text);
+					Test.Errors.Add("RuntimeError: " + RE.Message);
 				}
 
 				//Start logging
@@ -282,7 +282,7 @@ namespace CalcEditor
 		{
 			Test.GeneratedLog.TraceInfo("IO: {");
 			Test.GeneratedLog.Indent();
-			foreach (var KeyValue in MasterCLC.IO.OrderByKey())
+			foreach (var KeyValue in MasterCLC.IO.OrderBy(KV => KV.Key))
 			{
 				Test.GeneratedLog.TraceInfo(KeyValue.Key + "=" + KeyValue.Value);
 			}
@@ -301,7 +301,7 @@ namespace CalcEditor
 				}
 				else if (!Test.Results.ContainsKey(Var.Name))
 				{
-					// A missing input is reported only for REAL, INTEGER and TEXT variables that
+					// A missing input is reported only for number and text variables that
 					// are also not expected results.
 					if (IsValueType(Var))
 						Test.TraceWarning("Missing input value for variable '" + Var.Name + "'.");
@@ -573,7 +573,7 @@ namespace CalcEditor
 
 		private bool IsValueType(TVariable V)
 		{
-			return V.VariableType == eOpType.REAL || V.VariableType == eOpType.INTEGER || V.VariableType == eOpType.TEXT;
+			return V.VariableType == eOpType.otNumeric || V.VariableType == eOpType.otString;
 		}
 	}
 }

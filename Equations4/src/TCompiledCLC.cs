@@ -22,6 +22,15 @@ namespace Equations4
             CompiledType = Assembly.Load(MasterCLC.ParentCalc.CompiledAssembly).GetType("TCompiled");
         }
 
+        readonly Dictionary<string, object> Values = new Dictionary<string, object>();
+
+        /// <summary>A variable's value given to the compiled form; it goes in before each run.</summary>
+        public object this[string VariableName]
+        {
+            get { return Values.TryGetValue(VariableName, out object V) ? V : null; }
+            set { Values[VariableName] = value; }
+        }
+
         public object[] Calculate(TStructure IO, bool ReturnResults)
         {
             object[] Results = Run(IO, null);
@@ -40,6 +49,8 @@ namespace Equations4
             if (Inputs != null)
                 foreach (var I in Inputs)
                     if (I.Value != null) Calc.SetProperty(Context, I.Key.Name, I.Value);
+            foreach (var V in Values)
+                if (V.Value != null) Calc.SetProperty(Context, V.Key, V.Value);
             Calc.Run();
             return MasterCLC.ParentCalc.Results.ResultVariables.Select(V => Calc.GetProperty(Context, V.Name)).ToArray();
         }

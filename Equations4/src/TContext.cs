@@ -212,6 +212,14 @@ namespace Equations4
             CalcExeErrorReport = "";
         }
 
+        /// <summary>The trace as text, a node a line: all nodes, or with errors only the error nodes.</summary>
+        public string ToString(eTraceDetail Detail)
+        {
+            Finish(true);
+            List<TTraceNode> Nodes = Detail == eTraceDetail.all ? AllNodes : Detail == eTraceDetail.errors ? ErrorNodes : new List<TTraceNode>();
+            return string.Join("\r\n", Nodes.Select(N => N.Text));
+        }
+
         /// <summary>The nodes whose text holds the text (any case), highlighted.</summary>
         public List<TTraceNode> Search(string Text)
         {

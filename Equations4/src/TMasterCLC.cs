@@ -181,6 +181,21 @@ namespace Equations4
             if (Report != null && !Report.IsContainer) C.MF.Pars = Report.Finish();
         }
 
+        /// <summary>
+        /// For each layout, drawn in the language, the places where its report runs into what
+        /// lies beside it.
+        /// </summary>
+        public List<System.Drawing.RectangleF>[] DetectCollisions(int Language)
+        {
+            List<System.Drawing.RectangleF>[] Found = new List<System.Drawing.RectangleF>[ParentCalc.Layouts.Count];
+            for (int l = 0; l < Found.Length; l++)
+            {
+                Draw(l, Language);
+                Found[l] = Context.MF.Pars.SelectMany(P => P.Collisions()).ToList();
+            }
+            return Found;
+        }
+
         public bool IsCompiled { get { return ParentCalc.CompiledAssembly != null; } }
 
         public TCompiledCLC CompiledCLC
@@ -205,8 +220,14 @@ namespace Equations4
         /// </summary>
         public object[] RunCompiled()
         {
-            if (!IsCompiled) throw new Exception("The calculation was not compiled to C# !");
+            if (!IsCompiled) throw new TNotCompiledException();
             return CompiledCLC.Run(IO, Inputs);
         }
+    }
+
+    /// <summary>Raised when the compiled form of a calculation is asked for and there is none.</summary>
+    public class TNotCompiledException : Exception
+    {
+        public TNotCompiledException() : base("The calculation was not compiled to C# !") { }
     }
 }

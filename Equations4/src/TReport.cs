@@ -199,22 +199,60 @@ namespace Equations4
         /// <summary>The page recorded as a metafile (where the platform can record one).</summary>
         public Metafile GetMF()
         {
-            Metafile MF;
+            return MetaFiles.Create(Bounds.Size, Draw, GetBMP);
+        }
+
+        /// <summary>
+        /// The places where a line runs past the page's right margin, where it would meet what
+        /// lies beside it (in page units).
+        /// </summary>
+        public List<RectangleF> Collisions()
+        {
+            List<RectangleF> Found = new List<RectangleF>();
             using (Bitmap Ref = new Bitmap(1, 1))
-            using (Graphics RefG = Graphics.FromImage(Ref))
-            {
-                IntPtr HDC = RefG.GetHdc();
-                try { MF = new Metafile(new System.IO.MemoryStream(), HDC, new RectangleF(0, 0, Bounds.Width, Bounds.Height), MetafileFrameUnit.Pixel, EmfType.EmfPlusDual); }
-                finally { RefG.ReleaseHdc(HDC); }
-            }
-            using (Graphics G = Graphics.FromImage(MF)) Draw(G);
-            MetaFiles.Register(MF, this);
-            return MF;
+            using (Graphics G = Graphics.FromImage(Ref))
+            using (Font Normal = new Font(FontFamily.GenericSansSerif, 10), Bold = new Font(FontFamily.GenericSansSerif, 11, FontStyle.Bold))
+                for (int i = 0; i < Lines.Count; i++)
+                {
+                    float X = TReport.Margin + 16 * Lines[i].Indent;
+                    SizeF Size = G.MeasureString(Lines[i].Text, Lines[i].Type == "TBlock" ? Bold : Normal);
+                    if (X + Size.Width > Bounds.Width - TReport.Margin)
+                        Found.Add(new RectangleF(X, TReport.Margin + i * TReport.LineHeight, Size.Width, TReport.LineHeight));
+                }
+            return Found;
         }
     }
 
     /// <summary>The pages that drawing a layout produced.</summary>
-    public class TMFList { public List<TParagraph> Pars = new List<TParagraph>(); }
+    public class TMFList
+    {
+        public List<TParagraph> Pars = new List<TParagraph>();
+
+        /// <summary>
+        /// The whole report, each page where it lies, as one metafile at the zoom; null when no
+        /// page was drawn.
+        /// </summary>
+        public Metafile GetMF(float Zoom)
+        {
+            if (Pars.Count == 0) return null;
+            List<TParagraph> Pages = Pars.ToList();
+            Func<float, Bitmap> Image = Z => GetBMP(Pages, Zoom * Z);
+            using (Bitmap B = Image(1)) return MetaFiles.Create(B.Size, G => G.DrawImage(B, 0, 0), Image);
+        }
+
+        static Bitmap GetBMP(List<TParagraph> Pages, float Zoom)
+        {
+            RectangleF All = Pages.Select(P => P.Bounds).Aggregate(RectangleF.Union);
+            Bitmap B = new Bitmap(Math.Max(1, (int)(All.Right * Zoom)), Math.Max(1, (int)(All.Bottom * Zoom)));
+            using (Graphics G = Graphics.FromImage(B))
+            {
+                G.Clear(Color.White);
+                foreach (TParagraph P in Pages)
+                    using (Bitmap Page = P.GetBMP(Zoom)) G.DrawImage(Page, P.Bounds.X * Zoom, P.Bounds.Y * Zoom);
+            }
+            return B;
+        }
+    }
 
     /// <summary>
     /// Writes report pages. A page is written as a PNG image (Mono cannot record metafiles), to a
@@ -222,14 +260,38 @@ namespace Equations4
     /// </summary>
     public static class MetaFiles
     {
-        static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Metafile, TParagraph> Pages = new System.Runtime.CompilerServices.ConditionalWeakTable<Metafile, TParagraph>();
+        static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Metafile, Func<float, Bitmap>> Images = new System.Runtime.CompilerServices.ConditionalWeakTable<Metafile, Func<float, Bitmap>>();
 
-        internal static void Register(Metafile MF, TParagraph Page) { Pages.Add(MF, Page); }
+        /// <summary>
+        /// A metafile of the size, recorded by Draw; Image gives its picture at a zoom, which is
+        /// what is written and compared.
+        /// </summary>
+        internal static Metafile Create(SizeF Size, Action<Graphics> Draw, Func<float, Bitmap> Image)
+        {
+            Metafile MF;
+            using (Bitmap Ref = new Bitmap(1, 1))
+            using (Graphics RefG = Graphics.FromImage(Ref))
+            {
+                IntPtr HDC = RefG.GetHdc();
+                try { MF = new Metafile(new System.IO.MemoryStream(), HDC, new RectangleF(0, 0, Size.Width, Size.Height), MetafileFrameUnit.Pixel, EmfType.EmfPlusDual); }
+                finally { RefG.ReleaseHdc(HDC); }
+            }
+            using (Graphics G = Graphics.FromImage(MF)) Draw(G);
+            Images.Add(MF, Image);
+            return MF;
+        }
+
+        /// <summary>The picture of a metafile at the zoom; null for none.</summary>
+        public static Bitmap ConvertToBMP(Metafile MF, float Zoom = 1)
+        {
+            if (MF == null) return null;
+            if (!Images.TryGetValue(MF, out Func<float, Bitmap> Image)) throw new Exception("The metafile is no page of a report !");
+            return Image(Zoom);
+        }
 
         static byte[] GetPNG(Metafile MF)
         {
-            if (!Pages.TryGetValue(MF, out TParagraph Page)) throw new Exception("The metafile is no page of a report !");
-            using (Bitmap B = Page.GetImage())
+            using (Bitmap B = ConvertToBMP(MF))
             using (var MS = new System.IO.MemoryStream())
             {
                 B.Save(MS, ImageFormat.Png);
@@ -240,5 +302,14 @@ namespace Equations4
         public static string SaveToString(Metafile MF) { return Convert.ToBase64String(GetPNG(MF)); }
 
         public static void SaveToFile(Metafile MF, string FileName) { System.IO.File.WriteAllBytes(FileName, GetPNG(MF)); }
+
+        /// <summary>A metafile written by SaveToString, read back.</summary>
+        public static Metafile LoadFromString(string S)
+        {
+            Bitmap B;
+            using (var MS = new System.IO.MemoryStream(Convert.FromBase64String(S)))
+            using (Bitmap Read = new Bitmap(MS)) B = new Bitmap(Read);
+            return Create(B.Size, G => G.DrawImage(B, 0, 0), Z => new Bitmap(B, Math.Max(1, (int)(B.Width * Z)), Math.Max(1, (int)(B.Height * Z))));
+        }
     }
 }
