@@ -181,21 +181,6 @@ namespace Equations4
             if (Report != null && !Report.IsContainer) C.MF.Pars = Report.Finish();
         }
 
-        /// <summary>
-        /// For each layout, drawn in the language, the places where its report runs into what
-        /// lies beside it.
-        /// </summary>
-        public List<System.Drawing.RectangleF>[] DetectCollisions(int Language)
-        {
-            List<System.Drawing.RectangleF>[] Found = new List<System.Drawing.RectangleF>[ParentCalc.Layouts.Count];
-            for (int l = 0; l < Found.Length; l++)
-            {
-                Draw(l, Language);
-                Found[l] = Context.MF.Pars.SelectMany(P => P.Collisions()).ToList();
-            }
-            return Found;
-        }
-
         public bool IsCompiled { get { return ParentCalc.CompiledAssembly != null; } }
 
         public TCompiledCLC CompiledCLC

@@ -201,58 +201,10 @@ namespace Equations4
         {
             return MetaFiles.Create(Bounds.Size, Draw, GetBMP);
         }
-
-        /// <summary>
-        /// The places where a line runs past the page's right margin, where it would meet what
-        /// lies beside it (in page units).
-        /// </summary>
-        public List<RectangleF> Collisions()
-        {
-            List<RectangleF> Found = new List<RectangleF>();
-            using (Bitmap Ref = new Bitmap(1, 1))
-            using (Graphics G = Graphics.FromImage(Ref))
-            using (Font Normal = new Font(FontFamily.GenericSansSerif, 10), Bold = new Font(FontFamily.GenericSansSerif, 11, FontStyle.Bold))
-                for (int i = 0; i < Lines.Count; i++)
-                {
-                    float X = TReport.Margin + 16 * Lines[i].Indent;
-                    SizeF Size = G.MeasureString(Lines[i].Text, Lines[i].Type == "TBlock" ? Bold : Normal);
-                    if (X + Size.Width > Bounds.Width - TReport.Margin)
-                        Found.Add(new RectangleF(X, TReport.Margin + i * TReport.LineHeight, Size.Width, TReport.LineHeight));
-                }
-            return Found;
-        }
     }
 
     /// <summary>The pages that drawing a layout produced.</summary>
-    public class TMFList
-    {
-        public List<TParagraph> Pars = new List<TParagraph>();
-
-        /// <summary>
-        /// The whole report, each page where it lies, as one metafile at the zoom; null when no
-        /// page was drawn.
-        /// </summary>
-        public Metafile GetMF(float Zoom)
-        {
-            if (Pars.Count == 0) return null;
-            List<TParagraph> Pages = Pars.ToList();
-            Func<float, Bitmap> Image = Z => GetBMP(Pages, Zoom * Z);
-            using (Bitmap B = Image(1)) return MetaFiles.Create(B.Size, G => G.DrawImage(B, 0, 0), Image);
-        }
-
-        static Bitmap GetBMP(List<TParagraph> Pages, float Zoom)
-        {
-            RectangleF All = Pages.Select(P => P.Bounds).Aggregate(RectangleF.Union);
-            Bitmap B = new Bitmap(Math.Max(1, (int)(All.Right * Zoom)), Math.Max(1, (int)(All.Bottom * Zoom)));
-            using (Graphics G = Graphics.FromImage(B))
-            {
-                G.Clear(Color.White);
-                foreach (TParagraph P in Pages)
-                    using (Bitmap Page = P.GetBMP(Zoom)) G.DrawImage(Page, P.Bounds.X * Zoom, P.Bounds.Y * Zoom);
-            }
-            return B;
-        }
-    }
+    public class TMFList { public List<TParagraph> Pars = new List<TParagraph>(); }
 
     /// <summary>
     /// Writes report pages. A page is written as a PNG image (Mono cannot record metafiles), to a
