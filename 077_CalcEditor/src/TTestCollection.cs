@@ -38,7 +38,7 @@ namespace CalcEditor
         {
             // Plain XML is written to a temp file and then zipped. The entry sits at the archive
             // root under the name Tests.TestIO, which is the name LoadFromFile reads back.
-            string TempXMLFile = Path.GetTempPath() + "\\Tests.TestIO";
+            string TempXMLFile = Path.Combine(Path.GetTempPath(), "Tests.TestIO");
             Save(TempXMLFile);
 
             using (ZipFile ZF = new ZipFile())
@@ -111,7 +111,7 @@ namespace CalcEditor
             {
                 // The folder is wiped first so that files from an earlier extraction cannot be
                 // loaded.
-                string TempTestIOFolder = Path.GetTempPath() + "\\SDF_TestIO";
+                string TempTestIOFolder = Path.Combine(Path.GetTempPath(), "SDF_TestIO");
                 if (Directory.Exists(TempTestIOFolder))
                     Directory.Delete(TempTestIOFolder, true);
                 //EndIf
@@ -122,7 +122,7 @@ namespace CalcEditor
                     ZF.ExtractAll(TempTestIOFolder, ExtractExistingFileAction.OverwriteSilently);
                 }//EndUsing
 
-                Load(TempTestIOFolder + "\\Tests.TestIO");
+                Load(Path.Combine(TempTestIOFolder, "Tests.TestIO"));
                 Directory.Delete(TempTestIOFolder, true);
             }
             catch (ZipException)
