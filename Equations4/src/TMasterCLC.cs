@@ -237,8 +237,14 @@ namespace Equations4
         /// </summary>
         public object[] RunCompiled()
         {
-            if (!IsCompiled) throw new Exception("The calculation was not compiled to C# !");
+            if (!IsCompiled) throw new TNotCompiledException();
             return CompiledCLC.Run(IO, Inputs);
         }
+    }
+
+    /// <summary>Raised when the compiled form of a calculation is asked for and there is none.</summary>
+    public class TNotCompiledException : Exception
+    {
+        public TNotCompiledException() : base("The calculation was not compiled to C# !") { }
     }
 }

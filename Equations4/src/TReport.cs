@@ -312,17 +312,7 @@ namespace Equations4
         /// <summary>The page recorded as a metafile (where the platform can record one).</summary>
         public Metafile GetMF()
         {
-            Metafile MF;
-            using (Bitmap Ref = new Bitmap(1, 1))
-            using (Graphics RefG = Graphics.FromImage(Ref))
-            {
-                IntPtr HDC = RefG.GetHdc();
-                try { MF = new Metafile(new System.IO.MemoryStream(), HDC, new RectangleF(0, 0, Bounds.Width, Bounds.Height), MetafileFrameUnit.Pixel, EmfType.EmfPlusDual); }
-                finally { RefG.ReleaseHdc(HDC); }
-            }
-            using (Graphics G = Graphics.FromImage(MF)) Draw(G);
-            MetaFiles.Register(MF, this);
-            return MF;
+            return MetaFiles.Create(Bounds.Size, Draw, GetBMP);
         }
     }
 
@@ -335,9 +325,34 @@ namespace Equations4
     /// </summary>
     public static class MetaFiles
     {
-        static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Metafile, TParagraph> Pages = new System.Runtime.CompilerServices.ConditionalWeakTable<Metafile, TParagraph>();
+        static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Metafile, Func<float, Bitmap>> Images = new System.Runtime.CompilerServices.ConditionalWeakTable<Metafile, Func<float, Bitmap>>();
 
-        internal static void Register(Metafile MF, TParagraph Page) { Pages.Add(MF, Page); }
+        /// <summary>
+        /// A metafile of the size, recorded by Draw; Image gives its picture at a zoom, which is
+        /// what is written and compared.
+        /// </summary>
+        internal static Metafile Create(SizeF Size, Action<Graphics> Draw, Func<float, Bitmap> Image)
+        {
+            Metafile MF;
+            using (Bitmap Ref = new Bitmap(1, 1))
+            using (Graphics RefG = Graphics.FromImage(Ref))
+            {
+                IntPtr HDC = RefG.GetHdc();
+                try { MF = new Metafile(new System.IO.MemoryStream(), HDC, new RectangleF(0, 0, Size.Width, Size.Height), MetafileFrameUnit.Pixel, EmfType.EmfPlusDual); }
+                finally { RefG.ReleaseHdc(HDC); }
+            }
+            using (Graphics G = Graphics.FromImage(MF)) Draw(G);
+            Images.Add(MF, Image);
+            return MF;
+        }
+
+        /// <summary>The picture of a metafile at the zoom; null for none.</summary>
+        public static Bitmap ConvertToBMP(Metafile MF, float Zoom = 1)
+        {
+            if (MF == null) return null;
+            if (!Images.TryGetValue(MF, out Func<float, Bitmap> Image)) throw new Exception("The metafile is no page of a report !");
+            return Image(Zoom);
+        }
 
         /// <summary>A new metafile to draw into; its bounds are those of what is drawn.</summary>
         public static Metafile CreateMF()
@@ -353,8 +368,7 @@ namespace Equations4
 
         static byte[] GetPNG(Metafile MF)
         {
-            if (!Pages.TryGetValue(MF, out TParagraph Page)) throw new Exception("The metafile is no page of a report !");
-            using (Bitmap B = Page.GetImage())
+            using (Bitmap B = ConvertToBMP(MF))
             using (var MS = new System.IO.MemoryStream())
             {
                 B.Save(MS, ImageFormat.Png);
@@ -365,5 +379,14 @@ namespace Equations4
         public static string SaveToString(Metafile MF) { return Convert.ToBase64String(GetPNG(MF)); }
 
         public static void SaveToFile(Metafile MF, string FileName) { System.IO.File.WriteAllBytes(FileName, GetPNG(MF)); }
+
+        /// <summary>A metafile written by SaveToString, read back.</summary>
+        public static Metafile LoadFromString(string S)
+        {
+            Bitmap B;
+            using (var MS = new System.IO.MemoryStream(Convert.FromBase64String(S)))
+            using (Bitmap Read = new Bitmap(MS)) B = new Bitmap(Read);
+            return Create(B.Size, G => G.DrawImage(B, 0, 0), Z => new Bitmap(B, Math.Max(1, (int)(B.Width * Z)), Math.Max(1, (int)(B.Height * Z))));
+        }
     }
 }
