@@ -168,8 +168,6 @@ namespace Equations4
     {
         /// <summary>The debugging run, else null.</summary>
         public TDebugInfo DebugInfo;
-        /// <summary>Whether a drawn run has laid its report out.</summary>
-        public bool LayoutIsReady;
         /// <summary>Set by CancelDrawing: the run ends before its next statement.</summary>
         public bool Cancelled;
         /// <summary>The running calls of functions, the innermost on top.</summary>
@@ -195,12 +193,6 @@ namespace Equations4
 
     public partial class TMasterCLC : IDisposable
     {
-        /// <summary>Objects a drawn run made for the built-in objects of the language; dropped before a new run.</summary>
-        public Dictionary<string, object> BuiltInObjects = new Dictionary<string, object>();
-
-        /// <summary>Ends the running drawing before its next statement.</summary>
-        public void CancelDrawing() { Context.Cancelled = true; }
-
         /// <summary>An empty calculation in place of this one (the editors keep their references).</summary>
         public void Clear()
         {

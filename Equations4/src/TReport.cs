@@ -104,7 +104,14 @@ namespace Equations4
             AddXml(Context, "TAssignment", Name + " = " + Expression + " = " + V.ValueText);
         }
 
-        public void AddBookMark(TContext Context, string Name) { AddXml(Context, "TBookMark", Name); }
+        readonly List<KeyValuePair<string, int>> BookMarks = new List<KeyValuePair<string, int>>();
+
+        /// <summary>A named place of the report; Finish gives its height in Context.Bookmarks.</summary>
+        public void AddBookMark(TContext Context, string Name)
+        {
+            BookMarks.Add(new KeyValuePair<string, int>(Name, Lines.Count));
+            AddXml(Context, "TBookMark", Name);
+        }
 
         public void AddPageBreak(TContext Context)
         {
@@ -154,9 +161,9 @@ namespace Equations4
         /// FixY of the page, aligned with that line, or below all that stands above. A line that
         /// would reach past the bottom margin goes on a new page; so does what follows a page
         /// break. A block spans its title and its lines. The components take the place of their
-        /// last line.
+        /// last line. Bookmarks, when given, get the height of the line each bookmark stands before.
         /// </summary>
-        public List<TParagraph> Finish()
+        public List<TParagraph> Finish(Dictionary<string, float> Bookmarks = null)
         {
             List<TParagraph> Pages = new List<TParagraph>();
             TParagraph Page = null;
@@ -205,6 +212,12 @@ namespace Equations4
                 if (L.VC != null) { L.VC.X = L.X; L.VC.Y = L.Y; L.VC.Size = L.Size; }
             }
             while (Open.Count > 0) EndBlock(Open.Pop(), Bottom);
+            if (Bookmarks != null)
+                foreach (var B in BookMarks)
+                {
+                    TReportLine Laid = Lines.Skip(B.Value).FirstOrDefault(L => L.Font != null);
+                    Bookmarks[B.Key] = Laid != null ? Laid.Y - Laid.Size.Up : Bottom;
+                }
             return Pages;
         }
 
@@ -272,11 +285,31 @@ namespace Equations4
     {
         public readonly List<TReportLine> Lines = new List<TReportLine>();
         public RectangleF Bounds;
+        /// <summary>The scale the lines are drawn at (Bounds is given at it).</summary>
+        public float Zoom = 1;
 
         /// <summary>Draws the page with its top left corner at (0, 0).</summary>
         public void Draw(Graphics G)
         {
             G.Clear(Color.White);
+            System.Drawing.Drawing2D.GraphicsState State = G.Save();
+            G.ScaleTransform(Zoom, Zoom);
+            DrawLines(G);
+            G.Restore(State);
+        }
+
+        /// <summary>Draws the page's lines at (X, Y) of a larger drawing, at the zoom.</summary>
+        public void Draw(Graphics G, float X, float Y, float Zoom)
+        {
+            System.Drawing.Drawing2D.GraphicsState State = G.Save();
+            G.TranslateTransform(X, Y);
+            G.ScaleTransform(Zoom, Zoom);
+            DrawLines(G);
+            G.Restore(State);
+        }
+
+        void DrawLines(Graphics G)
+        {
             foreach (TReportLine L in Lines)
             {
                 RectangleF R = L.Bounds;
@@ -387,6 +420,17 @@ namespace Equations4
             using (var MS = new System.IO.MemoryStream(Convert.FromBase64String(S)))
             using (Bitmap Read = new Bitmap(MS)) B = new Bitmap(Read);
             return Create(B.Size, G => G.DrawImage(B, 0, 0), Z => new Bitmap(B, Math.Max(1, (int)(B.Width * Z)), Math.Max(1, (int)(B.Height * Z))));
+        }
+
+        /// <summary>Puts the page's image on the clipboard; false when the clipboard takes none.</summary>
+        public static bool SavetoClipBoard(Metafile MF)
+        {
+            using (var MS = new System.IO.MemoryStream(GetPNG(MF)))
+            using (Image I = Image.FromStream(MS))
+            {
+                try { System.Windows.Forms.Clipboard.SetImage(I); return true; }
+                catch (System.Runtime.InteropServices.ExternalException) { return false; }
+            }
         }
     }
 }

@@ -62,8 +62,12 @@ namespace Equations4
 
         public override IEnumerable<TOperation> Children { get { if (Title != null) yield return Title; yield return Body; } }
 
+        public override TInstructionList Instructions { get { return Body; } }
+        protected override TSDFExpression Heading { get { return Title ?? new StringLiteral(""); } }
+
         public override object GetResult(TContext Context)
         {
+            Status = eBlockStatus.Running;
             bool Drawn = Context.Report != null && Context.CallDepth == 0;
             if (Drawn) Context.Report.BeginBlock(Context, Title == null ? "" : Context.Translate(TRuntime.ToStr(Title.GetResult(Context))));
             if (Drawn && Collapsed) Context.Report.Collapsed++;
@@ -73,18 +77,42 @@ namespace Equations4
                 if (Drawn && Collapsed) Context.Report.Collapsed--;
                 if (Drawn) Context.Report.EndBlock();
             }
+            Status = eBlockStatus.Ending;
             return null;
         }
 
         public override string CSStatement(TCSWriter W) { return "{\n" + Body.CS(W) + "\n}"; }
     }
 
-    /// <summary>A statement whose report output the reader may fold away under its heading (a BLOCK).</summary>
+    public enum eBlockStatus { NotSet, Running, Ending }
+
+    /// <summary>
+    /// A statement whose report output the reader may fold away under its heading (a BLOCK).
+    /// Status tells how far the last run got through it.
+    /// </summary>
     [Serializable]
     public abstract class TCollapsibleBlock : VisualComponent
     {
         /// <summary>Whether the report shows only the heading of the block.</summary>
         public bool Collapsed;
+        public eBlockStatus Status;
+        /// <summary>Where the report draws the block's fold button.</summary>
+        public System.Drawing.RectangleF ButtonRect;
+
+        public abstract TInstructionList Instructions { get; }
+
+        /// <summary>The heading of the block; translated when drawn.</summary>
+        protected abstract TSDFExpression Heading { get; }
+
+        /// <summary>The heading in each language (the same expression: its text is translated when drawn).</summary>
+        public TCaptions Caption { get { return new TCaptions(this); } }
+
+        public struct TCaptions
+        {
+            readonly TCollapsibleBlock Block;
+            public TCaptions(TCollapsibleBlock Block) { this.Block = Block; }
+            public TSDFExpression this[int Language] { get { return Block.Heading; } }
+        }
     }
 
     /// <summary>PAGEBREAK(): the report goes on on a new page.</summary>
