@@ -350,7 +350,7 @@ namespace User
             ProjectSettings.SaveToXML(P + "\\ProjectProperties.xml", false);  Z.AddFile(P + "\\ProjectProperties.xml", "");
 
             //*.clp_clc
-            TSaveContext SaveContext = new TSaveContext(eExternCLCReferenceType.Path, P);
+            TSaveContext SaveContext = new TSaveContext(eExternCLCReferenceType.ByFullFillePath, P);
 
             for (int i = 0; i < (CCs == null ? Count : CCs.Count); i++)
             {

@@ -17,7 +17,7 @@ namespace Equations4
     /// Common functions: number parsing and formatting with the invariant culture, and method
     /// calls by name.
     /// </summary>
-    public static class CF
+    public static partial class CF
     {
         static List<TSectionCategory> _SteelSectionsDB;
 
@@ -337,6 +337,13 @@ namespace Equations4
             C.ResumeLayout();
             C.Refresh();
         }
+
+        /// <summary>Lets the control draw again, redrawing it at once where Redraw.</summary>
+        public static void ResumeDrawing(Control C, bool Redraw)
+        {
+            C.ResumeLayout();
+            if (Redraw) C.Refresh();
+        }
         #endregion
 
         #region Translations
@@ -427,8 +434,6 @@ namespace Equations4
         /// <summary>The menu of forms: the user's own, else the shipped one.</summary>
         public static string UserMenuDefinition = UserDataFolder + "MenuDefinition.xml";
         public static string PublicMenuDefinition = PublicDataFolder + "MenuDefinition.xml";
-        /// <summary>The languages (culture names) a form may be written in.</summary>
-        public static string[] KnownLanguages = { "en-US", "de-DE", "fr-FR", "nl-NL", "cs-CZ", "sk-SK", "es-ES", "it-IT", "pl-PL" };
         /// <summary>The national annexes of the Eurocodes by code (the NAD of a dialog's value set), with their names.</summary>
         public static Dictionary<string, string> NAD_Codes = new Dictionary<string, string>
         {
@@ -441,6 +446,8 @@ namespace Equations4
         public static string ApplicationVersion = typeof(Constants).Assembly.GetName().Version.ToString();
         /// <summary>The languages the programs' own texts are given in (culture names).</summary>
         public static string[] DefinedLanguages = { "en-US" };
+        /// <summary>The languages a calculation may be translated to (culture names).</summary>
+        public static string[] KnownLanguages = System.Globalization.CultureInfo.GetCultures(System.Globalization.CultureTypes.SpecificCultures).Select(C => C.Name).OrderBy(N => N).ToArray();
         /// <summary>Whether the user develops for the host program (its settings are then shown).</summary>
         public static bool IsTortetraDeveloper;
 

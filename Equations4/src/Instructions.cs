@@ -6,31 +6,44 @@ namespace Equations4
 {
     /// <summary>One statement of a program, with its line in the script and its visual-component id.</summary>
     [Serializable]
-    public class Instruction : TOperation
+    public partial class Instruction : TOperation
     {
         public TOperation Op;
         public int CodeLine;
         public string VC_ID = "";
 
+        /// <summary>Where the flow chart of the program drew the statement.</summary>
+        [NonSerialized] TInstInfo _InstInfo;
+        public TInstInfo InstInfo { get { return _InstInfo ?? (_InstInfo = new TInstInfo()); } set { _InstInfo = value; } }
+
+        protected Instruction() { }
+
+        /// <summary>A statement that shows in the report takes the line too.</summary>
         public Instruction(TOperation Op, int CodeLine, string VC_ID)
         {
             this.Op = Op;
             this.CodeLine = CodeLine;
             this.VC_ID = VC_ID ?? "";
+            if (Op is VisualComponent VC) VC.CodeLine = CodeLine;
         }
 
         /// <summary>
         /// Runs the statement. An error that is not yet a run-time error becomes one with this
-        /// statement's line and id.
+        /// statement's line and id. A debugging run may stop before it and at its error; a
+        /// cancelled run ends.
         /// </summary>
         public void Run(TContext Context)
         {
+            if (Context.Cancelled) throw new TDebugCancel();
+            Context.DebugInfo?.Stop(this, Context, null);
             Context.CodeLine = CodeLine;
             Context.VC_ID = VC_ID;
             try { Op.GetResult(Context); }
+            catch (TRuntimeError E) when (Context.DebugInfo != null && E.CodeLine == CodeLine) { Context.DebugInfo.Stop(this, Context, E); throw; }
             catch (TRuntimeError) { throw; }
             catch (Exception E) when (!(E is TFlowException))
             {
+                Context.DebugInfo?.Stop(this, Context, E);
                 throw new TRuntimeError(E is System.Reflection.TargetInvocationException && E.InnerException != null ? E.InnerException.Message : E.Message, CodeLine, VC_ID);
             }
         }
@@ -46,13 +59,14 @@ namespace Equations4
         public override string CS(TCSWriter W)
         {
             if (Op is TStatement S) return S.CSStatement(W);
+            if (Op is VisualComponent VC) return VC.CSStatement(W);
             return "global::Equations4.TCompiledBase.Ignore(" + Op.CS(W) + ");";
         }
     }
 
     /// <summary>A list of statements that runs until a flag (break, return ...) is raised.</summary>
     [Serializable]
-    public class TInstructionList : TOperation
+    public partial class TInstructionList : TOperation
     {
         public Instruction[] Instructions = new Instruction[0];
 
@@ -61,9 +75,9 @@ namespace Equations4
         /// operations below it; Parents holds the operations above, Files the extern calculations
         /// the caller has already walked.
         /// </summary>
-        public void Visit(TCalculation.TVisitAction Action, TStack<TOperation> Parents, List<string> Files, params object[] ActionParams)
+        public void Visit(Func<object, TStack<TOperation>, object[], bool> Action, TStack<TOperation> Parents, List<string> Files, params object[] ActionParams)
         {
-            foreach (Instruction I in Instructions) TCalculation.Visit(I, Parents, Action, ActionParams);
+            TClass.Visit(this, Parents, Action, ActionParams);
         }
 
         public TInstructionList() { }
@@ -91,15 +105,9 @@ namespace Equations4
 
     /// <summary>The compiled script of a calculation: its main statements.</summary>
     [Serializable]
-    public class TProgram
+    public partial class TProgram
     {
         public TInstructionList IL = new TInstructionList();
-
-        /// <summary>Calls Action for each operation of the main statements (see TCalculation.Visit).</summary>
-        public void Visit(TCalculation.TVisitAction Action, params object[] ActionParams)
-        {
-            IL.Visit(Action, new TStack<TOperation>(), new List<string>(), ActionParams);
-        }
     }
 
     /// <summary>An operation used as a statement; CSStatement gives its C# as a statement.</summary>
@@ -464,7 +472,7 @@ namespace Equations4
     }
 
     /// <summary>An error while a calculation runs, with the line and visual component where it happened.</summary>
-    public class TRuntimeError : Exception
+    public partial class TRuntimeError : Exception
     {
         public readonly int CodeLine;
         public readonly string VC_ID;

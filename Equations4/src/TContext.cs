@@ -10,7 +10,7 @@ namespace Equations4
     /// flags, the member, place and combination of CalcExe, the IO structure, the trace, the
     /// errors, warnings and notes, the report and its pages.
     /// </summary>
-    public class TContext
+    public partial class TContext
     {
         public TMasterCLC MasterCLC;
         public TCalculation Calc;
@@ -27,7 +27,7 @@ namespace Equations4
         public bool ExtendedInfo;
         public List<TErrorHandler> Errors = new List<TErrorHandler>();
         /// <summary>The calculations of the run, the running one last.</summary>
-        public List<TMasterCLC> CLCs = new List<TMasterCLC>();
+        public TStack<TMasterCLC> CLCs = new TStack<TMasterCLC>();
         public object Member;
         public object Place;
         public object Combi;
@@ -39,9 +39,9 @@ namespace Equations4
         public bool LayoutIsReady;
         /// <summary>The heights of the bookmarks of the last report, by name.</summary>
         public Dictionary<string, float> Bookmarks = new Dictionary<string, float>();
-        /// <summary>The size of the last report, its pages one below the other.</summary>
-        public System.Drawing.SizeF Size { get { return new System.Drawing.SizeF(TReport.PageWidth, MF.Pars.Count * TReport.PageHeight); } }
         public TReport Report;
+        /// <summary>The size of the laid-out report.</summary>
+        public System.Drawing.SizeF Size;
         public XmlNode XmlOutputNode;
         public string XmlOutput { get { return XmlOutputNode?.OuterXml; } }
         /// <summary>Names that RENAMEVAR gave variables for the report.</summary>
@@ -78,15 +78,6 @@ namespace Equations4
         }
 
         public string Translate(string Text) { return Calc == null ? Text : Calc.Translate(Text, Language); }
-    }
-
-    /// <summary>An error of a run: its message, the script line and visual component, and the trace text.</summary>
-    public class TErrorHandler
-    {
-        public string Message;
-        public string TraceDescription;
-        public int CodeLine;
-        public string VC_ID;
     }
 
     /// <summary>Settings of every trace.</summary>
@@ -218,6 +209,14 @@ namespace Equations4
             CalcExeErrorReport = "";
         }
 
+        /// <summary>The trace as text, a node a line: all nodes, or with errors only the error nodes.</summary>
+        public string ToString(eTraceDetail Detail)
+        {
+            Finish(true);
+            List<TTraceNode> Nodes = Detail == eTraceDetail.all ? AllNodes : Detail == eTraceDetail.errors ? ErrorNodes : new List<TTraceNode>();
+            return string.Join("\r\n", Nodes.Select(N => N.Text));
+        }
+
         /// <summary>The nodes whose text holds the text (any case), highlighted.</summary>
         public List<TTraceNode> Search(string Text)
         {
@@ -254,7 +253,7 @@ namespace Equations4
     }
 
     /// <summary>An error, warning or note raised by a script.</summary>
-    public class TEWN_Item
+    public partial class TEWN_Item
     {
         public string ID;
         public char Kind;

@@ -49,7 +49,7 @@ namespace Equations4
 
     /// <summary>BLOCK(title) { ... }: statements whose report output stands under a heading.</summary>
     [Serializable]
-    public class TBlock : VisualComponent
+    public class TBlock : TCollapsibleBlock
     {
         public TSDFExpression Title;
         public TInstructionList Body;
@@ -62,12 +62,22 @@ namespace Equations4
 
         public override IEnumerable<TOperation> Children { get { if (Title != null) yield return Title; yield return Body; } }
 
+        public override TInstructionList Instructions { get { return Body; } }
+        protected override TSDFExpression Heading { get { return Title ?? new StringLiteral(""); } }
+
         public override object GetResult(TContext Context)
         {
+            Status = eBlockStatus.Running;
             bool Drawn = Context.Report != null && Context.CallDepth == 0;
             if (Drawn) Context.Report.BeginBlock(Context, Title == null ? "" : Context.Translate(TRuntime.ToStr(Title.GetResult(Context))));
+            if (Drawn && Collapsed) Context.Report.Collapsed++;
             try { Body.Run(Context); }
-            finally { if (Drawn) Context.Report.EndBlock(); }
+            finally
+            {
+                if (Drawn && Collapsed) Context.Report.Collapsed--;
+                if (Drawn) Context.Report.EndBlock();
+            }
+            Status = eBlockStatus.Ending;
             return null;
         }
 
@@ -77,38 +87,31 @@ namespace Equations4
     public enum eBlockStatus { NotSet, Running, Ending }
 
     /// <summary>
-    /// A block with a caption per language that the report can fold: a collapsed block runs its
-    /// statements but shows only its caption. Status tells how far the last run got through it.
+    /// A statement whose report output the reader may fold away under its heading (a BLOCK).
+    /// Status tells how far the last run got through it.
     /// </summary>
     [Serializable]
-    public class TCollapsibleBlock : TBlock
+    public abstract class TCollapsibleBlock : VisualComponent
     {
-        public TSDFExpression[] Caption;
+        /// <summary>Whether the report shows only the heading of the block.</summary>
         public bool Collapsed;
         public eBlockStatus Status;
         /// <summary>Where the report draws the block's fold button.</summary>
         public System.Drawing.RectangleF ButtonRect;
 
-        public TInstructionList Instructions { get { return Body; } }
+        public abstract TInstructionList Instructions { get; }
 
-        public TCollapsibleBlock(TSDFExpression[] Caption, TInstructionList Body) : base(Caption.FirstOrDefault(), Body) { this.Caption = Caption; }
+        /// <summary>The heading of the block; translated when drawn.</summary>
+        protected abstract TSDFExpression Heading { get; }
 
-        public override object GetResult(TContext Context)
+        /// <summary>The heading in each language (the same expression: its text is translated when drawn).</summary>
+        public TCaptions Caption { get { return new TCaptions(this); } }
+
+        public struct TCaptions
         {
-            Status = eBlockStatus.Running;
-            TSDFExpression C = Caption.Length == 0 ? null : Caption[Math.Min(Context.Language, Caption.Length - 1)];
-            C?.GetResult(Context);
-            TReport Report = Context.Report;
-            if (Collapsed && Report != null && Context.CallDepth == 0)
-            {
-                Report.Add(Context, "TBlock", C == null ? "" : TRuntime.ToStr(C.Result));
-                Context.Report = null;
-                try { Body.Run(Context); }
-                finally { Context.Report = Report; }
-            }
-            else base.GetResult(Context);
-            Status = eBlockStatus.Ending;
-            return null;
+            readonly TCollapsibleBlock Block;
+            public TCaptions(TCollapsibleBlock Block) { this.Block = Block; }
+            public TSDFExpression this[int Language] { get { return Block.Heading; } }
         }
     }
 
@@ -116,6 +119,9 @@ namespace Equations4
     [Serializable]
     public class TPageBreak : VisualComponent
     {
+        /// <summary>Whether the last layout broke the page here (its Y is then where).</summary>
+        [NonSerialized] public bool Active;
+
         public override object GetResult(TContext Context)
         {
             if (Context.Report != null && Context.CallDepth == 0) Context.Report.AddPageBreak(Context);
