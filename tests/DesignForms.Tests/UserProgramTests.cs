@@ -218,6 +218,13 @@ namespace DesignForms.Tests
                 Assert.NotEmpty(MFs);
                 Assert.All(MFs, F => Assert.True(System.IO.File.Exists(F), F));
                 Assert.Empty(IO["Root"]["Errors"]?.ChildNodes.Cast<System.Xml.XmlNode>() ?? new System.Xml.XmlNode[0]);
+
+                // A language the form is not written in: the pages come in its first language, with warning 0 and exit code 1.
+                System.IO.File.WriteAllText(IOFile, "<Root><CLCs><CLC>" + Form + "</CLC></CLCs><Directory>" + Dir + "</Directory><GenerateOutput>TRUE</GenerateOutput><OutputLanguage>FR</OutputLanguage></Root>");
+                NoMessages(() => EngReport.Regen(IOFile));
+                Assert.Equal(1, Environment.ExitCode);
+                IO.Load(IOFile);
+                Assert.Equal("0", ((System.Xml.XmlElement)IO.SelectSingleNode("/Root/Warnings/Warning")).GetAttribute("Code"));
             }
             finally { Environment.ExitCode = 0; }
         }
