@@ -29,16 +29,28 @@ namespace DesignForms.Tests
             return Form;
         }
 
-        /// <summary>Fills the form's inputs through its dialog (as the user types them).</summary>
+        /// <summary>Fills the form's inputs through its dialog, as the user types them: each input's value, then the dialog's notice of the change.</summary>
         static void Fill(TProjectItem Item, double L, double q)
         {
-            ((TInput)Item.Dialog.Dialog.GetComponentByID(1)).VariableValue = L;
-            ((TInput)Item.Dialog.Dialog.GetComponentByID(2)).VariableValue = q;
+            foreach (var (ID, Value) in new[] { (1, L), (2, q) })
+            {
+                var Input = (TInput)Item.Dialog.Dialog.GetComponentByID(ID);
+                Input.VariableValue = Value;
+                Item.Dialog.Dialog.OnInputChanged(Input, EventArgs.Empty);
+            }
         }
 
         static string ReportText(TProjectItem Item) { return string.Join("\n", Item.Pars.SelectMany(P => P.Lines).Select(L => L.Text)); }
 
-        /// <summary>Runs the body; the message boxes the program shows meanwhile are closed, and their texts given.</summary>
+        /// <summary>Runs the tasks the program starts (the preview refresh after an input) at once, on the starting thread, so no two drawings of a form overlap.</summary>
+        class InlineScheduler : System.Threading.Tasks.TaskScheduler
+        {
+            protected override void QueueTask(System.Threading.Tasks.Task T) { TryExecuteTask(T); }
+            protected override bool TryExecuteTaskInline(System.Threading.Tasks.Task T, bool Queued) { return TryExecuteTask(T); }
+            protected override IEnumerable<System.Threading.Tasks.Task> GetScheduledTasks() { return new System.Threading.Tasks.Task[0]; }
+        }
+
+        /// <summary>Runs the body (its tasks inline); the message boxes the program shows meanwhile are closed, and their texts given.</summary>
         static List<string> Messages(Action Body)
         {
             var Texts = new List<string>();
@@ -54,7 +66,7 @@ namespace DesignForms.Tests
                     }
                 };
                 T.Start();
-                try { Body(); }
+                try { System.Threading.Tasks.Task.Factory.StartNew(Body, System.Threading.CancellationToken.None, System.Threading.Tasks.TaskCreationOptions.None, new InlineScheduler()).GetAwaiter().GetResult(); }
                 catch (Exception E) when (Texts.Count > 0) { throw new Exception(string.Join("\n", Texts), E); }
             }
             return Texts;
@@ -77,7 +89,6 @@ namespace DesignForms.Tests
                     M.NewForm("Beam", Form);
                     TProjectItem Item = Assert.Single(M.Project);
                     Fill(Item, 6.0, 10000.0);
-                    Item.Pars = null;
 
                     Assert.NotEmpty(Item.Pages);
                     Assert.Equal(45000.0, (double)Item.MasterCLC["M"], 6);
