@@ -8,7 +8,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using static ControlsLibrary.TImageListBox;
 using static Parser.ParserFunctions;
-using static ControlsLibrary.Utilities;
 using ControlsLibrary;
 
 namespace CalcEditor

@@ -15,7 +15,7 @@ namespace Equations4
     /// whose values are its results, and its C# form when it was compiled to one.
     /// </summary>
     [Serializable]
-    public class TCalculation : TClass
+    public partial class TCalculation : TClass
     {
         public TCalcHeader Header = new TCalcHeader();
         public TProgram Program = new TProgram();
@@ -36,7 +36,11 @@ namespace Equations4
         public byte[] CompiledAssembly;
         public List<TOperation> CompiledOps;
 
-        public TCalculation() { Results = new TCalcResults(this); }
+        public TCalculation()
+        {
+            Variables = new TVariableCollection();
+            Results = new TCalcResults(this);
+        }
 
         public string Translate(string Text, int Language)
         {
@@ -65,6 +69,7 @@ namespace Equations4
                     TVariable Var = CF.CreateVariable(V.Attributes["Name"].Value, (eOpType)Enum.Parse(typeof(eOpType), V.Attributes["Type"]?.Value ?? "otNumeric"));
                     Var.ESA_ID = V.Attributes["ESA_ID"]?.Value ?? "";
                     if (V.Attributes["Description"] != null) Var.Description = Split(V.Attributes["Description"].Value);
+                    if (V.Attributes["Value"] != null) Var.Value = Var.VariableType == eOpType.otNumeric ? V.Attributes["Value"].Value.StrToDouble() : Var.VariableType == eOpType.otBool ? (object)V.Attributes["Value"].Value.StrToBool() : V.Attributes["Value"].Value;
                     Variables.AddVariable(Var);
                 }
             if (Node["Prerequisites"] != null)
@@ -80,6 +85,13 @@ namespace Equations4
         /// <summary>The calculation in a stream: a .NET binary-formatter graph of this object.</summary>
         public void SaveToStream(BinaryWriter BW, TSaveContext Context)
         {
+            Context.Calculations.Add(this);
+            if (Context.Folder != null)
+            {
+                GetExternCLCs(out List<TCalculation> Externs, out List<string> Missing, true);
+                Context.ExternCLCFiles.UnionWith(Externs.Select(C => C.Header.FileName));
+                foreach (string CLS in Missing) Context.ErrorMsgs.Add("The extern calculation '" + Path.ChangeExtension(CLS, ".clc") + "' is missing !");
+            }
             BW.Flush();
             new BinaryFormatter().Serialize(BW.BaseStream, this);
         }
@@ -109,14 +121,13 @@ namespace Equations4
         #endregion
 
         #region Visiting
-        public delegate bool TVisitAction(object Op, TStack<TOperation> Parents, params object[] ActionParams);
-
         /// <summary>
-        /// Calls Action for every operation of the program, the functions, properties and classes,
-        /// with the stack of operations above it (the operation itself at depth 0). Returning false
-        /// skips the operations below.
+        /// Calls Action for every statement of the program, the functions, properties and classes,
+        /// and for the operations below them, with the stack of operations above it (the operation
+        /// itself at depth 0). Lists of statements are passed through. Returning false skips the
+        /// operations below.
         /// </summary>
-        public void Visit(TVisitAction Action, params object[] ActionParams)
+        public override void Visit(Func<object, TStack<TOperation>, object[], bool> Action, params object[] ActionParams)
         {
             var Parents = new TStack<TOperation>();
             foreach (TOperation Op in AllStatements())
@@ -125,19 +136,9 @@ namespace Equations4
 
         IEnumerable<TOperation> AllStatements()
         {
-            IEnumerable<TInstructionList> Lists(TClass C) => C.UserFunctions.Values.Select(F => F.Body)
-                .Concat(C.Properties.Values.SelectMany(P => new[] { P.Getter, P.Setter }).Where(F => F != null).Select(F => F.Body));
-            var All = new[] { Program.IL }.Concat(Lists(this)).Concat(UserClasses.Values.SelectMany(C => Lists(C).Concat(new[] { C.Init })));
-            return All;
+            return new[] { Program.IL }.Concat(Statements(this)).Concat(UserClasses.Values.SelectMany(C => Statements(C).Concat(new[] { C.Init })));
         }
 
-        static void Visit(TOperation Op, TStack<TOperation> Parents, TVisitAction Action, object[] ActionParams)
-        {
-            Parents.Push(Op);
-            if (Action(Op, Parents, ActionParams))
-                foreach (TOperation Child in Op.Children) Visit(Child, Parents, Action, ActionParams);
-            Parents.Pop();
-        }
         #endregion
 
         /// <summary>
@@ -206,20 +207,11 @@ namespace Equations4
         public TCompileResult Compile()
         {
             TCompileResult Result = new TCompileResult();
-            TCSWriter W = new TCSWriter(this);
-            try
-            {
-                W.Line("public class TCompiled : global::Equations4.TCompiledBase {");
-                WriteMembers(W, this);
-                W.Line("public override void Body() {");
-                W.Line(Program.IL.CS(W));
-                W.Line("}");
-                foreach (TUserClass C in UserClasses.Values) WriteClass(W, C);
-                W.Line("}");
-            }
+            TCSWriter W;
+            try { W = WriteCS(); }
             catch (NotSupportedException E)
             {
-                Result.Errors.Add(E.Message);
+                Result.Errors.Add(new CompilerError("", 0, 0, "", E.Message));
                 return Result;
             }
             Result.Code = W.Code.ToString();
@@ -232,7 +224,7 @@ namespace Equations4
             {
                 CompilerResults R = Provider.CompileAssemblyFromSource(Options, Result.Code);
                 foreach (CompilerError E in R.Errors)
-                    if (!E.IsWarning) Result.Errors.Add("C# line " + E.Line + ": " + E.ErrorText);
+                    if (!E.IsWarning) Result.Errors.Add(E);
             }
             if (Result.Errors.Count == 0)
             {
@@ -304,7 +296,7 @@ namespace Equations4
     public class TCompileResult
     {
         public string Code = "";
-        public List<string> Errors = new List<string>();
+        public CompilerErrorCollection Errors = new CompilerErrorCollection();
         public bool Succeded { get { return Errors.Count == 0; } }
     }
 
@@ -353,6 +345,9 @@ namespace Equations4
         /// <summary>The name and description of the form, one per language.</summary>
         public string[] FormNames = { "" }, FormDescriptions = { "" };
         public int LicenceID;
+        /// <summary>The material the form checks, and its author.</summary>
+        public eMaterial Material;
+        public string Autor = "";
         string _EWNSource = "", _PluginNameSource = "";
         eCheckType _CheckType;
         public eNormCode NormCode;
@@ -373,6 +368,15 @@ namespace Equations4
         public void OnDeletePagesFinished() { deletePages_OnFinish?.Invoke(this, EventArgs.Empty); }
 
         /// <summary>The index of the language: its code, else the first of the same language (DE for DE-AT), else 0.</summary>
+        /// <summary>The form's name in the language (its file name where it has none).</summary>
+        public string GetCalcName(string LangCode)
+        {
+            int I = GetLanguageIndex(LangCode);
+            string Name = I < FormNames.Length ? FormNames[I] : "";
+            if (string.IsNullOrEmpty(Name) && FormNames.Length > 0) Name = FormNames[0];
+            return string.IsNullOrEmpty(Name) ? Path.GetFileNameWithoutExtension(FileName ?? "") : Name;
+        }
+
         public int GetLanguageIndex(string LangCode)
         {
             if (string.IsNullOrEmpty(LangCode)) return 0;
@@ -383,9 +387,35 @@ namespace Equations4
         }
     }
 
+    /// <summary>The header of a form's CLC file: its names, languages and what it is made for.</summary>
+    public class THeader
+    {
+        public readonly TCalcHeader Header;
+
+        public THeader(string CLC) { Header = new TMasterCLC(CLC).ParentCalc.Header; }
+
+        public string GetCalcName(string LangCode) { return Header.GetCalcName(LangCode); }
+
+        static string UILanguage { get { return System.Threading.Thread.CurrentThread.CurrentUICulture.ThreeLetterWindowsLanguageName; } }
+        /// <summary>The form's name and description in the language of the user interface.</summary>
+        public string LocalFormName { get { return GetCalcName(UILanguage); } }
+        public string LocalFormDescription
+        {
+            get
+            {
+                int I = Header.GetLanguageIndex(UILanguage);
+                return I < Header.FormDescriptions.Length ? Header.FormDescriptions[I] : "";
+            }
+        }
+        public string FileName { get { return Header.FileName; } }
+        public eNormCode NormCode { get { return Header.NormCode; } }
+        public eMaterial Material { get { return Header.Material; } }
+        public string Autor { get { return Header.Autor; } }
+    }
+
     /// <summary>An image of a calculation's library: its name and its picture, kept as PNG.</summary>
     [Serializable]
-    public class TCalculationImage
+    public partial class TCalculationImage
     {
         public string Name;
         byte[] Data;
@@ -419,7 +449,7 @@ namespace Equations4
     /// kind (eOpType) and its value. The present format keeps no such block; it is read to be
     /// passed over.
     /// </summary>
-    public class TVariableCollection : TVariableList
+    public partial class TVariableCollection : TVariableList
     {
         public void LoadFromStream(TLoadContext Context)
         {
@@ -474,7 +504,7 @@ namespace Equations4
         public ePrerequisiteType Type;
     }
 
-    public enum eExternCLCReferenceType { ID, Path }
+    public enum eExternCLCReferenceType { ID, ByFullFillePath }
 
     /// <summary>How a calculation is saved.</summary>
     public class TSaveContext
@@ -482,7 +512,19 @@ namespace Equations4
         public eExternCLCReferenceType ReferenceType;
         public bool OptimiseMethodCall;
 
+        /// <summary>The calculations saved with the context (the last item's), the folder a project is saved in, and what went wrong.</summary>
+        public List<TCalculation> Calculations = new List<TCalculation>();
+        public string Folder;
+        public List<string> ErrorMsgs = new List<string>();
+        internal readonly HashSet<string> ExternCLCFiles = new HashSet<string>();
+
         public TSaveContext(eExternCLCReferenceType ReferenceType) { this.ReferenceType = ReferenceType; }
+
+        /// <summary>Saving into a folder (a project's): the extern calculations of what is saved are gathered to go with it.</summary>
+        public TSaveContext(eExternCLCReferenceType ReferenceType, string Folder) : this(ReferenceType) { this.Folder = Folder; }
+
+        /// <summary>The files of the extern calculations that the saved calculations load.</summary>
+        public IEnumerable<string> GetExternCLCFiles() { return ExternCLCFiles; }
     }
 
     /// <summary>The reader and file version a calculation is loaded with.</summary>
@@ -492,6 +534,10 @@ namespace Equations4
         public BinaryReader BR;
         public int Version;
 
+        /// <summary>The calculation being read.</summary>
+        public TCalculation Calculation;
+
         public TLoadContext(TMasterCLC MasterCLC) { this.MasterCLC = MasterCLC; }
+        public TLoadContext(TMasterCLC MasterCLC, TCalculation Calculation) : this(MasterCLC) { this.Calculation = Calculation; }
     }
 }

@@ -9,7 +9,7 @@ namespace Equations4
     /// An instance of a calculation as a script sees another one: its variables and properties
     /// by name, its functions, Calculate and Draw (drawn into the caller's report).
     /// </summary>
-    public abstract class TCalcInstance : IReflection
+    public abstract partial class TCalcInstance : IReflection
     {
         public TCalculation ParentCalc = new TCalculation();
         public abstract TContext OwnContext { get; }
@@ -56,11 +56,10 @@ namespace Equations4
     /// (Context.MF.Pars). A CLC file is the Int32 version followed by the calculation
     /// (TCalculation.SaveToStream); a dialog part that may follow it is not read here.
     /// </summary>
-    public class TMasterCLC : TCalcInstance
+    public partial class TMasterCLC : TCalcInstance
     {
         public const int CLCVersion = 170005;
 
-        public string FileName;
         public TContext Context;
         public TStructure IO = new TStructure("IO");
         /// <summary>The input dialog of the calculation, when an application shows one.</summary>
@@ -128,11 +127,32 @@ namespace Equations4
 
         public int GetLanguageIndex(string LangCode) { return ParentCalc.Header.GetLanguageIndex(LangCode); }
 
+        /// <summary>The code of the language of the index (the first for an index out of range).</summary>
+        public string GetLanguageCode(int Language)
+        {
+            string[] Codes = ParentCalc.Header.Languages.Codes;
+            return Codes.Length == 0 ? "" : Codes[Language >= 0 && Language < Codes.Length ? Language : 0];
+        }
+
+        /// <summary>The extern calculations the run has loaded (cleared to load them again).</summary>
+        public Dictionary<string, TMasterCLC> BuiltInObjects { get { return ExternInstances; } }
+
+        volatile bool DrawingCancelled;
+
+        /// <summary>The drawing that runs now ends before its next statement; its pages are not kept.</summary>
+        public void CancelDrawing()
+        {
+            DrawingCancelled = true;
+            Context.Cancelled = true;
+        }
+
         public void Calculate(int Language = 0) { Run(Language, 0, null); }
 
         /// <summary>Runs the program and lays its report out for the layout, in the language.</summary>
         public void Draw(int Layout, int Language)
         {
+            DrawingCancelled = false;
+            Context.LayoutIsReady = false;
             Run(Language, Layout, new TReport(ParentCalc, Layout, Context.XmlOutputNode));
         }
 
@@ -157,6 +177,11 @@ namespace Equations4
             C.Report = Report;
             C.Flag = eInstFlag.eNone;
             C.CallDepth = 0;
+            C.Cancelled = false;
+            C.LayoutIsReady = false;
+            C.FunctionRuns.Clear();
+            C.ClassInstances.Clear();
+            C.MF.Report = Report;
             C.This = null;
             Inputs = ParentCalc.Variables.Values.ToDictionary(V => V, V => V.Value);
             try
@@ -170,15 +195,44 @@ namespace Equations4
             }
             catch (TRuntimeError E)
             {
-                C.Errors.Add(new TErrorHandler { Message = E.Message, CodeLine = E.CodeLine, VC_ID = E.VC_ID, TraceDescription = "Line " + E.CodeLine + ": " + E.Message });
+                TErrorHandler EH = new TErrorHandler { Message = E.Message, CodeLine = E.CodeLine, VC_ID = E.VC_ID, TraceDescription = "Line " + E.CodeLine + ": " + E.Message };
+                C.Errors.Add(EH);
+                Report?.AddErrors(new[] { EH });
                 C.Trace.AddError(FileName ?? ParentCalc.Header.FileName, E);
             }
+            catch (TDebugCancel) { }
             finally
             {
                 C.Flag = eInstFlag.eNone;
                 C.Report = null;
+                C.MF.Report = null;
             }
-            if (Report != null && !Report.IsContainer) C.MF.Pars = Report.Finish();
+            if (Report != null && !Report.IsContainer && !DrawingCancelled)
+            {
+                C.Bookmarks.Clear();
+                C.MF.Pars = Report.Finish(C.Bookmarks);
+                C.Size = new System.Drawing.SizeF(TReport.PageWidth, C.MF.Pars.Count * TReport.PageHeight);
+                C.LayoutIsReady = true;
+            }
+            C.DebugInfo?.Finished();
+        }
+
+        /// <summary>
+        /// Draws the layout and gives where lines of the report overlap: the common part of each
+        /// two that do (a block's title counts as a line), in report units. None gives an empty list.
+        /// </summary>
+        public List<System.Drawing.RectangleF> DetectCollisions(int Layout, int Language)
+        {
+            Draw(Layout, Language);
+            var Collisions = new List<System.Drawing.RectangleF>();
+            foreach (TParagraph Page in Context.MF.Pars)
+                for (int i = 0; i < Page.Lines.Count; i++)
+                    for (int j = i + 1; j < Page.Lines.Count; j++)
+                    {
+                        var R = System.Drawing.RectangleF.Intersect(Page.Lines[i].Bounds, Page.Lines[j].Bounds);
+                        if (R.Width > 0 && R.Height > 0) Collisions.Add(R);
+                    }
+            return Collisions;
         }
 
         public bool IsCompiled { get { return ParentCalc.CompiledAssembly != null; } }
@@ -205,8 +259,22 @@ namespace Equations4
         /// </summary>
         public object[] RunCompiled()
         {
-            if (!IsCompiled) throw new Exception("The calculation was not compiled to C# !");
+            if (!IsCompiled) throw new TNotCompiledException();
             return CompiledCLC.Run(IO, Inputs);
         }
+    }
+
+    /// <summary>Raised when the compiled form of a calculation is asked for and there is none.</summary>
+    public class TNotCompiledException : Exception
+    {
+        public TNotCompiledException() : base("The calculation was not compiled to C# !") { }
+    }
+
+    /// <summary>A calculation that a script loads (LOADEXTERNCLC) and runs as an object; its report is drawn in ExternLayout (none when negative).</summary>
+    public class TExternCLC : TMasterCLC
+    {
+        public int ExternLayout;
+
+        public TExternCLC(string FileName) : base(FileName) { }
     }
 }

@@ -11,11 +11,11 @@ namespace Equations4
     /// The report of a drawn run. Visual statements add lines (texts, formulas, headings, images)
     /// unless their component is hidden in the layout; the lines are also written to the XML
     /// output when the context has an output node. Finish lays the lines out on pages, one
-    /// TParagraph per page.
+    /// TParagraph per page, each line where the style of its component in the layout puts it.
     /// </summary>
     public class TReport
     {
-        public const float PageWidth = 794, PageHeight = 1123, Margin = 48, LineHeight = 20;
+        public const float PageWidth = 794, PageHeight = 1123, Margin = 48;
 
         readonly int Layout;
         readonly TCalculation Calc;
@@ -45,15 +45,23 @@ namespace Equations4
             this.XmlNode = XmlNode;
         }
 
+        /// <summary>The component of the running statement, if it has one.</summary>
+        VisualComponent Component(TContext Context)
+        {
+            return Calc.VisualComponents.TryGetValue(Context.VC_ID ?? "", out VisualComponent VC) ? VC : null;
+        }
+
         /// <summary>Whether the component of the running statement is shown in the layout.</summary>
         bool Visible(TContext Context)
         {
-            return !(Calc.VisualComponents.TryGetValue(Context.VC_ID ?? "", out VisualComponent VC) && VC.Settings.Count > Layout && !VC.Settings[Layout].Visible);
+            VisualComponent VC = Component(Context);
+            return VC == null || VC.Settings[Layout].Visible;
         }
 
         string StyleName(TContext Context)
         {
-            return Calc.VisualComponents.TryGetValue(Context.VC_ID ?? "", out VisualComponent VC) && VC.Settings.Count > Layout && VC.Settings[Layout].StyleName != "" ? VC.Settings[Layout].StyleName : "%Def";
+            VisualComponent VC = Component(Context);
+            return VC != null && VC.Settings[Layout].StyleName != "" ? VC.Settings[Layout].StyleName : "%Def";
         }
 
         XmlElement AddXml(TContext Context, string Type, string Text)
@@ -67,28 +75,48 @@ namespace Equations4
             return E;
         }
 
+        /// <summary>The count of collapsed blocks the running statement stands in: their lines are not shown.</summary>
+        internal int Collapsed;
+
         public void Add(TContext Context, string Type, string Text)
         {
-            if (!Visible(Context)) return;
-            Lines.Add(new TReportLine(Type, Text, Indent));
+            if (!Visible(Context) || Collapsed > 0) return;
+            Lines.Add(new TReportLine(Type, Text, Indent) { VC = Component(Context) });
             AddXml(Context, Type, Text);
         }
 
-        /// <summary>"Name = expression = value" of an assignment to a number, text or yes/no variable.</summary>
+        /// <summary>
+        /// "Name = expression = value" of an assignment to a number, text or yes/no variable; the
+        /// formula and the value only where the layout draws them. The name is the translated one
+        /// where the variable's name is translated.
+        /// </summary>
         public void AddAssignment(TContext Context, TAssignment A)
         {
             if (!(A.Left is VarPointer VP) || VP.Variable == null || VP.Variable.VariableType == eOpType.otObject) return;
-            string Name = Context.DisplayNames.TryGetValue(VP.Variable.Name, out string N) ? N : VP.Variable.Name;
+            TVariable V = VP.Variable;
+            string Name = Context.DisplayNames.TryGetValue(V.Name, out string N) ? N
+                : V.TranslateName && Context.Language < V.LocalNames.Length && V.LocalNames[Context.Language] != "" ? V.LocalNames[Context.Language] : V.Name;
             string Expression = A.Op == null ? A.Right.Text(Context) : new TBinaryOperation(A.Op.Value, A.Left, A.Right).Text(Context);
-            Add(Context, "TAssignment", Name + " = " + Expression + " = " + VP.Variable.ValueText);
+            TEqStyle Eq = A.Settings[Layout].EqStyle;
+            string Text = Name + (Eq.DrawFormula ? " = " + Expression : "") + (Eq.DrawResult || !Eq.DrawFormula ? " = " + V.ValueText : "");
+            if (!Visible(Context)) return;
+            Lines.Add(new TReportLine("TAssignment", Text, Indent) { VC = Component(Context), InFont1 = true });
+            AddXml(Context, "TAssignment", Name + " = " + Expression + " = " + V.ValueText);
         }
 
-        public void AddBookMark(TContext Context, string Name) { AddXml(Context, "TBookMark", Name); }
+        readonly List<KeyValuePair<string, int>> BookMarks = new List<KeyValuePair<string, int>>();
+
+        /// <summary>A named place of the report; Finish gives its height in Context.Bookmarks.</summary>
+        public void AddBookMark(TContext Context, string Name)
+        {
+            BookMarks.Add(new KeyValuePair<string, int>(Name, Lines.Count));
+            AddXml(Context, "TBookMark", Name);
+        }
 
         public void AddPageBreak(TContext Context)
         {
-            if (!Visible(Context)) return;
-            Lines.Add(new TReportLine("TPageBreak", "", Indent));
+            if (!Visible(Context) || Collapsed > 0) return;
+            Lines.Add(new TReportLine("TPageBreak", "", Indent) { VC = Component(Context) });
             AddXml(Context, "TPageBreak", null);
         }
 
@@ -96,7 +124,8 @@ namespace Equations4
 
         public void BeginBlock(TContext Context, string Title)
         {
-            Lines.Add(new TReportLine("TBlock", Title, Indent++));
+            if (Collapsed == 0) Lines.Add(new TReportLine("TBlock", Title, Indent) { VC = Component(Context) });
+            Indent++;
             Blocks.Push(XmlNode);
             XmlElement E = AddXml(Context, "TBlock", null);
             if (E != null) { E.SetAttribute("Title", Title); XmlNode = E; }
@@ -106,6 +135,7 @@ namespace Equations4
         {
             Indent--;
             XmlNode = Blocks.Pop();
+            if (Collapsed == 0) Lines.Add(new TReportLine("TBlockEnd", "", Indent));
         }
 
         /// <summary>The report into which an extern calculation draws: a container of this one.</summary>
@@ -116,28 +146,126 @@ namespace Equations4
             return new TReport(this, Extern, E);
         }
 
-        /// <summary>The pages of the report; a page break or a full page starts a new one.</summary>
-        public List<TParagraph> Finish()
+        /// <summary>The errors of the run, shown where it stopped.</summary>
+        public void AddErrors(IEnumerable<TErrorHandler> Errors)
+        {
+            foreach (TErrorHandler E in Errors)
+                if (E.Settings[Layout].Visible) Lines.Add(new TReportLine("TError", E.Message, 0) { VC = E });
+        }
+
+        /// <summary>
+        /// Lays the lines out and gives the pages. Each line takes its size from its text in the
+        /// font of its style, then its place from the alignments of the style: across the page at
+        /// FixX, at its block's left, in the middle, at the right margin or right of the line it
+        /// stands on a row with (the set's Previous, else the line before it); down the page at
+        /// FixY of the page, aligned with that line, or below all that stands above. A line that
+        /// would reach past the bottom margin goes on a new page; so does what follows a page
+        /// break. A block spans its title and its lines. The components take the place of their
+        /// last line. Bookmarks, when given, get the height of the line each bookmark stands before.
+        /// </summary>
+        public List<TParagraph> Finish(Dictionary<string, float> Bookmarks = null)
         {
             List<TParagraph> Pages = new List<TParagraph>();
             TParagraph Page = null;
+            float Top = 0, Bottom = 0;
+            TReportLine Prev = null;
+            Stack<TReportLine> Open = new Stack<TReportLine>();
+            void NewPage()
+            {
+                Page = new TParagraph { Bounds = new RectangleF(0, Pages.Count * PageHeight, PageWidth, PageHeight) };
+                Pages.Add(Page);
+                Top = Page.Bounds.Top;
+                Bottom = Top + Margin;
+            }
+            NewPage();
             foreach (TReportLine L in Lines)
             {
-                if (Page == null || L.Type == "TPageBreak" || Page.Lines.Count * LineHeight >= PageHeight - 2 * Margin)
+                if (L.Type == "TPageBreak")
                 {
-                    Page = new TParagraph { Bounds = new RectangleF(0, Pages.Count * PageHeight, PageWidth, PageHeight) };
-                    Pages.Add(Page);
+                    if (L.VC is TPageBreak PB) { PB.Active = true; PB.X = 0; PB.Y = Top + PageHeight; PB.Size = new VCSize(PageWidth, 0, 0); }
+                    NewPage();
+                    Prev = null;
+                    continue;
                 }
-                if (L.Type != "TPageBreak") Page.Lines.Add(L);
+                if (L.Type == "TBlockEnd")
+                {
+                    if (Open.Count > 0) EndBlock(Open.Pop(), Bottom);
+                    continue;
+                }
+                TVCSet Set = L.VC?.Settings[Layout] ?? new TVCSet();
+                TStyle S = Set.Style;
+                L.Font = L.Type == "TBlock" ? new Font(S.Font2, S.Font2.Style | FontStyle.Bold) : L.InFont1 ? S.Font1 : S.Font2;
+                L.Filled = Set.DrawStyle == eDrawStyle.dsFilled;
+                L.Size = CF.GetTextSize(L.Font, L.Text ?? "");
+                if (L.VC != null) { L.VC.DrawnText = L.Text; L.VC.DrawnInFont1 = L.InFont1; }
+                TReportLine Row = Set.Previous_ID != "" && Calc.VisualComponents.TryGetValue(Set.Previous_ID, out VisualComponent P) ? Last(P) : Set.Previous != null ? Last(Set.Previous) : Prev;
+                Place(L, S, Row, Top, Bottom);
+                if (L.Y + L.Size.Down > Top + PageHeight - Margin && Page.Lines.Count > 0 && S.VAlignment != eVAlignment.Fix)
+                {
+                    NewPage();
+                    Place(L, S, null, Top, Bottom);
+                }
+                Page.Lines.Add(L);
+                Bottom = Math.Max(Bottom, L.Y + L.Size.Down);
+                Prev = L;
+                if (L.Type == "TBlock") Open.Push(L);
+                if (L.VC != null) { L.VC.X = L.X; L.VC.Y = L.Y; L.VC.Size = L.Size; }
             }
+            while (Open.Count > 0) EndBlock(Open.Pop(), Bottom);
+            if (Bookmarks != null)
+                foreach (var B in BookMarks)
+                {
+                    TReportLine Laid = Lines.Skip(B.Value).FirstOrDefault(L => L.Font != null);
+                    Bookmarks[B.Key] = Laid != null ? Laid.Y - Laid.Size.Up : Bottom;
+                }
             return Pages;
+        }
+
+        /// <summary>The last line laid out of a component.</summary>
+        TReportLine Last(VisualComponent VC) { return Lines.LastOrDefault(L => L.VC == VC && L.Font != null); }
+
+        /// <summary>The block's component spans its title and what stands below it down to Bottom.</summary>
+        void EndBlock(TReportLine Title, float Bottom)
+        {
+            if (Title.VC == null) return;
+            float Right = Lines.SkipWhile(L => L != Title).TakeWhile(L => L.Font != null || L.Type == "TBlockEnd").Where(L => L.Font != null).Max(L => L.X + L.Size.Width);
+            Title.VC.X = Title.X;
+            Title.VC.Y = Title.Y - Title.Size.Up;
+            Title.VC.Size = new VCSize(Right - Title.X, 0, Bottom - Title.VC.Y);
+        }
+
+        /// <summary>Places the line by the style; without a line to align with, it goes below what stands above.</summary>
+        static void Place(TReportLine L, TStyle S, TReportLine Row, float Top, float Bottom)
+        {
+            switch (S.HAlignment)
+            {
+                case eHAlignment.Fix: L.X = S.FixX; break;
+                case eHAlignment.Center: L.X = (PageWidth - L.Size.Width) / 2 + S.SpacingX; break;
+                case eHAlignment.Right: L.X = PageWidth - Margin - L.Size.Width - S.SpacingX; break;
+                case eHAlignment.OnRow when Row != null: L.X = Row.X + Row.Size.Width + S.SpacingX; break;
+                default: L.X = Margin + 16 * L.Indent + S.SpacingX; break;
+            }
+            if (S.VAlignment == eVAlignment.Fix) { L.Y = Top + S.FixY + L.Size.Up; return; }
+            if (Row == null || S.VAlignment == eVAlignment.OnBlock) { L.Y = Bottom + S.SpacingY + L.Size.Up; return; }
+            switch (S.VAlignment)
+            {
+                case eVAlignment.Top: L.Y = Row.Y - Row.Size.Up + L.Size.Up + S.SpacingY; break;
+                case eVAlignment.Center: L.Y = Row.Y + S.SpacingY; break;
+                default: L.Y = Row.Y + Row.Size.Down - L.Size.Down + S.SpacingY; break;
+            }
         }
     }
 
+    /// <summary>A line of the report: its text and component; laid out, its font, place (X, middle line Y) and size.</summary>
     public class TReportLine
     {
         public readonly string Type, Text;
         public readonly int Indent;
+        public VisualComponent VC;
+        public bool InFont1, Filled;
+        public Font Font;
+        public float X, Y;
+        public VCSize Size;
 
         public TReportLine(string Type, string Text, int Indent)
         {
@@ -145,6 +273,8 @@ namespace Equations4
             this.Text = Text;
             this.Indent = Indent;
         }
+
+        public RectangleF Bounds { get { return new RectangleF(X, Y - Size.Up, Size.Width, Size.Height); } }
     }
 
     /// <summary>
@@ -155,22 +285,38 @@ namespace Equations4
     {
         public readonly List<TReportLine> Lines = new List<TReportLine>();
         public RectangleF Bounds;
+        /// <summary>The scale the lines are drawn at (Bounds is given at it).</summary>
+        public float Zoom = 1;
 
         /// <summary>Draws the page with its top left corner at (0, 0).</summary>
         public void Draw(Graphics G)
         {
             G.Clear(Color.White);
-            using (Font Normal = new Font(FontFamily.GenericSansSerif, 10), Bold = new Font(FontFamily.GenericSansSerif, 11, FontStyle.Bold))
+            System.Drawing.Drawing2D.GraphicsState State = G.Save();
+            G.ScaleTransform(Zoom, Zoom);
+            DrawLines(G);
+            G.Restore(State);
+        }
+
+        /// <summary>Draws the page's lines at (X, Y) of a larger drawing, at the zoom.</summary>
+        public void Draw(Graphics G, float X, float Y, float Zoom)
+        {
+            System.Drawing.Drawing2D.GraphicsState State = G.Save();
+            G.TranslateTransform(X, Y);
+            G.ScaleTransform(Zoom, Zoom);
+            DrawLines(G);
+            G.Restore(State);
+        }
+
+        void DrawLines(Graphics G)
+        {
+            foreach (TReportLine L in Lines)
             {
-                float Y = TReport.Margin;
-                foreach (TReportLine L in Lines)
-                {
-                    float X = TReport.Margin + 16 * L.Indent;
-                    if (L.Type == "TImage")
-                        G.DrawRectangle(Pens.Gray, X, Y + 2, 120, TReport.LineHeight - 4);
-                    G.DrawString(L.Text, L.Type == "TBlock" ? Bold : Normal, Brushes.Black, L.Type == "TImage" ? X + 4 : X, Y);
-                    Y += TReport.LineHeight;
-                }
+                RectangleF R = L.Bounds;
+                R.Offset(0, -Bounds.Top);
+                if (L.Filled) G.FillRectangle(Brushes.WhiteSmoke, R);
+                if (L.Type == "TImage") G.DrawRectangle(Pens.Gray, R.X - 2, R.Y, R.Width + 4, R.Height);
+                G.DrawString(L.Text, L.Font, L.Type == "TError" ? Brushes.Red : Brushes.Black, R.X, R.Y);
             }
         }
 
@@ -199,22 +345,12 @@ namespace Equations4
         /// <summary>The page recorded as a metafile (where the platform can record one).</summary>
         public Metafile GetMF()
         {
-            Metafile MF;
-            using (Bitmap Ref = new Bitmap(1, 1))
-            using (Graphics RefG = Graphics.FromImage(Ref))
-            {
-                IntPtr HDC = RefG.GetHdc();
-                try { MF = new Metafile(new System.IO.MemoryStream(), HDC, new RectangleF(0, 0, Bounds.Width, Bounds.Height), MetafileFrameUnit.Pixel, EmfType.EmfPlusDual); }
-                finally { RefG.ReleaseHdc(HDC); }
-            }
-            using (Graphics G = Graphics.FromImage(MF)) Draw(G);
-            MetaFiles.Register(MF, this);
-            return MF;
+            return MetaFiles.Create(Bounds.Size, Draw, GetBMP);
         }
     }
 
     /// <summary>The pages that drawing a layout produced.</summary>
-    public class TMFList { public List<TParagraph> Pars = new List<TParagraph>(); }
+    public partial class TMFList { public List<TParagraph> Pars = new List<TParagraph>(); }
 
     /// <summary>
     /// Writes report pages. A page is written as a PNG image (Mono cannot record metafiles), to a
@@ -222,14 +358,50 @@ namespace Equations4
     /// </summary>
     public static class MetaFiles
     {
-        static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Metafile, TParagraph> Pages = new System.Runtime.CompilerServices.ConditionalWeakTable<Metafile, TParagraph>();
+        static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Metafile, Func<float, Bitmap>> Images = new System.Runtime.CompilerServices.ConditionalWeakTable<Metafile, Func<float, Bitmap>>();
 
-        internal static void Register(Metafile MF, TParagraph Page) { Pages.Add(MF, Page); }
+        /// <summary>
+        /// A metafile of the size, recorded by Draw; Image gives its picture at a zoom, which is
+        /// what is written and compared.
+        /// </summary>
+        internal static Metafile Create(SizeF Size, Action<Graphics> Draw, Func<float, Bitmap> Image)
+        {
+            Metafile MF;
+            using (Bitmap Ref = new Bitmap(1, 1))
+            using (Graphics RefG = Graphics.FromImage(Ref))
+            {
+                IntPtr HDC = RefG.GetHdc();
+                try { MF = new Metafile(new System.IO.MemoryStream(), HDC, new RectangleF(0, 0, Size.Width, Size.Height), MetafileFrameUnit.Pixel, EmfType.EmfPlusDual); }
+                finally { RefG.ReleaseHdc(HDC); }
+            }
+            using (Graphics G = Graphics.FromImage(MF)) Draw(G);
+            Images.Add(MF, Image);
+            return MF;
+        }
+
+        /// <summary>The picture of a metafile at the zoom; null for none.</summary>
+        public static Bitmap ConvertToBMP(Metafile MF, float Zoom = 1)
+        {
+            if (MF == null) return null;
+            if (!Images.TryGetValue(MF, out Func<float, Bitmap> Image)) throw new Exception("The metafile is no page of a report !");
+            return Image(Zoom);
+        }
+
+        /// <summary>A new metafile to draw into; its bounds are those of what is drawn.</summary>
+        public static Metafile CreateMF()
+        {
+            using (Bitmap Ref = new Bitmap(1, 1))
+            using (Graphics RefG = Graphics.FromImage(Ref))
+            {
+                IntPtr HDC = RefG.GetHdc();
+                try { return new Metafile(new System.IO.MemoryStream(), HDC, EmfType.EmfPlusDual); }
+                finally { RefG.ReleaseHdc(HDC); }
+            }
+        }
 
         static byte[] GetPNG(Metafile MF)
         {
-            if (!Pages.TryGetValue(MF, out TParagraph Page)) throw new Exception("The metafile is no page of a report !");
-            using (Bitmap B = Page.GetImage())
+            using (Bitmap B = ConvertToBMP(MF))
             using (var MS = new System.IO.MemoryStream())
             {
                 B.Save(MS, ImageFormat.Png);
@@ -240,5 +412,25 @@ namespace Equations4
         public static string SaveToString(Metafile MF) { return Convert.ToBase64String(GetPNG(MF)); }
 
         public static void SaveToFile(Metafile MF, string FileName) { System.IO.File.WriteAllBytes(FileName, GetPNG(MF)); }
+
+        /// <summary>A metafile written by SaveToString, read back.</summary>
+        public static Metafile LoadFromString(string S)
+        {
+            Bitmap B;
+            using (var MS = new System.IO.MemoryStream(Convert.FromBase64String(S)))
+            using (Bitmap Read = new Bitmap(MS)) B = new Bitmap(Read);
+            return Create(B.Size, G => G.DrawImage(B, 0, 0), Z => new Bitmap(B, Math.Max(1, (int)(B.Width * Z)), Math.Max(1, (int)(B.Height * Z))));
+        }
+
+        /// <summary>Puts the page's image on the clipboard; false when the clipboard takes none.</summary>
+        public static bool SavetoClipBoard(Metafile MF)
+        {
+            using (var MS = new System.IO.MemoryStream(GetPNG(MF)))
+            using (Image I = Image.FromStream(MS))
+            {
+                try { System.Windows.Forms.Clipboard.SetImage(I); return true; }
+                catch (System.Runtime.InteropServices.ExternalException) { return false; }
+            }
+        }
     }
 }

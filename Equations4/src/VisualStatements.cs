@@ -49,7 +49,7 @@ namespace Equations4
 
     /// <summary>BLOCK(title) { ... }: statements whose report output stands under a heading.</summary>
     [Serializable]
-    public class TBlock : VisualComponent
+    public class TBlock : TCollapsibleBlock
     {
         public TSDFExpression Title;
         public TInstructionList Body;
@@ -62,22 +62,66 @@ namespace Equations4
 
         public override IEnumerable<TOperation> Children { get { if (Title != null) yield return Title; yield return Body; } }
 
+        public override TInstructionList Instructions { get { return Body; } }
+        protected override TSDFExpression Heading { get { return Title ?? new StringLiteral(""); } }
+
         public override object GetResult(TContext Context)
         {
+            Status = eBlockStatus.Running;
             bool Drawn = Context.Report != null && Context.CallDepth == 0;
             if (Drawn) Context.Report.BeginBlock(Context, Title == null ? "" : Context.Translate(TRuntime.ToStr(Title.GetResult(Context))));
+            if (Drawn && Collapsed) Context.Report.Collapsed++;
             try { Body.Run(Context); }
-            finally { if (Drawn) Context.Report.EndBlock(); }
+            finally
+            {
+                if (Drawn && Collapsed) Context.Report.Collapsed--;
+                if (Drawn) Context.Report.EndBlock();
+            }
+            Status = eBlockStatus.Ending;
             return null;
         }
 
         public override string CSStatement(TCSWriter W) { return "{\n" + Body.CS(W) + "\n}"; }
     }
 
+    public enum eBlockStatus { NotSet, Running, Ending }
+
+    /// <summary>
+    /// A statement whose report output the reader may fold away under its heading (a BLOCK).
+    /// Status tells how far the last run got through it.
+    /// </summary>
+    [Serializable]
+    public abstract class TCollapsibleBlock : VisualComponent
+    {
+        /// <summary>Whether the report shows only the heading of the block.</summary>
+        public bool Collapsed;
+        public eBlockStatus Status;
+        /// <summary>Where the report draws the block's fold button.</summary>
+        public System.Drawing.RectangleF ButtonRect;
+
+        public abstract TInstructionList Instructions { get; }
+
+        /// <summary>The heading of the block; translated when drawn.</summary>
+        protected abstract TSDFExpression Heading { get; }
+
+        /// <summary>The heading in each language (the same expression: its text is translated when drawn).</summary>
+        public TCaptions Caption { get { return new TCaptions(this); } }
+
+        public struct TCaptions
+        {
+            readonly TCollapsibleBlock Block;
+            public TCaptions(TCollapsibleBlock Block) { this.Block = Block; }
+            public TSDFExpression this[int Language] { get { return Block.Heading; } }
+        }
+    }
+
     /// <summary>PAGEBREAK(): the report goes on on a new page.</summary>
     [Serializable]
     public class TPageBreak : VisualComponent
     {
+        /// <summary>Whether the last layout broke the page here (its Y is then where).</summary>
+        [NonSerialized] public bool Active;
+
         public override object GetResult(TContext Context)
         {
             if (Context.Report != null && Context.CallDepth == 0) Context.Report.AddPageBreak(Context);
