@@ -70,6 +70,16 @@ namespace Equations4
     {
         public Instruction[] Instructions = new Instruction[0];
 
+        /// <summary>
+        /// Calls Action for each statement of the list and, where it returns true, for the
+        /// operations below it; Parents holds the operations above, Files the extern calculations
+        /// the caller has already walked.
+        /// </summary>
+        public void Visit(Func<object, TStack<TOperation>, object[], bool> Action, TStack<TOperation> Parents, List<string> Files, params object[] ActionParams)
+        {
+            TClass.Visit(this, Parents, Action, ActionParams);
+        }
+
         public TInstructionList() { }
         public TInstructionList(IEnumerable<Instruction> Items) { Instructions = Items.ToArray(); }
 

@@ -35,6 +35,10 @@ namespace Equations4
         public TTrace Trace = new TTrace();
         public TEWN EWN = new TEWN();
         public TMFList MF = new TMFList();
+        /// <summary>Whether the pages in MF are those of the last drawing (not of a cancelled or running one).</summary>
+        public bool LayoutIsReady;
+        /// <summary>The heights of the bookmarks of the last report, by name.</summary>
+        public Dictionary<string, float> Bookmarks = new Dictionary<string, float>();
         public TReport Report;
         /// <summary>The size of the laid-out report.</summary>
         public System.Drawing.SizeF Size;
