@@ -269,5 +269,12 @@ namespace ControlsLibrary
       // G is only created here, so DrawStrip cannot run before the first resize.
       G = CreateGraphics();
     }
+
+    /// <summary>A window made anew (Mono makes one when the border changes) needs its own G.</summary>
+    protected override void OnHandleCreated(EventArgs e)
+    {
+      base.OnHandleCreated(e);
+      G = CreateGraphics();
+    }
   }
 }
