@@ -341,7 +341,7 @@ namespace Equations4
         /// <summary>The languages of the texts, e.g. EN, DE-DE; the first is the script's own.</summary>
         public TLanguageList Languages = new TLanguageList(new[] { "EN" });
         public List<TPrerequisite> Prerequisities = new List<TPrerequisite>();
-        public string[] URLs = new string[0];
+        public string[] URLs = { "" };
         /// <summary>The name and description of the form, one per language.</summary>
         public string[] FormNames = { "" }, FormDescriptions = { "" };
         public int LicenceID;
