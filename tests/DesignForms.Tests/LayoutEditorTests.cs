@@ -24,7 +24,7 @@ namespace DesignForms.Tests
             O.GetType().GetMethod(Method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(O, Args);
         }
 
-        /// <summary>The editor in a shown form with the script typed in and compiled.</summary>
+        /// <summary>The editor in a shown form with a new calculation, its script typed in and compiled.</summary>
         static TCalcEditor NewEditor(Form Host, string Code)
         {
             var Editor = new TCalcEditor { Dock = DockStyle.Fill };
@@ -32,6 +32,7 @@ namespace DesignForms.Tests
             Host.Size = new Size(1200, 900);
             Host.Show();
             Application.DoEvents();
+            Editor.CreateNew();
             Editor.CodeEditor.Code = Code;
             Assert.Empty(Editor.Compile(true, false));
             return Editor;
