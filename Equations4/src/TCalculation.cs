@@ -23,7 +23,8 @@ namespace Equations4
         public TVCCollection VisualComponents = new TVCCollection();
         public TUserStyles UserStyles = new TUserStyles();
         public TNormRefSettings NormRefSettings = new TNormRefSettings();
-        public List<TLayout> Layouts = new List<TLayout>();
+        /// <summary>The layouts of the report: six, the first one active, unless the CLS lists its own.</summary>
+        public List<TLayout> Layouts = Enumerable.Range(1, 6).Select(i => new TLayout { Name = new[] { "Layout " + i }, Active = i == 1 }).ToList();
         public TResultGroupCollection ResultGroups = new TResultGroupCollection();
         public TResultTableCollection ResultTables = new TResultTableCollection();
         public TDrawingGroupCollection DrawGroups = new TDrawingGroupCollection();
@@ -59,6 +60,7 @@ namespace Equations4
             string[] Split(string S) { return S.Split('|'); }
             if (Node["Languages"] != null) Header.Languages = new TLanguageList(Split(Node["Languages"].InnerText));
             if (Node["FormNames"] != null) Header.FormNames = Split(Node["FormNames"].InnerText);
+            if (Node["Layouts"] != null) Layouts.Clear();
             if (Node["Layouts"] != null)
                 foreach (XmlNode L in Node["Layouts"].ChildNodes) Layouts.Add(new TLayout { Name = Split(L.InnerText), Active = L.Attributes?["Active"]?.Value != "false" });
             if (Node["Texts"] != null)

@@ -130,5 +130,29 @@ namespace DesignForms.Tests
                 Assert.Contains("\"Träger\"", Cells);
             }
         }
+        /// <summary>
+        /// A new calculation has the six layouts the layouts form edits (it reads six rows back);
+        /// a layout renamed and switched on there is what the preview's layout list then shows.
+        /// </summary>
+        [Fact]
+        public void Layouts_OfANewCalculationEditedInTheLayoutsForm()
+        {
+            var Calculation = new TMasterCLC().ParentCalc;
+            using (var Form = new LayoutsForm())
+            {
+                Form.Shown += (s, e) =>
+                {
+                    DataGridView Grid = Field<DataGridView>(Form, "Grid");
+                    Grid[1, 1].Value = "Short";
+                    Grid[0, 1].Value = true;
+                    Field<Button>(Form, "BTN_OK").PerformClick();
+                };
+                Form.MyShow(Calculation);
+            }
+            Assert.Equal(new[] { "Layout 1", "Short", "Layout 3", "Layout 4", "Layout 5", "Layout 6" }, Calculation.Layouts.Select(L => L.Name[0]));
+            Assert.Equal(new[] { true, true, false, false, false, false }, Calculation.Layouts.Select(L => L.Active));
+            var Combo = new TLayoutCombo { Layouts = Calculation.Layouts };
+            Assert.Equal("Short", Combo.Items[1]);
+        }
     }
 }

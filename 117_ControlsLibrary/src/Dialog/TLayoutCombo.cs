@@ -26,14 +26,29 @@ namespace ControlsLibrary
             set { SelectedIndex = Math.Min(value, Items.Count - 1); }
         }
 
-        /// <summary>Lists the layouts again, keeping the selection.</summary>
+        bool Filling;
+
+        /// <summary>
+        /// Lists the layouts again, keeping the selection (the first when there was none). Filling
+        /// the list raises no change of the selection: its owner may still be being made.
+        /// </summary>
         public void UpdateItems()
         {
             int Selected = SelectedIndex;
-            Items.Clear();
-            foreach (TLayout L in _Layouts)
-                Items.Add(L.Name == null || L.Name.Length == 0 ? "" : _Language < L.Name.Length && L.Name[_Language] != "" ? L.Name[_Language] : L.Name[0]);
-            if (Items.Count > 0) SelectedIndex = Math.Max(0, Math.Min(Selected, Items.Count - 1));
+            Filling = true;
+            try
+            {
+                Items.Clear();
+                foreach (TLayout L in _Layouts)
+                    Items.Add(L.Name == null || L.Name.Length == 0 ? "" : _Language < L.Name.Length && L.Name[_Language] != "" ? L.Name[_Language] : L.Name[0]);
+                if (Items.Count > 0) SelectedIndex = Math.Max(0, Math.Min(Selected, Items.Count - 1));
+            }
+            finally { Filling = false; }
+        }
+
+        protected override void OnSelectedIndexChanged(EventArgs e)
+        {
+            if (!Filling) base.OnSelectedIndexChanged(e);
         }
     }
 }
