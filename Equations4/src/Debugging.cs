@@ -178,7 +178,12 @@ namespace Equations4
 
     public partial class TCalcInstance : IInstance
     {
-        public string FileName;
+        /// <summary>The file of the calculation: its header's.</summary>
+        public string FileName
+        {
+            get { return ParentCalc.Header.FileName; }
+            set { ParentCalc.Header.FileName = value; }
+        }
         public TVariableCollection Variables { get { return (TVariableCollection)ParentCalc.Variables; } }
         TVariableList IInstance.Variables { get { return ParentCalc.Variables; } }
         public object[] Values { get { return ParentCalc.Variables.ValueArray(V => V.Value); } }

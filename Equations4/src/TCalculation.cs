@@ -175,7 +175,7 @@ namespace Equations4
             {
                 var Paths = new List<string>();
                 Calc.Visit((Op, Parents, P) => { if (Op is OE_Calculation E && E.Params[0] is StringLiteral S) Paths.Add((string)S.Result); return true; }, null);
-                string Dir = Path.GetDirectoryName(Calc.Header.FileName ?? "") ?? "";
+                string Dir = string.IsNullOrEmpty(Calc.Header.FileName) ? "" : Path.GetDirectoryName(Calc.Header.FileName) ?? "";
                 foreach (string P in Paths.Distinct())
                 {
                     string Full = Path.IsPathRooted(P) ? P : Path.Combine(Dir, P.Replace('\\', Path.DirectorySeparatorChar));
@@ -341,7 +341,7 @@ namespace Equations4
         /// <summary>The languages of the texts, e.g. EN, DE-DE; the first is the script's own.</summary>
         public TLanguageList Languages = new TLanguageList(new[] { "EN" });
         public List<TPrerequisite> Prerequisities = new List<TPrerequisite>();
-        public string[] URLs = new string[0];
+        public string[] URLs = { "" };
         /// <summary>The name and description of the form, one per language.</summary>
         public string[] FormNames = { "" }, FormDescriptions = { "" };
         public int LicenceID;

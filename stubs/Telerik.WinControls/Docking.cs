@@ -145,7 +145,7 @@ namespace Telerik.WinControls.UI.Docking
     /// The docking panel. Documents go to the document strip in the main document container;
     /// other panes to tool strips docked on the sides of the dock, sized by their SizeInfo.
     /// </summary>
-    public class RadDock : UserControl
+    public class RadDock : UserControl, System.ComponentModel.ISupportInitialize
     {
         DocumentContainer _Main;
         readonly List<DockTabStrip> Strips = new List<DockTabStrip>();
@@ -156,6 +156,8 @@ namespace Telerik.WinControls.UI.Docking
         public TabStripAlignment DocumentTabsAlignment { get; set; }
         public bool IsCleanUpTarget { get; set; }
         public int SplitterWidth { get; set; } = 2;
+        public void BeginInit() { }
+        public void EndInit() { }
 
         public event DockTabStripNeededEventHandler DockTabStripNeeded;
         public event DockWindowCancelEventHandler DockWindowClosing;

@@ -56,7 +56,7 @@ namespace Builder.Properties {
         }
 
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("5")]
+        [global::System.Configuration.DefaultSettingValueAttribute("300")]
         public int AutosavePeriod {
             get {
                 return ((int)(this["AutosavePeriod"]));
