@@ -71,7 +71,9 @@ namespace DesignForms.Tests
         public void Script_SavedAsCls_AndLoadedInANewWindow()
         {
             string CLS = Path.Combine(Dir, "Beam.cls");
-            Form.CalcEditor.CodeEditor.Code = "double L = 6;\ndouble M = L * L / 8;";
+            // L is an input of the calculation: its value is kept beside the script (Beam.values).
+            Form.CalcEditor.MasterCLC.ParentCalc.Variables.AddVariable(new TDouble("L") { Value = 6.0 });
+            Form.CalcEditor.CodeEditor.Code = "double M = L * L / 8;";
             Form.CalcEditor.FileName = CLS;
             Assert.True(Form.Save(false));
             Assert.True(File.Exists(CLS));
