@@ -1275,7 +1275,7 @@ namespace CalcEditor
         // StopDebugger marshals to the GUI thread through Invoke, because this runs on the worker
         // task.
         StopDebugger();
-        System.Windows.MessageBox.Show(SM.Get("EndOfScriptReached"));
+        MessageBox.Show(SM.Get("EndOfScriptReached"));
       });
 
       MasterCLC.Context.DebugInfo.EWH_GUI.WaitOne();
