@@ -145,8 +145,10 @@ namespace Telerik.WinControls.UI.Docking
     /// The docking panel. Documents go to the document strip in the main document container;
     /// other panes to tool strips docked on the sides of the dock, sized by their SizeInfo.
     /// </summary>
-    public class RadDock : UserControl
+    public class RadDock : UserControl, System.ComponentModel.ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         DocumentContainer _Main;
         readonly List<DockTabStrip> Strips = new List<DockTabStrip>();
         readonly Dictionary<DockTabStrip, DockPosition> Positions = new Dictionary<DockTabStrip, DockPosition>();
