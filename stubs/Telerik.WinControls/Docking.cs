@@ -147,9 +147,6 @@ namespace Telerik.WinControls.UI.Docking
     /// </summary>
     public class RadDock : UserControl, System.ComponentModel.ISupportInitialize
     {
-        public void BeginInit() { }
-        public void EndInit() { }
-
         DocumentContainer _Main;
         readonly List<DockTabStrip> Strips = new List<DockTabStrip>();
         readonly Dictionary<DockTabStrip, DockPosition> Positions = new Dictionary<DockTabStrip, DockPosition>();
