@@ -177,7 +177,7 @@ namespace Equations4
             {
                 var Paths = new List<string>();
                 Calc.Visit((Op, Parents, P) => { if (Op is OE_Calculation E && E.Params[0] is StringLiteral S) Paths.Add((string)S.Result); return true; }, null);
-                string Dir = Path.GetDirectoryName(Calc.Header.FileName ?? "") ?? "";
+                string Dir = string.IsNullOrEmpty(Calc.Header.FileName) ? "" : Path.GetDirectoryName(Calc.Header.FileName) ?? "";
                 foreach (string P in Paths.Distinct())
                 {
                     string Full = Path.IsPathRooted(P) ? P : Path.Combine(Dir, P.Replace('\\', Path.DirectorySeparatorChar));

@@ -156,7 +156,6 @@ namespace Telerik.WinControls.UI.Docking
         public TabStripAlignment DocumentTabsAlignment { get; set; }
         public bool IsCleanUpTarget { get; set; }
         public int SplitterWidth { get; set; } = 2;
-
         public void BeginInit() { }
         public void EndInit() { }
 
