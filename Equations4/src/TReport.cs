@@ -170,6 +170,7 @@ namespace Equations4
             float Top = 0, Bottom = 0;
             TReportLine Prev = null;
             Stack<TReportLine> Open = new Stack<TReportLine>();
+            foreach (TReportLine L in Lines) L.Font = null;
             void NewPage()
             {
                 Page = new TParagraph { Bounds = new RectangleF(0, Pages.Count * PageHeight, PageWidth, PageHeight) };
