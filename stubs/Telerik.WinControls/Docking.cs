@@ -147,9 +147,6 @@ namespace Telerik.WinControls.UI.Docking
     /// </summary>
     public class RadDock : UserControl, System.ComponentModel.ISupportInitialize
     {
-        public void BeginInit() { }
-        public void EndInit() { }
-
         DocumentContainer _Main;
         readonly List<DockTabStrip> Strips = new List<DockTabStrip>();
         readonly Dictionary<DockTabStrip, DockPosition> Positions = new Dictionary<DockTabStrip, DockPosition>();
@@ -159,6 +156,8 @@ namespace Telerik.WinControls.UI.Docking
         public TabStripAlignment DocumentTabsAlignment { get; set; }
         public bool IsCleanUpTarget { get; set; }
         public int SplitterWidth { get; set; } = 2;
+        public void BeginInit() { }
+        public void EndInit() { }
 
         public event DockTabStripNeededEventHandler DockTabStripNeeded;
         public event DockWindowCancelEventHandler DockWindowClosing;
