@@ -303,7 +303,7 @@ namespace AutoTests
             TSession Session = new TSession(null);
             // Loading the master also pulls in the extern script, so IDs used only there must
             // still appear in the list.
-            Session.LoadCLCFromFile(0, SF.TargetDir+"Composite_GetESAIDs_Master.CLC", eCheckCalculationType.ccNone);
+            Session.LoadCLCFromFile(0, SF.TargetDir+"Composite_GetESAIDs_Master.CLC", eCheckCalculationType.eStandart);
             string[] usedEsaIds = Session.GetUsedEsaIDs(0).ToArray();
 
             Assert.AreEqual(usedEsaIds.Contains("IO.Beam.CrossSection.Chars.A"), true);          
