@@ -189,6 +189,7 @@ namespace Equations4
     }
 
     /// <summary>An instance of a script class: the values of the class's variables.</summary>
+    [Serializable]
     public partial class TClassInstance : IReflection, IContent
     {
         public readonly TUserClass Class;
