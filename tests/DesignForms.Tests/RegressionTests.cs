@@ -1,6 +1,10 @@
 using System;
+using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using Control = System.Windows.Forms.Control;
 using CalcEditor;
 using ControlsLibrary;
 using DocumentFormat.OpenXml;
@@ -23,6 +27,101 @@ namespace DesignForms.Tests
             string Dir = Path.Combine(Path.GetTempPath(), "DesignFormsTests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Dir);
             return Dir;
+        }
+
+        /// <summary>A beam form whose moment M is a result (its ESA id starts with RESULT.).</summary>
+        static void WriteForm(string CLS, string Divisor)
+        {
+            File.WriteAllText(CLS, "<Root Version=\"170005\" GUID=\"0d8e6f4c-2b1a-4c3e-9f5d-7a6b5c4d3e2f\"><CodeEditor><SourceCode>double L = 6;\ndouble q = 10;\ndouble M = q * L ↑ 2 ← / " + Divisor +
+                ";</SourceCode></CodeEditor><Calculation><Variables><Variable Name=\"M\" ESA_ID=\"RESULT.M\" /></Variables></Calculation><Dialog /><Texts /></Root>");
+        }
+
+        /// <summary>Writes the form and a test of it added in the editor; gives the test list's path.</summary>
+        static string AddTest(string CLS)
+        {
+            string TestIO = Path.ChangeExtension(CLS, ".TestIO");
+            WriteForm(CLS, "8");
+            // The editor stays open: the test executors compile with it, as in the Builder.
+            TCalcEditor Editor = new TCalcEditor();
+            Editor.LoadCLS(CLS, null);
+            Assert.Empty(Editor.Compile(true, false));
+            TTestCollection Tests = new TTestCollection(TestIO);
+            Assert.NotNull(Editor.AddAutoTest(Tests, -1, "Span 6 m", false));
+            Tests.SaveToFile(TestIO);
+            return TestIO;
+        }
+
+        static bool Run(string CLS, string TestIO, out string Log)
+        {
+            TTestExecutor Executor = new TTestExecutor(CLS);
+            Executor.Initialize();
+            bool Passed = Executor.RunTests(Executor.ReadTestIOFile(TestIO).ToList());
+            Log = Executor.TestsLog.Text;
+            return Passed;
+        }
+
+        [Fact]
+        public void RegressionTest_AddedInTheEditor_PassesAndFailsOnceTheScriptChanges()
+        {
+            string CLS = Path.Combine(NewDir(), "Beam.cls");
+            string TestIO = AddTest(CLS);
+
+            Assert.True(Run(CLS, TestIO, out string Log), Log);
+            Assert.Contains("M: 45 == 45", Log);
+            Assert.Contains("Test \"Span 6 m\" PASSED.", Log);
+
+            WriteForm(CLS, "4");
+            Assert.False(Run(CLS, TestIO, out Log), Log);
+            Assert.Contains("M: 90 != 45", Log);
+            Assert.Contains("Test \"Span 6 m\" FAILED!", Log);
+        }
+
+        static T Find<T>(Control Parent) where T : Control
+        {
+            foreach (Control C in Parent.Controls)
+            {
+                if (C is T Found) return Found;
+                T Inner = Find<T>(C);
+                if (Inner != null) return Inner;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void CalculationTester_RunsATestSet()
+        {
+            string Dir = NewDir();
+            string CLS = Path.Combine(Dir, "Beam.cls");
+            string TestIO = AddTest(CLS);
+            string Project = Path.Combine(Dir, "Beams.xml");
+            File.WriteAllText(Project, "<Root><Node Type=\"Group\" Text=\"Beams\"><Node Type=\"CalcTest\" Text=\"" + CLS + "\"><Node Type=\"TestList\" Text=\"" + TestIO + "\" /></Node></Node></Root>");
+
+            // The tester opens the project it had last.
+            CalculationTester.Properties.Settings.Default.Project = Project;
+            CalculationTester.CalcTester Tester = new CalculationTester.CalcTester();
+            try
+            {
+                Tester.Show();
+                TreeView Tree = Find<TreeView>(Tester);
+                Tree.SelectedNode = Tree.Nodes[0];
+                Find<ToolStrip>(Tester).Items["IM_RunTest"].PerformClick();
+
+                ExtendedTextBox Log = Find<ExtendedTextBox>(Tester);
+                Stopwatch Time = Stopwatch.StartNew();
+                while (!Log.Text.Contains("PASSED") && Time.Elapsed.TotalSeconds < 60)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(10);
+                }
+                Assert.Contains("Test \"Span 6 m\" PASSED.", Log.Text);
+                Assert.StartsWith("Beams {", Log.Text);
+                Assert.Equal(System.Drawing.Color.Green, Tree.Nodes[0].Nodes[0].Nodes[0].Nodes[0].ForeColor);
+            }
+            finally
+            {
+                Tester.Hide();
+                Tester.Dispose();
+            }
         }
 
         static Cell Text(string Ref, string Value) { return new Cell(new InlineString(new Text(Value))) { CellReference = Ref, DataType = CellValues.InlineString }; }

@@ -207,11 +207,15 @@ namespace ControlsLibrary
       DoSelectionVisible();
     }
 
+    /// <summary>Adds the text at the end, in a read-only box too (as a log the program writes).</summary>
     public void AppendText(string Text)
     {
       Place End = Range.End;
       _Selection = new Range(this, End, End);
+      bool WasReadOnly = ReadOnly;
+      ReadOnly = false;
       InsertText(Text);
+      ReadOnly = WasReadOnly;
     }
 
     public void Clear() { Text = ""; }
