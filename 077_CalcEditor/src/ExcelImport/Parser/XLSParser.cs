@@ -428,9 +428,9 @@ namespace CalcEditor.ExcelImport.Parser
 			// A1=(B1+C1).
 			states[6]=new State(new int[] { '=',5,'^',7,'+',9,'-',11,'*',13,'/',15,'&',17,(int)Tokens.NE,19,(int)Tokens.GE,21,(int)Tokens.LE,23,'>',25,'<',27,(int)Tokens.EOF,-11,(int)Tokens.error,-11,')',-11,',',-11 });
 			states[7]=new State(new int[] { (int)Tokens.VAR,29,(int)Tokens.CONST,30,(int)Tokens.CMD,31,'(',37 }, new int[]{-2,8});
-			// After E^E every operator but '=' reduces, while states 14 and 16 shift '^' after '*'
-			// and '/', so ^ binds tighter as in Excel: 2*3^2 parses as 2*(3^2) and 2^3*4 as
-			// (2^3)*4.
+			// After E^E every operator but '=' reduces, and states 14 and 16 do the same after '*'
+			// and '/', so ^, * and / share one left-associative level: 2*3^2 parses as (2*3)^2 and
+			// 2^3*4 as (2^3)*4.
 			states[8]=new State(new int[] { '=',5,'^',-12,'+',-12,'-',-12,'*',-12,'/',-12,'&',-12,(int)Tokens.NE,-12,(int)Tokens.GE,-12,(int)Tokens.LE,-12,'>',-12,'<',-12,(int)Tokens.EOF,-12,(int)Tokens.error,-12,')',-12,',',-12 });
 			states[9]=new State(new int[] { (int)Tokens.VAR,29,(int)Tokens.CONST,30,(int)Tokens.CMD,31,'(',37 }, new int[]{-2,10});
 			// '+' and '-' shift ^, * and / but reduce on each other, on comparisons and on '&', so
@@ -439,9 +439,9 @@ namespace CalcEditor.ExcelImport.Parser
 			states[11]=new State(new int[] { (int)Tokens.VAR,29,(int)Tokens.CONST,30,(int)Tokens.CMD,31,'(',37 }, new int[]{-2,12});
 			states[12]=new State(new int[] { '=',5,'^',7,'+',-15,'-',-15,'*',13,'/',15,'&',-15,(int)Tokens.NE,-15,(int)Tokens.GE,-15,(int)Tokens.LE,-15,'>',-15,'<',-15,(int)Tokens.EOF,-15,(int)Tokens.error,-15,')',-15,',',-15 });
 			states[13]=new State(new int[] { (int)Tokens.VAR,29,(int)Tokens.CONST,30,(int)Tokens.CMD,31,'(',37 }, new int[]{-2,14});
-			states[14]=new State(new int[] { '=',5,'^',7,'+',-16,'-',-16,'*',-16,'/',-16,'&',-16,(int)Tokens.NE,-16,(int)Tokens.GE,-16,(int)Tokens.LE,-16,'>',-16,'<',-16,(int)Tokens.EOF,-16,(int)Tokens.error,-16,')',-16,',',-16 });
+			states[14]=new State(new int[] { '=',5,'^',-16,'+',-16,'-',-16,'*',-16,'/',-16,'&',-16,(int)Tokens.NE,-16,(int)Tokens.GE,-16,(int)Tokens.LE,-16,'>',-16,'<',-16,(int)Tokens.EOF,-16,(int)Tokens.error,-16,')',-16,',',-16 });
 			states[15]=new State(new int[] { (int)Tokens.VAR,29,(int)Tokens.CONST,30,(int)Tokens.CMD,31,'(',37 }, new int[]{-2,16});
-			states[16]=new State(new int[] { '=',5,'^',7,'+',-17,'-',-17,'*',-17,'/',-17,'&',-17,(int)Tokens.NE,-17,(int)Tokens.GE,-17,(int)Tokens.LE,-17,'>',-17,'<',-17,(int)Tokens.EOF,-17,(int)Tokens.error,-17,')',-17,',',-17 });
+			states[16]=new State(new int[] { '=',5,'^',-17,'+',-17,'-',-17,'*',-17,'/',-17,'&',-17,(int)Tokens.NE,-17,(int)Tokens.GE,-17,(int)Tokens.LE,-17,'>',-17,'<',-17,(int)Tokens.EOF,-17,(int)Tokens.error,-17,')',-17,',',-17 });
 			states[17]=new State(new int[] { (int)Tokens.VAR,29,(int)Tokens.CONST,30,(int)Tokens.CMD,31,'(',37 }, new int[]{-2,18});
 			// '&' shifts every arithmetic and comparison operator and reduces only on another '&'
 			// or a closing token, so it binds loosest apart from '='.
