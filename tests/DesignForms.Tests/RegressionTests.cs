@@ -47,6 +47,7 @@ namespace DesignForms.Tests
             Assert.Empty(Editor.Compile(true, false));
             TTestCollection Tests = new TTestCollection(TestIO);
             Assert.NotNull(Editor.AddAutoTest(Tests, -1, "Span 6 m", false));
+            Assert.NotNull(Editor.AddAutoTest(Tests, -1, "Report", true));
             Tests.SaveToFile(TestIO);
             return TestIO;
         }
@@ -69,11 +70,16 @@ namespace DesignForms.Tests
             Assert.True(Run(CLS, TestIO, out string Log), Log);
             Assert.Contains("M: 45 == 45", Log);
             Assert.Contains("Test \"Span 6 m\" PASSED.", Log);
+            // The report test compares the drawn report with its saved picture and XML output.
+            Assert.Contains("Different pixels = 0", Log);
+            Assert.Contains("Test \"Report\" PASSED.", Log);
 
             WriteForm(CLS, "4");
             Assert.False(Run(CLS, TestIO, out Log), Log);
             Assert.Contains("M: 90 != 45", Log);
             Assert.Contains("Test \"Span 6 m\" FAILED!", Log);
+            Assert.Contains("XML serialization is different.", Log);
+            Assert.Contains("Test \"Report\" FAILED!", Log);
         }
 
         static T Find<T>(Control Parent) where T : Control
