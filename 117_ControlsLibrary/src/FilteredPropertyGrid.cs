@@ -35,8 +35,9 @@ namespace ControlsLibrary
                   set
                   {
                         // Null clears the selection. Filters are read only here, so after changing
-                        // them the selection must be assigned again.
-                        object[] S = (value == null) ? null : value.Select(O => new ObjectWrapper(this, O, CommonProperties, HiddenProperties, BrowsableAttributes)).ToArray();
+                        // them the selection must be assigned again. The array is an object[]
+                        // (Mono's grid stores its own entries into it).
+                        object[] S = (value == null) ? null : value.Select(O => (object)new ObjectWrapper(this, O, CommonProperties, HiddenProperties, BrowsableAttributes)).ToArray();
                         base.SelectedObjects = S;
                   }
             }

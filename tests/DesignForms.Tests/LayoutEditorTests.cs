@@ -80,6 +80,10 @@ namespace DesignForms.Tests
                     Assert.Equal(new[] { typeof(TDoubleInput), typeof(TCheckBox) }, Components.Select(C => C.GetType()).OrderBy(T => T.Name == "TCheckBox"));
 
                     TDoubleInput Input = Components.OfType<TDoubleInput>().Single();
+                    // A click selects the input and shows it in the property grid, where its variable is set.
+                    Call(Builder, "Control_MouseDown", Input, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                    Call(Builder, "Control_MouseUp", Input, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                    Assert.Same(Input, Field<FilteredPropertyGrid>(Builder, "PropGrid").SelectedObjects.Single());
                     Input.Variable = Editor.MasterCLC.ParentCalc.Variables["a"];
                     TextBox TB = Field<TextBox>(Input, "TB");
                     TB.Text = "5";
