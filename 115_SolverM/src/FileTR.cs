@@ -117,7 +117,7 @@ namespace SolverM
             {
                 throw new Exception("Wrong or missing BTRI: looking for " + file);
             }
-            tr_1d_b = Functions.ReadBinaryFile(path, FileShare.ReadWrite, null);
+            tr_1d_b = Functions.ReadBinaryFile(path, FileShare.ReadWrite);
         }
 
         /// <summary>
@@ -146,7 +146,7 @@ namespace SolverM
             {
                 throw new Exception("Missing ETRI");
             }
-            tr_2d_b = Functions.ReadBinaryFile(Path.Combine(working_folder, file), FileShare.ReadWrite, null);
+            tr_2d_b = Functions.ReadBinaryFile(Path.Combine(working_folder, file), FileShare.ReadWrite);
         }
 
         /// <summary>
@@ -158,7 +158,7 @@ namespace SolverM
             {
                 throw new Exception("Missing VTRI");
             }
-            byte[] content = Functions.ReadBinaryFile(Path.Combine(working_folder, file), FileShare.ReadWrite, null);
+            byte[] content = Functions.ReadBinaryFile(Path.Combine(working_folder, file), FileShare.ReadWrite);
             // Each record is 9 doubles × 8 bytes = 72 bytes. A trailing partial record is ignored
             // by the integer division.
             int record_size = 72;
@@ -233,6 +233,7 @@ namespace SolverM
 
                     var el1d = new BTRI.El1d();
                     el1d.member = member;
+                    el1d.mesh = mesh;
                     el1d.lenghts = mesh.GetMacro1dLenghtsXYZ(macro.macro, true, true, true, true, false, false, null).ToList();
                     el1d.meshNodes = mesh.GetMacro1dNodes(macro.macro, false).ToList();
                     // first and last are 1 when the macro carries a 0D end element at that side.

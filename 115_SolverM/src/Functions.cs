@@ -145,6 +145,79 @@ namespace SolverM
                     }
                 }
             }
+                    /// <summary>
+            /// Whether the point (slot 0 of nodes, first in XYZ) lies on the element of the other slots: a 1D
+            /// element (type 0; xp[0] = t ∈ [0, 1] along it, ov its distance from the axis) or a 2D element (other
+            /// types; xp the natural coordinates in the plane of the frame trVec, ov the distance from the plane).
+            /// edgeNode when it lies on an end or an edge; outside the element only with calcOutsideEdges.
+            /// </summary>
+            public static bool NodeIn(List<int> nodes, List<double> XYZ, int type, double[] trVec, out double[] xp, out double ov, out bool edgeNode, bool calcOutsideEdges)
+            {
+                const double eps = 1e-9;
+                int dim = XYZ.Count / nodes.Count;
+                double[] P(int slot)
+                {
+                    double[] p = new double[3];
+                    for (int j = 0; j < dim; j++) p[j] = XYZ[slot * dim + j];
+                    return p;
+                }
+                double[] pt = P(0);
+                if (type == 0)
+                {
+                    double[] a = P(1), ab = CreateVectorAB(a, P(2)), ap = CreateVectorAB(a, pt);
+                    double l2 = ScalarProduct(ab, ab);
+                    double t = l2 > 0 ? ScalarProduct(ap, ab) / l2 : 0;
+                    ov = CalcLenghtOfVector(CreateVectorAB(MultiplyVector(t, ab), ap));
+                    xp = new[] { t };
+                    edgeNode = Math.Abs(t) < eps || Math.Abs(t - 1) < eps;
+                    return calcOutsideEdges || (t >= -eps && t <= 1 + eps);
+                }
+                int n = nodes.Count - 1;
+                double[] T = trVec != null && trVec.Length >= 9 ? trVec : new double[] { 1, 0, 0, 0, 1, 0, 0, 0, 1 };
+                double[] origin = P(1);
+                double[] Local(double[] q) => MatrixXVector(new[] { T[0], T[1], T[2], T[3], T[4], T[5], T[6], T[7], T[8] }, CreateVectorAB(origin, q));
+                double[] lp = Local(pt);
+                ov = lp[2];
+                var corners = Enumerable.Range(1, n).Select(i => Local(P(i))).ToList();
+                double xi, eta;
+                bool inside;
+                if (n == 3)
+                {
+                    double[] e1 = corners[1], e2 = corners[2];
+                    double det = e1[0] * e2[1] - e1[1] * e2[0];
+                    xi = (lp[0] * e2[1] - lp[1] * e2[0]) / det;
+                    eta = (e1[0] * lp[1] - e1[1] * lp[0]) / det;
+                    inside = xi >= -eps && eta >= -eps && xi + eta <= 1 + eps;
+                    edgeNode = Math.Abs(xi) < eps || Math.Abs(eta) < eps || Math.Abs(xi + eta - 1) < eps;
+                }
+                else
+                {
+                    xi = 0; eta = 0;
+                    for (int it = 0; it < 50; it++)
+                    {
+                        double[] N = FEM.Quadrangle.ShapeFunctions4(xi, eta);
+                        double x = 0, y = 0, dxdxi = 0, dxdeta = 0, dydxi = 0, dydeta = 0;
+                        double[] sx = { -1, 1, 1, -1 }, sy = { -1, -1, 1, 1 };
+                        for (int i = 0; i < 4; i++)
+                        {
+                            x += N[i] * corners[i][0];
+                            y += N[i] * corners[i][1];
+                            double dxi = 0.25 * sx[i] * (1 + sy[i] * eta), deta = 0.25 * sy[i] * (1 + sx[i] * xi);
+                            dxdxi += dxi * corners[i][0]; dxdeta += deta * corners[i][0];
+                            dydxi += dxi * corners[i][1]; dydeta += deta * corners[i][1];
+                        }
+                        double fx = lp[0] - x, fy = lp[1] - y, det = dxdxi * dydeta - dxdeta * dydxi;
+                        if (Math.Abs(det) < 1e-300) break;
+                        double dxi_ = (fx * dydeta - fy * dxdeta) / det, deta_ = (dxdxi * fy - dydxi * fx) / det;
+                        xi += dxi_; eta += deta_;
+                        if (Math.Abs(dxi_) + Math.Abs(deta_) < 1e-13) break;
+                    }
+                    inside = Math.Abs(xi) <= 1 + eps && Math.Abs(eta) <= 1 + eps;
+                    edgeNode = Math.Abs(Math.Abs(xi) - 1) < eps || Math.Abs(Math.Abs(eta) - 1) < eps;
+                }
+                xp = new[] { xi, eta };
+                return calcOutsideEdges || inside;
+            }
         }
     }
 }

@@ -680,11 +680,11 @@ namespace SolverM
 					var l = values.ToList();
 					// The shared first point of vs0 is skipped so it is not repeated. Example:
 					// values [1,2] merged with [2,5] give [1,2,5].
-					l.AddRange(vs0.values.CopyArray(1, vs0.values.Length - 1));
+					l.AddRange(SolverMc.Functions.CopyArray(vs0.values, 1, vs0.values.Length - 1));
 					values = l.ToArray();
 
 					var ll = distances.ToList();
-					ll.AddRange(vs0.distances.CopyArray(1, vs0.distances.Length - 1));
+					ll.AddRange(SolverMc.Functions.CopyArray(vs0.distances, 1, vs0.distances.Length - 1));
 					distances = ll.ToArray();
 				}
 				return b;

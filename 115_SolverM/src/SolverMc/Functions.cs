@@ -11,7 +11,7 @@ namespace SolverMc
     /// values), interpolation, binary reading and writing, .PRO lines and files. VelkaData.Functions derives from
     /// it, so its static members are reached under both names.
     /// </summary>
-    public class Functions
+    public partial class Functions
     {
         #region Bits
         public static bool BitIsSet(int value, int bit) => (value & (1 << bit)) != 0;
@@ -671,7 +671,7 @@ namespace SolverMc
 
         /// <summary>Unit quaternion (x, y, z vector part, w scalar part).</summary>
         [Serializable]
-        public class Quaternion
+        public partial class Quaternion
         {
             public double x, y, z, w;
             public static Quaternion Create(double x, double y, double z, double w, bool normalize)
