@@ -23,6 +23,9 @@ namespace Solver
         port,
         scale_progress,
         xml_dir,
-        src_dir
+        src_dir,
+        // Given to SolverM's worker (115) only.
+        expect_calculation_state,
+        coding
     }
 }

@@ -211,13 +211,13 @@ namespace SolverM.Worker
                 case eEVENT.eShowErrWarn:
                 case eEVENT.eSetNumberToText:
                 case eEVENT.eWriteTextToLOG:
-                    fixed (byte* lpData = &data_event.Message1.FixedElementField)
+                    fixed (byte* lpData = data_event.Message1)
                         message1 = LibMyConvert.FixedByteArrayToString( lang , lpData , 1024 );
                     break;
 
                 // char message1[1024], 'D' => 'E'
                 case eEVENT.eSM_Error:
-                    fixed (byte* lpData = &data_event.Message1.FixedElementField)
+                    fixed (byte* lpData = data_event.Message1)
                         message1 = LibMyConvert.FixedByteArrayToString( lang , lpData , 1024 ).Replace('D' , 'E');
                     break;
 
@@ -226,10 +226,10 @@ namespace SolverM.Worker
                 case eEVENT.eShowDimErr:
                 case eEVENT.eShowErrorYesNo:
                 case eEVENT.eShowMsg:
-                        fixed (byte* lpData = &data_event.Message1.FixedElementField)
+                        fixed (byte* lpData = data_event.Message1)
                             message1 = LibMyConvert.FixedByteArrayToString( lang , lpData , 1024 );
 
-                        fixed (byte* lpData = &data_event.Message2.FixedElementField)
+                        fixed (byte* lpData = data_event.Message2)
                             message2 = LibMyConvert.FixedByteArrayToString( lang , lpData , 1024 );
                     break;
             }
@@ -252,7 +252,7 @@ namespace SolverM.Worker
         {
             // Only Message1 is written back. Message1Length is set by the conversion, and Message2
             // in the struct is left as it was.
-            fixed (byte* lpData = &data_event.Message1.FixedElementField)
+            fixed (byte* lpData = data_event.Message1)
                 LibMyConvert.StringToFixedByteArray( lang , Message1 , 1024 , lpData , out data_event.Message1Length );
         }
 

@@ -150,7 +150,7 @@ namespace SolverM.Worker
                         {
                             switch (LibGlob.GetPlatform())
                             {
-                                case ePlatform.x32:
+                                case ePlatform.x86:
                                     value = "SOLVER_VERSION = 5.5 - x32";
                                     streamWriter.WriteLine(value);
                                     value = string.Format("Solver directory = {0}", ProgPath);
