@@ -1,5 +1,6 @@
 using Serilog.Core;
 using SolverMc;
+using static SolverM.DebugShape;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -214,10 +214,10 @@ namespace SolverM
                             var str_from_chars = enc_deff.GetString(bytes);
                             if (str_from_chars[0] != c)
                             {
-                                int err_num = (int)ErrorSolverTask.UnknownCharacterInString;
+                                int err_num = (int)Errors.error_numbers.error_unsupported_character_in_working;
                                 if (instal_folder)
                                 {
-                                    err_num = (int)ErrorSolverTask.UnknownCharacterInInstallPath;
+                                    err_num = (int)Errors.error_numbers.error_unsupported_character_in_instalation;
                                 }
                                 var descript = "Unsupported character in string: " + input + " ! \n Char : " + c + " !";
                                 List<int> all_err = new List<int>(1) { err_num };

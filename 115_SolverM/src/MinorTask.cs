@@ -782,7 +782,7 @@ namespace SolverM
 		    // The independent-mesh bit of set selects the external Solver.exe. Otherwise the
 		    // worker runs internally.
 		    bool isLegacy = Functions.BitIsSet(taskInfo.set, (int)TaskInfo.e_spec.independentMesh);
-		    var pt = isLegacy ? CalcTask.process_type.LegacyEXE : CalcTask.process_type.Internal;
+		    var pt = isLegacy ? CalcTask.process_type.Solver : CalcTask.process_type.SolverM;
 		    string run = isLegacy ? Path.Combine(taskInfo.ProgramFolder, "Solver.exe") : GetSelfWorkerExePath(taskInfo);
 		    string arguments = "";
 		    arguments += " -caller MANAGER";

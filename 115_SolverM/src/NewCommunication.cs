@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using Serilog;
 using SolverMc;
 using System;
 using System.Collections.Concurrent;
@@ -750,7 +751,7 @@ namespace SolverM
       {
         bool ven = false;
         mergedTaskStart = null;
-        if (minorTask != null && minorTask.task.Count > 0 && minorTask.task[0].type == TaskPublic.AnalysisType.Analysis)
+        if (minorTask != null && minorTask.task.Count > 0 && minorTask.task[0].type == e_task.Analysis)
         {
           var list = new List<Guid>();
           for (int i = 0; i < minorTask.task.Count; i++)

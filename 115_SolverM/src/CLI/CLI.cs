@@ -176,7 +176,7 @@ public sealed class CFemBaseResW : IDisposable
         double* defPoint, float* value,
         ushort* info,
         double* vec,
-        byte dim, uint* numExtr, uint** indexExtr)
+        byte dim, uint* numExtr = null, uint** indexExtr = null)
     {
         return Native.FbRes_GetResultForPointSection(_h, iSect, point, defPoint, value) != 0;
     }

@@ -41,6 +41,7 @@ namespace SolverMc
             FB_TEST_MANAGER_VERSION = 17,
             FB_TEST_MANAGER_REVISION = 18,
             FB_TEST_INSTABILITY_RESULTS = 19,
+            FB_DEL_MESH_NAPRE = 20,
         }
         //---------------------------------------------------------------------------
         public static uint RunMec(string rootFolder, string name, uint action, uint num, uint numLenght)
@@ -425,6 +426,16 @@ namespace SolverMc
                                 }
 
                             }
+                        }
+                        break;
+                    case e_action.FB_DEL_MESH_NAPRE:
+                        // Only the mesh of this number (a cutting pattern's); the matrices and constraints of the
+                        // model's mesh stay.
+                        if (AnalysesInfo.AnInfo.TryLoadAnInfo(rootFolder, typ, name, num, out AnalysesInfo.AnInfo itn))
+                        {
+                            if (System.IO.Directory.Exists(itn.folder))
+                                Directory.Delete(itn.folder, true);
+                            itn.DeleteAnInfoFile();
                         }
                         break;
                     case e_action.FB_DEL_MESH:

@@ -165,5 +165,64 @@ namespace SolverMc
                 *error = 1;
             }
         }
+
+        /// <summary>
+        /// Pročte jeden uzel xml souboru obsahující reálné číslo (s desetinnou tečkou)
+        /// </summary>
+        public unsafe static void GetNodeReal(string xPath, double* nodeReal, int* error)
+        {
+            *nodeReal = 0;
+            *error = 0;
+            try
+            {
+                *nodeReal = Convert.ToDouble(xDocument.SelectSingleNode(xPath).InnerText, System.Globalization.CultureInfo.InvariantCulture);
+            }
+            catch
+            {
+                *error = 1;
+            }
+        }
+
+        /// <summary>
+        /// Pročte jeden uzel xml souboru obsahující pole reálných hodnot oddělených zadaným znakem; the caller's array
+        /// holds as many values as GetNodeRealArrayCount gives.
+        /// </summary>
+        public unsafe static void GetNodeRealArray(string xPath, string separator, int* nodeRealArrayCount, double* nodeRealArray, int* error)
+        {
+            *nodeRealArrayCount = 0;
+            *error = 0;
+            try
+            {
+                string[] strBuf = xDocument.SelectSingleNode(xPath).InnerText.Split(separator.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                for (int i = 0; i < strBuf.Length; i++)
+                    nodeRealArray[i] = Convert.ToDouble(strBuf[i], System.Globalization.CultureInfo.InvariantCulture);
+                *nodeRealArrayCount = strBuf.Length;
+            }
+            catch
+            {
+                *error = 1;
+            }
+        }
+
+        /// <summary>
+        /// Pročte všechny uzly xml souboru odpovídající výrazu, každý s jedním reálným číslem; the caller's array
+        /// holds as many values as GetNodesCount gives.
+        /// </summary>
+        public unsafe static void GetNodesReal(string xPath, int* nodesRealCount, double* nodesReal, int* error)
+        {
+            *nodesRealCount = 0;
+            *error = 0;
+            try
+            {
+                XmlNodeList xNodes = xDocument.SelectNodes(xPath);
+                for (int i = 0; i < xNodes.Count; i++)
+                    nodesReal[i] = Convert.ToDouble(xNodes[i].InnerText, System.Globalization.CultureInfo.InvariantCulture);
+                *nodesRealCount = xNodes.Count;
+            }
+            catch
+            {
+                *error = 1;
+            }
+        }
     }
 }
