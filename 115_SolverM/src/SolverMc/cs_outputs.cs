@@ -405,4 +405,15 @@ public class manager_output {
     }
 }
 
+/// <remarks>The calculated part of a manager output; the schema gives it no members that any reader takes.</remarks>
+[System.SerializableAttribute()]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+public class calculate {
+}
+
+/// <remarks>The errors part of a manager output; the schema gives it no members that any reader takes.</remarks>
+[System.SerializableAttribute()]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+public class calculation_errors {
+}
 }
