@@ -220,7 +220,7 @@ namespace SolverM
         /// in ProgramDirectory. Failing to load the library, or failing to find the export, throws.
         /// The out values genXExitCode and errPlus are always returned as null here.
         /// </summary>
-        public static bool Call(string ProgramDirectory, string FilePath, out int? genXExitCode, out int? errPlus)
+        public static bool Call(string ProgramDirectory, string FilePath, out int? genXExitCode, out List<int> errPlus, MinorTask.TaskInfo taskInfo = null)
         {
             bool isDllLoaded = false;
             bool isDllProcFound = false;
@@ -331,6 +331,24 @@ namespace SolverM
             }
 
             return b;
+        }
+
+        /// <summary>
+        /// The refinement of the independent mesh (export _IndependentRefinementW of GenX.dll) on the files of FilePath;
+        /// false when the library or the export is missing. genXExitCode and errPlus are returned as null, as by Call.
+        /// </summary>
+        public static bool CallIndependentPart(string ProgramDirectory, string FilePath, out int? genXExitCode, out List<int> errPlus, MinorTask.TaskInfo taskInfo = null)
+        {
+            genXExitCode = null;
+            errPlus = null;
+            IntPtr handleDLL = NativeMethods.LoadLibrary("GenX.dll");
+            if (handleDLL == IntPtr.Zero)
+                handleDLL = NativeMethods.LoadLibrary(Path.Combine(ProgramDirectory, "GenX.dll"));
+            IntPtr pProc = NativeMethods.GetProcAddress(handleDLL, "_IndependentRefinementW");
+            if (pProc != IntPtr.Zero)
+                ((IndependentRefinement)Marshal.GetDelegateForFunctionPointer(pProc, typeof(IndependentRefinement)))(FilePath);
+            NativeMethods.FreeLibrary(handleDLL);
+            return pProc != IntPtr.Zero;
         }
 
         public static bool CallCreateCut(string ProgramDirectory)
@@ -703,6 +721,7 @@ namespace SolverM
 
         private delegate int MeshGenerationList([MarshalAs(UnmanagedType.LPWStr)] string FilePath, IntPtr list, [MarshalAs(UnmanagedType.I4)] ref int err, IntPtr structure);
 
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
         private delegate void IndependentRefinement([MarshalAs(UnmanagedType.LPWStr)] string FilePath);
 
         [return: MarshalAs(UnmanagedType.I4)]

@@ -1333,7 +1333,7 @@ namespace SolverM
                                             // copied into a reduct subfolder.
                                             if (Functions.TryGetProLine(Path.Combine(taskInfo.WorkingFolder, proFileName), "EIGEN", out string eigen) && eigen.Contains("REDUCT"))
                                             {
-                                                if (AnInfo.TryLoadAnInfo(taskInfo.RootWorkingFolder, at.analysis.dependency.First().GetAnInfoType(), taskInfo.name, at.analysis.dependency.First().analysisId.Select(x => (int?)x.type_in_genex_or_petra_id).ToList(), out var anInfo, exceptionIfMissing: false))
+                                                if (AnInfo.TryLoadAnInfo(taskInfo.RootWorkingFolder, at.analysis.dependency.First().GetAnInfoType(), taskInfo.name, at.analysis.dependency.First().analysisId.Select(x => (int?)x.type_in_genex_or_petra_id).ToList(), out var anInfo))
                                                 {
                                                     var thisDyciIndex = at.analysis.dependency.First().analysisId.First().type_in_genex_or_petra_id.ToString(taskInfo.nDigitsFormat);
                                                     string reductFirstKeyName = taskInfo.name + ".reduct";
@@ -1541,7 +1541,7 @@ namespace SolverM
                     {
                         if (tasks.First() is AnalysisTask at)
                         {
-                            if (!AnalysesInfo.TryGetAnInfoType(at, out SolverMc.AnalysesInfo.e_type anInfoType) || !AnInfo.TryLoadAnInfo(taskInfo.RootWorkingFolder, anInfoType, taskInfo.name, at.GetInternalId(), out AnInfo? anInfo, exceptionIfMissing: false))
+                            if (!AnalysesInfo.TryGetAnInfoType(at, out SolverMc.AnalysesInfo.e_type anInfoType) || !AnInfo.TryLoadAnInfo(taskInfo.RootWorkingFolder, anInfoType, taskInfo.name, at.GetInternalId(), out AnInfo? anInfo))
                                 throw new Exception("Missing AnalysisInfo for AutoadaptiveMesh!");
 
                             at.analysis.adaptiveMesh!.SetIteration(at.analysis.adaptiveMesh.iteration + 1);
@@ -1552,7 +1552,7 @@ namespace SolverM
                             {
                                 ok[i] = false;
                                 if (masterTasks.TryGetMasterTaskByMinorTask(taskInfo.guid, out MasterTask mt)
-                                    && AnInfo.TryLoadAnInfo(taskInfo.RootWorkingFolder, SolverMc.AnalysesInfo.e_type.Mesh, taskInfo.name, new List<int?>() { null }, out List<AnInfo> anInfos, exceptionIfMissing: false))
+                                    && AnInfo.TryLoadAnInfo(taskInfo.RootWorkingFolder, SolverMc.AnalysesInfo.e_type.Mesh, taskInfo.name, new List<int?>() { null }, out List<AnInfo> anInfos))
                                 {
                                     Guid guid = mt.vd.vd.guid;
 
@@ -2195,7 +2195,7 @@ namespace SolverM
                         // A step counts as converged only when the solver succeeded and at least
                         // one increment was recorded.
                         bool convergence = cRun[t];
-                        if (AnInfo.TryLoadAnInfo(taskInfo.RootWorkingFolder, e_type.Analysis, taskInfo.name, at.analysis.id, out AnInfo anInfo, exceptionIfMissing: false))
+                        if (AnInfo.TryLoadAnInfo(taskInfo.RootWorkingFolder, e_type.Analysis, taskInfo.name, at.analysis.id, out AnInfo anInfo))
                         {
                             int increment = anInfo!.GetIterNum(taskInfo.nDigitsFormat);
                             convergence = convergence && increment > 0;

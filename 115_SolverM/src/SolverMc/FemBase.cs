@@ -306,6 +306,27 @@ namespace SolverMc
         }
 
         /// <summary>
+        /// Adaptive mesh: FemBase estimates the error of the results of the analyses and writes the element sizes of
+        /// the next mesh (no smaller than minLength); true when the error already meets targetError.
+        /// </summary>
+        public static unsafe bool SolveAdaptivity(string folder, string name, List<(int, double)> analysisId, List<int> femBaseType, float targetError, float minLength)
+        {
+            var fbN = new CLI.CFemBaseNetW(System.IO.Path.Combine(folder, name), CLI.Const.FBW_PLANE_XY());
+            var fbR = new CFemBaseResW(fbN.GetPointer());
+            try
+            {
+                SetResults(fbR, analysisId, femBaseType, null);
+                float min_length = minLength, elem_err = 0;
+                return fbR.SolveAdaptivity(targetError, &min_length, &elem_err) <= targetError;
+            }
+            finally
+            {
+                fbR.Dispose();
+                fbN.Dispose();
+            }
+        }
+
+        /// <summary>
         /// Vypocte deformaceI v globalom systeme od uzlovch podnetu analyzy.
         /// </summary>
         /// <param name="sumDeformation"> 0,1,2 </param>
