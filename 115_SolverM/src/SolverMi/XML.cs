@@ -558,6 +558,26 @@ public static partial class XML
         public double value { get; set; }
         public double radius { get; set; }
     }
+    public partial class combination_rule_ABSOLUTE_SUM : spectral_analysisCombination_rules_for_periodic_responses
+    {
+    }
+    public partial class combination_rule_CQC_constant_damping : spectral_analysisCombination_rules_for_periodic_responses
+    {
+        public double? damping { get; set; }
+    }
+    public partial class combination_rule_CQC_variable_damping : spectral_analysisCombination_rules_for_periodic_responses
+    {
+    }
+    public partial class combination_rule_MAX : spectral_analysisCombination_rules_for_periodic_responses
+    {
+        public bool unify_eigenshapesSpecified { get; set; }
+        public double? unify_eigenshapes { get; set; }
+    }
+    public partial class combination_rule_SRSS : spectral_analysisCombination_rules_for_periodic_responses
+    {
+        public bool unify_eigenshapesSpecified { get; set; }
+        public double? unify_eigenshapes { get; set; }
+    }
     public partial class concentrated_force_moment_type
     {
         public double value { get; set; }
@@ -1316,7 +1336,7 @@ public static partial class XML
     public partial class geotechnical_analysis_settings_base
     {
     }
-    public partial class geotechnical_analysis_settings_subsoil_model
+    public partial class geotechnical_analysis_settings_subsoil_model : soilin_model_calculate
     {
         public geotechnical_analysis_settings_subsoil_modelStart_parameters start_parameters { get; set; }
         public bool precision_test_valueSpecified { get; set; }
@@ -1826,7 +1846,7 @@ public static partial class XML
         public uint[] specific_lines { get; set; }
         public contact_deactivation_type deactivation_type { get; set; }
     }
-    public partial class line_hinge_force_moment_diagram
+    public partial class line_hinge_force_moment_diagram : spring_base
     {
         public bool valueSpecified { get; set; }
         public double value { get; set; }
@@ -1982,7 +2002,7 @@ public static partial class XML
         public spring_base phi_z { get; set; }
         public support_eccentricity eccentricity { get; set; }
     }
-    public partial class line_support_deactivate
+    public partial class line_support_deactivate : line_support_modification_base
     {
         public uint[] refs { get; set; }
         public uint[] specific_lines { get; set; }
@@ -1996,7 +2016,7 @@ public static partial class XML
         public uint[] refs { get; set; }
         public uint[] specific_lines { get; set; }
     }
-    public partial class line_support_modification_factor
+    public partial class line_support_modification_factor : line_support_modification_base
     {
         public bool translation_x_factorSpecified { get; set; }
         public double translation_x_factor { get; set; }
@@ -2166,13 +2186,13 @@ public static partial class XML
     public partial class material_initial_strain_base
     {
     }
-    public partial class material_initial_strain_base_member
+    public partial class material_initial_strain_base_member : material_initial_strain_base
     {
     }
-    public partial class material_initial_strain_base_solid
+    public partial class material_initial_strain_base_solid : material_initial_strain_base
     {
     }
-    public partial class material_initial_strain_base_surface
+    public partial class material_initial_strain_base_surface : material_initial_strain_base
     {
     }
     public partial class material_isotropic_anisotropic_damage_concrete : material_isotropic_base
@@ -2473,11 +2493,11 @@ public static partial class XML
         ELASTIC,
         MOHR_COULOMB
     }
-    public partial class material_modification_creep
+    public partial class material_modification_creep : material_modification_type_base
     {
         public int creep_coefficient { get; set; }
     }
-    public partial class material_modification_factor
+    public partial class material_modification_factor : material_modification_type_base
     {
         public double factor_for_E_and_G { get; set; }
         public bool diagram_compressionSpecified { get; set; }
@@ -2736,7 +2756,7 @@ public static partial class XML
     {
         public thermal_material_reference[] material { get; set; }
     }
-    public partial class material_type_swap_modification
+    public partial class material_type_swap_modification : material_modification_type_base
     {
         public uint new_material { get; set; }
     }
@@ -3331,14 +3351,14 @@ public static partial class XML
     {
         public uint[] refs { get; set; }
     }
-    public partial class member_modification_creep
+    public partial class member_modification_creep : member_modification_base
     {
         public double creep_coefficient { get; set; }
     }
     public partial class member_modification_deactivate
     {
     }
-    public partial class member_modification_material
+    public partial class member_modification_material : member_modification_base
     {
         public uint[] nodes { get; set; }
         public uint[] surfaces { get; set; }
@@ -3526,7 +3546,7 @@ public static partial class XML
     {
         public uint id { get; set; }
     }
-    public partial class member_section_swap_modification
+    public partial class member_section_swap_modification : member_modification_base
     {
         public uint new_section { get; set; }
     }
@@ -3589,7 +3609,7 @@ public static partial class XML
     public partial class member_stiffness_modification_code_base : member_stiffness_modification_code_aisc
     {
     }
-    public partial class member_stiffness_modification_code_csa
+    public partial class member_stiffness_modification_code_csa : member_stiffness_modification_code_base
     {
         public double? reduction_factor { get; set; }
         public bool axial_stiffness_factor { get; set; }
@@ -3599,7 +3619,7 @@ public static partial class XML
         public bool bending_stiffness_factor_u { get; set; }
         public bool bending_stiffness_factor_v { get; set; }
     }
-    public partial class member_stiffness_modification_partial_factors
+    public partial class member_stiffness_modification_partial_factors : member_modification_base
     {
         public bool axial_stiffness_factorSpecified { get; set; }
         public double axial_stiffness_factor { get; set; }
@@ -3621,8 +3641,9 @@ public static partial class XML
         public double mass_factor { get; set; }
         public member_stiffness_modification_code_base code { get; set; }
     }
-    public partial class member_stiffness_modification_total_stiffness_factor
+    public partial class member_stiffness_modification_total_stiffness_factor : member_modification_base
     {
+        public double total_stiffness_factor { get; set; }
     }
     public partial class member_strain : member_load_base
     {
@@ -3635,14 +3656,14 @@ public static partial class XML
         public member_load_uniform_local_strain[] uniform_bourdon_effect { get; set; }
         public member_load_variable_local_strain[] variable_bourdon_effect { get; set; }
     }
-    public partial class member_subsoil_deactivate
+    public partial class member_subsoil_deactivate : member_subsoil_modification_base
     {
     }
     public partial class member_subsoil_modification_base
     {
         public uint[] refs { get; set; }
     }
-    public partial class member_subsoil_modification_factor
+    public partial class member_subsoil_modification_factor : member_subsoil_modification_base
     {
         public bool translation_x_factorSpecified { get; set; }
         public double translation_x_factor { get; set; }
@@ -4309,7 +4330,7 @@ public static partial class XML
         public double breadth { get; set; }
         public double height { get; set; }
     }
-    public partial class nodal_support_deactivate
+    public partial class nodal_support_deactivate : nodal_support_modification_base
     {
         public uint[] refs { get; set; }
         public uint[] specific_nodes { get; set; }
@@ -4332,7 +4353,7 @@ public static partial class XML
         public uint[] refs { get; set; }
         public uint[] specific_nodes { get; set; }
     }
-    public partial class nodal_support_modification_factor
+    public partial class nodal_support_modification_factor : nodal_support_modification_base
     {
         public bool translation_x_factorSpecified { get; set; }
         public double translation_x_factor { get; set; }
@@ -4640,7 +4661,7 @@ public static partial class XML
         public double y { get; set; }
         public double z { get; set; }
     }
-    public partial class plastic_rc_hinge
+    public partial class plastic_rc_hinge : spring_base
     {
         public plastic_rc_hingeNegative_moment_parameters negative_moment_parameters { get; set; }
         public plastic_rc_hingePositive_moment_parameters positive_moment_parameters { get; set; }
@@ -4793,7 +4814,7 @@ public static partial class XML
         public double z { get; set; }
         public double w { get; set; }
     }
-    public partial class radial_conenction
+    public partial class radial_conenction : radial_connection_base
     {
         public int surface { get; set; }
         public int node { get; set; }
@@ -4820,7 +4841,7 @@ public static partial class XML
     {
         public uint[] lines { get; set; }
     }
-    public partial class rankine_hill_diagram
+    public partial class rankine_hill_diagram : rankine_hill_parameters_base
     {
         public double alpha_coefficient { get; set; }
         public double beta_coefficient { get; set; }
@@ -4829,7 +4850,7 @@ public static partial class XML
     public partial class rankine_hill_parameters_base
     {
     }
-    public partial class rankine_hill_strength
+    public partial class rankine_hill_strength : rankine_hill_parameters_base
     {
         public double alpha_coefficient { get; set; }
         public double beta_coefficient { get; set; }
@@ -5658,6 +5679,7 @@ public static partial class XML
         public bool zero_periodic_accelerationSpecified { get; set; }
         public bool zpaSpecified { get; set; }
         public double? zpa { get; set; }
+        public zero_periodic_accelerations zero_periodic_acceleration { get; set; }
     }
     public partial class spline_line : line_base
     {
@@ -5672,11 +5694,11 @@ public static partial class XML
         public bool valueSpecified { get; set; }
         public double value { get; set; }
     }
-    public partial class spring_connection_multiplier
+    public partial class spring_connection_multiplier : spring_base
     {
         public double coefficient { get; set; }
     }
-    public partial class spring_diagram
+    public partial class spring_diagram : spring_base
     {
         public diagram_xy_base diagram_force_displacement { get; set; }
         public bool valueSpecified { get; set; }
@@ -5687,7 +5709,7 @@ public static partial class XML
         public bool material_visco_parameterSpecified { get; set; }
         public double material_visco_parameter { get; set; }
     }
-    public partial class spring_diagram_coupled
+    public partial class spring_diagram_coupled : spring_base
     {
         public diagram_xy_base diagram_force_displacement { get; set; }
         public bool valueSpecified { get; set; }
@@ -5734,7 +5756,7 @@ public static partial class XML
     {
         public double stress { get; set; }
     }
-    public partial class spring_linear
+    public partial class spring_linear : spring_base
     {
         public bool rigid { get; set; }
         public bool valueSpecified { get; set; }
@@ -5872,7 +5894,7 @@ public static partial class XML
         NEWTON_RAPHSON_PICARD,
         PICARD
     }
-    public partial class stiffness_diagram
+    public partial class stiffness_diagram : spring_base
     {
         public diagram_xy_base diagram_force_spring_constant { get; set; }
         public bool dependent_on_forceSpecified { get; set; }
@@ -5896,6 +5918,9 @@ public static partial class XML
     }
     public partial class strainsStrain_multiplicationIndividual_factors
     {
+        public initial_strain_individual_objects[] members { get; set; }
+        public initial_strain_individual_objects[] surfaces { get; set; }
+        public initial_strain_individual_objects[] solids { get; set; }
     }
     public enum stress_matrix_type
     {
@@ -6802,14 +6827,14 @@ public static partial class XML
         public surface_load_linear_in_local_strain[] linear_in_local_strain { get; set; }
         public surface_load_uniform_local_precamber[] uniform_local_precamber { get; set; }
     }
-    public partial class surface_subsoil_deactivate
+    public partial class surface_subsoil_deactivate : surface_subsoil_modification_base
     {
     }
     public partial class surface_subsoil_modification_base
     {
         public uint[] refs { get; set; }
     }
-    public partial class surface_subsoil_modification_factor
+    public partial class surface_subsoil_modification_factor : surface_subsoil_modification_base
     {
         public bool translation_x_factorSpecified { get; set; }
         public double translation_x_factor { get; set; }
@@ -6845,7 +6870,7 @@ public static partial class XML
         public spring_base phi_y { get; set; }
         public spring_base phi_z { get; set; }
     }
-    public partial class surface_support_deactivate
+    public partial class surface_support_deactivate : surface_support_modification_base
     {
         public uint[] refs { get; set; }
         public uint[] specific_surfaces { get; set; }
@@ -6858,7 +6883,7 @@ public static partial class XML
         public uint[] refs { get; set; }
         public uint[] specific_surfaces { get; set; }
     }
-    public partial class surface_support_modification_factor
+    public partial class surface_support_modification_factor : surface_support_modification_base
     {
         public bool translation_x_factorSpecified { get; set; }
         public double translation_x_factor { get; set; }
@@ -7159,5 +7184,11 @@ public static partial class XML
         HALF_OF_WELD_ALLOWANCE_TO_NEIGBOURDING_PATTERN,
         WELD_ALLOWANCE_TO_LEFT_PATTERN,
         WELD_ALLOWANCE_TO_RIGHT_PATTERN
+    }
+    public enum zero_periodic_accelerations
+    {
+        ACCORDING_TO_RESPONSE_SPECTRUM,
+        ACCELERATION_OF_LAST_CALCULATED_FREQUENCY,
+        USER_DEFINED
     }
 }
