@@ -483,6 +483,7 @@ public static partial class XML
     }
     public partial class axis_rotation_parallel_to_coordinate_system : axes_rotation_base
     {
+        public rotation_base rotation { get; set; }
     }
     public partial class axis_rotation_parallel_to_lines : axes_rotation_base
     {
@@ -541,11 +542,13 @@ public static partial class XML
         public double value_center { get; set; }
         public double value_rim { get; set; }
         public double radius { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class circular_force_uniform_type
     {
         public double value { get; set; }
         public double radius { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class circular_local_force_linear_type
     {
@@ -581,6 +584,7 @@ public static partial class XML
     public partial class concentrated_force_moment_type
     {
         public double value { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class concentrated_local_force_moment_type
     {
@@ -671,6 +675,8 @@ public static partial class XML
     }
     public partial class crack : discontinuity_base
     {
+        public line_base[] lines { get; set; }
+        public surface_discontinuity[] surfaces { get; set; }
     }
     public partial class curve_creep : material_visco_isotropic_elastic_generalized_kelvin_chainViscoelastic_properties
     {
@@ -908,6 +914,7 @@ public static partial class XML
     public partial class diaphragm_constraint : nodal_constraint_base
     {
         public constraint_plane constraint_plane { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class direct_material_parameters_reduction
     {
@@ -1295,6 +1302,9 @@ public static partial class XML
         public polygon_force_uniform_type[] polygon_force_uniform { get; set; }
         public polygon_local_force_linear_in_type[] polygon_force_local_linear_in { get; set; }
         public polygon_force_linear_in_type[] polygon_force_linear_in { get; set; }
+        public line_local_force_linear_type[] line_force_local_linear { get; set; }
+        public line_force_linear_type[] line_force_linear { get; set; }
+        public polygon_local_force_uniform_type[] polygon_force_local_uniform { get; set; }
     }
     public partial class free_loadLine_force_local_variable
     {
@@ -1416,6 +1426,7 @@ public static partial class XML
         public double imperfection_magnitude { get; set; }
         public bool imperfection_magnitude_directionSpecified { get; set; }
         public imperfection_method method { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public enum imperfection_method
     {
@@ -1544,6 +1555,7 @@ public static partial class XML
         public initial_sway_via_tableLevel_imperfection[] level_imperfection { get; set; }
         public uint id { get; set; }
         public imperfection_method method { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class initial_sway_via_tableLevel_imperfection
     {
@@ -1761,6 +1773,7 @@ public static partial class XML
     public partial class line_force_linear_type
     {
         public double[] values { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class line_force_moment : line_load_base
     {
@@ -1810,6 +1823,7 @@ public static partial class XML
     public partial class line_force_uniform_type
     {
         public double value { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class line_force_variable_type
     {
@@ -1817,6 +1831,7 @@ public static partial class XML
         public double[] distances { get; set; }
         public distance_type type { get; set; }
         public projection_plane_base plane { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class line_heat_flux
     {
@@ -1946,6 +1961,7 @@ public static partial class XML
         public bool rotation_z_axis_perpendicular_to_surfaceSpecified { get; set; }
         public rotation_base rotation { get; set; }
         public release_location_of_object_release control_object { get; set; }
+        public rotation_base additional_rotation { get; set; }
     }
     public partial class line_release_deactivation
     {
@@ -2001,6 +2017,7 @@ public static partial class XML
         public spring_base phi_y { get; set; }
         public spring_base phi_z { get; set; }
         public support_eccentricity eccentricity { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class line_support_deactivate : line_support_modification_base
     {
@@ -2068,6 +2085,7 @@ public static partial class XML
         public line_load_base[] line_load { get; set; }
         public surface_load_base_all[] surface_load { get; set; }
         public solid_load_base_all[] solid_load { get; set; }
+        public free_load[] free_load { get; set; }
     }
     public partial class load_caseInherited_loads
     {
@@ -2119,6 +2137,7 @@ public static partial class XML
     public partial class local_imperfections_onlyCriterion
     {
         public double? mean_compression { get; set; }
+        public member_imperfection_type_base[] member_imperfection { get; set; }
     }
     public partial class local_imperfections_onlyMember_imperfection_general
     {
@@ -2199,6 +2218,7 @@ public static partial class XML
     {
         public diagram_xy diagram_stress_strain { get; set; }
         public double reference_element_size { get; set; }
+        public tension_stiffening_base tension_stiffening { get; set; }
     }
     public partial class material_isotropic_base : material_base
     {
@@ -2212,11 +2232,13 @@ public static partial class XML
     {
         public diagram_xy diagram_stress_strain { get; set; }
         public double reference_element_size { get; set; }
+        public tension_stiffening_base tension_stiffening { get; set; }
     }
     public partial class material_isotropic_damage_mazars : material_isotropic_base
     {
         public diagram_xy diagram_stress_strain { get; set; }
         public double reference_element_size { get; set; }
+        public tension_stiffening_base tension_stiffening { get; set; }
     }
     public partial class material_isotropic_linear_elastic : material_isotropic_base
     {
@@ -2877,6 +2899,9 @@ public static partial class XML
         public member_load_varying_in_z_local_force[] varying_in_z_local_force { get; set; }
         public member_load_initial_prestress[] initial_prestress { get; set; }
         public member_load_initial_prestress[] delta_sigma_pr { get; set; }
+        public member_load_concentrated_force[] concentrated_force { get; set; }
+        public member_load_variable_force[] variable_force { get; set; }
+        public member_load_variable_local_force[] variable_local_force { get; set; }
     }
     public partial class member_force_momentEccentricity
     {
@@ -3060,6 +3085,7 @@ public static partial class XML
         public spring_base phi_y { get; set; }
         public spring_base phi_z { get; set; }
         public spring_base warping { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class member_imperfection_type : member_imperfection_type_base
     {
@@ -3137,6 +3163,7 @@ public static partial class XML
         public double[] distances { get; set; }
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class member_load_concentrated_local_force
     {
@@ -3174,6 +3201,7 @@ public static partial class XML
         public double[] distances { get; set; }
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class member_load_concentrated_rotation
     {
@@ -3181,6 +3209,7 @@ public static partial class XML
         public double[] distances { get; set; }
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class member_load_concentrated_strain
     {
@@ -3188,6 +3217,7 @@ public static partial class XML
         public double[] distances { get; set; }
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class member_load_ff_base : member_load_base_all
     {
@@ -3222,6 +3252,7 @@ public static partial class XML
     public partial class member_load_uniform_force
     {
         public double value { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class member_load_uniform_local_force
     {
@@ -3246,14 +3277,17 @@ public static partial class XML
     public partial class member_load_uniform_moment
     {
         public double value { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class member_load_uniform_rotation
     {
         public double value { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class member_load_uniform_strain
     {
         public double value { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class member_load_uniform_temperature
     {
@@ -3267,6 +3301,7 @@ public static partial class XML
         public double[] distances { get; set; }
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class member_load_variable_local_force
     {
@@ -3304,6 +3339,7 @@ public static partial class XML
         public double[] distances { get; set; }
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class member_load_variable_rotation
     {
@@ -3311,6 +3347,7 @@ public static partial class XML
         public double[] distances { get; set; }
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class member_load_variable_strain
     {
@@ -3318,6 +3355,7 @@ public static partial class XML
         public double[] distances { get; set; }
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class member_load_variable_temperature
     {
@@ -3655,6 +3693,7 @@ public static partial class XML
         public member_load_variable_strain[] variable { get; set; }
         public member_load_uniform_local_strain[] uniform_bourdon_effect { get; set; }
         public member_load_variable_local_strain[] variable_bourdon_effect { get; set; }
+        public member_load_concentrated_local_strain[] concentrated_local { get; set; }
     }
     public partial class member_subsoil_deactivate : member_subsoil_modification_base
     {
@@ -3692,6 +3731,7 @@ public static partial class XML
         public spring_base phi_x { get; set; }
         public bool reduction_of_winkler_rotationSpecified { get; set; }
         public int? reduction_of_winkler_rotation { get; set; }
+        public point_yz eccentricity { get; set; }
     }
     public partial class member_temperature : member_load_base
     {
@@ -3955,6 +3995,7 @@ public static partial class XML
         public mesh_refinement_settingsPrefer_mapped_mesh_on_member prefer_mapped_mesh_on_member { get; set; }
         public mesh_refinement_settingsAuto_mesh_refinement auto_mesh_refinement { get; set; }
         public uint[] excluded_nodes { get; set; }
+        public member_mesh_refinement_distance[] member_mesh_refinement { get; set; }
     }
     public partial class mesh_refinement_settingsAuto_mesh_refinement
     {
@@ -4192,6 +4233,7 @@ public static partial class XML
         public nodal_force_momentForce[] force { get; set; }
         public nodal_force_momentMoment[] moment { get; set; }
         public eccentricity_3d eccentricity { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class nodal_force_momentForce
     {
@@ -4324,6 +4366,7 @@ public static partial class XML
         public spring_base phi_z { get; set; }
         public spring_base dof_7 { get; set; }
         public uint id { get; set; }
+        public rotation_base rotation1 { get; set; }
     }
     public partial class nodal_support_column_rectangle
     {
@@ -4347,6 +4390,7 @@ public static partial class XML
         public spring_base phi_z { get; set; }
         public spring_base dof_7 { get; set; }
         public support_eccentricity eccentricity { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class nodal_support_modification_base
     {
@@ -4409,6 +4453,8 @@ public static partial class XML
         public bool releasedSpecified { get; set; }
         public double released { get; set; }
         public release_location_of_object_release control_object { get; set; }
+        public rotation_base rotation { get; set; }
+        public rotation_base additional_rotation { get; set; }
     }
     public partial class node_release_modification_base
     {
@@ -4491,6 +4537,8 @@ public static partial class XML
     }
     public partial class opening : discontinuity_base
     {
+        public line_base[] lines { get; set; }
+        public surface_discontinuity[] surfaces { get; set; }
     }
     public partial class opening_base
     {
@@ -4740,15 +4788,18 @@ public static partial class XML
     {
         public double[] values { get; set; }
         public uint[] nodes { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class polygon_force_linear_in_type
     {
         public double[] values { get; set; }
         public uint[] nodes { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class polygon_force_uniform_type
     {
         public double value { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class polygon_local_force_linear_3nodes_type
     {
@@ -4874,6 +4925,7 @@ public static partial class XML
     {
         public double value { get; set; }
         public varying_load_along_perimeter_base varying_load_along_perimeter { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class rectangular_local_force_variable_type
     {
@@ -5042,6 +5094,8 @@ public static partial class XML
         public double distance_end { get; set; }
         public bool sectionSpecified { get; set; }
         public uint section { get; set; }
+        public part_section[] sections { get; set; }
+        public member_eccentricities_base member_eccentricities { get; set; }
     }
     public enum seismic_force_type
     {
@@ -5259,6 +5313,7 @@ public static partial class XML
     {
         public double value { get; set; }
         public translation_direction direction { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class solid_load_uniform_global_mass
     {
@@ -5547,6 +5602,9 @@ public static partial class XML
         public surface_section_base[] surface_sections { get; set; }
         public material_relaxation_base[] material_relaxations { get; set; }
         public solver_inputStructureMaterial_visco_parameters material_visco_parameters { get; set; }
+        public surface_support_base[] surface_supports { get; set; }
+        public line_release_type[] line_release_types { get; set; }
+        public node_release[] node_releases { get; set; }
     }
     public partial class solver_inputStructureGeotechnical_model
     {
@@ -5585,6 +5643,7 @@ public static partial class XML
     {
         public bool old_merge_in_intersectionsSpecified { get; set; }
         public bool old_merge_in_intersections { get; set; }
+        public line_release[] line_release { get; set; }
     }
     public partial class solver_inputStructureLine_supports
     {
@@ -5884,6 +5943,7 @@ public static partial class XML
         public double imperfection_magnitude { get; set; }
         public bool imperfection_magnitude_directionSpecified { get; set; }
         public imperfection_method method { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public enum static_nonlinear_method
     {
@@ -5946,6 +6006,7 @@ public static partial class XML
         public surface_subsoil_modification_base[] surface_subsoils { get; set; }
         public assign_temperature_from_load assign_temperature_from_load { get; set; }
         public deactivation_type deactivation { get; set; }
+        public deactivate_nonlinearities deactivate_nonlinearities { get; set; }
     }
     public partial class structure_modification_typeContacts
     {
@@ -6034,6 +6095,7 @@ public static partial class XML
         public double y { get; set; }
         public bool zSpecified { get; set; }
         public double z { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public enum support_reactivation_position_type
     {
@@ -6218,6 +6280,7 @@ public static partial class XML
     public partial class surface_imperfections : imperfection_case_base
     {
         public uint id { get; set; }
+        public surface_imperfection_base[] surface_imperfection { get; set; }
     }
     public partial class surface_load_according_inclination_snow
     {
@@ -6264,6 +6327,7 @@ public static partial class XML
     public partial class surface_load_linear_3nodes_force
     {
         public double[] values { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class surface_load_linear_3nodes_local_force
     {
@@ -6289,10 +6353,12 @@ public static partial class XML
     {
         public double[] values { get; set; }
         public translation_direction projection_direction { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class surface_load_linear_in_force
     {
         public double[] values { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class surface_load_linear_in_local_force
     {
@@ -6318,6 +6384,7 @@ public static partial class XML
     {
         public double[] values { get; set; }
         public translation_direction projection_direction { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class surface_load_projection_default_form_finding
     {
@@ -6332,6 +6399,9 @@ public static partial class XML
         public surface_sag_type surface_sag { get; set; }
         public double value_1 { get; set; }
         public double value_2 { get; set; }
+        public point_3d node_1 { get; set; }
+        public point_3d node_2 { get; set; }
+        public point_3d node_3 { get; set; }
     }
     public partial class surface_load_projection_in_radial_direction_form_finding
     {
@@ -6339,10 +6409,13 @@ public static partial class XML
         public surface_sag_type surface_sag { get; set; }
         public double value_1 { get; set; }
         public double value_2 { get; set; }
+        public point_3d node_1 { get; set; }
+        public point_3d node_2 { get; set; }
     }
     public partial class surface_load_radial_force
     {
         public double[] values { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class surface_load_radial_local_force
     {
@@ -6363,10 +6436,12 @@ public static partial class XML
     {
         public double[] values { get; set; }
         public translation_direction projection_direction { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class surface_load_uniform_force
     {
         public double value { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class surface_load_uniform_local_force
     {
@@ -6416,6 +6491,7 @@ public static partial class XML
     {
         public double value { get; set; }
         public varying_load_along_perimeter_base varying_load_along_perimeter { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class surface_mass : surface_load_base
     {
@@ -6613,6 +6689,8 @@ public static partial class XML
         public double released { get; set; }
         public surface_release_local_axis local_axis { get; set; }
         public release_location_of_object_release control_object { get; set; }
+        public rotation_base rotation { get; set; }
+        public rotation_base additional_rotation { get; set; }
     }
     public enum surface_release_local_axis
     {
@@ -6660,6 +6738,9 @@ public static partial class XML
         public bool surfacesSpecified { get; set; }
         public double value_sag { get; set; }
         public uint surfaces { get; set; }
+        public point_3d sag_node_1 { get; set; }
+        public point_3d sag_node_2 { get; set; }
+        public point_3d sag_node_3 { get; set; }
     }
     public partial class surface_section_base
     {
@@ -7114,11 +7195,13 @@ public static partial class XML
     {
         public double[] coordinate { get; set; }
         public double[] coefficient { get; set; }
+        public rotation_base coordinate_system { get; set; }
     }
     public partial class varying_load_in_direction_type
     {
         public double[] coordinate { get; set; }
         public double[] coefficient { get; set; }
+        public rotation_base coordinate_system { get; set; }
     }
     public partial class varying_load_in_z_base
     {
@@ -7138,11 +7221,15 @@ public static partial class XML
     {
         public bool e_modulus_oneSpecified { get; set; }
         public double e_modulus_one { get; set; }
+        public double[] eta { get; set; }
+        public double[] e_modulus_viscosity { get; set; }
     }
     public partial class viscoelastic_parameters_relaxation
     {
         public bool e_modulus_oneSpecified { get; set; }
         public double e_modulus_one { get; set; }
+        public double[] eta { get; set; }
+        public double[] e_modulus_viscosity { get; set; }
     }
     public partial class viscoelastic_properties_creep_or_properities
     {
