@@ -189,6 +189,7 @@ public static partial class XML
         public double scale_factor { get; set; }
         public bool rotation_zSpecified { get; set; }
         public double rotation_z { get; set; }
+        public push_over_normalized_displacement_type_base normalized_displacement { get; set; }
     }
     public partial class analysis_setting_base
     {
@@ -270,6 +271,8 @@ public static partial class XML
         public analysis_staticSubmodeling submodeling { get; set; }
         public analysis_staticMoving_load moving_load { get; set; }
         public double id { get; set; }
+        public load_case_ref_in_analysis[] load_case { get; set; }
+        public load_combination_ref_in_analysis[] load_combination { get; set; }
     }
     public partial class analysis_staticAdditional_stresses
     {
@@ -286,6 +289,7 @@ public static partial class XML
     public partial class analysis_staticSubmodeling
     {
         public artificial_shape_for_visualization create_artificial_shape_for_visualization { get; set; }
+        public submodel_import_deformations import_deformations { get; set; }
     }
     public partial class analysis_static_node_load : analysis_base
     {
@@ -709,6 +713,7 @@ public static partial class XML
     {
         public uint[] surfaces { get; set; }
         public cut_line_types cut_type { get; set; }
+        public point_3d[] definition_plane { get; set; }
     }
     public enum cut_line_types
     {
@@ -732,6 +737,7 @@ public static partial class XML
         public bool analysisSpecified { get; set; }
         public uint analysis { get; set; }
         public uint id { get; set; }
+        public cutting_pattern_I[] cutting_pattern { get; set; }
     }
     public partial class deactivate_nonlinearities
     {
@@ -1215,13 +1221,18 @@ public static partial class XML
     }
     public partial class finite_element_data_blockElements_1d
     {
+        public finite_element_data_1d_center[] center { get; set; }
+        public finite_element_data_1d_center_section[] section { get; set; }
     }
     public partial class finite_element_data_blockElements_2d
     {
         public finite_element_data_2d_center_section[] section { get; set; }
+        public finite_element_data_2d_center[] center { get; set; }
     }
     public partial class finite_element_data_blockElements_3d
     {
+        public finite_element_data_3d_center[] center { get; set; }
+        public finite_element_data_3d_center_material[] material { get; set; }
     }
     public partial class finite_element_data_block_element_base
     {
@@ -1433,14 +1444,17 @@ public static partial class XML
         IMPOSED_DEFORMATION,
         GEOMETRIC
     }
-    public partial class improved_reduced_system_delta
+    public partial class improved_reduced_system_base
+    {
+    }
+    public partial class improved_reduced_system_delta : improved_reduced_system_base
     {
         public vector_3d delta { get; set; }
     }
-    public partial class improved_reduced_system_global
+    public partial class improved_reduced_system_global : improved_reduced_system_base
     {
     }
-    public partial class improved_reduced_system_size
+    public partial class improved_reduced_system_size : improved_reduced_system_base
     {
         public double height_floor { get; set; }
         public double maximum_radius { get; set; }
@@ -1450,6 +1464,7 @@ public static partial class XML
         public uint id { get; set; }
         public double global_height_floor { get; set; }
         public double global_maximum_radius { get; set; }
+        public improved_reduced_system_base[] improved_reduced_system { get; set; }
     }
     public partial class independent_mesh_automatic
     {
@@ -1661,6 +1676,8 @@ public static partial class XML
         public double slave_line { get; set; }
         public double[] master_line_part { get; set; }
         public double[] slave_line_part { get; set; }
+        public line_connection_rotation_base rotation { get; set; }
+        public line_connections_location_base location { get; set; }
     }
     public partial class line_connection_elastic : line_connection_base
     {
@@ -1682,11 +1699,14 @@ public static partial class XML
     public partial class line_connection_rigid : line_connection_base
     {
     }
-    public partial class line_connection_rotation_angle
+    public partial class line_connection_rotation_angle : line_connection_rotation_base
     {
         public double angle { get; set; }
     }
-    public partial class line_connection_rotation_help_node
+    public partial class line_connection_rotation_base
+    {
+    }
+    public partial class line_connection_rotation_help_node : line_connection_rotation_base
     {
         public bool xSpecified { get; set; }
         public double x { get; set; }
@@ -1695,7 +1715,7 @@ public static partial class XML
         public bool zSpecified { get; set; }
         public double z { get; set; }
     }
-    public partial class line_connection_rotation_z_by_surface
+    public partial class line_connection_rotation_z_by_surface : line_connection_rotation_base
     {
         public uint surface { get; set; }
     }
@@ -1716,13 +1736,16 @@ public static partial class XML
         public double fy { get; set; }
         public double Ep { get; set; }
     }
-    public partial class line_connections_location_local
+    public partial class line_connections_location_base
+    {
+    }
+    public partial class line_connections_location_local : line_connections_location_base
     {
         public bool xSpecified { get; set; }
         public bool ySpecified { get; set; }
         public bool zSpecified { get; set; }
     }
-    public partial class line_connections_location_relative
+    public partial class line_connections_location_relative : line_connections_location_base
     {
         public double location { get; set; }
     }
@@ -1753,17 +1776,20 @@ public static partial class XML
         public double start { get; set; }
         public double end { get; set; }
     }
-    public partial class line_fluid_flux
+    public partial class line_fluid_base
+    {
+    }
+    public partial class line_fluid_flux : line_fluid_base
     {
         public double flux_start { get; set; }
         public double flux_end { get; set; }
     }
-    public partial class line_fluid_pressure
+    public partial class line_fluid_pressure : line_fluid_base
     {
         public double pressure_start { get; set; }
         public double pressure_end { get; set; }
     }
-    public partial class line_fluid_transfer
+    public partial class line_fluid_transfer : line_fluid_base
     {
         public double pressure_start { get; set; }
         public double pressure_end { get; set; }
@@ -1833,17 +1859,20 @@ public static partial class XML
         public projection_plane_base plane { get; set; }
         public rotation_base rotation { get; set; }
     }
-    public partial class line_heat_flux
+    public partial class line_heat_base
+    {
+    }
+    public partial class line_heat_flux : line_heat_base
     {
         public double flux_start { get; set; }
         public double flux_end { get; set; }
     }
-    public partial class line_heat_temperature
+    public partial class line_heat_temperature : line_heat_base
     {
         public double temperature_start { get; set; }
         public double temperature_end { get; set; }
     }
-    public partial class line_heat_transfer
+    public partial class line_heat_transfer : line_heat_base
     {
         public double temperature_start { get; set; }
         public double temperature_end { get; set; }
@@ -1925,6 +1954,8 @@ public static partial class XML
     }
     public partial class line_multiphysics : line_load_base
     {
+        public line_heat_base heat_conduction { get; set; }
+        public line_fluid_base fluid_flow { get; set; }
     }
     public partial class line_reactivation_type
     {
@@ -2133,6 +2164,7 @@ public static partial class XML
         public uint id { get; set; }
         public local_imperfections_onlyCriterion[] criterion { get; set; }
         public local_imperfections_onlyMember_imperfection_general[] member_imperfection_general { get; set; }
+        public member_load_ff_base[] member_imperfection { get; set; }
     }
     public partial class local_imperfections_onlyCriterion
     {
@@ -3052,6 +3084,7 @@ public static partial class XML
     public partial class member_hinge_deactivate : member_hinge_modification_base
     {
         public contact_deactivation_type deactivation_type { get; set; }
+        public direction[] specific_directions { get; set; }
     }
     public partial class member_hinge_modification_base
     {
@@ -3962,6 +3995,7 @@ public static partial class XML
         public bool levelSpecified { get; set; }
         public uint level { get; set; }
         public mesh_independent_connection_settingsRefinementBlockEntity_selection entity_selection { get; set; }
+        public normal_node[] node { get; set; }
     }
     public partial class mesh_independent_connection_settingsRefinementBlockEntity_selection
     {
@@ -3974,6 +4008,7 @@ public static partial class XML
         public bool levelSpecified { get; set; }
         public uint level { get; set; }
         public mesh_independent_connection_settingsRefinementCylinderEntity_selection entity_selection { get; set; }
+        public normal_node[] node { get; set; }
     }
     public partial class mesh_independent_connection_settingsRefinementCylinderEntity_selection
     {
@@ -4215,15 +4250,18 @@ public static partial class XML
     {
         public double value { get; set; }
     }
-    public partial class nodal_fluid_flux
+    public partial class nodal_fluid_base
+    {
+    }
+    public partial class nodal_fluid_flux : nodal_fluid_base
     {
         public double flux { get; set; }
     }
-    public partial class nodal_fluid_pressure
+    public partial class nodal_fluid_pressure : nodal_fluid_base
     {
         public double pressure { get; set; }
     }
-    public partial class nodal_fluid_transfer
+    public partial class nodal_fluid_transfer : nodal_fluid_base
     {
         public double pressure { get; set; }
         public double phi { get; set; }
@@ -4245,15 +4283,18 @@ public static partial class XML
         public rotation_direction direction { get; set; }
         public double value { get; set; }
     }
-    public partial class nodal_heat_flux
+    public partial class nodal_heat_base
+    {
+    }
+    public partial class nodal_heat_flux : nodal_heat_base
     {
         public double flux { get; set; }
     }
-    public partial class nodal_heat_temperature
+    public partial class nodal_heat_temperature : nodal_heat_base
     {
         public double temperature { get; set; }
     }
-    public partial class nodal_heat_transfer
+    public partial class nodal_heat_transfer : nodal_heat_base
     {
         public double temperature { get; set; }
         public double alfa { get; set; }
@@ -4314,6 +4355,8 @@ public static partial class XML
     }
     public partial class nodal_multiphysics : nodal_load_base
     {
+        public nodal_heat_base heat_conduction { get; set; }
+        public nodal_fluid_base fluid_flow { get; set; }
     }
     public partial class nodal_reactivation_type
     {
@@ -4342,8 +4385,9 @@ public static partial class XML
         public uint[] nodes { get; set; }
         public bool rotationSpecified { get; set; }
         public double rotation { get; set; }
+        public nodal_support_column_base Item { get; set; }
     }
-    public partial class nodal_support_column_circular
+    public partial class nodal_support_column_circular : nodal_support_column_base
     {
         public double diameter { get; set; }
     }
@@ -4355,6 +4399,7 @@ public static partial class XML
         public spring_base translation_z { get; set; }
         public spring_base shear_xz { get; set; }
         public spring_base shear_yz { get; set; }
+        public nodal_support_column_base Item { get; set; }
     }
     public partial class nodal_support_column_nodal : nodal_support_column_base
     {
@@ -4368,7 +4413,7 @@ public static partial class XML
         public uint id { get; set; }
         public rotation_base rotation1 { get; set; }
     }
-    public partial class nodal_support_column_rectangle
+    public partial class nodal_support_column_rectangle : nodal_support_column_base
     {
         public double breadth { get; set; }
         public double height { get; set; }
@@ -4377,6 +4422,7 @@ public static partial class XML
     {
         public uint[] refs { get; set; }
         public uint[] specific_nodes { get; set; }
+        public direction[] specific_directions { get; set; }
     }
     public partial class nodal_support_general : nodal_supportsNodal_support
     {
@@ -4549,7 +4595,7 @@ public static partial class XML
         public uint[] lines { get; set; }
         public uint id { get; set; }
     }
-    public partial class optimized_cutting_pattern_II
+    public partial class optimized_cutting_pattern_II : cutting_pattern_I
     {
         public uint id { get; set; }
         public uint line { get; set; }
@@ -5308,6 +5354,7 @@ public static partial class XML
     {
         public double[] values { get; set; }
         public translation_direction linear_in { get; set; }
+        public uint[] nodes { get; set; }
     }
     public partial class solid_load_uniform_force
     {
@@ -5490,6 +5537,7 @@ public static partial class XML
     public partial class solver_inputFunctions
     {
         public uint id { get; set; }
+        public diagram_xy_base item { get; set; }
     }
     public partial class solver_inputLoading
     {
@@ -5605,6 +5653,7 @@ public static partial class XML
         public surface_support_base[] surface_supports { get; set; }
         public line_release_type[] line_release_types { get; set; }
         public node_release[] node_releases { get; set; }
+        public hanging_nodes_2d[] hanging_nodes { get; set; }
     }
     public partial class solver_inputStructureGeotechnical_model
     {
@@ -6649,6 +6698,7 @@ public static partial class XML
     }
     public partial class surface_part
     {
+        public finite_element_data_2d_center_section[] elements { get; set; }
     }
     public partial class surface_pipe_geometry_definition : surface_baseGeometry_definition
     {
