@@ -189,6 +189,7 @@ public static partial class XML
         public double scale_factor { get; set; }
         public bool rotation_zSpecified { get; set; }
         public double rotation_z { get; set; }
+        public push_over_normalized_displacement_type_base normalized_displacement { get; set; }
     }
     public partial class analysis_setting_base
     {
@@ -270,6 +271,8 @@ public static partial class XML
         public analysis_staticSubmodeling submodeling { get; set; }
         public analysis_staticMoving_load moving_load { get; set; }
         public double id { get; set; }
+        public load_case_ref_in_analysis[] load_case { get; set; }
+        public load_combination_ref_in_analysis[] load_combination { get; set; }
     }
     public partial class analysis_staticAdditional_stresses
     {
@@ -286,6 +289,7 @@ public static partial class XML
     public partial class analysis_staticSubmodeling
     {
         public artificial_shape_for_visualization create_artificial_shape_for_visualization { get; set; }
+        public submodel_import_deformations import_deformations { get; set; }
     }
     public partial class analysis_static_node_load : analysis_base
     {
@@ -483,6 +487,7 @@ public static partial class XML
     }
     public partial class axis_rotation_parallel_to_coordinate_system : axes_rotation_base
     {
+        public rotation_base rotation { get; set; }
     }
     public partial class axis_rotation_parallel_to_lines : axes_rotation_base
     {
@@ -541,11 +546,13 @@ public static partial class XML
         public double value_center { get; set; }
         public double value_rim { get; set; }
         public double radius { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class circular_force_uniform_type
     {
         public double value { get; set; }
         public double radius { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class circular_local_force_linear_type
     {
@@ -558,9 +565,30 @@ public static partial class XML
         public double value { get; set; }
         public double radius { get; set; }
     }
+    public partial class combination_rule_ABSOLUTE_SUM : spectral_analysisCombination_rules_for_periodic_responses
+    {
+    }
+    public partial class combination_rule_CQC_constant_damping : spectral_analysisCombination_rules_for_periodic_responses
+    {
+        public double? damping { get; set; }
+    }
+    public partial class combination_rule_CQC_variable_damping : spectral_analysisCombination_rules_for_periodic_responses
+    {
+    }
+    public partial class combination_rule_MAX : spectral_analysisCombination_rules_for_periodic_responses
+    {
+        public bool unify_eigenshapesSpecified { get; set; }
+        public double? unify_eigenshapes { get; set; }
+    }
+    public partial class combination_rule_SRSS : spectral_analysisCombination_rules_for_periodic_responses
+    {
+        public bool unify_eigenshapesSpecified { get; set; }
+        public double? unify_eigenshapes { get; set; }
+    }
     public partial class concentrated_force_moment_type
     {
         public double value { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class concentrated_local_force_moment_type
     {
@@ -651,6 +679,8 @@ public static partial class XML
     }
     public partial class crack : discontinuity_base
     {
+        public line_base[] lines { get; set; }
+        public surface_discontinuity[] surfaces { get; set; }
     }
     public partial class curve_creep : material_visco_isotropic_elastic_generalized_kelvin_chainViscoelastic_properties
     {
@@ -683,6 +713,7 @@ public static partial class XML
     {
         public uint[] surfaces { get; set; }
         public cut_line_types cut_type { get; set; }
+        public point_3d[] definition_plane { get; set; }
     }
     public enum cut_line_types
     {
@@ -706,6 +737,7 @@ public static partial class XML
         public bool analysisSpecified { get; set; }
         public uint analysis { get; set; }
         public uint id { get; set; }
+        public cutting_pattern_I[] cutting_pattern { get; set; }
     }
     public partial class deactivate_nonlinearities
     {
@@ -888,6 +920,7 @@ public static partial class XML
     public partial class diaphragm_constraint : nodal_constraint_base
     {
         public constraint_plane constraint_plane { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class direct_material_parameters_reduction
     {
@@ -1188,13 +1221,18 @@ public static partial class XML
     }
     public partial class finite_element_data_blockElements_1d
     {
+        public finite_element_data_1d_center[] center { get; set; }
+        public finite_element_data_1d_center_section[] section { get; set; }
     }
     public partial class finite_element_data_blockElements_2d
     {
         public finite_element_data_2d_center_section[] section { get; set; }
+        public finite_element_data_2d_center[] center { get; set; }
     }
     public partial class finite_element_data_blockElements_3d
     {
+        public finite_element_data_3d_center[] center { get; set; }
+        public finite_element_data_3d_center_material[] material { get; set; }
     }
     public partial class finite_element_data_block_element_base
     {
@@ -1275,6 +1313,9 @@ public static partial class XML
         public polygon_force_uniform_type[] polygon_force_uniform { get; set; }
         public polygon_local_force_linear_in_type[] polygon_force_local_linear_in { get; set; }
         public polygon_force_linear_in_type[] polygon_force_linear_in { get; set; }
+        public line_local_force_linear_type[] line_force_local_linear { get; set; }
+        public line_force_linear_type[] line_force_linear { get; set; }
+        public polygon_local_force_uniform_type[] polygon_force_local_uniform { get; set; }
     }
     public partial class free_loadLine_force_local_variable
     {
@@ -1316,7 +1357,7 @@ public static partial class XML
     public partial class geotechnical_analysis_settings_base
     {
     }
-    public partial class geotechnical_analysis_settings_subsoil_model
+    public partial class geotechnical_analysis_settings_subsoil_model : soilin_model_calculate
     {
         public geotechnical_analysis_settings_subsoil_modelStart_parameters start_parameters { get; set; }
         public bool precision_test_valueSpecified { get; set; }
@@ -1396,20 +1437,24 @@ public static partial class XML
         public double imperfection_magnitude { get; set; }
         public bool imperfection_magnitude_directionSpecified { get; set; }
         public imperfection_method method { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public enum imperfection_method
     {
         IMPOSED_DEFORMATION,
         GEOMETRIC
     }
-    public partial class improved_reduced_system_delta
+    public partial class improved_reduced_system_base
+    {
+    }
+    public partial class improved_reduced_system_delta : improved_reduced_system_base
     {
         public vector_3d delta { get; set; }
     }
-    public partial class improved_reduced_system_global
+    public partial class improved_reduced_system_global : improved_reduced_system_base
     {
     }
-    public partial class improved_reduced_system_size
+    public partial class improved_reduced_system_size : improved_reduced_system_base
     {
         public double height_floor { get; set; }
         public double maximum_radius { get; set; }
@@ -1419,6 +1464,7 @@ public static partial class XML
         public uint id { get; set; }
         public double global_height_floor { get; set; }
         public double global_maximum_radius { get; set; }
+        public improved_reduced_system_base[] improved_reduced_system { get; set; }
     }
     public partial class independent_mesh_automatic
     {
@@ -1524,6 +1570,7 @@ public static partial class XML
         public initial_sway_via_tableLevel_imperfection[] level_imperfection { get; set; }
         public uint id { get; set; }
         public imperfection_method method { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class initial_sway_via_tableLevel_imperfection
     {
@@ -1629,6 +1676,8 @@ public static partial class XML
         public double slave_line { get; set; }
         public double[] master_line_part { get; set; }
         public double[] slave_line_part { get; set; }
+        public line_connection_rotation_base rotation { get; set; }
+        public line_connections_location_base location { get; set; }
     }
     public partial class line_connection_elastic : line_connection_base
     {
@@ -1650,11 +1699,14 @@ public static partial class XML
     public partial class line_connection_rigid : line_connection_base
     {
     }
-    public partial class line_connection_rotation_angle
+    public partial class line_connection_rotation_angle : line_connection_rotation_base
     {
         public double angle { get; set; }
     }
-    public partial class line_connection_rotation_help_node
+    public partial class line_connection_rotation_base
+    {
+    }
+    public partial class line_connection_rotation_help_node : line_connection_rotation_base
     {
         public bool xSpecified { get; set; }
         public double x { get; set; }
@@ -1663,7 +1715,7 @@ public static partial class XML
         public bool zSpecified { get; set; }
         public double z { get; set; }
     }
-    public partial class line_connection_rotation_z_by_surface
+    public partial class line_connection_rotation_z_by_surface : line_connection_rotation_base
     {
         public uint surface { get; set; }
     }
@@ -1684,13 +1736,16 @@ public static partial class XML
         public double fy { get; set; }
         public double Ep { get; set; }
     }
-    public partial class line_connections_location_local
+    public partial class line_connections_location_base
+    {
+    }
+    public partial class line_connections_location_local : line_connections_location_base
     {
         public bool xSpecified { get; set; }
         public bool ySpecified { get; set; }
         public bool zSpecified { get; set; }
     }
-    public partial class line_connections_location_relative
+    public partial class line_connections_location_relative : line_connections_location_base
     {
         public double location { get; set; }
     }
@@ -1721,17 +1776,20 @@ public static partial class XML
         public double start { get; set; }
         public double end { get; set; }
     }
-    public partial class line_fluid_flux
+    public partial class line_fluid_base
+    {
+    }
+    public partial class line_fluid_flux : line_fluid_base
     {
         public double flux_start { get; set; }
         public double flux_end { get; set; }
     }
-    public partial class line_fluid_pressure
+    public partial class line_fluid_pressure : line_fluid_base
     {
         public double pressure_start { get; set; }
         public double pressure_end { get; set; }
     }
-    public partial class line_fluid_transfer
+    public partial class line_fluid_transfer : line_fluid_base
     {
         public double pressure_start { get; set; }
         public double pressure_end { get; set; }
@@ -1741,6 +1799,7 @@ public static partial class XML
     public partial class line_force_linear_type
     {
         public double[] values { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class line_force_moment : line_load_base
     {
@@ -1790,6 +1849,7 @@ public static partial class XML
     public partial class line_force_uniform_type
     {
         public double value { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class line_force_variable_type
     {
@@ -1797,18 +1857,22 @@ public static partial class XML
         public double[] distances { get; set; }
         public distance_type type { get; set; }
         public projection_plane_base plane { get; set; }
+        public rotation_base rotation { get; set; }
     }
-    public partial class line_heat_flux
+    public partial class line_heat_base
+    {
+    }
+    public partial class line_heat_flux : line_heat_base
     {
         public double flux_start { get; set; }
         public double flux_end { get; set; }
     }
-    public partial class line_heat_temperature
+    public partial class line_heat_temperature : line_heat_base
     {
         public double temperature_start { get; set; }
         public double temperature_end { get; set; }
     }
-    public partial class line_heat_transfer
+    public partial class line_heat_transfer : line_heat_base
     {
         public double temperature_start { get; set; }
         public double temperature_end { get; set; }
@@ -1826,7 +1890,7 @@ public static partial class XML
         public uint[] specific_lines { get; set; }
         public contact_deactivation_type deactivation_type { get; set; }
     }
-    public partial class line_hinge_force_moment_diagram
+    public partial class line_hinge_force_moment_diagram : spring_base
     {
         public bool valueSpecified { get; set; }
         public double value { get; set; }
@@ -1890,6 +1954,8 @@ public static partial class XML
     }
     public partial class line_multiphysics : line_load_base
     {
+        public line_heat_base heat_conduction { get; set; }
+        public line_fluid_base fluid_flow { get; set; }
     }
     public partial class line_reactivation_type
     {
@@ -1926,6 +1992,7 @@ public static partial class XML
         public bool rotation_z_axis_perpendicular_to_surfaceSpecified { get; set; }
         public rotation_base rotation { get; set; }
         public release_location_of_object_release control_object { get; set; }
+        public rotation_base additional_rotation { get; set; }
     }
     public partial class line_release_deactivation
     {
@@ -1981,8 +2048,9 @@ public static partial class XML
         public spring_base phi_y { get; set; }
         public spring_base phi_z { get; set; }
         public support_eccentricity eccentricity { get; set; }
+        public rotation_base rotation { get; set; }
     }
-    public partial class line_support_deactivate
+    public partial class line_support_deactivate : line_support_modification_base
     {
         public uint[] refs { get; set; }
         public uint[] specific_lines { get; set; }
@@ -1996,7 +2064,7 @@ public static partial class XML
         public uint[] refs { get; set; }
         public uint[] specific_lines { get; set; }
     }
-    public partial class line_support_modification_factor
+    public partial class line_support_modification_factor : line_support_modification_base
     {
         public bool translation_x_factorSpecified { get; set; }
         public double translation_x_factor { get; set; }
@@ -2048,6 +2116,7 @@ public static partial class XML
         public line_load_base[] line_load { get; set; }
         public surface_load_base_all[] surface_load { get; set; }
         public solid_load_base_all[] solid_load { get; set; }
+        public free_load[] free_load { get; set; }
     }
     public partial class load_caseInherited_loads
     {
@@ -2095,10 +2164,12 @@ public static partial class XML
         public uint id { get; set; }
         public local_imperfections_onlyCriterion[] criterion { get; set; }
         public local_imperfections_onlyMember_imperfection_general[] member_imperfection_general { get; set; }
+        public member_load_ff_base[] member_imperfection { get; set; }
     }
     public partial class local_imperfections_onlyCriterion
     {
         public double? mean_compression { get; set; }
+        public member_imperfection_type_base[] member_imperfection { get; set; }
     }
     public partial class local_imperfections_onlyMember_imperfection_general
     {
@@ -2166,19 +2237,20 @@ public static partial class XML
     public partial class material_initial_strain_base
     {
     }
-    public partial class material_initial_strain_base_member
+    public partial class material_initial_strain_base_member : material_initial_strain_base
     {
     }
-    public partial class material_initial_strain_base_solid
+    public partial class material_initial_strain_base_solid : material_initial_strain_base
     {
     }
-    public partial class material_initial_strain_base_surface
+    public partial class material_initial_strain_base_surface : material_initial_strain_base
     {
     }
     public partial class material_isotropic_anisotropic_damage_concrete : material_isotropic_base
     {
         public diagram_xy diagram_stress_strain { get; set; }
         public double reference_element_size { get; set; }
+        public tension_stiffening_base tension_stiffening { get; set; }
     }
     public partial class material_isotropic_base : material_base
     {
@@ -2192,11 +2264,13 @@ public static partial class XML
     {
         public diagram_xy diagram_stress_strain { get; set; }
         public double reference_element_size { get; set; }
+        public tension_stiffening_base tension_stiffening { get; set; }
     }
     public partial class material_isotropic_damage_mazars : material_isotropic_base
     {
         public diagram_xy diagram_stress_strain { get; set; }
         public double reference_element_size { get; set; }
+        public tension_stiffening_base tension_stiffening { get; set; }
     }
     public partial class material_isotropic_linear_elastic : material_isotropic_base
     {
@@ -2473,11 +2547,11 @@ public static partial class XML
         ELASTIC,
         MOHR_COULOMB
     }
-    public partial class material_modification_creep
+    public partial class material_modification_creep : material_modification_type_base
     {
         public int creep_coefficient { get; set; }
     }
-    public partial class material_modification_factor
+    public partial class material_modification_factor : material_modification_type_base
     {
         public double factor_for_E_and_G { get; set; }
         public bool diagram_compressionSpecified { get; set; }
@@ -2736,7 +2810,7 @@ public static partial class XML
     {
         public thermal_material_reference[] material { get; set; }
     }
-    public partial class material_type_swap_modification
+    public partial class material_type_swap_modification : material_modification_type_base
     {
         public uint new_material { get; set; }
     }
@@ -2857,6 +2931,9 @@ public static partial class XML
         public member_load_varying_in_z_local_force[] varying_in_z_local_force { get; set; }
         public member_load_initial_prestress[] initial_prestress { get; set; }
         public member_load_initial_prestress[] delta_sigma_pr { get; set; }
+        public member_load_concentrated_force[] concentrated_force { get; set; }
+        public member_load_variable_force[] variable_force { get; set; }
+        public member_load_variable_local_force[] variable_local_force { get; set; }
     }
     public partial class member_force_momentEccentricity
     {
@@ -3007,6 +3084,7 @@ public static partial class XML
     public partial class member_hinge_deactivate : member_hinge_modification_base
     {
         public contact_deactivation_type deactivation_type { get; set; }
+        public direction[] specific_directions { get; set; }
     }
     public partial class member_hinge_modification_base
     {
@@ -3040,6 +3118,7 @@ public static partial class XML
         public spring_base phi_y { get; set; }
         public spring_base phi_z { get; set; }
         public spring_base warping { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class member_imperfection_type : member_imperfection_type_base
     {
@@ -3117,6 +3196,7 @@ public static partial class XML
         public double[] distances { get; set; }
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class member_load_concentrated_local_force
     {
@@ -3154,6 +3234,7 @@ public static partial class XML
         public double[] distances { get; set; }
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class member_load_concentrated_rotation
     {
@@ -3161,6 +3242,7 @@ public static partial class XML
         public double[] distances { get; set; }
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class member_load_concentrated_strain
     {
@@ -3168,6 +3250,7 @@ public static partial class XML
         public double[] distances { get; set; }
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class member_load_ff_base : member_load_base_all
     {
@@ -3202,6 +3285,7 @@ public static partial class XML
     public partial class member_load_uniform_force
     {
         public double value { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class member_load_uniform_local_force
     {
@@ -3226,14 +3310,17 @@ public static partial class XML
     public partial class member_load_uniform_moment
     {
         public double value { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class member_load_uniform_rotation
     {
         public double value { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class member_load_uniform_strain
     {
         public double value { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class member_load_uniform_temperature
     {
@@ -3247,6 +3334,7 @@ public static partial class XML
         public double[] distances { get; set; }
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class member_load_variable_local_force
     {
@@ -3284,6 +3372,7 @@ public static partial class XML
         public double[] distances { get; set; }
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class member_load_variable_rotation
     {
@@ -3291,6 +3380,7 @@ public static partial class XML
         public double[] distances { get; set; }
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class member_load_variable_strain
     {
@@ -3298,6 +3388,7 @@ public static partial class XML
         public double[] distances { get; set; }
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class member_load_variable_temperature
     {
@@ -3331,14 +3422,14 @@ public static partial class XML
     {
         public uint[] refs { get; set; }
     }
-    public partial class member_modification_creep
+    public partial class member_modification_creep : member_modification_base
     {
         public double creep_coefficient { get; set; }
     }
     public partial class member_modification_deactivate
     {
     }
-    public partial class member_modification_material
+    public partial class member_modification_material : member_modification_base
     {
         public uint[] nodes { get; set; }
         public uint[] surfaces { get; set; }
@@ -3526,7 +3617,7 @@ public static partial class XML
     {
         public uint id { get; set; }
     }
-    public partial class member_section_swap_modification
+    public partial class member_section_swap_modification : member_modification_base
     {
         public uint new_section { get; set; }
     }
@@ -3589,7 +3680,7 @@ public static partial class XML
     public partial class member_stiffness_modification_code_base : member_stiffness_modification_code_aisc
     {
     }
-    public partial class member_stiffness_modification_code_csa
+    public partial class member_stiffness_modification_code_csa : member_stiffness_modification_code_base
     {
         public double? reduction_factor { get; set; }
         public bool axial_stiffness_factor { get; set; }
@@ -3599,7 +3690,7 @@ public static partial class XML
         public bool bending_stiffness_factor_u { get; set; }
         public bool bending_stiffness_factor_v { get; set; }
     }
-    public partial class member_stiffness_modification_partial_factors
+    public partial class member_stiffness_modification_partial_factors : member_modification_base
     {
         public bool axial_stiffness_factorSpecified { get; set; }
         public double axial_stiffness_factor { get; set; }
@@ -3621,8 +3712,9 @@ public static partial class XML
         public double mass_factor { get; set; }
         public member_stiffness_modification_code_base code { get; set; }
     }
-    public partial class member_stiffness_modification_total_stiffness_factor
+    public partial class member_stiffness_modification_total_stiffness_factor : member_modification_base
     {
+        public double total_stiffness_factor { get; set; }
     }
     public partial class member_strain : member_load_base
     {
@@ -3634,15 +3726,16 @@ public static partial class XML
         public member_load_variable_strain[] variable { get; set; }
         public member_load_uniform_local_strain[] uniform_bourdon_effect { get; set; }
         public member_load_variable_local_strain[] variable_bourdon_effect { get; set; }
+        public member_load_concentrated_local_strain[] concentrated_local { get; set; }
     }
-    public partial class member_subsoil_deactivate
+    public partial class member_subsoil_deactivate : member_subsoil_modification_base
     {
     }
     public partial class member_subsoil_modification_base
     {
         public uint[] refs { get; set; }
     }
-    public partial class member_subsoil_modification_factor
+    public partial class member_subsoil_modification_factor : member_subsoil_modification_base
     {
         public bool translation_x_factorSpecified { get; set; }
         public double translation_x_factor { get; set; }
@@ -3671,6 +3764,7 @@ public static partial class XML
         public spring_base phi_x { get; set; }
         public bool reduction_of_winkler_rotationSpecified { get; set; }
         public int? reduction_of_winkler_rotation { get; set; }
+        public point_yz eccentricity { get; set; }
     }
     public partial class member_temperature : member_load_base
     {
@@ -3901,6 +3995,7 @@ public static partial class XML
         public bool levelSpecified { get; set; }
         public uint level { get; set; }
         public mesh_independent_connection_settingsRefinementBlockEntity_selection entity_selection { get; set; }
+        public normal_node[] node { get; set; }
     }
     public partial class mesh_independent_connection_settingsRefinementBlockEntity_selection
     {
@@ -3913,6 +4008,7 @@ public static partial class XML
         public bool levelSpecified { get; set; }
         public uint level { get; set; }
         public mesh_independent_connection_settingsRefinementCylinderEntity_selection entity_selection { get; set; }
+        public normal_node[] node { get; set; }
     }
     public partial class mesh_independent_connection_settingsRefinementCylinderEntity_selection
     {
@@ -3934,6 +4030,7 @@ public static partial class XML
         public mesh_refinement_settingsPrefer_mapped_mesh_on_member prefer_mapped_mesh_on_member { get; set; }
         public mesh_refinement_settingsAuto_mesh_refinement auto_mesh_refinement { get; set; }
         public uint[] excluded_nodes { get; set; }
+        public member_mesh_refinement_distance[] member_mesh_refinement { get; set; }
     }
     public partial class mesh_refinement_settingsAuto_mesh_refinement
     {
@@ -4153,15 +4250,18 @@ public static partial class XML
     {
         public double value { get; set; }
     }
-    public partial class nodal_fluid_flux
+    public partial class nodal_fluid_base
+    {
+    }
+    public partial class nodal_fluid_flux : nodal_fluid_base
     {
         public double flux { get; set; }
     }
-    public partial class nodal_fluid_pressure
+    public partial class nodal_fluid_pressure : nodal_fluid_base
     {
         public double pressure { get; set; }
     }
-    public partial class nodal_fluid_transfer
+    public partial class nodal_fluid_transfer : nodal_fluid_base
     {
         public double pressure { get; set; }
         public double phi { get; set; }
@@ -4171,6 +4271,7 @@ public static partial class XML
         public nodal_force_momentForce[] force { get; set; }
         public nodal_force_momentMoment[] moment { get; set; }
         public eccentricity_3d eccentricity { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class nodal_force_momentForce
     {
@@ -4182,15 +4283,18 @@ public static partial class XML
         public rotation_direction direction { get; set; }
         public double value { get; set; }
     }
-    public partial class nodal_heat_flux
+    public partial class nodal_heat_base
+    {
+    }
+    public partial class nodal_heat_flux : nodal_heat_base
     {
         public double flux { get; set; }
     }
-    public partial class nodal_heat_temperature
+    public partial class nodal_heat_temperature : nodal_heat_base
     {
         public double temperature { get; set; }
     }
-    public partial class nodal_heat_transfer
+    public partial class nodal_heat_transfer : nodal_heat_base
     {
         public double temperature { get; set; }
         public double alfa { get; set; }
@@ -4251,6 +4355,8 @@ public static partial class XML
     }
     public partial class nodal_multiphysics : nodal_load_base
     {
+        public nodal_heat_base heat_conduction { get; set; }
+        public nodal_fluid_base fluid_flow { get; set; }
     }
     public partial class nodal_reactivation_type
     {
@@ -4279,8 +4385,9 @@ public static partial class XML
         public uint[] nodes { get; set; }
         public bool rotationSpecified { get; set; }
         public double rotation { get; set; }
+        public nodal_support_column_base Item { get; set; }
     }
-    public partial class nodal_support_column_circular
+    public partial class nodal_support_column_circular : nodal_support_column_base
     {
         public double diameter { get; set; }
     }
@@ -4292,6 +4399,7 @@ public static partial class XML
         public spring_base translation_z { get; set; }
         public spring_base shear_xz { get; set; }
         public spring_base shear_yz { get; set; }
+        public nodal_support_column_base Item { get; set; }
     }
     public partial class nodal_support_column_nodal : nodal_support_column_base
     {
@@ -4303,16 +4411,18 @@ public static partial class XML
         public spring_base phi_z { get; set; }
         public spring_base dof_7 { get; set; }
         public uint id { get; set; }
+        public rotation_base rotation1 { get; set; }
     }
-    public partial class nodal_support_column_rectangle
+    public partial class nodal_support_column_rectangle : nodal_support_column_base
     {
         public double breadth { get; set; }
         public double height { get; set; }
     }
-    public partial class nodal_support_deactivate
+    public partial class nodal_support_deactivate : nodal_support_modification_base
     {
         public uint[] refs { get; set; }
         public uint[] specific_nodes { get; set; }
+        public direction[] specific_directions { get; set; }
     }
     public partial class nodal_support_general : nodal_supportsNodal_support
     {
@@ -4326,13 +4436,14 @@ public static partial class XML
         public spring_base phi_z { get; set; }
         public spring_base dof_7 { get; set; }
         public support_eccentricity eccentricity { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class nodal_support_modification_base
     {
         public uint[] refs { get; set; }
         public uint[] specific_nodes { get; set; }
     }
-    public partial class nodal_support_modification_factor
+    public partial class nodal_support_modification_factor : nodal_support_modification_base
     {
         public bool translation_x_factorSpecified { get; set; }
         public double translation_x_factor { get; set; }
@@ -4388,6 +4499,8 @@ public static partial class XML
         public bool releasedSpecified { get; set; }
         public double released { get; set; }
         public release_location_of_object_release control_object { get; set; }
+        public rotation_base rotation { get; set; }
+        public rotation_base additional_rotation { get; set; }
     }
     public partial class node_release_modification_base
     {
@@ -4470,6 +4583,8 @@ public static partial class XML
     }
     public partial class opening : discontinuity_base
     {
+        public line_base[] lines { get; set; }
+        public surface_discontinuity[] surfaces { get; set; }
     }
     public partial class opening_base
     {
@@ -4480,7 +4595,7 @@ public static partial class XML
         public uint[] lines { get; set; }
         public uint id { get; set; }
     }
-    public partial class optimized_cutting_pattern_II
+    public partial class optimized_cutting_pattern_II : cutting_pattern_I
     {
         public uint id { get; set; }
         public uint line { get; set; }
@@ -4640,7 +4755,7 @@ public static partial class XML
         public double y { get; set; }
         public double z { get; set; }
     }
-    public partial class plastic_rc_hinge
+    public partial class plastic_rc_hinge : spring_base
     {
         public plastic_rc_hingeNegative_moment_parameters negative_moment_parameters { get; set; }
         public plastic_rc_hingePositive_moment_parameters positive_moment_parameters { get; set; }
@@ -4719,15 +4834,18 @@ public static partial class XML
     {
         public double[] values { get; set; }
         public uint[] nodes { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class polygon_force_linear_in_type
     {
         public double[] values { get; set; }
         public uint[] nodes { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class polygon_force_uniform_type
     {
         public double value { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class polygon_local_force_linear_3nodes_type
     {
@@ -4793,7 +4911,7 @@ public static partial class XML
         public double z { get; set; }
         public double w { get; set; }
     }
-    public partial class radial_conenction
+    public partial class radial_conenction : radial_connection_base
     {
         public int surface { get; set; }
         public int node { get; set; }
@@ -4820,7 +4938,7 @@ public static partial class XML
     {
         public uint[] lines { get; set; }
     }
-    public partial class rankine_hill_diagram
+    public partial class rankine_hill_diagram : rankine_hill_parameters_base
     {
         public double alpha_coefficient { get; set; }
         public double beta_coefficient { get; set; }
@@ -4829,7 +4947,7 @@ public static partial class XML
     public partial class rankine_hill_parameters_base
     {
     }
-    public partial class rankine_hill_strength
+    public partial class rankine_hill_strength : rankine_hill_parameters_base
     {
         public double alpha_coefficient { get; set; }
         public double beta_coefficient { get; set; }
@@ -4853,6 +4971,7 @@ public static partial class XML
     {
         public double value { get; set; }
         public varying_load_along_perimeter_base varying_load_along_perimeter { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class rectangular_local_force_variable_type
     {
@@ -5021,6 +5140,8 @@ public static partial class XML
         public double distance_end { get; set; }
         public bool sectionSpecified { get; set; }
         public uint section { get; set; }
+        public part_section[] sections { get; set; }
+        public member_eccentricities_base member_eccentricities { get; set; }
     }
     public enum seismic_force_type
     {
@@ -5233,11 +5354,13 @@ public static partial class XML
     {
         public double[] values { get; set; }
         public translation_direction linear_in { get; set; }
+        public uint[] nodes { get; set; }
     }
     public partial class solid_load_uniform_force
     {
         public double value { get; set; }
         public translation_direction direction { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class solid_load_uniform_global_mass
     {
@@ -5414,6 +5537,7 @@ public static partial class XML
     public partial class solver_inputFunctions
     {
         public uint id { get; set; }
+        public diagram_xy_base item { get; set; }
     }
     public partial class solver_inputLoading
     {
@@ -5526,6 +5650,10 @@ public static partial class XML
         public surface_section_base[] surface_sections { get; set; }
         public material_relaxation_base[] material_relaxations { get; set; }
         public solver_inputStructureMaterial_visco_parameters material_visco_parameters { get; set; }
+        public surface_support_base[] surface_supports { get; set; }
+        public line_release_type[] line_release_types { get; set; }
+        public node_release[] node_releases { get; set; }
+        public hanging_nodes_2d[] hanging_nodes { get; set; }
     }
     public partial class solver_inputStructureGeotechnical_model
     {
@@ -5564,6 +5692,7 @@ public static partial class XML
     {
         public bool old_merge_in_intersectionsSpecified { get; set; }
         public bool old_merge_in_intersections { get; set; }
+        public line_release[] line_release { get; set; }
     }
     public partial class solver_inputStructureLine_supports
     {
@@ -5658,6 +5787,7 @@ public static partial class XML
         public bool zero_periodic_accelerationSpecified { get; set; }
         public bool zpaSpecified { get; set; }
         public double? zpa { get; set; }
+        public zero_periodic_accelerations zero_periodic_acceleration { get; set; }
     }
     public partial class spline_line : line_base
     {
@@ -5672,11 +5802,11 @@ public static partial class XML
         public bool valueSpecified { get; set; }
         public double value { get; set; }
     }
-    public partial class spring_connection_multiplier
+    public partial class spring_connection_multiplier : spring_base
     {
         public double coefficient { get; set; }
     }
-    public partial class spring_diagram
+    public partial class spring_diagram : spring_base
     {
         public diagram_xy_base diagram_force_displacement { get; set; }
         public bool valueSpecified { get; set; }
@@ -5687,7 +5817,7 @@ public static partial class XML
         public bool material_visco_parameterSpecified { get; set; }
         public double material_visco_parameter { get; set; }
     }
-    public partial class spring_diagram_coupled
+    public partial class spring_diagram_coupled : spring_base
     {
         public diagram_xy_base diagram_force_displacement { get; set; }
         public bool valueSpecified { get; set; }
@@ -5734,7 +5864,7 @@ public static partial class XML
     {
         public double stress { get; set; }
     }
-    public partial class spring_linear
+    public partial class spring_linear : spring_base
     {
         public bool rigid { get; set; }
         public bool valueSpecified { get; set; }
@@ -5862,6 +5992,7 @@ public static partial class XML
         public double imperfection_magnitude { get; set; }
         public bool imperfection_magnitude_directionSpecified { get; set; }
         public imperfection_method method { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public enum static_nonlinear_method
     {
@@ -5872,7 +6003,7 @@ public static partial class XML
         NEWTON_RAPHSON_PICARD,
         PICARD
     }
-    public partial class stiffness_diagram
+    public partial class stiffness_diagram : spring_base
     {
         public diagram_xy_base diagram_force_spring_constant { get; set; }
         public bool dependent_on_forceSpecified { get; set; }
@@ -5896,6 +6027,9 @@ public static partial class XML
     }
     public partial class strainsStrain_multiplicationIndividual_factors
     {
+        public initial_strain_individual_objects[] members { get; set; }
+        public initial_strain_individual_objects[] surfaces { get; set; }
+        public initial_strain_individual_objects[] solids { get; set; }
     }
     public enum stress_matrix_type
     {
@@ -5921,6 +6055,7 @@ public static partial class XML
         public surface_subsoil_modification_base[] surface_subsoils { get; set; }
         public assign_temperature_from_load assign_temperature_from_load { get; set; }
         public deactivation_type deactivation { get; set; }
+        public deactivate_nonlinearities deactivate_nonlinearities { get; set; }
     }
     public partial class structure_modification_typeContacts
     {
@@ -6009,6 +6144,7 @@ public static partial class XML
         public double y { get; set; }
         public bool zSpecified { get; set; }
         public double z { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public enum support_reactivation_position_type
     {
@@ -6193,6 +6329,7 @@ public static partial class XML
     public partial class surface_imperfections : imperfection_case_base
     {
         public uint id { get; set; }
+        public surface_imperfection_base[] surface_imperfection { get; set; }
     }
     public partial class surface_load_according_inclination_snow
     {
@@ -6239,6 +6376,7 @@ public static partial class XML
     public partial class surface_load_linear_3nodes_force
     {
         public double[] values { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class surface_load_linear_3nodes_local_force
     {
@@ -6264,10 +6402,12 @@ public static partial class XML
     {
         public double[] values { get; set; }
         public translation_direction projection_direction { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class surface_load_linear_in_force
     {
         public double[] values { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class surface_load_linear_in_local_force
     {
@@ -6293,6 +6433,7 @@ public static partial class XML
     {
         public double[] values { get; set; }
         public translation_direction projection_direction { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class surface_load_projection_default_form_finding
     {
@@ -6307,6 +6448,9 @@ public static partial class XML
         public surface_sag_type surface_sag { get; set; }
         public double value_1 { get; set; }
         public double value_2 { get; set; }
+        public point_3d node_1 { get; set; }
+        public point_3d node_2 { get; set; }
+        public point_3d node_3 { get; set; }
     }
     public partial class surface_load_projection_in_radial_direction_form_finding
     {
@@ -6314,10 +6458,13 @@ public static partial class XML
         public surface_sag_type surface_sag { get; set; }
         public double value_1 { get; set; }
         public double value_2 { get; set; }
+        public point_3d node_1 { get; set; }
+        public point_3d node_2 { get; set; }
     }
     public partial class surface_load_radial_force
     {
         public double[] values { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class surface_load_radial_local_force
     {
@@ -6338,10 +6485,12 @@ public static partial class XML
     {
         public double[] values { get; set; }
         public translation_direction projection_direction { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class surface_load_uniform_force
     {
         public double value { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class surface_load_uniform_local_force
     {
@@ -6391,6 +6540,7 @@ public static partial class XML
     {
         public double value { get; set; }
         public varying_load_along_perimeter_base varying_load_along_perimeter { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class surface_mass : surface_load_base
     {
@@ -6548,6 +6698,7 @@ public static partial class XML
     }
     public partial class surface_part
     {
+        public finite_element_data_2d_center_section[] elements { get; set; }
     }
     public partial class surface_pipe_geometry_definition : surface_baseGeometry_definition
     {
@@ -6588,6 +6739,8 @@ public static partial class XML
         public double released { get; set; }
         public surface_release_local_axis local_axis { get; set; }
         public release_location_of_object_release control_object { get; set; }
+        public rotation_base rotation { get; set; }
+        public rotation_base additional_rotation { get; set; }
     }
     public enum surface_release_local_axis
     {
@@ -6635,6 +6788,9 @@ public static partial class XML
         public bool surfacesSpecified { get; set; }
         public double value_sag { get; set; }
         public uint surfaces { get; set; }
+        public point_3d sag_node_1 { get; set; }
+        public point_3d sag_node_2 { get; set; }
+        public point_3d sag_node_3 { get; set; }
     }
     public partial class surface_section_base
     {
@@ -6802,14 +6958,14 @@ public static partial class XML
         public surface_load_linear_in_local_strain[] linear_in_local_strain { get; set; }
         public surface_load_uniform_local_precamber[] uniform_local_precamber { get; set; }
     }
-    public partial class surface_subsoil_deactivate
+    public partial class surface_subsoil_deactivate : surface_subsoil_modification_base
     {
     }
     public partial class surface_subsoil_modification_base
     {
         public uint[] refs { get; set; }
     }
-    public partial class surface_subsoil_modification_factor
+    public partial class surface_subsoil_modification_factor : surface_subsoil_modification_base
     {
         public bool translation_x_factorSpecified { get; set; }
         public double translation_x_factor { get; set; }
@@ -6845,7 +7001,7 @@ public static partial class XML
         public spring_base phi_y { get; set; }
         public spring_base phi_z { get; set; }
     }
-    public partial class surface_support_deactivate
+    public partial class surface_support_deactivate : surface_support_modification_base
     {
         public uint[] refs { get; set; }
         public uint[] specific_surfaces { get; set; }
@@ -6858,7 +7014,7 @@ public static partial class XML
         public uint[] refs { get; set; }
         public uint[] specific_surfaces { get; set; }
     }
-    public partial class surface_support_modification_factor
+    public partial class surface_support_modification_factor : surface_support_modification_base
     {
         public bool translation_x_factorSpecified { get; set; }
         public double translation_x_factor { get; set; }
@@ -7089,11 +7245,13 @@ public static partial class XML
     {
         public double[] coordinate { get; set; }
         public double[] coefficient { get; set; }
+        public rotation_base coordinate_system { get; set; }
     }
     public partial class varying_load_in_direction_type
     {
         public double[] coordinate { get; set; }
         public double[] coefficient { get; set; }
+        public rotation_base coordinate_system { get; set; }
     }
     public partial class varying_load_in_z_base
     {
@@ -7113,11 +7271,15 @@ public static partial class XML
     {
         public bool e_modulus_oneSpecified { get; set; }
         public double e_modulus_one { get; set; }
+        public double[] eta { get; set; }
+        public double[] e_modulus_viscosity { get; set; }
     }
     public partial class viscoelastic_parameters_relaxation
     {
         public bool e_modulus_oneSpecified { get; set; }
         public double e_modulus_one { get; set; }
+        public double[] eta { get; set; }
+        public double[] e_modulus_viscosity { get; set; }
     }
     public partial class viscoelastic_properties_creep_or_properities
     {
@@ -7159,5 +7321,11 @@ public static partial class XML
         HALF_OF_WELD_ALLOWANCE_TO_NEIGBOURDING_PATTERN,
         WELD_ALLOWANCE_TO_LEFT_PATTERN,
         WELD_ALLOWANCE_TO_RIGHT_PATTERN
+    }
+    public enum zero_periodic_accelerations
+    {
+        ACCORDING_TO_RESPONSE_SPECTRUM,
+        ACCELERATION_OF_LAST_CALCULATED_FREQUENCY,
+        USER_DEFINED
     }
 }
