@@ -11,6 +11,7 @@ using System.Linq;
 using System.Numerics;
 using System.Resources;
 using static SolverM.VelkaData;
+using static SolverM.VelkaData.Geotechnical_models;
 using static SolverM.FileISB.Data_in_point;
 using static SolverM.FileISB.Settings;
 using static SolverM.FileISB.Material_data;
