@@ -1,0 +1,80 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace SolverM
+{
+    public partial class FilePNL_INB
+    {
+        /// <summary>The writer of the material records: the stream writer, the offsets of the records by material, and the width of a material name.</summary>
+        internal struct bz
+        {
+            public BinaryWriter sw;
+            public List<(int, long)> material_id_offset;
+            public int length_of_character_material;
+        }
+
+        /// <summary>The file the material records go to.</summary>
+        internal struct bv
+        {
+            public Stream stream;
+        }
+
+        /// <summary>Writes the text as ASCII bytes, with no length prefix.</summary>
+        private static void WriteAscii(BinaryWriter sw, string text) => sw.Write(Encoding.ASCII.GetBytes(text));
+    }
+
+    public partial class FilPXDS
+    {
+        public partial class Elements_1D
+        {
+            /// <summary>The member macro and the eccentricity tables its parts are added to.</summary>
+            internal struct mj
+            {
+                public VelkaData.Mesh.Mto.Macro1d elem;
+                public Dictionary<Eccentricity, int> element_1D_eccentricity;
+                public Dictionary<int, int> element_1D_eccentricity_type_id;
+            }
+        }
+    }
+
+    public partial class FileLX
+    {
+        public partial class MemberLoad
+        {
+            /// <summary>The materials the temperature loads of members take their coefficients from.</summary>
+            internal struct MaterialContext
+            {
+                public VelkaData.Materials materials;
+            }
+        }
+    }
+
+    /// <summary>Orders int arrays element by element, a shorter array first when one is the other's start.</summary>
+    public class IntArrayComparer : IComparer<int[]>
+    {
+        public int Compare(int[] x, int[] y)
+        {
+            if (ReferenceEquals(x, y)) return 0;
+            if (x == null) return -1;
+            if (y == null) return 1;
+            for (int i = 0; i < x.Length && i < y.Length; i++)
+                if (x[i] != y[i]) return x[i].CompareTo(y[i]);
+            return x.Length.CompareTo(y.Length);
+        }
+    }
+
+    /// <summary>The result files of the FE engine, by the kind of analysis that wrote them.</summary>
+    public partial class FilePXW
+    {
+        /// <summary>The analysis kinds by the engine's type number (the femBaseType of the analysis info).</summary>
+        public enum CalculationalType
+        {
+            staticalLinear = 1,
+            staticalNonLinear = 3,
+            staticalBuckling = 8,
+            timeHistory = 11,
+            arcLen = 16,
+        }
+    }
+}
