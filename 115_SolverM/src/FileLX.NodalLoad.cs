@@ -53,7 +53,7 @@ namespace SolverM
             public partial class NodalLoadBase
             {
                 /// <summary>A deformation the entity (kind 0 node, 1 line, 2 surface; id) imposes on the node's component; added is the separate additional set.</summary>
-                public static void AddDeformationInNode(FileSUPX supx, int kind, int entity_id, int node, int component, double value, FileLX lx, (int, int) load_case, bool added)
+                public static void AddDeformationInNode(FileSUPX supx, int kind, int entity_id, int node, int component, double value, FileLX lx, (int, int) load_case, bool added = false)
                 {
                     var dic = added ? lx.nodal_deformation_average_add_dic : lx.nodal_deformation_average_dic;
                     var key = (node, component, load_case.Item1);
