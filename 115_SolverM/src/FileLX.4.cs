@@ -386,7 +386,7 @@ namespace SolverM
       /// Free-load nodes are stored under the negated id, so the lookup uses -nodes[i]. With null
       /// nodes and a table, every table point is returned in dictionary order.
       /// </summary>
-      public static List<double[]> VariableLoadCoordinateNodes(int[] nodes, VelkaData.Mesh mesh, Dictionary<int, double[]>? coordinate_free_load)
+      public static List<double[]> VariableLoadCoordinateNodes(int[] nodes, VelkaData.Mesh mesh, Dictionary<int, double[]>? coordinate_free_load = null)
       {
         List<double[]> coordinate = new List<double[]>();
         if (coordinate_free_load == null)
