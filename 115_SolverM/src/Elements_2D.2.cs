@@ -145,9 +145,7 @@ public partial class FilPXDS
                                                     message,
                                                     null,
                                                    null,
-                                                   [elem_id],
-                                                   member_el1_ids: null,
-                                                   mem_buck2D_ids: null);
+                                                   [elem_id]);
 
                                     // The throw leaves H, E, Mi, G and the DS terms already
                                     // overwritten, while AlfaT keeps its old value.
@@ -372,9 +370,7 @@ public partial class FilPXDS
                                                     message,
                                                     null,
                                                    null,
-                                                   [elem_id],
-                                                   member_el1_ids: null,
-                                                   mem_buck2D_ids: null);
+                                                   [elem_id]);
 
                                     throw new Errors.BaseExceptionTask(error, task_error, message);
                                 }
@@ -625,9 +621,7 @@ public partial class FilPXDS
                                                     message,
                                                     null,
                                                    null,
-                                                   [elem_id],
-                                                   member_el1_ids: null,
-                                                   mem_buck2D_ids: null);
+                                                   [elem_id]);
 
                                     throw new Errors.BaseExceptionTask(error, task_error, message);
                                 }

@@ -519,7 +519,7 @@ namespace SolverM
                         }
 
                         // Write projection matrix
-                        SolverMc.Functions.Write(br, nc_to_write[i].rotation == null ? default_rotation : nc_to_write[i].rotation.AssignRotationMatrixArray(transponated: true));
+                        SolverMc.Functions.Write(br, nc_to_write[i].rotation == null ? default_rotation : nc_to_write[i].rotation.AssignRotationMatrixArray(transposition: true));
 					}
 
                     // The count stored is the number of constraint records, not a byte length,

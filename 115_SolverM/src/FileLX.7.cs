@@ -725,7 +725,7 @@ namespace SolverM
                                     }
                                     // The global load vector is turned into the element's local
                                     // axes before it is stored.
-                                    values_2 = Functions.MatrixXVector(rotation.AssignRotationMatrixArray(global_to_local: true), values_2);
+                                    values_2 = Functions.MatrixXVector(rotation.AssignRotationMatrixArray(transposition: true), values_2);
                                 }
 
                                 // Sizes are looked up per element with the projection, and an
@@ -807,7 +807,7 @@ namespace SolverM
                                             // The centroid is moved into the varying load's own
                                             // coordinate system before it is compared with the
                                             // distances.
-                                            coordinate = LXFunction.transformation_coordinate(vardir_no.rotation.coordinate_origin, vardir_no.rotation.AssignRotationMatrixArray(global_to_local: false), coordinate);
+                                            coordinate = LXFunction.transformation_coordinate(vardir_no.rotation.coordinate_origin, vardir_no.rotation.AssignRotationMatrixArray(transposition: false), coordinate);
                                         }
                                         // An element counts as inside only when its coordinate
                                         // lies strictly between the first and last distances with
@@ -853,7 +853,7 @@ namespace SolverM
 
                                     if (rotation is not null)
                                     {
-                                        values_2 = Functions.MatrixXVector(rotation.AssignRotationMatrixArray(global_to_local: true), values_2);
+                                        values_2 = Functions.MatrixXVector(rotation.AssignRotationMatrixArray(transposition: true), values_2);
                                     }
 
                                     switch (loadType)
@@ -1221,7 +1221,7 @@ namespace SolverM
                         }
                         // The matrix is built local-to-global, and local_coordinate_zero takes the
                         // plane's origin.
-                        plane_rotation = plane_def.rotation.AssignRotationMatrixArray(global_to_local: false);
+                        plane_rotation = plane_def.rotation.AssignRotationMatrixArray(transposition: false);
                         local_coordinate_zero = plane_def.rotation.coordinate_origin;
                         break;
                 }
@@ -1247,7 +1247,7 @@ namespace SolverM
                     case VelkaData.Plane_xz _:
                         break;
                     case VelkaData.Plane_definable_with_limit plane_def:
-                        double[] rot = plane_def.rotation.AssignRotationMatrixArray(global_to_local: false);
+                        double[] rot = plane_def.rotation.AssignRotationMatrixArray(transposition: false);
                         for (int i = 0; i < coordinate_element.Count; i++)
                         {
                             // Each node is transformed with the plane's origin and rotation, in

@@ -114,7 +114,7 @@ namespace SolverM
                 {
                     // Lines are read only when present; surface, segments and layers are set only
                     // for radial_mesh input and otherwise stay 0.
-                    radmesh_list = ConvertUintArrayToList(RM.lines, inverse: false);
+                    radmesh_list = ConvertUintArrayToList(RM.lines);
                     if (RM is SolverMi.XML.radial_mesh RMr)
                     {
                         this.suface_number = RMr.surface;
@@ -341,8 +341,8 @@ namespace SolverM
                     // Releases are created only when at least one hinge list has entries.
                     if (RBC.hinges != null && (RBC.hinges.nodes?.Length > 0 || RBC.hinges.lines?.Length > 0 || RBC.hinges.surfaces?.Length > 0))
                     {
-                        releases = vd.contacts.CreateReleases(true, warp, ConvertUintArrayToList(RBC.hinges.nodes, inverse: false),
-                                ConvertUintArrayToList(RBC.hinges.lines, inverse: false), ConvertUintArrayToList(RBC.hinges.surfaces, inverse: false));
+                        releases = vd.contacts.CreateReleases(true, warp, ConvertUintArrayToList(RBC.hinges.nodes),
+                                ConvertUintArrayToList(RBC.hinges.lines), ConvertUintArrayToList(RBC.hinges.surfaces));
                     }
                     ret = true;
                 }
@@ -369,9 +369,9 @@ namespace SolverM
                             ix,
                             typ,
                             vazby,
-                            ConvertUintArrayToList(nc.nodes, inverse: false),
-                            ConvertUintArrayToList(nc.lines, inverse: false),
-                            ConvertUintArrayToList(nc.surfaces, inverse: false),
+                            ConvertUintArrayToList(nc.nodes),
+                            ConvertUintArrayToList(nc.lines),
+                            ConvertUintArrayToList(nc.surfaces),
                             rotation,
                             !nc.central_nodeSpecified ? new int?() : ConvertUint(nc.central_node),
                             releases

@@ -116,7 +116,7 @@ namespace SolverM
                                                 // The new id is one above the current maximum. For
                                                 // example, type ids 1, 2 and 5 give the clone id 6.
                                                 int id_from = node_release_type.Max(x => x.id) + 1;
-                                                nrt_new.SetIdIx(id: nrt_new.id, id_from, ix: line_release_type.Count);
+                                                nrt_new.SetIdIx(id_org: nrt_new.id, id_from, ix: line_release_type.Count);
                                                 nrt_new.Modify(true, false, d.node_releases.ids[i].Item3);
                                                 node_release_type.Add(nrt_new);
                                                 table.node_release_type.Add(nrt_new.id, nrt_new);
@@ -192,7 +192,7 @@ namespace SolverM
                                                 // For example, the maximum type id 7 gives the clone
                                                 // id 8.
                                                 int id_from = line_release_type.Max(x => x.id) + 1;
-                                                lrt_new.SetIdIx(id: lrt_new.id, id_from, ix: line_release_type.Count);
+                                                lrt_new.SetIdIx(id_org: lrt_new.id, id_from, ix: line_release_type.Count);
                                                 lrt_new.Modify(true, false, d.line_releases.ids[i].Item3);
                                                 line_release_type.Add(lrt_new);
                                                 table.line_release_type.Add(lrt_new.id, lrt_new);
@@ -254,7 +254,7 @@ namespace SolverM
                                                 {
                                                     lrt_new = DeepClone<LineReleaseType>(line_releases[i].release, false);
                                                     int id_from = line_release_type.Max(x => x.id) + 1;
-                                                    lrt_new.SetIdIx(id: lrt_new.id, id_from, ix: line_release_type.Count);
+                                                    lrt_new.SetIdIx(id_org: lrt_new.id, id_from, ix: line_release_type.Count);
                                                     // The direction comes from the surface hinge entry,
                                                     // not from an id tuple.
                                                     lrt_new.Modify(true, false, d.line_releases.surface_hinges[j].specific_direction);
@@ -323,7 +323,7 @@ namespace SolverM
                                 lrt_new = DeepClone<LineReleaseType>(line_releases[i].release, false);
                                 // New id is the maximum plus one, for example 3 gives 4.
                                 int id_from = line_release_type.Max(x=>x.id) + 1;
-                                lrt_new.SetIdIx(id: lrt_new.id, id_from, ix: line_release_type.Count);
+                                lrt_new.SetIdIx(id_org: lrt_new.id, id_from, ix: line_release_type.Count);
                                 lrt_new.Modify(false, true, null);
                                 line_release_type.Add(lrt_new);
                                 table.line_release_type.Add(lrt_new.id, lrt_new);
@@ -446,31 +446,31 @@ namespace SolverM
                 // type derives from another.
                 if (sc is XML.failure_if_perpendicular_contact_failed fip)
                 {
-                    return new ContactSolidBySolid(id: ConvertUint(RS.id), surface1: ConvertUintArray(RS.surface1), surface2: ConvertUintArray(RS.surface2), ref VD, emitiveModIx: index, perpCont: TransformPerpContType(fip.perpendicular_type), has_failure_if_perpendicular_contact_failed: true, stiffness_shear: double.PositiveInfinity, limit_stress: double.PositiveInfinity, friction_coefficient: double.PositiveInfinity);
+                    return new ContactSolidBySolid(id: ConvertUint(RS.id), surfaces1: ConvertUintArray(RS.surface1), surfaces2: ConvertUintArray(RS.surface2), ref VD, index: index, perp_type: TransformPerpContType(fip.perpendicular_type), dep_on_perp_contact: true, shear_c: double.PositiveInfinity, shear_limit: double.PositiveInfinity, friction_coef: double.PositiveInfinity);
                 }
                 else if (sc is XML.full_force_transmission fft)
                 {
-                    return new ContactSolidBySolid(id: ConvertUint(RS.id), surface1: ConvertUintArray(RS.surface1), surface2: ConvertUintArray(RS.surface2), ref VD, emitiveModIx: index, perpCont: TransformPerpContType(fft.perpendicular_type), has_failure_if_perpendicular_contact_failed: false, stiffness_shear: double.PositiveInfinity, limit_stress: double.PositiveInfinity, friction_coefficient: double.PositiveInfinity);
+                    return new ContactSolidBySolid(id: ConvertUint(RS.id), surfaces1: ConvertUintArray(RS.surface1), surfaces2: ConvertUintArray(RS.surface2), ref VD, index: index, perp_type: TransformPerpContType(fft.perpendicular_type), dep_on_perp_contact: false, shear_c: double.PositiveInfinity, shear_limit: double.PositiveInfinity, friction_coef: double.PositiveInfinity);
                 }
                 else if (sc is XML.rigid_friction rf)
                 {
-                    return new ContactSolidBySolid(id: ConvertUint(RS.id), surface1: ConvertUintArray(RS.surface1), surface2: ConvertUintArray(RS.surface2), ref VD, emitiveModIx: index, perpCont: TransformPerpContType(rf.perpendicular_type), has_failure_if_perpendicular_contact_failed: false, stiffness_shear: double.PositiveInfinity, limit_stress: double.PositiveInfinity, friction_coefficient: rf.friction_coefficient);
+                    return new ContactSolidBySolid(id: ConvertUint(RS.id), surfaces1: ConvertUintArray(RS.surface1), surfaces2: ConvertUintArray(RS.surface2), ref VD, index: index, perp_type: TransformPerpContType(rf.perpendicular_type), dep_on_perp_contact: false, shear_c: double.PositiveInfinity, shear_limit: double.PositiveInfinity, friction_coef: rf.friction_coefficient);
                 }
                 else if (sc is XML.rigid_friction_with_limit rfl)
                 {
-                    return new ContactSolidBySolid(id: ConvertUint(RS.id), surface1: ConvertUintArray(RS.surface1), surface2: ConvertUintArray(RS.surface2), ref VD, emitiveModIx: index, perpCont: TransformPerpContType(rfl.perpendicular_type), has_failure_if_perpendicular_contact_failed: false, stiffness_shear: double.PositiveInfinity, limit_stress: rfl.limit_stress, friction_coefficient: double.PositiveInfinity);
+                    return new ContactSolidBySolid(id: ConvertUint(RS.id), surfaces1: ConvertUintArray(RS.surface1), surfaces2: ConvertUintArray(RS.surface2), ref VD, index: index, perp_type: TransformPerpContType(rfl.perpendicular_type), dep_on_perp_contact: false, shear_c: double.PositiveInfinity, shear_limit: rfl.limit_stress, friction_coef: double.PositiveInfinity);
                 }
                 else if (sc is XML.elastic_friction ef)
                 {
-                    return new ContactSolidBySolid(id: ConvertUint(RS.id), surface1: ConvertUintArray(RS.surface1), surface2: ConvertUintArray(RS.surface2), ref VD, emitiveModIx: index, perpCont: TransformPerpContType(ef.perpendicular_type), has_failure_if_perpendicular_contact_failed: false, stiffness_shear: ef.shear_stiffness, limit_stress: double.PositiveInfinity, friction_coefficient: ef.friction_coefficient);
+                    return new ContactSolidBySolid(id: ConvertUint(RS.id), surfaces1: ConvertUintArray(RS.surface1), surfaces2: ConvertUintArray(RS.surface2), ref VD, index: index, perp_type: TransformPerpContType(ef.perpendicular_type), dep_on_perp_contact: false, shear_c: ef.shear_stiffness, shear_limit: double.PositiveInfinity, friction_coef: ef.friction_coefficient);
                 }
                 else if (sc is XML.elastic_friction_with_limit efl)
                 {
-                    return new ContactSolidBySolid(id: ConvertUint(RS.id), surface1: ConvertUintArray(RS.surface1), surface2: ConvertUintArray(RS.surface2), ref VD, emitiveModIx: index, perpCont: TransformPerpContType(efl.perpendicular_type), has_failure_if_perpendicular_contact_failed: false, stiffness_shear: efl.shear_stiffness, limit_stress: efl.limit_stress, friction_coefficient: double.PositiveInfinity);
+                    return new ContactSolidBySolid(id: ConvertUint(RS.id), surfaces1: ConvertUintArray(RS.surface1), surfaces2: ConvertUintArray(RS.surface2), ref VD, index: index, perp_type: TransformPerpContType(efl.perpendicular_type), dep_on_perp_contact: false, shear_c: efl.shear_stiffness, shear_limit: efl.limit_stress, friction_coef: double.PositiveInfinity);
                 }
                 else if (sc is XML.elastic_solid_behavior esf)
                 {
-                    return new ContactSolidBySolid(id: ConvertUint(RS.id), surface1: ConvertUintArray(RS.surface1), surface2: ConvertUintArray(RS.surface2), ref VD, emitiveModIx: index, perpCont: TransformPerpContType(esf.perpendicular_type), has_failure_if_perpendicular_contact_failed: false, stiffness_shear: esf.shear_stiffness, limit_stress: double.PositiveInfinity, friction_coefficient: double.PositiveInfinity);
+                    return new ContactSolidBySolid(id: ConvertUint(RS.id), surfaces1: ConvertUintArray(RS.surface1), surfaces2: ConvertUintArray(RS.surface2), ref VD, index: index, perp_type: TransformPerpContType(esf.perpendicular_type), dep_on_perp_contact: false, shear_c: esf.shear_stiffness, shear_limit: double.PositiveInfinity, friction_coef: double.PositiveInfinity);
                 }
                 else
                 {
@@ -566,7 +566,7 @@ namespace SolverM
                     throw new Exception("Unknown contact \"" + sc.GetType().ToString() + "\".");
                 }
 
-                return new ContactSolidBySurfaces(id: id, surface1: surface1, surface2: surface2, mat_id, master_surf, ref VD, emitiveModIx: index, axes_rotation: Rotation3d.ConvertRotation(RS.axes_rotation), perpCont: perp_cont, has_failure_if_perpendicular_contact_failed: has_failure_if_perpendicular_contact_failed, stiffness_shear: stiffness_shear, limit_stress: limit_stress, friction_coefficient: friction_coefficient);
+                return new ContactSolidBySurfaces(id: id, surfaces1: surface1, surfaces2: surface2, mat_id, master_surf, ref VD, index: index, rotation: Rotation3d.ConvertRotation(RS.axes_rotation), perp_type: perp_cont, dep_on_perp_contact: has_failure_if_perpendicular_contact_failed, shear_c: stiffness_shear, shear_limit: limit_stress, friction_coef: friction_coefficient);
             }
 
             /// <summary>
@@ -664,7 +664,7 @@ namespace SolverM
                     {
                         id = table.member_hinges.Keys.Max() + 1;
                     }
-                    var hinges = new FreeWarping_MemberHinge(id: id, position: member_hinges.Count);
+                    var hinges = new FreeWarping_MemberHinge(id: id, ix: member_hinges.Count);
                     member_hinges.Add(hinges);
                     table.member_hinges.Add(hinges.id, hinges);
                     member_warping_hinge = id;
@@ -689,9 +689,9 @@ namespace SolverM
                     // With freeNodesAreFixed the hinge is placed at both ends instead of only the
                     // first.
                     var hinge = new Truss_MemberHinge(
-                            @base: freeNodesAreFixed ? Truss_MemberHinge.location.first_and_last : Truss_MemberHinge.location.first,
+                            location: freeNodesAreFixed ? Truss_MemberHinge.location.both : Truss_MemberHinge.location.start,
                             id: id,
-                            position: member_hinges.Count
+                            ix: member_hinges.Count
                         );
                     if (setWarpingFree)
                     {
@@ -720,9 +720,9 @@ namespace SolverM
                     // With freeNodesAreFixed the hinge is placed at both ends instead of only the
                     // last.
                     var hinge = new Truss_MemberHinge(
-                            @base: freeNodesAreFixed ? Truss_MemberHinge.location.first_and_last : Truss_MemberHinge.location.last,
+                            location: freeNodesAreFixed ? Truss_MemberHinge.location.both : Truss_MemberHinge.location.end,
                             id: id,
-                            position: member_hinges.Count
+                            ix: member_hinges.Count
                         );
                     if (setWarpingFree)
                     {
@@ -750,7 +750,7 @@ namespace SolverM
                     }
                     var hinge = NodeReleaseType.CreateHingeReleaseType(
                              id: id,
-                             position: node_release_type.Count,
+                             index: node_release_type.Count,
                              setWarpingFree: setWarpingFree
                         );
 
@@ -776,7 +776,7 @@ namespace SolverM
                     }
                     var hinge = LineReleaseType.CreateHingeReleaseType(
                              id: id,
-                             position: line_release_type.Count,
+                             index: line_release_type.Count,
                              setWarpingFree: setWarpingFree
                         );
 
@@ -801,7 +801,7 @@ namespace SolverM
                     }
                     var hinge = SurfaceReleaseType.CreateHingeReleaseType(
                             id: id,
-                            position: line_release_type.Count,
+                            index: line_release_type.Count,
                             setWarpingFree: setWarpingFree
                         );
 

@@ -192,7 +192,7 @@ namespace SolverM
             public bool set_default_at_hinges_as_free { get; private set; } = false;
             public bool use_releases { get; private set; } = true;
             public List<List<(int, int)>> member_warping_connection { get; private set; } = new List<List<(int, int)>>();
-            public Dictionary<int, (int, int)> member_warping_connection_special_nodes { get; set; } = new Dictionary<int, (int, int)>();
+            public Dictionary<int, (int member, int index)> member_warping_connection_special_nodes { get; set; } = new Dictionary<int, (int member, int index)>();
             private int load_mesh = 0;
             private int? member_hinges_start = null, member_hinges_end = null;
             private Dictionary<Tuple<int, int>, int> mod_created_member_hinges { get; set; } = new Dictionary<Tuple<int, int>, int>();
@@ -209,7 +209,7 @@ namespace SolverM
             public List<NodalConstraint> nodalConstraints { get; private set; } = new List<NodalConstraint>();
             public ContactsTable table { get; private set; } = new ContactsTable();
             public ContactsSumTable sumTable { get; private set; } = new ContactsSumTable();
-            public (int?, int?, int?) node_line_surf_release_hinges;
+            public (int? node, int? line, int? surface) node_line_surf_release_hinges;
             public List<HangingNodesSvar> hanging_nodes_svar { get; private set; } = new List<HangingNodesSvar>();
             public List<K_contact> k_contact { get; private set; } = new List<K_contact>();
             public List<D_contact> d_contact { get; private set; } = new List<D_contact>();
