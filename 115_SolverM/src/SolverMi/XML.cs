@@ -75,6 +75,7 @@ public static partial class XML
         public double rotation_Z { get; set; }
         public bool torsion_about_z_signSpecified { get; set; }
         public sign_type torsion_about_z_sign { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class analysis_footfall : analysis_base
     {
@@ -102,6 +103,8 @@ public static partial class XML
     }
     public partial class analysis_footfallMasses
     {
+        public load_case_ref_in_analysis[] load_case { get; set; }
+        public load_combination_ref_in_analysis[] load_combination { get; set; }
     }
     public partial class analysis_harmonic : analysis_base
     {
@@ -130,6 +133,8 @@ public static partial class XML
     }
     public partial class analysis_harmonicMasses
     {
+        public load_case_ref_in_analysis[] load_case { get; set; }
+        public load_combination_ref_in_analysis[] load_combination { get; set; }
     }
     public partial class analysis_imperfection : analysis_base
     {
@@ -173,6 +178,7 @@ public static partial class XML
         public bool node_idSpecified { get; set; }
         public double node_id { get; set; }
         public influence_quantity_surface quantity { get; set; }
+        public projection_plane_base plane { get; set; }
     }
     public partial class analysis_modal : analysis_base
     {
@@ -181,6 +187,8 @@ public static partial class XML
         public uint initial_shape { get; set; }
         public bool reductionSpecified { get; set; }
         public uint reduction { get; set; }
+        public load_case_ref_in_analysis[] load_case { get; set; }
+        public load_combination_ref_in_analysis[] load_combination { get; set; }
     }
     public partial class analysis_pushover : analysis_base
     {
@@ -190,6 +198,9 @@ public static partial class XML
         public bool rotation_zSpecified { get; set; }
         public double rotation_z { get; set; }
         public push_over_normalized_displacement_type_base normalized_displacement { get; set; }
+        public direction_pushover direction { get; set; }
+        public load_case_ref_in_analysis[] load_case { get; set; }
+        public load_combination_ref_in_analysis[] load_combination { get; set; }
     }
     public partial class analysis_setting_base
     {
@@ -203,6 +214,7 @@ public static partial class XML
         public double rotation_Z { get; set; }
         public bool torsion_about_z_signSpecified { get; set; }
         public sign_type torsion_about_z_sign { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class analysis_spectral_base : analysis_base
     {
@@ -244,6 +256,8 @@ public static partial class XML
         public bool imperfection_caseSpecified { get; set; }
         public uint imperfection_case { get; set; }
         public analysis_stability_nonlinearAdditional_stresses additional_stresses { get; set; }
+        public load_case_ref_in_analysis[] load_case { get; set; }
+        public load_combination_ref_in_analysis[] load_combination { get; set; }
     }
     public partial class analysis_stability_nonlinearAdditional_stresses
     {
@@ -345,6 +359,8 @@ public static partial class XML
     }
     public partial class analysis_timeMasses
     {
+        public load_case_ref_in_analysis[] load_case { get; set; }
+        public load_combination_ref_in_analysis[] load_combination { get; set; }
     }
     public partial class arc_line : line_base
     {
@@ -379,6 +395,8 @@ public static partial class XML
     {
         public bool load_caseSpecified { get; set; }
         public bool load_combinationSpecified { get; set; }
+        public uint[] load_case { get; set; }
+        public uint[] load_combination { get; set; }
     }
     public partial class automatic_groundwater_surface_pressure : surface_fluid_base
     {
@@ -418,6 +436,7 @@ public static partial class XML
         public bool acute_angle { get; set; }
         public axes_rotation_nonparallel_to_linePoint_1 point_1 { get; set; }
         public axes_rotation_nonparallel_to_linePoint_2 point_2 { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class axes_rotation_nonparallel_to_linePoint_1
     {
@@ -440,14 +459,17 @@ public static partial class XML
     public partial class axes_rotation_parallel_to_surface : axes_rotation_base
     {
         public vector_3d vector { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class axes_rotation_to_vector_in_plane : axes_rotation_base
     {
         public vector_3d vector { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class axes_rotation_to_vector_in_plane_defined_by_point : axes_rotation_base
     {
         public axes_rotation_to_vector_in_plane_defined_by_pointPoint point { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class axes_rotation_to_vector_in_plane_defined_by_pointPoint
     {
@@ -462,6 +484,7 @@ public static partial class XML
     {
         public axes_rotation_to_vector_in_plane_normal_to_linePoint_1 point_1 { get; set; }
         public axes_rotation_to_vector_in_plane_normal_to_linePoint_2 point_2 { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class axes_rotation_to_vector_in_plane_normal_to_linePoint_1
     {
@@ -492,11 +515,13 @@ public static partial class XML
     public partial class axis_rotation_parallel_to_lines : axes_rotation_base
     {
         public double[] lines { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class axis_rotation_to_point : axes_rotation_base
     {
         public axis_rotation_to_pointPoint_1 point_1 { get; set; }
         public axis_rotation_to_pointPoint_2 point_2 { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class axis_rotation_to_pointPoint_1
     {
@@ -547,23 +572,33 @@ public static partial class XML
         public double value_rim { get; set; }
         public double radius { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class circular_force_uniform_type
     {
         public double value { get; set; }
         public double radius { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class circular_local_force_linear_type
     {
         public double value_center { get; set; }
         public double value_rim { get; set; }
         public double radius { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class circular_local_force_uniform_type
     {
         public double value { get; set; }
         public double radius { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class combination_rule_ABSOLUTE_SUM : spectral_analysisCombination_rules_for_periodic_responses
     {
@@ -589,10 +624,15 @@ public static partial class XML
     {
         public double value { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_plane_base plane { get; set; }
+        public direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class concentrated_local_force_moment_type
     {
         public double value { get; set; }
+        public projection_plane_base plane { get; set; }
+        public direction direction { get; set; }
     }
     public partial class conical_line : line_base
     {
@@ -601,6 +641,7 @@ public static partial class XML
         public double[] parameters { get; set; }
         public double[] constants { get; set; }
         public line_type line_type { get; set; }
+        public point_3d start_point { get; set; }
     }
     public partial class consideration_of_force_base
     {
@@ -608,6 +649,7 @@ public static partial class XML
     }
     public partial class constraint_condition
     {
+        public direction direction { get; set; }
     }
     public enum constraint_plane
     {
@@ -950,9 +992,11 @@ public static partial class XML
     }
     public partial class direction_global : direction_type_base
     {
+        public direction direction { get; set; }
     }
     public partial class direction_local : direction_type_base
     {
+        public direction direction { get; set; }
     }
     public enum direction_pushover
     {
@@ -1323,6 +1367,7 @@ public static partial class XML
         public double[] distances { get; set; }
         public distance_type type { get; set; }
         public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
     }
     public enum free_load_projection
     {
@@ -1438,6 +1483,8 @@ public static partial class XML
         public bool imperfection_magnitude_directionSpecified { get; set; }
         public imperfection_method method { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public translation_direction imperfection_magnitude_direction { get; set; }
     }
     public enum imperfection_method
     {
@@ -1450,14 +1497,17 @@ public static partial class XML
     public partial class improved_reduced_system_delta : improved_reduced_system_base
     {
         public vector_3d delta { get; set; }
+        public point_3d node_coordinate { get; set; }
     }
     public partial class improved_reduced_system_global : improved_reduced_system_base
     {
+        public point_3d node_coordinate { get; set; }
     }
     public partial class improved_reduced_system_size : improved_reduced_system_base
     {
         public double height_floor { get; set; }
         public double maximum_radius { get; set; }
+        public point_3d node_coordinate { get; set; }
     }
     public partial class improved_reduced_systems : reduction_for_modal_analysis_base
     {
@@ -1571,6 +1621,7 @@ public static partial class XML
         public uint id { get; set; }
         public imperfection_method method { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction level_direction { get; set; }
     }
     public partial class initial_sway_via_tableLevel_imperfection
     {
@@ -1605,12 +1656,14 @@ public static partial class XML
     public partial class inter_section_line : line_base
     {
         public double accuracy_penetration { get; set; }
+        public uint[] surfaces { get; set; }
     }
     public partial class k_contact
     {
         public uint id { get; set; }
         public k_contactMaster[] master { get; set; }
         public k_contactSlave[] slave { get; set; }
+        public direction direction { get; set; }
     }
     public partial class k_contactMaster
     {
@@ -1656,6 +1709,7 @@ public static partial class XML
         public double x_rotation { get; set; }
         public vector_3d start_vector { get; set; }
         public vector_3d end_vector { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class line_base
     {
@@ -1714,6 +1768,7 @@ public static partial class XML
         public double y { get; set; }
         public bool zSpecified { get; set; }
         public double z { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class line_connection_rotation_z_by_surface : line_connection_rotation_base
     {
@@ -1800,6 +1855,9 @@ public static partial class XML
     {
         public double[] values { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class line_force_moment : line_load_base
     {
@@ -1850,6 +1908,9 @@ public static partial class XML
     {
         public double value { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class line_force_variable_type
     {
@@ -1858,6 +1919,8 @@ public static partial class XML
         public distance_type type { get; set; }
         public projection_plane_base plane { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class line_heat_base
     {
@@ -1899,6 +1962,9 @@ public static partial class XML
         public double material { get; set; }
         public bool material_visco_parameterSpecified { get; set; }
         public double material_visco_parameter { get; set; }
+        public direction dependent_on_force { get; set; }
+        public diagram_xy_base diagram_force_positive_moment { get; set; }
+        public diagram_xy_base diagram_force_negative_moment { get; set; }
     }
     public partial class line_hinge_modification_base
     {
@@ -1924,10 +1990,14 @@ public static partial class XML
     public partial class line_local_force_linear_type
     {
         public double[] values { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class line_local_force_uniform_type
     {
         public double value { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class line_mass : line_load_base
     {
@@ -1999,6 +2069,7 @@ public static partial class XML
         public references_type_deactivation[] types { get; set; }
         public references_type_deactivation[] ids { get; set; }
         public line_hinge_deactivation[] surface_hinge { get; set; }
+        public direction[] specific_directions { get; set; }
     }
     public partial class line_release_modification_base
     {
@@ -2054,6 +2125,7 @@ public static partial class XML
     {
         public uint[] refs { get; set; }
         public uint[] specific_lines { get; set; }
+        public direction[] specific_directions { get; set; }
     }
     public partial class line_support_local : line_support_base
     {
@@ -2858,14 +2930,17 @@ public static partial class XML
     public partial class material_woven_membrane_microstructureFibers
     {
         public material_nonlinear_behavior part_nonlinearity { get; set; }
+        public diagram_xy_base diagram { get; set; }
     }
     public partial class material_woven_membrane_microstructureLinks
     {
         public material_nonlinear_behavior part_nonlinearity { get; set; }
+        public diagram_xy_base diagram { get; set; }
     }
     public partial class material_woven_membrane_microstructureSupports
     {
         public material_nonlinear_behavior part_nonlinearity { get; set; }
+        public diagram_xy_base diagram { get; set; }
     }
     public partial class member_base
     {
@@ -3197,36 +3272,46 @@ public static partial class XML
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public distance_projection_type distance_on { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_concentrated_local_force
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public translation_direction direction { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_concentrated_local_mass
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public mass_direction direction { get; set; }
     }
     public partial class member_load_concentrated_local_moment
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public rotation_direction direction { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_concentrated_local_rotation
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public rotation_direction direction { get; set; }
     }
     public partial class member_load_concentrated_local_strain
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public direction direction { get; set; }
     }
     public partial class member_load_concentrated_moment
     {
@@ -3235,6 +3320,9 @@ public static partial class XML
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
         public rotation_base rotation { get; set; }
+        public rotation_direction direction { get; set; }
+        public distance_projection_type distance_on { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_concentrated_rotation
     {
@@ -3243,6 +3331,8 @@ public static partial class XML
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
         public rotation_base rotation { get; set; }
+        public rotation_direction direction { get; set; }
+        public distance_projection_type distance_on { get; set; }
     }
     public partial class member_load_concentrated_strain
     {
@@ -3251,6 +3341,8 @@ public static partial class XML
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
         public rotation_base rotation { get; set; }
+        public direction direction { get; set; }
+        public distance_projection_type distance_on { get; set; }
     }
     public partial class member_load_ff_base : member_load_base_all
     {
@@ -3268,6 +3360,7 @@ public static partial class XML
     public partial class member_load_local_strain_absolut
     {
         public double value { get; set; }
+        public direction direction { get; set; }
     }
     public partial class member_load_rotary_motion
     {
@@ -3286,47 +3379,65 @@ public static partial class XML
     {
         public double value { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_uniform_local_force
     {
         public double value { get; set; }
+        public translation_direction direction { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_uniform_local_mass
     {
         public double value { get; set; }
+        public mass_direction direction { get; set; }
     }
     public partial class member_load_uniform_local_moment
     {
         public double value { get; set; }
+        public rotation_direction direction { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_uniform_local_rotation
     {
         public double value { get; set; }
+        public rotation_direction direction { get; set; }
     }
     public partial class member_load_uniform_local_strain
     {
         public double value { get; set; }
+        public direction direction { get; set; }
     }
     public partial class member_load_uniform_moment
     {
         public double value { get; set; }
         public rotation_base rotation { get; set; }
+        public rotation_direction direction { get; set; }
+        public projection_type on { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_uniform_rotation
     {
         public double value { get; set; }
         public rotation_base rotation { get; set; }
+        public rotation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class member_load_uniform_strain
     {
         public double value { get; set; }
         public rotation_base rotation { get; set; }
+        public direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class member_load_uniform_temperature
     {
         public double value { get; set; }
         public bool deltaTSpecified { get; set; }
         public double deltaT { get; set; }
+        public axis_yz direction { get; set; }
     }
     public partial class member_load_variable_force
     {
@@ -3335,36 +3446,47 @@ public static partial class XML
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
+        public distance_projection_type distance_on { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_variable_local_force
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public translation_direction direction { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_variable_local_mass
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public mass_direction direction { get; set; }
     }
     public partial class member_load_variable_local_moment
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public rotation_direction direction { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_variable_local_rotation
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public rotation_direction direction { get; set; }
     }
     public partial class member_load_variable_local_strain
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public direction direction { get; set; }
     }
     public partial class member_load_variable_moment
     {
@@ -3373,6 +3495,10 @@ public static partial class XML
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
         public rotation_base rotation { get; set; }
+        public rotation_direction direction { get; set; }
+        public projection_type on { get; set; }
+        public distance_projection_type distance_on { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_variable_rotation
     {
@@ -3381,6 +3507,9 @@ public static partial class XML
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
         public rotation_base rotation { get; set; }
+        public rotation_direction direction { get; set; }
+        public projection_type on { get; set; }
+        public distance_projection_type distance_on { get; set; }
     }
     public partial class member_load_variable_strain
     {
@@ -3389,6 +3518,9 @@ public static partial class XML
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
         public rotation_base rotation { get; set; }
+        public direction direction { get; set; }
+        public projection_type on { get; set; }
+        public distance_projection_type distance_on { get; set; }
     }
     public partial class member_load_variable_temperature
     {
@@ -3396,14 +3528,22 @@ public static partial class XML
         public double[] deltaT { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public axis_yz direction { get; set; }
     }
     public partial class member_load_varying_in_z_force
     {
         public double value { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
+        public double[] coefficient_z { get; set; }
+        public double[] z { get; set; }
     }
     public partial class member_load_varying_in_z_local_force
     {
         public double value { get; set; }
+        public translation_direction direction { get; set; }
+        public double[] coefficient_z { get; set; }
+        public double[] z { get; set; }
     }
     public partial class member_mass : member_load_base
     {
@@ -3628,6 +3768,9 @@ public static partial class XML
     {
         public uint[] macros { get; set; }
         public uint[] tendon_members { get; set; }
+        public integrate_line_to_line_ends_base start { get; set; }
+        public integrate_line_to_line_ends_base end { get; set; }
+        public integrate_line_to_line_along_base along { get; set; }
     }
     public partial class member_set_type
     {
@@ -4043,10 +4186,12 @@ public static partial class XML
     public partial class mesh_refinement_settingsPrefer_mapped_mesh
     {
         public bool all_surfaces { get; set; }
+        public uint[] surfaces { get; set; }
     }
     public partial class mesh_refinement_settingsPrefer_mapped_mesh_on_member
     {
         public bool all_members { get; set; }
+        public uint[] members { get; set; }
     }
     public partial class mesh_refinement_settingsSolid_layered_mesh
     {
@@ -4069,6 +4214,7 @@ public static partial class XML
     }
     public partial class mesh_refinement_settingsSurface_mesh_refinement_triangle
     {
+        public uint[] on_surfaces { get; set; }
     }
     public enum method_of_equation_system_type
     {
@@ -4272,6 +4418,7 @@ public static partial class XML
         public nodal_force_momentMoment[] moment { get; set; }
         public eccentricity_3d eccentricity { get; set; }
         public rotation_base rotation { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class nodal_force_momentForce
     {
@@ -4378,6 +4525,7 @@ public static partial class XML
     {
         public references_type_deactivation[] types { get; set; }
         public references_type_deactivation[] ids { get; set; }
+        public direction[] specific_directions { get; set; }
     }
     public partial class nodal_support_column_base : nodal_supportsNodal_support
     {
@@ -4722,6 +4870,7 @@ public static partial class XML
         public double interval_from { get; set; }
         public double interval_to { get; set; }
         public free_load_projection projection_load_on { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class plane_definableNode : point_xy
     {
@@ -4835,31 +4984,48 @@ public static partial class XML
         public double[] values { get; set; }
         public uint[] nodes { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class polygon_force_linear_in_type
     {
         public double[] values { get; set; }
         public uint[] nodes { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction linear_in { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class polygon_force_uniform_type
     {
         public double value { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class polygon_local_force_linear_3nodes_type
     {
         public double[] values { get; set; }
         public uint[] nodes { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class polygon_local_force_linear_in_type
     {
         public double[] values { get; set; }
         public uint[] nodes { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
+        public translation_direction linear_in { get; set; }
     }
     public partial class polygon_local_force_uniform_type
     {
         public double value { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class precision_and_tolerance
     {
@@ -4943,6 +5109,8 @@ public static partial class XML
         public double alpha_coefficient { get; set; }
         public double beta_coefficient { get; set; }
         public double gamma_coefficient { get; set; }
+        public diagram_xy_base diagram_stress_strain_x { get; set; }
+        public diagram_xy_base diagram_stress_strain_y { get; set; }
     }
     public partial class rankine_hill_parameters_base
     {
@@ -4972,11 +5140,18 @@ public static partial class XML
         public double value { get; set; }
         public varying_load_along_perimeter_base varying_load_along_perimeter { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
+        public varying_load_in_z_base varying_load_in_z { get; set; }
     }
     public partial class rectangular_local_force_variable_type
     {
         public double value { get; set; }
         public varying_load_along_perimeter_base varying_load_along_perimeter { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
+        public varying_load_in_z_base varying_load_in_z { get; set; }
     }
     public partial class reduction_for_modal_analysis_base
     {
@@ -5062,6 +5237,7 @@ public static partial class XML
     public partial class rotation_angle_around_axis
     {
         public double angle { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class rotation_base
     {
@@ -5082,6 +5258,7 @@ public static partial class XML
         public double z { get; set; }
         public bool rotation_angleSpecified { get; set; }
         public double? rotation_angle { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class rotation_matrix : rotation_base
     {
@@ -5365,6 +5542,7 @@ public static partial class XML
     public partial class solid_load_uniform_global_mass
     {
         public double value { get; set; }
+        public mass_translation_direction effect_direction { get; set; }
     }
     public partial class solid_load_uniform_mass : solid_load_uniform_global_mass
     {
@@ -5831,10 +6009,12 @@ public static partial class XML
     public partial class spring_friction_one_force : spring_base
     {
         public double coefficient { get; set; }
+        public direction force_direction { get; set; }
     }
     public partial class spring_friction_plane : spring_base
     {
         public double coefficient { get; set; }
+        public direction force_direction { get; set; }
     }
     public partial class spring_friction_resultant : spring_base
     {
@@ -5993,6 +6173,8 @@ public static partial class XML
         public bool imperfection_magnitude_directionSpecified { get; set; }
         public imperfection_method method { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public translation_direction imperfection_magnitude_direction { get; set; }
     }
     public enum static_nonlinear_method
     {
@@ -6014,6 +6196,7 @@ public static partial class XML
         public double material { get; set; }
         public bool material_visco_parameterSpecified { get; set; }
         public double material_visco_parameter { get; set; }
+        public direction dependent_on_force { get; set; }
     }
     public partial class strains : initial_state_base
     {
@@ -6215,6 +6398,7 @@ public static partial class XML
     {
         public uint[] nodes { get; set; }
         public double[] fluxes { get; set; }
+        public translation_direction linear_in { get; set; }
     }
     public partial class surface_fluid_flux_uniform : surface_fluid_base
     {
@@ -6224,6 +6408,7 @@ public static partial class XML
     {
         public uint[] nodes { get; set; }
         public double[] pressures { get; set; }
+        public translation_direction linear_in { get; set; }
     }
     public partial class surface_fluid_pressure_uniform : surface_fluid_base
     {
@@ -6234,6 +6419,7 @@ public static partial class XML
         public uint[] nodes { get; set; }
         public double[] pressures { get; set; }
         public double[] phis { get; set; }
+        public translation_direction linear_in { get; set; }
     }
     public partial class surface_fluid_transfer_uniform : surface_fluid_base
     {
@@ -6271,6 +6457,7 @@ public static partial class XML
     {
         public uint[] nodes { get; set; }
         public double[] fluxs { get; set; }
+        public translation_direction linear_in { get; set; }
     }
     public partial class surface_heat_flux_uniform : surface_heat_base
     {
@@ -6280,6 +6467,7 @@ public static partial class XML
     {
         public uint[] nodes { get; set; }
         public double[] temperatures { get; set; }
+        public translation_direction linear_in { get; set; }
     }
     public partial class surface_heat_temperature_uniform : surface_heat_base
     {
@@ -6290,6 +6478,7 @@ public static partial class XML
         public uint[] nodes { get; set; }
         public double[] temperatures { get; set; }
         public double[] alphas { get; set; }
+        public translation_direction linear_in { get; set; }
     }
     public partial class surface_heat_transfer_uniform : surface_heat_base
     {
@@ -6377,14 +6566,22 @@ public static partial class XML
     {
         public double[] values { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public uint[] nodes { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class surface_load_linear_3nodes_local_force
     {
         public double[] values { get; set; }
+        public translation_direction direction { get; set; }
+        public uint[] nodes { get; set; }
     }
     public partial class surface_load_linear_3nodes_local_mass
     {
         public double[] values { get; set; }
+        public translation_direction projection_direction { get; set; }
+        public mass_translation_direction effect_direction { get; set; }
+        public uint[] nodes { get; set; }
     }
     public partial class surface_load_linear_3nodes_local_strain
     {
@@ -6403,37 +6600,57 @@ public static partial class XML
         public double[] values { get; set; }
         public translation_direction projection_direction { get; set; }
         public rotation_base rotation { get; set; }
+        public mass_translation_direction effect_direction { get; set; }
+        public uint[] nodes { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class surface_load_linear_in_force
     {
         public double[] values { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public translation_direction linear_in { get; set; }
+        public uint[] nodes { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class surface_load_linear_in_local_force
     {
         public double[] values { get; set; }
+        public translation_direction direction { get; set; }
+        public translation_direction linear_in { get; set; }
+        public uint[] nodes { get; set; }
     }
     public partial class surface_load_linear_in_local_mass
     {
         public double[] values { get; set; }
+        public translation_direction projection_direction { get; set; }
+        public mass_translation_direction effect_direction { get; set; }
+        public translation_direction linear_in { get; set; }
+        public uint[] nodes { get; set; }
     }
     public partial class surface_load_linear_in_local_strain
     {
         public double[] epsilons_x { get; set; }
         public double[] epsilons_y { get; set; }
         public uint[] nodes { get; set; }
+        public translation_direction linear_in { get; set; }
     }
     public partial class surface_load_linear_in_local_temperature
     {
         public double[] values { get; set; }
         public double[] deltaT { get; set; }
         public uint[] nodes { get; set; }
+        public translation_direction linear_in { get; set; }
     }
     public partial class surface_load_linear_in_mass
     {
         public double[] values { get; set; }
         public translation_direction projection_direction { get; set; }
         public rotation_base rotation { get; set; }
+        public mass_translation_direction effect_direction { get; set; }
+        public translation_direction linear_in { get; set; }
+        public uint[] nodes { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class surface_load_projection_default_form_finding
     {
@@ -6465,40 +6682,65 @@ public static partial class XML
     {
         public double[] values { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public point_3d axisnode1 { get; set; }
+        public point_3d axisnode2 { get; set; }
+        public uint[] nodes { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class surface_load_radial_local_force
     {
         public double[] values { get; set; }
         public uint[] nodes { get; set; }
+        public translation_direction direction { get; set; }
+        public point_3d axisnode1 { get; set; }
+        public point_3d axisnode2 { get; set; }
     }
     public partial class surface_load_radial_local_mass
     {
         public double[] values { get; set; }
+        public translation_direction projection_direction { get; set; }
+        public mass_translation_direction effect_direction { get; set; }
+        public point_3d axisnode1 { get; set; }
+        public point_3d axisnode2 { get; set; }
+        public uint[] nodes { get; set; }
     }
     public partial class surface_load_radial_local_temperature
     {
         public double[] values { get; set; }
         public double[] deltaT { get; set; }
         public uint[] nodes { get; set; }
+        public point_3d axisnode1 { get; set; }
+        public point_3d axisnode2 { get; set; }
     }
     public partial class surface_load_radial_mass
     {
         public double[] values { get; set; }
         public translation_direction projection_direction { get; set; }
         public rotation_base rotation { get; set; }
+        public mass_translation_direction effect_direction { get; set; }
+        public point_3d axisnode1 { get; set; }
+        public point_3d axisnode2 { get; set; }
+        public uint[] nodes { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class surface_load_uniform_force
     {
         public double value { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class surface_load_uniform_local_force
     {
         public double value { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class surface_load_uniform_local_mass
     {
         public double value { get; set; }
+        public translation_direction projection_direction { get; set; }
+        public mass_translation_direction effect_direction { get; set; }
     }
     public partial class surface_load_uniform_local_precamber
     {
@@ -6524,6 +6766,8 @@ public static partial class XML
     {
         public double value { get; set; }
         public translation_direction projection_direction { get; set; }
+        public mass_translation_direction effect_direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class surface_load_uniform_ponding
     {
@@ -6535,12 +6779,15 @@ public static partial class XML
     {
         public double value { get; set; }
         public varying_load_along_perimeter_base varying_load_along_perimeter { get; set; }
+        public varying_load_in_direction_type varying_load_in_direction { get; set; }
     }
     public partial class surface_load_variable_type
     {
         public double value { get; set; }
         public varying_load_along_perimeter_base varying_load_along_perimeter { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_type on { get; set; }
+        public varying_load_in_direction_type varying_load_in_direction { get; set; }
     }
     public partial class surface_mass : surface_load_base
     {
@@ -6776,12 +7023,14 @@ public static partial class XML
     {
         public vector_3d vector_rotation { get; set; }
         public double rotation_angle { get; set; }
+        public point_3d axis_node_origin { get; set; }
     }
     public partial class surface_rotated_independent_geometry_definition : surface_baseGeometry_definition
     {
         public vector_3d vector_rotation { get; set; }
         public double rotation_angle { get; set; }
         public uint trajectory { get; set; }
+        public point_3d axis_node_origin { get; set; }
     }
     public partial class surface_sag_type
     {
@@ -6930,6 +7179,7 @@ public static partial class XML
         public int number_of_integration_points { get; set; }
         public bool quadrature_typeSpecified { get; set; }
         public quadrature_type quadrature_type { get; set; }
+        public point_3d center_circle { get; set; }
     }
     public partial class surface_section_variable_direction : surface_section_base
     {
@@ -7005,6 +7255,7 @@ public static partial class XML
     {
         public uint[] refs { get; set; }
         public uint[] specific_surfaces { get; set; }
+        public direction[] specific_directions { get; set; }
     }
     public partial class surface_support_local : surface_support_base
     {
@@ -7240,18 +7491,22 @@ public static partial class XML
         public double start_angle { get; set; }
         public double[] alfa { get; set; }
         public double[] coefficient_alfa { get; set; }
+        public point_3d axisnode1 { get; set; }
+        public point_3d axisnode2 { get; set; }
     }
     public partial class varying_load_in_direction_base
     {
         public double[] coordinate { get; set; }
         public double[] coefficient { get; set; }
         public rotation_base coordinate_system { get; set; }
+        public translation_direction load_axis_direction { get; set; }
     }
     public partial class varying_load_in_direction_type
     {
         public double[] coordinate { get; set; }
         public double[] coefficient { get; set; }
         public rotation_base coordinate_system { get; set; }
+        public translation_direction varying_direction { get; set; }
     }
     public partial class varying_load_in_z_base
     {
