@@ -57,7 +57,7 @@ public static partial class XML
     public partial class analysis_base
     {
         public string tag { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool structure_modificationSpecified { get; set; }
         public double structure_modification { get; set; }
         public bool finite_element_data_blockSpecified { get; set; }
@@ -204,7 +204,7 @@ public static partial class XML
     }
     public partial class analysis_setting_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool limit_ncpuSpecified { get; set; }
         public int? limit_ncpu { get; set; }
     }
@@ -284,7 +284,7 @@ public static partial class XML
         public accidental_eccentricity_base accidental_eccentricity { get; set; }
         public analysis_staticSubmodeling submodeling { get; set; }
         public analysis_staticMoving_load moving_load { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public load_case_ref_in_analysis[] load_case { get; set; }
         public load_combination_ref_in_analysis[] load_combination { get; set; }
     }
@@ -646,6 +646,7 @@ public static partial class XML
     public partial class consideration_of_force_base
     {
         public double @ref { get; set; }
+        public int[] shapes { get; set; }
     }
     public partial class constraint_condition
     {
@@ -813,6 +814,7 @@ public static partial class XML
         public bool surface_subsoils { get; set; }
         public bool surface_nonlinearity_typesSpecified { get; set; }
         public bool surface_nonlinearity_types { get; set; }
+        public bool material_nonlinearity_models { get; set; }
     }
     public partial class deactivation_type
     {
@@ -1016,7 +1018,7 @@ public static partial class XML
     }
     public partial class discontinuity_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public uint[] in_solids { get; set; }
     }
     public enum distance_projection_type
@@ -1037,7 +1039,7 @@ public static partial class XML
     }
     public partial class duplicate_line : line_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool persistentSpecified { get; set; }
         public bool persistent { get; set; }
         public double[] definition_nodes { get; set; }
@@ -1151,6 +1153,7 @@ public static partial class XML
         public bool calculation_time_stepSpecified { get; set; }
         public double saving_time_step { get; set; }
         public double end_time { get; set; }
+        public double calculation_time_step { get; set; }
     }
     public enum extrapolation_type
     {
@@ -1280,7 +1283,7 @@ public static partial class XML
     }
     public partial class finite_element_data_block_element_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double[] elem { get; set; }
     }
     public partial class footfall_analysis
@@ -1334,7 +1337,7 @@ public static partial class XML
     }
     public partial class free_load
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double[] surfaces { get; set; }
         public concentrated_local_force_moment_type[] concentrated_local_force_moment { get; set; }
         public concentrated_force_moment_type[] concentrated_force_moment { get; set; }
@@ -1606,7 +1609,7 @@ public static partial class XML
     }
     public partial class initial_strain_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double eps_x { get; set; }
         public double kappa_y { get; set; }
         public double kappa_z { get; set; }
@@ -1614,6 +1617,7 @@ public static partial class XML
     public partial class initial_strain_individual_objects
     {
         public uint[] @ref { get; set; }
+        public double factor { get; set; }
     }
     public partial class initial_sway_via_table : imperfection_case_base
     {
@@ -1640,12 +1644,14 @@ public static partial class XML
     }
     public partial class integrate_line_node : integrate_line_to_line_ends_base
     {
+        public double node { get; set; }
     }
     public partial class integrate_line_perpendicular : integrate_line_to_line_ends_base
     {
     }
     public partial class integrate_line_position : integrate_line_to_line_ends_base
     {
+        public double position { get; set; }
     }
     public partial class integrate_line_to_line_along_base
     {
@@ -1669,11 +1675,13 @@ public static partial class XML
     {
         public uint dimension { get; set; }
         public uint @ref { get; set; }
+        public double material_density_per_dimension { get; set; }
     }
     public partial class k_contactSlave
     {
         public uint dimension { get; set; }
         public uint @ref { get; set; }
+        public double material_density_per_dimension { get; set; }
     }
     public partial class limit_base
     {
@@ -1714,7 +1722,7 @@ public static partial class XML
     public partial class line_base
     {
         public object[] Items { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool persistentSpecified { get; set; }
         public bool persistent { get; set; }
         public double[] nodes_on_line { get; set; }
@@ -1723,7 +1731,7 @@ public static partial class XML
     }
     public partial class line_connection_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool ignore_distanceSpecified { get; set; }
         public bool ignore_distance { get; set; }
         public double master_line { get; set; }
@@ -1799,6 +1807,9 @@ public static partial class XML
         public bool xSpecified { get; set; }
         public bool ySpecified { get; set; }
         public bool zSpecified { get; set; }
+        public double x { get; set; }
+        public double y { get; set; }
+        public double z { get; set; }
     }
     public partial class line_connections_location_relative : line_connections_location_base
     {
@@ -1984,7 +1995,7 @@ public static partial class XML
     }
     public partial class line_load_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double[] lines { get; set; }
     }
     public partial class line_local_force_linear_type
@@ -2095,7 +2106,7 @@ public static partial class XML
     }
     public partial class line_release_type
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public spring_base translation_x { get; set; }
         public spring_base translation_y { get; set; }
         public spring_base translation_z { get; set; }
@@ -2110,7 +2121,7 @@ public static partial class XML
     }
     public partial class line_support_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public uint[] lines { get; set; }
         public spring_base x { get; set; }
         public spring_base y { get; set; }
@@ -2181,7 +2192,7 @@ public static partial class XML
     public partial class load_case
     {
         public own_load_base[] own_load { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public load_caseInherited_loads inherited_loads { get; set; }
         public nodal_load_base[] nodal_load { get; set; }
         public member_load_base_all[] member_load { get; set; }
@@ -2846,7 +2857,7 @@ public static partial class XML
     }
     public partial class material_relaxation_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool use_dllSpecified { get; set; }
         public double use_dll { get; set; }
     }
@@ -2944,7 +2955,7 @@ public static partial class XML
     }
     public partial class member_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double line { get; set; }
         public member_baseAge age { get; set; }
     }
@@ -2963,6 +2974,7 @@ public static partial class XML
     }
     public partial class member_eccentricity_base
     {
+        public uint id { get; set; }
     }
     public partial class member_eccentricity_global : member_eccentricity_base
     {
@@ -2974,7 +2986,7 @@ public static partial class XML
         public double z { get; set; }
         public bool member_hinge_eccentricitySpecified { get; set; }
         public bool member_hinge_eccentricity { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class member_eccentricity_local : member_eccentricity_base
     {
@@ -2986,7 +2998,7 @@ public static partial class XML
         public double z { get; set; }
         public bool member_hinge_eccentricitySpecified { get; set; }
         public bool member_hinge_eccentricity { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class member_force_moment : member_load_base
     {
@@ -3185,7 +3197,7 @@ public static partial class XML
     }
     public partial class member_hinge_type
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public spring_base x { get; set; }
         public spring_base y { get; set; }
         public spring_base z { get; set; }
@@ -3258,12 +3270,13 @@ public static partial class XML
     }
     public partial class member_load_base : member_load_base_all
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public uint[] members { get; set; }
         public double[] elements { get; set; }
     }
     public partial class member_load_base_all
     {
+        public uint id { get; set; }
     }
     public partial class member_load_concentrated_force
     {
@@ -3346,7 +3359,7 @@ public static partial class XML
     }
     public partial class member_load_ff_base : member_load_base_all
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public member_load_ff_baseMember_set[] member_set { get; set; }
     }
     public partial class member_load_ff_baseMember_set
@@ -3585,30 +3598,32 @@ public static partial class XML
     }
     public partial class member_nonlinearity_base
     {
+        public uint id { get; set; }
     }
     public partial class member_nonlinearity_slippage : member_nonlinearity_base
     {
         public double u_c { get; set; }
         public double u_t { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class member_nonlinearity_tearing : member_nonlinearity_base
     {
         public double n_c { get; set; }
         public double n_t { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class member_nonlinearity_yielding : member_nonlinearity_base
     {
         public double n_c { get; set; }
         public double n_t { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class member_properties_modification
     {
         public bool tendon_prestressingSpecified { get; set; }
         public bool tendon_prestressing { get; set; }
         public bool act_in_compressionSpecified { get; set; }
+        public bool act_in_compression { get; set; }
     }
     public partial class member_rotary_motion : member_load_base
     {
@@ -3625,11 +3640,12 @@ public static partial class XML
     }
     public partial class member_section_base
     {
+        public uint id { get; set; }
     }
     public partial class member_section_geometry : member_section_base
     {
         public member_section_geometryNodes[] nodes { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool user_deltaSpecified { get; set; }
         public double user_delta { get; set; }
         public bool phase_sectionSpecified { get; set; }
@@ -3693,7 +3709,7 @@ public static partial class XML
     }
     public partial class member_section_geometryNodes : node_yz
     {
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class member_section_geometryPhysical_properties
     {
@@ -3704,7 +3720,7 @@ public static partial class XML
     }
     public partial class member_section_geometrySurfaces : surface_member_section
     {
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public enum member_section_method
     {
@@ -3724,7 +3740,7 @@ public static partial class XML
         public double moment_of_inertia_torsion { get; set; }
         public double depth_for_temperature_load { get; set; }
         public double width_for_temperature_load { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public member_section_propertiesPlastic_code_values plastic_code_values { get; set; }
         public bool material_visco_parameterSpecified { get; set; }
         public uint material_visco_parameter { get; set; }
@@ -3783,7 +3799,7 @@ public static partial class XML
     }
     public partial class member_stiffness_matrix : member_section_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public member_stiffness_matrixPlastic_code_values plastic_code_values { get; set; }
         public double material { get; set; }
         public bool material_visco_parameterSpecified { get; set; }
@@ -3805,6 +3821,7 @@ public static partial class XML
         public double bending_u { get; set; }
         public double bending_v { get; set; }
         public bool moments_of_bending_ratioSpecified { get; set; }
+        public double moments_of_bending_ratio { get; set; }
     }
     public partial class member_stiffness_matrixStiffness_matrix
     {
@@ -3897,7 +3914,7 @@ public static partial class XML
     }
     public partial class member_subsoil_type
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public spring_base translation_x { get; set; }
         public spring_base translation_y { get; set; }
         public spring_base translation_z { get; set; }
@@ -3940,6 +3957,8 @@ public static partial class XML
         public node_on_member[] node_on_member { get; set; }
         public uint line { get; set; }
         public beam_theory element_theory { get; set; }
+        public uint start_hinge { get; set; }
+        public uint end_hinge { get; set; }
     }
     public partial class member_type_buckling : member_base
     {
@@ -3990,6 +4009,8 @@ public static partial class XML
         public bool member_hinge_eccentricity_end { get; set; }
         public uint line { get; set; }
         public bool lineSpecified { get; set; }
+        public uint start_hinge { get; set; }
+        public uint end_hinge { get; set; }
     }
     public partial class member_type_spring : member_base
     {
@@ -4113,6 +4134,7 @@ public static partial class XML
         public bool levelSpecified { get; set; }
         public uint level { get; set; }
         public mesh_independent_connection_settingsRefinementAroundLineEntity_selection entity_selection { get; set; }
+        public double distance { get; set; }
     }
     public partial class mesh_independent_connection_settingsRefinementAroundLineEntity_selection
     {
@@ -4126,6 +4148,7 @@ public static partial class XML
         public bool levelSpecified { get; set; }
         public uint level { get; set; }
         public mesh_independent_connection_settingsRefinementAroundNodeEntity_selection entity_selection { get; set; }
+        public double distance { get; set; }
     }
     public partial class mesh_independent_connection_settingsRefinementAroundNodeEntity_selection
     {
@@ -4152,6 +4175,7 @@ public static partial class XML
         public uint level { get; set; }
         public mesh_independent_connection_settingsRefinementCylinderEntity_selection entity_selection { get; set; }
         public normal_node[] node { get; set; }
+        public double radius { get; set; }
     }
     public partial class mesh_independent_connection_settingsRefinementCylinderEntity_selection
     {
@@ -4234,7 +4258,7 @@ public static partial class XML
         public double? minimum_initial_strain_for_cable_membrane { get; set; }
         public modal_analysisPrecision_and_tolerance precision_and_tolerance { get; set; }
         public neglect_masses_type neglect_masses { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class modal_analysisPrecision_and_tolerance
     {
@@ -4275,9 +4299,13 @@ public static partial class XML
     }
     public partial class moving_load_distance_fixed : moving_load_distance_base
     {
+        public double value { get; set; }
     }
     public partial class moving_load_distance_variable : moving_load_distance_base
     {
+        public double value { get; set; }
+        public double step { get; set; }
+        public int count { get; set; }
     }
     public partial class neglect_masses_element_type
     {
@@ -4332,11 +4360,14 @@ public static partial class XML
         public bool iterationsSpecified { get; set; }
         public newmark_nonlinearPrecision_and_tolerance precision_and_tolerance { get; set; }
         public newmark_nonlinearIntegration_parameters integration_parameters { get; set; }
+        public int iterations { get; set; }
     }
     public partial class newmark_nonlinearIntegration_parameters
     {
         public bool gammaSpecified { get; set; }
         public bool betaSpecified { get; set; }
+        public double gamma { get; set; }
+        public double beta { get; set; }
     }
     public partial class newmark_nonlinearPrecision_and_tolerance
     {
@@ -4448,7 +4479,7 @@ public static partial class XML
     }
     public partial class nodal_load_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public uint[] nodes { get; set; }
     }
     public partial class nodal_load_mass_base
@@ -4574,7 +4605,7 @@ public static partial class XML
     }
     public partial class nodal_support_general : nodal_supportsNodal_support
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double[] nodes { get; set; }
         public spring_base x { get; set; }
         public spring_base y { get; set; }
@@ -4614,6 +4645,7 @@ public static partial class XML
     public partial class nodal_supportsNodal_support
     {
         public uint[] nodes { get; set; }
+        public uint id { get; set; }
     }
     public partial class node : reference_location_type
     {
@@ -4621,7 +4653,7 @@ public static partial class XML
     }
     public partial class node_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class node_modification_base : node_modification_move
     {
@@ -4674,13 +4706,13 @@ public static partial class XML
     }
     public partial class node_xy
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double x { get; set; }
         public double y { get; set; }
     }
     public partial class node_yz
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double y { get; set; }
         public double z { get; set; }
     }
@@ -4707,7 +4739,7 @@ public static partial class XML
         public double y { get; set; }
         public bool zSpecified { get; set; }
         public double z { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class notional_loads_from_load_case : imperfection_case_base
     {
@@ -4736,7 +4768,7 @@ public static partial class XML
     }
     public partial class opening_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class opening_surface : opening_base
     {
@@ -4773,6 +4805,12 @@ public static partial class XML
     {
         public double distance_start { get; set; }
         public double distance_end { get; set; }
+        public double x_0 { get; set; }
+        public double y_0 { get; set; }
+        public double z_0 { get; set; }
+        public double x_1 { get; set; }
+        public double y_1 { get; set; }
+        public double z_1 { get; set; }
     }
     public partial class part_section
     {
@@ -4803,7 +4841,7 @@ public static partial class XML
     }
     public partial class physical_line
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool initial_strainSpecified { get; set; }
         public double initial_strain { get; set; }
         public double[] lines { get; set; }
@@ -4818,7 +4856,7 @@ public static partial class XML
     }
     public partial class physical_node
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool initial_strainSpecified { get; set; }
         public double initial_strain { get; set; }
         public double[] nodes { get; set; }
@@ -4835,7 +4873,7 @@ public static partial class XML
     }
     public partial class physical_surface
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool initial_strainSpecified { get; set; }
         public double initial_strain { get; set; }
         public double[] surfaces { get; set; }
@@ -4951,7 +4989,7 @@ public static partial class XML
     public partial class point_xy
     {
         public bool idSpecified { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool xSpecified { get; set; }
         public double x { get; set; }
         public bool ySpecified { get; set; }
@@ -4960,7 +4998,7 @@ public static partial class XML
     public partial class point_xz
     {
         public bool idSpecified { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool xSpecified { get; set; }
         public double x { get; set; }
         public bool zSpecified { get; set; }
@@ -4969,7 +5007,7 @@ public static partial class XML
     public partial class point_yz
     {
         public bool idSpecified { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool zSpecified { get; set; }
         public double z { get; set; }
         public bool ySpecified { get; set; }
@@ -5086,7 +5124,7 @@ public static partial class XML
     }
     public partial class radial_connection_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public enum radial_contact
     {
@@ -5191,7 +5229,7 @@ public static partial class XML
     }
     public partial class releases_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double[] released_member { get; set; }
         public double[] released_surfaces { get; set; }
         public double[] released_solids { get; set; }
@@ -5447,6 +5485,7 @@ public static partial class XML
     public partial class solid_base
     {
         public uint[] definition_surfaces { get; set; }
+        public uint id { get; set; }
     }
     public partial class solid_force : solid_load_base
     {
@@ -5478,7 +5517,7 @@ public static partial class XML
     }
     public partial class solid_gas_parameter
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double pressure { get; set; }
         public double temperature { get; set; }
     }
@@ -5499,12 +5538,13 @@ public static partial class XML
     }
     public partial class solid_load_base : solid_load_base_all
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public uint[] solids { get; set; }
         public double[] elements { get; set; }
     }
     public partial class solid_load_base_all
     {
+        public uint id { get; set; }
     }
     public partial class solid_load_buoyancy
     {
@@ -5512,7 +5552,7 @@ public static partial class XML
     }
     public partial class solid_load_ff_base : solid_load_base_all
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public solid_load_ff_baseSolid_set[] solid_set { get; set; }
     }
     public partial class solid_load_ff_baseSolid_set
@@ -5570,6 +5610,7 @@ public static partial class XML
     {
         public bool reset_small_strain_state { get; set; }
         public bool bisection_lambdaSpecified { get; set; }
+        public double bisection_lambda { get; set; }
     }
     public partial class solid_modification_base
     {
@@ -5751,7 +5792,7 @@ public static partial class XML
     }
     public partial class solver_inputMember_result_cutsMember
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool regular_divisionSpecified { get; set; }
         public double regular_division { get; set; }
         public double[] single_cuts_I { get; set; }
@@ -5778,8 +5819,9 @@ public static partial class XML
     {
         public uint[] surfaces { get; set; }
     }
-    public partial class solver_inputMin_curvature_surfaces
+    public partial class solver_inputMin_curvature_surfaces : min_curvature_surface
     {
+        public uint id { get; set; }
     }
     public partial class solver_inputSettings
     {
@@ -5951,7 +5993,7 @@ public static partial class XML
         public bool use_equivalent_linear_combination { get; set; }
         public bool overturning_reference_level_ZSpecified { get; set; }
         public double? overturning_reference_level_Z { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class spectral_analysisCombination_rules_for_periodic_responses
     {
@@ -6079,7 +6121,7 @@ public static partial class XML
         public bool plate_bending_theorySpecified { get; set; }
         public precision_and_tolerance precision_and_tolerance { get; set; }
         public bool solver_of_equationsSpecified { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public static_analysis_type analysis_type { get; set; }
         public static_nonlinear_method nonlinear_system_method { get; set; }
         public plate_bending_theory_type plate_bending_theory { get; set; }
@@ -6144,6 +6186,9 @@ public static partial class XML
         public bool deactivate_stress_stiffness_interactionSpecified { get; set; }
         public bool deactivate_singularity_controlSpecified { get; set; }
         public bool deactivate_all_nonlinearitiesSpecified { get; set; }
+        public bool deactivate_stress_stiffness_interaction { get; set; }
+        public bool deactivate_singularity_control { get; set; }
+        public bool deactivate_all_nonlinearities { get; set; }
     }
     public partial class static_analysis_contentPrecision_and_tolerance
     {
@@ -6341,7 +6386,7 @@ public static partial class XML
     }
     public partial class surface_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public surface_baseGeometry_definition geometry_definition { get; set; }
         public uint[] integrated_nodes { get; set; }
         public uint[] integrated_lines { get; set; }
@@ -6532,12 +6577,13 @@ public static partial class XML
     }
     public partial class surface_load_base : surface_load_base_all
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double[] surfaces { get; set; }
         public double[] elements { get; set; }
     }
     public partial class surface_load_base_all
     {
+        public uint id { get; set; }
     }
     public partial class surface_load_density_form_finding
     {
@@ -6548,7 +6594,7 @@ public static partial class XML
     }
     public partial class surface_load_ff_base : surface_load_base_all
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public surface_load_ff_baseSurface_set[] surface_set { get; set; }
     }
     public partial class surface_load_ff_baseSurface_set
@@ -6938,6 +6984,8 @@ public static partial class XML
         public int degree_v { get; set; }
         public double[] knot_u { get; set; }
         public double[] knot_v { get; set; }
+        public int matrix_rows { get; set; }
+        public int matrix_columns { get; set; }
     }
     public partial class surface_nurbs_open_cascade_string : surface_baseGeometry_definition
     {
@@ -7010,7 +7058,7 @@ public static partial class XML
     }
     public partial class surface_release_type
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public spring_base translation_x { get; set; }
         public spring_base translation_y { get; set; }
         public spring_base translation_z { get; set; }
@@ -7044,10 +7092,11 @@ public static partial class XML
     public partial class surface_section_base
     {
         public bool materialSpecified { get; set; }
+        public uint id { get; set; }
     }
     public partial class surface_section_laminated : surface_section_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool phase_sectionSpecified { get; set; }
         public bool phase_section { get; set; }
         public surface_section_laminatedLayers layers { get; set; }
@@ -7064,7 +7113,7 @@ public static partial class XML
     }
     public partial class surface_section_laminated_layer
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool number_of_integration_pointsSpecified { get; set; }
         public int? number_of_integration_points { get; set; }
         public bool quadrature_typeSpecified { get; set; }
@@ -7086,7 +7135,7 @@ public static partial class XML
     {
         public double self_thickness { get; set; }
         public surface_section_stiffness_matrixStiffness_matrix stiffness_matrix { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool phase_sectionSpecified { get; set; }
         public bool phase_section { get; set; }
         public double material { get; set; }
@@ -7127,7 +7176,7 @@ public static partial class XML
     public partial class surface_section_uniform : surface_section_base
     {
         public double thickness { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool phase_sectionSpecified { get; set; }
         public bool phase_section { get; set; }
         public bool drying_sidesSpecified { get; set; }
@@ -7146,7 +7195,7 @@ public static partial class XML
     {
         public double[] definition_nodes { get; set; }
         public double[] thicknesses { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool phase_sectionSpecified { get; set; }
         public bool phase_section { get; set; }
         public bool drying_sidesSpecified { get; set; }
@@ -7164,7 +7213,7 @@ public static partial class XML
     public partial class surface_section_variable_circle : surface_section_base
     {
         public double thickness_center { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool phase_sectionSpecified { get; set; }
         public bool phase_section { get; set; }
         public bool drying_sidesSpecified { get; set; }
@@ -7185,7 +7234,7 @@ public static partial class XML
     {
         public double[] definition_nodes { get; set; }
         public double[] thicknesses { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool phase_sectionSpecified { get; set; }
         public bool phase_section { get; set; }
         public bool drying_sidesSpecified { get; set; }
@@ -7230,7 +7279,7 @@ public static partial class XML
     }
     public partial class surface_subsoil_type
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public spring_base translation_x { get; set; }
         public spring_base translation_y { get; set; }
         public spring_base translation_z { get; set; }
@@ -7242,7 +7291,7 @@ public static partial class XML
     }
     public partial class surface_support_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public uint[] surfaces { get; set; }
         public spring_base translation_x { get; set; }
         public spring_base translation_y { get; set; }
@@ -7301,7 +7350,7 @@ public static partial class XML
         public double section { get; set; }
         public bool subsoilSpecified { get; set; }
         public double subsoil { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool eccentricitySpecified { get; set; }
         public double? eccentricity { get; set; }
         public bool face_alignmentSpecified { get; set; }
@@ -7311,7 +7360,7 @@ public static partial class XML
     {
         public bool subsoilSpecified { get; set; }
         public double subsoil { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class surface_type_rigid : surface_base
     {
@@ -7319,7 +7368,7 @@ public static partial class XML
         public double? eccentricity { get; set; }
         public bool subsoilSpecified { get; set; }
         public double subsoil { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class surface_type_standard : surface_base
     {
@@ -7332,7 +7381,7 @@ public static partial class XML
         public surface_part[] part { get; set; }
         public bool face_alignmentSpecified { get; set; }
         public surface_alignment_type face_alignment { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool membraneSpecified { get; set; }
         public bool membrane { get; set; }
     }
@@ -7369,7 +7418,7 @@ public static partial class XML
     }
     public partial class task_clean_result_files : task_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double[] analyses { get; set; }
         public double[] sections { get; set; }
     }
@@ -7388,10 +7437,11 @@ public static partial class XML
     }
     public partial class task_min_curvature : task_base
     {
+        public uint surface { get; set; }
     }
     public partial class task_sections : task_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double section { get; set; }
     }
     public partial class tension_stiffening
@@ -7417,10 +7467,11 @@ public static partial class XML
     public partial class thermal_material_reference
     {
         public uint @ref { get; set; }
+        public double temperature { get; set; }
     }
     public partial class time_analysis_base : footfall_analysis
     {
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class time_dependent_analysis
     {
@@ -7471,6 +7522,8 @@ public static partial class XML
     }
     public partial class underground_water_by_values
     {
+        public double from { get; set; }
+        public double to { get; set; }
     }
     public partial class user_defined_refinement_of_last_increment
     {
@@ -7564,6 +7617,7 @@ public static partial class XML
         public double distance { get; set; }
         public bool rigid { get; set; }
         public bool valueSpecified { get; set; }
+        public double value { get; set; }
     }
     public partial class welding_line
     {
