@@ -2204,6 +2204,7 @@ public static partial class XML
     public partial class load_caseInherited_loads
     {
         public double from_analysis { get; set; }
+        public double multiplier { get; set; }
     }
     public partial class load_case_ref_in_analysis
     {
@@ -2961,6 +2962,8 @@ public static partial class XML
     }
     public partial class member_baseAge
     {
+        public double t { get; set; }
+        public double ts { get; set; }
     }
     public partial class member_eccentricities_base
     {
@@ -3706,6 +3709,8 @@ public static partial class XML
     }
     public partial class member_section_geometryGradient_mesh_on_lines
     {
+        public int gradient_number { get; set; }
+        public double gradient_ratio { get; set; }
     }
     public partial class member_section_geometryNodes : node_yz
     {
@@ -3768,6 +3773,13 @@ public static partial class XML
     public partial class member_section_propertiesPlastic_code_values
     {
         public bool moments_of_bending_ratioSpecified { get; set; }
+        public double normal { get; set; }
+        public double shear_u { get; set; }
+        public double shear_v { get; set; }
+        public double torsion { get; set; }
+        public double bending_u { get; set; }
+        public double bending_v { get; set; }
+        public double moments_of_bending_ratio { get; set; }
     }
     public partial class member_section_rigid : member_section_base
     {
@@ -3959,6 +3971,16 @@ public static partial class XML
         public beam_theory element_theory { get; set; }
         public uint start_hinge { get; set; }
         public uint end_hinge { get; set; }
+        public member_type_beamPile pile { get; set; }
+    }
+    public partial class member_type_beamPile
+    {
+        public bool lineSpecified { get; set; }
+        public uint line { get; set; }
+        public double diameter { get; set; }
+        public int angles_count { get; set; }
+        public bool spikes_sectionSpecified { get; set; }
+        public uint spikes_section { get; set; }
     }
     public partial class member_type_buckling : member_base
     {
@@ -5959,6 +5981,9 @@ public static partial class XML
     }
     public partial class solver_inputStructureRebars
     {
+        public member_set_base[] on_1d { get; set; }
+        public member_set_base[] on_2d { get; set; }
+        public member_set_base[] on_3d { get; set; }
     }
     public partial class solver_inputStructureSurface_contacts : solid_type_contact
     {
@@ -5966,6 +5991,9 @@ public static partial class XML
     }
     public partial class solver_inputStructureTendons
     {
+        public member_set_base[] on_1d { get; set; }
+        public member_set_base[] on_2d { get; set; }
+        public member_set_base[] on_3d { get; set; }
     }
     public enum solver_model_type
     {
@@ -6401,6 +6429,8 @@ public static partial class XML
     }
     public partial class surface_baseAge
     {
+        public double t { get; set; }
+        public double ts { get; set; }
     }
     public partial class surface_baseGeometry_definition
     {
