@@ -42,7 +42,7 @@ public static partial class XML
         FROM_EIGENSHAPE,
         MODAL_SUPERPOSITION
     }
-    public partial class according_guideline
+    public partial class according_guideline : multicut_type_base
     {
         public double width { get; set; }
         public double? tolerance { get; set; }
@@ -105,6 +105,7 @@ public static partial class XML
     {
         public load_case_ref_in_analysis[] load_case { get; set; }
         public load_combination_ref_in_analysis[] load_combination { get; set; }
+        public load_mass_conversion_type loads_to_mass_conversion { get; set; }
     }
     public partial class analysis_harmonic : analysis_base
     {
@@ -135,6 +136,7 @@ public static partial class XML
     {
         public load_case_ref_in_analysis[] load_case { get; set; }
         public load_combination_ref_in_analysis[] load_combination { get; set; }
+        public load_mass_conversion_type loads_to_mass_conversion { get; set; }
     }
     public partial class analysis_imperfection : analysis_base
     {
@@ -361,9 +363,11 @@ public static partial class XML
     {
         public load_case_ref_in_analysis[] load_case { get; set; }
         public load_combination_ref_in_analysis[] load_combination { get; set; }
+        public load_mass_conversion_type loads_to_mass_conversion { get; set; }
     }
     public partial class arc_line : line_base
     {
+        public uint[] definition_nodes { get; set; }
     }
     public partial class artificial_shape_for_visualization
     {
@@ -372,7 +376,7 @@ public static partial class XML
         public submodel_deformations_definition[] surfaces { get; set; }
         public uint[] calculated_surfaces { get; set; }
     }
-    public partial class assign_reduced_stiffness_to_failing_members
+    public partial class assign_reduced_stiffness_to_failing_members : reactivation_exceptional_handling_base
     {
         public double reduction_factor_of_stiffness { get; set; }
     }
@@ -418,11 +422,11 @@ public static partial class XML
         public bool refinement_styleSpecified { get; set; }
         public refinement_style_type refinement_style { get; set; }
     }
-    public partial class automatic_to_reach_effective_modal_mass_factor
+    public partial class automatic_to_reach_effective_modal_mass_factor : number_of_eigenvalues_base
     {
         public double? factor { get; set; }
     }
-    public partial class automatic_to_reach_frequency
+    public partial class automatic_to_reach_frequency : number_of_eigenvalues_base
     {
         public double? frequency { get; set; }
     }
@@ -558,7 +562,7 @@ public static partial class XML
     public partial class bezier_spline_line : line_base
     {
     }
-    public partial class boundary_line
+    public partial class boundary_line : cutting_line_settings_base
     {
         public bool cutting_patterns_allowance_at_cutting_lineSpecified { get; set; }
         public double cutting_patterns_allowance_at_cutting_line { get; set; }
@@ -647,6 +651,7 @@ public static partial class XML
     {
         public double @ref { get; set; }
         public int[] shapes { get; set; }
+        public direction[] specific_directions { get; set; }
     }
     public partial class constraint_condition
     {
@@ -682,6 +687,7 @@ public static partial class XML
         public line_release_deactivation[] line_releases { get; set; }
         public contacts_deactivationSurface_contacts surface_contacts { get; set; }
         public contacts_deactivationLine_connections line_connections { get; set; }
+        public uint[] surface_releases { get; set; }
     }
     public partial class contacts_deactivationLine_connections
     {
@@ -724,6 +730,7 @@ public static partial class XML
     {
         public line_base[] lines { get; set; }
         public surface_discontinuity[] surfaces { get; set; }
+        public node_base[] nodes { get; set; }
     }
     public partial class curve_creep : material_visco_isotropic_elastic_generalized_kelvin_chainViscoelastic_properties
     {
@@ -757,6 +764,8 @@ public static partial class XML
         public uint[] surfaces { get; set; }
         public cut_line_types cut_type { get; set; }
         public point_3d[] definition_plane { get; set; }
+        public cutting_line_settings_base cutting_line_settings { get; set; }
+        public multicut_type_base multicut_type { get; set; }
     }
     public enum cut_line_types
     {
@@ -767,6 +776,9 @@ public static partial class XML
     {
     }
     public partial class cut_via_two_lines : cut_line
+    {
+    }
+    public partial class cutting_line_settings_base
     {
     }
     public partial class cutting_pattern_I
@@ -781,6 +793,24 @@ public static partial class XML
         public uint analysis { get; set; }
         public uint id { get; set; }
         public cutting_pattern_I[] cutting_pattern { get; set; }
+        public string guid { get; set; }
+    }
+    public partial class damping_base
+    {
+    }
+    public partial class damping_ratio : damping_base
+    {
+        public double value { get; set; }
+    }
+    public partial class damping_ratio_table : damping_base
+    {
+    }
+    public partial class damping_rayleigh : damping_base
+    {
+        public bool alphaSpecified { get; set; }
+        public double alpha { get; set; }
+        public bool betaSpecified { get; set; }
+        public double beta { get; set; }
     }
     public partial class deactivate_nonlinearities
     {
@@ -916,8 +946,9 @@ public static partial class XML
     {
         public uint[] refs { get; set; }
     }
-    public partial class defined
+    public partial class defined : number_of_eigenvalues_base
     {
+        public uint count { get; set; }
     }
     public enum diagram_interpolation_type
     {
@@ -966,7 +997,7 @@ public static partial class XML
         public constraint_plane constraint_plane { get; set; }
         public rotation_base rotation { get; set; }
     }
-    public partial class direct_material_parameters_reduction
+    public partial class direct_material_parameters_reduction : safety_factor_calculation_base
     {
         public uint[] solids { get; set; }
         public uint[] surfaces { get; set; }
@@ -1045,6 +1076,8 @@ public static partial class XML
         public double[] definition_nodes { get; set; }
         public double[] nodes_on_line { get; set; }
         public double original { get; set; }
+        public rotation_angle rotation_angle { get; set; }
+        public rotation_help_node rotation_help_node { get; set; }
     }
     public partial class duplicate_node : node_base
     {
@@ -1142,6 +1175,10 @@ public static partial class XML
         public bool mass_lumpingSpecified { get; set; }
         public reactivation_of_failing_members_base reactivation_of_failing_members { get; set; }
         public double? timestep_ratio { get; set; }
+        public mass_direction[] acting_masses { get; set; }
+        public mass_matrix_definition mass_matrix { get; set; }
+        public mass_lumping_definition mass_lumping { get; set; }
+        public plate_bending_theory_type plate_bending_theory { get; set; }
     }
     public partial class explicit_nonlinearRayleigh_damping
     {
@@ -1293,6 +1330,19 @@ public static partial class XML
         public bool vibration_dose_valueSpecified { get; set; }
         public double? vibration_dose_value { get; set; }
         public double weight_walker { get; set; }
+        public damping_base damping { get; set; }
+        public footfall_analysis_type type { get; set; }
+        public footfall_combination_method combination_method { get; set; }
+        public footfall_excitation_method excitation_method { get; set; }
+        public footfall_norm_type norm_type { get; set; }
+    }
+    public enum footfall_analysis_type
+    {
+
+    }
+    public enum footfall_combination_method
+    {
+
     }
     public partial class footfall_diagrams
     {
@@ -1334,6 +1384,14 @@ public static partial class XML
         public bool interpolationSpecified { get; set; }
         public diagram_interpolation_type interpolation { get; set; }
         public response_spectrum_diagram_type type { get; set; }
+    }
+    public enum footfall_excitation_method
+    {
+
+    }
+    public enum footfall_norm_type
+    {
+
     }
     public partial class free_load
     {
@@ -1392,6 +1450,11 @@ public static partial class XML
         public neglect_masses_type neglect_masses { get; set; }
         public uint id { get; set; }
         public bool mass_lumpingSpecified { get; set; }
+        public mass_direction[] acting_masses { get; set; }
+        public mass_matrix_definition mass_matrix { get; set; }
+        public mass_lumping_definition mass_lumping { get; set; }
+        public plate_bending_theory_type plate_bending_theory { get; set; }
+        public damping_rayleigh rayleigh_damping { get; set; }
     }
     public enum general_contact_method
     {
@@ -1728,6 +1791,8 @@ public static partial class XML
         public double[] nodes_on_line { get; set; }
         public uint[] integrated_nodes_independent { get; set; }
         public uint[] integrated_lines_independent { get; set; }
+        public rotation_angle rotation_angle { get; set; }
+        public rotation_help_node rotation_help_node { get; set; }
     }
     public partial class line_connection_base
     {
@@ -1785,14 +1850,18 @@ public static partial class XML
     public partial class line_connection_weld : line_connection_base
     {
         public double height { get; set; }
+        public line_connection_weld_material_base material { get; set; }
     }
-    public partial class line_connection_weld_plasticity_norm_i
+    public partial class line_connection_weld_material_base
+    {
+    }
+    public partial class line_connection_weld_plasticity_norm_i : line_connection_weld_material_base
     {
         public double E { get; set; }
         public double fy { get; set; }
         public double Ep { get; set; }
     }
-    public partial class line_connection_weld_plasticity_norm_ii
+    public partial class line_connection_weld_plasticity_norm_ii : line_connection_weld_material_base
     {
         public double E { get; set; }
         public int poisson_ratio { get; set; }
@@ -2074,6 +2143,7 @@ public static partial class XML
         public rotation_base rotation { get; set; }
         public release_location_of_object_release control_object { get; set; }
         public rotation_base additional_rotation { get; set; }
+        public uint rotation_z_axis_perpendicular_to_surface { get; set; }
     }
     public partial class line_release_deactivation
     {
@@ -2185,6 +2255,9 @@ public static partial class XML
         public bool plate_bending_theorySpecified { get; set; }
         public eigenvalue_method_type method { get; set; }
         public stress_matrix_type stress_matrix { get; set; }
+        public plate_bending_theory_type plate_bending_theory { get; set; }
+        public bool division_for_straight_members { get; set; }
+        public double member_torsion_rotations_if_greater_then { get; set; }
     }
     public partial class linear_type
     {
@@ -2232,6 +2305,13 @@ public static partial class XML
         public uint @ref { get; set; }
         public diagram_xy_base diagram { get; set; }
     }
+    public enum load_mass_conversion_type
+    {
+        NONE,
+        Z_COMPONENTS_OF_LOADS_TO_MASS,
+        LOADS_IN_DIRECTION_OF_GRAVITY_TO_MASS,
+        ALL_LOADS_TO_MASS
+    }
     public enum load_type
     {
         SAG,
@@ -2277,6 +2357,21 @@ public static partial class XML
         ALL,
         TRANSLATIONS,
         ROTATIONS
+    }
+    public enum mass_lumping_definition
+    {
+        SUM_ALL_DOFS,
+        HRZ,
+        SUM_TRANSLATION_DOFS
+    }
+    public enum mass_matrix_definition
+    {
+        STANDARD,
+        DIAGONAL,
+        DIAGONAL_AND_TORSIONAL,
+        FULL,
+        UNIT,
+        REDUCT
     }
     public enum mass_translation_direction
     {
@@ -2763,6 +2858,7 @@ public static partial class XML
         public double specific_weight { get; set; }
         public double thermal_expansion_coefficient_x { get; set; }
         public double thermal_expansion_coefficient_y { get; set; }
+        public weave_pattern_type weave_pattern { get; set; }
     }
     public partial class material_orthotropic_plastic_rankine_hill_surface : material_base
     {
@@ -2938,6 +3034,7 @@ public static partial class XML
         public double specific_weight { get; set; }
         public double thermal_expansion_coefficient_x { get; set; }
         public double thermal_expansion_coefficient_y { get; set; }
+        public weave_pattern_type weave_pattern { get; set; }
     }
     public partial class material_woven_membrane_microstructureFibers
     {
@@ -2959,6 +3056,10 @@ public static partial class XML
         public uint id { get; set; }
         public double line { get; set; }
         public member_baseAge age { get; set; }
+        public rotation_angle rotation_angle { get; set; }
+        public rotation_help_node rotation_help_node { get; set; }
+        public line_axes_direction_vectors axis_vectors { get; set; }
+        public vector_3d axis_z_direction { get; set; }
     }
     public partial class member_baseAge
     {
@@ -3598,6 +3699,7 @@ public static partial class XML
         public bool material_initial_strainSpecified { get; set; }
         public uint material_initial_strain { get; set; }
         public bool curing_timeSpecified { get; set; }
+        public double curing_time { get; set; }
     }
     public partial class member_nonlinearity_base
     {
@@ -4084,6 +4186,10 @@ public static partial class XML
         public bool member_hinge_eccentricity_endSpecified { get; set; }
         public bool member_hinge_eccentricity_end { get; set; }
     }
+    public enum members_code_type
+    {
+
+    }
     public partial class mesh_global_settings
     {
         public double required_average_length_of_finite_elements { get; set; }
@@ -4281,6 +4387,12 @@ public static partial class XML
         public modal_analysisPrecision_and_tolerance precision_and_tolerance { get; set; }
         public neglect_masses_type neglect_masses { get; set; }
         public uint id { get; set; }
+        public mass_direction[] acting_masses { get; set; }
+        public mass_matrix_definition mass_matrix { get; set; }
+        public mass_lumping_definition mass_lumping { get; set; }
+        public load_mass_conversion_type loads_to_mass_conversion { get; set; }
+        public eigenvalue_method_type method { get; set; }
+        public number_of_eigenvalues_base number_of_eigenvalues { get; set; }
     }
     public partial class modal_analysisPrecision_and_tolerance
     {
@@ -4296,6 +4408,7 @@ public static partial class XML
         public uint id { get; set; }
         public modal_linearTime time { get; set; }
         public uint modal_analysis { get; set; }
+        public damping_base damping { get; set; }
     }
     public partial class modal_linearTime
     {
@@ -4310,11 +4423,17 @@ public static partial class XML
         public bool old_amplitude_sumSpecified { get; set; }
         public bool old_amplitude_sum { get; set; }
         public uint modal_analysis { get; set; }
+        public damping_base damping { get; set; }
     }
     public partial class moving_load
     {
         public uint id { get; set; }
         public uint[] surfaces_for_2d_load { get; set; }
+        public moving_loadSequence[] sequence { get; set; }
+        public moving_load_target load_on_target { get; set; }
+    }
+    public partial class moving_loadSequence
+    {
     }
     public partial class moving_load_distance_base
     {
@@ -4328,6 +4447,13 @@ public static partial class XML
         public double value { get; set; }
         public double step { get; set; }
         public int count { get; set; }
+    }
+    public enum moving_load_target
+    {
+
+    }
+    public partial class multicut_type_base
+    {
     }
     public partial class neglect_masses_element_type
     {
@@ -4364,6 +4490,11 @@ public static partial class XML
         public uint id { get; set; }
         public newmark_linearTime time { get; set; }
         public bool mass_lumpingSpecified { get; set; }
+        public mass_direction[] acting_masses { get; set; }
+        public mass_matrix_definition mass_matrix { get; set; }
+        public mass_lumping_definition mass_lumping { get; set; }
+        public plate_bending_theory_type plate_bending_theory { get; set; }
+        public damping_rayleigh rayleigh_damping { get; set; }
     }
     public partial class newmark_linearTime
     {
@@ -4383,6 +4514,11 @@ public static partial class XML
         public newmark_nonlinearPrecision_and_tolerance precision_and_tolerance { get; set; }
         public newmark_nonlinearIntegration_parameters integration_parameters { get; set; }
         public int iterations { get; set; }
+        public mass_direction[] acting_masses { get; set; }
+        public mass_matrix_definition mass_matrix { get; set; }
+        public mass_lumping_definition mass_lumping { get; set; }
+        public plate_bending_theory_type plate_bending_theory { get; set; }
+        public damping_rayleigh rayleigh_damping { get; set; }
     }
     public partial class newmark_nonlinearIntegration_parameters
     {
@@ -4516,6 +4652,7 @@ public static partial class XML
     public partial class nodal_mesh_refinement_base
     {
         public double[] nodes { get; set; }
+        public point_3d[] point { get; set; }
     }
     public partial class nodal_mesh_refinement_circular : nodal_mesh_refinement_base
     {
@@ -4752,6 +4889,7 @@ public static partial class XML
         public double initial_load_factor { get; set; }
         public double load_factor_increment { get; set; }
         public uint id { get; set; }
+        public refinement_of_last_increment_base refinement_of_last_increment { get; set; }
     }
     public partial class normal_node : node_base
     {
@@ -4770,6 +4908,9 @@ public static partial class XML
         public bool multiplierSpecified { get; set; }
         public int multiplier { get; set; }
     }
+    public partial class number_of_eigenvalues_base
+    {
+    }
     public partial class nurbs_line : line_base
     {
         public double degree { get; set; }
@@ -4787,6 +4928,7 @@ public static partial class XML
     {
         public line_base[] lines { get; set; }
         public surface_discontinuity[] surfaces { get; set; }
+        public node_base[] nodes { get; set; }
     }
     public partial class opening_base
     {
@@ -4818,7 +4960,7 @@ public static partial class XML
         public uint[] surfaces { get; set; }
         public uint[] solids { get; set; }
     }
-    public partial class parallel
+    public partial class parallel : multicut_type_base
     {
         public double width { get; set; }
         public double? tolerance { get; set; }
@@ -4892,6 +5034,7 @@ public static partial class XML
         public uint material_initial_strain { get; set; }
         public bool relaxationSpecified { get; set; }
         public uint relaxation { get; set; }
+        public double diameter { get; set; }
     }
     public partial class physical_surface
     {
@@ -5091,6 +5234,9 @@ public static partial class XML
     {
         public bool robustness_of_iterative_calculationSpecified { get; set; }
         public bool time_step_coefficient_for_dynamic_relaxationSpecified { get; set; }
+        public double precision_of_convergence_criteria { get; set; }
+        public double robustness_of_iterative_calculation { get; set; }
+        public double time_step_coefficient_for_dynamic_relaxation { get; set; }
     }
     public partial class projection_plane_base
     {
@@ -5147,6 +5293,7 @@ public static partial class XML
     public partial class radial_connection_base
     {
         public uint id { get; set; }
+        public uint line_release { get; set; }
     }
     public enum radial_contact
     {
@@ -5190,10 +5337,14 @@ public static partial class XML
         public double ultimate_tensile_strength_x { get; set; }
         public double ultimate_tensile_strength_y { get; set; }
     }
+    public partial class reactivation_exceptional_handling_base
+    {
+    }
     public partial class reactivation_of_failing_members_base
     {
         public bool maximum_number_of_reactivationsSpecified { get; set; }
         public double maximum_number_of_reactivations { get; set; }
+        public reactivation_exceptional_handling_base reactivation_exceptional_handling { get; set; }
     }
     public partial class rectangular_force_variable_type
     {
@@ -5239,6 +5390,9 @@ public static partial class XML
         public uint[] refs { get; set; }
         public contact_deactivation_type deactivation_type { get; set; }
     }
+    public partial class refinement_of_last_increment_base
+    {
+    }
     public enum refinement_style_type
     {
         EACH_LAYER,
@@ -5255,8 +5409,9 @@ public static partial class XML
         public double[] released_member { get; set; }
         public double[] released_surfaces { get; set; }
         public double[] released_solids { get; set; }
+        public point_3d[] eccentricity { get; set; }
     }
-    public partial class removed_failing_members_invidualy
+    public partial class removed_failing_members_invidualy : reactivation_exceptional_handling_base
     {
     }
     public enum response_spectrum_diagram_type
@@ -5284,7 +5439,7 @@ public static partial class XML
         public perpendicular_contact_type perpendicular_type { get; set; }
         public double limit_stress { get; set; }
     }
-    public partial class rotated
+    public partial class rotated : multicut_type_base
     {
         public double width { get; set; }
         public double? tolerance { get; set; }
@@ -5354,6 +5509,9 @@ public static partial class XML
     {
         public coordinate_origin coordinate_origin { get; set; }
     }
+    public partial class safety_factor_calculation_base
+    {
+    }
     public partial class section_modification_type
     {
         public uint[] refs { get; set; }
@@ -5379,6 +5537,8 @@ public static partial class XML
         public uint section { get; set; }
         public part_section[] sections { get; set; }
         public member_eccentricities_base member_eccentricities { get; set; }
+        public line_axes_direction_vectors axis_vectors { get; set; }
+        public vector_3d axis_z_direction { get; set; }
     }
     public enum seismic_force_type
     {
@@ -5633,6 +5793,7 @@ public static partial class XML
         public bool reset_small_strain_state { get; set; }
         public bool bisection_lambdaSpecified { get; set; }
         public double bisection_lambda { get; set; }
+        public safety_factor_calculation_base safety_factor_calculation { get; set; }
     }
     public partial class solid_modification_base
     {
@@ -5757,6 +5918,8 @@ public static partial class XML
         public structure_modification_type[] structure_modifications { get; set; }
         public solver_inputMember_result_cuts member_result_cuts { get; set; }
         public solver_inputSettings settings { get; set; }
+        public task_base[] tasks { get; set; }
+        public solver_inputGlobal_parameters[] global_parameters { get; set; }
     }
     public partial class solver_inputAnalysis_settings
     {
@@ -5779,6 +5942,11 @@ public static partial class XML
     {
         public uint id { get; set; }
         public diagram_xy_base item { get; set; }
+    }
+    public partial class solver_inputGlobal_parameters
+    {
+        public string name { get; set; }
+        public double value { get; set; }
     }
     public partial class solver_inputLoading
     {
@@ -5896,6 +6064,7 @@ public static partial class XML
         public line_release_type[] line_release_types { get; set; }
         public node_release[] node_releases { get; set; }
         public hanging_nodes_2d[] hanging_nodes { get; set; }
+        public solver_inputFunctions[] functions { get; set; }
     }
     public partial class solver_inputStructureGeotechnical_model
     {
@@ -6009,6 +6178,7 @@ public static partial class XML
     public partial class specific_frequency_period_response : harmonic_analysis_type_base
     {
         public uint period_division { get; set; }
+        public double frequency { get; set; }
     }
     public partial class specific_weight
     {
@@ -6093,6 +6263,7 @@ public static partial class XML
     public partial class spring_friction_two_forces : spring_base
     {
         public double[] coefficients { get; set; }
+        public direction[] forces_directions { get; set; }
     }
     public partial class spring_inefficacy
     {
@@ -6154,6 +6325,10 @@ public static partial class XML
         public static_nonlinear_method nonlinear_system_method { get; set; }
         public plate_bending_theory_type plate_bending_theory { get; set; }
         public method_of_equation_system_type solver_of_equations { get; set; }
+        public bool calculate_instabil_structure { get; set; }
+        public int increments { get; set; }
+        public int iterations { get; set; }
+        public double loading_multiplier_factor { get; set; }
     }
     public partial class static_analysisForm_finding
     {
@@ -6192,6 +6367,12 @@ public static partial class XML
         public conversion_mass_to_loads conversion_mass_to_loads { get; set; }
         public reactivation_of_failing_members_base reactivation_of_failing_members { get; set; }
         public static_analysis_contentMaster_modification master_modification { get; set; }
+        public plate_bending_theory_type plate_bending_theory { get; set; }
+        public static_analysis_type analysis_type { get; set; }
+        public static_nonlinear_method nonlinear_system_method { get; set; }
+        public method_of_equation_system_type solver_of_equations { get; set; }
+        public members_code_type members_code { get; set; }
+        public double time_increments { get; set; }
     }
     public partial class static_analysis_contentIterative_method_settings
     {
@@ -6312,6 +6493,7 @@ public static partial class XML
         public assign_temperature_from_load assign_temperature_from_load { get; set; }
         public deactivation_type deactivation { get; set; }
         public deactivate_nonlinearities deactivate_nonlinearities { get; set; }
+        public line_hinge_modification_base[] line_hinges { get; set; }
     }
     public partial class structure_modification_typeContacts
     {
@@ -6333,6 +6515,7 @@ public static partial class XML
         public double? relative_humidity { get; set; }
         public bool relative_humiditySpecified { get; set; }
         public bool curing_timeSpecified { get; set; }
+        public double curing_time { get; set; }
     }
     public partial class structure_modification_typeLine_supports
     {
@@ -6426,6 +6609,7 @@ public static partial class XML
         public uint[] integrated_surfaces_independent { get; set; }
         public surface_baseIntersection_definition[] intersection_definition { get; set; }
         public line_hinge_base[] line_hinge { get; set; }
+        public axes_rotation_base[] axes_rotation { get; set; }
     }
     public partial class surface_baseAge
     {
@@ -6569,6 +6753,7 @@ public static partial class XML
     {
         public double[] distances { get; set; }
         public double[] value_imperfection_in_z { get; set; }
+        public uint @ref { get; set; }
     }
     public partial class surface_imperfection_baseNode
     {
@@ -6856,6 +7041,7 @@ public static partial class XML
         public double value { get; set; }
         public varying_load_along_perimeter_base varying_load_along_perimeter { get; set; }
         public varying_load_in_direction_type varying_load_in_direction { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class surface_load_variable_type
     {
@@ -6864,6 +7050,7 @@ public static partial class XML
         public rotation_base rotation { get; set; }
         public projection_type on { get; set; }
         public varying_load_in_direction_type varying_load_in_direction { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class surface_mass : surface_load_base
     {
@@ -6904,6 +7091,7 @@ public static partial class XML
         public bool material_initial_strainSpecified { get; set; }
         public uint material_initial_strain { get; set; }
         public bool curing_timeSpecified { get; set; }
+        public double curing_time { get; set; }
     }
     public partial class surface_modification_partial_factors : surface_modification_base
     {
@@ -7024,6 +7212,7 @@ public static partial class XML
     public partial class surface_part
     {
         public finite_element_data_2d_center_section[] elements { get; set; }
+        public object[] regions { get; set; }
     }
     public partial class surface_pipe_geometry_definition : surface_baseGeometry_definition
     {
@@ -7123,6 +7312,7 @@ public static partial class XML
     {
         public bool materialSpecified { get; set; }
         public uint id { get; set; }
+        public uint material { get; set; }
     }
     public partial class surface_section_laminated : surface_section_base
     {
@@ -7442,15 +7632,22 @@ public static partial class XML
     }
     public partial class task_analysis : task_base
     {
+        public uint id { get; set; }
+        public uint analysis { get; set; }
     }
     public partial class task_base
     {
+        public uint id { get; set; }
     }
     public partial class task_clean_result_files : task_base
     {
         public uint id { get; set; }
         public double[] analyses { get; set; }
         public double[] sections { get; set; }
+        public task_clean_result_filesMesh mesh { get; set; }
+    }
+    public partial class task_clean_result_filesMesh
+    {
     }
     public partial class task_cutting_patterns : task_base
     {
@@ -7544,6 +7741,7 @@ public static partial class XML
     }
     public partial class underground_water
     {
+        public object[] Items { get; set; }
     }
     public partial class underground_water_by_surfaces
     {
@@ -7555,7 +7753,7 @@ public static partial class XML
         public double from { get; set; }
         public double to { get; set; }
     }
-    public partial class user_defined_refinement_of_last_increment
+    public partial class user_defined_refinement_of_last_increment : refinement_of_last_increment_base
     {
         public uint value { get; set; }
     }
@@ -7649,7 +7847,11 @@ public static partial class XML
         public bool valueSpecified { get; set; }
         public double value { get; set; }
     }
-    public partial class welding_line
+    public enum weave_pattern_type
+    {
+
+    }
+    public partial class welding_line : cutting_line_settings_base
     {
         public bool cutting_pattern_allowance_at_cutting_lineSpecified { get; set; }
         public double cutting_pattern_allowance_at_cutting_line { get; set; }
