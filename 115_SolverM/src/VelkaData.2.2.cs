@@ -1,5 +1,4 @@
 using SolverMc;
-using SolverMi.DataOutput;
 using static SolverMi.XML;
 using System;
 using System.Collections.Generic;

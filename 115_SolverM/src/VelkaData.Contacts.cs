@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SolverMi.Enums;
 using static SolverM.VelkaData.StructureModification;
 using static SolverMi.XML;
 using static SolverM.VelkaData.Member;
 using System.Diagnostics.CodeAnalysis;
-using SolverMi.Helper0;
 using SolverMc;
 
 namespace SolverM

@@ -210,7 +210,7 @@ public static partial class XML
         public bool limit_ncpuSpecified { get; set; }
         public int? limit_ncpu { get; set; }
     }
-    public partial class analysis_spectral : analysis_base
+    public partial class analysis_spectral : analysis_spectral_base
     {
         public bool rotation_ZSpecified { get; set; }
         public double rotation_Z { get; set; }
@@ -301,6 +301,7 @@ public static partial class XML
         public double multiplier { get; set; }
         public bool analysis_influence_refSpecified { get; set; }
         public uint analysis_influence_ref { get; set; }
+        public double step { get; set; }
     }
     public partial class analysis_staticSubmodeling
     {
@@ -732,13 +733,13 @@ public static partial class XML
         public surface_discontinuity[] surfaces { get; set; }
         public node_base[] nodes { get; set; }
     }
-    public partial class curve_creep : material_visco_isotropic_elastic_generalized_kelvin_chainViscoelastic_properties
+    public partial class curve_creep : viscoelastic_properties_creep_or_properities
     {
         public bool number_chain_elementsSpecified { get; set; }
         public double number_chain_elements { get; set; }
         public diagram_xy curve_creep1 { get; set; }
     }
-    public partial class curve_creep_dll : material_visco_isotropic_elastic_generalized_kelvin_chainViscoelastic_properties
+    public partial class curve_creep_dll : viscoelastic_properties_creep_or_properities
     {
         public bool number_chain_elementsSpecified { get; set; }
         public double number_chain_elements { get; set; }
@@ -749,12 +750,12 @@ public static partial class XML
         public double number_chain_elements { get; set; }
         public diagram_xy curve_relaxation1 { get; set; }
     }
-    public partial class curve_relaxation_dll_formula
+    public partial class curve_relaxation_dll_formula : viscoelastic_properties_relaxation_or_properities
     {
         public bool number_chain_elementsSpecified { get; set; }
         public double number_chain_elements { get; set; }
     }
-    public partial class curve_relaxation_dll_table
+    public partial class curve_relaxation_dll_table : viscoelastic_properties_relaxation_or_properities
     {
         public bool number_chain_elementsSpecified { get; set; }
         public double number_chain_elements { get; set; }
@@ -1116,7 +1117,7 @@ public static partial class XML
         public perpendicular_contact_type perpendicular_type { get; set; }
         public double shear_stiffness { get; set; }
     }
-    public partial class entity_selection_all
+    public partial class entity_selection_all : entity_selection_base
     {
         public bool membersSpecified { get; set; }
         public bool surfacesSpecified { get; set; }
@@ -1125,7 +1126,10 @@ public static partial class XML
         public bool surfaces { get; set; }
         public bool solids { get; set; }
     }
-    public partial class entity_selection_list
+    public partial class entity_selection_base
+    {
+    }
+    public partial class entity_selection_list : entity_selection_base
     {
         public uint[] members { get; set; }
         public uint[] surfaces { get; set; }
@@ -1759,6 +1763,7 @@ public static partial class XML
     public partial class limit_strain
     {
         public double value { get; set; }
+        public entity_selection_base[] entities { get; set; }
     }
     public partial class limit_strains : limit_base
     {
@@ -2694,14 +2699,11 @@ public static partial class XML
     }
     public partial class material_isotropic_visco_elastic_generalized_kelvin_chain : material_isotropic_base
     {
-        public material_isotropic_visco_elastic_generalized_kelvin_chainViscoelastic_properties viscoelastic_properties { get; set; }
-    }
-    public partial class material_isotropic_visco_elastic_generalized_kelvin_chainViscoelastic_properties
-    {
-        public bool aging { get; set; }
+        public viscoelastic_properties_base viscoelastic_properties { get; set; }
     }
     public partial class material_isotropic_visco_elastic_generalized_maxwell_chain : material_isotropic_base
     {
+        public viscoelastic_properties_base viscoelastic_properties { get; set; }
     }
     public partial class material_isotropic_visco_elastic_standard_linear_solid : material_isotropic_base
     {
@@ -2996,14 +2998,11 @@ public static partial class XML
     }
     public partial class material_visco_isotropic_elastic_generalized_kelvin_chain : material_base
     {
-        public material_visco_isotropic_elastic_generalized_kelvin_chainViscoelastic_properties viscoelastic_properties { get; set; }
-    }
-    public partial class material_visco_isotropic_elastic_generalized_kelvin_chainViscoelastic_properties
-    {
-        public bool aging { get; set; }
+        public viscoelastic_properties_base viscoelastic_properties { get; set; }
     }
     public partial class material_visco_isotropic_elastic_generalized_maxwell_chain : material_base
     {
+        public viscoelastic_properties_base viscoelastic_properties { get; set; }
     }
     public partial class material_visco_isotropic_elastic_standard_linear_solid : material_base
     {
@@ -3747,6 +3746,10 @@ public static partial class XML
     {
         public uint id { get; set; }
     }
+    public enum member_section_cross_section_type
+    {
+
+    }
     public partial class member_section_geometry : member_section_base
     {
         public member_section_geometryNodes[] nodes { get; set; }
@@ -4047,7 +4050,7 @@ public static partial class XML
     }
     public partial class member_type_beam : member_base
     {
-        public double section { get; set; }
+        public uint section { get; set; }
         public bool start_hingeSpecified { get; set; }
         public bool end_hingeSpecified { get; set; }
         public bool start_eccentricitySpecified { get; set; }
@@ -4074,6 +4077,7 @@ public static partial class XML
         public uint start_hinge { get; set; }
         public uint end_hinge { get; set; }
         public member_type_beamPile pile { get; set; }
+        public bool lineSpecified { get; set; }
     }
     public partial class member_type_beamPile
     {
@@ -6117,6 +6121,7 @@ public static partial class XML
         public long? max_age { get; set; }
         public bool min_ageSpecified { get; set; }
         public long? min_age { get; set; }
+        public material_base[] material_visco_parameter { get; set; }
     }
     public partial class solver_inputStructureMember_sections
     {
@@ -6124,6 +6129,7 @@ public static partial class XML
         public bool fiberSpecified { get; set; }
         public bool? fiber { get; set; }
         public bool member_section_cross_sectionSpecified { get; set; }
+        public member_section_cross_section_type member_section_cross_section { get; set; }
     }
     public partial class solver_inputStructureMember_warping_connections
     {
@@ -6499,16 +6505,8 @@ public static partial class XML
     {
         public node_release_modification_base[] node_releases { get; set; }
         public surface_release_modification_base[] surface_releases { get; set; }
-        public structure_modification_typeContactsLine_releases line_releases { get; set; }
-        public structure_modification_typeContactsLine_connections line_connections { get; set; }
-    }
-    public partial class structure_modification_typeContactsLine_connections
-    {
-        public int Length { get; set; }
-    }
-    public partial class structure_modification_typeContactsLine_releases
-    {
-        public int Length { get; set; }
+        public line_release_modification_base[] line_releases { get; set; }
+        public line_connection_modification_factor[] line_connections { get; set; }
     }
     public partial class structure_modification_typeGlobal_properties
     {
@@ -6647,7 +6645,7 @@ public static partial class XML
         public surface_load_uniform_local_force[] uniform { get; set; }
         public surface_load_linear_in_local_force[] linear_in { get; set; }
     }
-    public partial class surface_discontinuity
+    public partial class surface_discontinuity : surface_base
     {
     }
     public partial class surface_fluid_base
@@ -7063,7 +7061,7 @@ public static partial class XML
         public surface_load_uniform_local_mass[] uniform_local_mass { get; set; }
         public surface_load_uniform_mass[] uniform_mass { get; set; }
     }
-    public partial class surface_member_section
+    public partial class surface_member_section : surface_base
     {
         public bool dryingSpecified { get; set; }
         public bool drying { get; set; }
@@ -7803,21 +7801,25 @@ public static partial class XML
         public bool zSpecified { get; set; }
         public int z { get; set; }
     }
-    public partial class viscoelastic_parameters_creep : material_visco_isotropic_elastic_generalized_kelvin_chainViscoelastic_properties
+    public partial class viscoelastic_parameters_creep : viscoelastic_properties_base
     {
         public bool e_modulus_oneSpecified { get; set; }
         public double e_modulus_one { get; set; }
         public double[] eta { get; set; }
         public double[] e_modulus_viscosity { get; set; }
     }
-    public partial class viscoelastic_parameters_relaxation
+    public partial class viscoelastic_parameters_relaxation : viscoelastic_properties_base
     {
         public bool e_modulus_oneSpecified { get; set; }
         public double e_modulus_one { get; set; }
         public double[] eta { get; set; }
         public double[] e_modulus_viscosity { get; set; }
     }
-    public partial class viscoelastic_properties_creep_or_properities
+    public partial class viscoelastic_properties_base
+    {
+        public bool aging { get; set; }
+    }
+    public partial class viscoelastic_properties_creep_or_properities : viscoelastic_properties_base
     {
         public bool threshold_normSpecified { get; set; }
         public double? threshold_norm { get; set; }
@@ -7828,7 +7830,7 @@ public static partial class XML
         public double controlled_time { get; set; }
         public double? threshold_time_percent { get; set; }
     }
-    public partial class viscoelastic_properties_relaxation_or_properities
+    public partial class viscoelastic_properties_relaxation_or_properities : viscoelastic_properties_base
     {
         public bool threshold_normSpecified { get; set; }
         public double? threshold_norm { get; set; }
