@@ -1,6 +1,5 @@
 using Serilog;
 using SolverM;
-using SolverMc.Geometry;
 using System;
 using System.Collections.Generic;
 using System.Linq;

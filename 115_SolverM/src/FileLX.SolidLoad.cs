@@ -1,6 +1,5 @@
 using Serilog;
 using SolverM;
-using SolverMc.Geometry;
 using System;
 using System.Linq;
 using static SolverM.FileLX;

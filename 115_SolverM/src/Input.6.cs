@@ -1,9 +1,7 @@
 using static SolverM.MinorTask;
 using System.Net.Sockets;
 using System.Security.Cryptography;
-using static SolverMc.Constants;
 using static SolverMc.FilesMy;
-using static SolverMc.RamOOMKill;
 
 namespace SolverM
 {

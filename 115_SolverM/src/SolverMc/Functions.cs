@@ -11,7 +11,7 @@ namespace SolverMc
     /// values), interpolation, binary reading and writing, .PRO lines and files. VelkaData.Functions derives from
     /// it, so its static members are reached under both names.
     /// </summary>
-    public class Functions
+    public partial class Functions
     {
         #region Bits
         public static bool BitIsSet(int value, int bit) => (value & (1 << bit)) != 0;
