@@ -753,6 +753,9 @@ public static class Const
     /// </summary>
     public static byte FBW_PLANE_XY() => 2;
 
+    /// <summary>The magnitudes of the deformation group: the translations and the rotations about x, y and z.</summary>
+    public enum Quantity : byte { UX, UY, UZ, PHIX, PHIY, PHIZ }
+
     /// <summary>
     /// Group codes are the byte values passed as group to SetActGroup. The numbering has gaps, for
     /// example from 14 to 23.

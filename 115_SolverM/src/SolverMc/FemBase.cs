@@ -306,6 +306,46 @@ namespace SolverMc
         }
 
         /// <summary>
+        /// Writes the strain file of analysis analysisId (its FemBase type femBaseType) from the results of the
+        /// analyses it depends on: each macro's strains times the factor of its member, surface or solid list, the others
+        /// times coefDefault; without lists all take their results unchanged.
+        /// </summary>
+        public static unsafe void MakeStrain(string folder, string name, List<(int, double)> dependencyId, List<int> dependencyType, int analysisId, int femBaseType,
+            List<(double, List<int>)> coefMembers, List<(double, List<int>)> coefSurfaces, List<(double, List<int>)> coefSolids, float coefDefault)
+        {
+            var fbN = new CLI.CFemBaseNetW(System.IO.Path.Combine(folder, name), CLI.Const.FBW_PLANE_XY());
+            var fbR = new CFemBaseResW(fbN.GetPointer());
+            try
+            {
+                SetResults(fbR, dependencyId, dependencyType, null);
+                if (coefMembers == null && coefSurfaces == null && coefSolids == null)
+                {
+                    fbR.MakeStrain(Convert.ToByte(femBaseType), Convert.ToUInt32(analysisId));
+                    return;
+                }
+                // One list of macros and one of factors for each dimension: members, surfaces, solids.
+                var lists = new[] { coefMembers, coefSurfaces, coefSolids };
+                var macros = lists.Select(l => (l ?? new()).SelectMany(c => c.Item2.Select(m => (uint)m)).ToArray()).ToArray();
+                var factors = lists.Select(l => (l ?? new()).SelectMany(c => c.Item2.Select(m => (float)c.Item1)).ToArray()).ToArray();
+                uint[] counts = macros.Select(m => (uint)m.Length).ToArray();
+                fixed (uint* pCounts = counts, p1 = macros[0], p2 = macros[1], p3 = macros[2])
+                fixed (float* f1 = factors[0], f2 = factors[1], f3 = factors[2])
+                {
+                    uint*[] pMacros = { p1, p2, p3 };
+                    float*[] pFactors = { f1, f2, f3 };
+                    fixed (uint** ppMacros = pMacros)
+                    fixed (float** ppFactors = pFactors)
+                        fbR.MakeStrain(Convert.ToByte(femBaseType), Convert.ToUInt32(analysisId), coefDefault, pCounts, ppMacros, ppFactors);
+                }
+            }
+            finally
+            {
+                fbR.Dispose();
+                fbN.Dispose();
+            }
+        }
+
+        /// <summary>
         /// Adaptive mesh: FemBase estimates the error of the results of the analyses and writes the element sizes of
         /// the next mesh (no smaller than minLength); true when the error already meets targetError.
         /// </summary>
