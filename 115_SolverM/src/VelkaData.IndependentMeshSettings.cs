@@ -4,7 +4,6 @@ using System.Linq;
 using SolverM;
 using Newtonsoft.Json;
 using System.Reflection.Emit;
-using SolverMc.Stability;
 using static SolverMc.A386.ExportBeamToA386;
 
 namespace SolverM
