@@ -671,7 +671,7 @@ namespace SolverMc
 
         /// <summary>Unit quaternion (x, y, z vector part, w scalar part).</summary>
         [Serializable]
-        public class Quaternion
+        public partial class Quaternion
         {
             public double x, y, z, w;
             public static Quaternion Create(double x, double y, double z, double w, bool normalize)

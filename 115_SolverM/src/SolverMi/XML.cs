@@ -57,7 +57,7 @@ public static partial class XML
     public partial class analysis_base
     {
         public string tag { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool structure_modificationSpecified { get; set; }
         public double structure_modification { get; set; }
         public bool finite_element_data_blockSpecified { get; set; }
@@ -75,6 +75,7 @@ public static partial class XML
         public double rotation_Z { get; set; }
         public bool torsion_about_z_signSpecified { get; set; }
         public sign_type torsion_about_z_sign { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class analysis_footfall : analysis_base
     {
@@ -102,6 +103,8 @@ public static partial class XML
     }
     public partial class analysis_footfallMasses
     {
+        public load_case_ref_in_analysis[] load_case { get; set; }
+        public load_combination_ref_in_analysis[] load_combination { get; set; }
     }
     public partial class analysis_harmonic : analysis_base
     {
@@ -130,6 +133,8 @@ public static partial class XML
     }
     public partial class analysis_harmonicMasses
     {
+        public load_case_ref_in_analysis[] load_case { get; set; }
+        public load_combination_ref_in_analysis[] load_combination { get; set; }
     }
     public partial class analysis_imperfection : analysis_base
     {
@@ -173,6 +178,7 @@ public static partial class XML
         public bool node_idSpecified { get; set; }
         public double node_id { get; set; }
         public influence_quantity_surface quantity { get; set; }
+        public projection_plane_base plane { get; set; }
     }
     public partial class analysis_modal : analysis_base
     {
@@ -181,6 +187,8 @@ public static partial class XML
         public uint initial_shape { get; set; }
         public bool reductionSpecified { get; set; }
         public uint reduction { get; set; }
+        public load_case_ref_in_analysis[] load_case { get; set; }
+        public load_combination_ref_in_analysis[] load_combination { get; set; }
     }
     public partial class analysis_pushover : analysis_base
     {
@@ -190,10 +198,13 @@ public static partial class XML
         public bool rotation_zSpecified { get; set; }
         public double rotation_z { get; set; }
         public push_over_normalized_displacement_type_base normalized_displacement { get; set; }
+        public direction_pushover direction { get; set; }
+        public load_case_ref_in_analysis[] load_case { get; set; }
+        public load_combination_ref_in_analysis[] load_combination { get; set; }
     }
     public partial class analysis_setting_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool limit_ncpuSpecified { get; set; }
         public int? limit_ncpu { get; set; }
     }
@@ -203,6 +214,7 @@ public static partial class XML
         public double rotation_Z { get; set; }
         public bool torsion_about_z_signSpecified { get; set; }
         public sign_type torsion_about_z_sign { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class analysis_spectral_base : analysis_base
     {
@@ -244,6 +256,8 @@ public static partial class XML
         public bool imperfection_caseSpecified { get; set; }
         public uint imperfection_case { get; set; }
         public analysis_stability_nonlinearAdditional_stresses additional_stresses { get; set; }
+        public load_case_ref_in_analysis[] load_case { get; set; }
+        public load_combination_ref_in_analysis[] load_combination { get; set; }
     }
     public partial class analysis_stability_nonlinearAdditional_stresses
     {
@@ -270,7 +284,7 @@ public static partial class XML
         public accidental_eccentricity_base accidental_eccentricity { get; set; }
         public analysis_staticSubmodeling submodeling { get; set; }
         public analysis_staticMoving_load moving_load { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public load_case_ref_in_analysis[] load_case { get; set; }
         public load_combination_ref_in_analysis[] load_combination { get; set; }
     }
@@ -345,6 +359,8 @@ public static partial class XML
     }
     public partial class analysis_timeMasses
     {
+        public load_case_ref_in_analysis[] load_case { get; set; }
+        public load_combination_ref_in_analysis[] load_combination { get; set; }
     }
     public partial class arc_line : line_base
     {
@@ -379,6 +395,8 @@ public static partial class XML
     {
         public bool load_caseSpecified { get; set; }
         public bool load_combinationSpecified { get; set; }
+        public uint[] load_case { get; set; }
+        public uint[] load_combination { get; set; }
     }
     public partial class automatic_groundwater_surface_pressure : surface_fluid_base
     {
@@ -418,6 +436,7 @@ public static partial class XML
         public bool acute_angle { get; set; }
         public axes_rotation_nonparallel_to_linePoint_1 point_1 { get; set; }
         public axes_rotation_nonparallel_to_linePoint_2 point_2 { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class axes_rotation_nonparallel_to_linePoint_1
     {
@@ -440,14 +459,17 @@ public static partial class XML
     public partial class axes_rotation_parallel_to_surface : axes_rotation_base
     {
         public vector_3d vector { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class axes_rotation_to_vector_in_plane : axes_rotation_base
     {
         public vector_3d vector { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class axes_rotation_to_vector_in_plane_defined_by_point : axes_rotation_base
     {
         public axes_rotation_to_vector_in_plane_defined_by_pointPoint point { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class axes_rotation_to_vector_in_plane_defined_by_pointPoint
     {
@@ -462,6 +484,7 @@ public static partial class XML
     {
         public axes_rotation_to_vector_in_plane_normal_to_linePoint_1 point_1 { get; set; }
         public axes_rotation_to_vector_in_plane_normal_to_linePoint_2 point_2 { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class axes_rotation_to_vector_in_plane_normal_to_linePoint_1
     {
@@ -492,11 +515,13 @@ public static partial class XML
     public partial class axis_rotation_parallel_to_lines : axes_rotation_base
     {
         public double[] lines { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class axis_rotation_to_point : axes_rotation_base
     {
         public axis_rotation_to_pointPoint_1 point_1 { get; set; }
         public axis_rotation_to_pointPoint_2 point_2 { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class axis_rotation_to_pointPoint_1
     {
@@ -547,23 +572,33 @@ public static partial class XML
         public double value_rim { get; set; }
         public double radius { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class circular_force_uniform_type
     {
         public double value { get; set; }
         public double radius { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class circular_local_force_linear_type
     {
         public double value_center { get; set; }
         public double value_rim { get; set; }
         public double radius { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class circular_local_force_uniform_type
     {
         public double value { get; set; }
         public double radius { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class combination_rule_ABSOLUTE_SUM : spectral_analysisCombination_rules_for_periodic_responses
     {
@@ -589,10 +624,15 @@ public static partial class XML
     {
         public double value { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_plane_base plane { get; set; }
+        public direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class concentrated_local_force_moment_type
     {
         public double value { get; set; }
+        public projection_plane_base plane { get; set; }
+        public direction direction { get; set; }
     }
     public partial class conical_line : line_base
     {
@@ -601,13 +641,16 @@ public static partial class XML
         public double[] parameters { get; set; }
         public double[] constants { get; set; }
         public line_type line_type { get; set; }
+        public point_3d start_point { get; set; }
     }
     public partial class consideration_of_force_base
     {
         public double @ref { get; set; }
+        public int[] shapes { get; set; }
     }
     public partial class constraint_condition
     {
+        public direction direction { get; set; }
     }
     public enum constraint_plane
     {
@@ -771,6 +814,7 @@ public static partial class XML
         public bool surface_subsoils { get; set; }
         public bool surface_nonlinearity_typesSpecified { get; set; }
         public bool surface_nonlinearity_types { get; set; }
+        public bool material_nonlinearity_models { get; set; }
     }
     public partial class deactivation_type
     {
@@ -950,9 +994,11 @@ public static partial class XML
     }
     public partial class direction_global : direction_type_base
     {
+        public direction direction { get; set; }
     }
     public partial class direction_local : direction_type_base
     {
+        public direction direction { get; set; }
     }
     public enum direction_pushover
     {
@@ -972,7 +1018,7 @@ public static partial class XML
     }
     public partial class discontinuity_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public uint[] in_solids { get; set; }
     }
     public enum distance_projection_type
@@ -993,7 +1039,7 @@ public static partial class XML
     }
     public partial class duplicate_line : line_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool persistentSpecified { get; set; }
         public bool persistent { get; set; }
         public double[] definition_nodes { get; set; }
@@ -1107,6 +1153,7 @@ public static partial class XML
         public bool calculation_time_stepSpecified { get; set; }
         public double saving_time_step { get; set; }
         public double end_time { get; set; }
+        public double calculation_time_step { get; set; }
     }
     public enum extrapolation_type
     {
@@ -1236,7 +1283,7 @@ public static partial class XML
     }
     public partial class finite_element_data_block_element_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double[] elem { get; set; }
     }
     public partial class footfall_analysis
@@ -1290,7 +1337,7 @@ public static partial class XML
     }
     public partial class free_load
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double[] surfaces { get; set; }
         public concentrated_local_force_moment_type[] concentrated_local_force_moment { get; set; }
         public concentrated_force_moment_type[] concentrated_force_moment { get; set; }
@@ -1323,6 +1370,7 @@ public static partial class XML
         public double[] distances { get; set; }
         public distance_type type { get; set; }
         public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
     }
     public enum free_load_projection
     {
@@ -1438,6 +1486,8 @@ public static partial class XML
         public bool imperfection_magnitude_directionSpecified { get; set; }
         public imperfection_method method { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public translation_direction imperfection_magnitude_direction { get; set; }
     }
     public enum imperfection_method
     {
@@ -1450,14 +1500,17 @@ public static partial class XML
     public partial class improved_reduced_system_delta : improved_reduced_system_base
     {
         public vector_3d delta { get; set; }
+        public point_3d node_coordinate { get; set; }
     }
     public partial class improved_reduced_system_global : improved_reduced_system_base
     {
+        public point_3d node_coordinate { get; set; }
     }
     public partial class improved_reduced_system_size : improved_reduced_system_base
     {
         public double height_floor { get; set; }
         public double maximum_radius { get; set; }
+        public point_3d node_coordinate { get; set; }
     }
     public partial class improved_reduced_systems : reduction_for_modal_analysis_base
     {
@@ -1556,7 +1609,7 @@ public static partial class XML
     }
     public partial class initial_strain_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double eps_x { get; set; }
         public double kappa_y { get; set; }
         public double kappa_z { get; set; }
@@ -1564,6 +1617,7 @@ public static partial class XML
     public partial class initial_strain_individual_objects
     {
         public uint[] @ref { get; set; }
+        public double factor { get; set; }
     }
     public partial class initial_sway_via_table : imperfection_case_base
     {
@@ -1571,6 +1625,7 @@ public static partial class XML
         public uint id { get; set; }
         public imperfection_method method { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction level_direction { get; set; }
     }
     public partial class initial_sway_via_tableLevel_imperfection
     {
@@ -1589,12 +1644,14 @@ public static partial class XML
     }
     public partial class integrate_line_node : integrate_line_to_line_ends_base
     {
+        public double node { get; set; }
     }
     public partial class integrate_line_perpendicular : integrate_line_to_line_ends_base
     {
     }
     public partial class integrate_line_position : integrate_line_to_line_ends_base
     {
+        public double position { get; set; }
     }
     public partial class integrate_line_to_line_along_base
     {
@@ -1605,22 +1662,26 @@ public static partial class XML
     public partial class inter_section_line : line_base
     {
         public double accuracy_penetration { get; set; }
+        public uint[] surfaces { get; set; }
     }
     public partial class k_contact
     {
         public uint id { get; set; }
         public k_contactMaster[] master { get; set; }
         public k_contactSlave[] slave { get; set; }
+        public direction direction { get; set; }
     }
     public partial class k_contactMaster
     {
         public uint dimension { get; set; }
         public uint @ref { get; set; }
+        public double material_density_per_dimension { get; set; }
     }
     public partial class k_contactSlave
     {
         public uint dimension { get; set; }
         public uint @ref { get; set; }
+        public double material_density_per_dimension { get; set; }
     }
     public partial class limit_base
     {
@@ -1656,11 +1717,12 @@ public static partial class XML
         public double x_rotation { get; set; }
         public vector_3d start_vector { get; set; }
         public vector_3d end_vector { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class line_base
     {
         public object[] Items { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool persistentSpecified { get; set; }
         public bool persistent { get; set; }
         public double[] nodes_on_line { get; set; }
@@ -1669,7 +1731,7 @@ public static partial class XML
     }
     public partial class line_connection_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool ignore_distanceSpecified { get; set; }
         public bool ignore_distance { get; set; }
         public double master_line { get; set; }
@@ -1714,6 +1776,7 @@ public static partial class XML
         public double y { get; set; }
         public bool zSpecified { get; set; }
         public double z { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class line_connection_rotation_z_by_surface : line_connection_rotation_base
     {
@@ -1744,6 +1807,9 @@ public static partial class XML
         public bool xSpecified { get; set; }
         public bool ySpecified { get; set; }
         public bool zSpecified { get; set; }
+        public double x { get; set; }
+        public double y { get; set; }
+        public double z { get; set; }
     }
     public partial class line_connections_location_relative : line_connections_location_base
     {
@@ -1800,6 +1866,9 @@ public static partial class XML
     {
         public double[] values { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class line_force_moment : line_load_base
     {
@@ -1850,6 +1919,9 @@ public static partial class XML
     {
         public double value { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class line_force_variable_type
     {
@@ -1858,6 +1930,8 @@ public static partial class XML
         public distance_type type { get; set; }
         public projection_plane_base plane { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class line_heat_base
     {
@@ -1899,6 +1973,9 @@ public static partial class XML
         public double material { get; set; }
         public bool material_visco_parameterSpecified { get; set; }
         public double material_visco_parameter { get; set; }
+        public direction dependent_on_force { get; set; }
+        public diagram_xy_base diagram_force_positive_moment { get; set; }
+        public diagram_xy_base diagram_force_negative_moment { get; set; }
     }
     public partial class line_hinge_modification_base
     {
@@ -1918,16 +1995,20 @@ public static partial class XML
     }
     public partial class line_load_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double[] lines { get; set; }
     }
     public partial class line_local_force_linear_type
     {
         public double[] values { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class line_local_force_uniform_type
     {
         public double value { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class line_mass : line_load_base
     {
@@ -1999,6 +2080,7 @@ public static partial class XML
         public references_type_deactivation[] types { get; set; }
         public references_type_deactivation[] ids { get; set; }
         public line_hinge_deactivation[] surface_hinge { get; set; }
+        public direction[] specific_directions { get; set; }
     }
     public partial class line_release_modification_base
     {
@@ -2024,7 +2106,7 @@ public static partial class XML
     }
     public partial class line_release_type
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public spring_base translation_x { get; set; }
         public spring_base translation_y { get; set; }
         public spring_base translation_z { get; set; }
@@ -2039,7 +2121,7 @@ public static partial class XML
     }
     public partial class line_support_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public uint[] lines { get; set; }
         public spring_base x { get; set; }
         public spring_base y { get; set; }
@@ -2054,6 +2136,7 @@ public static partial class XML
     {
         public uint[] refs { get; set; }
         public uint[] specific_lines { get; set; }
+        public direction[] specific_directions { get; set; }
     }
     public partial class line_support_local : line_support_base
     {
@@ -2109,7 +2192,7 @@ public static partial class XML
     public partial class load_case
     {
         public own_load_base[] own_load { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public load_caseInherited_loads inherited_loads { get; set; }
         public nodal_load_base[] nodal_load { get; set; }
         public member_load_base_all[] member_load { get; set; }
@@ -2774,7 +2857,7 @@ public static partial class XML
     }
     public partial class material_relaxation_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool use_dllSpecified { get; set; }
         public double use_dll { get; set; }
     }
@@ -2858,18 +2941,21 @@ public static partial class XML
     public partial class material_woven_membrane_microstructureFibers
     {
         public material_nonlinear_behavior part_nonlinearity { get; set; }
+        public diagram_xy_base diagram { get; set; }
     }
     public partial class material_woven_membrane_microstructureLinks
     {
         public material_nonlinear_behavior part_nonlinearity { get; set; }
+        public diagram_xy_base diagram { get; set; }
     }
     public partial class material_woven_membrane_microstructureSupports
     {
         public material_nonlinear_behavior part_nonlinearity { get; set; }
+        public diagram_xy_base diagram { get; set; }
     }
     public partial class member_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double line { get; set; }
         public member_baseAge age { get; set; }
     }
@@ -2888,6 +2974,7 @@ public static partial class XML
     }
     public partial class member_eccentricity_base
     {
+        public uint id { get; set; }
     }
     public partial class member_eccentricity_global : member_eccentricity_base
     {
@@ -2899,7 +2986,7 @@ public static partial class XML
         public double z { get; set; }
         public bool member_hinge_eccentricitySpecified { get; set; }
         public bool member_hinge_eccentricity { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class member_eccentricity_local : member_eccentricity_base
     {
@@ -2911,7 +2998,7 @@ public static partial class XML
         public double z { get; set; }
         public bool member_hinge_eccentricitySpecified { get; set; }
         public bool member_hinge_eccentricity { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class member_force_moment : member_load_base
     {
@@ -3110,7 +3197,7 @@ public static partial class XML
     }
     public partial class member_hinge_type
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public spring_base x { get; set; }
         public spring_base y { get; set; }
         public spring_base z { get; set; }
@@ -3183,12 +3270,13 @@ public static partial class XML
     }
     public partial class member_load_base : member_load_base_all
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public uint[] members { get; set; }
         public double[] elements { get; set; }
     }
     public partial class member_load_base_all
     {
+        public uint id { get; set; }
     }
     public partial class member_load_concentrated_force
     {
@@ -3197,36 +3285,46 @@ public static partial class XML
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public distance_projection_type distance_on { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_concentrated_local_force
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public translation_direction direction { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_concentrated_local_mass
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public mass_direction direction { get; set; }
     }
     public partial class member_load_concentrated_local_moment
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public rotation_direction direction { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_concentrated_local_rotation
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public rotation_direction direction { get; set; }
     }
     public partial class member_load_concentrated_local_strain
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public direction direction { get; set; }
     }
     public partial class member_load_concentrated_moment
     {
@@ -3235,6 +3333,9 @@ public static partial class XML
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
         public rotation_base rotation { get; set; }
+        public rotation_direction direction { get; set; }
+        public distance_projection_type distance_on { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_concentrated_rotation
     {
@@ -3243,6 +3344,8 @@ public static partial class XML
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
         public rotation_base rotation { get; set; }
+        public rotation_direction direction { get; set; }
+        public distance_projection_type distance_on { get; set; }
     }
     public partial class member_load_concentrated_strain
     {
@@ -3251,10 +3354,12 @@ public static partial class XML
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
         public rotation_base rotation { get; set; }
+        public direction direction { get; set; }
+        public distance_projection_type distance_on { get; set; }
     }
     public partial class member_load_ff_base : member_load_base_all
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public member_load_ff_baseMember_set[] member_set { get; set; }
     }
     public partial class member_load_ff_baseMember_set
@@ -3268,6 +3373,7 @@ public static partial class XML
     public partial class member_load_local_strain_absolut
     {
         public double value { get; set; }
+        public direction direction { get; set; }
     }
     public partial class member_load_rotary_motion
     {
@@ -3286,47 +3392,65 @@ public static partial class XML
     {
         public double value { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_uniform_local_force
     {
         public double value { get; set; }
+        public translation_direction direction { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_uniform_local_mass
     {
         public double value { get; set; }
+        public mass_direction direction { get; set; }
     }
     public partial class member_load_uniform_local_moment
     {
         public double value { get; set; }
+        public rotation_direction direction { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_uniform_local_rotation
     {
         public double value { get; set; }
+        public rotation_direction direction { get; set; }
     }
     public partial class member_load_uniform_local_strain
     {
         public double value { get; set; }
+        public direction direction { get; set; }
     }
     public partial class member_load_uniform_moment
     {
         public double value { get; set; }
         public rotation_base rotation { get; set; }
+        public rotation_direction direction { get; set; }
+        public projection_type on { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_uniform_rotation
     {
         public double value { get; set; }
         public rotation_base rotation { get; set; }
+        public rotation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class member_load_uniform_strain
     {
         public double value { get; set; }
         public rotation_base rotation { get; set; }
+        public direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class member_load_uniform_temperature
     {
         public double value { get; set; }
         public bool deltaTSpecified { get; set; }
         public double deltaT { get; set; }
+        public axis_yz direction { get; set; }
     }
     public partial class member_load_variable_force
     {
@@ -3335,36 +3459,47 @@ public static partial class XML
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
+        public distance_projection_type distance_on { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_variable_local_force
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public translation_direction direction { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_variable_local_mass
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public mass_direction direction { get; set; }
     }
     public partial class member_load_variable_local_moment
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public rotation_direction direction { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_variable_local_rotation
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public rotation_direction direction { get; set; }
     }
     public partial class member_load_variable_local_strain
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public direction direction { get; set; }
     }
     public partial class member_load_variable_moment
     {
@@ -3373,6 +3508,10 @@ public static partial class XML
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
         public rotation_base rotation { get; set; }
+        public rotation_direction direction { get; set; }
+        public projection_type on { get; set; }
+        public distance_projection_type distance_on { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_variable_rotation
     {
@@ -3381,6 +3520,9 @@ public static partial class XML
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
         public rotation_base rotation { get; set; }
+        public rotation_direction direction { get; set; }
+        public projection_type on { get; set; }
+        public distance_projection_type distance_on { get; set; }
     }
     public partial class member_load_variable_strain
     {
@@ -3389,6 +3531,9 @@ public static partial class XML
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
         public rotation_base rotation { get; set; }
+        public direction direction { get; set; }
+        public projection_type on { get; set; }
+        public distance_projection_type distance_on { get; set; }
     }
     public partial class member_load_variable_temperature
     {
@@ -3396,14 +3541,22 @@ public static partial class XML
         public double[] deltaT { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public axis_yz direction { get; set; }
     }
     public partial class member_load_varying_in_z_force
     {
         public double value { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
+        public double[] coefficient_z { get; set; }
+        public double[] z { get; set; }
     }
     public partial class member_load_varying_in_z_local_force
     {
         public double value { get; set; }
+        public translation_direction direction { get; set; }
+        public double[] coefficient_z { get; set; }
+        public double[] z { get; set; }
     }
     public partial class member_mass : member_load_base
     {
@@ -3445,30 +3598,32 @@ public static partial class XML
     }
     public partial class member_nonlinearity_base
     {
+        public uint id { get; set; }
     }
     public partial class member_nonlinearity_slippage : member_nonlinearity_base
     {
         public double u_c { get; set; }
         public double u_t { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class member_nonlinearity_tearing : member_nonlinearity_base
     {
         public double n_c { get; set; }
         public double n_t { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class member_nonlinearity_yielding : member_nonlinearity_base
     {
         public double n_c { get; set; }
         public double n_t { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class member_properties_modification
     {
         public bool tendon_prestressingSpecified { get; set; }
         public bool tendon_prestressing { get; set; }
         public bool act_in_compressionSpecified { get; set; }
+        public bool act_in_compression { get; set; }
     }
     public partial class member_rotary_motion : member_load_base
     {
@@ -3485,11 +3640,12 @@ public static partial class XML
     }
     public partial class member_section_base
     {
+        public uint id { get; set; }
     }
     public partial class member_section_geometry : member_section_base
     {
         public member_section_geometryNodes[] nodes { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool user_deltaSpecified { get; set; }
         public double user_delta { get; set; }
         public bool phase_sectionSpecified { get; set; }
@@ -3553,7 +3709,7 @@ public static partial class XML
     }
     public partial class member_section_geometryNodes : node_yz
     {
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class member_section_geometryPhysical_properties
     {
@@ -3564,7 +3720,7 @@ public static partial class XML
     }
     public partial class member_section_geometrySurfaces : surface_member_section
     {
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public enum member_section_method
     {
@@ -3584,7 +3740,7 @@ public static partial class XML
         public double moment_of_inertia_torsion { get; set; }
         public double depth_for_temperature_load { get; set; }
         public double width_for_temperature_load { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public member_section_propertiesPlastic_code_values plastic_code_values { get; set; }
         public bool material_visco_parameterSpecified { get; set; }
         public uint material_visco_parameter { get; set; }
@@ -3628,6 +3784,9 @@ public static partial class XML
     {
         public uint[] macros { get; set; }
         public uint[] tendon_members { get; set; }
+        public integrate_line_to_line_ends_base start { get; set; }
+        public integrate_line_to_line_ends_base end { get; set; }
+        public integrate_line_to_line_along_base along { get; set; }
     }
     public partial class member_set_type
     {
@@ -3640,7 +3799,7 @@ public static partial class XML
     }
     public partial class member_stiffness_matrix : member_section_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public member_stiffness_matrixPlastic_code_values plastic_code_values { get; set; }
         public double material { get; set; }
         public bool material_visco_parameterSpecified { get; set; }
@@ -3662,6 +3821,7 @@ public static partial class XML
         public double bending_u { get; set; }
         public double bending_v { get; set; }
         public bool moments_of_bending_ratioSpecified { get; set; }
+        public double moments_of_bending_ratio { get; set; }
     }
     public partial class member_stiffness_matrixStiffness_matrix
     {
@@ -3754,7 +3914,7 @@ public static partial class XML
     }
     public partial class member_subsoil_type
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public spring_base translation_x { get; set; }
         public spring_base translation_y { get; set; }
         public spring_base translation_z { get; set; }
@@ -3797,6 +3957,8 @@ public static partial class XML
         public node_on_member[] node_on_member { get; set; }
         public uint line { get; set; }
         public beam_theory element_theory { get; set; }
+        public uint start_hinge { get; set; }
+        public uint end_hinge { get; set; }
     }
     public partial class member_type_buckling : member_base
     {
@@ -3847,6 +4009,8 @@ public static partial class XML
         public bool member_hinge_eccentricity_end { get; set; }
         public uint line { get; set; }
         public bool lineSpecified { get; set; }
+        public uint start_hinge { get; set; }
+        public uint end_hinge { get; set; }
     }
     public partial class member_type_spring : member_base
     {
@@ -3970,6 +4134,7 @@ public static partial class XML
         public bool levelSpecified { get; set; }
         public uint level { get; set; }
         public mesh_independent_connection_settingsRefinementAroundLineEntity_selection entity_selection { get; set; }
+        public double distance { get; set; }
     }
     public partial class mesh_independent_connection_settingsRefinementAroundLineEntity_selection
     {
@@ -3983,6 +4148,7 @@ public static partial class XML
         public bool levelSpecified { get; set; }
         public uint level { get; set; }
         public mesh_independent_connection_settingsRefinementAroundNodeEntity_selection entity_selection { get; set; }
+        public double distance { get; set; }
     }
     public partial class mesh_independent_connection_settingsRefinementAroundNodeEntity_selection
     {
@@ -4009,6 +4175,7 @@ public static partial class XML
         public uint level { get; set; }
         public mesh_independent_connection_settingsRefinementCylinderEntity_selection entity_selection { get; set; }
         public normal_node[] node { get; set; }
+        public double radius { get; set; }
     }
     public partial class mesh_independent_connection_settingsRefinementCylinderEntity_selection
     {
@@ -4043,10 +4210,12 @@ public static partial class XML
     public partial class mesh_refinement_settingsPrefer_mapped_mesh
     {
         public bool all_surfaces { get; set; }
+        public uint[] surfaces { get; set; }
     }
     public partial class mesh_refinement_settingsPrefer_mapped_mesh_on_member
     {
         public bool all_members { get; set; }
+        public uint[] members { get; set; }
     }
     public partial class mesh_refinement_settingsSolid_layered_mesh
     {
@@ -4069,6 +4238,7 @@ public static partial class XML
     }
     public partial class mesh_refinement_settingsSurface_mesh_refinement_triangle
     {
+        public uint[] on_surfaces { get; set; }
     }
     public enum method_of_equation_system_type
     {
@@ -4088,7 +4258,7 @@ public static partial class XML
         public double? minimum_initial_strain_for_cable_membrane { get; set; }
         public modal_analysisPrecision_and_tolerance precision_and_tolerance { get; set; }
         public neglect_masses_type neglect_masses { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class modal_analysisPrecision_and_tolerance
     {
@@ -4129,9 +4299,13 @@ public static partial class XML
     }
     public partial class moving_load_distance_fixed : moving_load_distance_base
     {
+        public double value { get; set; }
     }
     public partial class moving_load_distance_variable : moving_load_distance_base
     {
+        public double value { get; set; }
+        public double step { get; set; }
+        public int count { get; set; }
     }
     public partial class neglect_masses_element_type
     {
@@ -4186,11 +4360,14 @@ public static partial class XML
         public bool iterationsSpecified { get; set; }
         public newmark_nonlinearPrecision_and_tolerance precision_and_tolerance { get; set; }
         public newmark_nonlinearIntegration_parameters integration_parameters { get; set; }
+        public int iterations { get; set; }
     }
     public partial class newmark_nonlinearIntegration_parameters
     {
         public bool gammaSpecified { get; set; }
         public bool betaSpecified { get; set; }
+        public double gamma { get; set; }
+        public double beta { get; set; }
     }
     public partial class newmark_nonlinearPrecision_and_tolerance
     {
@@ -4272,6 +4449,7 @@ public static partial class XML
         public nodal_force_momentMoment[] moment { get; set; }
         public eccentricity_3d eccentricity { get; set; }
         public rotation_base rotation { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class nodal_force_momentForce
     {
@@ -4301,7 +4479,7 @@ public static partial class XML
     }
     public partial class nodal_load_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public uint[] nodes { get; set; }
     }
     public partial class nodal_load_mass_base
@@ -4378,6 +4556,7 @@ public static partial class XML
     {
         public references_type_deactivation[] types { get; set; }
         public references_type_deactivation[] ids { get; set; }
+        public direction[] specific_directions { get; set; }
     }
     public partial class nodal_support_column_base : nodal_supportsNodal_support
     {
@@ -4426,7 +4605,7 @@ public static partial class XML
     }
     public partial class nodal_support_general : nodal_supportsNodal_support
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double[] nodes { get; set; }
         public spring_base x { get; set; }
         public spring_base y { get; set; }
@@ -4466,6 +4645,7 @@ public static partial class XML
     public partial class nodal_supportsNodal_support
     {
         public uint[] nodes { get; set; }
+        public uint id { get; set; }
     }
     public partial class node : reference_location_type
     {
@@ -4473,7 +4653,7 @@ public static partial class XML
     }
     public partial class node_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class node_modification_base : node_modification_move
     {
@@ -4526,13 +4706,13 @@ public static partial class XML
     }
     public partial class node_xy
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double x { get; set; }
         public double y { get; set; }
     }
     public partial class node_yz
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double y { get; set; }
         public double z { get; set; }
     }
@@ -4559,7 +4739,7 @@ public static partial class XML
         public double y { get; set; }
         public bool zSpecified { get; set; }
         public double z { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class notional_loads_from_load_case : imperfection_case_base
     {
@@ -4588,7 +4768,7 @@ public static partial class XML
     }
     public partial class opening_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class opening_surface : opening_base
     {
@@ -4625,6 +4805,12 @@ public static partial class XML
     {
         public double distance_start { get; set; }
         public double distance_end { get; set; }
+        public double x_0 { get; set; }
+        public double y_0 { get; set; }
+        public double z_0 { get; set; }
+        public double x_1 { get; set; }
+        public double y_1 { get; set; }
+        public double z_1 { get; set; }
     }
     public partial class part_section
     {
@@ -4655,7 +4841,7 @@ public static partial class XML
     }
     public partial class physical_line
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool initial_strainSpecified { get; set; }
         public double initial_strain { get; set; }
         public double[] lines { get; set; }
@@ -4670,7 +4856,7 @@ public static partial class XML
     }
     public partial class physical_node
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool initial_strainSpecified { get; set; }
         public double initial_strain { get; set; }
         public double[] nodes { get; set; }
@@ -4687,7 +4873,7 @@ public static partial class XML
     }
     public partial class physical_surface
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool initial_strainSpecified { get; set; }
         public double initial_strain { get; set; }
         public double[] surfaces { get; set; }
@@ -4722,6 +4908,7 @@ public static partial class XML
         public double interval_from { get; set; }
         public double interval_to { get; set; }
         public free_load_projection projection_load_on { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class plane_definableNode : point_xy
     {
@@ -4802,7 +4989,7 @@ public static partial class XML
     public partial class point_xy
     {
         public bool idSpecified { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool xSpecified { get; set; }
         public double x { get; set; }
         public bool ySpecified { get; set; }
@@ -4811,7 +4998,7 @@ public static partial class XML
     public partial class point_xz
     {
         public bool idSpecified { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool xSpecified { get; set; }
         public double x { get; set; }
         public bool zSpecified { get; set; }
@@ -4820,7 +5007,7 @@ public static partial class XML
     public partial class point_yz
     {
         public bool idSpecified { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool zSpecified { get; set; }
         public double z { get; set; }
         public bool ySpecified { get; set; }
@@ -4835,31 +5022,48 @@ public static partial class XML
         public double[] values { get; set; }
         public uint[] nodes { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class polygon_force_linear_in_type
     {
         public double[] values { get; set; }
         public uint[] nodes { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction linear_in { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class polygon_force_uniform_type
     {
         public double value { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class polygon_local_force_linear_3nodes_type
     {
         public double[] values { get; set; }
         public uint[] nodes { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class polygon_local_force_linear_in_type
     {
         public double[] values { get; set; }
         public uint[] nodes { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
+        public translation_direction linear_in { get; set; }
     }
     public partial class polygon_local_force_uniform_type
     {
         public double value { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class precision_and_tolerance
     {
@@ -4920,7 +5124,7 @@ public static partial class XML
     }
     public partial class radial_connection_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public enum radial_contact
     {
@@ -4943,6 +5147,8 @@ public static partial class XML
         public double alpha_coefficient { get; set; }
         public double beta_coefficient { get; set; }
         public double gamma_coefficient { get; set; }
+        public diagram_xy_base diagram_stress_strain_x { get; set; }
+        public diagram_xy_base diagram_stress_strain_y { get; set; }
     }
     public partial class rankine_hill_parameters_base
     {
@@ -4972,11 +5178,18 @@ public static partial class XML
         public double value { get; set; }
         public varying_load_along_perimeter_base varying_load_along_perimeter { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
+        public varying_load_in_z_base varying_load_in_z { get; set; }
     }
     public partial class rectangular_local_force_variable_type
     {
         public double value { get; set; }
         public varying_load_along_perimeter_base varying_load_along_perimeter { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
+        public varying_load_in_z_base varying_load_in_z { get; set; }
     }
     public partial class reduction_for_modal_analysis_base
     {
@@ -5016,7 +5229,7 @@ public static partial class XML
     }
     public partial class releases_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double[] released_member { get; set; }
         public double[] released_surfaces { get; set; }
         public double[] released_solids { get; set; }
@@ -5062,6 +5275,7 @@ public static partial class XML
     public partial class rotation_angle_around_axis
     {
         public double angle { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class rotation_base
     {
@@ -5082,6 +5296,7 @@ public static partial class XML
         public double z { get; set; }
         public bool rotation_angleSpecified { get; set; }
         public double? rotation_angle { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class rotation_matrix : rotation_base
     {
@@ -5270,6 +5485,7 @@ public static partial class XML
     public partial class solid_base
     {
         public uint[] definition_surfaces { get; set; }
+        public uint id { get; set; }
     }
     public partial class solid_force : solid_load_base
     {
@@ -5301,7 +5517,7 @@ public static partial class XML
     }
     public partial class solid_gas_parameter
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double pressure { get; set; }
         public double temperature { get; set; }
     }
@@ -5322,12 +5538,13 @@ public static partial class XML
     }
     public partial class solid_load_base : solid_load_base_all
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public uint[] solids { get; set; }
         public double[] elements { get; set; }
     }
     public partial class solid_load_base_all
     {
+        public uint id { get; set; }
     }
     public partial class solid_load_buoyancy
     {
@@ -5335,7 +5552,7 @@ public static partial class XML
     }
     public partial class solid_load_ff_base : solid_load_base_all
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public solid_load_ff_baseSolid_set[] solid_set { get; set; }
     }
     public partial class solid_load_ff_baseSolid_set
@@ -5365,6 +5582,7 @@ public static partial class XML
     public partial class solid_load_uniform_global_mass
     {
         public double value { get; set; }
+        public mass_translation_direction effect_direction { get; set; }
     }
     public partial class solid_load_uniform_mass : solid_load_uniform_global_mass
     {
@@ -5392,6 +5610,7 @@ public static partial class XML
     {
         public bool reset_small_strain_state { get; set; }
         public bool bisection_lambdaSpecified { get; set; }
+        public double bisection_lambda { get; set; }
     }
     public partial class solid_modification_base
     {
@@ -5573,7 +5792,7 @@ public static partial class XML
     }
     public partial class solver_inputMember_result_cutsMember
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool regular_divisionSpecified { get; set; }
         public double regular_division { get; set; }
         public double[] single_cuts_I { get; set; }
@@ -5600,8 +5819,9 @@ public static partial class XML
     {
         public uint[] surfaces { get; set; }
     }
-    public partial class solver_inputMin_curvature_surfaces
+    public partial class solver_inputMin_curvature_surfaces : min_curvature_surface
     {
+        public uint id { get; set; }
     }
     public partial class solver_inputSettings
     {
@@ -5773,7 +5993,7 @@ public static partial class XML
         public bool use_equivalent_linear_combination { get; set; }
         public bool overturning_reference_level_ZSpecified { get; set; }
         public double? overturning_reference_level_Z { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class spectral_analysisCombination_rules_for_periodic_responses
     {
@@ -5831,10 +6051,12 @@ public static partial class XML
     public partial class spring_friction_one_force : spring_base
     {
         public double coefficient { get; set; }
+        public direction force_direction { get; set; }
     }
     public partial class spring_friction_plane : spring_base
     {
         public double coefficient { get; set; }
+        public direction force_direction { get; set; }
     }
     public partial class spring_friction_resultant : spring_base
     {
@@ -5899,7 +6121,7 @@ public static partial class XML
         public bool plate_bending_theorySpecified { get; set; }
         public precision_and_tolerance precision_and_tolerance { get; set; }
         public bool solver_of_equationsSpecified { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public static_analysis_type analysis_type { get; set; }
         public static_nonlinear_method nonlinear_system_method { get; set; }
         public plate_bending_theory_type plate_bending_theory { get; set; }
@@ -5964,6 +6186,9 @@ public static partial class XML
         public bool deactivate_stress_stiffness_interactionSpecified { get; set; }
         public bool deactivate_singularity_controlSpecified { get; set; }
         public bool deactivate_all_nonlinearitiesSpecified { get; set; }
+        public bool deactivate_stress_stiffness_interaction { get; set; }
+        public bool deactivate_singularity_control { get; set; }
+        public bool deactivate_all_nonlinearities { get; set; }
     }
     public partial class static_analysis_contentPrecision_and_tolerance
     {
@@ -5993,6 +6218,8 @@ public static partial class XML
         public bool imperfection_magnitude_directionSpecified { get; set; }
         public imperfection_method method { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public translation_direction imperfection_magnitude_direction { get; set; }
     }
     public enum static_nonlinear_method
     {
@@ -6014,6 +6241,7 @@ public static partial class XML
         public double material { get; set; }
         public bool material_visco_parameterSpecified { get; set; }
         public double material_visco_parameter { get; set; }
+        public direction dependent_on_force { get; set; }
     }
     public partial class strains : initial_state_base
     {
@@ -6158,7 +6386,7 @@ public static partial class XML
     }
     public partial class surface_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public surface_baseGeometry_definition geometry_definition { get; set; }
         public uint[] integrated_nodes { get; set; }
         public uint[] integrated_lines { get; set; }
@@ -6215,6 +6443,7 @@ public static partial class XML
     {
         public uint[] nodes { get; set; }
         public double[] fluxes { get; set; }
+        public translation_direction linear_in { get; set; }
     }
     public partial class surface_fluid_flux_uniform : surface_fluid_base
     {
@@ -6224,6 +6453,7 @@ public static partial class XML
     {
         public uint[] nodes { get; set; }
         public double[] pressures { get; set; }
+        public translation_direction linear_in { get; set; }
     }
     public partial class surface_fluid_pressure_uniform : surface_fluid_base
     {
@@ -6234,6 +6464,7 @@ public static partial class XML
         public uint[] nodes { get; set; }
         public double[] pressures { get; set; }
         public double[] phis { get; set; }
+        public translation_direction linear_in { get; set; }
     }
     public partial class surface_fluid_transfer_uniform : surface_fluid_base
     {
@@ -6271,6 +6502,7 @@ public static partial class XML
     {
         public uint[] nodes { get; set; }
         public double[] fluxs { get; set; }
+        public translation_direction linear_in { get; set; }
     }
     public partial class surface_heat_flux_uniform : surface_heat_base
     {
@@ -6280,6 +6512,7 @@ public static partial class XML
     {
         public uint[] nodes { get; set; }
         public double[] temperatures { get; set; }
+        public translation_direction linear_in { get; set; }
     }
     public partial class surface_heat_temperature_uniform : surface_heat_base
     {
@@ -6290,6 +6523,7 @@ public static partial class XML
         public uint[] nodes { get; set; }
         public double[] temperatures { get; set; }
         public double[] alphas { get; set; }
+        public translation_direction linear_in { get; set; }
     }
     public partial class surface_heat_transfer_uniform : surface_heat_base
     {
@@ -6343,12 +6577,13 @@ public static partial class XML
     }
     public partial class surface_load_base : surface_load_base_all
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double[] surfaces { get; set; }
         public double[] elements { get; set; }
     }
     public partial class surface_load_base_all
     {
+        public uint id { get; set; }
     }
     public partial class surface_load_density_form_finding
     {
@@ -6359,7 +6594,7 @@ public static partial class XML
     }
     public partial class surface_load_ff_base : surface_load_base_all
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public surface_load_ff_baseSurface_set[] surface_set { get; set; }
     }
     public partial class surface_load_ff_baseSurface_set
@@ -6377,14 +6612,22 @@ public static partial class XML
     {
         public double[] values { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public uint[] nodes { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class surface_load_linear_3nodes_local_force
     {
         public double[] values { get; set; }
+        public translation_direction direction { get; set; }
+        public uint[] nodes { get; set; }
     }
     public partial class surface_load_linear_3nodes_local_mass
     {
         public double[] values { get; set; }
+        public translation_direction projection_direction { get; set; }
+        public mass_translation_direction effect_direction { get; set; }
+        public uint[] nodes { get; set; }
     }
     public partial class surface_load_linear_3nodes_local_strain
     {
@@ -6403,37 +6646,57 @@ public static partial class XML
         public double[] values { get; set; }
         public translation_direction projection_direction { get; set; }
         public rotation_base rotation { get; set; }
+        public mass_translation_direction effect_direction { get; set; }
+        public uint[] nodes { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class surface_load_linear_in_force
     {
         public double[] values { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public translation_direction linear_in { get; set; }
+        public uint[] nodes { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class surface_load_linear_in_local_force
     {
         public double[] values { get; set; }
+        public translation_direction direction { get; set; }
+        public translation_direction linear_in { get; set; }
+        public uint[] nodes { get; set; }
     }
     public partial class surface_load_linear_in_local_mass
     {
         public double[] values { get; set; }
+        public translation_direction projection_direction { get; set; }
+        public mass_translation_direction effect_direction { get; set; }
+        public translation_direction linear_in { get; set; }
+        public uint[] nodes { get; set; }
     }
     public partial class surface_load_linear_in_local_strain
     {
         public double[] epsilons_x { get; set; }
         public double[] epsilons_y { get; set; }
         public uint[] nodes { get; set; }
+        public translation_direction linear_in { get; set; }
     }
     public partial class surface_load_linear_in_local_temperature
     {
         public double[] values { get; set; }
         public double[] deltaT { get; set; }
         public uint[] nodes { get; set; }
+        public translation_direction linear_in { get; set; }
     }
     public partial class surface_load_linear_in_mass
     {
         public double[] values { get; set; }
         public translation_direction projection_direction { get; set; }
         public rotation_base rotation { get; set; }
+        public mass_translation_direction effect_direction { get; set; }
+        public translation_direction linear_in { get; set; }
+        public uint[] nodes { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class surface_load_projection_default_form_finding
     {
@@ -6465,40 +6728,65 @@ public static partial class XML
     {
         public double[] values { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public point_3d axisnode1 { get; set; }
+        public point_3d axisnode2 { get; set; }
+        public uint[] nodes { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class surface_load_radial_local_force
     {
         public double[] values { get; set; }
         public uint[] nodes { get; set; }
+        public translation_direction direction { get; set; }
+        public point_3d axisnode1 { get; set; }
+        public point_3d axisnode2 { get; set; }
     }
     public partial class surface_load_radial_local_mass
     {
         public double[] values { get; set; }
+        public translation_direction projection_direction { get; set; }
+        public mass_translation_direction effect_direction { get; set; }
+        public point_3d axisnode1 { get; set; }
+        public point_3d axisnode2 { get; set; }
+        public uint[] nodes { get; set; }
     }
     public partial class surface_load_radial_local_temperature
     {
         public double[] values { get; set; }
         public double[] deltaT { get; set; }
         public uint[] nodes { get; set; }
+        public point_3d axisnode1 { get; set; }
+        public point_3d axisnode2 { get; set; }
     }
     public partial class surface_load_radial_mass
     {
         public double[] values { get; set; }
         public translation_direction projection_direction { get; set; }
         public rotation_base rotation { get; set; }
+        public mass_translation_direction effect_direction { get; set; }
+        public point_3d axisnode1 { get; set; }
+        public point_3d axisnode2 { get; set; }
+        public uint[] nodes { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class surface_load_uniform_force
     {
         public double value { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class surface_load_uniform_local_force
     {
         public double value { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class surface_load_uniform_local_mass
     {
         public double value { get; set; }
+        public translation_direction projection_direction { get; set; }
+        public mass_translation_direction effect_direction { get; set; }
     }
     public partial class surface_load_uniform_local_precamber
     {
@@ -6524,6 +6812,8 @@ public static partial class XML
     {
         public double value { get; set; }
         public translation_direction projection_direction { get; set; }
+        public mass_translation_direction effect_direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class surface_load_uniform_ponding
     {
@@ -6535,12 +6825,15 @@ public static partial class XML
     {
         public double value { get; set; }
         public varying_load_along_perimeter_base varying_load_along_perimeter { get; set; }
+        public varying_load_in_direction_type varying_load_in_direction { get; set; }
     }
     public partial class surface_load_variable_type
     {
         public double value { get; set; }
         public varying_load_along_perimeter_base varying_load_along_perimeter { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_type on { get; set; }
+        public varying_load_in_direction_type varying_load_in_direction { get; set; }
     }
     public partial class surface_mass : surface_load_base
     {
@@ -6691,6 +6984,8 @@ public static partial class XML
         public int degree_v { get; set; }
         public double[] knot_u { get; set; }
         public double[] knot_v { get; set; }
+        public int matrix_rows { get; set; }
+        public int matrix_columns { get; set; }
     }
     public partial class surface_nurbs_open_cascade_string : surface_baseGeometry_definition
     {
@@ -6763,7 +7058,7 @@ public static partial class XML
     }
     public partial class surface_release_type
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public spring_base translation_x { get; set; }
         public spring_base translation_y { get; set; }
         public spring_base translation_z { get; set; }
@@ -6776,12 +7071,14 @@ public static partial class XML
     {
         public vector_3d vector_rotation { get; set; }
         public double rotation_angle { get; set; }
+        public point_3d axis_node_origin { get; set; }
     }
     public partial class surface_rotated_independent_geometry_definition : surface_baseGeometry_definition
     {
         public vector_3d vector_rotation { get; set; }
         public double rotation_angle { get; set; }
         public uint trajectory { get; set; }
+        public point_3d axis_node_origin { get; set; }
     }
     public partial class surface_sag_type
     {
@@ -6795,10 +7092,11 @@ public static partial class XML
     public partial class surface_section_base
     {
         public bool materialSpecified { get; set; }
+        public uint id { get; set; }
     }
     public partial class surface_section_laminated : surface_section_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool phase_sectionSpecified { get; set; }
         public bool phase_section { get; set; }
         public surface_section_laminatedLayers layers { get; set; }
@@ -6815,7 +7113,7 @@ public static partial class XML
     }
     public partial class surface_section_laminated_layer
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool number_of_integration_pointsSpecified { get; set; }
         public int? number_of_integration_points { get; set; }
         public bool quadrature_typeSpecified { get; set; }
@@ -6837,7 +7135,7 @@ public static partial class XML
     {
         public double self_thickness { get; set; }
         public surface_section_stiffness_matrixStiffness_matrix stiffness_matrix { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool phase_sectionSpecified { get; set; }
         public bool phase_section { get; set; }
         public double material { get; set; }
@@ -6878,7 +7176,7 @@ public static partial class XML
     public partial class surface_section_uniform : surface_section_base
     {
         public double thickness { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool phase_sectionSpecified { get; set; }
         public bool phase_section { get; set; }
         public bool drying_sidesSpecified { get; set; }
@@ -6897,7 +7195,7 @@ public static partial class XML
     {
         public double[] definition_nodes { get; set; }
         public double[] thicknesses { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool phase_sectionSpecified { get; set; }
         public bool phase_section { get; set; }
         public bool drying_sidesSpecified { get; set; }
@@ -6915,7 +7213,7 @@ public static partial class XML
     public partial class surface_section_variable_circle : surface_section_base
     {
         public double thickness_center { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool phase_sectionSpecified { get; set; }
         public bool phase_section { get; set; }
         public bool drying_sidesSpecified { get; set; }
@@ -6930,12 +7228,13 @@ public static partial class XML
         public int number_of_integration_points { get; set; }
         public bool quadrature_typeSpecified { get; set; }
         public quadrature_type quadrature_type { get; set; }
+        public point_3d center_circle { get; set; }
     }
     public partial class surface_section_variable_direction : surface_section_base
     {
         public double[] definition_nodes { get; set; }
         public double[] thicknesses { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool phase_sectionSpecified { get; set; }
         public bool phase_section { get; set; }
         public bool drying_sidesSpecified { get; set; }
@@ -6980,7 +7279,7 @@ public static partial class XML
     }
     public partial class surface_subsoil_type
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public spring_base translation_x { get; set; }
         public spring_base translation_y { get; set; }
         public spring_base translation_z { get; set; }
@@ -6992,7 +7291,7 @@ public static partial class XML
     }
     public partial class surface_support_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public uint[] surfaces { get; set; }
         public spring_base translation_x { get; set; }
         public spring_base translation_y { get; set; }
@@ -7005,6 +7304,7 @@ public static partial class XML
     {
         public uint[] refs { get; set; }
         public uint[] specific_surfaces { get; set; }
+        public direction[] specific_directions { get; set; }
     }
     public partial class surface_support_local : surface_support_base
     {
@@ -7050,7 +7350,7 @@ public static partial class XML
         public double section { get; set; }
         public bool subsoilSpecified { get; set; }
         public double subsoil { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool eccentricitySpecified { get; set; }
         public double? eccentricity { get; set; }
         public bool face_alignmentSpecified { get; set; }
@@ -7060,7 +7360,7 @@ public static partial class XML
     {
         public bool subsoilSpecified { get; set; }
         public double subsoil { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class surface_type_rigid : surface_base
     {
@@ -7068,7 +7368,7 @@ public static partial class XML
         public double? eccentricity { get; set; }
         public bool subsoilSpecified { get; set; }
         public double subsoil { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class surface_type_standard : surface_base
     {
@@ -7081,7 +7381,7 @@ public static partial class XML
         public surface_part[] part { get; set; }
         public bool face_alignmentSpecified { get; set; }
         public surface_alignment_type face_alignment { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool membraneSpecified { get; set; }
         public bool membrane { get; set; }
     }
@@ -7118,7 +7418,7 @@ public static partial class XML
     }
     public partial class task_clean_result_files : task_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double[] analyses { get; set; }
         public double[] sections { get; set; }
     }
@@ -7137,10 +7437,11 @@ public static partial class XML
     }
     public partial class task_min_curvature : task_base
     {
+        public uint surface { get; set; }
     }
     public partial class task_sections : task_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double section { get; set; }
     }
     public partial class tension_stiffening
@@ -7166,10 +7467,11 @@ public static partial class XML
     public partial class thermal_material_reference
     {
         public uint @ref { get; set; }
+        public double temperature { get; set; }
     }
     public partial class time_analysis_base : footfall_analysis
     {
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class time_dependent_analysis
     {
@@ -7220,6 +7522,8 @@ public static partial class XML
     }
     public partial class underground_water_by_values
     {
+        public double from { get; set; }
+        public double to { get; set; }
     }
     public partial class user_defined_refinement_of_last_increment
     {
@@ -7240,18 +7544,22 @@ public static partial class XML
         public double start_angle { get; set; }
         public double[] alfa { get; set; }
         public double[] coefficient_alfa { get; set; }
+        public point_3d axisnode1 { get; set; }
+        public point_3d axisnode2 { get; set; }
     }
     public partial class varying_load_in_direction_base
     {
         public double[] coordinate { get; set; }
         public double[] coefficient { get; set; }
         public rotation_base coordinate_system { get; set; }
+        public translation_direction load_axis_direction { get; set; }
     }
     public partial class varying_load_in_direction_type
     {
         public double[] coordinate { get; set; }
         public double[] coefficient { get; set; }
         public rotation_base coordinate_system { get; set; }
+        public translation_direction varying_direction { get; set; }
     }
     public partial class varying_load_in_z_base
     {
@@ -7309,6 +7617,7 @@ public static partial class XML
         public double distance { get; set; }
         public bool rigid { get; set; }
         public bool valueSpecified { get; set; }
+        public double value { get; set; }
     }
     public partial class welding_line
     {
