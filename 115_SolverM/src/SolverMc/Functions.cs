@@ -253,13 +253,14 @@ namespace SolverMc
             }
             return inside;
         }
-        public static bool TryFindQuadraticRoot(double a, double b, double c, out double root)
+        /// <summary>The real roots of a·x² + b·x + c = 0, x1 the larger (for a &gt; 0); false when there are none.</summary>
+        public static bool TryFindQuadraticRoot(double a, double b, double c, out (double x1, double x2) roots)
         {
-            root = double.NaN;
+            roots = (double.NaN, double.NaN);
             double d = b * b - 4 * a * c;
             if (d < 0 || a == 0)
                 return false;
-            root = (-b + Math.Sqrt(d)) / (2 * a);
+            roots = ((-b + Math.Sqrt(d)) / (2 * a), (-b - Math.Sqrt(d)) / (2 * a));
             return true;
         }
         public static double Sum(IEnumerable<double> values) => values.Sum();
