@@ -8,12 +8,18 @@
 // every iteration, until the error is below 0.1 % of it or MAXITER is reached. Between iterations
 // the module asks for the state of the calculation; the answer (Cancel) 1 stops the run, 2 and 3
 // complete the increment. After SetNoSendData(1) no texts or graph points are sent.
+// At its end it leaves the termination file <project>.E$$ ("status increments maxiter") and, for each
+// analysis of CASE in the .PRO, a result file <project>.RO<number, NDIGITS digits> of the mesh in
+// <project>.XYZ: the deformation reached, uz = -u times the node's distance from the first node over the
+// largest such distance (the result format of SolverM's ResultsWriter, 6 values a node).
 #include <cstdint>
 #include <cstdio>
 #include <cstdlib>
 #include <cstring>
 #include <strings.h>
 #include <string>
+#include <vector>
+#include <cmath>
 
 #pragma pack(push, 1)
 struct DATA_EVENT
@@ -73,6 +79,94 @@ static int ReadPro(const std::string& project, const char* key, int default_valu
     return value;
 }
 
+// The numbers after "KEY =" in the .PRO.
+static std::vector<int> ReadProList(const std::string& project, const char* key)
+{
+    std::vector<int> values;
+    FILE* f = fopen((project + ".PRO").c_str(), "r");
+    if (!f)
+        return values;
+    char line[4096];
+    size_t length = strlen(key);
+    while (fgets(line, sizeof(line), f))
+    {
+        char* p = line;
+        while (*p == ' ' || *p == '\t')
+            p++;
+        if (strncasecmp(p, key, length) != 0)
+            continue;
+        p += length;
+        while (*p == ' ' || *p == '\t')
+            p++;
+        if (*p++ != '=')
+            continue;
+        for (char* end; ; p = end)
+        {
+            long v = strtol(p, &end, 10);
+            if (end == p)
+                break;
+            values.push_back((int)v);
+        }
+    }
+    fclose(f);
+    return values;
+}
+
+static void WriteEnd(const std::string& project, int status, int n, int m, double u)
+{
+    if (FILE* e = fopen((project + ".E$$").c_str(), "w"))
+    {
+        fprintf(e, "%d %d %d\n", status, n, m);
+        fclose(e);
+    }
+    std::vector<double> xyz;
+    if (FILE* f = fopen((project + ".XYZ").c_str(), "rb"))
+    {
+        double d;
+        while (fread(&d, sizeof(d), 1, f) == 1)
+            xyz.push_back(d);
+        fclose(f);
+    }
+    size_t nodes = xyz.size() / 3;
+    if (nodes == 0)
+        return;
+    std::vector<double> distance(nodes);
+    double largest = 0;
+    for (size_t i = 0; i < nodes; i++)
+    {
+        distance[i] = sqrt(pow(xyz[3 * i] - xyz[0], 2) + pow(xyz[3 * i + 1] - xyz[1], 2) + pow(xyz[3 * i + 2] - xyz[2], 2));
+        largest = distance[i] > largest ? distance[i] : largest;
+    }
+    const int jf = 6;
+    std::vector<float> def(nodes * jf, 0.0f);
+    for (size_t i = 0; i < nodes; i++)
+        def[i * jf + 2] = (float)(largest > 0 ? -u * distance[i] / largest : 0);
+    int digits = ReadPro(project, "NDIGITS", 0);
+    std::vector<int> model = ReadProList(project, "MODEL");
+    for (int number : ReadProList(project, "CASE"))
+    {
+        int header[256] = { 0 };
+        for (int slot : { 116, 119, 117, 151, 157, 161, 164, 171, 172, 173, 174, 47 })
+            header[slot - 1] = -1;
+        header[0] = 601;
+        header[1] = model.empty() ? 0 : model[0];
+        header[2] = 3;
+        header[3] = header[250] = jf;
+        header[4] = (int)nodes;
+        header[111] = number;
+        header[50] = 1;
+        header[115] = sizeof(header);
+        char name[64];
+        snprintf(name, sizeof(name), ".RO%0*d", digits, number);
+        if (FILE* f = fopen((project + name).c_str(), "wb"))
+        {
+            fwrite(header, sizeof(int), 256, f);
+            fwrite(def.data(), sizeof(float), def.size(), f);
+            fclose(f);
+        }
+    }
+}
+
 static int Run(PAGE_CALC page_calc, const char* dll, const char* funkce, const char* projekt, int sm_caller)
 {
     DATA_EVENT e;
@@ -92,9 +186,11 @@ static int Run(PAGE_CALC page_calc, const char* dll, const char* funkce, const c
     }
 
     int nincr = ReadPro(projekt, "NINCR", 1), maxiter = ReadPro(projekt, "MAXITER", 10), status = 0, incr;
+    double u = 0;
     for (incr = 1; incr <= nincr && status == 0; incr++)
     {
-        double target = 0.01 * incr / nincr, u = 0.01 * (incr - 1) / nincr;
+        double target = 0.01 * incr / nincr;
+        u = 0.01 * (incr - 1) / nincr;
         for (int iter = 1; iter <= maxiter; iter++)
         {
             page_calc(&NewEvent(e, eGetStateCalculation));
@@ -129,6 +225,7 @@ static int Run(PAGE_CALC page_calc, const char* dll, const char* funkce, const c
     e.Short1 = status;
     e.Short2 = incr - 1;
     page_calc(&e);
+    WriteEnd(projekt, status, incr - 1, maxiter, u);
     return 0;
 }
 
