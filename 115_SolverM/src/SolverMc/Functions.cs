@@ -11,7 +11,7 @@ namespace SolverMc
     /// values), interpolation, binary reading and writing, .PRO lines and files. VelkaData.Functions derives from
     /// it, so its static members are reached under both names.
     /// </summary>
-    public class Functions
+    public partial class Functions
     {
         #region Bits
         public static bool BitIsSet(int value, int bit) => (value & (1 << bit)) != 0;
@@ -253,13 +253,14 @@ namespace SolverMc
             }
             return inside;
         }
-        public static bool TryFindQuadraticRoot(double a, double b, double c, out double root)
+        /// <summary>The real roots of a·x² + b·x + c = 0, x1 the larger (for a &gt; 0); false when there are none.</summary>
+        public static bool TryFindQuadraticRoot(double a, double b, double c, out (double x1, double x2) roots)
         {
-            root = double.NaN;
+            roots = (double.NaN, double.NaN);
             double d = b * b - 4 * a * c;
             if (d < 0 || a == 0)
                 return false;
-            root = (-b + Math.Sqrt(d)) / (2 * a);
+            roots = ((-b + Math.Sqrt(d)) / (2 * a), (-b - Math.Sqrt(d)) / (2 * a));
             return true;
         }
         public static double Sum(IEnumerable<double> values) => values.Sum();
@@ -671,7 +672,7 @@ namespace SolverMc
 
         /// <summary>Unit quaternion (x, y, z vector part, w scalar part).</summary>
         [Serializable]
-        public class Quaternion
+        public partial class Quaternion
         {
             public double x, y, z, w;
             public static Quaternion Create(double x, double y, double z, double w, bool normalize)
