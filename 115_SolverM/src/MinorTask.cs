@@ -647,7 +647,7 @@ namespace SolverM
 					{
 						File.Copy(fileName, fileName + (it-1).ToString("D4"), true);
 					}
-					FileRSOIL.TryWrite(rsoil, fileName, 0);
+					FileRSOIL.TryWrite(rsoil, fileName, 0, null);
 				}
 				taskInfo.logger?.ForEach(lg => lg.Information($"Pasternak done at {it} iterations."));
 			}

@@ -1,5 +1,6 @@
 // Stand-in for the native Fortran solver library For.dll / For64.dll that Solver.exe (034/035) calls
-// through P/Invoke (Solver.exe.config maps both names to libForSolver.so). The real library loads the
+// through P/Invoke (Solver.exe.config maps both names to libForSolver.so; SolverM's worker loads the copy
+// named For64.dll). The real library loads the
 // engine DLL it is named (NEXX64.DLL, SPRUT64.DLL, ...) and runs it; this one runs a plain
 // incremental-iterative calculation of the project in the current folder and reports it through the
 // same callbacks: texts, progress, the iterations of each load increment, a log line and the end.
@@ -8,9 +9,8 @@
 // every iteration, until the error is below 0.1 % of it or MAXITER is reached. Between iterations
 // the module asks for the state of the calculation; the answer (Cancel) 1 stops the run, 2 and 3
 // complete the increment. After SetNoSendData(1) no texts or graph points are sent.
-// At its end it leaves the termination file <project>.E$$ ("status increments maxiter") and, for each
-// analysis of CASE in the .PRO, a result file <project>.RO<number, NDIGITS digits> of the mesh in
-// <project>.XYZ: the deformation reached, uz = -u times the node's distance from the first node over the
+// At its end it leaves, for each analysis of CASE in the .PRO, a result file <project>.RO<number,
+// NDIGITS digits> of the mesh in <project>.XYZ: the deformation reached, uz = -u times the node's distance from the first node over the
 // largest such distance (the result format of SolverM's ResultsWriter, 6 values a node).
 #include <cstdint>
 #include <cstdio>
@@ -112,13 +112,8 @@ static std::vector<int> ReadProList(const std::string& project, const char* key)
     return values;
 }
 
-static void WriteEnd(const std::string& project, int status, int n, int m, double u)
+static void WriteResults(const std::string& project, double u)
 {
-    if (FILE* e = fopen((project + ".E$$").c_str(), "w"))
-    {
-        fprintf(e, "%d %d %d\n", status, n, m);
-        fclose(e);
-    }
     std::vector<double> xyz;
     if (FILE* f = fopen((project + ".XYZ").c_str(), "rb"))
     {
@@ -225,7 +220,7 @@ static int Run(PAGE_CALC page_calc, const char* dll, const char* funkce, const c
     e.Short1 = status;
     e.Short2 = incr - 1;
     page_calc(&e);
-    WriteEnd(projekt, status, incr - 1, maxiter, u);
+    WriteResults(projekt, u);
     return 0;
 }
 

@@ -57,7 +57,7 @@ public sealed class CFemBaseResW : IDisposable
 
     public bool SetRequestedResults(byte entType, uint entNumber, uint freq)
     {
-        // The native call returns a byte, and any non-zero value counts as success.
+        // The native call returns a byte, non-zero when the results could not be set (the callers throw on true).
         return Native.FbRes_SetRequestedResults3(_h, entType, entNumber, freq) != 0;
     }
 

@@ -7,7 +7,7 @@ namespace SolverM.Worker
     /// The worker run (SolverM -spec ...), as the manager starts it for an analysis: the native solver For64 loads the
     /// module that the spec names (NEXX64.DLL, SPRUT64.DLL, ...) and runs it on the project of the working folder; its
     /// events go to the manager over TCP through HeadlessSolverSink, the answers the module waits for are written back
-    /// into the event, and its end state is left in the WorkerResultFile.
+    /// into the event, and its end state is left in the termination file (.E$$) and the WorkerResultFile.
     /// </summary>
     public class LibCalculation
     {
@@ -70,6 +70,9 @@ namespace SolverM.Worker
                 result.is_exception = true;
                 result.exception = ex.ToString();
             }
+            // The termination file, as Solver.exe leaves it: the status, the increments and the iterations of the end.
+            if (result.status != -1)
+                File.WriteAllText(Path.Combine(LibGlob.data_ee.work_dir, LibGlob.data_ee.name + ".E$$"), result.status + " " + result.n + " " + result.m + "\n");
             WorkerResultFile.Write(path, result);
             return result.is_exception || result.status == -1 ? 1 : 0;
         }
