@@ -42,7 +42,7 @@ public static partial class XML
         FROM_EIGENSHAPE,
         MODAL_SUPERPOSITION
     }
-    public partial class according_guideline
+    public partial class according_guideline : multicut_type_base
     {
         public double width { get; set; }
         public double? tolerance { get; set; }
@@ -57,7 +57,7 @@ public static partial class XML
     public partial class analysis_base
     {
         public string tag { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool structure_modificationSpecified { get; set; }
         public double structure_modification { get; set; }
         public bool finite_element_data_blockSpecified { get; set; }
@@ -75,6 +75,7 @@ public static partial class XML
         public double rotation_Z { get; set; }
         public bool torsion_about_z_signSpecified { get; set; }
         public sign_type torsion_about_z_sign { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class analysis_footfall : analysis_base
     {
@@ -102,6 +103,9 @@ public static partial class XML
     }
     public partial class analysis_footfallMasses
     {
+        public load_case_ref_in_analysis[] load_case { get; set; }
+        public load_combination_ref_in_analysis[] load_combination { get; set; }
+        public load_mass_conversion_type loads_to_mass_conversion { get; set; }
     }
     public partial class analysis_harmonic : analysis_base
     {
@@ -130,6 +134,9 @@ public static partial class XML
     }
     public partial class analysis_harmonicMasses
     {
+        public load_case_ref_in_analysis[] load_case { get; set; }
+        public load_combination_ref_in_analysis[] load_combination { get; set; }
+        public load_mass_conversion_type loads_to_mass_conversion { get; set; }
     }
     public partial class analysis_imperfection : analysis_base
     {
@@ -173,6 +180,7 @@ public static partial class XML
         public bool node_idSpecified { get; set; }
         public double node_id { get; set; }
         public influence_quantity_surface quantity { get; set; }
+        public projection_plane_base plane { get; set; }
     }
     public partial class analysis_modal : analysis_base
     {
@@ -181,6 +189,8 @@ public static partial class XML
         public uint initial_shape { get; set; }
         public bool reductionSpecified { get; set; }
         public uint reduction { get; set; }
+        public load_case_ref_in_analysis[] load_case { get; set; }
+        public load_combination_ref_in_analysis[] load_combination { get; set; }
     }
     public partial class analysis_pushover : analysis_base
     {
@@ -190,19 +200,23 @@ public static partial class XML
         public bool rotation_zSpecified { get; set; }
         public double rotation_z { get; set; }
         public push_over_normalized_displacement_type_base normalized_displacement { get; set; }
+        public direction_pushover direction { get; set; }
+        public load_case_ref_in_analysis[] load_case { get; set; }
+        public load_combination_ref_in_analysis[] load_combination { get; set; }
     }
     public partial class analysis_setting_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool limit_ncpuSpecified { get; set; }
         public int? limit_ncpu { get; set; }
     }
-    public partial class analysis_spectral : analysis_base
+    public partial class analysis_spectral : analysis_spectral_base
     {
         public bool rotation_ZSpecified { get; set; }
         public double rotation_Z { get; set; }
         public bool torsion_about_z_signSpecified { get; set; }
         public sign_type torsion_about_z_sign { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class analysis_spectral_base : analysis_base
     {
@@ -244,6 +258,8 @@ public static partial class XML
         public bool imperfection_caseSpecified { get; set; }
         public uint imperfection_case { get; set; }
         public analysis_stability_nonlinearAdditional_stresses additional_stresses { get; set; }
+        public load_case_ref_in_analysis[] load_case { get; set; }
+        public load_combination_ref_in_analysis[] load_combination { get; set; }
     }
     public partial class analysis_stability_nonlinearAdditional_stresses
     {
@@ -270,7 +286,7 @@ public static partial class XML
         public accidental_eccentricity_base accidental_eccentricity { get; set; }
         public analysis_staticSubmodeling submodeling { get; set; }
         public analysis_staticMoving_load moving_load { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public load_case_ref_in_analysis[] load_case { get; set; }
         public load_combination_ref_in_analysis[] load_combination { get; set; }
     }
@@ -285,6 +301,7 @@ public static partial class XML
         public double multiplier { get; set; }
         public bool analysis_influence_refSpecified { get; set; }
         public uint analysis_influence_ref { get; set; }
+        public double step { get; set; }
     }
     public partial class analysis_staticSubmodeling
     {
@@ -345,9 +362,13 @@ public static partial class XML
     }
     public partial class analysis_timeMasses
     {
+        public load_case_ref_in_analysis[] load_case { get; set; }
+        public load_combination_ref_in_analysis[] load_combination { get; set; }
+        public load_mass_conversion_type loads_to_mass_conversion { get; set; }
     }
     public partial class arc_line : line_base
     {
+        public uint[] definition_nodes { get; set; }
     }
     public partial class artificial_shape_for_visualization
     {
@@ -356,7 +377,7 @@ public static partial class XML
         public submodel_deformations_definition[] surfaces { get; set; }
         public uint[] calculated_surfaces { get; set; }
     }
-    public partial class assign_reduced_stiffness_to_failing_members
+    public partial class assign_reduced_stiffness_to_failing_members : reactivation_exceptional_handling_base
     {
         public double reduction_factor_of_stiffness { get; set; }
     }
@@ -379,6 +400,8 @@ public static partial class XML
     {
         public bool load_caseSpecified { get; set; }
         public bool load_combinationSpecified { get; set; }
+        public uint[] load_case { get; set; }
+        public uint[] load_combination { get; set; }
     }
     public partial class automatic_groundwater_surface_pressure : surface_fluid_base
     {
@@ -400,11 +423,11 @@ public static partial class XML
         public bool refinement_styleSpecified { get; set; }
         public refinement_style_type refinement_style { get; set; }
     }
-    public partial class automatic_to_reach_effective_modal_mass_factor
+    public partial class automatic_to_reach_effective_modal_mass_factor : number_of_eigenvalues_base
     {
         public double? factor { get; set; }
     }
-    public partial class automatic_to_reach_frequency
+    public partial class automatic_to_reach_frequency : number_of_eigenvalues_base
     {
         public double? frequency { get; set; }
     }
@@ -418,6 +441,7 @@ public static partial class XML
         public bool acute_angle { get; set; }
         public axes_rotation_nonparallel_to_linePoint_1 point_1 { get; set; }
         public axes_rotation_nonparallel_to_linePoint_2 point_2 { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class axes_rotation_nonparallel_to_linePoint_1
     {
@@ -440,14 +464,17 @@ public static partial class XML
     public partial class axes_rotation_parallel_to_surface : axes_rotation_base
     {
         public vector_3d vector { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class axes_rotation_to_vector_in_plane : axes_rotation_base
     {
         public vector_3d vector { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class axes_rotation_to_vector_in_plane_defined_by_point : axes_rotation_base
     {
         public axes_rotation_to_vector_in_plane_defined_by_pointPoint point { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class axes_rotation_to_vector_in_plane_defined_by_pointPoint
     {
@@ -462,6 +489,7 @@ public static partial class XML
     {
         public axes_rotation_to_vector_in_plane_normal_to_linePoint_1 point_1 { get; set; }
         public axes_rotation_to_vector_in_plane_normal_to_linePoint_2 point_2 { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class axes_rotation_to_vector_in_plane_normal_to_linePoint_1
     {
@@ -492,11 +520,13 @@ public static partial class XML
     public partial class axis_rotation_parallel_to_lines : axes_rotation_base
     {
         public double[] lines { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class axis_rotation_to_point : axes_rotation_base
     {
         public axis_rotation_to_pointPoint_1 point_1 { get; set; }
         public axis_rotation_to_pointPoint_2 point_2 { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class axis_rotation_to_pointPoint_1
     {
@@ -533,7 +563,7 @@ public static partial class XML
     public partial class bezier_spline_line : line_base
     {
     }
-    public partial class boundary_line
+    public partial class boundary_line : cutting_line_settings_base
     {
         public bool cutting_patterns_allowance_at_cutting_lineSpecified { get; set; }
         public double cutting_patterns_allowance_at_cutting_line { get; set; }
@@ -547,23 +577,33 @@ public static partial class XML
         public double value_rim { get; set; }
         public double radius { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class circular_force_uniform_type
     {
         public double value { get; set; }
         public double radius { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class circular_local_force_linear_type
     {
         public double value_center { get; set; }
         public double value_rim { get; set; }
         public double radius { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class circular_local_force_uniform_type
     {
         public double value { get; set; }
         public double radius { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class combination_rule_ABSOLUTE_SUM : spectral_analysisCombination_rules_for_periodic_responses
     {
@@ -589,10 +629,15 @@ public static partial class XML
     {
         public double value { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_plane_base plane { get; set; }
+        public direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class concentrated_local_force_moment_type
     {
         public double value { get; set; }
+        public projection_plane_base plane { get; set; }
+        public direction direction { get; set; }
     }
     public partial class conical_line : line_base
     {
@@ -601,13 +646,17 @@ public static partial class XML
         public double[] parameters { get; set; }
         public double[] constants { get; set; }
         public line_type line_type { get; set; }
+        public point_3d start_point { get; set; }
     }
     public partial class consideration_of_force_base
     {
         public double @ref { get; set; }
+        public int[] shapes { get; set; }
+        public direction[] specific_directions { get; set; }
     }
     public partial class constraint_condition
     {
+        public direction direction { get; set; }
     }
     public enum constraint_plane
     {
@@ -639,6 +688,7 @@ public static partial class XML
         public line_release_deactivation[] line_releases { get; set; }
         public contacts_deactivationSurface_contacts surface_contacts { get; set; }
         public contacts_deactivationLine_connections line_connections { get; set; }
+        public uint[] surface_releases { get; set; }
     }
     public partial class contacts_deactivationLine_connections
     {
@@ -681,14 +731,15 @@ public static partial class XML
     {
         public line_base[] lines { get; set; }
         public surface_discontinuity[] surfaces { get; set; }
+        public node_base[] nodes { get; set; }
     }
-    public partial class curve_creep : material_visco_isotropic_elastic_generalized_kelvin_chainViscoelastic_properties
+    public partial class curve_creep : viscoelastic_properties_creep_or_properities
     {
         public bool number_chain_elementsSpecified { get; set; }
         public double number_chain_elements { get; set; }
         public diagram_xy curve_creep1 { get; set; }
     }
-    public partial class curve_creep_dll : material_visco_isotropic_elastic_generalized_kelvin_chainViscoelastic_properties
+    public partial class curve_creep_dll : viscoelastic_properties_creep_or_properities
     {
         public bool number_chain_elementsSpecified { get; set; }
         public double number_chain_elements { get; set; }
@@ -699,12 +750,12 @@ public static partial class XML
         public double number_chain_elements { get; set; }
         public diagram_xy curve_relaxation1 { get; set; }
     }
-    public partial class curve_relaxation_dll_formula
+    public partial class curve_relaxation_dll_formula : viscoelastic_properties_relaxation_or_properities
     {
         public bool number_chain_elementsSpecified { get; set; }
         public double number_chain_elements { get; set; }
     }
-    public partial class curve_relaxation_dll_table
+    public partial class curve_relaxation_dll_table : viscoelastic_properties_relaxation_or_properities
     {
         public bool number_chain_elementsSpecified { get; set; }
         public double number_chain_elements { get; set; }
@@ -714,6 +765,8 @@ public static partial class XML
         public uint[] surfaces { get; set; }
         public cut_line_types cut_type { get; set; }
         public point_3d[] definition_plane { get; set; }
+        public cutting_line_settings_base cutting_line_settings { get; set; }
+        public multicut_type_base multicut_type { get; set; }
     }
     public enum cut_line_types
     {
@@ -724,6 +777,9 @@ public static partial class XML
     {
     }
     public partial class cut_via_two_lines : cut_line
+    {
+    }
+    public partial class cutting_line_settings_base
     {
     }
     public partial class cutting_pattern_I
@@ -738,6 +794,24 @@ public static partial class XML
         public uint analysis { get; set; }
         public uint id { get; set; }
         public cutting_pattern_I[] cutting_pattern { get; set; }
+        public string guid { get; set; }
+    }
+    public partial class damping_base
+    {
+    }
+    public partial class damping_ratio : damping_base
+    {
+        public double value { get; set; }
+    }
+    public partial class damping_ratio_table : damping_base
+    {
+    }
+    public partial class damping_rayleigh : damping_base
+    {
+        public bool alphaSpecified { get; set; }
+        public double alpha { get; set; }
+        public bool betaSpecified { get; set; }
+        public double beta { get; set; }
     }
     public partial class deactivate_nonlinearities
     {
@@ -771,6 +845,7 @@ public static partial class XML
         public bool surface_subsoils { get; set; }
         public bool surface_nonlinearity_typesSpecified { get; set; }
         public bool surface_nonlinearity_types { get; set; }
+        public bool material_nonlinearity_models { get; set; }
     }
     public partial class deactivation_type
     {
@@ -872,8 +947,9 @@ public static partial class XML
     {
         public uint[] refs { get; set; }
     }
-    public partial class defined
+    public partial class defined : number_of_eigenvalues_base
     {
+        public uint count { get; set; }
     }
     public enum diagram_interpolation_type
     {
@@ -922,7 +998,7 @@ public static partial class XML
         public constraint_plane constraint_plane { get; set; }
         public rotation_base rotation { get; set; }
     }
-    public partial class direct_material_parameters_reduction
+    public partial class direct_material_parameters_reduction : safety_factor_calculation_base
     {
         public uint[] solids { get; set; }
         public uint[] surfaces { get; set; }
@@ -950,9 +1026,11 @@ public static partial class XML
     }
     public partial class direction_global : direction_type_base
     {
+        public direction direction { get; set; }
     }
     public partial class direction_local : direction_type_base
     {
+        public direction direction { get; set; }
     }
     public enum direction_pushover
     {
@@ -972,7 +1050,7 @@ public static partial class XML
     }
     public partial class discontinuity_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public uint[] in_solids { get; set; }
     }
     public enum distance_projection_type
@@ -993,12 +1071,14 @@ public static partial class XML
     }
     public partial class duplicate_line : line_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool persistentSpecified { get; set; }
         public bool persistent { get; set; }
         public double[] definition_nodes { get; set; }
         public double[] nodes_on_line { get; set; }
         public double original { get; set; }
+        public rotation_angle rotation_angle { get; set; }
+        public rotation_help_node rotation_help_node { get; set; }
     }
     public partial class duplicate_node : node_base
     {
@@ -1037,7 +1117,7 @@ public static partial class XML
         public perpendicular_contact_type perpendicular_type { get; set; }
         public double shear_stiffness { get; set; }
     }
-    public partial class entity_selection_all
+    public partial class entity_selection_all : entity_selection_base
     {
         public bool membersSpecified { get; set; }
         public bool surfacesSpecified { get; set; }
@@ -1046,7 +1126,10 @@ public static partial class XML
         public bool surfaces { get; set; }
         public bool solids { get; set; }
     }
-    public partial class entity_selection_list
+    public partial class entity_selection_base
+    {
+    }
+    public partial class entity_selection_list : entity_selection_base
     {
         public uint[] members { get; set; }
         public uint[] surfaces { get; set; }
@@ -1096,6 +1179,10 @@ public static partial class XML
         public bool mass_lumpingSpecified { get; set; }
         public reactivation_of_failing_members_base reactivation_of_failing_members { get; set; }
         public double? timestep_ratio { get; set; }
+        public mass_direction[] acting_masses { get; set; }
+        public mass_matrix_definition mass_matrix { get; set; }
+        public mass_lumping_definition mass_lumping { get; set; }
+        public plate_bending_theory_type plate_bending_theory { get; set; }
     }
     public partial class explicit_nonlinearRayleigh_damping
     {
@@ -1107,6 +1194,7 @@ public static partial class XML
         public bool calculation_time_stepSpecified { get; set; }
         public double saving_time_step { get; set; }
         public double end_time { get; set; }
+        public double calculation_time_step { get; set; }
     }
     public enum extrapolation_type
     {
@@ -1236,7 +1324,7 @@ public static partial class XML
     }
     public partial class finite_element_data_block_element_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double[] elem { get; set; }
     }
     public partial class footfall_analysis
@@ -1246,6 +1334,19 @@ public static partial class XML
         public bool vibration_dose_valueSpecified { get; set; }
         public double? vibration_dose_value { get; set; }
         public double weight_walker { get; set; }
+        public damping_base damping { get; set; }
+        public footfall_analysis_type type { get; set; }
+        public footfall_combination_method combination_method { get; set; }
+        public footfall_excitation_method excitation_method { get; set; }
+        public footfall_norm_type norm_type { get; set; }
+    }
+    public enum footfall_analysis_type
+    {
+
+    }
+    public enum footfall_combination_method
+    {
+
     }
     public partial class footfall_diagrams
     {
@@ -1288,9 +1389,17 @@ public static partial class XML
         public diagram_interpolation_type interpolation { get; set; }
         public response_spectrum_diagram_type type { get; set; }
     }
+    public enum footfall_excitation_method
+    {
+
+    }
+    public enum footfall_norm_type
+    {
+
+    }
     public partial class free_load
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double[] surfaces { get; set; }
         public concentrated_local_force_moment_type[] concentrated_local_force_moment { get; set; }
         public concentrated_force_moment_type[] concentrated_force_moment { get; set; }
@@ -1323,6 +1432,7 @@ public static partial class XML
         public double[] distances { get; set; }
         public distance_type type { get; set; }
         public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
     }
     public enum free_load_projection
     {
@@ -1344,6 +1454,11 @@ public static partial class XML
         public neglect_masses_type neglect_masses { get; set; }
         public uint id { get; set; }
         public bool mass_lumpingSpecified { get; set; }
+        public mass_direction[] acting_masses { get; set; }
+        public mass_matrix_definition mass_matrix { get; set; }
+        public mass_lumping_definition mass_lumping { get; set; }
+        public plate_bending_theory_type plate_bending_theory { get; set; }
+        public damping_rayleigh rayleigh_damping { get; set; }
     }
     public enum general_contact_method
     {
@@ -1438,6 +1553,8 @@ public static partial class XML
         public bool imperfection_magnitude_directionSpecified { get; set; }
         public imperfection_method method { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public translation_direction imperfection_magnitude_direction { get; set; }
     }
     public enum imperfection_method
     {
@@ -1450,14 +1567,17 @@ public static partial class XML
     public partial class improved_reduced_system_delta : improved_reduced_system_base
     {
         public vector_3d delta { get; set; }
+        public point_3d node_coordinate { get; set; }
     }
     public partial class improved_reduced_system_global : improved_reduced_system_base
     {
+        public point_3d node_coordinate { get; set; }
     }
     public partial class improved_reduced_system_size : improved_reduced_system_base
     {
         public double height_floor { get; set; }
         public double maximum_radius { get; set; }
+        public point_3d node_coordinate { get; set; }
     }
     public partial class improved_reduced_systems : reduction_for_modal_analysis_base
     {
@@ -1556,7 +1676,7 @@ public static partial class XML
     }
     public partial class initial_strain_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double eps_x { get; set; }
         public double kappa_y { get; set; }
         public double kappa_z { get; set; }
@@ -1564,6 +1684,7 @@ public static partial class XML
     public partial class initial_strain_individual_objects
     {
         public uint[] @ref { get; set; }
+        public double factor { get; set; }
     }
     public partial class initial_sway_via_table : imperfection_case_base
     {
@@ -1571,6 +1692,7 @@ public static partial class XML
         public uint id { get; set; }
         public imperfection_method method { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction level_direction { get; set; }
     }
     public partial class initial_sway_via_tableLevel_imperfection
     {
@@ -1589,12 +1711,14 @@ public static partial class XML
     }
     public partial class integrate_line_node : integrate_line_to_line_ends_base
     {
+        public double node { get; set; }
     }
     public partial class integrate_line_perpendicular : integrate_line_to_line_ends_base
     {
     }
     public partial class integrate_line_position : integrate_line_to_line_ends_base
     {
+        public double position { get; set; }
     }
     public partial class integrate_line_to_line_along_base
     {
@@ -1605,22 +1729,26 @@ public static partial class XML
     public partial class inter_section_line : line_base
     {
         public double accuracy_penetration { get; set; }
+        public uint[] surfaces { get; set; }
     }
     public partial class k_contact
     {
         public uint id { get; set; }
         public k_contactMaster[] master { get; set; }
         public k_contactSlave[] slave { get; set; }
+        public direction direction { get; set; }
     }
     public partial class k_contactMaster
     {
         public uint dimension { get; set; }
         public uint @ref { get; set; }
+        public double material_density_per_dimension { get; set; }
     }
     public partial class k_contactSlave
     {
         public uint dimension { get; set; }
         public uint @ref { get; set; }
+        public double material_density_per_dimension { get; set; }
     }
     public partial class limit_base
     {
@@ -1635,6 +1763,7 @@ public static partial class XML
     public partial class limit_strain
     {
         public double value { get; set; }
+        public entity_selection_base[] entities { get; set; }
     }
     public partial class limit_strains : limit_base
     {
@@ -1656,20 +1785,23 @@ public static partial class XML
         public double x_rotation { get; set; }
         public vector_3d start_vector { get; set; }
         public vector_3d end_vector { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class line_base
     {
         public object[] Items { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool persistentSpecified { get; set; }
         public bool persistent { get; set; }
         public double[] nodes_on_line { get; set; }
         public uint[] integrated_nodes_independent { get; set; }
         public uint[] integrated_lines_independent { get; set; }
+        public rotation_angle rotation_angle { get; set; }
+        public rotation_help_node rotation_help_node { get; set; }
     }
     public partial class line_connection_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool ignore_distanceSpecified { get; set; }
         public bool ignore_distance { get; set; }
         public double master_line { get; set; }
@@ -1714,6 +1846,7 @@ public static partial class XML
         public double y { get; set; }
         public bool zSpecified { get; set; }
         public double z { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class line_connection_rotation_z_by_surface : line_connection_rotation_base
     {
@@ -1722,14 +1855,18 @@ public static partial class XML
     public partial class line_connection_weld : line_connection_base
     {
         public double height { get; set; }
+        public line_connection_weld_material_base material { get; set; }
     }
-    public partial class line_connection_weld_plasticity_norm_i
+    public partial class line_connection_weld_material_base
+    {
+    }
+    public partial class line_connection_weld_plasticity_norm_i : line_connection_weld_material_base
     {
         public double E { get; set; }
         public double fy { get; set; }
         public double Ep { get; set; }
     }
-    public partial class line_connection_weld_plasticity_norm_ii
+    public partial class line_connection_weld_plasticity_norm_ii : line_connection_weld_material_base
     {
         public double E { get; set; }
         public int poisson_ratio { get; set; }
@@ -1744,6 +1881,9 @@ public static partial class XML
         public bool xSpecified { get; set; }
         public bool ySpecified { get; set; }
         public bool zSpecified { get; set; }
+        public double x { get; set; }
+        public double y { get; set; }
+        public double z { get; set; }
     }
     public partial class line_connections_location_relative : line_connections_location_base
     {
@@ -1800,6 +1940,9 @@ public static partial class XML
     {
         public double[] values { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class line_force_moment : line_load_base
     {
@@ -1850,6 +1993,9 @@ public static partial class XML
     {
         public double value { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class line_force_variable_type
     {
@@ -1858,6 +2004,8 @@ public static partial class XML
         public distance_type type { get; set; }
         public projection_plane_base plane { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class line_heat_base
     {
@@ -1899,6 +2047,9 @@ public static partial class XML
         public double material { get; set; }
         public bool material_visco_parameterSpecified { get; set; }
         public double material_visco_parameter { get; set; }
+        public direction dependent_on_force { get; set; }
+        public diagram_xy_base diagram_force_positive_moment { get; set; }
+        public diagram_xy_base diagram_force_negative_moment { get; set; }
     }
     public partial class line_hinge_modification_base
     {
@@ -1918,16 +2069,20 @@ public static partial class XML
     }
     public partial class line_load_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double[] lines { get; set; }
     }
     public partial class line_local_force_linear_type
     {
         public double[] values { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class line_local_force_uniform_type
     {
         public double value { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class line_mass : line_load_base
     {
@@ -1993,12 +2148,14 @@ public static partial class XML
         public rotation_base rotation { get; set; }
         public release_location_of_object_release control_object { get; set; }
         public rotation_base additional_rotation { get; set; }
+        public uint rotation_z_axis_perpendicular_to_surface { get; set; }
     }
     public partial class line_release_deactivation
     {
         public references_type_deactivation[] types { get; set; }
         public references_type_deactivation[] ids { get; set; }
         public line_hinge_deactivation[] surface_hinge { get; set; }
+        public direction[] specific_directions { get; set; }
     }
     public partial class line_release_modification_base
     {
@@ -2024,7 +2181,7 @@ public static partial class XML
     }
     public partial class line_release_type
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public spring_base translation_x { get; set; }
         public spring_base translation_y { get; set; }
         public spring_base translation_z { get; set; }
@@ -2039,7 +2196,7 @@ public static partial class XML
     }
     public partial class line_support_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public uint[] lines { get; set; }
         public spring_base x { get; set; }
         public spring_base y { get; set; }
@@ -2054,6 +2211,7 @@ public static partial class XML
     {
         public uint[] refs { get; set; }
         public uint[] specific_lines { get; set; }
+        public direction[] specific_directions { get; set; }
     }
     public partial class line_support_local : line_support_base
     {
@@ -2102,6 +2260,9 @@ public static partial class XML
         public bool plate_bending_theorySpecified { get; set; }
         public eigenvalue_method_type method { get; set; }
         public stress_matrix_type stress_matrix { get; set; }
+        public plate_bending_theory_type plate_bending_theory { get; set; }
+        public bool division_for_straight_members { get; set; }
+        public double member_torsion_rotations_if_greater_then { get; set; }
     }
     public partial class linear_type
     {
@@ -2109,7 +2270,7 @@ public static partial class XML
     public partial class load_case
     {
         public own_load_base[] own_load { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public load_caseInherited_loads inherited_loads { get; set; }
         public nodal_load_base[] nodal_load { get; set; }
         public member_load_base_all[] member_load { get; set; }
@@ -2121,6 +2282,7 @@ public static partial class XML
     public partial class load_caseInherited_loads
     {
         public double from_analysis { get; set; }
+        public double multiplier { get; set; }
     }
     public partial class load_case_ref_in_analysis
     {
@@ -2147,6 +2309,13 @@ public static partial class XML
     {
         public uint @ref { get; set; }
         public diagram_xy_base diagram { get; set; }
+    }
+    public enum load_mass_conversion_type
+    {
+        NONE,
+        Z_COMPONENTS_OF_LOADS_TO_MASS,
+        LOADS_IN_DIRECTION_OF_GRAVITY_TO_MASS,
+        ALL_LOADS_TO_MASS
     }
     public enum load_type
     {
@@ -2193,6 +2362,21 @@ public static partial class XML
         ALL,
         TRANSLATIONS,
         ROTATIONS
+    }
+    public enum mass_lumping_definition
+    {
+        SUM_ALL_DOFS,
+        HRZ,
+        SUM_TRANSLATION_DOFS
+    }
+    public enum mass_matrix_definition
+    {
+        STANDARD,
+        DIAGONAL,
+        DIAGONAL_AND_TORSIONAL,
+        FULL,
+        UNIT,
+        REDUCT
     }
     public enum mass_translation_direction
     {
@@ -2515,14 +2699,11 @@ public static partial class XML
     }
     public partial class material_isotropic_visco_elastic_generalized_kelvin_chain : material_isotropic_base
     {
-        public material_isotropic_visco_elastic_generalized_kelvin_chainViscoelastic_properties viscoelastic_properties { get; set; }
-    }
-    public partial class material_isotropic_visco_elastic_generalized_kelvin_chainViscoelastic_properties
-    {
-        public bool aging { get; set; }
+        public viscoelastic_properties_base viscoelastic_properties { get; set; }
     }
     public partial class material_isotropic_visco_elastic_generalized_maxwell_chain : material_isotropic_base
     {
+        public viscoelastic_properties_base viscoelastic_properties { get; set; }
     }
     public partial class material_isotropic_visco_elastic_standard_linear_solid : material_isotropic_base
     {
@@ -2679,6 +2860,7 @@ public static partial class XML
         public double specific_weight { get; set; }
         public double thermal_expansion_coefficient_x { get; set; }
         public double thermal_expansion_coefficient_y { get; set; }
+        public weave_pattern_type weave_pattern { get; set; }
     }
     public partial class material_orthotropic_plastic_rankine_hill_surface : material_base
     {
@@ -2774,7 +2956,7 @@ public static partial class XML
     }
     public partial class material_relaxation_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool use_dllSpecified { get; set; }
         public double use_dll { get; set; }
     }
@@ -2816,14 +2998,11 @@ public static partial class XML
     }
     public partial class material_visco_isotropic_elastic_generalized_kelvin_chain : material_base
     {
-        public material_visco_isotropic_elastic_generalized_kelvin_chainViscoelastic_properties viscoelastic_properties { get; set; }
-    }
-    public partial class material_visco_isotropic_elastic_generalized_kelvin_chainViscoelastic_properties
-    {
-        public bool aging { get; set; }
+        public viscoelastic_properties_base viscoelastic_properties { get; set; }
     }
     public partial class material_visco_isotropic_elastic_generalized_maxwell_chain : material_base
     {
+        public viscoelastic_properties_base viscoelastic_properties { get; set; }
     }
     public partial class material_visco_isotropic_elastic_standard_linear_solid : material_base
     {
@@ -2854,27 +3033,37 @@ public static partial class XML
         public double specific_weight { get; set; }
         public double thermal_expansion_coefficient_x { get; set; }
         public double thermal_expansion_coefficient_y { get; set; }
+        public weave_pattern_type weave_pattern { get; set; }
     }
     public partial class material_woven_membrane_microstructureFibers
     {
         public material_nonlinear_behavior part_nonlinearity { get; set; }
+        public diagram_xy_base diagram { get; set; }
     }
     public partial class material_woven_membrane_microstructureLinks
     {
         public material_nonlinear_behavior part_nonlinearity { get; set; }
+        public diagram_xy_base diagram { get; set; }
     }
     public partial class material_woven_membrane_microstructureSupports
     {
         public material_nonlinear_behavior part_nonlinearity { get; set; }
+        public diagram_xy_base diagram { get; set; }
     }
     public partial class member_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double line { get; set; }
         public member_baseAge age { get; set; }
+        public rotation_angle rotation_angle { get; set; }
+        public rotation_help_node rotation_help_node { get; set; }
+        public line_axes_direction_vectors axis_vectors { get; set; }
+        public vector_3d axis_z_direction { get; set; }
     }
     public partial class member_baseAge
     {
+        public double t { get; set; }
+        public double ts { get; set; }
     }
     public partial class member_eccentricities_base
     {
@@ -2888,6 +3077,7 @@ public static partial class XML
     }
     public partial class member_eccentricity_base
     {
+        public uint id { get; set; }
     }
     public partial class member_eccentricity_global : member_eccentricity_base
     {
@@ -2899,7 +3089,7 @@ public static partial class XML
         public double z { get; set; }
         public bool member_hinge_eccentricitySpecified { get; set; }
         public bool member_hinge_eccentricity { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class member_eccentricity_local : member_eccentricity_base
     {
@@ -2911,7 +3101,7 @@ public static partial class XML
         public double z { get; set; }
         public bool member_hinge_eccentricitySpecified { get; set; }
         public bool member_hinge_eccentricity { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class member_force_moment : member_load_base
     {
@@ -3110,7 +3300,7 @@ public static partial class XML
     }
     public partial class member_hinge_type
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public spring_base x { get; set; }
         public spring_base y { get; set; }
         public spring_base z { get; set; }
@@ -3183,12 +3373,13 @@ public static partial class XML
     }
     public partial class member_load_base : member_load_base_all
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public uint[] members { get; set; }
         public double[] elements { get; set; }
     }
     public partial class member_load_base_all
     {
+        public uint id { get; set; }
     }
     public partial class member_load_concentrated_force
     {
@@ -3197,36 +3388,46 @@ public static partial class XML
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public distance_projection_type distance_on { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_concentrated_local_force
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public translation_direction direction { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_concentrated_local_mass
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public mass_direction direction { get; set; }
     }
     public partial class member_load_concentrated_local_moment
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public rotation_direction direction { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_concentrated_local_rotation
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public rotation_direction direction { get; set; }
     }
     public partial class member_load_concentrated_local_strain
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public direction direction { get; set; }
     }
     public partial class member_load_concentrated_moment
     {
@@ -3235,6 +3436,9 @@ public static partial class XML
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
         public rotation_base rotation { get; set; }
+        public rotation_direction direction { get; set; }
+        public distance_projection_type distance_on { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_concentrated_rotation
     {
@@ -3243,6 +3447,8 @@ public static partial class XML
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
         public rotation_base rotation { get; set; }
+        public rotation_direction direction { get; set; }
+        public distance_projection_type distance_on { get; set; }
     }
     public partial class member_load_concentrated_strain
     {
@@ -3251,10 +3457,12 @@ public static partial class XML
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
         public rotation_base rotation { get; set; }
+        public direction direction { get; set; }
+        public distance_projection_type distance_on { get; set; }
     }
     public partial class member_load_ff_base : member_load_base_all
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public member_load_ff_baseMember_set[] member_set { get; set; }
     }
     public partial class member_load_ff_baseMember_set
@@ -3268,6 +3476,7 @@ public static partial class XML
     public partial class member_load_local_strain_absolut
     {
         public double value { get; set; }
+        public direction direction { get; set; }
     }
     public partial class member_load_rotary_motion
     {
@@ -3286,47 +3495,65 @@ public static partial class XML
     {
         public double value { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_uniform_local_force
     {
         public double value { get; set; }
+        public translation_direction direction { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_uniform_local_mass
     {
         public double value { get; set; }
+        public mass_direction direction { get; set; }
     }
     public partial class member_load_uniform_local_moment
     {
         public double value { get; set; }
+        public rotation_direction direction { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_uniform_local_rotation
     {
         public double value { get; set; }
+        public rotation_direction direction { get; set; }
     }
     public partial class member_load_uniform_local_strain
     {
         public double value { get; set; }
+        public direction direction { get; set; }
     }
     public partial class member_load_uniform_moment
     {
         public double value { get; set; }
         public rotation_base rotation { get; set; }
+        public rotation_direction direction { get; set; }
+        public projection_type on { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_uniform_rotation
     {
         public double value { get; set; }
         public rotation_base rotation { get; set; }
+        public rotation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class member_load_uniform_strain
     {
         public double value { get; set; }
         public rotation_base rotation { get; set; }
+        public direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class member_load_uniform_temperature
     {
         public double value { get; set; }
         public bool deltaTSpecified { get; set; }
         public double deltaT { get; set; }
+        public axis_yz direction { get; set; }
     }
     public partial class member_load_variable_force
     {
@@ -3335,36 +3562,47 @@ public static partial class XML
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
+        public distance_projection_type distance_on { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_variable_local_force
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public translation_direction direction { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_variable_local_mass
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public mass_direction direction { get; set; }
     }
     public partial class member_load_variable_local_moment
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public rotation_direction direction { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_variable_local_rotation
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public rotation_direction direction { get; set; }
     }
     public partial class member_load_variable_local_strain
     {
         public double[] values { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public direction direction { get; set; }
     }
     public partial class member_load_variable_moment
     {
@@ -3373,6 +3611,10 @@ public static partial class XML
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
         public rotation_base rotation { get; set; }
+        public rotation_direction direction { get; set; }
+        public projection_type on { get; set; }
+        public distance_projection_type distance_on { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class member_load_variable_rotation
     {
@@ -3381,6 +3623,9 @@ public static partial class XML
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
         public rotation_base rotation { get; set; }
+        public rotation_direction direction { get; set; }
+        public projection_type on { get; set; }
+        public distance_projection_type distance_on { get; set; }
     }
     public partial class member_load_variable_strain
     {
@@ -3389,6 +3634,9 @@ public static partial class XML
         public distance_type type { get; set; }
         public bool distance_onSpecified { get; set; }
         public rotation_base rotation { get; set; }
+        public direction direction { get; set; }
+        public projection_type on { get; set; }
+        public distance_projection_type distance_on { get; set; }
     }
     public partial class member_load_variable_temperature
     {
@@ -3396,14 +3644,22 @@ public static partial class XML
         public double[] deltaT { get; set; }
         public double[] distances { get; set; }
         public distance_type type { get; set; }
+        public axis_yz direction { get; set; }
     }
     public partial class member_load_varying_in_z_force
     {
         public double value { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
+        public double[] coefficient_z { get; set; }
+        public double[] z { get; set; }
     }
     public partial class member_load_varying_in_z_local_force
     {
         public double value { get; set; }
+        public translation_direction direction { get; set; }
+        public double[] coefficient_z { get; set; }
+        public double[] z { get; set; }
     }
     public partial class member_mass : member_load_base
     {
@@ -3442,33 +3698,36 @@ public static partial class XML
         public bool material_initial_strainSpecified { get; set; }
         public uint material_initial_strain { get; set; }
         public bool curing_timeSpecified { get; set; }
+        public double curing_time { get; set; }
     }
     public partial class member_nonlinearity_base
     {
+        public uint id { get; set; }
     }
     public partial class member_nonlinearity_slippage : member_nonlinearity_base
     {
         public double u_c { get; set; }
         public double u_t { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class member_nonlinearity_tearing : member_nonlinearity_base
     {
         public double n_c { get; set; }
         public double n_t { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class member_nonlinearity_yielding : member_nonlinearity_base
     {
         public double n_c { get; set; }
         public double n_t { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class member_properties_modification
     {
         public bool tendon_prestressingSpecified { get; set; }
         public bool tendon_prestressing { get; set; }
         public bool act_in_compressionSpecified { get; set; }
+        public bool act_in_compression { get; set; }
     }
     public partial class member_rotary_motion : member_load_base
     {
@@ -3485,11 +3744,16 @@ public static partial class XML
     }
     public partial class member_section_base
     {
+        public uint id { get; set; }
+    }
+    public enum member_section_cross_section_type
+    {
+
     }
     public partial class member_section_geometry : member_section_base
     {
         public member_section_geometryNodes[] nodes { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool user_deltaSpecified { get; set; }
         public double user_delta { get; set; }
         public bool phase_sectionSpecified { get; set; }
@@ -3550,10 +3814,12 @@ public static partial class XML
     }
     public partial class member_section_geometryGradient_mesh_on_lines
     {
+        public int gradient_number { get; set; }
+        public double gradient_ratio { get; set; }
     }
     public partial class member_section_geometryNodes : node_yz
     {
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class member_section_geometryPhysical_properties
     {
@@ -3564,7 +3830,7 @@ public static partial class XML
     }
     public partial class member_section_geometrySurfaces : surface_member_section
     {
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public enum member_section_method
     {
@@ -3584,7 +3850,7 @@ public static partial class XML
         public double moment_of_inertia_torsion { get; set; }
         public double depth_for_temperature_load { get; set; }
         public double width_for_temperature_load { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public member_section_propertiesPlastic_code_values plastic_code_values { get; set; }
         public bool material_visco_parameterSpecified { get; set; }
         public uint material_visco_parameter { get; set; }
@@ -3612,6 +3878,13 @@ public static partial class XML
     public partial class member_section_propertiesPlastic_code_values
     {
         public bool moments_of_bending_ratioSpecified { get; set; }
+        public double normal { get; set; }
+        public double shear_u { get; set; }
+        public double shear_v { get; set; }
+        public double torsion { get; set; }
+        public double bending_u { get; set; }
+        public double bending_v { get; set; }
+        public double moments_of_bending_ratio { get; set; }
     }
     public partial class member_section_rigid : member_section_base
     {
@@ -3628,6 +3901,9 @@ public static partial class XML
     {
         public uint[] macros { get; set; }
         public uint[] tendon_members { get; set; }
+        public integrate_line_to_line_ends_base start { get; set; }
+        public integrate_line_to_line_ends_base end { get; set; }
+        public integrate_line_to_line_along_base along { get; set; }
     }
     public partial class member_set_type
     {
@@ -3640,7 +3916,7 @@ public static partial class XML
     }
     public partial class member_stiffness_matrix : member_section_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public member_stiffness_matrixPlastic_code_values plastic_code_values { get; set; }
         public double material { get; set; }
         public bool material_visco_parameterSpecified { get; set; }
@@ -3662,6 +3938,7 @@ public static partial class XML
         public double bending_u { get; set; }
         public double bending_v { get; set; }
         public bool moments_of_bending_ratioSpecified { get; set; }
+        public double moments_of_bending_ratio { get; set; }
     }
     public partial class member_stiffness_matrixStiffness_matrix
     {
@@ -3754,7 +4031,7 @@ public static partial class XML
     }
     public partial class member_subsoil_type
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public spring_base translation_x { get; set; }
         public spring_base translation_y { get; set; }
         public spring_base translation_z { get; set; }
@@ -3773,7 +4050,7 @@ public static partial class XML
     }
     public partial class member_type_beam : member_base
     {
-        public double section { get; set; }
+        public uint section { get; set; }
         public bool start_hingeSpecified { get; set; }
         public bool end_hingeSpecified { get; set; }
         public bool start_eccentricitySpecified { get; set; }
@@ -3797,6 +4074,19 @@ public static partial class XML
         public node_on_member[] node_on_member { get; set; }
         public uint line { get; set; }
         public beam_theory element_theory { get; set; }
+        public uint start_hinge { get; set; }
+        public uint end_hinge { get; set; }
+        public member_type_beamPile pile { get; set; }
+        public bool lineSpecified { get; set; }
+    }
+    public partial class member_type_beamPile
+    {
+        public bool lineSpecified { get; set; }
+        public uint line { get; set; }
+        public double diameter { get; set; }
+        public int angles_count { get; set; }
+        public bool spikes_sectionSpecified { get; set; }
+        public uint spikes_section { get; set; }
     }
     public partial class member_type_buckling : member_base
     {
@@ -3847,6 +4137,8 @@ public static partial class XML
         public bool member_hinge_eccentricity_end { get; set; }
         public uint line { get; set; }
         public bool lineSpecified { get; set; }
+        public uint start_hinge { get; set; }
+        public uint end_hinge { get; set; }
     }
     public partial class member_type_spring : member_base
     {
@@ -3897,6 +4189,10 @@ public static partial class XML
         public bool member_hinge_eccentricity_start { get; set; }
         public bool member_hinge_eccentricity_endSpecified { get; set; }
         public bool member_hinge_eccentricity_end { get; set; }
+    }
+    public enum members_code_type
+    {
+
     }
     public partial class mesh_global_settings
     {
@@ -3970,6 +4266,7 @@ public static partial class XML
         public bool levelSpecified { get; set; }
         public uint level { get; set; }
         public mesh_independent_connection_settingsRefinementAroundLineEntity_selection entity_selection { get; set; }
+        public double distance { get; set; }
     }
     public partial class mesh_independent_connection_settingsRefinementAroundLineEntity_selection
     {
@@ -3983,6 +4280,7 @@ public static partial class XML
         public bool levelSpecified { get; set; }
         public uint level { get; set; }
         public mesh_independent_connection_settingsRefinementAroundNodeEntity_selection entity_selection { get; set; }
+        public double distance { get; set; }
     }
     public partial class mesh_independent_connection_settingsRefinementAroundNodeEntity_selection
     {
@@ -4009,6 +4307,7 @@ public static partial class XML
         public uint level { get; set; }
         public mesh_independent_connection_settingsRefinementCylinderEntity_selection entity_selection { get; set; }
         public normal_node[] node { get; set; }
+        public double radius { get; set; }
     }
     public partial class mesh_independent_connection_settingsRefinementCylinderEntity_selection
     {
@@ -4043,10 +4342,12 @@ public static partial class XML
     public partial class mesh_refinement_settingsPrefer_mapped_mesh
     {
         public bool all_surfaces { get; set; }
+        public uint[] surfaces { get; set; }
     }
     public partial class mesh_refinement_settingsPrefer_mapped_mesh_on_member
     {
         public bool all_members { get; set; }
+        public uint[] members { get; set; }
     }
     public partial class mesh_refinement_settingsSolid_layered_mesh
     {
@@ -4069,6 +4370,7 @@ public static partial class XML
     }
     public partial class mesh_refinement_settingsSurface_mesh_refinement_triangle
     {
+        public uint[] on_surfaces { get; set; }
     }
     public enum method_of_equation_system_type
     {
@@ -4088,7 +4390,13 @@ public static partial class XML
         public double? minimum_initial_strain_for_cable_membrane { get; set; }
         public modal_analysisPrecision_and_tolerance precision_and_tolerance { get; set; }
         public neglect_masses_type neglect_masses { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
+        public mass_direction[] acting_masses { get; set; }
+        public mass_matrix_definition mass_matrix { get; set; }
+        public mass_lumping_definition mass_lumping { get; set; }
+        public load_mass_conversion_type loads_to_mass_conversion { get; set; }
+        public eigenvalue_method_type method { get; set; }
+        public number_of_eigenvalues_base number_of_eigenvalues { get; set; }
     }
     public partial class modal_analysisPrecision_and_tolerance
     {
@@ -4104,6 +4412,7 @@ public static partial class XML
         public uint id { get; set; }
         public modal_linearTime time { get; set; }
         public uint modal_analysis { get; set; }
+        public damping_base damping { get; set; }
     }
     public partial class modal_linearTime
     {
@@ -4118,19 +4427,36 @@ public static partial class XML
         public bool old_amplitude_sumSpecified { get; set; }
         public bool old_amplitude_sum { get; set; }
         public uint modal_analysis { get; set; }
+        public damping_base damping { get; set; }
     }
     public partial class moving_load
     {
         public uint id { get; set; }
         public uint[] surfaces_for_2d_load { get; set; }
+        public moving_loadSequence[] sequence { get; set; }
+        public moving_load_target load_on_target { get; set; }
+    }
+    public partial class moving_loadSequence
+    {
     }
     public partial class moving_load_distance_base
     {
     }
     public partial class moving_load_distance_fixed : moving_load_distance_base
     {
+        public double value { get; set; }
     }
     public partial class moving_load_distance_variable : moving_load_distance_base
+    {
+        public double value { get; set; }
+        public double step { get; set; }
+        public int count { get; set; }
+    }
+    public enum moving_load_target
+    {
+
+    }
+    public partial class multicut_type_base
     {
     }
     public partial class neglect_masses_element_type
@@ -4168,6 +4494,11 @@ public static partial class XML
         public uint id { get; set; }
         public newmark_linearTime time { get; set; }
         public bool mass_lumpingSpecified { get; set; }
+        public mass_direction[] acting_masses { get; set; }
+        public mass_matrix_definition mass_matrix { get; set; }
+        public mass_lumping_definition mass_lumping { get; set; }
+        public plate_bending_theory_type plate_bending_theory { get; set; }
+        public damping_rayleigh rayleigh_damping { get; set; }
     }
     public partial class newmark_linearTime
     {
@@ -4186,11 +4517,19 @@ public static partial class XML
         public bool iterationsSpecified { get; set; }
         public newmark_nonlinearPrecision_and_tolerance precision_and_tolerance { get; set; }
         public newmark_nonlinearIntegration_parameters integration_parameters { get; set; }
+        public int iterations { get; set; }
+        public mass_direction[] acting_masses { get; set; }
+        public mass_matrix_definition mass_matrix { get; set; }
+        public mass_lumping_definition mass_lumping { get; set; }
+        public plate_bending_theory_type plate_bending_theory { get; set; }
+        public damping_rayleigh rayleigh_damping { get; set; }
     }
     public partial class newmark_nonlinearIntegration_parameters
     {
         public bool gammaSpecified { get; set; }
         public bool betaSpecified { get; set; }
+        public double gamma { get; set; }
+        public double beta { get; set; }
     }
     public partial class newmark_nonlinearPrecision_and_tolerance
     {
@@ -4272,6 +4611,7 @@ public static partial class XML
         public nodal_force_momentMoment[] moment { get; set; }
         public eccentricity_3d eccentricity { get; set; }
         public rotation_base rotation { get; set; }
+        public varying_load_in_direction_base varying_load_in_direction { get; set; }
     }
     public partial class nodal_force_momentForce
     {
@@ -4301,7 +4641,7 @@ public static partial class XML
     }
     public partial class nodal_load_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public uint[] nodes { get; set; }
     }
     public partial class nodal_load_mass_base
@@ -4316,6 +4656,7 @@ public static partial class XML
     public partial class nodal_mesh_refinement_base
     {
         public double[] nodes { get; set; }
+        public point_3d[] point { get; set; }
     }
     public partial class nodal_mesh_refinement_circular : nodal_mesh_refinement_base
     {
@@ -4378,6 +4719,7 @@ public static partial class XML
     {
         public references_type_deactivation[] types { get; set; }
         public references_type_deactivation[] ids { get; set; }
+        public direction[] specific_directions { get; set; }
     }
     public partial class nodal_support_column_base : nodal_supportsNodal_support
     {
@@ -4426,7 +4768,7 @@ public static partial class XML
     }
     public partial class nodal_support_general : nodal_supportsNodal_support
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double[] nodes { get; set; }
         public spring_base x { get; set; }
         public spring_base y { get; set; }
@@ -4466,6 +4808,7 @@ public static partial class XML
     public partial class nodal_supportsNodal_support
     {
         public uint[] nodes { get; set; }
+        public uint id { get; set; }
     }
     public partial class node : reference_location_type
     {
@@ -4473,7 +4816,7 @@ public static partial class XML
     }
     public partial class node_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class node_modification_base : node_modification_move
     {
@@ -4526,13 +4869,13 @@ public static partial class XML
     }
     public partial class node_xy
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double x { get; set; }
         public double y { get; set; }
     }
     public partial class node_yz
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double y { get; set; }
         public double z { get; set; }
     }
@@ -4550,6 +4893,7 @@ public static partial class XML
         public double initial_load_factor { get; set; }
         public double load_factor_increment { get; set; }
         public uint id { get; set; }
+        public refinement_of_last_increment_base refinement_of_last_increment { get; set; }
     }
     public partial class normal_node : node_base
     {
@@ -4559,7 +4903,7 @@ public static partial class XML
         public double y { get; set; }
         public bool zSpecified { get; set; }
         public double z { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class notional_loads_from_load_case : imperfection_case_base
     {
@@ -4567,6 +4911,9 @@ public static partial class XML
         public uint load_case { get; set; }
         public bool multiplierSpecified { get; set; }
         public int multiplier { get; set; }
+    }
+    public partial class number_of_eigenvalues_base
+    {
     }
     public partial class nurbs_line : line_base
     {
@@ -4585,10 +4932,11 @@ public static partial class XML
     {
         public line_base[] lines { get; set; }
         public surface_discontinuity[] surfaces { get; set; }
+        public node_base[] nodes { get; set; }
     }
     public partial class opening_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class opening_surface : opening_base
     {
@@ -4616,7 +4964,7 @@ public static partial class XML
         public uint[] surfaces { get; set; }
         public uint[] solids { get; set; }
     }
-    public partial class parallel
+    public partial class parallel : multicut_type_base
     {
         public double width { get; set; }
         public double? tolerance { get; set; }
@@ -4625,6 +4973,12 @@ public static partial class XML
     {
         public double distance_start { get; set; }
         public double distance_end { get; set; }
+        public double x_0 { get; set; }
+        public double y_0 { get; set; }
+        public double z_0 { get; set; }
+        public double x_1 { get; set; }
+        public double y_1 { get; set; }
+        public double z_1 { get; set; }
     }
     public partial class part_section
     {
@@ -4655,7 +5009,7 @@ public static partial class XML
     }
     public partial class physical_line
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool initial_strainSpecified { get; set; }
         public double initial_strain { get; set; }
         public double[] lines { get; set; }
@@ -4670,7 +5024,7 @@ public static partial class XML
     }
     public partial class physical_node
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool initial_strainSpecified { get; set; }
         public double initial_strain { get; set; }
         public double[] nodes { get; set; }
@@ -4684,10 +5038,11 @@ public static partial class XML
         public uint material_initial_strain { get; set; }
         public bool relaxationSpecified { get; set; }
         public uint relaxation { get; set; }
+        public double diameter { get; set; }
     }
     public partial class physical_surface
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool initial_strainSpecified { get; set; }
         public double initial_strain { get; set; }
         public double[] surfaces { get; set; }
@@ -4722,6 +5077,7 @@ public static partial class XML
         public double interval_from { get; set; }
         public double interval_to { get; set; }
         public free_load_projection projection_load_on { get; set; }
+        public rotation_base rotation { get; set; }
     }
     public partial class plane_definableNode : point_xy
     {
@@ -4802,7 +5158,7 @@ public static partial class XML
     public partial class point_xy
     {
         public bool idSpecified { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool xSpecified { get; set; }
         public double x { get; set; }
         public bool ySpecified { get; set; }
@@ -4811,7 +5167,7 @@ public static partial class XML
     public partial class point_xz
     {
         public bool idSpecified { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool xSpecified { get; set; }
         public double x { get; set; }
         public bool zSpecified { get; set; }
@@ -4820,7 +5176,7 @@ public static partial class XML
     public partial class point_yz
     {
         public bool idSpecified { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool zSpecified { get; set; }
         public double z { get; set; }
         public bool ySpecified { get; set; }
@@ -4835,36 +5191,56 @@ public static partial class XML
         public double[] values { get; set; }
         public uint[] nodes { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class polygon_force_linear_in_type
     {
         public double[] values { get; set; }
         public uint[] nodes { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction linear_in { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class polygon_force_uniform_type
     {
         public double value { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class polygon_local_force_linear_3nodes_type
     {
         public double[] values { get; set; }
         public uint[] nodes { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class polygon_local_force_linear_in_type
     {
         public double[] values { get; set; }
         public uint[] nodes { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
+        public translation_direction linear_in { get; set; }
     }
     public partial class polygon_local_force_uniform_type
     {
         public double value { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class precision_and_tolerance
     {
         public bool robustness_of_iterative_calculationSpecified { get; set; }
         public bool time_step_coefficient_for_dynamic_relaxationSpecified { get; set; }
+        public double precision_of_convergence_criteria { get; set; }
+        public double robustness_of_iterative_calculation { get; set; }
+        public double time_step_coefficient_for_dynamic_relaxation { get; set; }
     }
     public partial class projection_plane_base
     {
@@ -4920,7 +5296,8 @@ public static partial class XML
     }
     public partial class radial_connection_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
+        public uint line_release { get; set; }
     }
     public enum radial_contact
     {
@@ -4943,6 +5320,8 @@ public static partial class XML
         public double alpha_coefficient { get; set; }
         public double beta_coefficient { get; set; }
         public double gamma_coefficient { get; set; }
+        public diagram_xy_base diagram_stress_strain_x { get; set; }
+        public diagram_xy_base diagram_stress_strain_y { get; set; }
     }
     public partial class rankine_hill_parameters_base
     {
@@ -4962,21 +5341,32 @@ public static partial class XML
         public double ultimate_tensile_strength_x { get; set; }
         public double ultimate_tensile_strength_y { get; set; }
     }
+    public partial class reactivation_exceptional_handling_base
+    {
+    }
     public partial class reactivation_of_failing_members_base
     {
         public bool maximum_number_of_reactivationsSpecified { get; set; }
         public double maximum_number_of_reactivations { get; set; }
+        public reactivation_exceptional_handling_base reactivation_exceptional_handling { get; set; }
     }
     public partial class rectangular_force_variable_type
     {
         public double value { get; set; }
         public varying_load_along_perimeter_base varying_load_along_perimeter { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
+        public varying_load_in_z_base varying_load_in_z { get; set; }
     }
     public partial class rectangular_local_force_variable_type
     {
         public double value { get; set; }
         public varying_load_along_perimeter_base varying_load_along_perimeter { get; set; }
+        public projection_plane_base plane { get; set; }
+        public translation_direction direction { get; set; }
+        public varying_load_in_z_base varying_load_in_z { get; set; }
     }
     public partial class reduction_for_modal_analysis_base
     {
@@ -5004,6 +5394,9 @@ public static partial class XML
         public uint[] refs { get; set; }
         public contact_deactivation_type deactivation_type { get; set; }
     }
+    public partial class refinement_of_last_increment_base
+    {
+    }
     public enum refinement_style_type
     {
         EACH_LAYER,
@@ -5016,12 +5409,13 @@ public static partial class XML
     }
     public partial class releases_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double[] released_member { get; set; }
         public double[] released_surfaces { get; set; }
         public double[] released_solids { get; set; }
+        public point_3d[] eccentricity { get; set; }
     }
-    public partial class removed_failing_members_invidualy
+    public partial class removed_failing_members_invidualy : reactivation_exceptional_handling_base
     {
     }
     public enum response_spectrum_diagram_type
@@ -5049,7 +5443,7 @@ public static partial class XML
         public perpendicular_contact_type perpendicular_type { get; set; }
         public double limit_stress { get; set; }
     }
-    public partial class rotated
+    public partial class rotated : multicut_type_base
     {
         public double width { get; set; }
         public double? tolerance { get; set; }
@@ -5062,6 +5456,7 @@ public static partial class XML
     public partial class rotation_angle_around_axis
     {
         public double angle { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class rotation_base
     {
@@ -5082,6 +5477,7 @@ public static partial class XML
         public double z { get; set; }
         public bool rotation_angleSpecified { get; set; }
         public double? rotation_angle { get; set; }
+        public translation_direction axis { get; set; }
     }
     public partial class rotation_matrix : rotation_base
     {
@@ -5117,6 +5513,9 @@ public static partial class XML
     {
         public coordinate_origin coordinate_origin { get; set; }
     }
+    public partial class safety_factor_calculation_base
+    {
+    }
     public partial class section_modification_type
     {
         public uint[] refs { get; set; }
@@ -5142,6 +5541,8 @@ public static partial class XML
         public uint section { get; set; }
         public part_section[] sections { get; set; }
         public member_eccentricities_base member_eccentricities { get; set; }
+        public line_axes_direction_vectors axis_vectors { get; set; }
+        public vector_3d axis_z_direction { get; set; }
     }
     public enum seismic_force_type
     {
@@ -5270,6 +5671,7 @@ public static partial class XML
     public partial class solid_base
     {
         public uint[] definition_surfaces { get; set; }
+        public uint id { get; set; }
     }
     public partial class solid_force : solid_load_base
     {
@@ -5301,7 +5703,7 @@ public static partial class XML
     }
     public partial class solid_gas_parameter
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double pressure { get; set; }
         public double temperature { get; set; }
     }
@@ -5322,12 +5724,13 @@ public static partial class XML
     }
     public partial class solid_load_base : solid_load_base_all
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public uint[] solids { get; set; }
         public double[] elements { get; set; }
     }
     public partial class solid_load_base_all
     {
+        public uint id { get; set; }
     }
     public partial class solid_load_buoyancy
     {
@@ -5335,7 +5738,7 @@ public static partial class XML
     }
     public partial class solid_load_ff_base : solid_load_base_all
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public solid_load_ff_baseSolid_set[] solid_set { get; set; }
     }
     public partial class solid_load_ff_baseSolid_set
@@ -5365,6 +5768,7 @@ public static partial class XML
     public partial class solid_load_uniform_global_mass
     {
         public double value { get; set; }
+        public mass_translation_direction effect_direction { get; set; }
     }
     public partial class solid_load_uniform_mass : solid_load_uniform_global_mass
     {
@@ -5392,6 +5796,8 @@ public static partial class XML
     {
         public bool reset_small_strain_state { get; set; }
         public bool bisection_lambdaSpecified { get; set; }
+        public double bisection_lambda { get; set; }
+        public safety_factor_calculation_base safety_factor_calculation { get; set; }
     }
     public partial class solid_modification_base
     {
@@ -5516,6 +5922,8 @@ public static partial class XML
         public structure_modification_type[] structure_modifications { get; set; }
         public solver_inputMember_result_cuts member_result_cuts { get; set; }
         public solver_inputSettings settings { get; set; }
+        public task_base[] tasks { get; set; }
+        public solver_inputGlobal_parameters[] global_parameters { get; set; }
     }
     public partial class solver_inputAnalysis_settings
     {
@@ -5538,6 +5946,11 @@ public static partial class XML
     {
         public uint id { get; set; }
         public diagram_xy_base item { get; set; }
+    }
+    public partial class solver_inputGlobal_parameters
+    {
+        public string name { get; set; }
+        public double value { get; set; }
     }
     public partial class solver_inputLoading
     {
@@ -5573,7 +5986,7 @@ public static partial class XML
     }
     public partial class solver_inputMember_result_cutsMember
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool regular_divisionSpecified { get; set; }
         public double regular_division { get; set; }
         public double[] single_cuts_I { get; set; }
@@ -5600,8 +6013,9 @@ public static partial class XML
     {
         public uint[] surfaces { get; set; }
     }
-    public partial class solver_inputMin_curvature_surfaces
+    public partial class solver_inputMin_curvature_surfaces : min_curvature_surface
     {
+        public uint id { get; set; }
     }
     public partial class solver_inputSettings
     {
@@ -5654,6 +6068,7 @@ public static partial class XML
         public line_release_type[] line_release_types { get; set; }
         public node_release[] node_releases { get; set; }
         public hanging_nodes_2d[] hanging_nodes { get; set; }
+        public solver_inputFunctions[] functions { get; set; }
     }
     public partial class solver_inputStructureGeotechnical_model
     {
@@ -5706,6 +6121,7 @@ public static partial class XML
         public long? max_age { get; set; }
         public bool min_ageSpecified { get; set; }
         public long? min_age { get; set; }
+        public material_base[] material_visco_parameter { get; set; }
     }
     public partial class solver_inputStructureMember_sections
     {
@@ -5713,6 +6129,7 @@ public static partial class XML
         public bool fiberSpecified { get; set; }
         public bool? fiber { get; set; }
         public bool member_section_cross_sectionSpecified { get; set; }
+        public member_section_cross_section_type member_section_cross_section { get; set; }
     }
     public partial class solver_inputStructureMember_warping_connections
     {
@@ -5739,6 +6156,9 @@ public static partial class XML
     }
     public partial class solver_inputStructureRebars
     {
+        public member_set_base[] on_1d { get; set; }
+        public member_set_base[] on_2d { get; set; }
+        public member_set_base[] on_3d { get; set; }
     }
     public partial class solver_inputStructureSurface_contacts : solid_type_contact
     {
@@ -5746,6 +6166,9 @@ public static partial class XML
     }
     public partial class solver_inputStructureTendons
     {
+        public member_set_base[] on_1d { get; set; }
+        public member_set_base[] on_2d { get; set; }
+        public member_set_base[] on_3d { get; set; }
     }
     public enum solver_model_type
     {
@@ -5761,6 +6184,7 @@ public static partial class XML
     public partial class specific_frequency_period_response : harmonic_analysis_type_base
     {
         public uint period_division { get; set; }
+        public double frequency { get; set; }
     }
     public partial class specific_weight
     {
@@ -5773,7 +6197,7 @@ public static partial class XML
         public bool use_equivalent_linear_combination { get; set; }
         public bool overturning_reference_level_ZSpecified { get; set; }
         public double? overturning_reference_level_Z { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class spectral_analysisCombination_rules_for_periodic_responses
     {
@@ -5831,10 +6255,12 @@ public static partial class XML
     public partial class spring_friction_one_force : spring_base
     {
         public double coefficient { get; set; }
+        public direction force_direction { get; set; }
     }
     public partial class spring_friction_plane : spring_base
     {
         public double coefficient { get; set; }
+        public direction force_direction { get; set; }
     }
     public partial class spring_friction_resultant : spring_base
     {
@@ -5843,6 +6269,7 @@ public static partial class XML
     public partial class spring_friction_two_forces : spring_base
     {
         public double[] coefficients { get; set; }
+        public direction[] forces_directions { get; set; }
     }
     public partial class spring_inefficacy
     {
@@ -5899,11 +6326,15 @@ public static partial class XML
         public bool plate_bending_theorySpecified { get; set; }
         public precision_and_tolerance precision_and_tolerance { get; set; }
         public bool solver_of_equationsSpecified { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public static_analysis_type analysis_type { get; set; }
         public static_nonlinear_method nonlinear_system_method { get; set; }
         public plate_bending_theory_type plate_bending_theory { get; set; }
         public method_of_equation_system_type solver_of_equations { get; set; }
+        public bool calculate_instabil_structure { get; set; }
+        public int increments { get; set; }
+        public int iterations { get; set; }
+        public double loading_multiplier_factor { get; set; }
     }
     public partial class static_analysisForm_finding
     {
@@ -5942,6 +6373,12 @@ public static partial class XML
         public conversion_mass_to_loads conversion_mass_to_loads { get; set; }
         public reactivation_of_failing_members_base reactivation_of_failing_members { get; set; }
         public static_analysis_contentMaster_modification master_modification { get; set; }
+        public plate_bending_theory_type plate_bending_theory { get; set; }
+        public static_analysis_type analysis_type { get; set; }
+        public static_nonlinear_method nonlinear_system_method { get; set; }
+        public method_of_equation_system_type solver_of_equations { get; set; }
+        public members_code_type members_code { get; set; }
+        public double time_increments { get; set; }
     }
     public partial class static_analysis_contentIterative_method_settings
     {
@@ -5964,6 +6401,9 @@ public static partial class XML
         public bool deactivate_stress_stiffness_interactionSpecified { get; set; }
         public bool deactivate_singularity_controlSpecified { get; set; }
         public bool deactivate_all_nonlinearitiesSpecified { get; set; }
+        public bool deactivate_stress_stiffness_interaction { get; set; }
+        public bool deactivate_singularity_control { get; set; }
+        public bool deactivate_all_nonlinearities { get; set; }
     }
     public partial class static_analysis_contentPrecision_and_tolerance
     {
@@ -5993,6 +6433,8 @@ public static partial class XML
         public bool imperfection_magnitude_directionSpecified { get; set; }
         public imperfection_method method { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public translation_direction imperfection_magnitude_direction { get; set; }
     }
     public enum static_nonlinear_method
     {
@@ -6014,6 +6456,7 @@ public static partial class XML
         public double material { get; set; }
         public bool material_visco_parameterSpecified { get; set; }
         public double material_visco_parameter { get; set; }
+        public direction dependent_on_force { get; set; }
     }
     public partial class strains : initial_state_base
     {
@@ -6056,27 +6499,21 @@ public static partial class XML
         public assign_temperature_from_load assign_temperature_from_load { get; set; }
         public deactivation_type deactivation { get; set; }
         public deactivate_nonlinearities deactivate_nonlinearities { get; set; }
+        public line_hinge_modification_base[] line_hinges { get; set; }
     }
     public partial class structure_modification_typeContacts
     {
         public node_release_modification_base[] node_releases { get; set; }
         public surface_release_modification_base[] surface_releases { get; set; }
-        public structure_modification_typeContactsLine_releases line_releases { get; set; }
-        public structure_modification_typeContactsLine_connections line_connections { get; set; }
-    }
-    public partial class structure_modification_typeContactsLine_connections
-    {
-        public int Length { get; set; }
-    }
-    public partial class structure_modification_typeContactsLine_releases
-    {
-        public int Length { get; set; }
+        public line_release_modification_base[] line_releases { get; set; }
+        public line_connection_modification_factor[] line_connections { get; set; }
     }
     public partial class structure_modification_typeGlobal_properties
     {
         public double? relative_humidity { get; set; }
         public bool relative_humiditySpecified { get; set; }
         public bool curing_timeSpecified { get; set; }
+        public double curing_time { get; set; }
     }
     public partial class structure_modification_typeLine_supports
     {
@@ -6158,7 +6595,7 @@ public static partial class XML
     }
     public partial class surface_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public surface_baseGeometry_definition geometry_definition { get; set; }
         public uint[] integrated_nodes { get; set; }
         public uint[] integrated_lines { get; set; }
@@ -6170,9 +6607,12 @@ public static partial class XML
         public uint[] integrated_surfaces_independent { get; set; }
         public surface_baseIntersection_definition[] intersection_definition { get; set; }
         public line_hinge_base[] line_hinge { get; set; }
+        public axes_rotation_base[] axes_rotation { get; set; }
     }
     public partial class surface_baseAge
     {
+        public double t { get; set; }
+        public double ts { get; set; }
     }
     public partial class surface_baseGeometry_definition
     {
@@ -6205,7 +6645,7 @@ public static partial class XML
         public surface_load_uniform_local_force[] uniform { get; set; }
         public surface_load_linear_in_local_force[] linear_in { get; set; }
     }
-    public partial class surface_discontinuity
+    public partial class surface_discontinuity : surface_base
     {
     }
     public partial class surface_fluid_base
@@ -6215,6 +6655,7 @@ public static partial class XML
     {
         public uint[] nodes { get; set; }
         public double[] fluxes { get; set; }
+        public translation_direction linear_in { get; set; }
     }
     public partial class surface_fluid_flux_uniform : surface_fluid_base
     {
@@ -6224,6 +6665,7 @@ public static partial class XML
     {
         public uint[] nodes { get; set; }
         public double[] pressures { get; set; }
+        public translation_direction linear_in { get; set; }
     }
     public partial class surface_fluid_pressure_uniform : surface_fluid_base
     {
@@ -6234,6 +6676,7 @@ public static partial class XML
         public uint[] nodes { get; set; }
         public double[] pressures { get; set; }
         public double[] phis { get; set; }
+        public translation_direction linear_in { get; set; }
     }
     public partial class surface_fluid_transfer_uniform : surface_fluid_base
     {
@@ -6271,6 +6714,7 @@ public static partial class XML
     {
         public uint[] nodes { get; set; }
         public double[] fluxs { get; set; }
+        public translation_direction linear_in { get; set; }
     }
     public partial class surface_heat_flux_uniform : surface_heat_base
     {
@@ -6280,6 +6724,7 @@ public static partial class XML
     {
         public uint[] nodes { get; set; }
         public double[] temperatures { get; set; }
+        public translation_direction linear_in { get; set; }
     }
     public partial class surface_heat_temperature_uniform : surface_heat_base
     {
@@ -6290,6 +6735,7 @@ public static partial class XML
         public uint[] nodes { get; set; }
         public double[] temperatures { get; set; }
         public double[] alphas { get; set; }
+        public translation_direction linear_in { get; set; }
     }
     public partial class surface_heat_transfer_uniform : surface_heat_base
     {
@@ -6305,6 +6751,7 @@ public static partial class XML
     {
         public double[] distances { get; set; }
         public double[] value_imperfection_in_z { get; set; }
+        public uint @ref { get; set; }
     }
     public partial class surface_imperfection_baseNode
     {
@@ -6343,12 +6790,13 @@ public static partial class XML
     }
     public partial class surface_load_base : surface_load_base_all
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double[] surfaces { get; set; }
         public double[] elements { get; set; }
     }
     public partial class surface_load_base_all
     {
+        public uint id { get; set; }
     }
     public partial class surface_load_density_form_finding
     {
@@ -6359,7 +6807,7 @@ public static partial class XML
     }
     public partial class surface_load_ff_base : surface_load_base_all
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public surface_load_ff_baseSurface_set[] surface_set { get; set; }
     }
     public partial class surface_load_ff_baseSurface_set
@@ -6377,14 +6825,22 @@ public static partial class XML
     {
         public double[] values { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public uint[] nodes { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class surface_load_linear_3nodes_local_force
     {
         public double[] values { get; set; }
+        public translation_direction direction { get; set; }
+        public uint[] nodes { get; set; }
     }
     public partial class surface_load_linear_3nodes_local_mass
     {
         public double[] values { get; set; }
+        public translation_direction projection_direction { get; set; }
+        public mass_translation_direction effect_direction { get; set; }
+        public uint[] nodes { get; set; }
     }
     public partial class surface_load_linear_3nodes_local_strain
     {
@@ -6403,37 +6859,57 @@ public static partial class XML
         public double[] values { get; set; }
         public translation_direction projection_direction { get; set; }
         public rotation_base rotation { get; set; }
+        public mass_translation_direction effect_direction { get; set; }
+        public uint[] nodes { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class surface_load_linear_in_force
     {
         public double[] values { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public translation_direction linear_in { get; set; }
+        public uint[] nodes { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class surface_load_linear_in_local_force
     {
         public double[] values { get; set; }
+        public translation_direction direction { get; set; }
+        public translation_direction linear_in { get; set; }
+        public uint[] nodes { get; set; }
     }
     public partial class surface_load_linear_in_local_mass
     {
         public double[] values { get; set; }
+        public translation_direction projection_direction { get; set; }
+        public mass_translation_direction effect_direction { get; set; }
+        public translation_direction linear_in { get; set; }
+        public uint[] nodes { get; set; }
     }
     public partial class surface_load_linear_in_local_strain
     {
         public double[] epsilons_x { get; set; }
         public double[] epsilons_y { get; set; }
         public uint[] nodes { get; set; }
+        public translation_direction linear_in { get; set; }
     }
     public partial class surface_load_linear_in_local_temperature
     {
         public double[] values { get; set; }
         public double[] deltaT { get; set; }
         public uint[] nodes { get; set; }
+        public translation_direction linear_in { get; set; }
     }
     public partial class surface_load_linear_in_mass
     {
         public double[] values { get; set; }
         public translation_direction projection_direction { get; set; }
         public rotation_base rotation { get; set; }
+        public mass_translation_direction effect_direction { get; set; }
+        public translation_direction linear_in { get; set; }
+        public uint[] nodes { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class surface_load_projection_default_form_finding
     {
@@ -6465,40 +6941,65 @@ public static partial class XML
     {
         public double[] values { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public point_3d axisnode1 { get; set; }
+        public point_3d axisnode2 { get; set; }
+        public uint[] nodes { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class surface_load_radial_local_force
     {
         public double[] values { get; set; }
         public uint[] nodes { get; set; }
+        public translation_direction direction { get; set; }
+        public point_3d axisnode1 { get; set; }
+        public point_3d axisnode2 { get; set; }
     }
     public partial class surface_load_radial_local_mass
     {
         public double[] values { get; set; }
+        public translation_direction projection_direction { get; set; }
+        public mass_translation_direction effect_direction { get; set; }
+        public point_3d axisnode1 { get; set; }
+        public point_3d axisnode2 { get; set; }
+        public uint[] nodes { get; set; }
     }
     public partial class surface_load_radial_local_temperature
     {
         public double[] values { get; set; }
         public double[] deltaT { get; set; }
         public uint[] nodes { get; set; }
+        public point_3d axisnode1 { get; set; }
+        public point_3d axisnode2 { get; set; }
     }
     public partial class surface_load_radial_mass
     {
         public double[] values { get; set; }
         public translation_direction projection_direction { get; set; }
         public rotation_base rotation { get; set; }
+        public mass_translation_direction effect_direction { get; set; }
+        public point_3d axisnode1 { get; set; }
+        public point_3d axisnode2 { get; set; }
+        public uint[] nodes { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class surface_load_uniform_force
     {
         public double value { get; set; }
         public rotation_base rotation { get; set; }
+        public translation_direction direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class surface_load_uniform_local_force
     {
         public double value { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class surface_load_uniform_local_mass
     {
         public double value { get; set; }
+        public translation_direction projection_direction { get; set; }
+        public mass_translation_direction effect_direction { get; set; }
     }
     public partial class surface_load_uniform_local_precamber
     {
@@ -6524,6 +7025,8 @@ public static partial class XML
     {
         public double value { get; set; }
         public translation_direction projection_direction { get; set; }
+        public mass_translation_direction effect_direction { get; set; }
+        public projection_type on { get; set; }
     }
     public partial class surface_load_uniform_ponding
     {
@@ -6535,12 +7038,17 @@ public static partial class XML
     {
         public double value { get; set; }
         public varying_load_along_perimeter_base varying_load_along_perimeter { get; set; }
+        public varying_load_in_direction_type varying_load_in_direction { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class surface_load_variable_type
     {
         public double value { get; set; }
         public varying_load_along_perimeter_base varying_load_along_perimeter { get; set; }
         public rotation_base rotation { get; set; }
+        public projection_type on { get; set; }
+        public varying_load_in_direction_type varying_load_in_direction { get; set; }
+        public translation_direction direction { get; set; }
     }
     public partial class surface_mass : surface_load_base
     {
@@ -6553,7 +7061,7 @@ public static partial class XML
         public surface_load_uniform_local_mass[] uniform_local_mass { get; set; }
         public surface_load_uniform_mass[] uniform_mass { get; set; }
     }
-    public partial class surface_member_section
+    public partial class surface_member_section : surface_base
     {
         public bool dryingSpecified { get; set; }
         public bool drying { get; set; }
@@ -6581,6 +7089,7 @@ public static partial class XML
         public bool material_initial_strainSpecified { get; set; }
         public uint material_initial_strain { get; set; }
         public bool curing_timeSpecified { get; set; }
+        public double curing_time { get; set; }
     }
     public partial class surface_modification_partial_factors : surface_modification_base
     {
@@ -6691,6 +7200,8 @@ public static partial class XML
         public int degree_v { get; set; }
         public double[] knot_u { get; set; }
         public double[] knot_v { get; set; }
+        public int matrix_rows { get; set; }
+        public int matrix_columns { get; set; }
     }
     public partial class surface_nurbs_open_cascade_string : surface_baseGeometry_definition
     {
@@ -6699,6 +7210,7 @@ public static partial class XML
     public partial class surface_part
     {
         public finite_element_data_2d_center_section[] elements { get; set; }
+        public object[] regions { get; set; }
     }
     public partial class surface_pipe_geometry_definition : surface_baseGeometry_definition
     {
@@ -6763,7 +7275,7 @@ public static partial class XML
     }
     public partial class surface_release_type
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public spring_base translation_x { get; set; }
         public spring_base translation_y { get; set; }
         public spring_base translation_z { get; set; }
@@ -6776,12 +7288,14 @@ public static partial class XML
     {
         public vector_3d vector_rotation { get; set; }
         public double rotation_angle { get; set; }
+        public point_3d axis_node_origin { get; set; }
     }
     public partial class surface_rotated_independent_geometry_definition : surface_baseGeometry_definition
     {
         public vector_3d vector_rotation { get; set; }
         public double rotation_angle { get; set; }
         public uint trajectory { get; set; }
+        public point_3d axis_node_origin { get; set; }
     }
     public partial class surface_sag_type
     {
@@ -6795,10 +7309,12 @@ public static partial class XML
     public partial class surface_section_base
     {
         public bool materialSpecified { get; set; }
+        public uint id { get; set; }
+        public uint material { get; set; }
     }
     public partial class surface_section_laminated : surface_section_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool phase_sectionSpecified { get; set; }
         public bool phase_section { get; set; }
         public surface_section_laminatedLayers layers { get; set; }
@@ -6815,7 +7331,7 @@ public static partial class XML
     }
     public partial class surface_section_laminated_layer
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool number_of_integration_pointsSpecified { get; set; }
         public int? number_of_integration_points { get; set; }
         public bool quadrature_typeSpecified { get; set; }
@@ -6837,7 +7353,7 @@ public static partial class XML
     {
         public double self_thickness { get; set; }
         public surface_section_stiffness_matrixStiffness_matrix stiffness_matrix { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool phase_sectionSpecified { get; set; }
         public bool phase_section { get; set; }
         public double material { get; set; }
@@ -6878,7 +7394,7 @@ public static partial class XML
     public partial class surface_section_uniform : surface_section_base
     {
         public double thickness { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool phase_sectionSpecified { get; set; }
         public bool phase_section { get; set; }
         public bool drying_sidesSpecified { get; set; }
@@ -6897,7 +7413,7 @@ public static partial class XML
     {
         public double[] definition_nodes { get; set; }
         public double[] thicknesses { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool phase_sectionSpecified { get; set; }
         public bool phase_section { get; set; }
         public bool drying_sidesSpecified { get; set; }
@@ -6915,7 +7431,7 @@ public static partial class XML
     public partial class surface_section_variable_circle : surface_section_base
     {
         public double thickness_center { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool phase_sectionSpecified { get; set; }
         public bool phase_section { get; set; }
         public bool drying_sidesSpecified { get; set; }
@@ -6930,12 +7446,13 @@ public static partial class XML
         public int number_of_integration_points { get; set; }
         public bool quadrature_typeSpecified { get; set; }
         public quadrature_type quadrature_type { get; set; }
+        public point_3d center_circle { get; set; }
     }
     public partial class surface_section_variable_direction : surface_section_base
     {
         public double[] definition_nodes { get; set; }
         public double[] thicknesses { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool phase_sectionSpecified { get; set; }
         public bool phase_section { get; set; }
         public bool drying_sidesSpecified { get; set; }
@@ -6980,7 +7497,7 @@ public static partial class XML
     }
     public partial class surface_subsoil_type
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public spring_base translation_x { get; set; }
         public spring_base translation_y { get; set; }
         public spring_base translation_z { get; set; }
@@ -6992,7 +7509,7 @@ public static partial class XML
     }
     public partial class surface_support_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public uint[] surfaces { get; set; }
         public spring_base translation_x { get; set; }
         public spring_base translation_y { get; set; }
@@ -7005,6 +7522,7 @@ public static partial class XML
     {
         public uint[] refs { get; set; }
         public uint[] specific_surfaces { get; set; }
+        public direction[] specific_directions { get; set; }
     }
     public partial class surface_support_local : surface_support_base
     {
@@ -7050,7 +7568,7 @@ public static partial class XML
         public double section { get; set; }
         public bool subsoilSpecified { get; set; }
         public double subsoil { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool eccentricitySpecified { get; set; }
         public double? eccentricity { get; set; }
         public bool face_alignmentSpecified { get; set; }
@@ -7060,7 +7578,7 @@ public static partial class XML
     {
         public bool subsoilSpecified { get; set; }
         public double subsoil { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class surface_type_rigid : surface_base
     {
@@ -7068,7 +7586,7 @@ public static partial class XML
         public double? eccentricity { get; set; }
         public bool subsoilSpecified { get; set; }
         public double subsoil { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class surface_type_standard : surface_base
     {
@@ -7081,7 +7599,7 @@ public static partial class XML
         public surface_part[] part { get; set; }
         public bool face_alignmentSpecified { get; set; }
         public surface_alignment_type face_alignment { get; set; }
-        public double id { get; set; }
+        public uint id { get; set; }
         public bool membraneSpecified { get; set; }
         public bool membrane { get; set; }
     }
@@ -7112,15 +7630,22 @@ public static partial class XML
     }
     public partial class task_analysis : task_base
     {
+        public uint id { get; set; }
+        public uint analysis { get; set; }
     }
     public partial class task_base
     {
+        public uint id { get; set; }
     }
     public partial class task_clean_result_files : task_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double[] analyses { get; set; }
         public double[] sections { get; set; }
+        public task_clean_result_filesMesh mesh { get; set; }
+    }
+    public partial class task_clean_result_filesMesh
+    {
     }
     public partial class task_cutting_patterns : task_base
     {
@@ -7137,10 +7662,11 @@ public static partial class XML
     }
     public partial class task_min_curvature : task_base
     {
+        public uint surface { get; set; }
     }
     public partial class task_sections : task_base
     {
-        public double id { get; set; }
+        public uint id { get; set; }
         public double section { get; set; }
     }
     public partial class tension_stiffening
@@ -7166,10 +7692,11 @@ public static partial class XML
     public partial class thermal_material_reference
     {
         public uint @ref { get; set; }
+        public double temperature { get; set; }
     }
     public partial class time_analysis_base : footfall_analysis
     {
-        public double id { get; set; }
+        public uint id { get; set; }
     }
     public partial class time_dependent_analysis
     {
@@ -7212,6 +7739,7 @@ public static partial class XML
     }
     public partial class underground_water
     {
+        public object[] Items { get; set; }
     }
     public partial class underground_water_by_surfaces
     {
@@ -7220,8 +7748,10 @@ public static partial class XML
     }
     public partial class underground_water_by_values
     {
+        public double from { get; set; }
+        public double to { get; set; }
     }
-    public partial class user_defined_refinement_of_last_increment
+    public partial class user_defined_refinement_of_last_increment : refinement_of_last_increment_base
     {
         public uint value { get; set; }
     }
@@ -7240,18 +7770,22 @@ public static partial class XML
         public double start_angle { get; set; }
         public double[] alfa { get; set; }
         public double[] coefficient_alfa { get; set; }
+        public point_3d axisnode1 { get; set; }
+        public point_3d axisnode2 { get; set; }
     }
     public partial class varying_load_in_direction_base
     {
         public double[] coordinate { get; set; }
         public double[] coefficient { get; set; }
         public rotation_base coordinate_system { get; set; }
+        public translation_direction load_axis_direction { get; set; }
     }
     public partial class varying_load_in_direction_type
     {
         public double[] coordinate { get; set; }
         public double[] coefficient { get; set; }
         public rotation_base coordinate_system { get; set; }
+        public translation_direction varying_direction { get; set; }
     }
     public partial class varying_load_in_z_base
     {
@@ -7267,21 +7801,25 @@ public static partial class XML
         public bool zSpecified { get; set; }
         public int z { get; set; }
     }
-    public partial class viscoelastic_parameters_creep : material_visco_isotropic_elastic_generalized_kelvin_chainViscoelastic_properties
+    public partial class viscoelastic_parameters_creep : viscoelastic_properties_base
     {
         public bool e_modulus_oneSpecified { get; set; }
         public double e_modulus_one { get; set; }
         public double[] eta { get; set; }
         public double[] e_modulus_viscosity { get; set; }
     }
-    public partial class viscoelastic_parameters_relaxation
+    public partial class viscoelastic_parameters_relaxation : viscoelastic_properties_base
     {
         public bool e_modulus_oneSpecified { get; set; }
         public double e_modulus_one { get; set; }
         public double[] eta { get; set; }
         public double[] e_modulus_viscosity { get; set; }
     }
-    public partial class viscoelastic_properties_creep_or_properities
+    public partial class viscoelastic_properties_base
+    {
+        public bool aging { get; set; }
+    }
+    public partial class viscoelastic_properties_creep_or_properities : viscoelastic_properties_base
     {
         public bool threshold_normSpecified { get; set; }
         public double? threshold_norm { get; set; }
@@ -7292,7 +7830,7 @@ public static partial class XML
         public double controlled_time { get; set; }
         public double? threshold_time_percent { get; set; }
     }
-    public partial class viscoelastic_properties_relaxation_or_properities
+    public partial class viscoelastic_properties_relaxation_or_properities : viscoelastic_properties_base
     {
         public bool threshold_normSpecified { get; set; }
         public double? threshold_norm { get; set; }
@@ -7309,8 +7847,13 @@ public static partial class XML
         public double distance { get; set; }
         public bool rigid { get; set; }
         public bool valueSpecified { get; set; }
+        public double value { get; set; }
     }
-    public partial class welding_line
+    public enum weave_pattern_type
+    {
+
+    }
+    public partial class welding_line : cutting_line_settings_base
     {
         public bool cutting_pattern_allowance_at_cutting_lineSpecified { get; set; }
         public double cutting_pattern_allowance_at_cutting_line { get; set; }
