@@ -74,7 +74,7 @@ namespace SolverM
                             // Elements marked as initial hinges keep their current stiffness and
                             // receive no eccentricity from this block either, since the loop moves
                             // on before the eccentricity step.
-                            if(stiffnes.member_type == FilPXDS.Elements_1D.Stiffness.e_member_typ.initial_hinge)
+                            if(stiffnes.member_type == (int)FilPXDS.Elements_1D.Stiffness.e_member_typ.initial_hinge)
                             {
                                 continue;
                             }

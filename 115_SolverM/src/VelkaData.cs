@@ -349,32 +349,32 @@ namespace SolverM
             {
                 if (((TimeAnalysis)set).HasBeta())
                 {
-                    aeq(taskInfo, 10799, null, null, null, null, null, null, "Beta damping is different from 0.");
+                    CommunicationMessagesError(taskInfo, 10799, null, null, null, null, null, null, "Beta damping is different from 0.");
                     success = false;
                 }
 
                 if (IsMaso() || materials.material.Any(x => x.creep == true || x.IsMaterialForFempnlin() == true))
                 {
-                    aeq(taskInfo, 10799, null, null, null, null, null, null, "Nonlinear materials are not supported.");
+                    CommunicationMessagesError(taskInfo, 10799, null, null, null, null, null, null, "Nonlinear materials are not supported.");
                     success = false;
                 }
 
                 if (sections.surface_sections.Any(x => x is SurfaceSection_laminated))
                 {
-                    aeq(taskInfo, 10799, null, null, null, null, null, null, "Layered surface section.");
+                    CommunicationMessagesError(taskInfo, 10799, null, null, null, null, null, null, "Layered surface section.");
                     success = false;
                 }
 
                 if (members.pulley_old?.Count > 0)
                 {
-                    aeq(taskInfo, 10795, null, null, members.pulley_old.ToArray(), null, null, null, null);
+                    CommunicationMessagesError(taskInfo, 10795, null, null, members.pulley_old.ToArray(), null, null, null, null);
                     success = false;
                 }
 
                 int[] pulley_id = members.member.Where(aeo).Select(x => x.id).ToArray();
                 if (pulley_id != null && pulley_id.Length > 0)
                 {
-                    aeq(taskInfo, 10795, null, null, pulley_id, null, null, null, null);
+                    CommunicationMessagesError(taskInfo, 10795, null, null, pulley_id, null, null, null, null);
                     success = false;
                 }
 
@@ -383,27 +383,27 @@ namespace SolverM
                     int[] id = surfaces.surface.Where(x => ((x as Surface_modelling)?.subsoil != null) || ((x as DuplicatedSurface)?.section != null) || ((x as DuplicatedSurface)?.subsoil != null)).Select(x => x.id).ToArray();
                     if (id != null && id.Length > 0)
                     {
-                        aeq(taskInfo, 10796, null, null, null, id, null, null, null);
+                        CommunicationMessagesError(taskInfo, 10796, null, null, null, id, null, null, null);
                         success = false;
                     }
                 }
 
                 if (solids.solid.Count > 0)
                 {
-                    aeq(taskInfo, 10797, null, null, null, null, solids.solid.Select(x => x.id).ToArray(), null, null);
+                    CommunicationMessagesError(taskInfo, 10797, null, null, null, null, solids.solid.Select(x => x.id).ToArray(), null, null);
                     success = false;
                 }
 
                 if (globalStructureSettings.model != SolverM.VelkaData.model_type.SHELL && globalStructureSettings.model != SolverM.VelkaData.model_type.MEMBRANE)
                 {
-                    aeq(taskInfo, 10799, null, null, null, null, null, null, "Only models SHELL and MEMBRANE are supported.");
+                    CommunicationMessagesError(taskInfo, 10799, null, null, null, null, null, null, "Only models SHELL and MEMBRANE are supported.");
                     success = false;
                 }
 
                 // Any line support fails the check, whatever its type.
                 if (supports.line_support.Count > 0)
                 {
-                    aeq(taskInfo, 10794, null, supports.GetListOfSupportedLines().ToArray(), null, null, null, null, null);
+                    CommunicationMessagesError(taskInfo, 10794, null, supports.GetListOfSupportedLines().ToArray(), null, null, null, null, null);
                     success = false;
                 }
 
@@ -428,19 +428,19 @@ namespace SolverM
                                     ).SelectMany(x => x.Value.node.Select(xx => xx.Item1)).ToArray();
                 if (nodalSupport != null && nodalSupport.Length > 0)
                 {
-                    aeq(taskInfo, 10793, nodalSupport, null, null, null, null, null, null);
+                    CommunicationMessagesError(taskInfo, 10793, nodalSupport, null, null, null, null, null, null);
                     success = false;
                 }
 
                 if (contacts.line_releases.Count > 0)
                 {
-                    aeq(taskInfo, 10794, null, contacts.line_releases.SelectMany(x => x.lines).Where(x => x != null).Select(x => x.Value).ToArray(), null, null, null, null, null);
+                    CommunicationMessagesError(taskInfo, 10794, null, contacts.line_releases.SelectMany(x => x.lines).Where(x => x != null).Select(x => x.Value).ToArray(), null, null, null, null, null);
                     success = false;
                 }
 
                 if (contacts.surface_releases.Count > 0)
                 {
-                    aeq(taskInfo, 10796, null, null, null, contacts.surface_releases.SelectMany(x => x.surfaces).Where(x => x != null).Select(x => x.Value).ToArray(), null, null, null);
+                    CommunicationMessagesError(taskInfo, 10796, null, null, null, contacts.surface_releases.SelectMany(x => x.surfaces).Where(x => x != null).Select(x => x.Value).ToArray(), null, null, null);
                     success = false;
                 }
             }

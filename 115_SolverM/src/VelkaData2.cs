@@ -423,7 +423,7 @@ namespace SolverM
         }
 
         [Serializable]
-        public class Node
+        public partial class Node
         {
             public int id { get; private set; }
             public int ix { get; private set; }
