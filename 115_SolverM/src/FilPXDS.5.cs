@@ -566,7 +566,7 @@ namespace SolverM
 
                         // Any surface nonlinearity other than isotropic takes precedence over both
                         // 7 and 8. The enum's absolute value is stored.
-                        if (nonlinearity != VelkaData.Surface_standard.e_nonlinearity.isotropic)
+                        if (nonlinearity != VelkaData.Surface_standard.e_nonlinearity.none)
                         {
                             stiffness.NONSTIFF = Math.Abs((int)nonlinearity);
                         }

@@ -890,7 +890,7 @@ namespace SolverM
                             switch (model_type)
                             {
                                 case VelkaData.model_type.MEMBRANE:
-                                case VelkaData.model_type.PLANE_STRAIN:
+                                case VelkaData.model_type.WALL_XZ_PLANE_STRAIN:
                                     // MEMBRANE and PLANE_STRAIN write 2 components per corner: 4 ×
                                     // 2 × 8 = 64 bytes. The third component is left out.
                                     exc_byte = 64;
@@ -964,7 +964,7 @@ namespace SolverM
                             switch (model_type)
                             {
                                 case VelkaData.model_type.MEMBRANE:
-                                case VelkaData.model_type.PLANE_STRAIN:
+                                case VelkaData.model_type.WALL_XZ_PLANE_STRAIN:
                                     // Per record: 4 corners × 2 components × 8 bytes = 64 bytes.
                                     exc_byte = 64;
                                     count = 2;

@@ -1211,7 +1211,7 @@ namespace SolverM
                         dir_z = false;
                         switch (plane_def.load_on)
                         {
-                            case VelkaData.projection.Section:
+                            case VelkaData.projection.Element:
                                 break;
                             case VelkaData.projection.Projection:
                                 load_projection_global = true;

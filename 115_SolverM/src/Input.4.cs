@@ -81,7 +81,7 @@ namespace SolverM
                 // Cut types other than cut or section write no GDSC line.
                 switch (cutLine.type)
                 {
-                    case VelkaData.CutLine.cut_line_types.cut:
+                    case VelkaData.CutLine.cut_line_types.geodesic:
                         outFile.Add(N + " 1" + Environment.NewLine);
                         break;
                     case VelkaData.CutLine.cut_line_types.section:
@@ -172,7 +172,7 @@ namespace SolverM
                 var cutLine = VD.lines.GetLineById(id) as VelkaData.CutLine;
                 // Only cut lines with a repeat mode go into the file; when none have one, an empty
                 // .OPATD file is still added.
-                if (cutLine.multi_cut == VelkaData.CutLine.multi_cuts.no)
+                if (cutLine.multi_cut == VelkaData.CutLine.multi_cuts.none)
                     continue;
 
                 N = "TYPE ";
@@ -202,7 +202,7 @@ namespace SolverM
                 N = "GDSC ";
                 switch (cutLine.type)
                 {
-                    case VelkaData.CutLine.cut_line_types.cut:
+                    case VelkaData.CutLine.cut_line_types.geodesic:
                         outFile.Add(N + " 1" + Environment.NewLine);
                         break;
                     case VelkaData.CutLine.cut_line_types.section:

@@ -201,7 +201,7 @@ namespace SolverM
                                             // written once, on the first referenced analysis. The
                                             // output extension is LXNF followed by the current
                                             // analysis id.
-                                            if (j == 0 && analysisTask.analysis.dependency[i].typ == VelkaData.Dependency.type.Deformed)
+                                            if (j == 0 && analysisTask.analysis.dependency[i].typ == VelkaData.Dependency.type.All)
                                             {
                                                 FileLX.TryCombinateLxAndWriteResultLx(
                                                         ti.WorkingFolder,
@@ -216,7 +216,7 @@ namespace SolverM
                                                         writeAnAliasResult: true,
                                                         anInfoNow: anInfoDependecyNow);
                                             }
-                                            if (analysisTask.analysis.dependency[i].typ == VelkaData.Dependency.type.Deformed)
+                                            if (analysisTask.analysis.dependency[i].typ == VelkaData.Dependency.type.All)
                                             {
                                                 // The numbered FBI file of the dependency is copied
                                                 // under the unsuffixed name. When several analyses
@@ -226,7 +226,7 @@ namespace SolverM
                                                 if (System.IO.File.Exists(System.IO.Path.Combine(dependencyWorkingFolder, fileFbiDefdef)))
                                                     Mlink.CopyFile(System.IO.Path.Combine(dependencyWorkingFolder, fileFbiDefdef), System.IO.Path.Combine(ti.WorkingFolder, ti.name + ".FBI"));
                                             }
-                                            if (analysisTask.analysis.dependency[i].typ == VelkaData.Dependency.type.Deformed && VD.sections.member_sections_table.sections_geometry.Count > 0)
+                                            if (analysisTask.analysis.dependency[i].typ == VelkaData.Dependency.type.All && VD.sections.member_sections_table.sections_geometry.Count > 0)
                                             {
                                                 string file = ti.name + ".PXDS";
                                                 string file_num = file + anInfoDependecyNow.num.Value.ToString(VD.globalStructureSettings.nDigitsFormat);

@@ -269,7 +269,7 @@ namespace SolverM
                                 string pos_add = string.Empty;
                                 switch (VD.meshSettings.refinement.members[j].distance_type)
                                 {
-                                    case VelkaData.distance_type.Relative:
+                                    case VelkaData.distance_type.Percentage:
                                         pos_add = " RPOS";
                                         break;
 
@@ -391,7 +391,7 @@ namespace SolverM
                                 string pos_add = string.Empty;
                                 switch (VD.meshSettings.refinement.members[j].distance_type)
                                 {
-                                    case VelkaData.distance_type.Relative:
+                                    case VelkaData.distance_type.Percentage:
                                         pos_add = " RPOS";
                                         break;
 

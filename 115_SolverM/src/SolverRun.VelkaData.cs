@@ -306,7 +306,7 @@ namespace SolverM
                             int adr = 0;
                             switch (i1.reference)
                             {
-                                case ImperfectionDeformationStatic.e_reference.Max:
+                                case ImperfectionDeformationStatic.e_reference.LargestDisplacement:
                                     {
                                         // Picks the node with the largest absolute translation in
                                         // value_direction, or the largest length for all. Ties

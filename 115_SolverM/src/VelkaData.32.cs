@@ -148,7 +148,7 @@ namespace SolverM {
 							}
 						}
 					}
-					Analysis newAnalysis = new Analysis(id, index++, AB.tag, analysis_type.Static_unit_load, dependencies, staticAnalysisUnitLoad, loadList, timeDependent, structureModification, feData, discontinuities, imper_load_case, geotechnicalSettings_specific, substructures, modal_reduction, geostaticInitialStresses, false, false, false, false, null, null, null, null, null, null);
+					Analysis newAnalysis = new Analysis(id, index++, AB.tag, analysis_type.Static_unit, dependencies, staticAnalysisUnitLoad, loadList, timeDependent, structureModification, feData, discontinuities, imper_load_case, geotechnicalSettings_specific, substructures, modal_reduction, geostaticInitialStresses, false, false, false, false, null, null, null, null, null, null);
 					result.Add(newAnalysis);
 				}
 				else if (AB is analysis_static analysis_static) {
@@ -473,14 +473,14 @@ namespace SolverM {
 						scale_factors = ((!analysis_equivalent_load.rotation_ZSpecified) ? new double?() : new double?(analysis_equivalent_load.rotation_Z));
 						if (analysis_equivalent_load.torsion_about_z_signSpecified) {
 							// Any sign other than NEGATIVE maps to NO_SIGN_DELETES_Rzz.
-							signForRZZ = ((analysis_equivalent_load.torsion_about_z_sign != sign_type.NEGATIVE) ? SpectralAnalysis.e_torsion_about_z_sign.NO_SIGN_DELETES_Rzz : SpectralAnalysis.e_torsion_about_z_sign.NEGATIVE);
+							signForRZZ = ((analysis_equivalent_load.torsion_about_z_sign != sign_type.NEGATIVE) ? SpectralAnalysis.e_torsion_about_z_sign.NO_SIGN_DELETES_Rzz : SpectralAnalysis.e_torsion_about_z_sign.Negative);
 						}
 					}
 					else if (analysis_spectral_base is analysis_spectral analysis_spectral) {
 						dir = new direction?(ConvertDirection(analysis_spectral.direction));
 						scale_factors = ((!analysis_spectral.rotation_ZSpecified) ? new double?() : new double?(analysis_spectral.rotation_Z));
 						if (analysis_spectral.torsion_about_z_signSpecified) {
-							signForRZZ = ((analysis_spectral.torsion_about_z_sign != sign_type.NEGATIVE) ? SpectralAnalysis.e_torsion_about_z_sign.NO_SIGN_DELETES_Rzz : SpectralAnalysis.e_torsion_about_z_sign.NEGATIVE);
+							signForRZZ = ((analysis_spectral.torsion_about_z_sign != sign_type.NEGATIVE) ? SpectralAnalysis.e_torsion_about_z_sign.NO_SIGN_DELETES_Rzz : SpectralAnalysis.e_torsion_about_z_sign.Negative);
 						}
 					}
 					else {
@@ -621,7 +621,7 @@ namespace SolverM {
 						throw new Exception($"Missing masses at analysis {id}!");
 					}
 					geostaticInitialStresses = analysis_time.additional_stresses != null && analysis_time.additional_stresses.geostatical_initial_stresses;
-					result.Add(new Analysis(id, index++, AB.tag, analysis_type.TimeDependent, dependencies, timeAnalysis, loadList, timeDependent, structureModification, feData, discontinuities, imper_load_case, geotechnicalSettings_specific, substructures, modal_reduction, geostaticInitialStresses, false, false, false, false));
+					result.Add(new Analysis(id, index++, AB.tag, analysis_type.Time, dependencies, timeAnalysis, loadList, timeDependent, structureModification, feData, discontinuities, imper_load_case, geotechnicalSettings_specific, substructures, modal_reduction, geostaticInitialStresses, false, false, false, false));
 				}
 				else if (AB is analysis_harmonic analysis_harmonic) {
 					if (analysis_harmonic.initial_state != null) {
@@ -699,7 +699,7 @@ namespace SolverM {
 						dependencies.Add(new Dependency(harmonicAnalysisEigen2.modalAnalysis, Dependency.type.ModalTimeAnalysis));
 					}
 					geostaticInitialStresses = analysis_harmonic.additional_stresses != null && analysis_harmonic.additional_stresses.geostatical_initial_stresses;
-					result.Add(new Analysis(id, index++, AB.tag, analysis_type.TimeDependent, dependencies, harmonicSettings, loadList, timeDependent, structureModification, feData, discontinuities, imper_load_case, geotechnicalSettings_specific, substructures, modal_reduction, geostaticInitialStresses, false, false, false, false, null, null, null, null));
+					result.Add(new Analysis(id, index++, AB.tag, analysis_type.Time, dependencies, harmonicSettings, loadList, timeDependent, structureModification, feData, discontinuities, imper_load_case, geotechnicalSettings_specific, substructures, modal_reduction, geostaticInitialStresses, false, false, false, false, null, null, null, null));
 				}
 				else if (AB is analysis_footfall analysis_footfall) {
 					int settingsIndex;
@@ -755,7 +755,7 @@ namespace SolverM {
 						dependencies.Add(new Dependency(footfallAnalysis.modal_analysis, Dependency.type.ModalTimeAnalysis));
 					}
 					geostaticInitialStresses = analysis_footfall.additional_stresses != null && analysis_footfall.additional_stresses.geostatical_initial_stresses;
-					result.Add(new Analysis(id, index++, AB.tag, analysis_type.TimeDependent, dependencies, footfallSettings, loadList, timeDependent, structureModification, feData, discontinuities, imper_load_case, geotechnicalSettings_specific, substructures, modal_reduction, geostaticInitialStresses, false, false, false, false));
+					result.Add(new Analysis(id, index++, AB.tag, analysis_type.Time, dependencies, footfallSettings, loadList, timeDependent, structureModification, feData, discontinuities, imper_load_case, geotechnicalSettings_specific, substructures, modal_reduction, geostaticInitialStresses, false, false, false, false));
 				}
 				else {
 					throw new Exception("Unknown analysis type!");

@@ -28,7 +28,7 @@ namespace SolverM
                         // With typ fromMacroTO the id is a 2D mesh element and is mapped to its
                         // macro through mesh.mto, so mesh must be non-null in that case; otherwise
                         // the id is used as the macro id directly.
-                        macro_id = typ == e_curingTimeTyp.fromMacroTO ? mesh.mto.GetMacro2dBy2dElem(macro_elem_id.Value).macro : macro_elem_id;
+                        macro_id = typ == e_curingTimeTyp.elem ? mesh.mto.GetMacro2dBy2dElem(macro_elem_id.Value).macro : macro_elem_id;
                     }
 
                     if (material_change?.Count > 0)

@@ -855,6 +855,10 @@ namespace SolverM
     public enum e_independent_mesh_type
     {
       /// <summary>
+      /// No independent mesh
+      /// </summary>
+      None = -1,
+      /// <summary>
       /// Weights
       /// </summary>
       Weights = 0,      // Weights

@@ -463,7 +463,7 @@ namespace SolverM
             venVD = null;
             // Only the first task's type and modification state decide whether a clone is made;
             // when this is false, venVD stays null and false is returned.
-            if (task[0].type == e_task.NonlinearStatic || task[0].type == e_task.SubStructure)
+            if (task[0].type == e_task.Analysis || task[0].type == e_task.SubStructure)
             {
                 if (task[0] is AnalysisTask atask)
                 {

@@ -307,7 +307,7 @@ namespace SolverM
                 // distances {0, 2, 4} become {0, 0.5, 1}.
                 double length = Functions.CalcDistance(start, end);
                 double[] relative = null;
-                if (dis_type == distance_type.Relative)
+                if (dis_type == distance_type.Percentage)
                     relative = distances;
                 else if (dis_type == distance_type.Meters)
                     relative = Functions.MultiplyVector(1d / length, distances);

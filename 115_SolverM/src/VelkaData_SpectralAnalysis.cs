@@ -12,7 +12,7 @@ namespace SolverM
         public class SpectralAnalysis : AnalysisSettings
         {
             public enum e_spectrumType { Period, Frequency }
-            public enum e_torsion_about_z_sign { Positive, Negative }
+            public enum e_torsion_about_z_sign { Positive, Negative, NO_SIGN_DELETES_Rzz }
 
             public e_torsion_about_z_sign? torsion_about_z_sign;
 
