@@ -109,7 +109,7 @@ namespace SolverM
                         if (bisection.solids?.Count > 0)
                             modification.solids.Add(new StructureModification.SolidModification(bisection.solids, bisection.lambda));
                         if (bisection.surfaces?.Count > 0)
-                            modification.surfaces.Add(new StructureModification.SurfaceModification(bisection.surfaces, thickness_lambda: bisection.lambda));
+                            modification.surfaces.Add(new StructureModification.SurfaceModification(bisection.surfaces, bisection_lambda: bisection.lambda));
                     }
                 }
                 this.modification = modification;

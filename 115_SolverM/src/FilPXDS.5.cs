@@ -556,7 +556,7 @@ namespace SolverM
 
                             // The single bar evaluates all three conditions, so IsFemPnLinSection
                             // runs even when an earlier one is already true.
-                            if (material.IsMaterialForFempnlin() | phase_section|| section.IsFemPnLinSection(materials, _time_dependent: time_dependent))
+                            if (material.IsMaterialForFempnlin() | phase_section|| section.IsFemPnLinSection(materials, time_dependent: time_dependent))
                             {
                                 stiffness.NCSS = section.id;
                                 // This overrides the XFem value 8 set just above when both apply.

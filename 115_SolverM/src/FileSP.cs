@@ -567,7 +567,7 @@ namespace SolverM
 
             FileSP0.Data.TryRead(WorkingFolder, SP0_name, out FileSP0 fileSP0);
 
-            FilPXDS.TryModifySubsoilSoil(WorkingFolder, PXDS_name, file_blank, fileSP0, list_macro_2d, input, set: 5, c_default_value: c_default_value, right_handed_input_srs: global_axis_z_down, isb_setting: fileISB.setting);
+            FilPXDS.TryModifySubsoilSoil(WorkingFolder, PXDS_name, file_blank, fileSP0, list_macro_2d, input, set: 5, c_default_value: c_default_value, global_axis_z_down: global_axis_z_down, setting: fileISB.setting);
 
             // Supports are built on a deep copy so the original SUPX stays unchanged across
             // iterations.

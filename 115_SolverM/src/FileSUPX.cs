@@ -221,8 +221,8 @@ namespace SolverM
 
         #region File
 
-        /// <summary>Adds the file to files (named fileName under the folder); maxiter and set are kept in the header's free slots.</summary>
-        public static bool TryWrite(FileSUPX supx, string folder, string fileName, string casename, FilesMy files, int set = 0, int maxiter = 0)
+        /// <summary>Adds the file to files (named fileName under the folder); set is the caller's file set.</summary>
+        public static bool TryWrite(FileSUPX supx, string folder, string fileName, string casename, FilesMy files, int set = 0)
         {
             if (supx == null) return false;
             using var ms = new MemoryStream();

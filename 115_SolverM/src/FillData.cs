@@ -71,7 +71,7 @@ namespace SolverM
                                         // Modelling surfaces and duplicated surfaces without a
                                         // section get a single stiffness with NCSS_s 101 instead
                                         // of a computed section stiffness.
-                                        var item = new FilPXDS.Elements_2D.Stiffness(NCSS_s: 101);
+                                        var item = new FilPXDS.Elements_2D.Stiffness(WithOutThicknessSurface: 101);
                                         FillSurface(macro, new List<FilPXDS.Elements_2D.Stiffness>() { item }, element_2d, fileTR, surface_modelling.subsoil, geometry_type: surface_modelling.geometry.geometry_type, filePXDS: filePXDS);
                                     }
                                     else
@@ -93,7 +93,7 @@ namespace SolverM
 
                                         if (duplicatedSurface.section == null)
                                         {
-                                            var item = new FilPXDS.Elements_2D.Stiffness(NCSS_s: 101);
+                                            var item = new FilPXDS.Elements_2D.Stiffness(WithOutThicknessSurface: 101);
                                             FillSurface(macro, new List<FilPXDS.Elements_2D.Stiffness>() { item }, element_2d, fileTR, duplicatedSurface.subsoil, duplicatedSurface.GetEcc(), alignment, duplicatedSurface.geometry.geometry_type, filePXDS);
                                         }
                                         else

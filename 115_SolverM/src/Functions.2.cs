@@ -173,6 +173,15 @@ namespace SolverMc
 
         #endregion
 
+        public partial class StringProValues
+        {
+            public void AddValue(int value) => AddValue(value.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            public void AddValue(double value) => AddValue(value.ToString(System.Globalization.CultureInfo.InvariantCulture));
+        }
+
+        /// <summary>Writes the text (UTF-8), replacing the file.</summary>
+        public static void WriteAllText(string path, string text) => WriteAllText(path, text, System.Text.Encoding.UTF8, 4096, System.IO.FileMode.Create, System.IO.FileShare.Read);
+
         public partial class Quaternion
         {
             public void Normalize()
@@ -183,6 +192,9 @@ namespace SolverMc
                     x /= l; y /= l; z /= l; w /= l;
                 }
             }
+
+            /// <summary>Rotation about the axis by the angle in degrees.</summary>
+            public static Quaternion FromRodrigues(double ax, double ay, double az, double angle) => FromRodrigues(ax, ay, az, angle, true);
 
             public Quaternion Conjugate() => new Quaternion { x = -x, y = -y, z = -z, w = w };
 

@@ -212,9 +212,7 @@ namespace SolverM
                                                         ti,
                                                         Files,
                                                         ".LXNF" + analysisTask.analysis.id.ToString(VD.globalStructureSettings.nDigitsFormat),
-                                                        null,
-                                                        writeAnAliasResult: true,
-                                                        anInfoNow: anInfoDependecyNow);
+                                                        null, ai: anInfoDependecyNow);
                                             }
                                             if (analysisTask.analysis.dependency[i].typ == VelkaData.Dependency.type.All)
                                             {
@@ -332,9 +330,7 @@ namespace SolverM
                                                     ti,
                                                     Files,
                                                     ".LX" + analysisTask.analysis.id.ToString(VD.globalStructureSettings.nDigitsFormat),
-                                                    analysisTask.analysis.dependency[i].previousNonlinStabNumber,
-                                                    writeAnAliasResult: false,
-                                                    anInfoNow: anInfoDependecyNow
+                                                    analysisTask.analysis.dependency[i].previousNonlinStabNumber, ai: anInfoDependecyNow
                                                     );
 
                                                 // The copied files are the remaining Nepr and SM

@@ -324,7 +324,7 @@ namespace SolverM
             /// converted into new beam instances, and beams are returned as they are. Callers must
             /// use the returned member, because it may be a different object.
             /// </summary>
-            public Member DeactivateTypes(bool only_nonlinear_types)
+            public Member DeactivateTypes(bool only_nonlinear_types = false)
             {
                 switch (this)
                 {
@@ -574,10 +574,10 @@ namespace SolverM
                 double end_distance,
                 MemberSection start_section,
                 MemberSection end_section,
-                int start_node,
-                int end_node,
-                MemberEccentricity start_ecc,
-                MemberEccentricity end_ecc)
+                int start_node = 0,
+                int end_node = 0,
+                MemberEccentricity start_ecc = null,
+                MemberEccentricity end_ecc = null)
             {
                 this.id = id;
                 this.start_distance = start_distance;

@@ -116,7 +116,7 @@ namespace SolverM {
             /// <summary>
             /// ecc is kept as passed, not copied.
             /// </summary>
-            public MemberEccentricity(int id, int index, double[] ecc, CoordinateSystem coordinateSystem, HingeLocation hingeLocation) {
+            public MemberEccentricity(int id, int index, double[] ecc, CoordinateSystem coordinateSystem, HingeLocation hingeLocation = HingeLocation.Original) {
                 this.id = id;
                 this.ix = index;
                 this.ecc = ecc;

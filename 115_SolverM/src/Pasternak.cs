@@ -78,10 +78,10 @@ namespace SolverM
                 // The current stiffness becomes the baseline for the next pass through the ref
                 // parameter.
                 fileSPcompare = fileSP0;
-                _ = FilPXDS.TryModifySubsoilPasternak(WorkingFolder, filepxds, casename, fileSP0, fm, maxiter: 5, global_axis_z_down, fileISB.setting!);
+                _ = FilPXDS.TryModifySubsoilPasternak(WorkingFolder, filepxds, casename, fileSP0, fm, set: 5, global_axis_z_down, fileISB.setting!);
 
                 _ = FileSUPX.TryAddPasternakSupports(ref files, mesh, fileSP0, margin_elem, node_angle, line_id_node_sberna, rozpoustet_podpory);
-                _ = FileSUPX.TryWrite(files, WorkingFolder, filesupx, casename, fm, maxiter: 5);
+                _ = FileSUPX.TryWrite(files, WorkingFolder, filesupx, casename, fm, set: 5);
             }
             else
             {

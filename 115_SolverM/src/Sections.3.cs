@@ -373,7 +373,7 @@ namespace SolverM
                 private int? viscosity_id { get; set; }
                 private int? shrinkage_id { get; set; }
                 private int? relaxation_id { get; set; }
-                public PhysicalProperties(int material_id, int? viscosity_id, int? shrinkage_id, int? relaxation_id = null)
+                public PhysicalProperties(int material_id, int? viscosity_id = null, int? shrinkage_id = null, int? relaxation_id = null)
                 {
                     this.material_id = material_id;
                     this.viscosity_id = viscosity_id;
@@ -441,7 +441,7 @@ namespace SolverM
                 /// Shrinkage is reported only when time-dependent data is given. The dimension
                 /// argument is not used.
                 /// </summary>
-                public int? GetShrinkageId(TimeDependent? td, int master_entity_dimension)
+                public int? GetShrinkageId(TimeDependent? td, int master_entity_dimension = 0)
                 {
                     if (td == null) return null;
                     return shrinkage_id;

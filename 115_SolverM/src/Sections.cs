@@ -664,9 +664,9 @@ namespace SolverM
                     if (member_sections[i] is Section_geometry geom)
                     {
                         //pokud se materiál nezmění, tak se ponechá stávající prvek a neřeší se
-                        var oldSerialize = JsonConvert.SerializeObject(geom.GetMaterialTable(), Formatting.None, new JsonSerializerSettings() { ContractResolver = new IgnorePropsResolver("ix") });
+                        var oldSerialize = JsonConvert.SerializeObject(geom.GetMaterialTable(), Formatting.None, new JsonSerializerSettings() { ContractResolver = new IgnorePropsResolver(new[] { "ix" }) });
                         geom.SetMaterials(materials);
-                        var newSerialize = JsonConvert.SerializeObject(geom.GetMaterialTable(), Formatting.None, new JsonSerializerSettings() { ContractResolver = new IgnorePropsResolver("ix") });
+                        var newSerialize = JsonConvert.SerializeObject(geom.GetMaterialTable(), Formatting.None, new JsonSerializerSettings() { ContractResolver = new IgnorePropsResolver(new[] { "ix" }) });
 
                         // When the materials changed, the section itself has already been updated,
                         // and a deep clone of it is added as a new child with a new id, the next

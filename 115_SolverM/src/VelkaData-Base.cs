@@ -512,7 +512,7 @@ namespace SolverM
                         // in this packed order.
                         for (int j = i; j < nodes_path.Count; j++)
                         {
-                            contacts.Add(mesh.CalcDistance(nodes_path[i], nodes_path[j], strict_search: true));
+                            contacts.Add(mesh.CalcDistance(nodes_path[i], nodes_path[j]));
                         }
                         var pos = mesh.GetNodeCoordinate(nodes_path[i], true);
                         center_points.Add((pos[0], pos[1]));

@@ -393,7 +393,7 @@ namespace SolverM
                             aggIndex++;
                             // A duplicate id makes Dictionary.Add throw.
                             AS.table.StaticalSettings.Add((int)SI.analysis_settings.static_analysis_settings[j].id, aggIndex);
-                            AS.set.Add(new StaticAnalysis(SI.analysis_settings.static_analysis_settings[j], VD, aggIndex: aggIndex));
+                            AS.set.Add(new StaticAnalysis(SI.analysis_settings.static_analysis_settings[j], VD, index: aggIndex));
                         }                        
                     }
                     if (SI.analysis_settings.modal_analysis_settings != null)
@@ -403,7 +403,7 @@ namespace SolverM
                         {
                             aggIndex++;
                             AS.table.ModalSettings.Add((int)SI.analysis_settings.modal_analysis_settings[j].id, aggIndex);
-                            AS.set.Add(new ModalAnalysis(SI.analysis_settings.modal_analysis_settings[j], VD, aggIndex: aggIndex));
+                            AS.set.Add(new ModalAnalysis(SI.analysis_settings.modal_analysis_settings[j], VD, index: aggIndex));
                         }
 
                     }
@@ -413,7 +413,7 @@ namespace SolverM
                         {
                             aggIndex++;
                             AS.table.StabilitySettings.Add((int)SI.analysis_settings.stability_analysis_settings[j].id, aggIndex);
-                            if (SI.analysis_settings.stability_analysis_settings[j] is linear_stability linearStability) { AS.set.Add(new LinearStabilityAnalysis(linearStability, aggIndex: aggIndex)); }
+                            if (SI.analysis_settings.stability_analysis_settings[j] is linear_stability linearStability) { AS.set.Add(new LinearStabilityAnalysis(linearStability, index: aggIndex)); }
                             else if (SI.analysis_settings.stability_analysis_settings[j] is nonlinear_stability nonlinearStability)
                             {
                                 // Exactly one of setting_explicitly or the static reference must
@@ -426,9 +426,9 @@ namespace SolverM
                                     // the reference can be resolved. The clone stops the stability
                                     // analysis from changing the shared static entry.
                                     var staticSetting = DeepClone<StaticAnalysisSettings>(AS.table.GetStaticAnalysisSettingsById(AS.set, (int)nonlinearStability.setting_by_reference_to_static_analysis_settings));
-                                    AS.set.Add((NonlinearStabilityAnalysis.CreateNonlinearStabilityAnalysis(nonlinearStability, staticSetting, aggIndex: aggIndex)));
+                                    AS.set.Add((NonlinearStabilityAnalysis.CreateNonlinearStabilityAnalysis(nonlinearStability, staticSetting, index: aggIndex)));
                                 }
-                                else { AS.set.Add(new NonlinearStabilityAnalysis(nonlinearStability, VD, aggIndex: aggIndex)); }
+                                else { AS.set.Add(new NonlinearStabilityAnalysis(nonlinearStability, VD, index: aggIndex)); }
                             }
                             else { throw new Exception("Wrong analysis settings \"" + SI.analysis_settings.stability_analysis_settings[j].GetType().ToString() + "\"!"); }
                         }

@@ -352,7 +352,7 @@ namespace SolverM
             }
 
             //#[konstrukce z XML ploch]
-            public Surface_geometry(SolverMi.XML.surface_base RS, VelkaData.Lines LinesObj, VelkaData.Openings OpeningsObj, VelkaData VD)
+            public Surface_geometry(SolverMi.XML.surface_base RS, VelkaData.Lines LinesObj, VelkaData.Openings OpeningsObj = null, VelkaData VD = null)
             {
                 // LinesObj is needed only when a geometry definition resolves its definition
                 // lines, but it is checked at the start for every input.

@@ -199,10 +199,10 @@ namespace SolverM
                     // modified-section key while keeping its stiffness.
                     if (VD.globalStructureSettings.model_real == VelkaData.model_type.WARPING && trussMemberIds.Count > 0)
                     {
-                        var modAnchors = new Sections.ModCreatedMemberSecsKey(null, new StructureModification.MemberModification(trussMemberIds, true, false, changeEA: 1, changeGAy: 1, changeGAz: 1, changeGJ: 1, changeIy: 1, changeIz: 1, changeAy: 1, changeAz: 1, changeA: 1, fineness: null, member_section_id: null, code: null));
+                        var modAnchors = new Sections.ModCreatedMemberSecsKey(null, new StructureModification.MemberModification(trussMemberIds, true, false), null);
                         foreach (var memid in trussMemberIds)
                         {
-                            GetMemberById(memid).ApplyModification(modAnchors, VD.sections, makecopyofCreatedSection: false);
+                            GetMemberById(memid).ApplyModification(modAnchors, VD.sections);
                         }
                     }
                     if (SI.structure.tendons != null || SI.structure.rebars != null)

@@ -259,8 +259,8 @@ namespace SolverM
                                                                   ConvertUint(line_hinge.lines[0]),
                                                                   ConvertUint(SI.structure.surfaces.surface[i].id),
                                                                   VD,
-                                                                  good: true,
-                                                                  old_merge_in_intersections: old_merge_in_intersections));
+                                                                  surf_hinge: true,
+                                                                  old_merge: old_merge_in_intersections));
                                 cnt2++;
                             }
                 }

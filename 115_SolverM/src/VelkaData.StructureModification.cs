@@ -310,7 +310,7 @@ namespace SolverM{
                     {
                         // One factory builds three kinds of line entries. The named argument
                         // selects the kind, and line connections go to their own list.
-                        if (LineReleaseModification.TryCreateLineReleaseModification(out LineReleaseModification member, line_hinge_modification: sm.line_hinges[j]))
+                        if (LineReleaseModification.TryCreateLineReleaseModification(out LineReleaseModification member, line_hinge: sm.line_hinges[j]))
                         {
                             modification.lineReleases.Add(member);
                         }
@@ -321,7 +321,7 @@ namespace SolverM{
                     int count = sm.contacts.line_releases.Length;
                     for (int j = 0; j < count; j++)
                     {
-                        if (LineReleaseModification.TryCreateLineReleaseModification(out LineReleaseModification member, line_release_modification: sm.contacts.line_releases[j]))
+                        if (LineReleaseModification.TryCreateLineReleaseModification(out LineReleaseModification member, m: sm.contacts.line_releases[j]))
                         {
                             modification.lineReleases.Add(member);
                         }
@@ -343,7 +343,7 @@ namespace SolverM{
                     int count = sm.contacts.line_connections.Length;
                     for (int j = 0; j < count; j++)
                     {
-                        if (LineReleaseModification.TryCreateLineReleaseModification(out LineReleaseModification member, line_connection_modification: sm.contacts.line_connections[j]))
+                        if (LineReleaseModification.TryCreateLineReleaseModification(out LineReleaseModification member, m: sm.contacts.line_connections[j]))
                         {
                             modification.lineConnections.Add(member);
                         }

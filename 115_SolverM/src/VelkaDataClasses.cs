@@ -836,7 +836,7 @@ namespace SolverM
                     MemberHinge hinge_new_hlp = DeepClone<MemberHinge>(hinge, false);
                     // The clone gets the largest existing key plus one. For example, keys 1 to 4
                     // give 5.
-                    hinge_new_hlp.SetIdIx(id: hinge.id, id_new: table.member_hinges.Keys.Max() + 1, ix: member_hinges.Count);
+                    hinge_new_hlp.SetIdIx(id_org: hinge.id, id: table.member_hinges.Keys.Max() + 1, ix: member_hinges.Count);
                     hinge_new_hlp.Modify(m);
                     hinge_new = hinge_new_hlp;
                     member_hinges.Add(hinge_new);

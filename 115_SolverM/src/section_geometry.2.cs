@@ -743,7 +743,7 @@ namespace SolverM
             /// Keeps the id from the source model in id_org while id and ix are replaced for the
             /// modified model.
             /// </summary>
-            public void SetIdIx(int id_org, int id, int ix, bool modified)
+            public void SetIdIx(int id_org, int id, int ix, bool modified = false)
             {
                 this.modified = modified;
                 this.id_org = id_org;

@@ -532,7 +532,7 @@ namespace SolverMc
         /// A .PRO key with a list of values, split over as many lines as needed: each line starts with the key and
         /// holds values up to the given line length, separated by commas.
         /// </summary>
-        public class StringProValues
+        public partial class StringProValues
         {
             readonly string key;
             readonly int maxLength;
