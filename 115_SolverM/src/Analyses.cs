@@ -18,7 +18,7 @@ namespace SolverM
         ref TimeDependent timeDependent,
         ref int? imp,
         ref List<Dependency> dependency,
-        time_dependent_analysis time_dependent
+        time_dependent_analysis time_dependent = null
 
         )
       {

@@ -593,7 +593,7 @@ namespace SolverM
                     }
                 }
             }
-            public void AddLoadCase(LoadCase lc, double factor)
+            public void AddLoadCase(LoadCase lc, double factor = 1)
             {
                 this.lc.Add(lc);
                 this.lc_factor.Add(factor);

@@ -764,7 +764,7 @@ namespace SolverM
                 }
             }
 
-            public static int[] GetSizeForceAndDeformationArray(model_type model_type, projection? projection)
+            public static int[] GetSizeForceAndDeformationArray(model_type model_type, projection? projection = null)
             {
                 var size = new int[2];
                 coordinete_system system = coordinete_system.Local;

@@ -40,7 +40,7 @@ namespace SolverM
                 /// compare equal in DoesEquals. value_2, distance_2 and n_lim have no default here
                 /// and take whatever the caller passes.
                 /// </summary>
-                public MemberLoadBase(int element_number, int load_type, int force_type, int direction, int load_degree, double value_1, double value_2, double distance_1, double distance_2, double n_lim, double[]? ecc_start, double[]? ecc_end, int flag)
+                public MemberLoadBase(int element_number, int load_type, int force_type, int direction, int load_degree, double value_1, double value_2, double distance_1, double distance_2, double n_lim = 0, double[]? ecc_start = null, double[]? ecc_end = null, int flag = 0)
                 {
                     this.element_number = element_number;
                     this.load_type = load_type;
@@ -582,7 +582,7 @@ namespace SolverM
             /// flags follow as a separate Int16 block. Header slots are filled only when at least
             /// one record is written, so an empty or all-zero list leaves the header untouched.
             /// </summary>
-            public static void WriteMemberLoad(BinaryWriter br, ref int[] header_array, int header_pozition_adress, int header_pozition_number, int header_pozition_adress_flag, List<MemberLoadBase> load, load_type load_type, SortedDictionary<int, double> strain_temp_coef)
+            public static void WriteMemberLoad(BinaryWriter br, ref int[] header_array, int header_pozition_adress, int header_pozition_number, int header_pozition_adress_flag, List<MemberLoadBase> load, load_type load_type, SortedDictionary<int, double> strain_temp_coef = null)
             {
                 long adress_member_load = br.BaseStream.Position;
                 int n_member_load_restrain = 0;

@@ -347,7 +347,7 @@ namespace SolverM
                                                                     int? imperfection_case,
                                                                     VelkaData VD,
                                                                     double multiplier,
-                                                                    double[] massConversion,
+                                                                    double[] massConversion = null,
                                                                     LoadCase manualLc = null,
                                                                     e_type typ = e_type.StaticalLoads,
                                                                     List<int?> loadCaseDiagrams = null,
@@ -568,8 +568,8 @@ namespace SolverM
                                                         double[] massConversion,
                                                         int time_diagram,
                                                         double? time_shift,
-                                                        double? phase_shift,
-                                                        ConsiderationOfForce? consideration_of_force) : base(load_case, load_combination, imperfection_case, VD, multiplier, massConversion)
+                                                        double? phase_shift = null,
+                                                        ConsiderationOfForce? consideration_of_force = null) : base(load_case, load_combination, imperfection_case, VD, multiplier, massConversion)
             {
                 this.time_diagram = time_diagram;
                 this.time_shift = time_shift;

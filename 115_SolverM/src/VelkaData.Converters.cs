@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SolverMi;
+
+namespace SolverM
+{
+    public partial class VelkaData
+    {
+        /// <summary>Rayleigh coefficients, one ratio for all modes, or a ratio per mode; null without damping.</summary>
+        public static TimeAnalysis.Damping_base CreateDamping(XML.damping_base damping) => damping switch
+        {
+            XML.damping_rayleigh r => new TimeAnalysis.RayleighDamping(r.alphaSpecified ? r.alpha : null, r.betaSpecified ? r.beta : null),
+            XML.damping_ratio d => new TimeAnalysis.DampingRatio(d.value),
+            XML.damping_ratio_table t => new TimeAnalysis.DampingRatioTable(ConvertUintArrayToList(t.modes), t.ratios.ToList()),
+            null => null,
+            _ => throw new Exception("Unknown damping \"" + damping.GetType() + "\"."),
+        };
+
+        public static plate_theory ConvertPlateTheory(XML.plate_bending_theory_type t)
+            => t == XML.plate_bending_theory_type.KIRCHHOFF ? plate_theory.Kirchhoff : plate_theory.Midlin;
+
+        public static mass_matrix_type CreateMassMtrx(XML.mass_matrix_definition m) => m switch
+        {
+            XML.mass_matrix_definition.DIAGONAL => mass_matrix_type.Diagonal,
+            XML.mass_matrix_definition.DIAGONAL_AND_TORSIONAL => mass_matrix_type.DiagonalAndTorsional,
+            XML.mass_matrix_definition.FULL => mass_matrix_type.Full,
+            XML.mass_matrix_definition.UNIT => mass_matrix_type.Unit,
+            XML.mass_matrix_definition.REDUCT => mass_matrix_type.Reduct,
+            _ => mass_matrix_type.Standard,
+        };
+
+        public static mass_lumping_type CreateMassLumping(XML.mass_lumping_definition m) => m switch
+        {
+            XML.mass_lumping_definition.HRZ => mass_lumping_type.HRZ,
+            XML.mass_lumping_definition.SUM_TRANSLATION_DOFS => mass_lumping_type.SumTranslationDofs,
+            _ => mass_lumping_type.SumAllDofs,
+        };
+
+        /// <summary>The directions (x, y, z, φx, φy, φz) the masses act in; all of them when none are given.</summary>
+        public static bool[] CreateMasses(XML.mass_direction[] directions)
+        {
+            var masses = new bool[6];
+            if (directions == null || directions.Length == 0)
+                return Enumerable.Repeat(true, 6).ToArray();
+            foreach (var d in directions)
+            {
+                switch (d)
+                {
+                    case XML.mass_direction.ALL:
+                        for (int i = 0; i < 6; i++) masses[i] = true;
+                        break;
+                    case XML.mass_direction.TRANSLATIONS:
+                        for (int i = 0; i < 3; i++) masses[i] = true;
+                        break;
+                    case XML.mass_direction.ROTATIONS:
+                        for (int i = 3; i < 6; i++) masses[i] = true;
+                        break;
+                    default:
+                        masses[(int)d] = true;
+                        break;
+                }
+            }
+            return masses;
+        }
+
+        public static load_mass_conversion CreateMassConversion(XML.load_mass_conversion_type t) => t switch
+        {
+            XML.load_mass_conversion_type.Z_COMPONENTS_OF_LOADS_TO_MASS => load_mass_conversion.ZComponentsOfLoadsToMass,
+            XML.load_mass_conversion_type.LOADS_IN_DIRECTION_OF_GRAVITY_TO_MASS => load_mass_conversion.LoadsInDirectionOfGravityToMass,
+            XML.load_mass_conversion_type.ALL_LOADS_TO_MASS => load_mass_conversion.AllLoadsToMass,
+            _ => load_mass_conversion.None,
+        };
+
+        public static geometric_nonlinearity CreateGeomNonlin(XML.static_analysis_type t) => t switch
+        {
+            XML.static_analysis_type.SECOND_ORDER => geometric_nonlinearity.SecondOrder,
+            XML.static_analysis_type.LARGE_DEFORMATIONS or XML.static_analysis_type.LARGE_DEFORMATIONS_POSTCRITICAL => geometric_nonlinearity.LargeDeformations,
+            _ => geometric_nonlinearity.Linear,
+        };
+
+        public static nonlinear_method CreateNonlinMethod(XML.static_nonlinear_method m) => m switch
+        {
+            XML.static_nonlinear_method.DYNAMIC_RELAXATION => nonlinear_method.DynamicRelaxation,
+            XML.static_nonlinear_method.MODIFIED_NEWTON_RAPHSON => nonlinear_method.ModifiedNewton,
+            XML.static_nonlinear_method.NEWTON_RAPHSON_CONSTANT_STIFFNESS => nonlinear_method.TunedNewton,
+            XML.static_nonlinear_method.NEWTON_RAPHSON_PICARD => nonlinear_method.NewtonPicard,
+            XML.static_nonlinear_method.PICARD => nonlinear_method.Picard,
+            _ => nonlinear_method.Newton,
+        };
+
+        public static numerical_solver CreateNumericalSolver(XML.method_of_equation_system_type m) => m switch
+        {
+            XML.method_of_equation_system_type.DIRECT_UNSYM => numerical_solver.DirectUnsym,
+            XML.method_of_equation_system_type.ITERATIVE => numerical_solver.Iterative,
+            _ => numerical_solver.Direct,
+        };
+
+        public static eigenvalue_method CreateEigenvalueMethod(XML.eigenvalue_method_type m) => m switch
+        {
+            XML.eigenvalue_method_type.ICG_ITERATION => eigenvalue_method.Icg,
+            XML.eigenvalue_method_type.ROOT_OF_CHARACTERISTIC_POLYNOMIAL => eigenvalue_method.Polynom,
+            XML.eigenvalue_method_type.SUBSPACE_ITERATION => eigenvalue_method.SubspaceIteration,
+            _ => eigenvalue_method.Lanczos,
+        };
+
+        /// <summary>The standard geometric stiffness matrix, or the general one built from unit stresses.</summary>
+        public static stress_matrix_type CreateStressMtrx(XML.stress_matrix_type m)
+            => m == XML.stress_matrix_type.UNIT ? stress_matrix_type.General : stress_matrix_type.Standard;
+    }
+}
