@@ -179,6 +179,10 @@ namespace SolverMc
             public void AddValue(double value) => AddValue(value.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
 
+        /// <summary>The larger of each pair of values; a missing pair gives the other.</summary>
+        public static (double, double)? SumMax((double, double)? a, (double, double)? b)
+            => a.HasValue && b.HasValue ? (Math.Max(a.Value.Item1, b.Value.Item1), Math.Max(a.Value.Item2, b.Value.Item2)) : a ?? b;
+
         /// <summary>Writes the text (UTF-8), replacing the file.</summary>
         public static void WriteAllText(string path, string text) => WriteAllText(path, text, System.Text.Encoding.UTF8, 4096, System.IO.FileMode.Create, System.IO.FileShare.Read);
 

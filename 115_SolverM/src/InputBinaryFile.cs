@@ -1149,7 +1149,7 @@ namespace SolverM {
 					long timeRecordValue = 0;
 					// When an old record exists, entries missing from it start at 0. Otherwise the
 					// member's age is used, or 0 when it has none.
-					long time = o_rec != null ? 0 : m.age.HasValue ? System.Convert.ToInt64(m.age.Value.Age) : 0;
+					long time = o_rec != null ? 0 : m.age.HasValue ? System.Convert.ToInt64(m.age.Value.t) : 0;
 					bool found = false;
 					if (!found && vd.sections.member_sections_table.sections_geometry.ContainsKey(m.parts.First().start_section.id)) {
 						var sg = (VelkaData.Section_geometry)vd.sections.GetMemberSectionById(m.parts.First().start_section.id);
@@ -1185,7 +1185,7 @@ namespace SolverM {
 					long timeRecordValue = 0;
 					// Same rule as for members: an old record gives 0 for missing layers,
 					// otherwise the surface age applies.
-					long time = o_rec != null ? 0 : s.age.HasValue ? System.Convert.ToInt64(s.age.Value.Age) : 0;
+					long time = o_rec != null ? 0 : s.age.HasValue ? System.Convert.ToInt64(s.age.Value.t) : 0;
 					bool found = false;
 					if (!found) {
 						if (section.deactivation != null || (o_rec is not null && o_rec.Any(x => x.Key > -1))) {
