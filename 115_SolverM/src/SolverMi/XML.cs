@@ -1492,11 +1492,50 @@ public static partial class XML
         public double c2_x { get; set; }
         public double c2_y { get; set; }
     }
+    public partial class geotechnical_region
+    {
+        public uint id { get; set; }
+        public uint[] surfaces { get; set; }
+        public uint[] samples { get; set; }
+        public bool bottom_layer_rigid { get; set; }
+        public bool deformation_depthSpecified { get; set; }
+        public double deformation_depth { get; set; }
+        public uint[] result_nodes { get; set; }
+    }
+    public partial class geotechnical_soil_layer
+    {
+        public double thickness { get; set; }
+        public uint material { get; set; }
+    }
+    public partial class geotechnical_soil_sample
+    {
+        public uint id { get; set; }
+        public uint node { get; set; }
+        public double terrain_z { get; set; }
+        public double water_z { get; set; }
+        public geotechnical_soil_layer[] layers { get; set; }
+    }
     public partial class geotechnical_solids : solver_inputStructureGeotechnical_model
     {
+        public uint[] solids { get; set; }
+        public bool generate_as_one_solid { get; set; }
+        public solid_geotechnic_map_mesh map_mesh { get; set; }
+        public underground_water underground_water { get; set; }
+        public uint[] support_surfaces { get; set; }
+        public bool deformation_depthSpecified { get; set; }
+        public double deformation_depth { get; set; }
+        public bool rigid_bottom_layers { get; set; }
     }
     public partial class geotechnical_surfaces : solver_inputStructureGeotechnical_model
     {
+        public uint[] surfaces { get; set; }
+        public uint[] support_lines { get; set; }
+        public uint[] support_nodes { get; set; }
+        public bool deformation_depthSpecified { get; set; }
+        public double deformation_depth { get; set; }
+        public bool rigid_bottom_layers { get; set; }
+        public geotechnical_soil_sample[] soil_samples { get; set; }
+        public geotechnical_region[] geological_regions { get; set; }
     }
     public partial class global_contact_type
     {
@@ -4378,8 +4417,19 @@ public static partial class XML
         DIRECT_UNSYM,
         ITERATIVE
     }
+    public partial class min_curvature_node_values
+    {
+        public uint node { get; set; }
+        public double[] ordinates { get; set; }
+    }
     public partial class min_curvature_surface
     {
+        public uint id { get; set; }
+        public line_base[] lines { get; set; }
+        public surface_member_section[] surfaces { get; set; }
+        public double mesh_size { get; set; }
+        public min_curvature_node_values[] values { get; set; }
+        public node_base[] nodes { get; set; }
     }
     public partial class modal_analysis : analysis_setting_base
     {
