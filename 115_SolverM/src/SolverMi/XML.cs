@@ -286,7 +286,6 @@ public static partial class XML
         public accidental_eccentricity_base accidental_eccentricity { get; set; }
         public analysis_staticSubmodeling submodeling { get; set; }
         public analysis_staticMoving_load moving_load { get; set; }
-        public uint id { get; set; }
         public load_case_ref_in_analysis[] load_case { get; set; }
         public load_combination_ref_in_analysis[] load_combination { get; set; }
     }
@@ -1071,14 +1070,8 @@ public static partial class XML
     }
     public partial class duplicate_line : line_base
     {
-        public uint id { get; set; }
-        public bool persistentSpecified { get; set; }
-        public bool persistent { get; set; }
         public double[] definition_nodes { get; set; }
-        public double[] nodes_on_line { get; set; }
         public double original { get; set; }
-        public rotation_angle rotation_angle { get; set; }
-        public rotation_help_node rotation_help_node { get; set; }
     }
     public partial class duplicate_node : node_base
     {
@@ -1102,19 +1095,16 @@ public static partial class XML
     }
     public partial class elastic_friction : contact_solid_types_base
     {
-        public perpendicular_contact_type perpendicular_type { get; set; }
         public double shear_stiffness { get; set; }
         public double friction_coefficient { get; set; }
     }
     public partial class elastic_friction_with_limit : contact_solid_types_base
     {
-        public perpendicular_contact_type perpendicular_type { get; set; }
         public double shear_stiffness { get; set; }
         public double limit_stress { get; set; }
     }
     public partial class elastic_solid_behavior : contact_solid_types_base
     {
-        public perpendicular_contact_type perpendicular_type { get; set; }
         public double shear_stiffness { get; set; }
     }
     public partial class entity_selection_all : entity_selection_base
@@ -1174,7 +1164,6 @@ public static partial class XML
         public bool rayleigh_damping_alphaSpecified { get; set; }
         public double? rayleigh_damping_alpha { get; set; }
         public explicit_nonlinearRayleigh_damping rayleigh_damping { get; set; }
-        public uint id { get; set; }
         public explicit_nonlinearTime time { get; set; }
         public bool mass_lumpingSpecified { get; set; }
         public reactivation_of_failing_members_base reactivation_of_failing_members { get; set; }
@@ -1205,7 +1194,6 @@ public static partial class XML
     }
     public partial class failure_if_perpendicular_contact_failed : contact_solid_types_base
     {
-        public perpendicular_contact_type perpendicular_type { get; set; }
     }
     public partial class finite_element_data_1d_center : finite_element_data_block_element_base
     {
@@ -1327,7 +1315,7 @@ public static partial class XML
         public uint id { get; set; }
         public double[] elem { get; set; }
     }
-    public partial class footfall_analysis
+    public partial class footfall_analysis : time_analysis_base
     {
         public bool maximal_frequencySpecified { get; set; }
         public double? maximal_frequency { get; set; }
@@ -1342,11 +1330,13 @@ public static partial class XML
     }
     public enum footfall_analysis_type
     {
-
+        RESONANT,
+        TRANSIENT
     }
     public enum footfall_combination_method
     {
-
+        SRSS,
+        ABSOLUTE_SUM
     }
     public partial class footfall_diagrams
     {
@@ -1391,11 +1381,13 @@ public static partial class XML
     }
     public enum footfall_excitation_method
     {
-
+        HARMONIC_LOADS
     }
     public enum footfall_norm_type
     {
-
+        CCIP_016,
+        SCI_P354,
+        AISC_DG11
     }
     public partial class free_load
     {
@@ -1445,14 +1437,12 @@ public static partial class XML
     }
     public partial class full_force_transmission : contact_solid_types_base
     {
-        public perpendicular_contact_type perpendicular_type { get; set; }
     }
     public partial class full_harmonic_analysis : time_analysis_base
     {
         public harmonic_analysis_type_base type { get; set; }
         public bool plate_bending_theorySpecified { get; set; }
         public neglect_masses_type neglect_masses { get; set; }
-        public uint id { get; set; }
         public bool mass_lumpingSpecified { get; set; }
         public mass_direction[] acting_masses { get; set; }
         public mass_matrix_definition mass_matrix { get; set; }
@@ -1620,7 +1610,6 @@ public static partial class XML
     }
     public partial class improved_reduced_systems : reduction_for_modal_analysis_base
     {
-        public uint id { get; set; }
         public double global_height_floor { get; set; }
         public double global_maximum_radius { get; set; }
         public improved_reduced_system_base[] improved_reduced_system { get; set; }
@@ -2079,13 +2068,6 @@ public static partial class XML
     }
     public partial class line_hinge_force_moment_diagram : spring_base
     {
-        public bool valueSpecified { get; set; }
-        public double value { get; set; }
-        public bool rigid { get; set; }
-        public bool materialSpecified { get; set; }
-        public double material { get; set; }
-        public bool material_visco_parameterSpecified { get; set; }
-        public double material_visco_parameter { get; set; }
         public direction dependent_on_force { get; set; }
         public diagram_xy_base diagram_force_positive_moment { get; set; }
         public diagram_xy_base diagram_force_negative_moment { get; set; }
@@ -2248,8 +2230,6 @@ public static partial class XML
     }
     public partial class line_support_deactivate : line_support_modification_base
     {
-        public uint[] refs { get; set; }
-        public uint[] specific_lines { get; set; }
         public direction[] specific_directions { get; set; }
     }
     public partial class line_support_local : line_support_base
@@ -2336,8 +2316,6 @@ public static partial class XML
         public bool time_slipSpecified { get; set; }
         public double time_slip { get; set; }
         public uint diagram1 { get; set; }
-        public bool multiplierSpecified { get; set; }
-        public double multiplier { get; set; }
     }
     public partial class load_combination
     {
@@ -3092,7 +3070,7 @@ public static partial class XML
     public partial class member_base
     {
         public uint id { get; set; }
-        public double line { get; set; }
+        public uint line { get; set; }
         public member_baseAge age { get; set; }
         public rotation_angle rotation_angle { get; set; }
         public rotation_help_node rotation_help_node { get; set; }
@@ -3128,7 +3106,6 @@ public static partial class XML
         public double z { get; set; }
         public bool member_hinge_eccentricitySpecified { get; set; }
         public bool member_hinge_eccentricity { get; set; }
-        public uint id { get; set; }
     }
     public partial class member_eccentricity_local : member_eccentricity_base
     {
@@ -3140,7 +3117,6 @@ public static partial class XML
         public double z { get; set; }
         public bool member_hinge_eccentricitySpecified { get; set; }
         public bool member_hinge_eccentricity { get; set; }
-        public uint id { get; set; }
     }
     public partial class member_force_moment : member_load_base
     {
@@ -3199,7 +3175,6 @@ public static partial class XML
         public member_form_findingLoad_density[] load_density { get; set; }
         public member_form_findingHorizontal_load_component[] horizontal_load_component { get; set; }
         public member_form_findingLoad_at_the_start[] load_at_the_start { get; set; }
-        public member_set_type[] member_set { get; set; }
         public member_form_findingLoad_at_the_end[] load_at_the_end { get; set; }
         public member_form_findingMinimum_load_at_the_start[] minimum_load_at_the_start { get; set; }
         public member_form_findingMinimum_load_at_the_end[] minimum_load_at_the_end { get; set; }
@@ -3412,7 +3387,6 @@ public static partial class XML
     }
     public partial class member_load_base : member_load_base_all
     {
-        public uint id { get; set; }
         public uint[] members { get; set; }
         public double[] elements { get; set; }
     }
@@ -3501,12 +3475,7 @@ public static partial class XML
     }
     public partial class member_load_ff_base : member_load_base_all
     {
-        public uint id { get; set; }
-        public member_load_ff_baseMember_set[] member_set { get; set; }
-    }
-    public partial class member_load_ff_baseMember_set
-    {
-        public uint[] members { get; set; }
+        public member_set_type[] member_set { get; set; }
     }
     public partial class member_load_initial_prestress
     {
@@ -3747,19 +3716,16 @@ public static partial class XML
     {
         public double u_c { get; set; }
         public double u_t { get; set; }
-        public uint id { get; set; }
     }
     public partial class member_nonlinearity_tearing : member_nonlinearity_base
     {
         public double n_c { get; set; }
         public double n_t { get; set; }
-        public uint id { get; set; }
     }
     public partial class member_nonlinearity_yielding : member_nonlinearity_base
     {
         public double n_c { get; set; }
         public double n_t { get; set; }
-        public uint id { get; set; }
     }
     public partial class member_properties_modification
     {
@@ -3785,14 +3751,9 @@ public static partial class XML
     {
         public uint id { get; set; }
     }
-    public enum member_section_cross_section_type
-    {
-
-    }
     public partial class member_section_geometry : member_section_base
     {
         public member_section_geometryNodes[] nodes { get; set; }
-        public uint id { get; set; }
         public bool user_deltaSpecified { get; set; }
         public double user_delta { get; set; }
         public bool phase_sectionSpecified { get; set; }
@@ -3858,7 +3819,6 @@ public static partial class XML
     }
     public partial class member_section_geometryNodes : node_yz
     {
-        public uint id { get; set; }
     }
     public partial class member_section_geometryPhysical_properties
     {
@@ -3869,7 +3829,6 @@ public static partial class XML
     }
     public partial class member_section_geometrySurfaces : surface_member_section
     {
-        public uint id { get; set; }
     }
     public enum member_section_method
     {
@@ -3889,7 +3848,6 @@ public static partial class XML
         public double moment_of_inertia_torsion { get; set; }
         public double depth_for_temperature_load { get; set; }
         public double width_for_temperature_load { get; set; }
-        public uint id { get; set; }
         public member_section_propertiesPlastic_code_values plastic_code_values { get; set; }
         public bool material_visco_parameterSpecified { get; set; }
         public uint material_visco_parameter { get; set; }
@@ -3927,7 +3885,6 @@ public static partial class XML
     }
     public partial class member_section_rigid : member_section_base
     {
-        public uint id { get; set; }
     }
     public partial class member_section_swap_modification : member_modification_base
     {
@@ -3946,7 +3903,7 @@ public static partial class XML
     }
     public partial class member_set_type
     {
-        public double[] members { get; set; }
+        public uint[] members { get; set; }
     }
     public enum member_sides
     {
@@ -3955,7 +3912,6 @@ public static partial class XML
     }
     public partial class member_stiffness_matrix : member_section_base
     {
-        public uint id { get; set; }
         public member_stiffness_matrixPlastic_code_values plastic_code_values { get; set; }
         public double material { get; set; }
         public bool material_visco_parameterSpecified { get; set; }
@@ -3998,7 +3954,6 @@ public static partial class XML
     }
     public partial class member_stiffness_modification_code_csa : member_stiffness_modification_code_base
     {
-        public double? reduction_factor { get; set; }
         public bool axial_stiffness_factor { get; set; }
         public bool shear_stiffness_factor_u { get; set; }
         public bool shear_stiffness_factor_v { get; set; }
@@ -4098,7 +4053,6 @@ public static partial class XML
         public uint end_eccentricity { get; set; }
         public bool subsoilSpecified { get; set; }
         public uint subsoil { get; set; }
-        public uint id { get; set; }
         public bool element_theorySpecified { get; set; }
         public bool nonlinearitySpecified { get; set; }
         public double nonlinearity { get; set; }
@@ -4111,7 +4065,6 @@ public static partial class XML
         public bool member_hinge_eccentricity_end { get; set; }
         public warping_support_type[] warping_supports { get; set; }
         public node_on_member[] node_on_member { get; set; }
-        public uint line { get; set; }
         public beam_theory element_theory { get; set; }
         public uint start_hinge { get; set; }
         public uint end_hinge { get; set; }
@@ -4160,7 +4113,6 @@ public static partial class XML
     {
         public bool subsoilSpecified { get; set; }
         public double subsoil { get; set; }
-        public uint id { get; set; }
         public bool start_eccentricitySpecified { get; set; }
         public uint start_eccentricity { get; set; }
         public bool end_eccentricitySpecified { get; set; }
@@ -4174,7 +4126,6 @@ public static partial class XML
         public bool member_hinge_eccentricity_start { get; set; }
         public bool member_hinge_eccentricity_endSpecified { get; set; }
         public bool member_hinge_eccentricity_end { get; set; }
-        public uint line { get; set; }
         public bool lineSpecified { get; set; }
         public uint start_hinge { get; set; }
         public uint end_hinge { get; set; }
@@ -4231,7 +4182,12 @@ public static partial class XML
     }
     public enum members_code_type
     {
-
+        AISC,
+        CSA,
+        GB,
+        EC,
+        DIN,
+        NEN
     }
     public partial class mesh_global_settings
     {
@@ -4440,7 +4396,6 @@ public static partial class XML
         public double? minimum_initial_strain_for_cable_membrane { get; set; }
         public modal_analysisPrecision_and_tolerance precision_and_tolerance { get; set; }
         public neglect_masses_type neglect_masses { get; set; }
-        public uint id { get; set; }
         public mass_direction[] acting_masses { get; set; }
         public mass_matrix_definition mass_matrix { get; set; }
         public mass_lumping_definition mass_lumping { get; set; }
@@ -4459,7 +4414,6 @@ public static partial class XML
     }
     public partial class modal_linear : time_analysis_base
     {
-        public uint id { get; set; }
         public modal_linearTime time { get; set; }
         public uint modal_analysis { get; set; }
         public damping_base damping { get; set; }
@@ -4473,7 +4427,6 @@ public static partial class XML
     public partial class mode_superposition_harmonic_analysis : time_analysis_base
     {
         public harmonic_analysis_type_base type { get; set; }
-        public uint id { get; set; }
         public bool old_amplitude_sumSpecified { get; set; }
         public bool old_amplitude_sum { get; set; }
         public uint modal_analysis { get; set; }
@@ -4504,7 +4457,8 @@ public static partial class XML
     }
     public enum moving_load_target
     {
-
+        MEMBERS,
+        SURFACES
     }
     public partial class multicut_type_base
     {
@@ -4541,7 +4495,6 @@ public static partial class XML
     {
         public bool plate_bending_theorySpecified { get; set; }
         public neglect_masses_type neglect_masses { get; set; }
-        public uint id { get; set; }
         public newmark_linearTime time { get; set; }
         public bool mass_lumpingSpecified { get; set; }
         public mass_direction[] acting_masses { get; set; }
@@ -4560,7 +4513,6 @@ public static partial class XML
     {
         public bool plate_bending_theorySpecified { get; set; }
         public neglect_masses_type neglect_masses { get; set; }
-        public uint id { get; set; }
         public newmark_nonlinearTime time { get; set; }
         public bool mass_lumpingSpecified { get; set; }
         public reactivation_of_failing_members_base reactivation_of_failing_members { get; set; }
@@ -4705,7 +4657,7 @@ public static partial class XML
     }
     public partial class nodal_mesh_refinement_base
     {
-        public double[] nodes { get; set; }
+        public uint[] nodes { get; set; }
         public point_3d[] point { get; set; }
     }
     public partial class nodal_mesh_refinement_circular : nodal_mesh_refinement_base
@@ -4717,7 +4669,6 @@ public static partial class XML
         public bool equidistant_1D_elementSpecified { get; set; }
         public bool equidistant_1D_element { get; set; }
         public uint[] specific_surfaces { get; set; }
-        public uint[] nodes { get; set; }
     }
     public enum nodal_mesh_refinement_circular_types
     {
@@ -4774,7 +4725,6 @@ public static partial class XML
     public partial class nodal_support_column_base : nodal_supportsNodal_support
     {
         public uint[] surface_ids { get; set; }
-        public uint[] nodes { get; set; }
         public bool rotationSpecified { get; set; }
         public double rotation { get; set; }
         public nodal_support_column_base Item { get; set; }
@@ -4785,13 +4735,11 @@ public static partial class XML
     }
     public partial class nodal_support_column_foundations : nodal_support_column_base
     {
-        public uint id { get; set; }
         public spring_base translation_x { get; set; }
         public spring_base translation_y { get; set; }
         public spring_base translation_z { get; set; }
         public spring_base shear_xz { get; set; }
         public spring_base shear_yz { get; set; }
-        public nodal_support_column_base Item { get; set; }
     }
     public partial class nodal_support_column_nodal : nodal_support_column_base
     {
@@ -4802,7 +4750,6 @@ public static partial class XML
         public spring_base phi_y { get; set; }
         public spring_base phi_z { get; set; }
         public spring_base dof_7 { get; set; }
-        public uint id { get; set; }
         public rotation_base rotation1 { get; set; }
     }
     public partial class nodal_support_column_rectangle : nodal_support_column_base
@@ -4812,14 +4759,10 @@ public static partial class XML
     }
     public partial class nodal_support_deactivate : nodal_support_modification_base
     {
-        public uint[] refs { get; set; }
-        public uint[] specific_nodes { get; set; }
         public direction[] specific_directions { get; set; }
     }
     public partial class nodal_support_general : nodal_supportsNodal_support
     {
-        public uint id { get; set; }
-        public double[] nodes { get; set; }
         public spring_base x { get; set; }
         public spring_base y { get; set; }
         public spring_base z { get; set; }
@@ -4938,11 +4881,8 @@ public static partial class XML
         public uint max_increments { get; set; }
         public bool save_results_of_all_load_increments { get; set; }
         public conversion_mass_to_loads conversion_mass_to_loads { get; set; }
-        public bool limit_ncpuSpecified { get; set; }
-        public int? limit_ncpu { get; set; }
         public double initial_load_factor { get; set; }
         public double load_factor_increment { get; set; }
-        public uint id { get; set; }
         public refinement_of_last_increment_base refinement_of_last_increment { get; set; }
     }
     public partial class normal_node : node_base
@@ -4953,7 +4893,6 @@ public static partial class XML
         public double y { get; set; }
         public bool zSpecified { get; set; }
         public double z { get; set; }
-        public uint id { get; set; }
     }
     public partial class notional_loads_from_load_case : imperfection_case_base
     {
@@ -4991,11 +4930,9 @@ public static partial class XML
     public partial class opening_surface : opening_base
     {
         public uint[] lines { get; set; }
-        public uint id { get; set; }
     }
     public partial class optimized_cutting_pattern_II : cutting_pattern_I
     {
-        public uint id { get; set; }
         public uint line { get; set; }
     }
     public partial class own_load_base
@@ -5047,8 +4984,6 @@ public static partial class XML
     public partial class pasternak_model_calculate : geotechnical_analysis_settings_subsoil_model
     {
         public bool maximum_number_iterationSpecified { get; set; }
-        public int maximum_number_iteration { get; set; }
-        public uint[] massive { get; set; }
         public pasternak_calculate_type calculate_type { get; set; }
     }
     public enum perpendicular_contact_type
@@ -5131,8 +5066,6 @@ public static partial class XML
     }
     public partial class plane_definableNode : point_xy
     {
-        public double x { get; set; }
-        public double y { get; set; }
     }
     public partial class plane_xy : projection_plane_base
     {
@@ -5140,8 +5073,6 @@ public static partial class XML
     }
     public partial class plane_xyNode : point_xy
     {
-        public double x { get; set; }
-        public double y { get; set; }
     }
     public partial class plane_xz : projection_plane_base
     {
@@ -5149,8 +5080,6 @@ public static partial class XML
     }
     public partial class plane_xzNode : point_xz
     {
-        public double x { get; set; }
-        public double z { get; set; }
     }
     public partial class plane_yz : projection_plane_base
     {
@@ -5158,16 +5087,11 @@ public static partial class XML
     }
     public partial class plane_yzNode : point_yz
     {
-        public double y { get; set; }
-        public double z { get; set; }
     }
     public partial class plastic_rc_hinge : spring_base
     {
         public plastic_rc_hingeNegative_moment_parameters negative_moment_parameters { get; set; }
         public plastic_rc_hingePositive_moment_parameters positive_moment_parameters { get; set; }
-        public bool rigid { get; set; }
-        public bool valueSpecified { get; set; }
-        public double value { get; set; }
     }
     public partial class plastic_rc_hingeNegative_moment_parameters
     {
@@ -5433,7 +5357,6 @@ public static partial class XML
     }
     public partial class reduction_mass_to_node_type : reduction_for_modal_analysis_base
     {
-        public uint id { get; set; }
         public reduction_mass_to_node[] reduction_node { get; set; }
     }
     public partial class reference_location_type
@@ -5485,12 +5408,10 @@ public static partial class XML
     }
     public partial class rigid_friction : contact_solid_types_base
     {
-        public perpendicular_contact_type perpendicular_type { get; set; }
         public double friction_coefficient { get; set; }
     }
     public partial class rigid_friction_with_limit : contact_solid_types_base
     {
-        public perpendicular_contact_type perpendicular_type { get; set; }
         public double limit_stress { get; set; }
     }
     public partial class rotated : multicut_type_base
@@ -5774,7 +5695,6 @@ public static partial class XML
     }
     public partial class solid_load_base : solid_load_base_all
     {
-        public uint id { get; set; }
         public uint[] solids { get; set; }
         public double[] elements { get; set; }
     }
@@ -5788,7 +5708,6 @@ public static partial class XML
     }
     public partial class solid_load_ff_base : solid_load_base_all
     {
-        public uint id { get; set; }
         public solid_load_ff_baseSolid_set[] solid_set { get; set; }
     }
     public partial class solid_load_ff_baseSolid_set
@@ -5890,8 +5809,6 @@ public static partial class XML
     {
         public uint[] surface2 { get; set; }
         public uint[] surface1 { get; set; }
-        public uint id { get; set; }
-        public uint[] definition_surfaces { get; set; }
         public uint[] integrated_nodes { get; set; }
         public uint[] integrated_lines { get; set; }
         public uint[] integrated_surfaces { get; set; }
@@ -5908,8 +5825,6 @@ public static partial class XML
     }
     public partial class solid_type_gas : solid_base
     {
-        public uint id { get; set; }
-        public uint[] definition_surfaces { get; set; }
         public uint[] integrated_nodes { get; set; }
         public uint[] integrated_lines { get; set; }
         public uint[] integrated_surfaces { get; set; }
@@ -5926,8 +5841,6 @@ public static partial class XML
     public partial class solid_type_standard : solid_base
     {
         public uint material { get; set; }
-        public uint id { get; set; }
-        public uint[] definition_surfaces { get; set; }
         public uint[] integrated_nodes { get; set; }
         public uint[] integrated_lines { get; set; }
         public uint[] integrated_surfaces { get; set; }
@@ -5986,7 +5899,6 @@ public static partial class XML
     }
     public partial class solver_inputCutting_patterns : cutting_patterns_group_base
     {
-        public int id { get; set; }
     }
     public partial class solver_inputDiscontinuities
     {
@@ -6016,7 +5928,6 @@ public static partial class XML
     }
     public partial class solver_inputLoadingAccelerogram : accelerogram
     {
-        public uint id { get; set; }
     }
     public partial class solver_inputLoadingResponse_spectrum_diagram : diagram_xy_base
     {
@@ -6065,7 +5976,6 @@ public static partial class XML
     }
     public partial class solver_inputMin_curvature_surfaces : min_curvature_surface
     {
-        public uint id { get; set; }
     }
     public partial class solver_inputSettings
     {
@@ -6179,7 +6089,7 @@ public static partial class XML
         public bool fiberSpecified { get; set; }
         public bool? fiber { get; set; }
         public bool member_section_cross_sectionSpecified { get; set; }
-        public member_section_cross_section_type member_section_cross_section { get; set; }
+        public member_section_method member_section_cross_section { get; set; }
     }
     public partial class solver_inputStructureMember_warping_connections
     {
@@ -6212,7 +6122,6 @@ public static partial class XML
     }
     public partial class solver_inputStructureSurface_contacts : solid_type_contact
     {
-        public double contact_type { get; set; }
     }
     public partial class solver_inputStructureTendons
     {
@@ -6272,9 +6181,8 @@ public static partial class XML
         public uint material { get; set; }
         public bool material_visco_parameterSpecified { get; set; }
         public uint material_visco_parameter { get; set; }
-        public bool? rigid { get; set; }
+        public bool rigid { get; set; }
         public bool valueSpecified { get; set; }
-        public double value { get; set; }
     }
     public partial class spring_connection_multiplier : spring_base
     {
@@ -6283,24 +6191,10 @@ public static partial class XML
     public partial class spring_diagram : spring_base
     {
         public diagram_xy_base diagram_force_displacement { get; set; }
-        public bool valueSpecified { get; set; }
-        public double value { get; set; }
-        public bool rigid { get; set; }
-        public bool materialSpecified { get; set; }
-        public double material { get; set; }
-        public bool material_visco_parameterSpecified { get; set; }
-        public double material_visco_parameter { get; set; }
     }
     public partial class spring_diagram_coupled : spring_base
     {
         public diagram_xy_base diagram_force_displacement { get; set; }
-        public bool valueSpecified { get; set; }
-        public double value { get; set; }
-        public bool rigid { get; set; }
-        public bool materialSpecified { get; set; }
-        public double material { get; set; }
-        public bool material_visco_parameterSpecified { get; set; }
-        public double material_visco_parameter { get; set; }
     }
     public partial class spring_friction_one_force : spring_base
     {
@@ -6343,8 +6237,6 @@ public static partial class XML
     }
     public partial class spring_linear : spring_base
     {
-        public bool rigid { get; set; }
-        public bool valueSpecified { get; set; }
     }
     public partial class spring_scaffold : spring_base
     {
@@ -6376,7 +6268,6 @@ public static partial class XML
         public bool plate_bending_theorySpecified { get; set; }
         public precision_and_tolerance precision_and_tolerance { get; set; }
         public bool solver_of_equationsSpecified { get; set; }
-        public uint id { get; set; }
         public static_analysis_type analysis_type { get; set; }
         public static_nonlinear_method nonlinear_system_method { get; set; }
         public plate_bending_theory_type plate_bending_theory { get; set; }
@@ -6499,13 +6390,6 @@ public static partial class XML
     {
         public diagram_xy_base diagram_force_spring_constant { get; set; }
         public bool dependent_on_forceSpecified { get; set; }
-        public bool valueSpecified { get; set; }
-        public double value { get; set; }
-        public bool rigid { get; set; }
-        public bool materialSpecified { get; set; }
-        public double material { get; set; }
-        public bool material_visco_parameterSpecified { get; set; }
-        public double material_visco_parameter { get; set; }
         public direction dependent_on_force { get; set; }
     }
     public partial class strains : initial_state_base
@@ -6840,7 +6724,6 @@ public static partial class XML
     }
     public partial class surface_load_base : surface_load_base_all
     {
-        public uint id { get; set; }
         public double[] surfaces { get; set; }
         public double[] elements { get; set; }
     }
@@ -6857,7 +6740,6 @@ public static partial class XML
     }
     public partial class surface_load_ff_base : surface_load_base_all
     {
-        public uint id { get; set; }
         public surface_load_ff_baseSurface_set[] surface_set { get; set; }
     }
     public partial class surface_load_ff_baseSurface_set
@@ -7364,7 +7246,6 @@ public static partial class XML
     }
     public partial class surface_section_laminated : surface_section_base
     {
-        public uint id { get; set; }
         public bool phase_sectionSpecified { get; set; }
         public bool phase_section { get; set; }
         public surface_section_laminatedLayers layers { get; set; }
@@ -7403,10 +7284,8 @@ public static partial class XML
     {
         public double self_thickness { get; set; }
         public surface_section_stiffness_matrixStiffness_matrix stiffness_matrix { get; set; }
-        public uint id { get; set; }
         public bool phase_sectionSpecified { get; set; }
         public bool phase_section { get; set; }
-        public double material { get; set; }
         public bool material_visco_parameterSpecified { get; set; }
         public bool material_initial_strainSpecified { get; set; }
         public bool number_of_integration_pointsSpecified { get; set; }
@@ -7444,12 +7323,10 @@ public static partial class XML
     public partial class surface_section_uniform : surface_section_base
     {
         public double thickness { get; set; }
-        public uint id { get; set; }
         public bool phase_sectionSpecified { get; set; }
         public bool phase_section { get; set; }
         public bool drying_sidesSpecified { get; set; }
         public drying_type drying_sides { get; set; }
-        public double material { get; set; }
         public bool material_visco_parameterSpecified { get; set; }
         public uint material_visco_parameter { get; set; }
         public bool material_initial_strainSpecified { get; set; }
@@ -7463,12 +7340,10 @@ public static partial class XML
     {
         public double[] definition_nodes { get; set; }
         public double[] thicknesses { get; set; }
-        public uint id { get; set; }
         public bool phase_sectionSpecified { get; set; }
         public bool phase_section { get; set; }
         public bool drying_sidesSpecified { get; set; }
         public drying_type drying_sides { get; set; }
-        public double material { get; set; }
         public bool material_visco_parameterSpecified { get; set; }
         public uint material_visco_parameter { get; set; }
         public bool material_initial_strainSpecified { get; set; }
@@ -7481,12 +7356,10 @@ public static partial class XML
     public partial class surface_section_variable_circle : surface_section_base
     {
         public double thickness_center { get; set; }
-        public uint id { get; set; }
         public bool phase_sectionSpecified { get; set; }
         public bool phase_section { get; set; }
         public bool drying_sidesSpecified { get; set; }
         public drying_type drying_sides { get; set; }
-        public double material { get; set; }
         public bool material_visco_parameterSpecified { get; set; }
         public uint material_visco_parameter { get; set; }
         public bool material_initial_strainSpecified { get; set; }
@@ -7502,12 +7375,10 @@ public static partial class XML
     {
         public double[] definition_nodes { get; set; }
         public double[] thicknesses { get; set; }
-        public uint id { get; set; }
         public bool phase_sectionSpecified { get; set; }
         public bool phase_section { get; set; }
         public bool drying_sidesSpecified { get; set; }
         public drying_type drying_sides { get; set; }
-        public double material { get; set; }
         public bool number_of_integration_pointsSpecified { get; set; }
         public int number_of_integration_points { get; set; }
         public bool quadrature_typeSpecified { get; set; }
@@ -7570,8 +7441,6 @@ public static partial class XML
     }
     public partial class surface_support_deactivate : surface_support_modification_base
     {
-        public uint[] refs { get; set; }
-        public uint[] specific_surfaces { get; set; }
         public direction[] specific_directions { get; set; }
     }
     public partial class surface_support_local : surface_support_base
@@ -7618,7 +7487,6 @@ public static partial class XML
         public double section { get; set; }
         public bool subsoilSpecified { get; set; }
         public double subsoil { get; set; }
-        public uint id { get; set; }
         public bool eccentricitySpecified { get; set; }
         public double? eccentricity { get; set; }
         public bool face_alignmentSpecified { get; set; }
@@ -7628,7 +7496,6 @@ public static partial class XML
     {
         public bool subsoilSpecified { get; set; }
         public double subsoil { get; set; }
-        public uint id { get; set; }
     }
     public partial class surface_type_rigid : surface_base
     {
@@ -7636,7 +7503,6 @@ public static partial class XML
         public double? eccentricity { get; set; }
         public bool subsoilSpecified { get; set; }
         public double subsoil { get; set; }
-        public uint id { get; set; }
     }
     public partial class surface_type_standard : surface_base
     {
@@ -7649,7 +7515,6 @@ public static partial class XML
         public surface_part[] part { get; set; }
         public bool face_alignmentSpecified { get; set; }
         public surface_alignment_type face_alignment { get; set; }
-        public uint id { get; set; }
         public bool membraneSpecified { get; set; }
         public bool membrane { get; set; }
     }
@@ -7680,7 +7545,6 @@ public static partial class XML
     }
     public partial class task_analysis : task_base
     {
-        public uint id { get; set; }
         public uint analysis { get; set; }
     }
     public partial class task_base
@@ -7689,7 +7553,6 @@ public static partial class XML
     }
     public partial class task_clean_result_files : task_base
     {
-        public uint id { get; set; }
         public double[] analyses { get; set; }
         public double[] sections { get; set; }
         public task_clean_result_filesMesh mesh { get; set; }
@@ -7700,11 +7563,9 @@ public static partial class XML
     public partial class task_cutting_patterns : task_base
     {
         public uint cutting_patterns_group { get; set; }
-        public uint id { get; set; }
     }
     public partial class task_mesh_generation : task_base
     {
-        public uint id { get; set; }
         public bool auto_mesh_refinementSpecified { get; set; }
         public bool auto_mesh_refinement { get; set; }
         public bool only_meshSpecified { get; set; }
@@ -7716,7 +7577,6 @@ public static partial class XML
     }
     public partial class task_sections : task_base
     {
-        public uint id { get; set; }
         public double section { get; set; }
     }
     public partial class tension_stiffening
@@ -7744,7 +7604,7 @@ public static partial class XML
         public uint @ref { get; set; }
         public double temperature { get; set; }
     }
-    public partial class time_analysis_base : footfall_analysis
+    public partial class time_analysis_base
     {
         public uint id { get; set; }
     }
@@ -7901,7 +7761,8 @@ public static partial class XML
     }
     public enum weave_pattern_type
     {
-
+        PLAIN,
+        BASKET
     }
     public partial class welding_line : cutting_line_settings_base
     {
