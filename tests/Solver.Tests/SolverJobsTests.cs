@@ -1,0 +1,98 @@
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using SolverM;
+using SolverMc;
+using Xunit;
+
+namespace Solver.Tests
+{
+    public class SolverJobsTests
+    {
+        private static string NewFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "solverm-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        [Fact]
+        public void RodriguesTurnsTheXAxisAboutZByARightAngleIntoTheYAxis()
+        {
+            double[] v = Functions.RodriguesRotateVector(new double[] { 1, 0, 0 }, new double[] { 0, 0, 1 }, 90);
+
+            Assert.Equal(new double[] { 0, 1, 0 }, v.Select(x => Math.Round(x, 12) + 0.0));
+        }
+
+        [Fact]
+        public void TaskOrderingVisitsPointsOnALineFromTheFirstByTheShortestPath()
+        {
+            double[] x = { 0, 3, 1, 2 };
+            // The symmetric cost table: the upper triangle with the diagonal, row by row.
+            var cost = new List<double>();
+            for (int row = 0; row < x.Length; row++)
+                for (int col = row; col < x.Length; col++)
+                    cost.Add(Math.Abs(x[row] - x[col]));
+
+            Assert.True(Input.TSP.Try_TSP_Dyn(cost, out List<int> order, true, true));
+            Assert.Equal(new[] { 0, 2, 3, 1 }, order);
+        }
+
+        [Fact]
+        public async Task HostConnectedToTheManagersServerReceivesTheProgress()
+        {
+            var actions = new NewCommunication.MyQueue<NewCommunication.Action>();
+            var toServer = new NewCommunication.MyQueue<NewCommunication.Action>();
+            using var cts = new CancellationTokenSource();
+            var address = new Communication.Address(IPAddress.Loopback, 0);
+            var server = new Communication.Server(address, toServer, actions, cts.Token, NewFolder());
+            _ = Task.Run(server.StartReadQueue);
+            toServer.EnqueueMy(new NewCommunication.StartAcceptingClientsOnServer());
+
+            using var host = new TcpClient();
+            for (int i = 0; !host.Connected; i++)
+            {
+                try { await host.ConnectAsync(IPAddress.Loopback, address.port); }
+                catch (SocketException) when (i < 100) { await Task.Delay(50); }
+            }
+            NetworkStream stream = host.GetStream();
+            byte[] greeting = { (byte)'F', (byte)'E', (byte)'M', 0, 0, 2, 0, 0 };
+            await stream.WriteAsync(greeting);
+            Assert.Equal(greeting, await ReadAsync(stream, 8));
+            for (int i = 0; server.externalClient == null && i < 100; i++)
+                await Task.Delay(50);
+
+            toServer.EnqueueMy(new NewCommunication.Message(new GlobalProgress(0.25)));
+
+            int length = System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(await ReadAsync(stream, 4));
+            string json = Encoding.UTF8.GetString(await ReadAsync(stream, length));
+            Assert.Contains("global_progress", json);
+            Assert.Contains("0.25", json);
+            cts.Cancel();
+        }
+
+        private static async Task<byte[]> ReadAsync(NetworkStream stream, int count)
+        {
+            byte[] buffer = new byte[count];
+            using var timeout = new CancellationTokenSource(TimeSpan.FromSeconds(10));
+            for (int read = 0; read < count;)
+                read += await stream.ReadAsync(buffer.AsMemory(read), timeout.Token);
+            return buffer;
+        }
+
+        [Fact]
+        public void ResultsWrittenByTheManagerReadBackThroughFemBase()
+        {
+            string folder = NewFolder();
+            var def = new double[3, 6];
+            for (int node = 0; node < 3; node++)
+                def[node, 2] = -0.001 * node;
+            AnalysesInfo.AnInfo.WriteRNFile(def, 3, 2, 0, 0, (int)VelkaData.model_type.SHELL, null, null, null, "0000", folder, "m", 1);
+
+            double[,] read = FemBase.ReadDeformation(folder, "m", new List<(int, double)> { (1, 1.0) }, new List<int> { 3 }, new List<int?> { null });
+
+            Assert.Equal(3, read.GetLength(0));
+            Assert.Equal(new[] { 0.0, -0.001, -0.002 }, Enumerable.Range(0, 3).Select(n => Math.Round(read[n, 2], 6)));
+        }
+    }
+}
