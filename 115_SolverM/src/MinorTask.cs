@@ -769,12 +769,14 @@ namespace SolverM
 		    {
 		    }
 		    // The worker reuses the running executable only when its name starts with SolverM.
-		    // Otherwise it falls back to SolverM.exe in the program folder.
+		    // Otherwise it falls back to SolverM.exe in the program folder (SolverM, without the
+		    // extension, where the system names its programs so).
 		    if (!string.IsNullOrEmpty(path) && Path.GetFileNameWithoutExtension(path).StartsWith("SolverM", StringComparison.OrdinalIgnoreCase))
 		    {
 		        return path;
 		    }
-		    return Path.Combine(taskInfo.ProgramFolder, "SolverM.exe");
+		    string exe = Path.Combine(taskInfo.ProgramFolder, "SolverM.exe");
+		    return OperatingSystem.IsWindows() || File.Exists(exe) ? exe : Path.ChangeExtension(exe, null);
 		}
 
 		private static CalcTask CreateCalcTaskNew((SolverParts, float, float) SolverPart, TaskInfo taskInfo)

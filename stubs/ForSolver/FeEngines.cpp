@@ -8,7 +8,9 @@
 //   centroid and the principal angle of the polygon of the nodes of <name>.GEO, in the section info of <name>.CSCHARB;
 // - FemBaseSM.dll, the result store (FbNet_*, FbRes_*): the deformations of the result files <path>.<EXT><number>
 //   that the solver stand-in writes (the result format of SolverM's ResultsWriter: 256 int header, the block of jf
-//   floats a node at the byte offset DefTab), one analysis or a combination of several, each times its factor.
+//   floats a node at the byte offset DefTab), one analysis or a combination of several, each times its factor;
+// - FemPnLin64.dll, the nonlinear and viscoelastic material library: its routines are present so that SolverM loads
+//   it, and leave their outputs as the caller set them (no state values, no fitted chain, no laminate stiffness).
 #include <cmath>
 #include <cstdint>
 #include <cstdio>
@@ -390,4 +392,14 @@ extern "C"
         *count = n;
         return h->buffer.data();
     }
+}
+
+// FemPnLin64.dll: called with the C calling convention, so the arguments the caller pushes need not be named here.
+extern "C"
+{
+    void FITTING_ISO_VISCO_ELASTIC() {}
+    void GET_NUMBER_STATE_VALUE_BY_MATERIAL_TYPE() {}
+    void F_LAMINATE_C_TOTAL_ORTHO() {}
+    void F_LAMINATE_SIGMA_UNIT() {}
+    void F_LAMINATE_SIGMA_UNIT_IP() {}
 }
