@@ -307,7 +307,7 @@ namespace SolverM
         /// "ERROR". An empty or null numbers list leaves numbers null instead of an empty array.
         /// </summary>
         public SolverTaskError(Guid guid, int error_number, List<int> numbers, string internal_text,
-            int[] nodes = null, int[] _1D_elements = null, int[] _2D_elements = null, int[] _3D_elements = null, int[] members = null, int[] surfaces = null, int[] solids = null, int[] lines = null, int[] analysis_ids = null, int[] materials = null, bool all = false)
+            int[] nodes = null, int[] _1D_elements = null, int[] _2D_elements = null, int[] _3D_elements = null, int[] members = null, int[] surfaces = null, int[] solids = null, int[] lines = null, int[] analysis_ids = null, int[] materials = null, bool failureHelp = false)
         {
             this.type = GetTypeString(error_number);
             this.guid = guid;
