@@ -4,6 +4,7 @@ using System.Text;
 using SolverM;
 using SolverMc;
 using Xunit;
+using static SolverMi.XML;
 
 namespace Solver.Tests
 {
@@ -93,6 +94,28 @@ namespace Solver.Tests
 
             Assert.Equal(3, read.GetLength(0));
             Assert.Equal(new[] { 0.0, -0.001, -0.002 }, Enumerable.Range(0, 3).Select(n => Math.Round(read[n, 2], 6)));
+        }
+
+        [Fact]
+        public void RfemScriptCreatesTheNodesOfTheModel()
+        {
+            string folder = NewFolder();
+            var input = new solver_input
+            {
+                structure = new solver_inputStructure
+                {
+                    global_settings = new solver_inputStructureGlobal_settings { acceleration_of_gravity = 10 },
+                    nodes = new node_base[] { new normal_node { id = 1 }, new normal_node { id = 2, x = 4, z = 1.5 } },
+                    member_sections = new solver_inputStructureMember_sections { member_section = new member_section_base[0] },
+                    members = new solver_inputStructureMembers { member = new member_base[0] },
+                },
+            };
+
+            Assert.True(FileScriptJS.TryCreate(input, folder, "m"));
+
+            string[] script = File.ReadAllLines(Path.Combine(folder, "m.js"));
+            Assert.Contains("createNode(1, $V([0,0,0]));", script);
+            Assert.Contains("createNode(2, $V([4,0,1.5]));", script);
         }
     }
 }
