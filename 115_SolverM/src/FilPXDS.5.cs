@@ -556,7 +556,7 @@ namespace SolverM
 
                             // The single bar evaluates all three conditions, so IsFemPnLinSection
                             // runs even when an earlier one is already true.
-                            if (material.IsMaterialForFempnlin() | phase_section|| section.IsFemPnLinSection(materials, _time_dependent: time_dependent))
+                            if (material.IsMaterialForFempnlin() | phase_section|| section.IsFemPnLinSection(materials, time_dependent: time_dependent))
                             {
                                 stiffness.NCSS = section.id;
                                 // This overrides the XFem value 8 set just above when both apply.
@@ -566,7 +566,7 @@ namespace SolverM
 
                         // Any surface nonlinearity other than isotropic takes precedence over both
                         // 7 and 8. The enum's absolute value is stored.
-                        if (nonlinearity != VelkaData.Surface_standard.e_nonlinearity.isotropic)
+                        if (nonlinearity != VelkaData.Surface_standard.e_nonlinearity.none)
                         {
                             stiffness.NONSTIFF = Math.Abs((int)nonlinearity);
                         }
