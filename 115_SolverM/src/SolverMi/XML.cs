@@ -233,7 +233,7 @@ public static partial class XML
     public partial class analysis_influenceMember_influence
     {
         [System.Xml.Serialization.XmlAttribute]
-        public double member_id { get; set; }
+        public uint member_id { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public double distance { get; set; }
         [System.Xml.Serialization.XmlAttribute]
@@ -244,18 +244,18 @@ public static partial class XML
     public partial class analysis_influenceSupported_node_influence
     {
         [System.Xml.Serialization.XmlAttribute]
-        public double node_id { get; set; }
+        public uint node_id { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public influence_quantity_member quantity { get; set; }
     }
     public partial class analysis_influenceSurface_influence
     {
         [System.Xml.Serialization.XmlAttribute]
-        public double surface_id { get; set; }
+        public uint surface_id { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool node_idSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double node_id { get; set; }
+        public uint node_id { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public influence_quantity_surface quantity { get; set; }
         public projection_plane_base plane { get; set; }
@@ -758,7 +758,7 @@ public static partial class XML
     public partial class axis_rotation_parallel_to_lines : axes_rotation_base
     {
         [System.Xml.Serialization.XmlAttribute]
-        public double[] lines { get; set; }
+        public uint[] lines { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public translation_direction axis { get; set; }
     }
@@ -935,7 +935,7 @@ public static partial class XML
     public partial class consideration_of_force_base
     {
         [System.Xml.Serialization.XmlAttribute]
-        public double @ref { get; set; }
+        public uint @ref { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public int[] shapes { get; set; }
         [System.Xml.Serialization.XmlAttribute]
@@ -1521,7 +1521,7 @@ public static partial class XML
     public partial class duplicate_line : line_base
     {
         [System.Xml.Serialization.XmlAttribute]
-        public double[] definition_nodes { get; set; }
+        public uint[] definition_nodes { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public double original { get; set; }
     }
@@ -2011,7 +2011,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlAttribute]
         public uint id { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double[] surfaces { get; set; }
+        public uint[] surfaces { get; set; }
         [System.Xml.Serialization.XmlElement("concentrated_local_force_moment")]
         public concentrated_local_force_moment_type[] concentrated_local_force_moment { get; set; }
         [System.Xml.Serialization.XmlElement("concentrated_force_moment")]
@@ -2516,7 +2516,7 @@ public static partial class XML
     public partial class integrate_line_node : integrate_line_to_line_ends_base
     {
         [System.Xml.Serialization.XmlAttribute]
-        public double node { get; set; }
+        public uint node { get; set; }
     }
     public partial class integrate_line_perpendicular : integrate_line_to_line_ends_base
     {
@@ -2624,7 +2624,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlAttribute]
         public bool persistent { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double[] nodes_on_line { get; set; }
+        public uint[] nodes_on_line { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public uint[] integrated_nodes_independent { get; set; }
         [System.Xml.Serialization.XmlAttribute]
@@ -2641,9 +2641,9 @@ public static partial class XML
         [System.Xml.Serialization.XmlAttribute]
         public bool ignore_distance { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double master_line { get; set; }
+        public uint master_line { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double slave_line { get; set; }
+        public uint slave_line { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public double[] master_line_part { get; set; }
         [System.Xml.Serialization.XmlAttribute]
@@ -3013,7 +3013,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlAttribute]
         public uint id { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double[] lines { get; set; }
+        public uint[] lines { get; set; }
     }
     public partial class line_local_force_linear_type
     {
@@ -3311,7 +3311,7 @@ public static partial class XML
     public partial class load_caseInherited_loads
     {
         [System.Xml.Serialization.XmlAttribute]
-        public double from_analysis { get; set; }
+        public uint from_analysis { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public double multiplier { get; set; }
     }
@@ -4775,7 +4775,7 @@ public static partial class XML
         public double value { get; set; }
         public direction_type_base direction_type { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double node { get; set; }
+        public uint node { get; set; }
     }
     public partial class member_form_findingSag_low_point_relative
     {
@@ -4783,7 +4783,7 @@ public static partial class XML
         public double value { get; set; }
         public direction_type_base direction_type { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double node { get; set; }
+        public uint node { get; set; }
     }
     public partial class member_form_findingSag_resulting_absolute
     {
@@ -4871,7 +4871,7 @@ public static partial class XML
     public partial class member_imperfection_type_base
     {
         [System.Xml.Serialization.XmlAttribute]
-        public double[] member { get; set; }
+        public uint[] member { get; set; }
     }
     public partial class member_imperfection_type_general : member_imperfection_type_base
     {
@@ -5397,7 +5397,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlAttribute]
         public double[] distances { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double[] node_id { get; set; }
+        public uint[] node_id { get; set; }
     }
     public partial class member_modification_base : member_properties_modification
     {
@@ -5763,7 +5763,7 @@ public static partial class XML
     {
         public member_stiffness_matrixPlastic_code_values plastic_code_values { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double material { get; set; }
+        public uint material { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool material_visco_parameterSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
@@ -6041,7 +6041,7 @@ public static partial class XML
     public partial class member_type_buckling : member_base
     {
         [System.Xml.Serialization.XmlAttribute]
-        public double section { get; set; }
+        public uint section { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool start_eccentricitySpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
@@ -6071,7 +6071,7 @@ public static partial class XML
     public partial class member_type_compression : member_base
     {
         [System.Xml.Serialization.XmlAttribute]
-        public double section { get; set; }
+        public uint section { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool start_eccentricitySpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
@@ -6139,7 +6139,7 @@ public static partial class XML
     public partial class member_type_tension : member_base
     {
         [System.Xml.Serialization.XmlAttribute]
-        public double section { get; set; }
+        public uint section { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool start_eccentricitySpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
@@ -6157,7 +6157,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlAttribute]
         public double nonlinearity { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double section { get; set; }
+        public uint section { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool start_eccentricitySpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
@@ -6177,7 +6177,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlAttribute]
         public double nonlinearity { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double section { get; set; }
+        public uint section { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool start_eccentricitySpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
@@ -7271,7 +7271,7 @@ public static partial class XML
     public partial class on_surface_line : line_base
     {
         [System.Xml.Serialization.XmlAttribute]
-        public double on_surface { get; set; }
+        public uint on_surface { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public double[] parametric_coordinate_start { get; set; }
         [System.Xml.Serialization.XmlAttribute]
@@ -7394,7 +7394,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlAttribute]
         public double initial_strain { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double[] lines { get; set; }
+        public uint[] lines { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public double thickness { get; set; }
         [System.Xml.Serialization.XmlAttribute]
@@ -7421,7 +7421,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlAttribute]
         public double initial_strain { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double[] nodes { get; set; }
+        public uint[] nodes { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool diameterSpecified { get; set; }
         [System.Xml.Serialization.XmlIgnore]
@@ -7454,7 +7454,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlAttribute]
         public double initial_strain { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double[] surfaces { get; set; }
+        public uint[] surfaces { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool drying_perimeterSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
@@ -7945,11 +7945,11 @@ public static partial class XML
         [System.Xml.Serialization.XmlAttribute]
         public uint id { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double[] released_member { get; set; }
+        public uint[] released_member { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double[] released_surfaces { get; set; }
+        public uint[] released_surfaces { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double[] released_solids { get; set; }
+        public uint[] released_solids { get; set; }
         [System.Xml.Serialization.XmlElement("eccentricity")]
         public point_3d[] eccentricity { get; set; }
     }
@@ -9635,7 +9635,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlAttribute]
         public uint[] definition_lines { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double[] reverse_lines { get; set; }
+        public uint[] reverse_lines { get; set; }
     }
     public partial class surface_baseIntersection_definition
     {
@@ -9888,7 +9888,7 @@ public static partial class XML
     public partial class surface_load_base : surface_load_base_all
     {
         [System.Xml.Serialization.XmlAttribute]
-        public double[] surfaces { get; set; }
+        public uint[] surfaces { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public double[] elements { get; set; }
     }
@@ -10700,7 +10700,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlIgnore]
         public bool quadrature_typeSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double material { get; set; }
+        public uint material { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool material_visco_parameterSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
@@ -10828,7 +10828,7 @@ public static partial class XML
     public partial class surface_section_variable : surface_section_base
     {
         [System.Xml.Serialization.XmlAttribute]
-        public double[] definition_nodes { get; set; }
+        public uint[] definition_nodes { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public double[] thicknesses { get; set; }
         [System.Xml.Serialization.XmlIgnore]
@@ -10891,7 +10891,7 @@ public static partial class XML
     public partial class surface_section_variable_direction : surface_section_base
     {
         [System.Xml.Serialization.XmlAttribute]
-        public double[] definition_nodes { get; set; }
+        public uint[] definition_nodes { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public double[] thicknesses { get; set; }
         [System.Xml.Serialization.XmlIgnore]
@@ -11057,7 +11057,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlIgnore]
         public bool sectionSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double section { get; set; }
+        public uint section { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool subsoilSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
@@ -11093,7 +11093,7 @@ public static partial class XML
     {
         public surface_nonstiff_base nonlinearity { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double section { get; set; }
+        public uint section { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool eccentricitySpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
@@ -11196,7 +11196,7 @@ public static partial class XML
     public partial class task_sections : task_base
     {
         [System.Xml.Serialization.XmlAttribute]
-        public double section { get; set; }
+        public uint section { get; set; }
     }
     public partial class tension_stiffening
     {
