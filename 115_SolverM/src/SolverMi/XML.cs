@@ -967,7 +967,7 @@ public static partial class XML
     public partial class contact_solid_types_base
     {
         [System.Xml.Serialization.XmlAttribute]
-        public int id { get; set; }
+        public uint id { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public perpendicular_contact_type perpendicular_type { get; set; }
     }
@@ -1029,15 +1029,15 @@ public static partial class XML
         [System.Xml.Serialization.XmlIgnore]
         public bool xSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public int x { get; set; }
+        public double x { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool ySpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public int y { get; set; }
+        public double y { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool zSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public int z { get; set; }
+        public double z { get; set; }
     }
     public partial class crack : discontinuity_base
     {
@@ -1727,27 +1727,27 @@ public static partial class XML
         [System.Xml.Serialization.XmlIgnore]
         public bool ex1Specified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public int ex1 { get; set; }
+        public double ex1 { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool ey1Specified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public int ey1 { get; set; }
+        public double ey1 { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool ez1Specified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public int ez1 { get; set; }
+        public double ez1 { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool ex2Specified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public int ex2 { get; set; }
+        public double ex2 { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool ey2Specified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public int ey2 { get; set; }
+        public double ey2 { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool ez2Specified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public int ez2 { get; set; }
+        public double ez2 { get; set; }
     }
     public partial class finite_element_data_1d_center_section : finite_element_data_block_element_base
     {
@@ -1756,27 +1756,27 @@ public static partial class XML
         [System.Xml.Serialization.XmlIgnore]
         public bool ex1Specified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public int ex1 { get; set; }
+        public double ex1 { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool ey1Specified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public int ey1 { get; set; }
+        public double ey1 { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool ez1Specified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public int ez1 { get; set; }
+        public double ez1 { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool ex2Specified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public int ex2 { get; set; }
+        public double ex2 { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool ey2Specified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public int ey2 { get; set; }
+        public double ey2 { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool ez2Specified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public int ez2 { get; set; }
+        public double ez2 { get; set; }
     }
     public partial class finite_element_data_2d_center : finite_element_data_block_element_base
     {
@@ -2461,7 +2461,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlIgnore]
         public bool multiplierSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public int multiplier { get; set; }
+        public double multiplier { get; set; }
     }
     public partial class initial_strain_base
     {
@@ -2735,7 +2735,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlAttribute]
         public double E { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public int poisson_ratio { get; set; }
+        public double poisson_ratio { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public double fy { get; set; }
         [System.Xml.Serialization.XmlAttribute]
@@ -3339,7 +3339,7 @@ public static partial class XML
     public partial class load_combination
     {
         [System.Xml.Serialization.XmlAttribute]
-        public int id { get; set; }
+        public uint id { get; set; }
         [System.Xml.Serialization.XmlElement("load_case")]
         public load_case_ref_in_time_analysis[] load_case { get; set; }
     }
@@ -3961,7 +3961,7 @@ public static partial class XML
     public partial class material_modification_creep : material_modification_type_base
     {
         [System.Xml.Serialization.XmlAttribute]
-        public int creep_coefficient { get; set; }
+        public double creep_coefficient { get; set; }
     }
     public partial class material_modification_factor : material_modification_type_base
     {
@@ -7252,7 +7252,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlIgnore]
         public bool multiplierSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public int multiplier { get; set; }
+        public double multiplier { get; set; }
     }
     public partial class number_of_eigenvalues_base
     {
@@ -8156,9 +8156,9 @@ public static partial class XML
         [System.Xml.Serialization.XmlIgnore]
         public bool endSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public int start { get; set; }
+        public double start { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public int end { get; set; }
+        public double end { get; set; }
     }
     public enum shape_of_finite_elements_type
     {
@@ -8368,15 +8368,15 @@ public static partial class XML
         [System.Xml.Serialization.XmlIgnore]
         public bool distanceSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public int distance { get; set; }
+        public double distance { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool element_lengthSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public int element_length { get; set; }
+        public double element_length { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool gradientSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public int gradient { get; set; }
+        public double gradient { get; set; }
     }
     public partial class solid_load_base : solid_load_base_all
     {
@@ -9418,7 +9418,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlIgnore]
         public bool default_coefficientSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public int default_coefficient { get; set; }
+        public double default_coefficient { get; set; }
         public strainsStrain_multiplicationIndividual_factors individual_factors { get; set; }
     }
     public partial class strainsStrain_multiplicationIndividual_factors
@@ -10299,7 +10299,7 @@ public static partial class XML
     public partial class surface_modification_creep : surface_modification_base
     {
         [System.Xml.Serialization.XmlAttribute]
-        public int creep_coefficient { get; set; }
+        public double creep_coefficient { get; set; }
     }
     public partial class surface_modification_deactivate
     {
@@ -11364,15 +11364,15 @@ public static partial class XML
         [System.Xml.Serialization.XmlIgnore]
         public bool xSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public int x { get; set; }
+        public double x { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool ySpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public int y { get; set; }
+        public double y { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool zSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public int z { get; set; }
+        public double z { get; set; }
     }
     public partial class viscoelastic_parameters_creep : viscoelastic_properties_base
     {
