@@ -94,7 +94,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlAttribute]
         public bool cutting_patterns { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double settings { get; set; }
+        public uint settings { get; set; }
     }
     public partial class analysis_equivalent_load : analysis_spectral_base
     {
@@ -1053,7 +1053,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlIgnore]
         public bool number_chain_elementsSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double number_chain_elements { get; set; }
+        public uint number_chain_elements { get; set; }
         public diagram_xy curve_creep1 { get; set; }
     }
     public partial class curve_creep_dll : viscoelastic_properties_creep_or_properities
@@ -1061,14 +1061,14 @@ public static partial class XML
         [System.Xml.Serialization.XmlIgnore]
         public bool number_chain_elementsSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double number_chain_elements { get; set; }
+        public uint number_chain_elements { get; set; }
     }
     public partial class curve_relaxation : viscoelastic_properties_relaxation_or_properities
     {
         [System.Xml.Serialization.XmlIgnore]
         public bool number_chain_elementsSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double number_chain_elements { get; set; }
+        public uint number_chain_elements { get; set; }
         public diagram_xy curve_relaxation1 { get; set; }
     }
     public partial class curve_relaxation_dll_formula : viscoelastic_properties_relaxation_or_properities
@@ -1076,14 +1076,14 @@ public static partial class XML
         [System.Xml.Serialization.XmlIgnore]
         public bool number_chain_elementsSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double number_chain_elements { get; set; }
+        public uint number_chain_elements { get; set; }
     }
     public partial class curve_relaxation_dll_table : viscoelastic_properties_relaxation_or_properities
     {
         [System.Xml.Serialization.XmlIgnore]
         public bool number_chain_elementsSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double number_chain_elements { get; set; }
+        public uint number_chain_elements { get; set; }
     }
     public partial class cut_line : line_base
     {
@@ -1451,7 +1451,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlIgnore]
         public bool maximum_number_stepsSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double maximum_number_steps { get; set; }
+        public uint maximum_number_steps { get; set; }
     }
     public enum direction
     {
@@ -3045,17 +3045,17 @@ public static partial class XML
         [System.Xml.Serialization.XmlAttribute]
         public uint[] lines { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double layers_count { get; set; }
+        public uint layers_count { get; set; }
     }
     public partial class line_mesh_refinement_gradually : line_mesh_refinement_base
     {
         [System.Xml.Serialization.XmlAttribute]
-        public double number_of_rows { get; set; }
+        public uint number_of_rows { get; set; }
     }
     public partial class line_mesh_refinement_number_of_finite_elements : line_mesh_refinement_base
     {
         [System.Xml.Serialization.XmlAttribute]
-        public double number_of_finite_elements { get; set; }
+        public uint number_of_finite_elements { get; set; }
     }
     public partial class line_mesh_refinement_target_finite_element_length : line_mesh_refinement_base
     {
@@ -3271,7 +3271,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlAttribute]
         public bool no_loading_for_instability_check { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double number_of_eigenvalues { get; set; }
+        public uint number_of_eigenvalues { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool plate_bending_theorySpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
@@ -5995,7 +5995,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlIgnore]
         public bool nonlinearitySpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double nonlinearity { get; set; }
+        public uint nonlinearity { get; set; }
         [System.Xml.Serialization.XmlElement("segment")]
         public segment_type[] segment { get; set; }
         [System.Xml.Serialization.XmlArrayItem("section")]
@@ -6103,7 +6103,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlIgnore]
         public bool nonlinearitySpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double nonlinearity { get; set; }
+        public uint nonlinearity { get; set; }
         public member_eccentricities_base member_eccentricities { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool member_hinge_eccentricity_startSpecified { get; set; }
@@ -6155,7 +6155,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlIgnore]
         public bool nonlinearitySpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double nonlinearity { get; set; }
+        public uint nonlinearity { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public uint section { get; set; }
         [System.Xml.Serialization.XmlIgnore]
@@ -6175,7 +6175,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlIgnore]
         public bool nonlinearitySpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double nonlinearity { get; set; }
+        public uint nonlinearity { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public uint section { get; set; }
         [System.Xml.Serialization.XmlIgnore]
@@ -6265,7 +6265,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlIgnore]
         public bool solid_preventive_refinement_maximal_elements_countSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double solid_preventive_refinement_maximal_elements_count { get; set; }
+        public uint solid_preventive_refinement_maximal_elements_count { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool error_for_surfaces_without_elementsSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
@@ -6286,7 +6286,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlAttribute]
         public double finite_element_length_on_curved_member { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double finite_elements_count { get; set; }
+        public uint finite_elements_count { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public double min_finite_element_length { get; set; }
         [System.Xml.Serialization.XmlAttribute]
@@ -6297,7 +6297,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlIgnore]
         public bool mesh_nodesSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double mesh_nodes { get; set; }
+        public uint mesh_nodes { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool member_elementsSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
@@ -6473,7 +6473,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlIgnore]
         public bool finite_element_layers_countSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double finite_element_layers_count { get; set; }
+        public uint finite_element_layers_count { get; set; }
     }
     public partial class mesh_refinement_settingsSolid_mesh_refinement
     {
@@ -7216,7 +7216,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlIgnore]
         public bool setting_by_reference_to_static_analysis_settingsSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double setting_by_reference_to_static_analysis_settings { get; set; }
+        public uint setting_by_reference_to_static_analysis_settings { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public uint max_increments { get; set; }
         [System.Xml.Serialization.XmlAttribute]
@@ -7866,7 +7866,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlIgnore]
         public bool maximum_number_of_reactivationsSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double maximum_number_of_reactivations { get; set; }
+        public uint maximum_number_of_reactivations { get; set; }
         public reactivation_exceptional_handling_base reactivation_exceptional_handling { get; set; }
     }
     public partial class rectangular_force_variable_type
@@ -8758,7 +8758,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlIgnore]
         public bool regular_divisionSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
-        public double regular_division { get; set; }
+        public uint regular_division { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public double[] single_cuts_I { get; set; }
         [System.Xml.Serialization.XmlAttribute]
