@@ -2616,6 +2616,8 @@ public static partial class XML
     }
     public partial class line_base
     {
+        [System.Xml.Serialization.XmlElement("node", typeof(uint))]
+        [System.Xml.Serialization.XmlElement("point", typeof(point_3d))]
         public object[] Items { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public uint id { get; set; }
@@ -11289,6 +11291,8 @@ public static partial class XML
     }
     public partial class underground_water
     {
+        [System.Xml.Serialization.XmlElement("underground_water_by_values", typeof(underground_water_by_values))]
+        [System.Xml.Serialization.XmlElement("underground_water_by_surfaces", typeof(underground_water_by_surfaces))]
         public object[] Items { get; set; }
     }
     public partial class underground_water_by_surfaces
