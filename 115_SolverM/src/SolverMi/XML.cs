@@ -1142,6 +1142,10 @@ public static partial class XML
     }
     public partial class damping_ratio_table : damping_base
     {
+        [System.Xml.Serialization.XmlAttribute]
+        public uint[] modes { get; set; }
+        [System.Xml.Serialization.XmlAttribute]
+        public double[] ratios { get; set; }
     }
     public partial class damping_rayleigh : damping_base
     {
