@@ -1376,6 +1376,7 @@ public static partial class XML
     }
     public enum diagram_modification
     {
+        [System.Xml.Serialization.XmlEnum("1st_segment")]
         _1st_segment,
         WHOLE
     }
@@ -1513,6 +1514,7 @@ public static partial class XML
     }
     public enum distance_type
     {
+        [System.Xml.Serialization.XmlEnum("%")]
         Item,
         M
     }
@@ -9668,7 +9670,9 @@ public static partial class XML
     }
     public enum surface_contact_independent
     {
+        [System.Xml.Serialization.XmlEnum("1")]
         Item1,
+        [System.Xml.Serialization.XmlEnum("2")]
         Item2,
         AUTOMATIC
     }
