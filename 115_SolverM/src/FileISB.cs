@@ -98,7 +98,7 @@ namespace SolverM
             public bool generate_edge_lines_springs { get; private set; } = true;
             public Settings() { }
             public Settings(bool axis_z_downward, int maximum_number_iteration, soilin_code code, double precision_test_value, double max_contact_stress,
-                double c1_x, double c1_y, double c1_z, double c2_x, double c2_y, double soil_rigid_factor, double structural_strength_coefficient)
+                double c1_x, double c1_y, double c1_z, double c2_x, double c2_y, double soil_rigid_factor, double structural_strength_coefficient = 0)
             {
                 this.axis_z_downward = axis_z_downward;
                 this.maximum_number_iteration = maximum_number_iteration;
@@ -477,7 +477,7 @@ namespace SolverM
                     // Space for the header is reserved first, because block offsets are known only
                     // after each block is written; the header is filled in at the end.
                     br.Seek(filedata.header_array.Length * Header.value_size, SeekOrigin.Begin);
-                    FileISB.Material_data.Write(br, ref filedata.header_array, filedata.material, taskInfo.system, filedata.setting.structural_strength_coefficient, filedata.setting.code);
+                    FileISB.Material_data.Write(br, ref filedata.header_array, filedata.material, header.model, filedata.setting.structural_strength_coefficient, filedata.setting.code);
                     FileISB.Data_in_point.Write(br, ref filedata.header_array, filedata);
                     // Writes the macro-to-subsoil table with its own TAB/POC slots;
                     // ReadDictionary_key_type_id reads the same slots.
@@ -552,7 +552,7 @@ namespace SolverM
             bool exist = true;
             read = new FileISB();
 
-            byte[] array = Functions.ReadBinaryFile(folder_file, FileShare.ReadWrite, null);
+            byte[] array = Functions.ReadBinaryFile(folder_file, FileShare.ReadWrite);
             int number = 0;
             read.header_array = Functions.ConvertByteToArrayInt(array.Take(Header.number_int_header * Header.value_size).ToArray());
 
@@ -1227,7 +1227,7 @@ namespace SolverM
 
                 return material;
             }
-            public static void Write(BinaryWriter br, ref int[] header_array, List<Material_data> material, Manager.e_system system,
+            public static void Write(BinaryWriter br, ref int[] header_array, List<Material_data> material, int model,
                 double structural_strength_coefficient, Settings.soilin_code code)
             {
                 //Zapis dat pocatku materialu
@@ -1244,7 +1244,7 @@ namespace SolverM
                         // For DIN in plane strain the modulus is scaled before writing, e.g. Mi
                         // 0.3 gives 1 - 2*0.09/0.7 = 0.7429, so Edef 10000 is written as about
                         // 13462.
-                        if (code == Settings.soilin_code.DIN && system == Manager.e_system.Plain_strain)
+                        if (code == Settings.soilin_code.DIN && model == (int)VelkaData.model_type.WALL_XZ_PLANE_STRAIN)
                             br.Write((float)(se.Edef / (1 - 2 * Math.Pow(se.Mi, 2) / (1 - se.Mi))));
                         else
                             br.Write((float)se.Edef);

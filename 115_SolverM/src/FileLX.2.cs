@@ -225,7 +225,7 @@ namespace SolverM
             if (!fi.Extension.Contains("D"))
                 read_lx.type_load = FileLX.load_type.StaticalLoad;
             else read_lx.type_load = FileLX.load_type.MassLoad;
-            byte[] input_bytes = SolverMc.Functions.ReadBinaryFile(folder_file, FileShare.ReadWrite, null);
+            byte[] input_bytes = SolverMc.Functions.ReadBinaryFile(folder_file, FileShare.ReadWrite);
             // The header occupies the first 512 bytes and is decoded as an int array. Table
             // positions and counts are looked up from it by enum index.
             read_lx.header_array = SolverMc.Functions.ConvertByteToArrayInt(input_bytes.Take(512).ToArray());

@@ -179,18 +179,24 @@ namespace SolverM
             public double specific_weight { get; private set; }
             public double temperature { get; private set; }
             public MaterialViscoParameters visco_parameters { get; private set; }
+            /// <summary>Unit weight below the water table; the specific weight unless a soil model gives its own.</summary>
+            public double saturated_specific_weight { get; protected set; }
+            /// <summary>Structural strength of a soil; zero where the model has none.</summary>
+            public double structural_strength_coefficient { get; protected set; }
 
             public Material_isotropic_base() { }
             public Material_isotropic_base(int material_id, int material_ix, double E, double G, double mi, double alfa, double specific_weight, double temperature)
                 : base(material_id, material_ix)
             {
                 this.E = E; this.G = G; this.mi = mi; this.alfa = alfa; this.specific_weight = specific_weight; this.temperature = temperature;
+                saturated_specific_weight = specific_weight;
             }
             public Material_isotropic_base(material_isotropic_base rim, int i, MaterialViscoParameters mvp, e_linear_type linear_type)
                 : base(rim, i, linear_type)
             {
                 E = rim.elasticity_modulus; G = rim.shear_modulus; mi = rim.poisson_ratio;
                 alfa = rim.thermal_expansion_coefficient; specific_weight = rim.specific_weight;
+                saturated_specific_weight = rim.specific_weight;
                 visco_parameters = mvp;
             }
             public override bool Equals(Material mat_b)
