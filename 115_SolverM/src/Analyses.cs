@@ -120,7 +120,7 @@ namespace SolverM
         return new List<type>() { type.None, type.Imperfection };
       }
 
-      public List<(int, double)> analysisId { get; private set; } = new List<(int, double)>();
+      public List<(int analysis, double factor)> analysisId { get; private set; } = new List<(int analysis, double factor)>();
       public string ext { get; private set; }
       public string extLoad { get; private set; }
       public string extInistiff { get; private set; }

@@ -182,7 +182,7 @@ namespace SolverM
                         // section-reference file in its source section folders.
                         if(sec_t.sectionGeometry.id_org != null)
                         {
-                            sec = (sec_t.sectionGeometry.id, sec_t.sectionGeometry.id_org.Value, sec_t.sectionGeometry.section2?.id);
+                            sec = (sec_t.sectionGeometry.id, sec_t.sectionGeometry.id_org.Value, sec_t.sectionGeometry.section2?.section_id);
                         }
 
                         info_name = SolverMc.AnalysesInfo.GetSectionInfoFileName(name, sec_t.sectionGeometry.id);

@@ -88,7 +88,7 @@ namespace SolverM
     public int[] reduction_data_node { get; private set; }
 
     public Microstructure microstructure { get; private set; } = new Microstructure();
-    public Dictionary<(int, int), TypeAndDeactivation> type_and_deactivation = new Dictionary<(int, int), TypeAndDeactivation>();
+    public Dictionary<(int data_type, int macro_id), TypeAndDeactivation> type_and_deactivation = new Dictionary<(int data_type, int macro_id), TypeAndDeactivation>();
     public Dictionary<(int, int), bool> deactivation = new Dictionary<(int, int), bool>();
     public ReadData.ElementsR_1D elementR_1D { get; private set; }
 

@@ -214,7 +214,7 @@ namespace SolverM
                     if (max > 0)
                     {
                         int i = 1; // id funkce
-                        switch (function_ends?.start.Value)
+                        switch (function_ends?.interval_low.Value)
                         {
                             case interval_type.Zero:
                                 // The open-ended parts use float.MinValue and float.MaxValue as
@@ -240,7 +240,7 @@ namespace SolverM
                         {
                             result += "INTFCE = " + id + ", NEW, " + i++ + ", " + nodes[j].x + ", " + nodes[j + 1].x + ", LIN, " + nodes[j].y + ", " + nodes[j + 1].y + Environment.NewLine;
                         }
-                        switch (function_ends?.end.Value)
+                        switch (function_ends?.interval_up.Value)
                         {
                             case interval_type.Zero:
                                 // The Zero end here repeats nodes[0].y, while GetFunctionalValue
@@ -265,14 +265,14 @@ namespace SolverM
                     // funkce
                     int i = 1; // id funkce
                     // prvni useky
-                    if (function_ends?.start.Value == interval_type.Zero)
+                    if (function_ends?.interval_low.Value == interval_type.Zero)
                     {
                         result += "INTFCE = " + id + ", NEW, " + i++ + ", " + float.MinValue + ", 0" + ", STRING, " + SolverMc.Functions.ReplaceWholeWordTimeFunction(function, "t", "0") + Environment.NewLine;
                     }
                     // nastaveni funkce a posledni usek ...
-                    result += "INTFCE = " + id + ", NEW, " + i++ + ", " + (((string.IsNullOrEmpty(result) && function_ends?.start.Value != interval_type.Tearing) ? float.MinValue : 0)).ToString() + ", " + (function_time_limit ?? float.MaxValue) +
+                    result += "INTFCE = " + id + ", NEW, " + i++ + ", " + (((string.IsNullOrEmpty(result) && function_ends?.interval_low.Value != interval_type.Tearing) ? float.MinValue : 0)).ToString() + ", " + (function_time_limit ?? float.MaxValue) +
                         ", STRING, " + function + Environment.NewLine;
-                    if (function_time_limit != null && function_ends?.end.Value == interval_type.Zero)
+                    if (function_time_limit != null && function_ends?.interval_up.Value == interval_type.Zero)
                     {
                         // After the limit the function is held at its value at
                         // function_time_limit, with t replaced as a whole word.

@@ -68,7 +68,7 @@ namespace SolverM
             List<(int idx, MemberLoad_base ml)> output = new List<(int idx, MemberLoad_base ml)>();
             // This casts ml as MemberLoad_base to call GetLenght, so that method must be reachable
             // from this type.
-            if (!(ml.GetLenght().start > distLines.Last()))
+            if (!(ml.GetLenght().Item1 > distLines.Last()))
             {
                 MemberLoad_base currentLoad = ml;
                 for (int i = 0; i < distLines.Count; i++)
@@ -80,7 +80,7 @@ namespace SolverM
                     {
                         // The first piece is skipped when the load starts before the first line.
                         // Only pieces that start at or after a line are output.
-                        if (i != 0 || !(ml.GetLenght().start < distLines[i]))
+                        if (i != 0 || !(ml.GetLenght().Item1 < distLines[i]))
                             output.Add((i, left));
                     }
                     // Stops once nothing remains to the right, so later lines produce no empty

@@ -27,7 +27,7 @@ namespace SolverM
                 {
                     case MemberLoad_Force mlf:
                         // Min and Max throw on an empty components list.
-                        lenght = (mlf.components.Min(x => x.GetLenght().lenght1), mlf.components.Max(x => x.GetLenght().lenght2));
+                        lenght = (mlf.components.Min(x => x.GetLenght().Item1), mlf.components.Max(x => x.GetLenght().Item2));
                         break;
                 }
 

@@ -656,7 +656,7 @@ namespace SolverM
                 /// <summary>
                 /// reologcal per layer, -1 means all layers
                 /// </summary>
-                public List<(int, long)> rheological_time;
+                public List<(int physicalPropertyId, long mp)> rheological_time;
 
                 public (double, double)? factor_bisection;
 
