@@ -88,7 +88,7 @@ namespace SolverM
                                     double d = (int)drying[i];
                                     // A curing time stored in the modification for this physical
                                     // property takes priority over the curingTime argument.
-                                    var temporary_curingTime = mod.GetCuringTime(VelkaData.StructureModification.e_curingTimeTyp.Id, physicalPropertyId: layers[i].Item1);
+                                    var temporary_curingTime = mod.GetCuringTime(VelkaData.StructureModification.e_curingTimeTyp.macro, macro_elem_id: layers[i].Item1);
                                     (long? curingTime, double? relativeHumidity, double? area, double drying) DC = ((temporary_curingTime != null) ? temporary_curingTime : curingTime, relativeHumidity, area, d);
 
                                     // With more than one rheological time entry, the entry is
@@ -117,7 +117,7 @@ namespace SolverM
                                     {
                                         // The visco parameter is looked up by the layer's
                                         // viscosity id.
-                                        VelkaData.MaterialViscoParameter matVisco = materials.materialViscoParameters.GetMaterialViscoParameterById((int)visco_id);
+                                        VelkaData.Material_visco_parameter matVisco = materials.materialViscoParameters.GetMaterialViscoParameterById((int)visco_id);
                                         (VelkaData.TimeDependent td, double relativeHumidity, double temp, double area, (VelkaData.Material.e_cementClass Class, double h, double rho, double E, bool concrete), double E)? concreteParameters = null;
 
                                         // A single-layer element uses the element E, which has

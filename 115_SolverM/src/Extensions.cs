@@ -2,6 +2,9 @@ namespace SolverM
 {
     public static class Extensions
     {
+        /// <summary>Adds the ids to the set.</summary>
+        public static void AddListtoHashSetInt(this HashSet<int> set, IEnumerable<int> ids) => set.UnionWith(ids);
+
         /// <summary>
         /// Converts the rotation definition to the numeric code the numerical routines expect.
         /// Unknown values fall back to 0, the same code as Angle.

@@ -108,7 +108,7 @@ namespace SolverM
                         // Pairs newNodes1[i] with newNodes2[i] by index, so this relies on both
                         // lists holding the same x values in the same order after the merge
                         // passes.
-                        newNodes1[i] = (newNodes1[i].x, SolverMc.Functions.CalcLinearInterpolation(newNodes1[i].y, newNodes2[i].y, coef));
+                        newNodes1[i] = (newNodes1[i].x, SolverMc.Functions.LinearInterpolation(newNodes1[i].y, newNodes2[i].y, coef));
                     }
                     else
                     {

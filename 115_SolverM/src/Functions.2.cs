@@ -183,6 +183,10 @@ namespace SolverMc
         public static (double, double)? SumMax((double, double)? a, (double, double)? b)
             => a.HasValue && b.HasValue ? (Math.Max(a.Value.Item1, b.Value.Item1), Math.Max(a.Value.Item2, b.Value.Item2)) : a ?? b;
 
+        /// <summary>The element-wise sums of two pairs of value arrays (e.g. the forces at both ends of a 1D element).</summary>
+        public static (float[], float[]) Sum((float[], float[]) a, (float[], float[]) b)
+            => (a.Item1.Select((x, i) => x + b.Item1[i]).ToArray(), a.Item2.Select((x, i) => x + b.Item2[i]).ToArray());
+
         /// <summary>Writes the text (UTF-8), replacing the file.</summary>
         public static void WriteAllText(string path, string text) => WriteAllText(path, text, System.Text.Encoding.UTF8, 4096, System.IO.FileMode.Create, System.IO.FileShare.Read);
 

@@ -222,7 +222,7 @@ namespace SolverM
                             {
                                 if (mi1.limit_force_analysis != null)
                                 {
-                                    if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(ti.RootWorkingFolder, SolverMc.AnalysesInfo.e_type.Project, ti.name, mi1.limit_force_analysis.Value, out SolverMc.AnalysesInfo.AnInfo anInfo) == true)
+                                    if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(ti.RootWorkingFolder, SolverMc.AnalysesInfo.e_type.Analysis, ti.name, mi1.limit_force_analysis.Value, out SolverMc.AnalysesInfo.AnInfo anInfo) == true)
                                     {
                                         // Result file path is built from the analysis folder, name
                                         // and result extension, which depends on the task's digit

@@ -482,7 +482,7 @@ namespace SolverM
                 // The file is looked up in the TransMatrices folder. The method returns true if
                 // either block was read.
                 if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(taskInfo.RootWorkingFolder, SolverMc.AnalysesInfo.e_type.TransMatrices,
-                    taskInfo.name, null, out var anInfo, false))
+                    taskInfo.name, (int?)null, out var anInfo, false))
                 {
                     var name = taskInfo.name + ".SDP";
                     var pathGS = Path.Combine(taskInfo.RootWorkingFolder, anInfo.folder, name);

@@ -19,7 +19,7 @@ namespace SolverM
             public partial class SurfaceModification
             {
                 /// <param name="typ">0: from Macro TO; 1: NOT</param>
-                public long? GetCuringTime(e_curingTimeTyp typ, int? macro_elem_id, int? layer, Mesh mesh = null)
+                public long? GetCuringTime(e_curingTimeTyp typ, int? macro_elem_id, int? layer = null, Mesh mesh = null)
                 {
                     long? res = null;
                     int? macro_id = null;

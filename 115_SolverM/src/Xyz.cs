@@ -37,7 +37,7 @@ namespace SolverM
                     var file = string.Empty;
                     // Looks up the folder of the mesh analysis for this name; without one there is
                     // nothing to read, so it throws.
-                    if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(rootFolder, SolverMc.AnalysesInfo.e_type.Mesh, name, null, out var mesh0AnInfo, false))
+                    if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(rootFolder, SolverMc.AnalysesInfo.e_type.Mesh, name, (int?)null, out var mesh0AnInfo, false))
                     {
                         file = Path.Combine(mesh0AnInfo.folder, name + ".XYZ");
                     }
