@@ -12,6 +12,7 @@ namespace SolverM
             public BinaryWriter sw;
             public List<(int, long)> material_id_offset;
             public int length_of_character_material;
+            public int length_of_character_section;
         }
 
         /// <summary>The file the material records go to.</summary>

@@ -34,3 +34,33 @@ namespace SolverM
         }
     }
 }
+
+namespace SolverM
+{
+    public partial class VelkaData
+    {
+        /// <summary>The kinds of 0D element in the mesh's .E1DC records: a hinge on a member, between surfaces, of solids, or a contact.</summary>
+        public enum EHingeType
+        {
+            _1D = 1,
+            _2D = 2,
+            _2D_3D = -2,
+            _3D = 3,
+            _2D_3D_3D = -3,
+            CONTACTR = 4,
+        }
+
+        /// <summary>What the rheological time texts are built from: the model, the entities' rheological times and the triplet lookup.</summary>
+        private sealed partial class ih
+        {
+            internal sealed class ik
+            {
+                internal VelkaData bmr;
+            }
+
+            internal ik bmt;
+            internal InputBinaryFile.BinaryFile.EntitiesRheologicalTime ert;
+            internal Func<int, List<(int, int, long)>> bmu;
+        }
+    }
+}
