@@ -54,19 +54,19 @@ namespace SolverM
         // kept.
         if (timeDependent?.typ == TimeDependent.e_type.nonlinear)
         {
-          if (setDum.geometric_nonlinearity == StaticAnalysisSettings.e_geometric_nonlinearity.linear && !setDum.iterations.HasValue)
+          if (setDum.geometric_nonlinearity == geometric_nonlinearity.Linear && !setDum.iterations.HasValue)
             setDum = VD.analyses_settings.GetCopyOfStaticAnalysisSettingDueToImperfectionOrLinPhase(setDum.id, AnalysesSettings.e_copyReason.tda);
         }
         else
         {
           if (dependency.Any(x => x.typ == Dependency.type.All))
           {
-            if (setDum.geometric_nonlinearity == StaticAnalysisSettings.e_geometric_nonlinearity.linear && !setDum.iterations.HasValue)
+            if (setDum.geometric_nonlinearity == geometric_nonlinearity.Linear && !setDum.iterations.HasValue)
               setDum = VD.analyses_settings.GetCopyOfStaticAnalysisSettingDueToImperfectionOrLinPhase(setDum.id, AnalysesSettings.e_copyReason.linPhase);
           }
           else
           {
-            if (imp.HasValue && setDum.geometric_nonlinearity == StaticAnalysisSettings.e_geometric_nonlinearity.linear)
+            if (imp.HasValue && setDum.geometric_nonlinearity == geometric_nonlinearity.Linear)
               if (!setDum.iterations.HasValue)
                 setDum = VD.analyses_settings.GetCopyOfStaticAnalysisSettingDueToImperfectionOrLinPhase(setDum.id, AnalysesSettings.e_copyReason.imperfection);
           }
@@ -240,6 +240,13 @@ namespace SolverM
           l.Add(new Dependency(increasingState, type.LinStability)); // dependency for scale factor
 
         return l;
+      }
+
+      /// <summary>The dependency an initial state sets up: its strains, or everything the analysis left (stiffness and loads).</summary>
+      private static bool TryCreateInitialStateType(initial_state_base IS, out type settingType)
+      {
+        settingType = IS is strains ? type.Strain : type.All;
+        return IS != null;
       }
 
       private Dependency(initial_state_base IS, type? typ = null)

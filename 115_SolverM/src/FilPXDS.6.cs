@@ -442,7 +442,7 @@ namespace SolverM
                     {
                         int section_Id = section_uniform.id;
                         Stiff.AlfaT = therm_coefs[0];
-                        Stiff.CalcStiffness2D(section_uniform.thickness, mi: mi, E: E, diameter: d, mat, elem_id,model);
+                        Stiff.CalcStiffness2D(section_uniform.thickness, mi, E, d, mat, elem_id, model);
                         Stiff.physical_properties.Add(new ValueTuple<int, Sections.PhysicalProperties>(1, section_uniform.physical_properties));
                     }
                     else if (section is SurfaceSection_variable section_variable)
@@ -451,7 +451,7 @@ namespace SolverM
                         Stiff.AlfaT = therm_coefs[0];
                         // Only the first thickness of a variable section is used for the
                         // stiffness.
-                        Stiff.CalcStiffness2D(section_variable.thickness[0], mi: mi, E: E, diameter: d, mat, elem_id,model);
+                        Stiff.CalcStiffness2D(section_variable.thickness[0], mi, E, d, mat, elem_id, model);
                         Stiff.physical_properties.Add(new ValueTuple<int, Sections.PhysicalProperties>(1, section_variable.physical_properties));
                     }
                     else

@@ -170,7 +170,7 @@ namespace SolverM
                                         // modification, then from the surface's own age, then from
                                         // the member value. With a mesh it is looked up by element
                                         // id, otherwise by member id.
-                                        long? time = modification?.GetCuringTime(mesh != null ? VelkaData.StructureModification.e_curingTimeTyp.LiniovyElement : VelkaData.StructureModification.e_curingTimeTyp.PrutovyElement, mesh != null ? elem_id : (int?)member_id, 2, s.id);
+                                        long? time = modification?.GetCuringTime(mesh != null ? VelkaData.StructureModification.e_curingTimeTyp.elem : VelkaData.StructureModification.e_curingTimeTyp.macro, mesh != null ? elem_id : (int?)member_id, 2, s.id);
                                         if (time == null && s.age != null)
                                         {
                                             time = Convert.ToInt64(s.age.Value.Item2);

@@ -43,7 +43,7 @@ namespace SolverM
 
             if (filedata != null)
             {
-                string set = taskInfo.set;
+                int set = taskInfo.set;
                 // In debug builds the existing file is backed up first, tagged with the task set.
                 CommonFunctions.TryFileBackupInDebugString(file, set, "999");
 

@@ -292,7 +292,7 @@ namespace SolverM
                                         // The two coefficient lists are multiplied entry by entry.
                                         // For example, a TCOEF of 2.0 and an RT value of 0.5 give
                                         // 1.0 for that load case.
-                                        loadCasesAll = (numberActual, funcActual, Functions.MultiplyOverArray(coefActual, coefRT));
+                                        loadCasesAll = (numberActual, funcActual, Functions.MultiplyOverArray(coefActual.ToArray(), coefRT.ToArray()).ToList());
                                     }
                                 }
                             }

@@ -337,7 +337,7 @@ namespace SolverM
                                     {
                                         int element_number = temp.firstElem + k;
                                         FileLX.LXFunction.GetCoordinateSurfaceNodesXYZ(element_number, mesh, out List<double[]> coordinate_surface, false);                             
-                                        double aa = FileLX.LXFunction.TryGetAreaSurface(element_number, null, mesh,out double averaged_length, orientation_yz, orientation_xz, orientation_xy);
+                                        FileLX.LXFunction.TryGetAreaSurface(element_number, null, mesh,out double averaged_length, orientation_yz, orientation_xz, orientation_xy);
                                         if (FileLX.LXFunction.PozitionOnSurface(plane_id_1, plane_id_2, coordinate_of_load9.First().Value, coordinate_surface) != FreeLoad.pozition_force.OutSide)
                                         {
                                             int node_number_local = 0;

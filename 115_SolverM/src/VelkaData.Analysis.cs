@@ -504,17 +504,17 @@ namespace SolverM
 				{
 					switch (cpgb.cutting_pattern[i])
 					{
+						case SolverMi.XML.optimized_cutting_pattern_II x:
+							optimized_pattern.Add((VelkaData.ConvertUint(x.id), VelkaData.ConvertUint(x.line)));
+							if (optimized_pattern.Last().Item2 < 1)
+								error += $"Wrong line reference in CuttingPattern id:{x.id}." + Environment.NewLine;
+							break;
 						case SolverMi.XML.cutting_pattern_I x:
 							pattern.Add((VelkaData.ConvertUint(x.id), VelkaData.ConvertUintArrayToList(x.lines), VelkaData.ConvertUintArrayToList(x.surfaces)));
 							// A normal pattern must reference at least one line. Surfaces may be
 							// empty.
 							if (pattern.Last().Item2.Count < 1)
 								error += $"Number of lines in CuttingPattern id:{x.id} is 0." + Environment.NewLine;
-							break;
-						case SolverMi.XML.optimized_cutting_pattern_II x:
-							optimized_pattern.Add((VelkaData.ConvertUint(x.id), VelkaData.ConvertUint(x.line)));
-							if (optimized_pattern.Last().Item2 < 1)
-								error += $"Wrong line reference in CuttingPattern id:{x.id}." + Environment.NewLine;
 							break;
 						default:
 							throw new NotImplementedException("This object loading is not implemented:" + cpgb.ToString());

@@ -107,5 +107,11 @@ namespace SolverM
         /// <summary>The standard geometric stiffness matrix, or the general one built from unit stresses.</summary>
         public static stress_matrix_type CreateStressMtrx(XML.stress_matrix_type m)
             => m == XML.stress_matrix_type.UNIT ? stress_matrix_type.General : stress_matrix_type.Standard;
+
+        public static e_weave_pattern ConvertWeavePattern(XML.weave_pattern_type t)
+            => t == XML.weave_pattern_type.BASKET ? e_weave_pattern.Basket : e_weave_pattern.Plain;
     }
+
+    /// <summary>The weave of a fabric membrane, by the code the membrane RVE takes (0 plain, 1 basket).</summary>
+    public enum e_weave_pattern { Plain = 0, Basket = 1 }
 }

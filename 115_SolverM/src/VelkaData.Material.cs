@@ -27,7 +27,7 @@ namespace SolverM
             public int? id_org { get; private set; }
             public int ix { get; private set; }
             public e_linear_type linear_type { get; protected set; }
-            public bool XFemDiscontinuity { get; private set; }
+            public bool XFemDiscontinuity { get; internal set; }
             public bool creep { get; protected set; }
             public StructureModification.SurfaceModification modification { get; set; }
             public double? density { get; private set; }
@@ -172,11 +172,11 @@ namespace SolverM
         [Serializable]
         public partial class Material_isotropic_base : Material
         {
-            public double E { get; private set; }
-            public double G { get; private set; }
-            public double mi { get; private set; }
-            public double alfa { get; private set; }
-            public double specific_weight { get; private set; }
+            public double E { get; protected set; }
+            public double G { get; protected set; }
+            public double mi { get; protected set; }
+            public double alfa { get; protected set; }
+            public double specific_weight { get; protected set; }
             public double temperature { get; private set; }
             public MaterialViscoParameters visco_parameters { get; private set; }
             /// <summary>Unit weight below the water table; the specific weight unless a soil model gives its own.</summary>
@@ -272,7 +272,7 @@ namespace SolverM
         public class Material_orthotropic_linear_elastic_solid_stiffness_matrix : Material
         {
             public double[] matrix { get; private set; } = new double[9];
-            public double specific_weight { get; private set; }
+            public double specific_weight { get; protected set; }
             public double thermal_expansion_coefficient_x { get; private set; }
             public double thermal_expansion_coefficient_y { get; private set; }
             public double thermal_expansion_coefficient_z { get; private set; }

@@ -254,7 +254,7 @@ namespace SolverM
                         // components other than dof_7 are kept as they are.
                         if (!hinge.components.Any(xx => xx.direction == dir))
                         {
-                            hinge.components.Add(new Spring_linear(dir, nonlinear_piecewise_is_free: true));
+                            hinge.components.Add(new Spring_linear(dir, c: 0.0));
                         }
                     }
                     // By this point the loop above has added dof_7 if it was missing, so every
@@ -262,7 +262,7 @@ namespace SolverM
                     if (hinge.components.Any(xx => xx.direction == direction.dof_7))
                     {
                         int ix = hinge.components.FindIndex(xx => xx.direction == direction.dof_7);
-                        hinge.components[ix] = new Spring_linear(direction.dof_7, nonlinear_piecewise_is_free: true);
+                        hinge.components[ix] = new Spring_linear(direction.dof_7, c: 0.0);
                     }
                 }
             }
@@ -301,12 +301,12 @@ namespace SolverM
                 {
                     if (!components.Any(xx => xx.direction == dir))
                     {
-                        components.Add(new Spring_linear(dir, 0, nonlinear_piecewise_is_free: false));
+                        components.Add(new Spring_linear(dir, 0));
                     }
                     else
                     {
                         int ix = components.FindIndex(xx => xx.direction == dir);
-                        components[ix] = new Spring_linear(dir, 0, nonlinear_piecewise_is_free: false);
+                        components[ix] = new Spring_linear(dir, 0);
                     }
                 }
                 // FindIndex removes only the first dof_7 component. The removal leaves no warping
