@@ -484,7 +484,7 @@ namespace SolverM
 			public int? fromAnalysisId { get; private set; }
 			public int groupId { get; private set; }
 
-			public List<(int, List<int>, List<int>)> pattern { get; private set; } = new List<(int, List<int>, List<int>)>(); // Normal: Id, lines, surfaces
+			public List<(int id, List<int> lines, List<int> Surfaces)> pattern { get; private set; } = new List<(int id, List<int> lines, List<int> Surfaces)>(); // Normal: Id, lines, surfaces
             public List<(int, int)> optimized_pattern { get; private set; } = new List<(int, int)>();  // Optimized   : Id, line
 
 			/// <summary>

@@ -159,7 +159,7 @@ namespace SolverM
                     // A solid contact counts as nonlinear if it has any perpendicular
                     // nonlinearity, or if any friction or shear value is finite. Positive infinity
                     // stands for an unlimited value.
-                    if (contact_solid.Any(x => x.perpendicular_contact != NonLinear.none || !double.IsPositiveInfinity(x.friction_coef) || !double.IsPositiveInfinity(x.shear_c) || !double.IsPositiveInfinity(x.shear_limit)))
+                    if (contact_solid.Any(x => x.perpendicular_contact != perp_cont_type.FullForceTransmission || !double.IsPositiveInfinity(x.friction_coef) || !double.IsPositiveInfinity(x.shear_c) || !double.IsPositiveInfinity(x.shear_limit)))
                     {
                         nonlinearHinges = true;
                         return;
@@ -290,7 +290,7 @@ namespace SolverM
                         // argument one higher. A duplicate line id in lines throws on Add.
                         LineRelease h = new LineRelease(
                             line_releases.Count, line_releases.Count + 1,
-                                                GetLineReleaseTypeHinge(setWapingFree), lines[i], null);
+                                                GetLineReleaseTypeHinge(setWapingFree), lines[i], null, null);
                         line_releases.Add(h);
                         releaseIds.Item2.Add(lines[i], h.id);
                     }

@@ -115,3 +115,12 @@ namespace SolverM
     /// <summary>The weave of a fabric membrane, by the code the membrane RVE takes (0 plain, 1 basket).</summary>
     public enum e_weave_pattern { Plain = 0, Basket = 1 }
 }
+
+namespace SolverM
+{
+    public partial class VelkaData
+    {
+        /// <summary>A deep copy of the whole model.</summary>
+        public object Clone() => DeepClone(this);
+    }
+}
