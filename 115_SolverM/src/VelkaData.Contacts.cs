@@ -159,7 +159,7 @@ namespace SolverM
                     // A solid contact counts as nonlinear if it has any perpendicular
                     // nonlinearity, or if any friction or shear value is finite. Positive infinity
                     // stands for an unlimited value.
-                    if (contact_solid.Any(x => x.perpendicular_contact != perp_cont_type.FullForceTransmission || !double.IsPositiveInfinity(x.friction_coef) || !double.IsPositiveInfinity(x.shear_c) || !double.IsPositiveInfinity(x.shear_limit)))
+                    if (contact_solid.Any(x => x.perpendicular_contact != Contact_solid.perp_cont_type.FullForceTransmission || !double.IsPositiveInfinity(x.friction_coef) || !double.IsPositiveInfinity(x.shear_c) || !double.IsPositiveInfinity(x.shear_limit)))
                     {
                         nonlinearHinges = true;
                         return;
