@@ -122,5 +122,13 @@ namespace SolverM
     {
         /// <summary>A deep copy of the whole model.</summary>
         public object Clone() => DeepClone(this);
+
+        /// <summary>Reads a model saved as JSON in the form the deep copies use (private members, concrete types).</summary>
+        private void LoadJSON()
+            => Newtonsoft.Json.JsonConvert.PopulateObject(System.IO.File.ReadAllText(filePath), this, CloneSettings(true));
+
+        /// <summary>Reads a model saved as the UTF-8 blocks of its JSON form (DeepCloneBuff), one after the other.</summary>
+        private void LoadBINARY()
+            => Newtonsoft.Json.JsonConvert.PopulateObject(System.Text.Encoding.UTF8.GetString(System.IO.File.ReadAllBytes(filePath)), this, CloneSettings(true));
     }
 }

@@ -21,6 +21,17 @@ namespace SolverM
             public Dictionary<int, Guid> tableId { get; private set; } = new Dictionary<int, Guid>();
 
             public Dictionary<Guid, int> tableGuid { get; private set; } = new Dictionary<Guid, int>();
+
+            /// <summary>The tasks of the input in their order, each indexed by its id and guid.</summary>
+            public void Load(SolverMi.XML.solver_input si, VelkaData VD)
+            {
+                if (si.tasks == null) return;
+                for (int i = 0; i < si.tasks.Length; i++)
+                {
+                    task.Add(CreateTask(si.tasks[i], VD, i, si));
+                    IndexTask(i);
+                }
+            }
         }
     }
 }
