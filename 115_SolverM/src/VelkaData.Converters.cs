@@ -120,6 +120,39 @@ namespace SolverM
 {
     public partial class VelkaData
     {
+        /// <summary>
+        /// Applies the analysis's structure modification to this model: materials (swapped or scaled), members,
+        /// surfaces, solids, releases and connections, then supports and subsoils.
+        /// </summary>
+        private void ApplyModificationOnly(Analysis a)
+        {
+            var m = a.modification;
+            if (m == null) return;
+            foreach (var mm in m.materials)
+            {
+                if (mm is StructureModification.MaterialModification.MaterialModificationSwap swap)
+                    materials.Modify(swap);
+                else if (mm is StructureModification.MaterialModification.MaterialModificationFactor factor)
+                    foreach (int id in factor.materials)
+                        if (materials.TryGetMaterialById(id, out Material mat)) mat.Modify(factor);
+            }
+            members?.ModifyMembers(m, sections, false, materials, this);
+            surfaces?.ModifySurfaces(m, sections, materials, a);
+            solids?.Modify(m.solids, materials);
+            contacts.Modify(m.nodalReleases);
+            contacts.Modify(m.lineReleases);
+            contacts.Modify(m.lineConnections, true);
+            contacts.Modify(m.surfaceReleases);
+            if (supports != null)
+            {
+                supports.ModifySupports(m.nodalSupports);
+                supports.ModifySupports(m.lineSupports);
+                supports.ModifySupports(m.surfaceSupports);
+                supports.ModifySupports(m.memberSubsoil, members);
+                supports.ModifySupports(m.surfaceSubsoil, surfaces);
+            }
+        }
+
         /// <summary>A deep copy of the whole model.</summary>
         public object Clone() => DeepClone(this);
 
