@@ -642,7 +642,7 @@ namespace SolverM
 				public int section;
 				public List<int> surfaces = new List<int>();
 				public List<int> layers = new List<int>();
-				public (double from_in, double from_out)? partial;
+				public (double lower, double upper)? partial;
 				public bool without_eccentricities;
 				/// <summary>
 				/// Null layers keep the empty default list.
@@ -673,7 +673,7 @@ namespace SolverM
 				/// empty. That separates it from the layer-based surface form, whose partial stays
 				/// null.
 				/// </summary>
-				public DeactivationSurfaceSectionLayer(List<int> surfaces, (double from_in, double from_out)? partial, bool without_eccentricities)
+				public DeactivationSurfaceSectionLayer(List<int> surfaces, (double lower, double upper)? partial, bool without_eccentricities)
 				{
 					typ = e_type.by_surfaces;
 					this.surfaces = surfaces;

@@ -107,7 +107,7 @@ namespace SolverM
           FillSurface(macro2d, new List<Elements_2D.Stiffness>()
           {
             stiffness
-          }, element_2d, fileTR, (TrSurfX) null, new double?(), new Surface.e_alignment?(), new surface_geometry_type?(surface_geometry_type.General), filePXDS);
+          }, element_2d, fileTR, (VelkaData.SurfaceSubsoil) null, new double?(), new Surface.e_alignment?(), new surface_geometry_type?(surface_geometry_type.General), filePXDS);
           double[] vc = (double[]) null;
           double[] vc2 = (double[]) null;
           double[] xList = (double[]) null;
@@ -256,7 +256,7 @@ namespace SolverM
               macro_1d_ids.Add(key);
             // Every line connection gets a surface stiffness of type 5 on its macro.
             Elements_2D.Stiffness stiffness = new Elements_2D.Stiffness(5);
-            FillSurface(macro2d, new List<Elements_2D.Stiffness>() { stiffness }, element_2d, fileTR, (TrSurfX) null, new double?(), new Surface.e_alignment?(), new surface_geometry_type?(surface_geometry_type.General), filePXDS);
+            FillSurface(macro2d, new List<Elements_2D.Stiffness>() { stiffness }, element_2d, fileTR, (VelkaData.SurfaceSubsoil) null, new double?(), new Surface.e_alignment?(), new surface_geometry_type?(surface_geometry_type.General), filePXDS);
             switch (connection.connection_typ)
             {
               case Connection.connection_type.line_line:

@@ -381,7 +381,7 @@ namespace SolverM
             {
                 if (deactivation != null && deactivation.partial.HasValue)
                 {
-                    thickness -= (deactivation.partial.Value.from_in + deactivation.partial.Value.from_out);
+                    thickness -= (deactivation.partial.Value.lower + deactivation.partial.Value.upper);
                     // A result of exactly zero is accepted, and only a negative thickness is
                     // rejected.
                     if (thickness < 0)
@@ -543,7 +543,7 @@ namespace SolverM
                     {
                         for (int i = 0; i < thickness.Length; i++)
                         {
-                            thickness[i] -= (deactivation.partial.Value.from_in + deactivation.partial.Value.from_out);
+                            thickness[i] -= (deactivation.partial.Value.lower + deactivation.partial.Value.upper);
                             if (thickness[i] < 0)
                             {
                                 throw new Exception("There is too large partial deactivation on surface section id = " + id + (id_org.HasValue ? ((", orig_id = " + id_org.Value) + "!") : "!"));
@@ -688,7 +688,7 @@ namespace SolverM
             {
                 if (deactivation != null && deactivation.partial.HasValue)
                 {
-                    thickness_center -= (deactivation.partial.Value.from_in + deactivation.partial.Value.from_out);
+                    thickness_center -= (deactivation.partial.Value.lower + deactivation.partial.Value.upper);
                     if (thickness_center < 0)
                     {
                         throw new Exception("There is too large partial deactivation on surface section id = " + id + (id_org.HasValue ? ((", orig_id = " + id_org.Value) + "!") : "!"));
