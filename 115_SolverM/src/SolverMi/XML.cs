@@ -5407,7 +5407,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlAttribute]
         public uint[] node_id { get; set; }
     }
-    public partial class member_modification_base : member_properties_modification
+    public partial class member_modification_base
     {
         [System.Xml.Serialization.XmlAttribute]
         public uint[] refs { get; set; }
@@ -5417,7 +5417,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlAttribute]
         public double creep_coefficient { get; set; }
     }
-    public partial class member_modification_deactivate
+    public partial class member_modification_deactivate : member_modification_base
     {
     }
     public partial class member_modification_material : member_modification_base
@@ -5473,7 +5473,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlAttribute]
         public double n_t { get; set; }
     }
-    public partial class member_properties_modification
+    public partial class member_properties_modification : member_modification_base
     {
         [System.Xml.Serialization.XmlIgnore]
         public bool tendon_prestressingSpecified { get; set; }
@@ -5826,13 +5826,13 @@ public static partial class XML
         [System.Xml.Serialization.XmlAttribute]
         public double d66 { get; set; }
     }
-    public partial class member_stiffness_modification_code_aisc
+    public partial class member_stiffness_modification_code_aisc : member_stiffness_modification_code_base
+    {
+    }
+    public partial class member_stiffness_modification_code_base
     {
         [System.Xml.Serialization.XmlAttribute]
         public double reduction_factor { get; set; }
-    }
-    public partial class member_stiffness_modification_code_base : member_stiffness_modification_code_aisc
-    {
     }
     public partial class member_stiffness_modification_code_csa : member_stiffness_modification_code_base
     {
@@ -7124,15 +7124,15 @@ public static partial class XML
         [System.Xml.Serialization.XmlAttribute]
         public uint id { get; set; }
     }
-    public partial class node_modification_base : node_modification_move
+    public partial class node_modification_base
     {
         [System.Xml.Serialization.XmlAttribute]
         public uint[] refs { get; set; }
     }
-    public partial class node_modification_deactivate
+    public partial class node_modification_deactivate : node_modification_base
     {
     }
-    public partial class node_modification_move
+    public partial class node_modification_move : node_modification_base
     {
         [System.Xml.Serialization.XmlAttribute]
         public uint as_node { get; set; }
@@ -9097,7 +9097,7 @@ public static partial class XML
     public partial class spline_line : line_base
     {
     }
-    public partial class spring_base : spring_inefficacy
+    public partial class spring_base
     {
         [System.Xml.Serialization.XmlIgnore]
         public bool materialSpecified { get; set; }
@@ -9111,6 +9111,8 @@ public static partial class XML
         public bool rigid { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public bool valueSpecified { get; set; }
+        [System.Xml.Serialization.XmlAttribute]
+        public double value { get; set; }
     }
     public partial class spring_connection_multiplier : spring_base
     {
@@ -9151,10 +9153,8 @@ public static partial class XML
         [System.Xml.Serialization.XmlAttribute]
         public direction[] forces_directions { get; set; }
     }
-    public partial class spring_inefficacy
+    public partial class spring_inefficacy : spring_base
     {
-        [System.Xml.Serialization.XmlAttribute]
-        public double value { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public spring_inefficacy_type inefficacy_type { get; set; }
     }
