@@ -2122,7 +2122,7 @@ public static partial class XML
     public partial class geotechnical_analysis_settings_base
     {
     }
-    public partial class geotechnical_analysis_settings_subsoil_model : soilin_model_calculate
+    public partial class geotechnical_analysis_settings_subsoil_model : geotechnical_analysis_settings_base
     {
         public geotechnical_analysis_settings_subsoil_modelStart_parameters start_parameters { get; set; }
         [System.Xml.Serialization.XmlIgnore]
@@ -2141,6 +2141,10 @@ public static partial class XML
         public bool generate_edge_nodes_springsSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public bool generate_edge_nodes_springs { get; set; }
+        [System.Xml.Serialization.XmlAttribute]
+        public int maximum_number_iteration { get; set; }
+        [System.Xml.Serialization.XmlAttribute]
+        public uint[] massive { get; set; }
     }
     public partial class geotechnical_analysis_settings_subsoil_modelStart_parameters
     {
@@ -8196,10 +8200,8 @@ public static partial class XML
         DIN,
         EC
     }
-    public partial class soilin_model_calculate : geotechnical_analysis_settings_base
+    public partial class soilin_model_calculate : geotechnical_analysis_settings_subsoil_model
     {
-        [System.Xml.Serialization.XmlAttribute]
-        public int maximum_number_iteration { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public double soil_rigid_factor { get; set; }
         [System.Xml.Serialization.XmlAttribute]
@@ -8210,8 +8212,6 @@ public static partial class XML
         public double structural_strength_coefficient { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public double depth_m { get; set; }
-        [System.Xml.Serialization.XmlAttribute]
-        public uint[] massive { get; set; }
     }
     public partial class solid_as_xfem : discontinuity_base
     {
