@@ -27,7 +27,7 @@ namespace SolverM
             public int? id_org { get; private set; }
             public int ix { get; private set; }
             public e_linear_type linear_type { get; protected set; }
-            public bool XFemDiscontinuity { get; private set; }
+            public bool XFemDiscontinuity { get; internal set; }
             public bool creep { get; protected set; }
             public StructureModification.SurfaceModification modification { get; set; }
             public double? density { get; private set; }
@@ -172,25 +172,31 @@ namespace SolverM
         [Serializable]
         public partial class Material_isotropic_base : Material
         {
-            public double E { get; private set; }
-            public double G { get; private set; }
-            public double mi { get; private set; }
-            public double alfa { get; private set; }
-            public double specific_weight { get; private set; }
+            public double E { get; protected set; }
+            public double G { get; protected set; }
+            public double mi { get; protected set; }
+            public double alfa { get; protected set; }
+            public double specific_weight { get; protected set; }
             public double temperature { get; private set; }
             public MaterialViscoParameters visco_parameters { get; private set; }
+            /// <summary>Unit weight below the water table; the specific weight unless a soil model gives its own.</summary>
+            public double saturated_specific_weight { get; protected set; }
+            /// <summary>Structural strength of a soil; zero where the model has none.</summary>
+            public double structural_strength_coefficient { get; protected set; }
 
             public Material_isotropic_base() { }
             public Material_isotropic_base(int material_id, int material_ix, double E, double G, double mi, double alfa, double specific_weight, double temperature)
                 : base(material_id, material_ix)
             {
                 this.E = E; this.G = G; this.mi = mi; this.alfa = alfa; this.specific_weight = specific_weight; this.temperature = temperature;
+                saturated_specific_weight = specific_weight;
             }
             public Material_isotropic_base(material_isotropic_base rim, int i, MaterialViscoParameters mvp, e_linear_type linear_type)
                 : base(rim, i, linear_type)
             {
                 E = rim.elasticity_modulus; G = rim.shear_modulus; mi = rim.poisson_ratio;
                 alfa = rim.thermal_expansion_coefficient; specific_weight = rim.specific_weight;
+                saturated_specific_weight = rim.specific_weight;
                 visco_parameters = mvp;
             }
             public override bool Equals(Material mat_b)
@@ -266,7 +272,7 @@ namespace SolverM
         public class Material_orthotropic_linear_elastic_solid_stiffness_matrix : Material
         {
             public double[] matrix { get; private set; } = new double[9];
-            public double specific_weight { get; private set; }
+            public double specific_weight { get; protected set; }
             public double thermal_expansion_coefficient_x { get; private set; }
             public double thermal_expansion_coefficient_y { get; private set; }
             public double thermal_expansion_coefficient_z { get; private set; }
