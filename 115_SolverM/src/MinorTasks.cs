@@ -1333,9 +1333,9 @@ namespace SolverM
                                             // copied into a reduct subfolder.
                                             if (Functions.TryGetProLine(Path.Combine(taskInfo.WorkingFolder, proFileName), "EIGEN", out string eigen) && eigen.Contains("REDUCT"))
                                             {
-                                                if (AnInfo.TryLoadAnInfo(taskInfo.RootWorkingFolder, at.analysis.dependency.First().GetAnInfoType(), taskInfo.name, at.analysis.dependency.First().analysisId.Select(x => (int?)x.type_in_genex_or_petra_id).ToList(), out var anInfo))
+                                                if (AnInfo.TryLoadAnInfo(taskInfo.RootWorkingFolder, at.analysis.dependency.First().GetAnInfoType(), taskInfo.name, at.analysis.dependency.First().analysisId.Select(x => (int?)x.analysis).ToList(), out var anInfo))
                                                 {
-                                                    var thisDyciIndex = at.analysis.dependency.First().analysisId.First().type_in_genex_or_petra_id.ToString(taskInfo.nDigitsFormat);
+                                                    var thisDyciIndex = at.analysis.dependency.First().analysisId.First().analysis.ToString(taskInfo.nDigitsFormat);
                                                     string reductFirstKeyName = taskInfo.name + ".reduct";
                                                     string reductFirstKeyPath = Path.Combine(taskInfo.WorkingFolder, reductFirstKeyName);
                                                     string reductSecondKeyPath = Path.Combine(anInfo!.First().folder, reductFirstKeyName);
