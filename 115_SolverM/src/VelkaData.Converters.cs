@@ -17,6 +17,19 @@ namespace SolverM
             _ => throw new Exception("Unknown damping \"" + damping.GetType() + "\"."),
         };
 
+        /// <summary>The rotation of a line about its axis from whichever definition the input gives (angle, angle about an axis, help node, vectors); null without one.</summary>
+        public static Rotation1d AddRotation1d(XML.rotation_angle angle, XML.rotation_angle_around_axis angleAroundAxis, XML.rotation_help_node helpNode,
+            XML.line_axes_direction_vectors vectors = null, XML.vector_3d helpNodeVector = null, XML.vector_3d directionVector = null)
+        {
+            if (angle != null) return new RotationByAngle(angle.angle);
+            if (angleAroundAxis != null) return new RotationByAngleAroundAxis(angleAroundAxis);
+            if (helpNode != null) return new RotationByNode(helpNode);
+            if (vectors != null) return new RotationByVectors(vectors);
+            if (helpNodeVector != null) return new RotationByNode(helpNodeVector);
+            if (directionVector != null) return new RotationByVectors(directionVector);
+            return null;
+        }
+
         public static plate_theory ConvertPlateTheory(XML.plate_bending_theory_type t)
             => t == XML.plate_bending_theory_type.KIRCHHOFF ? plate_theory.Kirchhoff : plate_theory.Midlin;
 
