@@ -429,7 +429,7 @@ namespace SolverM
                                     }
                                     break;
                             }
-                            SurfaceLoadBase.AddLoad(elem_id, new int[] { 3, 3 }, f_value, d_value, load_s);
+                            SurfaceLoad.SurfaceLoadBase.AddLoad(elem_id, new int[] { 3, 3 }, f_value, d_value, load_s);
                         }
                     }
                 }
@@ -474,7 +474,7 @@ namespace SolverM
                             }
                             for (int i = solid_elem1.firstElem; i < solid_elem1.lastElem + 1; i++)
                             {
-                                SurfaceLoadBase.AddLoad(i, new int[] { 3, 3 }, f_value, d_value, load_s);
+                                SurfaceLoad.SurfaceLoadBase.AddLoad(i, new int[] { 3, 3 }, f_value, d_value, load_s);
                             }
                         }
                     }
