@@ -48,6 +48,24 @@ namespace SolverM
             {
                 public VelkaData.Materials materials;
             }
+
+            /// <summary>
+            /// The material of a member part and the distances of its section's edge fibres that take a temperature
+            /// difference: d and w across z (top, bottom), ex and ey across y; half the section's temperature load
+            /// height and width where the section gives no fibres.
+            /// </summary>
+            internal static void GetPartMaterialSection(VelkaData.MemberSection start_section, VelkaData.MemberSection end_section,
+                out VelkaData.Material material, out double d, out double w, out double ex, out double ey, ref MaterialContext context)
+            {
+                var section = start_section ?? end_section;
+                material = section == null ? null : VelkaData.Material.TakeMaterial(section, context.materials);
+                var st = section as VelkaData.Section_stiffness ?? (section as VelkaData.Section_geometry)?.section_stiffness;
+                double F(double fibre, double size) => double.IsNaN(fibre) ? size / 2 : fibre;
+                d = st == null ? 0 : F(st.T_z_m, st.TempLoadHeight);
+                w = st == null ? 0 : F(st.T_z_b, st.TempLoadHeight);
+                ex = st == null ? 0 : F(st.T_y_m, st.TempLoadWidth);
+                ey = st == null ? 0 : F(st.T_y_b, st.TempLoadWidth);
+            }
         }
     }
 
