@@ -621,13 +621,13 @@ namespace SolverM {
 									// For solid groups, SMA and ISB are created only when Soilin
 									// soil depth data exists.
 									if (VD.mesh.soilDepthSoilin != null && VD.mesh.soilDepthSoilin.tableIdIx.Count > 0) {
-										_ = FileSMA.TryCreate(inputFile.PXDSn, VD.mesh.mto, VD.contacts.line_releases, VD.surfaces.surface, VD.mesh, out var sma);
+										FileSMA.TryCreate(inputFile.PXDSn, VD.mesh.mto, VD.contacts.line_releases, VD.surfaces.surface, VD.mesh, out var sma);
 										_ = FileSMA.TryWrite(sma, taskInfo, inputfile);
 
 										FileISB.TryCreate(VD, solidGroup, task.analysis.geotechnicalSettings.surfaceMassive, VD.globalStructureSettings.globalAxisDown, inputFile.PXDSn, calcC, inputFile.header, generate_edge_nodes_springs, generate_edge_lines_springs, out isb);
 									}
 								} else if (geoS is VelkaData.Geotechnical_models.SurfaceGroup surfaceGroup) {
-									_ = FileSMA.TryCreate(inputFile.PXDSn, VD.mesh.mto, VD.contacts.line_releases, VD.surfaces.surface, VD.mesh, out var sma);
+									FileSMA.TryCreate(inputFile.PXDSn, VD.mesh.mto, VD.contacts.line_releases, VD.surfaces.surface, VD.mesh, out var sma);
 
 									_ = FileSMA.TryWrite(sma, taskInfo, inputfile);
 									_ = FileISB.TryCreate(taskInfo.RootWorkingFolder, task.analysis.geotechnicalSettings.surfaceMassive.First(), task.analysis.geotechnicalSettings.surfaceMassive, VD.geotechnical_models.geotechnical_masive, taskInfo.name, VD.mesh, VD.materials, surfaceGroup, VD.globalStructureSettings.globalAxisDown, inputFile.PXDSn, calcC, generate_edge_nodes_springs, generate_edge_lines_springs, inputFile.header, fISBsettings, out isb);

@@ -189,7 +189,7 @@ namespace SolverM
             // The single analysis case is run with a factor of 1.
             List<(int, double)> combinations_factors = [(analys_id, 1f)];
             List<int> list_type_fembase = [type_fem_base];
-            _ = SolverMc.FemBase.MakeS(working_folder, name, combinations_factors, list_type_fembase, i);
+            SolverMc.FemBase.MakeS(working_folder, name, combinations_factors, list_type_fembase, i);
 
             return eRROR;
         }

@@ -19,7 +19,7 @@ namespace SolverM
 
         /// <summary>The rotation of a line about its axis from whichever definition the input gives (angle, angle about an axis, help node, vectors); null without one.</summary>
         public static Rotation1d AddRotation1d(XML.rotation_angle angle, XML.rotation_angle_around_axis angleAroundAxis, XML.rotation_help_node helpNode,
-            XML.line_axes_direction_vectors vectors = null, XML.vector_3d helpNodeVector = null, XML.vector_3d directionVector = null)
+            XML.vector_3d helpNodeVector = null, XML.line_axes_direction_vectors vectors = null, XML.vector_3d directionVector = null)
         {
             if (angle != null) return new RotationByAngle(angle.angle);
             if (angleAroundAxis != null) return new RotationByAngleAroundAxis(angleAroundAxis);

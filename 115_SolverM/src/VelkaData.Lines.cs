@@ -302,7 +302,7 @@ namespace SolverM
                                 vector = mesh.CalcVector(sNodes[index1], sNodes[index2], true);
 
 
-                                double length = VectorLenght(vector);
+                                double length = SolverMc.Functions.CalcLenghtOfVector(vector);
 
                                 // The lookup uses the signed entry as given, so a negative entry
                                 // is looked up under its negative id.
@@ -362,7 +362,7 @@ namespace SolverM
                                 }
                                 if (localCoord != null)
                                 {
-                                    Quaternion m = Quaternion.RotationMatrix3DToQuaternion(MatrixTransformation(localCoord));
+                                    var m = SolverMc.Functions.Quaternion.RotationMatrix3DToQuaternion(MatrixTransformation(localCoord));
                                     // Each directed node pair may get only one frame; the same
                                     // pair met again, e.g. when two listed lines share a segment,
                                     // throws.

@@ -177,7 +177,7 @@ namespace SolverM
             public double mi { get; protected set; }
             public double alfa { get; protected set; }
             public double specific_weight { get; protected set; }
-            public double temperature { get; private set; }
+            public double temperature { get; protected set; }
             public MaterialViscoParameters visco_parameters { get; private set; }
             /// <summary>Unit weight below the water table; the specific weight unless a soil model gives its own.</summary>
             public double saturated_specific_weight { get; protected set; }

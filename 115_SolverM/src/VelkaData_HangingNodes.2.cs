@@ -136,7 +136,7 @@ public partial class VelkaData
                                         var approx = fileTr.integrated_nodes.vahove_fce.Where(x => x.Key == slaveNodesKeys.ElementAt(i)).First();
                                         foreach (int deactSurf in deactivatedMacro)
                                         {
-                                            if(approx.Value.Any(x=>vd.mesh.GetMacro2dNodes(deactSurf).Contains(x.id)))
+                                            if(approx.Value.Any(x=>vd.mesh.GetMacro2dNodes(deactSurf).Contains(x.node)))
                                             {
                                                 slaveNodesKeys.Remove(slaveNodesKeys.ElementAt(i));
                                                 break;
@@ -464,7 +464,7 @@ public partial class VelkaData
                 {
                     // Sorting by id gives every region list a stable order independent of the
                     // input order.
-                    approximation_region_weights[key] = approximation_region_weights[key].OrderBy(x=>x.id).ToList();
+                    approximation_region_weights[key] = approximation_region_weights[key].OrderBy(x=>x.Item1).ToList();
                 }
                 // Set only after a full pass; an exception earlier leaves it false, and a later
                 // call adds to lists that may already hold part of the records.
