@@ -30,7 +30,7 @@ namespace SolverM
         nhVar.data = data;
         if (contacts.node_releases.Count > 0)
         {
-          Elements_1D.Stiffness releaseD0Stiffness = Elements_1D.Stiffness.GetRelease0dStiffness();
+          FilPXDS.Elements_1D.Stiffness releaseD0Stiffness = FilPXDS.Elements_1D.Stiffness.GetRelease0dStiffness();
           int num1 = element_1d.stiffness.Count + 1;
           element_1d.stiffness.Add(releaseD0Stiffness, num1);
           int count = nhVar.data.contact_0d.contact_0d_type_end.Count;

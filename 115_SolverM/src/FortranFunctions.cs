@@ -123,10 +123,10 @@ public static class FortranFunctions
     #endregion
 
     /// <summary>Writes the pushover load file &lt;path&gt;.&lt;fileName&gt; from the mode shape; false with the routine's error code.</summary>
-    public static bool Pushover_CreateLX(string path, int nDigits, string fileName, int mode, VelkaData.direction direction, int modeCount, int node, out int error)
+    public static bool Pushover_CreateLX(string path, int nDigits, string fileName, int mode, int direction, int modeCount, int node, out int error)
     {
         error = 0;
-        int dir = (int)direction;
+        int dir = direction;
         int ok = Export<d_pushover>("PUSHOVER_CREATELX")(Ascii(path), ref nDigits, Ascii(fileName), ref mode, ref dir, ref modeCount, ref node, ref error);
         return ok != 0 && error == 0;
     }

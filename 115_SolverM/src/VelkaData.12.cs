@@ -246,7 +246,7 @@ namespace SolverM
             {
                 if (m != null)
                 {   
-                    if(m.Nonlinearities == true)
+                    if(m.Nonlinearities != null)
                     {
 
                     }
@@ -545,7 +545,7 @@ namespace SolverM
                                                             direction direction,
                                                             double factor,
                                                             double? rotationZ,
-                                                            int id, int index)
+                                                            int id, int index = -1)
             {
                 var result = new PushoverAnalysis(modal_analysis, direction, factor, rotationZ);
                 result.CopyProperties(s);

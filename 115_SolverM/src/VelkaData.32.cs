@@ -44,7 +44,7 @@ namespace SolverM {
 				if (AB.finite_element_data_blockSpecified)
 					feData = VD.GetFiniteElementDataById(checked((int)AB.finite_element_data_block));
 				if (!(AB.substructure_ref == null))
-					substructures = new Substructures((substructures)null, AB.substructure_ref);
+					substructures = new Substructures((substructure_generation[])null, AB.substructure_ref);
 				if (!(AB.geotechnic_settings == null))
 					AnalysisGeotechnicalSettings.TryCreateGeotechnicalSettings(AB.geotechnic_settings, VD, out geotechnicalSettings_specific);
 				if (AB.cutting_patternsSpecified)

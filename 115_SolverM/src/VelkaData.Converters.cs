@@ -166,6 +166,17 @@ namespace SolverM
             }
         }
 
+        /// <summary>Copies the values of the source's readable properties to the writable properties of the same name and a fitting type.</summary>
+        public static void CopyProperties(object source, object destination)
+        {
+            foreach (var p in source.GetType().GetProperties().Where(x => x.CanRead))
+            {
+                var target = destination.GetType().GetProperty(p.Name);
+                if (target != null && target.CanWrite && target.PropertyType.IsAssignableFrom(p.PropertyType))
+                    target.SetValue(destination, p.GetValue(source));
+            }
+        }
+
         /// <summary>A deep copy of the whole model.</summary>
         public object Clone() => DeepClone(this);
 

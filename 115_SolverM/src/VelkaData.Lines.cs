@@ -362,7 +362,7 @@ namespace SolverM
                                 }
                                 if (localCoord != null)
                                 {
-                                    var m = SolverMc.Functions.Quaternion.RotationMatrix3DToQuaternion(MatrixTransformation(localCoord));
+                                    var m = new Quaternion(-1, SolverMc.Functions.Quaternion.RotationMatrix3DToQuaternion(MatrixTransformation(localCoord)), [0, 0, 0]);
                                     // Each directed node pair may get only one frame; the same
                                     // pair met again, e.g. when two listed lines share a segment,
                                     // throws.
