@@ -200,7 +200,7 @@ namespace SolverM
           mesh.relmacr.release_2d.TryGetValue(surfaceRelease.id, out key);
           mesh.mto.macro3d.TryGetValue(key, out macro3d);
           int firstElem = macro3d.firstElem;
-          AddElem3DStiffnessOnElem(new Elements_3D.Stiffness(contacts.surface_releases[index1].release), macro3d, element_3d);
+          AddElem3DStiffnessOnElem(new FilPXDS.Elements_3D.Stiffness(contacts.surface_releases[index1].release), macro3d, element_3d);
           double[] vc = (double[]) null;
           double[] vc2 = (double[]) null;
           double[] xList = (double[]) null;

@@ -10,6 +10,15 @@ namespace SolverM
     {
         public partial class FillData
         {
+            /// <summary>Gives every element of the 3D macro the stiffness (one table entry for equal stiffnesses).</summary>
+            private static void AddElem3DStiffnessOnElem(FilPXDS.Elements_3D.Stiffness stiffness, VelkaData.Mesh.Mto.Macro3d macro3d, Element_3D element_3d)
+            {
+                if (!element_3d.stiffness.TryGetValue(stiffness, out int id))
+                    element_3d.stiffness.Add(stiffness, id = element_3d.stiffness.Count + 1);
+                foreach (int e in macro3d.GetElements())
+                    element_3d.stiffness_type_id[e] = id;
+            }
+
             /// <summary>The kind of 1D element a member is meshed into.</summary>
             private static int MemberKind(Member member) => member switch
             {

@@ -151,7 +151,7 @@ namespace SolverM
                 // Empty unless the section is interpolated or modified. For example, id_org 5, id
                 // 12, section 7 and g 0.5 give "SectionOrgCalc5_12_INTERPOLATED5_7_0.500". "N3"
                 // formatting follows the current culture.
-                string s = section2 == null ? string.Empty : "INTERPOLATED" + (id_org.HasValue ? id_org.Value : id) + "_" + section2.Value.section + "_" + section2.Value.g.ToString("N3");
+                string s = section2 == null ? string.Empty : "INTERPOLATED" + (id_org.HasValue ? id_org.Value : id) + "_" + section2.Value.section_id + "_" + section2.Value.dist.ToString("N3");
                 // MODIFIED is added only for derived sections, with an underscore only when the
                 // interpolated part precedes it.
                 string mod = id_org.HasValue && modified ? (section2 == null ? "" : "_") + "MODIFIED" : string.Empty;

@@ -570,7 +570,7 @@ namespace SolverM
                 /// only Merge copies them.
                 /// </summary>
                 public long? aging_dll = null;
-                public List<(int, int, long)> aging_parts_dll = null;
+                public List<(int dim, int id, long age)> aging_parts_dll = null;
                 public double? creep = null;
                 public Code code = null;
                 /// <summary>

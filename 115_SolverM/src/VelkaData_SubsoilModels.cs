@@ -133,9 +133,9 @@ namespace SolverM
                                 vd.solids.SolidsWithoutContacts().Select(x => x.id).ToList(),
                                 vd.surfaces.surfaceIds.Keys.ToList(),
                                 s.bisection_lambda,
-                                default_vals.precision_for_factor,
-                                default_vals.load_reduction_factor,
-                                default_vals.maximum_number_of_iterations));
+                                default_vals.Item4,
+                                default_vals.Item5,
+                                default_vals.Item6));
                         }
 
                         geotechnical_settings = solid;
