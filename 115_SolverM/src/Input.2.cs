@@ -718,7 +718,7 @@ namespace SolverM
                             // masonry, non-precalculated sections, nonlinear viscous parameters or
                             // nonlinear time dependence. Tension-stiffening tags are later added
                             // to this line.
-                            if (VD.materials.material_FemPnLin.Count != 0 || VD.IsMaso() || VD.materials.Section_method != section_method.PrecalculatedSection || (analysisTask.analysis.timeDependent?.IsLinear() == false && VD.materials.materialViscoParameters?.material_visco_parameter.Count > 0) || analysisTask.analysis.timeDependent?.typ == VelkaData.TimeDependent.e_type.nonlinear)
+                            if (VD.materials.material_FemPnLin.Count != 0 || VD.IsMaso() || VD.materials.Section_method != VelkaData.e_section_method.PrecalculatedSection || (analysisTask.analysis.timeDependent?.IsLinear() == false && VD.materials.materialViscoParameters?.material_visco_parameter.Count > 0) || analysisTask.analysis.timeDependent?.typ == VelkaData.TimeDependent.e_type.nonlinear)
                             {
                                 lines.Add("PHYSICAL = YES" + VD.materials.member_section_method_type() + Environment.NewLine);
                             }
@@ -902,7 +902,7 @@ namespace SolverM
                                 lines.Add("PRECISION = " + modalAnalysis.precision + Environment.NewLine);
                             }
 
-                            if (VD.materials.material_FemPnLin.Count != 0 || VD.IsMaso() || VD.materials.Section_method != section_method.PrecalculatedSection || (analysisTask.analysis.timeDependent?.IsLinear() == false && VD.materials.materialViscoParameters?.material_visco_parameter.Count > 0))
+                            if (VD.materials.material_FemPnLin.Count != 0 || VD.IsMaso() || VD.materials.Section_method != VelkaData.e_section_method.PrecalculatedSection || (analysisTask.analysis.timeDependent?.IsLinear() == false && VD.materials.materialViscoParameters?.material_visco_parameter.Count > 0))
                             {
                                 lines.Add("PHYSICAL = YES" + VD.materials.member_section_method_type() + Environment.NewLine);
                             }
@@ -1071,7 +1071,7 @@ namespace SolverM
                                     hinges.nonlinearHinges = true;
                                 }
 
-                                if (VD.materials.material_FemPnLin.Count != 0 || VD.IsMaso() || VD.materials.Section_method != section_method.PrecalculatedSection || analysisTask.analysis.timeDependent?.IsLinear() == false && VD.materials.materialViscoParameters?.material_visco_parameter.Count > 0)
+                                if (VD.materials.material_FemPnLin.Count != 0 || VD.IsMaso() || VD.materials.Section_method != VelkaData.e_section_method.PrecalculatedSection || analysisTask.analysis.timeDependent?.IsLinear() == false && VD.materials.materialViscoParameters?.material_visco_parameter.Count > 0)
                                 {
                                     lines.Add("PHYSICAL = YES" + VD.materials.member_section_method_type() + Environment.NewLine);
                                 }
@@ -1108,7 +1108,7 @@ namespace SolverM
                                     hinges.nonlinearHinges = true;
                                 }
 
-                                if (VD.materials.material_FemPnLin.Count != 0 || VD.IsMaso() || VD.materials.Section_method != section_method.PrecalculatedSection || (analysisTask.analysis.timeDependent?.IsLinear() == false && VD.materials.materialViscoParameters?.material_visco_parameter.Count > 0))
+                                if (VD.materials.material_FemPnLin.Count != 0 || VD.IsMaso() || VD.materials.Section_method != VelkaData.e_section_method.PrecalculatedSection || (analysisTask.analysis.timeDependent?.IsLinear() == false && VD.materials.materialViscoParameters?.material_visco_parameter.Count > 0))
                                 {
                                     lines.Add("PHYSICAL = YES" + VD.materials.member_section_method_type() + Environment.NewLine);
                                 }

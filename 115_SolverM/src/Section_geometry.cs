@@ -529,7 +529,7 @@ namespace SolverM
                 {
                     if (id_org.HasValue)
                     {
-                        if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(ti.RootWorkingFolder, e_type.Section, ti.name, id_org.Value, out SolverMc.AnalysesInfo.AnInfo an_info, false))
+                        if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(ti.RootWorkingFolder, SolverMc.AnalysesInfo.e_type.Section, ti.name, id_org.Value, out SolverMc.AnalysesInfo.AnInfo an_info, false))
                         {
                             string org_folder = an_info.folder;
                             if (!Directory.Exists(org_folder))

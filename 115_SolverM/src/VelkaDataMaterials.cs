@@ -521,16 +521,16 @@ namespace SolverM
             public MaterialViscoParameters materialViscoParameters { get; private set; }
             public MaterialRelaxations materialRelaxations { get; private set; }
             public MaterialShrinkageParameters materialShrinkageParameters { get; private set; }
-            private member_section_method section_method { get; set; }
-            public member_section_method Section_method
+            private e_section_method section_method { get; set; }
+            public e_section_method Section_method
             {
                 get => section_method;
                 private set
                 {
                     switch (value)
                     {
-                        case member_section_method.PnLin:
-                        case member_section_method.Linear:
+                        case e_section_method.PnLin:
+                        case e_section_method.Linear:
                             break;
                         default:
                             new Exception("Unsupported member_section_method that is used in the section_geometry.");
