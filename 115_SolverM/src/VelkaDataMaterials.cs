@@ -378,11 +378,32 @@ namespace SolverM
             public double kappa_y { get; protected set; }
             public double kappa_z { get; protected set; }
 
+            /// <summary>An initial strain of members: a time curve of the axial strain, or the strain and curvatures themselves.</summary>
+            public Material_initial_strain_member(material_initial_strain_base_member m, int index, VelkaData VD)
+                : base(m.id, index, m.diagram, VD, m.diagram != null ? e_typ.curve : e_typ.dormerio_function)
+            {
+                eps_x = m.eps_x;
+                kappa_y = m.kappa_y;
+                kappa_z = m.kappa_z;
+            }
+
             public void Modify(Function function)
             {
                 // A 1D member takes the first y of the function as its axial strain; curvatures
                 // remain as cloned.
                 this.eps_x = function.nodes.First().y;
+            }
+        }
+        /// <summary>An initial volumetric strain of solids: a time curve, or the strain itself.</summary>
+        [Serializable]
+        public class Material_initial_strain_solid : Material_initial_strain
+        {
+            public double eps_v { get; protected set; }
+
+            public Material_initial_strain_solid(material_initial_strain_base_solid m, int index, VelkaData VD)
+                : base(m.id, index, m.diagram, VD, m.diagram != null ? e_typ.curve : e_typ.dormerio_function)
+            {
+                eps_v = m.eps_v;
             }
         }
         [Serializable]
@@ -392,6 +413,16 @@ namespace SolverM
             public double eps_y { get; protected set; }
             public double kappa_y { get; protected set; }
             public double kappa_z { get; protected set; }
+
+            /// <summary>An initial strain of surfaces: a time curve of the in-plane strain, or the strains and curvatures themselves.</summary>
+            public Material_initial_strain_surface(material_initial_strain_base_surface m, int index, VelkaData VD)
+                : base(m.id, index, m.diagram, VD, m.diagram != null ? e_typ.curve : e_typ.dormerio_function)
+            {
+                eps_x = m.eps_x;
+                eps_y = m.eps_y;
+                kappa_y = m.kappa_y;
+                kappa_z = m.kappa_z;
+            }
 
             public void Modify(Function function)
             {
