@@ -21,6 +21,17 @@ namespace SolverM
             public Stream stream;
         }
 
+        /// <summary>A relaxation diagram of the file: the count, then the pairs of doubles; index moves past it.</summary>
+        private static List<(double stress, double loss_of_stress)> ReadRelaxationDiagram(byte[] data, ref int index)
+        {
+            int n = System.BitConverter.ToInt32(data, index);
+            index += 4;
+            var diagram = new List<(double, double)>(n);
+            for (int i = 0; i < n; i++, index += 16)
+                diagram.Add((System.BitConverter.ToDouble(data, index), System.BitConverter.ToDouble(data, index + 8)));
+            return diagram;
+        }
+
         /// <summary>Writes the text as ASCII bytes, with no length prefix.</summary>
         private static void WriteAscii(BinaryWriter sw, string text) => sw.Write(Encoding.ASCII.GetBytes(text));
     }

@@ -30,6 +30,17 @@ namespace SolverM
             return null;
         }
 
+        /// <summary>The rotation of a segment given by its axis vectors or its local z direction.</summary>
+        public static Rotation1d ConvertRotation(XML.line_axes_direction_vectors v) => new RotationByVectors(v);
+        public static Rotation1d ConvertRotation(XML.vector_3d v) => new RotationByVectors(v);
+
+        /// <summary>The library the relaxation of a material is computed by (type_library).</summary>
+        public static class TypeMaterialFunction
+        {
+            public const int RHE = 0;
+            public const int ICE = 1;
+        }
+
         public static plate_theory ConvertPlateTheory(XML.plate_bending_theory_type t)
             => t == XML.plate_bending_theory_type.KIRCHHOFF ? plate_theory.Kirchhoff : plate_theory.Midlin;
 

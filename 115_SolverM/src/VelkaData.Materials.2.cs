@@ -61,6 +61,18 @@ namespace SolverM
                 return GetMaterialById(ModifyMaterialCreep(null, mat.id, Et / iso.E));
             }
 
+            /// <summary>
+            /// Whether the material takes tension stiffening on members (1D, the plastic models of fibre sections)
+            /// and on surfaces and solids (2D, also the damage models).
+            /// </summary>
+            private static void IsTensionStiffening(Material m, out bool is1d, out bool is2d)
+            {
+                is1d = m is Material_isotropic_plastic p && p.tension_stiffening != null;
+                is2d = is1d
+                    || (m is Material_isotropic_damage_faria f && f.tension_stiffening != null)
+                    || (m is Material_isotropic_anisotropic_damage_concrete c && c.tension_stiffening != null);
+            }
+
             /// <summary>Makes the materials the deactivation names (all of them when it says so) linear elastic.</summary>
             public void ModifyMaterials(StructureModification.DeactivationNonlinearities nL)
             {
