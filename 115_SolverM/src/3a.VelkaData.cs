@@ -13,6 +13,21 @@ namespace SolverM
       public direction? dependent_on_force { get; private set; } = null;
       public int? nfunction { get; private set; } = null;
       public bool? coupled { get; private set; } = null;
+
+      /// <summary>
+      /// Registers the stiffness diagram in VD.functions (1-based number in nfunction); the
+      /// dependent force direction is written next to it in the release table.
+      /// </summary>
+      public Spring_function_stiffness_diagram(Function diagram, direction direction, direction? dependent_on_force, bool? coupled, VelkaData VD,
+        double? c, bool rigid, int? material = null, int? visco = null)
+        : base(direction, c, rigid, material, visco)
+      {
+        this.dependent_on_force = dependent_on_force;
+        this.coupled = coupled;
+        int ix = 0;
+        VD.functions.AddFunction(diagram, ref ix);
+        nfunction = ix + 1;
+      }
     }
 
     [Serializable]
@@ -143,6 +158,17 @@ namespace SolverM
     {
       public int nfunction { get; private set; }
       public int efunction { get; private set; }
+
+      /// <summary>
+      /// The function numbers are already 1-based: nfunction is the negative-moment table,
+      /// efunction the positive-moment one.
+      /// </summary>
+      public Spring_plastic_rc_hinge(direction direction, bool rigid, double? c, int id_moment_negative_function, int id_moment_positive_function)
+        : base(direction, c, rigid)
+      {
+        nfunction = id_moment_negative_function;
+        efunction = id_moment_positive_function;
+      }
     }
 
     // Name changed from Spring_contact_yield_ground_stress to Spring_inefficacy_subsoil_yielding

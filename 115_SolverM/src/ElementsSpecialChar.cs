@@ -167,7 +167,7 @@ namespace SolverM
                                                                     double lenght = lengths.Sum();
                                                                     double[] variable_distances = var_temp.distances;
                                                                     var variable_values = Functions.MultiplyVector(loads[i].lc_factor[j], var_temp.values).ToList();
-                                                                    if(var_temp.distance_type == VelkaData.MemberLoad_variable_base.distance_load_type.Ratio)
+                                                                    if(var_temp.distance_type == VelkaData.distance_type.Percentage)
                                                                     {
                                                                         // Ratio distances are turned into absolute positions
                                                                         // along the member. For example, a ratio of 0.5 on a

@@ -111,7 +111,12 @@ namespace SolverM
                 /// </summary>
                 PX_DE_REGION_POC = 254, PX_DE_REGION_TAB = 255, PX_INIT_ERAT_POC =
                 100, PX_INIT_ERAT_TAB = 101, PX_WH_POC = 102, PX_WH_TAB =
-                103, PX_MATER_VIS_TAB = 261, PX_MATER_VIS_POC = 262, PX_RVE_TAB =
+                103,
+                /// <summary>
+                /// The reader's names for the water-height table, which WaterHeight writes at
+                /// PX_WH_POC and PX_WH_TAB.
+                /// </summary>
+                PX_WATER_TABLE_POC = PX_WH_POC, PX_WATER_TABLE_TAB = PX_WH_TAB, PX_MATER_VIS_TAB = 261, PX_MATER_VIS_POC = 262, PX_RVE_TAB =
                 263, PX_RVE_POC = 264, PX_DIM = 511
             }
         }

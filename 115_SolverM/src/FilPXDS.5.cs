@@ -146,6 +146,15 @@ namespace SolverM
         public partial class Elements_2D
         {
             /// <summary>
+            /// Named NONSTIFF codes of the 2D stiffness table (the field is a plain int):
+            /// reinforced is the FemPnLin kind, 7.
+            /// </summary>
+            public static class e_NONSTIFF
+            {
+                public const int reinforced = 7;
+            }
+
+            /// <summary>
             /// Writes one pair per element: the element number followed by the constant 3. A null
             /// list throws, and an empty list writes nothing and leaves the header unchanged.
             /// </summary>

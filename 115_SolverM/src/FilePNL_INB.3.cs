@@ -41,7 +41,7 @@ namespace SolverM
                 public double temperature { get; private set; }
                 public bool linear { get; private set; }
                 public Diagram diagram { get; private set; }
-                public TensionStiffening tension_stiffening { get; private set; }
+                public VelkaData.TensionStiffening tension_stiffening { get; private set; }
                 public double ref_elem_size { get; private set; }
 
                 public Material_isotropic_anisotropic_damage_concrete(int material_id, int material_ix, double temperature,

@@ -1356,7 +1356,7 @@ namespace SolverM
 								index += 8;
 
 
-								read_pnlinb.materials.AddMaterial(new VelkaData.Material_isotropic_damage_mazars(list_tuple_offsetmat_iso_mat_viscomat[i].material_id, i, delta_coefficient_of_thermal_expansion, elastic_modulus, poisson_ratio, shear_modulus, self_weight, weight, is_unviscosity, new Function(values), new TensionStiffening((VelkaData.TensionStiffening.type_stiffness_tension)type_stiffness_tension, initial_stiffness, linear_stiffness, initial_cracking_strength, residual_strength), element_size));
+								read_pnlinb.materials.AddMaterial(new VelkaData.Material_isotropic_damage_mazars(list_tuple_offsetmat_iso_mat_viscomat[i].material_id, i, delta_coefficient_of_thermal_expansion, elastic_modulus, poisson_ratio, shear_modulus, self_weight, weight, is_unviscosity, new Function(values), new VelkaData.TensionStiffening((VelkaData.TensionStiffening.type_stiffness_tension)type_stiffness_tension, initial_stiffness, linear_stiffness, initial_cracking_strength, residual_strength), element_size));
 								break;
 							}
 
@@ -1400,7 +1400,7 @@ namespace SolverM
 								index += 8;
 
 
-								read_pnlinb.materials.AddMaterial(new VelkaData.Material_isotropic_damage_faria(list_tuple_offsetmat_iso_mat_viscomat[i].material_id, i, delta_coefficient_of_thermal_expansion, elastic_modulus, poisson_ratio, shear_modulus, self_weight, weight, is_unviscosity, new Function(values), new TensionStiffening((VelkaData.TensionStiffening.type_stiffness_tension)type_stiffness_tension, initial_stiffness, linear_stiffness, initial_cracking_strength, residual_strength), element_size));
+								read_pnlinb.materials.AddMaterial(new VelkaData.Material_isotropic_damage_faria(list_tuple_offsetmat_iso_mat_viscomat[i].material_id, i, delta_coefficient_of_thermal_expansion, elastic_modulus, poisson_ratio, shear_modulus, self_weight, weight, is_unviscosity, new Function(values), new VelkaData.TensionStiffening((VelkaData.TensionStiffening.type_stiffness_tension)type_stiffness_tension, initial_stiffness, linear_stiffness, initial_cracking_strength, residual_strength), element_size));
 								break;
 							}
 
@@ -1444,7 +1444,7 @@ namespace SolverM
 								index += 8;
 
 
-								read_pnlinb.materials.AddMaterial(new VelkaData.Material_isotropic_anisotropic_damage_concrete(list_tuple_offsetmat_iso_mat_viscomat[i].material_id, i, delta_coefficient_of_thermal_expansion, elastic_modulus, poisson_ratio, shear_modulus, self_weight, weight, is_unviscosity, new Function(values), new TensionStiffening((VelkaData.TensionStiffening.type_stiffness_tension)type_stiffness_tension, initial_stiffness, linear_stiffness, initial_cracking_strength, residual_strength), element_size));
+								read_pnlinb.materials.AddMaterial(new VelkaData.Material_isotropic_anisotropic_damage_concrete(list_tuple_offsetmat_iso_mat_viscomat[i].material_id, i, delta_coefficient_of_thermal_expansion, elastic_modulus, poisson_ratio, shear_modulus, self_weight, weight, is_unviscosity, new Function(values), new VelkaData.TensionStiffening((VelkaData.TensionStiffening.type_stiffness_tension)type_stiffness_tension, initial_stiffness, linear_stiffness, initial_cracking_strength, residual_strength), element_size));
 								break;
 							}
 

@@ -4,8 +4,20 @@ using System.Linq;
 
 namespace SolverMc
 {
+    /// <summary>Extension form of Functions.CombineHashes, called on the collection.</summary>
+    public static class HashExtensions
+    {
+        public static int CombineHashes<T>(this IEnumerable<T> values, int seed, int factor) => Functions.CombineHashes(values, seed, factor);
+    }
+
     public partial class Functions
     {
+        /// <summary>Folds one more value into a running hash: hash * 31 + value.</summary>
+        public static int CombineHashes(int hash, int value)
+        {
+            unchecked { return hash * 31 + value; }
+        }
+
         public static T[] CopyArray<T>(T[] a) => a == null ? null : (T[])a.Clone();
 
         /// <summary>Multiplies every value by the factor, in place.</summary>
@@ -175,8 +187,16 @@ namespace SolverMc
 
         public partial class StringProValues
         {
-            public void AddValue(int value) => AddValue(value.ToString(System.Globalization.CultureInfo.InvariantCulture));
-            public void AddValue(double value) => AddValue(value.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            /// <summary>Text put before every numeric value (e.g. "real_functions " before a function number).</summary>
+            readonly string valuePrefix = "";
+
+            public StringProValues(string key, int maxLength, string valuePrefix) : this(key, maxLength)
+            {
+                this.valuePrefix = valuePrefix ?? "";
+            }
+
+            public void AddValue(int value) => AddValue(valuePrefix + value.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            public void AddValue(double value) => AddValue(valuePrefix + value.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
 
         /// <summary>The larger of each pair of values; a missing pair gives the other.</summary>

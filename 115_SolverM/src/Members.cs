@@ -619,7 +619,7 @@ namespace SolverM {
 
             public e_element_theory_type element_theory;
 
-            public List<(Tendon tendon, int tendon_super_id, int tendon_set_id, e_tendon_type tendon_type)> is_tendon { get; set; }
+            public List<(Tendon tendon, int tendon_super_id, int master, e_tendon_type tendon_type)> is_tendon { get; set; }
 
             public bool deactivated;
 

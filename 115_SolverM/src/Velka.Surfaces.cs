@@ -598,6 +598,21 @@ namespace SolverM
             public int? nfunction { get; private set; }
 
             public bool? coupled { get; private set; }
+
+            /// <summary>
+            /// Registers the force-displacement diagram in VD.functions and keeps its 1-based
+            /// number; coupled is the "each force with the same coefficient" flag.
+            /// </summary>
+            public Spring_function(Function diagram, direction direction, direction? dependent_on_force, bool? coupled, VelkaData VD,
+                double? c, bool rigid, int? material = null, int? visco = null)
+                : base(direction, c, rigid, material, visco)
+            {
+                this.dependent_on_force = dependent_on_force;
+                this.coupled = coupled;
+                int ix = 0;
+                VD.functions.AddFunction(diagram, ref ix);
+                nfunction = ix + 1;
+            }
         }
     }
 }

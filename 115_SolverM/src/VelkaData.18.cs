@@ -650,6 +650,16 @@ namespace SolverM
         /// </summary>
         public class Solid_standard : Solid
         {
+            /// <summary>
+            /// Stiffness kinds of a solid as written to the NONSTIFF field of the 3D stiffness
+            /// table; reinforced is the FemPnLin kind (7) that FillData leaves untouched.
+            /// </summary>
+            public enum e_nonlinearity
+            {
+                none = 0,
+                reinforced = 7
+            }
+
             public Solid_standard(int id, List<int> surfaces, List<int> integrated_nodes, List<int> integrated_lines, List<int> integrated_surfaces,
             List<int> integrated_nodes_independent,
             List<int> integrated_lines_independent,

@@ -850,9 +850,9 @@ namespace SolverM
                     int in_u = m.Count;
                     for (int i = 0; i < in_u; i++)
                     {
-                        // Only Increase items add layer deactivations; other item types are
-                        // ignored here.
-                        if (m[i].typ == StructureModification.ItemsType.Increase)
+                        // Only items given by section add layer deactivations here; items given
+                        // by surfaces are applied to the surfaces elsewhere.
+                        if (m[i].typ == StructureModification.DeactivationSurfaceSectionLayer.e_type.by_section)
                         {
                             var sect = GetSurfaceSectionById(m[i].section);
                             if (sect is SurfaceSection_laminated sect_lam)
