@@ -418,6 +418,8 @@ namespace SolverM
                     this.viscosity_id = viscosity_id;
                 }
                 public int? GetViscosityId() { return this.viscosity_id; }
+                /// <summary>The shrinkage id whether or not the analysis is time dependent.</summary>
+                public int? GetShrinkageIdAlways() => shrinkage_id;
                 public void SetRelaxation(int? relaxation_id)
                 {
                     this.relaxation_id = relaxation_id;

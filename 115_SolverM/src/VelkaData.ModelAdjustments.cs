@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace SolverM
+{
+    public partial class VelkaData
+    {
+        /// <summary>
+        /// Factor the imperfection run scales the materials by (see
+        /// StructureModification.CreateImperfectionModification); elastic supports are scaled by
+        /// the same factor so that the deformed shape keeps the ratio of structure to support
+        /// stiffness.
+        /// </summary>
+        const double imperfectionStiffnessFactor = 1e-6;
+
+        /// <summary>
+        /// Sets the aging age (the time in days at which the concrete modulus is evaluated) on
+        /// the member and surface modifications of every analysis that is computed once, at the
+        /// start of its time axis. The age is the start time of the analysis; entries that
+        /// already carry an age keep it.
+        /// </summary>
+        public void ApplyAgingAges()
+        {
+            if (analyses?.analysis == null) return;
+            foreach (var a in analyses.analysis)
+            {
+                var td = a?.timeDependent;
+                var mod = a?.modification;
+                if (td == null || mod == null || !td.only_calculation_at_t_start) continue;
+                long age = Convert.ToInt64(td.time_start);
+                foreach (var m in mod.members)
+                {
+                    if (m is StructureModification.MemberModification mm && mm.aging_dll == null && !mm.deactivate)
+                        mm.aging_dll = age;
+                }
+                foreach (var s in mod.surfaces)
+                {
+                    if (s.aging_dll == null && !s.deactivate)
+                        s.aging_dll = age;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Pulley cable of the current kind: a cable member whose line runs over more than two
+        /// nodes (the intermediate nodes are the pulleys). Cables of the old pulley type are
+        /// reported through members.pulley_old and are not matched again.
+        /// </summary>
+        bool aeo(Member m)
+            => m is Member_Cable
+               && m.line?.GetNodes().Count() > 2
+               && members.pulley_old?.Contains(m.id) != true;
+
+        /// <summary>
+        /// Drops what a model with deactivations no longer uses: supports that are left without
+        /// any node, line or surface, and the empty component lists they carried.
+        /// </summary>
+        public void DeleteUselessData()
+        {
+            if (supports == null) return;
+            foreach (var k in supports.nodal_support.Where(x => x.Value.node == null || x.Value.node.Count == 0).Select(x => x.Key).ToList())
+                supports.nodal_support.Remove(k);
+            foreach (var k in supports.line_support.Where(x => x.Value.line == null || x.Value.line.Count == 0).Select(x => x.Key).ToList())
+                supports.line_support.Remove(k);
+            foreach (var k in supports.surface_support.Where(x => x.Value.surfaces == null || x.Value.surfaces.Count == 0).Select(x => x.Key).ToList())
+                supports.surface_support.Remove(k);
+        }
+
+        /// <summary>
+        /// For the imperfection run (imperfectionSupportModification set), scales every finite
+        /// elastic support constant (nodal, line and surface supports) by the factor applied to
+        /// the materials. Rigid components and components without a constant are left as they
+        /// are.
+        /// </summary>
+        void ApplyImperfectionModification(StructureModification structModif)
+        {
+            if (structModif == null || !structModif.imperfectionSupportModification || supports == null) return;
+            IEnumerable<List<Spring_base>> lists =
+                supports.nodal_support.Values.Select(x => x.components)
+                .Concat(supports.line_support.Values.Select(x => x.components))
+                .Concat(supports.surface_support.Values.Select(x => x.components));
+            foreach (var list in lists)
+            {
+                if (list == null) continue;
+                foreach (var c in list)
+                {
+                    if (c is Spring_linear sl && sl.rigid != true && !double.IsNaN(sl.c) && sl.c > 0)
+                        sl.ModifyC(sl.c * imperfectionStiffnessFactor);
+                }
+            }
+        }
+    }
+}
