@@ -12,7 +12,7 @@ namespace SolverM
         /// entries.
         /// </summary>
         [Serializable]
-        public class MaterialViscoParameters
+        public partial class MaterialViscoParameters
         {
             public List<Material_visco_parameter> material_visco_parameter { get; private set; } = new();
             public long? max_age { get; private set; }

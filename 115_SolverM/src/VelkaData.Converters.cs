@@ -200,3 +200,25 @@ namespace SolverM
             => Newtonsoft.Json.JsonConvert.PopulateObject(System.Text.Encoding.UTF8.GetString(System.IO.File.ReadAllBytes(filePath)), this, CloneSettings(true));
     }
 }
+
+namespace SolverM
+{
+    public partial class VelkaData
+    {
+        /// <summary>
+        /// The member design code of the static analysis settings, without reduction factor or
+        /// stiffness keywords (those come from a member stiffness modification).
+        /// </summary>
+        static StructureModification.MemberModification.Code ConvertMemberCode(SolverMi.XML.members_code_type code)
+            => new StructureModification.MemberModification.Code(code switch
+            {
+                SolverMi.XML.members_code_type.AISC => StructureModification.MemberModification.Code.e_code.Aisc,
+                SolverMi.XML.members_code_type.CSA => StructureModification.MemberModification.Code.e_code.Csa,
+                SolverMi.XML.members_code_type.GB => StructureModification.MemberModification.Code.e_code.Gb,
+                SolverMi.XML.members_code_type.EC => StructureModification.MemberModification.Code.e_code.Ec,
+                SolverMi.XML.members_code_type.DIN => StructureModification.MemberModification.Code.e_code.Din,
+                SolverMi.XML.members_code_type.NEN => StructureModification.MemberModification.Code.e_code.Nen,
+                _ => throw new System.Exception($"Unknown members code \"{code}\"."),
+            });
+    }
+}

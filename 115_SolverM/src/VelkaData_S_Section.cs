@@ -614,6 +614,18 @@ namespace SolverM
 
             public MemberNonlinearities() {}
 
+            /// <summary>
+            /// One input member nonlinearity: slippage becomes a gap, tearing and yielding keep
+            /// their compression and tension forces. The base type or an unknown type throws.
+            /// </summary>
+            static MemberNonlinearity CreateMemberNonlinearity(SolverMi.XML.member_nonlinearity_base mn) => mn switch
+            {
+                SolverMi.XML.member_nonlinearity_slippage s => new MemberNonlinearity_gap(s),
+                SolverMi.XML.member_nonlinearity_tearing t => new MemberNonlinearity_tearing(t),
+                SolverMi.XML.member_nonlinearity_yielding y => new MemberNonlinearity_yielding(y),
+                _ => throw new Exception($"Unknown member nonlinearity \"{mn?.GetType().Name}\"."),
+            };
+
             public MemberNonlinearities(ref solver_input SI, ref VelkaData VD)
             {
                 // The built-in nonlinearities are registered first under fixed ids. table.Add
