@@ -417,11 +417,12 @@ namespace SolverM
         }
 
         /// <summary>
-        /// The .NXL and .REZ files are produced only for nonlinear analysis.
+        /// The .NXL and .REZ files are produced only for an analysis task (the case list of the
+        /// NXL file is what the solver iterates nonlinearly).
         /// </summary>
         public void CreateSprutFiles(VelkaData VD, List<VelkaData.Task> tasks, MinorTask.TaskInfo taskInfo)
         {
-            if(taskInfo.task == MinorTask.TaskInfo.T.nonlinear_analysis)
+            if(taskInfo.task == e_task.Analysis)
             {
                 CreateNxlFile(VD, tasks, taskInfo);
 

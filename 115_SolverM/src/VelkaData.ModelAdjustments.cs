@@ -92,3 +92,34 @@ namespace SolverM
         }
     }
 }
+
+namespace SolverM
+{
+    public partial class VelkaData
+    {
+        /// <summary>
+        /// Degrees of freedom of one mesh node for the model type: 3 for a plate (w, φx, φy) and
+        /// for the plane models (u, w and one rotation), 6 for a shell and the 3D models.
+        /// </summary>
+        static int DofPerNode(model_type model) => model switch
+        {
+            model_type.PLATE => 3,
+            model_type.WALL_XY or model_type.WALL_XZ or model_type.WALL_XZ_PLANE_STRAIN or model_type.WALL_XZ_ROTATIONAL_SYMMETRY => 3,
+            model_type.WARPING => 7,
+            _ => 6,
+        };
+
+        /// <summary>
+        /// Number of equations of the mesh: nodes × degrees of freedom per node, less the
+        /// rigidly supported degrees of freedom when withoutSupported is set. 0 without a mesh.
+        /// </summary>
+        public long GetNeq(bool withoutSupported)
+        {
+            if (mesh?.xyz == null) return 0;
+            long neq = (long)mesh.xyz.count * DofPerNode(globalStructureSettings.model);
+            if (withoutSupported && supports != null)
+                neq -= supports.GetSupportedRigidNeq(mesh);
+            return Math.Max(neq, 0);
+        }
+    }
+}
