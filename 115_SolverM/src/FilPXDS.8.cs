@@ -65,7 +65,7 @@ namespace SolverM
 
                 for (int i = 0; i < t.analysis.loads.Count; i++)
                 {
-                    VelkaData.Load load = t.analysis.loads[i];
+                    VelkaData.Loads load = t.analysis.loads[i];
 
                     if (load is VelkaData.StaticalLoads)
                     {

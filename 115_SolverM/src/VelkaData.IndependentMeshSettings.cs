@@ -22,14 +22,11 @@ namespace SolverM
                 bool rtrn = false;
                 List<int> ch_nodes = new List<int>();
                 List<int> ll = new List<int>();
-                loads.ForEach(l =>
-                {
-                    if (l is SolverM.VelkaData.Load_nodal ld)
-                    {
-                        // Only nodal loads whose ft has bit 0 set are checked.
-                        if (SolverMc.Functions.BitIsSet(ld.ft, 0)) ll.Add(ld.node_id);
-                    }
-                });
+                // Every node that carries a nodal load in any load case of the loadings.
+                foreach (var l in loads)
+                    foreach (var lc in l?.lc ?? new List<LoadCase>())
+                        foreach (var nl in lc.nodal_load)
+                            if (nl.node != null) ll.AddRange(nl.node);
                 ll = ll.Distinct().ToList();
                 // FillInt_nodes collects into ch_nodes the listed nodes that each member, surface
                 // and solid relates to. Nodes that none of them relate to are never checked.
@@ -54,19 +51,16 @@ namespace SolverM
                 // ch_nodes is not reset, so nodes from the nodal pass are checked again here. A
                 // node that passed above passes again.
                 ll = new List<int>(); ;
-                loads.ForEach(l =>
-                {
-                    if (l is Load_member ld)
+                // Member and line ids share one list, so a member id equal to a line id is looked
+                // up by both FillInt_member and the surface and solid fillers.
+                foreach (var l in loads)
+                    foreach (var lc in l?.lc ?? new List<LoadCase>())
                     {
-                        // Member and line IDs share one list, so a member ID equal to a line ID is
-                        // looked up by both FillInt_member and the surface and solid fillers.
-                        if (SolverMc.Functions.BitIsSet(ld.ft, 0)) ll.Add(ld.member_id);
+                        foreach (var ml in lc.member_load)
+                            if (ml.member != null) ll.AddRange(ml.member.Select(m => m.id));
+                        foreach (var li in lc.line_load)
+                            if (li.line != null) ll.AddRange(li.line.Select(x => x.id));
                     }
-                    else if (l is Load_line li)
-                    {
-                        if (SolverMc.Functions.BitIsSet(li.ft, 0)) ll.Add(li.line_id);
-                    }
-                });
                 ll = ll.Distinct().ToList();
                 vd.members.member.ForEach(i => FillInt_member(i, mesh, ll, ch_nodes));
                 vd.surfaces.surface.ForEach(i => FillInt_surface(i, mesh, ll, ch_nodes));

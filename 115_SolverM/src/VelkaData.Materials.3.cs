@@ -45,3 +45,37 @@ namespace SolverM
         }
     }
 }
+
+namespace SolverM
+{
+    public partial class VelkaData
+    {
+        public partial class Materials
+        {
+            /// <summary>
+            /// Library data of one material of the binary material table: DLL_type is the
+            /// developer library identifier for a developer material, 1 for a material computed
+            /// by FemPnLin and 0 otherwise; size_PnLin is the size in bytes of the FemPnLin state
+            /// values of one element of the given type (1 fibre, 2 surface, 3 solid), computed only
+            /// for fibre sections. Returns false (both 0) for a material not in the table.
+            /// </summary>
+            public static bool TryGetMaterialBaseDataInfo(FilePNL_INB.Materials mats, bool visco_analysis, int element_type, bool? isFiber,
+                int material_id, int? visco_id, out int DLL_type, out int size_PnLin)
+            {
+                DLL_type = 0;
+                size_PnLin = 0;
+                if (mats == null || !mats.TryGetMaterialById(material_id, out Material mat) || mat == null) return false;
+                if (mat is Material_developer md)
+                    DLL_type = md.identifier;
+                else if (mat.IsMaterialForFempnlin())
+                    DLL_type = 1;
+                if (DLL_type == 1 && isFiber == true)
+                {
+                    long size = Material.SizeInByteStateValueFromFemPnLin(mat, element_type);
+                    size_PnLin = size > int.MaxValue ? int.MaxValue : (int)size;
+                }
+                return true;
+            }
+        }
+    }
+}
