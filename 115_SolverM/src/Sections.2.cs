@@ -171,7 +171,7 @@ namespace SolverM
                                     {
                                         ssp.physical_properties.Modify(modification.material_change?.Select(x => ValueTuple.Create(x.Item2, x.Item3, x.Item4)).ToList());
 
-                                        ssp.Modify(StructureModification.MemberModification.MergeMemberModificationsWithoutSwap(m.mod), new_material_id: ssp.physical_properties.GetMaterialId());
+                                        ssp.Modify(StructureModification.MemberModification.MergeMemberModificationsWithoutSwap(m.mod), material_id: ssp.physical_properties.GetMaterialId());
 
                                         resultSection = ssp;
                                     }
@@ -187,7 +187,7 @@ namespace SolverM
                                         // The material id passed here is read from the source
                                         // after its material change, and new_material_id is not
                                         // used.
-                                        new_section.Modify(StructureModification.MemberModification.MergeMemberModificationsWithoutSwap(m.mod), new_material_id: sm.physical_properties.GetMaterialId());
+                                        new_section.Modify(StructureModification.MemberModification.MergeMemberModificationsWithoutSwap(m.mod), material_id: sm.physical_properties.GetMaterialId());
                                         resultSection = new_section;
 
                                         AddMemberSection(resultSection);
@@ -279,12 +279,14 @@ namespace SolverM
                             case SurfaceSection_laminated ss:
                                 {
                                     // A stiffness matrix change within a tolerance of 1e-12 is
-                                    // refused when any layer, or a laminated section a layer was
-                                    // built from, uses nonlinear material, viscosity or shrinkage.
+                                    // refused when any layer uses a nonlinear material, a
+                                    // viscosity or a shrinkage.
                                     if (m.mod.Any(x => x.HasKMod(1e-12)))
                                     {
-                                        if (ss.layers.Any(x => x.preproc_surf_section.nonlinear_material || x.preproc_surf_section.viscosity || x.preproc_surf_section.shrinkage) ||
-                                            ss.layers.Any(x => x.preproc_surf_section.from_matrix is SurfaceSection_laminated fml && (fml.nonlinear_material || fml.viscosity || fml.shrinkage)))
+                                        bool NonlinearLayer(SurfaceSection_laminated_layer l)
+                                            => materials.TryGetMaterialById(l.physical_properties.GetMaterialId(), out var lm)
+                                               && (lm.IsMaterialForFempnlin() || lm.linear_type != Material.e_linear_type.Linear);
+                                        if (ss.layers.Any(x => NonlinearLayer(x) || x.physical_properties.GetViscosityId().HasValue || x.physical_properties.GetShrinkageIdAlways().HasValue))
                                         {
                                             throw new Exception("Laminated surface (id" + ss.id.ToString() + ") with nonlinear material or viscosity or shrinkage cannot have modification of stiffness matrix elements: " + JsonConvert.SerializeObject(m.mod));
                                         }

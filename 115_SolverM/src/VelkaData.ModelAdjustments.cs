@@ -123,3 +123,49 @@ namespace SolverM
         }
     }
 }
+
+namespace SolverM
+{
+    public partial class VelkaData
+    {
+        /// <summary>
+        /// Section geometries modified by the member modifications that change the concrete
+        /// (aging age, creep factor other than 1, or a material change): for every section
+        /// geometry at the start or end of a part of a modified member, a copy with the
+        /// modification applied. The copy keeps the source id as id_org (the caller gives it its
+        /// new id); each section is copied once per member modification.
+        /// </summary>
+        public List<Section_geometry> CreateModifiedSection(List<StructureModification> modifications)
+        {
+            var created = new List<Section_geometry>();
+            if (modifications == null || members == null) return created;
+            foreach (var sm in modifications)
+            {
+                foreach (var mb in sm.members)
+                {
+                    if (mb is not StructureModification.MemberModification mm || mm.members == null) continue;
+                    bool changesConcrete = mm.aging_dll.HasValue || (mm.creep.HasValue && mm.creep.Value != 1.0) || mm.material_change?.Count > 0;
+                    if (!changesConcrete) continue;
+                    var done = new HashSet<int>();
+                    foreach (int memberId in mm.members)
+                    {
+                        if (!members.memberIds.ContainsKey(memberId)) continue;
+                        var member = members.GetMemberById(memberId);
+                        foreach (var part in member.parts ?? new List<MemberPart>())
+                        {
+                            foreach (var section in new[] { part.start_section, part.end_section })
+                            {
+                                if (section is not Section_geometry g || !done.Add(g.id)) continue;
+                                var copy = DeepClone(g, false);
+                                copy.SetIdIx(g.id_org ?? g.id, g.id, g.ix, true);
+                                copy.Modify(mm, materials);
+                                created.Add(copy);
+                            }
+                        }
+                    }
+                }
+            }
+            return created;
+        }
+    }
+}
