@@ -602,7 +602,12 @@ namespace SolverM
 
                 // Surface ids are resolved to objects here, so surfaces must already be loaded in
                 // VD. The surfaces list must not be null.
-                for (int i = 0; i < surfaces.Count; i++) this.surface.Add(VD.GetSurfaceById(surfaces[i]));
+                for (int i = 0; i < surfaces.Count; i++)
+                {
+                    var boundary = VD.GetSurfaceById(surfaces[i]);
+                    this.surface.Add(boundary);
+                    boundary?.AddSolid(id);
+                }
                 // These three lists are stored as the same instances the caller passed, not
                 // copied.
                 this.integrated_nodes = integrated_nodes;

@@ -172,7 +172,7 @@ namespace SolverM
                 bool result = false;
                 Dictionary<(int node_id, int f_id), (int elem_id, double r, double s, double t, FileTR.INTN.e_creator creator, double[] coords)> ginx = null; 
                 Dictionary<int, HashSet<int>> ginxNodesByElem = new Dictionary<int, HashSet<int>>();
-                if (SolverMc.Functions.BitIsSet(taskInfo.spec, (int)e_spec.surface_integration_ginx))
+                if (SolverMc.Functions.BitIsSet(taskInfo.spec, (int)MinorTask.TaskInfo.e_spec.surface_integration_ginx))
                 {
                     // check GINX for independent
                     ginx = new Dictionary<(int node_id, int f_id), (int elem_id, double r, double s, double t, FileTR.INTN.e_creator creator, double[] coords)>();
@@ -210,7 +210,7 @@ namespace SolverM
 
                 // Quadratic or cubic splines with a used surface release are lowered to Weights in
                 // automatic mode; otherwise the user must confirm or the run aborts.
-                if (!SolverMc.Functions.BitIsSet(taskInfo.set, (int)e_set.delete_writing_mesh)
+                if (!SolverMc.Functions.BitIsSet(taskInfo.set, (int)Manager.e_set.delete_writing_mesh)
                     && (vd.meshSettings.independent_mesh.type == e_independent_mesh_type.Cspline
                         || vd.meshSettings.independent_mesh.type == e_independent_mesh_type.Qspline)
                     && vd.contacts.surface_releases.Count > 0 && vd.contacts.surface_releases.Any(surface_release => IsSurfaceReleaseUsed(vd, surface_release)))
@@ -265,7 +265,7 @@ namespace SolverM
                                         // to the neighbours of the element just found; this relies
                                         // on consecutive line nodes lying close together.
                                         if (ControlMesh_IsPointInElement_Li_Num(mesh, r, relevantElements, out int elemId, ref tr2d, ref XYZ, ref XYZ_slave, ginx, ginxNodesByElem))
-                                            relevantElements = GetNeighbourElements(elemId, ref tr2d, ginxNodesByElem);
+                                            relevantElements = GetNeighbourElements(mesh, elemId, ref tr2d, ginxNodesByElem);
                                         else
                                         {
                                             taskInfo.actions.EnqueueMy(new NewCommunication.AddTextToLogErr($"Independent mesh geometry check failed: slave line (1D) {ln_id}, slave node {node_id} ({i + 1}/{slave_line_node_itr.Count})" +
@@ -311,7 +311,7 @@ namespace SolverM
 
                                                         if (ControlMesh_IsPointInElement_Li_Num(mesh, r, relevantElements, out var elemId_min_dist, ref tr2d, ref XYZ, ref XYZ_slave, ginx, ginxNodesByElem))
                                                         {
-                                                            relevantElements = GetNeighbourElements(elemId_min_dist, ref tr2d, ginxNodesByElem);
+                                                            relevantElements = GetNeighbourElements(mesh, elemId_min_dist, ref tr2d, ginxNodesByElem);
                                                             relevantElements_for_node.Add(node_id, relevantElements);
                                                         }
                                                         else
