@@ -262,6 +262,7 @@ namespace SolverM
             if (SolverMc.Functions.BitIsSet(set, 7)) FileScriptJS.TryCreate(input, VD.workingFolder.ToString(), VD.name.ToString());
 
             Functions.ParametersSubstitution(input);
+            SI = input;
             temp = new Temp(input, VD);
             globalStructureSettings = new GlobalStructureSettings(input);
             functions = new Functions(input, VD);
