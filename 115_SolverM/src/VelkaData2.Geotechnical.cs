@@ -186,3 +186,64 @@ namespace SolverM
         }
     }
 }
+
+namespace SolverM
+{
+    public partial class VelkaData
+    {
+        public partial class Geotechnical_models
+        {
+            /// <summary>
+            /// True when the analysis takes its pore water from a fluid-flow analysis
+            /// (a FluidFlow dependency) whose results are available; the engine then reads the
+            /// water from those results, so the geotechnical info given here is left as it is.
+            /// </summary>
+            public static bool TryRewriteGeotechInfoWithFluidFlow(VelkaData VD, Analysis analysis, MinorTask.TaskInfo taskInfo,
+                Dictionary<int, (double min_z_geotech, double max_z_geotech)> geotechSolidInfo,
+                Dictionary<int, (double min_z_geotech, double max_z_geotech)> geotechNodesInfo)
+            {
+                var dependency = analysis?.dependency?.FirstOrDefault(d => d.typ == Dependency.type.FluidFlow);
+                if (dependency == null || dependency.analysisId.Count == 0) return false;
+                return SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(taskInfo.RootWorkingFolder, SolverMc.AnalysesInfo.e_type.Analysis, taskInfo.name,
+                    dependency.analysisId[0].analysis, out var anInfo, false) && anInfo != null && !anInfo.error;
+            }
+
+            /// <summary>
+            /// Marks the solid elements that reach below the water table as being in water. The
+            /// water table comes from the node entries that hold a water height ((-1, height), as
+            /// the PXDS water-height table is read back); an element is in water when one of its
+            /// nodes lies below the height of a node of the element (above it when the global Z
+            /// axis points down). The temperature of an element already listed is kept; a new
+            /// element gets the reference temperature.
+            /// </summary>
+            public static void UpdateSolidWaterFlagsFromFluidFlow(VelkaData VD,
+                Dictionary<int, (double min_z_geotech, double max_z_geotech)> geotechSolidInfo,
+                Dictionary<int, (double min_z_geotech, double max_z_geotech)> geotechNodesInfo,
+                ElementsSpecialChar specChar)
+            {
+                if (specChar == null || geotechNodesInfo == null || VD?.mesh?.elem3d == null || geotechSolidInfo == null) return;
+                var waterHeight = geotechNodesInfo.Where(x => x.Value.min_z_geotech == -1).ToDictionary(x => x.Key, x => x.Value.max_z_geotech);
+                if (waterHeight.Count == 0) return;
+                bool down = VD.globalStructureSettings.globalAxisDown;
+                foreach (int elem in geotechSolidInfo.Keys)
+                {
+                    var nodes = VD.mesh.elem3d.GetNodes(elem);
+                    if (nodes == null) continue;
+                    var levels = nodes.Where(waterHeight.ContainsKey).Select(n => waterHeight[n]).ToList();
+                    if (levels.Count == 0) continue;
+                    double level = down ? levels.Min() : levels.Max();
+                    bool inWater = nodes.Any(n =>
+                    {
+                        double z = VD.mesh.GetNodeCoordinate(n, true)[2];
+                        return down ? z > level : z < level;
+                    });
+                    if (!inWater) continue;
+                    if (specChar.solid_temperature_water.TryGetValue(elem, out var tw))
+                        specChar.solid_temperature_water[elem] = (tw.temperature, true);
+                    else
+                        specChar.solid_temperature_water.Add(elem, (specChar.reference_temperature, true));
+                }
+            }
+        }
+    }
+}
