@@ -3499,15 +3499,34 @@ public static partial class XML
     }
     public partial class material_initial_strain_base
     {
+        [System.Xml.Serialization.XmlAttribute]
+        public uint id { get; set; }
+        public diagram_xy diagram { get; set; }
     }
     public partial class material_initial_strain_base_member : material_initial_strain_base
     {
+        [System.Xml.Serialization.XmlAttribute]
+        public double eps_x { get; set; }
+        [System.Xml.Serialization.XmlAttribute]
+        public double kappa_y { get; set; }
+        [System.Xml.Serialization.XmlAttribute]
+        public double kappa_z { get; set; }
     }
     public partial class material_initial_strain_base_solid : material_initial_strain_base
     {
+        [System.Xml.Serialization.XmlAttribute]
+        public double eps_v { get; set; }
     }
     public partial class material_initial_strain_base_surface : material_initial_strain_base
     {
+        [System.Xml.Serialization.XmlAttribute]
+        public double eps_x { get; set; }
+        [System.Xml.Serialization.XmlAttribute]
+        public double eps_y { get; set; }
+        [System.Xml.Serialization.XmlAttribute]
+        public double kappa_y { get; set; }
+        [System.Xml.Serialization.XmlAttribute]
+        public double kappa_z { get; set; }
     }
     public partial class material_isotropic_anisotropic_damage_concrete : material_isotropic_base
     {
