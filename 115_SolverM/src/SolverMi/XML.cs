@@ -6652,6 +6652,53 @@ public static partial class XML
         [System.Xml.Serialization.XmlAttribute]
         public int count { get; set; }
     }
+    public partial class moving_load_sequence
+    {
+        [System.Xml.Serialization.XmlAttribute]
+        public int group { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public bool multiplierSpecified { get; set; }
+        [System.Xml.Serialization.XmlAttribute]
+        public double multiplier { get; set; }
+        [System.Xml.Serialization.XmlElement("line_set")]
+        public moving_load_sequenceLine_set[] line_set { get; set; }
+        [System.Xml.Serialization.XmlElement("set")]
+        public moving_load_sequenceSet[] set { get; set; }
+        public moving_load_sequenceEccentricity eccentricity { get; set; }
+        public setback_type setback { get; set; }
+        public moving_load_sequencePermanent_actions permanent_actions { get; set; }
+    }
+    public partial class moving_load_sequenceEccentricity
+    {
+        [System.Xml.Serialization.XmlIgnore]
+        public bool ySpecified { get; set; }
+        [System.Xml.Serialization.XmlAttribute]
+        public double y { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public bool zSpecified { get; set; }
+        [System.Xml.Serialization.XmlAttribute]
+        public double z { get; set; }
+    }
+    public partial class moving_load_sequenceLine_set
+    {
+        [System.Xml.Serialization.XmlAttribute]
+        public int[] refs { get; set; }
+    }
+    public partial class moving_load_sequencePermanent_actions
+    {
+    }
+    public partial class moving_load_sequenceSet
+    {
+        [System.Xml.Serialization.XmlAttribute]
+        public uint @ref { get; set; }
+        public moving_load_distance_base distance { get; set; }
+        [System.Xml.Serialization.XmlAttribute]
+        public double[] influence_multipliers { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public bool ignore_for_permanent_actionsSpecified { get; set; }
+        [System.Xml.Serialization.XmlAttribute]
+        public bool ignore_for_permanent_actions { get; set; }
+    }
     public enum moving_load_target
     {
         MEMBERS,
@@ -8695,6 +8742,7 @@ public static partial class XML
         public task_base[] tasks { get; set; }
         [System.Xml.Serialization.XmlArrayItem("global_parameter")]
         public solver_inputGlobal_parameters[] global_parameters { get; set; }
+        public solver_inputGenerated_loads generated_loads { get; set; }
     }
     public partial class solver_inputAnalysis_settings
     {
@@ -8724,6 +8772,11 @@ public static partial class XML
         [System.Xml.Serialization.XmlAttribute]
         public uint id { get; set; }
         public diagram_xy_base item { get; set; }
+    }
+    public partial class solver_inputGenerated_loads
+    {
+        [System.Xml.Serialization.XmlArrayItem("movingLoadSequence")]
+        public moving_load_sequence[] movingLoadSequences { get; set; }
     }
     public partial class solver_inputGlobal_parameters
     {
