@@ -99,6 +99,10 @@ namespace SolverM
                         this.load_cases = load_cases ?? new List<(int, double)>();
                     }
 
+                    /// <summary>The permanent actions of a sequence: its load case references.</summary>
+                    public static PermanentActions Convert(SolverMi.XML.moving_load_sequencePermanent_actions permanent_actions, VelkaData VD)
+                        => permanent_actions == null ? null : Convert(permanent_actions.load_case, VD);
+
                     /// <summary>Null or an empty list of references gives no permanent actions.</summary>
                     public static PermanentActions Convert(SolverMi.XML.load_case_ref_in_analysis[] refs, VelkaData VD)
                     {
@@ -108,33 +112,43 @@ namespace SolverM
                 }
             }
 
+            /// <summary>
+            /// A moving load sequence from the input: the group, the multiplier (1 when not
+            /// given), the line sets, the load cases with their distances, influence multipliers
+            /// and the flag that leaves them out of the permanent actions, the eccentricity and
+            /// the setback (null when neither component is given; a missing component is 0) and
+            /// the permanent actions.
+            /// </summary>
+            public static MovingLoadSequence FromInput(SolverMi.XML.moving_load_sequence x, VelkaData VD)
+            {
+                int group = x.group;
+                double multiplier = x.multiplierSpecified ? x.multiplier : 1;
+                List<List<int>> lines = x.line_set?.Select(d => d.refs?.ToList() ?? new List<int>()).ToList() ?? new List<List<int>>();
+                var set = (x.set ?? []).Select(e =>
+                {
+                    int _ref = ConvertUint(e.@ref);
+                    var distance = MovingLoadSequence.ConvertDistance(e.distance);
+                    (double, double)? multipliers = e.influence_multipliers == null ? null : (e.influence_multipliers[0], e.influence_multipliers[1]);
+                    return (_ref, distance, multipliers, e.ignore_for_permanent_actionsSpecified && e.ignore_for_permanent_actions);
+                }).ToList();
+                (double, double)? eccentricity = x.eccentricity == null || (!x.eccentricity.ySpecified && !x.eccentricity.zSpecified)
+                    ? null : (x.eccentricity.ySpecified ? x.eccentricity.y : 0, x.eccentricity.zSpecified ? x.eccentricity.z : 0);
+                (double, double)? setback = x.setback == null || (!x.setback.startSpecified && !x.setback.endSpecified)
+                    ? null : (x.setback.startSpecified ? x.setback.start : 0, x.setback.endSpecified ? x.setback.end : 0);
+                return new MovingLoadSequence(group, multiplier, lines, set, eccentricity, setback, MovingLoadSequence.PermanentActions.Convert(x.permanent_actions, VD));
+            }
+
             /// <summary>Context of reading the moving loads of the input: the model, for the references.</summary>
             private sealed class Local_structure
             {
                 public VelkaData VD;
 
                 /// <summary>
-                /// One sequence of a moving load from the input, read as the generated sequences
-                /// are (see CreateMovingLoadSequence).
+                /// One sequence of a moving load from the input. The input sequence has the
+                /// layout of the generated sequences (moving_load_sequence), so it is read the
+                /// same way.
                 /// </summary>
-                public MovingLoadSequence ect(SolverMi.XML.moving_loadSequence x)
-                {
-                    int group = x.group;
-                    double multiplier = x.multiplierSpecified ? x.multiplier : 1;
-                    List<List<int>> lines = x.line_set?.Select(d => d.refs.Select(r => ConvertUint(r)).ToList()).ToList() ?? new List<List<int>>();
-                    var set = (x.set ?? []).Select(e =>
-                    {
-                        int _ref = ConvertUint(e.@ref);
-                        var distance = MovingLoadSequence.ConvertDistance(e.distance);
-                        (double, double)? multipliers = e.influence_multipliers == null ? null : (e.influence_multipliers[0], e.influence_multipliers[1]);
-                        return (_ref, distance, multipliers, e.ignore_for_permanent_actionsSpecified && e.ignore_for_permanent_actions);
-                    }).ToList();
-                    (double, double)? eccentricity = x.eccentricity == null || (!x.eccentricity.ySpecified && !x.eccentricity.zSpecified)
-                        ? null : (x.eccentricity.ySpecified ? x.eccentricity.y : 0, x.eccentricity.zSpecified ? x.eccentricity.z : 0);
-                    (double, double)? setback = x.setback == null || (!x.setback.startSpecified && !x.setback.endSpecified)
-                        ? null : (x.setback.startSpecified ? x.setback.start : 0, x.setback.endSpecified ? x.setback.end : 0);
-                    return new MovingLoadSequence(group, multiplier, lines, set, eccentricity, setback, MovingLoadSequence.PermanentActions.Convert(x.permanent_actions, VD));
-                }
+                public MovingLoadSequence ect(SolverMi.XML.moving_loadSequence x) => FromInput(x, VD);
             }
         }
     }
