@@ -22,7 +22,7 @@ namespace SolverM
     [Serializable]
     public class Manager
     {
-        public enum e_system { RFEM, TORTETRA, FEM }
+        public enum e_system { RFEM, TORTETRA, FEM, lfem, nlfem }
         public e_system system { get; private set; }
         public static string GetSystemProString(e_system s, bool forSolver)
         {
@@ -54,6 +54,7 @@ namespace SolverM
             debugFiles,
             noSymbolicLinks,
             writeArgumentsToWindow,
+            delete_writing_mesh,
         }
 
         public VelkaData.parallelism_level tasks_parallelism_level { get; private set; }

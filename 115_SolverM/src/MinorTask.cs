@@ -1957,6 +1957,7 @@ namespace SolverM
 				independentMeshNOT = 15,
 				containsStaticalLoadsELF = 16,
 				solverSkip = 17,
+				surface_integration_ginx = 18,
 			}
 		}
 	}
