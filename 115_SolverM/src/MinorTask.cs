@@ -109,7 +109,7 @@ namespace SolverM
 						aTask.analysis.modification.surfaces[j].Set_semirigid_diaph_type(null);
 					}
 				}
-				if (!VelkaData.LoadCase.CreateLoadCase(out VelkaData.LoadCase loadCase2, 0, artificial_shape_for_visualization: aTask.analysis.artificial_shape_for_visualization))
+				if (!VelkaData.LoadCase.CreateLoadCase(out VelkaData.LoadCase loadCase2, 0, 0, importDeformation: aTask.analysis.artificial_shape_for_visualization))
 				{
 					success = false;
 					break;
@@ -120,7 +120,7 @@ namespace SolverM
 					// Each copied task keeps a single artificial load case in place of its
 					// original loads.
 					aTask.analysis.loads.Clear();
-					aTask.analysis.loads.Add(new VelkaData.StaticalLoads(loadCase: loadCase2));
+					aTask.analysis.loads.Add(new VelkaData.StaticalLoads(new List<Tuple<int, double>>(), new List<int>(), null, ven.vd.vd, 1, manualLc: loadCase2));
 				}
 			}
 

@@ -1441,7 +1441,7 @@ namespace SolverM
                     ManageFiles.Run_(taskInfo.RootWorkingFolder, taskInfo.name, ManageFiles.e_action.FB_DEL_RESULTS, SolverMc.AnalysesInfo.e_type.NodalConstraints, null, taskInfo.nDigits);
                 }
 
-                if (ct.clean == CleanTask.Clean.results)
+                if (ct.clean == CleanTask.Clean.Some)
                 {
                     if (ct.mesh)
                     {
