@@ -6632,7 +6632,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlAttribute]
         public moving_load_target load_on_target { get; set; }
     }
-    public partial class moving_loadSequence
+    public partial class moving_loadSequence : moving_load_sequence
     {
     }
     public partial class moving_load_distance_base
@@ -6686,6 +6686,8 @@ public static partial class XML
     }
     public partial class moving_load_sequencePermanent_actions
     {
+        [System.Xml.Serialization.XmlElement("load_case")]
+        public load_case_ref_in_analysis[] load_case { get; set; }
     }
     public partial class moving_load_sequenceSet
     {
