@@ -88,7 +88,7 @@ namespace Solver.Tests
             var def = new double[3, 6];
             for (int node = 0; node < 3; node++)
                 def[node, 2] = -0.001 * node;
-            AnalysesInfo.AnInfo.WriteRNFile(def, 3, 2, 0, 0, (int)VelkaData.model_type.SHELL, null, null, null, "0000", folder, "m", 1);
+            SolverMc.AnalysesInfo.AnInfo.WriteRNFile(def, 3, 2, 0, 0, (int)VelkaData.model_type.SHELL, null, null, null, "0000", folder, "m", 1);
 
             double[,] read = FemBase.ReadDeformation(folder, "m", new List<(int, double)> { (1, 1.0) }, new List<int> { 3 }, new List<int?> { null });
 
