@@ -22,14 +22,14 @@ namespace Solver.Tests
                     },
                     nodes = new node_base[]
                     {
-                        new normal_node { id = 1 }, new normal_node { id = 2, x = 4 }, new normal_node { id = 3, x = 4, y = 3 }, new normal_node { id = 4, y = 3 },
+                        Node(1, 0, 0), Node(2, 4, 0), Node(3, 4, 3), Node(4, 0, 3),
                     },
                     lines = new line_base[]
                     {
-                        new single_line { id = 1, Items = new object[] { 1u, 2u } },
-                        new single_line { id = 2, Items = new object[] { 2u, 3u } },
-                        new single_line { id = 3, Items = new object[] { 3u, lastNode } },
-                        new single_line { id = 4, Items = new object[] { lastNode, 1u } },
+                        new single_line { id = 1, definition_nodes = new uint[] { 1, 2 } },
+                        new single_line { id = 2, definition_nodes = new uint[] { 2, 3 } },
+                        new single_line { id = 3, definition_nodes = new uint[] { 3, lastNode } },
+                        new single_line { id = 4, definition_nodes = new uint[] { lastNode, 1 } },
                     },
                     materials = new material_base[]
                     {
@@ -52,7 +52,7 @@ namespace Solver.Tests
                     {
                         surface = new surface_base[]
                         {
-                            new surface_type_standard { id = 1, section = 1, geometry_definition = new surface_baseGeometry_definition { definition_lines = new uint[] { 1, 2, 3, 4 } } },
+                            new surface_type_standard { id = 1, section = 1, geometry_definition = new surface_general_geometry_definition { definition_lines = new uint[] { 1, 2, 3, 4 } } },
                         },
                     },
                     nodal_supports = new nodal_supports
@@ -93,6 +93,9 @@ namespace Solver.Tests
                 tasks = new task_base[] { new task_analysis { id = 1, analysis = 1 } },
             };
         }
+
+        private static normal_node Node(uint id, double x, double y)
+            => new normal_node { id = id, x = x, xSpecified = true, y = y, ySpecified = true, z = 0, zSpecified = true };
 
         /// <summary>The model as the file folder/name.xml.</summary>
         public static string Write(string folder, string name, solver_input model)

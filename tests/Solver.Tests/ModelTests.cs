@@ -1,0 +1,33 @@
+using SolverM;
+using Xunit;
+
+namespace Solver.Tests
+{
+    public class ModelTests
+    {
+        private static string NewFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "solverm-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        [Fact]
+        public void ModelFileLoadsIntoVelkaData()
+        {
+            string folder = NewFolder();
+            string file = Model.Write(folder, "beam", Model.Create());
+            // As the manager does before it loads a model: the version in the info folder of the working folder.
+            AnalysesInfo.WriteVersion("beam", folder);
+
+            Assert.True(VelkaData.TryCreate(new NewCommunication.MyQueue<NewCommunication.Action>(), file, folder, folder, 0, out VelkaData vd));
+
+            Assert.Equal(4, vd.nodes.node.Count);
+            Assert.Equal(new[] { 4.0, 0, 0 }, vd.nodes.node[1].coordinate);
+            Assert.Single(vd.members.member);
+            Assert.Single(vd.surfaces.surface);
+            Assert.Single(vd.supports.nodal_support);
+            Assert.Equal(1, Assert.Single(vd.loads.lc).id);
+        }
+    }
+}
