@@ -29,5 +29,18 @@ namespace Solver.Tests
             Assert.Single(vd.supports.nodal_support);
             Assert.Equal(1, Assert.Single(vd.loads.lc).id);
         }
+
+        [Fact]
+        public void ModelWithALineToAMissingNodeIsRefused()
+        {
+            string folder = NewFolder();
+            string file = Model.Write(folder, "beam", Model.Create(lastNode: 9));
+            AnalysesInfo.WriteVersion("beam", folder);
+
+            var e = Assert.ThrowsAny<Exception>(() => VelkaData.TryCreate(new NewCommunication.MyQueue<NewCommunication.Action>(), file, folder, folder, 0, out _));
+
+            Assert.Equal("Wrong XML file.", e.Message);
+            Assert.Equal("Node with ID=\"9\" was not found!", e.InnerException.Message);
+        }
     }
 }
