@@ -2,8 +2,9 @@
 // Fortran solver stand-in and copied beside SolverM under each engine's name:
 // - GenX.dll, the mesh generator (_MeshGenerationW): the nodes, lines and 1D macros of <name>.GEO become the mesh,
 //   one finite element between each two neighbouring nodes of a macro's line: <name>.XYZ (x y z doubles a node, the
-//   nodes in the order of their numbers), <name>.E1D (two int node numbers an element) and <name>.MTO (a line a macro:
-//   macro, member, line, first and last element, B);
+//   nodes in the order of their numbers), <name>.E1D (two int node numbers an element), <name>.MTO (a line a macro:
+//   macro, member, line, first and last element, B), <name>.LIN (a line a geometric line: LI, its number, its nodes)
+//   and <name>.GINX, the integration data of nodes integrated into elements (none here);
 // - FemTors64.dll, the section calculation (FemTorsW): the area, the moments of inertia about the centroid, the
 //   centroid and the principal angle of the polygon of the nodes of <name>.GEO, in the section info of <name>.CSCHARB;
 // - FemBaseSM.dll, the result store (FbNet_*, FbRes_*): the deformations of the result files <path>.<EXT><number>
@@ -117,6 +118,16 @@ extern "C" int _MeshGenerationW(const char16_t* file_path, int* err)
     }
     fclose(e1d);
     fclose(mto);
+    FILE* lin = fopen((name + ".LIN").c_str(), "w");
+    for (auto& l : g.lines)
+    {
+        fprintf(lin, "LI %d", l.first);
+        for (int n : l.second)
+            fprintf(lin, " %d", number[n]);
+        fprintf(lin, "\n");
+    }
+    fclose(lin);
+    fclose(fopen((name + ".GINX").c_str(), "wb"));
     return 0;
 }
 

@@ -90,7 +90,7 @@ namespace Solver.Tests
                 {
                     new analysis_static { id = 1, settings = 1, load_case = new[] { new load_case_ref_in_analysis { @ref = 1 } } },
                 },
-                tasks = new task_base[] { new task_analysis { id = 1, analysis = 1 } },
+                tasks = new task_base[] { new task_mesh_generation { id = 1 }, new task_analysis { id = 2, analysis = 1 } },
             };
         }
 
