@@ -2,7 +2,8 @@
 // through P/Invoke (Solver.exe.config maps both names to libForSolver.so; SolverM's worker loads the copy
 // named For64.dll). The real library loads the
 // engine DLL it is named (NEXX64.DLL, SPRUT64.DLL, ...) and runs it; this one runs a plain
-// incremental-iterative calculation of the project in the current folder and reports it through the
+// incremental-iterative calculation of the project in the working folder it is given (else in the
+// current folder) and reports it through the
 // same callbacks: texts, progress, the iterations of each load increment, a log line and the end.
 // Read from <project>.PRO: NINCR (load increments, default 1) and MAXITER (iterations per increment,
 // default 10). The deformation of each increment approaches i/NINCR * 0.01 m, halving the error in
@@ -162,6 +163,15 @@ static void WriteResults(const std::string& project, double u)
     }
 }
 
+// The project's path: the name in the working folder, when one is given.
+static std::string Project(const char* pracovni_adresar, const char* projekt)
+{
+    std::string folder = pracovni_adresar ? pracovni_adresar : "";
+    if (!folder.empty() && folder.back() != '/' && folder.back() != '\\')
+        folder += '/';
+    return folder + projekt;
+}
+
 static int Run(PAGE_CALC page_calc, const char* dll, const char* funkce, const char* projekt, int sm_caller)
 {
     DATA_EVENT e;
@@ -230,14 +240,14 @@ extern "C"
         const char* par_lang, int64_t hwnd_rfem, int typ_dialogu, short rfem_isNelin, int rfem_Incr, int rfem_NComb, int rfem_NCase,
         int NoDlg, int rfem_iComb, int sm_caller)
     {
-        return Run(page_calc, dll, funkce, projekt, sm_caller);
+        return Run(page_calc, dll, funkce, Project(pracovni_adresar, projekt).c_str(), sm_caller);
     }
 
     int CallFunctionFromDLL_SOILIN(PAGE_CALC page_calc, const char* dll, const char* funkce, const char* projekt, const char* pracovni_adresar,
         int iter, const char* par_lang, int64_t hwnd_rfem, int typ_dialogu, short rfem_isNelin, int rfem_Incr, int rfem_NComb, int rfem_NCase,
         int NoDlg, int rfem_iComb, int sm_caller)
     {
-        return Run(page_calc, dll, funkce, projekt, sm_caller);
+        return Run(page_calc, dll, funkce, Project(pracovni_adresar, projekt).c_str(), sm_caller);
     }
 
     int CallFunctionFromDLL_NEPR(PAGE_CALC page_calc, const char* dll, const char* funkce, const char* projekt, const char* par_lang,

@@ -117,5 +117,38 @@ namespace Solver.Tests
             Assert.Contains("createNode(1, $V([0,0,0]));", script);
             Assert.Contains("createNode(2, $V([4,0,1.5]));", script);
         }
+
+        [Fact]
+        public async Task WorkerRunFromMainReportsToTheManagerAndLeavesTheTerminationFileTheLogAndTheResults()
+        {
+            string folder = NewFolder();
+            // The mesh of a 4 m beam: three nodes along x.
+            File.WriteAllBytes(Path.Combine(folder, "beam.XYZ"), new double[] { 0, 0, 0, 2, 0, 0, 4, 0, 0 }.SelectMany(BitConverter.GetBytes).ToArray());
+            File.WriteAllText(Path.Combine(folder, "beam.PRO"), "SYSTEM = ESA\nVOLBY = FFFFFFFFF\nNINCR = 2\nMAXITER = 5\nNDIGITS = 3\nCASE = 1\nMODEL = 3\n");
+            var actions = new NewCommunication.MyQueue<NewCommunication.Action>();
+            using var cts = new CancellationTokenSource();
+            var address = new Communication.Address(IPAddress.Loopback, 0);
+            var server = new Communication.Server(address, new NewCommunication.MyQueue<NewCommunication.Action>(), actions, cts.Token, folder);
+            _ = Task.Run(server.StartReadQueue);
+            server.toServer.EnqueueMy(new NewCommunication.StartAcceptingClientsOnServer());
+
+            int result = await Program.Main(new[] { "-caller", "MANAGER", "-system", "ESA", "-name", "beam", "-work_dir", folder, "-prg_dir", AppContext.BaseDirectory,
+                "-no_dlg", "1", "-lang", "ENU", "-spec", "solver", "-scale_progress", "0:1", "-guid", Guid.NewGuid().ToString(), "-ip_adress", "127.0.0.1", "-port", address.port.ToString() });
+
+            Assert.Equal(0, result);
+            Assert.Equal("0 2 0", File.ReadAllText(Path.Combine(folder, "beam.E$$")).Trim());
+            Assert.StartsWith("SOLVER_VERSION", File.ReadAllText(Path.Combine(folder, "beam.LOG")).Trim('\uFEFF'));
+            Assert.True(File.Exists(Path.Combine(folder, "beam.RO001")));
+            var progress = new List<int>();
+            for (int i = 0; i < 100 && !progress.Contains(100); i++)
+            {
+                while (actions.TryDequeue(out var a))
+                    if (a is NewCommunication.Message { message: SolverTaskProgress p })
+                        progress.Add(p.value);
+                await Task.Delay(50);
+            }
+            Assert.Equal(new[] { 50, 100 }, progress);
+            cts.Cancel();
+        }
     }
 }

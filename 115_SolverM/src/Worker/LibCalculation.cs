@@ -7,7 +7,8 @@ namespace SolverM.Worker
     /// The worker run (SolverM -spec ...), as the manager starts it for an analysis: the native solver For64 loads the
     /// module that the spec names (NEXX64.DLL, SPRUT64.DLL, ...) and runs it on the project of the working folder; its
     /// events go to the manager over TCP through HeadlessSolverSink, the answers the module waits for are written back
-    /// into the event, and its end state is left in the termination file (.E$$) and the WorkerResultFile.
+    /// into the event, and its end state is left in the termination file (.E$$) and the WorkerResultFile; the
+    /// solver's .LOG begins with the versions of the modules.
     /// </summary>
     public class LibCalculation
     {
@@ -56,6 +57,8 @@ namespace SolverM.Worker
             string path = WorkerResultFile.GetPath(LibGlob.data_ee.work_dir, LibGlob.data_ee.name);
             try
             {
+                // The solver's log begins with the versions of the program's modules, as Solver.exe writes it.
+                new LibFileLOG(LibGlob.data_ee.work_dir, LibGlob.data_ee.name, LibGlob.data_ee.prg_dir, a.lang).WriteSolverVersion(a.spec.ToString());
                 LibGlob.calculation_data.actual_state = LibCalcState.Calculating;
                 if (a.spec == eSpec.soilin_sm)
                     CallFunctionFromDLL64_SOILIN(page_calc, m.NameFortranDll, m.NameFortranFce, LibGlob.data_ee.name, LibGlob.data_ee.work_dir, a.soilin_iter ?? -1, a.GetLanguage(),
