@@ -973,7 +973,7 @@ namespace SolverM
 							{
 								case VelkaData.StaticAnalysis:
 									int k_vector_count = 3;
-									if (staStt.nonlinear_method != VelkaData.nonlinear_method.Linear)
+									if (staStt.geometric_nonlinearity != VelkaData.geometric_nonlinearity.Linear || staStt.Physical_nonlinearity())
 									{
 										k_vector_count += 2;
 									}
