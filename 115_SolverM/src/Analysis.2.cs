@@ -109,7 +109,7 @@ namespace SolverM
                         if (bisection.solids?.Count > 0)
                             modification.solids.Add(new StructureModification.SolidModification(bisection.solids, bisection.lambda));
                         if (bisection.surfaces?.Count > 0)
-                            modification.surfaces.Add(new StructureModification.SurfaceModification(bisection.surfaces, thickness_lambda: bisection.lambda));
+                            modification.surfaces.Add(new StructureModification.SurfaceModification(bisection.surfaces, bisection_lambda: bisection.lambda));
                     }
                 }
                 this.modification = modification;
@@ -593,7 +593,7 @@ namespace SolverM
                     }
                 }
             }
-            public void AddLoadCase(LoadCase lc, double factor)
+            public void AddLoadCase(LoadCase lc, double factor = 1)
             {
                 this.lc.Add(lc);
                 this.lc_factor.Add(factor);

@@ -146,6 +146,15 @@ namespace SolverM
         public partial class Elements_2D
         {
             /// <summary>
+            /// Named NONSTIFF codes of the 2D stiffness table (the field is a plain int):
+            /// reinforced is the FemPnLin kind, 7.
+            /// </summary>
+            public static class e_NONSTIFF
+            {
+                public const int reinforced = 7;
+            }
+
+            /// <summary>
             /// Writes one pair per element: the element number followed by the constant 3. A null
             /// list throws, and an empty list writes nothing and leaves the header unchanged.
             /// </summary>
@@ -556,7 +565,7 @@ namespace SolverM
 
                             // The single bar evaluates all three conditions, so IsFemPnLinSection
                             // runs even when an earlier one is already true.
-                            if (material.IsMaterialForFempnlin() | phase_section|| section.IsFemPnLinSection(materials, _time_dependent: time_dependent))
+                            if (material.IsMaterialForFempnlin() | phase_section|| section.IsFemPnLinSection(materials, time_dependent: time_dependent))
                             {
                                 stiffness.NCSS = section.id;
                                 // This overrides the XFem value 8 set just above when both apply.
@@ -566,7 +575,7 @@ namespace SolverM
 
                         // Any surface nonlinearity other than isotropic takes precedence over both
                         // 7 and 8. The enum's absolute value is stored.
-                        if (nonlinearity != VelkaData.Surface_standard.e_nonlinearity.isotropic)
+                        if (nonlinearity != VelkaData.Surface_standard.e_nonlinearity.none)
                         {
                             stiffness.NONSTIFF = Math.Abs((int)nonlinearity);
                         }

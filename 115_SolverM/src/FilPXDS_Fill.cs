@@ -30,7 +30,7 @@ namespace SolverM
         nhVar.data = data;
         if (contacts.node_releases.Count > 0)
         {
-          Elements_1D.Stiffness releaseD0Stiffness = Elements_1D.Stiffness.GetRelease0dStiffness();
+          FilPXDS.Elements_1D.Stiffness releaseD0Stiffness = FilPXDS.Elements_1D.Stiffness.GetRelease0dStiffness();
           int num1 = element_1d.stiffness.Count + 1;
           element_1d.stiffness.Add(releaseD0Stiffness, num1);
           int count = nhVar.data.contact_0d.contact_0d_type_end.Count;
@@ -107,7 +107,7 @@ namespace SolverM
           FillSurface(macro2d, new List<Elements_2D.Stiffness>()
           {
             stiffness
-          }, element_2d, fileTR, (TrSurfX) null, new double?(), new Surface.e_alignment?(), new surface_geometry_type?(surface_geometry_type.General), filePXDS);
+          }, element_2d, fileTR, (VelkaData.SurfaceSubsoil) null, new double?(), new Surface.e_alignment?(), new surface_geometry_type?(surface_geometry_type.General), filePXDS);
           double[] vc = (double[]) null;
           double[] vc2 = (double[]) null;
           double[] xList = (double[]) null;
@@ -200,7 +200,7 @@ namespace SolverM
           mesh.relmacr.release_2d.TryGetValue(surfaceRelease.id, out key);
           mesh.mto.macro3d.TryGetValue(key, out macro3d);
           int firstElem = macro3d.firstElem;
-          AddElem3DStiffnessOnElem(new Elements_3D.Stiffness(contacts.surface_releases[index1].release), macro3d, element_3d);
+          AddElem3DStiffnessOnElem(new FilPXDS.Elements_3D.Stiffness(contacts.surface_releases[index1].release), macro3d, element_3d);
           double[] vc = (double[]) null;
           double[] vc2 = (double[]) null;
           double[] xList = (double[]) null;
@@ -256,7 +256,7 @@ namespace SolverM
               macro_1d_ids.Add(key);
             // Every line connection gets a surface stiffness of type 5 on its macro.
             Elements_2D.Stiffness stiffness = new Elements_2D.Stiffness(5);
-            FillSurface(macro2d, new List<Elements_2D.Stiffness>() { stiffness }, element_2d, fileTR, (TrSurfX) null, new double?(), new Surface.e_alignment?(), new surface_geometry_type?(surface_geometry_type.General), filePXDS);
+            FillSurface(macro2d, new List<Elements_2D.Stiffness>() { stiffness }, element_2d, fileTR, (VelkaData.SurfaceSubsoil) null, new double?(), new Surface.e_alignment?(), new surface_geometry_type?(surface_geometry_type.General), filePXDS);
             switch (connection.connection_typ)
             {
               case Connection.connection_type.line_line:

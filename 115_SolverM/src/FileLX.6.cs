@@ -429,7 +429,7 @@ namespace SolverM
                                     }
                                     break;
                             }
-                            SurfaceLoadBase.AddLoad(elem_id, new int[] { 3, 3 }, f_value, d_value, load_s);
+                            SurfaceLoad.SurfaceLoadBase.AddLoad(elem_id, new int[] { 3, 3 }, f_value, d_value, load_s);
                         }
                     }
                 }
@@ -474,7 +474,7 @@ namespace SolverM
                             }
                             for (int i = solid_elem1.firstElem; i < solid_elem1.lastElem + 1; i++)
                             {
-                                SurfaceLoadBase.AddLoad(i, new int[] { 3, 3 }, f_value, d_value, load_s);
+                                SurfaceLoad.SurfaceLoadBase.AddLoad(i, new int[] { 3, 3 }, f_value, d_value, load_s);
                             }
                         }
                     }
@@ -764,7 +764,7 @@ namespace SolverM
                 }
             }
 
-            public static int[] GetSizeForceAndDeformationArray(model_type model_type, projection? projection)
+            public static int[] GetSizeForceAndDeformationArray(model_type model_type, projection? projection = null)
             {
                 var size = new int[2];
                 coordinete_system system = coordinete_system.Local;

@@ -201,7 +201,7 @@ namespace SolverM
                                             // written once, on the first referenced analysis. The
                                             // output extension is LXNF followed by the current
                                             // analysis id.
-                                            if (j == 0 && analysisTask.analysis.dependency[i].typ == VelkaData.Dependency.type.Deformed)
+                                            if (j == 0 && analysisTask.analysis.dependency[i].typ == VelkaData.Dependency.type.All)
                                             {
                                                 FileLX.TryCombinateLxAndWriteResultLx(
                                                         ti.WorkingFolder,
@@ -212,11 +212,9 @@ namespace SolverM
                                                         ti,
                                                         Files,
                                                         ".LXNF" + analysisTask.analysis.id.ToString(VD.globalStructureSettings.nDigitsFormat),
-                                                        null,
-                                                        writeAnAliasResult: true,
-                                                        anInfoNow: anInfoDependecyNow);
+                                                        null, ai: anInfoDependecyNow);
                                             }
-                                            if (analysisTask.analysis.dependency[i].typ == VelkaData.Dependency.type.Deformed)
+                                            if (analysisTask.analysis.dependency[i].typ == VelkaData.Dependency.type.All)
                                             {
                                                 // The numbered FBI file of the dependency is copied
                                                 // under the unsuffixed name. When several analyses
@@ -226,7 +224,7 @@ namespace SolverM
                                                 if (System.IO.File.Exists(System.IO.Path.Combine(dependencyWorkingFolder, fileFbiDefdef)))
                                                     Mlink.CopyFile(System.IO.Path.Combine(dependencyWorkingFolder, fileFbiDefdef), System.IO.Path.Combine(ti.WorkingFolder, ti.name + ".FBI"));
                                             }
-                                            if (analysisTask.analysis.dependency[i].typ == VelkaData.Dependency.type.Deformed && VD.sections.member_sections_table.sections_geometry.Count > 0)
+                                            if (analysisTask.analysis.dependency[i].typ == VelkaData.Dependency.type.All && VD.sections.member_sections_table.sections_geometry.Count > 0)
                                             {
                                                 string file = ti.name + ".PXDS";
                                                 string file_num = file + anInfoDependecyNow.num.Value.ToString(VD.globalStructureSettings.nDigitsFormat);
@@ -332,9 +330,7 @@ namespace SolverM
                                                     ti,
                                                     Files,
                                                     ".LX" + analysisTask.analysis.id.ToString(VD.globalStructureSettings.nDigitsFormat),
-                                                    analysisTask.analysis.dependency[i].previousNonlinStabNumber,
-                                                    writeAnAliasResult: false,
-                                                    anInfoNow: anInfoDependecyNow
+                                                    analysisTask.analysis.dependency[i].previousNonlinStabNumber, ai: anInfoDependecyNow
                                                     );
 
                                                 // The copied files are the remaining Nepr and SM

@@ -621,13 +621,13 @@ namespace SolverM {
 									// For solid groups, SMA and ISB are created only when Soilin
 									// soil depth data exists.
 									if (VD.mesh.soilDepthSoilin != null && VD.mesh.soilDepthSoilin.tableIdIx.Count > 0) {
-										_ = FileSMA.TryCreate(inputFile.PXDSn, VD.mesh.mto, VD.contacts.line_releases, VD.surfaces.surface, VD.mesh, out var sma);
+										FileSMA.TryCreate(inputFile.PXDSn, VD.mesh.mto, VD.contacts.line_releases, VD.surfaces.surface, VD.mesh, out var sma);
 										_ = FileSMA.TryWrite(sma, taskInfo, inputfile);
 
 										FileISB.TryCreate(VD, solidGroup, task.analysis.geotechnicalSettings.surfaceMassive, VD.globalStructureSettings.globalAxisDown, inputFile.PXDSn, calcC, inputFile.header, generate_edge_nodes_springs, generate_edge_lines_springs, out isb);
 									}
 								} else if (geoS is VelkaData.Geotechnical_models.SurfaceGroup surfaceGroup) {
-									_ = FileSMA.TryCreate(inputFile.PXDSn, VD.mesh.mto, VD.contacts.line_releases, VD.surfaces.surface, VD.mesh, out var sma);
+									FileSMA.TryCreate(inputFile.PXDSn, VD.mesh.mto, VD.contacts.line_releases, VD.surfaces.surface, VD.mesh, out var sma);
 
 									_ = FileSMA.TryWrite(sma, taskInfo, inputfile);
 									_ = FileISB.TryCreate(taskInfo.RootWorkingFolder, task.analysis.geotechnicalSettings.surfaceMassive.First(), task.analysis.geotechnicalSettings.surfaceMassive, VD.geotechnical_models.geotechnical_masive, taskInfo.name, VD.mesh, VD.materials, surfaceGroup, VD.globalStructureSettings.globalAxisDown, inputFile.PXDSn, calcC, generate_edge_nodes_springs, generate_edge_lines_springs, inputFile.header, fISBsettings, out isb);
@@ -1149,7 +1149,7 @@ namespace SolverM {
 					long timeRecordValue = 0;
 					// When an old record exists, entries missing from it start at 0. Otherwise the
 					// member's age is used, or 0 when it has none.
-					long time = o_rec != null ? 0 : m.age.HasValue ? System.Convert.ToInt64(m.age.Value.Age) : 0;
+					long time = o_rec != null ? 0 : m.age.HasValue ? System.Convert.ToInt64(m.age.Value.t) : 0;
 					bool found = false;
 					if (!found && vd.sections.member_sections_table.sections_geometry.ContainsKey(m.parts.First().start_section.id)) {
 						var sg = (VelkaData.Section_geometry)vd.sections.GetMemberSectionById(m.parts.First().start_section.id);
@@ -1185,7 +1185,7 @@ namespace SolverM {
 					long timeRecordValue = 0;
 					// Same rule as for members: an old record gives 0 for missing layers,
 					// otherwise the surface age applies.
-					long time = o_rec != null ? 0 : s.age.HasValue ? System.Convert.ToInt64(s.age.Value.Age) : 0;
+					long time = o_rec != null ? 0 : s.age.HasValue ? System.Convert.ToInt64(s.age.Value.t) : 0;
 					bool found = false;
 					if (!found) {
 						if (section.deactivation != null || (o_rec is not null && o_rec.Any(x => x.Key > -1))) {

@@ -109,7 +109,7 @@ namespace SolverM
 						aTask.analysis.modification.surfaces[j].Set_semirigid_diaph_type(null);
 					}
 				}
-				if (!VelkaData.LoadCase.CreateLoadCase(out VelkaData.LoadCase loadCase2, 0, artificial_shape_for_visualization: aTask.analysis.artificial_shape_for_visualization))
+				if (!VelkaData.LoadCase.CreateLoadCase(out VelkaData.LoadCase loadCase2, 0, 0, importDeformation: aTask.analysis.artificial_shape_for_visualization))
 				{
 					success = false;
 					break;
@@ -120,7 +120,7 @@ namespace SolverM
 					// Each copied task keeps a single artificial load case in place of its
 					// original loads.
 					aTask.analysis.loads.Clear();
-					aTask.analysis.loads.Add(new VelkaData.StaticalLoads(loadCase: loadCase2));
+					aTask.analysis.loads.Add(new VelkaData.StaticalLoads(new List<Tuple<int, double>>(), new List<int>(), null, ven.vd.vd, 1, manualLc: loadCase2));
 				}
 			}
 
@@ -647,7 +647,7 @@ namespace SolverM
 					{
 						File.Copy(fileName, fileName + (it-1).ToString("D4"), true);
 					}
-					FileRSOIL.TryWrite(rsoil, fileName, 0);
+					FileRSOIL.TryWrite(rsoil, fileName, 0, null);
 				}
 				taskInfo.logger?.ForEach(lg => lg.Information($"Pasternak done at {it} iterations."));
 			}
@@ -769,12 +769,14 @@ namespace SolverM
 		    {
 		    }
 		    // The worker reuses the running executable only when its name starts with SolverM.
-		    // Otherwise it falls back to SolverM.exe in the program folder.
+		    // Otherwise it falls back to SolverM.exe in the program folder (SolverM, without the
+		    // extension, where the system names its programs so).
 		    if (!string.IsNullOrEmpty(path) && Path.GetFileNameWithoutExtension(path).StartsWith("SolverM", StringComparison.OrdinalIgnoreCase))
 		    {
 		        return path;
 		    }
-		    return Path.Combine(taskInfo.ProgramFolder, "SolverM.exe");
+		    string exe = Path.Combine(taskInfo.ProgramFolder, "SolverM.exe");
+		    return OperatingSystem.IsWindows() || File.Exists(exe) ? exe : Path.ChangeExtension(exe, null);
 		}
 
 		private static CalcTask CreateCalcTaskNew((SolverParts, float, float) SolverPart, TaskInfo taskInfo)
@@ -782,7 +784,7 @@ namespace SolverM
 		    // The independent-mesh bit of set selects the external Solver.exe. Otherwise the
 		    // worker runs internally.
 		    bool isLegacy = Functions.BitIsSet(taskInfo.set, (int)TaskInfo.e_spec.independentMesh);
-		    var pt = isLegacy ? CalcTask.process_type.LegacyEXE : CalcTask.process_type.Internal;
+		    var pt = isLegacy ? CalcTask.process_type.Solver : CalcTask.process_type.SolverM;
 		    string run = isLegacy ? Path.Combine(taskInfo.ProgramFolder, "Solver.exe") : GetSelfWorkerExePath(taskInfo);
 		    string arguments = "";
 		    arguments += " -caller MANAGER";
@@ -971,7 +973,7 @@ namespace SolverM
 							{
 								case VelkaData.StaticAnalysis:
 									int k_vector_count = 3;
-									if (staStt.nonlinear_method != VelkaData.nonlinear_method.Linear)
+									if (staStt.geometric_nonlinearity != VelkaData.geometric_nonlinearity.Linear || staStt.Physical_nonlinearity())
 									{
 										k_vector_count += 2;
 									}
@@ -1955,6 +1957,7 @@ namespace SolverM
 				independentMeshNOT = 15,
 				containsStaticalLoadsELF = 16,
 				solverSkip = 17,
+				surface_integration_ginx = 18,
 			}
 		}
 	}

@@ -222,7 +222,7 @@ namespace SolverM
                             {
                                 if (mi1.limit_force_analysis != null)
                                 {
-                                    if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(ti.RootWorkingFolder, SolverMc.AnalysesInfo.e_type.Project, ti.name, mi1.limit_force_analysis.Value, out SolverMc.AnalysesInfo.AnInfo anInfo) == true)
+                                    if (SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(ti.RootWorkingFolder, SolverMc.AnalysesInfo.e_type.Analysis, ti.name, mi1.limit_force_analysis.Value, out SolverMc.AnalysesInfo.AnInfo anInfo) == true)
                                     {
                                         // Result file path is built from the analysis folder, name
                                         // and result extension, which depends on the task's digit
@@ -306,7 +306,7 @@ namespace SolverM
                             int adr = 0;
                             switch (i1.reference)
                             {
-                                case ImperfectionDeformationStatic.e_reference.Max:
+                                case ImperfectionDeformationStatic.e_reference.LargestDisplacement:
                                     {
                                         // Picks the node with the largest absolute translation in
                                         // value_direction, or the largest length for all. Ties

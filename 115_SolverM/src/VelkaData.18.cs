@@ -602,7 +602,12 @@ namespace SolverM
 
                 // Surface ids are resolved to objects here, so surfaces must already be loaded in
                 // VD. The surfaces list must not be null.
-                for (int i = 0; i < surfaces.Count; i++) this.surface.Add(VD.GetSurfaceById(surfaces[i]));
+                for (int i = 0; i < surfaces.Count; i++)
+                {
+                    var boundary = VD.GetSurfaceById(surfaces[i]);
+                    this.surface.Add(boundary);
+                    boundary?.AddSolid(id);
+                }
                 // These three lists are stored as the same instances the caller passed, not
                 // copied.
                 this.integrated_nodes = integrated_nodes;
@@ -650,6 +655,16 @@ namespace SolverM
         /// </summary>
         public class Solid_standard : Solid
         {
+            /// <summary>
+            /// Stiffness kinds of a solid as written to the NONSTIFF field of the 3D stiffness
+            /// table; reinforced is the FemPnLin kind (7) that FillData leaves untouched.
+            /// </summary>
+            public enum e_nonlinearity
+            {
+                none = 0,
+                reinforced = 7
+            }
+
             public Solid_standard(int id, List<int> surfaces, List<int> integrated_nodes, List<int> integrated_lines, List<int> integrated_surfaces,
             List<int> integrated_nodes_independent,
             List<int> integrated_lines_independent,

@@ -19,7 +19,7 @@ namespace SolverM
             public partial class SurfaceModification
             {
                 /// <param name="typ">0: from Macro TO; 1: NOT</param>
-                public long? GetCuringTime(e_curingTimeTyp typ, int? macro_elem_id, int? layer, Mesh mesh = null)
+                public long? GetCuringTime(e_curingTimeTyp typ, int? macro_elem_id, int? layer = null, Mesh mesh = null)
                 {
                     long? res = null;
                     int? macro_id = null;
@@ -28,7 +28,7 @@ namespace SolverM
                         // With typ fromMacroTO the id is a 2D mesh element and is mapped to its
                         // macro through mesh.mto, so mesh must be non-null in that case; otherwise
                         // the id is used as the macro id directly.
-                        macro_id = typ == e_curingTimeTyp.fromMacroTO ? mesh.mto.GetMacro2dBy2dElem(macro_elem_id.Value).macro : macro_elem_id;
+                        macro_id = typ == e_curingTimeTyp.elem ? mesh.mto.GetMacro2dBy2dElem(macro_elem_id.Value).macro : macro_elem_id;
                     }
 
                     if (material_change?.Count > 0)

@@ -484,7 +484,7 @@ namespace SolverM
 			public int? fromAnalysisId { get; private set; }
 			public int groupId { get; private set; }
 
-			public List<(int, List<int>, List<int>)> pattern { get; private set; } = new List<(int, List<int>, List<int>)>(); // Normal: Id, lines, surfaces
+			public List<(int id, List<int> lines, List<int> Surfaces)> pattern { get; private set; } = new List<(int id, List<int> lines, List<int> Surfaces)>(); // Normal: Id, lines, surfaces
             public List<(int, int)> optimized_pattern { get; private set; } = new List<(int, int)>();  // Optimized   : Id, line
 
 			/// <summary>
@@ -504,17 +504,17 @@ namespace SolverM
 				{
 					switch (cpgb.cutting_pattern[i])
 					{
+						case SolverMi.XML.optimized_cutting_pattern_II x:
+							optimized_pattern.Add((VelkaData.ConvertUint(x.id), VelkaData.ConvertUint(x.line)));
+							if (optimized_pattern.Last().Item2 < 1)
+								error += $"Wrong line reference in CuttingPattern id:{x.id}." + Environment.NewLine;
+							break;
 						case SolverMi.XML.cutting_pattern_I x:
 							pattern.Add((VelkaData.ConvertUint(x.id), VelkaData.ConvertUintArrayToList(x.lines), VelkaData.ConvertUintArrayToList(x.surfaces)));
 							// A normal pattern must reference at least one line. Surfaces may be
 							// empty.
 							if (pattern.Last().Item2.Count < 1)
 								error += $"Number of lines in CuttingPattern id:{x.id} is 0." + Environment.NewLine;
-							break;
-						case SolverMi.XML.optimized_cutting_pattern_II x:
-							optimized_pattern.Add((VelkaData.ConvertUint(x.id), VelkaData.ConvertUint(x.line)));
-							if (optimized_pattern.Last().Item2 < 1)
-								error += $"Wrong line reference in CuttingPattern id:{x.id}." + Environment.NewLine;
 							break;
 						default:
 							throw new NotImplementedException("This object loading is not implemented:" + cpgb.ToString());

@@ -192,7 +192,7 @@ namespace SolverM
             public bool set_default_at_hinges_as_free { get; private set; } = false;
             public bool use_releases { get; private set; } = true;
             public List<List<(int, int)>> member_warping_connection { get; private set; } = new List<List<(int, int)>>();
-            public Dictionary<int, (int, int)> member_warping_connection_special_nodes { get; set; } = new Dictionary<int, (int, int)>();
+            public Dictionary<int, (int member, int index)> member_warping_connection_special_nodes { get; set; } = new Dictionary<int, (int member, int index)>();
             private int load_mesh = 0;
             private int? member_hinges_start = null, member_hinges_end = null;
             private Dictionary<Tuple<int, int>, int> mod_created_member_hinges { get; set; } = new Dictionary<Tuple<int, int>, int>();
@@ -209,7 +209,7 @@ namespace SolverM
             public List<NodalConstraint> nodalConstraints { get; private set; } = new List<NodalConstraint>();
             public ContactsTable table { get; private set; } = new ContactsTable();
             public ContactsSumTable sumTable { get; private set; } = new ContactsSumTable();
-            public (int?, int?, int?) node_line_surf_release_hinges;
+            public (int? node, int? line, int? surface) node_line_surf_release_hinges;
             public List<HangingNodesSvar> hanging_nodes_svar { get; private set; } = new List<HangingNodesSvar>();
             public List<K_contact> k_contact { get; private set; } = new List<K_contact>();
             public List<D_contact> d_contact { get; private set; } = new List<D_contact>();
@@ -254,7 +254,7 @@ namespace SolverM
                         // components other than dof_7 are kept as they are.
                         if (!hinge.components.Any(xx => xx.direction == dir))
                         {
-                            hinge.components.Add(new Spring_linear(dir, nonlinear_piecewise_is_free: true));
+                            hinge.components.Add(new Spring_linear(dir, c: 0.0));
                         }
                     }
                     // By this point the loop above has added dof_7 if it was missing, so every
@@ -262,7 +262,7 @@ namespace SolverM
                     if (hinge.components.Any(xx => xx.direction == direction.dof_7))
                     {
                         int ix = hinge.components.FindIndex(xx => xx.direction == direction.dof_7);
-                        hinge.components[ix] = new Spring_linear(direction.dof_7, nonlinear_piecewise_is_free: true);
+                        hinge.components[ix] = new Spring_linear(direction.dof_7, c: 0.0);
                     }
                 }
             }
@@ -301,12 +301,12 @@ namespace SolverM
                 {
                     if (!components.Any(xx => xx.direction == dir))
                     {
-                        components.Add(new Spring_linear(dir, 0, nonlinear_piecewise_is_free: false));
+                        components.Add(new Spring_linear(dir, 0));
                     }
                     else
                     {
                         int ix = components.FindIndex(xx => xx.direction == dir);
-                        components[ix] = new Spring_linear(dir, 0, nonlinear_piecewise_is_free: false);
+                        components[ix] = new Spring_linear(dir, 0);
                     }
                 }
                 // FindIndex removes only the first dof_7 component. The removal leaves no warping

@@ -57,7 +57,7 @@ public sealed class CFemBaseResW : IDisposable
 
     public bool SetRequestedResults(byte entType, uint entNumber, uint freq)
     {
-        // The native call returns a byte, and any non-zero value counts as success.
+        // The native call returns a byte, non-zero when the results could not be set (the callers throw on true).
         return Native.FbRes_SetRequestedResults3(_h, entType, entNumber, freq) != 0;
     }
 
@@ -176,7 +176,7 @@ public sealed class CFemBaseResW : IDisposable
         double* defPoint, float* value,
         ushort* info,
         double* vec,
-        byte dim, uint* numExtr, uint** indexExtr)
+        byte dim, uint* numExtr = null, uint** indexExtr = null)
     {
         return Native.FbRes_GetResultForPointSection(_h, iSect, point, defPoint, value) != 0;
     }
@@ -752,6 +752,9 @@ public static class Const
     /// FBW_PLANE_XY returns the same value as FBW_2D, so the two cannot be told apart by value.
     /// </summary>
     public static byte FBW_PLANE_XY() => 2;
+
+    /// <summary>The magnitudes of the deformation group: the translations and the rotations about x, y and z.</summary>
+    public enum Quantity : byte { UX, UY, UZ, PHIX, PHIY, PHIZ }
 
     /// <summary>
     /// Group codes are the byte values passed as group to SetActGroup. The numbering has gaps, for
