@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace SolverM
 {
@@ -30,6 +31,33 @@ namespace SolverM
                 {
                     task.Add(CreateTask(si.tasks[i], VD, i, si));
                     IndexTask(i);
+                }
+                LinkTasks();
+            }
+
+            /// <summary>
+            /// An analysis runs on the mesh and on the results of the analyses it depends on, so
+            /// each analysis task gets every mesh task and the tasks of those analyses as
+            /// predecessors, and they get it as a successor.
+            /// </summary>
+            private void LinkTasks()
+            {
+                foreach (VelkaData.Task t in task)
+                {
+                    if (t is not AnalysisTask at)
+                        continue;
+                    foreach (VelkaData.Task pre in task)
+                    {
+                        if (pre == t)
+                            continue;
+                        bool before = pre is MeshTask
+                            || pre is AnalysisTask preAt && at.analysis.dependency.Any(d => d.analysisId.Any(a => a.analysis == preAt.analysis.id));
+                        if (before)
+                        {
+                            t.preList.Add(pre.guid);
+                            pre.postList.Add(t.guid);
+                        }
+                    }
                 }
             }
         }
