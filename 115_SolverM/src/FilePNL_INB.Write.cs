@@ -184,7 +184,7 @@ namespace SolverM
 						offset_visco = memory.Position;
 						WriteVisco(m.vis, ref writer);
 					}
-					UlozMaterial(m.id, m.mat.GetType().Name.ToUpperInvariant(), 1, offset_visco, 0, ref file_data, ref writer);
+					UlozMaterial(m.id, MaterialTypeName(m.mat), 1, offset_visco, 0, ref file_data, ref writer);
 					WriteMaterialBody(m.mat, ref writer);
 				}
 				long end = memory.Position;
@@ -422,9 +422,45 @@ namespace SolverM
 				case VelkaData.Material_isotropic_nonlinear_elastic_mohr_coulomb m:
 					WriteNonlinearElastic(m, m.diagram, ref writer);
 					break;
+				case VelkaData.Material_isotropic_plastic m:
+					sw.Write(m.linear_type == VelkaData.Material.e_linear_type.Linear ? 1 : 0);
+					sw.Write(m.behavior == VelkaData.Material.e_nonlinear_behavior.Plastic ? 1 : 0);
+					sw.Write(m.damage ? 1 : 0);
+					UlozIzotropMaterial(m.temperature, m.E, m.G, m.mi, m.specific_weight, m.alfa, ref writer);
+					UlozDiagram(m.diagram?.nodes ?? new List<VelkaData.GraphNode>(), ref writer);
+					UlozTensStif(m.tension_stiffening ?? new VelkaData.TensionStiffening(), ref writer);
+					break;
+				case VelkaData.Material_isotropic_plastic_mises m:
+					WritePlastic(m, m.membrane, m.behavior, m.diagram, ref writer);
+					break;
+				case VelkaData.Material_isotropic_plastic_tresca m:
+					WritePlastic(m, m.membrane, m.behavior, m.diagram, ref writer);
+					break;
+				case VelkaData.Material_isotropic_plastic_drucker_prager m:
+					WritePlastic(m, m.membrane, m.behavior, m.diagram, ref writer);
+					break;
+				case VelkaData.Material_isotropic_plastic_mohr_coulomb m:
+					WritePlastic(m, m.membrane, m.behavior, m.diagram, ref writer);
+					break;
 				default:
 					throw new NotSupportedException("Writing of the material " + mat.GetType().Name + " to PNL_INB file is not supported.");
 			}
+		}
+
+		/// <summary>The type name the reader switches on: the class name in capitals, but for the member plastic material.</summary>
+		static string MaterialTypeName(VelkaData.Material mat)
+		{
+			return mat is VelkaData.Material_isotropic_plastic ? "MATERIAL_ISOTROPIC_PLASTIC_MEMBER" : mat.GetType().Name.ToUpperInvariant();
+		}
+
+		/// <summary>Membrane and linear flags (4 bytes each), behaviour code, the isotropic constants, then the diagram.</summary>
+		static void WritePlastic(VelkaData.Material_isotropic_base m, bool membrane, VelkaData.Material.e_nonlinear_behavior behavior, VelkaData.Function diagram, ref bz writer)
+		{
+			writer.sw.Write(membrane ? 1 : 0);
+			writer.sw.Write(m.linear_type == VelkaData.Material.e_linear_type.Linear ? 1 : 0);
+			writer.sw.Write(behavior == VelkaData.Material.e_nonlinear_behavior.Plastic ? 1 : 0);
+			UlozIzotropMaterial(m.temperature, m.E, m.G, m.mi, m.specific_weight, m.alfa, ref writer);
+			UlozDiagram(diagram?.nodes ?? new List<VelkaData.GraphNode>(), ref writer);
 		}
 
 		/// <summary>Linear flag (4 bytes), the isotropic constants, then the diagram.</summary>
