@@ -355,7 +355,7 @@ namespace SolverMc
         public static int[] ConvertByteToLongList(byte[] data, int start, int count) => MemoryMarshalCast<long>(data, start, count).Select(x => (int)x).ToArray();
         public static unsafe int ConvertByteToInt(byte* data, int start) => *(int*)(data + start);
         public static unsafe double ConvertByteToDouble(byte* data, int start) => *(double*)(data + start);
-        public static string ConvertByteToString(byte[] data, int start, int length, Encoding encoding) => encoding.GetString(data, start, length).TrimEnd('\0', ' ');
+        public static string ConvertByteToString(byte[] data, int start, int length, Encoding encoding) => encoding.GetString(data, start, length).TrimEnd('\0');
         /// <summary>Pairs of int32 (key, value).</summary>
         public static Dictionary<int, int> ConvertByteToDictionaryIntInt(byte[] data)
         {
