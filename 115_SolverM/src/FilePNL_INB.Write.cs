@@ -442,6 +442,21 @@ namespace SolverM
 				case VelkaData.Material_isotropic_plastic_mohr_coulomb m:
 					WritePlastic(m, m.membrane, m.behavior, m.diagram, ref writer);
 					break;
+				case VelkaData.Material_isotropic_reinforcement m:
+					sw.Write(m.linear_type == VelkaData.Material.e_linear_type.Linear ? 1 : 0);
+					sw.Write(m.behavior == VelkaData.Material.e_nonlinear_behavior.Plastic ? 1 : 0);
+					UlozIzotropMaterial(m.temperature, m.E, m.G, m.mi, m.specific_weight, m.alfa, ref writer);
+					UlozDiagram(m.diagram?.nodes ?? new List<VelkaData.GraphNode>(), ref writer);
+					break;
+				case VelkaData.Material_isotropic_damage_mazars m:
+					WriteDamage(m, m.ref_elem_size, m.diagram, m.tension_stiffening, ref writer);
+					break;
+				case VelkaData.Material_isotropic_damage_faria m:
+					WriteDamage(m, m.ref_elem_size, m.diagram, m.tension_stiffening, ref writer);
+					break;
+				case VelkaData.Material_isotropic_anisotropic_damage_concrete m:
+					WriteDamage(m, m.ref_elem_size, m.diagram, m.tension_stiffening, ref writer);
+					break;
 				default:
 					throw new NotSupportedException("Writing of the material " + mat.GetType().Name + " to PNL_INB file is not supported.");
 			}
@@ -461,6 +476,16 @@ namespace SolverM
 			writer.sw.Write(behavior == VelkaData.Material.e_nonlinear_behavior.Plastic ? 1 : 0);
 			UlozIzotropMaterial(m.temperature, m.E, m.G, m.mi, m.specific_weight, m.alfa, ref writer);
 			UlozDiagram(diagram?.nodes ?? new List<VelkaData.GraphNode>(), ref writer);
+		}
+
+		/// <summary>Linear flag (4 bytes), the isotropic constants, the reference element size, the diagram, then the tension stiffening.</summary>
+		static void WriteDamage(VelkaData.Material_isotropic_base m, double ref_elem_size, VelkaData.Function diagram, VelkaData.TensionStiffening ts, ref bz writer)
+		{
+			writer.sw.Write(m.linear_type == VelkaData.Material.e_linear_type.Linear ? 1 : 0);
+			UlozIzotropMaterial(m.temperature, m.E, m.G, m.mi, m.specific_weight, m.alfa, ref writer);
+			writer.sw.Write(ref_elem_size);
+			UlozDiagram(diagram?.nodes ?? new List<VelkaData.GraphNode>(), ref writer);
+			UlozTensStif(ts ?? new VelkaData.TensionStiffening(), ref writer);
 		}
 
 		/// <summary>Linear flag (4 bytes), the isotropic constants, then the diagram.</summary>
