@@ -391,6 +391,15 @@ namespace SolverM
 					writer.sw.Write(s.e_modulus_one);
 					writer.sw.Write(s.e_modulus_viscosity);
 					break;
+				case VelkaData.Material_visco_isotropic_elastic_generalized_kelvin_chain k:
+					WriteChain(k.fittingFunction, ref writer);
+					writer.sw.Write(k.e_modulus_one);
+					writer.sw.Write(k.aging ? 1 : 0);
+					break;
+				case VelkaData.Material_visco_isotropic_elastic_generalized_maxwell_chain m:
+					WriteChain(m.fittingFunction, ref writer);
+					writer.sw.Write(m.e_modulus_one);
+					break;
 				default:
 					throw new NotSupportedException("Writing of the creep model " + vis.name + " to PNL_INB file is not supported.");
 			}
@@ -457,6 +466,23 @@ namespace SolverM
 				case VelkaData.Material_isotropic_anisotropic_damage_concrete m:
 					WriteDamage(m, m.ref_elem_size, m.diagram, m.tension_stiffening, ref writer);
 					break;
+				case VelkaData.Material_isotropic_visco_elastic_standard_linear_solid m:
+					WriteIsotropic(m, ref writer);
+					sw.Write(m.eta);
+					sw.Write(m.e_modulus_one);
+					sw.Write(m.e_modulus_viscosity);
+					break;
+				case VelkaData.Material_isotropic_visco_elastic_generalized_maxwell_chain m:
+					WriteIsotropic(m, ref writer);
+					WriteChain(m.fittingFunction, ref writer);
+					sw.Write(m.e_modulus_one);
+					break;
+				case VelkaData.Material_isotropic_visco_elastic_generalized_kelvin_chain m:
+					WriteIsotropic(m, ref writer);
+					WriteChain(m.fittingFunction, ref writer);
+					sw.Write(m.e_modulus_one);
+					sw.Write(m.aging ? 1 : 0);
+					break;
 				default:
 					throw new NotSupportedException("Writing of the material " + mat.GetType().Name + " to PNL_INB file is not supported.");
 			}
@@ -486,6 +512,22 @@ namespace SolverM
 			writer.sw.Write(ref_elem_size);
 			UlozDiagram(diagram?.nodes ?? new List<VelkaData.GraphNode>(), ref writer);
 			UlozTensStif(ts ?? new VelkaData.TensionStiffening(), ref writer);
+		}
+
+		/// <summary>Linear flag (4 bytes), then the isotropic constants.</summary>
+		static void WriteIsotropic(VelkaData.Material_isotropic_base m, ref bz writer)
+		{
+			writer.sw.Write(m.linear_type == VelkaData.Material.e_linear_type.Linear ? 1 : 0);
+			UlozIzotropMaterial(m.temperature, m.E, m.G, m.mi, m.specific_weight, m.alfa, ref writer);
+		}
+
+		/// <summary>Count of chain elements, then the viscosities and the moduli of the chain.</summary>
+		static void WriteChain(VelkaData.Function.FittingFunction ff, ref bz writer)
+		{
+			int n = ff?.number_chain_elements ?? 0;
+			writer.sw.Write(n);
+			UlozLinArray(ff?.eta?.Take(n).ToArray() ?? new double[0], ref writer);
+			UlozLinArray(ff?.e_modulus_viscosity?.Take(n).ToArray() ?? new double[0], ref writer);
 		}
 
 		/// <summary>Linear flag (4 bytes), the isotropic constants, then the diagram.</summary>
