@@ -483,6 +483,18 @@ namespace SolverM
 					sw.Write(m.e_modulus_one);
 					sw.Write(m.aging ? 1 : 0);
 					break;
+				case VelkaData.Material_orthotropic_linear_elastic_stiffness_matrix_layer m:
+					UlozLaminMaterial(0, m.Gyz, m.Gxz, m.specific_weight, m.thermal_coef_x, m.thermal_coef_y, m.matrix, ref writer);
+					break;
+				case VelkaData.Material_isotropic_nonlinear_elastic_masonry_surface m:
+					WriteIsotropic(m, ref writer);
+					sw.Write(m.hardening);
+					sw.Write(m.ultimate_tensile_strength_x);
+					sw.Write(m.ultimate_tensile_strength_y);
+					break;
+				case VelkaData.Material_isotropic_nonlinear_elastic_without_wall_tension_surface m:
+					WriteIsotropic(m, ref writer);
+					break;
 				default:
 					throw new NotSupportedException("Writing of the material " + mat.GetType().Name + " to PNL_INB file is not supported.");
 			}
