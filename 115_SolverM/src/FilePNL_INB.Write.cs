@@ -495,6 +495,21 @@ namespace SolverM
 				case VelkaData.Material_isotropic_nonlinear_elastic_without_wall_tension_surface m:
 					WriteIsotropic(m, ref writer);
 					break;
+				case VelkaData.Material_isotropic_nonlinear_elastic_geotechnics_soil m:
+					WriteIsotropic(m, ref writer);
+					sw.Write(m.cohesion);
+					sw.Write(m.friction_angle);
+					sw.Write(m.e_oedometric_reference);
+					sw.Write(m.pressure_reference);
+					sw.Write(m.m_power);
+					sw.Write(m.structural_strength_coefficient);
+					sw.Write(m.shear_modus_initial_reference.HasValue ? 1 : 0);
+					if (m.shear_modus_initial_reference.HasValue)
+					{
+						sw.Write(m.shear_modus_initial_reference.Value);
+						sw.Write(m.shear_strainthreshold ?? 0);
+					}
+					break;
 				default:
 					throw new NotSupportedException("Writing of the material " + mat.GetType().Name + " to PNL_INB file is not supported.");
 			}
