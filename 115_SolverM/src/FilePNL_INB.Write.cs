@@ -510,6 +510,23 @@ namespace SolverM
 						sw.Write(m.shear_strainthreshold ?? 0);
 					}
 					break;
+				case VelkaData.Material_isotropic_plastic_geotechnics_mohr_coulomb_abbo_sloan m:
+					WriteGeotechnics(m, m.behavior, ref writer);
+					sw.Write(m.cohesion);
+					sw.Write(m.friction_angle);
+					sw.Write(m.dilatancy_angle);
+					break;
+				case VelkaData.Material_isotropic_plastic_geotechnics_hoek_brown m:
+					WriteGeotechnics(m, m.behavior, ref writer);
+					sw.Write(m.ultimate_compressive_strength_intact_rock);
+					sw.Write(m.strength_m_b_parameter);
+					sw.Write(m.strength_s_parameter);
+					sw.Write(m.strength_a_parameter);
+					sw.Write(m.dilatancy_m_b_g_parameter);
+					sw.Write(m.dilatancy_s_g_parameter);
+					sw.Write(m.dilatancy_a_g_parameter);
+					sw.Write((int)m.material_stiffness_matrix);
+					break;
 				default:
 					throw new NotSupportedException("Writing of the material " + mat.GetType().Name + " to PNL_INB file is not supported.");
 			}
@@ -539,6 +556,14 @@ namespace SolverM
 			writer.sw.Write(ref_elem_size);
 			UlozDiagram(diagram?.nodes ?? new List<VelkaData.GraphNode>(), ref writer);
 			UlozTensStif(ts ?? new VelkaData.TensionStiffening(), ref writer);
+		}
+
+		/// <summary>Linear flag (4 bytes), behaviour code, then the isotropic constants.</summary>
+		static void WriteGeotechnics(VelkaData.Material_isotropic_base m, VelkaData.Material.e_nonlinear_behavior behavior, ref bz writer)
+		{
+			writer.sw.Write(m.linear_type == VelkaData.Material.e_linear_type.Linear ? 1 : 0);
+			writer.sw.Write(behavior == VelkaData.Material.e_nonlinear_behavior.Plastic ? 1 : 0);
+			UlozIzotropMaterial(m.temperature, m.E, m.G, m.mi, m.specific_weight, m.alfa, ref writer);
 		}
 
 		/// <summary>Linear flag (4 bytes), then the isotropic constants.</summary>
