@@ -527,6 +527,17 @@ namespace SolverM
 					sw.Write(m.dilatancy_a_g_parameter);
 					sw.Write((int)m.material_stiffness_matrix);
 					break;
+				case VelkaData.Material_isotropic_plastic_geotechnics_cam_clay m:
+					sw.Write(m.linear_type == VelkaData.Material.e_linear_type.Linear ? 1 : 0);
+					sw.Write(m.behavior == VelkaData.Material.e_nonlinear_behavior.Plastic ? 1 : 0);
+					sw.Write((int)m.drainage_type);
+					sw.Write(m.temperature);
+					sw.Write(m.mi);
+					sw.Write(m.specific_weight);
+					sw.Write(m.saturated_specific_weight);
+					sw.Write(m.alfa);
+					UlozLinArray(new[] { m.csl_inclination, m.unit_void_ratio, m.lambda, m.kappa, m.ocr, m.pop, m.reference_pressure }, ref writer);
+					break;
 				default:
 					throw new NotSupportedException("Writing of the material " + mat.GetType().Name + " to PNL_INB file is not supported.");
 			}
