@@ -538,6 +538,19 @@ namespace SolverM
 					sw.Write(m.alfa);
 					UlozLinArray(new[] { m.csl_inclination, m.unit_void_ratio, m.lambda, m.kappa, m.ocr, m.pop, m.reference_pressure }, ref writer);
 					break;
+				case VelkaData.Material_isotropic_plastic_geotechnics_modified_hardening_soil m:
+					WriteGeotechnics(m, m.behavior, ref writer);
+					UlozLinArray(new[] { m.cohesion, m.friction_angle, m.dilatancy_angle }, ref writer);
+					sw.Write(m.tension_cut_off_enabled ? 1 : 0);
+					UlozLinArray(new[] { m.tension_cut_off_strength, m.e_oedometric_reference, m.pressure_reference, m.m_power, m.structural_strength_coefficient }, ref writer);
+					sw.Write(m.type_shear_hardening_parameter);
+					UlozLinArray(new[] { m.a_mat, m.e_50_reference, m.e_unloading_reference, m.poisson_ratio_unloading }, ref writer);
+					sw.Write(m.type_preconsolidation_parameter);
+					UlozLinArray(new[] { m.preoverburden_pressure, m.overconsolidation_ratio }, ref writer);
+					sw.Write(m.small_strain_stiffness_enabled);
+					sw.Write(m.shear_modulus_initial_reference ?? 0);
+					sw.Write(m.shear_strain_threshold ?? 0);
+					break;
 				default:
 					throw new NotSupportedException("Writing of the material " + mat.GetType().Name + " to PNL_INB file is not supported.");
 			}
