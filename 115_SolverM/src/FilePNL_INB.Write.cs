@@ -551,6 +551,20 @@ namespace SolverM
 					sw.Write(m.shear_modulus_initial_reference ?? 0);
 					sw.Write(m.shear_strain_threshold ?? 0);
 					break;
+				case VelkaData.Material_developer m:
+					sw.Write(m.identifier);
+					sw.Write(m.approach);
+					sw.Write(m.action_type);
+					sw.Write(m.parameters.Length);
+					Array.ForEach(m.parameters, sw.Write);
+					sw.Write(m.real_values.Length);
+					UlozLinArray(m.real_values, ref writer);
+					sw.Write(0);
+					sw.Write(0);
+					WriteNodes(sw, m.matrix_S, 0);
+					WriteNodes(sw, m.error_bounds, 2);
+					WriteNodes(sw, m.increase_factor, 2);
+					break;
 				default:
 					throw new NotSupportedException("Writing of the material " + mat.GetType().Name + " to PNL_INB file is not supported.");
 			}
@@ -588,6 +602,22 @@ namespace SolverM
 			writer.sw.Write(m.linear_type == VelkaData.Material.e_linear_type.Linear ? 1 : 0);
 			writer.sw.Write(behavior == VelkaData.Material.e_nonlinear_behavior.Plastic ? 1 : 0);
 			UlozIzotropMaterial(m.temperature, m.E, m.G, m.mi, m.specific_weight, m.alfa, ref writer);
+		}
+
+		/// <summary>The skipped ints the reader steps over, the node count, then the x, y pairs of the nodes.</summary>
+		static void WriteNodes(BinaryWriter sw, VelkaData.Function function, int skipped)
+		{
+			List<VelkaData.GraphNode> nodes = function?.nodes ?? new List<VelkaData.GraphNode>();
+			for (int i = 0; i < skipped; i++)
+			{
+				sw.Write(0);
+			}
+			sw.Write(nodes.Count);
+			foreach (VelkaData.GraphNode n in nodes)
+			{
+				sw.Write(n.x);
+				sw.Write(n.y);
+			}
 		}
 
 		/// <summary>Linear flag (4 bytes), then the isotropic constants.</summary>
