@@ -565,6 +565,23 @@ namespace SolverM
 					WriteNodes(sw, m.error_bounds, 2);
 					WriteNodes(sw, m.increase_factor, 2);
 					break;
+				case VelkaData.Material_orthotropic_damage_sandhaas m:
+					sw.Write(m.linear_type == VelkaData.Material.e_linear_type.Linear ? 1 : 0);
+					UlozLinArray(new[] { m.Ex, m.Ey, m.Ez, m.Gyz, m.Gxz, m.Gxy, m.poisson_yz, m.poisson_xz, m.poisson_xy, m.specific_weight,
+						m.thermal_coef_x, m.thermal_coef_y, m.thermal_coef_z, m.hardening_x, m.hardening_y, m.hardening_z,
+						m.ultimate_compressive_strength_x, m.ultimate_compressive_strength_y, m.ultimate_compressive_strength_z,
+						m.ultimate_tensile_strength_x, m.ultimate_tensile_strength_y, m.ultimate_tensile_strength_z,
+						m.ultimate_shear_strength_yz, m.ultimate_shear_strength_xz, m.ultimate_shear_strength_xy,
+						m.tensile_fracture_energy_x, m.tensile_fracture_energy_y, m.tensile_fracture_energy_z,
+						m.shear_fracture_energy_yz, m.shear_fracture_energy_xz, m.shear_fracture_energy_xy }, ref writer);
+					break;
+				case VelkaData.Material_orthotropic_plastic_tsai_wu_surface m:
+					sw.Write(m.linear_type == VelkaData.Material.e_linear_type.Linear ? 1 : 0);
+					sw.Write(0d);
+					UlozLinArray(new[] { m.Ex, m.Ey, m.Gyz, m.Gxz, m.Gxy, m.poisson_xy, m.specific_weight, m.thermal_coef_x, m.thermal_coef_y,
+						m.hardening_x, m.hardening_y, m.ultimate_compressive_strength_x, m.ultimate_compressive_strength_y,
+						m.ultimate_tensile_strength_x, m.ultimate_tensile_strength_y, m.ultimate_shear_strength_xy }, ref writer);
+					break;
 				default:
 					throw new NotSupportedException("Writing of the material " + mat.GetType().Name + " to PNL_INB file is not supported.");
 			}
