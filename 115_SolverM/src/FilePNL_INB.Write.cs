@@ -184,7 +184,9 @@ namespace SolverM
 						offset_visco = memory.Position;
 						WriteVisco(m.vis, ref writer);
 					}
-					UlozMaterial(m.id, MaterialTypeName(m.mat), 1, offset_visco, 0, ref file_data, ref writer);
+					// The subtype (local approach) carries the standard of a weld only.
+					int subtype = m.mat is VelkaData.Material_orthotropic_plastic_weld_surface weld ? (int)weld.standard : 0;
+					UlozMaterial(m.id, MaterialTypeName(m.mat), 1, offset_visco, subtype, ref file_data, ref writer);
 					WriteMaterialBody(m.mat, ref writer);
 				}
 				long end = memory.Position;
@@ -581,6 +583,21 @@ namespace SolverM
 					UlozLinArray(new[] { m.Ex, m.Ey, m.Gyz, m.Gxz, m.Gxy, m.poisson_xy, m.specific_weight, m.thermal_coef_x, m.thermal_coef_y,
 						m.hardening_x, m.hardening_y, m.ultimate_compressive_strength_x, m.ultimate_compressive_strength_y,
 						m.ultimate_tensile_strength_x, m.ultimate_tensile_strength_y, m.ultimate_shear_strength_xy }, ref writer);
+					break;
+				case VelkaData.Material_orthotropic_plastic_tsai_wu_solid m:
+					sw.Write(m.linear_type == VelkaData.Material.e_linear_type.Linear ? 1 : 0);
+					sw.Write(0d);
+					UlozLinArray(new[] { m.Ex, m.Ey, m.Ez, m.Gyz, m.Gxz, m.Gxy, m.poisson_yz, m.poisson_xz, m.poisson_xy, m.specific_weight,
+						m.thermal_coef_x, m.thermal_coef_y, m.thermal_coef_z, m.hardening_x, m.hardening_y, m.hardening_z,
+						m.ultimate_compressive_strength_x, m.ultimate_compressive_strength_y, m.ultimate_compressive_strength_z,
+						m.ultimate_tensile_strength_x, m.ultimate_tensile_strength_y, m.ultimate_tensile_strength_z,
+						m.ultimate_shear_strength_yz, m.ultimate_shear_strength_xz, m.ultimate_shear_strength_xy }, ref writer);
+					break;
+				case VelkaData.Material_orthotropic_plastic_weld_surface m:
+					sw.Write(m.linear_type == VelkaData.Material.e_linear_type.Linear ? 1 : 0);
+					sw.Write(0d);
+					UlozLinArray(new[] { m.Ex, m.Ey, m.Gyz, m.Gxz, m.Gxy, m.poisson_xy, m.specific_weight, m.thermal_coef_x, m.thermal_coef_y,
+						m.hardening_x, m.hardening_y, m.yield_strength_equivalent, m.yield_strength_x, m.parameter_x, m.parameter_xz, m.parameter_xy, m.parameter_x_xz }, ref writer);
 					break;
 				default:
 					throw new NotSupportedException("Writing of the material " + mat.GetType().Name + " to PNL_INB file is not supported.");
