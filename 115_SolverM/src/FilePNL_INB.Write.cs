@@ -599,6 +599,29 @@ namespace SolverM
 					UlozLinArray(new[] { m.Ex, m.Ey, m.Gyz, m.Gxz, m.Gxy, m.poisson_xy, m.specific_weight, m.thermal_coef_x, m.thermal_coef_y,
 						m.hardening_x, m.hardening_y, m.yield_strength_equivalent, m.yield_strength_x, m.parameter_x, m.parameter_xz, m.parameter_xy, m.parameter_x_xz }, ref writer);
 					break;
+				case VelkaData.Material_orthotropic_plastic_rankine_hill_surface m:
+					sw.Write(m.linear_type == VelkaData.Material.e_linear_type.Linear ? 1 : 0);
+					sw.Write(0d);
+					UlozLinArray(new[] { m.Ex, m.Ey, m.Gyz, m.Gxz, m.Gxy, m.poisson_xy, m.specific_weight, m.thermal_coef_x, m.thermal_coef_y }, ref writer);
+					if (m.parameter is VelkaData.Material_orthotropic_plastic_rankine_hill_surface.Parameter_rankine_hill_diagram pd)
+					{
+						sw.Write(1);
+						UlozLinArray(new[] { pd.alpha_coefficient, pd.beta_coefficient, pd.gamma_coefficient }, ref writer);
+						UlozDiagram(pd.diagram_strain_x?.nodes ?? new List<VelkaData.GraphNode>(), ref writer);
+						UlozDiagram(pd.diagram_strain_y?.nodes ?? new List<VelkaData.GraphNode>(), ref writer);
+					}
+					else if (m.parameter is VelkaData.Material_orthotropic_plastic_rankine_hill_surface.Parameter_rankine_hill_strenth ps)
+					{
+						sw.Write(2);
+						UlozLinArray(new[] { ps.alpha_coefficient, ps.beta_coefficient, ps.gamma_coefficient, ps.ultimate_tensile_strength_x, ps.ultimate_tensile_strength_y,
+							ps.ultimate_compressive_strength_x, ps.ultimate_compressive_strength_y, ps.compressive_plastic_strain_peak, ps.tensile_fracture_energy_x,
+							ps.tensile_fracture_energy_y, ps.compressive_fracture_energy_x, ps.compressive_fracture_energy_y }, ref writer);
+					}
+					else
+					{
+						throw new NotSupportedException("Rankine-Hill material " + m.id + " has no parameters to write to PNL_INB file.");
+					}
+					break;
 				default:
 					throw new NotSupportedException("Writing of the material " + mat.GetType().Name + " to PNL_INB file is not supported.");
 			}
