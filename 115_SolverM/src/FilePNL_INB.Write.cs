@@ -622,6 +622,21 @@ namespace SolverM
 						throw new NotSupportedException("Rankine-Hill material " + m.id + " has no parameters to write to PNL_INB file.");
 					}
 					break;
+				case VelkaData.Material_isotropic_plastic_geotechnics_jointed_rock m:
+					sw.Write(m.linear_type == VelkaData.Material.e_linear_type.Linear ? 1 : 0);
+					sw.Write(m.behavior == VelkaData.Material.e_nonlinear_behavior.Plastic ? 1 : 0);
+					UlozLinArray(new[] { m.temperature, m.E, m.elasticity_modulus_tangent, m.G, m.mi, m.poisson_ratio_tangent, m.specific_weight, m.saturated_specific_weight, m.alfa }, ref writer);
+					sw.Write(m.mass_yield_criteria == VelkaData.Material.e_mass_yield_criteria.MohrCoulomb ? 1 : 0);
+					sw.Write(m.planes_yield_criteria == VelkaData.Material.e_planes_yield_criteria.BartonBandis ? 1 : 0);
+					sw.Write(m.num_planes);
+					UlozLinArray(new[] { m.alfa_1, m.beta_1, m.alfa_2, m.beta_2, m.alfa_3, m.beta_3, m.cohesion_1, m.friction_angle_1, m.dilatancy_angle_1 }, ref writer);
+					sw.Write(m.tension_cut_off_1 ? 1 : 0);
+					UlozLinArray(new[] { m.tension_cut_off_strength_1, m.cohesion_2, m.friction_angle_2, m.dilatancy_angle_2 }, ref writer);
+					sw.Write(m.tension_cut_off_2 ? 1 : 0);
+					UlozLinArray(new[] { m.tension_cut_off_strength_2, m.cohesion_3, m.friction_angle_3, m.dilatancy_angle_3 }, ref writer);
+					sw.Write(m.tension_cut_off_3 ? 1 : 0);
+					sw.Write(m.tension_cut_off_strength_3);
+					break;
 				default:
 					throw new NotSupportedException("Writing of the material " + mat.GetType().Name + " to PNL_INB file is not supported.");
 			}
