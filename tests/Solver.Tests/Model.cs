@@ -97,6 +97,14 @@ namespace Solver.Tests
         private static normal_node Node(uint id, double x, double y)
             => new normal_node { id = id, x = x, xSpecified = true, y = y, ySpecified = true, z = 0, zSpecified = true };
 
+        /// <summary>A new empty folder under the temp folder for one test.</summary>
+        public static string NewFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "solverm-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
         /// <summary>The model as the file folder/name.xml.</summary>
         public static string Write(string folder, string name, solver_input model)
         {

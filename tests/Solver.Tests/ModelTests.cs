@@ -5,17 +5,10 @@ namespace Solver.Tests
 {
     public class ModelTests
     {
-        private static string NewFolder()
-        {
-            string folder = Path.Combine(Path.GetTempPath(), "solverm-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            return folder;
-        }
-
         [Fact]
         public void ModelFileLoadsIntoVelkaData()
         {
-            string folder = NewFolder();
+            string folder = Model.NewFolder();
             string file = Model.Write(folder, "beam", Model.Create());
             // As the manager does before it loads a model: the version in the info folder of the working folder.
             AnalysesInfo.WriteVersion("beam", folder);
@@ -33,7 +26,7 @@ namespace Solver.Tests
         [Fact]
         public void ModelWithALineToAMissingNodeIsRefused()
         {
-            string folder = NewFolder();
+            string folder = Model.NewFolder();
             string file = Model.Write(folder, "beam", Model.Create(lastNode: 9));
             AnalysesInfo.WriteVersion("beam", folder);
 

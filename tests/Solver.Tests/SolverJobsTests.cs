@@ -10,13 +10,6 @@ namespace Solver.Tests
 {
     public class SolverJobsTests
     {
-        private static string NewFolder()
-        {
-            string folder = Path.Combine(Path.GetTempPath(), "solverm-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            return folder;
-        }
-
         [Fact]
         public void RodriguesTurnsTheXAxisAboutZByARightAngleIntoTheYAxis()
         {
@@ -46,7 +39,7 @@ namespace Solver.Tests
             var toServer = new NewCommunication.MyQueue<NewCommunication.Action>();
             using var cts = new CancellationTokenSource();
             var address = new Communication.Address(IPAddress.Loopback, 0);
-            var server = new Communication.Server(address, toServer, actions, cts.Token, NewFolder());
+            var server = new Communication.Server(address, toServer, actions, cts.Token, Model.NewFolder());
             _ = Task.Run(server.StartReadQueue);
             toServer.EnqueueMy(new NewCommunication.StartAcceptingClientsOnServer());
 
@@ -84,7 +77,7 @@ namespace Solver.Tests
         [Fact]
         public void ResultsWrittenByTheManagerReadBackThroughFemBase()
         {
-            string folder = NewFolder();
+            string folder = Model.NewFolder();
             var def = new double[3, 6];
             for (int node = 0; node < 3; node++)
                 def[node, 2] = -0.001 * node;
@@ -99,7 +92,7 @@ namespace Solver.Tests
         [Fact]
         public void RfemScriptCreatesTheNodesOfTheModel()
         {
-            string folder = NewFolder();
+            string folder = Model.NewFolder();
             var input = new solver_input
             {
                 structure = new solver_inputStructure
@@ -121,7 +114,7 @@ namespace Solver.Tests
         [Fact]
         public async Task WorkerRunFromMainReportsToTheManagerAndLeavesTheTerminationFileTheLogAndTheResults()
         {
-            string folder = NewFolder();
+            string folder = Model.NewFolder();
             // The mesh of a 4 m beam: three nodes along x.
             File.WriteAllBytes(Path.Combine(folder, "beam.XYZ"), new double[] { 0, 0, 0, 2, 0, 0, 4, 0, 0 }.SelectMany(BitConverter.GetBytes).ToArray());
             File.WriteAllText(Path.Combine(folder, "beam.PRO"), "SYSTEM = ESA\nVOLBY = FFFFFFFFF\nNINCR = 2\nMAXITER = 5\nNDIGITS = 3\nCASE = 1\nMODEL = 3\n");
