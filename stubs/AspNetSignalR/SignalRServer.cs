@@ -23,6 +23,7 @@ namespace Microsoft.AspNet.SignalR.Hosting
         private readonly HubConfiguration configuration;
         private readonly Dictionary<string, Type> hubs;
         private readonly ConcurrentDictionary<string, BlockingCollection<JObject>> connections = new ConcurrentDictionary<string, BlockingCollection<JObject>>();
+        private readonly ConcurrentDictionary<string, int> readers = new ConcurrentDictionary<string, int>();
         private readonly JsonSerializer serializer = JsonSerializer.CreateDefault();
         private long messageId;
 
@@ -94,17 +95,19 @@ namespace Microsoft.AspNet.SignalR.Hosting
                         break;
                     case "connect":
                     case "reconnect":
+                        var reader = NewReader(token);
                         if (longPolling)
                         {
                             Write(context, Batch(new List<JObject>(), true));
                         }
                         else
                         {
-                            Stream(context, connections[token]);
+                            Stream(context, token, connections[token], reader);
                         }
 
                         break;
                     case "poll":
+                        NewReader(token);
                         Write(context, Batch(Take(connections[token], TimeSpan.FromSeconds(5)), false));
                         break;
                     case "start":
@@ -142,9 +145,16 @@ namespace Microsoft.AspNet.SignalR.Hosting
         }
 
         /// <summary>
-        /// Server-sent events: the start message, then every queued call until the connection ends.
+        /// A client that connects again (a stream that timed out, or a fall-back to long polling) has a new reader:
+        /// the earlier stream stops taking its calls.
         /// </summary>
-        private void Stream(HttpListenerContext context, BlockingCollection<JObject> queue)
+        private int NewReader(string token) => readers.AddOrUpdate(token ?? string.Empty, 1, (key, count) => count + 1);
+
+        /// <summary>
+        /// Server-sent events: the start message, then every queued call until the connection ends or has a newer
+        /// reader; calls taken by a stream that is no longer read are queued again.
+        /// </summary>
+        private void Stream(HttpListenerContext context, string token, BlockingCollection<JObject> queue, int reader)
         {
             context.Response.ContentType = "text/event-stream";
             context.Response.SendChunked = true;
@@ -153,11 +163,21 @@ namespace Microsoft.AspNet.SignalR.Hosting
                 writer.Write("data: initialized\n\n");
                 writer.Write($"data: {Batch(new List<JObject>(), true).ToString(Formatting.None)}\n\n");
                 writer.Flush();
-                while (!queue.IsCompleted)
+                while (!queue.IsCompleted && readers[token] == reader)
                 {
                     var calls = Take(queue, TimeSpan.FromSeconds(10));
-                    writer.Write($"data: {(calls.Count == 0 ? "{}" : Batch(calls, false).ToString(Formatting.None))}\n\n");
-                    writer.Flush();
+                    try
+                    {
+                        if (readers[token] != reader)
+                            throw new IOException("The stream has a newer reader.");
+                        writer.Write($"data: {(calls.Count == 0 ? "{}" : Batch(calls, false).ToString(Formatting.None))}\n\n");
+                        writer.Flush();
+                    }
+                    catch (Exception) when (calls.Count > 0)
+                    {
+                        calls.ForEach(call => queue.TryAdd(call));
+                        throw;
+                    }
                 }
             }
         }
