@@ -90,6 +90,53 @@ namespace Solver.Tests
         }
 
         [Fact]
+        public void SubstructureIsCondensedOntoTheNodesItSharesWithTheRestOfTheModel()
+        {
+            // Members 1 (nodes 1-2), 2 (2-3-4) and 3 (4-5) on a line; each element a spring 1, 2, 3, 4 in the first
+            // degree of freedom of its nodes and ten times that in the second. Member 2 is condensed onto nodes 2 and 4.
+            string folder = Model.NewFolder();
+            using (var w = new BinaryWriter(File.Create(Path.Combine(folder, "m.XYZ"))))
+                for (int node = 0; node < 5; node++)
+                    foreach (double c in new double[] { node, 0, 0 }) w.Write(c);
+            using (var w = new BinaryWriter(File.Create(Path.Combine(folder, "m.E1D"))))
+                for (int node = 1; node < 5; node++) { w.Write(node); w.Write(node + 1); }
+            File.WriteAllLines(Path.Combine(folder, "m.MTO"), new[] { "1 1 1 1 1 B", "2 2 2 2 3 B", "3 3 3 4 4 B" });
+            var k = new double[10, 10];
+            for (int e = 1; e < 5; e++)
+                for (int d = 0; d < 2; d++)
+                {
+                    int a = (e - 1) * 2 + d, b = e * 2 + d;
+                    double s = e * (d == 0 ? 1 : 10);
+                    k[a, a] += s; k[b, b] += s; k[a, b] -= s; k[b, a] -= s;
+                }
+            using (var w = new BinaryWriter(File.Create(Path.Combine(folder, "m.EEX_K0"))))
+            {
+                var ja = new List<int>();
+                var ia = new List<int> { 1 };
+                for (int i = 0; i < 10; i++)
+                {
+                    for (int j = i; j < 10; j++)
+                        if (k[i, j] != 0) ja.Add(j + 1);
+                    ia.Add(ja.Count + 1);
+                }
+                foreach (int x in new[] { 2, 2, 10, ja.Count }.Concat(ia).Concat(ja)) w.Write(x);
+                for (int i = 0; i < 10; i++)
+                    for (int j = i; j < 10; j++)
+                        if (k[i, j] != 0) w.Write(k[i, j]);
+            }
+            var substructure = new VelkaData.Substructure(new substructure_generation { id = 7, condensed = new substructure_generationCondensed { members = new uint[] { 2 } } });
+
+            Assert.True(VelkaData.Substructure.TryCreateSubstructure(new() { substructure }, VelkaData.Mesh.LoadMesh(folder, "m"), folder, "m"));
+
+            using var r = new BinaryReader(File.OpenRead(Path.Combine(folder, "7", "m.ELIM")));
+            Assert.Equal(new[] { 2, 2, 4, 2, 2, 4, 10 }, Enumerable.Range(0, 7).Select(_ => r.ReadInt32()));
+            Assert.Equal(new[] { 1, 5, 8, 10, 11 }, Enumerable.Range(0, 5).Select(_ => r.ReadInt32()));
+            Assert.Equal(new[] { 1, 2, 3, 4, 2, 3, 4, 3, 4, 4 }, Enumerable.Range(0, 10).Select(_ => r.ReadInt32()));
+            // Nodes 2 and 4 keep members 1 and 3 (1 and 4) and the springs 2 and 3 of member 2 in series (6/5).
+            Assert.Equal(new[] { 2.2, 0, -1.2, 0, 22, 0, -12, 5.2, 0, 52 }, Enumerable.Range(0, 10).Select(_ => Math.Round(r.ReadDouble(), 9)));
+        }
+
+        [Fact]
         public void RfemScriptCreatesTheNodesOfTheModel()
         {
             string folder = Model.NewFolder();
