@@ -13,6 +13,11 @@
 // At its end it leaves, for each analysis of CASE in the .PRO, a result file <project>.RO<number,
 // NDIGITS digits> of the mesh in <project>.XYZ: the deformation reached, uz = -u times the node's distance from the first node over the
 // largest such distance (the result format of SolverM's ResultsWriter, 6 values a node).
+// With WRITEMAT in the .PRO (a substructure analysis: WRITEMAT = MKL, ONLY) it also leaves the stiffness matrix
+// <project>.EEX_K0 that SolverM condenses (VelkaData.Substructure.TryCreateSubstructure reads its layout): each 1D
+// element of <project>.E1D joins each of the 6 degrees of freedom of its two nodes by a spring 1/length. It is
+// not the real element stiffness.
+#include <map>
 #include <cstdint>
 #include <cstdio>
 #include <cstdlib>
@@ -163,6 +168,66 @@ static void WriteResults(const std::string& project, double u)
     }
 }
 
+// <project>.EEX_K0: int dof 6, MTYPE 2, N, NNZ, the one-based IA[N + 1] and JA[NNZ] of the upper triangle, the doubles A[NNZ].
+static void WriteMatrix(const std::string& project)
+{
+    std::vector<double> xyz;
+    std::vector<int> beams;
+    if (FILE* f = fopen((project + ".XYZ").c_str(), "rb"))
+    {
+        for (double d; fread(&d, sizeof(d), 1, f) == 1;)
+            xyz.push_back(d);
+        fclose(f);
+    }
+    if (FILE* f = fopen((project + ".E1D").c_str(), "rb"))
+    {
+        for (int node; fread(&node, sizeof(node), 1, f) == 1;)
+            beams.push_back(node);
+        fclose(f);
+    }
+    const int dof = 6;
+    int n = (int)(xyz.size() / 3) * dof;
+    std::vector<std::map<int, double>> rows(n);
+    for (int i = 0; i < n; i++)
+        rows[i][i] = 0;
+    for (size_t e = 0; e + 1 < beams.size(); e += 2)
+    {
+        int a = beams[e] - 1, b = beams[e + 1] - 1;
+        if (a < 0 || b < 0 || (a + 1) * dof > n || (b + 1) * dof > n || a == b)
+            continue;
+        double length = sqrt(pow(xyz[3 * b] - xyz[3 * a], 2) + pow(xyz[3 * b + 1] - xyz[3 * a + 1], 2) + pow(xyz[3 * b + 2] - xyz[3 * a + 2], 2));
+        if (length <= 0)
+            continue;
+        for (int d = 0; d < dof; d++)
+        {
+            int ra = a * dof + d, rb = b * dof + d;
+            rows[ra][ra] += 1 / length;
+            rows[rb][rb] += 1 / length;
+            rows[ra < rb ? ra : rb][ra < rb ? rb : ra] -= 1 / length;
+        }
+    }
+    std::vector<int> ia(1, 1), ja;
+    std::vector<double> a;
+    for (auto& row : rows)
+    {
+        for (auto& entry : row)
+        {
+            ja.push_back(entry.first + 1);
+            a.push_back(entry.second);
+        }
+        ia.push_back((int)ja.size() + 1);
+    }
+    if (FILE* f = fopen((project + ".EEX_K0").c_str(), "wb"))
+    {
+        int header[4] = { dof, 2, n, (int)ja.size() };
+        fwrite(header, sizeof(int), 4, f);
+        fwrite(ia.data(), sizeof(int), ia.size(), f);
+        fwrite(ja.data(), sizeof(int), ja.size(), f);
+        fwrite(a.data(), sizeof(double), a.size(), f);
+        fclose(f);
+    }
+}
+
 // The project's path: the name in the working folder, when one is given.
 static std::string Project(const char* pracovni_adresar, const char* projekt)
 {
@@ -231,6 +296,8 @@ static int Run(PAGE_CALC page_calc, const char* dll, const char* funkce, const c
     e.Short2 = incr - 1;
     page_calc(&e);
     WriteResults(projekt, u);
+    if (ReadPro(projekt, "WRITEMAT", -1) != -1)
+        WriteMatrix(projekt);
     return 0;
 }
 
