@@ -368,6 +368,62 @@ namespace SolverM
           }
         }
       }
+
+      /// <summary>
+      /// The contact data that the old merge of line releases and line connections in their
+      /// intersections works on.
+      /// </summary>
+      private sealed class nh
+      {
+        public BlockData data;
+
+        /// <summary>
+        /// The old merge in intersections: the 1D contact elements of the given line macros that
+        /// join the same two nodes, as where release lines or connections meet, get one release
+        /// type made of the components of all their types, registered once for each set of types.
+        /// A direction that several types give keeps the component of the type registered first;
+        /// the others add their directions in the order of the direction codes. Rigid contact
+        /// elements (no release type) are left as they are.
+        /// </summary>
+        public void cae(HashSet<int> macro_1d_ids)
+        {
+          if (macro_1d_ids.Count == 0)
+            return;
+          FilePKON.Contact1D contact1D = this.data.contact_1d;
+          Dictionary<string, int> merged = new Dictionary<string, int>();
+          var intersections = contact1D.contact1d
+            .Where(x => x.release_ix > 0 && macro_1d_ids.Contains(x.macro_id))
+            .GroupBy(x => (Math.Min(x.node_start, x.node_end), Math.Max(x.node_start, x.node_end)))
+            .ToList();
+          foreach (var intersection in intersections)
+          {
+            List<int> types = intersection.Select(x => x.release_ix).Distinct().OrderBy(x => x).ToList();
+            if (types.Count < 2)
+              continue;
+            string key = string.Join(",", types);
+            if (!merged.TryGetValue(key, out int release_ix))
+            {
+              FilePKON.Contact1D.ReleaseType releaseType = new FilePKON.Contact1D.ReleaseType(new List<Spring_base>());
+              foreach (int type in types)
+              {
+                FilePKON.Contact1D.ReleaseType t = contact1D.contact_1d_type[type];
+                for (int i = 0; i < t.number_release; i++)
+                {
+                  if (releaseType.parametr.Contains(t.parametr[i]))
+                    continue;
+                  int position = releaseType.parametr.FindIndex(x => x > t.parametr[i]);
+                  releaseType.AddValue(t.parametr[i], t.type_release[i], t.function_number_1[i], t.function_number_2[i], t.value[i], t.friction_1[i], t.friction_2[i], position);
+                }
+              }
+              release_ix = contact1D.contact_1d_type.Count + 1;
+              contact1D.contact_1d_type.Add(release_ix, releaseType);
+              merged.Add(key, release_ix);
+            }
+            foreach (FilePKON.Contact1D.Contact1DData contact in intersection)
+              contact.release_ix = release_ix;
+          }
+        }
+      }
     }
   }
 }

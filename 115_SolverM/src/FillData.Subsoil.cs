@@ -29,6 +29,18 @@ namespace SolverM
             /// stored: rigid constants scaled by coefficients are restored to the rigid marker.
             /// </summary>
             static void AdjustSubsoil(Elements_2D.Subsoil subsoil) => subsoil?.RestoreRigidMarkers();
+
+            /// <summary>
+            /// The step of the PXDS for a geotechnical analysis after its elements are filled. What
+            /// the PXDS gets for one is given by the other steps: the subsoil of the massives'
+            /// support surfaces (Elements_2D), the soil solids and their surfaces taken out
+            /// (TypeAndDeactivation.FillDeactivationMacro) and the water heights of a fluid analysis
+            /// (TryCreate); the engine changes the subsoil after each soil calculation
+            /// (TryModifySubsoilSoil, TryModifySubsoilPasternak). Nothing is left for this step.
+            /// </summary>
+            public static void GeotechnicalModify(VelkaData.Geotechnical_models geotechnical_models, VelkaData.AnalysisGeotechnicalSettings geotechnical_settings, VelkaData.Mesh mesh, FilPXDS filePXDS)
+            {
+            }
         }
     }
 }
