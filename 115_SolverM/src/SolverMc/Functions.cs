@@ -347,7 +347,7 @@ namespace SolverMc
         #region Binary data
         public static double[] ConvertByteToArrayDouble(byte[] data) => MemoryMarshalCast<double>(data, 0, data.Length / 8);
         public static double[] ConvertByteToArrayDouble(byte[] data, int start, int count) => MemoryMarshalCast<double>(data, start, count);
-        public static unsafe double[] ConvertByteToArrayDouble(byte* data, int start, int count) => new ReadOnlySpan<double>(data + start, count).ToArray();
+        public static unsafe double[] ConvertByteToArrayDouble(byte* data, int count, int start) => new ReadOnlySpan<double>(data + start, count).ToArray();
         public static double[] ConvertByteFloatToArrayDouble(byte[] data) => MemoryMarshalCast<float>(data, 0, data.Length / 4).Select(x => (double)x).ToArray();
         public static List<float> ConvertByteToArrayFloat(byte[] data) => MemoryMarshalCast<float>(data, 0, data.Length / 4).ToList();
         public static int[] ConvertByteToArrayInt(byte[] data) => MemoryMarshalCast<int>(data, 0, data.Length / 4);
