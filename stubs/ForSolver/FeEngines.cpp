@@ -4,7 +4,8 @@
 //   one finite element between each two neighbouring nodes of a macro's line: <name>.XYZ (x y z doubles a node, the
 //   nodes in the order of their numbers), <name>.E1D (two int node numbers an element), <name>.MTO (a line a macro:
 //   macro, member, line, first and last element, B), <name>.LIN (a line a geometric line: LI, its number, its nodes)
-//   and <name>.GINX, the integration data of nodes integrated into elements (none here);
+//   and <name>.GINX in the folder above, the root working folder: the integration data of nodes integrated into
+//   elements (none here);
 // - FemTors64.dll, the section calculation (FemTorsW): the area, the moments of inertia about the centroid, the
 //   centroid and the principal angle of the polygon of the nodes of <name>.GEO, in the section info of <name>.CSCHARB;
 // - FemBaseSM.dll, the result store (FbNet_*, FbRes_*): the deformations of the result files <path>.<EXT><number>
@@ -127,7 +128,9 @@ extern "C" int _MeshGenerationW(const char16_t* file_path, int* err)
         fprintf(lin, "\n");
     }
     fclose(lin);
-    fclose(fopen((name + ".GINX").c_str(), "wb"));
+    // The integration data goes to the root working folder, above the mesh folder: SolverM reads it there.
+    std::string folder = name.substr(0, name.find_last_of('/'));
+    fclose(fopen((folder.substr(0, folder.find_last_of('/') + 1) + name.substr(folder.size() + 1) + ".GINX").c_str(), "wb"));
     return 0;
 }
 
