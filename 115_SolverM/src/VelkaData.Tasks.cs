@@ -23,7 +23,10 @@ namespace SolverM
 
             public Dictionary<Guid, int> tableGuid { get; private set; } = new Dictionary<Guid, int>();
 
-            /// <summary>The tasks of the input in their order, each indexed by its id and guid.</summary>
+            /// <summary>
+            /// The tasks of the input in their order, each indexed by its id and guid, and with analyses the task of the
+            /// transformation matrices that their input files take (Input.XTRANS).
+            /// </summary>
             public void Load(SolverMi.XML.solver_input si, VelkaData VD)
             {
                 if (si.tasks == null) return;
@@ -32,26 +35,31 @@ namespace SolverM
                     task.Add(CreateTask(si.tasks[i], VD, i, si));
                     IndexTask(i);
                 }
+                if (task.Any(t => t is AnalysisTask))
+                {
+                    task.Add(new TransMatricesTask(task.Count));
+                    IndexTask(task.Count - 1);
+                }
                 LinkTasks();
             }
 
             /// <summary>
-            /// An analysis runs on the mesh and on the results of the analyses it depends on, so
-            /// each analysis task gets every mesh task and the tasks of those analyses as
-            /// predecessors, and they get it as a successor.
+            /// The transformation matrices are made on the mesh and the sections; an analysis runs on them and on the
+            /// results of the analyses it depends on. So each task gets those tasks as predecessors, and they get it as
+            /// a successor.
             /// </summary>
             private void LinkTasks()
             {
                 foreach (VelkaData.Task t in task)
                 {
-                    if (t is not AnalysisTask at)
+                    if (t is not AnalysisTask && t is not TransMatricesTask)
                         continue;
                     foreach (VelkaData.Task pre in task)
                     {
                         if (pre == t)
                             continue;
-                        bool before = pre is MeshTask
-                            || pre is AnalysisTask preAt && at.analysis.dependency.Any(d => d.analysisId.Any(a => a.analysis == preAt.analysis.id));
+                        bool before = pre is MeshTask || pre is SectionTask || t is AnalysisTask at && (pre is TransMatricesTask
+                            || pre is AnalysisTask preAt && at.analysis.dependency.Any(d => d.analysisId.Any(a => a.analysis == preAt.analysis.id)));
                         if (before)
                         {
                             t.preList.Add(pre.guid);

@@ -257,6 +257,24 @@ extern "C"
         return Run(page_calc, dll, funkce, projekt, sm_caller);
     }
 
+    // Pardiso's estimate of the memory (bytes) for the factor of the symmetric matrix in the one-based compressed rows
+    // ia/ja (upper triangle), which SolverM asks before an analysis: without a reordering the factor fills the envelope
+    // of the matrix, each column from its first row with an entry down to the diagonal, 8 bytes an entry.
+    int64_t GET_PARDISO_SIZE(int* mtype, int* n, const int* ia, const int* ja, int* cores)
+    {
+        std::vector<int> first(*n + 1);
+        for (int j = 1; j <= *n; j++)
+            first[j] = j;
+        for (int i = 1; i <= *n; i++)
+            for (int k = ia[i - 1]; k < ia[i]; k++)
+                if (i < first[ja[k - 1]])
+                    first[ja[k - 1]] = i;
+        int64_t entries = 0;
+        for (int j = 1; j <= *n; j++)
+            entries += j - first[j] + 1;
+        return 8 * entries;
+    }
+
     int FreeLibraryDLL()
     {
         return 0;
