@@ -137,6 +137,31 @@ namespace Solver.Tests
         }
 
         [Fact]
+        public async Task RunWritesTheLoadsOfTheLoadCaseIntoItsLxFile()
+        {
+            string folder = Model.NewFolder();
+            var model = Model.Create();
+            model.loading.load_case[0].member_load = new member_load_base_all[]
+            {
+                new member_force_moment
+                {
+                    id = 1, members = new uint[] { 1 },
+                    uniform_force = new[] { new member_load_uniform_force { direction = translation_direction.Z, value = -2000, on = projection_type.ELEMENT } },
+                },
+            };
+            string file = Model.Write(folder, "beam", model);
+
+            await Program.Main(new[] { "-input_file", file, "-caller", "FEM" });
+
+            // The loads of analysis 1 (its one load case), as the solver reads them.
+            FileLX.TryRead(Path.Combine(folder, "RN_1", "beam.LXN000001"), out FileLX lx);
+            Assert.Equal(-10000, lx.nodal_load_force[Tuple.Create(2, 3)]);
+            var load = Assert.Single(lx.member_load);
+            Assert.Equal((1, -3), (load.element_number, load.direction));
+            Assert.Equal((-2000.0, -2000.0), (load.value_1, load.value_2));
+        }
+
+        [Fact]
         public void RfemScriptCreatesTheNodesOfTheModel()
         {
             string folder = Model.NewFolder();
