@@ -51,10 +51,17 @@ namespace SolverM
                                     NodalValues(nm.components, lc_factor), mesh, fileTR, null, null, null, 0);
                                 break;
                             case NodalLoad_deformation nd when !mass:
+                                // Averaged with what lines and surfaces impose on the same nodes.
+                                double[] deformation = NodalValues(nd.components, lc_factor);
+                                if (nd.rotation != null)
+                                {
+                                    double[] r = nd.rotation.AssignRotationMatrixArray(true);
+                                    deformation = [.. Functions.MatrixXVector(r, deformation[..3]), .. Functions.MatrixXVector(r, deformation[3..])];
+                                }
                                 foreach (int node in nl.node)
-                                    foreach (var c in nd.components)
-                                        FileLX.NodalLoad.NodalLoadBase.AddDeformationInNode(fileSUPX, 0, 0, node, FileLX.LXFunction.DirectionPozitionAdd(c.direction) + 1,
-                                            c.value * lc_factor, lx, load_case);
+                                    for (int k = 0; k < deformation.Length; k++)
+                                        if (deformation[k] != 0)
+                                            FileLX.NodalLoad.NodalLoadBase.AddDeformationInNode(fileSUPX, 0, 0, node, k + 1, deformation[k], lx, load_case);
                                 break;
                         }
                     }
@@ -68,6 +75,15 @@ namespace SolverM
                             case MemberLoad_Force MLF when !mass:
                                 foreach (var component in MLF.components)
                                     FillMemberForce(component, MLF, ml.member, lc_factor, fileTR, mesh, filPXDS, line_support, system, lx, moving_load);
+                                break;
+                            case MemberLoad_Force MLF when mass:
+                                foreach (var component in MLF.components)
+                                    if (component is MemberLoad_uniform_force uf)
+                                        FileLX.MassLoad.LoadMassBase.FillMassUniformMember(uf.value * lc_factor, uf.direction, uf.on, uf.rotation, fileTR, mesh, ml.member,
+                                            lx.member_mass, mass_conversion, globalAxisDown);
+                                    else if (component is MemberLoad_uniform_local_force ulf)
+                                        FileLX.MassLoad.LoadMassBase.FillMassUniformMember(ulf.value * lc_factor, ulf.direction, null, null, fileTR, mesh, ml.member,
+                                            lx.member_mass, mass_conversion, globalAxisDown);
                                 break;
                             case MemberLoad_Temperature MLT when !mass:
                                 foreach (var component in MLT.components)
@@ -83,14 +99,18 @@ namespace SolverM
                             case MemberLoad_Mass MLM when mass:
                                 foreach (var component in MLM.components)
                                     if (component is MemberLoad_uniform_mass um)
-                                        FileLX.MassLoad.LoadMassBase.FillMassUniformMember(um.value * lc_factor, um.direction, null, null, fileTR, mesh, ml.member, lx.member_mass,
-                                            mass_conversion, globalAxisDown);
+                                        FileLX.MassLoad.LoadMassBase.FillMassUni(um.value * lc_factor, um.direction ?? direction.all, true, null, null, mesh, fileTR, ml.member, null, null,
+                                            lx.member_mass, lx.member_mass_component, lx.nodal_load_mass);
                                 break;
                             case MemberLoad_rotary_motion MLR when !mass:
                                 foreach (var component in MLR.components)
-                                    FileLX.LXFunction.FillLoadRotatyMotionMember(materials, Functions.MultiplyVector(lc_factor, component.acceleration),
-                                        Functions.MultiplyVector(lc_factor, component.velocity), acceleration_of_gravity, component.axisnode1, component.axisnode2, ESC,
-                                        lx.member_load, mesh, ml.member);
+                                {
+                                    // The inertia forces of the motion, then times the factor.
+                                    var rotary = new List<FileLX.MemberLoad.MemberLoadBase>();
+                                    FileLX.LXFunction.FillLoadRotatyMotionMember(materials, component.acceleration, component.velocity, acceleration_of_gravity,
+                                        component.axisnode1, component.axisnode2, ESC, rotary, mesh, ml.member);
+                                    FileLX.MemberLoad.CombinateMemberLoad(lc_factor, rotary, lx.member_load);
+                                }
                                 break;
                         }
                     }
@@ -103,19 +123,62 @@ namespace SolverM
                         {
                             case SurfaceLoad_Force SLF when !mass:
                                 foreach (var component in SLF.components)
+                                    FillSurfaceForce(component, lc_factor, model, lx, mesh, sl.surface, sl.elements, filPXDS, fileTR, sections, materials, ESC);
+                                break;
+                            case SurfaceLoad_Force SLF when mass:
+                                foreach (var component in SLF.components)
+                                    if (component is SurfaceLoad_uniform_force uf)
+                                        FileLX.MassLoad.LoadMassBase.FillMassUniformSurface(uf.value * lc_factor, uf.direction, uf.on, filPXDS, fileTR, mesh, sl.surface,
+                                            lx.surface_mass, mass_conversion, globalAxisDown);
+                                    else if (component is SurfaceLoad_uniform_force_local ufl)
+                                        FileLX.MassLoad.LoadMassBase.FillMassUniformSurface(ufl.value * lc_factor, ufl.direction, null, filPXDS, fileTR, mesh, sl.surface,
+                                            lx.surface_mass, mass_conversion, globalAxisDown);
+                                break;
+                            case SurfaceLoad_Temperature SLT when !mass:
+                                // As the element temperatures take them: a uniform temperature and its difference, or the
+                                // values of a variable one at its nodes.
+                                foreach (var component in SLT.components)
                                 {
-                                    if (component is SurfaceLoad_uniform_force_local ufl)
-                                        FileLX.SurfaceLoad.SurfaceLoadBase.FillSurfaceLoadLocal(DirectionValues(ufl.direction, ufl.value, FileLX.SurfaceLoad.GetSizeForceAndDeformationArray(model)[0]),
-                                            lc_factor, model, LoadType.Force, lx.surface_load_local, mesh, sl.surface, sl.elements);
-                                    else if (component is SurfaceLoad_uniform_force uf)
-                                        AddSurfaceLoadGlobal(uf.direction, uf.value * lc_factor, uf.on, uf.rotation, model, lx, mesh, sl.surface);
+                                    int[] size = FileLX.SurfaceLoad.GetSizeForceAndDeformationArray(model);
+                                    var surface_load_local = lx.surface_load_local;
+                                    void Temperature(double[] values_x, LoadDistribution distribution, int[] nodes, double[] axis_node_1, double[] axis_node_2, direction dir, direction? lin_dir)
+                                        => FileLX.SurfaceLoad.SurfaceLoadBase.FillSurfaceLoadVar(new double[size[1]], values_x, null, null, lc_factor, distribution, nodes, axis_node_1, axis_node_2,
+                                            dir, lin_dir, model, null, LoadType.Temperature, filPXDS, fileTR, surface_load_local, mesh, sl.surface, sections, materials, ESC);
+                                    switch (component)
+                                    {
+                                        case SurfaceLoad_temperature_uniform_local ut: Temperature([ut.value, ut.deltaT ?? 0], LoadDistribution.Uniform, null, null, null, direction.z, null); break;
+                                        case SurfaceLoad_temperature_3nodes_linear_local t3: Temperature(t3.values, LoadDistribution.ThreeNodes, t3.nodes, null, null, direction.x, null); break;
+                                        case SurfaceLoad_temperature_linear_local tl: Temperature(tl.values, LoadDistribution.Linear, tl.nodes, null, null, direction.x, tl.linear_in); break;
+                                        case SurfaceLoad_radial_temperature_local tr: Temperature(tr.values, LoadDistribution.Circle, tr.nodes, tr.axisnode1, tr.axisnode2, direction.x, null); break;
+                                    }
                                 }
                                 break;
                             case SurfaceLoad_Mass SLM when mass:
                                 foreach (var component in SLM.components)
                                     if (component is SurfaceLoad_uniform_mass um)
-                                        FileLX.MassLoad.LoadMassBase.FillMassUniformSurface(um.value * lc_factor, um.effect_direction, um.on, filPXDS, fileTR, mesh, sl.surface,
-                                            lx.surface_mass, mass_conversion, globalAxisDown);
+                                        FileLX.MassLoad.LoadMassBase.FillMassUni(um.value * lc_factor, um.effect_direction, true, um.on, um.projection_direction, mesh, fileTR, null, sl.surface, null,
+                                            lx.surface_mass, lx.surface_mass_component);
+                                break;
+                            case SurfaceLoad_Multiphysics SLP when !mass:
+                                // Heat and seepage: states and fluxes onto the nodes of the surfaces (a scalar, in place 1).
+                                foreach (var component in new[] { SLP.heat, SLP.fluid })
+                                {
+                                    if (component is SurfaceLoad_Multiphysics.ComponentUniform cu)
+                                        FileLX.SurfaceLoad.SurfaceLoadBase.FillSurfaceLoadPhysical([cu.value_1], [cu.value_2], lc_factor, LoadDistribution.Uniform, null, null, null,
+                                            direction.x, null, cu.type, lx, fileSUPX, mesh, sl.surface, false, load_case);
+                                    else if (component is SurfaceLoad_Multiphysics.ComponentLinearIn cl)
+                                        FileLX.SurfaceLoad.SurfaceLoadBase.FillSurfaceLoadPhysical(cl.value_1, cl.value_2, lc_factor, LoadDistribution.Linear, cl.nodes, null, null,
+                                            direction.x, cl.linear_in, cl.type, lx, fileSUPX, mesh, sl.surface, false, load_case);
+                                }
+                                break;
+                            case SurfaceLoad_rotary_motion SLR when !mass:
+                                foreach (var component in SLR.components.OfType<Surface_rotary_motion_base>())
+                                {
+                                    var rotary = new SortedDictionary<int, FileLX.SurfaceLoad.SurfaceLoadBase>();
+                                    FileLX.LXFunction.FillLoadRotatyMotionSurface(component.acceleration, component.velocity, acceleration_of_gravity, component.axisnode1,
+                                        component.axisnode2, rotary, mesh, sl.surface, model, fileTR, filPXDS, materials, sections, ESC);
+                                    FileLX.SurfaceLoad.CombinateLoad(lc_factor, rotary, lx.surface_load_local);
+                                }
                                 break;
                         }
                     }
@@ -124,12 +187,39 @@ namespace SolverM
                     #region solid load
                     foreach (var so in lc.solid_load)
                     {
-                        if (so.load is SolidLoad_Force SOF && !mass)
-                            foreach (var component in SOF.components)
-                                if (component is SolidLoad_uniform_force uf)
-                                    FileLX.SolidLoad.SolidLoadBase.FillSolidLoadUniform(DirectionValues(uf.direction, uf.value, 3), lc_factor, uf.rotation, LoadType.Force,
-                                        lx.solid_load, mesh, so.solid);
+                        switch (so.load)
+                        {
+                            case SolidLoad_Force SOF when !mass:
+                                foreach (var component in SOF.components)
+                                    if (component is SolidLoad_uniform_force uf)
+                                        FileLX.SolidLoad.SolidLoadBase.FillSolidLoadUniform(DirectionValues(uf.direction, uf.value, 3), lc_factor, uf.rotation, LoadType.Force,
+                                            lx.solid_load, mesh, so.solid);
+                                break;
+                            case SolidLoad_Mass SOM when mass:
+                                foreach (var component in SOM.components)
+                                    if (component is SolidLoad_mass_uniform_global um)
+                                        FileLX.MassLoad.LoadMassBase.FillMassUni(um.value * lc_factor, um.effect_direction, true, null, null, mesh, fileTR, null, null, so.solid,
+                                            lx.solid_mass, lx.solid_mass_component);
+                                break;
+                            case SolidLoad_rotary_motion SOR when !mass:
+                                foreach (var component in SOR.components.OfType<Solid_rotary_motion_base>())
+                                {
+                                    var rotary = new SortedDictionary<int, FileLX.SurfaceLoad.SurfaceLoadBase>();
+                                    FileLX.LXFunction.FillLoadRotatyMotionSolid(materials, component.acceleration, component.velocity, acceleration_of_gravity, component.axisnode1,
+                                        component.axisnode2, ESC, rotary, mesh, so.solid);
+                                    FileLX.SurfaceLoad.CombinateLoad(lc_factor, rotary, lx.solid_load);
+                                }
+                                break;
+                        }
                     }
+                    #endregion
+
+                    #region free load
+                    if (!mass)
+                        foreach (var fl in lc.free_load)
+                            if (fl.load is SurfaceLoad_Force SLF)
+                                foreach (var component in SLF.components)
+                                    FillFreeLoad(ref lx, component, lc_factor, model, mesh, fl.surfaces, cfunction, fileTR, filPXDS, system);
                     #endregion
                 }
             }
@@ -162,18 +252,89 @@ namespace SolverM
         /// <summary>A temperature difference not given counts as none.</summary>
         private static double Dt(double deltaT) => double.IsNaN(deltaT) ? 0 : deltaT;
 
-        /// <summary>A uniform surface force in a global direction on every element of the surfaces, turned by the rotation.</summary>
-        private static void AddSurfaceLoadGlobal(direction? dir, double value, projection on, Rotation rotation, model_type model, FileLX lx, VelkaData.Mesh mesh, List<Surface> surfaces)
+        /// <summary>
+        /// One force component of a surface load onto the 2D elements of the surfaces: uniform ones with their value in
+        /// the load's direction, the linear, three-node and radial ones with their values at the nodes or along the axis,
+        /// the variable ones along their varying loads; global ones (on the elements or their projection) with their
+        /// rotation, local ones in the element axes.
+        /// </summary>
+        private static void FillSurfaceForce(SurfaceLoad_Force_base component, double lc_factor, model_type model, FileLX lx, VelkaData.Mesh mesh, List<Surface> surfaces,
+            List<int> elements, FilPXDS filPXDS, FileTR fileTR, VelkaData.Sections sections, VelkaData.Materials materials, ElementsSpecialChar ESC)
         {
-            int[] size = FileLX.SurfaceLoad.GetSizeForceAndDeformationArray(model, on);
-            double[] force = DirectionValues(dir, value, size[0]);
-            if (rotation is not null)
-                force = Functions.MatrixXVector(rotation.AssignRotationMatrixArray(transposition: true), force);
-            var load = FileLX.LXFunction.surface_type(on, lx);
-            foreach (var surface in surfaces)
-                if (mesh.mto.macro2d.TryGetValue(surface.id, out VelkaData.Mesh.Mto.Macro2d macro2d))
-                    for (int elem_id = macro2d.firstElem; elem_id < macro2d.lastElem + 1; elem_id++)
-                        FileLX.SurfaceLoad.SurfaceLoadBase.AddLoad(elem_id, size, force, new double[size[1]], load);
+            void Var(double value, double[] values_x, LoadDistribution distribution, int[] nodes, double[] axis_node_1, double[] axis_node_2, direction? dir, direction? lin_dir,
+                projection? on, Rotation rotation)
+                => FileLX.SurfaceLoad.SurfaceLoadBase.FillSurfaceLoadVar(DirectionValues(dir, value, FileLX.SurfaceLoad.GetSizeForceAndDeformationArray(model, on)[0]), values_x, null,
+                    rotation, lc_factor, distribution, nodes, axis_node_1, axis_node_2, dir, lin_dir, model, on, LoadType.Force, filPXDS, fileTR,
+                    FileLX.LXFunction.surface_type(on, lx), mesh, surfaces, sections, materials, ESC);
+            void Variable(double value, direction dir, projection? on, Rotation rotation, List<VaryingLoad> varying_load)
+            {
+                foreach (var varying in varying_load)
+                    FileLX.SurfaceLoad.SurfaceLoadBase.FillSurfaceLoadVariable(DirectionValues(dir, value, FileLX.SurfaceLoad.GetSizeForceAndDeformationArray(model, on)[0]), lc_factor,
+                        rotation, varying, dir, model, on, LoadType.Force, fileTR, FileLX.LXFunction.surface_type(on, lx), mesh, surfaces, filPXDS);
+            }
+            switch (component)
+            {
+                case SurfaceLoad_uniform_force_local c:
+                    FileLX.SurfaceLoad.SurfaceLoadBase.FillSurfaceLoadLocal(DirectionValues(c.direction, c.value, FileLX.SurfaceLoad.GetSizeForceAndDeformationArray(model)[0]),
+                        lc_factor, model, LoadType.Force, lx.surface_load_local, mesh, surfaces, elements);
+                    break;
+                case SurfaceLoad_uniform_force c: Var(c.value, null, LoadDistribution.Uniform, null, null, null, c.direction, null, c.on, c.rotation); break;
+                case SurfaceLoad_linear_force c: Var(0, c.values, LoadDistribution.Linear, c.nodes, null, null, c.direction, c.linear_in, c.on, c.rotation); break;
+                case SurfaceLoad_linear_force_local c: Var(0, c.values, LoadDistribution.Linear, c.nodes, null, null, c.direction, c.linear_in, null, null); break;
+                case SurfaceLoad_linear_force_3nodes c: Var(0, c.values, LoadDistribution.ThreeNodes, c.nodes, null, null, c.direction, null, c.on, c.rotation); break;
+                case SurfaceLoad_linear_force_3nodes_local c: Var(0, c.values, LoadDistribution.ThreeNodes, c.nodes, null, null, c.direction, null, null, null); break;
+                case SurfaceLoad_radial_force c: Var(0, c.values, LoadDistribution.Circle, c.nodes, c.axisnode1, c.axisnode2, c.direction, null, c.on, c.rotation); break;
+                case SurfaceLoad_radial_force_local c: Var(0, c.values, LoadDistribution.Circle, c.nodes, c.axisnode1, c.axisnode2, c.direction, null, null, null); break;
+                case SurfaceLoad_force_variable c: Variable(c.value, c.direction, c.on, c.rotation, c.varying_load); break;
+                case SurfaceLoad_force_variable_local c: Variable(c.value, c.direction, null, null, c.varying_load); break;
+            }
+        }
+
+        /// <summary>
+        /// One force component of a free load onto the surfaces under it: points and lines onto the nodes of the
+        /// elements they lie on, the rectangles, circles and polygons onto the elements they cover; an influence load
+        /// sets the influence of the file.
+        /// </summary>
+        private static void FillFreeLoad(ref FileLX lx, SurfaceLoad_Force_base component, double lc_factor, model_type model, VelkaData.Mesh mesh, Surface[] surfaces,
+            CFunctions cfunction, FileTR fileTR, FilPXDS filPXDS, Manager.e_system system)
+        {
+            FileLX file = lx;
+            void Polygon(FileLX.FreeLoad.polygon_type type, double value, double[] values, int[] nodes, List<VaryingLoad> varying_load, direction? linear_in, direction dir,
+                projection? on, Plane plane, Rotation rotation)
+                => FileLX.FreeLoad.FreePolygonLoad(LoadDistribution.Continues, LoadType.Force, values, nodes, null, null, varying_load, linear_in, type, value, dir, on, plane, rotation,
+                    file.nodal_load_force, FileLX.LXFunction.surface_type(on, file), file.surface_mass, mesh, surfaces, cfunction, model, fileTR, filPXDS, system, null, null, null);
+            void Line(double value, double[] values, direction dir, projection? on, Plane plane, Rotation rotation)
+                => FileLX.FreeLoad.FreeLineLoad(LoadDistribution.Continues, FileLX.FreeLoad.polygon_type.Line, value, values, dir, on, plane, rotation, file.nodal_load_force, mesh,
+                    surfaces, cfunction, fileTR, filPXDS, null, null, null);
+            switch (component)
+            {
+                case SurfaceLoad_influence c:
+                    FileLX.FreeLoad.InfluenceLoad(ref lx, c.quantity, c.value * lc_factor, c.load_type, c.node_id, c.direction, null, c.plane, null, lx.nodal_load_force, mesh, surfaces, fileTR);
+                    break;
+                case SurfaceLoad_free_concentrated_local_force c:
+                    FileLX.FreeLoad.FreeConcentrateLoad(c.value * lc_factor, c.direction, null, c.plane, null, lx.nodal_load_force, mesh, surfaces, fileTR);
+                    break;
+                case SurfaceLoad_free_concentrated_force c:
+                    FileLX.FreeLoad.FreeConcentrateLoad(c.value * lc_factor, c.direction, c.on, c.plane, c.rotation, lx.nodal_load_force, mesh, surfaces, fileTR);
+                    break;
+                case SurfaceLoad_free_line_force_local_uniform c: Line(c.value * lc_factor, null, c.direction, null, c.plane, null); break;
+                case SurfaceLoad_free_line_force_local_linear c: Line(lc_factor, c.values, c.direction, null, c.plane, null); break;
+                case SurfaceLoad_free_line_force_uniform c: Line(c.value * lc_factor, null, c.direction, c.on, c.plane, c.rotation); break;
+                case SurfaceLoad_free_line_force_linear c: Line(lc_factor, c.values, c.direction, c.on, c.plane, c.rotation); break;
+                case SurfaceLoad_free_rectangular_force_local_uniform c: Polygon(FileLX.FreeLoad.polygon_type.Rectangular, c.value * lc_factor, null, null, null, null, c.direction, null, c.plane, null); break;
+                case SurfaceLoad_free_rectangular_force_local_linear c: Polygon(FileLX.FreeLoad.polygon_type.Rectangular, lc_factor, c.values, c.nodes, null, c.linear_in, c.direction, null, c.plane, null); break;
+                case SurfaceLoad_free_rectangular_force_local_variable c: Polygon(FileLX.FreeLoad.polygon_type.Rectangular, c.value * lc_factor, null, null, c.varying_load, null, c.direction, null, c.plane, c.rotation); break;
+                case SurfaceLoad_free_rectangular_force_uniform c: Polygon(FileLX.FreeLoad.polygon_type.Rectangular, c.value * lc_factor, null, null, null, null, c.direction, c.on, c.plane, c.rotation); break;
+                case SurfaceLoad_free_rectangular_force_linear c: Polygon(FileLX.FreeLoad.polygon_type.Rectangular, lc_factor, c.values, c.nodes, null, c.linear_in, c.direction, c.on, c.plane, c.rotation); break;
+                case SurfaceLoad_free_rectangular_force_variable c: Polygon(FileLX.FreeLoad.polygon_type.Rectangular, c.value * lc_factor, null, null, c.varying_load, null, c.direction, c.on, c.plane, c.rotation); break;
+                case SurfaceLoad_free_circular_force_local_uniform c: Polygon(FileLX.FreeLoad.polygon_type.Circle, c.value * lc_factor, null, null, null, null, c.direction, null, c.plane, null); break;
+                case SurfaceLoad_free_circular_force_uniform c: Polygon(FileLX.FreeLoad.polygon_type.Circle, c.value * lc_factor, null, null, null, null, c.direction, c.on, c.plane, c.rotation); break;
+                case SurfaceLoad_free_polygon_force_local_uniform c: Polygon(FileLX.FreeLoad.polygon_type.Polygon, c.value * lc_factor, null, null, null, null, c.direction, null, c.plane, null); break;
+                case SurfaceLoad_free_polygon_force_uniform c: Polygon(FileLX.FreeLoad.polygon_type.Polygon, c.value * lc_factor, null, null, null, null, c.direction, c.on, c.plane, c.rotation); break;
+                case SurfaceLoad_free_polygon_force_local_linear c: Polygon(FileLX.FreeLoad.polygon_type.Polygon, lc_factor, c.values, c.nodes, null, c.linear_in, c.direction, null, c.plane, null); break;
+                case SurfaceLoad_free_polygon_force_local_linear_3nodes c: Polygon(FileLX.FreeLoad.polygon_type.Polygon, lc_factor, c.values, c.nodes, null, null, c.direction, null, c.plane, null); break;
+                case SurfaceLoad_free_polygon_force_linear_3nodes c: Polygon(FileLX.FreeLoad.polygon_type.Polygon, lc_factor, c.values, c.nodes, null, null, c.direction, c.on, c.plane, c.rotation); break;
+            }
         }
 
         /// <summary>
