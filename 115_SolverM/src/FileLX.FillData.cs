@@ -195,6 +195,21 @@ namespace SolverM
                                         FileLX.SolidLoad.SolidLoadBase.FillSolidLoadUniform(DirectionValues(uf.direction, uf.value, 3), lc_factor, uf.rotation, LoadType.Force,
                                             lx.solid_load, mesh, so.solid);
                                 break;
+                            case SolidLoad_Temperature SOT when !mass:
+                                // The element temperatures in x, y and z (the same), uniform or linear between two nodes.
+                                foreach (var component in SOT.components)
+                                {
+                                    double[] values = component switch
+                                    {
+                                        SolidLoad_temperature_uniform tu => [tu.value * lc_factor],
+                                        SolidLoad_temperature_linear tl => Functions.MultiplyVector(lc_factor, tl.values),
+                                        _ => null,
+                                    };
+                                    if (values != null)
+                                        FileLX.SolidLoad.SolidLoadBase.FillSolidLoadVar(materials, values, values, values, 1, (component as SolidLoad_temperature_linear)?.nodes,
+                                            (component as SolidLoad_temperature_linear)?.linear_in, LoadType.Temperature, lx.solid_load, mesh, so.solid, ESC);
+                                }
+                                break;
                             case SolidLoad_Mass SOM when mass:
                                 foreach (var component in SOM.components)
                                     if (component is SolidLoad_mass_uniform_global um)
