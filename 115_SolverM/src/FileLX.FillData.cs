@@ -239,8 +239,7 @@ namespace SolverM
                 }
             }
             // The loads the cases take over from earlier analyses come last, on top of their own.
-            if (taskInfo != null)
-                TryCombineInheritedLoads(lx, loads, taskInfo);
+            TryCombineInheritedLoads(lx, loads, taskInfo);
         }
 
         /// <summary>The six nodal values (forces x, y, z, then moments) of the components, times the factor.</summary>
