@@ -171,6 +171,17 @@ namespace SolverM
                                             direction.x, cl.linear_in, cl.type, lx, fileSUPX, mesh, sl.surface, false, load_case);
                                 }
                                 break;
+                            case SurfaceLoad_Ponding SLP when !mass:
+                                // The nonlinear loads take their numbers in the order the load holds them.
+                                foreach (var component in SLP.components.OfType<SurfaceLoad_uniform_ponding>())
+                                    FileLX.SurfaceLoad.SurfaceNonlinLoadBase.FillSurfaceLoadNonlinear((short)nonlinear_load_type.Ponding, 0, component.value, component.precipitation, 0, 0,
+                                        lc_factor, lx.surface_load_nonlinear, mesh, sl.surface);
+                                break;
+                            case SurfaceLoad_Snow SLS when !mass:
+                                foreach (var component in SLS.components.OfType<SurfaceLoad_accordingInclination_snow>())
+                                    FileLX.SurfaceLoad.SurfaceNonlinLoadBase.FillSurfaceLoadNonlinear((short)nonlinear_load_type.Snow, (short)(component.nfunction ?? 0), component.value,
+                                        component.specific_weight, component.repose_angle, component.cohesion, lc_factor, lx.surface_load_nonlinear, mesh, sl.surface);
+                                break;
                             case SurfaceLoad_rotary_motion SLR when !mass:
                                 foreach (var component in SLR.components.OfType<Surface_rotary_motion_base>())
                                 {
