@@ -69,7 +69,8 @@ public class ProcessMonitor
             processProperties.max_working_ram = (long)Math.Max(processProperties.max_working_ram, process.PeakWorkingSet64);
         }
         catch { }
-        processProperties.total_processor_time = process.TotalProcessorTime;
+        // The processor time cannot be read either once the process has exited and been reaped (Linux).
+        try { processProperties.total_processor_time = process.TotalProcessorTime; } catch (InvalidOperationException) { }
 
         while (await SolverMc.Functions.WaitForExitAsync(process, WaitForExitMilliseconds, default).ConfigureAwait(false) == false)
         {
@@ -139,7 +140,7 @@ public class ProcessMonitor
 
         processProperties.process_status = ProcessProperties.eProcessStatus.END;
         process.Refresh();
-        processProperties.total_processor_time = process.TotalProcessorTime;
+        try { processProperties.total_processor_time = process.TotalProcessorTime; } catch (InvalidOperationException) { }
         processProperties.total_process_time = DateTime.Now - START;
         return processProperties;
     }

@@ -94,7 +94,7 @@ namespace Solver.Tests
             };
         }
 
-        private static normal_node Node(uint id, double x, double y)
+        internal static normal_node Node(uint id, double x, double y)
             => new normal_node { id = id, x = x, xSpecified = true, y = y, ySpecified = true, z = 0, zSpecified = true };
 
         /// <summary>A new empty folder under the temp folder for one test.</summary>

@@ -112,6 +112,34 @@ namespace Solver.Tests
         }
 
         [Fact]
+        public async Task ManagerRunFromMainMeshesAndCalculatesABeamOnTwoSupportsAndLeavesItsResults()
+        {
+            string folder = Model.NewFolder();
+            // A 4 m beam of two members on supports at its ends (nodes 1 and 3), the load at its middle (node 2).
+            solver_input model = Model.Create();
+            model.structure.nodes = new node_base[] { Model.Node(1, 0, 0), Model.Node(2, 2, 0), Model.Node(3, 4, 0) };
+            model.structure.lines = new line_base[] { new single_line { id = 1, definition_nodes = new uint[] { 1, 2 } }, new single_line { id = 2, definition_nodes = new uint[] { 2, 3 } } };
+            model.structure.members.member = new member_base[] { new member_type_beam { id = 1, line = 1, section = 1 }, new member_type_beam { id = 2, line = 2, section = 1 } };
+            model.structure.nodal_supports.nodal_support[0].nodes = new uint[] { 1, 3 };
+            ((nodal_support_general)model.structure.nodal_supports.nodal_support[0]).phi_y = ((nodal_support_general)model.structure.nodal_supports.nodal_support[0]).phi_z = null;
+            model.structure.surfaces = null;
+            model.structure.surface_sections = null;
+            model.analysis_settings.static_analysis_settings[0].nonlinear_system_method = static_nonlinear_method.NEWTON_RAPHSON;
+            model.analysis_settings.static_analysis_settings[0].nonlinear_system_methodSpecified = true;
+            string file = Model.Write(folder, "beam", model);
+
+            int result = await Program.Main(new[] { "-input_file", file, "-caller", "FEM" });
+
+            Assert.Equal(0, result);
+            Assert.Contains("Analysis 1 () ended OK", File.ReadAllText(Path.Combine(folder, "beam.sm_log")));
+            Assert.True(SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(folder, SolverMc.AnalysesInfo.e_type.Analysis, "beam", 1, out var analysis));
+            Assert.Equal("0 1 0", File.ReadAllText(Path.Combine(analysis.folder, "beam.E$$")).Trim());
+            double[,] deformation = FemBase.ReadDeformation(analysis.folder, "beam", new List<(int, double)> { (1, 1.0) }, new List<int> { analysis.femBaseType }, new List<int?> { null });
+            Assert.Equal(3, deformation.GetLength(0));
+            Assert.NotEqual(0, deformation[1, 2]);
+        }
+
+        [Fact]
         public async Task WorkerRunFromMainReportsToTheManagerAndLeavesTheTerminationFileTheLogAndTheResults()
         {
             string folder = Model.NewFolder();
