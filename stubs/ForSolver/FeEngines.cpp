@@ -7,7 +7,8 @@
 //   and <name>.GINX in the folder above, the root working folder: the integration data of nodes integrated into
 //   elements (none here);
 // - FemTors64.dll, the section calculation (FemTorsW): the area, the moments of inertia about the centroid, the
-//   centroid and the principal angle of the polygon of the nodes of <name>.GEO, in the section info of <name>.CSCHARB;
+//   centroid and the principal angle of the polygon of the nodes of <name>.GEO, in the section info of <name>.CSCHARB,
+//   the section's mesh of those nodes in <name>.XYZ and the area and outline of each of its surfaces in <name>.CS_R;
 // - FemBaseSM.dll, the result store (FbNet_*, FbRes_*): the deformations of the result files <path>.<EXT><number>
 //   that the solver stand-in writes (the result format of SolverM's ResultsWriter: 256 int header, the block of jf
 //   floats a node at the byte offset DefTab), one analysis or a combination of several, each times its factor;
@@ -58,9 +59,10 @@ struct Geometry
     std::map<int, std::vector<double>> nodes;     // by number: x y z
     std::map<int, std::vector<int>> lines;        // by number: its nodes
     std::vector<std::pair<int, int>> macros;      // member, line
+    std::vector<std::vector<int>> surfaces;       // a section's surfaces: their boundary lines
 };
 
-// NODE <id> <x> <y> [<z>]; LINE|LINP <id> ... <nodes>; MACR <id> BEAM <line>.
+// NODE <id> <x> <y> [<z>]; LINE|LINP <id> ... <nodes>; MACR <id> BEAM <line>; MACR <id> GEN <lines>.
 static Geometry ReadGeo(const std::string& name)
 {
     Geometry g;
@@ -80,6 +82,12 @@ static Geometry ReadGeo(const std::string& name)
         }
         else if (t[0] == "MACR" && t.size() >= 4 && t[2] == "BEAM")
             g.macros.push_back({ atoi(t[1].c_str()), atoi(t[3].c_str()) });
+        else if (t[0] == "MACR" && t.size() >= 4 && t[2] == "GEN")
+        {
+            g.surfaces.emplace_back();
+            for (size_t i = 3; i < t.size(); i++)
+                g.surfaces.back().push_back(atoi(t[i].c_str()));
+        }
     }
     return g;
 }
@@ -169,6 +177,37 @@ extern "C" void FemTorsW(const char16_t* name, double* prurez_info, double user_
     info[24] = 0.5 * std::atan2(-2 * info[3], info[1] - info[2]);
     if (prurez_info)
         memcpy(prurez_info, info, sizeof(info));
+    // The mesh of the section (no inner nodes here): its nodes (y z 0) in the order of their numbers.
+    FILE* xyz = fopen((file + ".XYZ").c_str(), "wb");
+    for (auto& n : p)
+        fwrite(n.data(), sizeof(double), 3, xyz);
+    fclose(xyz);
+    // The area and the outline (drying perimeter) of each surface, its lines' nodes taken in turn; no openings.
+    int count = (int)g.surfaces.size();
+    std::vector<double> areas, perimeters, inner(count, 0.0);
+    for (auto& lines : g.surfaces)
+    {
+        std::vector<int> ring;
+        for (int l : lines)
+            for (int n : g.lines[l])
+                if (ring.empty() || (ring.back() != n && ring.front() != n))
+                    ring.push_back(n);
+        double area = 0, length = 0;
+        for (size_t i = 0; i < ring.size(); i++)
+        {
+            std::vector<double>&u = g.nodes[ring[i]], &v = g.nodes[ring[(i + 1) % ring.size()]];
+            area += (u[0] * v[1] - v[0] * u[1]) / 2;
+            length += std::hypot(v[0] - u[0], v[1] - u[1]);
+        }
+        areas.push_back(std::fabs(area));
+        perimeters.push_back(length);
+    }
+    FILE* r = fopen((file + ".CS_R").c_str(), "wb");
+    fwrite(&count, sizeof(int), 1, r);
+    fwrite(areas.data(), sizeof(double), count, r);
+    fwrite(perimeters.data(), sizeof(double), count, r);
+    fwrite(inner.data(), sizeof(double), count, r);
+    fclose(r);
     double tail[3] = { 0, 0, 0 };
     FILE* f = fopen((file + ".CSCHARB").c_str(), "wb");
     fwrite(info, sizeof(double), 100, f);

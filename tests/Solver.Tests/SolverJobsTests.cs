@@ -119,7 +119,20 @@ namespace Solver.Tests
             solver_input model = Model.Create();
             model.structure.nodes = new node_base[] { Model.Node(1, 0, 0), Model.Node(2, 2, 0), Model.Node(3, 4, 0) };
             model.structure.lines = new line_base[] { new single_line { id = 1, definition_nodes = new uint[] { 1, 2 } }, new single_line { id = 2, definition_nodes = new uint[] { 2, 3 } } };
-            model.structure.members.member = new member_base[] { new member_type_beam { id = 1, line = 1, section = 1 }, new member_type_beam { id = 2, line = 2, section = 1 } };
+            model.structure.members.member = new member_base[] { new member_type_beam { id = 1, line = 1, section = 2 }, new member_type_beam { id = 2, line = 2, section = 2 } };
+            // Their section: a 0.1 x 0.2 m rectangle of the model's material, its properties calculated by the section task.
+            model.structure.member_sections.member_section = new member_section_base[]
+            {
+                new member_section_geometry
+                {
+                    id = 2,
+                    nodes = new[] { Corner(1, -0.05, -0.1), Corner(2, 0.05, -0.1), Corner(3, 0.05, 0.1), Corner(4, -0.05, 0.1) },
+                    lines = Enumerable.Range(1, 4).Select(i => (line_base)new single_line { id = (uint)i, definition_nodes = new[] { (uint)i, (uint)(i % 4 + 1) } }).ToArray(),
+                    surfaces = new[] { new surface_member_section { id = 1, geometry_definition = new surface_general_geometry_definition { definition_lines = new uint[] { 1, 2, 3, 4 } } } },
+                    physical_properties = new member_section_geometryPhysical_properties { surfaces = new[] { new physical_surface { id = 1, surfaces = new uint[] { 1 }, material = 1 } } },
+                },
+            };
+            model.tasks = new task_base[] { new task_mesh_generation { id = 1 }, new task_sections { id = 3, section = 2 }, new task_analysis { id = 2, analysis = 1 } };
             model.structure.nodal_supports.nodal_support[0].nodes = new uint[] { 1, 3 };
             ((nodal_support_general)model.structure.nodal_supports.nodal_support[0]).phi_y = ((nodal_support_general)model.structure.nodal_supports.nodal_support[0]).phi_z = null;
             model.structure.surfaces = null;
@@ -138,6 +151,8 @@ namespace Solver.Tests
             Assert.Equal(3, deformation.GetLength(0));
             Assert.NotEqual(0, deformation[1, 2]);
         }
+
+        private static member_section_geometryNodes Corner(uint id, double y, double z) => new member_section_geometryNodes { id = id, y = y, z = z };
 
         [Fact]
         public async Task WorkerRunFromMainReportsToTheManagerAndLeavesTheTerminationFileTheLogAndTheResults()

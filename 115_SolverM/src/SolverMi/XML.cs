@@ -5573,7 +5573,7 @@ public static partial class XML
         [System.Xml.Serialization.XmlArrayItem("opening")]
         public opening_base[] openings { get; set; }
         [System.Xml.Serialization.XmlArrayItem("surface")]
-        public member_section_geometrySurfaces[] surfaces { get; set; }
+        public surface_member_section[] surfaces { get; set; }
         public member_section_geometryPhysical_properties physical_properties { get; set; }
         public member_section_geometryDefined_properties defined_properties { get; set; }
         public member_section_geometryGradient_mesh_on_lines gradient_mesh_on_lines { get; set; }
@@ -5661,9 +5661,6 @@ public static partial class XML
         public physical_line[] lines { get; set; }
         [System.Xml.Serialization.XmlArrayItem("surface")]
         public physical_surface[] surfaces { get; set; }
-    }
-    public partial class member_section_geometrySurfaces : surface_member_section
-    {
     }
     public enum member_section_method
     {
