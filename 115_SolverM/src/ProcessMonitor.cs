@@ -80,7 +80,7 @@ public class ProcessMonitor
                 processProperties.max_working_ram = (long)Math.Max(processProperties.max_working_ram, process.PeakWorkingSet64);
             }
             catch { }
-            LastTotalProcessorTime = process.TotalProcessorTime;
+            try { LastTotalProcessorTime = process.TotalProcessorTime; } catch (InvalidOperationException) { }
             processProperties.total_process_time = DateTime.Now - START;
 
 
