@@ -9473,9 +9473,9 @@ public static partial class XML
     }
     public enum static_nonlinear_method
     {
+        NEWTON_RAPHSON,
         DYNAMIC_RELAXATION,
         MODIFIED_NEWTON_RAPHSON,
-        NEWTON_RAPHSON,
         NEWTON_RAPHSON_CONSTANT_STIFFNESS,
         NEWTON_RAPHSON_PICARD,
         PICARD
