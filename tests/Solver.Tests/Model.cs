@@ -1,6 +1,9 @@
 using System.Xml.Serialization;
 using static SolverMi.XML;
 
+// Program.Main keeps the run's state in statics (one manager or worker a process): the tests run one after the other.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Solver.Tests
 {
     /// <summary>

@@ -154,7 +154,7 @@ namespace Solver.Tests
             await Program.Main(new[] { "-input_file", file, "-caller", "FEM" });
 
             // The loads of analysis 1 (its one load case), as the solver reads them.
-            FileLX.TryRead(Path.Combine(folder, "RN_1", "beam.LXN000001"), out FileLX lx);
+            FileLX.TryRead(Path.Combine(folder, "RO_1", "beam.LX000001"), out FileLX lx);
             Assert.Equal(-10000, lx.nodal_load_force[Tuple.Create(2, 3)]);
             var load = Assert.Single(lx.member_load);
             Assert.Equal((1, -3), (load.element_number, load.direction));
@@ -239,6 +239,9 @@ namespace Solver.Tests
             var server = new Communication.Server(address, new NewCommunication.MyQueue<NewCommunication.Action>(), actions, cts.Token, folder);
             _ = Task.Run(server.StartReadQueue);
             server.toServer.EnqueueMy(new NewCommunication.StartAcceptingClientsOnServer());
+            // The manager listens before it starts a worker: so does the test.
+            for (int i = 0; i < 100 && !System.Net.NetworkInformation.IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners().Any(l => l.Port == address.port); i++)
+                await Task.Delay(50);
 
             int result = await Program.Main(new[] { "-caller", "MANAGER", "-system", "ESA", "-name", "beam", "-work_dir", folder, "-prg_dir", AppContext.BaseDirectory,
                 "-no_dlg", "1", "-lang", "ENU", "-spec", "solver", "-scale_progress", "0:1", "-guid", Guid.NewGuid().ToString(), "-ip_adress", "127.0.0.1", "-port", address.port.ToString() });
