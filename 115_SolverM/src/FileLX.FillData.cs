@@ -37,6 +37,12 @@ namespace SolverM
                     LoadCase lc = loads[i].lc[j];
                     (int, int) load_case = (lc.id, lc.id);
 
+                    #region own load
+                    foreach (var own in lc.own_load)
+                        FillOwnLoad(lx, own, lc_factor, mass, mass_conversion, acceleration_of_gravity, globalAxisDown, model, mesh, members, surfaces, solids, filPXDS,
+                            fileTR, materials, sections, ESC);
+                    #endregion
+
                     #region nodal load
                     foreach (var nl in lc.nodal_load)
                     {
@@ -74,7 +80,7 @@ namespace SolverM
                         {
                             case MemberLoad_Force MLF when !mass:
                                 foreach (var component in MLF.components)
-                                    FillMemberForce(component, MLF, ml.member, lc_factor, fileTR, mesh, filPXDS, line_support, system, lx, moving_load);
+                                    FillMemberForce(component, MLF.coordinete_system, MLF.ecc_s, MLF.ecc_e, ml.member, lc_factor, fileTR, mesh, filPXDS, line_support, system, lx, moving_load);
                                 break;
                             case MemberLoad_Force MLF when mass:
                                 foreach (var component in MLF.components)
@@ -111,6 +117,34 @@ namespace SolverM
                                         component.axisnode1, component.axisnode2, ESC, rotary, mesh, ml.member);
                                     FileLX.MemberLoad.CombinateMemberLoad(lc_factor, rotary, lx.member_load);
                                 }
+                                break;
+                        }
+                    }
+                    #endregion
+
+                    #region line load
+                    foreach (var ll in lc.line_load)
+                    {
+                        // The members lying on the lines carry their loads.
+                        var on_line = members.Where(m => m.line != null && ll.line.Any(l => l.id == m.line.id)).ToList();
+                        switch (ll.load)
+                        {
+                            case LineLoad_Force LLF when !mass:
+                                foreach (var component in LLF.components)
+                                    FillMemberForce(component, LLF.coordinete_system_ecc, LLF.ecc_s, LLF.ecc_e, on_line, lc_factor, fileTR, mesh, filPXDS, line_support, system, lx, moving_load);
+                                // A line without a member takes its global uniform forces and moments at its mesh nodes.
+                                foreach (var line in ll.line.Where(l => !on_line.Any(m => m.line.id == l.id)))
+                                    foreach (var component in LLF.components)
+                                        if (component is LineLoad_uniform_force uf)
+                                            FillLineNodalForce(uf.value * lc_factor, uf.direction, uf.on, uf.rotation, line, mesh, lx);
+                                        else if (component is LineLoad_uniform_moment um)
+                                            FillLineNodalForce(um.value * lc_factor, um.direction, um.on, um.rotation, line, mesh, lx);
+                                break;
+                            case LineLoad_Mass LLM when mass:
+                                foreach (var component in LLM.components)
+                                    if (component is LineLoad_uniform_mass um)
+                                        FileLX.MassLoad.LoadMassBase.FillMassUni(um.value * lc_factor, um.direction ?? direction.all, true, null, null, mesh, fileTR, on_line, null, null,
+                                            lx.member_mass, lx.member_mass_component, lx.nodal_load_mass);
                                 break;
                         }
                     }
@@ -253,6 +287,83 @@ namespace SolverM
             TryCombineInheritedLoads(lx, loads, taskInfo);
         }
 
+        /// <summary>
+        /// The self-weight of the members, surfaces and solids (all, or those the load selects) times its accelerations
+        /// over gravity: in a static loading as uniform loads in the global directions (the weight per length of the
+        /// member's section, per area of the surface's, per volume of the solid's material), in a mass loading as their
+        /// own masses, the accelerations taken as the loading converts loads into masses.
+        /// </summary>
+        private static void FillOwnLoad(FileLX lx, OwnLoad own, double lc_factor, bool mass, load_mass_conversion mass_conversion, double acceleration_of_gravity,
+            bool globalAxisDown, model_type model, VelkaData.Mesh mesh, List<Member> members, List<Surface> surfaces, List<Solid> solids, FilPXDS filPXDS, FileTR fileTR,
+            VelkaData.Materials materials, VelkaData.Sections sections, ElementsSpecialChar ESC)
+        {
+            // An acceleration not given adds nothing.
+            double[] factor = new[] { own.a_x, own.a_y, own.a_z }.Select(a => double.IsNaN(a) ? 0 : a / acceleration_of_gravity).ToArray();
+            double mass_factor = FileLX.MassLoad.LoadMassBase.MassLocalConvertion(factor, mass_conversion, globalAxisDown, true) * lc_factor;
+            var selection = own.selected_entities_only;
+            foreach (var member in members.Where(m => selection == null || selection.members.Contains(m.id)))
+            {
+                var macro = mesh.mto.GetMacro1d(member.id);
+                if (macro == null) continue;
+                Sections.TryGetAreaAndSpecificWeight(member.parts.First().start_section, Sections.e_type.Weight, materials, ESC, out _, out _, out double weight, false, macro.firstElem);
+                if (mass)
+                {
+                    FileLX.MassLoad.LoadMassBase.FillMassUni(weight * mass_factor, direction.all, true, null, null, mesh, fileTR, [member], null, null,
+                        lx.member_mass, lx.member_mass_component, lx.nodal_load_mass);
+                    continue;
+                }
+                var own_load = new List<FileLX.MemberLoad.MemberLoadBase>();
+                for (int element_id = macro.firstElem; element_id <= macro.lastElem; element_id++)
+                    for (int ii = 0; ii < 3; ii++)
+                        if (factor[ii] != 0)
+                            own_load.Add(new FileLX.MemberLoad.MemberLoadBase(element_id, 0, 0, -(1 + ii), 3, weight * factor[ii], weight * factor[ii], 0, 1));
+                FileLX.MemberLoad.CombinateMemberLoad(lc_factor, own_load, lx.member_load);
+            }
+            var own_surfaces = surfaces.Where(s => selection == null || selection.surfaces.Contains(s.id)).ToList();
+            if (mass)
+                foreach (var surface in own_surfaces)
+                    FileLX.MassLoad.LoadMassBase.FillOwnMassSurface(mass_factor, mesh, filPXDS, surface, lx.surface_mass, materials, sections, ESC);
+            else if (own_surfaces.Count > 0)
+            {
+                double[] values = new double[FileLX.SurfaceLoad.GetSizeForceAndDeformationArray(model, projection.Element)[0]];
+                Array.Copy(factor, values, Math.Min(3, values.Length));
+                FileLX.SurfaceLoad.SurfaceLoadBase.FillSurfaceLoadVar(values, null, null, null, lc_factor, LoadDistribution.Uniform, null, null, null, null, null, model,
+                    projection.Element, LoadType.OwnLoad, filPXDS, fileTR, lx.surface_load_global, mesh, own_surfaces, sections, materials, ESC);
+            }
+            foreach (var solid in solids.Where(s => selection == null || selection.solids.Contains(s.id)))
+            {
+                if (!mesh.mto.macro3d.TryGetValue(solid.id, out VelkaData.Mesh.Mto.Macro3d macro)) continue;
+                for (int element_id = macro.firstElem; element_id <= macro.lastElem; element_id++)
+                {
+                    double specific_weight = Material.TakeMaterial(3, element_id, solid.physical_properties.GetMaterial(materials), materials, ref ESC, ESC.solid_temperature_water)
+                        .GetSpecificWeight(false, ElementsSpecialChar.GetWater(element_id, ESC.solid_temperature_water), ESC.FluidFlowDependency);
+                    if (mass)
+                        FileLX.MassLoad.LoadMassBase.AddValue(element_id, specific_weight * mass_factor, lx.solid_mass);
+                    else
+                        FileLX.SurfaceLoad.SurfaceLoadBase.AddLoad(element_id, [3, 3], Functions.MultiplyVector(specific_weight * lc_factor, factor), new double[3], lx.solid_load);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A uniform force or moment per length on a line that no member lies on, onto the nodes of its mesh by the length
+        /// each gathers (half of each piece beside it): global, or in the axes of its rotation; projected, by the lengths
+        /// across the direction.
+        /// </summary>
+        private static void FillLineNodalForce(double value, direction? dir, projection on, Rotation rotation, Line line, VelkaData.Mesh mesh, FileLX lx)
+        {
+            List<int> nodes = mesh.lin?.GetNodesOnLine(line.id);
+            // The lengths across a rotated direction are not known here: such a load is left out.
+            if (nodes == null || nodes.Count < 2 || (on == projection.Projection && rotation != null)) return;
+            bool x = true, y = true, z = true;
+            if (on == projection.Projection)
+                FileLX.LXFunction.GetDirectionForce(dir, out x, out y, out z);
+            double[] lengths = mesh.lin.GetLenghtSberna(mesh.lin.GetLenghtLineParts(line.id, mesh, x, y, z), false);
+            for (int i = 0; i < nodes.Count; i++)
+                if (nodes[i] != 0)
+                    FileLX.LXFunction.AddForceAtNode(nodes[i], value * lengths[i], dir, on, rotation, null, null, lx.nodal_load_force, null, null, null, null);
+        }
+
         /// <summary>The six nodal values (forces x, y, z, then moments) of the components, times the factor.</summary>
         private static double[] NodalValues(List<NodalLoad_component_base> components, double lc_factor)
         {
@@ -363,25 +474,25 @@ namespace SolverM
         }
 
         /// <summary>
-        /// One force or moment component of a member load onto the elements of the members: concentrated ones at their
-        /// points, uniform and variable ones along the members; global ones with their rotation, local ones in the
-        /// member's axes.
+        /// One force or moment component of a member load, or of a line load on the members lying on its lines, onto the
+        /// elements of the members: concentrated ones at their points, uniform and variable ones along the members; global
+        /// ones with their rotation, local ones in the member's axes.
         /// </summary>
-        private static void FillMemberForce(MemberLoad_Force_base component, MemberLoad_Force MLF, List<Member> member, double lc_factor, FileTR fileTR,
-            VelkaData.Mesh mesh, FilPXDS filPXDS, Dictionary<int, LineSupport> line_support, Manager.e_system system, FileLX lx, bool moving_load)
+        private static void FillMemberForce(object component, coordinete_system? coordinete_system_ecc, double[] ecc_s, double[] ecc_e, List<Member> member, double lc_factor,
+            FileTR fileTR, VelkaData.Mesh mesh, FilPXDS filPXDS, Dictionary<int, LineSupport> line_support, Manager.e_system system, FileLX lx, bool moving_load)
         {
             void Global(direction? dir, Rotation rotation, int degree, double[] values, double[] distances, projection? distance_on, distance_type? distance_type,
                 projection? on, VaryingLoad_in_direction varying_load)
             {
                 if (dir == null) return;
-                FileLX.MemberLoad.FillMemberLoadBase(rotation, MLF.coordinete_system, MLF.ecc_s, MLF.ecc_e, 0, FileLX.MemberLoad.load_type_force_moment(dir),
+                FileLX.MemberLoad.FillMemberLoadBase(rotation, coordinete_system_ecc, ecc_s, ecc_e, 0, FileLX.MemberLoad.load_type_force_moment(dir),
                     FileLX.MemberLoad.direction_type(dir, -1), degree, values, distances, lc_factor, false, true, fileTR, distance_on, distance_type, on, mesh,
                     member, null, filPXDS.element_1D, line_support, system, lx, null, null, null, varying_load, false, moving_load, false);
             }
             void Local(direction? dir, int degree, double[] values, double[] distances, distance_type? distance_type, VaryingLoad_in_direction varying_load)
             {
                 if (dir == null) return;
-                FileLX.MemberLoad.FillMemberLoadBase(null, MLF.coordinete_system, MLF.ecc_s, MLF.ecc_e, 0, FileLX.MemberLoad.load_type_force_moment(dir),
+                FileLX.MemberLoad.FillMemberLoadBase(null, coordinete_system_ecc, ecc_s, ecc_e, 0, FileLX.MemberLoad.load_type_force_moment(dir),
                     FileLX.MemberLoad.direction_type(dir, 1), degree, values, distances, lc_factor, false, true, fileTR, null, distance_type, null, mesh,
                     member, null, filPXDS.element_1D, line_support, system, lx, null, null, null, varying_load, false, moving_load, false);
             }
@@ -397,6 +508,18 @@ namespace SolverM
                 case MemberLoad_uniform_local_force c: Local(c.direction, 3, [c.value], null, null, c.varying_load); break;
                 case MemberLoad_uniform_local_moment c: Local(c.direction, 3, [c.value], null, null, c.varying_load); break;
                 case MemberLoad_variable_local_force c: Local(c.direction, 3, c.values, c.distances, c.distance_type, c.varying_load); break;
+                case LineLoad_concentrated_force c: Global(c.direction, c.rotation, 1, c.values, c.distances, null, c.distance_type, null, null); break;
+                case LineLoad_concentrated_moment c: Global(c.direction, c.rotation, 1, c.values, c.distances, null, c.distance_type, null, null); break;
+                case LineLoad_uniform_force c: Global(c.direction, c.rotation, 3, [c.value], null, null, null, c.on, null); break;
+                case LineLoad_uniform_moment c: Global(c.direction, c.rotation, 3, [c.value], null, null, null, c.on, null); break;
+                case LineLoad_variable_force c: Global(c.direction, c.rotation, 3, c.values, c.distances, null, c.distance_type, c.on, null); break;
+                case LineLoad_variable_moment c: Global(c.direction, c.rotation, 3, c.values, c.distances, null, c.distance_type, c.on, null); break;
+                case LineLoad_concentrated_local_force c: Local(c.direction, 1, c.values, c.distances, c.distance_type, null); break;
+                case LineLoad_concentrated_local_moment c: Local(c.direction, 1, c.values, c.distances, c.distance_type, null); break;
+                case LineLoad_uniform_local_force c: Local(c.direction, 3, [c.value], null, null, null); break;
+                case LineLoad_uniform_local_moment c: Local(c.direction, 3, [c.value], null, null, null); break;
+                case LineLoad_variable_local_force c: Local(c.direction, 3, c.values, c.distances, c.distance_type, null); break;
+                case LineLoad_variable_local_moment c: Local(c.direction, 3, c.values, c.distances, c.distance_type, null); break;
             }
         }
     }

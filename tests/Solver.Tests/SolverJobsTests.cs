@@ -153,12 +153,56 @@ namespace Solver.Tests
 
             await Program.Main(new[] { "-input_file", file, "-caller", "FEM" });
 
-            // The loads of analysis 1 (its one load case), as the solver reads them.
-            FileLX.TryRead(Path.Combine(folder, "RN_1", "beam.LXN000001"), out FileLX lx);
+            // The loads of analysis 1 (its one load case; a linear analysis, RO), as the solver reads them.
+            FileLX.TryRead(Path.Combine(folder, "RO_1", "beam.LX000001"), out FileLX lx);
             Assert.Equal(-10000, lx.nodal_load_force[Tuple.Create(2, 3)]);
             var load = Assert.Single(lx.member_load);
             Assert.Equal((1, -3), (load.element_number, load.direction));
             Assert.Equal((-2000.0, -2000.0), (load.value_1, load.value_2));
+        }
+
+        [Fact]
+        public async Task RunWritesTheSelfWeightOfTheLoadCaseIntoItsLxFile()
+        {
+            string folder = Model.NewFolder();
+            var model = Model.Create();
+            ((member_section_properties)model.structure.member_sections.member_section[0]).area_for_self_weight = 0.01;
+            // The acceleration of gravity (10) down the global z: the weight once, in z.
+            model.loading.load_case[0].own_load = new[] { new own_load_base { a_z = 10, a_zSpecified = true } };
+            string file = Model.Write(folder, "beam", model);
+
+            await Program.Main(new[] { "-input_file", file, "-caller", "FEM" });
+
+            FileLX.TryRead(Path.Combine(folder, "RO_1", "beam.LX000001"), out FileLX lx);
+            // The beam: 0.01 m2 of 78500 N/m3 per metre (the engine stand-in meshes no surface).
+            var load = Assert.Single(lx.member_load);
+            Assert.Equal((1, -3, 785.0, 785.0), (load.element_number, load.direction, Math.Round(load.value_1, 9), Math.Round(load.value_2, 9)));
+        }
+
+        [Fact]
+        public async Task RunWritesTheLineLoadsOfTheLoadCaseIntoItsLxFile()
+        {
+            string folder = Model.NewFolder();
+            var model = Model.Create();
+            // Line 1 holds the beam; line 2 (3 m) is an edge of the plate only.
+            model.loading.load_case[0].line_load = new line_load_base[]
+            {
+                new line_force_moment
+                {
+                    id = 1, lines = new uint[] { 1, 2 },
+                    uniform_force = new[] { new member_load_uniform_force { direction = translation_direction.Z, value = -3000, on = projection_type.ELEMENT } },
+                },
+            };
+            string file = Model.Write(folder, "beam", model);
+
+            await Program.Main(new[] { "-input_file", file, "-caller", "FEM" });
+
+            FileLX.TryRead(Path.Combine(folder, "RO_1", "beam.LX000001"), out FileLX lx);
+            var load = Assert.Single(lx.member_load);
+            Assert.Equal((1, -3, -3000.0, -3000.0), (load.element_number, load.direction, load.value_1, load.value_2));
+            // The edge: half of its 3 m at each of its mesh nodes 2 (beside the nodal load of the case) and 3.
+            Assert.Equal(-10000 - 4500.0, lx.nodal_load_force[Tuple.Create(2, 3)]);
+            Assert.Equal(-4500.0, lx.nodal_load_force[Tuple.Create(3, 3)]);
         }
 
         [Fact]
