@@ -40,7 +40,7 @@ namespace SolverM
                     #region own load
                     foreach (var own in lc.own_load)
                         FillOwnLoad(lx, own, lc_factor, mass, mass_conversion, acceleration_of_gravity, globalAxisDown, model, mesh, members, surfaces, solids, filPXDS,
-                            fileTR, materials, sections, ESC);
+                            fileTR, materials, sections, ESC, line_support, system);
                     #endregion
 
                     #region nodal load
@@ -295,7 +295,7 @@ namespace SolverM
         /// </summary>
         private static void FillOwnLoad(FileLX lx, OwnLoad own, double lc_factor, bool mass, load_mass_conversion mass_conversion, double acceleration_of_gravity,
             bool globalAxisDown, model_type model, VelkaData.Mesh mesh, List<Member> members, List<Surface> surfaces, List<Solid> solids, FilPXDS filPXDS, FileTR fileTR,
-            VelkaData.Materials materials, VelkaData.Sections sections, ElementsSpecialChar ESC)
+            VelkaData.Materials materials, VelkaData.Sections sections, ElementsSpecialChar ESC, Dictionary<int, LineSupport> line_support, Manager.e_system system)
         {
             // An acceleration not given adds nothing.
             double[] factor = new[] { own.a_x, own.a_y, own.a_z }.Select(a => double.IsNaN(a) ? 0 : a / acceleration_of_gravity).ToArray();
@@ -312,12 +312,13 @@ namespace SolverM
                         lx.member_mass, lx.member_mass_component, lx.nodal_load_mass);
                     continue;
                 }
-                var own_load = new List<FileLX.MemberLoad.MemberLoadBase>();
-                for (int element_id = macro.firstElem; element_id <= macro.lastElem; element_id++)
-                    for (int ii = 0; ii < 3; ii++)
-                        if (factor[ii] != 0)
-                            own_load.Add(new FileLX.MemberLoad.MemberLoadBase(element_id, 0, 0, -(1 + ii), 3, weight * factor[ii], weight * factor[ii], 0, 1));
-                FileLX.MemberLoad.CombinateMemberLoad(lc_factor, own_load, lx.member_load);
+                // As a uniform member load in each global direction.
+                direction[] global = [direction.x, direction.y, direction.z];
+                for (int ii = 0; ii < 3; ii++)
+                    if (factor[ii] != 0)
+                        FileLX.MemberLoad.FillMemberLoadBase(null, null, null, null, 0, FileLX.MemberLoad.load_type_force_moment(global[ii]),
+                            FileLX.MemberLoad.direction_type(global[ii], -1), 3, [weight * factor[ii]], null, lc_factor, false, true, fileTR, null, null,
+                            projection.Element, mesh, [member], null, filPXDS.element_1D, line_support, system, lx);
             }
             var own_surfaces = surfaces.Where(s => selection == null || selection.surfaces.Contains(s.id)).ToList();
             if (mass)

@@ -180,6 +180,24 @@ namespace Solver.Tests
         }
 
         [Fact]
+        public async Task DynamicRelaxationTakesTheOwnMassOfTheMembersIntoItsMassFile()
+        {
+            string folder = Model.NewFolder();
+            var model = Model.Create();
+            ((member_section_properties)model.structure.member_sections.member_section[0]).area_for_self_weight = 0.01;
+            var settings = model.analysis_settings.static_analysis_settings[0];
+            settings.analysis_type = static_analysis_type.LARGE_DEFORMATIONS;
+            (settings.nonlinear_system_method, settings.nonlinear_system_methodSpecified) = (static_nonlinear_method.DYNAMIC_RELAXATION, true);
+            string file = Model.Write(folder, "beam", model);
+
+            await Program.Main(new[] { "-input_file", file, "-caller", "FEM" });
+
+            // The relaxation's masses: the own load of gravity (10) on the beam, its weight per metre.
+            FileLX.TryRead(Path.Combine(folder, "RN_1", "beam.LXD000000"), out FileLX lx);
+            Assert.Equal(785.0, Math.Round(Assert.Single(lx.member_mass).Value, 9));
+        }
+
+        [Fact]
         public async Task RunWritesTheLineLoadsOfTheLoadCaseIntoItsLxFile()
         {
             string folder = Model.NewFolder();
