@@ -140,6 +140,15 @@ namespace SolverM
                                         else if (component is LineLoad_uniform_moment um)
                                             FillLineNodalForce(um.value * lc_factor, um.direction, um.on, um.rotation, line, mesh, lx);
                                 break;
+                            case LineLoad_Force LLF when mass:
+                                foreach (var component in LLF.components)
+                                    if (component is LineLoad_uniform_force uf)
+                                        FileLX.MassLoad.LoadMassBase.FillMassUniformMember(uf.value * lc_factor, uf.direction, uf.on, uf.rotation, fileTR, mesh, on_line,
+                                            lx.member_mass, mass_conversion, globalAxisDown);
+                                    else if (component is LineLoad_uniform_local_force ulf)
+                                        FileLX.MassLoad.LoadMassBase.FillMassUniformMember(ulf.value * lc_factor, ulf.direction, null, null, fileTR, mesh, on_line,
+                                            lx.member_mass, mass_conversion, globalAxisDown);
+                                break;
                             case LineLoad_Mass LLM when mass:
                                 foreach (var component in LLM.components)
                                     if (component is LineLoad_uniform_mass um)
