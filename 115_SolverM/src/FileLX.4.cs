@@ -765,8 +765,7 @@ namespace SolverM
             double distance = GetDistanceAxisToNode(axis_node_1, axis_node_2, teziste);
             if (distance != 0)
             {
-              // The loop index j is passed to TakeMaterial in place of element_id.
-              double specific_weight = Material.TakeMaterial(3, j, solid[i].physical_properties.GetMaterial(mats), null, ref ESC, ESC.solid_temperature_water)
+              double specific_weight = Material.TakeMaterial(3, element_id, solid[i].physical_properties.GetMaterial(mats), null, ref ESC, ESC.solid_temperature_water)
                                                .GetSpecificWeight(false, ElementsSpecialChar.GetWater(element_id, ESC.solid_temperature_water), ESC.FluidFlowDependency);
               double acceleration_value = -distance * specific_weight / acceleration_of_gravity * acceleration[0];
               double velocity_value = distance * specific_weight / acceleration_of_gravity * velocity[0] * velocity[0];
