@@ -64,7 +64,7 @@ namespace Links.Tests
     public class DialogDriver : MarshalByRefObject
     {
         private readonly List<string> m_seen = new List<string>();
-        private readonly HashSet<Form> m_done = new HashSet<Form>();
+        private readonly Dictionary<Form, KeyValuePair<DateTime, Func<bool>>> m_done = new Dictionary<Form, KeyValuePair<DateTime, Func<bool>>>();
         private volatile bool m_stop;
         private string m_limitAnswer;
         private int m_materialsPicked;
@@ -96,7 +96,19 @@ namespace Links.Tests
                 catch (InvalidOperationException) { continue; }
                 foreach (Form form in forms)
                 {
-                    if (m_done.Contains(form) || !form.Visible || !form.IsHandleCreated)
+                    // An answer posted while the dialog was still coming up can be lost or find its button not yet
+                    // selectable (Mono): one that has not acted three seconds later is posted again.
+                    KeyValuePair<DateTime, Func<bool>> answered;
+                    bool done;
+                    lock (m_done)
+                        done = m_done.TryGetValue(form, out answered);
+                    if (done && answered.Value != null && form.Visible && DateTime.Now - answered.Key > TimeSpan.FromSeconds(3))
+                    {
+                        try { Post(form, answered.Value); }
+                        catch (ObjectDisposedException) { }
+                        catch (InvalidOperationException) { }
+                    }
+                    if (done || !form.Visible || !form.IsHandleCreated)
                         continue;
                     try { form.Invoke(new Action(() => Answer(form))); }
                     catch (ObjectDisposedException) { }
@@ -118,9 +130,26 @@ namespace Links.Tests
 
         private void Click(Form _form, string _button)
         {
-            m_done.Add(_form);
             Button button = Field<Button>(_form, _button);
-            _form.BeginInvoke(new Action(button.PerformClick));
+            Post(_form, () => { if (!button.CanSelect) return false; button.PerformClick(); return true; });
+        }
+
+        private void Post(Form _form, Func<bool> _answer)
+        {
+            lock (m_done)
+                m_done[_form] = new KeyValuePair<DateTime, Func<bool>>(DateTime.Now, _answer);
+            _form.BeginInvoke(new Action(() =>
+            {
+                lock (m_done)
+                {
+                    if (m_done[_form].Value != _answer)
+                        return;
+                    m_done[_form] = new KeyValuePair<DateTime, Func<bool>>(DateTime.Now, null);
+                }
+                if (!_form.Visible || !_answer())
+                    lock (m_done)
+                        m_done[_form] = new KeyValuePair<DateTime, Func<bool>>(DateTime.Now, _answer);
+            }));
         }
 
         private void Answer(Form _form)
@@ -168,8 +197,7 @@ namespace Links.Tests
                     break;
                 default:
                     Record(_form.GetType().Name + ": " + _form.Text);
-                    m_done.Add(_form);
-                    _form.BeginInvoke(new Action(_form.Close));
+                    Post(_form, () => { _form.Close(); return true; });
                     break;
             }
         }
