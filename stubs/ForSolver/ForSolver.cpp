@@ -118,16 +118,22 @@ static std::vector<int> ReadProList(const std::string& project, const char* key)
     return values;
 }
 
-static void WriteResults(const std::string& project, double u)
+// The values of a binary file of one type (the node coordinates of .XYZ, the node numbers of .E1D); none when it is missing.
+template <typename T> static std::vector<T> ReadValues(const std::string& path)
 {
-    std::vector<double> xyz;
-    if (FILE* f = fopen((project + ".XYZ").c_str(), "rb"))
+    std::vector<T> values;
+    if (FILE* f = fopen(path.c_str(), "rb"))
     {
-        double d;
-        while (fread(&d, sizeof(d), 1, f) == 1)
-            xyz.push_back(d);
+        for (T value; fread(&value, sizeof(value), 1, f) == 1;)
+            values.push_back(value);
         fclose(f);
     }
+    return values;
+}
+
+static void WriteResults(const std::string& project, double u)
+{
+    std::vector<double> xyz = ReadValues<double>(project + ".XYZ");
     size_t nodes = xyz.size() / 3;
     if (nodes == 0)
         return;
@@ -171,20 +177,8 @@ static void WriteResults(const std::string& project, double u)
 // <project>.EEX_K0: int dof 6, MTYPE 2, N, NNZ, the one-based IA[N + 1] and JA[NNZ] of the upper triangle, the doubles A[NNZ].
 static void WriteMatrix(const std::string& project)
 {
-    std::vector<double> xyz;
-    std::vector<int> beams;
-    if (FILE* f = fopen((project + ".XYZ").c_str(), "rb"))
-    {
-        for (double d; fread(&d, sizeof(d), 1, f) == 1;)
-            xyz.push_back(d);
-        fclose(f);
-    }
-    if (FILE* f = fopen((project + ".E1D").c_str(), "rb"))
-    {
-        for (int node; fread(&node, sizeof(node), 1, f) == 1;)
-            beams.push_back(node);
-        fclose(f);
-    }
+    std::vector<double> xyz = ReadValues<double>(project + ".XYZ");
+    std::vector<int> beams = ReadValues<int>(project + ".E1D");
     const int dof = 6;
     int n = (int)(xyz.size() / 3) * dof;
     std::vector<std::map<int, double>> rows(n);
