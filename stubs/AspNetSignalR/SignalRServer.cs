@@ -166,10 +166,14 @@ namespace Microsoft.AspNet.SignalR.Hosting
                 while (!queue.IsCompleted && readers[token] == reader)
                 {
                     var calls = Take(queue, TimeSpan.FromSeconds(10));
+                    if (readers[token] != reader)
+                    {
+                        calls.ForEach(call => queue.TryAdd(call));
+                        return;
+                    }
+
                     try
                     {
-                        if (readers[token] != reader)
-                            throw new IOException("The stream has a newer reader.");
                         writer.Write($"data: {(calls.Count == 0 ? "{}" : Batch(calls, false).ToString(Formatting.None))}\n\n");
                         writer.Flush();
                     }
