@@ -139,7 +139,6 @@ namespace Solver.Tests
         [Fact]
         public async Task RunWritesTheLoadsOfTheLoadCaseIntoItsLxFile()
         {
-            string folder = Model.NewFolder();
             var model = Model.Create();
             model.loading.load_case[0].member_load = new member_load_base_all[]
             {
@@ -149,12 +148,9 @@ namespace Solver.Tests
                     uniform_force = new[] { new member_load_uniform_force { direction = translation_direction.Z, value = -2000, on = projection_type.ELEMENT } },
                 },
             };
-            string file = Model.Write(folder, "beam", model);
 
-            await Program.Main(new[] { "-input_file", file, "-caller", "FEM" });
-
-            // The loads of analysis 1 (its one load case; a linear analysis, RO), as the solver reads them.
-            FileLX.TryRead(Path.Combine(folder, "RO_1", "beam.LX000001"), out FileLX lx);
+            // The loads of analysis 1 (its one load case; a linear analysis, RO).
+            FileLX lx = await RunAndReadLoads(model);
             Assert.Equal(-10000, lx.nodal_load_force[Tuple.Create(2, 3)]);
             var load = Assert.Single(lx.member_load);
             Assert.Equal((1, -3), (load.element_number, load.direction));
@@ -164,16 +160,12 @@ namespace Solver.Tests
         [Fact]
         public async Task RunWritesTheSelfWeightOfTheLoadCaseIntoItsLxFile()
         {
-            string folder = Model.NewFolder();
             var model = Model.Create();
             ((member_section_properties)model.structure.member_sections.member_section[0]).area_for_self_weight = 0.01;
             // The acceleration of gravity (10) down the global z: the weight once, in z.
             model.loading.load_case[0].own_load = new[] { new own_load_base { a_z = 10, a_zSpecified = true } };
-            string file = Model.Write(folder, "beam", model);
 
-            await Program.Main(new[] { "-input_file", file, "-caller", "FEM" });
-
-            FileLX.TryRead(Path.Combine(folder, "RO_1", "beam.LX000001"), out FileLX lx);
+            FileLX lx = await RunAndReadLoads(model);
             // The beam: 0.01 m2 of 78500 N/m3 per metre (the engine stand-in meshes no surface).
             var load = Assert.Single(lx.member_load);
             Assert.Equal((1, -3, 785.0, 785.0), (load.element_number, load.direction, Math.Round(load.value_1, 9), Math.Round(load.value_2, 9)));
@@ -182,25 +174,20 @@ namespace Solver.Tests
         [Fact]
         public async Task DynamicRelaxationTakesTheOwnMassOfTheMembersIntoItsMassFile()
         {
-            string folder = Model.NewFolder();
             var model = Model.Create();
             ((member_section_properties)model.structure.member_sections.member_section[0]).area_for_self_weight = 0.01;
             var settings = model.analysis_settings.static_analysis_settings[0];
             settings.analysis_type = static_analysis_type.LARGE_DEFORMATIONS;
             (settings.nonlinear_system_method, settings.nonlinear_system_methodSpecified) = (static_nonlinear_method.DYNAMIC_RELAXATION, true);
-            string file = Model.Write(folder, "beam", model);
-
-            await Program.Main(new[] { "-input_file", file, "-caller", "FEM" });
 
             // The relaxation's masses: the own load of gravity (10) on the beam, its weight per metre.
-            FileLX.TryRead(Path.Combine(folder, "RN_1", "beam.LXD000000"), out FileLX lx);
+            FileLX lx = await RunAndReadLoads(model, "RN_1", "beam.LXD000000");
             Assert.Equal(785.0, Math.Round(Assert.Single(lx.member_mass).Value, 9));
         }
 
         [Fact]
         public async Task RunWritesTheLineLoadsOfTheLoadCaseIntoItsLxFile()
         {
-            string folder = Model.NewFolder();
             var model = Model.Create();
             // Line 1 holds the beam; line 2 (3 m) is an edge of the plate only.
             model.loading.load_case[0].line_load = new line_load_base[]
@@ -211,11 +198,8 @@ namespace Solver.Tests
                     uniform_force = new[] { new member_load_uniform_force { direction = translation_direction.Z, value = -3000, on = projection_type.ELEMENT } },
                 },
             };
-            string file = Model.Write(folder, "beam", model);
 
-            await Program.Main(new[] { "-input_file", file, "-caller", "FEM" });
-
-            FileLX.TryRead(Path.Combine(folder, "RO_1", "beam.LX000001"), out FileLX lx);
+            FileLX lx = await RunAndReadLoads(model);
             var load = Assert.Single(lx.member_load);
             Assert.Equal((1, -3, -3000.0, -3000.0), (load.element_number, load.direction, load.value_1, load.value_2));
             // The edge: half of its 3 m at each of its mesh nodes 2 (beside the nodal load of the case) and 3.
@@ -271,8 +255,6 @@ namespace Solver.Tests
             ((nodal_support_general)model.structure.nodal_supports.nodal_support[0]).phi_y = ((nodal_support_general)model.structure.nodal_supports.nodal_support[0]).phi_z = null;
             model.structure.surfaces = null;
             model.structure.surface_sections = null;
-            model.analysis_settings.static_analysis_settings[0].nonlinear_system_method = static_nonlinear_method.NEWTON_RAPHSON;
-            model.analysis_settings.static_analysis_settings[0].nonlinear_system_methodSpecified = true;
             string file = Model.Write(folder, "beam", model);
 
             int result = await Program.Main(new[] { "-input_file", file, "-caller", "FEM" });
@@ -284,6 +266,16 @@ namespace Solver.Tests
             double[,] deformation = FemBase.ReadDeformation(analysis.folder, "beam", new List<(int, double)> { (1, 1.0) }, new List<int> { analysis.femBaseType }, new List<int?> { null });
             Assert.Equal(3, deformation.GetLength(0));
             Assert.NotEqual(0, deformation[1, 2]);
+        }
+
+        /// <summary>A run of the model from Main in a new folder, and the loads of the LX file given (of analysis 1), as the solver reads them.</summary>
+        private static async Task<FileLX> RunAndReadLoads(solver_input model, string analysisFolder = "RO_1", string lxFile = "beam.LX000001")
+        {
+            string folder = Model.NewFolder();
+            string file = Model.Write(folder, "beam", model);
+            await Program.Main(new[] { "-input_file", file, "-caller", "FEM" });
+            FileLX.TryRead(Path.Combine(folder, analysisFolder, lxFile), out FileLX lx);
+            return lx;
         }
 
         private static member_section_geometryNodes Corner(uint id, double y, double z) => new member_section_geometryNodes { id = id, y = y, z = z };
