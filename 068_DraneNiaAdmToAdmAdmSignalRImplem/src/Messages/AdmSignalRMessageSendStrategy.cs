@@ -164,7 +164,7 @@ namespace DraneNia.AdmToAdm.AdmSignalR.Implementation.Messages
 					}
 				}
 				// ReSharper disable once FunctionNeverReturns
-			});
+			}, TaskCreationOptions.LongRunning);
 			return result;
 		}
 
