@@ -113,7 +113,12 @@ namespace EsaHost
         {
             if (save && FilePath != null)
                 SaveToFile(FilePath);
-            requestWatch.Dispose();
+            // The folder goes below: a request scan still running would find it gone.
+            using (var scansDone = new ManualResetEvent(false))
+            {
+                if (requestWatch.Dispose(scansDone))
+                    scansDone.WaitOne();
+            }
             DataServer.Release();
             try
             {
