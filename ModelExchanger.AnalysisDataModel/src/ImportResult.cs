@@ -1,19 +1,23 @@
 using System.Collections.Generic;
+using System.Linq;
 using GarveNor.FluentValidation;
 using ModelExchanger.AnalysisDataModel.Models;
 
 namespace ModelExchanger.AnalysisDataModel
 {
     /// <summary>
-    /// A model read from a file, with the messages of reading it (Infos) and of the model's own validation
-    /// (Errors, Warnings).
+    /// A model read from a file, with the messages of reading it (Infos), the errors of reading it (unknown
+    /// references) and of the model's own validation (Errors), and its warnings.
     /// </summary>
     public class ImportResult
     {
-        public ImportResult(AnalysisModel model, IReadOnlyList<ValidationResult> validationResults)
+        private readonly IReadOnlyList<ValidationResult> readErrors;
+
+        public ImportResult(AnalysisModel model, IReadOnlyList<ValidationResult> validationResults, IReadOnlyList<ValidationResult> readErrors = null)
         {
             Model = model;
             ValidationResults = validationResults ?? new ValidationResult[0];
+            this.readErrors = readErrors ?? new ValidationResult[0];
         }
 
         public AnalysisModel Model { get; }
@@ -23,7 +27,7 @@ namespace ModelExchanger.AnalysisDataModel
         /// </summary>
         public IReadOnlyList<ValidationResult> ValidationResults { get; }
 
-        public IReadOnlyList<ValidationResult> Errors => Model?.Errors;
+        public IReadOnlyList<ValidationResult> Errors => Model == null ? null : readErrors.Concat(Model.Errors).ToList();
 
         public IReadOnlyList<ValidationResult> Warnings => Model?.Warnings;
 

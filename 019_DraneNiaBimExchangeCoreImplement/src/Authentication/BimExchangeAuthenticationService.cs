@@ -108,6 +108,8 @@ namespace DraneNia.BimExchange.Core.Implementation.Authentication
             bimPlusSetting.ResetTokenHelp();
             
             bimPlusSetting.BimPlusAccessToken = BimPlusClient.AccessToken;
+            // A sign-in ends an earlier log-out, which would otherwise send the user back to sign-in.
+            bimPlusSetting.IsLogOut = false;
 
             var accessTokenInfo = await GetAccessTokenInformationAsync().ConfigureAwait(false);
             // Expiry is set only when the seconds parse, e.g. "3600" gives now plus one hour;

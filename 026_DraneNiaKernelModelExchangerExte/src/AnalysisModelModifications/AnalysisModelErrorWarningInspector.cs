@@ -26,13 +26,13 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Implementation.AnalysisModelMo
         }
         /// <summary>
         /// Resets all three limits before reading, so a limit set earlier through the properties is
-        /// overwritten here.
+        /// overwritten here. A read that failed before any result (no ImportResult) gives no sections.
         /// </summary>
         public string ReadAll(ImportResult data, int countForInspection = Int32.MaxValue) {
             this.InspectionAll(countForInspection);
-            string msg = this.PrepareMsg(this.ReadValidationErrors(data.Errors));
-            msg+=this.PrepareMsg(this.ReadValidationWarnings(data.Warnings));
-            msg+=this.PrepareMsg(this.ReadValidationInfo(data.Infos));
+            string msg = this.PrepareMsg(this.ReadValidationErrors(data?.Errors));
+            msg+=this.PrepareMsg(this.ReadValidationWarnings(data?.Warnings));
+            msg+=this.PrepareMsg(this.ReadValidationInfo(data?.Infos));
             return (msg);
             }
         /// <summary>

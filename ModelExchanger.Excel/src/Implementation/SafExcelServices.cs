@@ -208,9 +208,11 @@ namespace ModelExchanger.Excel.Conversion.Implementation
             var items = rows.Select(row => row.Item).ToList();
             Func<Type, string, IAnalysisObject> find = (type, name) => items.FirstOrDefault(item => type.IsInstanceOfType(item) && item.Name == name);
             var serializer = JsonSerializer.Create(AdmJsonSerializer.CreateSettings(new NameReferenceConverter(find)));
+            var errors = new List<ValidationResult>();
             foreach (var row in rows)
             {
                 var rowMessages = new List<IValidationMessage>();
+                var rowErrors = new List<IValidationMessage>();
                 foreach (var cell in row.Cells)
                 {
                     try
@@ -221,7 +223,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation
                     }
                     catch (KeyNotFoundException)
                     {
-                        rowMessages.Add(new ReferenceErrorMessage(cell.Key.Name, cell.Value, SafLayout.SheetName(cell.Key.PropertyType), null));
+                        rowErrors.Add(new ReferenceErrorMessage(cell.Key.Name, cell.Value, SafLayout.SheetName(cell.Key.PropertyType), null));
                     }
                     catch (Exception)
                     {
@@ -230,12 +232,13 @@ namespace ModelExchanger.Excel.Conversion.Implementation
                 }
 
                 if (rowMessages.Count > 0) messages.Add(new ValidationResult(new ValidationIdentifier(row.Sheet, row.Item.Name, row.Row.ToString(CultureInfo.InvariantCulture)), rowMessages));
+                if (rowErrors.Count > 0) errors.Add(new ValidationResult(new ValidationIdentifier(row.Sheet, row.Item.Name, row.Row.ToString(CultureInfo.InvariantCulture)), rowErrors));
             }
 
             var model = new AnalysisModel();
             modelService.AddItemsToModel(model, items);
             modelService.ValidateModel(model);
-            return new ImportResult(model, messages);
+            return new ImportResult(model, messages, errors);
         }
 
         private static void CheckVersion(ExcelWrapper excel, List<ValidationResult> messages)
