@@ -10,8 +10,8 @@ using Color = System.Windows.Media.Color;
 namespace DraneNia.Kernel.MvvmCross.Wpf.Window
 {
     /// <summary>
-    /// The main window of a tool: its fonts and colours, its size, and its view state, which the tool's
-    /// view-state events switch; a window that the user may not close is hidden instead.
+    /// The main window of a tool: its fonts and colours, its size, its view state, which the tool's
+    /// view-state events switch, and the dialogs the tool asks for; a window that the user may not close is hidden instead.
     /// </summary>
     public class MainWindowMvx
     {
@@ -64,6 +64,7 @@ namespace DraneNia.Kernel.MvvmCross.Wpf.Window
                 CoreExternal = coreExternalMaker();
                 Window.ShowInTaskbar = CoreExternal.IsShowInTaskBar;
                 CoreExternal.AddApplicationEventChangeHandler(ChangeWindowStateDispatcher, typeof(ApplicationViewStatePayload));
+                WindowDialogs.Connect(CoreExternal);
                 PrepareDimensions();
                 await CoreExternal.ApplicationReloadAsync();
             }), System.Windows.Threading.DispatcherPriority.ContextIdle);
