@@ -1,7 +1,7 @@
 // Stand-in for the host engineering application behind its automation library (EnvESA80): the application
 // object and its secured pipe. It keeps its open projects in memory, records the commands it is given (it has
 // no solver and no mesher: results are the ones that a project's folder holds) and runs without a licence, that
-// is in viewer mode.
+// is in viewer mode: it opens and shows projects, but makes, imports, updates and saves none.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -96,13 +96,13 @@ namespace EsaHost
             Add(EsaProject.Open(this, LocalPath(bsProjectPath), true), out pProjectID);
 
         public TEnvESAApp_Errors NewProjectFromTemplate(string bsTemplatePath, out Guid pProjectID) =>
-            Add(EsaProject.Open(this, LocalPath(bsTemplatePath), false), out pProjectID);
+            Add(IsViewer ? null : EsaProject.Open(this, LocalPath(bsTemplatePath), false), out pProjectID);
 
         public TEnvESAApp_Errors ImportProjectFromFile(string bsProjectPath, out Guid pProjectID) =>
-            Add(EsaProject.Import(this, LocalPath(bsProjectPath)), out pProjectID);
+            Add(IsViewer ? null : EsaProject.Import(this, LocalPath(bsProjectPath)), out pProjectID);
 
         public TEnvESAApp_Errors CreateProject(Guid projectTypeID, out Guid pProjectID) =>
-            Add(ProjectTypes.Contains(projectTypeID) ? EsaProject.Create(this) : null, out pProjectID);
+            Add(!IsViewer && ProjectTypes.Contains(projectTypeID) ? EsaProject.Create(this) : null, out pProjectID);
 
         public TEnvESAApp_Errors CreateProjectNoUI(Guid projectTypeID, out Guid pProjectID) => CreateProject(projectTypeID, out pProjectID);
 
@@ -110,15 +110,16 @@ namespace EsaHost
         public TEnvESAApp_Errors UpdateProject(Guid UpdateType, string bsUpdateFilePath, Guid ProjectIDToUpdate)
         {
             var project = (EsaProject)get_ProjectByID(ProjectIDToUpdate);
-            return project != null && project.Update(LocalPath(bsUpdateFilePath)) ? TEnvESAApp_Errors.eSucceeded : TEnvESAApp_Errors.eErrFail;
+            return !IsViewer && project != null && project.Update(LocalPath(bsUpdateFilePath)) ? TEnvESAApp_Errors.eSucceeded : TEnvESAApp_Errors.eErrFail;
         }
 
+        /// <summary>A viewer saves nothing: a close that would save is refused and the project stays open.</summary>
         public TEnvESAApp_Errors CloseProject(TEnvESAApp_SaveChanges SaveChanges, Guid ProjectID)
         {
             EsaProject project;
             lock (projects)
             {
-                if (!projects.TryGetValue(ProjectID, out project))
+                if (!projects.TryGetValue(ProjectID, out project) || (IsViewer && SaveChanges == TEnvESAApp_SaveChanges.eEPSaveChangesYes))
                     return TEnvESAApp_Errors.eErrFail;
                 projects.Remove(ProjectID);
                 if (ActiveProjectID == ProjectID)
@@ -135,9 +136,11 @@ namespace EsaHost
             Guid[] ids;
             lock (projects)
                 ids = projects.Keys.ToArray();
+            var result = TEnvESAApp_Errors.eSucceeded;
             foreach (var id in ids)
-                CloseProject(SaveChanges, id);
-            return TEnvESAApp_Errors.eSucceeded;
+                if (CloseProject(SaveChanges, id) != TEnvESAApp_Errors.eSucceeded)
+                    result = TEnvESAApp_Errors.eErrFail;
+            return result;
         }
 
         /// <summary>A command is run on the active project; it is recorded there, and answered with nothing.</summary>

@@ -133,9 +133,14 @@ namespace EsaHost
 
         public object EnvDataServer => DataServer;
 
-        /// <summary>Writes the project file: the model and every file of the project's folder but the request folders.</summary>
+        /// <summary>
+        /// Writes the project file: the model and every file of the project's folder but the request folders. A viewer
+        /// refuses it.
+        /// </summary>
         public bool SaveToFile(string bsProjectPath)
         {
+            if (app.IsViewer)
+                return false;
             string path = EsaApplication.LocalPath(bsProjectPath);
             app.WriteModel(Model, Path.Combine(Folder, ModelFileName));
             if (File.Exists(path))

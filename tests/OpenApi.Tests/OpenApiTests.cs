@@ -84,21 +84,22 @@ namespace OpenApi.Tests
             }
         }
 
+        /// <summary>The application runs without a licence, as a viewer: it makes, imports and saves no project, but opens an own one.</summary>
         [Fact]
-        public void ProjectsAreCreatedImportedAndClosed()
+        public void AViewerMakesImportsAndSavesNoProjectButOpensAnOwnOne()
         {
-            var created = environment.CreateProject(new Guid("00000000-0000-0000-0000-0100475C612E"), out ApiGuid createdId);
-            Assert.Equal((Guid)createdId, (Guid)created.ProjectID);
-            Assert.Null(environment.CreateProject(Guid.NewGuid(), out _));
+            var modelFile = new TortetraFileGetter().PrepareJsonTestModelFile(folder);
+            Assert.Null(environment.CreateProject(new Guid("00000000-0000-0000-0000-0100475C612E"), out _));
+            Assert.Null(environment.ImportProjectFromFile(Environment.TypeOfExtProject.TypeXML, modelFile, out _));
 
-            var imported = environment.ImportProjectFromFile(Environment.TypeOfExtProject.TypeXML, new TortetraFileGetter().PrepareJsonTestModelFile(folder), out _);
-            // The imported model is the application's: its load case has the data-server id 1.
-            Assert.Equal(1, imported.Model.FindLoadCaseDsId(new Guid("0a4f1c9e-0000-4000-8000-000000000008")));
+            var opened = environment.OpenProject(TestFiles.Project(folder, "own.esa", ("adm_model.json", File.ReadAllText(modelFile))));
+            // The opened model is the application's: its load case has the data-server id 1.
+            Assert.Equal(1, opened.Model.FindLoadCaseDsId(new Guid("0a4f1c9e-0000-4000-8000-000000000008")));
 
-            Assert.True(imported.CloseProject(SaveMode.SaveChangesNo));
-            Assert.False(imported.CloseProject(SaveMode.SaveChangesNo));
+            Assert.False(opened.CloseProject(SaveMode.SaveChangesSave));
+            Assert.True(opened.CloseProject(SaveMode.SaveChangesNo));
+            Assert.False(opened.CloseProject(SaveMode.SaveChangesNo));
             Assert.Null(environment.OpenProject(Path.Combine(folder, "missing.esa")));
-            Assert.True(environment.CloseActiveProject(SaveMode.SaveChangesNo));
         }
 
         [Fact]

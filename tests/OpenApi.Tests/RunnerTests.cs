@@ -1,12 +1,9 @@
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using DraneNia.Kernel.Common.Models.App;
-using ModelExchanger.AnalysisDataModel.StructuralElements;
 using Newtonsoft.Json;
 using Tortetra.OpenApiRunner.Core.Contracts.ApplicationsIO;
 using Tortetra.OpenApiRunner.Core.Implementation;
-using TORTETRA.OpenAPI;
 using TORTETRA.OpenAPI.Utils;
 using Xunit;
 
@@ -15,14 +12,14 @@ namespace OpenApi.Tests
     /// <summary>
     /// The runner console (073) on an argument file: the input JSON names the ADM model, the working directory and
     /// the output file; the console imports the model into the application (the host stand-in beside it, in its own
-    /// process), calculates it and writes the model back with the output JSON.
+    /// process) as a new project. The application runs without a licence, as a viewer, and refuses the import.
     /// </summary>
     public class RunnerTests
     {
         private static readonly string Console = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Tortetra.OpenApiRunner.Console.exe");
 
         [Fact]
-        public void RunOnAnArgumentFileImportsCalculatesAndWritesTheModel()
+        public void RunOnAnArgumentFileEndsWithTheViewersRefusalToImportTheModel()
         {
             var folder = TestFiles.Folder();
             var model = new TortetraFileGetter().PrepareJsonTestModelFile(folder);
@@ -37,12 +34,8 @@ namespace OpenApi.Tests
             }
 
             var output = JsonConvert.DeserializeObject<OpenApiRunnerOutputJsonCore>(File.ReadAllText(Path.Combine(input.WorkingDirectory, "output.json")));
-            Assert.Equal(ApplicationState.Ok, output.ApplicationState);
-            Assert.True(output.IsModelOk);
-            Assert.Contains("Calculated", File.ReadAllText(output.LogFileFullPath()));
-            var written = DraleZoIntegratorService.Instance().GetJsonToCoreFileService().ReadJson(output.ModelFullPath).Model;
-            var read = DraleZoIntegratorService.Instance().GetJsonToCoreFileService().ReadJson(model).Model;
-            Assert.Equal(read.OfType<StructuralCurveMember>().Select(member => member.Name), written.OfType<StructuralCurveMember>().Select(member => member.Name));
+            Assert.Equal(ApplicationState.FailToStart, output.ApplicationState);
+            Assert.Contains("does not import", output.Info);
         }
 
         /// <summary>Started by 113's integrator with a model file that is not there: the run says why in its output.</summary>
