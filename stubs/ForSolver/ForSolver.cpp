@@ -85,7 +85,7 @@ static int ReadPro(const std::string& project, const char* key, int default_valu
     return value;
 }
 
-// The numbers after "KEY =" in the .PRO.
+// The numbers after "KEY =" in the .PRO (a list: "CASE = 1, 2, 3").
 static std::vector<int> ReadProList(const std::string& project, const char* key)
 {
     std::vector<int> values;
@@ -106,7 +106,7 @@ static std::vector<int> ReadProList(const std::string& project, const char* key)
             p++;
         if (*p++ != '=')
             continue;
-        for (char* end; ; p = end)
+        for (char* end; ; p = end + strspn(end, ", \t"))
         {
             long v = strtol(p, &end, 10);
             if (end == p)

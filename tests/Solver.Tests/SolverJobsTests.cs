@@ -230,7 +230,7 @@ namespace Solver.Tests
         }
 
         [Fact]
-        public async Task ManagerRunFromMainMeshesAndCalculatesABeamOnTwoSupportsAndLeavesItsResults()
+        public async Task ManagerRunFromMainCalculatesTwoLoadCasesOfABeamOnTwoSupportsAndLeavesTheResultsOfBoth()
         {
             string folder = Model.NewFolder();
             // A 4 m beam of two members on supports at its ends (nodes 1 and 3), the load at its middle (node 2).
@@ -250,7 +250,13 @@ namespace Solver.Tests
                     physical_properties = new member_section_geometryPhysical_properties { surfaces = new[] { new physical_surface { id = 1, surfaces = new uint[] { 1 }, material = 1 } } },
                 },
             };
-            model.tasks = new task_base[] { new task_mesh_generation { id = 1 }, new task_sections { id = 3, section = 2 }, new task_analysis { id = 2, analysis = 1 } };
+            // Two load cases in one linear run: analyses 1 and 2.
+            model.loading.load_case = new[] { model.loading.load_case[0], new load_case { id = 2, nodal_load = model.loading.load_case[0].nodal_load } };
+            model.analyses = new analysis_base[] { model.analyses[0], new analysis_static { id = 2, settings = 1, load_case = new[] { new load_case_ref_in_analysis { @ref = 2 } } } };
+            model.tasks = new task_base[]
+            {
+                new task_mesh_generation { id = 1 }, new task_sections { id = 3, section = 2 }, new task_analysis { id = 2, analysis = 1 }, new task_analysis { id = 4, analysis = 2 },
+            };
             model.structure.nodal_supports.nodal_support[0].nodes = new uint[] { 1, 3 };
             ((nodal_support_general)model.structure.nodal_supports.nodal_support[0]).phi_y = ((nodal_support_general)model.structure.nodal_supports.nodal_support[0]).phi_z = null;
             model.structure.surfaces = null;
@@ -260,12 +266,30 @@ namespace Solver.Tests
             int result = await Program.Main(new[] { "-input_file", file, "-caller", "FEM" });
 
             Assert.Equal(0, result);
-            Assert.Contains("Analysis 1 () ended OK", File.ReadAllText(Path.Combine(folder, "beam.sm_log")));
-            Assert.True(SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(folder, SolverMc.AnalysesInfo.e_type.Analysis, "beam", 1, out var analysis));
+            Assert.Contains("Analysis 1 () 2 () ended 11", File.ReadAllText(Path.Combine(folder, "beam.sm_log")));
+            Assert.True(SolverMc.AnalysesInfo.AnInfo.TryLoadAnInfo(folder, SolverMc.AnalysesInfo.e_type.Analysis, "beam", 2, out var analysis));
             Assert.Equal("0 1 0", File.ReadAllText(Path.Combine(analysis.folder, "beam.E$$")).Trim());
-            double[,] deformation = FemBase.ReadDeformation(analysis.folder, "beam", new List<(int, double)> { (1, 1.0) }, new List<int> { analysis.femBaseType }, new List<int?> { null });
-            Assert.Equal(3, deformation.GetLength(0));
-            Assert.NotEqual(0, deformation[1, 2]);
+            // The results of each analysis, and of the combination 1.5 x analysis 1 + analysis 2, read back through FemBase.
+            double[,] Read(params (int, double)[] analyses)
+                => FemBase.ReadDeformation(analysis.folder, "beam", analyses.ToList(), analyses.Select(a => analysis.femBaseType).ToList(), analyses.Select(a => (int?)null).ToList());
+            double[,] first = Read((1, 1.0)), second = Read((2, 1.0)), combination = Read((1, 1.5), (2, 1.0));
+            Assert.Equal(3, second.GetLength(0));
+            Assert.NotEqual(0, first[1, 2]);
+            Assert.Equal(1.5 * first[1, 2] + second[1, 2], combination[1, 2], 9);
+        }
+
+        [Fact]
+        public async Task LogOfAManagerRunHoldsNoMessageReceivingError()
+        {
+            // The log of a console run is its standard output.
+            var log = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(log);
+            try { await RunAndReadLoads(Model.Create()); }
+            finally { Console.SetOut(console); }
+
+            Assert.Contains("Analysis 1 () start", log.ToString());
+            Assert.DoesNotContain("error_during_message_receiving", log.ToString());
         }
 
         /// <summary>A run of the model from Main in a new folder, and the loads of the LX file given (of analysis 1), as the solver reads them.</summary>

@@ -102,9 +102,10 @@ namespace SolverM.Worker
 
         public static void StreamLocSendMessage(LibEventSolverApiArgs e) => Send(new send_message { args = e });
 
-        public static void StreamLocSetText(LibEventSolverApiArgs e) => Send(new set_text { line = e.Short1, column = e.Short2, text = e.Message1 });
+        /// <summary>The manager knows no text message of a worker (nor does Solver.exe send one to it): texts and log lines are not sent.</summary>
+        public static void StreamLocSetText(LibEventSolverApiArgs e) { }
 
-        public static void StreamLocSetInfoLine(LibEventSolverApiArgs e) => Send(new set_text { line = e.Short1, column = e.Short2, text = e.Message1 + " " + e.Message2 });
+        public static void StreamLocSetInfoLine(LibEventSolverApiArgs e) { }
 
         public static void StreamLocKonec(LibEventSolverApiArgs e) => Send(new end_of_calculation { status = e.Short1 });
 
@@ -135,7 +136,7 @@ namespace SolverM.Worker
 
         public static void StreamLocTrace(LibEventSolverApiArgs e) => Send(new trace());
 
-        public static void StreamLocWriteTextToLOG(LibEventSolverApiArgs e) => Send(new write_text_to_log());
+        public static void StreamLocWriteTextToLOG(LibEventSolverApiArgs e) { }
 
         public static void StreamLocSetKill(LibEventSolverApiArgs e) => Send(new set_kill());
 
