@@ -83,8 +83,9 @@ namespace Builder
             // list breaks these checks.
             StructGrid.Visible=Combo_Type.SelectedIndex==3;
             UnitsPanel.Visible=Combo_Type.SelectedIndex==0;
-            // Refits the dialog after panels are shown or hidden.
-            Size=this.PreferredSize;
+            // Refits the dialog's height after panels are shown or hidden (its width stays: Mono's
+            // preferred width leaves out the docked panels and gave a window a few pixels wide).
+            Size=new Size(Width, this.PreferredSize.Height);
             }
 
         private void ETB_Unit_Validating(object sender, CancelEventArgs e)
