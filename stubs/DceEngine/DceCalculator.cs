@@ -126,7 +126,7 @@ namespace DceEngine
             try
             {
                 var model = DceModel.Load(modelPath);
-                var torsion = XDocument.Load(resultsPath).Root?.Elements(check).FirstOrDefault();
+                var torsion = XDocument.Load(resultsPath).Root?.Elements(check).OrderByDescending(r => DceModel.Number(r, "U")).FirstOrDefault();
                 if (check != "Torsion" || torsion == null)
                 {
                     Error($"The results file holds no {check} result.");

@@ -68,6 +68,29 @@ namespace Report.Tests
         }
 
         [Fact]
+        public void An_EC2_properties_table_prints_the_concrete_age_in_days()
+        {
+            var root = Path.Combine(Path.GetTempPath(), "report-tests-" + System.Guid.NewGuid().ToString("N"));
+            try
+            {
+                var input = new CalculationInputDataEc(root, "torsion") { OutputFormat = OutputFormat.All };
+
+                var document = new Document(RectangularSection(0.3, 0.5), TorsionResult(), input).BuildDocumentInMemory();
+
+                Assert.True(document.Success, document.Logger?.ToString());
+                // The section's concrete is 28 days old: the age is printed in days beside f_cd.
+                Assert.Contains("fcd (28) = 20.00 MPa", document.PlainText);
+            }
+            finally
+            {
+                if (Directory.Exists(root))
+                {
+                    Directory.Delete(root, true);
+                }
+            }
+        }
+
+        [Fact]
         public void A_report_whose_path_is_longer_than_259_characters_is_refused()
         {
             var root = Path.Combine(Path.GetTempPath(), "report-tests-" + System.Guid.NewGuid().ToString("N"));
