@@ -485,14 +485,12 @@ namespace Equations4
     public class TCalcResults
     {
         public TCalculation Calculation;
-        public List<TVariable> ResultVariables = new List<TVariable>();
+        /// <summary>Worked out when read: each compile makes new variable objects.</summary>
+        public List<TVariable> ResultVariables { get { return Calculation.Variables.InOrder.Where(V => V.ESA_ID != "").ToList(); } }
 
         public TCalcResults(TCalculation Calculation) { this.Calculation = Calculation; }
 
-        public void Refresh()
-        {
-            ResultVariables = Calculation.Variables.InOrder.Where(V => V.ESA_ID != "").ToList();
-        }
+        public void Refresh() { }
     }
 
     public enum ePrerequisiteType { Member, Combination, Section, SectionCombination }

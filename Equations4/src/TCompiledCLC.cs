@@ -42,7 +42,8 @@ namespace Equations4
         {
             Context.IO = IO;
             Context.Calc = MasterCLC.ParentCalc;
-            Context.EWN = new TEWN();
+            // The master's list too: CalcExe reads the warnings there.
+            Context.EWN = MasterCLC.Context.EWN = new TEWN();
             TCompiledBase Calc = (TCompiledBase)Activator.CreateInstance(CompiledType);
             Calc.Context = Context;
             Calc.Ops = MasterCLC.ParentCalc.CompiledOps;

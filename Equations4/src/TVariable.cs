@@ -11,10 +11,12 @@ namespace Equations4
     [Serializable]
     public abstract partial class TVariable
     {
-        public string Name;
+        public string Name { get; set; }
         public eModifier Modifier = eModifier.Private;
         public string[] Description = new[] { "" };
-        public string ESA_ID = "";
+        public string ESA_ID { get; set; } = "";
+        /// <summary>The first language's description, as the editor's Variables grid shows and edits it.</summary>
+        public string Description0 { get { return Description[0]; } set { Description[0] = value ?? ""; } }
         protected object _Value;
 
         /// <summary>The name the report shows, per language, where TranslateName; whether the description is translated.</summary>
@@ -77,6 +79,9 @@ namespace Equations4
         public override eOpType VariableType { get { return eOpType.otNumeric; } }
 
         public int Precision { get { return _Precision; } set { _Precision = value; } }
+
+        /// <summary>The unit's text, as the editor's Variables grid shows it; a text that is no unit leaves the unit as it was.</summary>
+        public string sUnit { get { return Unit.Text; } set { if (UnitParser.UnitParser.Parse(value, out TUnit U)) Unit = U; } }
 
         public double SIValue { get { return (double)Value; } set { Value = value; } }
 
