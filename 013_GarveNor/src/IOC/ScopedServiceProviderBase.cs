@@ -22,7 +22,7 @@ namespace GarveNor.IOC
 
         public object GetService(Type serviceType)
         {
-            return scope.Container.GetInstance(serviceType);
+            return scope.GetInstance(serviceType);
         }
 
         public void Dispose()

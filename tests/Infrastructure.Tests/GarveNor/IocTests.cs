@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using GarveNor.Events;
 using GarveNor.IOC;
 using Xunit;
@@ -42,6 +43,19 @@ namespace Infrastructure.Tests.GarveNor
                 Assert.IsType<ModelCounter>(counter);
                 Assert.Same(scope.GetService<IEventService>(), counter.Events);
                 Assert.Null(orchestrator.GetBootstrapper(typeof(BootstrapperOrchestrator).Assembly));
+            }
+        }
+
+        [Fact]
+        public void ScopeResolvesItsScopedServicesOnAnotherThread()
+        {
+            var assembly = typeof(TestBootstrapper).Assembly;
+            using (var orchestrator = new BootstrapperOrchestrator(assembly))
+            using (var scope = orchestrator.GetBootstrapper(assembly).CreateThreadedScope())
+            {
+                var events = scope.GetService<IEventService>();
+
+                Assert.Same(events, Task.Run(() => scope.GetService<IModelCounter>().Events).Result);
             }
         }
     }
