@@ -411,7 +411,8 @@ namespace CalcEditor
       try
       {
         LoadCLS(FName,CLT);
-        FileName=Path.ChangeExtension(FName,".CLS");
+        // A .cls in any case keeps its own name, so a save rewrites the file that was opened.
+        FileName=string.Equals(Path.GetExtension(FName),".CLS",StringComparison.OrdinalIgnoreCase) ? FName : Path.ChangeExtension(FName,".CLS");
         MasterCLC.FileName=FileName;
         Compile(true,BuilderSettings.CompileToCS);
         ClearUNDO();

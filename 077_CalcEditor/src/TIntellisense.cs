@@ -131,6 +131,8 @@ namespace CalcEditor
 
       List.DataSource = Members;
       TB.Text = Content;
+      // Typing goes on after the content, also when the box is shown again without a new Enter (Mono).
+      TB.SelectionStart = TB.Text.Length;
       // No initial selection, so Fire falls back to the typed text until an entry is highlighted.
       List.SelectedItem = null;
 
@@ -158,6 +160,8 @@ namespace CalcEditor
       }
     }
 
+    bool Entering;
+
     private void TIntellisense_Enter(object sender, EventArgs e)
     {
       TB.Font = Font;
@@ -166,7 +170,8 @@ namespace CalcEditor
       // The row height is the measured height of "X" plus 2, rounded to the nearest pixel. For
       // example, 14.6 + 2 becomes 17.
       List.ItemHeight = Convert.ToInt32(CF.MeasureText("X", Font).Height + 2);
-      ActiveControl = TB;
+      // Under Mono, activating the typing box enters this control again; that entry activates nothing.
+      if (!Entering) { Entering = true; ActiveControl = TB; Entering = false; }
       TB.SelectionStart = TB.Text.Length;
       TB.SelectionLength = 0;
     }

@@ -362,6 +362,8 @@ namespace ControlsLibrary
                 // grid is refreshed explicitly because filtering can change the record without
                 // changing the list index.
                 DT.DefaultView.RowFilter = "Category='" + GroupList.SelectedItem.ToString().Replace("'", "''") + "'";
+                // Mono's bound list selects nothing of its own: the category's first item is taken.
+                if (ItemList.SelectedIndex < 0 && ItemList.Items.Count > 0) ItemList.SelectedIndex = 0;
                 ItemList_SelectedIndexChanged(sender, e);
             }
             else DT.DefaultView.RowFilter = "Category='No GroupList item selected'";

@@ -59,7 +59,7 @@ namespace AutoTests
 
 			// Set before saving so the written stream carries this section type.
 			this.ConcreteSection.CSType = ConcreteCSType;
-			this.Dialog.SaveToStream(WR, new Equations4.TSaveContext(Equations4.eExternCLCReferenceType.None));
+			this.Dialog.SaveToStream(WR, new Equations4.TSaveContext(Equations4.eExternCLCReferenceType.ID));
 			WR.Flush();
 
 			// Rewind, or the reader would start at the end of what was just written and read

@@ -85,7 +85,7 @@ namespace DesignForms.Tests
                 Assert.True(Other.CalcEditor.CalculationOK);
                 Other.CalcEditor.MasterCLC.Calculate(0);
                 Assert.Equal(4.5, Other.CalcEditor.MasterCLC["M"]);
-                Assert.Equal("Design Forms Builder - Beam.CLS", Other.Text);
+                Assert.Equal("Design Forms Builder - Beam.cls", Other.Text);
                 Other.CalcEditor.NeedSave = false;
             }
         }

@@ -37,5 +37,12 @@ namespace Builder.Strings {
         internal static string CustomLibraryEditor {
             get { return ResourceManager.GetString("CustomLibraryEditor", resourceCulture); }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to No valid licence of Design Forms Builder was found.
+        /// </summary>
+        internal static string LicenceError {
+            get { return ResourceManager.GetString("LicenceError", resourceCulture); }
+        }
     }
 }

@@ -126,9 +126,10 @@ namespace ControlsLibrary
             SetLanguage(Math.Max(0, i));
         }
 
-        /// <summary>Writes the records of the libraries into IO.</summary>
+        /// <summary>Writes the records of the libraries into IO, anew.</summary>
         public void UpdateIO(TStructure IO)
         {
+            IO.Clear();
             foreach (TDialogComponent C in GetComponents())
                 if (C is TLibrary L) L.SaveValuesToDB(IO);
         }

@@ -566,6 +566,9 @@ namespace ControlsLibrary
           || (K == Keys.Tab && AcceptsTab) || (K == Keys.Return && AcceptsReturn && Multiline) || base.IsInputKey(keyData);
     }
 
+    /// <summary>Typed characters are the box's text, not mnemonics of the window's menus.</summary>
+    protected override bool IsInputChar(char charCode) { return !char.IsControl(charCode) || base.IsInputChar(charCode); }
+
     /// <summary>The place one step from P in the direction of the key (hidden lines passed over).</summary>
     Place Move(Place P, Keys Key, bool Control)
     {
