@@ -93,25 +93,18 @@ namespace EsaHost
         }
 
         public TEnvESAApp_Errors OpenProject(string bsProjectPath, out Guid pProjectID) =>
-            Add(EsaProject.Open(this, LocalPath(bsProjectPath), true), out pProjectID);
+            Add(EsaProject.Open(this, LocalPath(bsProjectPath)), out pProjectID);
 
-        public TEnvESAApp_Errors NewProjectFromTemplate(string bsTemplatePath, out Guid pProjectID) =>
-            Add(IsViewer ? null : EsaProject.Open(this, LocalPath(bsTemplatePath), false), out pProjectID);
+        // A viewer makes, imports and updates no project: each is refused (eErrFail, no project id).
+        public TEnvESAApp_Errors NewProjectFromTemplate(string bsTemplatePath, out Guid pProjectID) => Add(null, out pProjectID);
 
-        public TEnvESAApp_Errors ImportProjectFromFile(string bsProjectPath, out Guid pProjectID) =>
-            Add(IsViewer ? null : EsaProject.Import(this, LocalPath(bsProjectPath)), out pProjectID);
+        public TEnvESAApp_Errors ImportProjectFromFile(string bsProjectPath, out Guid pProjectID) => Add(null, out pProjectID);
 
-        public TEnvESAApp_Errors CreateProject(Guid projectTypeID, out Guid pProjectID) =>
-            Add(!IsViewer && ProjectTypes.Contains(projectTypeID) ? EsaProject.Create(this) : null, out pProjectID);
+        public TEnvESAApp_Errors CreateProject(Guid projectTypeID, out Guid pProjectID) => Add(null, out pProjectID);
 
         public TEnvESAApp_Errors CreateProjectNoUI(Guid projectTypeID, out Guid pProjectID) => CreateProject(projectTypeID, out pProjectID);
 
-        /// <summary>Reads the model of the file into the project: objects with the same id are replaced, others added.</summary>
-        public TEnvESAApp_Errors UpdateProject(Guid UpdateType, string bsUpdateFilePath, Guid ProjectIDToUpdate)
-        {
-            var project = (EsaProject)get_ProjectByID(ProjectIDToUpdate);
-            return !IsViewer && project != null && project.Update(LocalPath(bsUpdateFilePath)) ? TEnvESAApp_Errors.eSucceeded : TEnvESAApp_Errors.eErrFail;
-        }
+        public TEnvESAApp_Errors UpdateProject(Guid UpdateType, string bsUpdateFilePath, Guid ProjectIDToUpdate) => TEnvESAApp_Errors.eErrFail;
 
         /// <summary>A viewer saves nothing: a close that would save is refused and the project stays open.</summary>
         public TEnvESAApp_Errors CloseProject(TEnvESAApp_SaveChanges SaveChanges, Guid ProjectID)
@@ -119,13 +112,13 @@ namespace EsaHost
             EsaProject project;
             lock (projects)
             {
-                if (!projects.TryGetValue(ProjectID, out project) || (IsViewer && SaveChanges == TEnvESAApp_SaveChanges.eEPSaveChangesYes))
+                if (!projects.TryGetValue(ProjectID, out project) || SaveChanges == TEnvESAApp_SaveChanges.eEPSaveChangesYes)
                     return TEnvESAApp_Errors.eErrFail;
                 projects.Remove(ProjectID);
                 if (ActiveProjectID == ProjectID)
                     ActiveProjectID = projects.Keys.LastOrDefault();
             }
-            project.Close(SaveChanges == TEnvESAApp_SaveChanges.eEPSaveChangesYes);
+            project.Close();
             events.Fire(sink => sink.OnCloseProject(ref ProjectID));
             OnCloseProject?.Invoke(ref ProjectID);
             return TEnvESAApp_Errors.eSucceeded;

@@ -16,7 +16,6 @@ using ExternalResultsAPI;
 using ModelExchanger.AnalysisDataModel;
 using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.Models;
-using ModelExchanger.AnalysisDataModel.Services;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 
 namespace EsaHost
@@ -41,8 +40,8 @@ namespace EsaHost
 
         internal Guid Id { get; } = Guid.NewGuid();
 
-        /// <summary>The file the project was opened from and is saved to; null for a new project.</summary>
-        public string FilePath { get; private set; }
+        /// <summary>The file the project was opened from.</summary>
+        public string FilePath { get; }
 
         internal string Folder { get; }
 
@@ -55,14 +54,12 @@ namespace EsaHost
         /// <summary>The unique ids of the selected objects of the project's model.</summary>
         public List<Guid> Selection { get; } = new List<Guid>();
 
-        internal static EsaProject Create(EsaApplication app) => new EsaProject(app, null);
-
-        /// <summary>Opens a project file (keeping its path) or a template (a new project with its content).</summary>
-        internal static EsaProject Open(EsaApplication app, string path, bool keepPath)
+        /// <summary>Opens a project file, keeping its path.</summary>
+        internal static EsaProject Open(EsaApplication app, string path)
         {
             if (!File.Exists(path))
                 return null;
-            var project = new EsaProject(app, keepPath ? path : null);
+            var project = new EsaProject(app, path);
             try
             {
                 ZipFile.ExtractToDirectory(path, project.Folder);
@@ -70,38 +67,10 @@ namespace EsaHost
             }
             catch (InvalidDataException)
             {
-                project.Close(false);
+                project.Close();
                 return null;
             }
             return project;
-        }
-
-        /// <summary>A new project from another file: an ADM JSON model or another project file.</summary>
-        internal static EsaProject Import(EsaApplication app, string path)
-        {
-            if (string.Equals(Path.GetExtension(path), ".esa", StringComparison.OrdinalIgnoreCase))
-                return Open(app, path, false);
-            if (!File.Exists(path) || !string.Equals(Path.GetExtension(path), ".json", StringComparison.OrdinalIgnoreCase))
-                return null;
-            var project = new EsaProject(app, null);
-            project.ReadModel(path);
-            return project;
-        }
-
-        internal bool Update(string path)
-        {
-            var update = File.Exists(path) ? app.ReadModel(path) : null;
-            if (update == null)
-                return false;
-            var service = new AnalysisModelService();
-            foreach (var item in update)
-            {
-                if (Model.Any(o => o.Id == item.Id))
-                    service.Update(Model, item);
-                else
-                    service.AddItemToModel(Model, item);
-            }
-            return true;
         }
 
         internal void ReadModel(string path)
@@ -109,10 +78,8 @@ namespace EsaHost
             Model = (File.Exists(path) ? app.ReadModel(path) : null) ?? new AnalysisModel();
         }
 
-        internal void Close(bool save)
+        internal void Close()
         {
-            if (save && FilePath != null)
-                SaveToFile(FilePath);
             // The folder goes below: a request scan still running would find it gone.
             using (var scansDone = new ManualResetEvent(false))
             {
@@ -133,28 +100,8 @@ namespace EsaHost
 
         public object EnvDataServer => DataServer;
 
-        /// <summary>
-        /// Writes the project file: the model and every file of the project's folder but the request folders. A viewer
-        /// refuses it.
-        /// </summary>
-        public bool SaveToFile(string bsProjectPath)
-        {
-            if (app.IsViewer)
-                return false;
-            string path = EsaApplication.LocalPath(bsProjectPath);
-            app.WriteModel(Model, Path.Combine(Folder, ModelFileName));
-            if (File.Exists(path))
-                File.Delete(path);
-            using (var archive = ZipFile.Open(path, ZipArchiveMode.Create))
-                foreach (var file in Directory.GetFiles(Folder, "*", SearchOption.AllDirectories))
-                {
-                    string name = file.Substring(Folder.Length + 1).Replace('\\', '/');
-                    if (!name.StartsWith(RequestFolder + "/") && !name.StartsWith(OutputFolder + "/"))
-                        archive.CreateEntryFromFile(file, name);
-                }
-            FilePath = path;
-            return true;
-        }
+        /// <summary>A viewer saves no project file.</summary>
+        public bool SaveToFile(string bsProjectPath) => false;
 
         /// <summary>The results of the project are those of its folder: "folder|projectId|solverType|modelType".</summary>
         public void GetResultsAPIInitString(out string pbsResultsInitializationString)
