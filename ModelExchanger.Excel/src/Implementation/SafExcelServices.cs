@@ -231,8 +231,9 @@ namespace ModelExchanger.Excel.Conversion.Implementation
                     }
                 }
 
-                if (rowMessages.Count > 0) messages.Add(new ValidationResult(new ValidationIdentifier(row.Sheet, row.Item.Name, row.Row.ToString(CultureInfo.InvariantCulture)), rowMessages));
-                if (rowErrors.Count > 0) errors.Add(new ValidationResult(new ValidationIdentifier(row.Sheet, row.Item.Name, row.Row.ToString(CultureInfo.InvariantCulture)), rowErrors));
+                var identifier = new ValidationIdentifier(row.Sheet, row.Item.Name, row.Row.ToString(CultureInfo.InvariantCulture));
+                if (rowMessages.Count > 0) messages.Add(new ValidationResult(identifier, rowMessages));
+                if (rowErrors.Count > 0) errors.Add(new ValidationResult(identifier, rowErrors));
             }
 
             var model = new AnalysisModel();
