@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using BimPlusServer;
 using DraneNia.BimExchange.Core.Implementation.Application;
 using DraneNia.BimExchange.Core.Implementation.CoreModel;
@@ -45,33 +44,33 @@ namespace BimTools.Tests
                 new BimPlusConnectionSetting { CanRememberUserSetting = true, Shared = new BimPlusConnectionShared { BimPlusUrl = server.BaseUrl } });
 
             var export = StartTool(shared, "export", ApplicationBimMode.Export, true);
-            var login = Wait(2, () => export.Screen<BimExchangeAuthenticationViewModel>());
+            var login = ToolHost.Wait(2, () => export.Screen<BimExchangeAuthenticationViewModel>());
             var canSignInWithoutPassword = login.AuthenticateCommand.CanExecute();
             login.UserName = "engineer";
             login.Password = "secret";
             login.AuthenticateCommand.ExecuteAsync().Wait();
-            var setting = Wait(4, () => export.Screen<BimPlusExportComposedViewModel>()).ExportSettingViewModel;
+            var setting = ToolHost.Wait(4, () => export.Screen<BimPlusExportComposedViewModel>()).ExportSettingViewModel;
             var hostModel = export.Provider.Resolve<ICoreModelService>();
-            Wait(20, () => hostModel.IsActualExportModelOk() ? hostModel.ActualExportModel.Model : null);
-            setting.SelectedTeam = Wait(5, () => setting.Teams.FirstOrDefault());
-            setting.SelectedProject = Wait(6, () => setting.Projects.FirstOrDefault());
-            setting.SelectedDivision = Wait(7, () => setting.Divisions.FirstOrDefault());
-            Wait(8, () => setting.ExportBimCommand.CanExecute() ? setting : null).ExportBimCommand.ExecuteAsync().Wait();
-            var upload = Wait(10, () => export.Screen<BimPlusExportViewModel>());
-            Wait(11, () => upload.IsOperationFinished ? upload : null);
+            ToolHost.Wait(20, () => hostModel.IsActualExportModelOk() ? hostModel.ActualExportModel.Model : null);
+            setting.SelectedTeam = ToolHost.Wait(5, () => setting.Teams.FirstOrDefault());
+            setting.SelectedProject = ToolHost.Wait(6, () => setting.Projects.FirstOrDefault());
+            setting.SelectedDivision = ToolHost.Wait(7, () => setting.Divisions.FirstOrDefault());
+            ToolHost.Wait(8, () => setting.ExportBimCommand.CanExecute() ? setting : null).ExportBimCommand.ExecuteAsync().Wait();
+            var upload = ToolHost.Wait(10, () => export.Screen<BimPlusExportViewModel>());
+            ToolHost.Wait(11, () => upload.IsOperationFinished ? upload : null);
             var revisions = client.GetDivisionRevisionsAsync(division.Id).Result;
             Assert.True(upload.IsOperationOk, upload.Status);
             Assert.Equal(1, revisions.Single().RevisionNumber);
 
             var import = StartTool(shared, "import", ApplicationBimMode.ImportCreate, false);
-            var choice = Wait(12, () => import.Screen<BimPlusImportComposedViewModel>()).ImportSettingViewModel;
-            choice.SelectedTeam = Wait(13, () => choice.SelectedTeam == null ? choice.Teams.FirstOrDefault() : null);
-            choice.SelectedProject = Wait(14, () => choice.Projects.FirstOrDefault());
-            choice.SelectedDivision = Wait(15, () => choice.Divisions.FirstOrDefault());
-            choice.SelectedRevision = Wait(16, () => choice.Revisions.FirstOrDefault());
+            var choice = ToolHost.Wait(12, () => import.Screen<BimPlusImportComposedViewModel>()).ImportSettingViewModel;
+            choice.SelectedTeam = ToolHost.Wait(13, () => choice.SelectedTeam == null ? choice.Teams.FirstOrDefault() : null);
+            choice.SelectedProject = ToolHost.Wait(14, () => choice.Projects.FirstOrDefault());
+            choice.SelectedDivision = ToolHost.Wait(15, () => choice.Divisions.FirstOrDefault());
+            choice.SelectedRevision = ToolHost.Wait(16, () => choice.Revisions.FirstOrDefault());
             choice.ImportBimCommand.ExecuteAsync().Wait();
-            var download = Wait(18, () => import.Screen<BimPlusImportViewModel>());
-            Wait(19, () => download.IsOperationFinished ? download : null);
+            var download = ToolHost.Wait(18, () => import.Screen<BimPlusImportViewModel>());
+            ToolHost.Wait(19, () => download.IsOperationFinished ? download : null);
             var imported = MvvmCrossCoreApplication.Instance().ContainerBusiness.Resolve<IJsonToCoreFileService>().ReadJson(download.ImportModelPath);
 
             Assert.False(canSignInWithoutPassword);
@@ -103,18 +102,6 @@ namespace BimTools.Tests
             }
 
             return tool;
-        }
-
-        private static T Wait<T>(int step, Func<T> value) where T : class
-        {
-            for (var attempt = 0; attempt < 300; attempt++)
-            {
-                var result = value();
-                if (result != null) return result;
-                Thread.Sleep(100);
-            }
-
-            throw new TimeoutException($"The tool did not get to step {step} in 30 s.");
         }
 
         private sealed class ToolHostJson<T> where T : class

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using BimPlusServer;
 using DraneNia.BimExchange.Core.Implementation.Application;
 using DraneNia.BimExchange.Core.Implementation.ViewModels.Authentication;
@@ -81,28 +80,16 @@ namespace BimTools.Tests
                 input.Shared.ParentProccessId = Process.GetCurrentProcess().Id;
                 var tool = new ToolHost().Start<BimExchangeApplication>(new BimExchangeApplicationStartUp(MvvmCrossCoreApplication.Instance(), new BimExchangeApplicationStateExporter()), ToolHost.WriteInput(input.Shared.WorkingDirectory, input));
 
-                var login = Wait(() => tool.Screen<BimExchangeAuthenticationViewModel>());
+                var login = ToolHost.Wait(1, () => tool.Screen<BimExchangeAuthenticationViewModel>());
                 login.UserName = "engineer";
                 login.Password = "wrong";
                 login.AuthenticateCommand.ExecuteAsync().Wait();
-                var again = Wait(() => tool.Shown.OfType<BimExchangeAuthenticationViewModel>().Skip(1).FirstOrDefault());
+                var again = ToolHost.Wait(2, () => tool.Shown.OfType<BimExchangeAuthenticationViewModel>().Skip(1).FirstOrDefault());
                 again.Password = "secret";
                 again.AuthenticateCommand.ExecuteAsync().Wait();
 
-                Assert.NotNull(Wait(() => tool.Screen<BimPlusExportComposedViewModel>()));
+                Assert.NotNull(ToolHost.Wait(3, () => tool.Screen<BimPlusExportComposedViewModel>()));
             }
-        }
-
-        private static T Wait<T>(Func<T> value) where T : class
-        {
-            for (var attempt = 0; attempt < 300; attempt++)
-            {
-                var result = value();
-                if (result != null) return result;
-                Thread.Sleep(100);
-            }
-
-            return null;
         }
     }
 }

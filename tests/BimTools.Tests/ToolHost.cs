@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using DraneNia.Kernel.Common.Implementation.Json;
 using DraneNia.Kernel.MvvmCross.Contracts.AppStart;
 using MvvmCross;
@@ -44,6 +45,19 @@ namespace BimTools.Tests
             startUp.RunAppStart(Provider);
             Provider.Resolve<IMvxAppStart>().StartAsync().Wait();
             return this;
+        }
+
+        /// <summary>The value once it is there (not null), polled for 30 s; the step names where the tool stopped.</summary>
+        public static T Wait<T>(int step, Func<T> value) where T : class
+        {
+            for (var attempt = 0; attempt < 300; attempt++)
+            {
+                var result = value();
+                if (result != null) return result;
+                Thread.Sleep(100);
+            }
+
+            throw new TimeoutException($"The tool did not get to step {step} in 30 s.");
         }
 
         public TViewModel Screen<TViewModel>() where TViewModel : class => Shown.Find(viewModel => viewModel is TViewModel) as TViewModel;
