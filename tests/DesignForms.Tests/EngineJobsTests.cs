@@ -19,13 +19,6 @@ namespace DesignForms.Tests
         readonly CalcExeServer Server;
         public EngineJobsTests(CalcExeServer _Server) { Server = _Server; }
 
-        static string NewDir()
-        {
-            string Dir = Path.Combine(Path.GetTempPath(), "DesignFormsTests", Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Dir);
-            return Dir;
-        }
-
         /// <summary>A beam form whose moment M, in kNm, is a result.</summary>
         static void WriteForm(string CLS, string Divisor)
         {
@@ -33,19 +26,10 @@ namespace DesignForms.Tests
                 ";</SourceCode></CodeEditor><Calculation><Variables><Variable Name=\"M\" ESA_ID=\"RESULT.M\" Description=\"Bending moment\" /></Variables></Calculation><Dialog /><Texts /></Root>");
         }
 
-        static bool Run(string CLS, string TestIO, out string Log)
-        {
-            TTestExecutor Executor = new TTestExecutor(CLS);
-            Executor.Initialize();
-            bool Passed = Executor.RunTests(Executor.ReadTestIOFile(TestIO).ToList());
-            Log = Executor.TestsLog.Text;
-            return Passed;
-        }
-
         [Fact]
         public void TesterTest_OfAResultWithAUnit_PassesAndFailsOnceTheScriptChanges()
         {
-            string CLS = Path.Combine(NewDir(), "Beam.cls");
+            string CLS = Path.Combine(RegressionTests.NewDir(), "Beam.cls");
             string TestIO = Path.ChangeExtension(CLS, ".TestIO");
             WriteForm(CLS, "8");
             TCalcEditor Editor = new TCalcEditor();
@@ -55,11 +39,11 @@ namespace DesignForms.Tests
             Assert.NotNull(Editor.AddAutoTest(Tests, -1, "Span 10 m", false));
             Tests.SaveToFile(TestIO);
 
-            Assert.True(Run(CLS, TestIO, out string Log), Log);
+            Assert.True(RegressionTests.Run(CLS, TestIO, out string Log), Log);
             Assert.Contains("M: 12500 == 12500", Log);
 
             WriteForm(CLS, "4");
-            Assert.False(Run(CLS, TestIO, out Log), Log);
+            Assert.False(RegressionTests.Run(CLS, TestIO, out Log), Log);
             Assert.Contains("M: 25000 != 12500", Log);
         }
 
@@ -84,7 +68,7 @@ namespace DesignForms.Tests
         [Fact]
         public void VariablesGrid_OfAnOpenedScript_ShowsNameEsaIdDescriptionAndUnit()
         {
-            string CLS = Path.Combine(NewDir(), "Beam.cls");
+            string CLS = Path.Combine(RegressionTests.NewDir(), "Beam.cls");
             WriteForm(CLS, "8");
             using (TMainForm Form = new TMainForm())
             {

@@ -22,7 +22,7 @@ namespace DesignForms.Tests
     /// </summary>
     public class RegressionTests
     {
-        static string NewDir()
+        internal static string NewDir()
         {
             string Dir = Path.Combine(Path.GetTempPath(), "DesignFormsTests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Dir);
@@ -52,7 +52,7 @@ namespace DesignForms.Tests
             return TestIO;
         }
 
-        static bool Run(string CLS, string TestIO, out string Log)
+        internal static bool Run(string CLS, string TestIO, out string Log)
         {
             TTestExecutor Executor = new TTestExecutor(CLS);
             Executor.Initialize();
