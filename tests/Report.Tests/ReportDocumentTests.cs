@@ -57,29 +57,8 @@ namespace Report.Tests
                 Assert.Contains(@"T_{Rd,c}=2 A_{k} f_{ctd} t_{ef,i};\;2 \times 0.080\;m^{2} \times 1.30\;MPa \times 100.0\;mm=15.0\;kNm", text);
                 Assert.Contains(@"max \lbrace 15.0\;kNm;\;min \lbrace 80.0\;kNm;\;40.0\;kNm;\;35.0\;kNm \rbrace \rbrace =35.0\;kNm", text);
                 Assert.Contains("<svg", document.Html);
-            }
-            finally
-            {
-                if (Directory.Exists(root))
-                {
-                    Directory.Delete(root, true);
-                }
-            }
-        }
-
-        [Fact]
-        public void An_EC2_properties_table_prints_the_concrete_age_in_days()
-        {
-            var root = Path.Combine(Path.GetTempPath(), "report-tests-" + System.Guid.NewGuid().ToString("N"));
-            try
-            {
-                var input = new CalculationInputDataEc(root, "torsion") { OutputFormat = OutputFormat.All };
-
-                var document = new Document(RectangularSection(0.3, 0.5), TorsionResult(), input).BuildDocumentInMemory();
-
-                Assert.True(document.Success, document.Logger?.ToString());
-                // The section's concrete is 28 days old: the age is printed in days beside f_cd.
-                Assert.Contains("fcd (28) = 20.00 MPa", document.PlainText);
+                // The EC2 properties table: the section's concrete is 28 days old, its age printed in days beside f_cd.
+                Assert.Contains("fcd (28) = 20.00 MPa", text);
             }
             finally
             {
