@@ -192,6 +192,9 @@ namespace Links.Tests
                     break;
                 case "ReportDlg":
                     TextBox box = _form.Controls.OfType<TextBox>().FirstOrDefault();
+                    // Without a browser (Mono) the report's box comes at the form's Load, which can follow its showing.
+                    if (box == null && Field<WebBrowser>(_form, "ReportLogWebBox").Document == null)
+                        break;
                     Record("ReportDlg: " + (box != null ? box.Text : Field<WebBrowser>(_form, "ReportLogWebBox").DocumentText));
                     Click(_form, "CloseBtn");
                     break;
