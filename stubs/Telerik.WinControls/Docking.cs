@@ -211,8 +211,8 @@ namespace Telerik.WinControls.UI.Docking
             Controls.Add(Sp);
             Controls.Add(S);
             if (_Main != null) _Main.SendToBack();
-            Sp.BringToFront();
             S.BringToFront();
+            Sp.BringToFront();
             if (_Main != null) _Main.BringToFront();
         }
 
@@ -221,7 +221,7 @@ namespace Telerik.WinControls.UI.Docking
 
         public HostWindow DockControl(Control C, DockTabStrip Strip, DockPosition Position)
         {
-            HostWindow W = new HostWindow { Name = C.GetType().Name, Text = C.Text, OwnerDock = this };
+            HostWindow W = new HostWindow { Name = NewWindowName(C), Text = C.Text, OwnerDock = this };
             W.LoadContent(C);
             if (Strip == null || Position != DockPosition.Fill)
             {
@@ -231,6 +231,14 @@ namespace Telerik.WinControls.UI.Docking
             Strip.TabPages.Add(W);
             Strip.SelectedTab = W;
             return W;
+        }
+
+        /// <summary>A new window's name: its control's type with a running number (TOutput1, TOutput2 ..), the first that no window of the dock has.</summary>
+        string NewWindowName(Control C)
+        {
+            int i = 1;
+            while (DockWindows.Any(W => W.Name == C.GetType().Name + i)) i++;
+            return C.GetType().Name + i;
         }
 
         public void ActivateWindow(DockWindow W)

@@ -30,7 +30,7 @@ namespace DesignForms.Tests
         }
 
         /// <summary>Fills the form's inputs through its dialog, as the user types them: each input's value, then the dialog's notice of the change.</summary>
-        static void Fill(TProjectItem Item, double L, double q)
+        internal static void Fill(TProjectItem Item, double L, double q)
         {
             foreach (var (ID, Value) in new[] { (1, L), (2, q) })
             {
@@ -72,7 +72,7 @@ namespace DesignForms.Tests
             return Texts;
         }
 
-        static void NoMessages(Action Body)
+        internal static void NoMessages(Action Body)
         {
             List<string> Texts = Messages(Body);
             Assert.True(Texts.Count == 0, string.Join("\n", Texts));
