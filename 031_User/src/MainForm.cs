@@ -693,7 +693,7 @@ namespace User
 			System.Xml.XmlDocument XD = new System.Xml.XmlDocument();
 			OpenFileDialog OFD = new OpenFileDialog { Filter = "CLC|*.CLC" };
 			if (OFD.ShowDialog() == DialogResult.OK)
-				new TSENDialog(OFD.FileName).OpenDialog(XD, eDialog.MemberForces);
+				new TSENDialog(OFD.FileName).OpenDialog(XD, eDialog.MemberData);
 		}
 
 		private void MM_GetMemory_Click(object sender, EventArgs e)

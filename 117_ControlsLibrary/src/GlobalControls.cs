@@ -13,7 +13,7 @@ namespace ControlsLibrary
     /// </summary>
     public enum eColType { Numeric = 1, String = 2, Bool = 3 }
     public enum eDescriptionPosition { Invisible, Left, Top }
-    public enum eDialog { Main, MemberData, Setup, Command, MemberForces }
+    public enum eDialog { Main, MemberData, Setup, Command }
     public enum eEventType { BookMarkClick, OpenRTF }
     public enum VisibleState { Visible, StartOfHiddenBlock, Hidden}
 }

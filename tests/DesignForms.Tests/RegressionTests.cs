@@ -37,7 +37,7 @@ namespace DesignForms.Tests
         }
 
         /// <summary>Writes the form and a test of it added in the editor; gives the test list's path.</summary>
-        static string AddTest(string CLS)
+        internal static string AddTest(string CLS)
         {
             string TestIO = Path.ChangeExtension(CLS, ".TestIO");
             WriteForm(CLS, "8");
@@ -82,7 +82,7 @@ namespace DesignForms.Tests
             Assert.Contains("Test \"Report\" FAILED!", Log);
         }
 
-        static T Find<T>(Control Parent) where T : Control
+        internal static T Find<T>(Control Parent) where T : Control
         {
             foreach (Control C in Parent.Controls)
             {

@@ -126,10 +126,14 @@ namespace ControlsLibrary
             SetLanguage(Math.Max(0, i));
         }
 
-        /// <summary>Writes the records of the libraries into IO, anew.</summary>
+        /// <summary>
+        /// Writes the member data of the EMD loaders and the records of the libraries into IO, anew.
+        /// The loaders go first: a member's data replaces the whole IO.
+        /// </summary>
         public void UpdateIO(TStructure IO)
         {
             IO.Clear();
+            foreach (TEMDLoader E in GetComponents().OfType<TEMDLoader>()) E.SaveValuesToDB(IO);
             foreach (TDialogComponent C in GetComponents())
                 if (C is TLibrary L) L.SaveValuesToDB(IO);
         }

@@ -1,0 +1,196 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CalcEditor;
+using ControlsLibrary;
+using Equations4;
+using Parser;
+using User;
+using Xunit;
+
+namespace DesignForms.Tests
+{
+    /// <summary>
+    /// The calculation tester's bitmap comparer, and the input components of a form's dialog: the
+    /// steel section picker, the concrete section editor, the EMD member loader, the SEN dialog.
+    /// </summary>
+    public class DialogInputsTests
+    {
+        /// <summary>Runs Open, which shows modal windows; meanwhile every open window is handed to Handle, a few times a second.</summary>
+        static void WhileShown(Action Open, Action<Form> Handle)
+        {
+            using (var T = new Timer { Interval = 200 })
+            {
+                T.Tick += (s, e) => { foreach (Form F in Application.OpenForms.Cast<Form>().ToList()) Handle(F); };
+                T.Start();
+                Open();
+            }
+        }
+
+        /// <summary>A private field of the object's class or of a class it derives from; null when there is none.</summary>
+        static object Field(object O, string Name)
+        {
+            for (Type T = O.GetType(); T != null; T = T.BaseType)
+                if (T.GetField(Name, BindingFlags.NonPublic | BindingFlags.Instance) is FieldInfo F) return F.GetValue(O);
+            return null;
+        }
+
+        /// <summary>A dialog of a script's calculation, in a shown window (the dialog's lists bind their items there).</summary>
+        static TDialog ShownDialog(string Code, out Form Window)
+        {
+            var Master = new TMasterCLC();
+            new TParser(new TLexer()).Parse(new ExtendedTextBox { Text = Code }, Master, true, true);
+            var Dialog = new TDialog { MasterCLC = Master, Dock = DockStyle.Fill };
+            Window = new Form { ClientSize = new Size(420, 560) };
+            Window.Controls.Add(Dialog);
+            Window.Show();
+            return Dialog;
+        }
+
+        [Fact]
+        public void CalculationTester_ComparerOfAGraphicalTest_ShowsItsTwoImages()
+        {
+            string Dir = RegressionTests.NewDir();
+            string CLS = Path.Combine(Dir, "Beam.cls");
+            string TestIO = RegressionTests.AddTest(CLS);
+            string Project = Path.Combine(Dir, "Beams.xml");
+            File.WriteAllText(Project, "<Root><Node Type=\"Group\" Text=\"Beams\"><Node Type=\"CalcTest\" Text=\"" + CLS + "\"><Node Type=\"TestList\" Text=\"" + TestIO + "\" /></Node></Node></Root>");
+            CalculationTester.Properties.Settings.Default.Project = Project;
+            using (var Tester = new CalculationTester.CalcTester())
+            {
+                Tester.Show();
+                TreeView Tree = RegressionTests.Find<TreeView>(Tester);
+                ToolStrip Tools = RegressionTests.Find<ToolStrip>(Tester);
+                Tree.SelectedNode = Tree.Nodes[0];
+                Tools.Items["IM_RunTest"].PerformClick();
+                ExtendedTextBox Log = RegressionTests.Find<ExtendedTextBox>(Tester);
+                for (Stopwatch Time = Stopwatch.StartNew(); !Log.Text.Contains("PASSED") && Time.Elapsed.TotalSeconds < 60; System.Threading.Thread.Sleep(10))
+                    Application.DoEvents();
+
+                // The graphical test ("Report"), selected after its run: the comparer shows the saved and the drawn picture.
+                Tree.SelectedNode = Tree.Nodes[0].Nodes[0].Nodes[0].Nodes[1];
+                Assert.True(Tools.Items["IM_OpenComparer"].Enabled);
+                string Text = null;
+                Bitmap[] Images = null;
+                bool PanelInside = false;
+                WhileShown(() => Tools.Items["IM_OpenComparer"].PerformClick(), F =>
+                {
+                    if (!(F is TBitmapComparer C)) return;
+                    Text = C.Text;
+                    Images = new[] { (Bitmap)Field(C, "BMP1"), (Bitmap)Field(C, "BMP2") };
+                    PanelInside = C.ClientRectangle.Contains(((Control)Field(C, "MainPanel")).Bounds);
+                    C.Close();
+                });
+                Tester.Hide();
+                Assert.Equal("Bitmap comparer", Text);
+                Assert.True(PanelInside);
+                Assert.All(Images, B => Assert.True(B.Width > 100 && B.Height > 100));
+                Assert.Equal(Images[0].Size, Images[1].Size);
+            }
+        }
+
+        [Fact]
+        public void SteelSectionPicker_OverTheShippedCatalogue_GivesTheChosenAreaToTheCalculation()
+        {
+            TDialog Dialog = ShownDialog("double A = IO.CS.Chars.A;", out Form Window);
+            using (Window)
+            {
+                var Picker = new TSteelSectionLibrary2(Dialog);
+                Dialog.Controls.Add(Picker);
+                Picker.SelectedGroupIndex = 0;
+                Picker.SelectedSectionIndex = 6;
+                Assert.Equal("IPE 200", Picker.SelectedSection.Name);
+                Application.DoEvents();
+                SettingsFormLayoutTests.AssertLaidOut(Picker);
+
+                Dialog.UpdateIO(Dialog.MasterCLC.IO);
+                Dialog.MasterCLC.Calculate(0);
+                Assert.Equal(2.7248e-3, (double)Dialog.MasterCLC["A"], 9);
+            }
+        }
+
+        [Fact]
+        public void ConcreteSectionEditor_ControlsHaveTheirSizesAndTexts()
+        {
+            TDialog Dialog = ShownDialog("", out Form Window);
+            using (Window)
+            {
+                var Editor = new TOldConcreteSectionLibrary(Dialog);
+                Dialog.Controls.Add(Editor);
+                // Each kind of section shows its own inputs, laid out inside the editor.
+                for (int Type = 0; Type < 3; Type++)
+                {
+                    Editor.CSType = Type;
+                    Application.DoEvents();
+                    SettingsFormLayoutTests.AssertLaidOut(Editor);
+                }
+                Assert.Equal("Section type", Editor.label1.Text);
+                Assert.Equal(new[] { "Rectangle", "T section", "General" }, Editor.Combo_CSType.Items.Cast<string>());
+                Assert.Equal("Apply", Editor.BTN_Save.Text);
+                Editor.CSType = 0;
+                Application.DoEvents();
+                Assert.Equal("Height", Editor.label2.Text);
+                Assert.Equal("Number of bars", Editor.label12.Text);
+                Assert.True(Editor.Num_Rect_B.Top > Editor.Num_Rect_H.Top && Editor.ReinfPanel.Top >= Editor.Panel_Rectangle.Bottom);
+            }
+        }
+
+        [Fact]
+        public void EMDLoader_MembersForcesReachTheCalculation()
+        {
+            TDialog Dialog = ShownDialog("double N = IO.InternalForces.N;\ndouble My = IO.InternalForces.My;", out Form Window);
+            using (Window)
+            {
+                var Loader = new TEMDLoader(Dialog);
+                Dialog.Controls.Add(Loader);
+                Loader.MemberDirectory = Path.Combine(EmdReaderTests.Cache, "Beam.B1");
+                Application.DoEvents();
+
+                Dialog.UpdateIO(Dialog.MasterCLC.IO);
+                Dialog.MasterCLC.Calculate(0);
+                Assert.Equal(-100.5, (double)Dialog.MasterCLC["N"], 6);
+                Assert.Equal(35.25, (double)Dialog.MasterCLC["My"], 6);
+            }
+        }
+
+        /// <summary>The User program's command for a CLC's member dialog: the file is chosen in the open dialog, the member dialog comes up with its input and its OK and Cancel.</summary>
+        [Fact]
+        public void UserProgram_OpensTheMemberDialogOfACLC()
+        {
+            string Compiled = FormsTests.Compile("Beam");
+            var Handler = new TCLCHandler(true) { MasterCLC = new TMasterCLC(Compiled) };
+            Handler.MemberDialog.MasterCLC = Handler.MasterCLC;
+            Handler.MemberDialog.Controls.Add(new TDoubleInput(Handler.MemberDialog) { Variable = Handler.MasterCLC.ParentCalc.Variables["M"], ComponentID = 1 });
+            string CLC = Path.Combine(Path.GetDirectoryName(Compiled), "Member.clc");
+            Handler.SaveCLC(CLC, new TSaveContext(eExternCLCReferenceType.ID));
+
+            string[] Texts = null;
+            Type[] Shown = null;
+            using (var M = new MainForm())
+            {
+                WhileShown(() => typeof(MainForm).GetMethod("MM_OpenNORDEVANDialg_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(M, new object[] { null, EventArgs.Empty }), F =>
+                {
+                    if (F is TSENDialog SEN)
+                    {
+                        var Dialog = (TDialog)Field(SEN, "MemberDialog");
+                        Shown = Dialog.Visible ? Dialog.GetComponents().Select(C => C.GetType()).ToArray() : null;
+                        var Items = ((ToolStrip)Field(SEN, "IconMenu")).Items;
+                        Texts = new[] { Items["IM_OK"].Text, Items["IM_Cancel"].Text };
+                        Items["IM_OK"].PerformClick();
+                    }
+                    else if (Field(F, "owner") is FileDialog Open)
+                    {
+                        ((ComboBox)Field(Open, "fileNameComboBox")).Text = CLC;
+                        ((Button)Field(Open, "openSaveButton")).PerformClick();
+                    }
+                });
+            }
+            Assert.Equal(new[] { typeof(TDoubleInput) }, Shown);
+            Assert.Equal(new[] { "OK", "Cancel" }, Texts);
+        }
+    }
+}
