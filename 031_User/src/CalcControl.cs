@@ -262,6 +262,7 @@ namespace User
 		{
 			if (MessageBox.Show(SM.Get("CCDeleteCalculationPrompt") + " " + Parent.Text + " ?", SM.Get("CCDeleteCalculationCaption"), MessageBoxButtons.YesNo) == DialogResult.Yes)
 			{
+				Project.Remove(ProjectItem);
 				Parent.Dispose();
 			}
 		}

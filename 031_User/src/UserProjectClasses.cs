@@ -242,7 +242,7 @@ namespace User
         {
             string SourceSetupFile = Path.ChangeExtension(CLC, ".Layout");
             if (File.Exists(SourceSetupFile)) Load(SourceSetupFile);
-            string DefaultsFile = Path.ChangeExtension(CLC, ".Default");
+            string DefaultsFile = Path.ChangeExtension(CLC, ".default");
             if (File.Exists(DefaultsFile)) Load(DefaultsFile);
         }
 

@@ -343,7 +343,13 @@ namespace Equations4
         /// <summary>The languages of the texts, e.g. EN, DE-DE; the first is the script's own.</summary>
         public TLanguageList Languages = new TLanguageList(new[] { "EN" });
         public List<TPrerequisite> Prerequisities = new List<TPrerequisite>();
-        public string[] URLs = { "" };
+        string[] _URLs = { "" };
+        /// <summary>The annotation (a document's file or address), one per language; a language without its own has the first one's.</summary>
+        public string[] URLs
+        {
+            get { return Languages.Keys.Select((L, i) => i < _URLs.Length && _URLs[i] != "" ? _URLs[i] : _URLs.FirstOrDefault() ?? "").ToArray(); }
+            set { _URLs = value; }
+        }
         /// <summary>The name and description of the form, one per language.</summary>
         public string[] FormNames = { "" }, FormDescriptions = { "" };
         public int LicenceID;

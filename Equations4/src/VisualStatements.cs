@@ -77,18 +77,18 @@ namespace Equations4
                 if (Drawn && Collapsed) Context.Report.Collapsed--;
                 if (Drawn) Context.Report.EndBlock();
             }
-            Status = eBlockStatus.Ending;
             return null;
         }
 
         public override string CSStatement(TCSWriter W) { return "{\n" + Body.CS(W) + "\n}"; }
     }
 
-    public enum eBlockStatus { NotSet, Running, Ending }
+    /// <summary>Whether the last run went through a block: the contents list the blocks it went through (Running), the report's fold buttons act on them (Ending), one state.</summary>
+    public enum eBlockStatus { NotSet, Running, Ending = Running }
 
     /// <summary>
     /// A statement whose report output the reader may fold away under its heading (a BLOCK).
-    /// Status tells how far the last run got through it.
+    /// Status tells whether the last run went through it.
     /// </summary>
     [Serializable]
     public abstract class TCollapsibleBlock : VisualComponent

@@ -50,8 +50,8 @@ namespace DesignForms.Tests
             protected override IEnumerable<System.Threading.Tasks.Task> GetScheduledTasks() { return new System.Threading.Tasks.Task[0]; }
         }
 
-        /// <summary>Runs the body (its tasks inline); the message boxes the program shows meanwhile are closed, and their texts given.</summary>
-        static List<string> Messages(Action Body)
+        /// <summary>Runs the body (its tasks inline); the message boxes the program shows meanwhile are closed (or answered with the button Answer), and their texts given.</summary>
+        internal static List<string> Messages(Action Body, string Answer = null)
         {
             var Texts = new List<string>();
             using (var T = new Timer { Interval = 200 })
@@ -62,7 +62,8 @@ namespace DesignForms.Tests
                     {
                         Texts.Add(F.Text + ": " + string.Join(" ", F.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                             .Where(I => I.FieldType == typeof(string)).Select(I => I.GetValue(F))));
-                        F.Close();
+                        Button B = F.Controls.OfType<Button>().FirstOrDefault(C => C.Text == Answer);
+                        if (B != null) B.PerformClick(); else F.Close();
                     }
                 };
                 T.Start();
@@ -72,7 +73,7 @@ namespace DesignForms.Tests
             return Texts;
         }
 
-        static void NoMessages(Action Body)
+        internal static void NoMessages(Action Body)
         {
             List<string> Texts = Messages(Body);
             Assert.True(Texts.Count == 0, string.Join("\n", Texts));

@@ -183,6 +183,12 @@ namespace ControlsLibrary
             DrawMode = TabDrawMode.OwnerDrawFixed;
         }
 
+        /// <summary>
+        /// Taking out the selected last page that holds the focus (File > New, a deleted form), Mono's tab
+        /// control enters itself and asks for its selected page before it moves the selection: that page is gone.
+        /// </summary>
+        protected override void OnEnter(EventArgs e) { if (SelectedIndex < TabCount) base.OnEnter(e); }
+
         Rectangle CrossRect(int Index)
         {
             Rectangle R = GetTabRect(Index);
