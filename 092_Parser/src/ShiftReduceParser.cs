@@ -297,7 +297,8 @@ namespace Parser
                     case "DOUBLE":
                         // A plain double redeclared over a numeric variable keeps the old one. A
                         // unit-qualified declaration always makes a new variable, which needs both
-                        // a unit and a precision argument.
+                        // a unit and a precision argument; AddVariable gives its unit and precision
+                        // to the old object of the same name, which stays.
                         if (args == null && Last != null && Last.VariableType == eOpType.otNumeric) break;
                         if (args == null)
                             Var = new TDouble(Name);

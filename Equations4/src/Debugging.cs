@@ -202,7 +202,12 @@ namespace Equations4
         public void Clear()
         {
             ClearCompiled();
-            CF.CopyFields(new TCalculation(), ParentCalc, typeof(TCalculation), "Header");
+            TCalculation Empty = new TCalculation();
+            // The layouts and variables are emptied in place: the preview's layout list and the dialogs hold them.
+            CF.CopyFields(Empty, ParentCalc, typeof(TCalculation), "Header", "Layouts", "Variables");
+            ParentCalc.Layouts.Clear();
+            ParentCalc.Layouts.AddRange(Empty.Layouts);
+            ParentCalc.Variables.Clear();
             CF.CopyFields(new TCalcHeader(), ParentCalc.Header, typeof(TCalcHeader));
             ParentCalc.Results.Calculation = ParentCalc;
             IO = new TStructure("IO");

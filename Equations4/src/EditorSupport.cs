@@ -18,7 +18,7 @@ namespace Equations4
         /// <summary>
         /// Writes the calculation part of a CLS file as LoadFromXml reads it: languages, form
         /// names, layouts, texts, variables (with their values when the context asks), prerequisites,
-        /// styles and visual components.
+        /// styles, visual components, the header fields the header editor sets and the images (PNG, base64).
         /// </summary>
         public void SaveToXml(XmlNode Root, TXMLSaveContext Context)
         {
@@ -69,6 +69,12 @@ namespace Equations4
                     if (Set.Previous_ID != "") S.SetAttribute("Previous", Set.Previous_ID);
                 }
             }
+            XmlElement H = Add(Node, "Header");
+            H.SetAttribute("EWNSource", Header.EWNSource);
+            H.SetAttribute("PluginNameSource", Header.PluginNameSource);
+            H.SetAttribute("CheckType", Header.CheckType.ToString());
+            XmlElement Is = Add(Node, "Images");
+            foreach (TCalculationImage I in Images.Values) Add(Is, "Image", Convert.ToBase64String(I.Data)).SetAttribute("Name", I.Name);
         }
 
         /// <summary>The visual components again from the statements of the script that are ones.</summary>

@@ -232,13 +232,14 @@ namespace Equations4
         public override object Calc(TContext C, object[] A) { return D(A[0]).ToString("F" + (int)D(A[1]), CultureInfo.InvariantCulture); }
     }
 
-    /// <summary>TR(text [; arguments]): the text in the language of the run, arguments put in for {0}, {1} ...</summary>
+    /// <summary>TR(text [; arguments]): the text in the language of the run (or its text of one per language), arguments put in for {0}, {1} ...</summary>
     [Serializable]
     public class StrOp_Translated : TStringFunctionOp
     {
         public StrOp_Translated(ExpressionList P) : base(P) { }
         public override object Calc(TContext C, object[] A)
         {
+            A = C.LanguageArgs(A);
             string Text = C.Translate(TRuntime.ToStr(A[0]));
             return A.Length > 1 ? string.Format(CultureInfo.InvariantCulture, Text, A.Skip(1).ToArray()) : Text;
         }

@@ -23,7 +23,7 @@ namespace Equations4
         public TVCCollection VisualComponents = new TVCCollection();
         public TUserStyles UserStyles = new TUserStyles();
         public TNormRefSettings NormRefSettings = new TNormRefSettings();
-        /// <summary>The layouts of the report: six, the first one active, unless the CLS lists its own.</summary>
+        /// <summary>The layouts of the report: six, the first one active, unless the CLS lists its own first ones.</summary>
         public List<TLayout> Layouts = Enumerable.Range(1, 6).Select(i => new TLayout { Name = new[] { "Layout " + i }, Active = i == 1 }).ToList();
         public TResultGroupCollection ResultGroups = new TResultGroupCollection();
         public TResultTableCollection ResultTables = new TResultTableCollection();
@@ -51,7 +51,7 @@ namespace Equations4
         #region CLS
         /// <summary>
         /// Reads the calculation part of a CLS file: languages, layouts, texts, variables' ESA ids
-        /// and descriptions, prerequisites, styles and visual components. Lists of per-language
+        /// and descriptions, prerequisites, styles, visual components, header fields and images. Lists of per-language
         /// texts are separated by '|'. The CLT translation document is not used by this version.
         /// </summary>
         public void LoadFromXml(XmlNode Node, XmlDocument CLT, int Version)
@@ -63,6 +63,8 @@ namespace Equations4
             if (Node["Layouts"] != null) Layouts.Clear();
             if (Node["Layouts"] != null)
                 foreach (XmlNode L in Node["Layouts"].ChildNodes) Layouts.Add(new TLayout { Name = Split(L.InnerText), Active = L.Attributes?["Active"]?.Value != "false" });
+            // The calculation has six layouts (the layouts form edits six), named in every language: those the CLS lists, then the others.
+            while (Layouts.Count < 6) Layouts.Add(new TLayout { Name = Enumerable.Repeat("Layout " + (Layouts.Count + 1), Header.Languages.Count).ToArray(), Active = Layouts.Count == 0 });
             if (Node["Texts"] != null)
                 foreach (XmlNode T in Node["Texts"].ChildNodes) { string[] Langs = Split(T.InnerText); Texts[Langs[0]] = Langs; }
             if (Node["Variables"] != null)
@@ -80,6 +82,15 @@ namespace Equations4
             if (Node["Styles"] != null) UserStyles.LoadFromXML(Node["Styles"]);
             if (Node["VisualComponents"] != null)
                 foreach (XmlNode VC in Node["VisualComponents"].ChildNodes) VisualComponents[VC.Attributes["ID"].Value] = new VisualComponent(VC, UserStyles);
+            if (Node["Header"] is XmlElement H)
+            {
+                Header.EWNSource = H.GetAttribute("EWNSource");
+                Header.PluginNameSource = H.GetAttribute("PluginNameSource");
+                Header.CheckType = (eCheckType)Enum.Parse(typeof(eCheckType), H.GetAttribute("CheckType"));
+            }
+            if (Node["Images"] != null)
+                foreach (XmlElement I in Node["Images"].ChildNodes)
+                    Images[I.GetAttribute("Name")] = new TCalculationImage(I.GetAttribute("Name"), System.Drawing.Image.FromStream(new MemoryStream(Convert.FromBase64String(I.InnerText))));
         }
         #endregion
 
@@ -420,7 +431,7 @@ namespace Equations4
     public partial class TCalculationImage
     {
         public string Name;
-        byte[] Data;
+        internal byte[] Data;
         [NonSerialized] System.Drawing.Image _Image;
 
         public TCalculationImage(string Name, System.Drawing.Image Image)
@@ -485,7 +496,7 @@ namespace Equations4
     public class TCalcResults
     {
         public TCalculation Calculation;
-        /// <summary>Worked out when read: each compile makes new variable objects.</summary>
+        /// <summary>Worked out when read: a compile can make new variable objects.</summary>
         public List<TVariable> ResultVariables { get { return Calculation.Variables.InOrder.Where(V => V.ESA_ID != "").ToList(); } }
 
         public TCalcResults(TCalculation Calculation) { this.Calculation = Calculation; }

@@ -78,6 +78,18 @@ namespace Equations4
         }
 
         public string Translate(string Text) { return Calc == null ? Text : Calc.Translate(Text, Language); }
+
+        /// <summary>
+        /// The arguments of TEXT or TR in the language of the run. A script compiled with its
+        /// translations gives a text per language, each followed by the arguments of its {0}, {1} ...:
+        /// the run's language takes its own. Other argument lists stand as they are.
+        /// </summary>
+        public object[] LanguageArgs(object[] Args)
+        {
+            int Langs = Calc == null ? 1 : Calc.Header.Languages.Count;
+            int Each = 1 + System.Text.RegularExpressions.Regex.Matches(TRuntime.ToStr(Args[0]), @"\{(\d+)").Cast<System.Text.RegularExpressions.Match>().Select(M => int.Parse(M.Groups[1].Value) + 1).DefaultIfEmpty(0).Max();
+            return Langs > 1 && Args.Length == Langs * Each ? Args.Skip(Math.Min(Language, Langs - 1) * Each).Take(Each).ToArray() : Args;
+        }
     }
 
     /// <summary>Settings of every trace.</summary>

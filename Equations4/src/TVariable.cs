@@ -140,10 +140,21 @@ namespace Equations4
             Info.AddValue("Order", Order);
         }
 
-        /// <summary>Adds the variable, or puts it in the place of one of the same name.</summary>
+        /// <summary>
+        /// Adds the variable, or puts it in the place of one of the same name. A number declared
+        /// again (double&lt;unit,n&gt;) keeps its object, which dialogs and grids hold: it takes the
+        /// new declaration's unit, precision and modifier, and keeps its value.
+        /// </summary>
         public void AddVariable(TVariable V)
         {
-            if (TryGetValue(V.Name, out TVariable Old)) V.Index = Old.Index;
+            if (TryGetValue(V.Name, out TVariable Old) && Old is TDouble D && V is TDouble N)
+            {
+                D.Unit = N.Unit;
+                D.Precision = N.Precision;
+                D.Modifier = N.Modifier;
+                V = D;
+            }
+            else if (Old != null) V.Index = Old.Index;
             else
             {
                 V.Index = Count == 0 ? 0 : Values.Max(X => X.Index) + 1;

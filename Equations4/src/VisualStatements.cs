@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace Equations4
 {
-    /// <summary>TEXT(text [; arguments]): a line of text in the report, translated to the language of the run.</summary>
+    /// <summary>TEXT(text [; arguments]): a line of text in the report, translated to the language of the run (or its text of one per language).</summary>
     [Serializable]
     public class TText : VisualComponent
     {
@@ -17,7 +17,7 @@ namespace Equations4
         public override object GetResult(TContext Context)
         {
             if (Context.Report == null || Context.CallDepth > 0) return null;
-            object[] Args = Params.Evaluate(Context);
+            object[] Args = Context.LanguageArgs(Params.Evaluate(Context));
             string Text = Context.Translate(TRuntime.ToStr(Args[0]));
             if (Args.Length > 1) Text = string.Format(System.Globalization.CultureInfo.InvariantCulture, Text, Args.Skip(1).ToArray());
             Context.Report.Add(Context, "TText", Text);

@@ -14,12 +14,12 @@ namespace DesignForms.Tests
     /// <summary>The editor's report preview, input dialog designer and translation table, driven through its forms.</summary>
     public class LayoutEditorTests
     {
-        static T Field<T>(object O, string Name)
+        internal static T Field<T>(object O, string Name)
         {
             return (T)O.GetType().GetField(Name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(O);
         }
 
-        static void Call(object O, string Method, params object[] Args)
+        internal static void Call(object O, string Method, params object[] Args)
         {
             O.GetType().GetMethod(Method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(O, Args);
         }
@@ -106,18 +106,7 @@ namespace DesignForms.Tests
             {
                 TCalcEditor Editor = NewEditor(Host, "TEXT(\"Beam\");\n");
                 TLanguageGrid Grid = Editor.LanguageGrid;
-                EventHandler Choose = null;
-                Choose = (s, e) =>
-                {
-                    Form Dialog = Application.OpenForms.OfType<TNewLanguage>().FirstOrDefault();
-                    if (Dialog == null) return;
-                    Application.Idle -= Choose;
-                    ComboBox List = Field<ComboBox>(Dialog, "LangList");
-                    List.SelectedIndex = List.Items.Cast<TComboboxItem>().ToList().FindIndex(I => ((System.Globalization.CultureInfo)I.Value).Name == "de-DE");
-                    Field<Button>(Dialog, "BTN_OK").PerformClick();
-                };
-                Application.Idle += Choose;
-                Call(Grid, "CM_AddLanguage_Click", null, EventArgs.Empty);
+                AddLanguage(Grid, "de-DE");
                 Assert.Equal(2, Grid.LangCount);
 
                 // The grid holds the text as the script writes it, quoted.
@@ -134,6 +123,23 @@ namespace DesignForms.Tests
                 Assert.Contains("\"Träger\"", Cells);
             }
         }
+        /// <summary>A language added to the translation grid through its new-language dialog.</summary>
+        internal static void AddLanguage(TLanguageGrid Grid, string Culture)
+        {
+            EventHandler Choose = null;
+            Choose = (s, e) =>
+            {
+                Form Dialog = Application.OpenForms.OfType<TNewLanguage>().FirstOrDefault();
+                if (Dialog == null) return;
+                Application.Idle -= Choose;
+                ComboBox List = Field<ComboBox>(Dialog, "LangList");
+                List.SelectedIndex = List.Items.Cast<TComboboxItem>().ToList().FindIndex(I => ((System.Globalization.CultureInfo)I.Value).Name == Culture);
+                Field<Button>(Dialog, "BTN_OK").PerformClick();
+            };
+            Application.Idle += Choose;
+            Call(Grid, "CM_AddLanguage_Click", null, EventArgs.Empty);
+        }
+
         /// <summary>
         /// A new calculation has the six layouts the layouts form edits (it reads six rows back);
         /// a layout renamed and switched on there is what the preview's layout list then shows.

@@ -93,7 +93,7 @@ namespace DesignForms.Tests
                 Assert.StartsWith("DONE", C.Request("000000005 LOADMEMBER_EMD 0║Beam.B1║Beam.B1/Beam.emd"));
                 Assert.StartsWith("DONE", C.Request("000000006 LOADCLC 0║" + CLC));
 
-                Assert.Equal("RESULT║000000007║Vollständig|Kurz", C.Request("000000007 GETLAYOUTNAMES 6║DE"));
+                Assert.Equal("RESULT║000000007║Vollständig|Kurz|Layout 3|Layout 4|Layout 5|Layout 6", C.Request("000000007 GETLAYOUTNAMES 6║DE"));
                 Assert.Equal("RESULT║000000008║IO.CS.Material.EC.fck|IO.CS.Name|IO.InternalForces.My|IO.Setup.Year", C.Request("000000008 GETESAIDS 6"));
 
                 string[] Pages = C.Request("000000009 GENERATEMFS 6║6║Beam.B1║0║1║0║EN║0║FALSE").Split('║').Skip(2).ToArray();

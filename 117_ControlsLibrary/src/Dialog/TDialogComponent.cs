@@ -24,6 +24,8 @@ namespace ControlsLibrary
         TDialog _Dialog;
         bool _Selected;
         string _BGImage = "";
+        /// <summary>The component's own visibility (Visible is false too while a parent, such as a tab not in front, is hidden).</summary>
+        bool OwnVisible = true;
 
         /// <summary>The dialog the component belongs to.</summary>
         public TDialog Dialog { get { return _Dialog; } set { _Dialog = value; } }
@@ -112,6 +114,12 @@ namespace ControlsLibrary
 
         protected virtual void InitializeComponent() { }
 
+        protected override void SetVisibleCore(bool value)
+        {
+            OwnVisible = value;
+            base.SetVisibleCore(value);
+        }
+
         /// <summary>Shows the texts of a language (index into Texts).</summary>
         internal virtual void SetLanguage(int NewLanguage) { }
 
@@ -136,7 +144,7 @@ namespace ControlsLibrary
             E.SetAttribute("ForeColor", CF.IntToStr(ForeColor.ToArgb()));
             E.SetAttribute("Font", CF.FontToStr(Font));
             E.SetAttribute("Padding", PaddingToStr(Padding));
-            E.SetAttribute("Visible", CF.BoolToStr(Visible));
+            E.SetAttribute("Visible", CF.BoolToStr(OwnVisible));
             E.SetAttribute("TabIndex", CF.IntToStr(TabIndex));
             if (BGImage != "") E.SetAttribute("BGImage", BGImage);
             return E;
