@@ -17,13 +17,15 @@ namespace CalcEditor
         private TCalcEditor CalcEditor;
 
         /// <summary>
-        /// The getter prefixes EWNFilesFolder, and the setter stores the value unchanged.
+        /// The getter prefixes EWNFilesFolder (none without a file), and the header keeps the value
+        /// relative to that folder.
         /// </summary>
         private string EWNFile
         {
             get
             {
-                return Constants.EWNFilesFolder + ((TCalcInstance)CalcEditor.MasterCLC).ParentCalc.Header.EWNSource;
+                string Source = ((TCalcInstance)CalcEditor.MasterCLC).ParentCalc.Header.EWNSource;
+                return string.IsNullOrEmpty(Source) ? "" : Constants.EWNFilesFolder + Source;
             }
             set { 
                 ((TCalcInstance)CalcEditor.MasterCLC).ParentCalc.Header.EWNSource = value;
@@ -126,7 +128,7 @@ namespace CalcEditor
         private void Header_PropertyChanged(object Sender, System.ComponentModel.PropertyChangedEventArgs E)
         {
             if (E.PropertyName == "EWNSource")
-                LoadFromFile(Constants.EWNFilesFolder + EWNFile);
+                LoadFromFile(EWNFile);
         }
         #endregion
 

@@ -15,6 +15,8 @@ namespace CalcEditor
   /// Imports an Excel sheet as script: each formula cell becomes an assignment to its cell, the
   /// formula converted by the Excel import parser. The cells the formulas use are listed in a
   /// TExcelVarGrid, where the author gives them names and descriptions; the code follows the names.
+  /// The input cells (used by the formulas, with no formula of their own) are declared first,
+  /// with the sheet's values.
   /// </summary>
   public class TExcelImportWizard : Form
   {
@@ -104,7 +106,19 @@ namespace CalcEditor
       XLS_Variable.VarNames.Clear();
       foreach (TExcelVariable V in Variables) XLS_Variable.VarNames[V.Cell] = V.Name;
       TCodeContext Context = new TCodeContext();
-      CodeBox.Text = string.Concat(Expressions.Select(E => "\r\n" + E.GetCode(Context, true)));
+      CodeBox.Text = string.Concat(Variables.Select(Declaration)) + string.Concat(Expressions.Select(E => "\r\n" + E.GetCode(Context, true)));
+    }
+
+    /// <summary>The declaration of an input cell with its value (a number, 0 when empty, else a text); none for a formula cell.</summary>
+    private string Declaration(TExcelVariable V)
+    {
+      Point P = OpenXMLTools.ExcelLocToPoint(V.Cell);
+      string Value = P.X < VarGrid.Table.GetLength(0) && P.Y < VarGrid.Table.GetLength(1) ? VarGrid.Table[P.X, P.Y] ?? "" : "";
+      if (Value.StartsWith("=")) return "";
+      double Number;
+      if (double.TryParse(Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out Number) || Value == "")
+        return "\r\ndouble " + V.Name + " = " + Number.ToString(System.Globalization.CultureInfo.InvariantCulture) + ";";
+      return "\r\nstring " + V.Name + " = \"" + Value + "\";";
     }
 
     private void InitializeComponent()

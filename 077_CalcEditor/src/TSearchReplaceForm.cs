@@ -23,7 +23,8 @@ namespace CalcEditor
       ShowInTaskbar = false;
       TopMost = true;
       ClientSize = new System.Drawing.Size(300, AllowReplace ? 140 : 90);
-      FlowLayoutPanel Buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 32 };
+      // The row of buttons grows to the rows they wrap to, so "Replace all" stays in the window.
+      FlowLayoutPanel Buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 32, AutoSize = true };
       Buttons.Controls.Add(Button("Find next", delegate { FindNext(true); }));
       Buttons.Controls.Add(Button("Find previous", delegate { FindNext(false); }));
       if (AllowReplace)

@@ -410,8 +410,8 @@ namespace Equations4
 
     public static class Constants
     {
-        /// <summary>Folder of the user's Design Forms data, e.g. the CalcExe error reports.</summary>
-        public static string UserDataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "DesignForms") + Path.DirectorySeparatorChar;
+        /// <summary>Folder of the user's Design Forms data, e.g. the CalcExe error reports; created when missing, so the files kept there can be saved.</summary>
+        public static string UserDataFolder = Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "DesignForms")).FullName + Path.DirectorySeparatorChar;
 
         /// <summary>The data shipped with the programs (custom libraries, section tables, EWN files, members), beside them.</summary>
         public static string PublicDataFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DesignFormsData") + Path.DirectorySeparatorChar;

@@ -362,8 +362,16 @@ namespace Equations4
 
         void Changed(string Name) { PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(Name)); }
 
-        /// <summary>The file of the errors, warnings and notes the script raises (its texts).</summary>
-        public string EWNSource { get { return _EWNSource; } set { _EWNSource = value; Changed(nameof(EWNSource)); } }
+        /// <summary>The file of the errors, warnings and notes the script raises (its texts), kept relative to the EWN folder.</summary>
+        public string EWNSource
+        {
+            get { return _EWNSource; }
+            set
+            {
+                _EWNSource = value != null && value.StartsWith(Constants.EWNFilesFolder, StringComparison.OrdinalIgnoreCase) ? value.Substring(Constants.EWNFilesFolder.Length) : value;
+                Changed(nameof(EWNSource));
+            }
+        }
         public string PluginNameSource { get { return _PluginNameSource; } set { _PluginNameSource = value; Changed(nameof(PluginNameSource)); } }
         public eCheckType CheckType { get { return _CheckType; } set { _CheckType = value; Changed(nameof(CheckType)); } }
 

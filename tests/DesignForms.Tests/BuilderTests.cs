@@ -32,7 +32,10 @@ namespace DesignForms.Tests
             Form.Dispose();
         }
 
-        void Click(string Menu, string Item)
+        void Click(string Menu, string Item) { Click(Form, Menu, Item); }
+
+        /// <summary>Clicks an item of a window's main menu, as a user picks it.</summary>
+        internal static void Click(Form Form, string Menu, string Item)
         {
             var M = Form.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(I => I.Text.Replace("&", "") == Menu);
             M.DropDownItems.OfType<ToolStripMenuItem>().Single(I => I.Text.Replace("&", "") == Item).PerformClick();

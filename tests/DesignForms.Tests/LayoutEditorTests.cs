@@ -14,7 +14,7 @@ namespace DesignForms.Tests
     /// <summary>The editor's report preview, input dialog designer and translation table, driven through its forms.</summary>
     public class LayoutEditorTests
     {
-        static T Field<T>(object O, string Name)
+        internal static T Field<T>(object O, string Name)
         {
             return (T)O.GetType().GetField(Name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(O);
         }

@@ -158,15 +158,15 @@ namespace DesignForms.Tests
                 Wizard.LoadFile(XLSX);
                 Assert.Equal(new[] { "B3", "B2", "B1", "B4" }, Wizard.Variables.Select(V => V.Cell));
                 string[] Lines = Wizard.Code.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
-                Assert.Equal("B3 = B2*B1↑2←/8;", Lines[0]);
-                Assert.Equal("IF(B3>40) {", Lines[1]);
+                // The input cells come first, declared with the sheet's values.
+                Assert.Equal(new[] { "double B2 = 10;", "double B1 = 6;", "B3 = B2*B1↑2←/8;", "IF(B3>40) {" }, Lines.Take(4));
                 // A formula the converter does not take stays as a remark.
                 Assert.StartsWith("// B5=-B1  (Syntax error, unexpected '-'", Lines.Last());
 
-                // The code is a script: with the sheet's inputs it gives the sheet's values.
+                // The code is a script: it gives the sheet's values.
                 TMasterCLC Master = new TMasterCLC();
                 TParser Parser = new TParser(new TLexer());
-                Parser.Parse(new ExtendedTextBox { Text = "double B1 = 6;\ndouble B2 = 10;\ndouble B3;\nstring B4;" + Wizard.Code }, Master, true, true);
+                Parser.Parse(new ExtendedTextBox { Text = "double B3;\nstring B4;" + Wizard.Code }, Master, true, true);
                 Assert.Empty(Parser.Errors);
                 Master.Calculate(0);
                 Assert.Equal(45.0, (double)Master["B3"], 9);

@@ -97,7 +97,10 @@ namespace ControlsLibrary
     }
 
     #region Text
-    /// <summary>The text with its index markers, lines separated by '\n'; set, it reads "→ID" markers too.</summary>
+    /// <summary>
+    /// The text with its index markers, lines separated by '\n'; set, it reads "→ID" markers too.
+    /// A text set in code reports its delayed change at once, not after the pause.
+    /// </summary>
     public override string Text
     {
       get { return Range.Text; }
@@ -109,6 +112,8 @@ namespace ControlsLibrary
         UndoStack.Clear();
         RedoStack.Clear();
         OnTextChanged(Range);
+        TextTimer.Stop();
+        FireTextChangedDelayed();
       }
     }
 
@@ -329,7 +334,8 @@ namespace ControlsLibrary
     public eCharScript CurrentScript
     {
       get { return _CurrentScript; }
-      set { _CurrentScript = value; ScriptAlphabetChange?.Invoke(this, EventArgs.Empty); }
+      // Undefined sets no script: the characters stay plain.
+      set { _CurrentScript = value == eCharScript.Undefined ? eCharScript.Standard : value; ScriptAlphabetChange?.Invoke(this, EventArgs.Empty); }
     }
 
     public eAlphabet CurrentAlphabet
