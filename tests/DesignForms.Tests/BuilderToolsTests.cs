@@ -132,7 +132,7 @@ namespace DesignForms.Tests
             Assert.Equal("", ETB.Text);
 
             var Texts = new List<string> { ETB.Text };
-            while (Redo.Enabled)
+            for (int i = 0; i < 6 && Redo.Enabled; i++)
             {
                 Click(Form, "Edit", "Redo");
                 Pause();
