@@ -9,7 +9,7 @@ namespace DesignForms.Tests
     public class SettingsFormLayoutTests
     {
         /// <summary>Every control of a group or panel lies inside it, with a size, and overlaps none of its siblings.</summary>
-        static void AssertLaidOut(Control Parent)
+        internal static void AssertLaidOut(Control Parent)
         {
             var Shown = Parent.Controls.Cast<Control>().Where(C => C.Visible).ToList();
             foreach (Control C in Shown)
