@@ -63,8 +63,7 @@ namespace DesignForms.Tests
                     Ticks = Top == Last ? Ticks + 1 : 0;
                     Last = Top;
                     if (!Top.GetType().Name.Contains("MessageBox") && Answer != null && Ticks < 10) { Answer(Top); return; }
-                    Texts.Add(Top.Text + ": " + string.Join(" ", Top.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                        .Where(I => I.FieldType == typeof(string)).Select(I => I.GetValue(Top))));
+                    Texts.Add(UserProgramTests.MessageText(Top));
                     Top.Close();
                 };
                 T.Start();

@@ -52,7 +52,7 @@ namespace DesignForms.Tests
             {
                 using (var Editor = new Builder.CustomLibraryEditorForm())
                 {
-                    var Grid = Field<TGrid>(Editor, "Grid");
+                    var Grid = LayoutEditorTests.Field<TGrid>(Editor, "Grid");
                     UnitParserParse("MPa", out TUnit MPa);
                     Grid.Columns.Add(new DataGridViewTextBoxColumn { HeaderText = "fy", Tag = new TPropertySet("Yield strength") { Symbol = "fy", ESA_ID = "fy", Unit = MPa } });
                     UnitParserParse("mm", out TUnit mm);
@@ -60,8 +60,8 @@ namespace DesignForms.Tests
                     Grid.Rows.Add("Steel", "S235", "235", "10;20;");
                     Grid.Rows.Add("Steel", "S355", "355", "30;40;");
                     Editor.GetType().GetProperty("FileName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Editor, Folder + "Mine.xml");
-                    Field<ToolStripButton>(Editor, "IM_Save").Enabled = true;
-                    Field<ToolStripButton>(Editor, "IM_Save").PerformClick();
+                    LayoutEditorTests.Field<ToolStripButton>(Editor, "IM_Save").Enabled = true;
+                    LayoutEditorTests.Field<ToolStripButton>(Editor, "IM_Save").PerformClick();
                 }
                 Assert.True(File.Exists(Folder + "Mine.xml"));
 
@@ -83,8 +83,6 @@ namespace DesignForms.Tests
         }
 
         static void UnitParserParse(string Text, out TUnit Unit) { Assert.True(Equations4.UnitParser.UnitParser.Parse(Text, out Unit)); }
-
-        static T Field<T>(object O, string Name) { return (T)O.GetType().GetField(Name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(O); }
 
         /// <summary>A dialog with two inputs saved to XML and made again from it binds the same variables, and their values reach the calculation.</summary>
         [Fact]

@@ -31,14 +31,6 @@ namespace DesignForms.Tests
             }
         }
 
-        /// <summary>A private field of the object's class or of a class it derives from; null when there is none.</summary>
-        static object Field(object O, string Name)
-        {
-            for (Type T = O.GetType(); T != null; T = T.BaseType)
-                if (T.GetField(Name, BindingFlags.NonPublic | BindingFlags.Instance) is FieldInfo F) return F.GetValue(O);
-            return null;
-        }
-
         /// <summary>A dialog of a script's calculation, in a shown window (the dialog's lists bind their items there).</summary>
         static TDialog ShownDialog(string Code, out Form Window)
         {
@@ -54,22 +46,10 @@ namespace DesignForms.Tests
         [Fact]
         public void CalculationTester_ComparerOfAGraphicalTest_ShowsItsTwoImages()
         {
-            string Dir = RegressionTests.NewDir();
-            string CLS = Path.Combine(Dir, "Beam.cls");
-            string TestIO = RegressionTests.AddTest(CLS);
-            string Project = Path.Combine(Dir, "Beams.xml");
-            File.WriteAllText(Project, "<Root><Node Type=\"Group\" Text=\"Beams\"><Node Type=\"CalcTest\" Text=\"" + CLS + "\"><Node Type=\"TestList\" Text=\"" + TestIO + "\" /></Node></Node></Root>");
-            CalculationTester.Properties.Settings.Default.Project = Project;
-            using (var Tester = new CalculationTester.CalcTester())
+            using (var Tester = RegressionTests.RunTester(RegressionTests.NewDir(), out ExtendedTextBox Log))
             {
-                Tester.Show();
                 TreeView Tree = RegressionTests.Find<TreeView>(Tester);
                 ToolStrip Tools = RegressionTests.Find<ToolStrip>(Tester);
-                Tree.SelectedNode = Tree.Nodes[0];
-                Tools.Items["IM_RunTest"].PerformClick();
-                ExtendedTextBox Log = RegressionTests.Find<ExtendedTextBox>(Tester);
-                for (Stopwatch Time = Stopwatch.StartNew(); !Log.Text.Contains("PASSED") && Time.Elapsed.TotalSeconds < 60; System.Threading.Thread.Sleep(10))
-                    Application.DoEvents();
 
                 // The graphical test ("Report"), selected after its run: the comparer shows the saved and the drawn picture.
                 Tree.SelectedNode = Tree.Nodes[0].Nodes[0].Nodes[0].Nodes[1];
@@ -81,8 +61,8 @@ namespace DesignForms.Tests
                 {
                     if (!(F is TBitmapComparer C)) return;
                     Text = C.Text;
-                    Images = new[] { (Bitmap)Field(C, "BMP1"), (Bitmap)Field(C, "BMP2") };
-                    PanelInside = C.ClientRectangle.Contains(((Control)Field(C, "MainPanel")).Bounds);
+                    Images = new[] { LayoutEditorTests.Field<Bitmap>(C, "BMP1"), LayoutEditorTests.Field<Bitmap>(C, "BMP2") };
+                    PanelInside = C.ClientRectangle.Contains(LayoutEditorTests.Field<Control>(C, "MainPanel").Bounds);
                     C.Close();
                 });
                 Tester.Hide();
@@ -176,16 +156,16 @@ namespace DesignForms.Tests
                 {
                     if (F is TSENDialog SEN)
                     {
-                        var Dialog = (TDialog)Field(SEN, "MemberDialog");
+                        var Dialog = LayoutEditorTests.Field<TDialog>(SEN, "MemberDialog");
                         Shown = Dialog.Visible ? Dialog.GetComponents().Select(C => C.GetType()).ToArray() : null;
-                        var Items = ((ToolStrip)Field(SEN, "IconMenu")).Items;
+                        var Items = LayoutEditorTests.Field<ToolStrip>(SEN, "IconMenu").Items;
                         Texts = new[] { Items["IM_OK"].Text, Items["IM_Cancel"].Text };
                         Items["IM_OK"].PerformClick();
                     }
-                    else if (Field(F, "owner") is FileDialog Open)
+                    else if (LayoutEditorTests.Field<object>(F, "owner") is FileDialog Open)
                     {
-                        ((ComboBox)Field(Open, "fileNameComboBox")).Text = CLC;
-                        ((Button)Field(Open, "openSaveButton")).PerformClick();
+                        LayoutEditorTests.Field<ComboBox>(Open, "fileNameComboBox").Text = CLC;
+                        LayoutEditorTests.Field<Button>(Open, "openSaveButton").PerformClick();
                     }
                 });
             }

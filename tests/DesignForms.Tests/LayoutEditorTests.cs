@@ -14,9 +14,12 @@ namespace DesignForms.Tests
     /// <summary>The editor's report preview, input dialog designer and translation table, driven through its forms.</summary>
     public class LayoutEditorTests
     {
+        /// <summary>A field of the object's class or of a class it derives from; the default when there is none.</summary>
         internal static T Field<T>(object O, string Name)
         {
-            return (T)O.GetType().GetField(Name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(O);
+            for (Type C = O.GetType(); C != null; C = C.BaseType)
+                if (C.GetField(Name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public) is FieldInfo F) return (T)F.GetValue(O);
+            return default(T);
         }
 
         internal static void Call(object O, string Method, params object[] Args)

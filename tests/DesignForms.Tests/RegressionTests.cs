@@ -93,35 +93,37 @@ namespace DesignForms.Tests
             return null;
         }
 
-        [Fact]
-        public void CalculationTester_RunsATestSet()
+        /// <summary>
+        /// The tester (070) shown on a project of one group holding a new form (Beam.cls in Dir) with its test
+        /// list, as it reopens the project it had last; the group's tests run (a minute at most) into the log.
+        /// </summary>
+        internal static CalculationTester.CalcTester RunTester(string Dir, out ExtendedTextBox Log)
         {
-            string Dir = NewDir();
             string CLS = Path.Combine(Dir, "Beam.cls");
             string TestIO = AddTest(CLS);
             string Project = Path.Combine(Dir, "Beams.xml");
             File.WriteAllText(Project, "<Root><Node Type=\"Group\" Text=\"Beams\"><Node Type=\"CalcTest\" Text=\"" + CLS + "\"><Node Type=\"TestList\" Text=\"" + TestIO + "\" /></Node></Node></Root>");
-
-            // The tester opens the project it had last.
             CalculationTester.Properties.Settings.Default.Project = Project;
             CalculationTester.CalcTester Tester = new CalculationTester.CalcTester();
+            Tester.Show();
+            TreeView Tree = Find<TreeView>(Tester);
+            Tree.SelectedNode = Tree.Nodes[0];
+            Find<ToolStrip>(Tester).Items["IM_RunTest"].PerformClick();
+            Log = Find<ExtendedTextBox>(Tester);
+            for (Stopwatch Time = Stopwatch.StartNew(); !Log.Text.Contains("PASSED") && Time.Elapsed.TotalSeconds < 60; System.Threading.Thread.Sleep(10))
+                Application.DoEvents();
+            return Tester;
+        }
+
+        [Fact]
+        public void CalculationTester_RunsATestSet()
+        {
+            CalculationTester.CalcTester Tester = RunTester(NewDir(), out ExtendedTextBox Log);
             try
             {
-                Tester.Show();
-                TreeView Tree = Find<TreeView>(Tester);
-                Tree.SelectedNode = Tree.Nodes[0];
-                Find<ToolStrip>(Tester).Items["IM_RunTest"].PerformClick();
-
-                ExtendedTextBox Log = Find<ExtendedTextBox>(Tester);
-                Stopwatch Time = Stopwatch.StartNew();
-                while (!Log.Text.Contains("PASSED") && Time.Elapsed.TotalSeconds < 60)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(10);
-                }
                 Assert.Contains("Test \"Span 6 m\" PASSED.", Log.Text);
                 Assert.StartsWith("Beams {", Log.Text);
-                Assert.Equal(System.Drawing.Color.Green, Tree.Nodes[0].Nodes[0].Nodes[0].Nodes[0].ForeColor);
+                Assert.Equal(System.Drawing.Color.Green, Find<TreeView>(Tester).Nodes[0].Nodes[0].Nodes[0].Nodes[0].ForeColor);
             }
             finally
             {

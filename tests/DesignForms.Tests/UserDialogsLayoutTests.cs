@@ -36,7 +36,7 @@ namespace DesignForms.Tests
                     F.Close();
                 };
                 T.Start();
-                ((ToolStripItem)typeof(MainForm).GetField(MenuItem, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Main)).PerformClick();
+                UserProjectTests.Menu(Main, MenuItem);
             }
             Failure?.Throw();
             Assert.True(Checked, MenuItem + " showed no " + Dialog.Name);

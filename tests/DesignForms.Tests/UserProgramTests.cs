@@ -50,6 +50,13 @@ namespace DesignForms.Tests
             protected override IEnumerable<System.Threading.Tasks.Task> GetScheduledTasks() { return new System.Threading.Tasks.Task[0]; }
         }
 
+        /// <summary>A message box's title and texts.</summary>
+        internal static string MessageText(Form F)
+        {
+            return F.Text + ": " + string.Join(" ", F.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Where(I => I.FieldType == typeof(string)).Select(I => I.GetValue(F)));
+        }
+
         /// <summary>Runs the body (its tasks inline); the message boxes the program shows meanwhile are closed (or answered with the button Answer), and their texts given.</summary>
         internal static List<string> Messages(Action Body, string Answer = null)
         {
@@ -60,8 +67,7 @@ namespace DesignForms.Tests
                 {
                     foreach (Form F in Application.OpenForms.Cast<Form>().Where(F => F.GetType().Name.Contains("MessageBox")).ToList())
                     {
-                        Texts.Add(F.Text + ": " + string.Join(" ", F.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                            .Where(I => I.FieldType == typeof(string)).Select(I => I.GetValue(F))));
+                        Texts.Add(MessageText(F));
                         Button B = F.Controls.OfType<Button>().FirstOrDefault(C => C.Text == Answer);
                         if (B != null) B.PerformClick(); else F.Close();
                     }

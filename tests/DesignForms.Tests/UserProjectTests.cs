@@ -30,10 +30,8 @@ namespace DesignForms.Tests
             return (List<CalcControl>)typeof(MainForm).GetMethod("GetCCList", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(M, null);
         }
 
-        static T Field<T>(MainForm M, string Name) { return (T)typeof(MainForm).GetField(Name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(M); }
-
         /// <summary>Clicks a command of the main menu, as the user does.</summary>
-        static void Menu(MainForm M, string Name) { Field<ToolStripItem>(M, Name).PerformClick(); }
+        internal static void Menu(MainForm M, string Name) { LayoutEditorTests.Field<ToolStripItem>(M, Name).PerformClick(); }
 
         [Fact]
         public void Content_OfFormWithBlock_ListsIt()
@@ -140,7 +138,7 @@ namespace DesignForms.Tests
                     Application.DoEvents();
                     Assert.Empty(M.Project);
                     Assert.Empty(CCs(M));
-                    Assert.True(Field<TStartupScreen>(M, "StartupScreen").Visible);
+                    Assert.True(LayoutEditorTests.Field<TStartupScreen>(M, "StartupScreen").Visible);
                 }
             }, "No");
         }
