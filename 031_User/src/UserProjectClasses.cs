@@ -242,7 +242,7 @@ namespace User
         {
             string SourceSetupFile = Path.ChangeExtension(CLC, ".Layout");
             if (File.Exists(SourceSetupFile)) Load(SourceSetupFile);
-            string DefaultsFile = Path.ChangeExtension(CLC, ".default");
+            string DefaultsFile = R.Replace(Path.ChangeExtension(CLC, ".default"), Constants.UserDataFolder);
             if (File.Exists(DefaultsFile)) Load(DefaultsFile);
         }
 

@@ -102,25 +102,38 @@ namespace DesignForms.Tests
             });
         }
 
-        /// <summary>View > Output, then View > Save layout; the form opened again reads that layout (its two outputs) as its setup.</summary>
+        /// <summary>
+        /// A form of the shipped templates: View > Output, then View > Save layout (kept in the user's data folder);
+        /// the form opened again reads that layout (its two outputs) as its setup.
+        /// </summary>
         [Fact]
         public void SavedLayout_UsedWhenFormOpenedAgain()
         {
-            string Form = SlabForm();
-            UserProgramTests.NoMessages(() =>
+            string Form = Path.Combine(Constants.TemplatesFolder, "SlabForm.clc");
+            string Layout = Path.Combine(Constants.UserDataFolder, "Templates", "SlabForm.default");
+            File.Copy(SlabForm(), Form, true);
+            try
             {
-                using (var M = new MainForm())
+                UserProgramTests.NoMessages(() =>
                 {
-                    M.NewForm("Slab", Form);
-                    Menu(M, "MM_ViewOutput");
-                    Menu(M, "MM_SaveLayout");
-                }
-                using (var M = new MainForm())
-                {
-                    M.NewForm("Slab", Form);
-                    Assert.Equal(2, CCs(M)[0].ProjectItem.SetupDoc.SelectNodes("/Root/Settings/Outputs/Output").Count);
-                }
-            });
+                    using (var M = new MainForm())
+                    {
+                        M.NewForm("Slab", Form);
+                        Menu(M, "MM_ViewOutput");
+                        Menu(M, "MM_SaveLayout");
+                    }
+                    using (var M = new MainForm())
+                    {
+                        M.NewForm("Slab", Form);
+                        Assert.Equal(2, CCs(M)[0].ProjectItem.SetupDoc.SelectNodes("/Root/Settings/Outputs/Output").Count);
+                    }
+                });
+            }
+            finally
+            {
+                File.Delete(Form);
+                File.Delete(Layout);
+            }
         }
 
         [Fact]
