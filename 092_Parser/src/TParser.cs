@@ -126,7 +126,7 @@ namespace Parser
             R("Stmt", "IMG '(' Args ')' ';'", P => { P.GetVCSetting(5, 5); P.SetInst(new TImage(P.O<ExpressionList>(3)[0]), P.Line(1)); });
             R("Stmt", "PAGEBREAK '(' ')' ';'", P => { P.GetVCSetting(4, 4); P.SetInst(new TPageBreak(), P.Line(1)); });
             R("Stmt", "BLOCK Block", P => P.SetInst(new TBlock(null, IL(P.V(2).O)), P.Line(1)));
-            R("Stmt", "BLOCK '(' Args ')' Block", P => P.SetInst(new TBlock(P.O<ExpressionList>(3).FirstOrDefault(), IL(P.V(5).O)), P.Line(1)));
+            R("Stmt", "BLOCK '(' Args ')' Block", P => { P.GetVCSetting(5, 5); P.SetInst(new TBlock(P.O<ExpressionList>(3), IL(P.V(5).O)), P.Line(1)); });
             R("Stmt", "FuncHeader Block", P => { P.O<TFunction>(1).Body = IL(P.V(2).O); P.Scope.Function = null; P.SetO(null); });
             R("Stmt", "ClassHeader '{' StmtList '}'", P => { P.O<TUserClass>(1).Init = IL(P.V(3).O); P.Scope.UserClass = null; P.SetO(null); });
             R("Stmt", "PropHeader Accessors '}'", P => { P.AddProperty(P.Scope.Class, P.Properties.Pop()); P.SetO(null); });

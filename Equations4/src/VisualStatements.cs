@@ -47,29 +47,29 @@ namespace Equations4
         public override string CSStatement(TCSWriter W) { return ";"; }
     }
 
-    /// <summary>BLOCK(title) { ... }: statements whose report output stands under a heading.</summary>
+    /// <summary>BLOCK(title) { ... }: statements whose report output stands under a heading, the title translated to the language of the run (or its title of one per language).</summary>
     [Serializable]
     public class TBlock : TCollapsibleBlock
     {
-        public TSDFExpression Title;
+        public ExpressionList Title;
         public TInstructionList Body;
 
-        public TBlock(TSDFExpression Title, TInstructionList Body)
+        public TBlock(ExpressionList Title, TInstructionList Body)
         {
             this.Title = Title;
             this.Body = Body;
         }
 
-        public override IEnumerable<TOperation> Children { get { if (Title != null) yield return Title; yield return Body; } }
+        public override IEnumerable<TOperation> Children { get { foreach (TSDFExpression T in Title ?? new ExpressionList()) yield return T; yield return Body; } }
 
         public override TInstructionList Instructions { get { return Body; } }
-        protected override TSDFExpression Heading { get { return Title ?? new StringLiteral(""); } }
+        protected override TSDFExpression Heading { get { return Title?.FirstOrDefault() ?? new StringLiteral(""); } }
 
         public override object GetResult(TContext Context)
         {
             Status = eBlockStatus.Running;
             bool Drawn = Context.Report != null && Context.CallDepth == 0;
-            if (Drawn) Context.Report.BeginBlock(Context, Title == null ? "" : Context.Translate(TRuntime.ToStr(Title.GetResult(Context))));
+            if (Drawn) Context.Report.BeginBlock(Context, Title == null || Title.Count == 0 ? "" : Context.Translate(TRuntime.ToStr(Context.LanguageArgs(Title.Evaluate(Context))[0])));
             if (Drawn && Collapsed) Context.Report.Collapsed++;
             try { Body.Run(Context); }
             finally

@@ -124,6 +124,19 @@ namespace DesignForms.Tests
         }
 
         [Fact]
+        public void BlockTitleTranslated_IsPrintedInTheReportOfThatLanguage()
+        {
+            TCalcEditor Editor = Form.CalcEditor;
+            Editor.CodeEditor.Code = "BLOCK(\"Loads\") { }";
+            Assert.Empty(Editor.Compile(true, false));
+            AddLanguage(Editor.LanguageGrid, "de-DE");
+            Editor.LanguageGrid.Grid.Rows.Cast<DataGridViewRow>().Single(R => (R.Cells[2].Value ?? "").ToString() == "\"Loads\"").Cells[3].Value = "\"Lasten\"";
+            Assert.Empty(Editor.Compile(true, false));
+            Editor.Preview.Language = 1;
+            Assert.Equal("Lasten", Editor.Preview.Pars[0].Lines.First().Text);
+        }
+
+        [Fact]
         public void Image_AddedToAForm_IsThereAfterReopening()
         {
             string Png = Path.Combine(Dir, "Section.png");
