@@ -18,7 +18,8 @@ namespace Equations4
         /// <summary>
         /// Writes the calculation part of a CLS file as LoadFromXml reads it: languages, form
         /// names, layouts, texts, variables (with their values when the context asks), prerequisites,
-        /// styles, visual components, the header fields the header editor sets and the images (PNG, base64).
+        /// styles, visual components, the header fields the header editor sets, the images (PNG, base64) and the result
+        /// groups, result tables and drawing groups (names, translate flag, variables; a group's used tables by index).
         /// </summary>
         public void SaveToXml(XmlNode Root, TXMLSaveContext Context)
         {
@@ -75,6 +76,20 @@ namespace Equations4
             H.SetAttribute("CheckType", Header.CheckType.ToString());
             XmlElement Is = Add(Node, "Images");
             foreach (TCalculationImage I in Images.Values) Add(Is, "Image", Convert.ToBase64String(I.Data)).SetAttribute("Name", I.Name);
+            void AddViews(string Name, IEnumerable<TResultView> Views)
+            {
+                XmlElement List = Add(Node, Name + "s");
+                foreach (TResultView R in Views)
+                {
+                    XmlElement E = Add(List, Name, string.Join("|", R.Names));
+                    E.SetAttribute("Translate", R.TranslateName ? "true" : "false");
+                    E.SetAttribute("Variables", string.Join("|", R.Select(Res => Res.Name)));
+                    if (R is TResultGroup G) E.SetAttribute("UsedTables", string.Join("|", G.UsedTables.Select(ResultTables.IndexOf)));
+                }
+            }
+            AddViews("ResultGroup", ResultGroups);
+            AddViews("ResultTable", ResultTables);
+            AddViews("DrawGroup", DrawGroups);
         }
 
         /// <summary>The visual components again from the statements of the script that are ones.</summary>

@@ -51,7 +51,8 @@ namespace Equations4
         #region CLS
         /// <summary>
         /// Reads the calculation part of a CLS file: languages, layouts, texts, variables' ESA ids
-        /// and descriptions, prerequisites, styles, visual components, header fields and images. Lists of per-language
+        /// and descriptions, prerequisites, styles, visual components, header fields, images, result tables, result groups
+        /// and drawing groups (their variables by name; a group's used tables by index). Lists of per-language
         /// texts are separated by '|'. The CLT translation document is not used by this version.
         /// </summary>
         public void LoadFromXml(XmlNode Node, XmlDocument CLT, int Version)
@@ -91,6 +92,22 @@ namespace Equations4
             if (Node["Images"] != null)
                 foreach (XmlElement I in Node["Images"].ChildNodes)
                     Images[I.GetAttribute("Name")] = new TCalculationImage(I.GetAttribute("Name"), System.Drawing.Image.FromStream(new MemoryStream(Convert.FromBase64String(I.InnerText))));
+            void ReadViews<T>(string Name, ICollection<T> List, Func<TVariable[], T> New) where T : TResultView
+            {
+                if (Node[Name + "s"] != null)
+                    foreach (XmlElement E in Node[Name + "s"].ChildNodes)
+                    {
+                        T R = New(Split(E.GetAttribute("Variables")).Where(Variables.ContainsKey).Select(N => Variables[N]).ToArray());
+                        R.Names = Split(E.InnerText);
+                        R.TranslateName = E.GetAttribute("Translate") != "false";
+                        if (R is TResultGroup G)
+                            foreach (string I in Split(E.GetAttribute("UsedTables")).Where(I => I != "")) G.UsedTables.Add((TResultTable)ResultTables[I.StrToInt()]);
+                        List.Add(R);
+                    }
+            }
+            ReadViews("ResultTable", ResultTables, V => new TResultTable(V));
+            ReadViews("ResultGroup", ResultGroups, V => new TResultGroup(V, this));
+            ReadViews("DrawGroup", DrawGroups, V => new TDrawingGroup(V));
         }
         #endregion
 

@@ -151,5 +151,32 @@ namespace DesignForms.Tests
                 Other.CalcEditor.NeedSave = false;
             }
         }
+
+        /// <summary>The header tab is WPF: a result group using a result table is made as its editors make them.</summary>
+        [Fact]
+        public void ResultGroupAndTable_AreThereAfterReopening_AndListedForTranslation()
+        {
+            Form.CalcEditor.CodeEditor.Code = "double<kNm,2> M = 4;";
+            TCalculation Calc = Form.CalcEditor.MasterCLC.ParentCalc;
+            Assert.Empty(Form.CalcEditor.Compile(true, false));
+            var Table = new TResultTable(new[] { Calc.Variables["M"] }) { Name = "Forces" };
+            var Group = new TResultGroup(new[] { Calc.Variables["M"] }, Calc) { Name = "Bending" };
+            Group.UsedTables.Add(Table);
+            Calc.ResultTables.Add(Table);
+            Calc.ResultGroups.Add(Group);
+            using (TMainForm Other = Reopen())
+            {
+                TCalculation Opened = Other.CalcEditor.MasterCLC.ParentCalc;
+                TResultGroup G = Opened.ResultGroups.Single();
+                Assert.Equal(new[] { "Bending", "Forces" }, new[] { G.Name, Opened.ResultTables.Single().Name });
+                Assert.Same(Opened.Variables["M"], G.Single().Variable);
+                Assert.Same(Opened.Variables["M"], Opened.ResultTables.Single().Single().Variable);
+                Assert.Same(Opened.ResultTables.Single(), G.UsedTables.Single());
+                var Rows = Other.CalcEditor.LanguageGrid.Grid.Rows.Cast<DataGridViewRow>().ToDictionary(R => R.Cells[1].Value, R => R.Cells[2].Value);
+                Assert.Equal("Bending", Rows["CALC_RESULTGROUP_0"]);
+                Assert.Equal("Forces", Rows["CALC_RESULTTABLE_0"]);
+                Other.CalcEditor.NeedSave = false;
+            }
+        }
     }
 }
