@@ -55,8 +55,8 @@ namespace User
         protected override void OnValidated(EventArgs e)
         {
             base.OnValidated(e);
-            // Losing focus commits the edit.
-            Close();
+            // Losing focus commits the edit; a box that never opened one (the form validates every child on closing) has none.
+            if (TB != null) Close();
         }
 
     }

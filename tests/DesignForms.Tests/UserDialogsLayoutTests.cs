@@ -92,6 +92,39 @@ namespace DesignForms.Tests
             finally { Constants.UserMenuDefinition = OldMenu; }
         }
 
+        /// <summary>
+        /// In the program's message loop, the header/footer editor finished with a header typed and the footer left
+        /// empty (its edit box never opened) keeps the header and leaves the main window open.
+        /// </summary>
+        [Fact]
+        public void HeaderFooter_FinishedWithAnEmptyBand_KeepsTheMainWindowAndTheHeader()
+        {
+            using (var Main = new MainForm())
+            using (var T = new Timer { Interval = 100 })
+            {
+                bool Open = false;
+                T.Tick += (s, e) =>
+                {
+                    T.Stop();
+                    OnDialog(Main, "MM_SetHeaderFooter", typeof(HeaderFooterForm), F => true, F =>
+                    {
+                        THFPanel Header = LayoutEditorTests.Field<THFEditor>(F, "Header").MainPanel;
+                        LayoutEditorTests.Call(Header, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 20, 10, 0));
+                        Header.EditBox.Text = "Title";
+                    });
+                    Open = Main.Visible;
+                    Main.Close();
+                };
+                // An exception that the loop catches leaves Application.Run, as it ends the program (Mono first shows it in a dialog).
+                System.Threading.ThreadExceptionEventHandler Rethrow = (s, e) => System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.Exception).Throw();
+                Application.ThreadException += Rethrow;
+                T.Start();
+                try { Application.Run(Main); } finally { Application.ThreadException -= Rethrow; }
+                Assert.True(Open);
+                Assert.Equal("Title", Assert.IsType<TTextBox>(Assert.Single(Main.Project.ProjectSettings.HF.HeaderContent)).OrigText);
+            }
+        }
+
         /// <summary>Print lists the project's forms and previews their report pages, each page drawn once in its place.</summary>
         [Fact]
         public void Print_ShowsTheReportPages()
