@@ -12,6 +12,7 @@ using Xunit;
 
 namespace Links.Tests
 {
+    [Collection("WinForms")]
     public class CyvaLiaTests
     {
         private static readonly XNamespace Ns = "http://www.tortetra.cz";
