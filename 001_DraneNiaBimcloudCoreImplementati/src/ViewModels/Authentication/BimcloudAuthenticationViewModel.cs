@@ -48,9 +48,9 @@ namespace DraneNia.Bimcloud.Core.Implementation.ViewModels.Authentication
             IsBusy = true;
             BusyContent = "Trying to connect from setting ...";
 
-            // The inner lambda is async, so StartNew returns a nested task and this await
-            // completes once the lambda reaches its first await, not when authentication finishes.
-            await new TaskFactory().StartNew(async () =>
+            // The inner lambda is async, so StartNew returns a nested task; both tasks are awaited
+            // so this completes when authentication finishes.
+            await await new TaskFactory().StartNew(async () =>
             {
                 System.Threading.Thread.Sleep(500);
 
@@ -60,8 +60,7 @@ namespace DraneNia.Bimcloud.Core.Implementation.ViewModels.Authentication
                     await AuthenticateCommand_ExecuteAsync().ConfigureAwait(false);
             });
 
-            // Can run while authentication is still in progress, because only the outer task is
-            // awaited.
+            // Runs once authentication has finished, because the inner task is awaited too.
             IsBusy = false;
             BusyContent = "Done";
         }
