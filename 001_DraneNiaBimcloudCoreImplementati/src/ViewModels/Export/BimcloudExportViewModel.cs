@@ -188,11 +188,12 @@ namespace DraneNia.Bimcloud.Core.Implementation.ViewModels.Export
 		private async Task UploadCommand_ExecuteAsync()
 		{
 			// Inside the host the first click starts the host export, and the upload follows from
-			// the export-finished event. A later click uploads the existing file. Outside the host
-			// the user picks a file and it is uploaded straight away.
+			// the export-finished event. A later click uploads the existing file, or exports again
+			// if the last export failed. Outside the host the user picks a file and it is uploaded
+			// straight away.
 			if (query.IsParentProcessRun)
 			{
-				if (!isExportFinished)
+				if (!isExportFinished || !query.IsExchangeOk || excelState != AdmChangeStatus.Ok)
 				{
 					ExportCommand_Execute();
 				}
@@ -260,7 +261,7 @@ namespace DraneNia.Bimcloud.Core.Implementation.ViewModels.Export
 			try
 			{
 				// Set before the checks, so a failed export still counts as finished. The next
-				// upload command then uploads instead of exporting again.
+				// upload command exports again unless the export succeeded.
 				this.isExportFinished = true;
 
 				eventHandlers.CallApplicationEvent(new ApplicationProgressEventPayload() { Action = "Export finished reading output file...", IsBusy = true });
