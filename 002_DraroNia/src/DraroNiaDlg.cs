@@ -165,6 +165,7 @@ namespace DraroNia
         private void newToolStripMenuItem_Click(object sender, EventArgs e)
         {
             this.CheckAndShowIfSettingModif();
+            Program.manager.actualTeklaLinkPrj = "";
             this.clear();
         }
         private void CloseBtn_Click(object sender, EventArgs e)
@@ -554,7 +555,7 @@ namespace DraroNia
             }
             if (mapEditor != null)
             {
-                ProcessStartInfo startInfo = new ProcessStartInfo(mapEditor, _fileName);
+                ProcessStartInfo startInfo = new ProcessStartInfo(mapEditor, _fileName.Length > 0 ? "\"" + _fileName + "\"" : _fileName);
                 startInfo.CreateNoWindow = false;
                 // With UseShellExecute false, mapEditor must be the path of an executable, not a
                 // document.
