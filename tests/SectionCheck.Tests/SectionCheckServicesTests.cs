@@ -26,6 +26,7 @@ using XEP_SectionCheckInterfaces.Sdf.Results;
 using XEP_SectionCheckInterfaces.Service;
 using XEP_SectionCheckInterfaces.Service.Calculation;
 using XEP_SectionCheckInterfaces.UserInfo;
+using XEP_SectionCheckServices.Concrete.BackUp;
 using XEP_SectionCheckServices.Module;
 using XEP_UserInfoManager.Module;
 using Xunit;
@@ -171,6 +172,27 @@ namespace SectionCheck.Tests
                 Assert.Equal(0.3525, result.CheckValue, 6);
                 Assert.Equal(string.Empty, result.Error);
                 Assert.NotEmpty(result.Pars);
+            }
+        }
+
+        [Fact]
+        public void Backup_ThenRestore_KeepsTheFilesOfSubfolders()
+        {
+            string root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            string settings = Path.Combine(root, "Input", "start.xml");
+            Directory.CreateDirectory(Path.Combine(root, "Input", "Layouts"));
+            File.WriteAllText(settings, "<Start/>");
+            File.WriteAllText(Path.Combine(root, "Input", "Layouts", "L1.xml"), "<Layout/>");
+            try
+            {
+                var backup = new XEP_BackupMaker(new OBVOLOR_StartupArgsData(new OBVOLOR_SCCmdLineParser(new[] { settings, settings })));
+                Assert.True(backup.MakeBackup());
+                Assert.True(backup.RestoreBackup());
+                Assert.Equal("<Layout/>", File.ReadAllText(Path.Combine(root, "Input", "Layouts", "L1.xml")));
+            }
+            finally
+            {
+                Directory.Delete(root, true);
             }
         }
 

@@ -45,15 +45,14 @@ namespace XEP_SectionCheckServices.Concrete.BackUp
 
 
         /// <summary>
-        /// Only the top level is copied: subfolders are recreated empty and their contents are not
-        /// copied.
+        /// All subfolders and their files are copied, at every level.
         /// </summary>
         private void CopyDirectory(string sourcePath, string destinationPath)
         {
-            foreach (string dirPath in Tortetra.Win32.IO.Directory.GetDirectories(sourcePath, "*", Tortetra.Win32.IO.SearchOption.TopDirectoryOnly))
+            foreach (string dirPath in Tortetra.Win32.IO.Directory.GetDirectories(sourcePath, "*", Tortetra.Win32.IO.SearchOption.AllDirectories))
                 Tortetra.Win32.IO.Directory.CreateDirectory(dirPath.Replace(sourcePath, destinationPath));
 
-            foreach (string newPath in Tortetra.Win32.IO.Directory.GetFiles(sourcePath, "*.*",Tortetra.Win32.IO.SearchOption.TopDirectoryOnly))
+            foreach (string newPath in Tortetra.Win32.IO.Directory.GetFiles(sourcePath, "*.*",Tortetra.Win32.IO.SearchOption.AllDirectories))
                 Tortetra.Win32.IO.File.Copy(newPath, newPath.Replace(sourcePath, destinationPath), true);
         }
 
