@@ -192,9 +192,8 @@ namespace XEP_SectionCheckServices.Concrete.Calculation
         {
             get
             {
-                // Each read returns a new command object, separate from the one held in
-                // m_calcCommand.
-                return new DelegateCommand(CalculateExecute, CanCalculateExecute);
+                // Each read returns the command object held in m_calcCommand.
+                return m_calcCommand;
             }
         } 
         #endregion
