@@ -176,6 +176,7 @@ namespace XEP_CheckManager.ViewModels
             // During application pre-start the manager stays disabled, no data is built and the
             // views are not reloaded.
             m_isCheckManagerEnabled = !m_emdDir.IsApplicationPreStart;
+            RaisePropertyChanged(c_pnIsCheckManagerEnabled);
             if (m_isCheckManagerEnabled)
             {
                 // Combinations are built first so UpdateChecks can attach the checks to them. The
