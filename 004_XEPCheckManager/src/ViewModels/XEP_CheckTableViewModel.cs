@@ -143,9 +143,8 @@ namespace XEP_CheckManager.ViewModels
 				if (value == null)
 				{
 					// A null from the tri-state checkbox flips the current value. If the current
-					// value is already null it stays null, and the loop below then throws on
-					// .Value.
-					m_isAllSelected = m_isAllSelected == null ? (bool?)null : !m_isAllSelected.Value;
+					// value is already null, every enabled row is selected.
+					m_isAllSelected = m_isAllSelected == null ? true : !m_isAllSelected.Value;
 				}
 				else
 				{
@@ -247,9 +246,9 @@ namespace XEP_CheckManager.ViewModels
 					var check = m_manager.ResultsChecks.Items[i];
 					var viewModel = m_checks[i];
 					viewModel.Update(check, m_setting.GetTemplate(check.ClcID), extreme.CheckValue);
-					// m_checks is not empty in this branch, so is1st is always false and
-					// IsAllSelected can only change to null here, never back to a value.
-					AllSelectedHelper(m_checks.Count == 0, viewModel);
+					// The first row reseeds IsAllSelected and any later row that differs sets it
+					// to null.
+					AllSelectedHelper(i == 0, viewModel);
 				}
 			}
 
