@@ -87,7 +87,7 @@ namespace XEP_SectionCheckServices.Concrete
             }
             catch (Exception oExc)
             {
-                Application.Current.Properties.Add("AplicationStartException", oExc);
+                Application.Current.Properties["AplicationStartException"] = oExc;
                 m_dialogService.ShowException(oExc, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.eFull);
             }     
         }

@@ -100,7 +100,7 @@ namespace XEP_CheckManager.ViewModels
             }
             catch (Exception e)
             {
-                System.Windows.Application.Current.Properties.Add("AplicationStartException", e);
+                System.Windows.Application.Current.Properties["AplicationStartException"] = e;
 
                 m_dialogService.ShowException(e, OBVOLOR_eExceptionDegree.eFull);
             }

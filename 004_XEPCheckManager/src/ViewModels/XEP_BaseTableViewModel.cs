@@ -111,7 +111,7 @@ namespace XEP_CheckManager.ViewModels
             }
             catch (Exception e)
             {
-                System.Windows.Application.Current.Properties.Add("AplicationStartException", e);
+                System.Windows.Application.Current.Properties["AplicationStartException"] = e;
 
                 m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.eFull);
             }

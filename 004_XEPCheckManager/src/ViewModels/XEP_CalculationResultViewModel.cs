@@ -42,9 +42,8 @@ namespace XEP_CheckManager.ViewModels
             }
             catch (Exception e)
             {
-                // Properties.Add throws if the key already exists, which happens when another view
-                // model failed during startup first.
-                System.Windows.Application.Current.Properties.Add("AplicationStartException", e);
+                // The indexer replaces an exception that another view model stored during startup.
+                System.Windows.Application.Current.Properties["AplicationStartException"] = e;
 
                 m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.eFull);
             }

@@ -120,9 +120,8 @@ namespace XEP_CheckManager.ViewModels
             }
             catch (Exception ex)
             {
-                // Properties.Add throws if the key already exists, so only one start exception can
-                // be recorded per application.
-                Application.Current.Properties.Add("AplicationStartException", ex);
+                // The indexer replaces an earlier start exception stored under the same key.
+                Application.Current.Properties["AplicationStartException"] = ex;
                 m_dialogService.ShowException(ex);
             }
         }

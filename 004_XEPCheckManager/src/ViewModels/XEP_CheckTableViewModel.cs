@@ -83,7 +83,7 @@ namespace XEP_CheckManager.ViewModels
 			}
 			catch (Exception e)
 			{
-				Application.Current.Properties.Add("AplicationStartException", e);
+				Application.Current.Properties["AplicationStartException"] = e;
 				m_dialogService.ShowException(e);
 			}
 		}

@@ -133,10 +133,9 @@ namespace XEP_CheckManager.ViewModels
             }
             catch (Exception e)
             {
-                System.Windows.Application.Current.Properties.Add("AplicationStartException", e);
+                System.Windows.Application.Current.Properties["AplicationStartException"] = e;
 
-                // ShowException gets the exception after it is stored, so a duplicate key in the
-                // Add above stops before the dialog is shown.
+                // ShowException gets the exception after it is stored.
                 m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.eFull); 
             }
         }

@@ -91,8 +91,8 @@ namespace XEP_SectionCheckServices.Concrete.Calculation
             catch (Exception ex)
             {
                 // Failures during construction are stored in the application properties and
-                // reported as fatal; Add throws if that key is already present.
-                Application.Current.Properties.Add("AplicationStartException", ex);
+                // reported as fatal; a later failure replaces an earlier one under that key.
+                Application.Current.Properties["AplicationStartException"] = ex;
                 m_dialogService.ShowException(ex, OBVOLOR_eExceptionDegree.eFull);
             }
         }

@@ -36,7 +36,7 @@ namespace XEP_SectionCheckServices.Concrete.DocumentExport
       }
       catch (Exception ex)
       {
-        System.Windows.Application.Current.Properties.Add("AplicationStartException", ex);
+        System.Windows.Application.Current.Properties["AplicationStartException"] = ex;
         m_dialogService.ShowException(ex, OBVOLOR_eExceptionDegree.eFull);
       }
     }
