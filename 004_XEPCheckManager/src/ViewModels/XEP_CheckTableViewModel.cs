@@ -73,13 +73,13 @@ namespace XEP_CheckManager.ViewModels
 				m_subShowSummary = resShowSummary.Resolve();
 				m_pubClearResults = clearResultsRes.Resolve();
 				m_pubStartRecalculation = startRecalculationRes.Resolve();
-				Reload();
 
 				m_subUpdateToken = m_subUpdate.Subscribe4Action(UpdateViewModel, m_aplicationInfo);
 				m_subReloadToken = m_subReload.Subscribe4Action(Reload, m_aplicationInfo);
 				m_subSdfCalculationEndedToken = m_subSdfCalculationEnded.Subscribe4Action<XEP_EndSdfCalculationEventPayload>(SubscribeSdfCalcEnded, m_aplicationInfo);
 				m_subCombiChangeToken = m_subCombiChange.Subscribe4Action<XEP_ChekManagerInternalEventChangeCombiPayload>(SubcribeCombiChanged, m_aplicationInfo);
 				m_subShowSummaryToken = m_subShowSummary.Subscribe4Action<XEP_CheckManagerInternalEventShowSummaryPayload>(SubcribeShowSummary, m_aplicationInfo);
+				Reload();
 			}
 			catch (Exception e)
 			{

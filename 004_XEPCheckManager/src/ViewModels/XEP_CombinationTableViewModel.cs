@@ -115,10 +115,6 @@ namespace XEP_CheckManager.ViewModels
 
                 #endregion Subcribers
 
-                // Reload runs before the handlers are subscribed, so the first fill of the table
-                // cannot be repeated by an event arriving during construction.
-                Reload();
-
                 // The subscription token for the change-check event is not stored, so Dispose
                 // cannot remove that handler through it.
                 m_subUpdateToken = m_subUpdate.Subscribe4Action<XEP_CheckManagerEventUpdateViewsPayLoad>(UpdateViewModel, m_aplicationInfo);
@@ -128,12 +124,17 @@ namespace XEP_CheckManager.ViewModels
                 // Only this token is released in Dispose itself; the other tokens are left to
                 // DisposeBase.
                 m_subShowSummaryToken = m_subShowSummary.Subscribe4Action(SubcribeShowSummary, m_aplicationInfo);
+
+                // Reload runs after the handlers are subscribed, so a first fill that throws does
+                // not leave the table without its event handlers.
+                Reload();
             }
             catch (Exception e)
             {
-                // Properties.Add throws if the key already exists, so a second failing constructor
-                // throws from inside this catch block.
-                System.Windows.Application.Current.Properties.Add("AplicationStartException", e);
+                // Only the first failure is recorded; a later failing constructor just shows its
+                // exception.
+                if (!System.Windows.Application.Current.Properties.Contains("AplicationStartException"))
+                    System.Windows.Application.Current.Properties.Add("AplicationStartException", e);
 
                 m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.eFull);
             }
