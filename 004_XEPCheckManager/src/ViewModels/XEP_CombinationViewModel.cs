@@ -113,6 +113,7 @@ namespace XEP_CheckManager.ViewModels
         {
             // A null model is reported through the dialog inside the catch below, not thrown to
             // the caller. With a null model the row is left with default values.
+            m_dialogService = diaSer;
             try
             {
                 // Check null input
@@ -125,7 +126,6 @@ namespace XEP_CheckManager.ViewModels
                 m_combiName = string.Empty;
                 m_checkValue = 0.0;
 
-                m_dialogService = diaSer;
                 m_model = model;
                 m_clcID = clcID;
                 m_clcID4Owner = clcID4Owner;
@@ -146,9 +146,9 @@ namespace XEP_CheckManager.ViewModels
             }
             catch (Exception e)
             {
-                // Properties.Add throws on a duplicate key, so a second failing row throws from
-                // inside this catch block.
-                System.Windows.Application.Current.Properties.Add("AplicationStartException", e);
+                // The indexer replaces any earlier entry, so a second failing row stores its own
+                // exception under the same key.
+                System.Windows.Application.Current.Properties["AplicationStartException"] = e;
 
                 m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.eFull);
             }

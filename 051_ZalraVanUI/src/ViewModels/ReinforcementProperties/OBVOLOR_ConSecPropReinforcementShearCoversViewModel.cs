@@ -214,12 +214,12 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
             {
                 //Init
                 this.m_aplicationInfo = appInfo;
+                this.m_dialogService = diaSer;
 
                 //check
                 XEP_Exceptions.CheckNull<System.ArgumentException>(ResTrans.Language.SHEAR_REINF_COVER_VM_MODEL_NULL, model);
 
                 //init
-                this.m_dialogService = diaSer;
                 // The model is stored only after CheckNull has passed, so a null model ends in the
                 // catch block with every validator left unset.
                 this.m_model = model;

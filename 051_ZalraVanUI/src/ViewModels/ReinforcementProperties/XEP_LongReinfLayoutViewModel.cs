@@ -55,10 +55,10 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
             // instead of being thrown to the caller, so the object can survive with unset fields.
             try
             {
-                // The null check runs before anything else, so a null model fails before the
-                // dialog service or manager is stored.
-                XEP_Exceptions.CheckNull<ArgumentException>(Language.LONG_REINF_LAYOUT_VM_MODEL_NULL, model);
+                // The dialog service is stored before the null check, so the catch block can
+                // report a null model; the manager is not stored then.
                 m_dialogService = diaSer;
+                XEP_Exceptions.CheckNull<ArgumentException>(Language.LONG_REINF_LAYOUT_VM_MODEL_NULL, model);
                 Model = model;
                 // Starts empty so PictureName is never null, even if no matching icon is found
                 // later.
@@ -77,8 +77,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
                 */
                 Application.Current.Properties.Add("AplicationStartException", e);
 
-                // If diaSer was null or the failure came before it was assigned, this call throws
-                // from inside the catch block.
+                // If diaSer was null, this call throws from inside the catch block.
                 m_dialogService.ShowException(e, OBVOLOR_eExceptionDegree.eFull);
             }
         }

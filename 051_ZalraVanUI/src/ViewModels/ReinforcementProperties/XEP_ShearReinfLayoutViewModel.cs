@@ -55,9 +55,10 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
             // can receive an instance whose fields were never set.
             try
             {
-                // Checked first, so a null model fails before any field is assigned.
-                XEP_Exceptions.CheckNull<ArgumentException>(Language.SHEAR_REINF_LAYOUT_VM_MODEL_NULL, model);
+                // The dialog service is stored before the null check, so the catch block can
+                // report a null model.
                 m_dialogService = diaSer;
+                XEP_Exceptions.CheckNull<ArgumentException>(Language.SHEAR_REINF_LAYOUT_VM_MODEL_NULL, model);
                 Model = model;
                 m_picturename = string.Empty;
                 // The manager must be stored before ReloadViewModel, which reads its
@@ -77,8 +78,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
                 */
                 Application.Current.Properties.Add("AplicationStartException", e);
 
-                // Depends on diaSer being non-null and already stored; otherwise the handler
-                // itself throws.
+                // Depends on diaSer being non-null; otherwise the handler itself throws.
                 m_dialogService.ShowException(e, OBVOLOR_eExceptionDegree.eFull);
             }
         }
