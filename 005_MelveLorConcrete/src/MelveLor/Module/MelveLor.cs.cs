@@ -376,8 +376,8 @@ namespace MelveLor.Concrete {
             }
         }
         public XElement CreateXmlElement() {
-            // NationalCodeId is not written here. A write-then-read round trip therefore yields
-            // Guid.Empty, not the value held by this instance.
+            // NationalCodeId is written as Guid text, so a write-then-read round trip keeps the
+            // value held by this instance.
             XElement elemRes = new XElement(XEP_AplicationSetting.c_xmlElemAplicationSetting, new XAttribute[] {
                         new XAttribute(XEP_AplicationSetting.c_xmlElemEsaLang, this.EsaLang),
                         new XAttribute(XEP_AplicationSetting.c_xmlElemParentProcessId, this.ParentProcessId.ToString()),
@@ -385,7 +385,8 @@ namespace MelveLor.Concrete {
                         new XAttribute(XEP_AplicationSetting.c_xmlElemEsaRootAppDir, this.EsaRootAppDir),
                         new XAttribute(XEP_AplicationSetting.c_xmlElemIsDebugRun, this.IsDebugRun),
                         new XAttribute(XEP_AplicationSetting.c_xmlElemIsApplicationPreStart, this.IsApplicationPreStart),
-                        new XAttribute(XEP_AplicationSetting.c_xmlElemRunType, this.RunType.ToString())});
+                        new XAttribute(XEP_AplicationSetting.c_xmlElemRunType, this.RunType.ToString()),
+                        new XAttribute(XEP_AplicationSetting.c_xmlElemNationalCodeId, this.NationalCodeId.ToString())});
             return elemRes;
         }
     }
