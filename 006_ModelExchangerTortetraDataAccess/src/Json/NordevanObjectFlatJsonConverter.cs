@@ -72,10 +72,14 @@ namespace ModelExchanger.Tortetra.DataAccess.Implementation.Json
                 // serializer.
                 Guid guid = _guids.TypeForGuid[value.GetType()];
 
-                // A type mapped to an empty Guid writes nothing at all, not even null. The
-                // enclosing property or array then gets no value token for it.
+                // A type mapped to an empty Guid writes no object. An array then gets no
+                // value token for it; a property whose name is already written gets null.
                 if (guid == Guid.Empty)
                 {
+                    if (writer.WriteState == WriteState.Property)
+                    {
+                        writer.WriteNull();
+                    }
                     return;
                 }
 

@@ -67,10 +67,14 @@ namespace ModelExchanger.Tortetra.DataAccess.Implementation.Json
                 // the call comes through the serializer.
                 Guid guid = _guids.TypeForGuid[value.GetType()];
 
-                // A mapping to an empty Guid makes the value be skipped completely, so no token is
-                // written for it.
+                // A mapping to an empty Guid makes the value be skipped, so no object token is
+                // written for it. A property whose name is already written gets a null value.
                 if (guid == Guid.Empty)
                 {
+                    if (writer.WriteState == WriteState.Property)
+                    {
+                        writer.WriteNull();
+                    }
                     return;
                 }
 
