@@ -3,6 +3,8 @@ using System.Linq;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.Tortetra.DataAccess.Contracts.Modification;
 using ModelExchanger.Tortetra.DataAccess.DataBuilders;
+using ModelExchanger.Tortetra.DataAccess.Implementation.Modification.Implementations;
+using ModelExchanger.Tortetra.DataAccess.Models.Connections;
 using ModelExchanger.Tortetra.DataAccess.Models.Loads;
 using ModelExchanger.Tortetra.DataAccess.Models.Model;
 using Xunit;
@@ -63,6 +65,20 @@ namespace ModelExchange.Tests
 
             service.TransformCrossSections(model, NordevanObjectTransformationWorkflow.Export);
             Assert.Equal(rotation, beam.LCSRotation, 9);
+        }
+
+        [Fact]
+        public void A_local_line_connection_of_a_reversed_member_swaps_positive_and_negative_constraints_in_y_and_keeps_releases()
+        {
+            var connection = new NordevanStructuralCurveConnection { CoordinateSystem = CoordinateSystem.Local, Origin = Origin.LowHeigth, TranslationYType = ConstraintType.InfinitePositive };
+            var transformation = new NordevanStructuralCurveConnectionTransformation();
+
+            transformation.Transform(connection, NordevanObjectTransformationWorkflow.Import);
+            Assert.Equal(ConstraintType.InfiniteNegative, connection.TranslationYType);
+
+            connection.TranslationYType = ConstraintType.LinearRelease;
+            transformation.Transform(connection, NordevanObjectTransformationWorkflow.Export);
+            Assert.Equal(ConstraintType.LinearRelease, connection.TranslationYType);
         }
     }
 }

@@ -39,18 +39,18 @@ namespace ModelExchanger.Tortetra.DataAccess.Implementation.Modification.Impleme
             {
                 case ConstraintType.Fixed:
                 case ConstraintType.Free:
-                case ConstraintType.InfinitePositive:
+                case ConstraintType.LinearRelease:
                 case ConstraintType.Custom:
                 case ConstraintType.BodyContact:
-                case ConstraintType.InfiniteNegative:
-                    break;
-                // Only the linear and nonlinear releases trade places, so running this twice
-                // restores the original type.
-                case ConstraintType.LinearRelease:
-                    instance.TranslationYType = ConstraintType.NonLinearRelease;
-                    break;
                 case ConstraintType.NonLinearRelease:
-                    instance.TranslationYType = ConstraintType.LinearRelease;
+                    break;
+                // Only the positive and negative infinite constraints trade places, so running this twice
+                // restores the original type.
+                case ConstraintType.InfinitePositive:
+                    instance.TranslationYType = ConstraintType.InfiniteNegative;
+                    break;
+                case ConstraintType.InfiniteNegative:
+                    instance.TranslationYType = ConstraintType.InfinitePositive;
                     break;
                 // Any new ConstraintType value lands here and throws until it is given a case
                 // above.
