@@ -300,13 +300,19 @@ namespace DraneNia.ThirdParty.SDK.Services.Integration
             // The handler is attached before Send so that a quick reply is not missed.
             waitHandle.Reset();
 
-            communicatorForThirdPartyWithConnector.Send(registration, GetJalvaVexReadFolder(jalvaVexTempFolder));
+            bool receivedHandleSignal;
+            try
+            {
+                communicatorForThirdPartyWithConnector.Send(registration, GetJalvaVexReadFolder(jalvaVexTempFolder));
 
-            var receivedHandleSignal = waitHandle.WaitOne(5000);
-
-            // The temporary handler is detached in both outcomes. On timeout, config stays set
-            // even though null is returned.
-            communicatorForThirdPartyWithConnector.MessageReceived -= messageHandler;
+                receivedHandleSignal = waitHandle.WaitOne(5000);
+            }
+            finally
+            {
+                // The temporary handler is detached in all outcomes. On timeout, config stays set
+                // even though null is returned.
+                communicatorForThirdPartyWithConnector.MessageReceived -= messageHandler;
+            }
 
             if (receivedHandleSignal)
             {
