@@ -61,6 +61,7 @@ namespace DraneNia.ThirdParty.SDK.Services.Utils
 
             try {
                 JsonSerializerSettings jsonSerializerSettings = CreateSettings(settings);
+                jsonSerializerSettings.SerializationBinder = new KnownTypesBinder(typeof(T));
 
                 return JsonConvert.DeserializeObject<T>(jsonString, jsonSerializerSettings);
             }
@@ -82,6 +83,33 @@ namespace DraneNia.ThirdParty.SDK.Services.Utils
             };
 
             return result;
+        }
+
+        private sealed class KnownTypesBinder : ISerializationBinder
+        {
+            private readonly DefaultSerializationBinder _inner = new DefaultSerializationBinder();
+            private readonly Type _expectedType;
+
+            public KnownTypesBinder(Type expectedType)
+            {
+                _expectedType = expectedType;
+            }
+
+            public Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = _inner.BindToType(assemblyName, typeName);
+                if (type.Assembly == typeof(JsonService).Assembly
+                    || (type.Assembly == _expectedType.Assembly && type.Assembly != typeof(object).Assembly))
+                {
+                    return type;
+                }
+                throw new JsonSerializationException("Type not allowed: " + typeName);
+            }
+
+            public void BindToName(Type serializedType, out string assemblyName, out string typeName)
+            {
+                _inner.BindToName(serializedType, out assemblyName, out typeName);
+            }
         }
     }
 }
