@@ -44,6 +44,10 @@ namespace DraneNia.ThirdParty.SDK.Services.Utils
             string tortetraExecutablePath = GetJalvaVexExecutablePath(jalvaVexInstallationFolder);
 
             Process nordevanProcess = StartNORDEVANProcess(esaProject, tortetraExecutablePath);
+            if (nordevanProcess == null)
+            {
+                throw new InvalidOperationException("Unable to start JalvaVex from '" + tortetraExecutablePath + "'. (E_LAUNCH_NORDEVAN_FAILED)");
+            }
 
             bool initialized = WaitFor(() => JalvaVexIsInitialized(jalvaVexTempFolder), TimeSpan.FromMilliseconds(MaxTimeout));
             
@@ -105,7 +109,15 @@ namespace DraneNia.ThirdParty.SDK.Services.Utils
                 return false;
             }
             
-            string linkingFolder = FindSessionDirectory(jalvaVexTempFolder);
+            string linkingFolder;
+            try
+            {
+                linkingFolder = FindSessionDirectory(jalvaVexTempFolder);
+            }
+            catch (DirectoryNotFoundException)
+            {
+                return false;
+            }
 
             return fileService.Exists(Path.Combine(linkingFolder, markerFileName));
         }
