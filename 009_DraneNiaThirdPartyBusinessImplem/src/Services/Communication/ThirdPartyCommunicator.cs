@@ -86,9 +86,10 @@ namespace DraneNia.ThirdParty.Business.Implementation.Services.Communication
             // silently.
             if (!this.IsWorking()) return;
             // Blocks the caller in 50 ms steps with no time limit until the ready handshake
-            // arrives.
+            // arrives, or returns silently once the process stops or this object is disposed.
             while (this.data?.IsThirdPartyReady != true)
             {
+                if (!this.IsWorking()) return;
                 Thread.Sleep(50);
             }
 
