@@ -72,9 +72,9 @@ namespace CalcExe
       }
 
       /// <summary>
-      /// Every pooled instance is loaded from the same data, so the first one gives the file name.
+      /// Every pooled instance is loaded from the same data, so any free one gives the file name.
       /// </summary>
-      public string FullFileName { get { return Calculations.First().FileName; } }
+      public string FullFileName { get { TMasterCLC Mclc = Calculations.Take(); try { return Mclc.FileName; } finally { Calculations.Add(Mclc); } } }
 
       public List<TPrerequisite> Prerequisities
       {
@@ -99,12 +99,18 @@ namespace CalcExe
 
       public string[] GetLayoutNames(string LangCode)
       {
-         // Unlike the other members, the instance is not returned if the lookup throws, which
-         // leaves the pool one short.
+         // The instance is returned in finally even if the lookup throws.
          TMasterCLC Mclc = Calculations.Take();
-         int LangIndex = Mclc.GetLanguageIndex(LangCode);
-         string[] Result = Mclc.ParentCalc.Layouts.Select(L => L.Name[LangIndex]).ToArray();
-         Calculations.Add(Mclc);
+         string[] Result = null;
+         try
+         {
+            int LangIndex = Mclc.GetLanguageIndex(LangCode);
+            Result = Mclc.ParentCalc.Layouts.Select(L => L.Name[LangIndex]).ToArray();
+         }
+         finally
+         {
+            Calculations.Add(Mclc);
+         }
          return Result;
       }
 
@@ -149,19 +155,25 @@ namespace CalcExe
          }
          finally
          {
-            // The instance goes back to the pool before its errors are read, so another thread may
-            // already be using it while they are copied.
-            Calculations.Add(Mclc);
-            foreach (TErrorHandler EW in Mclc.Context.Errors.ToList())
+            // The instance goes back to the pool only after its errors are read, so no other
+            // thread uses it while they are copied.
+            try
             {
-               string trace = EW.TraceDescription;
-               string message = EW.Message;
-               int lineNumb = EW.CodeLine;
-               string fileName = Mclc.Context.CLCs.Last().FileName;
-               string VC_ID = EW.VC_ID;
-               string scriptMesage = $"{fileName} Line: {lineNumb}\nMessage: {message}\nVC_ID: {VC_ID}\nDescription: {trace}";
+               foreach (TErrorHandler EW in Mclc.Context.Errors.ToList())
+               {
+                  string trace = EW.TraceDescription;
+                  string message = EW.Message;
+                  int lineNumb = EW.CodeLine;
+                  string fileName = Mclc.Context.CLCs.Last().FileName;
+                  string VC_ID = EW.VC_ID;
+                  string scriptMesage = $"{fileName} Line: {lineNumb}\nMessage: {message}\nVC_ID: {VC_ID}\nDescription: {trace}";
 
-               Errors.Add(scriptMesage);
+                  Errors.Add(scriptMesage);
+               }
+            }
+            finally
+            {
+               Calculations.Add(Mclc);
             }
          }
          return result;
