@@ -69,7 +69,7 @@ namespace CalcExe
     {
       try
       {
-        IPEndPoint Endpoint = new IPEndPoint(IPAddress.Any, Program.Port);
+        IPEndPoint Endpoint = new IPEndPoint(IPAddress.Loopback, Program.Port);
         MainListeningSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.IP);
         MainListeningSocket.Bind(Endpoint);
         MainListeningSocket.Listen(4);
@@ -108,16 +108,27 @@ namespace CalcExe
     private void OnClientConnect(IAsyncResult asyn)
     {
       TSession Session;
+      Socket Accepted = null;
 
       try
       {
-        Session = new TSession(MainListeningSocket.EndAccept(asyn));
+        Accepted = MainListeningSocket.EndAccept(asyn);
+        Session = new TSession(Accepted);
         Session.SessionControl = new TSessionControl(Session);
         Session.Socket.BeginReceive(Session.Data, 0, Session.Data.Length, SocketFlags.None, new AsyncCallback(OnDataReceived), Session);
         if (Program.TraceIO) Session.Input.Add(SF.TimeStamp + "Connected");
 
         //it's good to send controls to Form to display it in GUI
         MainPanel.Invoke(new System.Action(() => MainPanel.Controls.Add(Session.SessionControl)));
+      }
+      catch (Exception Ex)
+      {
+        Program.ExceptionAdd(Ex);
+        Accepted?.Close();
+      }
+
+      try
+      {
         MainListeningSocket.BeginAccept(new AsyncCallback(OnClientConnect), null);
       }
       catch (Exception Ex)
