@@ -316,7 +316,7 @@ namespace CalcExe
                 if (System.IO.File.Exists(DataCacheDir + @"\Load.emd")) Params.Add(System.IO.File.ReadAllText(DataCacheDir + @"\Load.emd") + SF.ParamsDelimiter);
                 if (System.IO.File.Exists(DataCacheDir + @"\Setup.emd")) Params.Add(System.IO.File.ReadAllText(DataCacheDir + @"\Setup.emd") + SF.ParamsDelimiter);
 
-                var Result = "000000000 LoadDataCache " + string.Join(SF.ParamsDelimiter.ToString(), Params.ToArray());
+                var Result = "000000000 LoadDataCache " + string.Concat(Params.ToArray());
 
                 // Materials are sent as a second command in the same string, with a new ID.
                 if (System.IO.File.Exists(DataCacheDir + "\\Materials.emd"))
@@ -339,7 +339,7 @@ namespace CalcExe
                 if (System.IO.File.Exists(DataCacheDir + @"\" + Dir + @"\Reinforcement.emd")) Params.Add(System.IO.File.ReadAllText(DataCacheDir + @"\" + Dir + @"\Reinforcement.emd"));
                 if (System.IO.File.Exists(DataCacheDir + @"\" + Dir + @"\InternalForces.emd")) Params.Add(System.IO.File.ReadAllText(DataCacheDir + @"\" + Dir + @"\InternalForces.emd"));
                 if (System.IO.File.Exists(DataCacheDir + @"\" + Dir + @"\SLSInternalForces.emd")) Params.Add(System.IO.File.ReadAllText(DataCacheDir + @"\" + Dir + @"\SLSInternalForces.emd"));
-                if (System.IO.File.Exists(DataCacheDir + @"\" + Dir + @"\ShiftedInternalForces2D.emd")) Params.Add(System.IO.File.ReadAllText(DataCacheDir + @"\" + Dir + @"\InternalForces2D.emd"));
+                if (System.IO.File.Exists(DataCacheDir + @"\" + Dir + @"\ShiftedInternalForces2D.emd")) Params.Add(System.IO.File.ReadAllText(DataCacheDir + @"\" + Dir + @"\ShiftedInternalForces2D.emd"));
 
                 return Cmd.Substring(11, 9) + " LoadMember " + string.Join(SF.ParamsDelimiter.ToString(), Params.ToArray());
             }
