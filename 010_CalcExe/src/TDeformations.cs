@@ -179,7 +179,7 @@ namespace CalcExe
 
         public override bool ContainsKey(string Key)
             {
-            return Key == "Key" || Key == "ux" || Key == "uy" || Key == "uz" || Key == "fix" || Key == "fiy" || Key == "fiz" || (SubDefs != null && SubDefs.ContainsKey(Key));
+            return Key == "ID" || Key == "ux" || Key == "uy" || Key == "uz" || Key == "fix" || Key == "fiy" || Key == "fiz" || (SubDefs != null && SubDefs.ContainsKey(Key));
             }
         public override bool TryGetValue(string Key, out object Value)
             {

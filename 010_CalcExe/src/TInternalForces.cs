@@ -182,7 +182,7 @@ namespace CalcExe
 
         public override bool ContainsKey(string Key)
             {
-            return Key == "Key" || Key == "N" || Key == "Vy" || Key == "Vz" || Key == "Mx" || Key == "My" || Key == "Mz" || Key == "IsCritical" || Key == "Results" || (SubCombi != null && SubCombi.ContainsKey(Key));
+            return Key == "ID" || Key == "N" || Key == "Vy" || Key == "Vz" || Key == "Mx" || Key == "My" || Key == "Mz" || Key == "IsCritical" || Key == "CombiKey" || Key == "Results" || (SubCombi != null && SubCombi.ContainsKey(Key));
             }
         public override bool TryGetValue(string Key, out object Value)
             {
