@@ -69,9 +69,9 @@ namespace CalcExe
     //-------------------------------------
     public override bool ContainsKey(string Key)
     {
-      return Key == nameof(Key) || Key == nameof(nx) || Key == nameof(ny) ||
+      return Key == nameof(ID) || Key == nameof(nx) || Key == nameof(ny) ||
              Key == nameof(nxy) || Key == nameof(mx) || Key == nameof(my) || Key == nameof(mxy) ||
-             Key == nameof(qx) || Key == nameof(qy) || Key == nameof(Results) || (SubCombi != null && SubCombi.ContainsKey(Key));
+             Key == nameof(qx) || Key == nameof(qy) || Key == nameof(CombiKey) || Key == nameof(Results) || (SubCombi != null && SubCombi.ContainsKey(Key));
     } 
     //--------------------------------------------------------------
     public override bool TryGetValue(string Key, out object Value)
