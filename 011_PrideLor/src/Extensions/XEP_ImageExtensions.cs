@@ -81,13 +81,13 @@ namespace PrideLor.Extensions
         public static Image CreateFromText(string text, Font font, Color textColor, Color backColor)
         {
             // A 1x1 bitmap serves only to get a Graphics object for measuring the text. The real
-            // bitmap is then made at the measured size, truncated to whole pixels.
+            // bitmap is then made at the measured size, truncated to whole pixels and at least one pixel.
             Image img = new Bitmap(1, 1);
             Graphics drawing = Graphics.FromImage(img);
             SizeF textSize = drawing.MeasureString(text, font);
             img.Dispose();
             drawing.Dispose();
-            img = new Bitmap((int)textSize.Width, (int)textSize.Height);
+            img = new Bitmap(System.Math.Max(1, (int)textSize.Width), System.Math.Max(1, (int)textSize.Height));
             drawing = Graphics.FromImage(img);
             drawing.Clear(backColor);
             Brush textBrush = new SolidBrush(textColor);
