@@ -82,7 +82,7 @@ namespace GarveNor
                     Remove(value.Key);
                 }
 
-                this.Add(value, index);
+                this.Add(value, Math.Min(index, values.Count));
             }
         }
 
@@ -299,7 +299,7 @@ namespace GarveNor
                 }
 
                 var item = new KeyValuePair<T, TValue>(key, value);
-                values.Add(item);
+                Add(item);
             }
         }
 
