@@ -97,7 +97,20 @@ namespace GarveNor.IOC
         private IEnumerable<Assembly> GetAndLoadAssemblies(IEnumerable<string> fileList, string postfixFilter, string postfixFilter2 = null)
         {
             // Assembly.LoadFile needs absolute paths; Directory.GetFiles supplies them.
-            return fileList.Where(f => f.EndsWith(postfixFilter, StringComparison.OrdinalIgnoreCase) || (postfixFilter2 != null && f.EndsWith(postfixFilter2, StringComparison.OrdinalIgnoreCase))).Select(f => Assembly.LoadFile(f)).ToArray();
+            return fileList.Where(f => f.EndsWith(postfixFilter, StringComparison.OrdinalIgnoreCase) || (postfixFilter2 != null && f.EndsWith(postfixFilter2, StringComparison.OrdinalIgnoreCase))).Select(f => TryLoadFile(f)).Where(a => a != null).ToArray();
+        }
+
+        private static Assembly TryLoadFile(string path)
+        {
+            try
+            {
+                return Assembly.LoadFile(path);
+            }
+            catch (BadImageFormatException)
+            {
+                // Native (unmanaged) libraries are not .NET assemblies and are skipped.
+                return null;
+            }
         }
 
         private Dictionary<string, string> GetAllAssembliesFromCurrentDirectory()
