@@ -62,7 +62,7 @@ namespace GarveNor.Mappers
 
             // A null result also arrives when cssProp is null, so that case still gets the
             // translated default.
-            if (wasException || cssEnumString == null)
+            if (wasException || cssEnumString == null || (cssProp != null && !Enum.IsDefined(typeof(TEnum), cssProp)))
             {
                 try
                 {
@@ -250,9 +250,8 @@ namespace GarveNor.Mappers
                     enums[field] = value;
                     var spacedFieldName = field.AddSpacesBetweenCases(false);
                     enums[spacedFieldName] = value;
-                    // The unboxing cast assumes the enum's underlying type is int; any other
-                    // underlying type throws InvalidCastException here.
-                    var intValue = (int)value;
+                    // The value is converted to the enum's underlying type to get its numeric text.
+                    var intValue = Convert.ChangeType(value, Enum.GetUnderlyingType(correctType));
                     enums[intValue.ToString()] = value;
 
                     var enumResourceKey = $"{correctType.Name}_{field}";
