@@ -66,9 +66,8 @@ namespace GarveNor.Reflection
             {
                 throw new ArgumentException("Property name cannot be found!");
             }
-            // The value is always stored as its string form, so the property must be of type
-            // string; a null value throws.
-            propInfo.SetValue(instance, value.ToString());
+            // The value is stored as given, so it must be assignable to the property type.
+            propInfo.SetValue(instance, value);
         }
     }
 }
