@@ -104,7 +104,8 @@ namespace CyvaLia
             int pos = EsaMtrlList.SelectedIndex;
             
             MaterialSelectDlg dlg = new MaterialSelectDlg(m_materials[pos].ToString(), m_allMaterials);
-            dlg.ShowDialog();
+            if (dlg.ShowDialog() != DialogResult.OK)
+                return;
 
             EtabsMaterialMap map = m_materials[EsaMtrlList.SelectedIndex];
             map.copy(dlg.getSelectedMtrl());
