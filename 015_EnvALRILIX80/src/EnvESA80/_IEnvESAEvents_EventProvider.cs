@@ -184,7 +184,26 @@ sealed partial class _IEnvESAEvents_EventProvider :
     /// </summary>
     public void Dispose()
     {
-        // Dispose does not unadvise. Connections end only through the remove methods.
+        // Dispose unadvises every remaining connection and releases the connection point.
+        bool tmpLockTaken = false;
+        try {
+            System.Threading.Monitor.Enter(this, ref tmpLockTaken);
+            if ((this.m_ConnectionPoint != null)) {
+                int tmpCount = this.m_aEventSinkHelpers.Count;
+                for (int tmpIndex = 0; (tmpIndex < tmpCount); tmpIndex = (tmpIndex + 1)) {
+                    _IEnvESAEvents_SinkHelper tmpSink = ((_IEnvESAEvents_SinkHelper)(this.m_aEventSinkHelpers[tmpIndex]));
+                    this.m_ConnectionPoint.Unadvise(tmpSink.m_dwCookie);
+                }
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                this.m_ConnectionPoint = null;
+                this.m_aEventSinkHelpers = null;
+            }
+        }
+        finally {
+            if (tmpLockTaken) {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
         System.GC.SuppressFinalize(this);
     }
 }
