@@ -114,7 +114,26 @@ sealed partial class _IEnvESAProjectEvents_EventProvider :
     /// </summary>
     public void Dispose()
     {
-        // Only finalization is suppressed here. Advised connections remain until removed.
+        // Advised connections are unadvised and the connection point is released here.
+        bool tmpLockTaken = false;
+        try {
+            System.Threading.Monitor.Enter(this, ref tmpLockTaken);
+            if ((this.m_ConnectionPoint != null)) {
+                int tmpCount = this.m_aEventSinkHelpers.Count;
+                for (int tmpIndex = 0; (tmpIndex < tmpCount); tmpIndex = (tmpIndex + 1)) {
+                    _IEnvESAProjectEvents_SinkHelper tmpSink = ((_IEnvESAProjectEvents_SinkHelper)(this.m_aEventSinkHelpers[tmpIndex]));
+                    this.m_ConnectionPoint.Unadvise(tmpSink.m_dwCookie);
+                }
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                this.m_ConnectionPoint = null;
+                this.m_aEventSinkHelpers = null;
+            }
+        }
+        finally {
+            if (tmpLockTaken) {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
         System.GC.SuppressFinalize(this);
     }
 }
