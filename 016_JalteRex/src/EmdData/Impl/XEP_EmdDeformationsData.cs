@@ -135,6 +135,8 @@ namespace JalteRex.EmdData.Impl
             element.AddAttribute(XEP_EmdFactory.CreateEmdAttribute("fix", this.fix.ToString()));
             element.AddAttribute(XEP_EmdFactory.CreateEmdAttribute("fiy", this.fiy.ToString()));
             element.AddAttribute(XEP_EmdFactory.CreateEmdAttribute("fiz", this.fiz.ToString()));
+            element.AddAttribute(XEP_EmdFactory.CreateEmdAttribute("rel_uy", this.rel_uy.ToString()));
+            element.AddAttribute(XEP_EmdFactory.CreateEmdAttribute("rel_uz", this.rel_uz.ToString()));
 
             // Fill sub elements.
             foreach (IXEP_EmdDeformationsSubCombiData item in this.DeformationSubCombiData)
