@@ -52,11 +52,11 @@ namespace JalteRex.EmdData.Impl
         /// <returns></returns>
         public IXEP_EmdElement CreateEmdElement()
         {
-            // The element name is left unset here, while CheckElemStructure expects the name "LC".
+            // The element name is "LC", as CheckElemStructure expects.
             IXEP_EmdElement elem = XEP_EmdFactory.CreateEmdElement();
+            elem.Name = "LC";
 
-            // Written attributes are ID, Name, Time and Type only; Duration is read from the file
-            // but never written back.
+            // Written attributes are ID, Name, Time, Type and Duration.
             elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute("ID", ID.ToString()));
             // Name stays null until it is set or read from a file, so a new instance writes a null
             // Name value.
@@ -66,6 +66,7 @@ namespace JalteRex.EmdData.Impl
             // it.
             elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute("Time", Time.ToString()));
             elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute("Type", Type.ToString()));
+            elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute("Duration", Duration.ToString()));
 
             return elem;
         }
@@ -99,14 +100,13 @@ namespace JalteRex.EmdData.Impl
         public IXEP_ElemChecker CheckElemStructure(IXEP_EmdElement elem, string emdFileName)
         {
             // Structure check for a whole load case: all five attributes must be present,
-            // including Duration, even though CreateEmdElement never writes Duration.
+            // including Duration.
             var checker = XEP_EmdFactory.CreateElemChecker(EmdElemCheckers.XEP_eElemCheckerType.eBaseChecker);
             // The file name is always ListOfLoadCases.emd; the emdFileName argument is not used
             // here, so reports name this file whatever the caller passed.
             checker.FileName = "ListOfLoadCases.emd";
             checker.Name = "LC";
-            // Duration is listed as essential, so a file written by CreateEmdElement in this
-            // class, which has no Duration attribute, is reported by this check when read back.
+            // Duration is listed as essential; CreateEmdElement in this class writes it.
             checker.AddAttNameEssential("ID", "Name", "Time", "Type", "Duration");
 
             checker.CheckElem(elem);
