@@ -42,6 +42,7 @@ namespace JalteRex.EmdData.Impl
         public IXEP_EmdElement CreateEmdElement()
         {
             IXEP_EmdElement elem = XEP_EmdFactory.CreateEmdElement();
+            elem.Name = c_elemName;
             foreach (PropertyInfo info in GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
                 elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(info.Name, info.GetValue(this, null).ToString()));
