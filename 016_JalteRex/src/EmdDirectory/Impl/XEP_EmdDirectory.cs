@@ -463,12 +463,12 @@ namespace JalteRex.EmdDirectory.Impl
         }
 
         /// <summary>
-        /// Reloads only the reinforcement file from emdDirPath. The stored section ID is not reset,
-        /// so a later PrepareDirectory call with the same ID returns without preparing the reloaded
-        /// data.
+        /// Reloads only the reinforcement file from emdDirPath. The stored section ID is reset,
+        /// so a later PrepareDirectory call with the same ID prepares the reloaded data.
         /// </summary>
         public void LoadReinforcementFile(string emdDirPath)
         {
+            m_currentSectionID = -1;
             XEP_FileManipulator.OpenAndLoadFile(emdDirPath, "Reinforcement.emd",    m_reinforcementFile);
         }
 
@@ -541,8 +541,8 @@ namespace JalteRex.EmdDirectory.Impl
                 return;
             }
 
-            // The ID is stored before the IsApplicationPreStart check below runs.
-            m_currentSectionID = sectionID;
+            // The ID is cleared here and stored only after every prepare step has finished.
+            m_currentSectionID = -1;
 
             XEP_Exceptions.CheckBool<InvalidOperationException>(IsApplicationPreStart);
 
@@ -565,6 +565,8 @@ namespace JalteRex.EmdDirectory.Impl
             m_relativeDeformationsFile.PrepareDocument(sectionID);
             m_SLSdeformationsFile.PrepareDocument(sectionID);
             m_SLSrelativeDeformationsFile.PrepareDocument(sectionID);
+
+            m_currentSectionID = sectionID;
         }
     }
 }
