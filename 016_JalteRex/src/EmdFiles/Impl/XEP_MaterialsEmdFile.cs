@@ -24,7 +24,7 @@ namespace JalteRex.EmdFiles.Impl
 		/// <inheritdoc/>
 		public string GetBaseMaterial(string matNameEnum)
 		{
-			List<IXEP_EmdElement> elems = GetElements(DocumentRoot, "Material");
+			List<IXEP_EmdElement> elems = DocumentRoot.Name == "Material" ? new List<IXEP_EmdElement> { DocumentRoot } : GetElements(DocumentRoot, "Material");
 
 			foreach (var emdMat in elems)
 			{
@@ -41,7 +41,7 @@ namespace JalteRex.EmdFiles.Impl
 		/// <inheritdoc/>
 		public string GetMaterialRef(string matName)
 		{
-			List<IXEP_EmdElement> elems = GetElements(DocumentRoot, "Material");
+			List<IXEP_EmdElement> elems = DocumentRoot.Name == "Material" ? new List<IXEP_EmdElement> { DocumentRoot } : GetElements(DocumentRoot, "Material");
 
 			foreach (var emdMat in elems)
 			{
