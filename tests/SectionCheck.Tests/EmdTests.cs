@@ -105,6 +105,17 @@ namespace SectionCheck.Tests
         }
 
         [Fact]
+        public void MemberDataFromSetup_ReadsTheSolverDataOfASiaSetup()
+        {
+            IXEP_MemberDataFromSetupEmdFile file = XEP_EmdFactory.CreateMemberDataFromSetupEmdFile();
+            file.Load(new MemoryStream(Encoding.UTF8.GetBytes("(:MemberData )\n  (:ConcreteSIA )\n    (:Solver )\n"
+                + "      (:Shear )\n        (:θ 45 )\n        (:ShearBetweenWebAndFlanges )\n          (:AngleOfCompressionStrut 40 )\n"
+                + "      (:IntDiagram )\n        (:Method 1 )\n      (:CrackingForces )\n        (:TypeStrengthForCrackingForces 2 )\n"
+                + "      (:Deflections )\n        (:MaxTotalDeflection1D 250 )\n        (:MaxAdditionalDeflection1D 500 )\n")));
+            Assert.Equal(45, file.GetMemberDataFromSetupData().Theta);
+        }
+
+        [Fact]
         public void EmdDocument_ReadsQuotedTextPositionalValuesAndNesting_AndWritesThemBack()
         {
             string text = "(:Section :ID 1 :Name \"RECT (300x500) :a\" )\n"

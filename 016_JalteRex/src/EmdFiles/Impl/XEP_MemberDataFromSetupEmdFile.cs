@@ -47,9 +47,13 @@ namespace JalteRex.EmdFiles.Impl {
             // child.
             longitudinal.RefMaterial = GetLongitudinalMaterialRef(memberTypeName);
 
-            // GetLongitudinalElem may return null, for example for BeamSlab. SetLongitudinal
-            // guards against that, but this line dereferences the result directly.
-            var longiElements = GetLongitudinalElem(memberTypeName).Elements;
+            // GetLongitudinalElem may return null, for example for BeamSlab. In that case the
+            // longitudinal object is returned without items, as SetLongitudinal also skips it.
+            var longitudinalElem = GetLongitudinalElem(memberTypeName);
+            if (longitudinalElem == null) {
+                return longitudinal;
+            }
+            var longiElements = longitudinalElem.Elements;
 
             foreach (var longiItemElem in longiElements) {
                 var longiItem = XEP_EmdFactory.CreateLongitudinalItemIO();
@@ -314,9 +318,9 @@ namespace JalteRex.EmdFiles.Impl {
                 return concrete;
             }
             else {
-                // This lookup uses only the "Concrete" name, not m_keyConcreteName, so a file
-                // whose root is "ConcreteSIA" does not resolve here.
-                var concrete = GetElement( DocumentRoot, "Concrete" );
+                // This lookup uses m_keyConcreteName, so any of the alternative root names
+                // resolves here.
+                var concrete = GetElement( DocumentRoot, m_keyConcreteName );
                 var solver = GetElementNull( concrete, "Solver" );
 
                 var shear = GetElementNull( solver, "Shear" );
