@@ -242,7 +242,7 @@ namespace JalteRex.EmdFiles.Impl
             {
                 sl_max_p_value.Add(ConvertToDouble(element.GetAttribute("NoNameAttribut").Value));
             }
-            List<IXEP_EmdElement> element_sl_max_s = GetElements(ec1992_1_1, "sl_max_p");
+            List<IXEP_EmdElement> element_sl_max_s = GetElements(ec1992_1_1, "sl_max_s");
             List<double> sl_max_s_value = new List<double>();
             foreach (IXEP_EmdElement element in element_sl_max_s)
             {
@@ -428,7 +428,7 @@ namespace JalteRex.EmdFiles.Impl
                 ρ_max_v = ρ_max_v_value,
                 ρ_min_h_1 = ρ_min_h_value.Count != 0 ? ρ_min_h_value[0] : 0,
                 ρ_min_h_2 = ρ_min_h_value.Count > 1 ? ρ_min_h_value[1] : 0,
-                s_wl_max = s_wl_max_value.Count > 1 ? s_wl_max_value[1] : 0,
+                s_wl_max = s_wl_max_value.Count != 0 ? s_wl_max_value[0] : 0,
                 ρ_min_db_1 = element_ρ_min_db_value.Count != 0 ? element_ρ_min_db_value[0] : 0,
                 ρ_min_db_2 = element_ρ_min_db_value.Count > 1 ? element_ρ_min_db_value[1] : 0,
                 αccpl = EC_1992_2_αccpl_value,
