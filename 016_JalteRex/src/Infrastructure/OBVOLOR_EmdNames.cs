@@ -808,10 +808,10 @@ namespace JalteRex.Infrastructure
         /// </summary>
         public const string c_keysl_max_p = "sl_max_p";
         /// <summary>
-        /// The stored string here is exactly "sl_max_p". Reads and writes through this name use
+        /// The stored string here is exactly "sl_max_s". Reads and writes through this name use
         /// that value as written.
         /// </summary>
-        public const string c_keysl_max_s = "sl_max_p";
+        public const string c_keysl_max_s = "sl_max_s";
         public const string c_keyρ_min_v = "ρ_min_v";
         public const string c_keyρ_max_v = "ρ_max_v";
         public const string c_keyρ_min_h = "ρ_min_h";
