@@ -89,9 +89,8 @@ namespace JalteRex.SectionCheck.Concrete
       res.FileName = emdFileName;
       res.Name = "SLS";
 
-      // "Mz" is required by this checker but is never written by CreateEmdElement, so an element
-      // saved by this class can fail this check.
-      res.AddAttNameEssential("CheckStressLimitation", "CheckCrackWidth", "CheckDeflection", "Mz");
+      // The names required by this checker are those written by CreateEmdElement.
+      res.AddAttNameEssential("CheckStressLimitation", "CheckCrackWidth", "CheckDeflection");
 
       res.CheckElem(elem);
 
