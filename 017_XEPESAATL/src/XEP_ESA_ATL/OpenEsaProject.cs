@@ -98,7 +98,11 @@ namespace XEP_ESA_ATL
 
             // A file with no extension is neither opened nor imported.
             if (string.IsNullOrEmpty(fileInfo.Extension))
+            {
+                if (_busyIndicator != null)
+                    _busyIndicator.IsBusy = false;
                 return false;
+            }
 
             // In child mode the parent is closed before the open request is started.
             CloseParent();
@@ -189,8 +193,8 @@ namespace XEP_ESA_ATL
 
             if (_busyIndicator != null)
             {
-                // Cleared again only in ProjectOpened, so every path that sets it must end in that
-                // callback.
+                // Cleared again in ProjectOpened, so every path that sets it must end in that
+                // callback or clear it itself.
                 _busyIndicator.IsBusy = true;
                 _busyIndicator.BusyContent = busyContent;
             }
