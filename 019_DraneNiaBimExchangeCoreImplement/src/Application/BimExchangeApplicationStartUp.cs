@@ -77,10 +77,19 @@ namespace DraneNia.BimExchange.Core.Implementation.Application
             }
             catch (Exception exception)
             {
-                this.WriteIOJson(this.GetOutputFullPath(), this.exporter.PrepareNotStartedState(exception));
-                // The process is terminated here, so the parent watcher below is only reached
-                // after a successful start.
-                Process.GetCurrentProcess().Kill();
+                try
+                {
+                    // The JSON writer comes from the business container; booting it again is a no-op.
+                    this.coreApp.BoostrappBusiness<ModelExchangerExtensionIntegrationModule>();
+                    Directory.CreateDirectory(this.userSetting.Shared.WorkingDirectory);
+                    this.WriteIOJson(this.GetOutputFullPath(), this.exporter.PrepareNotStartedState(exception));
+                }
+                finally
+                {
+                    // The process is terminated here, so the parent watcher below is only reached
+                    // after a successful start.
+                    Process.GetCurrentProcess().Kill();
+                }
             }
 
             this.WatchParentProcess(killCallBack);
@@ -158,8 +167,8 @@ namespace DraneNia.BimExchange.Core.Implementation.Application
             // Each run writes its own GUID-named log file in the working folder.
             FileTarget fileTarget = new FileTarget("logfile") { FileName = Path.Combine(this.userSetting.Shared.WorkingDirectory, $"BimExchange_WPF_{Guid.NewGuid():N}.log") };
             LogLevel levelDebug = this.coreApp.Logger.GetLevelForCategory(this.userSetting.LogLevel);
-            // Logs everything from Debug up to the level mapped from the input's LogLevel.
-            config.AddRule(LogLevel.Debug, levelDebug, fileTarget);
+            // Logs everything from the level mapped from the input's LogLevel up to Fatal.
+            config.AddRule(levelDebug, LogLevel.Fatal, fileTarget);
             LogManager.Configuration = config;
         }
 
