@@ -167,14 +167,16 @@ namespace DraneNia.BimExchange.Core.Implementation.CoreModel
                     PrepareSelectionSetting();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 
                 // Any failure while reading or preparing the model leaves the service
-                // disconnected. The current result is kept when one exists, so its exception
-                // message can still be shown.
+                // disconnected. The current result is kept when one exists and takes the thrown
+                // exception, so its message can be shown.
                 ModelWriteStatus = ModelWriteStatus.Disconnected;
                 ActualExportModel = ActualExportModel ?? new ExchangeCoreResult();
+                ActualExportModel.Exception = ex;
+                ((ExchangeCoreResult) ActualExportModel).Status = AdmChangeStatus.Initialized;
                 CheckAnalysisModel();
                 InputModelAsString = (ActualExportModel as ExchangeCoreResult)?.Status == AdmChangeStatus.Ok ? $"Adm has: {ActualExportModel?.Model?.Count} elements" : $"Error: {ActualExportModel?.Exception?.Message}";
             }
