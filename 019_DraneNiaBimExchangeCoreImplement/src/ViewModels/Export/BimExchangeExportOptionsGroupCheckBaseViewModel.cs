@@ -40,6 +40,8 @@ namespace DraneNia.BimExchange.Core.Implementation.ViewModels.Export
             this.canIncludeAll = true;
             this.canIncludeNone = false;
             this.canIncludeSelection = false;
+
+            RaiseAllPropertiesChanged();
         }
 
         public bool CanIncludeAll
