@@ -145,7 +145,7 @@ namespace DraneNia.BimExchange.Core.Implementation.ViewModels.Export
             if (bimPlusToCore.ConfigurationProperties.IsCheckingDuplicatedNames)
             {
                 // The first pass runs the duplicated-names check; its final argument, true,
-                // differs from the retry, which passes false. Neither call here uses
+                // differs from the retry, which passes false. Only the retry uses
                 // CancelTokenSource.
                 exchangeResult = await bimPlusToCore.ExportToBimPlusCheckDuplicatedNames(coreModelService.Result, parameter.BimPlusApiConnectionInfo, appContextService.Setting?.BimPlusExportSettings, this.appContextService.StartDirectory, default, true);
 
@@ -165,7 +165,7 @@ namespace DraneNia.BimExchange.Core.Implementation.ViewModels.Export
                         
                     // A new token source is created before the second pass.
                     this.CancelTokenSource = new System.Threading.CancellationTokenSource();
-                    exchangeResult = await bimPlusToCore.ExportToBimPlusCheckDuplicatedNames(coreModelService.Result, parameter.BimPlusApiConnectionInfo, appContextService.Setting?.BimPlusExportSettings, this.appContextService.StartDirectory, default, false);
+                    exchangeResult = await bimPlusToCore.ExportToBimPlusCheckDuplicatedNames(coreModelService.Result, parameter.BimPlusApiConnectionInfo, appContextService.Setting?.BimPlusExportSettings, this.appContextService.StartDirectory, this.CancelTokenSource.Token, false);
                 }
             }
             else
