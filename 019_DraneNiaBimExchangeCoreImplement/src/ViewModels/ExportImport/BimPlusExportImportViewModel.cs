@@ -147,11 +147,12 @@ namespace DraneNia.BimExchange.Core.Implementation.ViewModels.ExportImport
 
         protected async Task ExchangeToBimPlusAsync()
         {
-            // An invalid context returns without calling FinishOperation, so IsOperationFinished
-            // stays false and both back navigation and DoneCommand stay disabled.
+            // An invalid context still calls FinishOperation, so back navigation and DoneCommand
+            // become available and the screen shows the error state.
             if (!IsContextOk())
             {
                 Status = "Context is INVALID";
+                FinishOperation();
                 return;
             }
 
