@@ -63,6 +63,7 @@ namespace RalviFen.Section.Concrete.Tooltip
                 }
             }
 
+            if (actBar == null) { ClearData(); return; }
             //find layer to bar
             var layer = m_manager.Manager4BarsLayout.Items.Where(item => item.Value.Key.Equals(actBar.LayerKey)).First().Value;
             // Position and layer name are read from the model bar, not from the visual, so the
