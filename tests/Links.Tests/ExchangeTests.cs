@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -68,6 +69,26 @@ namespace Links.Tests
             Assert.Contains(data.Descendants(Ns + "obj"), o => (string)o.Attribute("nm") == "q1");
             XDocument def = XDocument.Load(file + ".def");
             Assert.Equal(data.Root.Elements(Ns + "container").Count(), def.Root.Elements().Count());
+        }
+
+        [Fact]
+        public void ExportWritesDecimalPointsOnACommaCulture()
+        {
+            ProjectInfo project = NodesAndLoads();
+            project.addNode(new Point(1.5, 0, 0));
+            string file = TempFile();
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                ExportMgr.exportToXml(project, file, ExportMgr.ActionType.ACTION_IMPORT);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+
+            Assert.Contains(XDocument.Load(file).Descendants().Attributes("v"), a => a.Value == "1.5");
         }
 
         [Fact]

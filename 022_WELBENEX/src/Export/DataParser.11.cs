@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 using WELBENEX.Geometry;
 using WELBENEX.Structure;
 using WELBENEX.Structure.Loads;
@@ -55,17 +56,17 @@ namespace WELBENEX.Export
                         Node node = (curve.points[j] as Node);
 
                         prop = m_doc.CreateElement(idPropX);
-                        // The values are written with the current culture's default number format,
-                        // so the decimal separator depends on the machine that runs the export.
-                        prop.SetAttribute("v", node.x.ToString());
+                        // The values are written with the invariant culture's number format,
+                        // so the decimal separator does not depend on the machine that runs the export.
+                        prop.SetAttribute("v", node.x.ToString(CultureInfo.InvariantCulture));
                         row.AppendChild(prop);
 
                         prop = m_doc.CreateElement(idPropY);
-                        prop.SetAttribute("v", node.y.ToString());
+                        prop.SetAttribute("v", node.y.ToString(CultureInfo.InvariantCulture));
                         row.AppendChild(prop);
 
                         prop = m_doc.CreateElement(idPropZ);
-                        prop.SetAttribute("v", node.z.ToString());
+                        prop.SetAttribute("v", node.z.ToString(CultureInfo.InvariantCulture));
                         row.AppendChild(prop);
                     }
 

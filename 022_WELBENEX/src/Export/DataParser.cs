@@ -65,11 +65,19 @@ namespace WELBENEX.Export {
 
         /// <summary>
         /// Writes the definition tables first, because writeDataProject walks m_defProject and
-        /// expects it to be filled by writeDefProject.
+        /// expects it to be filled by writeDefProject. Numbers are written with the invariant
+        /// culture, whatever the machine's regional settings.
         /// </summary>
         public void write(String _specialDefFileName) {
-            writeDefProject();
-            writeDataProject(_specialDefFileName);
+            CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            try {
+                writeDefProject();
+                writeDataProject(_specialDefFileName);
+            }
+            finally {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         public XmlDocument document { get { return m_doc; } }
