@@ -472,9 +472,8 @@ namespace WELBENEX.Export {
 					 
 					l = String.Concat("tortetra:p", _def.getPropOrderByClsId(TortetraSymbolsDef.P_EDGE_PROP));
 					var attEdge = node.SelectSingleNode(l, m_namespaceMgr) as XmlElement;
-					// Unlike the polyline reader, an empty edge value is not skipped here and
-					// Enum.Parse throws on it.
-					if (attEdge != null) {
+					// As in the polyline reader, an empty edge value adds no edge.
+					if (attEdge != null && attEdge.GetAttribute("v") != "") {
 						var edge = new Geometry.Edge();
 						edge.point = n;
 						edge.type = (Geometry.Edge.EdgeType) Enum.Parse(typeof(Geometry.Edge.EdgeType), attEdge.GetAttribute("v"));
