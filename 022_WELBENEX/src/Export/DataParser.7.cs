@@ -190,10 +190,12 @@ namespace WELBENEX.Export
 					} else if (prop.id == TortetraSymbolsDef.P_CSSREF_PROP) {
 						var refName = element.GetAttribute (XmlTag.Attribute.name);
 						// Everything from the character before the first '-' onward is cut off.
-						// For example, "IPE200 - xyz" becomes "IPE200". A name with no '-' gives
-						// IndexOf -1, so Remove gets -2 and throws ArgumentOutOfRangeException. A
-						// name that starts with '-' gives Remove(-1), which also throws.
-						refName = refName.Remove (refName.IndexOf ('-') - 1);
+						// For example, "IPE200 - xyz" becomes "IPE200". A name with no '-', or
+						// one that starts with '-', is used whole.
+						int dashIndex = refName.IndexOf ('-');
+						if (dashIndex > 0) {
+							refName = refName.Remove (dashIndex - 1);
+						}
 						refcs = m_data.findCssByName (refName);
 						// An unknown cross-section drops the haunch silently, with no log entry
 						// and no exception.

@@ -619,16 +619,18 @@ namespace WELBENEX.Export
                                 string name = propElem.GetAttribute("n");
                                 // The reference text is expected to be the section name, a
                                 // separator character and then "-", so "IPE200 - steel" gives
-                                // "IPE200". A name with no '-' makes IndexOf return -1, and
-                                // Remove(-2) then throws.
-                                name = name.Remove(name.IndexOf('-') - 1);
+                                // "IPE200". A name with no '-', or one that starts with '-', is
+                                // used whole.
+                                if (name.IndexOf('-') > 0)
+                                    name = name.Remove(name.IndexOf('-') - 1);
                                 xsStart = m_data.findCssByName(name);
                                 DBCCond.Require(xsStart != null, "Cross section is not found");
                             }
                             else if (property.id == TortetraSymbolsDef.P_CSSREFEND_PROP)
                             {
                                 string name = propElem.GetAttribute("n");
-                                name = name.Remove(name.IndexOf('-') - 1);
+                                if (name.IndexOf('-') > 0)
+                                    name = name.Remove(name.IndexOf('-') - 1);
                                 xsEnd = m_data.findCssByName(name);
                                 DBCCond.Require(xsEnd != null, "Cross section is not found");
                             }
