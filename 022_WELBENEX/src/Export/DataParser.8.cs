@@ -420,9 +420,8 @@ namespace WELBENEX.Export
         private string converDoublesToAngle(double _degX, double _degY, double _degZ)
         {
             // Writes all three axes, so converting (30, 0, 90) gives "Rx30,Ry0,Rz90". The numbers
-            // are formatted with the current culture, not m_numFormat, so the decimal separator
-            // can be a comma, and that would clash with the comma used between entries.
-            return String.Format("Rx{0},Ry{1},Rz{2}", _degX, _degY, _degZ);
+            // are formatted with m_numFormat, the same format used when parsing them back.
+            return String.Format(m_numFormat, "Rx{0},Ry{1},Rz{2}", _degX, _degY, _degZ);
         }
 
         private double parseDoubleString(string _value)
