@@ -618,9 +618,9 @@ namespace WELBENEX.Export {
                                 r.AppendChild(d);
                                 cols = String.Format(@"{0}{1:D}", @"p", 3);
                                 d = m_doc.CreateElement(cols);
-                                // The value is formatted with the current culture rather than
-                                // m_numFormat.
-                                d.SetAttribute("v", css.getValByName(item.paramSet[j]).ToString());
+                                // The value is formatted with m_numFormat rather than the current
+                                // culture.
+                                d.SetAttribute("v", Convert.ToString(css.getValByName(item.paramSet[j]), m_numFormat));
                                 r.AppendChild(d);
                                 data.AppendChild(r);
                             }
