@@ -211,11 +211,11 @@ namespace WELBENEX.Export
 			num += 1u;
 			tbl.addPropertie(new DefProperty(TortetraSymbolsDef.P_PB_COL_R_PROP, "_PB_COL_R_", num, DefProperty.PropType.INTEGER));
 			num += 1u;
-			tbl.addPropertie(new DefProperty(TortetraSymbolsDef.P_PB_X2_R_PROP, "_PB_ROW_R_", num, DefProperty.PropType.INTEGER));
+			tbl.addPropertie(new DefProperty(TortetraSymbolsDef.P_PB_ROW_R_PROP, "_PB_ROW_R_", num, DefProperty.PropType.INTEGER));
 			num += 1u;
 			// This starts the _L_ group. It sits at number 8, right after the six _R_ values at 2
 			// through 7 that follow the _R_ reference.
-			defProperty = new DefProperty(TortetraSymbolsDef.P_PB_BAREF_R_PROP, "_BOLTASSEMBLY_R_", num, DefProperty.PropType.REF);
+			defProperty = new DefProperty(TortetraSymbolsDef.P_PB_BAREF_L_PROP, "_BOLTASSEMBLY_L_", num, DefProperty.PropType.REF);
 			num += 1u;
 			defProperty.setReferece(new DefRef(TortetraSymbolsDef.CONTAINER_BOLTASSEMBLY, "SteelConnection.EP_BoltAssembly.1"));
 			defProperty.flag = 131072;
@@ -230,7 +230,7 @@ namespace WELBENEX.Export
 			num += 1u;
 			tbl.addPropertie(new DefProperty(TortetraSymbolsDef.P_PB_COL_L_PROP, "_PB_COL_L_", num, DefProperty.PropType.INTEGER));
 			num += 1u;
-			tbl.addPropertie(new DefProperty(TortetraSymbolsDef.P_PB_X2_L_PROP, "_PB_ROW_L_", num, DefProperty.PropType.INTEGER));
+			tbl.addPropertie(new DefProperty(TortetraSymbolsDef.P_PB_ROW_L_PROP, "_PB_ROW_L_", num, DefProperty.PropType.INTEGER));
 			num += 1u;
 			defContainer.addTable(tbl);
 			m_defProject.addContainer(defContainer);
