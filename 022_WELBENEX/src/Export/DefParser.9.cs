@@ -283,7 +283,7 @@ namespace WELBENEX.Export
 
             prop = new DefProperty(TortetraSymbolsDef.P_ESA_LNDIRECTION_PROP, "_LNDIRECTION_", prop_idx++, DefProperty.PropType.ENUM);
             prop.flag = 262144;
-            prop.setEnum(new DefEnum(MomentDirection.Mx, typeof(MomentDirection)));
+            prop.setEnum(new DefEnum(Direction.X, typeof(Direction)));
             table.addPropertie(prop);
 
             prop = new DefProperty(TortetraSymbolsDef.P_ESA_VALUEF_PROP, "_P_", prop_idx++, DefProperty.PropType.PARAM);
@@ -437,7 +437,7 @@ namespace WELBENEX.Export
 
             prop = new DefProperty(TortetraSymbolsDef.P_ESA_LNDIRECTION_PROP, "_LNDIRECTION_", prop_idx++, DefProperty.PropType.ENUM);
             prop.flag = 262144;
-            prop.setEnum(new DefEnum(MomentDirection.Mx, typeof(MomentDirection)));
+            prop.setEnum(new DefEnum(Direction.X, typeof(Direction)));
             table.addPropertie(prop);
 
             prop = new DefProperty(TortetraSymbolsDef.P_ESA_VALUEF_PROP, "_P_", prop_idx++, DefProperty.PropType.PARAM);
