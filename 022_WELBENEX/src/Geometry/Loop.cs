@@ -150,7 +150,7 @@ namespace WELBENEX.Geometry {
               iStopAtNode = _nodes.IndexOf(_edges[i + 1].point as Node);
             }
             for (int j = cIndex + 1; j != 0 && j <= iStopAtNode; j++) {
-              begin = _nodes[j]; 
+              begin = _nodes[j % _nodes.Count];
               ((Spline)curve).addPoint(begin);
             }
             m_curves.Add(curve);
