@@ -48,21 +48,15 @@ namespace WELBENEX.Geometry {
     #region Operator
     public static Matrix operator *(Matrix _firstMatrix, Matrix _secondMatrix) {
       Matrix matResult = new Matrix();
-      // The translation row of the second matrix is mixed into the result through the rows of the
-      // first matrix.
-      double x = _secondMatrix.m_data[3, 0];
-      double y = _secondMatrix.m_data[3, 1];
-      double z = _secondMatrix.m_data[3, 2];
+      // The translation row of the first matrix is carried through the axes of the second matrix,
+      // then the translation row of the second matrix is added.
       for (int i = 0; i < 3; ++i) {
         for (int j = 0; j < 4; ++j) {
           matResult.m_data[j, i] = _secondMatrix.m_data[0, i] * _firstMatrix.m_data[j, 0] +
               _secondMatrix.m_data[1, i] * _firstMatrix.m_data[j, 1] +
               _secondMatrix.m_data[2, i] * _firstMatrix.m_data[j, 2];
         }
-        matResult.m_data[3, i] = _firstMatrix.m_data[0, i] * x +
-                                    _firstMatrix.m_data[1, i] * y +
-                                    _firstMatrix.m_data[2, i] * z +
-                                    _firstMatrix.m_data[3, i];
+        matResult.m_data[3, i] += _secondMatrix.m_data[3, i];
       }
       return matResult;
     }
