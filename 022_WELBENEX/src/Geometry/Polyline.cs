@@ -125,7 +125,7 @@ namespace WELBENEX.Geometry {
             if (i == _edges.Count - 1) { // last edge
               iStopAtNode = _nodes.Count;
             } else {
-              iStopAtNode = _nodes.IndexOf(_edges[i].point as Node);
+              iStopAtNode = _nodes.IndexOf(_edges[i + 1].point as Node) + 1;
             }
 
             for (int j = cIndex + 1; j != 0 && j < iStopAtNode; ++j) {
@@ -153,7 +153,7 @@ namespace WELBENEX.Geometry {
             if (i == _edges.Count - 1) { // last edge
               iStopAtNode = _nodes.Count;
             } else {
-              iStopAtNode = _nodes.IndexOf(_edges[i].point as Node);
+              iStopAtNode = _nodes.IndexOf(_edges[i + 1].point as Node) + 1;
             }
 
             for (int j = cIndex + 1; j != 0 && j < iStopAtNode; ++j) {
