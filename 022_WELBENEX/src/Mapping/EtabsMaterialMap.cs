@@ -19,7 +19,7 @@ namespace WELBENEX.Mapping
 		}
 
 		/// <summary>
-		/// Equal only to a string that matches etabsName; never equal to another EtabsMaterialMap.
+		/// Equal to a string that matches etabsName or to this same instance; never equal to another EtabsMaterialMap.
 		/// </summary>
 		public override bool Equals( object _obj )
 		{
@@ -32,7 +32,7 @@ namespace WELBENEX.Mapping
 			}
 			else
 			{
-			    retVal = false ;
+			    retVal = object.ReferenceEquals( this, _obj ) ;
 			}
 			
 			return retVal ;
