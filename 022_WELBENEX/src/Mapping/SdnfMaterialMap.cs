@@ -39,7 +39,7 @@ namespace WELBENEX.Mapping
 			}
 			else
 			{
-			    retVal = false ;
+			    retVal = ReferenceEquals( this, _obj ) ;
 			}
 			
 			return retVal ;
