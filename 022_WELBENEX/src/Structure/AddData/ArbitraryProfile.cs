@@ -100,6 +100,7 @@ namespace WELBENEX.Structure.AddData
         }
 
         //=================================================================
+        [Serializable]
         public class Span
         {
             private readonly CrossSection m_cssFirst;
