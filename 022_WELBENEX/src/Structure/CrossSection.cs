@@ -38,6 +38,7 @@ namespace WELBENEX.Structure
         /// Named dimension value. Equals also accepts a plain string, so ArrayList.IndexOf(name)
         /// can find an entry by its name alone.
         /// </summary>
+        [Serializable]
         internal class DblParam
         {
             public const string param_s = "s";

@@ -218,6 +218,7 @@ namespace WELBENEX.Structure.AddData
 
         #region Inner Types
         //=================================================================
+        [Serializable]
         public class Param
         {
             private readonly string m_name;
