@@ -832,9 +832,12 @@ namespace WELBENEX.Structure
         {
             m_material = _copyFrom.m_material;
 
-            // ArrayList.Clone is shallow, so both sections share the same DblParam objects.
-            // Setting an existing parameter on one section changes it on the other.
-            m_values = _copyFrom.m_values.Clone() as ArrayList;
+            // Each DblParam is copied, so the two sections do not share parameter objects.
+            m_values = new ArrayList();
+            foreach (DblParam dp in _copyFrom.m_values)
+            {
+                m_values.Add(new DblParam(dp.name, dp.value));
+            }
 
             m_cssMap = _copyFrom.m_cssMap;
         }
