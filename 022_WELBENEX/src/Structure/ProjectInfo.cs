@@ -1041,24 +1041,29 @@ namespace WELBENEX.Structure
         {
             DBCCond.Require(_geometry != null, "Geometry can't be null");
 
+            bool firstCurve = true;
             foreach (Curve curav in _geometry.curves) 
             {
                 for (int i = 0; i < curav.wPoints.Count; i++)
                 {
                     curav.wPoints[i] = this.addNode(curav.wPoints[i]);
                     // Begin comes from index 0 of a curve and end from the last index. With
-                    // several curves, later curves overwrite both, so the result is the first
-                    // vertex of the last curve and the last vertex of the last curve. A curve with
-                    // a single vertex sets only beginPoint.
+                    // several curves, begin comes from the first curve and end is overwritten by
+                    // later curves, so the result is the first vertex of the first curve and the
+                    // last vertex of the last curve. A curve with a single vertex sets at most beginPoint.
                     if (i == 0)
                     {
-                        _geometry.beginPoint = curav.wPoints[i];
+                        if (firstCurve)
+                        {
+                            _geometry.beginPoint = curav.wPoints[i];
+                        }
                     }
                     else if (i == (curav.wPoints.Count - 1))
                     {
                         _geometry.endPoint = curav.wPoints[i];
                     }
                 }
+                firstCurve = false;
             }
         }
 
