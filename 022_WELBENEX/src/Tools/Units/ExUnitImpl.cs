@@ -54,9 +54,12 @@ namespace WELBENEX.Tools.Units
 
             // An unknown name fails this invariant rather than leaving the selection unchanged.
             DBCCond.Invariant(position != -1, "Invalid position value");
-            // Insert shifts any later entries. The constructors therefore select dimensions in
-            // ascending index order.
-            m_selUnits.Insert(_dimension, m_units[_dimension][position]);
+            // An existing selection is replaced; otherwise the entry is inserted. The constructors
+            // therefore select dimensions in ascending index order.
+            if (_dimension < m_selUnits.Count)
+                m_selUnits[_dimension] = m_units[_dimension][position];
+            else
+                m_selUnits.Insert(_dimension, m_units[_dimension][position]);
         }
         /// <summary>
         /// choix des unités qui composeront l'unité composée
@@ -71,7 +74,7 @@ namespace WELBENEX.Tools.Units
             // Position is checked against the length of that dimension's unit array.
             DBCCond.Require(_position < m_units[_dimension].GetLength(0), "out of position");
 
-            // Same insertion behaviour as the name-based overload.
+            // Inserts at the given index, shifting any later entries.
             m_selUnits.Insert(_dimension, m_units[_dimension][_position]);
         }
 
