@@ -25,8 +25,8 @@ namespace WELBENEX.Tools.Units
         /// Coefficient produced by the unit
         /// </summary>
         public override double getCoefficient() { 
-            // The result is sqrt(6.8947588e15) × 1e9, about 8.3035e7 × 1e9 ≈ 8.3035e16.
-            return System.Math.Sqrt(6.8947588E15) * 1E9;
+            // The result is 6.8947588e6 × sqrt(0.0254), about 1.0988e6.
+            return 6.8947588E6 * System.Math.Sqrt(0.0254);
         }
     }
 }
