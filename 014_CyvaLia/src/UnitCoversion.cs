@@ -61,7 +61,7 @@ namespace CyvaLia
                     forceUnit = new Unit_kip();
                     break;
                 case UnitForceType.libra:
-                    forceUnit = new Unit_lb();
+                    forceUnit = new Unit_lbf();
                     break;
                 case UnitForceType.Newton:
                     forceUnit = new Unit_N();
@@ -118,7 +118,7 @@ namespace CyvaLia
                 case UnitForceType.kip:
                     return new Unit_kip().convUser2Def(_value);
                 case UnitForceType.libra:
-                    return new Unit_lb().convUser2Def(_value);
+                    return new Unit_lbf().convUser2Def(_value);
                 case UnitForceType.Newton:
                     return new Unit_N().convUser2Def(_value);
                 case UnitForceType.Ton:
@@ -150,7 +150,7 @@ namespace CyvaLia
                     forceUnit = new Unit_kip();
                     break;
                 case UnitForceType.libra:
-                    forceUnit = new Unit_lb();
+                    forceUnit = new Unit_lbf();
                     break;
                 case UnitForceType.Newton:
                     forceUnit = new Unit_N();

@@ -144,6 +144,12 @@ namespace Links.Tests
         }
 
         [Fact]
+        public void PoundForceIsConvertedToNewtons()
+        {
+            Assert.Equal(4448.2216, CyvaLia.UnitCoversion.toTortetraUnitForce(1000, CyvaLia.UnitCoversion.UnitForceType.libra), 3);
+        }
+
+        [Fact]
         public void UnreadableSectionIsReportedAndReplaced()
         {
             string folder = HostRun.Folder(Model().Replace("SHAPE \"I/Wide Flange\"  D 0.45", "SHAPE \"Castellated\"  D 0.45"));

@@ -20,6 +20,6 @@ namespace WELBENEX.Tools.Units
 		/// <summary>
 		/// Coefficient produced by the unit
 		/// </summary>
-		public override double getCoefficient() { return 4.4845959; }
+		public override double getCoefficient() { return 4.4482216152605; }
 	}
 }
