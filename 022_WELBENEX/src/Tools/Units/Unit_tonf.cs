@@ -20,6 +20,6 @@ namespace WELBENEX.Tools.Units
         /// <summary>
         /// get coefficient for conversion
         /// </summary>
-        public override double getCoefficient() { return 10000.0; }
+        public override double getCoefficient() { return 9806.65; }
 	}
 }
