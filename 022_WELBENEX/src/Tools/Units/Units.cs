@@ -590,9 +590,9 @@ namespace WELBENEX.Tools.Units
         {
             double f = m_selUnits[POS_FORCE].getCoefficient();
             double l = m_selUnits[POS_LENGTH].getCoefficient();
-            // Both coefficients are squared here: f*f/(l*l). The displayed name shows only one
+            // Only the length coefficient is squared here: f/(l*l). The displayed name shows only one
             // power for the force part.
-            return f * f / (l * l);
+            return f / (l * l);
         }
         private const int POS_FORCE = 0;
         private const int POS_LENGTH = 1;
