@@ -13,7 +13,7 @@ namespace IxleRio.Concrete
         {
             XmlSettingPath = arg["XmlSettingPath"];
             XmlSettingPathPrestart = arg["XmlSettingPathStart"];
-            AppXmlSettingPath = XmlSettingPathPrestart;
+            AppXmlSettingPath = XmlSettingPathPrestart ?? XmlSettingPath;
         }
 
         public string AppXmlSettingPath { get; set; }
