@@ -192,8 +192,8 @@ namespace Infrastructure.Geometry
 
                 polyeder.AddFace(new List<int>
                 {
-                    fromStart1,
                     fromStart2,
+                    fromStart1,
                     fromEnd1
                 });
 
@@ -233,7 +233,8 @@ namespace Infrastructure.Geometry
             // Line of the given length, centred on the origin of the system and running along its
             // X axis.
             var vector = new Vector(length / 2, Length.Zero, Length.Zero);
-            var line = new Line(coordinateSystem.Origin - vector, coordinateSystem.Origin + vector);
+            var line = new Line(coordinateSystem.Transform(new Vector(-length / 2, Length.Zero, Length.Zero)),
+                coordinateSystem.Transform(vector));
             polyeder.AddThreeDRectangle(line, width, height);
         }
 

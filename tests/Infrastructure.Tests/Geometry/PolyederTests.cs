@@ -36,6 +36,29 @@ namespace Infrastructure.Tests.Geometry
         }
 
         [Fact]
+        public void CylinderFacesAreWoundAlikeSoEachEdgeRunsOnceEachWay()
+        {
+            var cylinder = new Polyeder(0);
+            cylinder.AddThreeDCylinder(new CoordinateSystem(), new CoordinateSystem(new Point(0, 0, 2)), Length.FromMeters(1));
+
+            var edges = cylinder.Faces
+                .SelectMany(face => face.VertexIndexes.Select((index, i) => (index, next: face.VertexIndexes[(i + 1) % face.VertexIndexes.Count])))
+                .ToList();
+            Assert.Equal(128 * 3, edges.Distinct().Count());
+            Assert.All(edges, edge => Assert.Contains((edge.next, edge.index), edges));
+        }
+
+        [Fact]
+        public void BarRunsAlongTheXAxisOfARotatedSystem()
+        {
+            var bar = new Polyeder(0);
+            bar.AddThreeDRectangle(new CoordinateSystem(new Point(0, 0, 0), new Vector(0, 1, 0), new Vector(-1, 0, 0), new Vector(0, 0, 1)),
+                Length.FromMeters(4), Length.FromMeters(2), Length.FromMeters(2));
+
+            Assert.All(bar.Vertices, vertex => Assert.Equal(2, Math.Abs(vertex.Y.Meters), 6));
+        }
+
+        [Fact]
         public void CircularLoopNormalIsTheAreaOfItsSixteenSidedApproximation()
         {
             var loop = new Loop(new Circle3Points(new[] { new Point(1, 0, 0), new Point(0, 1, 0), new Point(-1, 0, 0) }));
