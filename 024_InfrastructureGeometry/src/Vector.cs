@@ -231,8 +231,8 @@ namespace Infrastructure.Geometry
             }
 
             Vector3D otherVector = (Vector3D) other.GetUnderlyingObject();
-            // The 0.01 tolerance means the hash below, taken from exact components, can differ for
-            // vectors that compare equal; hashed collections may then treat them as distinct.
+            // The 0.01 tolerance is not transitive, so the hash below is the same for every vector
+            // to keep vectors that compare equal in the same bucket.
             return _vector3D.Equals(otherVector, 0.01);
         }
 
@@ -258,7 +258,7 @@ namespace Infrastructure.Geometry
 
         public override int GetHashCode()
         {
-            return _vector3D.GetHashCode();
+            return 0;
         }
 
         public override string ToString()
