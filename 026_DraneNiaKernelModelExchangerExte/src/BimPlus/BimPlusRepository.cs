@@ -166,7 +166,8 @@ This discipline is "SStructure/EStructure (Analytical for transfer of analysis p
 			Projects = new List<BimPlusApiProject>(postToArray);
 
 			if (!string.IsNullOrWhiteSpace(settings.Shared.BimPlusProject))
-				SelectedProject = Projects.SingleOrDefault(project => project.Name == settings.Shared.BimPlusProject);
+				SelectedProject = Projects.Where(project => project.Name == settings.Shared.BimPlusProject)
+					.OrderByDescending(project => project.Id == settings.Shared.ProjectId).FirstOrDefault();
 
 			// The id is a fallback used only when the stored name is blank or matches nothing.
 			if (SelectedProject == null)
@@ -192,7 +193,8 @@ This discipline is "SStructure/EStructure (Analytical for transfer of analysis p
 			Divisions = validDivisions;
 
 			if (!string.IsNullOrWhiteSpace(settings.Shared.BimPlusDivision))
-				SelectedDivision = Divisions.SingleOrDefault(division => division.Name == settings.Shared.BimPlusDivision);
+				SelectedDivision = Divisions.Where(division => division.Name == settings.Shared.BimPlusDivision)
+					.OrderByDescending(division => division.Id == settings.Shared.DivisionId).FirstOrDefault();
 
 			if (SelectedDivision == null)
 			{
