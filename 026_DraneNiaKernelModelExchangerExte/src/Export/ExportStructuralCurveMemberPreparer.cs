@@ -27,7 +27,7 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Implementation.Export
             // CheckInput returns the item cast to StructuralCurveMember, and its results are
             // replaced by the filtered copy.
             var input = CheckInput<StructuralCurveMember>(setting, admItem);
-            input.Results = HandleBeam(setting, input.Results).ToList();
+            input.Results = HandleBeam(setting, input.Results)?.ToList();
         }
     }
 }

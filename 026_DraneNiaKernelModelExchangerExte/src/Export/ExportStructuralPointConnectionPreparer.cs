@@ -30,7 +30,7 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Implementation.Export
             if (!ExportSelection.CanAnyResultBeExported(resultSetting) || !ExportSelection.IsNodeDisplacementSelected(resultSetting))
                 input.Results = new List<Result0DBase>();
             else
-                input.Results = input.Results.Where(item => IsSelectedResult(resultSetting, item)).ToList();
+                input.Results = input.Results?.Where(item => IsSelectedResult(resultSetting, item)).ToList();
         }
     }
 }
