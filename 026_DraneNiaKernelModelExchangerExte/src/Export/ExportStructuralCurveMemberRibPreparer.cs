@@ -27,7 +27,7 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Implementation.Export
             // Same flow as the plain member preparer, with results filtered by the shared beam
             // logic in the base class.
             var input = CheckInput<StructuralCurveMemberRib>(setting, admItem);
-            input.Results = HandleBeam(setting, input.Results).ToList();
+            input.Results = HandleBeam(setting, input.Results)?.ToList();
         }
     }
 }
