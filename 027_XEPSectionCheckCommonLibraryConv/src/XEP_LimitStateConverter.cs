@@ -56,8 +56,8 @@ namespace XEP_SectionCheckCommonLibrary.Conventors
             int tmpID = (int)value;
 
             string tmpStr = c_uls;
-            // Only 1 and 2 give a limit state name; -1 and every other id give "-", so the initial
-            // "ULS" is always overwritten.
+            // Only 1, 2 and their combination 3 give a limit state name; -1 and every other id give "-",
+            // so the initial "ULS" is always overwritten.
             switch (tmpID)
             {
                 case c_limitStateUltimate:
@@ -65,6 +65,9 @@ namespace XEP_SectionCheckCommonLibrary.Conventors
                     break;
                 case c_limitStateServiceability:
                     tmpStr = c_sls;
+                    break;
+                case c_limitStateUltimate | c_limitStateServiceability:
+                    tmpStr = c_ulsAndSls;
                     break;
 
                 default:
