@@ -678,9 +678,16 @@ namespace ExternalResultsAPI
 
 		public unsafe void SetRibRecalculationType(int nValue)
 		{
-			// Unlike the other members, this call has no GC.KeepAlive guard. The wrapper can
-			// become collectable during the native call.
-			Module1.ayr((CEP_BaseResultKey*)m_pResultKey, (Results64Enums.eRibRecalculationType)nValue);
+			try
+			{
+				// Like the other members, this call keeps the wrapper alive until the native call
+				// returns.
+				Module1.ayr((CEP_BaseResultKey*)m_pResultKey, (Results64Enums.eRibRecalculationType)nValue);
+			}
+			finally
+			{
+				GC.KeepAlive(this);
+			}
 		}
 
 		public unsafe int GetRibRecalculationType()
