@@ -134,6 +134,7 @@ namespace GALVENO.Services.Concrete.ServicePoint.Tests
         {
             IReinforcedSection reinfSection = calculationsEC2.CreateReinforcedSection();
             IMatConcrete mc = GetConcreteMaterial_Example(calculationsEC2.MaterialFactory, concreteMaterial);
+            ((IMatConcreteECEN)mc).DiagramType = DiagramType;
             reinfSection.CrossSection = calculationsEC2.CssFactory.CreateRectangle(0.40, 0.50, mc); // 400x500mm overall
             return reinfSection;
         }
