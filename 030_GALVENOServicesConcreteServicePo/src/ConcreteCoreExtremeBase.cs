@@ -194,7 +194,7 @@ namespace GALVENO.Services.Concrete.ServicePoint.Tests
         protected IReinforcedSectModel CreateModel(ReinfSectModelType modelType, IReinforcedSection model, bool useNew)
         {
             MatDiagramConcreteParam conreteParams = new MatDiagramConcreteParam(new ConcreteMemberDataEc2(), 0, 2419200.0, null, null, null, 0, 0, TypeOfAnchorageZoneData.NotUse);
-            return this.modelFactory.GetModel(modelType, model, conreteParams, false);
+            return this.modelFactory.GetModel(modelType, model, conreteParams, useNew);
         }
 
         protected static bool CompareForces(InternalForce origin, InternalForce approx, double relTol)
