@@ -834,10 +834,10 @@ namespace GALVENO.Services.Concrete.ServicePoint.Tests
 
         static void CssOperationsIntegrate(CssModelCalculations ourConcIter, PlaneDeformation plane, IReinforcedSectModel model)
         {
-            // The mask is the sum 255 + 256 + 2048 + 24 = 2583, cast to CssCompModelAttribute.
+            // The mask is the bitwise OR 255 | 256 | 2048 | 24 = 2559, cast to CssCompModelAttribute.
             // Because 24 lies inside 255, its bits add nothing beyond the 255 term, so the mask
-            // equals 255 + 256 + 2048 = 2559 combined with bit 4 and bit 3 already set.
-            CssCompModelAttribute mask = (CssCompModelAttribute)(255 + 256 + 2048 + 24);
+            // equals 255 | 256 | 2048 = 2559 with bit 4 and bit 3 already set.
+            CssCompModelAttribute mask = (CssCompModelAttribute)(255 | 256 | 2048 | 24);
 
             InternalForce force = CssModelCalculations.IntegrateForcesOnCss(model, plane, (int)mask);
             InternalForce forceComp = CssModelCalculations.IntegrateForcesOnComponents(model.Items, plane);
@@ -1261,9 +1261,9 @@ namespace GALVENO.Services.Concrete.ServicePoint.Tests
             CalculationInputParam param = new CalculationInputParam(reinfSection, internalForces, memberData,
                 0, 0, 2.4192E+006, TypeOfSLSCalculation.NoLimitation);
 
-            // The response calculator's result is cast straight to the one-combination interface.
-            // If the result does not implement it, the method returns null.
-            IResULSResponseOneCombiEC2 strRes = Create_I_Nosnik_EN_Silna_Vyztuz_Calculator().Calculate(param) as IResULSResponseOneCombiEC2;
+            // The response calculator's result is read as the full response, and its extreme
+            // combination is returned.
+            IResULSResponseOneCombiEC2 strRes = (Create_I_Nosnik_EN_Silna_Vyztuz_Calculator().Calculate(param) as IResULSResponseEC2).ResponseExtremeCombi;
 
             return strRes;
         }
