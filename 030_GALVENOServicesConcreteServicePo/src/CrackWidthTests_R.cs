@@ -405,9 +405,9 @@ namespace GALVENO.Services.Concrete.ServicePoint.Tests
                 CombinationType.FundamentalULSPermanent,
                 LoadType.PermanentImpose, 2419200);
 
-            // The external load is forceFd combined with the reversed prestress force. It is
-            // entered again as live load in the ULS combination.
-            InternalForce internalForceAll = forceFd.Add(internalForceFromPrestressTest);
+            // The external load is forceFd combined with the reversed prestress force. Both are
+            // entered above, so the live load in the ULS combination carries no further force.
+            InternalForce internalForceAll = new InternalForce();
             lis.AddLoad(internalForceAll,
                 CombinationType.FundamentalULSPermanent,
                 LoadType.LiveLoad,
