@@ -15,7 +15,7 @@ namespace GALVENO.Services.Concrete.ServicePoint.Tests
             Rectangle2D rect = new Rectangle2D(false);
             rect.Width = width;
             rect.Height = height;
-            IRegion2D r = null;
+            IRegion2D r = rect;
             return r;
         }
     }
