@@ -83,7 +83,7 @@ namespace GALVENO.Services.Concrete.ServicePoint.Tests
         {
             this.Examples_P093_Data();
             ICalculationInputParam calcInput = (ICalculationInputParam) new
-                            CalculationInputParam(this.reinforcedSection, (object) this.forces, (IConcreteMemberData) this.memberData, 0, 0, 2419200.0, TypeOfSLSCalculation.Short, (IResultCheckBase) null, new double?(), (TaperedCalculationInputParam) null, (IResultInSectionCaseProvider) null, (ISectionExtremeBase) null, (StateOfCrossSectionForCalculation) null);
+                            CalculationInputParam(this.reinforcedSection, (object) this.forces, (IConcreteMemberData) this.memberData, 0, 0, 2419200.0, TypeOfSLSCalculation.Long, (IResultCheckBase) null, new double?(), (TaperedCalculationInputParam) null, (IResultInSectionCaseProvider) null, (ISectionExtremeBase) null, (StateOfCrossSectionForCalculation) null);
             return
                             (new CheckStiffnessesEC2((IConcSetupECEN) this.conSetupECEN, (IProjectDataConcreteEc2) new ProjectDataConcreteEc2(), (ProjectData.IProjectData) new ProjectData.ProjectData(), this.modelFactory).Calculate(calcInput) as IResSLSStiffnessEC2);
         }
