@@ -44,7 +44,9 @@ namespace GALVENO.Services.Concrete.ServicePoint.Tests
                 if (d != null)
                 {
                     IReinforcedSectModel model = CreateModel(modelType, d.ReinfSect, true);
+                    IReinforcedSectModel oldModel = CreateModel(modelType, d.ReinfSect, false);
                     InteractionDiagram diagram = IntDiagramCalculator.CreateIntDiagram3D(setting, model);
+                    resList.Add(IterationMethodTest(diagram, model, oldModel, modelType.ToString() + "_" + resList.Count));
                 }
                 else
                 {
