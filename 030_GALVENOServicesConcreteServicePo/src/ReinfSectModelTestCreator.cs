@@ -1130,7 +1130,7 @@ namespace GALVENO.Services.Concrete.ServicePoint.Tests
     {
       LongReinfLayerCreator layerCreator = new LongReinfLayerCreator(null);
       // Twenty 12 mm bars are placed at y = -0.10, every 0.10 from x = -0.95 to 0.95, inside the
-      // 1.00 wide plate.
+      // 2.00 wide plate.
       layerCreator.AddNewSingleBarLayer(95 / 100.0, -10 / 100.0, 12 / 1000.0, matReinf, newReinfSection, true);
       layerCreator.AddNewSingleBarLayer(-95 / 100.0, -10 / 100.0, 12 / 1000.0, matReinf, newReinfSection, true);
       layerCreator.AddNewSingleBarLayer(85 / 100.0, -10 / 100.0, 12 / 1000.0, matReinf, newReinfSection, true);
@@ -1278,8 +1278,8 @@ namespace GALVENO.Services.Concrete.ServicePoint.Tests
     /// </summary>
     private void BuildCssPlate01()
     {
-      // The plate is 1.00 by 0.25.
-      newReinfSection.CrossSection = myCssFactory.CreateRectangle(1.00, 0.25, matConc);
+      // The plate is 2.00 by 0.25.
+      newReinfSection.CrossSection = myCssFactory.CreateRectangle(2.00, 0.25, matConc);
     }
 
     /// <summary>
