@@ -58,11 +58,11 @@ namespace GALVENO.Services.Concrete.ServicePoint.Tests
 		}
 		public static InternalForce FrcWithReinforcement(PlaneDeformation plane)
 		{
-			return CssModelCalculations.Fct(DataCalcTest.SectModelCSS(true, ReinfSectModelType.Design_Model), plane);
+			return CssModelCalculations.Frc(DataCalcTest.SectModelCSS(true, ReinfSectModelType.Design_Model), plane);
 		}
 		public static InternalForce FrcWithOutReinforcement(PlaneDeformation plane)
 		{
-			return CssModelCalculations.Fct(DataCalcTest.SectModelCSS(false, ReinfSectModelType.Design_Model), plane);
+			return CssModelCalculations.Frc(DataCalcTest.SectModelCSS(false, ReinfSectModelType.Design_Model), plane);
 		}
 		public static InternalForce FrcOneBar(double y, double z, double diameter, PlaneDeformation plane)
 		{
@@ -87,7 +87,7 @@ namespace GALVENO.Services.Concrete.ServicePoint.Tests
 		}
 		public static InternalForce FttWithOutTendons(PlaneDeformation plane)
 		{
-			return CssModelCalculations.Ftt(DataCalcTest.SectModelCSS(true, ReinfSectModelType.Design_Model), plane);
+			return CssModelCalculations.Ftt(DataCalcTest.SectModelCSS(false, ReinfSectModelType.Design_Model), plane);
 		}
 		public static PlaneDeformation CalculationInitialInComponent(ReinfSectModelType reinfSectModelType,  bool addReinforcement, object load)
 		{
@@ -238,7 +238,7 @@ namespace GALVENO.Services.Concrete.ServicePoint.Tests
 			IResultCheckPoint min = null;
 			if (null != res)
 			{
-				min = res.GetMinStrain();
+				min = res.GetMaxStrain();
 			}
 			return min;
 		}
