@@ -30,6 +30,8 @@ namespace User
 
         public static string XmlParams;
 
+        private static bool _IOLoadFailed;
+
         public static bool IOExists
         {
             get { return _IO != null; }
@@ -89,6 +91,7 @@ namespace User
         {
             try
             {
+                _IOLoadFailed = false;
                 XmlParams = _XmlParams;
                 IO.Load(XmlParams);
 
@@ -102,6 +105,7 @@ namespace User
             }
             catch (Exception e)
             {
+                _IOLoadFailed = true;
                 MessageBox.Show(Messages.ER_IOLoadError + " " + e.Message);
                 SetExitCode(99);
             }
@@ -125,6 +129,7 @@ namespace User
             try
             {
                 LoadIO(XmlParams);
+                if (_IOLoadFailed) return;
                 TUserProject Project = new TUserProject();
                 // A non-empty CLP names an existing project. Otherwise a new project is built from
                 // the CLCs list.

@@ -243,6 +243,13 @@ namespace DesignForms.Tests
                 Assert.Equal(1, Environment.ExitCode);
                 IO.Load(IOFile);
                 Assert.Equal("0", ((System.Xml.XmlElement)IO.SelectSingleNode("/Root/Warnings/Warning")).GetAttribute("Code"));
+
+                // An IO file that does not parse (two roots): a message, exit code 99, and the file as it was.
+                string Broken = "<Root><Directory>" + Dir + "</Directory></Root><Root/>";
+                System.IO.File.WriteAllText(IOFile, Broken);
+                Assert.NotEmpty(Messages(() => EngReport.Regen(IOFile)));
+                Assert.Equal(99, Environment.ExitCode);
+                Assert.Equal(Broken, System.IO.File.ReadAllText(IOFile));
             }
             finally { Environment.ExitCode = 0; }
         }
