@@ -58,8 +58,8 @@ namespace User
                                 Right = (uint)(Project.ProjectSettings.PageSettings.Margins.Right * 14.4), 
                                 Top = (int)TopMargin, 
                                 Header = (uint)(Project.ProjectSettings.PageSettings.Margins.Top * 14.4), 
-                                Footer = (uint)BottomMargin, 
-                                Bottom = (int)(Project.ProjectSettings.PageSettings.Margins.Bottom * 14.4) 
+                                Footer = (uint)(Project.ProjectSettings.PageSettings.Margins.Bottom * 14.4), 
+                                Bottom = (int)BottomMargin 
                             }
                         )
                     );
