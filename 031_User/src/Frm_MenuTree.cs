@@ -161,7 +161,7 @@ namespace User
             // Dropping a node onto itself does nothing. A move must remove the node first, because
             // a TreeNode already in a collection cannot be added to another. Ctrl inserts a clone
             // instead.
-            if (SourceNode != null && DestinationNode != SourceNode)
+            if (SourceNode != null && DestinationNode != SourceNode && ((e.KeyState & 8) == 8 || !IsInside(DestinationNode, SourceNode)))
             {
                 if ((e.KeyState & 8) != 8)
                 {
@@ -181,6 +181,12 @@ namespace User
         #endregion
 
         #region Functions
+        private static bool IsInside(TreeNode Node, TreeNode Ancestor)
+        {
+            for (TreeNode P = Node; P != null; P = P.Parent)
+                if (P == Ancestor) return true;
+            return false;
+        }
         IEnumerable<string> FindPackages(TreeNodeCollection Nodes)
         {
             foreach (TreeNode N in Nodes)
