@@ -261,7 +261,7 @@ namespace User
 			if (Tab.TabPages.Count > 0)
 			{
 				DialogResult DR = MessageBox.Show(SM.Get("MainForm_SaveProjectPrompt") + " \"" + FileName + "\" ?", SM.Get("MainFormSaveProjectCaption"), MessageBoxButtons.YesNoCancel);
-				if (DR == DialogResult.Yes) MM_Save_Click(sender, e);
+				if (DR == DialogResult.Yes) { NeedSave = true; MM_Save_Click(sender, e); if (NeedSave) return; }
 				if (DR == DialogResult.Cancel) return;
 			}
 
@@ -278,7 +278,7 @@ namespace User
 			if (Tab.TabPages.Count > 0 && FileName != "Untitled")
 			{
 				DialogResult DR = MessageBox.Show(SM.Get("MainForm_SaveProjectPrompt") + " \"" + FileName + "\" ?", SM.Get("MainFormSaveProjectCaption"), MessageBoxButtons.YesNoCancel);
-				if (DR == DialogResult.Yes) MM_Save_Click(sender, e);
+				if (DR == DialogResult.Yes) { NeedSave = true; MM_Save_Click(sender, e); if (NeedSave) return; }
 				if (DR == DialogResult.Cancel) return;
 			}
 
@@ -599,11 +599,14 @@ namespace User
 					Tab.TabPages.Add(TP);
 				}
 				StartupScreen.Add_CLP(Name);
-				// Set only after every tab is built, so a failed open does not rename the window.
+				// Set only after every tab is built. A failed open resets the name to "Untitled".
 				FileName = Name;
 			}
 			catch (Exception Ex)
 			{
+				ClearTabs();
+				FileName = "Untitled";
+				UpdateMenu();
 				MessageBox.Show(SM.Get("MainForm_ProjectOpenError") + " \"" + Name + "\"\n" + SM.Get("CalcEditor_ErrorDescription") + ": " + Ex.Message);
 			}
 		}

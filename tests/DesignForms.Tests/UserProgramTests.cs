@@ -132,6 +132,11 @@ namespace DesignForms.Tests
                     Assert.Equal(5000.0 * 16 / 8, (double)M.Project[1].MasterCLC["M"], 6);
                 }
             });
+
+            // A file that is not a project, opened over it: a message, and the window no longer names the project, so Save cannot overwrite it.
+            string Broken = Path.Combine(Path.GetDirectoryName(Form), "Broken.clp");
+            System.IO.File.WriteAllText(Broken, "not a project");
+            Assert.NotEmpty(Messages(() => { using (var M = new MainForm()) { M.OpenProject(CLP); M.OpenProject(Broken); Assert.Equal("Untitled", M.FileName); } }));
         }
     
         [Fact]
