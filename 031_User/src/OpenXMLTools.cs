@@ -93,16 +93,20 @@ namespace User
                     case "<GENERAL.PAGE>":
                         // The doubled spaces and MERGEFORMAT match the instruction text Word
                         // itself writes for these fields.
-                        R.Append(new SimpleField { Instruction = " PAGE   \\* MERGEFORMAT " });
+                        R.Append(new FieldChar { FieldCharType = FieldCharValues.Begin });
+                        R.Append(new FieldCode(" PAGE   \\* MERGEFORMAT ") { Space = SpaceProcessingModeValues.Preserve });
+                        R.Append(new FieldChar { FieldCharType = FieldCharValues.End });
                         break;
 
                     case "<PAGES>":
                     case "<GENERAL.PAGES>":
-                        R.Append(new SimpleField { Instruction = " NUMPAGES   \\* MERGEFORMAT " });
+                        R.Append(new FieldChar { FieldCharType = FieldCharValues.Begin });
+                        R.Append(new FieldCode(" NUMPAGES   \\* MERGEFORMAT ") { Space = SpaceProcessingModeValues.Preserve });
+                        R.Append(new FieldChar { FieldCharType = FieldCharValues.End });
                         break;
 
                     default:
-                        R.Append(new Text(S));
+                        R.Append(new Text(S) { Space = SpaceProcessingModeValues.Preserve });
                         break;
                 }
             }
@@ -116,7 +120,7 @@ namespace User
             // Only the Ascii font slot is set, so other script ranges use the document defaults.
             RP.Append(new RunFonts() { Ascii = F.FontFamily.Name });
             // Word's FontSize is in half-points, so a 10.5 pt font becomes "21".
-            RP.Append(new FontSize() { Val = new StringValue((2 * F.SizeInPoints).ToString(CultureInfo.InvariantCulture)) });
+            RP.Append(new FontSize() { Val = new StringValue(Math.Round((double)(2 * F.SizeInPoints)).ToString(CultureInfo.InvariantCulture)) });
             if (F.Bold) RP.Append(new Bold());
             if (F.Underline) RP.Append(new Underline() { Val = UnderlineValues.Single });
             if (F.Strikeout) RP.Append(new Strike());
