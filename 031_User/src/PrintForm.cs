@@ -151,7 +151,7 @@ namespace User
         {
             // When no page qualifies, HasMorePages stays false and the job ends. The page number
             // drawn is the position in the full list, e.g. page 3 of 10.
-            if (FindNextPrintedPage())
+            if (PageIndex <= Pages.Count && FindNextPrintedPage())
             {
                 Pages[PageIndex - 1].Draw(e.Graphics, PageIndex, Pages.Count, 1);
                 //Store page index
