@@ -87,7 +87,7 @@ namespace User
             {
                 // Back and Delete remove items only while no text box is being edited, so those
                 // keys still edit text in the edit box. Returning true consumes the key.
-                if (keyData == Keys.Back || keyData == Keys.Delete)
+                if ((keyData == Keys.Back || keyData == Keys.Delete) && !Numeric_FontSize.ContainsFocus)
                 {
                     DeleteComponents();
                     return true;
@@ -154,7 +154,7 @@ namespace User
         {
             if (IgnoreChanges) return;
             foreach (TTextBox TB in MainPanel.Selection.Where(S => (S is TTextBox)))
-                TB.Font = new Font(IM_FontList.Text, TB.Font.Size, TB.Font.Style, GraphicsUnit.Pixel);
+                TB.Font = new Font(IM_FontList.Text, TB.Font.Size, TB.Font.Style);
             MainPanel.RePaint();
         }
 
@@ -162,7 +162,7 @@ namespace User
         {
             if (IgnoreChanges) return;
             foreach (TTextBox TB in MainPanel.Selection.Where(S => (S is TTextBox)))
-                TB.Font = new Font(TB.Font.Name, Convert.ToSingle(Numeric_FontSize.Value), TB.Font.Style, GraphicsUnit.Pixel);
+                TB.Font = new Font(TB.Font.Name, Convert.ToSingle(Numeric_FontSize.Value), TB.Font.Style);
             MainPanel.RePaint();
         }
 
