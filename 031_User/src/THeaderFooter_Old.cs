@@ -66,15 +66,17 @@ namespace User
                 if (!Browser.SelectionFont.Equals(SelFont) || Browser.SelectionColor != SelColor || i == Browser.Text.Length || Browser.Text[i] == '\t' || Browser.Text[i] == '\n')
                 {
                     Point p = Browser.GetPositionFromCharIndex(SelStart);
-                    // The delimiter itself (tab, newline) starts the next run, so it is the first
-                    // character of the next substring; whitespace-only runs are dropped below.
+                    // The delimiter itself (tab, newline) is skipped, so the next run begins just
+                    // after it; whitespace-only runs are dropped below.
                     string S = Browser.Text.Substring(SelStart, Browser.SelectionStart - SelStart);
                     if (!string.IsNullOrWhiteSpace(S))
                     {
                         Result.Add(new TTextBox(null, S, p, SelFont, SelColor));
                     }
-                    // The new run begins at i and takes the font and colour found there.
+                    // The new run begins at i, or just after a tab or line break at i, and takes
+                    // the font and colour found at i.
                     SelStart = Browser.SelectionStart;
+                    if (i < Browser.Text.Length && (Browser.Text[i] == '\t' || Browser.Text[i] == '\n')) SelStart++;
                     SelFont = Browser.SelectionFont;
                     SelColor = Browser.SelectionColor;
                 }
