@@ -57,6 +57,8 @@ namespace User
             Tree.Dock = DockStyle.Fill;
             Tree.ImageList = ImgList;
             Tree.ContextMenuStrip = ContMenu;
+            Tree.AfterSelect += Tree_AfterSelect;
+            Tree_AfterSelect(Tree, null);
 
 
             Calculations.Columns.Add("CalculationName");
@@ -287,6 +289,8 @@ namespace User
             {
                 components.Dispose();
             }
+            if (disposing && (Tree != null))
+                Tree.AfterSelect -= Tree_AfterSelect;
             base.Dispose(disposing);
         }
 
