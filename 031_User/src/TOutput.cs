@@ -384,7 +384,7 @@ namespace User
 				Cols = Math.Max(1, Convert.ToInt32(Math.Floor(EQ.Width / (Zoom * ProjectSettings.PageSettings.Page.Width + 20F))));
 				Rows = Math.DivRem(Pages.Count, Cols, out int Rest);
 				if (Rest > 0) Rows++;
-				EQ.AutoScrollMinSize = new Size(Convert.ToInt32(Zoom * ProjectSettings.PageSettings.Page.Width) + 50, Convert.ToInt32(Zoom * Rows * ProjectSettings.PageSettings.Page.Height) + 50);
+				EQ.AutoScrollMinSize = new Size(Convert.ToInt32(Zoom * ProjectSettings.PageSettings.Page.Width) + 50, Convert.ToInt32(Rows * (Zoom * ProjectSettings.PageSettings.Page.Height + 20F)) + 50);
 				}
 			else
 				EQ.AutoScrollMinSize = new Size(Convert.ToInt32(Zoom*(ProjectSettings.PageSettings.Margins.Left + MasterCLC.Context.Size.Width)) + 50, Convert.ToInt32(Zoom * MasterCLC.Context.Size.Height) + 50);
@@ -408,7 +408,7 @@ namespace User
 		private void DrawPages()
 			{
 			int Cols = 0, Rows = 0;
-			RectangleF VisibleRect = new RectangleF(0, 0, Math.Max(100, EQ.Width / Zoom), Math.Max(100, EQ.Height / Zoom));
+			RectangleF VisibleRect = new RectangleF(0, 0, Math.Max(100, EQ.Width), Math.Max(100, EQ.Height));
 			// This uses the same column formula as SetScrollMax, so the scroll range matches the
 			// grid drawn here.
 			Cols = Math.Max(1, Convert.ToInt32(Math.Floor(EQ.Width / (Zoom * ProjectSettings.PageSettings.Page.Width + 20F))));
