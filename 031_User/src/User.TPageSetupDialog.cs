@@ -115,6 +115,10 @@ namespace User
 
         private void CB_Printer_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (CB_Printer.SelectedValue == null)
+            {
+                return;
+            }
             ProjectSettings.PageSettings.PrinterSettings.PrinterName = CB_Printer.SelectedValue.ToString();
             // Paper sizes and sources belong to the chosen printer, so both lists are reloaded for
             // it.
