@@ -143,8 +143,8 @@ namespace User  //Project, OutputPage classes
             Metafile Header = Project.HF.GetHeaderMF(Project, PageIndex, PageCount);
             Metafile Footer = Project.HF.GetFooterMF(Project, PageIndex, PageCount);
 
-            G.DrawImage(Header, HeaderRect.Left, HeaderRect.Top, Zoom * Header.Width, Zoom * Header.Height);
-            G.DrawImage(Footer, FooterRect.Left, FooterRect.Top, Zoom * Footer.Width, Zoom * Footer.Height);
+            G.DrawImage(Header, Zoom * HeaderRect.Left, Zoom * HeaderRect.Top, Zoom * Header.Width, Zoom * Header.Height);
+            G.DrawImage(Footer, Zoom * FooterRect.Left, Zoom * FooterRect.Top, Zoom * Footer.Width, Zoom * Footer.Height);
 
             if (Project.PageSettings.DrawLineLeft) G.DrawLine(Pens.Silver, Zoom * HeaderRect.Left, Zoom * HeaderRect.Top, Zoom * FooterRect.Left, Zoom * FooterRect.Bottom);
             if (Project.PageSettings.DrawLineRight) G.DrawLine(Pens.Silver, Zoom * HeaderRect.Right, Zoom * HeaderRect.Top, Zoom * FooterRect.Right, Zoom * FooterRect.Bottom);
