@@ -15,7 +15,8 @@ namespace ModelExchanger.Tortetra.DataAccess.Models.Loads
     /// </summary>
     [NordevanClass(guid: "F8371A21-F459-11D4-94D3-000000000000")]
     [DependsOn(typeof(NordevanStructuralLoadCase), typeof(NordevanStructuralCurveMember), typeof(NordevanStructuralSurfaceMember),
-        typeof(NordevanStructuralSurfaceMemberOpening), typeof(NordevanStructuralSurfaceMemberRegion), typeof(NordevanStructuralCurveEdge))]
+        typeof(NordevanStructuralSurfaceMemberOpening), typeof(NordevanStructuralSurfaceMemberRegion), typeof(NordevanStructuralCurveEdge),
+        typeof(NordevanStructuralPointConnection))]
     [Resembles(typeof(StructuralPointAction<PointStructuralReferenceOnPoint>))]
     public class NordevanStructuralPointActionOnNode : NordevanStructuralPointActionBase, IHasGeomReferenceOnStructuralPointConnection, INordevanHasPointLoadDirectionVector
     {

@@ -72,7 +72,8 @@ namespace ModelExchanger.Tortetra.DataAccess.Models.Loads
     /// </summary>
     [NordevanClass(guid: "80A77F82-F6A0-11D4-94D7-000000000000")]
     [DependsOn(typeof(NordevanStructuralLoadCase), typeof(NordevanStructuralCurveMember), typeof(NordevanStructuralSurfaceMember),
-        typeof(NordevanStructuralSurfaceMemberOpening), typeof(NordevanStructuralSurfaceMemberRegion))]
+        typeof(NordevanStructuralSurfaceMemberOpening), typeof(NordevanStructuralSurfaceMemberRegion),
+        typeof(NordevanStructuralPointConnection))]
     [Resembles(typeof(StructuralPointMoment<PointStructuralReferenceOnPoint>))]
     public class NordevanStructuralPointMomentOnNode : NordevanStructuralPointActionBase, INordevanStructuralLoadElement, IHasGeomReferenceOnStructuralPointConnection
     {
