@@ -400,7 +400,7 @@ namespace Solver
         case LibDialogState.CompleteIteration:
  
           data_event.Cancel = (Int16)eCancel.iC_FORM_SOLVER_COMPLETE_ITERATION;
-          LibGlob.calculation_data.actual_state = LibCalcState.Calculating;  
+          LibGlob.calculation_data.actual_state = LibCalcState.CompleteIteration;  
           LibGlob.calculation_data.dialog_state = LibDialogState.NotDefined;
           break;
        
