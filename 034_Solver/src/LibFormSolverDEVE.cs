@@ -531,6 +531,7 @@ namespace Solver
       catch (Exception ex)
       {
         LibGlob.MessageBoxShowException(ex);
+        return false;
       }
       return true;
     }
