@@ -37,10 +37,11 @@ namespace Solver
       if (count <= LastValue + 1)
         return LastValue;
 
-      // Doubles the range (10, 20, 40, …). If that goes past MAXITER it is capped at MAXITER, but
-      // only while count is still below MAXITER. Otherwise the doubled value is kept, so the axis
-      // can grow beyond MAXITER. With MAXITER 25 and count 21, 40 becomes 25.
-      LastValue = LastValue + LastValue;
+      // Doubles the range (10, 20, 40, …) until it covers count. If that goes past MAXITER it is
+      // capped at MAXITER, but only while count is still below MAXITER. Otherwise the doubled value
+      // is kept, so the axis can grow beyond MAXITER. With MAXITER 25 and count 22, 40 becomes 25.
+      while (count > LastValue + 1)
+        LastValue = LastValue + LastValue;
       if (LastValue > MAXITER)
       {
         if (count < MAXITER)

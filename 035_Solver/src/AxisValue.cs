@@ -24,7 +24,8 @@ namespace Solver
             if(count<=LastValue+1)
                 return LastValue;
 
-            LastValue = LastValue + LastValue;
+            while(count>LastValue+1)
+                LastValue = LastValue + LastValue;
             if(LastValue>MAXITER && count<MAXITER)
                 LastValue=MAXITER;
             return LastValue;
