@@ -62,7 +62,7 @@ namespace Solver
                 xml_document.Load(p_file_name);
                 
                 String m_status_message = "";
-                foreach (XmlElement element in xml_document.DocumentElement)
+                foreach (XmlElement element in xml_document.DocumentElement.OfType<XmlElement>())
                 {
                     m_status_message = element.Attributes["ID"].Value;
                     dictionary_x_element.Add(m_status_message, element);

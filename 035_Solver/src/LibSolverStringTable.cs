@@ -54,7 +54,7 @@ namespace Solver
                 XmlDocument doc = new XmlDocument();
                 doc.Load(p_file_name);
 
-                foreach (XmlElement element in doc.DocumentElement)
+                foreach (XmlElement element in doc.DocumentElement.OfType<XmlElement>())
                 {
                     string ID = element.Attributes["ID"].Value;
                     dictionary_x_element.Add(ID, element);
@@ -98,7 +98,7 @@ namespace Solver
                 XmlDocument doc = new XmlDocument();
                 doc.Load(file_name);
 
-                foreach (XmlElement element in doc.DocumentElement)
+                foreach (XmlElement element in doc.DocumentElement.OfType<XmlElement>())
                 {
                     string ID = element.Attributes["ID"].Value;
                     dictionary_x_element.Add(ID, element);
