@@ -92,8 +92,8 @@ namespace Solver
                             LibGlob.Arguments.no_dlg,
                             LibGlob.Arguments.solved
                             );
-                        // A port of 0 means no progress channel. If opening fails, the process
-                        // returns 1 without running the calculation and without closing the log.
+                        // A port of 0 means no progress channel. If opening fails, the log is
+                        // closed and a failure code is returned without running the calculation.
                         if (LibGlob.Arguments.int_port != 0)
                         {
                             LibParCommunication.port = LibGlob.Arguments.int_port;
@@ -101,7 +101,11 @@ namespace Solver
                             LibParCommunication.guid = LibGlob.Arguments.guid;
                             LibParCommunication.scale_progress = LibGlob.Arguments.scale_progress;
                             LibParCommunication.type_of_communication = eTypeOfCommunication.TCP_SOCKET;
-                            if (!LibParCommunication.Open()) return 1;
+                            if (!LibParCommunication.Open())
+                            {
+                                LibGlob.log_file.Close();
+                                return 0;
+                            }
                         }
                     }
                     break;

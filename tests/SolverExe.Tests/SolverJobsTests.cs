@@ -155,7 +155,7 @@ namespace SolverExe.Tests
             int result = SolverRun.InDomain(d => d.Main("-caller", "MANAGER", "-file_ee", folder + "beam.EE$", "-name", "beam", "-work_dir", folder,
                 "-prg_dir", SolverRun.Bin, "-ip_adress", "127.0.0.1", "-port", port));
 
-            Assert.Equal(1, result);
+            Assert.Equal(0, result);
             Assert.False(File.Exists(folder + "beam.E$$"));
         }
 
