@@ -77,9 +77,9 @@ namespace MelnoVex
             get
             {
                 double convertedValue = 1.0;
-                // The operand must be a DocumentDoubleValue; any other type makes the cast null
-                // and throws on NumberValue. NumberValue is passed to Math.Tan as radians.
-                double angularValue = (value as DocumentDoubleValue).NumberValue;
+                // A plain value passes its basic value (radians) to Math.Tan; any other operand
+                // passes its converted value.
+                double angularValue = value is DocumentValueBase plain ? plain.NumberValue : value.ConvertedValue;
                 for (int i = 0; i < power; i++)
                 {
                     // Cotangent is taken as 1/tan. At an angle of 0 this is 1/0, which gives

@@ -77,9 +77,9 @@ namespace MelnoVex
             get
             {
                 double convertedValue = 1.0;
-                // The operand must be a DocumentDoubleValue; any other type makes the cast null
-                // and throws on NumberValue. NumberValue is passed to Math.Tan as radians.
-                double angularValue = (value as DocumentDoubleValue).NumberValue;
+                // A plain value passes its basic value (radians) to Math.Tan; any other operand
+                // passes its converted value.
+                double angularValue = value is DocumentValueBase plain ? plain.NumberValue : value.ConvertedValue;
                 // The loop multiplies by the tangent power times. For power 0 or less it runs zero
                 // times and returns 1.0.
                 for (int i = 0; i < power; i++)
