@@ -189,12 +189,17 @@ namespace MelnoVex
         /// <summary>
         /// When units are shown, this gives the metadata line, then the number, a space, the unit
         /// metadata, and the unit on its own line. Otherwise it gives the metadata line and the
-        /// number only.
+        /// number only, or just the number when there is no unit.
         /// </summary>
         public override string Value
         {
             get
             {
+                if (DependentValue?.Unit == null)
+                {
+                    return base.Value;
+                }
+
                 if (EquationFormatConfig.ShowUnitsInSubstitution)
                 {
                     var unitMetadataString = UnitMetadata;
