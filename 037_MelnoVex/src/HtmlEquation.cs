@@ -111,7 +111,7 @@ namespace MelnoVex
             for (int i = 0; i < equations.Count; i++)
             {
                 var equation = equations[i];
-                if (IsEquationInCorrectUnitSystem(equation.UnitSystem))
+                if (IsEquationInCorrectUnitSystem(equation.UnitSystem) || equation.UnitSystem.HasFlag(_equationUnitSystem))
                 {
                     switch (_equationUnitSystem)
                     {
