@@ -132,7 +132,7 @@ namespace IxveTix
             var fixedFileName = Regex.Replace(
                 Regex.Replace(
                     Regex.Replace(filename, "[" + 
-                    Regex.Escape(invalidChars) + "]", "_", RegexOptions.None, TimeSpan.FromMilliseconds(100)),
+                    Regex.Escape(invalidChars).Replace("]", @"\]") + "]", "_", RegexOptions.None, TimeSpan.FromMilliseconds(100)),
                     @"\s+", "_", RegexOptions.None, TimeSpan.FromMilliseconds(100)),
                     "_{2,}", "_", RegexOptions.None, TimeSpan.FromMilliseconds(100)).Trim('_');
 
