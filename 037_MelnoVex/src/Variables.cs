@@ -396,7 +396,7 @@ namespace MelnoVex
             _arrayVariable[257] = new DependentValue(Units.COEFF, "n", "n");
             _arrayVariable[258] = new DependentValue(Units.COEFF, "n<sub>bal</sub>", "n_{bal}");
             _arrayVariable[259] = new DependentValue(Units.MOMENT, "M<sub>2,y/z</sub>", "M_{2,y/z}");
-            _arrayVariable[260] = new DependentValue(Units.MOMENT, "e<sub>2,y/z</sub>", "e_{2,y/z}");
+            _arrayVariable[260] = new DependentValue(Units.LCROSS, "e<sub>2,y/z</sub>", "e_{2,y/z}");
             _arrayVariable[282] = new DependentValue(Units.LCROSS, "e<sub>2,z</sub>", "e_{2,z}");
             _arrayVariable[281] = new DependentValue(Units.LCROSS, "e<sub>2,y</sub>", "e_{2,y}");
             _arrayVariable[283] = new DependentValue(Units.LCROSS, "e<sub>2,1</sub>", "e_{2,1}");

@@ -40,6 +40,8 @@ namespace Report.Tests
             Assert.Equal(30.0, tex.ConvertedValue, 9);
             Assert.Contains("30.00", tex.Value);
             Assert.Contains("dt-t:STRESS", tex.Value);
+            // The second-order eccentricity is a length, shown in the cross-section unit.
+            Assert.Equal("mm", new DocumentDoubleValue(variables.Variable(EnumVariable.E2yz), 0.05).TeXUnitAbbrevitation);
 
             var writer = new StringWriter();
             using (var html = new HtmlTextWriter(writer))
