@@ -62,6 +62,10 @@ namespace RenraLio.Concrete.Pipe
             if (m_disposed == false)
             {
                 m_disposed = true;
+                if (disposing && m_pipeServer != null)
+                {
+                    m_pipeServer.Close();
+                }
                 m_pipeServer = null;
             }
         }
@@ -113,14 +117,16 @@ namespace RenraLio.Concrete.Pipe
         }
 
         /// <summary>
-        /// Closing the stream makes the pending wait end in an exception that the callback
-        /// swallows, so no new wait is started.
+        /// The field is cleared before the stream is closed, so the pending wait ends without
+        /// starting a new one.
         /// </summary>
         public void Kill()
         {
-            if(m_pipeServer != null)
+            var pipeServer = m_pipeServer;
+            m_pipeServer = null;
+            if(pipeServer != null)
             {
-                m_pipeServer.Close();
+                pipeServer.Close();
             }
         }
 
@@ -135,8 +141,9 @@ namespace RenraLio.Concrete.Pipe
         }
 
         /// <summary>
-        /// Any exception here ends the accept cycle silently. Stop requests are served again only
-        /// after another Listen.
+        /// An ObjectDisposedException ends the accept cycle silently. Any other exception is logged
+        /// and, unless the server was killed or disposed, the stream is closed and a new wait is
+        /// started.
         /// </summary>
         private void WaitForConnectionCallBack(IAsyncResult iar)
         {
@@ -187,9 +194,22 @@ namespace RenraLio.Concrete.Pipe
             {
                //Nothing to do
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                //Nothing to do
+                m_logger.Log(m_name + "Unexcepted exception ->", ex.Message);
+                try
+                {
+                    if (m_pipeServer != null && m_disposed == false)
+                    {
+                        m_pipeServer.Close();
+                        m_pipeServer = CreateServer();
+                        m_pipeServer.BeginWaitForConnection(new AsyncCallback(WaitForConnectionCallBack), null);
+                    }
+                }
+                catch (Exception rearmEx)
+                {
+                    m_logger.Log(m_name + "Unexcepted exception ->", rearmEx.Message);
+                }
             }
         }
         #endregion
