@@ -69,9 +69,9 @@ namespace DraneNia.BimExchange.WPF
         // Application error
         private void Application_DispatcherUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs dispatcherUnhandledExceptionEventArgs)
         {
-            if (!System.Diagnostics.Debugger.IsAttached)
+            if (System.Diagnostics.Debugger.IsAttached)
             {
-                System.Diagnostics.Debugger.Launch();
+                System.Diagnostics.Debugger.Break();
             }
 
             // Exact match on the message text; any other wording of the 401 error gets the generic
