@@ -144,7 +144,7 @@ namespace DraneNia.Kernel.Common.Implementation.Http
             // HttpRequestException.
             var responseBody = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
 
-            throw new NotImplementedException(
+            throw new HttpRequestException(
                 $"Error communicating with server: {(int)response.StatusCode} - {response.ReasonPhrase}",
                 new HttpRequestException(responseBody));
         }
