@@ -35,9 +35,13 @@ namespace DraneNia.Kernel.Common.Implementation.Http
             return GetAsync(url, timeout, CancellationToken.None);
         }
 
-        public Task<HttpResponseMessage> GetAsync(Uri url, HttpClientTimeout timeout, CancellationToken cancellationToken)
+        public async Task<HttpResponseMessage> GetAsync(Uri url, HttpClientTimeout timeout, CancellationToken cancellationToken)
         {
-            return client.GetAsync(url, GetToken(timeout, cancellationToken));
+            using (CancellationTokenSource tokenSource = new CancellationTokenSource(ToTimeSpan(timeout)))
+            using (CancellationTokenSource tokenSource2 = CancellationTokenSource.CreateLinkedTokenSource(tokenSource.Token, cancellationToken))
+            {
+                return await client.GetAsync(url, tokenSource2.Token).ConfigureAwait(false);
+            }
         }
 
         /// <summary>
