@@ -71,8 +71,8 @@ namespace DraneNia.Kernel.Common.Implementation.Ioc
         public void RegisterInstance(object instance, Type typeTo = null)
         {
             instance.IsNotNull(nameof(instance));
-            // The instance is registered under the service type object, whatever its own type.
-            this.iocContainer.RegisterInstance<object>(instance);
+            // The instance is registered under typeTo, or under its own type when typeTo is null.
+            this.iocContainer.RegisterInstance(typeTo ?? instance.GetType(), instance);
         }
 
         /// <inheritdoc />
