@@ -110,7 +110,15 @@ namespace Kernel.Tests
 
             Assert.Equal("model.xlsx", read.ModelFullPath);
             Assert.Equal(ApplicationState.Ok, read.ApplicationState);
-            Assert.Equal("{\"a\":3.14,\"b\":2.5,\"c\":0.0}", container.Resolve<IJsonTextImprover>().RoundDoublesInJson("{\"a\":3.14159,\"b\":2.50,\"c\":0}", 2));
+            Assert.Equal("{\"a\":3.14,\"b\":2.5,\"c\":0}", container.Resolve<IJsonTextImprover>().RoundDoublesInJson("{\"a\":3.14159,\"b\":2.50,\"c\":0}", 2));
+        }
+
+        [Fact]
+        public void RoundingDoublesLeavesStringsAndLongIntegersAsTheyAre()
+        {
+            var json = "{\"name\":\"B1.23456\",\"id\":12345678901234567890}";
+
+            Assert.Equal(json, container.Resolve<IJsonTextImprover>().RoundDoublesInJson(json, 2));
         }
 
         [Fact]

@@ -34,12 +34,17 @@ namespace DraneNia.Kernel.Common.Implementation.Json
                 return jsonInput;
             }
 
-            // Matches every digit run in the text, including digits inside string values and keys.
-            // An exponent is matched separately: "1.5e10" yields "1.5" and "10".
-            const string DoublePattern = @"-?\d+(?:\.\d+)?";
+            // Matches string literals, which are kept as they are, and numbers; only numbers with a
+            // fraction are rounded. An exponent is matched separately: "1.5e10" yields "1.5" and "10".
+            const string DoublePattern = @"""(?:[^""\\]|\\.)*""|-?\d+(?:\.\d+)?";
 
             var output = Regex.Replace(jsonInput, DoublePattern, match =>
                 {
+                    if (match.Value[0] == '"' || match.Value.IndexOf('.') < 0)
+                    {
+                        return match.Value;
+                    }
+
                     return RoundDouble(match.Value, precission);
                 });
 
