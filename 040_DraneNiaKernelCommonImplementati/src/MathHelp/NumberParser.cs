@@ -15,7 +15,8 @@ namespace DraneNia.Kernel.Common.Implementation.MathHelp
             Guard.IsNotNullOrWhiteSpace(value, nameof(value));
             double number;
 
-            if (double.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture, out number))
+            var firstStyles = value.Contains(".") ? NumberStyles.Any : NumberStyles.Any & ~NumberStyles.AllowThousands;
+            if (double.TryParse(value, firstStyles, CultureInfo.InvariantCulture, out number))
             {
                 return number;
             }
