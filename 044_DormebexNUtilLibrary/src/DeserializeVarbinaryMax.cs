@@ -59,6 +59,7 @@ namespace Dormebex.NUtilLibrary
 				catch (Exception e)
 				{
 					string jj = e.Message;
+					throw;
 				}
 			}
 
@@ -113,7 +114,14 @@ namespace Dormebex.NUtilLibrary
 							using (GZipStream decompGZ = new GZipStream(cms, CompressionMode.Decompress, true))
 							{
 								buff = new byte[length];
-								decompGZ.Read(buff, 0, length);
+								int offset = 0;
+								while (offset < length)
+								{
+									int n = decompGZ.Read(buff, offset, length - offset);
+									if (n == 0)
+										break;
+									offset += n;
+								}
 							}
 						}
 
