@@ -166,7 +166,7 @@ namespace Dormebex.NUtilLibrary
 					{
 						CElementEdge ee = polyeder.edge[Math.Abs(polyeder.face[j2][k]) - 1];
 						CElementPoint ep1 = polyeder.point[ee.begin - 1], ep2 = polyeder.point[ee.end - 1];
-						CElementPoint cp = CrossProduct(ep1, ep2);
+						CElementPoint cp = polyeder.face[j2][k] < 0 ? CrossProduct(ep2, ep1) : CrossProduct(ep1, ep2);
 						crossprod.X += cp.X /2;
 						crossprod.Y += cp.Y /2;
 						crossprod.Z += cp.Z /2;

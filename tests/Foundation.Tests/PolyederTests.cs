@@ -92,6 +92,8 @@ namespace Foundation.Tests
             var panel = new SqlGuid(new Guid("827F36C3-1D6D-41CC-A97A-14B9BD4B925D"));
             SqlBinary rect = PolyederFunction.CreatePicture("0,0,4,0,4,3,0,3");
             Assert.Equal(12.0, PolyederBox.GetAreaSurfaceFixture(rect, Proto, panel).Value, 6);
+            // The cube's faces run some of their edges backwards (negative indices).
+            Assert.Equal(6.0, PolyederBox.GetAreaSurfaceFixture(Blob(Cube(1)), Proto, panel).Value, 6);
             Assert.True(PolyederBox.GetAreaSurfaceFixture(Blob(line), Proto, copyLine).IsNull);
         }
 
