@@ -14,7 +14,7 @@ namespace Dormebex.NUtilLibrary
 		{
 			int j = (!compress1.IsNull) ? compress1.Value : 0;
 			BinaryCompress decompress = (BinaryCompress)(Byte)j;
-			CBaseElementPolyeder basepolyeder1 = DeserializeVarbinaryMax.DeserializePolyeder(picture1.Value, decompress);
+			CBaseElementPolyeder basepolyeder1 = (!picture1.IsNull) ? DeserializeVarbinaryMax.DeserializePolyeder(picture1.Value, decompress) : new CBaseElementPolyeder();
 
 			if (!matrix1.IsNull)
 			{
@@ -44,7 +44,7 @@ namespace Dormebex.NUtilLibrary
 
 		public static SqlBinary CreatePicture(string points)
 		{
-			if (points.CompareTo(string.Empty) == 0)
+			if (points == null || points.CompareTo(string.Empty) == 0)
 				return (SqlBinary)(Byte[])null;
 
 			char[] charArr = new char[] { ',' };
