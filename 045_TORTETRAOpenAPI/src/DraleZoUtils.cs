@@ -84,7 +84,7 @@ namespace TORTETRA.OpenAPI
 
             currentDomain.AssemblyResolve += (sender, args) =>
             {
-                string name = args.Name.Substring(0, args.Name.IndexOf(",")) + ".dll";
+                string name = (args.Name.IndexOf(",") < 0 ? args.Name : args.Name.Substring(0, args.Name.IndexOf(","))) + ".dll";
                 string resolveAssemblyPath = Path.Combine(jalvaVexFullPath, name);
 
                 if (!File.Exists(resolveAssemblyPath))

@@ -159,9 +159,8 @@ namespace TORTETRA.OpenAPI
             AssemblyName[] referencedAssemblies = myAssembly.GetReferencedAssemblies();
 
             // args.Name is a display name such as "Foo, Version=..., Culture=...", which gives
-            // "Foo.dll". A name with no comma makes IndexOf return -1, and Substring then throws
-            // ArgumentOutOfRangeException.
-            string assemblyName = args.Name.Substring(0, args.Name.IndexOf(",")) + ".dll";
+            // "Foo.dll". A simple name with no comma is taken whole.
+            string assemblyName = (args.Name.IndexOf(",") < 0 ? args.Name : args.Name.Substring(0, args.Name.IndexOf(","))) + ".dll";
 
             string systemEngineerInstallationPath = Path.Combine(JalvaVexSystemPath, assemblyName);
             // A file in the installation directory takes precedence over the subfolder.
