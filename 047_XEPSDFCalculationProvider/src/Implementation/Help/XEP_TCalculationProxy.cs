@@ -19,23 +19,19 @@ namespace XEP_SDFCalculationProvider.Implementation.Help
 
         public TMasterCLC GetCalcObjectForClc(string clcPath)
         {
-            // Unlocked first check skips the lock once a path is cached; the second check inside
-            // the lock stops two threads that both missed from adding the same key twice.
-            if (!m_objectDictionary.ContainsKey(clcPath))
+            // Every read and write of the cache happens under the lock, so two threads that both
+            // miss cannot add the same key twice.
+            lock (m_lock)
             {
-                lock (m_lock)
+                if (!m_objectDictionary.ContainsKey(clcPath))
                 {
-                    if (!m_objectDictionary.ContainsKey(clcPath))
-                    {
-                        var calcObject = new TMasterCLC(clcPath);
-                        m_objectDictionary.Add(clcPath, calcObject);
+                    var calcObject = new TMasterCLC(clcPath);
+                    m_objectDictionary.Add(clcPath, calcObject);
 
-                        return calcObject;
-                    }
-                    return m_objectDictionary[clcPath];
+                    return calcObject;
                 }
+                return m_objectDictionary[clcPath];
             }
-            return m_objectDictionary[clcPath];
         }
     }
 }
