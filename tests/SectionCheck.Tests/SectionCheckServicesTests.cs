@@ -175,6 +175,26 @@ namespace SectionCheck.Tests
             }
         }
 
+        /// <summary>
+        /// A refresh request that names no result is answered with an error result, as the
+        /// refresher promises, not with an exception out of the publisher.
+        /// </summary>
+        [Fact]
+        public void ResultRequest_WithNoItems_GivesAnErrorResult()
+        {
+            using (var start = new SectionCheckStart())
+            {
+                new XEP_SDFCalculationProviderModule(start.Container).Initialize();
+                var results = new List<IXEP_SDFCalcResults>();
+                start.Container.Resolve<IXEP_EventResolver<XEP_EndResultRefreshedEvent>>().Resolve().Subscribe(results.Add);
+                IXEP_SDFResultRequest request = XEP_SectionCheckInterfacesFactory.CreateResultRequest(new List<IXEP_SDFRequestItem>());
+                request.CalcContext = start.Container.Resolve<IXEP_SDFCalculationContext>();
+                start.Container.Resolve<IXEP_EventResolver<XEP_StartRefreshResultEvent>>().Resolve().Publish(request);
+
+                Assert.IsType<InvalidOperationException>(Assert.Single(results).CatchedException);
+            }
+        }
+
         [Fact]
         public void Backup_ThenRestore_KeepsTheFilesOfSubfolders()
         {

@@ -34,14 +34,14 @@ namespace XEP_SDFCalculationProvider.Implementation.Runners
     /// </summary>
     public void RefreshResults(IXEP_SDFResultRequest request, IXEP_ResultsReporterRefresh resultReporter)
       {
+        List<IXEP_SDFResultID> reqIDs = null;
         try
           {
           ReportProgress(Resources.RefreshOfOutputStarted, 0, null, resultReporter);
 
           string langCode = m_calculationContext.GeneralSettings.LangCode;
-          List<IXEP_SDFResultID> reqIDs = m_reqResolver.ResolveRequestItems(request.RequestedCalc);
-          // Only the first resolved ID is recalculated; an empty resolution throws here and again
-          // in the catch block.
+          reqIDs = m_reqResolver.ResolveRequestItems(request.RequestedCalc);
+          // Only the first resolved ID is recalculated; an empty resolution throws here.
           IXEP_SDFResultID reqID = reqIDs.First();
 
           XEP_SDFRunner runner = CreateSDFRunner(m_calculationContext, m_calcObjProxy);
@@ -61,14 +61,14 @@ namespace XEP_SDFCalculationProvider.Implementation.Runners
           // exception data.
           XEP_SDFCalcResults results = new XEP_SDFCalcResults(null);
           results.CatchedException = ex;
-          // The request is resolved a second time because reqIDs from the try block is out of
-          // scope here; if resolving is what failed, this throws out of the handler.
-          List<IXEP_SDFResultID> reqIDs = m_reqResolver.ResolveRequestItems(request.RequestedCalc);
-          IXEP_SDFResultID reqID = reqIDs.First();
+          // The IDs resolved in the try block are used; if resolving failed or found none, the
+          // context is left out of the error result.
+          IXEP_SDFResultID reqID = reqIDs?.FirstOrDefault();
           results.ExceptionInfo = Resources.CALCULATION_DATA;
           results.ExceptionInfo += Environment.NewLine;
 
-          results.ExceptionInfo += reqID.Context.ToString();
+          if (reqID != null)
+            results.ExceptionInfo += reqID.Context.ToString();
           results.ExceptionInfo += Environment.NewLine;
           resultReporter.PublishResult(results);
           }
