@@ -75,9 +75,9 @@ namespace DraneNia.Bimcloud.Wpf
         {
             try
             {
-                if (!Debugger.IsAttached)
+                if (Debugger.IsAttached)
                 {
-                    Debugger.Launch();
+                    Debugger.Break();
                 }
 
                 var applicationStateApi = Mvx.IoCProvider.Resolve<IBimcloudExternal>();
