@@ -75,9 +75,16 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.FreeBars
             if (bar is null)
                 return;
 
-            // Bars are removed from position group 0, the same group that CreateItemExecute adds
-            // to; the table itself lists bars from all groups.
-            m_needs.Manager.LayoutManager.ActiveLayout.FreeBarsManager.RemoveBar(0, bar.Model);
+            // Bars are removed from the position group that holds them; the table lists bars from
+            // all groups.
+            foreach (var position in m_needs.Manager.LayoutManager.ActiveLayout.FreeBarsManager.Items)
+            {
+                if (position.Value.Items.Any(item => ReferenceEquals(item.Value, bar.Model)))
+                {
+                    m_needs.Manager.LayoutManager.ActiveLayout.FreeBarsManager.RemoveBar(position.Key, bar.Model);
+                    break;
+                }
+            }
 
             // The table is not rebuilt here; it relies on the published change leading to a
             // reload.
