@@ -51,9 +51,9 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.Stirrups
                     m_isDetailing = false;
                     m_material = "";
                     m_mandrel = 4;
-                    // Because this is set here, the null check in UpdateViewModelItem never finds
-                    // it null and the later minimum comes from this 0.1, not from the model.
-                    m_startBranchDistance = 0.1;
+                    // Left null here so the null check in UpdateViewModelItem takes the later
+                    // minimum from the model.
+                    m_startBranchDistance = null;
 
                     //validace
                     m_diameterValidator = m_showValidationErrorRangeRes.Resolve().
