@@ -125,7 +125,7 @@ namespace ZalraVan.UI.Service
             {
                 // The exception is stored under a fixed application property key before it is
                 // shown as fatal.
-                Application.Current.Properties.Add("AplicationStartException", e);
+                Application.Current.Properties["AplicationStartException"] = e;
                 this.m_dialogService.ShowException(e, OBVOLOR_eExceptionDegree.eFull);
             }
         }

@@ -67,9 +67,8 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
             }
             catch (Exception e)
             {
-                // Properties.Add throws if the key already exists, so a second failing view model
-                // would throw from inside this handler before the dialog is shown.
-                System.Windows.Application.Current.Properties.Add("AplicationStartException", e);
+                // The indexer replaces an exception that an earlier failing view model stored.
+                System.Windows.Application.Current.Properties["AplicationStartException"] = e;
                 this.m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.eFull);
             }
         }

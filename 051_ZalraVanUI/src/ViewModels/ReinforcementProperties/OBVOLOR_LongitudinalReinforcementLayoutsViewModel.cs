@@ -51,7 +51,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
             }
             catch (Exception e)
             {
-                System.Windows.Application.Current.Properties.Add("AplicationStartException", e);
+                System.Windows.Application.Current.Properties["AplicationStartException"] = e;
                 this.m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.eFull);
             }
         }

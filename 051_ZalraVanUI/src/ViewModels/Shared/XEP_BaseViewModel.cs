@@ -37,7 +37,7 @@ namespace ZalraVan.UI.ViewModels.Shared
             }
             catch (Exception e)
             {
-                Application.Current.Properties.Add("AplicationStartException", e);
+                Application.Current.Properties["AplicationStartException"] = e;
                 this.m_dialogService.ShowException(e, OBVOLOR_eExceptionDegree.eFull);
             }
         }

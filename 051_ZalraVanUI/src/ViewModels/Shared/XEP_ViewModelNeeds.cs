@@ -30,7 +30,7 @@ namespace ZalraVan.UI.ViewModels.Shared
             }
             catch (Exception e)
             {
-                Application.Current.Properties.Add("AplicationStartException", e);
+                Application.Current.Properties["AplicationStartException"] = e;
                 this.DialogService.ShowException(e, OBVOLOR_eExceptionDegree.eFull);
             }
         }

@@ -54,9 +54,8 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.BarsInLayers
                 }
             catch (Exception ex)
                 {
-                // Properties.Add throws if this key already exists, for example when several rows
-                // fail.
-                System.Windows.Application.Current.Properties.Add("AplicationStartException", ex);
+                // The indexer replaces an earlier entry, for example when several rows fail.
+                System.Windows.Application.Current.Properties["AplicationStartException"] = ex;
                 m_dialogService.ShowException(ex, OBVOLOR_eExceptionDegree.eFull);
                 }
             }

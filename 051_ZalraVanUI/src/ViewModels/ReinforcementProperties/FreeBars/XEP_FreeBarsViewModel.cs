@@ -57,10 +57,9 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.FreeBars
             }
             catch (Exception ex)
             {
-                // The constructor records the exception under this key before reporting it, so a
-                // second failing view model adding the same key would throw from inside this
-                // handler.
-                System.Windows.Application.Current.Properties.Add("AplicationStartException", ex);
+                // The constructor records the exception under this key before reporting it; a
+                // second failing view model replaces it.
+                System.Windows.Application.Current.Properties["AplicationStartException"] = ex;
                 m_dialogService.ShowException(ex, OBVOLOR_eExceptionDegree.eFull);
                 return;
             }

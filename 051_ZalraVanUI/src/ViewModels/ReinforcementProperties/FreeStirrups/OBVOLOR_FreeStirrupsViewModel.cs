@@ -79,7 +79,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.FreeStirrups
 			}
 			catch (Exception e)
 			{
-				Application.Current.Properties.Add(OBVOLOR_ExceptionConstant.AplicationStartException, e);
+				Application.Current.Properties[OBVOLOR_ExceptionConstant.AplicationStartException] = e;
 				m_dialogService.ShowException(e);
 			}
 		}

@@ -53,7 +53,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.FreeStirrups
             }
             catch (Exception ex)
             {
-                System.Windows.Application.Current.Properties.Add("AplicationStartException", ex);
+                System.Windows.Application.Current.Properties["AplicationStartException"] = ex;
                 m_dialogService.ShowException(ex, OBVOLOR_eExceptionDegree.eFull);
                 return;
             }

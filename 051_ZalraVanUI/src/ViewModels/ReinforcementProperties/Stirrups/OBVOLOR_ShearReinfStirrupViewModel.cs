@@ -67,9 +67,8 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties.Stirrups
                 }
                 catch (Exception ex)
                 {
-                    // Properties.Add throws if the key is already present, so a second failing
-                    // construction throws from inside this handler.
-                    Application.Current.Properties.Add("AplicationStartException", ex);
+                    // The indexer replaces an exception stored by an earlier failing construction.
+                    Application.Current.Properties["AplicationStartException"] = ex;
                     m_dialogService.ShowException(ex, OBVOLOR_eExceptionDegree.eFull);
                 }
             }
