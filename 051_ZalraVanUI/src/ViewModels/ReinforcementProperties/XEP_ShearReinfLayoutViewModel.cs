@@ -76,7 +76,7 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
                  * o chybě dozvěděl a poslal ho ideálně rovnou pryč z programu na nějaké převodní okno. Pokud by ty controly nebyly 
                  * tak by různé rozhraní hlásilo chybu v každém controlu + akorát timeout
                 */
-                Application.Current.Properties.Add("AplicationStartException", e);
+                Application.Current.Properties["AplicationStartException"] = e;
 
                 // Depends on diaSer being non-null; otherwise the handler itself throws.
                 m_dialogService.ShowException(e, OBVOLOR_eExceptionDegree.eFull);
