@@ -88,7 +88,10 @@ namespace ZalraVan.UI.ViewModels.ReinforcementProperties
                  * o chybě dozvěděl a poslal ho ideálně rovnou pryč z programu na nějaké převodní okno. Pokud by ty controly nebyly 
                  * tak by různé rozhraní hlásilo chybu v každém controlu + akorát timeout
                 */
-                Application.Current.Properties.Add("AplicationStartException", e);
+                if (!Application.Current.Properties.Contains("AplicationStartException"))
+                {
+                    Application.Current.Properties.Add("AplicationStartException", e);
+                }
 
                 m_dialogService.ShowException(e, PrideLor.Exceptions.OBVOLOR_eExceptionDegree.eFull);
             }
