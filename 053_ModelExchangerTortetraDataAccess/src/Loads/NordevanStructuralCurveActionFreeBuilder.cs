@@ -39,8 +39,8 @@ namespace ModelExchanger.Tortetra.DataAccess.DataBuilders.Loads
                 Value1 = 32.4,
                 Value2 = 62.6,
                 Validity = Validity.Between,
-                ValidityTo = 1,
-                ValidityFrom = 3,
+                ValidityTo = 3,
+                ValidityFrom = 1,
                 Distribution = CurveDistribution.Uniform,
                 Curves = _edges
             };

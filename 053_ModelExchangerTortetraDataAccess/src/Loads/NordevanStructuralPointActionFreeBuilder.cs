@@ -29,8 +29,8 @@ namespace ModelExchanger.Tortetra.DataAccess.DataBuilders.Loads
             // With Partly validity, the From and To bounds below travel with the model exactly as
             // written. They are not reordered here.
             structuralPointActionFree.Validity = Validity.Partly;
-            structuralPointActionFree.ValidityTo = 1.0;
-            structuralPointActionFree.ValidityFrom = 3.0;
+            structuralPointActionFree.ValidityTo = 3.0;
+            structuralPointActionFree.ValidityFrom = 1.0;
             structuralPointActionFree.X = 1.5;
             structuralPointActionFree.Y = 2.7;
             structuralPointActionFree.Z = -3.9;
