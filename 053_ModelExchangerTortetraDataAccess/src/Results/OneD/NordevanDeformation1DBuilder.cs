@@ -21,7 +21,7 @@ namespace ModelExchanger.Tortetra.DataAccess.DataBuilders.Results.OneD
         private readonly NordevanDeformationMagnitude1D deformationMagnitude = Create<NordevanDeformationMagnitude1D, NordevanDeformationMagnitude1DBuilder>();
 
         private string memberName;
-        private IReadOnlyCollection<NordevanSection> sections = new List<NordevanSection>();
+        private IReadOnlyCollection<NordevanSection> sections;
         /// <summary>
         /// These defaults are plain sample values. They override nothing unless the matching With
         /// method is called.
@@ -35,17 +35,17 @@ namespace ModelExchanger.Tortetra.DataAccess.DataBuilders.Results.OneD
         protected override string NamePrefix => "B";
 
         /// <summary>
-        /// Takes the member name from the builder's generated Name, which uses the "B" prefix.
-        /// Wraps the shared magnitude in a single section built with default settings.
+        /// Unless WithMemberName was called, takes the member name from the builder's generated Name, which uses the "B" prefix.
+        /// Unless WithSections was called, wraps the shared magnitude in a single section built with default settings.
         /// </summary>
         protected override NordevanDeformation1D CreateModel()
         {
-            memberName = Name;
-            sections = new List<NordevanSection>() { Setup<NordevanSection, NordevanSectionBuilder<NordevanDeformationMagnitude1D>>().WithMagnitude(deformationMagnitude).Build() };
+            var modelMemberName = memberName ?? Name;
+            var modelSections = sections ?? new List<NordevanSection>() { Setup<NordevanSection, NordevanSectionBuilder<NordevanDeformationMagnitude1D>>().WithMagnitude(deformationMagnitude).Build() };
 
             // Argument order matters: rotation comes before the curve LCS type, and the X, Y, Z
             // coordinates come after it.
-            return new NordevanDeformation1D(memberName, loadTypeName, LoadGroup.Unknown, CoordinateSystem.Lcs, lcsRotation, CurveLCSType.AlongX, lcsX, lcsY, lcsZ, sections);
+            return new NordevanDeformation1D(modelMemberName, loadTypeName, LoadGroup.Unknown, CoordinateSystem.Lcs, lcsRotation, CurveLCSType.AlongX, lcsX, lcsY, lcsZ, modelSections);
         }
 
         public NordevanDeformation1DBuilder WithSections(IReadOnlyCollection<NordevanSection> sections)
