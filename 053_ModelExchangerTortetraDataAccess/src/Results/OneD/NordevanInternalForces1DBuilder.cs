@@ -21,7 +21,7 @@ namespace ModelExchanger.Tortetra.DataAccess.DataBuilders.Results.OneD
         private readonly NordevanInternalForcesMagnitude1D internalForcesMagnitude = Create<NordevanInternalForcesMagnitude1D, NordevanInternalForcesMagnitude1DBuilder>();
 
         private string memberName;
-        private IReadOnlyCollection<NordevanSection> sections = new List<NordevanSection>();
+        private IReadOnlyCollection<NordevanSection> sections;
         private string loadTypeName = "Snow LoadDefinition";
         private double lcsX = 10;
         private double lcsY = 20;
@@ -31,17 +31,17 @@ namespace ModelExchanger.Tortetra.DataAccess.DataBuilders.Results.OneD
         protected override string NamePrefix => "B";
 
         /// <summary>
-        /// Uses the generated Name, with the "B" prefix, as the member name. Builds one default
-        /// section around the shared magnitude.
+        /// Uses the generated Name, with the "B" prefix, as the member name unless one was set.
+        /// Builds one default section around the shared magnitude unless sections were set.
         /// </summary>
         protected override NordevanInternalForces1D CreateModel()
         {
-            memberName = Name;
-            sections = new List<NordevanSection>() { Setup<NordevanSection, NordevanSectionBuilder<NordevanInternalForcesMagnitude1D>>().WithMagnitude(internalForcesMagnitude).Build() };
+            var resultMemberName = memberName ?? Name;
+            var resultSections = sections ?? new List<NordevanSection>() { Setup<NordevanSection, NordevanSectionBuilder<NordevanInternalForcesMagnitude1D>>().WithMagnitude(internalForcesMagnitude).Build() };
 
             // The argument order is name, load type, group, coordinate system, rotation, curve LCS
             // type, then X, Y, Z and sections.
-            return new NordevanInternalForces1D(memberName, loadTypeName, LoadGroup.Unknown, CoordinateSystem.Lcs, lcsRotation, CurveLCSType.AlongX, lcsX, lcsY, lcsZ, sections);
+            return new NordevanInternalForces1D(resultMemberName, loadTypeName, LoadGroup.Unknown, CoordinateSystem.Lcs, lcsRotation, CurveLCSType.AlongX, lcsX, lcsY, lcsZ, resultSections);
         }
 
         public NordevanInternalForces1DBuilder WithSections(IReadOnlyCollection<NordevanSection> sections)
