@@ -20,7 +20,7 @@ namespace ModelExchanger.Tortetra.DataAccess.DataBuilders.Results.OneD
         private readonly NordevanReinforcementDesignMagnitude1D reinforcementDesignMagnitude = Create<NordevanReinforcementDesignMagnitude1D, NordevanReinforcementDesignMagnitude1DBuilder>();
 
         private string memberName;
-        private IReadOnlyCollection<NordevanSection> sections = new List<NordevanSection>();
+        private IReadOnlyCollection<NordevanSection> sections;
         private string loadTypeName = "Snow LoadDefinition";
         private double lcsX = 10;
         private double lcsY = 20;
@@ -34,17 +34,17 @@ namespace ModelExchanger.Tortetra.DataAccess.DataBuilders.Results.OneD
         protected override string NamePrefix => nameof(NordevanReinforcementDesign1D);
 
         /// <summary>
-        /// The member name comes from the generated Name, and the single section wraps the shared
+        /// The member name defaults to the generated Name, and the default single section wraps the shared
         /// reinforcement magnitude.
         /// </summary>
         protected override NordevanReinforcementDesign1D CreateModel()
         {
-            memberName = Name;
-            sections = new List<NordevanSection>() { Setup<NordevanSection, NordevanSectionBuilder<NordevanReinforcementDesignMagnitude1D>>().WithMagnitude(reinforcementDesignMagnitude).Build() };
+            var resultMemberName = memberName ?? Name;
+            var resultSections = sections ?? new List<NordevanSection>() { Setup<NordevanSection, NordevanSectionBuilder<NordevanReinforcementDesignMagnitude1D>>().WithMagnitude(reinforcementDesignMagnitude).Build() };
 
             // The final argument, ReinforcementValueType.Unknown, is the only constructor
             // difference from the other 1D result builders.
-            return new NordevanReinforcementDesign1D(memberName, loadTypeName, LoadGroup.Unknown, CoordinateSystem.Lcs, lcsRotation, CurveLCSType.AlongX, lcsX, lcsY, lcsZ, sections, ReinforcementValueType.Unknown);
+            return new NordevanReinforcementDesign1D(resultMemberName, loadTypeName, LoadGroup.Unknown, CoordinateSystem.Lcs, lcsRotation, CurveLCSType.AlongX, lcsX, lcsY, lcsZ, resultSections, ReinforcementValueType.Unknown);
         }
 
         public NordevanReinforcementDesign1DBuilder WithSections(IReadOnlyCollection<NordevanSection> sections)
