@@ -13,8 +13,8 @@ public sealed class NordevanStructuralPointConnectionBuilder : BuilderBase<Norde
     protected override NordevanStructuralPointConnection CreateModel()
     {
         // Default results are made lazily in CreateModel so the displacement result carries the
-        // node's final Name. Once made, they are reused by later builds from this builder.
-        results ??= new List<NordevanResult0DBase> {
+        // node's final Name. They are made anew for each build from this builder.
+        var nodeResults = results ?? new List<NordevanResult0DBase> {
             NordevanDisplacementInNodes0DBuilder.CreateWithName(Name)
         };
 
@@ -24,7 +24,7 @@ public sealed class NordevanStructuralPointConnectionBuilder : BuilderBase<Norde
             X = coordinateX,
             Y = coordinateY,
             Z = coordinateZ,
-            Results = results,
+            Results = nodeResults,
             Id = Id
         };
     }
