@@ -72,8 +72,8 @@ namespace ZalraVan.Model.Concrete.GridLines
         {
             get
             {
-                // Bounds are computed once, on the first read, from the lines present at that
-                // time, and the cached value is then reused.
+                // Bounds are computed on the first read after each Calculate, from the lines present
+                // at that time, and the cached value is then reused.
                 if (!m_bounds.HasValue)
                 {
                     m_bounds = GetBounds();
@@ -87,6 +87,7 @@ namespace ZalraVan.Model.Concrete.GridLines
             // This must run first so that all four line types exist as keys before the indexer
             // assignments below.
             ClearRepository();
+            m_bounds = null;
             CalculateLimits(bounds);
 
             // Recomputed on every call because GridSize can be set from outside. For example, a
