@@ -67,6 +67,9 @@ namespace WpfControls.CodeAnalysis {
             get {
                 bool FirstDone = false;
                 foreach (var V in Values) {
+                    if (V.HasCondInitVariable)
+                        return true;
+
                     // Once an earlier entry has set the variable on only some branches, a later
                     // read sees it possibly uninitialised.
                     if (FirstDone && V is TVarUse_VP && !(V as TVarUse_VP).IsAssignment)
