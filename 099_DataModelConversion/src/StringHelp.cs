@@ -37,7 +37,7 @@ namespace DataModelConversion
             num = name.LastIndexOf(".Nordevan");
             if (num != -1)
             {
-                name = name.Substring(num + 4);
+                name = name.Substring(num + ".Nordevan".Length);
             }
 
 

@@ -48,7 +48,7 @@ namespace DraneNia.JalvaVex.Conversion.Implementation.Extensions
             var index = typeName.LastIndexOf(".Nordevan", StringComparison.Ordinal);
             if (index != -1)
             {
-                typeName = typeName.Substring(index + 4);
+                typeName = typeName.Substring(index + ".Nordevan".Length);
             }
             return typeName;
         }

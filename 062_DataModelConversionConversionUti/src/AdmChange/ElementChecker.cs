@@ -27,7 +27,7 @@ namespace DataModelConversion.ConversionUtils.AdmChange
             int index = name.LastIndexOf(".Nordevan");
             if (index != -1)
             {
-                name = name.Substring(index + 4);
+                name = name.Substring(index + ".Nordevan".Length);
             }
             return name;
         }
