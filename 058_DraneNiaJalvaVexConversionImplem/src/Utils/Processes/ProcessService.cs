@@ -43,8 +43,8 @@ public sealed class ProcessService : IProcessService
     }
 
     /// <summary>
-    /// Returns -1 for a missing executable or a failed start, 0 when not waiting, otherwise the
-    /// exit code.
+    /// Returns -1 for a missing executable, a failed start or a run past the wait, 0 when not
+    /// waiting, otherwise the exit code.
     /// </summary>
     public int Start(string executable, bool shouldWaitForProcess, params string[] arguments)
     {
@@ -57,9 +57,14 @@ public sealed class ProcessService : IProcessService
             {
                 if (shouldWaitForProcess)
                 {
-                    proc.WaitForExit(WaitForProcessTimeoutInMilliseconds);
-                    // If the ten-minute wait runs out, the process is still running and ExitCode
-                    // throws.
+                    // If the ten-minute wait runs out, the process is still running, so it is
+                    // stopped and -1 is returned.
+                    if (!proc.WaitForExit(WaitForProcessTimeoutInMilliseconds))
+                    {
+                        proc.Kill();
+                        return -1;
+                    }
+
                     return proc.ExitCode;
                 }
 
