@@ -1,3 +1,4 @@
+using System.Linq;
 using ModelExchanger.AnalysisDataModel;
 using ModelExchanger.AnalysisDataModel.Contracts;
 using ModelExchanger.AnalysisDataModel.Models;
@@ -26,7 +27,7 @@ public sealed class MemberTypeRemover : IMemberTypeRemover
     /// </summary>
     public void RemoveAllOfType<TAnalysisObject>(AnalysisModel model) where TAnalysisObject : IStructuralAnalysisObject
     {
-        foreach (var objectToRemove in modelQuery.OfType<TAnalysisObject>(model.StructuralAnalysisModel))
+        foreach (var objectToRemove in modelQuery.OfType<TAnalysisObject>(model.StructuralAnalysisModel).ToList())
         {
             deleteService.CascadingRemoveItemFromModel(model, objectToRemove);
         }
