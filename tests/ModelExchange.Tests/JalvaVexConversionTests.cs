@@ -1,10 +1,13 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Xml;
 using DataModelConversion.ConversionUtils.AdmChange;
 using DataModelConversion.ConversionUtils.NordevanData;
 using DataModelConversion.ConversionUtils.Utils;
 using DraneNia.JalvaVex.Conversion.Contracts.ModelExchange;
 using DraneNia.JalvaVex.Conversion.Contracts.NordevanModelUtils;
+using DraneNia.JalvaVex.Conversion.Implementation.ZenneliaMasonry;
 using DraneNia.JalvaVex.Conversion.Integration.Tortetra;
 using DraneNia.JalvaVex.Conversion.Models.ModelExchange;
 using DraneNia.Kernel.ModelExchangerExtension.Models.Exchange;
@@ -60,6 +63,23 @@ namespace ModelExchange.Tests
                 Assert.Equal(new[] { 8 }, change.DeleteModel.GetAllItems().Select(x => x.DsId));
                 Assert.Equal(beams.Skip(1).Select(x => x.Id), change.CreateModel.AllObjects.OfType<NordevanStructuralCurveMember>().Where(x => x.GetType() == typeof(NordevanStructuralCurveMember)).Select(x => x.Id));
             });
+        }
+
+        [Fact]
+        public void Zennelia_connector_configuration_is_well_formed_xml_naming_the_selected_element()
+        {
+            var element = Guid.NewGuid();
+            var path = new ZenneliaLauncher(null, null).CreateZenneliaBimConnectorConfigurationFile(element);
+            try
+            {
+                var configuration = new XmlDocument();
+                configuration.Load(path);
+                Assert.Equal(element.ToString(), configuration.SelectSingleNode("/BimConnectorConfiguration/ElementPreSelection/Guid").InnerText);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
     }
 }

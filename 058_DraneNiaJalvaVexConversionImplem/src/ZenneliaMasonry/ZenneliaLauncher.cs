@@ -36,10 +36,9 @@ namespace DraneNia.JalvaVex.Conversion.Implementation.ZenneliaMasonry
         /// <returns>Full path of the create configuration file</returns>
         public string CreateZenneliaBimConnectorConfigurationFile(Guid selectedElementId)
         {
-            // {0} is replaced with the Guid. The template starts with a newline, so the XML
-            // declaration is not the first line of the file.
-            const string zenneliaBimConnectorConfigTemplate = @"
-<?xml version=""1.0"" encoding=""utf-8""?>
+            // {0} is replaced with the Guid. The XML declaration is the first line of the
+            // file.
+            const string zenneliaBimConnectorConfigTemplate = @"<?xml version=""1.0"" encoding=""utf-8""?>
 <BimConnectorConfiguration>
     <ExportTarget>
         <ZenneliaApplication>MWX</ZenneliaApplication>
