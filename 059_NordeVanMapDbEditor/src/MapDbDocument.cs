@@ -519,9 +519,13 @@ namespace NordeVanMapDbEditor
 						newMtrl.nationalCode = m_defaultMtrl.nationalCode;
 						newMtrl.materialType = m_defaultMtrl.materialType;
 					}
-					// The id is the count before the add, so with 5 materials the new one gets id
-					// 5. After a delete this count can repeat an id that is already in use.
-					newMtrl.id = (uint)m_allMaterial.Count;
+					// The id is one past the highest id in use, so it stays unique after deletes.
+					uint nextMtrlId = 0;
+					foreach (MaterialMapImpl mtrl in m_allMaterial)
+					{
+						if ((uint)mtrl.id >= nextMtrlId) nextMtrlId = (uint)mtrl.id + 1;
+					}
+					newMtrl.id = nextMtrlId;
 					m_allMaterial.Add(newMtrl);
 					m_filterMaterial.Add(newMtrl);
 
@@ -557,8 +561,13 @@ namespace NordeVanMapDbEditor
 						newCss.materialType = m_defaultCss.materialType;
 						newCss.esaCatalogItem = m_defaultCss.esaCatalogItem;
 					}
-					// The id follows the same count-before-add rule as materials.
-					newCss.id = (uint)m_allCss.Count;
+					// The id follows the same highest-id-plus-one rule as materials.
+					uint nextCssId = 0;
+					foreach (CrossSectionMapImpl css in m_allCss)
+					{
+						if ((uint)css.id >= nextCssId) nextCssId = (uint)css.id + 1;
+					}
+					newCss.id = nextCssId;
 					// This overwrites the catalog id copied from m_defaultCss a few lines above,
 					// so every new cross-section starts with this fixed catalog id.
 					newCss.esaCatalogId = "EP_CssLib.EP_ProfLib_Rolled.1";
