@@ -43,12 +43,13 @@ namespace NordeVanMapDbEditor
 			}
 
 			/// <summary>
-			/// The file must already exist. A new stream is opened without closing any earlier one.
+			/// The file must already exist. The earlier stream is closed and a new one is opened.
 			/// </summary>
 			public void savedTo(string _fileName)
 			{
 				DBCCond.Require(File.Exists(_fileName), "File must exists.");
 
+				close();
 				m_fileName = _fileName;
 				m_fileAccess = new FileStream( _fileName, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite);
 			}

@@ -214,11 +214,11 @@ namespace NordeVanMapDbEditor.data
 				if (System.Windows.Forms.DialogResult.OK == saveFileDialog.ShowDialog())
 				{
 					string filename = saveFileDialog.FileName;
-					// CreateNew throws if the chosen file already exists, so this branch never
-					// overwrites an existing file.
+					// Create replaces a chosen file that already exists, after the dialog has
+					// asked the user to confirm the overwrite.
 					stream = new FileStream(
 						filename,
-						System.IO.FileMode.CreateNew,
+						System.IO.FileMode.Create,
 						System.IO.FileAccess.ReadWrite,
 						System.IO.FileShare.ReadWrite);
 
@@ -265,6 +265,8 @@ namespace NordeVanMapDbEditor.data
 							break;
 					}
 
+					stream.Close();
+
 					// The document only takes the new file name after the write has finished; the
 					// result stays null if the dialog is cancelled.
 					_document.savedTo(filename);
@@ -303,11 +305,11 @@ namespace NordeVanMapDbEditor.data
 			try
 			{
 			
-				// Open requires the file to exist already. A missing file is caught below, logged,
-				// and returns null instead of saving.
+				// OpenOrCreate creates the file if it does not exist yet. A file not found error is
+				// caught below, logged, and returns null instead of saving.
 				FileStream stream = new FileStream(
 					_fileName,
-					System.IO.FileMode.Open,
+					System.IO.FileMode.OpenOrCreate,
 					System.IO.FileAccess.ReadWrite,
 					System.IO.FileShare.ReadWrite);
 
@@ -351,6 +353,8 @@ namespace NordeVanMapDbEditor.data
 						}
 						break;
 				}
+
+				stream.Close();
 
 				_document.savedTo(_fileName);
 
