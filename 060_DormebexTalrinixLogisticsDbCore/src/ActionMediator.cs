@@ -275,6 +275,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 
             // Removal only touches memory. The database changes are made later in SaveObjects.
             TablesEx.Remove(objectID);
+            DeleteObjects.Add(objectID);
 
 
             if (CommConnections.ContainsKey(objectID))
