@@ -66,7 +66,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 		}
 
 		/// <summary>
-		/// planningDate is accepted but never stored, so PlanningDate and every other date keep the
+		/// planningDate is stored as PlanningDate; every other date keeps the
 		/// base class default until set.
 		/// </summary>
 		public CAttribPlanningUnitElement(CDatabase Database, Guid ObjectID, DateTime planningDate) :
@@ -74,7 +74,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 		{
 			GetAttrib( "AttribPlanningUnitElementID" ).Guid = Guid.NewGuid();
 			GetAttrib( "ObjectID").Guid = ObjectID;
-            // New rows start as valid; this is the only value given besides the keys.
+			GetAttrib( "PlanningDate").DateTime = planningDate;
+            // New rows start as valid; this and the planning date are the only values given besides the keys.
             GetAttrib( "IsValid").Bit = true;
 		}
 
