@@ -46,18 +46,9 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 			for(int nIndex = 0; nIndex < m_AttribFormatSet.Count; nIndex++)
 			{
 				AttribFormat = m_AttribFormatSet[nIndex];
+				// A null entry carries no ObjectID; its default format is created on demand in GetAttribFormat.
 				if (AttribFormat == null)
-				{
-					// zur Sicherheit anlegen der nicht vorhandenen Defaulteinträge
-					AttribFormat = new CAttribFormat(Database, AttribFormat.ObjectID);
-
-					AttribFormat.AttribFormatID = Guid.NewGuid();
-                    AttribFormat.FillColor = Color.Silver.ToArgb(); 
-					foreach (string strName in AttribFormat.DbAttributes.Keys)
-					{
-						(AttribFormat.DbAttributes[strName] as CDbAttrib).IsChanged = false;
-					}
-				}
+					continue;
 				// Formats are keyed by ObjectID, that is the attribute type ID, not by
 				// AttribFormatID.
 				m_Format.Add(AttribFormat.ObjectID, AttribFormat);
