@@ -236,8 +236,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 			if (!CDbTools.IsNull(dbValue))
 			{
 				string val = Convert.ToString(dbValue);
-				if (val.Equals("true", StringComparison.InvariantCultureIgnoreCase)
-					|| !val.Equals("0")) 
+				if (!val.Equals("false", StringComparison.InvariantCultureIgnoreCase)
+					&& !val.Equals("0")) 
 					return true;
 			}
 			return false;

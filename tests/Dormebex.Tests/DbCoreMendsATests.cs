@@ -10,6 +10,34 @@ namespace Dormebex.Tests
     {
         static CDatabase NewDatabase() => new CDatabase(new CDbSession("127.0.0.1", "TIM", true), "127.0.0.1", "TIM");
 
+        // Every data source of the program loads its view in its constructor; this one only holds the column table given.
+        class ColumnsOnlyDataSource : BaseObjectDataSource
+        {
+            public ColumnsOnlyDataSource(DataSet columns) : base(NewDatabase(), "") { DataSet = columns; }
+            public override string ViewName => "viewTest";
+            public override DataTable SelectDistinct(string column, string criterion, string sort) => throw new NotSupportedException();
+            public override int SelectCount(string criterion) => throw new NotSupportedException();
+            public override DataRow[] GetRows(string filter) => throw new NotSupportedException();
+            public override void ReloadData() => throw new NotSupportedException();
+        }
+
+        [Fact]
+        public void The_default_columns_are_those_marked_true_or_nonzero()
+        {
+            var columns = new DataTable(BaseObjectDataSource.TABLE_COLUMNS);
+            columns.Columns.Add("Name", typeof(string));
+            columns.Columns.Add("Browsable", typeof(string));
+            columns.Columns.Add("IsDefault", typeof(string));
+            columns.Rows.Add("Name", null, "true");
+            columns.Rows.Add("Weight", null, "1");
+            columns.Rows.Add("Length", null, "false");
+            columns.Rows.Add("Width", null, "0");
+            var dataSet = new DataSet();
+            dataSet.Tables.Add(columns);
+
+            Assert.Equal(new[] { "Name", "Weight" }, new ColumnsOnlyDataSource(dataSet).GetDefaultColumns().Select(row => (string)row["Name"]));
+        }
+
         [Fact]
         public void New_planning_rows_keep_the_values_given_to_them()
         {
