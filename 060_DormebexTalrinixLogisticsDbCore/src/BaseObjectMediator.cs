@@ -720,15 +720,18 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         {
           new_end=searchlenght;
           string tmp_searchend=Tmp_name.Remove(0,searchlenght);
-          // This is the absolute index of the first ")" after the prefix. If there is none,
-          // IndexOf gives -1 and the Substring length below is negative, which throws.
+          // This is the absolute index of the first ")" after the prefix. A name with no ")"
+          // after the prefix is skipped.
+          if(tmp_searchend.IndexOf(")") < 0)
+            continue;
           int numberlength=(new_end+tmp_searchend.IndexOf(")"));
        
           string tmp_new_number=de.Name.Substring(searchlenght,numberlength-searchlenght);
  
-          // Unlike FindNewNameNr, a non-numeric value inside the parentheses is not caught and
-          // ends the whole call with an exception.
-          int nr= System.Convert.ToInt32(tmp_new_number);
+          // As in FindNewNameNr, a non-numeric value inside the parentheses is ignored.
+          int nr;
+          if(!int.TryParse(tmp_new_number, out nr))
+            continue;
        
           if(nr>higest_nr)
           {

@@ -39,6 +39,17 @@ namespace Dormebex.Tests
         }
 
         [Fact]
+        public void The_next_copy_name_counts_only_numbers_in_parentheses()
+        {
+            var database = NewDatabase();
+            var mediator = new BaseObjectMediator(database);
+            foreach (string name in new[] { "Line (2)", "Line (draft)", "Line (", "Line (1)" })
+                mediator.AddBaseObject(Guid.NewGuid(), new CDbTableEx(database, Guid.NewGuid()) { Name = name });
+
+            Assert.Equal("Line (3)", mediator.SetNextNameNr("Line"));
+        }
+
+        [Fact]
         public void New_planning_rows_keep_the_values_given_to_them()
         {
             var database = NewDatabase();
