@@ -228,9 +228,10 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         internal CAttribElement(CDatabase Database, Guid ObjectID)
             : base(Database)
         {
-            // This constructor writes the ObjectID argument into the AttribElementID column, not
-            // into ObjectID. The ObjectID column keeps the base class default.
-            GetAttrib("AttribElementID").Guid = ObjectID;
+            // This constructor writes the ObjectID argument into the ObjectID column and
+            // generates a new AttribElementID.
+            GetAttrib("AttribElementID").Guid = Guid.NewGuid();
+            GetAttrib("ObjectID").Guid = ObjectID;
             // set Default DivisionID
             GetAttrib("DivisionID").Guid = new Guid("AC21B9A1-8853-4658-9FBF-0CF62340BD18");
             // This fixed MaterialSurfaceID is written by every constructor that creates a new
