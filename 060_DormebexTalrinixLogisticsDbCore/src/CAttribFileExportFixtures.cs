@@ -333,17 +333,14 @@ namespace Dormebex.Talrinix.Logistics.DbCore
             {
                 CAttribFileExportFixtures obj = this[i];
                 if (IsNewTable || GetDataRow(obj).RowState == DataRowState.Added)
-                {
                     obj.IsPopulated = false;
-                    // Unlike the sibling sets, this accepts changes inside the loop for each new
-                    // row, before that row's Update runs. Once that happens, later rows no longer
-                    // report the Added state.
-                    DataSet.AcceptChanges();
-                }
                 else
                     obj.SetChangedStatus(true);
                 obj.Update();
             }
+            // As in the sibling sets, changes are accepted only after the loop, so every new row
+            // still reports the Added state when its turn comes.
+            DataSet.AcceptChanges();
         }
 
         /// <summary>
