@@ -144,6 +144,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         {
             return new string[]{ "ElementTypeNr",
                                  "DataStructures",
+                                 "ValidForLeafOrShift",
                                  "MirroringX1",
                                  "MirroringX2",
                                  "MirroringY1",
