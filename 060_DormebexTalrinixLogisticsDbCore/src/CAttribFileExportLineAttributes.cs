@@ -90,20 +90,20 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 		public String IPAddress_1
 		{
 			get { return string.Format("{0}.{1}.{2}.{3}", IPAddress11, IPAddress12, IPAddress13, IPAddress14); }
-			// The assigned value is not read: the setter rebuilds the string from the stored bytes
-			// into a field that no getter returns, so to change an address set the four byte
-			// properties instead.
-			set { m_IPAddress_1 = string.Format("{0}.{1}.{2}.{3}", IPAddress11, IPAddress12, IPAddress13, IPAddress14); }
+			// The assigned value is split into its four parts and stored in the byte properties;
+			// the setter then rebuilds the string from the stored bytes into a field that no
+			// getter returns.
+			set { SetIPAddress(value, "IPAddress1"); m_IPAddress_1 = string.Format("{0}.{1}.{2}.{3}", IPAddress11, IPAddress12, IPAddress13, IPAddress14); }
 		}
 		public String IPAddress_2
 		{
 			get { return string.Format("{0}.{1}.{2}.{3}", IPAddress21, IPAddress22, IPAddress23, IPAddress24); }
-			set { m_IPAddress_2 = string.Format("{0}.{1}.{2}.{3}", IPAddress21, IPAddress22, IPAddress23, IPAddress24); }
+			set { SetIPAddress(value, "IPAddress2"); m_IPAddress_2 = string.Format("{0}.{1}.{2}.{3}", IPAddress21, IPAddress22, IPAddress23, IPAddress24); }
 		}
 		public String IPAddress_3
 		{
 			get { return string.Format("{0}.{1}.{2}.{3}", IPAddress31, IPAddress32, IPAddress33, IPAddress34); }
-			set { m_IPAddress_3 = string.Format("{0}.{1}.{2}.{3}", IPAddress31, IPAddress32, IPAddress33, IPAddress34); }
+			set { SetIPAddress(value, "IPAddress3"); m_IPAddress_3 = string.Format("{0}.{1}.{2}.{3}", IPAddress31, IPAddress32, IPAddress33, IPAddress34); }
 		}
 		/// <summary>
 		/// These fields are only written by the string setters; nothing shown reads them, and they
@@ -112,6 +112,12 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 		String m_IPAddress_1 = String.Empty;
 		String m_IPAddress_2 = String.Empty;
 		String m_IPAddress_3 = String.Empty;
+		private void SetIPAddress(string csAddress, string csPrefix)
+		{
+			string[] parts = csAddress.Split('.');
+			for (int i = 0; i < 4; i++)
+				GetAttrib(csPrefix + (i + 1)).Byte = Byte.Parse(parts[i]);
+		}
 		public Int32 Revision
 		{
 			get { return GetAttrib("Revision").Int; }

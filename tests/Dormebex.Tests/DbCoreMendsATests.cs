@@ -58,5 +58,15 @@ namespace Dormebex.Tests
 
         }
 
+        [Fact]
+        public void A_line_address_typed_as_text_is_stored_in_its_four_bytes()
+        {
+            var line = new CAttribFileExportLineAttributes(NewDatabase(), Guid.NewGuid());
+            line.IPAddress_2 = "192.168.10.20";
+
+            Assert.Equal("192.168.10.20", line.IPAddress_2);
+            Assert.Equal((byte)20, line.IPAddress24);
+        }
+
     }
 }
