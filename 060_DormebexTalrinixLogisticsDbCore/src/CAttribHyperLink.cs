@@ -34,13 +34,12 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 		}
 
 		/// <summary>
-		/// Name reads and writes the ExecutionMode attribute, and Init registers no attribute by
-		/// that name.
+		/// Name reads and writes the Name attribute registered in Init.
 		/// </summary>
 		public string Name
 		{
-			get { return GetAttrib("ExecutionMode").String; }
-			set { GetAttrib("ExecutionMode").String = value; }
+			get { return GetAttrib("Name").String; }
+			set { GetAttrib("Name").String = value; }
 		}
 
 		public string Url
@@ -85,10 +84,9 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 
 			TableName = "tabAttribHyperLink";
 
-			// ObjectID is the key column here and AttribHyperLinkID the foreign key, the reverse
-			// of the human resource table.
-			AddAttrib(new CDbAttrib("AttribHyperLinkID",	SqlDbType.UniqueIdentifier,	CDbAttrib.FKEY));
-			AddAttrib(new CDbAttrib("ObjectID",				SqlDbType.UniqueIdentifier,	CDbAttrib.PKEY));
+			// AttribHyperLinkID is the key column here and ObjectID the foreign key.
+			AddAttrib(new CDbAttrib("AttribHyperLinkID",	SqlDbType.UniqueIdentifier,	CDbAttrib.PKEY));
+			AddAttrib(new CDbAttrib("ObjectID",				SqlDbType.UniqueIdentifier,	CDbAttrib.FKEY));
 			AddAttrib(new CDbAttrib("OrderNumber",			SqlDbType.Int,				CDbAttrib.ATTRIB));
 			AddAttrib(new CDbAttrib("Name",					SqlDbType.NVarChar,			CDbAttrib.ATTRIB));
 			AddAttrib(new CDbAttrib("Url",					SqlDbType.NVarChar, 	CDbAttrib.ATTRIB));

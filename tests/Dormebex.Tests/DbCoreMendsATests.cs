@@ -68,5 +68,16 @@ namespace Dormebex.Tests
             Assert.Equal((byte)20, line.IPAddress24);
         }
 
+        [Fact]
+        public void Two_hyperlinks_of_one_object_are_separate_rows_with_their_own_names()
+        {
+            var database = NewDatabase();
+            Guid objectID = Guid.NewGuid();
+            var manual = new CAttribHyperLink(database, objectID) { Name = "Manual" };
+            var drawing = new CAttribHyperLink(database, objectID) { Name = "Drawing" };
+
+            Assert.Equal("Manual", manual.Name);
+            Assert.False(manual == drawing);
+        }
     }
 }
