@@ -239,7 +239,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 			{
 				MemoryStream memStr = new MemoryStream(safeBin);
 
-				dbImage = Image.FromStream(memStr);
+				using (Image loaded = Image.FromStream(memStr))
+					dbImage = new Bitmap(loaded);
 				
 				memStr.Close();
 			}
