@@ -163,8 +163,10 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         private void SaveMatrix()
         {
             byte[] abyMatrixData;
-            // With no cache, null is compared. If the column holds data, it is cleared on save.
-            abyMatrixData = (dbMatrix != null) ? dbMatrix.BinData : null;
+            // With no cache, the column already holds the current data and is left as it is.
+            if (dbMatrix == null)
+                return;
+            abyMatrixData = dbMatrix.BinData;
 
             // The column is overwritten only when the cached bytes differ, so an unchanged matrix
             // leaves the attribute as it was.
