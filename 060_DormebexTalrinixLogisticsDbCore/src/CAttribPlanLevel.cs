@@ -95,7 +95,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         {
             base.Init();
 
-            TableName = "tabAttribPlan";
+            TableName = "tabAttribPlanLevel";
 
             AddAttrib(new CDbAttrib("AttribPlanLevelID", System.Data.SqlDbType.UniqueIdentifier, CDbAttrib.FKEY, false));
             AddAttrib(new CDbAttrib("ObjectID", System.Data.SqlDbType.UniqueIdentifier, CDbAttrib.PKEY, false));
