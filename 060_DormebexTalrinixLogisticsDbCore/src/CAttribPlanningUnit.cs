@@ -131,6 +131,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
             AddAttrib(new CDbAttrib("Position", SqlDbType.Int, CDbAttrib.ATTRIB, false));
             AddAttrib(new CDbAttrib("ProductionFacilityID", SqlDbType.UniqueIdentifier, CDbAttrib.ATTRIB, false));
             AddAttrib(new CDbAttrib("lastElement", SqlDbType.UniqueIdentifier, CDbAttrib.ATTRIB, false));
+            AddAttrib(new CDbAttrib("Revision", SqlDbType.Int, CDbAttrib.ATTRIB, false));
             AddAttrib(new CDbAttrib("StartDate", SqlDbType.DateTime, CDbAttrib.ATTRIB, false));
             AddAttrib(new CDbAttrib("EndDate", SqlDbType.DateTime, CDbAttrib.ATTRIB, false));
             AddAttrib(new CDbAttrib("Status", SqlDbType.Int, CDbAttrib.ATTRIB, false));

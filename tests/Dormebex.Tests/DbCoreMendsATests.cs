@@ -56,6 +56,9 @@ namespace Dormebex.Tests
             var planningDate = new DateTime(2026, 3, 2);
             Assert.Equal(planningDate, new CAttribPlanningUnitElement(database, Guid.NewGuid(), planningDate).PlanningDate);
 
+            var unit = new CAttribPlanningUnit(database, Guid.NewGuid()) { Revision = 4 };
+            Assert.Equal(4, unit.Revision);
+            Assert.Contains("@Revision", unit.GetInsertCmdForAdapter().CommandText);
         }
 
         [Fact]
