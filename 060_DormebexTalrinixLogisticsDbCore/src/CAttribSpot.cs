@@ -183,9 +183,12 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 			if(image != null)
 			{
 				System.IO.MemoryStream mem = new System.IO.MemoryStream(image);
-				// Image.FromStream needs its stream for the life of the image, so closing it here
-				// can make later use of the image fail for some formats.
-				dbImage = Image.FromStream(mem);
+				// Image.FromStream needs its stream for the life of the image, so the image is
+				// copied into a Bitmap before the stream is closed.
+				using(Image tmp = Image.FromStream(mem))
+				{
+					dbImage = new Bitmap(tmp);
+				}
 				mem.Close();
 			}
 			dbImageChanged = false;
