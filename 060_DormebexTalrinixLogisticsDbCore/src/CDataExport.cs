@@ -316,8 +316,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 
     /// <summary>
     /// The first access loads the data-export attributes by ObjectID. If none are found, a new
-    /// object is built from the current Type. Later accesses keep the cached object but overwrite
-    /// its Type and Encoding from this row, so this row's values always win over the cache.
+    /// object is built from the current Type. Every access, the first included, overwrites the
+    /// cached object's Type and Encoding from this row, so this row's values always win over the cache.
     /// </summary>
     public override CAttribDataExport AttribDataExport
     {
@@ -332,11 +332,9 @@ namespace Dormebex.Talrinix.Logistics.DbCore
             this.attribDataExport = new CAttribDataExport(this.Database, this.ObjectID, Type);
           }
         }
-        else
-        {
-          this.attribDataExport.Type = Type;
-          this.attribDataExport.Encoding = Encoding;
-        }
+
+        this.attribDataExport.Type = Type;
+        this.attribDataExport.Encoding = Encoding;
 
         return this.attribDataExport;
       }
@@ -1000,7 +998,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         frf.NPDiameterWrite  = value[0].NPDiameterWrite;
         frf.NPDiameterBVBS = value[0].NPDiameterBVBS;
         frf.NPDiameterWarning = value[0].NPDiameterWarning;
-        frf.NPBarTypesWrite = value[0].NPBarTypesWrite;
+        frf.NPBarLengthsWrite = value[0].NPBarLengthsWrite;
         frf.NPBarLengthsBVBS = value[0].NPBarLengthsBVBS;
         frf.NPBarLengthsWarning = value[0].NPBarLengthsWarning;
         frf.PCrossDiam = value[0].PCrossDiam;
