@@ -751,7 +751,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
                                     // remove the temporary path from the file name to persist it in the database
                                     string persister = fileExternName.Replace(Session.PathForTemporaryFiles, string.Empty);
 
-                                    result = CSQLFileStream.InsertFileToSQLFileStream(Session, attribExtraFile.ObjectID, fileExternName, persister, (int)type);
+                                    result &= CSQLFileStream.InsertFileToSQLFileStream(Session, attribExtraFile.ObjectID, fileExternName, persister, (int)type);
                                 }
                                 else
                                 {
@@ -765,7 +765,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
                                         {
                                             string persister = fileExternName.Replace(Session.PathForTemporaryFiles, string.Empty);
 
-                                            result = CSQLFileStream.InsertFileToSQLFileStream(Session, attribExtraFile.ObjectID, fileExternName, persister, (int)type);
+                                            result &= CSQLFileStream.InsertFileToSQLFileStream(Session, attribExtraFile.ObjectID, fileExternName, persister, (int)type);
                                         }
                                     }
                                 }
