@@ -316,10 +316,10 @@ namespace Dormebex.Talrinix.Logistics.DbCore
             for (Int32 i = 0; i < relationTypeSet.Count; i++)
             {
                 Int32 index = relationTypeSet[i].RelationName.IndexOf("-");
+                if (index < 0) continue;
                 string pattern = relationTypeSet[i].RelationName;
                 // Cuts the name at the first '-' so "CrossSection-Geometry3D" is compared as
-                // "CrossSection". If a relation name has no '-', IndexOf returns -1 and Remove(-1)
-                // throws ArgumentOutOfRangeException.
+                // "CrossSection". A relation name without '-' is skipped above and not counted.
                 pattern = pattern.Remove(index);
                 // CompareTo is culture-sensitive and case-sensitive, so "crosssection" does not
                 // count for "CrossSection".
