@@ -717,7 +717,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore
                 set.Populate();
 
                 //Get the production phases from AttribDormerio with the topfacemark Dormerio_GUID from AttribDormeRio
-                var attribDormerioDataRows = exportSets["tabAttribDormerio"].DataSet.Tables["tabAttribDormerio"].GetChanges(DataRowState.Added | DataRowState.Modified);
+                var attribDormerioDataRows = exportSets["tabAttribDormerio"].DataSet.Tables["tabAttribDormerio"].GetChanges(DataRowState.Added | DataRowState.Modified)
+                    ?? exportSets["tabAttribDormerio"].DataSet.Tables["tabAttribDormerio"].Clone();
                 var attribElementPrecastDataRows = exportSets["tabAttribElementPrecast"].DataSet.Tables["tabAttribElementPrecast"];
                 // This is an inner join on ObjectID, so an Dormerio row with no matching
                 // tabAttribElementPrecast row is dropped. ObjectID is compared as a boxed object
