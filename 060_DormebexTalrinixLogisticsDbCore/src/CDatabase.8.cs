@@ -66,6 +66,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         /// </summary>
         public void DeleteCapacityPercentInstancesByRole(Guid roleID)
         {
+            SafeBeginTransaction();
             try
             {
                 CRelationSet set = this.GetRelationSet(roleID, "Role-ResourceCapacity");
@@ -91,7 +92,10 @@ namespace Dormebex.Talrinix.Logistics.DbCore
             }
             catch (Exception)
             {
+                SafeEndTransaction(false);
+                throw;
             }
+            SafeEndTransaction(true);
         }
 
         /// <summary>
@@ -100,6 +104,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         /// </summary>
         public void DeleteResourceCapacityPercentInstance(Guid productionFacilityID)
         {
+            SafeBeginTransaction();
             try
             {
                 CRelationSet set = this.GetRelationSet(productionFacilityID, "Resource-ResourceCapacity");
@@ -121,7 +126,10 @@ namespace Dormebex.Talrinix.Logistics.DbCore
             }
             catch (Exception)
             {
+                SafeEndTransaction(false);
+                throw;
             }
+            SafeEndTransaction(true);
         }
 
         /// <summary>
@@ -130,6 +138,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         /// </summary>
         public void DeleteComplexityInstance(Guid objectID)
         {
+            SafeBeginTransaction();
             try
             {
                 CObject objectInstance = this.GetObject(objectID);
@@ -162,7 +171,10 @@ namespace Dormebex.Talrinix.Logistics.DbCore
             }
             catch (Exception)
             {
+                SafeEndTransaction(false);
+                throw;
             }
+            SafeEndTransaction(true);
         }
 
         public CAttribTimePeriod GetTimePeriod(Guid objectID)
@@ -547,7 +559,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
                     return set[0];
                 }
                 CAttribPlanningLevel planningLevel = this.GetAttribPlanningLevel(set[0].ObjectID);
-                if (planningLevel.PlanningLevelType == parentType)
+                if ((planningLevel != null) && (planningLevel.PlanningLevelType == parentType))
                 {
                     return set[0];
                 }
