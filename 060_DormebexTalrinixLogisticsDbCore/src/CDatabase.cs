@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Microsoft.Win32;
 
@@ -417,7 +418,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
                 // Each database gets its own FILESTREAM folder, named after the database, below
                 // the registry root path.
                 var csFSPath = Path.Combine(fsPath, csNewDbName);
-                csCommand = "ALTER DATABASE [" + csQuotedDbName + "] ADD FILE( NAME = [" + csQuotedDbName + "_fs], FILENAME = [" + csFSPath + "]) TO FILEGROUP FSTenantGroup";
+                csCommand = "ALTER DATABASE [" + csQuotedDbName + "] ADD FILE( NAME = [" + csQuotedDbName + "_fs], FILENAME = [" + csFSPath.Replace("]", "]]") + "]) TO FILEGROUP FSTenantGroup";
                 TIMStackFrame.WriteLine(csCommand);
                 SQLCommand.CommandText = csCommand;
                 SQLCommand.ExecuteNonQuery();
@@ -450,6 +451,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
                         {
                         }
                     }
+                    this.DatabaseName = csDbSaved;
                     CDbTools.DelegateException(e);
                     return false;
                 }
@@ -676,9 +678,9 @@ namespace Dormebex.Talrinix.Logistics.DbCore
                     this.BeginTransaction();
                     IDbCommand SQLCommand = CDbConnection.NewSqlCommand(this);
                     SQLCommand.CommandText = buf;
-                    // This script replaces lower-case "go", unlike the schema scripts, which
-                    // replace upper-case "GO".
-                    SQLCommand.CommandText = SQLCommand.CommandText.Replace("go", ";");
+                    // This script replaces lines that hold only "go" in any case, unlike the
+                    // schema scripts, which replace upper-case "GO".
+                    SQLCommand.CommandText = Regex.Replace(SQLCommand.CommandText, @"^[ \t]*go[ \t]*(?=\r?$)", ";", RegexOptions.IgnoreCase | RegexOptions.Multiline);
                     TIMStackFrame.WriteLine(SQLCommand.CommandText);
                     SQLCommand.ExecuteNonQuery();
                     // Commit also disconnects, because its finally block clears the transaction

@@ -1,0 +1,35 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using Dormebex.Talrinix.Logistics.DbCore;
+using Microsoft.Win32;
+using Xunit;
+
+namespace Dormebex.Tests
+{
+    public class DbCoreMendsBTests
+    {
+        static CDatabase NewDatabase() => new CDatabase(new CDbSession("127.0.0.1", "TIM", true), "127.0.0.1", "TIM");
+
+        [Fact]
+        public void A_failed_database_creation_points_the_database_back_at_its_own_name()
+        {
+            var database = NewDatabase();
+            database.TimeOut = 1;
+            string script = Path.GetTempFileName();
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey("FileStream"))
+                key.SetValue("Path", Path.GetTempPath());
+            try
+            {
+                Assert.ThrowsAny<Exception>(() => database.RepairCreateDatabase("TIM_Plant2", script));
+                Assert.Equal("TIM", database.DatabaseName);
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree("FileStream", false);
+                File.Delete(script);
+            }
+        }
+    }
+}
