@@ -508,7 +508,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore
                     break;
 
                 case SqlDbType.Binary:
-                    value = Convert.ToBase64String(this.Binary, 0, this.Binary.Length);
+                    if (this.Binary != null)
+                        value = Convert.ToBase64String(this.Binary, 0, this.Binary.Length);
                     break;
 
                 case SqlDbType.Bit:
@@ -532,11 +533,14 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 
         /// <summary>
         /// Compares by the left operand's data type only and casts both values to it. A null
-        /// operand or a null unboxed value throws. Types with an empty case return false even for
-        /// equal values.
+        /// operand is equal only to another null operand; a null unboxed value throws. Types with
+        /// an empty case return false even for equal values.
         /// </summary>
         public static bool operator ==(CDbAttrib left, CDbAttrib right)
         {
+            if (ReferenceEquals(left, null) || ReferenceEquals(right, null))
+                return ReferenceEquals(left, right);
+
             bool bIsEqual = false;
 
             switch (left.dbDataType)

@@ -31,5 +31,17 @@ namespace Dormebex.Tests
                 File.Delete(script);
             }
         }
+
+        [Fact]
+        public void An_attribute_compares_with_null_and_an_empty_binary_prints_as_null()
+        {
+            var picture = new CDbAttrib("Picture", SqlDbType.Binary);
+            CDbAttrib none = null;
+
+            Assert.False(picture == none);
+            Assert.True(picture != none);
+            Assert.True(none == null);
+            Assert.Null(picture.ToString());
+        }
     }
 }
