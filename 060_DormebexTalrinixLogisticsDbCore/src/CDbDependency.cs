@@ -89,6 +89,11 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 				// No command - no notifications
 				return(false);
 			}
+			if(!m_bNotifications)
+			{
+				// The listener released by Stop is started again
+				Reset ();
+			}
 			if(m_Connection == null)
 			{
 				// Create Connection
@@ -115,7 +120,11 @@ namespace Dormebex.Talrinix.Logistics.DbCore
                 // remove Tabelles für die Dependency
                 CStoredProcedures.DeleteDependencyTemporaryTable(dependencyNr, Database);
             }
-			SqlDependency.Stop(m_ConnectionString);
+			if(m_bNotifications)
+			{
+				SqlDependency.Stop(m_ConnectionString);
+				m_bNotifications = false;
+			}
 			if(m_Connection != null)
 			{
 				m_Connection.Close();
@@ -128,7 +137,11 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 		/// </summary>
 		public void Reset ()
 		{
-			SqlDependency.Stop(m_ConnectionString);
+			if(m_bNotifications)
+			{
+				SqlDependency.Stop(m_ConnectionString);
+				m_bNotifications = false;
+			}
 			try
 			{
 				SqlDependency.Start(m_ConnectionString);
@@ -142,7 +155,11 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 		}
 		~CDbDependency ()
 		{
-			SqlDependency.Stop(m_ConnectionString);
+			if(m_bNotifications)
+			{
+				SqlDependency.Stop(m_ConnectionString);
+				m_bNotifications = false;
+			}
 			if(m_Connection != null)
 			{
 				m_Connection.Close();
