@@ -102,7 +102,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         /// </summary>
         public override byte[] GetBuffer()
         {
-            byte[] buffer = base.GetBuffer();
+            byte[] buffer = base.ToArray();
             int count = (int)Length;	// Posibel for overflow exception
             byte[] resBuffer = new byte[count];
             for (int i = 0; i < count; i++)

@@ -43,5 +43,16 @@ namespace Dormebex.Tests
             Assert.True(none == null);
             Assert.Null(picture.ToString());
         }
+
+        [Fact]
+        public void A_serializer_over_stored_bytes_hands_back_a_copy_of_them()
+        {
+            var stored = new CDbSerialize();
+            stored.Write(2.5);
+            stored.Write(7);
+            byte[] bytes = stored.GetBuffer();
+
+            Assert.Equal(bytes, new CDbSerialize(bytes, false).GetBuffer());
+        }
     }
 }
