@@ -255,10 +255,9 @@ namespace Dormebex.Talrinix.Logistics.DbCore
                 foreach(string key in dbObject.DbAttributesPK.Keys)
                 {
                     attr = (CDbAttrib) dbObject.DbAttributes[key];
-                    // This compares object references after boxing, so equal values held in
-                    // different boxes count as different and the row is not treated as a
-                    // duplicate.
-                    if(attr.Value !=  row[attr.Name])
+                    // Values are compared with Equals, so equal values held in different boxes
+                    // match and the row is treated as a duplicate.
+                    if(!object.Equals(attr.Value, row[attr.Name]))
                     {
                         exists = false;
                         break;

@@ -54,5 +54,23 @@ namespace Dormebex.Tests
 
             Assert.Equal(bytes, new CDbSerialize(bytes, false).GetBuffer());
         }
+
+        [Fact]
+        public void A_set_skips_an_object_whose_key_values_equal_a_row_it_holds()
+        {
+            var database = NewDatabase();
+            var table = new DataTable("viewProject");
+            table.Columns.Add("ObjectID", typeof(Guid));
+            table.Columns.Add("Name", typeof(string));
+            table.Columns.Add("Description", typeof(string));
+            table.Columns.Add("Revision", typeof(int));
+            table.Rows.Add(Guid.NewGuid(), "Hall 4", "precast hall", 2);
+
+            var set = new CProjectSet(database);
+            set.Add(table.Rows[0]);
+            set.Add(new CProject(database, table.Rows[0], true));
+
+            Assert.Equal(1, set.DataSet.Tables["viewProject"].Rows.Count);
+        }
     }
 }
