@@ -307,9 +307,11 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 
 							IDbCommand command = CDbConnection.NewSqlCommand(this.Database);
 							command.CommandType = CommandType.Text;
-							// No WHERE clause: the value comes from whichever tabAttribProject row
-							// the server returns first.
-							command.CommandText = "SELECT OrderNumber FROM tabAttribProject";
+							// The value comes from the tabAttribProject row of the element's
+							// own project.
+							Guid projectID = CStoredProcedures.GetProjectID(Database, ObjectID);
+							command.CommandText = "SELECT OrderNumber FROM tabAttribProject WHERE ObjectID = @ObjectID";
+							command.Parameters.Add(CDbConnection.NewSqlParameter("@ObjectID", SqlDbType.UniqueIdentifier, projectID));
 							orderNumber = CDbTools.GetSafeString(command.ExecuteScalar());
 				
 							if (!wasConnected) { Database.Disconnect(); }
@@ -335,9 +337,11 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 
 							IDbCommand command = CDbConnection.NewSqlCommand(this.Database);
 							command.CommandType = CommandType.Text;
-							// Like OrderNumber, this reads the first returned row of
-							// tabAttribProject regardless of element.
-							command.CommandText = "SELECT Story FROM tabAttribProject";
+							// Like OrderNumber, this reads the tabAttribProject row of the
+							// element's own project.
+							Guid projectID = CStoredProcedures.GetProjectID(Database, ObjectID);
+							command.CommandText = "SELECT Story FROM tabAttribProject WHERE ObjectID = @ObjectID";
+							command.Parameters.Add(CDbConnection.NewSqlParameter("@ObjectID", SqlDbType.UniqueIdentifier, projectID));
 							level = CDbTools.GetSafeString(command.ExecuteScalar());
 				
 							if (!wasConnected) { Database.Disconnect(); }
