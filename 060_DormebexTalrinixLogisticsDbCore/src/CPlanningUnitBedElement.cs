@@ -122,11 +122,12 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         }
         /// <summary>
         /// The cached matrix wins over the attribute. A matrix edited in place is written to the
-        /// attribute, and a null cache clears the column.
+        /// attribute, and a null cache leaves the column as it is.
         /// </summary>
         private void SaveMatrix()
         {
-            byte[] bin = dbMatrix != null ? dbMatrix.BinData : null;
+            if (dbMatrix == null) return;
+            byte[] bin = dbMatrix.BinData;
             if (!CMatrix.Equals(bin, GetAttrib("PlanningUnitBedElementMatrix").Binary))
             {
                 GetAttrib("PlanningUnitBedElementMatrix").Binary = bin;
