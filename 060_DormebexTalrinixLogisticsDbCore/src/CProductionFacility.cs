@@ -82,7 +82,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         }
 
         /// <summary>
-        /// Loaded once per object; without a stored row a blank one with an empty type is used.
+        /// Loaded once per object; without a stored row a blank one with this object's type is used.
         /// </summary>
         public override CAttribProductionFacility AttribProductionFacility
         {
@@ -100,7 +100,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
                     }
                     else
                     {
-                        attribProdFacility = new CAttribProductionFacility(Database, this.ObjectID, Guid.Empty);
+                        attribProdFacility = new CAttribProductionFacility(Database, this.ObjectID, this.Typ);
                     }
                 }
                 return attribProdFacility;
@@ -280,11 +280,11 @@ namespace Dormebex.Talrinix.Logistics.DbCore
             if (this.AttributeCheckList.FlagMatrixElement)
             {
                 attribMatrixElement = new CAttribMatrixElement(Database, this.ObjectID);
-                // Uses only an already loaded source matrix; the Matrix reference is shared, not
-                // copied.
-                if (copyFrom.attribMatrixElement != null)
+                // Reading AttribMatrixElement may load the source's stored matrix; the Matrix
+                // reference is shared, not copied.
+                if (copyFrom.AttribMatrixElement != null)
                 {
-                    attribMatrixElement.Matrix = copyFrom.attribMatrixElement.Matrix;
+                    attribMatrixElement.Matrix = copyFrom.AttribMatrixElement.Matrix;
                 }
                 if (attribMatrixElement.Matrix == null)
                 {
