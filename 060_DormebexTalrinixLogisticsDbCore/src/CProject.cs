@@ -111,11 +111,11 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         }
 
         /// <summary>
-        /// Not derived from ObjectID, so equal projects can hash differently.
+        /// Derived from ObjectID, so equal projects hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return this.ObjectID.GetHashCode();
         }
 
         public bool AccessTypeSupported

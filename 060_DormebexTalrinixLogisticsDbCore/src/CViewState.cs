@@ -157,12 +157,11 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 		}
 
 		/// <summary>
-		/// The hash comes from the base class, not from ObjectID, so two objects that are Equal may
-		/// hash differently. Hash-based lookups therefore depend on the base implementation.
+		/// The hash comes from ObjectID, so two objects that are Equal hash alike.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode ();
+			return ObjectID.GetHashCode ();
 		}
 
         public bool AccessTypeSupported
@@ -493,7 +492,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         }
 
         /// <summary>
-        /// Equality goes by ObjectID only. The hash still comes from the base class.
+        /// Equality goes by ObjectID only, and so does the hash.
         /// </summary>
         public override bool Equals(object obj)
         {
@@ -507,7 +506,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return ObjectID.GetHashCode();
         }
 
         public bool AccessTypeSupported

@@ -72,5 +72,17 @@ namespace Dormebex.Tests
 
             Assert.Equal(1, set.DataSet.Tables["viewProject"].Rows.Count);
         }
+
+        [Fact]
+        public void Rows_with_the_same_ObjectID_hash_alike_so_a_set_keeps_one()
+        {
+            var database = NewDatabase();
+            Guid id = Guid.NewGuid();
+
+            Assert.Equal(1, new HashSet<CProject> { new CProject(database, id), new CProject(database, id) }.Count);
+            Assert.Equal(1, new HashSet<CViewDrawingFileset> { new CViewDrawingFileset(database, id), new CViewDrawingFileset(database, id) }.Count);
+            Assert.Equal(1, new HashSet<CViewPrecastElement> { new CViewPrecastElement(database, id), new CViewPrecastElement(database, id) }.Count);
+            Assert.Equal(1, new HashSet<CViewState> { new CViewState(database, id), new CViewState(database, id) }.Count);
+        }
     }
 }
