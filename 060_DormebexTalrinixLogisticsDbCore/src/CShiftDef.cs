@@ -167,6 +167,9 @@ namespace Dormebex.Talrinix.Logistics.DbCore
                     ShiftNumber = value.Number;
                     ShiftStartTime = value.StartTime;
                     ShiftLength = value.EndTime-value.StartTime;
+                    // The new length moves the end of this object's own shift row, so the
+                    // getter works the length out from the new end.
+                    AttribShift.ShiftLength = ShiftLength;
                 }
             }
         }
