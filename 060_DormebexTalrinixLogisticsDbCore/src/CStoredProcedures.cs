@@ -306,7 +306,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
                                                            Guid disciplineID,
                                                            string schema)
     {
-      DataTable dataTable = null;
+      DataTable dataTable = tempTable;
       if (tempTable == null)
       {
         // Work on a copy so the shared TempTORFlagTable is not changed. The primary key on
@@ -717,6 +717,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         if (autoManageTransaction == true)
         { Database.Commit(); }
         dataSet.Clear();
+        retValue = true;
       }
       catch (Exception)
       {
@@ -2900,11 +2901,11 @@ namespace Dormebex.Talrinix.Logistics.DbCore
     {
       // Try to close
       bool retvalue = false;
+      String databasename = Database.DatabaseName;
       try
       {
         // The original name is kept for @dbname. The object is then pointed at master, so the KILL
-        // loop does not run inside the target database; the name is not restored.
-        String databasename = Database.DatabaseName;
+        // loop does not run inside the target database; the name is restored afterwards.
         Database.DatabaseName = "master";      
         // Connect to database
         Database.Connect();
@@ -2945,6 +2946,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
       finally
       {
         Database.Disconnect();
+        Database.DatabaseName = databasename;
       }
 
       return retvalue;

@@ -84,5 +84,15 @@ namespace Dormebex.Tests
             Assert.Equal(1, new HashSet<CViewPrecastElement> { new CViewPrecastElement(database, id), new CViewPrecastElement(database, id) }.Count);
             Assert.Equal(1, new HashSet<CViewState> { new CViewState(database, id), new CViewState(database, id) }.Count);
         }
+
+        [Fact]
+        public void Closing_the_last_connections_points_the_database_back_at_its_own_name()
+        {
+            var database = NewDatabase();
+            database.TimeOut = 1;
+
+            Assert.False(CStoredProcedures.CloseLastConnections(database, "planner"));
+            Assert.Equal("TIM", database.DatabaseName);
+        }
     }
 }
