@@ -103,6 +103,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 
 			using ( StreamWriter Writer = new StreamWriter( outFileName, false, Encoding.Default))
 			{
+				ArrayList subExtentions = new ArrayList();
 				for ( int i=0; i<m_inFileName.Count; i++)
 				{
 					string actInFileName	= m_inFileName[i] as string;
@@ -143,9 +144,11 @@ namespace Dormebex.Talrinix.Logistics.DbCore
                                     if (pos1 == actInFileName.Length)
                                     {
                                         string extention = subFile.Substring(pos1);
-                                        // Opened with append false, so each input's side file
-                                        // replaces the previous one with the same extension.
-                                        using (StreamWriter wri = new StreamWriter(outFileName + extention, false, Encoding.Default))
+                                        // The first input's side file with an extension replaces any
+                                        // earlier output; later ones with that extension are appended.
+                                        bool append = subExtentions.Contains(extention);
+                                        if (!append) subExtentions.Add(extention);
+                                        using (StreamWriter wri = new StreamWriter(outFileName + extention, append, Encoding.Default))
                                         {
                                             using (StreamReader rea = new StreamReader(actInFileName + extention, Encoding.Default))
                                             {
