@@ -168,7 +168,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore
                         if (b != null)
                         {
                             MemoryStream msStream = new MemoryStream(b);
-                            image = Image.FromStream(msStream);
+                            using (Image streamImage = Image.FromStream(msStream))
+                                image = new Bitmap(streamImage);
                             msStream.Close();
                         }
                     }
