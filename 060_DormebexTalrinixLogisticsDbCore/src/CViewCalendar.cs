@@ -11,6 +11,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         public CViewCalendar(CDatabase Database, Guid ObjectID)
             : base(Database)
         {
+            this.ObjectID = ObjectID;
         }
 
         public CViewCalendar(CDatabase Database, DataRow row, Boolean bPopulate)
