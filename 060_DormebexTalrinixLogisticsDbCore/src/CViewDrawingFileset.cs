@@ -157,10 +157,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 
         public override int GetHashCode()
         {
-            // The hash comes from the base class, not from ObjectID. So objects that are equal
-            // here may get different hash codes, and the type should be used with care as a
-            // dictionary key.
-            return base.GetHashCode();
+            // The hash comes from ObjectID, so objects that are equal here get the same hash code.
+            return ObjectID.GetHashCode();
         }
         #endregion
 
