@@ -140,8 +140,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 
         public override int GetHashCode()
         {
-            // The hash comes from the base class, not from ObjectID, so it does not follow Equals.
-            return base.GetHashCode();
+            // The hash comes from ObjectID, so it follows Equals.
+            return ObjectID.GetHashCode();
         }
         #endregion
 
