@@ -88,9 +88,9 @@ namespace Dormebex.Talrinix.Logistics.DbCore
       // RelationID is the key attribute of this element.
       AddAttrib(new CDbAttrib("RelationID", SqlDbType.UniqueIdentifier, CDbAttrib.PKEY, false));
       AddAttrib(new CDbAttrib("RelationObjectID", SqlDbType.UniqueIdentifier, CDbAttrib.ATTRIB, false));
-      // RelationObjectName is registered as Bit here although the property reads and writes it as
+      // RelationObjectName is registered as NVarChar, matching the property that reads and writes it as
       // a string.
-      AddAttrib(new CDbAttrib("RelationObjectName" , SqlDbType.Bit, CDbAttrib.ATTRIB, false));
+      AddAttrib(new CDbAttrib("RelationObjectName" , SqlDbType.NVarChar, CDbAttrib.ATTRIB, false));
       AddAttrib(new CDbAttrib("RelationName" , SqlDbType.NVarChar, CDbAttrib.ATTRIB, false));
     }
     #endregion

@@ -94,5 +94,21 @@ namespace Dormebex.Tests
             Assert.False(CStoredProcedures.CloseLastConnections(database, "planner"));
             Assert.Equal("TIM", database.DatabaseName);
         }
+
+        [Fact]
+        public void A_template_hierarchy_element_reads_its_relation_object_name_as_text()
+        {
+            var table = new DataTable("viewMaterialElement");
+            table.Columns.Add("RelationID", typeof(Guid));
+            table.Columns.Add("RelationObjectName", typeof(string));
+            table.Rows.Add(Guid.NewGuid(), "Wall");
+            table.Rows.Add(Guid.NewGuid(), DBNull.Value);
+
+            var named = new CViewTemplateHierarchyElement(NewDatabase(), table.Rows[0], true);
+            var unnamed = new CViewTemplateHierarchyElement(NewDatabase(), table.Rows[1], true);
+
+            Assert.Equal("Wall", named.GetAttrib("RelationObjectName").Value);
+            Assert.Equal(string.Empty, unnamed.RelationObjectName);
+        }
     }
 }
