@@ -552,6 +552,15 @@ namespace Dormebex.Talrinix.Logistics.DbCore.Catalogs
                 dataAdapter.InsertCommand.Parameters.Add(new SqlParameter("@RelationObjectID", SqlDbType.UniqueIdentifier, 0, ParameterDirection.Input, 0, 0, "RelationObjectID", DataRowVersion.Current, false, null, "", "", ""));
                 dataAdapter.InsertCommand.Parameters.Add(new SqlParameter("@RelationName", SqlDbType.NVarChar, 0, ParameterDirection.Input, 0, 0, "RelationName", DataRowVersion.Current, false, null, "", "", ""));
 
+                // Erzeugt den UpdateCommand
+                dataAdapter.UpdateCommand = (SqlCommand)CDbConnection.NewSqlCommand(Database);
+                dataAdapter.UpdateCommand.CommandType = CommandType.Text;
+                dataAdapter.UpdateCommand.CommandText = "UPDATE [dbo].[" + "tabRelation" + "] " +
+                    "SET [ObjectID] = @ObjectID " +
+                    "WHERE ([RelationID] = @Original_RelationID)";
+                dataAdapter.UpdateCommand.Parameters.Add(new SqlParameter("@ObjectID", SqlDbType.UniqueIdentifier, 0, ParameterDirection.Input, 0, 0, "ObjectID", DataRowVersion.Current, false, null, "", "", ""));
+                dataAdapter.UpdateCommand.Parameters.Add(new SqlParameter("@Original_RelationID", SqlDbType.UniqueIdentifier, 0, ParameterDirection.Input, 0, 0, "RelationID", DataRowVersion.Original, false, null, "", "", ""));
+
                 return dataAdapter;
             }
         }
@@ -646,6 +655,13 @@ namespace Dormebex.Talrinix.Logistics.DbCore.Catalogs
                 dataAdapter.UpdateCommand.Parameters.Add(new SqlParameter("@Value", SqlDbType.Float, 0, ParameterDirection.Input, 0, 0, "Value", DataRowVersion.Current, false, null, "", "", ""));
                 dataAdapter.UpdateCommand.Parameters.Add(new SqlParameter("@Original_AttribDoubleAttribID", SqlDbType.UniqueIdentifier, 0, ParameterDirection.Input, 0, 0, "AttribDoubleAttribID", DataRowVersion.Original, false, null, "", "", ""));
 
+                // Erzeugt den DeleteCommand
+                dataAdapter.DeleteCommand = (SqlCommand)CDbConnection.NewSqlCommand(Database);
+                dataAdapter.DeleteCommand.CommandType = CommandType.Text;
+                dataAdapter.DeleteCommand.CommandText = "DELETE FROM [dbo].[" + "tabAttribDoubleAttrib" + "] " +
+                    "WHERE ([AttribDoubleAttribID] = @Original_AttribDoubleAttribID)";
+                dataAdapter.DeleteCommand.Parameters.Add(new SqlParameter("@Original_AttribDoubleAttribID", SqlDbType.UniqueIdentifier, 0, ParameterDirection.Input, 0, 0, "AttribDoubleAttribID", DataRowVersion.Original, false, null, "", "", ""));
+
                 return dataAdapter;
             }
         }
@@ -703,6 +719,13 @@ namespace Dormebex.Talrinix.Logistics.DbCore.Catalogs
                     "WHERE ([AttribGuidAttribID] = @Original_AttribGuidAttribID)";
                 dataAdapter.UpdateCommand.Parameters.Add(new SqlParameter("@Value", SqlDbType.UniqueIdentifier, 0, ParameterDirection.Input, 0, 0, "Value", DataRowVersion.Current, false, null, "", "", ""));
                 dataAdapter.UpdateCommand.Parameters.Add(new SqlParameter("@Original_AttribGuidAttribID", SqlDbType.UniqueIdentifier, 0, ParameterDirection.Input, 0, 0, "AttribGuidAttribID", DataRowVersion.Original, false, null, "", "", ""));
+
+                // Erzeugt den DeleteCommand
+                dataAdapter.DeleteCommand = (SqlCommand)CDbConnection.NewSqlCommand(Database);
+                dataAdapter.DeleteCommand.CommandType = CommandType.Text;
+                dataAdapter.DeleteCommand.CommandText = "DELETE FROM [dbo].[" + "tabAttribGuidAttrib" + "] " +
+                    "WHERE ([AttribGuidAttribID] = @Original_AttribGuidAttribID)";
+                dataAdapter.DeleteCommand.Parameters.Add(new SqlParameter("@Original_AttribGuidAttribID", SqlDbType.UniqueIdentifier, 0, ParameterDirection.Input, 0, 0, "AttribGuidAttribID", DataRowVersion.Original, false, null, "", "", ""));
 
                 return dataAdapter;
             }
