@@ -615,8 +615,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore.Catalogs
                 // Name, description, sizes, mass, use, type, edge, fixture and client must all
                 // match first. Doubles count as equal when they differ by less than 1E-6, so
                 // 2.0000001 and 2.0 match. AllowedCut is left out here and only checked below.
-                if (this.Name == other.Name
-                    && this.Description == other.Description
+                if (this.Name == (other.Name ?? string.Empty)
+                    && this.Description == (other.Description ?? string.Empty)
                     && Math.Abs(this.Mass - other.Mass) < 1E-6
                     && Math.Abs(this.Length - other.Length) < 1E-6
                     && Math.Abs(this.Width - other.Width) < 1E-6

@@ -615,7 +615,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore.Catalogs
                 if ((obj != null) && (obj is ICADFactoryItem))
                 {
                     ICADFactoryItem item = obj as ICADFactoryItem;
-                    return item.Name == Name &&
+                    return (item.Name ?? string.Empty) == Name &&
                         item.LongitudinalBars == LongitudinalBars &&
                         item.CrossBars == CrossBars &&
                         item.SecondaryBars == SecondaryBars &&

@@ -307,7 +307,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore.Catalogs
                 {
                     IDiamterItem item = (IDiamterItem)obj;
 
-                    return item.Name == Name &&
+                    return (item.Name ?? string.Empty) == Name &&
                         Math.Abs(Diameter - item.Diameter) < 0.01 &&
                         Math.Abs(Tolerance - item.Tolerance) < 0.0001 &&
                         Math.Abs(Area - item.Area) < 0.0001 &&
