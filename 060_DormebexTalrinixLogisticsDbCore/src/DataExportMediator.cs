@@ -136,6 +136,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
                 {
                     case FileExport_Type.Plan:
                     case FileExport_Type.Mecoon:
+                    case FileExport_Type.BVBS:
                         break;
                     case FileExport_Type.NC:
                         dataExport.NCNewCalculation = orig_TableEx.AttribFileExport.NCNewCalculation;
@@ -384,7 +385,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
             for (int i = 0; i < originSet.Count; ++i)
             {
                 CAttribFileExportProductCodes source = originSet[i];
-                CAttribFileExportProductCodes element = new CAttribFileExportProductCodes(m_Database, tableEx.ObjectID);
+                CAttribFileExportProductCodes element = new CAttribFileExportProductCodes(m_Database, dataExport.ObjectID);
 
                 element.ElementType = source.ElementType;
                 element.ProductCode = source.ProductCode;
