@@ -145,8 +145,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
             return num;
         }
         /// <summary>
-        /// Writes only tabAttribGeneral. The DataSet still accepts and rejects changes in all
-        /// tables, so pending edits elsewhere are marked saved or discarded without being written.
+        /// Writes only tabAttribGeneral. Only that table is marked saved on success; on failure the
+        /// DataSet still rejects changes in all tables.
         /// </summary>
         private int UpdateGeneral()
         {
@@ -174,7 +174,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
 
                     // Unlike the other save methods, this one keeps the colour cache, because
                     // colours come only from phase and phase element rows.
-                    DataSet.AcceptChanges();
+                    DataSet.Tables["tabAttribGeneral"].AcceptChanges();
                 }
                 catch (Exception exception)
                 {
@@ -189,8 +189,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
             return num;
         }
         /// <summary>
-        /// Writes only tabAttribPhase. AcceptChanges and RejectChanges still apply to the whole
-        /// DataSet.
+        /// Writes only tabAttribPhase. AcceptChanges applies to that table only; RejectChanges
+        /// still applies to the whole DataSet.
         /// </summary>
         private int UpdatePhase()
         {
@@ -217,7 +217,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
                     Database.Commit();
                     Database.Disconnect();
 
-                    DataSet.AcceptChanges();
+                    DataSet.Tables["tabAttribPhase"].AcceptChanges();
                     ColorCollection = null;
                 }
                 catch (Exception exception)
@@ -233,7 +233,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
             return num;
         }
         /// <summary>
-        /// Writes only tabAttribPhaseElement. Progress values feed the colouring, so the colour
+        /// Writes all five tables, ending with tabAttribPhaseElement. Progress values feed the colouring, so the colour
         /// cache is cleared on success.
         /// </summary>
         private int UpdatePhaseElement()
@@ -256,6 +256,10 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
                     Database.Connect();
                     Database.BeginTransaction();
 
+                    num += InsertObjectDataAdapter.Update(changesDataSet.Tables["tabObject"]);
+                    num += UpdateRelationDataAdapter.Update(changesDataSet.Tables["tabRelation"]);
+                    num += UpdateAttribGeneralDataAdapter.Update(changesDataSet.Tables["tabAttribGeneral"]);
+                    num += UpdateAttribPhaseDataAdapter.Update(changesDataSet.Tables["tabAttribPhase"]);
                     num += UpdateAttribPhaseElementDataAdapter.Update(changesDataSet.Tables["tabAttribPhaseElement"]);
 
                     Database.Commit();
@@ -597,8 +601,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
                 {
                     num = this.GetInt32_Phase(parentID, "Nr");
                     text = num + "." + text;
-                    parentID = this.GetPhaseParent(parentID);
                 }
+                parentID = this.GetPhaseParent(parentID);
             }
             if (text.CompareTo(string.Empty) != 0)
             {
