@@ -221,7 +221,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
                         int oldValue = pee.Field<int>("Progress");
                         if (oldValue >= startIndicator)
                         {   // first, the newly created (drop-In) elements get their position, the old ones will shifted, when space matches
-                            if (oldValue > startIndicator)
+                            if (oldValue >= indexIndicator)
                                 break;
 
                             pee["Progress"] = indexIndicator++;
