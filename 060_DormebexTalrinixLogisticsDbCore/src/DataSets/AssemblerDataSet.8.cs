@@ -144,9 +144,11 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
 
 			foreach (var phase in phases1)
 				phase.Delete();
+			foreach (var phaseE in phases2)
+				phaseE.Delete();
 			foreach (var phase in phases3)
 				phase.Delete();
-			foreach (var phase in phases4)
+			foreach (var phase in phases4.Concat(phases5).ToList())
 				phase.Delete();
 			foreach (var phaseE in phases6)
 				phaseE.Delete();
