@@ -189,12 +189,12 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
                         case CollisionType.FixtureFixture:
                             adapCollision.SelectCommand.CommandText =
                                 "SELECT DISTINCT tabRelation.ObjectID " +
-                                "FROM tabAttribElement INNER JOIN " +
-                                     "@TVPIDS ids ON tabAttribElement.LogParentID = ids.ObjectID INNER JOIN " +
-                                     "tabAttribElement INNER JOIN " +
-                                     "tabRelation ON tabAttribElement.ObjectID = tabRelation.ObjectID ON tabAttribElement.ObjectID = tabRelation.RelationObjectID " +
+                                "FROM tabAttribElement e1 INNER JOIN " +
+                                     "@TVPIDS ids ON e1.LogParentID = ids.ObjectID INNER JOIN " +
+                                     "tabAttribElement e2 INNER JOIN " +
+                                     "tabRelation ON e2.ObjectID = tabRelation.ObjectID ON e1.ObjectID = tabRelation.RelationObjectID " +
                                 "WHERE (tabRelation.RelationName = N'Collision-Element') AND " +
-                                      "(tabAttribElement.ElementTyp = @CollisionTypeID)";
+                                      "(e2.ElementTyp = @CollisionTypeID)";
                             break;
 
                         default:
