@@ -128,7 +128,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
 					TIMStackFrame.WriteLine(cmd.CommandText);
 					this.lastCommunicationID =  CDbTools.GetSafeInt(cmd.ExecuteScalar());
 				}
-				catch (Exception exc) { CDbTools.DelegateException(exc, "Getting last CommunicationId for SenderId operation failed!"); }
+				catch (Exception exc) { CDbTools.DelegateException(exc, "Getting last CommunicationId for SenderId operation failed!"); return; }
 				finally { this.Database.Disconnect(); }
 			}
 			// The id is incremented and stored in one expression, so each call uses the next
@@ -156,7 +156,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
 					TIMStackFrame.WriteLine(cmd.CommandText);
 					this.lastCommunicationID = CDbTools.GetSafeInt(cmd.ExecuteScalar());
 				}
-				catch (Exception exc) { CDbTools.DelegateException(exc, "Getting last CommunicationId for SenderId operation failed!"); }
+				catch (Exception exc) { CDbTools.DelegateException(exc, "Getting last CommunicationId for SenderId operation failed!"); return; }
 				finally { this.Database.Disconnect(); }
 			}
 			// Values follow the column order of the 112 select, so this array must change whenever
