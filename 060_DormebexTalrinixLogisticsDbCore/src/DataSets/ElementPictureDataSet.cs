@@ -190,9 +190,11 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
 							picture.GeomType = (PictureType)CDbTools.GetSafeShort(row["Type"]);
 							picture.ParentID = CDbTools.GetSafeGuid(row["ParentID"]);
 							// A picture object reached both as a top-level picture and as a child
-							// appears twice, since the UNION keeps rows differing in ParentID, and
-							// Add then throws.
-							this.pictures.Add(CDbTools.GetSafeGuid(row["ObjectID"]), picture);
+							// appears twice, since the UNION keeps rows differing in ParentID; the
+							// row with a parent is kept so it serves both lookups.
+							Guid pID = CDbTools.GetSafeGuid(row["ObjectID"]);
+							BytePoly existing = null;
+							if (this.pictures.TryGetValue(pID, out existing) == false || existing.ParentID == Guid.Empty) { this.pictures[pID] = picture; }
 						}
 						// Rows are dropped once copied into the dictionaries; the dictionaries are
 						// the only cache.
