@@ -786,12 +786,19 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
                 _returnValue.InsertCommand.CommandText =
                     "INSERT INTO [dbo].[" + "tabAttribElementState" + "] ([AttribElementStateID], [ObjectID], [State]) " +
                     "VALUES (@AttribElementStateID, @ObjectID, @State)";
-                // The key value is fixed when the adapter is built, so all inserts in one Update
-                // call get the same AttribElementStateID; a new adapter is built on every access
-                // of this property.
+                // The key value is set again for each row in RowUpdating, so every insert in one
+                // Update call gets its own AttribElementStateID; a new adapter is built on every
+                // access of this property.
                 _returnValue.InsertCommand.Parameters.Add(
                     CDbConnection.NewSqlParameter(
                         "@AttribElementStateID", SqlDbType.UniqueIdentifier, Guid.NewGuid()));
+                _returnValue.RowUpdating += (s, e) =>
+                {
+                    if (e.StatementType == StatementType.Insert)
+                    {
+                        e.Command.Parameters["@AttribElementStateID"].Value = Guid.NewGuid();
+                    }
+                };
                 _returnValue.InsertCommand.Parameters.Add(new SqlParameter("@ObjectID", SqlDbType.UniqueIdentifier, 0,
 					ParameterDirection.Input, 0, 0, "ObjectID", DataRowVersion.Current, false, null, "", "", ""));
                 _returnValue.InsertCommand.Parameters.Add(new SqlParameter("@State", SqlDbType.UniqueIdentifier, 0,
@@ -1137,7 +1144,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
             {
                 var __result = 
                     this.DataSet.Tables["tabAttribElementState"].AsEnumerable()
-                        .Where(elementStatus => elementStatus.Field<Guid>("State") == statusID)
+                        .Where(elementStatus => elementStatus.Field<Guid?>("State") == statusID)
                         .Select(elementStatus => new { ObjectID = elementStatus.Field<Guid>("ObjectID") });
 
                 return __result.Count();
@@ -1153,7 +1160,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
                         elementStatus => elementStatus.Field<Guid>("ObjectID"),
                         element => element.Field<Guid>("ObjectID"), 
                         (elementStatus, element) => new { elementStatus, element })
-                .Where(a => a.elementStatus.Field<Guid>("State") == statusID)
+                .Where(a => a.elementStatus.Field<Guid?>("State") == statusID)
                 .OrderBy(a => a.element.Field<Guid>("ElementTyp"))
                 .Select(a => a.element.Field<Guid>("ElementTyp"));
 
