@@ -955,12 +955,13 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
             if (elementIDs == null || elementIDs.Count == 0)
                 return;
 
-            // Finds the drawings the given elements belong to; IDs without a hierarchy row are
-            // ignored.
+            // Finds the drawings the given elements belong to; IDs without a hierarchy row or
+            // without a drawing are ignored.
             var drawingIDs = (
                 from Guid elementID in elementIDs.AsEnumerable()
                 join DataRow hierarchy in DataSet.Tables[TABLE_HIERARCHY].AsEnumerable()
                   on elementID equals hierarchy.Field<Guid>("ObjectID")
+                where hierarchy["DrawingID"] != DBNull.Value
                 select hierarchy.Field<Guid>("DrawingID")).Distinct();
 
             if (drawingIDs.Count() == 0)
@@ -971,7 +972,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
             var lateElements =
                  (from Guid drawingID in drawingIDs.AsEnumerable()
                   join DataRow hierarchy in DataSet.Tables[TABLE_HIERARCHY].AsEnumerable()
-                       on drawingID equals hierarchy.Field<Guid>("DrawingID")
+                       on (Guid?)drawingID equals hierarchy.Field<Guid?>("DrawingID")
                   join DataRow general in DataSet.Tables["tabAttribGeneral"].AsEnumerable()
                        on hierarchy.Field<Guid>("ObjectID") equals general.Field<Guid>("ObjectID")
                   select new { hierarchy = hierarchy, general = general })
