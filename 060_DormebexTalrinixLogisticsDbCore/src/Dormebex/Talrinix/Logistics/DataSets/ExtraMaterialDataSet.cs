@@ -190,9 +190,15 @@ namespace Dormebex.Talrinix.Logistics.DataSets
                                                            general.Field<bool>("IsObjectValid") == true
                                                      select relation.Field<Guid>("RelationObjectID")).ToList();
 
+                bool mainTransaction = false;
                 try
                 {
                     Database.Connect();
+                    if (Database.Transaction == null)
+                    {
+                        Database.BeginTransaction();
+                        mainTransaction = true;
+                    }
                     IDbCommand sqcom = CDbConnection.NewSqlCommand(Database);
 
                     // With no lists and no elements the command is empty and nothing is executed.
@@ -203,10 +209,19 @@ namespace Dormebex.Talrinix.Logistics.DataSets
                         sqcom.ExecuteNonQuery();
                     }
 
+                    if (mainTransaction)
+                    {
+                        Database.Commit();
+                    }
+
                     deleteSuccessfully = true;
                 }
                 catch (Exception excp)
                 {
+                    if (mainTransaction)
+                    {
+                        Database.Abort();
+                    }
                     CDbTools.DelegateException(excp);
                 }
                 finally
