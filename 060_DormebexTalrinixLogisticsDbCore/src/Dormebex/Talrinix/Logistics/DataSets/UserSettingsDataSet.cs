@@ -615,9 +615,10 @@ namespace Dormebex.Talrinix.Logistics.DataSets
                     if (CurrDataSet.Tables["tabAttribUserSetting"].Rows.Count > 0)
                         rCount += UpdateAttribUserSettingDataAdapter.Update(CurrDataSet.Tables["tabAttribUserSetting"]);
                     if (transactionStarted) Database.Commit();
-                    // Only the GetChanges copy is accepted, so the rows in DataSet still show as
-                    // changed afterwards.
+                    // The written rows are accepted in DataSet as well, so a later call does not
+                    // send them again.
                     dataSet.AcceptChanges();
+                    AcceptRows(DataRowState.Added | DataRowState.Modified);
 
                 }
                 catch (Exception ex)
@@ -671,6 +672,7 @@ namespace Dormebex.Talrinix.Logistics.DataSets
                     Database.Disconnect();
 
                     dataSet.AcceptChanges();
+                    AcceptRows(DataRowState.Deleted);
                 }
                 catch (Exception ex)
                 {
@@ -683,6 +685,17 @@ namespace Dormebex.Talrinix.Logistics.DataSets
             }
 
             return rCount;
+        }
+
+        private void AcceptRows(DataRowState states)
+        {
+            List<DataRow> rows = new List<DataRow>();
+            foreach (DataTable table in DataSet.Tables)
+                foreach (DataRow row in table.Rows)
+                    if ((row.RowState & states) != 0)
+                        rows.Add(row);
+            foreach (DataRow row in rows)
+                row.AcceptChanges();
         }
 
         protected Guid SetValue(string valueKey, string valueName, string value)
