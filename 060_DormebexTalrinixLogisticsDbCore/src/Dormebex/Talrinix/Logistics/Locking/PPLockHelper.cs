@@ -17,13 +17,19 @@ namespace Dormebex.Talrinix.Logistics.Locking
         public static void LockObjectWithChilds(CDbSession session, Guid objectId, Guid appId)
         {
             // A null session is ignored silently. CurrentAppID is switched only for this call and
-            // then restored, but an exception skips the restore.
+            // then restored, also when an exception is thrown.
             if (session != null)                
             {
                 Guid currentAppId = session.CurrentAppID;
                 session.CurrentAppID = appId;
-                LockObjectWithChilds(session.Database, objectId, session.CurrentUser.ObjectID, appId);
-                session.CurrentAppID = currentAppId;
+                try
+                {
+                    LockObjectWithChilds(session.Database, objectId, session.CurrentUser.ObjectID, appId);
+                }
+                finally
+                {
+                    session.CurrentAppID = currentAppId;
+                }
             }
         }
 
