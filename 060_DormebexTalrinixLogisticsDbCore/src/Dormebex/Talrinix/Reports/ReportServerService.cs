@@ -129,9 +129,16 @@ namespace Dormebex.Talrinix.Reports
             }
 
             // The items come in the order ListChildren returns them. A hidden folder hides the
-            // reports listed after it until the next folder resets the flag.
+            // reports beneath it, at any depth.
             bool hiddenFolder = false;
             bool hiddenReport = false;
+
+            List<string> hiddenFolderPaths = new List<string>();
+            foreach (CatalogItem folder in catalogItems)
+            {
+                if (folder.Type == ItemTypeEnum.Folder && folder.Hidden && folder.Path != null)
+                    hiddenFolderPaths.Add(folder.Path.TrimEnd('/') + "/");
+            }
 
             // A failed listing has already returned null, so catalogItems is set here.
             foreach (CatalogItem ci in catalogItems)
@@ -142,6 +149,7 @@ namespace Dormebex.Talrinix.Reports
                     case (ItemTypeEnum.LinkedReport):
 
                         hiddenReport = ci.Hidden;
+                        hiddenFolder = IsInHiddenFolder(ci.Path, hiddenFolderPaths);
 
                         if (hiddenFolder || hiddenReport)
                         {
@@ -219,6 +227,18 @@ namespace Dormebex.Talrinix.Reports
 
             return report;
         }
+
+       private static bool IsInHiddenFolder(string path, List<string> hiddenFolderPaths)
+       {
+           if (path == null)
+               return false;
+           foreach (string folderPath in hiddenFolderPaths)
+           {
+               if (path.StartsWith(folderPath, StringComparison.OrdinalIgnoreCase))
+                   return true;
+           }
+           return false;
+       }
 
        internal void MessageBoxShow(Exception exception, string function)
        {
