@@ -32,8 +32,10 @@ namespace Dormebex.Talrinix.Reports
             set
             {
                 this.m_ReportParameter = value;
-                // Clears the cached PreCreateEvent so the next read searches the new array.
+                // Clears the cached lookups so the next reads search the new array.
                 this.m_PreCreateEvent = null;
+                this.m_ReportLocking = null;
+                this.m_PhaseTypeID = null;
             }
         }
 
