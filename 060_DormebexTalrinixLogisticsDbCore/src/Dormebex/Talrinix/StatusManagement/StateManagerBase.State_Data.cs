@@ -88,7 +88,7 @@ namespace Dormebex.Talrinix.StatusManagement
 
         #region --- Delegates and Callbacks ---
         /// <summary>
-        /// A false return from ActionCallback makes DoAction call ResetAction and return false.
+        /// A false return from ActionCallback makes DoAction apply the reverse conditions and return false.
         /// </summary>
         public delegate bool ActionCallbackEventHandler(object context, ActionEventArgs param);
 
@@ -207,7 +207,7 @@ namespace Dormebex.Talrinix.StatusManagement
         {
             // Order: check ActionPossible, apply the ON_ACTION_SET and ON_ACTION_RESET conditions,
             // save them, recompute the element status, then call back. If the callback rejects,
-            // ResetAction applies the reverse conditions.
+            // the reverse conditions are applied.
             bool ok = true;
 
             // Returns before anything changes, so a refused action leaves the conditions
@@ -223,10 +223,13 @@ namespace Dormebex.Talrinix.StatusManagement
             if (ActionCallback != null)
                 if (!ActionCallback(this, new ActionEventArgs(_elementID, _actionID)))
                 {
-                    // ResetAction checks ActionPossible again against the conditions just applied.
-                    // If that check fails, no reverse conditions run. DoAction returns false
-                    // either way.
-                    ResetAction();
+                    // The reverse conditions are applied without checking ActionPossible again
+                    // against the conditions just applied. DoAction returns false.
+                    if (ActionResetCallback != null)
+                        ActionResetCallback(this, new ActionEventArgs(_elementID, _actionID));
+                    ConditionsOnReverseAction();
+                    _stateManager.SaveElementConditions(_elementID);
+                    _stateManager.ElementStatusFromConditions(_elementID);
                     return false;
                 }
 
@@ -401,12 +404,15 @@ namespace Dormebex.Talrinix.StatusManagement
                         if (_boundAction == null)
                             return SFunctionError.sfErrNoActionBound;
 
-                        // DoAction and the condition save share one transaction. The result of
-                        // DoAction is not checked, and the transaction is committed whatever it
-                        // returns.
+                        // DoAction and the condition save share one transaction. If DoAction
+                        // returns false, the transaction is aborted and an error is returned.
                         _stateManager.Database.BeginTransaction();
 
-                        _boundAction.DoAction();
+                        if (!_boundAction.DoAction())
+                        {
+                            _stateManager.Database.Abort();
+                            return SFunctionError.sfErrActionNotPossible;
+                        }
                         _stateManager.SaveElementConditions(_elementID);
 
                         _stateManager.Database.Commit();
