@@ -505,6 +505,8 @@ namespace Dormebex.Talrinix.StatusManagement
             // first and then rewritten from memory, so the in-memory tables must be complete
             // before saving.
             _database.BeginTransaction();
+            try
+            {
             #region delete all conditions
             CStoredProcedures.DeleteAllActionConditions(_database);
 
@@ -617,6 +619,12 @@ namespace Dormebex.Talrinix.StatusManagement
             }
             #endregion
             _database.Commit();
+            }
+            catch
+            {
+                _database.Abort();
+                throw;
+            }
         }
         protected abstract void ElemenetStatusChanged(Guid elementID, Guid stateID);
         #region Logistics
