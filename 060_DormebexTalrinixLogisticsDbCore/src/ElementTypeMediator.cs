@@ -224,9 +224,11 @@ namespace Dormebex.Talrinix.Logistics.DbCore
                     // the inner ones into dots gives "a.b", so "/2/5/" and "Wall" become "2.5
                     // Wall".
                     string hierarchyWithBrackets = attribType.Type_Id.ToString();
-                    string hierarchyWithoutBrackets = hierarchyWithBrackets.Substring(1, hierarchyWithBrackets.Length - 2);
+                    string hierarchyWithoutBrackets = hierarchyWithBrackets.Trim('/');
                     string hierarchyWithSlash = hierarchyWithoutBrackets.Replace('/', '.');
-                    retValue = hierarchyWithSlash + " " + retValue;
+                    // The root "/" gets no prefix.
+                    if (hierarchyWithSlash.Length > 0)
+                        retValue = hierarchyWithSlash + " " + retValue;
                 }
 
                 return retValue;
@@ -248,9 +250,10 @@ namespace Dormebex.Talrinix.Logistics.DbCore
                 {
                     // Same shaping as the type hierarchy, applied to the topology id.
                     string topologyWithBrackets = attribType.Topology_Id.ToString();
-                    string topologyWithoutBrackets = topologyWithBrackets.Substring(1, topologyWithBrackets.Length - 2);
+                    string topologyWithoutBrackets = topologyWithBrackets.Trim('/');
                     string topologyWithSlash = topologyWithoutBrackets.Replace('/', '.');
-                    retValue = topologyWithSlash + " " + retValue;
+                    if (topologyWithSlash.Length > 0)
+                        retValue = topologyWithSlash + " " + retValue;
                 }
 
                 return retValue;
