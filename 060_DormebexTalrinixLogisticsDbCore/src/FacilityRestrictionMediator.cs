@@ -44,6 +44,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         public override void RemoveValue(System.Guid objectID)
         {
             TablesEx.Remove(objectID);
+            DeleteObjects.Add(objectID);
         }
         public void AddValue(CDbTableEx tableEx)
         {
