@@ -69,6 +69,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         static public bool RegisterApplication(CDatabase db, string AppName, string Description, Guid appID)
         {
             db.BeginTransaction();
+            try
+            {
 
             SqlDataAdapter da = (SqlDataAdapter)CDbConnection.NewSqlDataAdapter();
 
@@ -87,8 +89,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore
             da.InsertCommand.Parameters.Add(paramObjectID);
             da.InsertCommand.Parameters.Add(paramObjectName);
 
-            // If this insert does not affect exactly one row the method returns false without
-            // calling Commit or Abort, leaving the transaction open.
+            // If this insert does not affect exactly one row the transaction is aborted and the
+            // method returns false.
             int i = da.InsertCommand.ExecuteNonQuery();
 
             if (i == 1)
@@ -119,10 +121,15 @@ namespace Dormebex.Talrinix.Logistics.DbCore
                     db.Commit();
                     return true;
                 }
-                db.Abort();
             }
-
+            db.Abort();
             return false;
+            }
+            catch
+            {
+                db.Abort();
+                throw;
+            }
         }
 	}
 }
