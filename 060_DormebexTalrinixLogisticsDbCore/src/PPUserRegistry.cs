@@ -59,6 +59,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         public static bool RegisterUser(CDatabase db, string AppName, string Description, Guid appID)
 		{
 			db.BeginTransaction();
+			try
+			{
 														//---Register User Object
 			SqlDataAdapter Adapter;
 			Adapter = (SqlDataAdapter) CDbConnection.NewSqlDataAdapter();
@@ -106,10 +108,18 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 				else
 					db.Abort();
 			}
+			else
+				db.Abort();
 
-			// If the first insert affects no row, false is returned with the transaction still
-			// open; an exception also leaves it open.
+			// If the first insert affects no row, the transaction is aborted and false is returned;
+			// an exception aborts it and is rethrown.
 			return false;
+			}
+			catch
+			{
+				db.Abort();
+				throw;
+			}
 		}
 
 	}
