@@ -255,13 +255,14 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 
         public override void RemoveValue(Guid objectID)
         {
-            // The connection entry is removed under the ObjectID of the first opposite relation,
-            // not under objectID itself.
+            // The connection entry is removed under objectID, and also under the ObjectID of the
+            // first opposite relation.
             CRelationSet conditionRelations = m_Database.GetOppositeRelationSet(objectID, "ProductType-ElementType");
             if (conditionRelations != null && conditionRelations.Count > 0)
             {
                 m_ElementTypeConnections.Remove(conditionRelations[0].ObjectID);
             }
+            m_ElementTypeConnections.Remove(objectID);
 
             TablesEx.Remove(objectID);
         }
@@ -347,15 +348,14 @@ namespace Dormebex.Talrinix.Logistics.DbCore
             }
 
             //save Element Types
-            foreach (List<ElementTypeConnectionMediator> list in m_ElementTypeConnections.Values)
+            foreach (KeyValuePair<Guid, List<ElementTypeConnectionMediator>> entry in m_ElementTypeConnections)
             {
-                // Empty lists are skipped, so clearing every element type from a product type does
-                // not delete its stored links here.
+                List<ElementTypeConnectionMediator> list = entry.Value;
+                // Stored links are deleted before the in-memory list is written, so saving the
+                // same list twice does not duplicate rows, and an empty list clears them.
+                DeleteElementTypeConnections(entry.Key);
                 if (list != null && list.Count > 0)
                 {
-                    // Stored links are deleted before the in-memory list is written, so saving the
-                    // same list twice does not duplicate rows.
-                    DeleteElementTypeConnections(list[0].ProductTypeId);
                     foreach (ElementTypeConnectionMediator conn in list)
                     {
                         conn.SaveObject();
