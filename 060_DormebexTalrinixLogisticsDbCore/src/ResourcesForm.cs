@@ -228,6 +228,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
                     Dormebex.Talrinix.Logistics.Resources.ResourceManagerApplication.GetText("App_0002"),
                      MessageBoxButtons.OK,
                      MessageBoxIcon.Error);
+                return;
             }
             CProductionFacility selectedResource = (CProductionFacility)selectedNode.Tag;
             this.selectedElement = selectedResource;
