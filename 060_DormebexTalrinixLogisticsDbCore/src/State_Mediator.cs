@@ -153,6 +153,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
             // SaveObjects through DeleteObjects.
             TablesEx.Remove(objectID);
             m_Connections.Remove(objectID);
+            DeleteObjects.Add(objectID);
         }
 
         private void AddValue(CState tableEx)
