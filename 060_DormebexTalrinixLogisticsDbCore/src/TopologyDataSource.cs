@@ -79,11 +79,14 @@ namespace Dormebex.Talrinix.Logistics.DbCore
                 separator = " OR ";
             }
 
+            if (DataSet.Tables[TABLE_HIERARCHY] == null)
+                return new DataRow[0];
+
             // 1. query!
             DataRow[] rows = DataSet.Tables[TABLE_HIERARCHY].Select(expr);
             // When every object matched the filter, all objects are returned directly and the GUID
             // matching below is skipped.
-            if (rows.Length == DataSet.Tables[TABLE_OBJECTS].Rows.Count)
+            if (rows.Select(r => CDbTools.GetSafeGuid(r["ObjectID"])).Distinct().Count() == DataSet.Tables[TABLE_OBJECTS].Rows.Count)
             {
                 return DataSet.Tables[TABLE_OBJECTS].Select();
             }
