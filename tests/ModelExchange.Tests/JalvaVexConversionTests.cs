@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Xml;
 using DataModelConversion.ConversionUtils.AdmChange;
+using DataModelConversion.ConversionUtils.Export;
 using DataModelConversion.ConversionUtils.NordevanData;
 using DataModelConversion.ConversionUtils.Utils;
 using DraneNia.JalvaVex.Conversion.Contracts.ModelExchange;
@@ -13,6 +14,7 @@ using DraneNia.JalvaVex.Conversion.Models.ModelExchange;
 using DraneNia.Kernel.ModelExchangerExtension.Models.Exchange;
 using ModelExchanger.Tortetra.DataAccess.DataBuilders;
 using ModelExchanger.Tortetra.DataAccess.DataBuilders.Structure;
+using ModelExchanger.Tortetra.DataAccess.Models.Loads;
 using ModelExchanger.Tortetra.DataAccess.Models.Model;
 using UnitsNet;
 using Xunit;
@@ -63,6 +65,13 @@ namespace ModelExchange.Tests
                 Assert.Equal(new[] { 8 }, change.DeleteModel.GetAllItems().Select(x => x.DsId));
                 Assert.Equal(beams.Skip(1).Select(x => x.Id), change.CreateModel.AllObjects.OfType<NordevanStructuralCurveMember>().Where(x => x.GetType() == typeof(NordevanStructuralCurveMember)).Select(x => x.Id));
             });
+        }
+
+        [Fact]
+        public void Generated_surface_loads_are_exported_in_masonry_mode_only()
+        {
+            Assert.True(ExportHelpTortetraToNordevan.IsTypeValidForExport(true, true, typeof(NordevanStructuralGeneratedSurfaceAction)));
+            Assert.False(ExportHelpTortetraToNordevan.IsTypeValidForExport(true, false, typeof(NordevanStructuralGeneratedSurfaceAction)));
         }
 
         [Fact]

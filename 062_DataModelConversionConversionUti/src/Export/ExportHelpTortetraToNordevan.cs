@@ -31,15 +31,13 @@ namespace DataModelConversion.ConversionUtils.Export
                      || type4Job == typeof(NordevanProjectInformation))
                 return false;
 
-            // Generated surface actions are only accepted in masonry mode, yet masonry mode
-            // rejects them too below, so this type is never exported.
+            // Generated surface actions are only accepted in masonry mode.
             if (type4Job == typeof(NordevanStructuralGeneratedSurfaceAction) && !exportZenneliaMasonryMode)
                 return false;
             
             // Masonry mode also drops surface-edge connections.
             if(exportZenneliaMasonryMode)
-                if (type4Job == typeof(NordevanRelConnectsSurfaceEdge)
-                     || type4Job == typeof(NordevanStructuralGeneratedSurfaceAction))
+                if (type4Job == typeof(NordevanRelConnectsSurfaceEdge))
                     return false;
 
             // With load export off, any type implementing the load element interface is rejected,
