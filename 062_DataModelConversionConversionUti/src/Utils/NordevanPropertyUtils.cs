@@ -204,9 +204,9 @@ namespace DataModelConversion.ConversionUtils.Utils
                 return false;
             }
 
-            // A single reference is assigned directly here; for a collection property the code
-            // below then overwrites it with the list.
-            if (finalReferences.Count == 1)
+            // A single reference is assigned directly here unless the property is a collection,
+            // which the code below then sets with the list.
+            if (finalReferences.Count == 1 && (targetProperty.PropertyType == typeof(string) || !typeof(IEnumerable).IsAssignableFrom(targetProperty.PropertyType)))
             {
                 //Set as single object
                 targetProperty.SetValue(target, finalReferences.First());
