@@ -61,12 +61,12 @@ namespace DataModelConversion.ConversionUtils.Utils
                 return false;
             }
 
-            // Initializes from the raw property list, without the AfterSetters reordering, if
+            // Initializes the property list, with the AfterSetters reordering, if
             // nothing has been read yet; a later GetPropertyInfo keeps that order because
             // _propInfo is no longer null.
             if (_propInfo == null)
             {
-                _propInfo = ReflectionType.GetProperties();
+                _propInfo = GetPropertyInfo();
             }
 
             // Returns false for a name the type does not declare, leaving the list unchanged.
