@@ -76,7 +76,7 @@ namespace XEP_NewProject.Model
         {
             List<ColumnValue> columValues = new List<ColumnValue>();
 
-            string[] splited = gridValue.Split(' ');
+            string[] splited = gridValue.Split(new char[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < splited.Length; ++i)
             {
                 ColumnValue cv = new ColumnValue();
