@@ -568,7 +568,7 @@ namespace XEP_NewProject.ViewModel
 
             // The column's data member name must be a public property on every item type, because
             // it is read by reflection.
-            SortItems(ref _guiDirectoriesObservable, e.NewSortingState == SortingState.None, (e.Column as GridViewDataColumn).GetDataMemberName());
+            SortItems(ref _guiDirectoriesObservable, e.NewSortingState == SortingState.Ascending, (e.Column as GridViewDataColumn).GetDataMemberName());
 
             // Stops the grid from sorting on its own; the reordered collection is bound instead.
             e.Cancel = true;
@@ -705,9 +705,9 @@ namespace XEP_NewProject.ViewModel
 
         private void ReloadDirectoriesImmediately()
         {
-            lock (_initDirectoriesLock)
+            Application.Current.Dispatcher.Invoke(() =>
             {
-                Application.Current.Dispatcher.Invoke(() =>
+                lock (_initDirectoriesLock)
                 {
                     // Subclasses fill Directories here, typically through AddRoot.
                     InitDirectories();
@@ -716,8 +716,8 @@ namespace XEP_NewProject.ViewModel
                     //when we use DirectoriesObservable directly in GUI then we could not change the IsExpanded in initDirectories.
                     //in aapter step new values IsExpanded is set
                     GUIDirectories = new RadObservableCollection<Item>(_directoriesObservable);
-                });
-            }
+                }
+            });
         }
 
         //change all (file, directory, size, icon) atributs of the file in tree structure ob directories and files
