@@ -144,6 +144,7 @@ namespace XEP_NewProject.ViewModel
         /// </summary>
         private void InitializeProjectTypes(List<Guid> projectIds)
         {
+            Guid selectedGuid = _selectedProjectType == null ? Guid.Empty : _selectedProjectType.ProjectGuid;
             _newProjectTypes.Clear();
             if (projectIds.Any(s => s == ProjectAnalysis))
             {
@@ -162,6 +163,11 @@ namespace XEP_NewProject.ViewModel
 
             }
             NotifyPropertyChanged("NewProjectTypes");
+            var restored = _newProjectTypes.FirstOrDefault(s => s.ProjectGuid == selectedGuid);
+            if (selectedGuid != Guid.Empty && restored != null)
+            {
+                SelectedProjectType = restored;
+            }
         }
 
         private ImageSource IconToImageSource(Icon icon)
