@@ -217,8 +217,12 @@ namespace CalculationTester {
         }
 
         private void IM_RunTest_Click(object sender, EventArgs e) {
+            if (IM_Progress.Available) { return; }
             ETB.Clear();
             if (Tree.SelectedNode != null) {
+                if (NodeType(Tree.SelectedNode) == eNodeType.TestList) {
+                    (Tree.SelectedNode.Parent.Tag as TTestExecutor).Initialize();
+                }
                 // Tasks from an earlier run are discarded before new ones are queued.
                 TestTasks.Clear();
                 PrepareTest(Tree.SelectedNode, "");
@@ -239,10 +243,18 @@ namespace CalculationTester {
                 // update is marshalled back with Invoke because controls may only be touched from
                 // the UI thread.
                 Task.Factory.StartNew(() => {
-                    Task.WaitAll(TestTasks.Values.ToArray());
+                    string Error = null;
+                    try {
+                        Task.WaitAll(TestTasks.Values.ToArray());
+                    } catch (AggregateException Ex) {
+                        Error = Ex.Flatten().InnerExceptions[0].Message;
+                    }
                     this.Invoke(new Action(() => {
                         ETB.Text = Log;
                         IM_Progress.Visible = false;
+                        if (Error != null) {
+                            MessageBox.Show(Error);
+                        }
                         return;
                     }));
                 });
@@ -301,8 +313,8 @@ namespace CalculationTester {
         private void Tree_DragDrop(object sender, DragEventArgs e) {
             TreeNode HoveredNode = Tree.GetNodeAt(Tree.PointToClient(new Point(e.X, e.Y)).X, Tree.PointToClient(new Point(e.X, e.Y)).Y);
             TreeNode DraggedNode = e.Data.GetData(typeof(TreeNode)) as TreeNode;
-            // Dropping a node onto itself is skipped, since it cannot be its own parent.
-            if (DraggedNode != null && HoveredNode != null && HoveredNode != DraggedNode) {
+            // Dropping a node onto itself or into its own subtree is skipped, since it cannot be its own ancestor.
+            if (DraggedNode != null && HoveredNode != null && !IsInSubtree(HoveredNode, DraggedNode)) {
                 DraggedNode.Remove();
                 HoveredNode.Nodes.Add(DraggedNode);
                 HoveredNode.Expand();
@@ -310,6 +322,13 @@ namespace CalculationTester {
             if (DragOverNode != null) {
                 DragOverNode.BackColor = Tree.BackColor;
             }
+        }
+
+        private static bool IsInSubtree(TreeNode Node, TreeNode Root) {
+            for (TreeNode N = Node; N != null; N = N.Parent) {
+                if (N == Root) { return true; }
+            }
+            return false;
         }
 
         private void Tree_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e) {
@@ -400,6 +419,7 @@ namespace CalculationTester {
                 }
                 ProjectFile = FileName;
             } catch (Exception Ex) {
+                ProjectFile = "Untitled";
                 MessageBox.Show(Ex.Message);
             }
         }
@@ -546,13 +566,15 @@ namespace CalculationTester {
             TTestExecutor Executor = Node.Parent.Tag as TTestExecutor;
             // Tests are run in the order their nodes appear under the list.
             List<TTest> TestList = Node.Nodes.Cast<TreeNode>().Select(N => N.Tag as TTest).ToList();
-            Executor.RunTests(TestList);
+            lock (Executor) {
+                Executor.RunTests(TestList);
 
-            lock (LogLock) {
-                // Test lists finish in parallel on pool threads. The lock keeps two Replace calls
-                // on the shared Log string from overwriting each other's result. The search key
-                // must be built the same way as the placeholder written in PrepareTest.
-                Log = Log.Replace("    " + Node.FullPath.GetHashCode().ToString("X8"), Executor.TestsLog.Text);
+                lock (LogLock) {
+                    // Test lists finish in parallel on pool threads. The lock keeps two Replace calls
+                    // on the shared Log string from overwriting each other's result. The search key
+                    // must be built the same way as the placeholder written in PrepareTest.
+                    Log = Log.Replace("  " + Node.FullPath.GetHashCode().ToString("X8"), Executor.TestsLog.Text);
+                }
             }
 
             // This method runs on a pool thread, so node colours and the progress bar are changed

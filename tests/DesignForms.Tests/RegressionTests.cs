@@ -96,8 +96,9 @@ namespace DesignForms.Tests
         /// <summary>
         /// The tester (070) shown on a project of one group holding a new form (Beam.cls in Dir) with its test
         /// list, as it reopens the project it had last; the group's tests run (a minute at most) into the log.
+        /// Level 2 runs the test list on its own.
         /// </summary>
-        internal static CalculationTester.CalcTester RunTester(string Dir, out ExtendedTextBox Log)
+        internal static CalculationTester.CalcTester RunTester(string Dir, out ExtendedTextBox Log, int Level = 0)
         {
             string CLS = Path.Combine(Dir, "Beam.cls");
             string TestIO = AddTest(CLS);
@@ -108,6 +109,7 @@ namespace DesignForms.Tests
             Tester.Show();
             TreeView Tree = Find<TreeView>(Tester);
             Tree.SelectedNode = Tree.Nodes[0];
+            for (int i = 0; i < Level; i++) Tree.SelectedNode = Tree.SelectedNode.Nodes[0];
             Find<ToolStrip>(Tester).Items["IM_RunTest"].PerformClick();
             Log = Find<ExtendedTextBox>(Tester);
             for (Stopwatch Time = Stopwatch.StartNew(); !Log.Text.Contains("PASSED") && Time.Elapsed.TotalSeconds < 60; System.Threading.Thread.Sleep(10))
@@ -124,6 +126,22 @@ namespace DesignForms.Tests
                 Assert.Contains("Test \"Span 6 m\" PASSED.", Log.Text);
                 Assert.StartsWith("Beams {", Log.Text);
                 Assert.Equal(System.Drawing.Color.Green, Find<TreeView>(Tester).Nodes[0].Nodes[0].Nodes[0].Nodes[0].ForeColor);
+            }
+            finally
+            {
+                Tester.Hide();
+                Tester.Dispose();
+            }
+        }
+
+        [Fact]
+        public void CalculationTester_RunsATestListOnItsOwn()
+        {
+            CalculationTester.CalcTester Tester = RunTester(NewDir(), out ExtendedTextBox Log, 2);
+            try
+            {
+                Assert.Contains("Test \"Span 6 m\" PASSED.", Log.Text);
+                Assert.StartsWith("Beam.TestIO {", Log.Text);
             }
             finally
             {
