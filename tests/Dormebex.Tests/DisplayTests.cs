@@ -1,4 +1,5 @@
 using System;
+using Dormebex.Functions;
 using Dormebex.NUtilLibrary;
 using SlimDX;
 using Xunit;
@@ -71,6 +72,24 @@ namespace Dormebex.Tests
             tube.SetMinMaxBox();
             Assert.Equal(10.5, tube.MaxPoint.X, 3);
             Assert.Equal(-0.5, tube.MinPoint.Y, 3);
+        }
+
+        [Fact]
+        public void An_outline_extruded_along_a_vector_in_Y_and_Z_moves_by_both_components()
+        {
+            Create_GeometryFunctions.SetDeltaValues(0, 0, 0);
+            var outline = new ListCElementPoint();
+            outline.Add(new CElementPoint(0, 0, 0));
+            outline.Add(new CElementPoint(1, 0, 0));
+            outline.Add(new CElementPoint(1, 1, 0));
+            outline.Add(new CElementPoint(0, 1, 0));
+
+            var box = Create_GeometryFunctions.Create_nPointsBox_byVector(outline, new CElementPoint(0, 2, 3));
+
+            box.SetMinMaxBox();
+            Assert.Equal(3.0, box.MaxPoint.Y, 6);
+            Assert.Equal(3.0, box.MaxPoint.Z, 6);
+            Assert.Equal(0.0, box.MinPoint.Z, 6);
         }
     }
 }

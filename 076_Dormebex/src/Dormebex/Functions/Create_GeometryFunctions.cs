@@ -638,8 +638,8 @@ namespace Dormebex.Functions {
 
     /// <summary>
     /// Maps an axis-aligned vector to the plane code used above: X alone gives 3, Y alone gives 2
-    /// and Z alone gives 1. A vector within precision on every axis, or with X together with Y or
-    /// Z, gives 0.
+    /// and Z alone gives 1. A vector within precision on every axis, or with more than one
+    /// component beyond it, gives 0.
     /// </summary>
     public static int GetCurrentPlane(CElementPoint vec)
     {
@@ -656,7 +656,7 @@ namespace Dormebex.Functions {
         }
         plane = 2;
       }
-      else if (Math.Abs(vec.Z) > CElementPoint.precision)
+      if (Math.Abs(vec.Z) > CElementPoint.precision)
       {
         if (plane != 0)
         {
