@@ -866,7 +866,10 @@ namespace Dormebex.NUtilLibrary
 
         public virtual object Clone()
         {
-            return (object)new CElementText(this.font, this.text, this.point, this.height, this.depth, this.deviation, this.color, this.matrix);
+            CElementText clone = new CElementText(this.font, this.text, this.point, this.textAlignHorizontal, this.textAlignVertical, this.height, this.depth, this.deviation, this.color, this.matrix);
+            clone.selectedColor = this.selectedColor;
+            clone.ID = this.ID;
+            return (object)clone;
         }
 
         /// <summary>
