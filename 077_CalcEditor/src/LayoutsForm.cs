@@ -73,7 +73,7 @@ namespace CalcEditor
             for (int i = 0; i < 6; i++)
             {
                 Calculation.Layouts[i].Active = Convert.ToBoolean(Grid[0, i].Value);
-                Calculation.Layouts[i].Name[0] = Grid[1, i].Value.ToString();
+                Calculation.Layouts[i].Name[0] = Convert.ToString(Grid[1, i].Value);
                 AnyActive = AnyActive || Calculation.Layouts[i].Active;
             }
             // If every layout was unchecked, the first one is turned back on so at least one
