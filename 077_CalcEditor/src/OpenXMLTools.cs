@@ -75,7 +75,7 @@ namespace CalcEditor
                 WorkbookPart IWorkbookPart = Document.WorkbookPart;
                 // Takes the first sheet whose dimension is not just A1. First throws when no sheet
                 // qualifies.
-                WorksheetPart IWorksheetPart = IWorkbookPart.WorksheetParts.First(WSP => WSP.Worksheet.SheetDimension.Reference.Value != "A1");
+                WorksheetPart IWorksheetPart = IWorkbookPart.WorksheetParts.First(WSP => WSP.Worksheet.SheetDimension?.Reference?.Value != "A1");
                 SheetData ISheetData = IWorksheetPart.Worksheet.Elements<SheetData>().First();
 
                 if (IWorkbookPart.SharedStringTablePart != null)
@@ -83,8 +83,8 @@ namespace CalcEditor
                 else
                     Values = new SharedStringItem[0];
 
-                string Ref = IWorksheetPart.Worksheet.SheetDimension.Reference.Value;
-                Point MaxAddress = ExcelLocToPoint(Ref.Substring(Ref.IndexOf(":") + 1));
+                string Ref = IWorksheetPart.Worksheet.SheetDimension?.Reference?.Value;
+                Point MaxAddress = Ref != null ? ExcelLocToPoint(Ref.Substring(Ref.IndexOf(":") + 1)) : new Point(int.MaxValue, int.MaxValue);
 
                 Cell[] Cells = ISheetData.Elements<Row>().SelectMany(R => R.Elements<Cell>()).ToArray();
                 Point[] Locations = new Point[Cells.Length];

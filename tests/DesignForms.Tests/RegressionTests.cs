@@ -173,6 +173,17 @@ namespace DesignForms.Tests
                     new Row(Text("A5", "Negative"), Formula("B5", "-B1"))));
             }
 
+            // A sheet need not state its dimension.
+            string Plain = Path.Combine(NewDir(), "Plain.xlsx");
+            using (SpreadsheetDocument Document = SpreadsheetDocument.Create(Plain, SpreadsheetDocumentType.Workbook))
+            {
+                WorkbookPart Book = Document.AddWorkbookPart();
+                Book.Workbook = new Workbook(new Sheets(new Sheet { Name = "Beam", SheetId = 1, Id = "rId1" }));
+                Book.AddNewPart<WorksheetPart>("rId1").Worksheet = new Worksheet(new SheetData(new Row(Text("A1", "Span"), Number("B1", 6))));
+            }
+            string[,] Table = OpenXMLTools.ReadXLSX(Plain);
+            Assert.Equal(new[] { "Span", "6" }, new[] { Table[0, 0], Table[1, 0] });
+
             using (TExcelImportWizard Wizard = new TExcelImportWizard())
             {
                 Wizard.LoadFile(XLSX);
