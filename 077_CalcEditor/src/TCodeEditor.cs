@@ -1029,7 +1029,7 @@ namespace CalcEditor
           // that same line.
           SB.AppendLine(" <summary>");
           SB.AppendLine("///");
-          SB.AppendLine("/// <summary>");
+          SB.AppendLine("/// </summary>");
           foreach (FunctionParam Param in Function.ParamsDefinition.Params)
             SB.AppendLine("/// <param name=\"" + Param.ParamName + "\"></param>");
 
