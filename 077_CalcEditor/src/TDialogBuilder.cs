@@ -1187,7 +1187,7 @@ namespace CalcEditor
 		{
 			// Drop coordinates are in screen space. A container resolves the inner area under the
 			// point, and any other sender resolves through GetParentControl.
-			Control TargetParent = sender is TDialogContainer ? (sender as TDialogContainer).GetParentAt((sender as Control).PointToScreen(new Point(e.X, e.Y))) : GetParentControl(sender as Control);
+			Control TargetParent = sender is TDialogContainer ? (sender as TDialogContainer).GetParentAt(new Point(e.X, e.Y)) : GetParentControl(sender as Control);
 			Point TargetPoint = TargetParent.PointToClient(new Point(e.X, e.Y));
 
 			ClearSelection();
@@ -1772,7 +1772,7 @@ namespace CalcEditor
 				if (C is TDialogContainer)
 				{
 					TargetContainer = C as TDialogContainer;
-					C = TargetContainer.GetParentAt(C.PointToClient(P));
+					C = TargetContainer.GetParentAt(P);
 				}
 			}
 
