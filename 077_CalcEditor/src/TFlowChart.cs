@@ -220,7 +220,7 @@ namespace CalcEditor
             {
                 // Drags of 10 pixels or less count as clicks. The last XOR frame is erased before
                 // the box is converted to schema coordinates.
-                if (CF.Dist(RR_Last, RR_Origin) > 10.0)
+                if (!RR_Last.IsEmpty && CF.Dist(RR_Last, RR_Origin) > 10.0)
                 {
                     DrawReversibleRectangle(RR_Origin, RR_Last);
                     RectangleF R = new RectangleF();
@@ -248,7 +248,10 @@ namespace CalcEditor
                     // The frame is drawn with XOR, so drawing the same rectangle again erases it.
                     // The old one must go before the new one is drawn.
                     if (!RR_Last.IsEmpty)
+                    {
                         DrawReversibleRectangle(RR_Origin, RR_Last);
+                        RR_Last = Point.Empty;
+                    }
 
                     if (CF.Dist(RR_Origin, e.Location) > 10.0)
                     {
