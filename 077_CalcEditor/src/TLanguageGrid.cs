@@ -88,7 +88,7 @@ namespace CalcEditor
 
          foreach (TDialogComponent Component in CalcEditor.DialogBuilder.MainDialog.GetComponents())
             if (Component is TGroupBox || Component is TTabControl || Component is TPanel || Component is TLabel || Component is TComboBox
-                || Component is TTableInput || Component is TTreeTabControl)
+                || Component is TTableInput || Component is TTreeTabControl || Component is TRadioButton)
                {
                // Component IDs are padded to six digits, so 42 gives "DIALOG_000042", which is the
                // ID that UpdateDialog looks up.
