@@ -44,6 +44,7 @@ namespace CalcEditor
             // FindString matches by prefix and returns -1 when nothing matches, leaving no item
             // selected.
             LangList.SelectedIndex = LangList.FindString(Current);
+            BTN_OK.Enabled = (LangList.SelectedItem is TComboboxItem);
             if (ShowDialog() == DialogResult.OK)
             {
                 return (LangList.SelectedItem as TComboboxItem).Value as CultureInfo;
