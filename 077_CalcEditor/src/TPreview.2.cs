@@ -167,7 +167,7 @@ namespace CalcEditor
         IM_Language.Items.Clear();
         foreach (TLanguage L in Calculation.Header.Languages.Values) IM_Language.Items.Add(L);
         // Keeps the previous index where it still fits; -1 becomes 0.
-        IM_Language.SelectedIndex = Math.Max(0, Math.Min(IM_Language.Items.Count - 1, index));
+        IM_Language.SelectedIndex = Math.Min(IM_Language.Items.Count - 1, Math.Max(0, index));
         IM_LayoutList.Language = IM_Language.SelectedIndex;
         IM_Language.SelectedIndexChanged += IM_Language_SelectedIndexChanged;
       }
