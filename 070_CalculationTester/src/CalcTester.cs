@@ -221,7 +221,8 @@ namespace CalculationTester {
             ETB.Clear();
             if (Tree.SelectedNode != null) {
                 if (NodeType(Tree.SelectedNode) == eNodeType.TestList) {
-                    (Tree.SelectedNode.Parent.Tag as TTestExecutor).Initialize();
+                    try { (Tree.SelectedNode.Parent.Tag as TTestExecutor).Initialize(); }
+                    catch (Exception Ex) { MessageBox.Show(Ex.Message); return; }
                 }
                 // Tasks from an earlier run are discarded before new ones are queued.
                 TestTasks.Clear();
@@ -531,7 +532,15 @@ namespace CalculationTester {
         bool PrepareTest(TreeNode Node, string Indent) {
             bool Valid = true;
             if (NodeType(Node) == eNodeType.CalcTest) {
-                (Node.Tag as TTestExecutor).Initialize();
+                try {
+                    (Node.Tag as TTestExecutor).Initialize();
+                } catch (Exception Ex) {
+                    // A calculation that cannot be compiled or loaded gets no tests run; the log
+                    // says why and its node and those above it turn red.
+                    ETB.AppendText($"{Indent}{Node.Text}: {Ex.Message}\r\n");
+                    Node.ForeColor = Color.Red;
+                    return false;
+                }
             }
             if (NodeType(Node) == eNodeType.TestList) {
                 // fill the log
@@ -557,7 +566,7 @@ namespace CalculationTester {
                 // opening line.
                 Indent = Indent.Substring(2);
                 ETB.AppendText($"{Indent}}}\r\n");
-                Node.ForeColor = Color.Green;
+                Node.ForeColor = Valid ? Color.Green : Color.Red;
             }
             return Valid;
         }

@@ -61,7 +61,10 @@ namespace CalcEditor
 			//Load the calc source file
 			if (Path.GetExtension(FileName).ToUpper() == ".CLS")
 			{
-				Compile(FileName);
+				if (!Compile(FileName))
+				{
+					throw new InvalidOperationException("Source file '" + FileName + "' could not be compiled.");
+				}
 			}
 
 			//Load the compiled calc

@@ -150,6 +150,17 @@ namespace DesignForms.Tests
             }
         }
 
+        [Fact]
+        public void RegressionTest_OfAFormThatNoLongerCompiles_DoesNotRunOnItsOldCLC()
+        {
+            string CLS = Path.Combine(NewDir(), "Beam.cls");
+            string TestIO = AddTest(CLS);
+            Assert.True(Run(CLS, TestIO, out string Log), Log);
+
+            WriteForm(CLS, "8 +");
+            Assert.Throws<InvalidOperationException>(() => Run(CLS, TestIO, out Log));
+        }
+
         static Cell Text(string Ref, string Value) { return new Cell(new InlineString(new Text(Value))) { CellReference = Ref, DataType = CellValues.InlineString }; }
 
         static Cell Number(string Ref, double Value) { return new Cell(new CellValue(Value)) { CellReference = Ref }; }
