@@ -155,5 +155,20 @@ namespace OpenModel.Tests
             var types = checkMember.GetAttribute<GALVENO.Services.Common.ReinfTypeCollectionAttribute>().ReinforcementTypeCollection.Values.ToList();
             Assert.Equal(new[] { -1, 1 }, types.Select(t => t.ReinforcementCrossSectionId).ToArray());
         }
+
+        [Fact]
+        public void APointGivenOnASegmentAtALengthFromItsEndIsPlacedOnTheMemberLine()
+        {
+            var model = Beam();
+            model.PointOnLine3D.Add(new PointOnLine3D { Id = 1, Geometry = new ReferenceElement(model.LineSegment3D[1]), IsRelative = false, IsFromStart = false, Position = 1 });
+            var structuralModel = new StructuralModel();
+            var messages = new OpenMessages();
+
+            new StructuralModelCreator(structuralModel).CreateFromSimpleModel(model, ref messages);
+
+            var point = structuralModel.ContainerStorage.GetContainer<CI.Geometry3D.PointOnLine>().GetElement(1);
+            Assert.False(point.IsFromStart);
+            Assert.Equal(4.0, point.Position, 9);
+        }
     }
 }

@@ -1476,10 +1476,10 @@ namespace StructuralModelTools.Creator
 							}
 							else
 							{
-								// The in-segment value is scaled by segLength here, as in the
-								// relative branch, and the result is an absolute length measured
+								// The in-segment value is already a length, so it is not scaled
+								// by segLength, and the result is an absolute length measured
 								// from the polyline end.
-								position = polyLength - prevSegLength - position * segLength;
+								position = polyLength - prevSegLength - position;
 							}
 						}
 					}
