@@ -176,8 +176,8 @@ namespace MellaRia.CheckResults
 
             
             // Exact zero comparison: only forces that are exactly zero skip the shear check.
-            // intForces is dereferenced here even though it was null-checked above.
-            if ((intForces.Qy.Equals(0)) && (intForces.Qz.Equals(0)))
+            // Missing internal forces are treated as non-zero, so the checks still run.
+            if ((intForces?.Qy.Equals(0) == true) && (intForces?.Qz.Equals(0) == true))
             {
                 UCV = 0;
             }
@@ -190,7 +190,7 @@ namespace MellaRia.CheckResults
 
             // Non-short-circuit OR; both sides are plain booleans, so the result is the same as
             // with ||.
-            if (intForces.Mx.Equals(0) | isBeamAsHollowCore)
+            if ((intForces?.Mx.Equals(0) == true) | isBeamAsHollowCore)
             {
                 UCT = 0;
             }
@@ -199,7 +199,7 @@ namespace MellaRia.CheckResults
                 UCT = DoubleLessOrEqual(torsionRes.Trd, 0, 1e-6) ? UC_ERROR_VALUE : Math.Abs(torsionRes.Ted) / torsionRes.Trd;
             }
 
-            if ((intForces.Qy.Equals(0) && intForces.Qz.Equals(0) && intForces.Mx.Equals(0)) || isBeamAsHollowCore)
+            if ((intForces?.Qy.Equals(0) == true && intForces?.Qz.Equals(0) == true && intForces?.Mx.Equals(0) == true) || isBeamAsHollowCore)
             {
                 UCVT = 0;
                 UCVT2 = 0;
@@ -221,7 +221,7 @@ namespace MellaRia.CheckResults
 
             // UC stays 0 when all forces are exactly zero or when both interaction forces are
             // exactly zero, even if UCV or UCT are non-zero.
-            if (!((intForces.Qy.Equals(0) && intForces.Qz.Equals(0) && intForces.Mx.Equals(0)) || (interactionRes.Fstl.Equals(0) && interactionRes.Fstw.Equals(0))))
+            if (!((intForces?.Qy.Equals(0) == true && intForces?.Qz.Equals(0) == true && intForces?.Mx.Equals(0) == true) || (interactionRes.Fstl.Equals(0) && interactionRes.Fstw.Equals(0))))
             {
                 UC = Math.Max(Math.Max(UCV, UCT), UCVT_com);
             }
@@ -448,10 +448,14 @@ namespace MellaRia.CheckResults
             var stressConcreteQp = stressRes.
             Where(resBase => resBase.TypeCheck == TypeSLSLimitStressCheck.ConcreteComprStress);
 
-            // Without quasi-permanent concrete results the method returns early, so the overall UC
-            // slot keeps its empty value even when UC_c or UC_s were computed above.
+            // Without quasi-permanent concrete results the method returns early, with the overall UC
+            // taken from UC_c and UC_s computed above.
             if (stressConcreteQp.Any() == false)
+            {
+                result.doubleValues[(int)SlrcrType.UC] = Math.Max(UC_c, UC_s);
+                result.stringValues[(int)SlrcrStrType.UC] = GetUCResultString(result.doubleValues[(int)SlrcrType.UC]);
                 return result;
+            }
 
 
             double UC_c_qp = 0;
