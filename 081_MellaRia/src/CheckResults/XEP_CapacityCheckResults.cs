@@ -165,7 +165,7 @@ namespace MellaRia.CheckResults
             if (resp.Tendons.Any())
             {
                 // For tendons only points with positive strain or stress are searched. The strain
-                // point supplies Sigma_tt_lim and the stress point supplies Eps_tt_lim.
+                // point supplies Eps_tt_lim and the stress point supplies Sigma_tt_lim.
                 var maxTension = resp.Tendons.Any(t => t.Strain > 0) ? resp.Tendons.Where(t => t.Strain > 0)
                                        .Aggregate((maxVal, t) => ((maxVal == null) || (t.Strain > maxVal.Strain)) ? t : maxVal) : null;
 
@@ -175,13 +175,13 @@ namespace MellaRia.CheckResults
                 if (maxTension != null)
                 {
                     result.doubleValues[(int)CcrType.Eps_tt] = maxTension.Strain;
-                    result.doubleValues[(int)CcrType.Sigma_tt_lim] = maxTension.LimStress;
+                    result.doubleValues[(int)CcrType.Eps_tt_lim] = maxTension.LimStrain;
                 }
 
                 if (maxForce != null)
                 {
                     result.doubleValues[(int)CcrType.Sigma_tt] = maxForce.Stress;
-                    result.doubleValues[(int)CcrType.Eps_tt_lim] = maxForce.LimStrain;
+                    result.doubleValues[(int)CcrType.Sigma_tt_lim] = maxForce.LimStress;
                 }
             }
 
