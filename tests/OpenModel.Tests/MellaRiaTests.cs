@@ -77,6 +77,34 @@ namespace OpenModel.Tests
                 Directory.Delete(root, true);
             }
         }
+
+        [Fact]
+        public void ACharacteristicCombinationWithoutSlsResultSetsIsMappedFromItsOwnForces()
+        {
+            string root = EmdFolder.Copy();
+            try
+            {
+                string load = Path.Combine(root, "B1", "Load.emd");
+                File.WriteAllText(load, File.ReadAllText(load).Replace(":ID 2 :Type 1 :LimitState 1 :CombiKey \"CO2\" :LoadName \"CO2\" :CombiType 2",
+                    ":ID 2 :Type 1 :LimitState 1 :CombiKey \"CO2\" :LoadName \"CO2\" :CombiType 8"));
+                XEP_EmdDir.Instance.Create(Path.Combine(root, "B1"));
+                XEP_EmdDir.PrepareDataForSection(1);
+                IXEP_EmdLoadCombiData combi = XEP_EmdDir.GetData().LoadFile.GetLoad().First(c => c.ID == 2);
+                Assert.Equal(8, combi.CombiType);
+                var data = new XEP_MappingCurrentData { m_sectionID = 1, m_origSectionID = 1, m_loadCombiData = combi };
+                data.ResetData();
+                foreach (var mapping in new XEP_BaseIomMapping[] { new XEP_CheckMember1DMapping(), new XEP_StagedCheckSectionMapping(), new XEP_ExtremeInputLoad() })
+                {
+                    mapping.Run(data);
+                }
+
+                Assert.Single(((SyneLin.OpenModel.Concrete.CheckSection)data.m_stagedCheckSection).Extremes);
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+        }
     }
 }
 

@@ -159,6 +159,9 @@ namespace MellaRia.Mapping
     /// </summary>
     private void AddExtremeInputLoadOneSet(IXEP_EmdInternalForcesData internalForce, int typeOfCombi, StagedCheckSectionExtreme sectionExtreme)
     {
+      if (internalForce == null)
+        return;
+
       List<CheckResult.CombinationType> combis = MappingConverters.EMDCombiTypeConvert(typeOfCombi);
 
       foreach (IXEP_EmdInternalForcesSubCombiData intForce in internalForce.InternalForceSubCombiData)
