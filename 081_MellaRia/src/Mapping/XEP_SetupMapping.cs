@@ -870,15 +870,14 @@ namespace MellaRia.Mapping
 							Value = c1_T_GR100_XF4
 						});
 
-						// The flag is taken from index 18, but the value comes from index 9, the
-						// same value that XMinusU uses, not from index 17. Changing either index
-						// alters what the Kmax column carries for every annex that ends up in this
-						// branch.
+						// The flag is taken from index 18, and the value comes from index 17.
+						// Changing either index alters what the Kmax column carries for every
+						// annex that ends up in this branch.
 						sv_NA_7_3_1_Wmax_Ec2_1_1.TableValues.Add(new SetupValueBoolDouble
 						{
 							Id = (int)SetupValueTableW.TableColumnIndex.TableColKmax,
 							Value1 = c1_T_GA25_XF4 == -2 ? true : false,
-							Value2 = c1_X0_XC3_4_U_checked
+							Value2 = c1_T_GR100_XF4_U_checked
 						});
 
 						sv_NA_7_3_1_Wmax_Ec2_1_1.TableValues.Add(new SetupValueBoolDouble
