@@ -66,7 +66,7 @@ namespace MellaRia.Mapping
 					TendonType = tgd.TendonType == XEP_eTendonBarType.Cable ? TendonBarType.Tendon : TendonBarType.External,
 					PrestressingOrder = 1,
 					PrestressReinforcementType = tgd.TendonType == XEP_eTendonBarType.TendonBar ?
-						FatigueTypeOfPrestressingSteel.TendonBar : tgd.DuctMaterial == 0 ? FatigueTypeOfPrestressingSteel.Unbonded : FatigueTypeOfPrestressingSteel.Bonded
+						FatigueTypeOfPrestressingSteel.TendonBar : tgd.DuctMaterial == 0 ? FatigueTypeOfPrestressingSteel.Bonded : FatigueTypeOfPrestressingSteel.Unbonded
 				};
 
 				// Only cables get a duct, placed at the bar's own point.
