@@ -42,6 +42,10 @@ namespace MellaRia.Mapping
 				// Stresses are filtered by the tendon's own section ID and the current load
 				// combination.
 				var stressList = tendonDir.TendonStressesFile.GetTendonStresses().Where(t => t.SectionID == tendonSectionID && t.LcID == mapCrtData.m_loadCombiData.ID).ToList();
+				if (stressList.Count == 0)
+				{
+					continue;
+				}
 				TendonComponentLoading tendonStressLoad = new TendonComponentLoading
 				{
 					Id = i + 1
