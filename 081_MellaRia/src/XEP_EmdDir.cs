@@ -42,8 +42,8 @@ namespace MellaRia
             var leadingMemberName = emdDirPath.Substring(emdDirPath.LastIndexOf('\\') + 1);
             var leadingMemberSuffix = "_" + leadingMemberName;
             // A leading folder whose name contains "Tendon" switches the singleton to tendon mode;
-            // the flag is never set back to true, so later calls keep tendon mode.
-            if (leadingMemberSuffix.Contains("Tendon")) m_isBeamLeading = false;
+            // any other leading folder switches it to beam mode.
+            m_isBeamLeading = !leadingMemberSuffix.Contains("Tendon");
 
             var modelDirParent = emdDirInfo.Parent;
             var modelDirectories = modelDirParent.GetDirectories();
@@ -98,7 +98,7 @@ namespace MellaRia
 
             // The initial section is prepared only after every linked beam is loaded, because in
             // tendon mode section 0 picks its beam from the linked beam dictionary.
-            PrepareDataForSection(SetCurrentSectionAndGetRealForBeam(0));
+            if (SetCurrentSectionAndGetRealForBeam(0) >= 0) PrepareDataForSection(0);
 
             // Returns the shared singleton, not a new object; a missing folder returns null and
             // leaves the earlier state untouched.
@@ -119,7 +119,7 @@ namespace MellaRia
 
             var leadingMemberName = emdDirPath.Substring(emdDirPath.LastIndexOf('\\') + 1);
             var leadingMemberSuffix = "_" + leadingMemberName;
-            if (leadingMemberSuffix.Contains("Tendon")) this.m_isBeamLeading = false;
+            this.m_isBeamLeading = !leadingMemberSuffix.Contains("Tendon");
 
             var modelDirParent = emdDirInfo.Parent;
             var modelDirectories = modelDirParent.GetDirectories();
@@ -204,7 +204,7 @@ namespace MellaRia
                 throw exception.Flatten();
             }
 
-            PrepareDataForSection(SetCurrentSectionAndGetRealForBeam(0));
+            if (SetCurrentSectionAndGetRealForBeam(0) >= 0) PrepareDataForSection(0);
 
             return Instance;
         }
@@ -253,8 +253,8 @@ namespace MellaRia
             else
             {
                 // The mapping is looked up again here, so the section ID passed in must be a
-                // tendon section ID; Create passes the beam section ID returned by
-                // SetCurrentSectionAndGetRealForBeam.
+                // tendon section ID; Create passes tendon section 0 after
+                // SetCurrentSectionAndGetRealForBeam has found its beam.
                 var beamInSectionData = Instance.m_leadingTendon.BeamMappingFile.GetBeamInSectionData(inputSectionID);
 
                 Instance.m_emdDir.PrepareDirectoryWithoutFileModifications(beamInSectionData.BeamSectionID);
