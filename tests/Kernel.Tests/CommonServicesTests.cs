@@ -206,6 +206,8 @@ namespace Kernel.Tests
 
             Assert.False(ended.Wait(300));
             Assert.True(ended.Wait(TimeSpan.FromSeconds(10)));
+            ended.Reset();
+            Assert.False(ended.Wait(500));
         }
 
         [Fact]

@@ -7,8 +7,8 @@ using DraneNia.Kernel.Common.Contracts.ProcessHelp;
 namespace DraneNia.Kernel.Common.Implementation.ProcessHelp
 {
     /// <summary>
-    /// Polls the process list on a timer. On every tick where no process has the stored id, the
-    /// callback runs, so it can fire repeatedly.
+    /// Polls the process list on a timer. On the first tick where no process has the stored id,
+    /// the timer stops and the callback runs, once.
     /// </summary>
     internal sealed class ProcessActivityWatcher : IProcessActivityWatcher
     {
@@ -39,6 +39,7 @@ namespace DraneNia.Kernel.Common.Implementation.ProcessHelp
             {
                 return;
             }
+            timer.Change(Timeout.Infinite, Timeout.Infinite);
             killProcessCallBack();
         }
 

@@ -79,10 +79,11 @@ public class OBVOLOR_ProcessActivityWatcher : Abstract.Activity.IXEP_ProcessActi
         //check if process is alive
         if (IsProcessActive())
         {
-            // The timer keeps running after the process dies, so the callback repeats on every
-            // later tick.
+            // The timer is stopped once the process dies, so the callback runs only once.
             return;
         }
+
+        m_refreshTimer?.Change(Timeout.Infinite, Timeout.Infinite);
 
         if ((Application.Current != null) && (Application.Current.Dispatcher != null) && (m_userCallBack != null))
         {
