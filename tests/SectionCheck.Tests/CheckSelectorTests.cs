@@ -42,6 +42,9 @@ namespace SectionCheck.Tests
 
             var forSls = selector.SelectChecks(XEP_eEsaLoadInServiceType.eCombiClassSls, XEP_eEsaServiceType.eCrack).ToList();
             Assert.Equal(new[] { false, false, false, true, false }, forSls.Select(s => s.Calculated));
+
+            var forShear = selector.SelectChecks(XEP_eEsaLoadInServiceType.eCombiClassUls, XEP_eEsaServiceType.eShear).ToList();
+            Assert.Equal(new[] { false, true, true, false, false }, forShear.Select(s => s.Calculated));
         }
 
         [Fact]

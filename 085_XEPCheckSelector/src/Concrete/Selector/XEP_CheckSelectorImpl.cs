@@ -122,7 +122,7 @@ namespace XEP_CheckSelector.Concrete.Selector
                 case XEP_eEsaServiceType.eDeflection:
                     return XEP_eSdfCheckType.eSlsCheck;
                 case XEP_eEsaServiceType.eShear:
-                    return XEP_eSdfCheckType.eSlsCheck;
+                    return XEP_eSdfCheckType.eUlsCheck;
 
                 case XEP_eEsaServiceType.eDetailingProv:
                     return XEP_eSdfCheckType.eUlsSlsCheck;
