@@ -386,8 +386,8 @@ namespace StartUpScreen.ViewModel
             {
                 return true;
             }
-            // Opening is disabled while busy. The command's CanExecute is not re-raised here when
-            // IsBusy changes.
+            // Opening is disabled while busy. The open commands re-raise CanExecute on every
+            // state poll, so a change of IsBusy shows within one poll.
             return !_guiBusyIndicator.IsBusy;
         }
 
@@ -609,6 +609,8 @@ namespace StartUpScreen.ViewModel
                 IsViewer = isViewer;
                 IsStudent = isStudent;
                 IsNordevanOpen = isEsaOpen;
+                _openProjectCommand.RaiseCanExecuteChanged();
+                _openBlankProjectCommand.RaiseCanExecuteChanged();
             }));
         }
 

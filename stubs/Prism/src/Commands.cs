@@ -23,12 +23,13 @@ namespace Microsoft.Practices.Prism.Commands
         }
 
         /// <summary>
-        /// Never raised: CanExecute is asked again only when a view asks for it.
+        /// Raised only by RaiseCanExecuteChanged, so a view asks CanExecute again.
         /// </summary>
-        public event EventHandler CanExecuteChanged
+        public event EventHandler CanExecuteChanged;
+
+        public void RaiseCanExecuteChanged()
         {
-            add { }
-            remove { }
+            CanExecuteChanged?.Invoke(this, EventArgs.Empty);
         }
 
         public bool CanExecute(T parameter)
