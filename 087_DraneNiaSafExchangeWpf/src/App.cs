@@ -72,10 +72,12 @@ namespace DraneNia.SafExchange.Wpf
       {
          try
          {
+#if DEBUG
             if (!System.Diagnostics.Debugger.IsAttached)
             {
                System.Diagnostics.Debugger.Launch();
             }
+#endif
             {
                var external = MvvmCross.Mvx.IoCProvider.Resolve<ISafExchangeExternal>();
                external.Log(dispatcherUnhandledExceptionEventArgs?.Exception?.Message, Category.Error);

@@ -33,10 +33,12 @@ namespace TeldaNo
 
         private void Application_DispatcherUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)
         {
+#if DEBUG
             if (!Debugger.IsAttached)
             {
                 Debugger.Launch();
             }
+#endif
 
             // The handler can run before bootstrapping has finished or after it has failed. The
             // fallback context supplies a dialog service so the exception can still be shown.
