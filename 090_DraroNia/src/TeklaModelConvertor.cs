@@ -1476,9 +1476,9 @@ namespace DraroNia
 					string Bb = unit.convDef2User(_crossSection.Bb).ToString();
 					retValue = "WI" + Ba + "-" + Baa + "-" + tha + "-" + thb + "*" + Bb;
 
-					// The offset is haunch height minus Bb, converted to mm. It is used only when
-					// _isDecreaseCss is true.
-					_haunchOffset = unit.convDef2User(css_1 - css_2);
+					// The offset is the section height minus the haunch height, converted to mm. It
+					// is used only when _isDecreaseCss is true.
+					_haunchOffset = unit.convDef2User(_crossSection.Ba - css_1);
 				}
             }
             else if (_crossSection.cssType == WELBENEX.Structure.CrossSection.CssGeometryType.I_wn)
@@ -1577,7 +1577,7 @@ namespace DraroNia
 					string tha = unit.convDef2User(_crossSection.tha).ToString();
 					retValue = "WI" + Ba + "-" + Baa + "-" + tha + "-" + firstTh + "*" + firstB + "-" + secondTh + "*" + secondB;
 
-					_haunchOffset = unit.convDef2User(css_1 - css_2);
+					_haunchOffset = unit.convDef2User(_crossSection.Ba - css_1);
 				}
 			}
             else
@@ -1853,20 +1853,20 @@ namespace DraroNia
 			tBeam2.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.MIDDLE;
 			tBeam2.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.MIDDLE;
 
-            // The top plate's points are rotated about the beam axis by alpha and lcsRotation, so
-            // the flange follows the section rotation. The other plates only get the rotation
-            // offset.
-            point = new WELBENEX.Geometry.Point(tBeam.StartPoint.X, tBeam.StartPoint.Y, tBeam.StartPoint.Z);
-            point.rotatePointAroundAxis(new WELBENEX.Geometry.Vector(beamLcs.axes[0]), _tortetraBeam.alpha);
-            point.rotatePointAroundAxis(new WELBENEX.Geometry.Vector(beamLcs.axes[0]), _tortetraBeam.lcsRotation);
+            // All plate points are rotated about the beam axis through the beam start by alpha
+            // and lcsRotation, so the plates move together; the rotation offset turns each plate
+            // profile to match.
+            WELBENEX.Geometry.Vector beamAxis = new WELBENEX.Geometry.Vector(beamLcs.axes[0]);
+            WELBENEX.Geometry.Point axisOrigin = new WELBENEX.Geometry.Point(unit.convDef2User(beamGeom.beginPoint.x),
+                    unit.convDef2User(beamGeom.beginPoint.y), unit.convDef2User(beamGeom.beginPoint.z));
+            double sectionRotation = _tortetraBeam.alpha + _tortetraBeam.lcsRotation;
 
-            tBeam.StartPoint = new Tekla.Structures.Geometry3d.Point(point.x, point.y, point.z);
-		
-            point = new WELBENEX.Geometry.Point(tBeam.EndPoint.X, tBeam.EndPoint.Y, tBeam.EndPoint.Z);
-            point.rotatePointAroundAxis(new WELBENEX.Geometry.Vector(beamLcs.axes[0]), _tortetraBeam.alpha);
-            point.rotatePointAroundAxis(new WELBENEX.Geometry.Vector(beamLcs.axes[0]), _tortetraBeam.lcsRotation);
-            
-            tBeam.EndPoint = new Tekla.Structures.Geometry3d.Point(point.x, point.y, point.z);
+            tBeam.StartPoint = rotatePointAboutAxis(tBeam.StartPoint, beamAxis, axisOrigin, sectionRotation);
+            tBeam.EndPoint = rotatePointAboutAxis(tBeam.EndPoint, beamAxis, axisOrigin, sectionRotation);
+            tBeam2.StartPoint = rotatePointAboutAxis(tBeam2.StartPoint, beamAxis, axisOrigin, sectionRotation);
+            tBeam2.EndPoint = rotatePointAboutAxis(tBeam2.EndPoint, beamAxis, axisOrigin, sectionRotation);
+            tBeam3.StartPoint = rotatePointAboutAxis(tBeam3.StartPoint, beamAxis, axisOrigin, sectionRotation);
+            tBeam3.EndPoint = rotatePointAboutAxis(tBeam3.EndPoint, beamAxis, axisOrigin, sectionRotation);
 
 			tBeam.Position.Depth = Tekla.Structures.Model.Position.DepthEnum.MIDDLE;
             tBeam.Position.Plane = Tekla.Structures.Model.Position.PlaneEnum.MIDDLE;
@@ -2283,6 +2283,13 @@ namespace DraroNia
 			}
 		}
 		
+
+        private Point rotatePointAboutAxis(Point _point, WELBENEX.Geometry.Vector _axis, WELBENEX.Geometry.Point _origin, double _angle)
+        {
+            WELBENEX.Geometry.Point point = new WELBENEX.Geometry.Point(_point.X, _point.Y, _point.Z);
+            point.rotatePointAroundAxis(_axis, _origin, _angle);
+            return new Tekla.Structures.Geometry3d.Point(point.x, point.y, point.z);
+        }
 
         /// <summary>
         /// Fallback profile for sections that cannot be converted, so a part can still be inserted.

@@ -714,7 +714,7 @@ namespace DraroNia
                 lcsMem.origin = new WELBENEX.Geometry.Point(tmpX, tmpY, tmpZ);
                 lcsMem.axes[2] *= (-1);
 
-                // haunchOffset is in mm (new_Ba − new_Bb). For example, a difference of 100 shifts
+                // haunchOffset is in mm (Ba − new_Ba). For example, a difference of 100 shifts
                 // the part by 50 along the flipped local z axis.
                 WELBENEX.Geometry.Point gcsHaunch = lcsMem.transPointToGCS(new WELBENEX.Geometry.Point(0.0, 0.0, haunchOffset / 2.0));
 
@@ -1926,9 +1926,9 @@ namespace DraroNia
                     + unit.convDef2User(_crossSection.tha).ToString() + "-"
                     + unit.convDef2User(_crossSection.thb).ToString() + "*"
                     + unit.convDef2User(_crossSection.Bb).ToString();
-                    // The offset is the end depth minus the flange width, in mm.
+                    // The offset is the section depth minus the end depth, in mm.
                     // convertHaunchPartBeam applies half of it to a decreasing section.
-                    _haunchOffset = unit.convDef2User(new_Ba - new_Bb);
+                    _haunchOffset = unit.convDef2User(_crossSection.Ba - new_Ba);
                 }
             }
             else if (_crossSection.cssType == WELBENEX.Structure.CrossSection.CssGeometryType.Tapered_I_Profile)
@@ -2020,7 +2020,7 @@ namespace DraroNia
                         // set above is inverted once more.
                         _isUpsideDown = !_isUpsideDown;
                     }
-                    _haunchOffset = unit.convDef2User(new_Ba - new_Bb);
+                    _haunchOffset = unit.convDef2User(_crossSection.Ba - new_Ba);
                 }
 
             }
@@ -2253,17 +2253,18 @@ namespace DraroNia
             modelBeam2.Position.Depth = Position.DepthEnum.MIDDLE;
             modelBeam2.Position.Plane = Position.PlaneEnum.MIDDLE;
 
-            tmpPoint = new WELBENEX.Geometry.Point(beam1.StartPoint.X, beam1.StartPoint.Y, beam1.StartPoint.Z);
-            // Besides RotationOffset, the top plate end points are turned about the local x axis
-            // by alpha and then by lcsRotation. Only beam1 is moved this way.
-            tmpPoint.rotatePointAroundAxis(new WELBENEX.Geometry.Vector(lcs.axes[0]), _tortetraBeam.alpha);
-            tmpPoint.rotatePointAroundAxis(new WELBENEX.Geometry.Vector(lcs.axes[0]), _tortetraBeam.lcsRotation);
-            beam1.StartPoint = new Tekla.Structures.Geometry3d.Point(tmpPoint.x, tmpPoint.y, tmpPoint.z);
-
-            tmpPoint = new WELBENEX.Geometry.Point(beam1.EndPoint.X, beam1.EndPoint.Y, beam1.EndPoint.Z);
-            tmpPoint.rotatePointAroundAxis(new WELBENEX.Geometry.Vector(lcs.axes[0]), _tortetraBeam.alpha);
-            tmpPoint.rotatePointAroundAxis(new WELBENEX.Geometry.Vector(lcs.axes[0]), _tortetraBeam.lcsRotation);
-            beam1.EndPoint = new Tekla.Structures.Geometry3d.Point(tmpPoint.x, tmpPoint.y, tmpPoint.z);
+            // Besides RotationOffset, all plate end points are turned about the member axis
+            // through its begin point by alpha and lcsRotation, so the plates move together.
+            WELBENEX.Geometry.Vector axis = new WELBENEX.Geometry.Vector(lcs.axes[0]);
+            WELBENEX.Geometry.Point axisPoint = new WELBENEX.Geometry.Point(unit.convDef2User(lcs.origin.x),
+                unit.convDef2User(lcs.origin.y), unit.convDef2User(lcs.origin.z));
+            double rotation = _tortetraBeam.alpha + _tortetraBeam.lcsRotation;
+            beam1.StartPoint = rotatePointAboutAxis(beam1.StartPoint, axis, axisPoint, rotation);
+            beam1.EndPoint = rotatePointAboutAxis(beam1.EndPoint, axis, axisPoint, rotation);
+            beam2.StartPoint = rotatePointAboutAxis(beam2.StartPoint, axis, axisPoint, rotation);
+            beam2.EndPoint = rotatePointAboutAxis(beam2.EndPoint, axis, axisPoint, rotation);
+            beam3.StartPoint = rotatePointAboutAxis(beam3.StartPoint, axis, axisPoint, rotation);
+            beam3.EndPoint = rotatePointAboutAxis(beam3.EndPoint, axis, axisPoint, rotation);
 
             modelBeam1.Position.Depth = Position.DepthEnum.MIDDLE;
             modelBeam1.Position.Plane = Position.PlaneEnum.MIDDLE;
@@ -2294,6 +2295,14 @@ namespace DraroNia
                 WELBENEX.Tools.Logger.LogDefs.logger.Error("Can't Modify beam" + modelBeam3.Name);
                 WELBENEX.Tools.Logger.Report.Error(1u, "Can't Modify beam {0}", new object[] { modelBeam3.Name });
             }
+        }
+
+        private Tekla.Structures.Geometry3d.Point rotatePointAboutAxis(Tekla.Structures.Geometry3d.Point _point,
+            WELBENEX.Geometry.Vector _axis, WELBENEX.Geometry.Point _axisPoint, double _angle)
+        {
+            WELBENEX.Geometry.Point tmpPoint = new WELBENEX.Geometry.Point(_point.X, _point.Y, _point.Z);
+            tmpPoint.rotatePointAroundAxis(_axis, _axisPoint, _angle);
+            return new Tekla.Structures.Geometry3d.Point(tmpPoint.x, tmpPoint.y, tmpPoint.z);
         }
 
         /// <summary>

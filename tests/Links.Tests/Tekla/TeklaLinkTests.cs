@@ -132,10 +132,10 @@ namespace Links.Tests.Tekla
         /// A column, a beam, a curved member of three straight segments, a haunched welded I beam
         /// and a welded U beam, all in S 235; S 355 is in the project but not in the Tekla map.
         /// </summary>
-        private static string WriteProject(string _dir)
+        private static string WriteProject(string _dir, ProjectInfo _project = null)
         {
             string file = Path.Combine(_dir, "Hall.xml");
-            HostExchangeFile.Write(BuildProject(), file);
+            HostExchangeFile.Write(_project ?? BuildProject(), file);
             return file;
         }
 
@@ -194,10 +194,10 @@ namespace Links.Tests.Tekla
             return project;
         }
 
-        private void ImportIntoTekla(string _dir)
+        private void ImportIntoTekla(string _dir, ProjectInfo _project = null)
         {
             WriteMaps(_dir);
-            Type("TortetraEnFileNameEdt", WriteProject(_dir));
+            Type("TortetraEnFileNameEdt", WriteProject(_dir, _project));
             Type("TeklaPrjNameEdt", "Hall");
             Type("MtrlMapFileNameEdt", Path.Combine(_dir, "TkMaterial.xml"));
             Type("CssMapFileNameEdt", Path.Combine(_dir, "TkCss.xml"));
@@ -236,6 +236,26 @@ namespace Links.Tests.Tekla
             Assert.All(welds, w => Assert.Equal(BaseWeld.WeldTypeEnum.WELD_TYPE_FILLET, w.TypeAbove));
             Assert.Equal(new[] { "U1Top", "U1Bottom" }, welds.Select(w => ((Part)w.MainObject).Name));
             Assert.All(welds, w => Assert.Equal("U1Center", ((Part)w.SecondaryObject).Name));
+        }
+
+        /// <summary>
+        /// A haunch that lowers the 400 mm welded I to 224 mm is shifted by half the 176 mm depth
+        /// difference; a welded U beam turned by 90° keeps its flanges Ba − thb = 290 mm apart.
+        /// </summary>
+        [Fact]
+        public void DecreasingHaunchIsShiftedAndTurnedWeldedPlatesStayTogether()
+        {
+            ProjectInfo project = BuildProject();
+            project.haunch[0].setParam("Hw", 0.2);
+            project.findBeamByName("U1").alpha = Math.PI / 2;
+            ImportIntoTekla(TempDir(), project);
+
+            TeklaBeam[] beams = Model.Objects.OfType<TeklaBeam>().ToArray();
+            TeklaBeam haunchPiece = beams.Single(b => b.Name == "H1HAL");
+            Assert.Equal(88, Math.Abs(haunchPiece.StartPointOffset.Dz), 6);
+            global::Tekla.Structures.Geometry3d.Point top = beams.Single(b => b.Name == "U1Top").StartPoint;
+            global::Tekla.Structures.Geometry3d.Point bottom = beams.Single(b => b.Name == "U1Bottom").StartPoint;
+            Assert.Equal(290, Math.Sqrt(Math.Pow(top.X - bottom.X, 2) + Math.Pow(top.Y - bottom.Y, 2) + Math.Pow(top.Z - bottom.Z, 2)), 6);
         }
 
         [Fact]
