@@ -43,9 +43,9 @@ namespace XEP_AddDataCalculator.Concrete.ReinforcementReader
 
         public override int GetHashCode()
         {
-            // The hash uses exact doubles while Equals allows a 0.0001 tolerance, so values that
-            // differ slightly but compare equal can hash apart and form separate groups.
-            var hashBuilder = Tuple.Create(VerticalPos, Detailing, Diameter, AboveZero);
+            // The hash leaves out the doubles, since Equals compares them within a 0.0001 tolerance
+            // and no exact value of them would keep keys that compare equal in the same group.
+            var hashBuilder = Tuple.Create(Detailing, AboveZero);
             return hashBuilder.GetHashCode();
         }
 

@@ -53,11 +53,11 @@ namespace XEP_AddDataCalculator.Concrete.ReinforcementReader
     }
 
     /// <summary>
-    /// The hash is built from the exact Detailing and Diameter values.
+    /// The hash is built from Detailing only, since Equals compares Diameter within a tolerance.
     /// </summary>
     public override int GetHashCode()
     {
-      return Tuple.Create(Detailing, Diameter).GetHashCode();
+      return Detailing.GetHashCode();
     }
 
 

@@ -38,9 +38,8 @@ namespace XEP_AddDataCalculator.Concrete.ReinforcementReader
 
         public override int GetHashCode()
         {
-            // Exact doubles are hashed while Equals uses a tolerance, so near-equal keys may land
-            // in separate groups.
-            var hashBuilder = Tuple.Create(Detailing, Diameter, Spacing, IsOpenShape);
+            // The doubles are left out, since Equals compares them within a tolerance.
+            var hashBuilder = Tuple.Create(Detailing, IsOpenShape);
             return hashBuilder.GetHashCode();
         }
 
