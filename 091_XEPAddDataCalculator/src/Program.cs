@@ -39,8 +39,10 @@ namespace XEP_AddDataCalculator
       catch ( Exception e )
       {
         //---------------------------------
-        // do nothing we are only a small program,
-        // rady to die
+        // we are only a small program, ready to die,
+        // but report the error and a failure exit code
+        Console.Error.WriteLine(e);
+        Environment.ExitCode = 1;
         //---------------------------------
       }
     }
