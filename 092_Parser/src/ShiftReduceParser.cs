@@ -500,15 +500,29 @@ namespace Parser
             // The default result is the top value ($$ = $n), or an empty value for an empty rule.
             this.CurrentSemanticValue = (rule.RightHandSide.Length != 1) ? ((rule.RightHandSide.Length != 0) ? ValueStack.TopElement() : new ValueType()) : ValueStack.TopElement();
             List<Token> TL = new List<Token>();
+            List<List<Token>> Parts = new List<List<Token>>();
             // Merges the token lists of the right-hand side symbols into one list. Because popping
             // goes from the top, the list comes out in reverse order.
             for (int i = 0; i < rule.RightHandSide.Length; i++)
             {
                 TL.AddRange(TokenListStack.TopElement());
+                Parts.Add(TokenListStack.TopElement());
                 TokenListStack.Pop();
             }
             TokenListStack.Push(TL);
-            DoAction(ruleNumber);
+            try
+            {
+                DoAction(ruleNumber);
+            }
+            catch
+            {
+                // The stack gets back one list per right-hand side symbol, as the state stack has;
+                // the merged list stays on top, so the error spans the whole command.
+                TokenListStack.Pop();
+                for (int i = Parts.Count - 1; i > 0; i--) TokenListStack.Push(Parts[i]);
+                if (Parts.Count > 0) TokenListStack.Push(TL);
+                throw;
+            }
 
             for (int i = 0; i < rule.RightHandSide.Length; i++)
             {
@@ -621,6 +635,7 @@ namespace Parser
                     return true;
                 StateStack.Pop();
                 ValueStack.Pop();
+                if (!TokenListStack.IsEmpty) TokenListStack.Pop();
                 DisplayStack();
                 if (StateStack.IsEmpty)
                     return false;
