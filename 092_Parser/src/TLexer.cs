@@ -117,7 +117,7 @@ namespace Parser
 				{
 					case "NUMBER":
 					// A trailing 'f' marks a float: "2.5f" parses the text "2.5" as Single.
-					if(TokenList[Index].Content[TokenList[Index].Content.Length - 1] == 'f')
+					if(char.ToLowerInvariant(TokenList[Index].Content[TokenList[Index].Content.Length - 1]) == 'f')
 					{
 						TokenValue.D = Convert.ToSingle(TokenList[Index].Content.Substring(0, TokenList[Index].Content.Length - 1), CultureInfo.InvariantCulture);
 					}
@@ -303,8 +303,8 @@ namespace Parser
 
 			var Matches = LexerRegex.Matches(R.Text);
 
-			// Stops one short of Matches.Count, so the last match is never listed.
-			for(int i = 0; i < Matches.Count - 1; i++)
+			// Visits every match, including the last one.
+			for(int i = 0; i < Matches.Count; i++)
 			{
 				for(int j = 1; j < Matches[i].Groups.Count; j++)
 				{

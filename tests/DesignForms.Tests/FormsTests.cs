@@ -84,6 +84,16 @@ namespace DesignForms.Tests
         }
 
         [Fact]
+        public void Lexer_ReadsAFloatOfEitherCase_AndTheLastName()
+        {
+            TMasterCLC Master = Parse("double a = 2.5F;", out TParser Parser);
+            Assert.Empty(Parser.Errors);
+            Master.Calculate(0);
+            Assert.Equal(2.5, (double)Master["a"]);
+            Assert.Equal(new[] { "a", "b" }, new TLexer().ReadIDs(new ExtendedTextBox { Text = "a = b" }.Range));
+        }
+
+        [Fact]
         public void RuntimeErrors_EndTheRunAndAreReportedWithTheirLine()
         {
             TMasterCLC Master = Parse("double x = 1 / 0;\ndouble y = -1 / 0;\ndouble i = 0;\nwhile (true) { i++; }\nz = 5;", out TParser Parser);
