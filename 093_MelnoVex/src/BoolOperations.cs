@@ -56,7 +56,7 @@ namespace MelnoVex
         /// </summary>
         public static Tuple<double, double> GetVectorsRelativeIntersection(Point2D firstVectorPoint, Vector firstVector, Point2D secondVectorPoint, Vector secondVector)
         {
-            if (AreVectorsParallel(firstVector, secondVector) != 0)
+            if (AreVectorsParallel(firstVector, secondVector) != 0 || Numeric.IsZero(firstVector.Length, 1e-06) || Numeric.IsZero(secondVector.Length, 1e-06))
                 return Tuple.Create(0d, 0d);
 
             double firstPosition = (secondVectorPoint.X * secondVector.Y - secondVectorPoint.Y * secondVector.X - firstVectorPoint.X * secondVector.Y + firstVectorPoint.Y * secondVector.X)
