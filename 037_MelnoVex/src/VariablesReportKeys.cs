@@ -906,6 +906,7 @@ namespace MelnoVex
             _arrayVariable[(int)EnumVariable.Vs] = new DependentValue(Units.FORCE, "V<sub>s</sub>", "V_{s}");
             _arrayVariable[(int)EnumVariable.VsShear] = new DependentValue(Units.FORCE, "Vs<sub>Shear</sub>", "Vs_{Shear}");
             _arrayVariable[(int)EnumVariable.Vt_x] = new DependentValue(Units.FORCE, "V<sub>t,x</sub>", "V_{t,x}");
+            _arrayVariable[(int)EnumVariable.V_y] = new DependentValue(Units.FORCE, "V<sub>t,y</sub>", "V_{t,y}");
             _arrayVariable[(int)EnumVariable.Vt_z] = new DependentValue(Units.FORCE, "V<sub>t,z</sub>", "V_{t,z}");
             _arrayVariable[(int)EnumVariable.Vu] = new DependentValue(Units.FORCE, "V<sub>u</sub>", "V_{u}");
             _arrayVariable[(int)EnumVariable.Vueff] = new DependentValue(Units.FORCE, "V<sub>ueff</sub>", "V_{ueff}");

@@ -93,7 +93,7 @@ namespace MelnoVex.Document.Checks
 
             if (forcesTableLine.Settings.HasFlag(InternalForcesSettings.eVy))
             {
-                documentValue.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Vt_x), forcesTableLine.Vy));
+                documentValue.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.V_y), forcesTableLine.Vy));
             }
             if (forcesTableLine.Settings.HasFlag(InternalForcesSettings.eVz))
             {

@@ -27,7 +27,7 @@ namespace MelnoVex.Document.Checks
                 }
                 if (internalForcesVM.Settings.HasFlag(InternalForcesSettings.eVy))
                 {
-                    documentalValues.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Vt_x), internalForcesVM.Vy));
+                    documentalValues.Add(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.V_y), internalForcesVM.Vy));
                 }
                 if (internalForcesVM.Settings.HasFlag(InternalForcesSettings.eVz))
                 {
