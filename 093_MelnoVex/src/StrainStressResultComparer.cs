@@ -26,12 +26,12 @@ namespace MelnoVex
         }
 
         /// <summary>
-        /// Combines Id, both coordinates, Strain and Stress by XOR. The hash therefore depends on
-        /// exact values, and a null obj throws.
+        /// Only the Id enters the hash: the coordinates are compared within a tolerance, so they
+        /// cannot be hashed consistently. A null obj throws.
         /// </summary>
         public int GetHashCode(StrainStressResultVM obj)
         {
-            return obj.Id.GetHashCode() ^ obj.Point.X.GetHashCode() ^ obj.Point.Y.GetHashCode() ^ obj.Strain.GetHashCode() ^ obj.Stress.GetHashCode();
+            return obj.Id.GetHashCode();
         }
         #endregion IEqualityComparer<StrainStressResultVM> Members
     }

@@ -21,10 +21,9 @@ namespace MelnoVex.Document.Checks
         }
         public int GetHashCode(InternalForcesVM obj)
         {
-            // The hash includes CombiName and the exact doubles while Equals ignores CombiName and
-            // compares numbers with IsEquals, so rows Equals accepts may still hash apart and both
-            // stay.
-            return obj.Settings.GetHashCode() ^ obj.Vy.GetHashCode() ^ obj.Vz.GetHashCode() ^ obj.Mx.GetHashCode() ^ obj.My.GetHashCode() ^ obj.Mz.GetHashCode() ^ obj.N.GetHashCode() ^ obj.ExtremeName.GetHashCode() ^ obj.CombiName.GetHashCode(); ;
+            // Only the settings enter the hash: Equals ignores CombiName, compares numbers with
+            // IsEquals and extreme names by containment, so those cannot be hashed consistently.
+            return obj.Settings.GetHashCode();
         }
     }
 }

@@ -26,15 +26,12 @@ namespace MelnoVex.Document.Checks
         }
 
         /// <summary>
-        /// The hash XORs the exact hashes of the doubles, so two rows that are equal within the
-        /// tolerance can still get different hashes, and hash-based lookups may then treat them as
-        /// distinct.
+        /// Only the name enters the hash: Modulus and Ratio are compared within a tolerance, so
+        /// they cannot be hashed consistently.
         /// </summary>
         public int GetHashCode(TableModulusVM obj)
         {
-            return (obj.Name.GetHashCode()
-                ^ obj.Modulus.GetHashCode()
-                ^ obj.Ratio.GetHashCode());
+            return obj.Name.GetHashCode();
         }
     }
 
