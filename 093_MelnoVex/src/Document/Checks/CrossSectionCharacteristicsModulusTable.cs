@@ -91,6 +91,10 @@ namespace MelnoVex.Document.Checks
                                                join ssp in linearStressResultVM.ReinforcementModules on comp.Id equals ssp.Id
                                                select new TableModulusVM(linearStressResultVM.DecisiveEModulus, Helper.GetStringByGroupeOfItemType(comp, comp.PresentationNameWithName), ssp.Emodulus);
 
+            var ReinforcementBarComponents = from comp in reinforcedCrossSectionVM.ReinforcementBars
+                                               join ssp in linearStressResultVM.ReinforcementModules on comp.Id equals ssp.Id
+                                               select new TableModulusVM(linearStressResultVM.DecisiveEModulus, Helper.GetStringByGroupeOfItemType(comp, comp.PresentationNameWithName), ssp.Emodulus);
+
             // Post, unbonded and pretensioned tendons all look up TendonModules by Id, and an
             // inner join drops any component that has no matching module.
             var PostTendons = from comp in reinforcedCrossSectionVM.PostTendons
@@ -107,6 +111,7 @@ namespace MelnoVex.Document.Checks
 
             Modulus.AddRange(OutlinesComponents);
             Modulus.AddRange(ReinforcementLayerComponents);
+            Modulus.AddRange(ReinforcementBarComponents);
             Modulus.AddRange(PostTendons);
             Modulus.AddRange(UnbondedTendons);
             Modulus.AddRange(PreTendons);
