@@ -56,7 +56,7 @@ namespace MelnoVex.Document.Checks
                 new DocumentDoubleValue(Variables.Variable(varE2), dirVm.E2Calc),
                 new DocumentLaTeXLess(),
                 new DocumentEquationInLine(
-                    new DocumentDoubleValue(Variables.Variable(varE0), e1),
+                    new DocumentDoubleValue(Variables.Variable(varE0), 0.1 * e1),
                     new DocumentLaTeXTimes(
                         new DocumentConstantValue(Variables.Variable(EnumVariable.Thousand), 0.1, 1),
                         new DocumentLaTeXparen(
