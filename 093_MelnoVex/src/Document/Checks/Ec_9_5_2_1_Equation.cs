@@ -31,6 +31,9 @@ namespace MelnoVex.Document.Checks
 
         private void PresentEquation()
         {
+            if (minColumnLongReinfDiameterECVM == null)
+                return;
+
             // Reads as phi_min = (limit / provided) with the percentage factor appended, so a
             // ratio above one means the provided bar diameter is below the minimum.
             var v = new DocumentEquationInLine(new DocumentDoubleValue(Variables.Variable(EnumVariable.phi_min), minColumnLongReinfDiameterECVM.CheckValue),
