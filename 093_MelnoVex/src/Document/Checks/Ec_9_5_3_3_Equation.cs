@@ -24,6 +24,11 @@ namespace MelnoVex.Document.Checks
 
         private void PresentEquation()
         {
+            if (maxStirrupsDistanceColumnECVM == null)
+            {
+                return;
+            }
+
             // The absolute maximum spacing is shown under the smax symbol as the third term of the
             // min.
             IDocumentValue maxSmin = new DocumentDoubleValue(Variables.Variable(EnumVariable.smax), maxStirrupsDistanceColumnECVM.MaxValue);
