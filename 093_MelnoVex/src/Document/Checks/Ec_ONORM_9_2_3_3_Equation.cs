@@ -19,7 +19,7 @@ namespace MelnoVex.Document.Checks
             : base(documentSettings, variables)
         {
             // When no result of this type is in the list, nothing is documented.
-            if (detailingRulesResultVM.Results.Find(c => c is MaxTorsionStirrupsDistanceECVM) is MaxTorsionStirrupsDistanceECVM vm)
+            if (detailingRulesResultVM.Results.Find(c => c is MaxTorsionStirrupsDistanceEC_ONORM_VM) is MaxTorsionStirrupsDistanceEC_ONORM_VM vm)
             {
                 PresentEquation(vm);
             }
