@@ -12,7 +12,7 @@ namespace MelnoVex.Document.Checks
         public Ec_UNE_9_2_3_3_Equation(MelnoVex.Results.DetailingRulesResultVM detailingRulesResultVM, DocumentSettings documentSettings, Variables variables)
             : base(documentSettings, variables)
         {
-            var vm = detailingRulesResultVM.Results.Find(c => c is MaxTorsionStirrupsDistanceECVM) as MaxTorsionStirrupsDistanceEC_UNE_VM;
+            var vm = detailingRulesResultVM.Results.Find(c => c is MaxTorsionStirrupsDistanceEC_UNE_VM) as MaxTorsionStirrupsDistanceEC_UNE_VM;
 
             if (vm == null) return;
 
