@@ -8,6 +8,7 @@ namespace MelnoVex.Document.Checks
     /// </summary>
     public class Ec_UNE_9_2_3_3_EquationVariables: HtmlEquation
     {
+        private bool hasResult;
         public Ec_UNE_9_2_3_3_EquationVariables(MelnoVex.Results.DetailingRulesResultVM detailingRulesResultVM, DocumentSettings documentSettings, Variables variables)
             : base(documentSettings, variables)
         {
@@ -15,6 +16,7 @@ namespace MelnoVex.Document.Checks
 
             // With no matching result the list stays empty.
             if (vm == null) return;
+            hasResult = true;
 
 
             // GetStringEquation indexes exactly six entries, so these six calls must stay in place
@@ -51,6 +53,7 @@ namespace MelnoVex.Document.Checks
         {
 
             var result = new StringBuilder();
+            if (!hasResult) return result.ToString();
 
             // Each index refers to a position set in the constructor. Each entry is followed by a
             // semicolon and a space.
