@@ -22,7 +22,7 @@ namespace MelnoVex.Document.Checks
             // constructor then returns early with no equation added.
             var value = fatigueDataCycles?.Sum(x => x.Di) ?? 0;
             var dedcalcDocumentValue = new DocumentDoubleValue(Variables.Variable(EnumVariable.D_ED_CALC), dEdcalc);
-            // After this return both readonly fields stay null and GetStringEquation throws.
+            // After this return both readonly fields stay null and GetStringEquation returns an empty string.
             if (fatigueDataCycles == null)
                 return;
             // Count and ElementAt re-enumerate the sequence, so it should be a materialised
@@ -35,8 +35,8 @@ namespace MelnoVex.Document.Checks
                 new DocumentDoubleValue(Variables.Variable(EnumVariable.NI), fatigueDataCycles.ElementAt(i).NumberOfCycles_Ni, "E2"));
             }
             IDocumentValue l_unity_operator_var = null;
-            // Only one to five cycle blocks are written out; any other count leaves the right side
-            // null.
+            // One to five cycle blocks are written out in grouped form; any other count is summed
+            // term by term.
             switch (fatigueDataCycles.Count())
             {
                 case 1:
@@ -62,6 +62,13 @@ namespace MelnoVex.Document.Checks
                         new DocumentLaTeXPlus(DocumentLaTeXfractionArray[2], DocumentLaTeXfractionArray[3], DocumentLaTeXfractionArray[4]))
                         : new DocumentLaTeXPlus(dedcalcDocumentValue, new DocumentLaTeXPlus(DocumentLaTeXfractionArray[0], DocumentLaTeXfractionArray[1],
                             new DocumentLaTeXPlus(DocumentLaTeXfractionArray[2], DocumentLaTeXfractionArray[3], DocumentLaTeXfractionArray[4])));
+                    break;
+                default:
+                    l_unity_operator_var = double.IsNaN(dEdcalc) ? null : dedcalcDocumentValue;
+                    foreach (var fraction in DocumentLaTeXfractionArray)
+                        l_unity_operator_var = l_unity_operator_var == null ? (IDocumentValue)fraction : new DocumentLaTeXPlus(l_unity_operator_var, fraction);
+                    if (l_unity_operator_var == null)
+                        l_unity_operator_var = new DocumentDoubleValue(Variables.Variable(EnumVariable.D_E), 0, "E2");
                     break;
             }
             // A generic n_i over N_i with placeholder values of one, used only for the symbolic
@@ -89,6 +96,8 @@ namespace MelnoVex.Document.Checks
         public override string GetStringEquation()
         {
             // Joins the symbolic form with the numeric value and unit of the expanded equation.
+            if (_sumaEquationText == null || _documentValueSumaPlusMembers == null)
+                return string.Empty;
             return _sumaEquationText.TeXAbbrevitation + _documentValueSumaPlusMembers.Value + _documentValueSumaPlusMembers.TeXUnitAbbrevitation;
         }
     }
