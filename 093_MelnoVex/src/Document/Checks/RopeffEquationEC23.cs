@@ -66,7 +66,7 @@ namespace MelnoVex.Document.Checks
         }
 
         /// <summary>
-        /// The MkN form omits Ksi1 and divides Ap alone by Ac_eff, while the SI form shows Ksi1·Ap;
+        /// Both the MkN form and the SI form divide Ksi1·Ap by Ac_eff;
         /// the displayed result is Ro_p_eff in both.
         /// </summary>
         private void RopeffTendon(CrackWidthOneResultEC23VM crackWidthResultVM)
@@ -85,7 +85,9 @@ namespace MelnoVex.Document.Checks
             DocumentEquationInLine ro_p_effFormulaMkN = new DocumentEquationInLine(
                     new DocumentDoubleValue(Variables.Variable(EnumVariable.Ro_p_eff), crackWidthResultVM.Ro_p_eff),
                    new DocumentLaTeXfraction(
-                       new DocumentDoubleValue(Variables.Variable(EnumVariable.Ap), crackWidthResultVM.Ap),
+                       new DocumentLaTeXTimes(
+                           new DocumentDoubleValue(Variables.Variable(EnumVariable.Ksi1), crackWidthResultVM.Ksi1),
+                           new DocumentDoubleValue(Variables.Variable(EnumVariable.Ap), crackWidthResultVM.Ap)),
                        new DocumentDoubleValue(Variables.Variable(EnumVariable.Ac_eff), crackWidthResultVM.Ac_eff)),
                     UnitSystem.METRIC);
             AddEquation(ro_p_effFormulaMkN);
