@@ -284,7 +284,7 @@ namespace MelnoVex.Document
             // Any form of prestressing gives the initial forces note that includes prestress. A
             // composite section without prestress gets the other note, and other sections get no
             // note.
-            if (ExistPrestressing(crossSection) || crossSection.TendonDucts.Any())
+            if (ExistPrestressing(crossSection) || (crossSection.TendonDucts != null && crossSection.TendonDucts.Any()))
             {
                 items.Add(InitalForcesInclPrestressNote());
             }
