@@ -198,8 +198,8 @@ namespace MelnoVex.Document
         }
 
         /// <summary>
-        /// Any simplified check suppresses the detailed tables, yet the inequations are written
-        /// only for the seated stage, so a hanging stage with a simplified check shows neither.
+        /// The inequations are written only for the seated stage, and only then are the detailed
+        /// tables suppressed; other stages with a simplified check show the detailed tables.
         /// </summary>
         protected override bool AddSimplifiedResults(DocumentHtmlBuilder writer)
         {
@@ -212,7 +212,7 @@ namespace MelnoVex.Document
                         new DocumentHtmlBuilder.HtmlDocumentItems(LateralStabilitySupportInequation),
                         new DocumentHtmlBuilder.HtmlDocumentItems(LateralStabilityCssInequation),
                         new DocumentHtmlBuilder.HtmlDocumentItems(LateralStabilityUtEquation));
-                return true;
+                return lateralStabilityVM.StageDataVM.StageType == LateralStabilityStageType.SEATED;
             }
             return false;
         }
