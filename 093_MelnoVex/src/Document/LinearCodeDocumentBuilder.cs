@@ -562,9 +562,8 @@ namespace MelnoVex.Document
 
         private IHtmlDocumentItem[] LinearStressStrainPicture(ResultSceneCreator creator, LinearStressOneResultVM resVM, LinearStressCrossSectionResultsVM cssVM, string stringKey, int imageWidth, int imageHeight)
         {
-            // StressResult is not null-checked here, so a result without StressResult throws
-            // instead of returning empty.
-            if (resVM == null || !resVM.StressResult.StrainStressPoints.Any())
+            // A result without StressResult or without points returns empty.
+            if (resVM == null || resVM.StressResult == null || !resVM.StressResult.StrainStressPoints.Any())
             {
                 return new IHtmlDocumentItem[0];
             }
