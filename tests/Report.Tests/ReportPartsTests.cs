@@ -23,5 +23,33 @@ namespace Report.Tests
             var repeat = new InternalForcesVM(0, 5e3, 0, 0, 0, 0, new VALTETIAStringDoesNotTranslate("Max"), "ULS2") { Settings = InternalForcesSettings.eVy };
             Assert.Single(new[] { row, repeat }.Distinct(new ComparerAll()));
         }
+
+        [Fact]
+        public void The_plain_text_copy_keeps_the_text_between_pictures_scripts_and_styles()
+        {
+            var root = Path.Combine(Path.GetTempPath(), "report-tests-" + System.Guid.NewGuid().ToString("N"));
+            try
+            {
+                var builder = new WebHtmlDocumentBuilder(new CalculationInputDataEc(root, "plain"));
+                var html = "<html><body><p>Before</p><svg><text>A</text></svg><p>Middle</p><svg><text>B</text></svg>"
+                    + "<script>x()</script><p>Between</p><script>y()</script><style>p{}</style><p>Kept</p><style>b{}</style><p>After</p></body></html>";
+
+                Assert.True(builder.CreateDocumentFromHtml(html).Item1);
+
+                var text = File.ReadAllText(Path.Combine(root, "plain.lst"));
+                foreach (var word in new[] { "Before", "Middle", "Between", "Kept", "After" })
+                {
+                    Assert.Contains(word, text);
+                }
+                Assert.DoesNotContain("x()", text);
+            }
+            finally
+            {
+                if (Directory.Exists(root))
+                {
+                    Directory.Delete(root, true);
+                }
+            }
+        }
     }
 }

@@ -63,7 +63,7 @@ namespace DocumentConversion
                          @"(<( )*(/)( )*script( )*>)", "</script>",
                          RegexOptions.IgnoreCase, TimeSpan.FromMilliseconds(millisecondsMatchTimeout));
                 result = Regex.Replace(result,
-                         "(<script>).*(</script>)", string.Empty,
+                         "(<script>).*?(</script>)", string.Empty,
                          RegexOptions.IgnoreCase, TimeSpan.FromMilliseconds(millisecondsMatchTimeout));
 
                 // remove everything between <style></style>
@@ -74,7 +74,7 @@ namespace DocumentConversion
                          @"(<( )*(/)( )*style( )*>)", "</style>",
                          RegexOptions.IgnoreCase, TimeSpan.FromMilliseconds(millisecondsMatchTimeout));
                 result = Regex.Replace(result,
-                         "(<style>).*(</style>)", string.Empty,
+                         "(<style>).*?(</style>)", string.Empty,
                          RegexOptions.IgnoreCase, TimeSpan.FromMilliseconds(millisecondsMatchTimeout));
 
 
@@ -124,7 +124,7 @@ namespace DocumentConversion
                          @"(<( )*(/)( )*text( )*>)", "</text>",
                          RegexOptions.IgnoreCase, TimeSpan.FromMilliseconds(millisecondsMatchTimeout));
                 result = Regex.Replace(result,
-                         "(<text>).*(</text>)", string.Empty,
+                         "(<text>).*?(</text>)", string.Empty,
                          RegexOptions.IgnoreCase, TimeSpan.FromMilliseconds(millisecondsMatchTimeout));
 
                 // remove <span> </span>
