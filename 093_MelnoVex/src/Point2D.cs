@@ -59,14 +59,14 @@ namespace MelnoVex
     {
         public bool Equals(Point2D x, Point2D y)
         {
-            // Points within a distance of 1e-6 count as equal, yet the hash uses the exact
+            // Points within a distance of 1e-6 count as equal, so the hash cannot depend on the
             // coordinates.
             return Numeric.IsZero(x.GetDistanceToPoint(y), 1e-06);
         }
 
         public int GetHashCode(Point2D obj)
         {
-            return obj.X.GetHashCode() ^ obj.Y.GetHashCode();
+            return 0;
         }
     }
    
