@@ -51,5 +51,24 @@ namespace Report.Tests
                 }
             }
         }
+
+        [Fact]
+        public void An_interaction_surface_is_saved_under_a_bare_file_name()
+        {
+            var root = Path.Combine(Path.GetTempPath(), "report-tests-" + System.Guid.NewGuid().ToString("N"));
+            var current = Directory.GetCurrentDirectory();
+            Directory.CreateDirectory(root);
+            try
+            {
+                Directory.SetCurrentDirectory(root);
+                new STLDocument().SaveAsBinary("surface.stl");
+                Assert.Equal(84, new FileInfo(Path.Combine(root, "surface.stl")).Length);
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(current);
+                Directory.Delete(root, true);
+            }
+        }
     }
 }

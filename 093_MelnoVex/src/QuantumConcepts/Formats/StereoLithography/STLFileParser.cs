@@ -159,7 +159,8 @@ namespace QuantumConcepts.Formats.StereoLithography
             if (path.IsNullOrEmpty()) throw new ArgumentNullException("path");
             // Missing parent folders are created first. File.Create then overwrites any existing
             // file.
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            var directory = Path.GetDirectoryName(path);
+            if (!directory.IsNullOrEmpty()) Directory.CreateDirectory(directory);
             using (Stream stream = File.Create(path))
                 WriteBinary(stream, header);
         }
