@@ -123,10 +123,10 @@ namespace MelnoVex
                 lastTrajectories.Add(outPoints[outPoints.Count - 1]);
                 if (!firstTrajectory.Any())
                 {
-                    // Compares a segment length with Theta, an angle. The pair is kept only on a
-                    // numeric match. Otherwise firstTrajectory stays empty and the theta dimension
-                    // line is skipped.
-                    if (Numeric.AreEquals(outPoints[outPoints.Count - 2].GetDistanceToPoint(outPoints[outPoints.Count - 1]), interactionResultVM.Theta))
+                    // Compares a segment length with the scaled crack spacing. The pair is kept only
+                    // for a full-length segment. Otherwise firstTrajectory stays empty and the theta
+                    // dimension line is skipped.
+                    if (Numeric.AreEquals(outPoints[outPoints.Count - 2].GetDistanceToPoint(outPoints[outPoints.Count - 1]), interactionResultVM.CrackSpacingTheta * scale))
                     {
                         firstTrajectory.Add(outPoints[outPoints.Count - 2]);
                         firstTrajectory.Add(outPoints[outPoints.Count - 1]);
@@ -143,7 +143,7 @@ namespace MelnoVex
             lastTrajectories.Add(outPoints[outPoints.Count - 1]);
             if (!firstTrajectory.Any())
             {
-                if (Numeric.AreEquals(outPoints[outPoints.Count - 2].GetDistanceToPoint(outPoints[outPoints.Count - 1]), interactionResultVM.Theta))
+                if (Numeric.AreEquals(outPoints[outPoints.Count - 2].GetDistanceToPoint(outPoints[outPoints.Count - 1]), interactionResultVM.CrackSpacingTheta * scale))
                 {
                     firstTrajectory.Add(outPoints[outPoints.Count - 2]);
                     firstTrajectory.Add(outPoints[outPoints.Count - 1]);
