@@ -31,14 +31,16 @@ namespace MelnoVex
             // Layers and single bars share one scale, so their stress lines compare directly. With
             // no reinforcement points the scale is 0.0 and no division by a missing maximum takes
             // place.
-            scaleStressReinforcement = strainStressPointsReinforcement.Any() ? baseLineLength / strainStressPointsReinforcement.Max(c => Math.Abs(c.Stress)) * _barScaleCoeff * settings.CoeffPressure : 0.0;
+            double maxStressReinforcement = strainStressPointsReinforcement.Any() ? strainStressPointsReinforcement.Max(c => Math.Abs(c.Stress)) : 0.0;
+            scaleStressReinforcement = Numeric.IsZero(maxStressReinforcement, 1e-6) ? 0.0 : baseLineLength / maxStressReinforcement * _barScaleCoeff * settings.CoeffPressure;
 
             // Without tendon points the tendon scale keeps the value passed in by the caller.
             if (strainStressPoints.Any(c => c is Results.StrainStressResultTendonVM))
             {
                 // The extra 1.2 factor draws the largest tendon stress 20 % longer than the
                 // largest bar stress at the same base line.
-                scaleStressTendon = baseLineLength / strainStressPoints.Where(c => c is Results.StrainStressResultTendonVM).Max(c => Math.Abs(c.Stress)) *
+                double maxStressTendon = strainStressPoints.Where(c => c is Results.StrainStressResultTendonVM).Max(c => Math.Abs(c.Stress));
+                scaleStressTendon = Numeric.IsZero(maxStressTendon, 1e-6) ? 0.0 : baseLineLength / maxStressTendon *
                                    _barScaleCoeff * settings.CoeffPressure * 1.2;
             }
         }
