@@ -520,14 +520,15 @@ namespace MelnoVex
                 double partLength = item.CenterLine[indexPoint].GetDistanceToPoint(item.CenterLine[indexPoint - 1]);
                 // Zero-length parts are skipped before any division by partLength. The part is
                 // only used once it reaches past the start of the current arrow.
-                if (!Numeric.IsZero(partLength) && Numeric.IsMore(partLength + currentLength, distanceOFPartForArrow))
+                while (!Numeric.IsZero(partLength) && Numeric.IsMore(partLength + currentLength, distanceOFPartForArrow))
                 {
                     Point2D fromP = CreateArrowAtTheBeginning(additionalScene, item, arrowInEnd, currentLength, distanceOFPartForArrow, indexPoint, partLength);
 
                     Point2D toP = item.CenterLine[indexPoint];
                     // The end of the arrow lies inside this part. Otherwise the line runs to the
                     // vertex, and the next part carries on from its start point.
-                    if (Numeric.IsLessOrEqual(distanceOFPartForArrow + distArrow, partLength + currentLength))
+                    bool arrowEndsInPart = Numeric.IsLessOrEqual(distanceOFPartForArrow + distArrow, partLength + currentLength);
+                    if (arrowEndsInPart)
                     { //other Arrow in this part
                         toP = BoolOperations.GetPointOnLineByRelativePosition(item.CenterLine[indexPoint - 1], item.CenterLine[indexPoint],
                                                     (distanceOFPartForArrow + distArrow - currentLength) / partLength);
@@ -541,6 +542,10 @@ namespace MelnoVex
                         }
                     }
                     additionalScene.CreateLine(fromP, toP, new SvgClassSettingsLine(ClassValue.localAxis, settings.BoundaryPen, null));
+                    if (!arrowEndsInPart)
+                    {
+                        break;
+                    }
                 }
 
                 // Add the length even when nothing was drawn, so the arrow positions stay measured
