@@ -519,8 +519,8 @@ namespace MelnoVex
             // The extreme stress is folded in so the symmetric scale covers it even when it lies
             // outside the nodal results. Example: min -4, max 10, extreme 10 gives -4 and 10, so
             // the scale runs from -10 to 10.
-            double minScaleValueNumeric = Math.Max(minStress, extremeStress);
-            double maxScaleValueNumeric = Math.Min(maxStress, extremeStress);
+            double minScaleValueNumeric = Math.Min(minStress, extremeStress);
+            double maxScaleValueNumeric = Math.Max(maxStress, extremeStress);
 
             // The scale is made symmetric about zero so that the middle of the colour list always
             // falls on zero stress, which the half-list legends below depend on.
