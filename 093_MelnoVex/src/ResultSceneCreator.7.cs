@@ -420,7 +420,7 @@ namespace MelnoVex
             Point2D point1, Point2D point2,
             double valueRange)
         {
-            Vector vector = point1 - point2;
+            Vector vector = point2 - point1;
             double lengthOfVector = vector.Length;
             double valueOfLine = value2 - value1;
             double diffValueRange = valueRange - value1;
