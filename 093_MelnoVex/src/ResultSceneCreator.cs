@@ -31,7 +31,7 @@ namespace MelnoVex
                 return;
          
             SvgCreator creator = new SvgCreator(presSetting, svgCreatorSetting, documentPicturesDictionary);
-            // CutSettings may be null here when the cut points are NaN. It is passed on unchecked.
+            // CutSettings may be null here when the cut points are NaN; both images then draw nothing.
             CutSettings cutSettings = CreateCutSettings(anchorageResult, tendonId, ownerId, extremIndex, forULS, tendonLimitsImage, tendonStressesImage);
             int sceneCount = 0;
             if (tendonLimitsImage)
@@ -239,6 +239,8 @@ namespace MelnoVex
         }
         internal void CreateTendonLimitStressImage(SvgScene scene, AnchorageSectionResultVm anchorageResult, CutSettings cutSettings, int tendonId, int ownerId, int extremIndex, bool forULS)
         {
+            if (cutSettings == null)
+                return;
             double positionOnMember = anchorageResult.PositionOnMember;
             TendonStressDiagramsVm tendonDiagramVm = anchorageResult.TendonsStressDiagram.Find((TendonStressDiagramsVm c) => c.Id == tendonId && c.OwnerId == ownerId);
             if (tendonDiagramVm != null)
@@ -422,6 +424,8 @@ namespace MelnoVex
         /// </summary>
         internal void CreateTendonStressesImage(SvgScene scene, AnchorageSectionResultVm anchorageResult, CutSettings cutSettings, int tendonId, int ownerId, int extremIndex)
         {
+            if (cutSettings == null)
+                return;
             double memberLength = cutSettings.MemberLength;
             TendonStressDiagramsVm tendonDiagramVm = GetTendonStressDiagramVM(anchorageResult, tendonId, ownerId);
             if (tendonDiagramVm == null)
