@@ -239,6 +239,7 @@ namespace MelnoVex
             CreateResponseStressIzoScene(new DrawDataContainer(tmpSceneStesLastStep, crossSectionVM, matrix), drawIzoData, 
                 new DataIzoStress(inputDataContainer.ResponseResultVM.IncrementPlaneOfStrain, inputDataContainer.ResponseResultVM.AllComponentsInitialPlaneOfStrain, isNonLinearResults), null, null, scales, textAlignment, zeroStrainPoints);
 
+            List<Tuple<int, List<Point2D>>> incrementZeroStrainPoints = new List<Tuple<int, List<Point2D>>>();
             if (presentStrain)
             {
                 stairsColumn = 2;
@@ -248,8 +249,8 @@ namespace MelnoVex
 
                 var tmpSceneStrainIncrement = svgCreator.CreateScene(singleColumn, 0);
                 tmpSceneStrainIncrement.SetMargin(0.0f, 0.0f, 0.0f, 150.0f);
-                CreateResponseStrainIzoScene(new DrawDataContainer(tmpSceneStrainIncrement, crossSectionVM, matrix), drawIzoData,
-                    null, scales, textAlignment, isNonLinearResults, zeroStrainPoints);
+                CreateResponseStrainIzoScene(new DrawDataContainer(tmpSceneStrainIncrement, crossSectionVM, matrix), new DrawIzoData(incrementResponseResult.StrainStressPoints, incrementResponseResult.NonlinerPlaneStrainStressPoints, incrementResponseResult.NonlinearResultNeutralLines),
+                    null, scales, textAlignment, isNonLinearResults, incrementZeroStrainPoints);
             }
 
             // Without strain there is no strain row, so the increment stress moves up to row 0.
@@ -262,7 +263,7 @@ namespace MelnoVex
             CreateResponseStressIzoScene(new DrawDataContainer(tmpSceneStesIncrement, crossSectionVM, matrix), 
                 new DrawIzoData(incrementResponseResult.StrainStressPoints, incrementResponseResult.NonlinerPlaneStrainStressPoints, incrementResponseResult.NonlinearResultNeutralLines),
                 new DataIzoStress(incrementResponseResult.IncrementPlaneOfStrain, incrementResponseResult.AllComponentsInitialPlaneOfStrain, isNonLinearResults),
-                null, null, scales, textAlignment, zeroStrainPoints);
+                null, null, scales, textAlignment, incrementZeroStrainPoints);
 
             svgCreator.Create();
             return true;
@@ -1187,7 +1188,7 @@ namespace MelnoVex
                 return null;
             }
 
-            double koeficient = beginValue / (endValue - beginValue);
+            double koeficient = beginValue / (beginValue - endValue);
             Vector vector = vectorStress * koeficient;        
             return beginPoint + vector;
         }
@@ -1778,10 +1779,10 @@ namespace MelnoVex
 
         public override string CreateFatigueStressRangeImage(SvgCreatorSetting svgCreatorSetting, ReinforcedCrossSectionVM reinforcedCrossSectionVM, FatigueResultAASHTOVM fatigueModelVM, bool maxRange)
         {
-            // If either range result supports iso, the requested range is drawn with it.
-            if (ResultIZOPresentation(fatigueModelVM.ResponseResultDeltaFTHMax) || ResultIZOPresentation(fatigueModelVM.ResponseResultDeltaFTHMin))
+            // The requested range is drawn as iso when it supports iso.
+            ResponseResultVM result = maxRange ? fatigueModelVM.ResponseResultDeltaFTHMax : fatigueModelVM.ResponseResultDeltaFTHMin;
+            if (ResultIZOPresentation(result))
             {
-                ResponseResultVM result = maxRange ? fatigueModelVM.ResponseResultDeltaFTHMax : fatigueModelVM.ResponseResultDeltaFTHMin;
                 return CreateResponseResultIzoImage(new InputDataContainer(svgCreatorSetting, reinforcedCrossSectionVM, result), null, null, false);
             }
             return base.CreateFatigueStressRangeImage(svgCreatorSetting, reinforcedCrossSectionVM, fatigueModelVM, maxRange);
