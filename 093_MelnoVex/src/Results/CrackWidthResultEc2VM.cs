@@ -203,10 +203,10 @@ namespace MelnoVex.Results
                 }
 
                 //ConcreteStressCheck internal forces
-                if (PresentPermissibleConcreteCheck)
+                if (PresentPermissibleConcreteCheck && ConcreteStressCheckData != null && ConcreteStressCheckData.InternalForces != null)
                 {
-                    InternalForces.Settings = InternalForcesSettings.eFlexure;
-                    returnlist.Add(InternalForces);
+                    ConcreteStressCheckData.InternalForces.Settings = InternalForcesSettings.eFlexure;
+                    returnlist.Add(ConcreteStressCheckData.InternalForces);
                 }
 
                 return returnlist;
