@@ -120,11 +120,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
                 // remove Tabelles für die Dependency
                 CStoredProcedures.DeleteDependencyTemporaryTable(dependencyNr, Database);
             }
-			if(m_bNotifications)
-			{
-				SqlDependency.Stop(m_ConnectionString);
-				m_bNotifications = false;
-			}
+			ReleaseListener ();
 			if(m_Connection != null)
 			{
 				m_Connection.Close();
@@ -137,11 +133,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 		/// </summary>
 		public void Reset ()
 		{
-			if(m_bNotifications)
-			{
-				SqlDependency.Stop(m_ConnectionString);
-				m_bNotifications = false;
-			}
+			ReleaseListener ();
 			try
 			{
 				SqlDependency.Start(m_ConnectionString);
@@ -153,13 +145,21 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 				m_bNotifications = false;
 			}
 		}
-		~CDbDependency ()
+		/// <summary>
+		/// Stops the listener only when this instance started it, so the shared start count is
+		/// lowered once per start.
+		/// </summary>
+		private void ReleaseListener ()
 		{
 			if(m_bNotifications)
 			{
 				SqlDependency.Stop(m_ConnectionString);
 				m_bNotifications = false;
 			}
+		}
+		~CDbDependency ()
+		{
+			ReleaseListener ();
 			if(m_Connection != null)
 			{
 				m_Connection.Close();

@@ -158,10 +158,6 @@ namespace Dormebex.Talrinix.Reports
                         allReports.Add(ci);
                         break;
                     
-                    case (ItemTypeEnum.Folder):
-                        hiddenFolder = ci.Hidden;
-                        break;
-
                     default:
                         //Do nothing
                         break;

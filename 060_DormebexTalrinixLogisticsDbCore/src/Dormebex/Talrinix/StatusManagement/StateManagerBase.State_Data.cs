@@ -225,11 +225,7 @@ namespace Dormebex.Talrinix.StatusManagement
                 {
                     // The reverse conditions are applied without checking ActionPossible again
                     // against the conditions just applied. DoAction returns false.
-                    if (ActionResetCallback != null)
-                        ActionResetCallback(this, new ActionEventArgs(_elementID, _actionID));
-                    ConditionsOnReverseAction();
-                    _stateManager.SaveElementConditions(_elementID);
-                    _stateManager.ElementStatusFromConditions(_elementID);
+                    ReverseAction();
                     return false;
                 }
 
@@ -247,6 +243,13 @@ namespace Dormebex.Talrinix.StatusManagement
             if (!_stateManager.ActionPossible(this))
                 return false;
 
+            ReverseAction();
+
+            return result;
+        }
+
+        private void ReverseAction()
+        {
             // The reset callback runs before the reverse conditions are applied, and its return
             // value is ignored.
             if (ActionResetCallback != null)
@@ -256,8 +259,6 @@ namespace Dormebex.Talrinix.StatusManagement
 
             _stateManager.SaveElementConditions(_elementID);
             _stateManager.ElementStatusFromConditions(_elementID);
-
-            return result;
         }
         #endregion
 
