@@ -3,13 +3,12 @@ using System.Data;
 using System.Linq;
 using Dormebex.Talrinix.Logistics.DbCore;
 using Xunit;
+using static Dormebex.Tests.DbCoreTests;
 
 namespace Dormebex.Tests
 {
     public class DbCoreMendsATests
     {
-        static CDatabase NewDatabase() => new CDatabase(new CDbSession("127.0.0.1", "TIM", true), "127.0.0.1", "TIM");
-
         // Every data source of the program loads its view in its constructor; this one only holds the column table given.
         class ColumnsOnlyDataSource : BaseObjectDataSource
         {

@@ -5,13 +5,12 @@ using System.IO;
 using Dormebex.Talrinix.Logistics.DbCore;
 using Microsoft.Win32;
 using Xunit;
+using static Dormebex.Tests.DbCoreTests;
 
 namespace Dormebex.Tests
 {
     public class DbCoreMendsBTests
     {
-        static CDatabase NewDatabase() => new CDatabase(new CDbSession("127.0.0.1", "TIM", true), "127.0.0.1", "TIM");
-
         [Fact]
         public void A_failed_database_creation_points_the_database_back_at_its_own_name()
         {

@@ -8,6 +8,7 @@ using Dormebex.Talrinix.Logistics.Locking;
 using Dormebex.Talrinix.StatusManagement;
 using Microsoft.SqlServer.Types;
 using Xunit;
+using static Dormebex.Tests.DbCoreTests;
 
 namespace Dormebex.Tests
 {
@@ -16,7 +17,7 @@ namespace Dormebex.Tests
         // No SQL server here: a data set built on a database without a session loads nothing, and the tables are filled by hand.
         static CDatabase OfflineDatabase()
         {
-            var database = new CDatabase(new CDbSession("127.0.0.1", "TIM", true), "127.0.0.1", "TIM");
+            var database = NewDatabase();
             database.Session = null;
             return database;
         }

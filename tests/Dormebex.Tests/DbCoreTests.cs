@@ -40,7 +40,7 @@ namespace Dormebex.Tests
         [Fact]
         public void An_attribute_row_is_read_from_a_DataTable_and_its_adapter_commands_take_parameters()
         {
-            var database = new CDatabase(new CDbSession("127.0.0.1", "TIM", true), "127.0.0.1", "TIM");
+            var database = NewDatabase();
             var table = new DataTable("tabAttribDoubleAttrib");
             table.Columns.Add("AttribDoubleAttribID", typeof(Guid));
             table.Columns.Add("ObjectID", typeof(Guid));
@@ -78,6 +78,9 @@ namespace Dormebex.Tests
             Assert.Equal(DataRowVersion.Original, update.Parameters["@Original_ObjectID"].SourceVersion);
             Assert.Equal(DataRowVersion.Current, update.Parameters["@Value"].SourceVersion);
         }
+
+        // A database object for a server that is not there: nothing here connects unless a test asks it to.
+        internal static CDatabase NewDatabase() => new CDatabase(new CDbSession("127.0.0.1", "TIM", true), "127.0.0.1", "TIM");
 
         static State NewState(Guid id) => new State { _stateID = id };
 
