@@ -25,11 +25,13 @@ namespace MelnoVex.Results
         }
 
         /// <summary>
-        /// Every read returns a new empty list, so points added to it are not kept.
+        /// The integration points of the diagram; points added to it are kept.
         /// </summary>
         public List<IntegrationPointVM> Points
         {
-            get { return new List<IntegrationPointVM>(); }
+            get { return points; }
         }
+
+        private readonly List<IntegrationPointVM> points = new List<IntegrationPointVM>();
     }
 }
