@@ -180,9 +180,9 @@ namespace MelnoVex.Results
                 return retForces;
             }
 
-            // With isTotalResultantForces set, InputInternalForces must not be null on either
-            // extreme, or this dereference throws.
-            InternalForcesVM currentForces = isTotalResultantForces ? internalForcesMax.InputInternalForces.TotalResultantForces : internalForcesMax.InternalForces;
+            // With isTotalResultantForces set, an extreme without InputInternalForces
+            // contributes no force.
+            InternalForcesVM currentForces = isTotalResultantForces ? internalForcesMax.InputInternalForces?.TotalResultantForces : internalForcesMax.InternalForces;
 
             if (currentForces != null)
             {
@@ -191,14 +191,14 @@ namespace MelnoVex.Results
             }
 
             //#8093
-            InternalForcesVM currentForces2 = isTotalResultantForces ? internalForcesMin.InputInternalForces.TotalResultantForces : internalForcesMin.InternalForces;
+            InternalForcesVM currentForces2 = isTotalResultantForces ? internalForcesMin.InputInternalForces?.TotalResultantForces : internalForcesMin.InternalForces;
 
             if (currentForces2 != null)
             {
-                // Min is listed only if it differs from max in N, My, Mz beyond 0.001, or in
+                // Min is listed if max has no forces or differs from it in N, My, Mz beyond 0.001, or in
                 // extreme name or combination name; e.g. equal forces under another combination
                 // still appear twice.
-                if(!currentForces2.IsEqualNMM(currentForces, 0.001) ||
+                if(currentForces == null || !currentForces2.IsEqualNMM(currentForces, 0.001) ||
                     (!AreExtremeNamesEqual(currentForces2.ExtremeName, currentForces?.ExtremeName) || currentForces2.CombiName != currentForces?.CombiName)
                     )
                 {
