@@ -46,16 +46,16 @@ namespace MelnoVex.Results
         public int Id { get; set; }
 
         /// <summary>
-        /// Compares x with this instance, not with y, and ignores Point and Id; strain tolerance is
+        /// Compares x with y and ignores Point and Id; strain tolerance is
         /// 1e-09, stress 0.001.
         /// </summary>
         public bool Equals(StrainStressResultVM x, StrainStressResultVM y)
         {
-            if (Precision.IsEqual(x.Strain, this.Strain, 1e-09) == false)
+            if (Precision.IsEqual(x.Strain, y.Strain, 1e-09) == false)
             {
                 return false;
             }
-            if (Precision.IsEqual(x.Stress, this.Stress, 0.001) == false)
+            if (Precision.IsEqual(x.Stress, y.Stress, 0.001) == false)
             {
                 return false;
             }
