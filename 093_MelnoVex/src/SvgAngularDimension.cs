@@ -192,14 +192,16 @@ namespace MelnoVex
             if (startPoint != null)
             {
                 _svgArrowStart.Scale(widthRatio);
-                // A translate is added on every call, so repeated Scale calls stack offsets on the
-                // arrows.
+                // The previous translate is replaced on every call, so repeated Scale calls keep the
+                // arrows at the arc ends.
+                _svgArrowStart.Transforms.RemoveAll(t => t is SvgTranslate);
                 _svgArrowStart.Transforms.Add(new SvgTranslate((float)startPoint.X, (float)startPoint.Y));  
             }
 
             if (endPoint != null)
             {
                 _svgArrowEnd.Scale(widthRatio);
+                _svgArrowEnd.Transforms.RemoveAll(t => t is SvgTranslate);
                 _svgArrowEnd.Transforms.Add(new SvgTranslate((float)endPoint.X, (float)endPoint.Y));
             }
 
