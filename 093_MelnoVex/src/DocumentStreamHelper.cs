@@ -22,8 +22,7 @@ namespace MelnoVex
             }
             else
             {
-                // A null stream yields an empty string, which is what Save passes on when no
-                // output path is configured.
+                // A null stream yields an empty string.
                 result = string.Empty;
             }
             return result;

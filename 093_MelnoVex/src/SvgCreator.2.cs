@@ -201,20 +201,24 @@ namespace MelnoVex
         {
             MemoryStream svgStream = null;
             MemoryStream bmpStream = null;
+            svgStream = new MemoryStream();
+            // The SVG markup is written to memory even when no raster type is requested,
+            // because it is returned and stored.
+            Write(svgStream, false);
             if (!string.IsNullOrEmpty(svgCreatorSetting.Path))
             {
-                svgStream = new MemoryStream();
-                // The SVG markup is written to memory even when no raster type is requested,
-                // because it is returned and stored.
-                Write(svgStream, false);
+                var targetDirectory = System.IO.Path.GetDirectoryName(svgCreatorSetting.Path);
+                if (!string.IsNullOrEmpty(targetDirectory) && !Directory.Exists(targetDirectory))
+                {
+                    Directory.CreateDirectory(targetDirectory);
+                }
                 if (svgCreatorSetting.PictureType.HasFlag(EPictureTypes.BMP))
                 {
                     var bmp = Draw();
                     bmpStream = new MemoryStream();
                     bmp.Save(bmpStream, ImageFormat.Bmp);
                     var bmpFile = string.Concat(svgCreatorSetting.Path, ".bmp");
-                    // Only the BMP branch creates the target directory, so the JPEG and PNG saves
-                    // rely on it already existing.
+                    // The target directory is already created above for every picture type.
                     var info = new DirectoryInfo(System.IO.Path.GetDirectoryName(bmpFile));
                     if (!info.Exists)
                     {
