@@ -218,9 +218,8 @@ namespace TalvoMex
             request.ApplicationId = new Guid("00000000-0000-0000-0000-000000000000");
 
             AuthenticationAuthorizeResponse result = null;
-            // This post goes to _ServiceURL as it stands, so it only reaches the authorize
-            // endpoint if nothing since construction or the HostURL setter has pointed _ServiceURL
-            // elsewhere.
+            // This post always goes to the authorize endpoint of the current host.
+            _ServiceURL = _HostURL + "/authorize";
             result = GenericProxies.RestPost<AuthenticationAuthorizeResponse, AuthenticationAuthorizeRequest>(_ServiceURL, request);
             if(null == result)
             {
