@@ -294,6 +294,7 @@ namespace TalvoMex.ViewModel
 		private void JustRemoveSelection()
 		{
 			var selection = _integrationBase.ApiCore.Issues.GetSelectedObjects(_selectedIssue);
+			if (selection == null) return;
 			foreach (Guid guid in selection)
 			{
 				_integrationBase.ApiCore.Issues.RemoveSelectedObject(_selectedIssue, guid);
