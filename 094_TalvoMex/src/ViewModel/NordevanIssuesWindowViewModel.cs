@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
@@ -42,10 +43,18 @@ public class NordevanIssuesWindowViewModel : NotifyPropertyChangedImpl
             dispatcher = null;
             Task.Run(async () =>
             {
-                var res = await BimPlusConnector.Instance.ReloadTaskManagerWorker(help);
-                if (res)
+                try
                 {
-                    ReloadNeededVisibility = Visibility.Collapsed;
+                    var res = await BimPlusConnector.Instance.ReloadTaskManagerWorker(help);
+                    if (res)
+                    {
+                        ReloadNeededVisibility = Visibility.Collapsed;
+                    }
+                }
+                catch (Exception)
+                {
+                    // Let a later tick try the reload again.
+                    Interlocked.CompareExchange(ref dispatcher, help, null);
                 }
             });
 
