@@ -148,6 +148,7 @@ namespace Dormebex.BimPlus.CSG
         {
           if (this.m_CSG_Objects_Keys == null)
             this.m_CSG_Objects_Keys = new List<Guid>();
+          this.m_CSG_Objects_Keys.Clear();
           foreach (Guid key in this.m_CSG_Objects.Keys)
           {
             this.m_CSG_Objects_Keys.Add(key);
@@ -169,6 +170,7 @@ namespace Dormebex.BimPlus.CSG
         {
           if (this.m_CSG_Objects_Values == null)
             this.m_CSG_Objects_Values = new List<CSGObjectElement>();
+          this.m_CSG_Objects_Values.Clear();
           foreach (CSGObjectElement value in this.m_CSG_Objects.Values)
           {
             CSGObjectElement csgobjelem = (CSGObjectElement)value.Clone();
@@ -191,6 +193,7 @@ namespace Dormebex.BimPlus.CSG
         {
           if (this.m_Polyeder_Objects_Keys == null)
             this.m_Polyeder_Objects_Keys = new List<Guid>();
+          this.m_Polyeder_Objects_Keys.Clear();
           foreach (Guid key in this.m_Polyeder_Objects.Keys)
           {
             this.m_Polyeder_Objects_Keys.Add(key);
@@ -212,6 +215,7 @@ namespace Dormebex.BimPlus.CSG
         {
           if (this.m_Polyeder_Objects_Values == null)
             this.m_Polyeder_Objects_Values = new List<CBaseElementPolyeder>();
+          this.m_Polyeder_Objects_Values.Clear();
           foreach (CBaseElementPolyeder value in this.m_Polyeder_Objects.Values)
           {
             CBaseElementPolyeder poly = (CBaseElementPolyeder)(object)value.Clone();
