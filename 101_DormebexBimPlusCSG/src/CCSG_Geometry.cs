@@ -89,9 +89,10 @@ namespace Dormebex.BimPlus.CSG
         {
           if (!this.CSG_GeomAttributes[i].Identifier.Equals('R'))
           {
-            this.CSG_GeomAttributes[i].Order = counter;
+            CCSG_Geometry_Attributes attribClone = (CCSG_Geometry_Attributes)this.CSG_GeomAttributes[i].Clone();
+            attribClone.Order = counter;
             counter = counter + 1;
-            geom.CSG_GeomAttributes.Add((CCSG_Geometry_Attributes)this.CSG_GeomAttributes[i].Clone());
+            geom.CSG_GeomAttributes.Add(attribClone);
           }
         }
       }
