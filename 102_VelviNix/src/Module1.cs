@@ -41,9 +41,8 @@ internal partial class Module1
 				}
 			}
 		}
-		// If no slice matches, this is whatever segment the loop last cast, possibly a minor-axis
-		// or non-stability segment or null, not null as the matching path implies.
-		return compColStabilitySegmentResults;
+		// If no slice matches, null is returned.
+		return null;
 	}
 
 	/// <summary>
@@ -74,9 +73,8 @@ internal partial class Module1
 				}
 			}
 		}
-		// On no match this returns the last slice cast in the final segment visited, which may be
-		// null or a slice at another position.
-		return compColStrengthSliceResults;
+		// On no match this returns null.
+		return null;
 	}
 
 	/// <summary>
@@ -104,8 +102,8 @@ internal partial class Module1
 				}
 			}
 		}
-		// On no match this is the last slice cast, not necessarily null.
-		return compColStabilitySliceResults;
+		// On no match this is null.
+		return null;
 	}
 
 	/// <summary>
@@ -133,12 +131,12 @@ internal partial class Module1
 				}
 			}
 		}
-		// As in awf, a failed search leaves the last segment cast here.
-		return compColStabilitySegmentResults;
+		// As in awf, a failed search returns null.
+		return null;
 	}
 
 	/// <summary>
-	/// Searches every shear-connector segment for a slice at exactly dSlicePos; unlike the
+	/// Searches every shear-connector segment for a slice at exactly dSlicePos; like the
 	/// stability lookups it returns null when nothing matches.
 	/// </summary>
 	internal static unsafe CompColShearConnectorSliceResults awj(CEsaCcdDataXchanger* xchanger, CompositeUltimateDesignResults ultDesRes, double dSlicePos)
