@@ -740,7 +740,7 @@ namespace VelviNix
                 }
                 else if (_Source == null || _DestinationSize < _SourceSize)
                 {
-                    memset(_Destination, 0, _DestinationSize);
+                    memset(_Destination, 0, _DestinationSize * (ulong)sizeof(char));
                     int num4;
                     if (_Source != null)
                     {
@@ -783,7 +783,7 @@ namespace VelviNix
                 }
                 else
                 {
-                    memcpy(_Destination, _Source, _SourceSize);
+                    memcpy(_Destination, _Source, _SourceSize * (ulong)sizeof(char));
                     num = 0;
                 }
             }
@@ -1017,7 +1017,7 @@ namespace VelviNix
                     }
                 }
             }
-            return fSlice;
+            return function;
         }
 
         /// <summary>
@@ -1060,7 +1060,7 @@ namespace VelviNix
                     }
                 }
             }
-            return fSlice;
+            return function;
         }
 
         /// <summary>
@@ -1105,7 +1105,7 @@ namespace VelviNix
                     }
                 }
             }
-            return compColSlice;
+            return function;
         }
 
     }
