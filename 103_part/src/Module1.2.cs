@@ -637,7 +637,7 @@ unsafe partial class Module1
                 }
             }
         }
-        normalStabilitySliceRes = tSlice;
+        normalStabilitySliceRes = null;
         return normalStabilitySliceRes;
     }
 }
