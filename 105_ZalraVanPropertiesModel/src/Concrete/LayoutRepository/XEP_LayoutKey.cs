@@ -54,8 +54,8 @@ namespace ZalraVanProperties.Model.Concrete.LayoutRepository
         public IXEP_ShapeOrientation CssOrientation { get; set; }
 
         /// <summary>
-        /// Copies member type, section type and both layout names into a fresh key from the
-        /// resolver.
+        /// Copies member type, section type, both layout names and the orientation into a fresh
+        /// key from the resolver.
         /// </summary>
         public object Clone()
         {
@@ -64,6 +64,10 @@ namespace ZalraVanProperties.Model.Concrete.LayoutRepository
             clone.CrossSectionType = CrossSectionType;
             clone.LongitudinalLayoutName = LongitudinalLayoutName;
             clone.ShearLayoutName = ShearLayoutName;
+            // The orientation is resolved for the copied section type and filled from this key's
+            // orientation, so the copy does not share the instance.
+            clone.CssOrientation = m_resOrientation.Resolve<IXEP_ShapeOrientation>(CrossSectionType);
+            ((IXEP_XmlElemReader)clone.CssOrientation).ReadXmlElement(((IXEP_XmlElemCreator)CssOrientation).CreateXmlElement());
             return clone;
         }
 
