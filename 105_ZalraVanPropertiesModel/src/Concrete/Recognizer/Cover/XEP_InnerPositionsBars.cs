@@ -56,8 +56,7 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.Cover
         #region Public Methods
 
         /// <summary>
-        /// The values are bar centres with no diameter added, and the 0 seed of GetExtremPosition
-        /// applies here too.
+        /// The values are bar centres with no diameter added.
         /// </summary>
         public double GetLeftX()
         {

@@ -37,9 +37,8 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.Helpers
             //get zoneID
             int zoneId = points.Items.First().Key;
             var allPoints = points.GetPointsFromBranches(zoneId);
-            // The running extreme starts at 0, so eMax never returns less than 0 and eMin never
-            // more than 0; the section origin is assumed to lie among the stirrup points.
-            double extremeX = 0;
+            // The running extreme starts at the first point; no branches give 0.
+            double extremeX = allPoints.Count > 0 ? allPoints[0][0].X : 0;
             double tempX;
             // Each element is the point set of one branch; an empty branch makes Max or Min throw.
             foreach (var point in allPoints)
@@ -81,9 +80,8 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.Helpers
             //get zoneID
             int zoneId = points.Items.First().Key;
             var allPoints = points.GetPointsFromBranches(zoneId);
-            // Starts at 0 like the X search, so the result is bounded by 0 on the side being
-            // sought.
-            double extremeY = 0;
+            // Starts at the first point like the X search.
+            double extremeY = allPoints.Count > 0 ? allPoints[0][0].Y : 0;
             double tempY;
             // Same fold over the branches as the X search, applied to Y.
             foreach (var point in allPoints)
@@ -118,9 +116,8 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.Helpers
         /// <returns>Соответствующая позиция (левая/правая или верхняя/нижняя) тычков</returns>
         public double GetExtremPosition(XEP_eExtremeType extremeType, Point[] points, PointValueFunc pointValueFnc)
         {
-            // Seeded with 0 rather than the first point: for points with X between 1 and 3, eMin
-            // gives 0. An empty array also gives 0.
-            double position = 0;
+            // Seeded with the first point. An empty array gives 0.
+            double position = points.Length > 0 ? pointValueFnc(points[0]) : 0;
 
             foreach (Point point in points)
             {
