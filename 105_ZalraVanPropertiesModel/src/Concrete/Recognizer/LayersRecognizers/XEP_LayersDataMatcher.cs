@@ -47,9 +47,9 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.LayersRecognizers
             List<IXEP_LayerData> firstOrderedLayers = layers1.OrderBy(l => l.LayerDistance).ToList();
             List<IXEP_LayerData> secondOrderedLayers = layers2.OrderBy(l => l.LayerDistance).ToList();
 
-            // The count comes from the first layout only; the second must have at least as many
-            // layers at this position, or indexing it throws.
-            for (var i = 0; i < firstOrderedLayers.Count(); i++)
+            // The count is the smaller of the two layouts' layer counts at this position;
+            // layers without a counterpart of the same rank stay unpaired.
+            for (var i = 0; i < Math.Min(firstOrderedLayers.Count(), secondOrderedLayers.Count()); i++)
             {
                 var matchedKey = new XEP_SMatchedKey { Position = position, DistanceOrder = i };
                 // Key example: the third closest Top layer gets DistanceOrder 2 and is paired with
