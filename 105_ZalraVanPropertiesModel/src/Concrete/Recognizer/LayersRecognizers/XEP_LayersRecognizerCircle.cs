@@ -275,13 +275,12 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.LayersRecognizers
         {
             IXEP_LayersData layersData = new XEP_LayersData(null);
 
-            // The layer ID is taken before the increment, so the first layer gets ID 0 and is
-            // stored under dictionary key 1.
+            // Each layer is stored under a dictionary key equal to its ID, starting from 0.
             int grpID = 0;
             foreach (var layerInDict in layersDict.Values)
             {
-                IXEP_LayerData layerData = this.CreateLayerDataFromLayer(layerInDict, grpID++);
-                layersData.Items.Add(grpID, layerData);
+                IXEP_LayerData layerData = this.CreateLayerDataFromLayer(layerInDict, grpID);
+                layersData.Items.Add(grpID++, layerData);
             }
 
             return layersData;
