@@ -212,8 +212,8 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.LayersRecognizers
 
       if (!areAnyStirrups)
       {
-        // Without stirrups, the highest layer of each position becomes the reference layer. For
-        // bottom layers that is the one nearest the origin, not the lowest one.
+        // Without stirrups, the outermost layer of each position becomes the reference layer: the
+        // highest top layer and the lowest bottom layer.
         this.SetDistanceZeroLayers(layersDict);
       }
 
@@ -230,7 +230,7 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.LayersRecognizers
       }
 
       IEnumerable<KeyValuePair<XEP_BarsLayerKeyRect, XEP_BarsLayerRect>> botLayers = layersDict.Where((KeyValuePair<XEP_BarsLayerKeyRect, XEP_BarsLayerRect> item) => item.Value.Position == XEP_eLayerPosition.eBottom);
-      XEP_BarsLayerRect highestBotLayer = botLayers.OrderByDescending((KeyValuePair<XEP_BarsLayerKeyRect, XEP_BarsLayerRect> l) => l.Key.Y).FirstOrDefault().Value;
+      XEP_BarsLayerRect highestBotLayer = botLayers.OrderBy((KeyValuePair<XEP_BarsLayerKeyRect, XEP_BarsLayerRect> l) => l.Key.Y).FirstOrDefault().Value;
       if (highestBotLayer != null)
       {
         highestBotLayer.Distance = 0d;
