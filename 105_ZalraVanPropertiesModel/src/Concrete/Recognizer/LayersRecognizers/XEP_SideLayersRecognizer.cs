@@ -104,10 +104,9 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.LayersRecognizers
             List<XEP_BarsLayerRect> orderedLayers)
         {
             var candidate = new XEP_SideLayerCandidate();
-            // Before and after are always the outermost layers of the whole section, not the
-            // neighbours of the run.
-            candidate.LayerBefore = orderedLayers.First();
-            candidate.LayerAfter = orderedLayers.Last();
+            // Before and after are the layers directly neighbouring the run.
+            candidate.LayerBefore = orderedLayers[orderedLayers.IndexOf(candidateList.First()) - 1];
+            candidate.LayerAfter = orderedLayers[orderedLayers.IndexOf(candidateList.Last()) + 1];
             candidate.Layers.AddRange(candidateList);
 
             candidates.Add(candidate);
