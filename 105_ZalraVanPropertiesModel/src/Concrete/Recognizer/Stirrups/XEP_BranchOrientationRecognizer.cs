@@ -113,7 +113,7 @@ namespace ZalraVanProperties.Model.Concrete.Recognizer.Stirrups
 
         bool IsHorizontalAngle(double angle)
         {
-            return PrideLor.Math.XEP_MathUtils.CompareDouble(angle, 90.0, m_anglePrecisionDeg) || PrideLor.Math.XEP_MathUtils.CompareDouble(angle, 270.0, m_anglePrecisionDeg);
+            return PrideLor.Math.XEP_MathUtils.CompareDouble(Math.Abs(angle), 90.0, m_anglePrecisionDeg) || PrideLor.Math.XEP_MathUtils.CompareDouble(angle, 270.0, m_anglePrecisionDeg);
         }
     }
 }
