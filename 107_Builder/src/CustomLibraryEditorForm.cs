@@ -35,7 +35,7 @@ namespace Builder {
         DialogResult Res = MessageBox.Show(string.Format(SM.Get("CLE_New"), FileName), "", MessageBoxButtons.YesNoCancel);
         if (Res == DialogResult.Yes)
           IM_Save_Click(sender, e);
-        if (Res == DialogResult.Cancel)
+        if (Res == DialogResult.Cancel || (Res == DialogResult.Yes && IM_Save.Enabled))
           e.Cancel = true;
       }
     }
@@ -45,12 +45,13 @@ namespace Builder {
         DialogResult Res = MessageBox.Show(string.Format(SM.Get("CLE_New"), FileName), "", MessageBoxButtons.YesNoCancel);
         if (Res == DialogResult.Yes)
           IM_Save_Click(sender, e);
-        if (Res == DialogResult.Cancel)
+        if (Res == DialogResult.Cancel || (Res == DialogResult.Yes && IM_Save.Enabled))
           return;
       }
       while (Grid.Columns.Count > 2)
         Grid.Columns.RemoveAt(2);
       Grid.Rows.Clear();
+      FileName = "Untitled";
     }
 
     private void IM_Open_Click(object sender, EventArgs e) {
@@ -58,7 +59,7 @@ namespace Builder {
         DialogResult Res = MessageBox.Show(string.Format(SM.Get("CLE_New"), FileName), "", MessageBoxButtons.YesNoCancel);
         if (Res == DialogResult.Yes)
           IM_Save_Click(sender, e);
-        if (Res == DialogResult.Cancel)
+        if (Res == DialogResult.Cancel || (Res == DialogResult.Yes && IM_Save.Enabled))
           return;
       }
       OpenDialog.InitialDirectory = Constants.CustomLibraryFolder;
