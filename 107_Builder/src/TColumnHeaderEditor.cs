@@ -74,7 +74,7 @@ namespace Builder
             PropSet.StructMembers=new List<TStructMember>();
             // Stops before the last row so the new-row placeholder is not saved as a member.
             for( int i = 0; i<StructGrid.Rows.Count-1; i++ )
-                PropSet.StructMembers.Add(new TStructMember(StructGrid[0, i].Value.ToString(), (eOpType)StructGrid[1, i].Value, (TUnit)(StructGrid[2,i].Tag??(object)new TUnit(SIUnit.Empty, 1, ""))));
+                PropSet.StructMembers.Add(new TStructMember(Convert.ToString(StructGrid[0, i].Value), (eOpType)StructGrid[1, i].Value, (TUnit)(StructGrid[2,i].Tag??(object)new TUnit(SIUnit.Empty, 1, ""))));
             }
 
         private void Combo_Type_SelectedIndexChanged(object sender, EventArgs e)
