@@ -46,7 +46,7 @@ namespace ModelExchanger.Tortetra.Conversion.Implementation.Converters.Load
                     // Along a single axis the sign moves into the value, so (0, 0, -5) gives
                     // magnitude -5. In every other case the magnitude stays positive and the sign
                     // lives in the angles.
-                    if (this.ZeroCount == 2 && (this.Vector3D.X < 0 || this.Vector3D.Y < 0 || this.Vector3D.Z < 0))
+                    if (this.ZeroCount == 2 && ((!this.IsXZero && this.Vector3D.X < 0) || (!this.IsYZero && this.Vector3D.Y < 0) || (!this.IsZZero && this.Vector3D.Z < 0)))
                     {
                         this.magnitude *= -1;
                     }
