@@ -14,8 +14,12 @@ namespace ModelExchanger.Tortetra.Conversion.Implementation.ReferenceFinders
       }
 
 
-      // The optional name takes precedence whenever it is non-null.
-      var result = resolver(geomReferenceOptionalName ?? geomReferenceName);
+      // The optional name is tried first whenever it is non-null; the primary name is tried if it does not resolve.
+      var result = geomReferenceOptionalName != null ? resolver(geomReferenceOptionalName) : null;
+      if (result == null && geomReferenceName != null)
+      {
+        result = resolver(geomReferenceName);
+      }
 
       return result;
     }
