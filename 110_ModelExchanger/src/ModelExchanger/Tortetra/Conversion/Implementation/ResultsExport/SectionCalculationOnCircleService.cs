@@ -22,7 +22,7 @@ namespace ModelExchanger.Tortetra.Conversion.Implementation.ResultsExport
             // Acos returns 0 to pi, so the length never goes past half the circumference and
             // carries no direction. For example, a radius of 2 m with a right angle gives about
             // 3.14 m.
-            double angle = Math.Acos(a);
+            double angle = Math.Acos(Math.Max(-1.0, Math.Min(1.0, a)));
             double length = angle * circle.Radius;
 
             return Length.FromMeters(length);
