@@ -22,9 +22,9 @@ namespace ModelExchanger.Tortetra.Conversion.Implementation.ResultsExport
       Length ez = surface.AnalysisEccentricityZ;
       if (Math.Abs(ez.Millimeters) > 0.01)
       {
-        // The outline is built from each edge's start node. It needs at least three points, or
+        // The outline is built from every node of each edge. It needs at least three points, or
         // indexing shape[1] fails or the normal comes out zero.
-        var shape = surface.Edges.Select(item => item.NodeStart).Select(item => item.ToGeometryPoint())
+        var shape = surface.Edges.SelectMany(item => item.Nodes!).Select(item => item.ToGeometryPoint())
           .Select(ToVector3D).ToArray();
         // For example, ez = -0.2 m with an upward normal moves every node down by 0.2 m.
         var displacementVector = ez.Meters * CalculateNormalizedVectorInCorrectDirection(shape);
