@@ -244,13 +244,13 @@ namespace Tortetra.OpenApiRunner.Core.Implementation
 
         private Process CreateProcess()
         {
-            if (executingProcess == null)
+            if (executingProcess == null || !IsExecutingProcessWorking())
             {
                 executingProcess = new Process
                 {
                     StartInfo =
                     {
-                        Arguments = GetInputFilePath(),
+                        Arguments = $"\"{GetInputFilePath()}\"",
                         FileName = GetApplicationExeFullPath()
                     }
                 };
