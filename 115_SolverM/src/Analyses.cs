@@ -396,7 +396,7 @@ namespace SolverM
             if (previousNonlinStabNumber.HasValue)
             {  //po nelinearni stabilite
               l.Add("STAB = " + ext + Environment.NewLine);
-              l.Add("STAB_SCALE = " + previousNonlinStabNumber.Value.ToString() + Environment.NewLine);
+              l.Add("STAB_SCALE = " + previousNonlinStabNumber.Value.ToString(System.Globalization.CultureInfo.InvariantCulture) + Environment.NewLine);
               l.Add("START = " + ext + Environment.NewLine);
             }
             else
@@ -421,9 +421,8 @@ namespace SolverM
         if (WriteProInistif())
         {
           l.Add("INI_STIFF = " + extInistiff + (tangentMatrix ? "[TANGENT]" : "") + Environment.NewLine);
-          // This overwrites the error from the switch. For All, LinStability and Stiffness, an
-          // empty ext no longer raises an error here as long as extInistiff is set.
-          error = string.IsNullOrWhiteSpace(extInistiff);
+          // This keeps the error from the switch and also raises one when extInistiff is empty.
+          error = error || string.IsNullOrWhiteSpace(extInistiff);
         }
         if (error)
           throw new Exception("Wrong input values for initial conditions.");
