@@ -250,9 +250,9 @@ namespace SolverM
                                         // teziste.
                                         SolverMc.Functions.teziste(coordinate_elem);
                                         // The out-of-plane coordinate is the mean over the matched
-                                        // vertices; with no match z.Count is 0 and the double
-                                        // division gives NaN.
-                                        teziste[zvysnacoord] = z.Sum() / z.Count;
+                                        // vertices; with no match it falls back to the mean over
+                                        // all element vertices.
+                                        teziste[zvysnacoord] = z.Count > 0 ? z.Sum() / z.Count : coordinate_elem.Average(c => c[zvysnacoord]);
                                     }
                                 }
                             }
