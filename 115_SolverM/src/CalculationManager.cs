@@ -76,9 +76,9 @@ namespace SolverM
                 case eRun.Parallel:
                     // Concurrency is capped at the logical processor count.
                     int num_cpu = Environment.ProcessorCount;
-                    System.Threading.Tasks.Parallel.For(0, list.Count, new ParallelOptions() { MaxDegreeOfParallelism = num_cpu }, async (index, loopState) =>
+                    System.Threading.Tasks.Parallel.For(0, list.Count, new ParallelOptions() { MaxDegreeOfParallelism = num_cpu }, (index, loopState) =>
                     {
-                        if (! await RunTaskList(list[index]).ConfigureAwait(false))
+                        if (! RunTaskList(list[index]).GetAwaiter().GetResult())
                         {
                             loopState.Break();
                         }
