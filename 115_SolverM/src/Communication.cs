@@ -141,7 +141,14 @@ namespace SolverM
             }
             public async void SendMessageWithLenghtType(string str, CancellationToken ct)
             {
-                await Communication.SendAsciiMessageWithLenghtType(stream, str,ct).ConfigureAwait(false);
+                try
+                {
+                    await Communication.SendAsciiMessageWithLenghtType(stream, str,ct).ConfigureAwait(false);
+                }
+                catch (Exception e)
+                {
+                    Console.WriteLine("{0} Exception caught.", e);
+                }
             }
 
             public void Send(string str)
@@ -345,8 +352,8 @@ namespace SolverM
                     if (listener == null)
                     {
                         listener = new TcpListener(this.ipAddress, this.port);
-                        listener.Start();
                     }
+                    listener.Start();
 
                     await AcceptClientsAsync(listener, a, this.ct).ConfigureAwait(false);
                 }
@@ -647,7 +654,15 @@ namespace SolverM
                             int type = Functions.ReadInt32FromByteArrayBE(buffLen);
 
                             byte[] buf = new byte[msg_len - 2 * buffLen.Length];
-                            len = await stream.ReadAsync(buf, 0, buf.Length, ct).ConfigureAwait(false);
+                            int total = 0;
+                            while (total < buf.Length)
+                            {
+                                len = await stream.ReadAsync(buf, total, buf.Length - total, ct).ConfigureAwait(false);
+                                if (len == 0)
+                                    break;
+                                total += len;
+                            }
+                            len = total;
                             if (len != buf.Length)
                             {
                                 RSM.massage = new Wrong("Could not read all bytes of the clients message body, only " + len.ToString() + " bytes instead of " + buf.Length.ToString() + " has been red.");
@@ -710,7 +725,15 @@ namespace SolverM
                     else
                     {
                         byte[] buf = new byte[msg_len];
-                        len = await stream.ReadAsync(buf, 0, buf.Length, ct).ConfigureAwait(false);
+                        int total = 0;
+                        while (total < buf.Length)
+                        {
+                            len = await stream.ReadAsync(buf, total, buf.Length - total, ct).ConfigureAwait(false);
+                            if (len == 0)
+                                break;
+                            total += len;
+                        }
+                        len = total;
                         if (len != buf.Length)
                         {
                             RSM.massage = new Wrong("Could not read all bytes of the clients message body, only " + len.ToString() + " bytes instead of " + buf.Length.ToString() + " has been red.");
