@@ -502,9 +502,9 @@ namespace SolverM
                     {
                         point2 = Functions.RodriguesRotateVector(point2, mesh.CalcVector(mesh.GetElem1dNodes(elem_id).Item1, mesh.GetElem1dNodes(elem_id).Item2, true), (rotation as RotationByNode).rotation_angle.Value);
                     }
-                    // The orientation vector is built again from the node and target points, so
-                    // the rotated point2 above is not what gets passed here.
-                    x = new Rotation(rt, Functions.CreateVectorAB(points1, (rotation as RotationByNode).coordinates));
+                    // The orientation vector passed here is point2, rotated above when an angle
+                    // is set.
+                    x = new Rotation(rt, point2);
                 }
                 else if (rotation is RotationByVectors)
                 {
