@@ -204,7 +204,7 @@ namespace SolverM
                                     br.Write(stiffness[i].reserve_double);
                                     break;
                                 case VelkaData.model_type.WALL_XY:
-                                    byte_count = 272;
+                                    byte_count = 152;
                                     br.Write(stiffness[i].NONSTIFF);
                                     br.Write(stiffness[i].NCSS);
                                     br.Write(stiffness[i].RVE);
