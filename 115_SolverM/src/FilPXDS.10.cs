@@ -104,11 +104,12 @@ namespace SolverM
                                         for (int k = 0; k < eleelems; k++)
                                         {
                                             int red = datas[i].slave_elem_nodes_map_to_master_elems[j][k].node;
-                                            // Only nodes with a positive id are queued for the
-                                            // weight tables. Each written count still refers to
+                                            // Only nodes with a positive id and an entry in the
+                                            // region weights are queued for the weight tables.
+                                            // Each written count still refers to
                                             // its node position, so a node with id 0 or less gets
                                             // a count but no weights.
-                                            if (red > 0)
+                                            if (red > 0 && data.approximation_region_weights.ContainsKey(red))
                                             {
                                                 iidrMasivu.Add(red);
                                             }
