@@ -506,9 +506,13 @@ namespace SolverM
                 int number = header_array[(int)e_ix.PX_3D_TUH_POC];
                 for (int i = 0; i < number; i++)
                 {
-                    // Any duplicate under the comparer throws, and ChangeStiffnessTypeId is never
-                    // called from here.
-                    stiffness.Add(new Elements_3D.Stiffness(model_type, array, pozition_table + i * pozition_byte), i + 1);
+                    // A duplicate under the comparer is not added; type ids that point at it are
+                    // redirected to the earlier id.
+                    var stiff = new Elements_3D.Stiffness(model_type, array, pozition_table + i * pozition_byte);
+                    if (stiffness.TryGetValue(stiff, out int exist_stiffness_id))
+                        ChangeStiffnessTypeId(i + 1, exist_stiffness_id);
+                    else
+                        stiffness.Add(stiff, i + 1);
                 }
             }
             public Dictionary<int, int> stiffness_type_id { get; private set; } = new Dictionary<int, int>();
