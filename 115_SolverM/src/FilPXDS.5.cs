@@ -399,7 +399,7 @@ namespace SolverM
                 {
                     // NCSS_s keeps the origin's section number even when the linear branch below
                     // clears NCSS.
-                    this.NCSS_s = origin.NCSS;
+                    this.NCSS_s = origin.NCSS_s;
                     // With linear set, the copy is forced to the linear kind: NONSTIFF and NCSS
                     // become 0 whatever origin holds.
                     if (linear)
