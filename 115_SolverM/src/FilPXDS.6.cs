@@ -166,10 +166,9 @@ namespace SolverM
 
                             list_integration_points.Add(number_integration_lam);
 
-                            // This uses index, not i, and index moves forward only on active
-                            // layers. A deactivated layer therefore overwrites the same slot, and
-                            // slots at the end can stay zero.
-                            layer_angles[index] = section_laminated.layers[i].direction_angle * 180 / Math.PI;
+                            // This uses i, so every layer, active or deactivated, gets its own
+                            // slot.
+                            layer_angles[i] = section_laminated.layers[i].direction_angle * 180 / Math.PI;
 
                             // Generate integration points
                             double thickness = section_laminated.layers[i].thickness;
