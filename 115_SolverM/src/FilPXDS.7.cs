@@ -822,9 +822,11 @@ namespace SolverM
                 /// </summary>
                 public Eccentricity(double ecc_z)
                 {
-                    // Only the third component of the first corner is set; the other corners stay
-                    // zero.
+                    // The third component of every corner is set to the same value.
                     coordinate_1[2] = ecc_z;
+                    coordinate_2[2] = ecc_z;
+                    coordinate_3[2] = ecc_z;
+                    coordinate_4[2] = ecc_z;
                 }
 
                 /// <summary>
@@ -832,20 +834,20 @@ namespace SolverM
                 /// </summary>
                 public Eccentricity(VelkaData.model_type model_type, byte[] array, int start_index)
                 {
-                    // Each corner is read as three doubles, 24 bytes, so a record occupies 96
-                    // bytes for every model type. The argument model_type does not affect reading.
-                    int len = 3;
+                    // Each corner is read as two doubles for MEMBRANE and PLANE_STRAIN (64 bytes
+                    // per record) and as three doubles for other model types (96 bytes per record).
+                    int len = (model_type == VelkaData.model_type.MEMBRANE || model_type == VelkaData.model_type.WALL_XZ_PLANE_STRAIN) ? 2 : 3;
 
-                    coordinate_1 = Functions.ConvertByteToArrayDouble(array, start_index, len);
+                    Array.Copy(Functions.ConvertByteToArrayDouble(array, start_index, len), coordinate_1, len);
                     start_index += len * sizeof(Double);
 
-                    coordinate_2 = Functions.ConvertByteToArrayDouble(array, start_index, len);
+                    Array.Copy(Functions.ConvertByteToArrayDouble(array, start_index, len), coordinate_2, len);
                     start_index += len * sizeof(Double);
 
-                    coordinate_3 = Functions.ConvertByteToArrayDouble(array, start_index, len);
+                    Array.Copy(Functions.ConvertByteToArrayDouble(array, start_index, len), coordinate_3, len);
                     start_index += len * sizeof(Double);
 
-                    coordinate_4 = Functions.ConvertByteToArrayDouble(array, start_index, len);
+                    Array.Copy(Functions.ConvertByteToArrayDouble(array, start_index, len), coordinate_4, len);
                     start_index += len * sizeof(Double);
 
 
