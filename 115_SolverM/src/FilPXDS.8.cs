@@ -96,7 +96,7 @@ namespace SolverM
                                             // for earlier loads remain.
                                             List<int> ids = m_load.member_list[lmm].Select(x => x.id).ToList();
 
-                                            if (ids.Any(x => control_data_1d.Contains(x)))
+                                            if (com == 0 && ids.Any(x => control_data_1d.Contains(x)))
                                                 throw new Exception("More load for one member, load id:\"" + m_load.id + "\".");
 
                                             control_data_1d.UnionWith(ids);
@@ -351,7 +351,7 @@ namespace SolverM
                                         {
                                             List<int> ids = s_load.surface_list[lmm].Select(x => x.id).ToList();
 
-                                            if (ids.Any(x => control_data_2d.Contains(x)))
+                                            if (com == 0 && ids.Any(x => control_data_2d.Contains(x)))
                                                 throw new Exception("More load for one surface, load id:\"" + s_load.id + "\".");
 
                                             control_data_2d.UnionWith(ids);
@@ -491,7 +491,7 @@ namespace SolverM
 
                                             // Solids keep their own id set, so a member, a surface
                                             // and a solid may share a numeric id without clashing.
-                                            if (ids.Any(x => control_data_3d.Contains(x)))
+                                            if (com == 0 && ids.Any(x => control_data_3d.Contains(x)))
                                                 throw new Exception("More load for one solid, load id:\"" + s_load.id + "\".");
 
                                             control_data_3d.UnionWith(ids);
