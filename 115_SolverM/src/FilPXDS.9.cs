@@ -30,10 +30,10 @@ namespace SolverM
 
 					byte[] data_array = data == null ? SolverMc.Functions.ReadBinaryFile(file) : data;
 
-					// The header is the first 512*2 bytes, which fills 512 ints only if ints are 2
-					// bytes each in the file; header_array[n] is then read as an absolute byte
+					// The header is the first 512*4 bytes, which fills 512 four-byte ints;
+					// header_array[n] is then read as an absolute byte
 					// offset or count in data_array.
-					int[] header_array = SolverMc.Functions.ConvertByteToArrayInt(data_array.Take(512*2).ToArray());
+					int[] header_array = SolverMc.Functions.ConvertByteToArrayInt(data_array.Take(512*4).ToArray());
 					VelkaData.model_type mdoel_type = ReadData.GetModelTypeByInt(header_array[Header.e_ix.PX_MODEL.GetHashCode()]); ;
 
 					// Reading the model type from the header here lets a caller parse a raw buffer
