@@ -25,17 +25,12 @@ namespace SolverM
 
 
                     /// <summary>
-                    /// The hash uses ID, LINEAR_LAMINATE and NLAYERS, none of which Equals checks.
-                    /// Two laminates that Equals accepts but that have different IDs get different
-                    /// hashes, so hash-based lookups will not treat them as duplicates.
+                    /// Equals compares within a tolerance, so the hash is a constant. Laminates that
+                    /// Equals accepts always share a bucket, whatever their IDs.
                     /// </summary>
                     public int GetHashCode(LaminateUnit obj)
                     {
-                        // Values are boxed into a list in this fixed order, and CombineHashes is
-                        // seeded with 17 and multiplier 31.
-                        List<object> values = new List<object>() { obj.ID, obj.LINEAR_LAMINATE, obj.NLAYERS };
-
-                        return SolverMc.Functions.CombineHashes<object>(values, 17, 31);
+                        return 17;
                     }
                 }
             }
@@ -464,7 +459,7 @@ namespace SolverM
 
                         D12 = mat.Ey * (mat.poisson_xy + mat.poisson_yz * mat.poisson_xz) / inverse;
                         D23 = mat.Ez * (mat.poisson_yz + mat.poisson_xz * mat.poisson_xy) / inverse;
-                        D13 = mat.Ez * (mat.poisson_xy + mat.poisson_yz * mat.poisson_xz) / inverse;
+                        D13 = mat.Ez * (mat.poisson_xz + mat.poisson_yz * mat.poisson_xy) / inverse;
 
                         D44 = mat.Gyz;
                         D55 = mat.Gxz;
