@@ -237,6 +237,7 @@ namespace SolverM
             }
             nhVar.data.contact_2d.transformation_matrix.Add(new FilePKON.TransformationMatrix(xList));
             nhVar.data.contact_2d.contact2d.Add(new FilePKON.Contact2D.Contact2DData(key, firstElem, e1dcData.id, e1dcData.sberna, surfaceRelease.release.ix, 0, e1dcData.from, e1dcData.to, typ_pru, contact_type_property));
+            ++firstElem;
           }
         }
         for (int index = 0; index < contacts.connection.Count; ++index)
@@ -318,11 +319,9 @@ namespace SolverM
               if (((IEnumerable<double>) source).Any<double>((Func<double, bool>) (x => x != 0.0)))
                 release_id = nhVar.data.contact_1d.AddEccentricity(source);
               element_2d.stiffness_type_id.TryGetValue(index2, out typ_pru);
-              // Once one rigid element is found, count stays -1 for every later element of this
-              // connection, because it is never reset.
-              if (e1dcData.IsRigid())
-                count = -1;
-              nhVar.data.contact_1d.contact1d.Add(new FilePKON.Contact1D.Contact1DData(key, index2, e1dcData.id, e1dcData.sberna, 0.0, count, release_id + 1, e1dcData.from, e1dcData.to, typ_pru, nhVar.data.contact_1d.transformation_matrix.Count - 1, modif));
+              // A rigid element gets type -1; the other elements keep the connection's type.
+              int type_id = e1dcData.IsRigid() ? -1 : count;
+              nhVar.data.contact_1d.contact1d.Add(new FilePKON.Contact1D.Contact1DData(key, index2, e1dcData.id, e1dcData.sberna, 0.0, type_id, release_id + 1, e1dcData.from, e1dcData.to, typ_pru, nhVar.data.contact_1d.transformation_matrix.Count - 1, modif));
             }
           }
         }
