@@ -288,9 +288,9 @@ namespace SolverM
       {
         for (int j = 0; j < 3; j++)
         {
-          if (min[j] > mesh.xyz.node[i, j])
+          if (i == 0 || min[j] > mesh.xyz.node[i, j])
             min[j] = mesh.xyz.node[i, j];
-          if (max[j] < mesh.xyz.node[i, j])
+          if (i == 0 || max[j] < mesh.xyz.node[i, j])
             max[j] = mesh.xyz.node[i, j];
         }
       }
