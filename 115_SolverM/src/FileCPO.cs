@@ -3,6 +3,7 @@ using Newtonsoft.Json.Bson;
 using SolverMc;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.ConstrainedExecution;
 using static SolverM.VelkaData;
@@ -32,6 +33,7 @@ namespace SolverM
                 filedata.global_height_floor = reduct.global_height_floor;
                 filedata.global_maximum_radius = reduct.global_maximum_radius;
                 filedata.data = reduct.data;
+                flag = true;
             }
 
             return flag;
@@ -53,7 +55,7 @@ namespace SolverM
                 str += "$--------1---------2---------3---------4---------5---------6---------7---------8" + Environment.NewLine;
                 // The header holds the global floor height and radius in ten-character fields,
                 // after 54 blank columns.
-                str += $"EIGIRS{"",54}{string.Format("{0,10}{1,10} ", filedata.global_height_floor.ToString("G8"), filedata.global_maximum_radius.ToString("G8"))}" + Environment.NewLine;
+                str += $"EIGIRS{"",54}{string.Format("{0,10}{1,10} ", filedata.global_height_floor.ToString("G8", CultureInfo.InvariantCulture), filedata.global_maximum_radius.ToString("G8", CultureInfo.InvariantCulture))}" + Environment.NewLine;
                 line.Add(str);
 
                 // Node lines follow the header and end with the closing ENDDATA line.
@@ -74,6 +76,14 @@ namespace SolverM
 
             public Data_base()
             {
+            }
+
+            private static string FormatField(double value)
+            {
+                string text = value.ToString("G8", CultureInfo.InvariantCulture);
+                for (int p = 7; p > 0 && text.Length > 10; p--)
+                    text = value.ToString("G" + p, CultureInfo.InvariantCulture);
+                return text;
             }
 
             public Data_base(int r_node_id, double[] coordinate)
@@ -103,11 +113,11 @@ namespace SolverM
                     int k = 0;
                     for (k = 0; k < data[i].coordinate.Length; k++)
                     {
-                        tmp = data[i].coordinate[k].ToString("G8");
+                        tmp = FormatField(data[i].coordinate[k]);
 
                         tmp1 = string.Empty;
-                        // G8 text longer than ten characters is cut to its first ten. For example,
-                        // -1.2345678E-05 becomes -1.2345678, which changes the value.
+                        // Text longer than ten characters would be cut to its first ten. The value is
+                        // formatted with fewer digits first, so it already fits.
                         if (tmp.Count() > 10)
                         {
                             for (int s = 0; s < 10; s++)
@@ -123,8 +133,8 @@ namespace SolverM
                     if (data[i] is ImprovedReducedSystem.Floor_size floor)
                     {
                         str += $"{"",10}";
-                        if (double.IsNaN(floor.height_floor)) str += $"{"",10}"; else str += $"{floor.height_floor.ToString("G8"),10}";
-                        if (double.IsNaN(floor.maximum_radius)) str += $"{"",10}"; else str += $"{floor.maximum_radius.ToString("G8"),10}";
+                        if (double.IsNaN(floor.height_floor)) str += $"{"",10}"; else str += $"{FormatField(floor.height_floor),10}";
+                        if (double.IsNaN(floor.maximum_radius)) str += $"{"",10}"; else str += $"{FormatField(floor.maximum_radius),10}";
                     }
                     else if (data[i] is ImprovedReducedSystem.Floor_delta floor_Delta)
                     {
@@ -132,7 +142,7 @@ namespace SolverM
                         // coordinates only.
                         for (k = 0; k < floor_Delta.delta.Length; k++)
                         {
-                            str += $"{floor_Delta.delta[k].ToString("G8"),10}";
+                            str += $"{FormatField(floor_Delta.delta[k]),10}";
                         }
                     }
                     str += Environment.NewLine;
