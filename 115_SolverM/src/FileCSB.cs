@@ -269,7 +269,7 @@ namespace SolverM
                         // Write physical line
                         offset_physical_lines = ms.Position;
                         // The loops below write one record per line inside each physical line.
-                        w.Write(entry.Value.physical_lines.Count);
+                        w.Write(entry.Value.physical_lines.Sum(x => x.lines.Count));
                         int line_new_id = 1;
                         for (int i = 0; i < entry.Value.physical_lines.Count; i++)
                         {
