@@ -304,14 +304,14 @@ namespace SolverM
 
         #region  Boussinesq vzorec výpočtu deformace
         /// <summary>
-        /// Boussinesq vertical influence factor 3/(2π)/(1+(r/z)²)^2.5 over (1+(r/z)²)^2. At r = 0
+        /// Boussinesq vertical influence factor 3/(2π)/(1+(r/z)²)^2.5. At r = 0
         /// it gives 3/(2π)·… with r forced to 0.001 to avoid the singular point. z must not be 0.
         /// </summary>
         public static double SigmaCoefI_Boussinesq(double x, double y, double z)
         {
             double r = System.Math.Sqrt(x * x + y * y);
             if (r == 0) r = 0.001;
-            return 3 / System.Math.PI / 2 / (1 + r / z * r / z) / (1 + r / z * r / z);
+            return 3 / System.Math.PI / 2 / System.Math.Pow(1 + r / z * r / z, 2.5);
         }
         #endregion
         #region MKP
@@ -1335,10 +1335,10 @@ namespace SolverM
                     double h = BitConverter.ToSingle(array, start_index);
                     start_index = start_index + 8;
 
-                    // s accumulates the stored Z values, and the layer thickness is recovered from
-                    // that running total rather than read directly.
-                    s += h;
+                    // s holds the previous layer's Z (the terrain at first), and the layer
+                    // thickness is recovered from it rather than read directly.
                     geotechnical_data.Add(new Data_Geotechnical_layer(mat, h, Math.Abs(h - s)));
+                    s = h;
                 }
             }
 
