@@ -253,9 +253,10 @@ namespace SolverM
                         var q_resultant_ecc = (value_1 + value_2) / 2 * (distance_2 - distance_1) * length;
                         // Centroid of a trapezoid measured from distance_1: for value_1=1,
                         // value_2=2 over 0..1 it is 1/3*(1+4)/3 = 0.556, closer to the larger end.
-                        // If value_1+value_2 is 0 this divides by zero and yields NaN.
+                        // If value_1+value_2 is 0 this divides by zero and yields NaN, so the start
+                        // share below uses the first moment of the load about the start instead.
                         var location_resultant_ecc = distance_1 + (distance_2 - distance_1) / 3 * (value_1 + 2 * value_2) / (value_1 + value_2);
-                        var start_force_ecc = q_resultant_ecc * (1 - location_resultant_ecc);
+                        var start_force_ecc = q_resultant_ecc - (distance_2 - distance_1) * length * ((value_1 + value_2) / 2 * distance_1 + (distance_2 - distance_1) * (value_1 + 2 * value_2) / 6);
                         // The end share is taken as the remainder so that start plus end always
                         // equals the resultant exactly.
                         var end_force_ecc = q_resultant_ecc - start_force_ecc;
@@ -305,13 +306,13 @@ namespace SolverM
                                 {
                                     start_moment[0] -= start_force[i] * eccentricity_ends.Item1[2];
                                     start_moment[1] += start_force[i] * 0;
-                                    start_moment[2] -= start_force[i] * eccentricity_ends.Item1[0];
+                                    start_moment[2] += start_force[i] * eccentricity_ends.Item1[0];
                                 }
                                 if (eccentricity_ends.Item2 != null && end_force[i] != 0)
                                 {
                                     end_moment[0] -= end_force[i] * eccentricity_ends.Item2[2];
                                     end_moment[1] += end_force[i] * 0;
-                                    end_moment[2] -= end_force[i] * eccentricity_ends.Item2[0];
+                                    end_moment[2] += end_force[i] * eccentricity_ends.Item2[0];
                                 }
                                 break;
                             case 2:
