@@ -399,6 +399,10 @@ namespace SolverM
                             switch (loadType)
                             {
                                 case LoadType.Force:
+                                    f_value[0] = values_x[0] + distance[0] * disXYZ;
+                                    f_value[1] = values_y[0] + distance[1] * disXYZ;
+                                    f_value[2] = values_z[0] + distance[2] * disXYZ;
+                                    break;
                                 case LoadType.Deformation:
                                     d_value[0] = values_x[0] + distance[0] * disXYZ;
                                     d_value[1] = values_y[0] + distance[1] * disXYZ;
@@ -443,14 +447,14 @@ namespace SolverM
                     VelkaData.Mesh mesh, List<Solid> solid,
                     HashSet<int> onlyOnSolids = null)
                 {
+                    if (rotation != null)
+                        values = Functions.MatrixXVector(rotation.AssignRotationMatrixArray(false), values);
                     for (int ii = 0; ii < solid.Count; ii++)
                     {
                         if (onlyOnSolids == null || onlyOnSolids.Contains(solid[ii].id))
                         {
                             mesh.mto.macro3d.TryGetValue(solid[ii].id, out VelkaData.Mesh.Mto.Macro3d solid_elem1);
                             int vellist = values.Length;
-                            if (rotation != null)
-                                values = Functions.MatrixXVector(rotation.AssignRotationMatrixArray(false), values);
                             double[] f_value = new double[3];
                             double[] d_value = new double[3];
                             switch (loadType)
