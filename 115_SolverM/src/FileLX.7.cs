@@ -368,7 +368,7 @@ namespace SolverM
                     double coef_2 = is_values_2 ? values_2.First() : 1;
                     if (is_values_2)
                     {
-                        LXFunction.TryGetLoadValueFromVariableLoad(load_distribution, values_2!, LXFunction.VariableLoadCoordinateNodes(nodes, mesh), axis_node_1, axis_node_2, lin_dir, out coef_value_2, out value_2, out first_node_tria, out second_node_tria, out third_node_tria, out plane);
+                        LXFunction.TryGetLoadValueFromVariableLoad(load_distribution, values_2!, LXFunction.VariableLoadCoordinateNodes(nodes, mesh), axis_node_1, axis_node_2, lin_dir, out coef_value_2, out value_2, out _, out _, out _, out _);
                     }
 
                     for (int i2d = 0; i2d < surface.Count; i2d++) //Macros
@@ -965,10 +965,10 @@ namespace SolverM
                     {
                         for (int k = 0; k < info.Length; k++)
                         {
-                            // Info entries are summed like loads, so a second nonlinear load on
-                            // the same element adds type and function numbers together rather than
-                            // keeping them.
-                            load[elem_id].values_info[k] += info[k];
+                            // Info entries are identifiers, not loads, so a second nonlinear load
+                            // on the same element sets the type and function numbers instead of
+                            // adding them.
+                            load[elem_id].values_info[k] = info[k];
                         }
 
                         for (int k = 0; k < force.Length; k++)
