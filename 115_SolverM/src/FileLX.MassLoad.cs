@@ -122,7 +122,9 @@ namespace SolverM {
                     if (member != null) {
                         for (int i = 0; i < member.Count; i++) {
                             VelkaData.Mesh.Mto.Macro1d mtoElem;
-                            mesh.mto.macro1d.TryGetValue(member[i].id, out mtoElem);
+                            if (!mesh.mto.macro1d.TryGetValue(member[i].id, out mtoElem)) {
+                                continue;
+                            }
                             double ms_lenght = 1;
 
                             int first0dElem = 0;
@@ -307,7 +309,9 @@ namespace SolverM {
                     if (member != null) {
                         for (int i = 0; i < member.Count; i++) {
                             VelkaData.Mesh.Mto.Macro1d mtoElem;
-                            mesh.mto.macro1d.TryGetValue(member[i].id, out mtoElem);
+                            if (!mesh.mto.macro1d.TryGetValue(member[i].id, out mtoElem)) {
+                                continue;
+                            }
 
                             for (int j = mtoElem.firstElem; j < mtoElem.lastElem + 1; j++) {
                                 bool print = true;
