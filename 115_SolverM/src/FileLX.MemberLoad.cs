@@ -408,7 +408,7 @@ namespace SolverM
                                     int pp = 0;
 
                                     calc(coordinate_max, out pp, out distance_on);
-                                    if (distance_on != 0)
+                                    if (distances.First() >= coordinate_max[value_pozition])
                                     {
                                         values_1.Add(distance_on);
                                         distances_1.Add(0);
@@ -433,7 +433,7 @@ namespace SolverM
                                         }
                                     }
                                     calc(coordinate_min, out pp, out distance_on);
-                                    if (distance_on != 0)
+                                    if (distances.Last() <= coordinate_min[value_pozition])
                                     {
                                         values_1.Add(distance_on);
                                         distances_1.Add(1);
