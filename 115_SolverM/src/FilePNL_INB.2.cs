@@ -354,18 +354,17 @@ namespace SolverM
             public Dictionary<(int, int?), int> list_material_viscosity_id = new Dictionary<(int, int?), int>();
             /// <summary>
             /// Appends the material every time, but only the first occurrence of an id gets a
-            /// registry slot. The slot number is the count before insertion, which matches the list
-            /// position only while ids are not repeated. With a duplicate id, later list entries
-            /// can no longer be found by id, and positions for new ids shift.
+            /// registry slot. The slot number is the list position of the appended entry. With a
+            /// duplicate id, later list entries with that id can no longer be found by id.
             /// </summary>
             public void AddMaterial(VelkaData.Material mat)
             {
                 material.Add(mat);
                 if (!materialIds.ContainsKey(mat.id))
                 {
-                    int count = materialIds.Count();
-                    // Example: adding ids 7, 3, 7, 9 gives the map 7→0, 3→1, 9→2, while the list
-                    // holds four entries. Id 9 then points at index 2, which is the second 7.
+                    int count = material.Count - 1;
+                    // Example: adding ids 7, 3, 7, 9 gives the map 7→0, 3→1, 9→3, while the list
+                    // holds four entries. Id 9 then points at index 3, which is its own entry.
                     materialIds.Add(mat.id, count);
                 }
             }
