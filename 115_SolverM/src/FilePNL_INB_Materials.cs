@@ -161,10 +161,9 @@ namespace SolverM
 
                 }
                 /// <summary>
-                /// A match here depends on base.Equals and the five elastic constants E, G, mi,
-                /// alfa and specific_weight. Temperature, linear, diagram, behavior,
-                /// tension_stiffening and damage are not compared, so two instances that differ
-                /// only in those members count as equal.
+                /// A match here depends on base.Equals, the five elastic constants E, G, mi,
+                /// alfa and specific_weight, and temperature, linear, behavior and damage. The
+                /// diagram and tension_stiffening references are not part of the comparison.
                 /// </summary>
                 override public bool Equals(MaterialBase mat_b)
                 {
@@ -176,7 +175,11 @@ namespace SolverM
                         (Functions.CompareTwoValues(this.G, m_b.G, epsilon)) &&
                         (Functions.CompareTwoValues(this.mi, m_b.mi, epsilon)) &&
                         (Functions.CompareTwoValues(this.alfa, m_b.alfa, epsilon)) &&
-                        (Functions.CompareTwoValues(this.specific_weight, m_b.specific_weight, epsilon)))
+                        (Functions.CompareTwoValues(this.specific_weight, m_b.specific_weight, epsilon)) &&
+                        (Functions.CompareTwoValues(this.temperature, m_b.temperature, epsilon)) &&
+                        this.linear == m_b.linear &&
+                        this.behavior == m_b.behavior &&
+                        this.damage == m_b.damage)
                         return true;
                     return false;
                 }
