@@ -89,9 +89,9 @@ namespace SolverM
                         var mat2 = fileISB.material[l2.CMat - 1];
 
 
-                        double GAMA_nebo_GAMAV = global_axis_z_down ? z_sondy_elem < sondy.Value.Z1Vody ? mat2.Gama : mat2.GamaV : z_sondy_elem > sondy.Value.Z1Vody ? mat2.Gama : mat2.GamaV;
+                        double GAMA_nebo_GAMAV = global_axis_z_down ? l2.Z - dd_vykopu < sondy.Value.Z1Vody ? mat2.Gama : mat2.GamaV : l2.Z - dd_vykopu > sondy.Value.Z1Vody ? mat2.Gama : mat2.GamaV;
 
-                        var h = l2.Z - z_sondy_elem;
+                        var h = l2.Z - dd_vykopu - z_sondy_elem;
 
                         // Only the thickness added since the previous entry is multiplied here,
                         // because Sigma_or_s is a running total; e.g. H going from 1.2 to 2.0 with
@@ -166,7 +166,7 @@ namespace SolverM
                             double heighth_layer = heighth / pocet_kroku;
                             for (int k = 1; k < pocet_kroku; k++)
                             {
-                                step_out_point_heigth.Add(kroky[j] + (heighth_layer * k));
+                                step_out_point_heigth.Add(kroky[j] + Math.Sign(kroky[j + 1] - kroky[j]) * (heighth_layer * k));
                             }
                         }
                     }
@@ -198,6 +198,7 @@ namespace SolverM
             }
 
 
+            ok = true;
             return ok;
         }
 
@@ -272,6 +273,7 @@ namespace SolverM
                 fileRsoil.elem_coeff.Add(elem_s.Key, list_layers);
             }
 
+            r = true;
             return r;
         }
 
