@@ -203,7 +203,7 @@ namespace SolverM
                     bool oklad = false;
                     // A closed line repeats its first node at the end; the duplicate is dropped so
                     // each node gets exactly one tributary length.
-                    if (nodes_on_line.First() == nodes_on_line.Last()) { oklad = true; nodes_on_line.Remove(nodes_on_line.Last()); }
+                    if (nodes_on_line.First() == nodes_on_line.Last()) { oklad = true; nodes_on_line.RemoveAt(nodes_on_line.Count - 1); }
 
                     double[] lenght_line_parts = mesh.lin.GetLenghtLineParts(line_index.Key, mesh, true, true, true, true, true); // get lenght line parts (idealized line elem / nonidealized line elem / beam part)
                     double[] lenght_sberna = mesh.lin.GetLenghtSberna(lenght_line_parts, oklad);
@@ -444,6 +444,7 @@ namespace SolverM
 
             while (nodes_in_order.Count != nodes_sousedi_and_elem_line.Count)
             {
+                int count_before = nodes_in_order.Count;
                 foreach (KeyValuePair<(int, int), (int, int)> data in nodes_sousedi_and_elem_line)
                 {
                     if (!nodes_in_order.Contains(data.Key.Item2) && data.Key.Item1 == nodes_in_order.Last())
@@ -457,6 +458,7 @@ namespace SolverM
                         break;
                     }
                 }
+                if (nodes_in_order.Count == count_before) { break; }
             }
             // Repeats the first two nodes so the corner at the start of the loop also gets a node
             // triple.
