@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -2199,7 +2200,7 @@ namespace SolverM
 
                     if (a[i].calculate_instabil_structureSpecified)
                     {
-                        str += help + "try_to_calculate_instabil_structure = " + a[i].calculate_instabil_structure.ToString() + ";" + Environment.NewLine;
+                        str += help + "try_to_calculate_instabil_structure = " + a[i].calculate_instabil_structure.ToString().ToLower() + ";" + Environment.NewLine;
                     }
 
                     if (a[i].incrementsSpecified)
@@ -2534,10 +2535,9 @@ namespace SolverM
                             break;
                         case analysis_modal tmp:
 
-                            // Index 3 is the placeholder reserved in TryCreate. A modal analysis
-                            // and a stability analysis share this slot, so whichever item comes
-                            // later in the array decides what is written there.
-                            List_lines[3] = "DYNAMIC_ANALYSIS.MODAL.setActive(true);";
+                            // Index 4 is the placeholder reserved in TryCreate for the modal
+                            // add-on; stability analyses use index 3.
+                            List_lines[4] = "DYNAMIC_ANALYSIS.MODAL.setActive(true);";
 
                             str += help + "analysis_type = " + help_2 + ".ANALYSIS_TYPE_MODAL;" + Environment.NewLine;
 
@@ -2549,7 +2549,7 @@ namespace SolverM
 
                             if (STRUCTURE_STABILITY == false)
                             {
-                                // This uses the same index 3 placeholder as the modal branch. The
+                                // This uses the index 3 placeholder reserved in TryCreate. The
                                 // flag is declared inside the loop, so it only stops repeated
                                 // writes within one item.
                                 List_lines[3] = "STRUCTURE_STABILITY.setActive(true);";
@@ -2648,14 +2648,18 @@ namespace SolverM
 
             if (si != null)
             {
+                // Numbers are written with a decimal point whatever the culture of the machine.
+                CultureInfo culture = CultureInfo.CurrentCulture;
+                CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
                 List<string> List_lines = new List<string>();
                 List<string> List_no_implement = new List<string>();
 
                 List_lines.Add("include(\"./Functions/global.js\");");
                 List_lines.Add("run(\"./tests/clearAll.js\");" + Environment.NewLine);
                 // Three empty placeholder slots at indices 2, 3 and 4. Later steps overwrite index
-                // 2 to switch on material nonlinear analysis and index 3 to switch on modal or
-                // stability analysis. Removing or reordering the lines above shifts those indices.
+                // 2 to switch on material nonlinear analysis, index 3 to switch on stability
+                // analysis and index 4 to switch on modal analysis. Removing or reordering the
+                // lines above shifts those indices.
                 List_lines.Add("");
                 List_lines.Add("");
                 List_lines.Add("");
@@ -2720,6 +2724,7 @@ namespace SolverM
                     // an earlier run is not removed.
                     File.WriteAllLines(Path.Combine(folder, file_name + ".js_fail"), List_no_implement, Encoding.UTF8);
                 }
+                CultureInfo.CurrentCulture = culture;
             }
 
 
