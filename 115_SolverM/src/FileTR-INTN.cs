@@ -465,8 +465,10 @@ namespace SolverM {
                                     VelkaData.Line line = (vd.lines.line.FirstOrDefault(x => x.node.Any(y => y.id == macro.Item2)));
                                     if (line is not null) {
                                         VelkaData.Member m = vd.members.member.Where(x => x.line.id == line.id).FirstOrDefault();
-                                        (int firstNode, int secondNode) nodes = vd.mesh.GetElem1dNodes(vd.mesh.mto.GetMacro1d(m.id).firstElem);
-                                        distances.Add(vd.mesh.CalcDistance(nodes.firstNode, nodes.secondNode, true));
+                                        if (m is not null) {
+                                            (int firstNode, int secondNode) nodes = vd.mesh.GetElem1dNodes(vd.mesh.mto.GetMacro1d(m.id).firstElem);
+                                            distances.Add(vd.mesh.CalcDistance(nodes.firstNode, nodes.secondNode, true));
+                                        }
                                     }
                                     break;
                                 }
