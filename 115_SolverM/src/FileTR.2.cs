@@ -138,7 +138,7 @@ namespace SolverM
                 // When a twist is applied, the carried frame is replaced by the rotated vector, so
                 // the next segment starts from where this one ended and the twist accumulates
                 // along the member.
-                if (rot_vector.HasValue && Math.Abs(alfa) > 1E-20)
+                if (rot_vector.HasValue && rot_vector.Value.vector2 != null && Math.Abs(alfa) > 1E-20)
                     frame = Functions.MatrixXVector(frame, vector);
             }
             // With two reference vectors, the return value is the angle left between the carried
