@@ -691,7 +691,8 @@ namespace SolverM
                                 var exc_vec = new double[9];
                                 if (macro_ecc is not null)
                                 {
-                                    Functions.TryMatrixMultiplication(rotMatrix3d, BTRI.ConvertEccVectorToMatrix3D(macro_ecc, false), out var tmp1);
+                                    Functions.TryMatrixTransformation(rotMatrix3d, out var tmp0);
+                                    Functions.TryMatrixMultiplication(tmp0, BTRI.ConvertEccVectorToMatrix3D(macro_ecc, false), out var tmp1);
 
                                     Functions.TryMatrixTransformation(tmp1, out exc_vec);
                                 }
