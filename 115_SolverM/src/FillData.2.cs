@@ -79,7 +79,7 @@ namespace SolverM
                                 continue;
                             }
 
-                            int id = 0;
+                            int id = stiffness_type;
                             switch (((VelkaData.FiniteElementData.FiniteElementData1dCenter)member).type)
                             {
                                 case VelkaData.FiniteElementData.FiniteElementData1dCenter.e_type.matrix:
@@ -159,8 +159,8 @@ namespace SolverM
                             }
 
                             // Written unconditionally after the switch. When the section lookup
-                            // fails in the section case, id stays 0 and the element is reassigned
-                            // to id 0, which no table entry carries because ids start at 1.
+                            // fails in the section case, id keeps the element's current stiffness
+                            // type, so the element stays on its existing table entry.
                             pxds_read.element_1D.stiffness_type_id[element_id] = id;
 
                             if (member.ex_zac != null || member.ex_kon != null)
