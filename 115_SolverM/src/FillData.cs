@@ -256,8 +256,8 @@ namespace SolverM
 
                                                 AdjustSubsoil(subsoil);
                                                 // If no earlier subsoil exists, newId is still the
-                                                // old id, so this Add throws on the existing key.
-                                                element_2d.subsoil.Add(newId, subsoil);
+                                                // old id, so the existing entry is replaced.
+                                                element_2d.subsoil[newId] = subsoil;
                                             }
                                             else
                                             {
@@ -277,7 +277,7 @@ namespace SolverM
                                             {
                                                 if (pxds_m.element_2D.subsoil.TryGetValue(ind1, out FilPXDS.Elements_2D.Subsoil existing))
                                                 {
-                                                    subsoil = existing;
+                                                    subsoil = VelkaData.DeepClone<FilPXDS.Elements_2D.Subsoil>(existing, false);
                                                 }
                                                 else
                                                 {
