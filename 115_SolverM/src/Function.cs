@@ -126,7 +126,7 @@ namespace SolverM
                 }
                 // set function end intervals
                 result.intervals[0] = first.intervals.First();
-                result.intervals[first.intervals.Count - 1] = first.intervals.Last();
+                result.intervals[result.intervals.Count - 1] = first.intervals.Last();
                 return result;
             }
 
@@ -243,9 +243,9 @@ namespace SolverM
                         switch (function_ends?.interval_up.Value)
                         {
                             case interval_type.Zero:
-                                // The Zero end here repeats nodes[0].y, while GetFunctionalValue
-                                // uses the last y for a Zero end.
-                                result += "INTFCE = " + id + ", NEW, " + i++ + ", " + nodes.Last().x + ", " + float.MaxValue + ", LIN, " + nodes[0].y + ", " + nodes[0].y + Environment.NewLine;
+                                // The Zero end here holds the last y, as GetFunctionalValue
+                                // does for a Zero end.
+                                result += "INTFCE = " + id + ", NEW, " + i++ + ", " + nodes.Last().x + ", " + float.MaxValue + ", LIN, " + nodes.Last().y + ", " + nodes.Last().y + Environment.NewLine;
                                 break;
                             case interval_type.Tearing:
                                 result += "INTFCE = " + id + ", NEW, " + i++ + ", " + nodes[max].x + ", " + float.MaxValue + ", LIN, 0, 0" + Environment.NewLine;
