@@ -1191,8 +1191,7 @@ namespace SolverM
 
                         if (neprHack && !lines.Any((string x) => x.StartsWith("START")))
                         {
-                            // This line has no newline, so it must stay the last line appended.
-                            lines.Add("START = OS_type_hack");
+                            lines.Add("START = OS_type_hack" + Environment.NewLine);
                         }
 
                         if (analysisTask.analysis.calculateCuttingPatterns)
