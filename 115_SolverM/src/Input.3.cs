@@ -22,7 +22,7 @@ namespace SolverM
                 double tolerance;
                 for (int i = 0; i < n; i++)
                 {
-                    line = "1"; lines.Add(line); // no sprut constraints, input defines
+                    line = "1"; lines.Add(line + Environment.NewLine); // no sprut constraints, input defines
 
                     // Only the dimension of the first slave and first master entry is checked. An
                     // empty slave or master list throws from First(), and unlisted pairs throw.
