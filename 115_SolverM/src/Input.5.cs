@@ -451,6 +451,7 @@ namespace SolverM
                             // sections folder itself.
                             System.IO.File.AppendAllText(System.IO.Path.Combine(WorkingFolder_sections, fileToCreateTorsName + "._TDA_internal"), $"Internal TDA section from section {sectionGeometry.section_parent.Value}.{Environment.NewLine}");
                             fileFolder = WorkingFolder_sections;
+                            sectionGeometry = (VelkaData.Section_geometry)sections.GetMemberSectionById(sectionGeometry.section_parent.Value);
                         }
                         else
                             throw new Exception("Missing of parent section geometry id: " + section_geometry_id.ToString() + "!");
