@@ -212,7 +212,7 @@ public partial class Input
                         {
                             for (int row = 0; row < si; row++)
                             {
-                                for (int col = row + 1; col < si; col++)
+                                for (int col = sym ? row + 1 : 0; col < si; col++)
                                 {
                                     pheromonL[GetIndex(si, row, col, sym)] *= 1 - evap_rate;
                                 }
@@ -246,7 +246,7 @@ public partial class Input
                         pheromon_max = double.MinValue;
                         for (int row = 0; row < si; row++)
                         {
-                            for (int col = row + 1; col < si; col++)
+                            for (int col = sym ? row + 1 : 0; col < si; col++)
                             {
                                 var val = GetValuePher(row, col, sym);
                                 if (val > pheromon_max)
@@ -258,7 +258,7 @@ public partial class Input
 
                         for (int row = 0; row < si; row++)
                         {
-                            for (int col = row + 1; col < si; col++)
+                            for (int col = sym ? row + 1 : 0; col < si; col++)
                             {
                                 var id = GetIndex(si, row, col, sym);
                                 pheromonL[id] /= pheromon_max;
@@ -336,12 +336,12 @@ public partial class Input
                         }
                     }
 
-                    // After the rotation the list holds si entries, so only the noReturn branch
-                    // can report success here.
+                    // After the rotation the list holds si entries, so both branches check for
+                    // si entries here.
                     if (noReturn && indexes.Count == si)
                         suc = indexes.Count == si;
                     else
-                        suc = indexes.Count - 1 == si;
+                        suc = indexes.Count == si;
 
                     if (progress)
                         taskInfo.actions.EnqueueMy(new NewCommunication.Message(new SolverTaskProgress() { value = 100, guid = taskInfo.guid, task = taskInfo.tasksIds.First() }));
@@ -469,6 +469,8 @@ public partial class Input
 
                         Path p = new Path();
                         p.node = 0;
+                        memL = cost.ToList();
+                        this.size = si;
                         TSP_Dyn3(0, 1, si, indx, sym, p);
 
                         indexes = indx.ToList();
@@ -528,6 +530,8 @@ public partial class Input
                             newUsed[j] = -1;
                         }
                     }
+                    for (int j = ix; j < size + 1; j++)
+                        newUsed[j] = -1;
                 }
 
                 sum = min;
@@ -535,7 +539,7 @@ public partial class Input
             }
             else
             {
-                GetValueMem(source, 0, sym);
+                sum = GetValueMem(source, 0, sym);
                 p.node = 0;
             }
 
@@ -593,9 +597,11 @@ public partial class Input
             {
                 p.path = new Path();
                 int minNode = 0;
+                var min_used = used;
                 foreach (int p1 in toUse)
                 {
                     List<int> used1 = used.ToList();
+                    used1.Add(p1);
                     var toUse2 = new HashSet<int>(toUse);
                     toUse2.Remove(p1);
                     double inQ = GetValue(cost, size, source, p1, sym) + TSP_Dyn2(cost, size, p1, toUse2, ref used1, sym, p.path);
@@ -604,15 +610,18 @@ public partial class Input
                     {
                         min = inQ;
                         minNode = p1;
+                        min_used = used1;
                     }
                 }
 
                 sum = min;
+                used = min_used;
                 p.node = minNode;
             }
             else
             {
-                GetValue(cost, size, source, 0, sym);
+                sum = GetValue(cost, size, source, 0, sym);
+                used.Add(used.First());
                 p.node = 0;
             }
 
@@ -657,7 +666,7 @@ public partial class Input
             }
             else
             {
-                GetValue(cost, size, source, min_used.First(), sym);
+                sum = GetValue(cost, size, source, min_used.First(), sym);
 
                 // Leaf: appends the first node to close the round trip.
                 used.Add(min_used.First());

@@ -19,7 +19,7 @@ namespace Solver.Tests
         }
 
         [Fact]
-        public void TaskOrderingVisitsPointsOnALineFromTheFirstByTheShortestPath()
+        public void TaskOrderingVisitsPointsOnALineFromTheFirstByTheShortestRoundTrip()
         {
             double[] x = { 0, 3, 1, 2 };
             // The symmetric cost table: the upper triangle with the diagonal, row by row.
@@ -29,7 +29,8 @@ namespace Solver.Tests
                     cost.Add(Math.Abs(x[row] - x[col]));
 
             Assert.True(Input.TSP.Try_TSP_Dyn(cost, out List<int> order, true, true));
-            Assert.Equal(new[] { 0, 2, 3, 1 }, order);
+            // The shortest round trip (6: to the far end and back), the first of the equal ones in the search's order.
+            Assert.Equal(new[] { 0, 1, 3, 2 }, order);
         }
 
         [Fact]
