@@ -165,7 +165,7 @@ namespace SolverM {
 						//................... tepelne zatizeni, sila, poruchy
 
 						if (
-							task.analysis.loads.First() != null
+							task.analysis.loads.FirstOrDefault() != null
 							|| task.analysis.specialTemperatureLoadForTemperatureMaterials != null
 							|| VD.mesh.soilDepth != null
 							) {
