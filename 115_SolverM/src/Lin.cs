@@ -71,6 +71,8 @@ namespace SolverM
                             while (!sr.EndOfStream)
                             {
                                 string[] named = sr.ReadLine().Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
+                                if (named.Length == 0)
+                                    continue;
 
                                 // Fields split on whitespace. The first field is the record
                                 // keyword, or a node number on a continuation line.
@@ -242,9 +244,6 @@ namespace SolverM
                 }
                 public double[] GetLenghtLineParts(int lineId, Mesh mesh, bool x = true, bool y = true, bool z = true, bool useOrigMesh = true, bool skip_space = true)
                 {
-                    // Index of the last node before a zero gap, used to span the gap when
-                    // skip_space is false.
-                    int prevPos = -1;
                     List<int> nodesIds = this.GetNodesOnLine(lineId);
                     int rozmer = nodesIds.Count - 1;
                     double[] partsLength = new double[rozmer];
@@ -257,12 +256,9 @@ namespace SolverM
                                 partsLength[i] = 0;
                             else if (nodesIds[i] == 0)
                             {
-                                // The length is measured from the last real node to the node after
-                                // the gap. With no real node before it, the length is 0.
-                                if (prevPos > -1)
-                                    partsLength[i] = mesh.CalcDistanceXYZ(nodesIds[prevPos], nodesIds[i + 1], x, y, z, useOrigMesh, null);
-                                else
-                                    partsLength[i] = 0;
+                                // The gap length is already counted at the first segment of the
+                                // gap, so the remaining gap segments are 0.
+                                partsLength[i] = 0;
                             }
                             else
                             if (nodesIds[i + 1] == 0)
@@ -274,7 +270,7 @@ namespace SolverM
                                 {
                                     if (nodesIds[j + 1] != 0)
                                     {
-                                        partsLength[i] = mesh.CalcDistanceXYZ(nodesIds[prevPos], nodesIds[j + 1], x, y, z, useOrigMesh, null);
+                                        partsLength[i] = mesh.CalcDistanceXYZ(nodesIds[i], nodesIds[j + 1], x, y, z, useOrigMesh, null);
                                         break;
                                     }
                                 }
@@ -283,7 +279,6 @@ namespace SolverM
                         else
                         {
                             partsLength[i] = mesh.CalcDistanceXYZ(nodesIds[i], nodesIds[i + 1], x, y, z, useOrigMesh, null);
-                            prevPos = i;
                         }
                     }
 
