@@ -229,7 +229,7 @@ namespace SolverM
             // given. FEM and Vacatko callers with an address just connect or serve on it.
             if (this.serverAddress != null)
             {
-                if (this.system == e_system.RFEM || this.system == e_system.TORTETRA)
+                if (!this.vacatko && (this.system == e_system.RFEM || this.system == e_system.TORTETRA))
                 {
                     this.set = Functions.BitSet(set, (int)Manager.e_set.ConnectToExternalClient);
                 }
@@ -614,7 +614,7 @@ namespace SolverM
         private async Task StartReadQueue()
         {
             Task t = this.ReadQueue();
-            await t.ConfigureAwait(false);
+            try { await t.ConfigureAwait(false); } catch (Exception) { }
             if (t.Status == TaskStatus.Faulted)
             {
                 Log.Error(t.Exception, "StartReadQueue failed!");
