@@ -70,6 +70,7 @@ namespace SolverM
             {
                 mt.TryReloadFromVd();
                 LoadTasks(mt);
+                result = true;
                 event_MasterTaskLoaded?.Invoke(this, mt);
             }
             return result;
