@@ -114,6 +114,7 @@ namespace SolverM
                     {
                         // Curve parameters need no derivation and keep the given id.
                         case Material_visco_parameter.e_typ.curve:
+                            new_id = visco_id;
                             break;
                         case Material_visco_parameter.e_typ.dormerio_function_creep when material_visco_parameter is Material_visco_isotropic_elastic_generalized_kelvin_chain:
                             {
