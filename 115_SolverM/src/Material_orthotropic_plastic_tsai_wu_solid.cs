@@ -61,9 +61,9 @@ namespace SolverM
                 Gyz *= m.factor_E_G;
                 Gxz *= m.factor_E_G;
                 Gxy *= m.factor_E_G;
-                // Hardening moduli are scaled only for Linear materials, which is the opposite
-                // condition to the one the weld surface material uses.
-                if (linear_type == e_linear_type.Linear)
+                // Hardening moduli are scaled only for non-Linear materials, which is the same
+                // condition as the one the weld surface material uses.
+                if (linear_type != e_linear_type.Linear)
                 {
                     hardening_x *= m.factor_E_G;
                     hardening_y *= m.factor_E_G;
