@@ -480,7 +480,7 @@ namespace SolverM
                             return "SNAP " + Convert.ToInt32(pripojeni.position);
 
                         case Tendon.pripojeni.LOC:
-                            return "LOC " + pripojeni.position;
+                            return "LOC " + pripojeni.position.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
                         case Tendon.pripojeni.PERP:
                             return "PERP";
