@@ -565,15 +565,21 @@ namespace SolverM {
                         if(!nodes.Any(x => x == node_1)) {
                             bool change_node1 = false;
                             ChangeSubrotationNode(change_node1, mesh.elem0d.elements_0d_member, node_1, null, i, j);
+                            change_node1 = change_node1 || mesh.elem0d.elements_0d_member.Values.Any(x => x.from == node_1);
                             ChangeSubrotationNode(change_node1, mesh.elem0d.elements_0d_surface, node_1, null, i, j);
+                            change_node1 = change_node1 || mesh.elem0d.elements_0d_surface.Values.Any(x => x.from == node_1);
                             ChangeSubrotationNode(change_node1, mesh.elem0d.elements_0d_solid, node_1, null, i, j);
+                            change_node1 = change_node1 || mesh.elem0d.elements_0d_solid.Values.Any(x => x.from == node_1);
                             ChangeSubrotationNode(change_node1, mesh.elem0d.elements_0d_solid_contactr, node_1, null, i, j);
                         }
                         if(!nodes.Any(x => x == node_2)) {
                             bool change_node2 = false;
                             ChangeSubrotationNode(change_node2, mesh.elem0d.elements_0d_member, null, node_2, i, j);
+                            change_node2 = change_node2 || mesh.elem0d.elements_0d_member.Values.Any(x => x.from == node_2);
                             ChangeSubrotationNode(change_node2, mesh.elem0d.elements_0d_surface, null, node_2, i, j);
+                            change_node2 = change_node2 || mesh.elem0d.elements_0d_surface.Values.Any(x => x.from == node_2);
                             ChangeSubrotationNode(change_node2, mesh.elem0d.elements_0d_solid, null, node_2, i, j);
+                            change_node2 = change_node2 || mesh.elem0d.elements_0d_solid.Values.Any(x => x.from == node_2);
                             ChangeSubrotationNode(change_node2, mesh.elem0d.elements_0d_solid_contactr, null, node_2, i, j);
                         }
                     }
