@@ -84,7 +84,7 @@ namespace SolverM
 						{
 							if (aTask.analysis.modification?.surfaces?.Count > 0)
 							{
-								ven.task.Add(mt.task[i]);
+								ven.task.Add(VelkaData.DeepClone(aTask));
 								cRunMap.Add(i);
 							}
 						}
