@@ -372,7 +372,14 @@ namespace SolverM
         private async Task RunPickAndRunTask(MinorTask t)
         {
             var xnm = PickAndRunTask(t);
-            await xnm.ConfigureAwait(false);
+            try
+            {
+                await xnm.ConfigureAwait(false);
+            }
+            catch
+            {
+                // The faulted status is handled below.
+            }
             if (xnm.Status == TaskStatus.Faulted)
             {
                 foreach (VelkaData.Task task in t.task)
