@@ -572,7 +572,7 @@ namespace SolverM
         var act = new GetTaskAndAnalysisId(guid);
         toManager.EnqueueMy(act);
         int time = 15000;
-        if (!Debugger.IsAttached)
+        if (Debugger.IsAttached)
           time = -1;
         await Task.Run(() => { return act.idSetEvent.WaitOne(time); }).ConfigureAwait(false);
 
