@@ -493,7 +493,8 @@ namespace SolverM
                 bool ok = false;
                 sg.mesh = VelkaData.Mesh.LoadMesh(Path.GetDirectoryName(file), Path.GetFileNameWithoutExtension(file));
                 IData.CreateIData(file, IData.e_file.Output, out IData data);
-                sg.ecc = data.ecc;
+                if (data is not null)
+                    sg.ecc = data.ecc;
                 // Only derived sections keep the MATCSX text.
                 if (sg.id_org.HasValue)
                 {
