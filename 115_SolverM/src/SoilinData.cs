@@ -157,6 +157,8 @@ namespace SolverM
 
             // Macros of type 1 go to the main list and type 4 to the compare list. All other types
             // are skipped.
+            if (data.mesh == null)
+                return false;
             foreach (KeyValuePair<int, int> item in fileSMA.macro_2d)
             {
                 if (item.Value == macro_2d_bielinear)
