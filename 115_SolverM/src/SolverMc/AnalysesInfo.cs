@@ -444,6 +444,10 @@ namespace SolverMc
                                         typ = AnalysesInfo.e_type.Version;
                                         break;
 
+                                    case AnalysesInfo.InfoFolder.ExtGeotechnicSurfaces:
+                                        typ = AnalysesInfo.e_type.GeotechnicSurfaces;
+                                        break;
+
                                     // An unknown prefix returns false with no exception set.
                                     default:
                                         goto E;
@@ -607,7 +611,7 @@ namespace SolverMc
                                     throw new Exception("Wrong rootFolder in SolverMc.AnalysesInfo.Info.ReadFile!");
                                 }
 
-                                string SeReFolder = Path.Combine(rootFolder, an.folder, "SeRe");
+                                string SeReFolder = Path.Combine(rootFolder, an.folder.TrimStart(Path.DirectorySeparatorChar), "SeRe");
                                 if (Directory.Exists(SeReFolder))
                                 {
                                     // Each SeRe file that has the same base name and a decodable
@@ -909,6 +913,7 @@ namespace SolverMc
                     }
 
                     this.filePath = newFilePath;
+                    this.num = newNumber;
                 }
             }
 
