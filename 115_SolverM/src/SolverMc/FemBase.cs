@@ -1326,6 +1326,9 @@ namespace SolverMc
             }
 
 
+            fbR.Dispose();
+            fbN.Dispose();
+
             return res;
 
             // Splits flat x,y,z coordinates into points; a length not divisible by 3 makes the
