@@ -11,6 +11,7 @@ namespace SolverMc
     public class FemOpt
     {
         [DllImport("FemOpt.dll", EntryPoint = "?FemOptTest@FemOptTestClass@FemOptCpp@@SA_NHHHHH@Z")]
+        [return: MarshalAs(UnmanagedType.I1)]
         public static extern bool FemOptTest(int nPar, int nPar_D, int nPar_C, int nPar_M, int nPar_S);
 
         [DllImport("FemOpt.dll", EntryPoint = "?FemOptStart@FemOptTestClass@FemOptCpp@@SAHHHPEANH0HPEAHH1H1@Z")]
@@ -23,6 +24,7 @@ namespace SolverMc
         public static extern int FemOptSetItemResult(int itemId, int status, double fitness);
 
         [DllImport("FemOpt.dll", EntryPoint = "?FemOptAllFinishedWithChecks@FemOptTestClass@FemOptCpp@@SA_NXZ")]
+        [return: MarshalAs(UnmanagedType.I1)]
         public static extern bool FemOptAllFinishedWithChecks();
 
         /// <summary>
