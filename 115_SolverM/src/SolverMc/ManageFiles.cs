@@ -180,8 +180,8 @@ namespace SolverMc
                                 subDirectory.Delete(true);
                             }
                         }
-                        // ok stays false here even when everything was deleted, so this action
-                        // always reports failure.
+                        // Success is reported once the deletion finished without an exception.
+                        ok = true;
                         break;
 
                     case e_action.FB_DEL_RESULTS:
@@ -478,8 +478,7 @@ namespace SolverMc
                             if (System.IO.Directory.Exists(nc))
                                 Directory.Delete(nc, true);
                         }
-                        // These mesh folders are removed unconditionally; FB_DEL_MESH never sets
-                        // ok, so it always reports failure.
+                        // These mesh folders are removed unconditionally.
                         var mesh_independent_err = Path.Combine(rootFolder, Manager.WorkingFolders.Mesh_independent_err);
                         if (System.IO.Directory.Exists(mesh_independent_err))
                             Directory.Delete(mesh_independent_err, true);
@@ -489,7 +488,7 @@ namespace SolverMc
                         var mesh_nounit = Path.Combine(rootFolder, Manager.WorkingFolders.Mesh_org_not);
                         if (System.IO.Directory.Exists(mesh_nounit))
                             Directory.Delete(mesh_nounit, true);
-
+                        ok = true;
                     }
                         break;
                     case e_action.FB_TEST_RESULTS:
