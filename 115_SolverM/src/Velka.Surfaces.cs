@@ -311,6 +311,7 @@ namespace SolverM
                     if (m.specific_surfaces?.Count > 0)
                     {
                         sList = surfaces.Where(x => m.specific_surfaces.Contains(x.Item1)).Select(x => x.Item1).ToList();
+                        if (sList.Count == 0) return;
                     }
 
                     if (sList?.Count > 0)
