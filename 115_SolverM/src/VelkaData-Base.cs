@@ -84,7 +84,7 @@ namespace SolverM
                 }
                 // The connection type is always node_line_in_surface, whatever the input.
                 connection_typ = connection_type.node_line_in_surface;
-                line_release = line_release;
+                line_release = RC.line_release != null ? (uint)RC.line_release : 0u;
                 if (RC.line_release != null)
                 {
                     confirm_release = true;
