@@ -371,6 +371,7 @@ public partial class VelkaData
 		{
 			return extrapolation_type switch
 			{
+				extrapolation_type.STOP => interval_type.Rigid,
 				extrapolation_type.TEARING => interval_type.Tearing,
 				extrapolation_type.YIELDING => interval_type.Zero,
 				extrapolation_type.CONTINUOUS => interval_type.Stiffness,
