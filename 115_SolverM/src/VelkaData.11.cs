@@ -48,8 +48,8 @@ namespace SolverM
                         if (diff_norm.HasValue) { json.Add(new JProperty("diff_norm", diff_norm.Value)); }
                         // controlled_time is stored divided by 86400, so a value held in seconds
                         // is written as whole days; 172800 is saved as 2. The division is integer
-                        // division, so any part of a day is lost. LoadFromFile reads the value
-                        // back without multiplying by 86400.
+                        // division, so any part of a day is lost. LoadFromFile multiplies the
+                        // value back by 86400.
                         if (controlled_time.HasValue) { json.Add(new JProperty("controlled_time", controlled_time.Value / 86400L)); }
                         if (threshold_time_percent.HasValue) { json.Add(new JProperty("threshold_time_percent", threshold_time_percent.Value)); }
                         if (diff_time_percent.HasValue) { json.Add(new JProperty("diff_time_percent", diff_time_percent.Value)); }
@@ -129,9 +129,9 @@ namespace SolverM
                             // leave the property null.
                             if (json["threshold_norm"]?.Type != JTokenType.Null) { fittingFunction.threshold_norm = (double?)json["threshold_norm"]; }
                             if (json["diff_norm"]?.Type != JTokenType.Null) { fittingFunction.diff_norm = (double?)json["diff_norm"]; }
-                            // The value is read in the units that were saved, which are days after
-                            // the division in SaveToFile.
-                            if (json["controlled_time"]?.Type != JTokenType.Null) { fittingFunction.controlled_time = (long?)json["controlled_time"]; }
+                            // The value is saved in days after the division in SaveToFile, so it
+                            // is multiplied by 86400 to give seconds again.
+                            if (json["controlled_time"]?.Type != JTokenType.Null) { fittingFunction.controlled_time = (long?)json["controlled_time"] * 86400L; }
                             if (json["threshold_time_percent"]?.Type != JTokenType.Null) { fittingFunction.threshold_time_percent = (double?)json["threshold_time_percent"]; }
                             if (json["diff_time_percent"]?.Type != JTokenType.Null) { fittingFunction.diff_time_percent = (double?)json["diff_time_percent"]; }
                             if (json["max_diff_percent"]?.Type != JTokenType.Null) { fittingFunction.max_diff_percent = (double?)json["max_diff_percent"]; }
@@ -224,7 +224,7 @@ namespace SolverM
                     // When the left part is dropped, the loop starts at the segment that holds the
                     // cut. Otherwise it copies nodes from the start and stops after adding the cut
                     // point.
-                    for (int i = left_right < 0 ? ix : 0; i < nodes.Count - 1; i++)
+                    for (int i = left_right <= 0 ? ix : 0; i < nodes.Count - 1; i++)
                     {
                         if (i == ix)
                         {
@@ -233,7 +233,7 @@ namespace SolverM
                             ret_itT.Add(intervals[i]);
                             // When the right part is kept, the loop goes on and copies the later
                             // nodes after the cut point.
-                            if (left_right <= 0) continue;
+                            if (left_right < 0) continue;
                             break;
                         }
                         ret_v.Add(nodes[i]);
@@ -381,9 +381,9 @@ namespace SolverM
                 var AS = new AnalysesSettings();
                 if (SI.analysis_settings != null)
                 {
-                    // aggIndex grows once per input entry. A footfall entry in time settings still
-                    // uses up an index without being added to set, so indices after it are no
-                    // longer the same as positions in set.
+                    // aggIndex grows once per input entry. A footfall entry in time settings is not
+                    // added to set, so its index is given back, and indices stay the same as
+                    // positions in set.
                     int aggIndex = -1;
                     if (SI.analysis_settings.static_analysis_settings != null)
                     {
@@ -463,7 +463,7 @@ namespace SolverM
                             {
                                 // Footfall entries are left out here. They are added later through
                                 // AddFootfallAnalysis.
-                                if (SI.analysis_settings.time_analysis_settings[j] is footfall_analysis) { }
+                                if (SI.analysis_settings.time_analysis_settings[j] is footfall_analysis) { aggIndex--; }
                                 else
                                 {
                                     AS.table.TimeSettings.Add(timeAnalysis.id, timeAnalysis.ix);
@@ -668,9 +668,8 @@ namespace SolverM
             }
             public AnalysisSettings AddFootfallAnalysis(SolverMi.XML.footfall_analysis setting, int modalAnalysisId, int function_load_id)
             {
-                // aggIndex is set.Count - 1, which is one less than the position at which this
-                // entry is added.
-                int aggIndex = set.Count - 1;
+                // aggIndex is set.Count, which is the position at which this entry is added.
+                int aggIndex = set.Count;
                 // The new id is one more than the largest time-settings id, or 1 when there are no
                 // time settings yet.
                 int ix = table.TimeSettings.Count > 0 ? table.TimeSettings.Keys.Max() + 1 : 1;
