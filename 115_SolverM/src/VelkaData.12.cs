@@ -107,24 +107,27 @@ namespace SolverM
 
                 if (sa.precision_and_tolerance != null)
                 {
-                    var precision_of_convergence_criteria = sa.precision_and_tolerance.precision_of_convergence_criteria;
+                    if (sa.precision_and_tolerance.precision_of_convergence_criteriaSpecified)
+                    {
+                        var precision_of_convergence_criteria = sa.precision_and_tolerance.precision_of_convergence_criteria;
 
-                    precision = sa.precision_and_tolerance.precision_of_convergence_criteria;
-                    // Values below 1e-21 throw. When bit 10 of VD.set is on, the stored precision
-                    // is the reciprocal of the input, so 0.001 becomes 1000 and 1e-21 becomes
-                    // 1e21. Any reader of precision must check that same bit to know which form it
-                    // holds.
-                    if (precision >= 1e-21)
-                    {
-                        if (Functions.BitIsSet(VD.set, 10))
+                        precision = sa.precision_and_tolerance.precision_of_convergence_criteria;
+                        // Values below 1e-21 throw. When bit 10 of VD.set is on, the stored precision
+                        // is the reciprocal of the input, so 0.001 becomes 1000 and 1e-21 becomes
+                        // 1e21. Any reader of precision must check that same bit to know which form it
+                        // holds.
+                        if (precision >= 1e-21)
                         {
-                            var pointOne = 1d;
-                            precision = pointOne / precision;
+                            if (Functions.BitIsSet(VD.set, 10))
+                            {
+                                var pointOne = 1d;
+                                precision = pointOne / precision;
+                            }
                         }
-                    }
-                    else
-                    {
-                        throw new Exception(precision_of_convergence_criteria + " is smaller than 1e-21, please choose larger value.");
+                        else
+                        {
+                            throw new Exception(precision_of_convergence_criteria + " is smaller than 1e-21, please choose larger value.");
+                        }
                     }
 
                     if (sa.precision_and_tolerance.matrix_singularity_epsilonSpecified) sing_eps = sa.precision_and_tolerance.matrix_singularity_epsilon;

@@ -9426,6 +9426,8 @@ public static partial class XML
     }
     public partial class static_analysis_contentPrecision_and_tolerance
     {
+        [System.Xml.Serialization.XmlIgnore]
+        public bool precision_of_convergence_criteriaSpecified { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public double precision_of_convergence_criteria { get; set; }
         [System.Xml.Serialization.XmlIgnore]
