@@ -128,10 +128,10 @@ namespace SolverM
                 {
                     string s = string.Empty;
 
-                    // Interpolation uses the current culture, so the decimal separator of the
-                    // written value depends on it.
-                    if (this.alpha != null) s += $"FD_DAMP_ALFA = {alpha.Value}" + Environment.NewLine;
-                    if (this.beta != null) s += $"FD_DAMP_BETA = {beta.Value}" + Environment.NewLine;
+                    // Interpolation uses the invariant culture, so the decimal separator of the
+                    // written value is always a point.
+                    if (this.alpha != null) s += FormattableString.Invariant($"FD_DAMP_ALFA = {alpha.Value}") + Environment.NewLine;
+                    if (this.beta != null) s += FormattableString.Invariant($"FD_DAMP_BETA = {beta.Value}") + Environment.NewLine;
 
                     return s;
                 }
@@ -154,7 +154,7 @@ namespace SolverM
                 public override string GetIrString()
                 {
                     // The ratio is always written, even when it is zero.
-                    string s = $"FD_DAMP_KSI = {ksi}" + Environment.NewLine;
+                    string s = FormattableString.Invariant($"FD_DAMP_KSI = {ksi}") + Environment.NewLine;
 
                     return s;
                 }
@@ -196,7 +196,7 @@ namespace SolverM
                         s += $"FD_DAMP_TAB_NLINES = {count}" + Environment.NewLine;
                         for (int i = 0; i < count; i++)
                         {
-                            s += $"FD_DAMP_TAB = {values[i].Item1}, {values[i].Item2}" + Environment.NewLine;
+                            s += FormattableString.Invariant($"FD_DAMP_TAB = {values[i].Item1}, {values[i].Item2}") + Environment.NewLine;
                         }
                     }
 
