@@ -117,13 +117,15 @@ namespace SolverM
                 if (dl.persistentSpecified)
                     this.persistent = dl.persistent;
 
-                // Definition nodes are replaced completely. Nodes on the line are replaced only
-                // when the duplicate lists its own, otherwise the current ones are kept.
-                node = new List<Node>();
-                // The duplicate must carry definition_nodes here, unlike in the constructor, which
-                // accepts it without them.
-                for (int i = 0; i < dl.definition_nodes.Length; i++)
-                    node.Add(VD.GetNodeById(checked((int)dl.definition_nodes[i])));
+                // Definition nodes and nodes on the line are replaced only when the duplicate
+                // lists its own, otherwise the current ones are kept.
+                if (dl.definition_nodes != null)
+                {
+                    node = new List<Node>();
+                    // As in the constructor, the duplicate may come without definition_nodes.
+                    for (int i = 0; i < dl.definition_nodes.Length; i++)
+                        node.Add(VD.GetNodeById(checked((int)dl.definition_nodes[i])));
+                }
                 if (dl.nodes_on_line != null)
                 {
                     node_on_line = new List<Node>();
@@ -284,9 +286,9 @@ namespace SolverM
                         str += "    " + l7.node.First().GetId() + "    ";
                         // A conic whose parameter span is exactly 2π is treated as closed, so its
                         // end node is written as the start node again and every node after the
-                        // first goes into the INS list instead. The comparison is exact, so a span
-                        // like 6.2831 is written as an open curve ending at the last node.
-                        if (Math.Abs(l7.parameters.Last() - l7.parameters.First()) == 2 * Math.PI)
+                        // first goes into the INS list instead. The comparison allows a small
+                        // tolerance, so a rounded span like 6.2831 is still treated as closed.
+                        if (Math.Abs(Math.Abs(l7.parameters.Last() - l7.parameters.First()) - 2 * Math.PI) < 1e-3)
                         {
                             str += l7.node.First().GetId();
                             str2 = "    INS";
@@ -500,9 +502,9 @@ namespace SolverM
             public (Node, Node) GetStartAndEndNodes()
             {
                 (Node, Node) nodes = (this.node.First(), this.node.Last());
-                // A conic of any type reports its start node as its end node here, while
-                // GetStartAndEndNodesInts does this only for ellipses.
-                if (this is Conical_line)
+                // Only an ellipse is treated as closed, so its end node equals its start node, as
+                // in GetStartAndEndNodesInts.
+                if (this is Conical_line && ((Conical_line)this).type == Conical_line.conicalLineType.Ellipse)
                     nodes.Item2 = nodes.Item1;
                 return nodes;
             }
