@@ -494,6 +494,7 @@ namespace SolverM
                 // Ids in solidsIds that match no solid are ignored. Filtering keeps the relative
                 // order of the remaining solids.
                 solid = solid.Where(x => !solidsIds.Contains(x.id)).ToList();
+                foreach (int deletedId in solidsIds) contactSolidIds.Remove(deletedId);
                 solidIds = new Dictionary<int, int>();
                 // The id-to-position map is rebuilt from scratch so each value equals the solid's
                 // new position in the filtered list. Otherwise GetSolidById would index into
@@ -521,7 +522,7 @@ namespace SolverM
                                 // silently.
                                 if (solidIds.ContainsKey(a))
                                 {
-                                    GetSolidById(a).physical_properties.Modify(M.material_change);
+                                    GetSolidById(a).physical_properties?.Modify(M.material_change);
                                 }
                             }
                         }
