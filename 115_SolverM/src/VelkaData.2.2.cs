@@ -66,15 +66,15 @@ namespace SolverM
             public calc_C_type calc_type { get; private set; } = 0;
 
             public GeotechnicalPasternakSettings(pasternak_model_calculate t, int max_iter = 10) :
-                base(t, max_iter, 100.0) 
+                base(t, ResolveMaxIter(t, max_iter), 100.0) 
             {
                 var method = t.calculate_type;
                 switch (method)
                 {
                     case pasternak_calculate_type.LINEAR:
                         calc_type = calc_C_type.Linear;
-                        // Linear calculation always runs one iteration. It overwrites the
-                        // parameter, which has already been passed to the base constructor.
+                        // Linear calculation always runs one iteration. The same limit is
+                        // resolved before the base constructor runs.
                         max_iter = 1;
                         break;
                     case pasternak_calculate_type.ITERATIVE:
@@ -88,6 +88,19 @@ namespace SolverM
                         throw new Exception("Unknown calc_type in pasternak: \""
                             + t.calculate_type.ToString() + "\".");
                 }
+            }
+
+            private static int ResolveMaxIter(pasternak_model_calculate t, int max_iter)
+            {
+                if (t.calculate_type == pasternak_calculate_type.LINEAR)
+                {
+                    return 1;
+                }
+                if (t.calculate_type == pasternak_calculate_type.ITERATIVE && t.maximum_number_iterationSpecified)
+                {
+                    return t.maximum_number_iteration;
+                }
+                return max_iter;
             }
         }
 
