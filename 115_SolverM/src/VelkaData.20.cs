@@ -102,14 +102,16 @@ namespace SolverM
                                     {
                                         int surfacesId = deactivations[i].surfaces[j];
                                         // The deactivation is passed to the constructor when the
-                                        // key is new, and Add is then called on the same key
-                                        // anyway, so a new key receives this deactivation twice
-                                        // while an existing key receives it once.
+                                        // key is new, and added to the existing key otherwise,
+                                        // so every key receives this deactivation once.
                                         if (!modifiedSurfaces.TryGetValue(surfacesId, out VelkaData.Sections.ModCreatedSurfSecsKey secKey))
                                         {
                                             modifiedSurfaces.Add(surfacesId, new (null, null, deactivations[i]));
                                         }
-                                        modifiedSurfaces[surfacesId].Add(null, deactivations[i]);
+                                        else
+                                        {
+                                            modifiedSurfaces[surfacesId].Add(null, deactivations[i]);
+                                        }
                                     }
                                 }
                             }
