@@ -412,7 +412,7 @@ namespace SolverM
                     memberIds.Add(mid, j);
                 }
                 // member_reduction
-                member_reduction = member_reduction.Where(x => membersIds.Contains(x.Key)).ToDictionary(x => x.Key, x => x.Value);
+                member_reduction = member_reduction.Where(x => !membersIds.Contains(x.Key)).ToDictionary(x => x.Key, x => x.Value);
             }
 
             /// <summary>Deactivate subsoils of the given members</summary>
