@@ -243,7 +243,7 @@ public partial class VelkaData
 
 					// A run of zones without a start eccentricity is filled by interpolating along
 					// one zone spanning from the last zone that had one to the current zone.
-					if (last_nonull < i && sectionParts[i].end_ecc != null)
+					if (last_nonull < i && eccentricities[i].end_ecc != null)
 					{
 						//there is a gap between ecc, we need to interpolate it 
 						//create full part
