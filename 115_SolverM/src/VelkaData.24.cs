@@ -227,8 +227,8 @@ namespace SolverM
                     case Material_orthotropic_plastic_rankine_hill_surface material:
                         {
                             Ex = material.Ex; Ey = material.Ey; mi = material.poisson_xy;
-                            // Gxy is the smaller transverse shear modulus, not an in-plane one.
-                            Gxy = Math.Min(material.Gyz, material.Gxz); Gyz = material.Gyz; Gxz= material.Gxz;
+                            // Gxy is the material's own in-plane shear modulus.
+                            Gxy = material.Gxy; Gyz = material.Gyz; Gxz= material.Gxz;
                             break;
                         }
                     case Material_orthotropic_linear_elastic_surface_stiffness_matrix _:
