@@ -496,8 +496,8 @@ namespace SolverM
                     // water-temperature data.
                     if (elem_id > 0 && ESC is not null)
                     {
-                        VelkaData.Material.TakeMaterial(1, elem_id, mat, materials, ref ESC, ESC.member_temperature_water);
-                        specific_weight = mat.GetSpecificWeight(mass, false, false);
+                        var mat_elem = VelkaData.Material.TakeMaterial(1, elem_id, mat, materials, ref ESC, ESC.member_temperature_water);
+                        specific_weight = mat_elem.GetSpecificWeight(mass, false, false);
                     }
                     else
                     {
@@ -630,11 +630,11 @@ namespace SolverM
                 }
                 else
                 {
-                    mat.TryGetMaterialParametres(out double dummylet, out double dummyletfemp, out double dummyletfinfinity, out values, out double dummy, out var dummStrMod);
+                    mat?.TryGetMaterialParametres(out double dummylet, out double dummyletfemp, out double dummyletfinfinity, out values, out double dummy, out var dummStrMod);
                 }
 
                 // The smallest value among the material's parameters is taken as alfa.
-                alfa = values.Min();
+                alfa = values?.Min() ?? double.NaN;
                 if (double.IsNaN(alfa) && double.IsNaN(alfa) && double.IsNaN(alfa))
                     ret = false;
 
