@@ -83,11 +83,10 @@ namespace SolverM
                         }
                     }
                     // aligns the directions to global system, if the support is rotated
-                    if (dirs.Count > 0 && ls.rotation != null)
+                    if (dirs.Count > 0)
                     {
-                        // Line supports are counted only when they carry a rotation; an unrotated
-                        // line support with rigid springs adds nothing here, unlike the nodal
-                        // supports above.
+                        // Line supports are counted whether or not they carry a rotation, like the
+                        // nodal supports above.
                         dirs = ConvertToGlobalDir(ls.rotation, dirs);
                         // iterates through attached lines
                         foreach ((int Item1, int Item2) item in ls.line)
@@ -129,10 +128,10 @@ namespace SolverM
                         }
                     }
                     // aligns the directions to global system, if the support is rotated
-                    if (dirs.Count > 0 && ss.rotation != null)
+                    if (dirs.Count > 0)
                     {
-                        // As with line supports, surface supports add nodes only when rotation is
-                        // set, so unrotated ones add nothing to the count.
+                        // As with line supports, surface supports add their nodes whether or not
+                        // rotation is set.
                         dirs = ConvertToGlobalDir(ss.rotation, dirs);
                         // iterates through attached surfaces
                         foreach (int item in ss.surfaces.Select(x => x.Item1))
