@@ -671,8 +671,8 @@ namespace SolverM {
 							for (int j = 0; j < loadCombination.load_case?.Length; j++) {
 								load_case_ref_in_time_analysis combinationLoadCase = loadCombination.load_case[j];
 								TimeLoads.ConsiderationOfForce? considerationOfForce = null;
-								if (analysis_harmonic.load_case[i].consideration_of_force != null) {
-									considerationOfForce = new TimeLoads.ConsiderationOfForce((int)analysis_harmonic.load_case[i].consideration_of_force.@ref, TimeLoads.ConsiderationOfForce.ConvertData(analysis_harmonic.load_case[i].consideration_of_force));
+								if (analysis_harmonic.load_combination[i].consideration_of_force != null) {
+									considerationOfForce = new TimeLoads.ConsiderationOfForce((int)analysis_harmonic.load_combination[i].consideration_of_force.@ref, TimeLoads.ConsiderationOfForce.ConvertData(analysis_harmonic.load_combination[i].consideration_of_force));
 									if (modalAnalysisRef == 0) {
 										modalAnalysisRef = considerationOfForce.Value.analysis_ref;
 									}
@@ -737,8 +737,8 @@ namespace SolverM {
 							for (int j = 0; j < loadCombination.load_case?.Length; j++) {
 								load_case_ref_in_time_analysis combinationLoadCase = loadCombination.load_case[j];
 								TimeLoads.ConsiderationOfForce? considerationOfForce = null;
-								if (analysis_footfall.load_case[i].consideration_of_force != null) {
-									considerationOfForce = new TimeLoads.ConsiderationOfForce((int)analysis_footfall.load_case[i].consideration_of_force.@ref, TimeLoads.ConsiderationOfForce.ConvertData(analysis_footfall.load_case[i].consideration_of_force));
+								if (analysis_footfall.load_combination[i].consideration_of_force != null) {
+									considerationOfForce = new TimeLoads.ConsiderationOfForce((int)analysis_footfall.load_combination[i].consideration_of_force.@ref, TimeLoads.ConsiderationOfForce.ConvertData(analysis_footfall.load_combination[i].consideration_of_force));
 								}
 								loadList.Add(new TimeLoads(ConvertToListOfTuples(combinationLoadCase), null, null, VD, footfallSettings.LoadFactor(), null, 0, null, analysis_footfall.load_combination[i].phase_angleSpecified ? new double?(analysis_footfall.load_combination[i].phase_angle) : null, considerationOfForce));
 							}

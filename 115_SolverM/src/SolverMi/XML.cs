@@ -136,6 +136,7 @@ public static partial class XML
     }
     public partial class analysis_footfallLoad_combination
     {
+        public consideration_of_force_base consideration_of_force { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public uint @ref { get; set; }
         [System.Xml.Serialization.XmlIgnore]
@@ -178,6 +179,7 @@ public static partial class XML
     }
     public partial class analysis_harmonicLoad_combination
     {
+        public consideration_of_force_base consideration_of_force { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public uint @ref { get; set; }
         [System.Xml.Serialization.XmlIgnore]
