@@ -210,9 +210,12 @@ namespace SolverM
                 {
                     lc.RemoveAt(lcIx);
                     lc_factor.RemoveAt(lcIx);
-                    // Only the id is removed from lcIds. Indices stored for later load cases are
-                    // not shifted here, so they point one slot too far after a removal.
+                    // The id is removed from lcIds, and indices stored for later load cases are
+                    // shifted down by one so they match the shortened lists.
                     lcIds.Remove(lc_id);
+                    foreach (var key in lcIds.Keys.ToList())
+                        if (lcIds[key] > lcIx)
+                            lcIds[key]--;
                 }
             }
 
