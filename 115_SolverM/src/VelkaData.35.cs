@@ -553,15 +553,14 @@ namespace SolverM
         /// </summary>
         public void Rotate(double lineLenght)
         {
-            // Mirrors the positions about the member midpoint. With length 10 and distances {2,
-            // 5}, the shift is 10 - 2*5 = 0, so the result stays {2, 5}. Only when the first and
-            // last point are symmetric about the midpoint does this equal the reflection L - x.
+            // Mirrors the positions about the member midpoint: x becomes L - x. With length 10 and
+            // distances {1, 2, 5}, the result is {5, 8, 9}, reversed so that it ascends again.
             // Values are reversed afterwards so that each value stays paired with its point in the
             // new order.
-            this.Move(lineLenght - 2 * this.distances.Last());
+            this.distances = this.distances.Select(x => lineLenght - x).Reverse().ToArray();
             for (int i = 0; i < this.distances.Length; i++)
             {
-                // A position that lands before the member start after the shift is clamped to 0.
+                // A position that lands before the member start after the reflection is clamped to 0.
                 // The load is kept rather than dropped.
                 if (this.distances[i] < 0)
                     this.distances[i] = 0;
@@ -580,9 +579,9 @@ namespace SolverM
             left = new List<MemberLoad_concentrated_force>();
             right = new List<MemberLoad_concentrated_force>();
 
-            // A single point beyond the split goes wholly to the right. A single point at or
+            // Points that all lie beyond the split go wholly to the right. A single point at or
             // before the split falls into the next branch and goes to the left.
-            if (this.distances.Length == 1 && this.distances[0] > value)
+            if (this.distances[0] > value)
             {
                 right.Add(DeepClone(this, false));
             }
@@ -595,8 +594,8 @@ namespace SolverM
                 // This finds the first gap that contains the split. Points before index i go left
                 // and the rest go right. For distances {1, 3, 5} with split 3, i = 1, so left gets
                 // {1} and right gets {3, 5}. The values array must be as long as distances,
-                // because it is cut by the same index. If the split lies before the first point,
-                // no gap matches and both lists stay empty.
+                // because it is cut by the same index. A split before the first point is handled
+                // above and does not reach this loop.
                 for (int i = 1; i < this.distances.Length; i++)
                 {
                     // Assumes distances ascend. If they are out of order, the first matching gap
@@ -667,9 +666,9 @@ namespace SolverM
         /// </summary>
         public void Rotate(double lineLenght)
         {
-            // Same shift as the global concentrated load: L - 2*last. With L = 8 and distances {1,
-            // 3}, the shift is 2, giving {3, 5}.
-            this.Move(lineLenght - 2 * this.distances.Last());
+            // Same reflection as the global concentrated load: L - x. With L = 8 and distances
+            // {1, 3}, this gives {5, 7}.
+            this.distances = this.distances.Select(x => lineLenght - x).Reverse().ToArray();
             for (int i = 0; i < this.distances.Length; i++)
             {
                 if (this.distances[i] < 0)
@@ -692,7 +691,7 @@ namespace SolverM
             left = new List<MemberLoad_concentrated_local_force>();
             right = new List<MemberLoad_concentrated_local_force>();
 
-            if (this.distances.Length == 1 && this.distances[0] > value)
+            if (this.distances[0] > value)
             {
                 right.Add(DeepClone(this, false));
             }
