@@ -133,7 +133,7 @@ namespace SolverM
 
             /// <summary>
             /// This rebuilds the load for the opposite member orientation. The gaps between points
-            /// are reversed, the positions are shifted by the length minus twice the last distance,
+            /// are reversed, the positions are shifted by the length minus the first and last distances,
             /// negatives are clamped to 0, and the value order is reversed.
             /// </summary>
             public void Rotate(double lineLenght)
@@ -161,7 +161,7 @@ namespace SolverM
                 }
                 
 
-                this.Move(lineLenght - 2 * this.distances.Last());
+                this.Move(lineLenght - this.distances.First() - this.distances.Last());
 
                 // Points shifted before the member start are clamped to 0. Two or more points can
                 // then share position 0.
