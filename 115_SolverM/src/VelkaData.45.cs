@@ -619,7 +619,7 @@ namespace SolverM
                 /// </summary>
                 private void Merge(MemberModification m)
                 {
-                    members = members.Union(members).ToList();
+                    members = members.Union(m.members).ToList();
                     warping_deactivate = warping_deactivate || m.warping_deactivate;
                     deactivate = deactivate || m.deactivate;
                     factor_Ax *= m.factor_Ax;
