@@ -229,8 +229,8 @@ namespace SolverM
                     // arm adds nothing.
                     if (momentStart[j] != 0.0 || momentEnd[j] != 0.0)
                     {
-                        // Moment components map to directions 4 to 6. The sign of the original
-                        // direction keeps the local or global meaning.
+                        // Moment components map to directions 3 to 5, as in AddMemberMoment. The
+                        // sign of the original direction keeps the local or global meaning.
                         int direction = load.direction > 0 ? 3 + j : -(3 + j);
                         member_load_add.Add(new FileLX.MemberLoad.MemberLoadBase(load.element_number, load.load_type, 1, direction, load.load_degree, momentStart[j], momentEnd[j], load.distance_1, load.distance_2, load.n_lim, null, null, load.flag));
                     }
@@ -537,6 +537,7 @@ namespace SolverM
                 mesh.soilDepth = Sdc.LoadSdc(folder, name, Sdc.e_data_type.elements);
                 mesh.soilDepthNodes = Sdc.LoadSdc(folder, name, Sdc.e_data_type.nodes);
                 mesh.soilDepthSoilin = Sds.LoadSds(folder, name, Sds.e_data_type.elements);
+                mesh.soilDepthSoilinNodes = Sds.LoadSds(folder, name, Sds.e_data_type.nodes);
                 // Runs after elem1d and mto are loaded, because it needs both the connectivity and
                 // the macro table.
                 CheckDegenerate1dElements(mesh);
