@@ -1192,13 +1192,13 @@ namespace SolverM
                         {
                             resultData[elem2d.plane[i, 0]]++;
                             resultData[elem2d.plane[i, 1]]++;
-                            resultData[elem2d.plane[i, 3]]++;
+                            resultData[elem2d.plane[i, 2]]++;
                             items += 3; // 2D
-                            // The fourth node is counted only when it differs from the fifth, and
+                            // The fourth node is counted only when it differs from the third, and
                             // that adds 4 more items.
-                            if (elem2d.plane[i, 3] != elem2d.plane[i, 4])
+                            if (elem2d.plane[i, 2] != elem2d.plane[i, 3])
                             {
-                                resultData[elem2d.plane[i, 4]]++;
+                                resultData[elem2d.plane[i, 3]]++;
                                 items += 4; // 2D rozšíření
                             }
                         }
