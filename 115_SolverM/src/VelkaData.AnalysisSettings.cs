@@ -3,6 +3,7 @@ using SolverM;
 using static SolverMi.XML;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using static SolverM.VelkaData.StructureModification.MemberModification;
 
@@ -455,7 +456,7 @@ namespace SolverM {
                         // Produces one line in the form LIMIT_VAL = NOD, direction code, node id,
                         // value. For example, node 12 in direction z with value 0.05 gives
                         // "LIMIT_VAL = NOD, UZ, 12, 0.05".
-                        retypt = "LIMIT_VAL = NOD, " + limitNodalDeformation.DirectionToPro() + ", " + nodeId + ", " + value;
+                        retypt = "LIMIT_VAL = NOD, " + limitNodalDeformation.DirectionToPro() + ", " + nodeId + ", " + value.ToString(CultureInfo.InvariantCulture);
                     }
                     return retypt;
                 }
@@ -557,18 +558,18 @@ namespace SolverM {
                                 // Each id gets its own line with the shared limit value, for
                                 // example members [4, 9] with value 0.002 give two BEA lines. An
                                 // id of -1 stands for all members. The value is formatted with the
-                                // current culture.
-                                retypt += $"{(!string.IsNullOrEmpty(retypt) ? Environment.NewLine : string.Empty)}LIMIT_VAL = BEA, CPL, {members[i]}, {value}";
+                                // invariant culture.
+                                retypt += $"{(!string.IsNullOrEmpty(retypt) ? Environment.NewLine : string.Empty)}LIMIT_VAL = BEA, CPL, {members[i]}, {value.ToString(CultureInfo.InvariantCulture)}";
                             }
                         }
                         if (surfaces?.Count > 0) {
                             for (int i = 0; i < surfaces.Count; i++) {
-                                retypt += $"{(!string.IsNullOrEmpty(retypt) ? Environment.NewLine : string.Empty)}LIMIT_VAL = SHE, CPL, {surfaces[i]}, {value}";
+                                retypt += $"{(!string.IsNullOrEmpty(retypt) ? Environment.NewLine : string.Empty)}LIMIT_VAL = SHE, CPL, {surfaces[i]}, {value.ToString(CultureInfo.InvariantCulture)}";
                             }
                         }
                         if (solids?.Count > 0) {
                             for (int i = 0; i < solids.Count; i++) {
-                                retypt += $"{(!string.IsNullOrEmpty(retypt) ? Environment.NewLine : string.Empty)}LIMIT_VAL = SOL, CPL, {solids[i]}, {value}";
+                                retypt += $"{(!string.IsNullOrEmpty(retypt) ? Environment.NewLine : string.Empty)}LIMIT_VAL = SOL, CPL, {solids[i]}, {value.ToString(CultureInfo.InvariantCulture)}";
                             }
                         }
                         return retypt;
