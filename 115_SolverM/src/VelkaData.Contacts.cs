@@ -244,10 +244,10 @@ namespace SolverM
                                     a = l1.first0dElem == 0 ? minL2a : maxL2a;
                                     b = l2.last0dElem == 0 ? maxL2b : minL2b;
                                 }
-                                else if (minL1b == maxL2a)
+                                else if (minL1b == minL2a)
                                 {
                                     a = l1.first0dElem == 0 ? minL2a : maxL2a;
-                                    b = l2.first0dElem == 0 ? maxL1b : minL1b;
+                                    b = l2.first0dElem == 0 ? minL1b : maxL1b;
                                 }
                                 // When no branch matched, a and b both stay 0 and no constraint is
                                 // added. The same happens when both ends resolve to the same node.
@@ -471,8 +471,8 @@ namespace SolverM
                                 var mod_line_hinge = item.surface_hinges[i];
                                 // This matches the first surface-hinge release whose released
                                 // surfaces include the given id and whose first line is listed.
-                                // The line list is read in this predicate, so it must not be null.
-                                int index = line_releases.FindIndex(0, last_line_releases, x => x.surf_hinge && (x.relesed_surface?.Any(a => a.id == mod_line_hinge.Item1)).GetValueOrDefault() && mod_line_hinge.Item2.Contains(x.lines[0].Value));
+                                // A null line list matches any line.
+                                int index = line_releases.FindIndex(0, last_line_releases, x => x.surf_hinge && (x.relesed_surface?.Any(a => a.id == mod_line_hinge.Item1)).GetValueOrDefault() && (mod_line_hinge.Item2 == null || mod_line_hinge.Item2.Contains(x.lines[0].Value)));
                                 if (index > -1)
                                 {
                                     if (mod_line_hinge.Item2 == null || mod_line_hinge.Item2.Contains(line_releases[index].lines[0].Value))
