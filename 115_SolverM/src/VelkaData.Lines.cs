@@ -304,11 +304,11 @@ namespace SolverM
 
                                 double length = SolverMc.Functions.CalcLenghtOfVector(vector);
 
-                                // The lookup uses the signed entry as given, so a negative entry
-                                // is looked up under its negative id.
-                                if (lines.GetLineById(line).rotation != null)
+                                // The lookup uses the absolute value of the entry, so a negative
+                                // entry is looked up under its line id.
+                                if (lines.GetLineById(Math.Abs(line)).rotation != null)
                                 {
-                                    switch (lines.GetLineById(line).rotation)
+                                    switch (lines.GetLineById(Math.Abs(line)).rotation)
                                     {
                                         case RotationByNode r:
                                             // Local z points from the first node of the segment
