@@ -118,7 +118,7 @@ namespace SolverM
 
             /// <summary>
             /// Compares against another material using a tolerance of 1e-6 for doubles and exact
-            /// equality for flags and type codes. pressure_reference is not part of the comparison.
+            /// equality for flags and type codes.
             /// A non-matching type gives a null mb, and the result then depends on base.Equals
             /// returning false before any mb member is read.
             /// </summary>
@@ -135,6 +135,7 @@ namespace SolverM
                         tension_cut_off_enabled == mb.tension_cut_off_enabled &&
                         Functions.CompareTwoValues(tension_cut_off_strength, mb.tension_cut_off_strength, dif) &&
                         Functions.CompareTwoValues(e_oedometric_reference, mb.e_oedometric_reference, dif) &&
+                        Functions.CompareTwoValues(pressure_reference, mb.pressure_reference, dif) &&
                         Functions.CompareTwoValues(m_power, mb.m_power, dif) &&
                         Functions.CompareTwoValues(structural_strength_coefficient, mb.structural_strength_coefficient, dif) &&
                         type_shear_hardening_parameter == mb.type_shear_hardening_parameter &&
