@@ -126,7 +126,7 @@ namespace SolverM{
 
                     // create unused (unused on members in ct, or unused on surfaces in ct) on each envelope and case
 
-                    List<int> unusedMembersId = VD.members.memberIds.Keys.Except(result.deactivation?.Members ?? Enumerable.Empty<int>()).ToList();
+                    List<int> unusedMembersId = VD.members?.memberIds.Keys.Except(result.deactivation?.Members ?? Enumerable.Empty<int>()).ToList() ?? new List<int>();
                     List<int> unusedSurfacesId = VD.surfaces.surfaceIds.Keys.Except(result.deactivation?.Surfaces ?? Enumerable.Empty<int>()).ToList();
 
                     if (unusedMembersId.Count > 0)
