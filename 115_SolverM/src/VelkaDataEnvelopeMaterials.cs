@@ -155,7 +155,7 @@ namespace SolverM
 				this.shear_fracture_energy_xy = shear_fracture_energy_xy;
 				// The linear type is set after the base constructor runs, so it overrides whatever
 				// the base chose for these two ids.
-				linear_type = linear ? e_linear_type.Materially_and_geometrically_nonlinear : e_linear_type.Materially_nonlinear;
+				linear_type = linear ? e_linear_type.Linear : e_linear_type.Materially_nonlinear;
 			}
 			/// <summary>
 			/// Every stored parameter takes part in the comparison with the same 1e-6 tolerance. A
