@@ -114,7 +114,7 @@ namespace SolverM
         {
             public List<Material_initial_strain> shrinkage { get; private set; } = new List<Material_initial_strain>();
             public Dictionary<int, int> shrinkageIds { get; private set; } = new Dictionary<int, int>();
-            public Dictionary<(int, long, double?, double?, int?, double?, double?, (double?, bool?, bool)), int> rheo_mod_shrinkageIds { get; private set; } = new Dictionary<(int, long, double?, double?, int?, double?, double?, (double?, bool?, bool)), int>();
+            public Dictionary<(int, long, double?, double?, int?, double?, double?, (double?, bool?, bool, double?, long?)), int> rheo_mod_shrinkageIds { get; private set; } = new Dictionary<(int, long, double?, double?, int?, double?, double?, (double?, bool?, bool, double?, long?)), int>();
 
             public long rheo_time { get; private set; }
 
@@ -156,10 +156,10 @@ namespace SolverM
             {
                 int newid = id;
                 // The cache key covers every input that changes the produced curve: source id,
-                // analysis time, section geometry, cement class, strengths, reference time and the
-                // member kind, so equal requests reuse one modified material instead of adding
-                // duplicates.
-                var rheo_key = (id, Itime, shr_data?.perimeter, shr_data?.area, (int?)shr_data?.shrinkage_diffusion.cementClass, shr_data?.shrinkage_diffusion.fck, shr_data?.shrinkage_diffusion.fcm, (shr_data?.shrinkage_diffusion.t_ref, shr_data?.shrinkage_diffusion.dry_cross_sections_disabled, members_1d));
+                // analysis time, section geometry, cement class, strengths, reference time, the
+                // member kind, relative humidity and curing time, so equal requests reuse one
+                // modified material instead of adding duplicates.
+                var rheo_key = (id, Itime, shr_data?.perimeter, shr_data?.area, (int?)shr_data?.shrinkage_diffusion.cementClass, shr_data?.shrinkage_diffusion.fck, shr_data?.shrinkage_diffusion.fcm, (shr_data?.shrinkage_diffusion.t_ref, shr_data?.shrinkage_diffusion.dry_cross_sections_disabled, members_1d, shr_data?.rel_humidity, shr_data?.curing_time));
                 // On a cache hit newid becomes the stored id; on a miss TryGetValue resets it to
                 // zero, so every branch below must assign it again before returning.
                 if (!this.rheo_mod_shrinkageIds.TryGetValue(rheo_key, out newid))
