@@ -111,7 +111,7 @@ public partial  class VelkaData
 				shear_deactivation = true;
 
 				Material mat1 = VD.materials.GetMaterialById((int)RFS.material);
-				physical_properties = new(mat1.id, null, null, null);
+				physical_properties.SetMaterial(mat1.id);
 
 				physical_properties.GetMaterial(VD.materials).TryGetMaterialParametres(out double E, out double _, out double GG, out double[] _, out double _, out _);
 				Au = 17694.0E9 / GG;
@@ -204,7 +204,7 @@ public partial  class VelkaData
 		{
 			physical_properties = new(material_id, null, null, null);
 
-			if (PrurezInfo != null && PrurezInfo.Length >= 71)
+			if (PrurezInfo != null && PrurezInfo.Length >= 85)
 			{
 				It = PrurezInfo[71];
 				Iu = PrurezInfo[61];
