@@ -71,6 +71,7 @@ public partial class VelkaData
             // Turning off the perpendicular dependency keeps the contact linear whatever the
             // normal stress does.
             dep_on_perp_contact = false;
+            perpendicular_contact = perp_cont_type.FullForceTransmission;
             // An infinite shear limit means the shear criterion is never reached, so shear stays
             // linear with shear_c.
             shear_limit = double.PositiveInfinity;
