@@ -68,10 +68,14 @@ public partial class VelkaData
             this.ix = ix;
             this.master_surfaces = Functions.CopyList(master_surfaces);
             // The given slave surface list is stored without a copy, unlike the master list, so
-            // later changes by the caller show up here; slave lines and nodes always start empty
-            // from this constructor.
+            // later changes by the caller show up here; each slave line and node starts with an
+            // empty surface list, filled by Preprocessing.
             if (slave_surfaces != null)
                 this.slave_surfaces = slave_surfaces;
+            if (slave_lines != null)
+                this.slave_lines = slave_lines.Select(x => (x, new List<int>())).ToList();
+            if (slave_nodes != null)
+                this.slave_nodes = slave_nodes.Select(x => (x, new List<int>())).ToList();
         }
 
         /// <summary>
