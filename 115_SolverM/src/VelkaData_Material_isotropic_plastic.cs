@@ -67,8 +67,8 @@ namespace SolverM
             }
             /// <summary>
             /// Two materials are equal when the base matches and E, G, mi, alfa and specific weight
-            /// all agree within 1e-06. The diagram, behavior, tension stiffening and damage are not
-            /// compared.
+            /// all agree within 1e-06, and behavior and damage are equal. The diagram and tension
+            /// stiffening are not compared.
             /// </summary>
             public override bool Equals(Material mat_b)
             {
@@ -84,7 +84,8 @@ namespace SolverM
                     CompareTwoValues(this.G, B.G, dif) &&
                     CompareTwoValues(this.mi, B.mi, dif) &&
                     CompareTwoValues(this.alfa, B.alfa, dif) &&
-                    CompareTwoValues(this.specific_weight, B.specific_weight, dif);
+                    CompareTwoValues(this.specific_weight, B.specific_weight, dif) &&
+                    this.behavior == B.behavior && this.damage == B.damage;
             }
             /// <summary>
             /// Base stiffness values are scaled first and then the diagram. Tension stiffening is
@@ -568,15 +569,15 @@ namespace SolverM
                    CompareTwoValues(this.ultimate_tensile_strength_y, B.ultimate_tensile_strength_y, dif);
             }
             /// <summary>
-            /// Hardening is scaled by the E/G factor only for linear materials. For example,
-            /// hardening 1000 with factor_E_G 0.5 becomes 500, while a nonlinear material keeps
+            /// Hardening is scaled by the E/G factor only for nonlinear materials. For example,
+            /// hardening 1000 with factor_E_G 0.5 becomes 500, while a linear material keeps
             /// 1000. The tensile strengths are never scaled.
             /// </summary>
             public override void Modify(StructureModification.MaterialModification.MaterialModificationFactor m)
             {
                 // This test reads linear_type before base.Modify runs, so it sees the value set at
                 // construction.
-                if (this.linear_type == Material.e_linear_type.Linear)
+                if (this.linear_type != Material.e_linear_type.Linear)
                     this.hardening *= m.factor_E_G;
 
                 base.Modify(m);
