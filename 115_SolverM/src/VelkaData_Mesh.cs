@@ -811,7 +811,7 @@ public partial class VelkaData {
                     FileMode fm = FileMode.Open;
                     if (!File.Exists(f) ||
                         !Mlink.IsSymbolic(f) && new FileInfo(f).Length == 0) {
-                        fm = FileMode.CreateNew;
+                        fm = FileMode.OpenOrCreate;
                     }
 
                     try {
