@@ -205,7 +205,7 @@ namespace SolverM
                     // The angle is taken in degrees modulo 90. Any rotation more than 0.5° away
                     // from a multiple of 90° counts as out of plane. For example, 45° gives 45 and
                     // is out of plane, while 90.3° gives 0.3 and goes on to the axis test.
-                    result = Math.Abs(angle * (180d / Math.PI)) % 90d > 0.5;
+                    result = Math.Abs(Math.IEEERemainder(angle * (180d / Math.PI), 90d)) > 0.5;
                     // Angles within 0.5° of zero (π/360 rad) are treated as no rotation. Only a
                     // near-right-angle turn checks whether its axis is normal to the plane.
                     if (!result && !(Math.Abs(angle) < Math.PI / 360d))
