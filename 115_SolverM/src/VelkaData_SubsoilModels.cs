@@ -70,8 +70,8 @@ namespace SolverM
             }
 
             /// <summary>
-            /// success is never set to true, so this always returns false; callers have to inspect
-            /// geotechnical_settings instead of the return value.
+            /// Returns true when a settings object was created for a supported model type;
+            /// otherwise geotechnical_settings stays null and false is returned.
             /// </summary>
             public static bool TryCreateGeotechnicalSettings(geotechnical_analysis_settings_base m, VelkaData vd, 
                 out AnalysisGeotechnicalSettings geotechnical_settings)
@@ -143,6 +143,7 @@ namespace SolverM
                 }
 
                 // An unmatched model type leaves geotechnical_settings null.
+                success = geotechnical_settings != null;
                 return success;
             }
 
