@@ -58,6 +58,7 @@ namespace SolverM
                 else if (this is VelkaData.Surface_modelling) { ret = ((Surface_modelling)this).GetSubsoil(); }
                 else if ((this is VelkaData.SectionSurface) || (this is VelkaData.DiscontinuitySurface)) { return null; }
                 else if (this is VelkaData.DuplicatedSurface) { ret = ((VelkaData.DuplicatedSurface)this).GetSubsoil(); }
+                else if (this is VelkaData.Surface_support_column) { ret = ((VelkaData.Surface_support_column)this).GetSubsoil(); }
                 else { throw new Exception("Unknown surface type \"" + GetType()?.ToString() + "\" in surface id = \"" + id + "\"."); }
                 return ret;
             }
@@ -71,6 +72,7 @@ namespace SolverM
                 else if (this is VelkaData.Surface_modelling) { ((Surface_modelling)this).SetSubsoil(sub); }
                 else if ((this is VelkaData.SectionSurface) || (this is VelkaData.DiscontinuitySurface)) { return; }
                 else if (this is VelkaData.DuplicatedSurface) { ((VelkaData.DuplicatedSurface)this).SetSubsoil(sub); }
+                else if (this is VelkaData.Surface_support_column) { ((VelkaData.Surface_support_column)this).SetSubsoil(sub); }
                 else { throw new Exception("Unknown surface type \"" + GetType()?.ToString() + "\" in surface id = \"" + id + "\"."); }
             }
             /// <summary>
@@ -137,6 +139,7 @@ namespace SolverM
                 else if (this is VelkaData.Surface_modelling) { ret = true; }
                 else if ((this is VelkaData.SectionSurface) || (this is VelkaData.DiscontinuitySurface)) { return ret = false; }
                 else if (this is VelkaData.DuplicatedSurface) { ret = true; }
+                else if (this is VelkaData.Surface_support_column) { ret = true; }
                 else { throw new Exception("Unknown surface type \"" + GetType()?.ToString() + "\" in surface id = \"" + id + "\"."); }
                 return ret;
             }
