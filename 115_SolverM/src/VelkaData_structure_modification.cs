@@ -797,13 +797,11 @@ namespace SolverM
                     }
 
                     // Only one of the two merged modifications may carry a bisection factor. After
-                    // this check, this side's value is replaced by m's, which is null when m has
-                    // none.
+                    // this check, this side's value is replaced by m's when m has one.
                     if (factor_bisection is not null && m.factor_bisection is not null)
                         throw new Exception("Wrong factor_bisection data \"factor_bisection\"!");
-                    // If this side had a bisection factor and m has none, this assignment clears
-                    // it to null.
-                    factor_bisection = m.factor_bisection;
+                    // If this side had a bisection factor and m has none, it is kept.
+                    if (m.factor_bisection is not null) factor_bisection = m.factor_bisection;
 
                     this.k11 *= m.k11; this.k12 *= m.k12; this.k13 *= m.k13;
                     this.k22 *= m.k22; this.k23 *= m.k23;
