@@ -120,9 +120,17 @@ namespace SolverM.Worker
                        .Replace("$PercentForce$"  , PercentForce.ToString())
                        .Replace("$Message1Length$", Message1Length.ToString())
                        .Replace("$Message2Length$", Message2Length.ToString())
-                       .Replace("$Message1$"      , Message1.ToString())
-                       .Replace("$Message2$"      , Message2.ToString())
+                       .Replace("$Message1$"      , EscapeText(Message1.ToString()))
+                       .Replace("$Message2$"      , EscapeText(Message2.ToString()))
                        .ToString();
+        }
+
+
+        // Escapes backslashes and both quotes so the text stays inside its quoted value; a single
+        // quote is written as \u0027, which the later swap of ' for " leaves alone
+        private static string EscapeText(string p_Text)
+        {
+            return p_Text.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("'", "\\u0027");
         }
 
 
