@@ -79,9 +79,9 @@ namespace SolverM.Worker
                         else
                         {
                             // A piece after the first that begins with '0' loses its first two
-                            // characters. A one-character piece "0" would make Remove throw.
+                            // characters, or its only one.
                             if (i > 0 && sl[i].IndexOf("0") == 0)
-                                sl[i] = sl[i].Remove(0, 2);
+                                sl[i] = sl[i].Remove(0, Math.Min(2, sl[i].Length));
 
                             // Extra Message1 words beyond the piece count are dropped. Extra
                             // pieces are appended without a value.
@@ -101,7 +101,7 @@ namespace SolverM.Worker
                     for (int i = 0; i < sl.Length; i++)
                     {
                         if (i > 0 && sl[i].IndexOf("0") == 0)
-                            sl[i] = sl[i].Remove(0, 2);
+                            sl[i] = sl[i].Remove(0, Math.Min(2, sl[i].Length));
 
                         if (i < rl.Length)
                         {
