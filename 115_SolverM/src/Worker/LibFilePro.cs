@@ -167,8 +167,7 @@ namespace SolverM.Worker
                     if (item3.IndexOf('=') != -1)
                     {
                         DictionaryAdd(arg);
-                        DictionaryAdd(item3);
-                        arg = "";
+                        arg = item3;
                         item3 = "";
                     }
                     else
