@@ -39,6 +39,10 @@ namespace SolverM.Worker
         {
 
         }
+        private static string JsonEscape(string s)
+        {
+            return s?.Replace("\\", "\\\\").Replace("\"", "\\\"");
+        }
         public string ToJson()
         {
             string js = "{\r\n" +
@@ -53,10 +57,10 @@ namespace SolverM.Worker
             js = ReplaceGuid(js);
             js = js.Replace("$line$", line.ToString());
             js = js.Replace("$column$", column.ToString());
-            // text is inserted without escaping. A double quote, single quote or backslash in it
-            // breaks the JSON, and a null text removes the placeholder and leaves an empty string.
-            js = js.Replace("$text$", text);
+            // text is escaped and inserted after the quote swap, and a null text removes the
+            // placeholder and leaves an empty string.
             js = js.Replace("'", "\"");
+            js = js.Replace("$text$", JsonEscape(text));
             return js;
         }
     }
@@ -131,6 +135,10 @@ namespace SolverM.Worker
         {
             args = new LibEventSolverApiArgs();
         }
+        private static string JsonEscape(string s)
+        {
+            return s?.Replace("\\", "\\\\").Replace("\"", "\\\"");
+        }
         public string ToJson()
         {
             string js = "{\r\n" +
@@ -141,8 +149,8 @@ namespace SolverM.Worker
                         "  }\r\n" +
                         "}";
             js = ReplaceGuid(js);
-            js = js.Replace("$message$", message);
             js = js.Replace("'", "\"");
+            js = js.Replace("$message$", JsonEscape(message));
             return js;
         }
     }
@@ -311,6 +319,10 @@ namespace SolverM.Worker
         {
 
         }
+        private static string JsonEscape(string s)
+        {
+            return s?.Replace("\\", "\\\\").Replace("\"", "\\\"");
+        }
         public string ToJson()
         {
             string js = "{\r\n" +
@@ -321,8 +333,8 @@ namespace SolverM.Worker
                         "  }\r\n" +
                         "}";
             js = ReplaceGuid(js);
-            js = js.Replace("$message$", message);
             js = js.Replace("'", "\"");
+            js = js.Replace("$message$", JsonEscape(message));
             return js;
         }
     }
@@ -389,10 +401,9 @@ namespace SolverM.Worker
             {
                 string strGuid = null;
                 string strVal = null;
-                // Entry 0 is the text before the first '#', so markers start at index 1. A message
-                // with more markers than space-separated values throws IndexOutOfRangeException at
-                // aVal[i - 1].
-                for (int i = 1; i < aMes.Length; i++)
+                // Entry 0 is the text before the first '#', so markers start at index 1. Markers
+                // beyond the number of space-separated values are skipped.
+                for (int i = 1; i < aMes.Length && i <= aVal.Length; i++)
                 {
                     // The two spaces pad short entries so Substring(0, 2) cannot throw. For
                     // example "#5x" gives "5x" and "#" followed by a space gives a blank key, and
@@ -457,12 +468,10 @@ namespace SolverM.Worker
             {
                 if (i > 0)
                     jsv += ",";
-                // Directions are always quoted. Numbers are quoted only when double.TryParse
-                // fails, and every other kind is written bare, so a non-numeric value there gives
-                // invalid JSON.
+                // Directions are always quoted. Every other kind is quoted only when
+                // double.TryParse fails.
                 if ((p == eParameters.parameters_directions) ||
-                    ((p == eParameters.parameters_numbers) &&
-                     (!double.TryParse(values[i], out _))))
+                     (!double.TryParse(values[i], out _)))
                 {
                     jsv += "\"";
                     jsv += values[i];
