@@ -58,7 +58,7 @@ namespace SolverM.Worker
       try
       {
         // With ASCII decoding, any byte above 127 turns into '?'.
-        json = System.Text.Encoding.ASCII.GetString(byte_message);
+        json = System.Text.Encoding.ASCII.GetString(byte_message, 0, read_byte_message);
       }
       catch (Exception ex)
       {
@@ -79,7 +79,7 @@ namespace SolverM.Worker
 
       try
       {
-        string json = System.Text.Encoding.ASCII.GetString(byte_message);
+        string json = System.Text.Encoding.ASCII.GetString(byte_message, 0, read_byte_message);
         Trace.WriteLine(json);
 
         // Flattens the text into a plain token list. For example, {"a":"1","b":2} becomes
