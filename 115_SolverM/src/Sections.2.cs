@@ -169,9 +169,9 @@ namespace SolverM
                                 // changes the same instance again.
                                 case Section_spring ssp:
                                     {
-                                        ssp.physical_properties.Modify(modification.material_change?.Select(x => ValueTuple.Create(x.Item2, x.Item3, x.Item4)).ToList());
+                                        ssp.physical_properties?.Modify(modification.material_change?.Select(x => ValueTuple.Create(x.Item2, x.Item3, x.Item4)).ToList());
 
-                                        ssp.Modify(StructureModification.MemberModification.MergeMemberModificationsWithoutSwap(m.mod), material_id: ssp.physical_properties.GetMaterialId());
+                                        ssp.Modify(StructureModification.MemberModification.MergeMemberModificationsWithoutSwap(m.mod), material_id: ssp.physical_properties?.GetMaterialId());
 
                                         resultSection = ssp;
                                     }

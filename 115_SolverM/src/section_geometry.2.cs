@@ -430,11 +430,10 @@ namespace SolverM
                         if (TryParseToken(tokens[i], out var d) && !double.IsNaN(d))
                         {
                             numbers[i] = d;
-                            // Numeric tokens hash through their G6 text so values that Equals
-                            // treats as equal, such as 2 and 2.0, land in the same bucket; values
-                            // that differ only past six significant digits share a hash and are
-                            // told apart by Equals.
-                            h = h * 31 + d.ToString("G6", System.Globalization.CultureInfo.InvariantCulture).GetHashCode();
+                            // Numeric tokens all hash to the same constant so values that Equals
+                            // treats as equal, such as 2 and 2.0 or 0 and -0, land in the same
+                            // bucket; they are told apart by Equals.
+                            h = h * 31 + 1;
                         }
                         else
                         {
@@ -695,7 +694,14 @@ namespace SolverM
 
                 if (material_id.HasValue)
                 {
-                    physical_properties.SetMaterial(material_id.Value);
+                    if (physical_properties == null)
+                    {
+                        physical_properties = new Sections.PhysicalProperties(material_id.Value);
+                    }
+                    else
+                    {
+                        physical_properties.SetMaterial(material_id.Value);
+                    }
                 }
 
                 // The spring function gets the same axial factor as matrix[0], creep included, so
