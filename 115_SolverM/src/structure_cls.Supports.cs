@@ -124,6 +124,7 @@ namespace SolverM
                 {
                     newsub = member_subsoil[id].ModifySubsoilDueToSectionRotation(rotation);
                     newsub.SetMembers(new List<int> { member });
+                    member_subsoil[id].RemoveMember(member);
                     // The new id is one above the largest key, for example keys 1, 2 and 5 give 6,
                     // and its index is the count before it is added.
                     newsub.SetIdIx(member_subsoil.Keys.Max() + 1, member_subsoil.Count);
@@ -321,6 +322,7 @@ namespace SolverM
                                 // cloned so that scaling them leaves this support's springs
                                 // unchanged.
                                 NodalSupport newSupport = new NodalSupport(supports.nodal_support.Keys.Max() + 1, c, inside, rotation, VelkaData.DeepClone<List<Spring_base>>(components), null);
+                                newSupport.eccentricity = eccentricity == null ? null : VelkaData.DeepClone<(double[], Rotation)?>(eccentricity);
                                 newSupport.Modify(m);
                                 supports.AddNodalSupport(newSupport);
                                 // The chosen nodes are taken out of this support after the new one
