@@ -265,8 +265,8 @@ namespace ControlsLibrary {
         }
 
         private void Tree_ItemDrag(object sender, ItemDragEventArgs e) {
-            if (Tree.SelectedNode != null)
-                DoDragDrop(Tree.SelectedNode, DragDropEffects.All);
+            if (e.Item != null)
+                DoDragDrop(e.Item, DragDropEffects.All);
         }
 
         private void Tree_DragOver(object sender, DragEventArgs e) {
