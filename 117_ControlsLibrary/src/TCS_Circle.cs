@@ -162,7 +162,7 @@ namespace ControlsLibrary
             StirrupSet.Shapes.Clear();
             StirrupSet.Shapes.Add(new PointD[36]);
             for (int i = 0; i < 36; i++)
-                StirrupSet.Shapes[0][i] = new PointD((CS.D / 2 - c + StirrupSet.D / 2) * Math.Cos(AngleStep * i), (CS.D / 2 - c + StirrupSet.D / 2) * Math.Sin(AngleStep * i));
+                StirrupSet.Shapes[0][i] = new PointD((CS.D / 2 - c - StirrupSet.D / 2) * Math.Cos(AngleStep * i), (CS.D / 2 - c - StirrupSet.D / 2) * Math.Sin(AngleStep * i));
         }
 
         /// <summary>
