@@ -486,6 +486,7 @@ namespace ControlsLibrary
                 if (CF.Compare((from B in Row.Bars select B.X).Sum(), 0) != 0)
                     return false;
             }
+            N_LL = N_LU = N_UL = N_UU = 0;
             foreach (var Row in Rows)
             {
                 // Rows are classified by the Y of their first bar. A row at exactly H2/2, H2, H -
@@ -506,17 +507,17 @@ namespace ControlsLibrary
                     // cannot come from this layout.
                     if (Row.Bars.Length % 2 != 0)
                         return false;
-                    N_LU = Row.Bars.Length / 2;
-                    D_LU = Row.Bars[0].D;
-                    c_LU = CS.H2 - Row.Bars[0].Y - Row.Bars[0].D / 2 - StirrupSet.D;
+                    N_UL = Row.Bars.Length / 2;
+                    D_UL = Row.Bars[0].D;
+                    c_UL = CS.H2 - Row.Bars[0].Y - Row.Bars[0].D / 2 - StirrupSet.D;
                 }
                 if (Row.Bars[0].Y > CS.H - CS.H1 && Row.Bars[0].Y < CS.H - CS.H1 / 2)
                 {
                     if (Row.Bars.Length % 2 != 0)
                         return false;
-                    N_UL = Row.Bars.Length / 2;
-                    D_UL = Row.Bars[0].D;
-                    c_UL = Row.Bars[0].Y - (CS.H - CS.H1) - Row.Bars[0].D / 2 - StirrupSet.D;
+                    N_LU = Row.Bars.Length / 2;
+                    D_LU = Row.Bars[0].D;
+                    c_LU = Row.Bars[0].Y - (CS.H - CS.H1) - Row.Bars[0].D / 2 - StirrupSet.D;
                 }
                 if (Row.Bars[0].Y > CS.H - CS.H1 / 2)
                 {
