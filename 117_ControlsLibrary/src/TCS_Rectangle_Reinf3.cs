@@ -336,7 +336,7 @@ namespace ControlsLibrary
      }
     case 1:
     {
-     bars .Add(new TReinfBar (CS.B / 2d, CS.H - x2, D_upper ));
+     bars .Add(new TReinfBar (CS.B / 2d, CS.H - x2 - d2, D_upper ));
      break;
     }
     default:
@@ -344,14 +344,14 @@ namespace ControlsLibrary
      var n1 = N_upper >= 4 ? (N_upper + 1) / 2 : N_upper;
      var n2 = N_upper - n1;
 
-     dx = (CS.B - x3 - x4 - D_lower ) / (n1 - 1);
+     dx = (CS.B - x3 - x4 - D_upper ) / (n1 - 1);
 
      for (var i = 0; i < n1; i++)
      {
       bars .Add(new TReinfBar (x3 + d2 + i * dx, CS.H - x2 - d2, D_upper ));
      }
 
-     dx = (CS.B - x3 - x4 - D_lower ) / (n2 - 1);
+     dx = (CS.B - x3 - x4 - D_upper ) / (n2 - 1);
 
      for (var i = 0; i < n2; i++)
      {
@@ -370,7 +370,7 @@ namespace ControlsLibrary
    }
     case 1 :
    {
-    bars .Add(new TReinfBar (CS.B / 2d, x3, D_lower ));
+    bars .Add(new TReinfBar (CS.B / 2d, x1 + d1, D_lower ));
     break;
    }
     default:
