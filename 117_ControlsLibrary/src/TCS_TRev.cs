@@ -53,7 +53,7 @@ namespace ControlsLibrary
             base.PrepareGr(DimStyle, P, DrawReinf);
             Gr.DefaultDimStyle.FixedDimLength = 20;
             // Chains the flange overhangs and the web width along x.
-            Gr.DrawChainDimX(new PointD[] { Outline[6], Outline[8], Outline[1], Outline[3] });
+            Gr.DrawChainDimX(new PointD[] { Outline[8], Outline[6], Outline[3], Outline[1] });
             // Chains the flange depth and the web height along y.
             Gr.DrawChainDimY(new PointD[] { Outline[1], Outline[3], Outline[4] });
             Gr.DrawDimX(new PointD(-B / 2d, 0), new PointD(B / 2d, 0), 60);
