@@ -412,7 +412,7 @@ namespace ControlsLibrary
                     }
                     else
                     {
-                        x = c + 3 * s;
+                        x = CS.Bw / 2 - c_lower - 3 * s;
                     }
 
                     StirrupSet.Shapes.Add(new PointD[]
