@@ -462,7 +462,7 @@ namespace ControlsLibrary
       foreach (var R in rowsInWeb)
       {
         if (R.Bars.Select(B => B.D).Distinct().Count() > 1) return false;
-        if (CF.Compare(R.Bars.Sum(B => B.X), 0, 3) == 0) return false;
+        if (CF.Compare(R.Bars.Sum(B => B.X), 0, 3) != 0) return false;
       }
       // Check if N bars are all the same diameters in the row
       // Check if N bars are symmetrical
@@ -473,9 +473,11 @@ namespace ControlsLibrary
         // represented.
         if (R.Bars.Length % 2 != 0) return false;
         if (R.Bars.Select(B => B.D).Distinct().Count() > 1) return false;
-        if (CF.Compare(R.Bars.Sum(B => B.X), 0, 3) == 0) return false;
+        if (CF.Compare(R.Bars.Sum(B => B.X), 0, 3) != 0) return false;
       }
       // All checks passed, fill the form
+      N_upper = N_lower = 0;
+      DN_upper = DN_lower = 0;
       foreach (var R in rowsInWeb)
       {
         // A row below mid-height becomes the lower row. Rows are in ascending Y order, so if both
@@ -500,13 +502,13 @@ namespace ControlsLibrary
         // Flange rows are split at the mid-depth of the flange.
         if (R.Bars[0].Y < CS.H - CS.Hf / 2)
         {
-          DN_lower = R.Bars.Length;
+          DN_lower = R.Bars.Length / 2;
           DD_lower = R.Bars[0].D;
-          Dc_lower = R.Bars[0].Y - (CS.H - CS.Hf / 2) - R.Bars[0].D / 2 - StirrupSet.D;
+          Dc_lower = R.Bars[0].Y - (CS.H - CS.Hf) - R.Bars[0].D / 2 - StirrupSet.D;
         }
         else
         {
-          DN_upper = R.Bars.Length;
+          DN_upper = R.Bars.Length / 2;
           DD_upper = R.Bars[0].D;
           Dc_upper = CS.H - R.Bars[0].Y - R.Bars[0].D / 2 - StirrupSet.D;
         }
