@@ -33,7 +33,7 @@ namespace ControlsLibrary
                     break;
 
                 case 1:
-                    LBars.Add(new TReinfBar(CS.Bw / 2d, CS.H - c_upper - D_upper / 2d, D_upper));
+                    LBars.Add(new TReinfBar(0d, CS.H - c_upper - D_upper / 2d, D_upper));
                     break;
 
                 default:
@@ -62,7 +62,7 @@ namespace ControlsLibrary
                     break;
 
                 case 1:
-                    LBars.Add(new TReinfBar(CS.Bw / 2d, c_lower + D_lower / 2d, D_lower));
+                    LBars.Add(new TReinfBar(0d, c_lower + D_lower / 2d, D_lower));
                     break;
 
                 default:
@@ -151,17 +151,17 @@ namespace ControlsLibrary
                     break;
 
                 case 1:
-                    LBars.Add(new TReinfBar(CS.Bw / 2d, CS.H - A_upper, D_upper));
+                    LBars.Add(new TReinfBar(0d, CS.H - A_upper - R_upper, D_upper));
                     break;
 
                 default:
                     N0 = (N_upper >= 4) ? (int)((N_upper + 1) / 2) : N_upper;
                     Ni = N_upper - N0;
-                    Dx = (CS.Bw - 2 * A_upper - D_lower) / (N0 - 1);
+                    Dx = (CS.Bw - 2 * A_upper - D_upper) / (N0 - 1);
                     for (int ib = 0; ib < N0; ib++)
                         LBars.Add(new TReinfBar(-CS.Bw / 2d + A_upper + R_upper + ib * Dx, CS.H - A_upper - R_upper, D_upper));
 
-                    Dx = (CS.Bw - 2 * A_upper - D_lower) / (Ni - 1);
+                    Dx = (CS.Bw - 2 * A_upper - D_upper) / (Ni - 1);
                     for (int ib = 0; ib < Ni; ib++)
                         LBars.Add(new TReinfBar(-CS.Bw / 2d + A_upper + R_upper + ib * Dx, CS.H - A_upper - R_upper - 2 * D_upper, D_upper));
                     break;
@@ -173,7 +173,7 @@ namespace ControlsLibrary
                     break;
 
                 case 1:
-                    LBars.Add(new TReinfBar(CS.Bw / 2d, A_lower, D_lower));
+                    LBars.Add(new TReinfBar(0d, A_lower + R_lower, D_lower));
                     break;
 
                 default:
@@ -340,7 +340,7 @@ namespace ControlsLibrary
                 {
                     DN_lower = L.Bars.Length / 2;
                     DD_lower = L.Bars[0].D;
-                    Dc_lower = L.Bars[0].Y - (CS.H - CS.Hf / 2d) - L.Bars[0].D / 2d - StirrupSet.D;
+                    Dc_lower = L.Bars[0].Y - (CS.H - CS.Hf) - L.Bars[0].D / 2d - StirrupSet.D;
                 }
                 else
                 {
