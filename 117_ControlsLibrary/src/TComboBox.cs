@@ -313,7 +313,7 @@ namespace ControlsLibrary
                 TStructure S = Value as TStructure;
                 object T = "";
                 S.TryGetValue("Text", out T);
-                return CB.FindString(T.ToString());
+                return CB.FindString((T ?? "").ToString());
             }
             else
                 return CB.FindString((Value ?? "").ToString());
