@@ -33,6 +33,7 @@ namespace ControlsLibrary
         }
 
         private string _MemberDirectory = "";
+        private XmlNode RestoredData;
         public string MemberDirectory
         {
             get { return _MemberDirectory; }
@@ -43,6 +44,7 @@ namespace ControlsLibrary
                     // The cache is replaced on every assignment, even one with a missing
                     // directory, so earlier members are always discarded.
                     Session.DataCache = new TDataCache();
+                    RestoredData = null;
 
                     if (System.IO.Directory.Exists(value))
                     {
@@ -73,6 +75,7 @@ namespace ControlsLibrary
                     }
                     else
                     {
+                        _MemberDirectory = "";
                         MemberID = "";
                         Combo_SectionID.Enabled = Combo_CombiID.Enabled = false;
                     }
@@ -209,6 +212,13 @@ namespace ControlsLibrary
                 // Data.
                 SaveDirectory(myELement.AppendChild(myELement.OwnerDocument.CreateElement("Data")), new DirectoryInfo(MemberDirectory), MemberID);
             }
+            else if (Active && RestoredData != null)
+            {
+                myELement.SetAttribute("MemberID", MemberID);
+                myELement.SetAttribute("SectionID", CF.IntToStr(PlaceID));
+                myELement.SetAttribute("CombiID", CF.IntToStr(CombiID));
+                myELement.AppendChild(myELement.OwnerDocument.ImportNode(RestoredData, true));
+            }
         }
 
         public override void LoadValuesFromXML(XmlNode N)
@@ -226,6 +236,7 @@ namespace ControlsLibrary
                 // The assignment reads everything into the cache before the folder is deleted
                 // below.
                 MemberDirectory = TB_Path.Text;
+                RestoredData = N["Data"];
                 System.IO.Directory.Delete(MemberDir, true);
                 // Section and combination are set after loading because loading rebuilds the
                 // section list. The combination comes last because a section change rebuilds the
@@ -240,7 +251,13 @@ namespace ControlsLibrary
             try
             {
                 // Reloads from disk if watched .emd files changed since the last load.
-                if (NeedUpdate) MemberDirectory = _MemberDirectory;
+                if (NeedUpdate)
+                {
+                    int placeID = PlaceID, combiID = CombiID;
+                    MemberDirectory = _MemberDirectory;
+                    PlaceID = placeID;
+                    CombiID = combiID;
+                }
                 SF.GenerateIO(IO, DataCache, MemberID, PlaceID, CombiID);
                 IO["EMDLoaderDir"] = MemberDirectory;
                 if (Member != null)
@@ -306,10 +323,17 @@ namespace ControlsLibrary
 
         private void SaveDirectory(XmlNode DataNode, DirectoryInfo DI, string masterForLinkedMembers)
         {
+            SaveDirectory(DataNode, DI, masterForLinkedMembers, new List<string>());
+        }
+
+        private void SaveDirectory(XmlNode DataNode, DirectoryInfo DI, string masterForLinkedMembers, List<string> SavedDirs)
+        {
+            if (SavedDirs.Contains(DI.FullName)) return;
+            SavedDirs.Add(DI.FullName);
             List<DirectoryInfo> linkedMembers = GetLinkedMembers(DI, masterForLinkedMembers);
             foreach (var linkedMember in linkedMembers)
             {
-                SaveDirectory(DataNode, linkedMember, masterForLinkedMembers);
+                SaveDirectory(DataNode, linkedMember, masterForLinkedMembers, SavedDirs);
             }
 
             XmlElement myNode = DataNode.AppendChild(DataNode.OwnerDocument.CreateElement("Dir")) as XmlElement;
