@@ -77,9 +77,11 @@ namespace ControlsLibrary
       }
       for (int I = 0; I < ListBox.Items.Count; I++)
       {
-        // An item starts checked when its quote-doubled text appears anywhere in the column's
-        // current filter expression.
-        ListBox.SetItemChecked(I, (Columns[ColIndex].Tag ?? "").ToString().Contains(ListBox.Items[I].ToString().Replace("'", "''")));
+        // An item starts checked when its whole Name='value' term is one of the OR-joined terms
+        // of the column's current filter expression.
+        string ColFilter = (Columns[ColIndex].Tag ?? "").ToString();
+        string Terms = " OR " + (ColFilter.Length > 1 ? ColFilter.Substring(1, ColFilter.Length - 2) : "") + " OR ";
+        ListBox.SetItemChecked(I, Terms.Contains(" OR " + Columns[ColIndex].Name + "='" + ListBox.Items[I].ToString().Replace("'", "''") + "' OR "));
       }
 
       ListBox.Location = new Point(GetColumnDisplayRectangle(ColIndex, true).Left, 20);
