@@ -57,5 +57,14 @@ namespace OpenApi.Tests
             Assert.Null(bimPlus.GetProjectList());
             Assert.Throws<Exception>(() => bimPlus.ProjectExist("Bridge"));
         }
+
+        [Fact]
+        public void Logon_after_a_list_call_signs_in_again()
+        {
+            var bimPlus = new BIMPlus { HostURL = server.BaseUrl + "/v2" };
+            Assert.NotEqual(Guid.Empty, bimPlus.Logon("engineer", "secret"));
+            Assert.NotEmpty(bimPlus.GetTeamList());
+            Assert.NotEqual(Guid.Empty, bimPlus.Logon("engineer", "secret"));
+        }
     }
 }

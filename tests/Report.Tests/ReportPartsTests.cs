@@ -70,5 +70,17 @@ namespace Report.Tests
                 Directory.Delete(root, true);
             }
         }
+
+        [Fact]
+        public void Principal_resultant_forces_list_the_extreme_that_has_input_forces_when_the_other_has_none()
+        {
+            var forces = new InternalForcesVM(-100e3, 20e3, 5e3, new VALTETIAStringDoesNotTranslate("Min"));
+            var result = new LinearStressResultVM();
+            result.AllLinearStressResults.Add(new LinearStressOneResultVM(ELinearStressResultTypeId.Max_Stress_Principal));
+            result.AllLinearStressResults.Add(new LinearStressOneResultVM(ELinearStressResultTypeId.Min_Stress_Principal)
+                { InputInternalForces = new InputInternalForcesReinfCssVM(forces, forces, null, null, ", ") });
+
+            Assert.Same(forces, result.PrincipalTotalResultantForces.Single());
+        }
     }
 }
