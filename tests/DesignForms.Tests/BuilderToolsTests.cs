@@ -213,5 +213,30 @@ namespace DesignForms.Tests
             }
             finally { Editor.Dispose(); }
         }
+
+        /// <summary>
+        /// A library saved, then File > New and an item: Save asks for a name of its own and the
+        /// saved library keeps its item.
+        /// </summary>
+        [Fact]
+        public void NewLibrary_AfterASavedOne_IsSavedUnderItsOwnName()
+        {
+            string First = Path.Combine(Dir, "First.xml"), Second = Path.Combine(Dir, "Second.xml");
+            Click(Form, "Tools", "Custom library editor");
+            CustomLibraryEditorForm Editor = Application.OpenForms.OfType<CustomLibraryEditorForm>().Single();
+            try
+            {
+                DataGridView Grid = Field<DataGridView>(Editor, "Grid");
+                Grid.Rows.Add("Loads", "Q1");
+                Assert.Empty(Dialogs(() => Click(Editor, "File", "Save as..."), D => Choose(D, First)));
+                Click(Editor, "File", "New");
+                Grid.Rows.Add("Loads", "Q2");
+                Assert.Empty(Dialogs(() => Click(Editor, "File", "Save"), D => Choose(D, Second)));
+
+                Assert.Contains("Q1", File.ReadAllText(First));
+                Assert.Contains("Q2", File.ReadAllText(Second));
+            }
+            finally { Editor.Dispose(); }
+        }
     }
 }

@@ -7,15 +7,19 @@ using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.Results.OneD;
 using ModelExchanger.AnalysisDataModel.Results.OneD.Magnitudes;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
+using ModelExchanger.AnalysisDataModel.Subtypes;
 using ModelExchanger.Tortetra.DataAccess.Models.Results.OneD;
 using ModelExchanger.Tortetra.DataAccess.Models.Results.OneD.Magnitudes;
 using ModelExchanger.Tortetra.Conversion.Contracts;
+using ModelExchanger.Tortetra.Conversion.Implementation.Converters.Load;
+using ModelExchanger.Tortetra.Conversion.Implementation.ResultsExport;
 using ModelExchanger.Tortetra.DataAccess.DataBuilders;
 using ModelExchanger.Tortetra.DataAccess.Models.Libraries;
 using ModelExchanger.Tortetra.DataAccess.Models.Loads;
 using ModelExchanger.Tortetra.DataAccess.Models.Model;
 using ModelExchanger.Tortetra.Integration.Bootstrapper;
 using Tortetra.Conversion.Contracts;
+using UnitsNet;
 using Xunit;
 
 namespace ModelExchange.Tests
@@ -84,6 +88,33 @@ namespace ModelExchange.Tests
             Assert.Equal(new[] { 0.0, 0.5, 1.0 }, forces.Sections.Select(x => x.X));
             Assert.Equal(new[] { -10000.0, -15000.0, -20000.0 }, forces.Sections.Select(x => ((InternalForcesMagnitude1D)x.Magnitude).N));
             Assert.Equal(1250.0, ((InternalForcesMagnitude1D)forces.Sections[1].Magnitude).My);
+        }
+
+        [Fact]
+        public void Load_along_z_with_rounding_noise_in_x_keeps_its_sign()
+        {
+            var rotation = new LoadRotationToNordevan(new MathNet.Spatial.Euclidean.Vector3D(-1e-9, 0, 5000));
+
+            Assert.Equal(ActionDirection.Z, rotation.Direction);
+            Assert.Equal(5000, rotation.Magnitude, 6);
+        }
+
+        [Fact]
+        public void Surface_bounded_by_two_arcs_is_moved_by_its_eccentricity()
+        {
+            var a = new StructuralPointConnection(System.Guid.NewGuid(), "A", Length.FromMeters(1), Length.Zero, Length.Zero);
+            var b = new StructuralPointConnection(System.Guid.NewGuid(), "B", Length.FromMeters(-1), Length.Zero, Length.Zero);
+            var top = new StructuralPointConnection(System.Guid.NewGuid(), "T", Length.Zero, Length.FromMeters(1), Length.Zero);
+            var bottom = new StructuralPointConnection(System.Guid.NewGuid(), "D", Length.Zero, Length.FromMeters(-1), Length.Zero);
+            var surface = new StructuralSurfaceMember
+            {
+                AnalysisEccentricityZ = Length.FromMeters(0.2),
+                Edges = new[] { new Curve<StructuralPointConnection>(CurveGeometricalShape.Arc, new[] { a, top, b }), new Curve<StructuralPointConnection>(CurveGeometricalShape.Arc, new[] { b, bottom, a }) }
+            };
+
+            var edges = new SurfaceEccentricityRepositionService().GetEccentricityPositions(surface);
+
+            Assert.All(edges.SelectMany(edge => edge.Nodes), node => Assert.Equal(0.2, node.Z.Meters, 9));
         }
     }
 }

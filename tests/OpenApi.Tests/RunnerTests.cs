@@ -55,5 +55,21 @@ namespace OpenApi.Tests
             Assert.Equal(folder, output.WorkingDirectory);
             Assert.True(File.Exists(output.LogFileFullPath()));
         }
+
+        /// <summary>Two runs of 113's integrator, one after the other, in a folder whose name has a space: each answers in its own output.</summary>
+        [Fact]
+        public void RunsOneAfterTheOtherInAFolderWithASpaceEachSayWhy()
+        {
+            var folder = Path.Combine(TestFiles.Folder(), "work dir");
+            Directory.CreateDirectory(folder);
+            var integrator = DraleZoRunnerIntegratorService.Instance();
+
+            foreach (var name in new[] { "first.json", "second.json" })
+            {
+                var run = integrator.Run(Path.Combine(folder, name), folder, System.AppDomain.CurrentDomain.BaseDirectory);
+                Assert.True(run.Process.WaitForExit(120000));
+                Assert.Contains(name, integrator.ReadJsonOutput().Info);
+            }
+        }
     }
 }
