@@ -38,6 +38,37 @@ namespace DesignForms.Tests
             Assert.Equal(0.016, R.Bars[0].D, 6);
         }
 
+        static string Layout(TReinfBar[] Bars) => string.Join(" ", Bars.Select(B => (Math.Round(B.X, 6) + 0.0) + ";" + (Math.Round(B.Y, 6) + 0.0) + ";" + B.D));
+
+        [Fact]
+        public void TSection_ImportsTheBarsOfItsOwnLayout()
+        {
+            // No upper web row; both flange rows hold a mirrored pair a side.
+            var Given = new TCS_T();
+            ((TCS_T_Reinf1)Given.Reinf).N_upper = 0;
+            Given.Update();
+
+            var CS = new TCS_T();
+            Assert.True(CS.Reinf.TryUpdateFromIO(Given.Reinf.Bars, Given.Reinf.StirrupSet));
+            CS.Update();
+            Assert.Equal(Layout(Given.Reinf.Bars), Layout(CS.Reinf.Bars));
+        }
+
+        [Fact]
+        public void ISection_ImportsTheBarsOfItsOwnLayout()
+        {
+            // Two bars a side under the upper flange, none over the lower flange.
+            var Given = new TCS_I();
+            ((TCS_I_Reinf1)Given.Reinf).N_LU = 2;
+            ((TCS_I_Reinf1)Given.Reinf).N_UL = 0;
+            Given.Update();
+
+            var CS = new TCS_I();
+            Assert.True(CS.Reinf.TryUpdateFromIO(Given.Reinf.Bars, Given.Reinf.StirrupSet));
+            CS.Update();
+            Assert.Equal(Layout(Given.Reinf.Bars), Layout(CS.Reinf.Bars));
+        }
+
         /// <summary>
         /// The library editor's grid is filled as its column editor and the user leave it; its Save
         /// button writes the file, which the dialog's custom library reads into the IO in SI units.

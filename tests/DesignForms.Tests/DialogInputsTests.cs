@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml;
 using CalcEditor;
 using ControlsLibrary;
 using Equations4;
@@ -134,6 +135,23 @@ namespace DesignForms.Tests
                 Dialog.MasterCLC.Calculate(0);
                 Assert.Equal(-100.5, (double)Dialog.MasterCLC["N"], 6);
                 Assert.Equal(35.25, (double)Dialog.MasterCLC["My"], 6);
+            }
+        }
+
+        [Fact]
+        public void EMDLoader_ClearedMemberIsNotSavedWithTheValues()
+        {
+            TDialog Dialog = ShownDialog("", out Form Window);
+            using (Window)
+            {
+                var Loader = new TEMDLoader(Dialog);
+                Dialog.Controls.Add(Loader);
+                Loader.MemberDirectory = Path.Combine(EmdReaderTests.Cache, "Beam.B1");
+                // Custom with an empty path: the member is dropped.
+                Loader.MemberDirectory = "";
+                var Values = new XmlDocument();
+                Loader.SaveValuesToXML(Values.AppendChild(Values.CreateElement("Values")));
+                Assert.Null(Values.DocumentElement.FirstChild["Data"]);
             }
         }
 
