@@ -1,0 +1,227 @@
+using System.Net;
+using System.Net.Sockets;
+using SolverM;
+using Xunit;
+using static SolverMi.XML;
+
+namespace Solver.Tests
+{
+    /// <summary>The manager's messages, the solver files it writes and reads back, and the model's loads and settings.</summary>
+    public class SolverMendsTests
+    {
+        [Fact]
+        public async Task SolverMessageArrivingInTwoSegmentsIsReadWhole()
+        {
+            var actions = new NewCommunication.MyQueue<NewCommunication.Action>();
+            var toServer = new NewCommunication.MyQueue<NewCommunication.Action>();
+            using var cts = new CancellationTokenSource();
+            var address = new Communication.Address(IPAddress.Loopback, 0);
+            var server = new Communication.Server(address, toServer, actions, cts.Token, Model.NewFolder());
+            _ = Task.Run(server.StartReadQueue);
+            toServer.EnqueueMy(new NewCommunication.StartAcceptingClientsOnServer());
+
+            using var worker = new TcpClient { NoDelay = true };
+            for (int i = 0; !worker.Connected; i++)
+            {
+                try { await worker.ConnectAsync(IPAddress.Loopback, address.port); }
+                catch (SocketException) when (i < 100) { await Task.Delay(50); }
+            }
+            NetworkStream stream = worker.GetStream();
+            byte[] greeting = { (byte)'S', (byte)'l', (byte)'r', 0, 0, 1, 0, 0 };
+            await stream.WriteAsync(greeting);
+            for (int read = 0; read < 8;)
+                read += await stream.ReadAsync(new byte[8].AsMemory(read));
+
+            // The frame of a progress message (length, type, JSON), its body cut in two.
+            byte[] frame = Communication.StringToAsciiByteArrayWithLenghtType("{\"task_progress\":{\"value\":40}}");
+            await stream.WriteAsync(frame.AsMemory(0, 20));
+            await Task.Delay(300);
+            await stream.WriteAsync(frame.AsMemory(20));
+
+            NewCommunication.Message message = null;
+            for (int i = 0; i < 100 && message == null; i++)
+            {
+                while (message == null && actions.TryDequeue(out var a))
+                    message = a as NewCommunication.Message;
+                await Task.Delay(50);
+            }
+            Assert.Equal(40, Assert.IsType<SolverTaskProgress>(message?.message).value);
+            cts.Cancel();
+        }
+
+        [Fact]
+        public void MembraneEccentricitiesReadBackAsWritten()
+        {
+            var written = new List<FilPXDS.Elements_2D.Eccentricity>
+            {
+                new FilPXDS.Elements_2D.Eccentricity(new double[] { 0.1, 0.2, 0 }),
+                new FilPXDS.Elements_2D.Eccentricity(new double[] { 0.3, 0.4, 0 }),
+            };
+            var header = new int[512];
+            var ms = new MemoryStream();
+            using (var w = new BinaryWriter(ms))
+            {
+                w.Seek(2048, SeekOrigin.Begin);
+                FilPXDS.Elements_2D.Eccentricity.Write(w, ref header, written, VelkaData.model_type.MEMBRANE);
+            }
+
+            var read = new FilPXDS().element_2D;
+            read.ReadEccentricity(header, ms.ToArray(), VelkaData.model_type.MEMBRANE);
+
+            Assert.Equal(new[] { 0.3, 0.4, 0 }, read.eccentricity.Single(e => e.Value == 2).Key.coordinate_4);
+        }
+
+        [Fact]
+        public void SoilProfileReadBackKeepsItsLayerThicknesses()
+        {
+            // A probe on terrain at z = 100 (z up) with layers 2 m and 3 m thick.
+            var isb = new FileISB();
+            isb.sondy_teziste.Add(1, new FileISB.Data_in_point(1, new double[] { 0, 0, 100 }, 0, 0, new List<int> { 1, 2 }, new List<double> { 2, 3 }, false));
+            var header = new int[FileISB.Header.number_int_header];
+            var ms = new MemoryStream();
+            using (var w = new BinaryWriter(ms))
+                FileISB.Data_in_point.Write(w, ref header, isb);
+
+            var read = new FileISB();
+            FileISB.Data_in_point.Read(ref read, ms.ToArray(), 0, 1, 0, 0);
+
+            Assert.Equal(new[] { 2.0, 3.0 }, read.sondy_teziste[1].geotechnical_data.Select(l => l.H));
+        }
+    
+
+        [Fact]
+        public async Task ContactFileOfASimplifiedContactHoldsOneValueALine()
+        {
+            var model = Model.Create();
+            // Node 3 of the plate against the beam's line 1, in x.
+            model.structure.k_contacts = new[]
+            {
+                new k_contact
+                {
+                    id = 1, direction = direction.X,
+                    slave = new[] { new k_contactSlave { dimension = 0, @ref = 3 } }, master = new[] { new k_contactMaster { dimension = 1, @ref = 1 } },
+                },
+            };
+
+            string folder = Model.NewFolder();
+            await Program.Main(new[] { "-input_file", Model.Write(folder, "beam", model), "-caller", "FEM" });
+
+            // Count, no sprut constraints, node to line, line master, information, tolerances, direction x, one slave node 3, one master line 1.
+            Assert.Equal(new[] { "1", "1", "0", "2", "24", "0", "1000000000", "1", "1", "1", "3", "1" },
+                File.ReadAllLines(Path.Combine(folder, "RO_1", "beam.CONT")));
+        }
+
+        [Fact]
+        public void BoundaryOfTwoSeparateSubsoilAreasIsWalkedToItsEnd()
+        {
+            // Two unit squares apart, one plate element each (nodes 1-4 and 5-8), each with its outline as a line.
+            string folder = Model.NewFolder();
+            double[] xyz = { 0, 0, 0, 1, 0, 0, 1, 1, 0, 0, 1, 0, 3, 0, 0, 4, 0, 0, 4, 1, 0, 3, 1, 0 };
+            File.WriteAllBytes(Path.Combine(folder, "m.XYZ"), xyz.SelectMany(BitConverter.GetBytes).ToArray());
+            File.WriteAllBytes(Path.Combine(folder, "m.E2D"), new[] { 1, 2, 3, 4, 5, 6, 7, 8 }.SelectMany(BitConverter.GetBytes).ToArray());
+            File.WriteAllText(Path.Combine(folder, "m.LIN"), "LI 1 1 2 3 4 1\nLI 2 5 6 7 8 5\n");
+            var mesh = VelkaData.Mesh.LoadMesh(folder, "m");
+            // The free edges of each element.
+            var margin = new Dictionary<int, (List<FileSP.Dataa>, int)>
+            {
+                [1] = (new() { new(1, 2), new(2, 3), new(3, 4), new(4, 1) }, 0),
+                [2] = (new() { new(5, 6), new(6, 7), new(7, 8), new(8, 5) }, 0),
+            };
+
+            var walk = Task.Run(() => FileSP.PreperNodeDataPasternak(mesh, margin, out _, out _));
+
+            Assert.True(walk.Wait(TimeSpan.FromSeconds(30)));
+        }
+    
+
+        private static VelkaData Load(solver_input model)
+        {
+            string folder = Model.NewFolder();
+            string file = Model.Write(folder, "m", model);
+            AnalysesInfo.WriteVersion("m", folder);
+            Assert.True(VelkaData.TryCreate(new NewCommunication.MyQueue<NewCommunication.Action>(), file, folder, folder, 0, out VelkaData vd));
+            return vd;
+        }
+
+        [Fact]
+        public void TimeSettingsAfterAFootfallSettingAreFoundUnderTheirOwnId()
+        {
+            var model = Model.Create();
+            model.analysis_settings.time_analysis_settings = new time_analysis_base[]
+            {
+                new footfall_analysis { id = 1 },
+                new modal_linear { id = 2, modal_analysis = 1, time = new modal_linearTime { calculation_time_step = 0.01, saving_time_step = 0.01, end_time = 1 } },
+            };
+
+            var settings = Load(model).analyses_settings;
+
+            Assert.Equal(2, settings.set[settings.table.IdToIxTimeAnalysisSettings(2)].id);
+        }
+
+        [Fact]
+        public void NonlinearStabilityWithToleranceButNoPrecisionLoads()
+        {
+            var model = Model.Create();
+            model.analysis_settings.stability_analysis_settings = new analysis_setting_base[]
+            {
+                new nonlinear_stability
+                {
+                    id = 2, refinement_of_last_increment = new user_defined_refinement_of_last_increment { value = 3 },
+                    setting_explicitly = new static_analysis_content
+                    {
+                        analysis_type = static_analysis_type.SECOND_ORDER,
+                        precision_and_tolerance = new static_analysis_contentPrecision_and_tolerance { matrix_singularity_epsilon = 1e-9, matrix_singularity_epsilonSpecified = true },
+                    },
+                },
+            };
+
+            Assert.Single(Load(model).analyses_settings.table.StabilitySettings);
+        }
+
+        [Fact]
+        public void ConcentratedForceWithAllItsPointsBeyondTheSplitGoesWholeToTheRight()
+        {
+            var force = new VelkaData.MemberLoad_concentrated_force(VelkaData.direction.z, new[] { 1000.0, 2000.0 }, new[] { 3.0, 5.0 }, VelkaData.distance_type.Meters);
+
+            force.Split(2, out var left, out var right);
+
+            Assert.Empty(left);
+            Assert.Equal(new[] { 3.0, 5.0 }, Assert.Single(right).distances);
+        }
+
+        [Fact]
+        public void ConcentratedForceTurnedOnItsMemberKeepsItsPointsWhereTheyWere()
+        {
+            var force = new VelkaData.MemberLoad_concentrated_force(VelkaData.direction.z, new[] { 1.0, 2.0, 3.0 }, new[] { 1.0, 2.0, 5.0 }, VelkaData.distance_type.Meters);
+
+            force.Rotate(10);
+
+            Assert.Equal(new[] { 5.0, 8.0, 9.0 }, force.distances);
+            Assert.Equal(new[] { 3.0, 2.0, 1.0 }, force.values);
+        }
+    
+
+        [Fact]
+        public void LocalLoadOverTheWholeMemberTurnedWithTheMemberStillSpansIt()
+        {
+            var load = new VelkaData.MemberLoad_variable_local_force(VelkaData.direction.z, new double[] { 1, 2, 3 }, new double[] { 0, 1, 4 }, VelkaData.distance_type.Meters);
+
+            load.Rotate(4);
+
+            Assert.Equal(new double[] { 0, 3, 4 }, load.distances);
+            Assert.Equal(new double[] { 3, 2, 1 }, load.values);
+        }
+
+        [Fact]
+        public void HangingNodesKeepTheirSlaveLines()
+        {
+            solver_input model = Model.Create();
+            model.structure.hanging_nodes = new[] { new hanging_nodes_2d { id = 1, master_surfaces = new uint[] { 1 }, slave_lines = new uint[] { 2 } } };
+
+            VelkaData vd = Load(model);
+
+            Assert.Equal(2, Assert.Single(Assert.Single(vd.contacts.hanging_nodes_svar).slave_lines).Item1);
+        }
+    
+    }
+}
