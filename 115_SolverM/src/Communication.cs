@@ -654,15 +654,7 @@ namespace SolverM
                             int type = Functions.ReadInt32FromByteArrayBE(buffLen);
 
                             byte[] buf = new byte[msg_len - 2 * buffLen.Length];
-                            int total = 0;
-                            while (total < buf.Length)
-                            {
-                                len = await stream.ReadAsync(buf, total, buf.Length - total, ct).ConfigureAwait(false);
-                                if (len == 0)
-                                    break;
-                                total += len;
-                            }
-                            len = total;
+                            len = await stream.ReadAtLeastAsync(buf, buf.Length, false, ct).ConfigureAwait(false);
                             if (len != buf.Length)
                             {
                                 RSM.massage = new Wrong("Could not read all bytes of the clients message body, only " + len.ToString() + " bytes instead of " + buf.Length.ToString() + " has been red.");
@@ -725,15 +717,7 @@ namespace SolverM
                     else
                     {
                         byte[] buf = new byte[msg_len];
-                        int total = 0;
-                        while (total < buf.Length)
-                        {
-                            len = await stream.ReadAsync(buf, total, buf.Length - total, ct).ConfigureAwait(false);
-                            if (len == 0)
-                                break;
-                            total += len;
-                        }
-                        len = total;
+                        len = await stream.ReadAtLeastAsync(buf, buf.Length, false, ct).ConfigureAwait(false);
                         if (len != buf.Length)
                         {
                             RSM.massage = new Wrong("Could not read all bytes of the clients message body, only " + len.ToString() + " bytes instead of " + buf.Length.ToString() + " has been red.");
