@@ -39,10 +39,6 @@ namespace SolverM.Worker
         {
 
         }
-        private static string JsonEscape(string s)
-        {
-            return s?.Replace("\\", "\\\\").Replace("\"", "\\\"");
-        }
         public string ToJson()
         {
             string js = "{\r\n" +
@@ -134,10 +130,6 @@ namespace SolverM.Worker
         public tcp_client_message() : base(eMessageType.send_tcp_client_state)
         {
             args = new LibEventSolverApiArgs();
-        }
-        private static string JsonEscape(string s)
-        {
-            return s?.Replace("\\", "\\\\").Replace("\"", "\\\"");
         }
         public string ToJson()
         {
@@ -318,10 +310,6 @@ namespace SolverM.Worker
         public show_err_warn() : base(eMessageType.show_err_warn)
         {
 
-        }
-        private static string JsonEscape(string s)
-        {
-            return s?.Replace("\\", "\\\\").Replace("\"", "\\\"");
         }
         public string ToJson()
         {

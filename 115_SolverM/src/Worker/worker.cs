@@ -45,6 +45,14 @@ namespace SolverM.Worker
       return s.Replace("$guid$", guid);
     }
 
+    /// <summary>
+    /// Escapes backslashes and double quotes of a text put into a quoted JSON value.
+    /// </summary>
+    protected static string JsonEscape(string s)
+    {
+      return s?.Replace("\\", "\\\\").Replace("\"", "\\\"");
+    }
+
 
     /// <summary>
     /// JSON response
