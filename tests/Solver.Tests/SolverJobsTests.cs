@@ -41,15 +41,7 @@ namespace Solver.Tests
             using var cts = new CancellationTokenSource();
             var address = new Communication.Address(IPAddress.Loopback, 0);
             var server = new Communication.Server(address, toServer, actions, cts.Token, Model.NewFolder());
-            _ = Task.Run(server.StartReadQueue);
-            toServer.EnqueueMy(new NewCommunication.StartAcceptingClientsOnServer());
-
-            using var host = new TcpClient();
-            for (int i = 0; !host.Connected; i++)
-            {
-                try { await host.ConnectAsync(IPAddress.Loopback, address.port); }
-                catch (SocketException) when (i < 100) { await Task.Delay(50); }
-            }
+            using var host = await ConnectToTheManagersServerAsync(server, address);
             NetworkStream stream = host.GetStream();
             byte[] greeting = { (byte)'F', (byte)'E', (byte)'M', 0, 0, 2, 0, 0 };
             await stream.WriteAsync(greeting);
@@ -64,6 +56,51 @@ namespace Solver.Tests
             Assert.Contains("global_progress", json);
             Assert.Contains("0.25", json);
             cts.Cancel();
+        }
+
+        [Fact]
+        public async Task SolverMessageArrivingInTwoSegmentsIsReadWhole()
+        {
+            var actions = new NewCommunication.MyQueue<NewCommunication.Action>();
+            var toServer = new NewCommunication.MyQueue<NewCommunication.Action>();
+            using var cts = new CancellationTokenSource();
+            var address = new Communication.Address(IPAddress.Loopback, 0);
+            var server = new Communication.Server(address, toServer, actions, cts.Token, Model.NewFolder());
+            using var worker = await ConnectToTheManagersServerAsync(server, address);
+            NetworkStream stream = worker.GetStream();
+            byte[] greeting = { (byte)'S', (byte)'l', (byte)'r', 0, 0, 1, 0, 0 };
+            await stream.WriteAsync(greeting);
+            await ReadAsync(stream, 8);
+
+            // The frame of a progress message (length, type, JSON), its body cut in two.
+            byte[] frame = Communication.StringToAsciiByteArrayWithLenghtType("{\"task_progress\":{\"value\":40}}");
+            await stream.WriteAsync(frame.AsMemory(0, 20));
+            await Task.Delay(300);
+            await stream.WriteAsync(frame.AsMemory(20));
+
+            NewCommunication.Message message = null;
+            for (int i = 0; i < 100 && message == null; i++)
+            {
+                while (message == null && actions.TryDequeue(out var a))
+                    message = a as NewCommunication.Message;
+                await Task.Delay(50);
+            }
+            Assert.Equal(40, Assert.IsType<SolverTaskProgress>(message?.message).value);
+            cts.Cancel();
+        }
+
+        /// <summary>Starts the manager's server and connects a client to it, as a host or a worker does.</summary>
+        private static async Task<TcpClient> ConnectToTheManagersServerAsync(Communication.Server server, Communication.Address address)
+        {
+            _ = Task.Run(server.StartReadQueue);
+            server.toServer.EnqueueMy(new NewCommunication.StartAcceptingClientsOnServer());
+            var client = new TcpClient { NoDelay = true };
+            for (int i = 0; !client.Connected; i++)
+            {
+                try { await client.ConnectAsync(IPAddress.Loopback, address.port); }
+                catch (SocketException) when (i < 100) { await Task.Delay(50); }
+            }
+            return client;
         }
 
         private static async Task<byte[]> ReadAsync(NetworkStream stream, int count)

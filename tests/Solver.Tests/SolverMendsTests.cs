@@ -1,54 +1,12 @@
-using System.Net;
-using System.Net.Sockets;
 using SolverM;
 using Xunit;
 using static SolverMi.XML;
 
 namespace Solver.Tests
 {
-    /// <summary>The manager's messages, the solver files it writes and reads back, and the model's loads and settings.</summary>
+    /// <summary>The solver files the manager writes and reads back, and the model's loads and settings.</summary>
     public class SolverMendsTests
     {
-        [Fact]
-        public async Task SolverMessageArrivingInTwoSegmentsIsReadWhole()
-        {
-            var actions = new NewCommunication.MyQueue<NewCommunication.Action>();
-            var toServer = new NewCommunication.MyQueue<NewCommunication.Action>();
-            using var cts = new CancellationTokenSource();
-            var address = new Communication.Address(IPAddress.Loopback, 0);
-            var server = new Communication.Server(address, toServer, actions, cts.Token, Model.NewFolder());
-            _ = Task.Run(server.StartReadQueue);
-            toServer.EnqueueMy(new NewCommunication.StartAcceptingClientsOnServer());
-
-            using var worker = new TcpClient { NoDelay = true };
-            for (int i = 0; !worker.Connected; i++)
-            {
-                try { await worker.ConnectAsync(IPAddress.Loopback, address.port); }
-                catch (SocketException) when (i < 100) { await Task.Delay(50); }
-            }
-            NetworkStream stream = worker.GetStream();
-            byte[] greeting = { (byte)'S', (byte)'l', (byte)'r', 0, 0, 1, 0, 0 };
-            await stream.WriteAsync(greeting);
-            for (int read = 0; read < 8;)
-                read += await stream.ReadAsync(new byte[8].AsMemory(read));
-
-            // The frame of a progress message (length, type, JSON), its body cut in two.
-            byte[] frame = Communication.StringToAsciiByteArrayWithLenghtType("{\"task_progress\":{\"value\":40}}");
-            await stream.WriteAsync(frame.AsMemory(0, 20));
-            await Task.Delay(300);
-            await stream.WriteAsync(frame.AsMemory(20));
-
-            NewCommunication.Message message = null;
-            for (int i = 0; i < 100 && message == null; i++)
-            {
-                while (message == null && actions.TryDequeue(out var a))
-                    message = a as NewCommunication.Message;
-                await Task.Delay(50);
-            }
-            Assert.Equal(40, Assert.IsType<SolverTaskProgress>(message?.message).value);
-            cts.Cancel();
-        }
-
         [Fact]
         public void MembraneEccentricitiesReadBackAsWritten()
         {
