@@ -40,7 +40,7 @@ namespace ControlsLibrary
 
     public double CellDoubleValue(int Col, int Row)
     {
-      return CF.StrToDouble((Rows[Row].Cells[Col].Value != null ? Rows[Row].Cells[Col].Value : NullValue).ToString());
+      return CF.StrToDouble(Convert.ToString(Rows[Row].Cells[Col].Value != null ? Rows[Row].Cells[Col].Value : NullValue));
     }
 
     public void InsertRow(int Index)
