@@ -245,6 +245,8 @@ namespace ControlsLibrary
             }
             else
             {
+                this.Grid_CS.Rows.Clear();
+                this.Grid_Reinf.Rows.Clear();
                 foreach (XmlNode n in N.ChildNodes)
 
                     switch (n.Name)
