@@ -94,8 +94,8 @@ namespace ControlsLibrary
             {
                 // NumericUpDown.Value throws when the number is outside Minimum and Maximum. Every
                 // control except the two counts has a minimum of 1, so a stored 0 fails here.
-                this.Num_Rect_H.Value = (decimal) CF.StrToDouble(Node.Attributes[this.Num_Rect_H.Name].Value);
-                this.Num_Rect_B.Value = (decimal) CF.StrToDouble(Node.Attributes[this.Num_Rect_B.Name].Value);
+                this.Num_Rect_H.Value = this.Num_T_H.Value = (decimal) CF.StrToDouble(Node.Attributes[this.Num_Rect_H.Name].Value);
+                this.Num_Rect_B.Value = this.Num_T_B.Value = (decimal) CF.StrToDouble(Node.Attributes[this.Num_Rect_B.Name].Value);
                 this.Num_T_th.Value = (decimal) CF.StrToDouble(Node.Attributes[this.Num_T_th.Name].Value);
                 this.Num_T_sh.Value = (decimal) CF.StrToDouble(Node.Attributes[this.Num_T_sh.Name].Value);
 
@@ -141,12 +141,12 @@ namespace ControlsLibrary
 
             X.SetAttribute("SelIndex", CF.IntToStr(this.Combo_CSType.SelectedIndex));
 
-            // Only the rectangle's H and B are written here, under the control names. The
-            // constructor reads them back by the same names.
+            // The shown section's H and B are written under the rectangle's control names. The
+            // constructor reads them back into both pairs.
             if (this.Combo_CSType.SelectedIndex <= 1)
             {
-                X.SetAttribute(this.Num_Rect_H.Name, CF.DoubleToStr((double) this.Num_Rect_H.Value, 2));
-                X.SetAttribute(this.Num_Rect_B.Name, CF.DoubleToStr((double) this.Num_Rect_B.Value, 2));
+                X.SetAttribute(this.Num_Rect_H.Name, CF.DoubleToStr(this.Combo_CSType.SelectedIndex == 0 ? (double) this.Num_Rect_H.Value : (double) this.Num_T_H.Value, 2));
+                X.SetAttribute(this.Num_Rect_B.Name, CF.DoubleToStr(this.Combo_CSType.SelectedIndex == 0 ? (double) this.Num_Rect_B.Value : (double) this.Num_T_B.Value, 2));
                 X.SetAttribute(this.Num_T_th.Name, CF.DoubleToStr((double) this.Num_T_th.Value, 2));
                 X.SetAttribute(this.Num_T_sh.Name, CF.DoubleToStr((double) this.Num_T_sh.Value, 2));
 

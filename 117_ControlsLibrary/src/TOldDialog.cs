@@ -337,11 +337,11 @@ namespace ControlsLibrary
             if (N.Attributes["TargetNURL"] != null) L.TargetNodeIO = N.Attributes["TargetNURL"].Value; else L.TargetNodeIO = "";
             if (L.Combo_CSType.SelectedIndex <= 1)
             {
-                L.Num_Rect_H.Value = (decimal)CF.StrToDouble(N.Attributes["Num_Rect_H"].Value);
+                L.Num_Rect_H.Value = L.Num_T_H.Value = (decimal)CF.StrToDouble(N.Attributes["Num_Rect_H"].Value);
                 // Reads the ten values of the rectangle or T section in this fixed order. These
                 // XML attributes are read only when the section type index is 0 or 1; any other
                 // type reads Point and Reinf child nodes.
-                L.Num_Rect_B.Value = (decimal)CF.StrToDouble(N.Attributes["Num_Rect_B"].Value);
+                L.Num_Rect_B.Value = L.Num_T_B.Value = (decimal)CF.StrToDouble(N.Attributes["Num_Rect_B"].Value);
                 L.Num_T_th.Value = (decimal)CF.StrToDouble(N.Attributes["Num_T_th"].Value);
                 L.Num_T_sh.Value = (decimal)CF.StrToDouble(N.Attributes["Num_T_sh"].Value);
                 L.Num_CR_Count.Value = (decimal)CF.StrToDouble(N.Attributes["Num_CR_Count"].Value);
