@@ -391,6 +391,7 @@ namespace ControlsLibrary
       this.CommandDialog.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
       this.CommandDialog.MasterCLC = null;
       this.CommandDialog.Name = "CommandDialog";
+      this.CommandDialog.InputChanged += new System.EventHandler(this.Dialog_InputChanged);
       // 
       // TSENDialog
       // 
