@@ -96,8 +96,8 @@ namespace ControlsLibrary {
 
     public override Control GetParentAt(Point P) {
       P = this.SplitCont.PointToClient(P);
-      // P arrives in screen coordinates. Points at or right of the splitter go to Panel2.
-      if (P.X >= SplitterDistance) return this.SplitCont.Panel2;
+      // P arrives in screen coordinates. Points at or past the splitter go to Panel2.
+      if ((this.Orientation == Orientation.Horizontal ? P.Y : P.X) >= SplitterDistance) return this.SplitCont.Panel2;
       return this.SplitCont.Panel1;
     }
 
