@@ -88,7 +88,7 @@ namespace ControlsLibrary
         {
             get
             {
-                return SelectedGroupIndex >= 0? CF.SteelSectionsDB[SelectedCategoryIndex].Groups[SelectedGroupIndex] : null;
+                return SelectedGroupIndex >= 0? GroupList.SelectedValue as TSectionGroup : null;
             }
         }
         public int SelectedGroupIndex 
@@ -247,10 +247,13 @@ namespace ControlsLibrary
             XmlElement N = base.SaveToXML(ParentElement, SaveContext);
             N.SetAttribute("Collapsed", CF.BoolToStr(Collapsed));
             N.SetAttribute("Type", "0");
-            // Needs a selected section, since SubType and P1 are read from it. P2 to P4 are list
-            // positions, not names.
-            N.SetAttribute("SubType", CF.IntToStr((int)SelectedSection.FormCode));
-            N.SetAttribute("P1", SelectedSection.Name);
+            // SubType and P1 are read from the selected section and are left out when none is
+            // selected. P2 to P4 are list positions, not names.
+            if (SelectedSection != null)
+            {
+                N.SetAttribute("SubType", CF.IntToStr((int)SelectedSection.FormCode));
+                N.SetAttribute("P1", SelectedSection.Name);
+            }
             N.SetAttribute("P2", CF.IntToStr(SelectedCategoryIndex));
             N.SetAttribute("P3", CF.IntToStr(SelectedGroupIndex));
             N.SetAttribute("P4", CF.IntToStr(SelectedSectionIndex));
@@ -270,8 +273,11 @@ namespace ControlsLibrary
             N.SetAttribute("Identifier", Identifier);
             N.SetAttribute("Collapsed", CF.BoolToStr(Collapsed));
             N.SetAttribute("Type", "0");
-            N.SetAttribute("SubType", CF.IntToStr((int)SelectedSection.FormCode));
-            N.SetAttribute("P1", SelectedSection.Name);
+            if (SelectedSection != null)
+            {
+                N.SetAttribute("SubType", CF.IntToStr((int)SelectedSection.FormCode));
+                N.SetAttribute("P1", SelectedSection.Name);
+            }
             N.SetAttribute("P2", CF.IntToStr(SelectedCategoryIndex));
             N.SetAttribute("P3", CF.IntToStr(SelectedGroupIndex));
             N.SetAttribute("P4", CF.IntToStr(SelectedSectionIndex));
