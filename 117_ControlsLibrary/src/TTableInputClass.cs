@@ -178,6 +178,7 @@ namespace ControlsLibrary {
             if (N.Attributes["FixedRows"] != null) fixedRowCount = CF.StrToInt(N.Attributes["FixedRows"].Value);
             // The Value attribute must be present, because it is read without a null check.
             ReadTableFromString(N.Attributes["Value"].Value);
+            if(Variable!=null) VariableValue = GetTableValue();
 
             Size = PreferredSize;
         }
