@@ -282,30 +282,30 @@ namespace AutoTests {
             // The third argument is the allowed difference. The X, Y and Z groups expect different
             // results for the same kinds of inputs: for example X5 = 1.235, while Y5 = -1.234 and
             // Z5 = -1.235.
-            Assert.AreEqual((Double)MasterCLC["X0"], 0.0, 6);
-            Assert.AreEqual((Double)MasterCLC["X1"], 1.0, 6);
-            Assert.AreEqual((Double)MasterCLC["X2"], -1.0, 6);
-            Assert.AreEqual((Double)MasterCLC["X3"], 2.0, 6);
-            Assert.AreEqual((Double)MasterCLC["X4"], -2.0, 6);
-            Assert.AreEqual((Double)MasterCLC["X5"], 1.235, 6);
-            Assert.AreEqual((Double)MasterCLC["X6"], -1.235, 6);
-            Assert.AreEqual((Double)MasterCLC["X7"], 0.031369, 6);
+            Assert.AreEqual((Double)MasterCLC["X0"], 0.0, 0.0000001);
+            Assert.AreEqual((Double)MasterCLC["X1"], 1.0, 0.0000001);
+            Assert.AreEqual((Double)MasterCLC["X2"], -1.0, 0.0000001);
+            Assert.AreEqual((Double)MasterCLC["X3"], 2.0, 0.0000001);
+            Assert.AreEqual((Double)MasterCLC["X4"], -2.0, 0.0000001);
+            Assert.AreEqual((Double)MasterCLC["X5"], 1.235, 0.0000001);
+            Assert.AreEqual((Double)MasterCLC["X6"], -1.235, 0.0000001);
+            Assert.AreEqual((Double)MasterCLC["X7"], 0.031369, 0.0000001);
 
-            Assert.AreEqual((Double)MasterCLC["Y0"], 1.0, 6);
-            Assert.AreEqual((Double)MasterCLC["Y1"], -1.0, 6);
-            Assert.AreEqual((Double)MasterCLC["Y2"], 1.0, 6);
-            Assert.AreEqual((Double)MasterCLC["Y3"], 0, 6);
-            Assert.AreEqual((Double)MasterCLC["Y4"], 1.235, 6);
-            Assert.AreEqual((Double)MasterCLC["Y5"], -1.234, 6);
-            Assert.AreEqual((Double)MasterCLC["Y6"], 0.031369, 6);
+            Assert.AreEqual((Double)MasterCLC["Y0"], 1.0, 0.0000001);
+            Assert.AreEqual((Double)MasterCLC["Y1"], -1.0, 0.0000001);
+            Assert.AreEqual((Double)MasterCLC["Y2"], 1.0, 0.0000001);
+            Assert.AreEqual((Double)MasterCLC["Y3"], 0, 0.0000001);
+            Assert.AreEqual((Double)MasterCLC["Y4"], 1.235, 0.0000001);
+            Assert.AreEqual((Double)MasterCLC["Y5"], -1.234, 0.0000001);
+            Assert.AreEqual((Double)MasterCLC["Y6"], 0.031369, 0.0000001);
 
-            Assert.AreEqual((Double)MasterCLC["Z0"], 1.0, 6);
-            Assert.AreEqual((Double)MasterCLC["Z1"], -1.0, 6);
-            Assert.AreEqual((Double)MasterCLC["Z2"], 0, 6);
-            Assert.AreEqual((Double)MasterCLC["Z3"], -1, 6);
-            Assert.AreEqual((Double)MasterCLC["Z4"], 1.234, 6);
-            Assert.AreEqual((Double)MasterCLC["Z5"], -1.235, 6);
-            Assert.AreEqual((Double)MasterCLC["Z6"], 0.0313436, 6);
+            Assert.AreEqual((Double)MasterCLC["Z0"], 1.0, 0.0000001);
+            Assert.AreEqual((Double)MasterCLC["Z1"], -1.0, 0.0000001);
+            Assert.AreEqual((Double)MasterCLC["Z2"], 0, 0.0000001);
+            Assert.AreEqual((Double)MasterCLC["Z3"], -1, 0.0000001);
+            Assert.AreEqual((Double)MasterCLC["Z4"], 1.234, 0.0000001);
+            Assert.AreEqual((Double)MasterCLC["Z5"], -1.235, 0.0000001);
+            Assert.AreEqual((Double)MasterCLC["Z6"], 0.0313436, 0.0000001);
 
             SF.TestCompiled(MasterCLC);
             File.Delete(CLCName);
