@@ -209,7 +209,7 @@ namespace DraneNia.Bimcloud.Business.Implementation.WebApi
             UriBuilder blobBuilder = new UriBuilder(blobWebApiUri)
             {
                 Query = GetSessionIdUrlParam(context.GetBlobSession.BlobSessionId())
-                    + "&" + GetUrlParam(request.Description, request.Description),
+                    + "&" + GetUrlParam("description", request.Description),
             };
 
             return GetUriFromBuilder(blobBuilder);
