@@ -476,6 +476,7 @@ namespace ControlsLibrary {
             // Grid
             // 
             this.Grid.AllowUserToResizeRows = false;
+            this.Grid.Font = new System.Drawing.Font("MS Sans Serif", 9F);
             this.Grid.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
             this.Grid.AutoSizeRowsMode = System.Windows.Forms.DataGridViewAutoSizeRowsMode.AllCells;
             this.Grid.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
