@@ -120,6 +120,82 @@ namespace DesignForms.Tests
             }
         }
 
+        /// <summary>A picker left without a group by the imperial filter (the shipped catalogue has no imperial series) still saves its choice.</summary>
+        [Fact]
+        public void SteelSectionPicker_JustImperialLeavesNoSection_AndIsSaved()
+        {
+            TDialog Dialog = ShownDialog("", out Form Window);
+            using (Window)
+            {
+                var Picker = new TSteelSectionLibrary2(Dialog) { ShowJustImperial = true };
+                Dialog.Controls.Add(Picker);
+                Picker.SelectedCategoryIndex = 0;
+                Assert.Null(Picker.SelectedSection);
+                var Doc = new XmlDocument();
+                Picker.SaveValuesToXML(Doc.AppendChild(Doc.CreateElement("Values")));
+                Picker.SaveToXML((XmlElement)Doc.DocumentElement, new TSaveContext(eExternCLCReferenceType.ID));
+                Assert.Equal("-1", ((XmlElement)Doc.DocumentElement.FirstChild).GetAttribute("P4"));
+            }
+        }
+
+        /// <summary>A T section keeps its height and width through the form's XML and an old dialog's; a general section's values loaded into the editor that holds them give each point once.</summary>
+        [Fact]
+        public void ConcreteSectionEditor_KeepsItsSectionThroughTheXML()
+        {
+            TDialog Dialog = ShownDialog("", out Form Window);
+            using (Window)
+            {
+                var Editor = new TOldConcreteSectionLibrary(Dialog) { CSType = 1 };
+                Editor.Num_T_H.Value = 600;
+                Editor.Num_T_B.Value = 400;
+                Dialog.Controls.Add(Editor);
+                var Doc = new XmlDocument();
+                Dialog.SaveToXML((XmlElement)Doc.AppendChild(Doc.CreateElement("Main")), new TSaveContext(eExternCLCReferenceType.ID));
+                Dialog.LoadFromXML(TDialog.XmlDialogVersion, Doc.DocumentElement, null);
+                Editor = Dialog.GetComponents().OfType<TOldConcreteSectionLibrary>().Single();
+                Assert.Equal(new[] { 600m, 400m }, new[] { Editor.Num_T_H.Value, Editor.Num_T_B.Value });
+
+                Doc.LoadXml("<Dialog><Panel1><ConcreteSectionLibrary SelIndex='1' Num_Rect_H='700' Num_Rect_B='300' Num_T_th='100' Num_T_sh='100' Num_CR_Count='2' Num_CR_Diam='12' Num_CR_Cover='30' Num_TR_Count='3' Num_TR_Diam='16' Num_TR_Cover='30' /></Panel1><Panel2 /></Dialog>");
+                Dialog.LoadFromXML(0, Doc.DocumentElement, null);
+                Editor = Dialog.GetComponents().OfType<TOldConcreteSectionLibrary>().Single();
+                Assert.Equal(new[] { 700m, 300m }, new[] { Editor.Num_T_H.Value, Editor.Num_T_B.Value });
+
+                Editor.CSType = 2;
+                Editor.Grid_CS.Rows.Add("", "0", "0");
+                Editor.Grid_CS.Rows.Add("", "0.3", "0");
+                Editor.Grid_CS.Rows.Add("", "0", "0.5");
+                int Rows = Editor.Grid_CS.Rows.Count;
+                Doc.LoadXml("<Values />");
+                Editor.SaveValuesToXML(Doc.DocumentElement);
+                Editor.LoadValuesFromXML(Doc.DocumentElement.FirstChild);
+                Assert.Equal(Rows, Editor.Grid_CS.Rows.Count);
+            }
+        }
+
+        /// <summary>A table input of two fixed rows made from the form's XML gives the rows it reads to its variable.</summary>
+        [Fact]
+        public void TableInput_FromTheFormsXML_GivesItsRowsToTheVariable()
+        {
+            TDialog Dialog = ShownDialog("", out Form Window);
+            using (Window)
+            {
+                var T = new TObject("T");
+                Dialog.MasterCLC.ParentCalc.Variables.AddVariable(T);
+                var Table = new TTableInput(Dialog) { Variable = T, Columns = new[] { new TTableInputColumn { Name = "L" } }, FixedRowCount = 2 };
+                Dialog.Controls.Add(Table);
+                var Doc = new XmlDocument();
+                Doc.LoadXml("<Variable Value='2║3' />");
+                Table.LoadValuesFromXML(Doc.DocumentElement);
+                Doc.LoadXml("<Main />");
+                Dialog.SaveToXML(Doc.DocumentElement, new TSaveContext(eExternCLCReferenceType.ID));
+                Dialog.MasterCLC[T] = null;
+
+                Dialog.LoadFromXML(TDialog.XmlDialogVersion, Doc.DocumentElement, null);
+                var Rows = (System.Collections.Generic.List<object>)Dialog.MasterCLC[T];
+                Assert.Equal(new[] { 2.0, 3.0 }, Rows.Select(R => (double)((TStructure)R)["L"]));
+            }
+        }
+
         [Fact]
         public void EMDLoader_MembersForcesReachTheCalculation()
         {
