@@ -26,14 +26,14 @@ namespace SolverM
         VelkaData.Mesh mesh,
         VelkaData VD)
       {
-        FillData.nh nhVar = new FillData.nh();
-        nhVar.data = data;
+        FillData.IntersectionReleaseMerge releaseMerge = new FillData.IntersectionReleaseMerge();
+        releaseMerge.data = data;
         if (contacts.node_releases.Count > 0)
         {
           FilPXDS.Elements_1D.Stiffness releaseD0Stiffness = FilPXDS.Elements_1D.Stiffness.GetRelease0dStiffness();
           int num1 = element_1d.stiffness.Count + 1;
           element_1d.stiffness.Add(releaseD0Stiffness, num1);
-          int count = nhVar.data.contact_0d.contact_0d_type_end.Count;
+          int count = releaseMerge.data.contact_0d.contact_0d_type_end.Count;
           for (int index = 0; index < contacts.node_releases.Count; ++index)
           {
             int key;
@@ -48,7 +48,7 @@ namespace SolverM
               throw new Exception("Missing contact element in the mesh. (1d element " + firstElem.ToString() + ")");
             double[] withoutEcc = fileTR.GetTrMatrixOf1dElementWithoutEcc(firstElem);
             element_1d.stiffness_type_id.Add(firstElem, num1);
-            nhVar.data.contact_0d.transformation_matrix.Add(new FilePKON.TransformationMatrix(withoutEcc));
+            releaseMerge.data.contact_0d.transformation_matrix.Add(new FilePKON.TransformationMatrix(withoutEcc));
             // Eccentricity is written only when at least one component is non-zero, so end_index
             // stays 0 for a missing or all-zero vector.
             if (contacts.node_releases[index].ecc != null && ((IEnumerable<double>) contacts.node_releases[index].ecc).Any<double>((Func<double, bool>) (x => x != 0.0)))
@@ -62,22 +62,22 @@ namespace SolverM
                 numArray2[index1] = numArray1[index1];
                 numArray2[index1 + numArray1.Length] = numArray1[index1];
               }
-              end_index = nhVar.data.contact_0d.AddEccentricity(numArray2);
+              end_index = releaseMerge.data.contact_0d.AddEccentricity(numArray2);
             }
             // Equal release types share one type id, and a new id is the current count plus one,
             // so ids run from 1 without gaps.
             FilePKON.Contact0D.ReleaseType releaseType = new FilePKON.Contact0D.ReleaseType(contacts.node_releases[index].release.components, 1);
             int num2;
-            if (!nhVar.data.contact_0d.contact_0d_type.TryGetValue(releaseType, out num2))
+            if (!releaseMerge.data.contact_0d.contact_0d_type.TryGetValue(releaseType, out num2))
             {
-              num2 = nhVar.data.contact_0d.contact_0d_type.Count + 1;
-              nhVar.data.contact_0d.contact_0d_type.Add(releaseType, num2);
+              num2 = releaseMerge.data.contact_0d.contact_0d_type.Count + 1;
+              releaseMerge.data.contact_0d.contact_0d_type.Add(releaseType, num2);
             }
             VelkaData.Mesh.E1dc.E1dcData e1dcData;
             // The release index is shifted by the number of end types that existed before this
             // pass, so the new ids follow on after them.
             if (mesh.elem0d.elements_0d_member.TryGetValue(release_id, out e1dcData))
-              nhVar.data.contact_0d.contact0d.Add(new FilePKON.Contact0D.Contact0dData(key, firstElem, release_id, num2, count + contacts.node_releases[index].release.ix, end_index, e1dcData.from, e1dcData.to, element_1d.stiffness_type_id[firstElem], contacts.node_releases[index].release.components.Count, FilePKON.Contact0D.Contact0dData.e_type.release, releaseType.modif));
+              releaseMerge.data.contact_0d.contact0d.Add(new FilePKON.Contact0D.Contact0dData(key, firstElem, release_id, num2, count + contacts.node_releases[index].release.ix, end_index, e1dcData.from, e1dcData.to, element_1d.stiffness_type_id[firstElem], contacts.node_releases[index].release.components.Count, FilePKON.Contact0D.Contact0dData.e_type.release, releaseType.modif));
             else
               throw new Exception("Not find 0d contact id:\"" + release_id.ToString() + "\".");
           }
@@ -87,7 +87,7 @@ namespace SolverM
           LineReleaseType lineReleaseType = contacts.line_release_type[index];
           // Line release types are keyed by ix + 1, which is the key the lookup for modif uses
           // further down.
-          nhVar.data.contact_1d.contact_1d_type.Add(lineReleaseType.ix + 1, new FilePKON.Contact1D.ReleaseType(lineReleaseType.components, new LineReleaseType.Pile.PileDefinition?()));
+          releaseMerge.data.contact_1d.contact_1d_type.Add(lineReleaseType.ix + 1, new FilePKON.Contact1D.ReleaseType(lineReleaseType.components, new LineReleaseType.Pile.PileDefinition?()));
         }
         HashSet<int> macro_1d_ids = new HashSet<int>();
         // Pile releases get new type ids by counting up from the last declared ix, so ids for
@@ -121,7 +121,7 @@ namespace SolverM
             xList = Functions.MatrixTransformation(lineRelease.rotation.AddAdditionalRotation(xList));
           }
           int modif;
-          modif = nhVar.data.contact_1d.contact_1d_type.TryGetValue(lineRelease.release.ix + 1, out FilePKON.Contact1D.ReleaseType releaseType) ? releaseType.modif : 0;
+          modif = releaseMerge.data.contact_1d.contact_1d_type.TryGetValue(lineRelease.release.ix + 1, out FilePKON.Contact1D.ReleaseType releaseType) ? releaseType.modif : 0;
           double num4 = 0.0;
           double num5 = 0.0;
           // Total length of the line, needed to turn relative pile distances into fractions of the
@@ -155,7 +155,7 @@ namespace SolverM
                 LineReleaseType.Pile.PileDefinition pileDefinition = lineRelease.release.pile.GetIntegratedValues(lineRelease.release.pile.distance_type == distance_type.Meters ? num4 : num4 / num5, lineRelease.release.pile.distance_type == distance_type.Meters ? num4 + e1dcData.sberna : (num4 + e1dcData.sberna) / num5);
                 ++num3;
                 release_id = num3;
-                nhVar.data.contact_1d.contact_1d_type.Add(release_id + 1, new FilePKON.Contact1D.ReleaseType(lineRelease.release.components, new LineReleaseType.Pile.PileDefinition?(pileDefinition)));
+                releaseMerge.data.contact_1d.contact_1d_type.Add(release_id + 1, new FilePKON.Contact1D.ReleaseType(lineRelease.release.components, new LineReleaseType.Pile.PileDefinition?(pileDefinition)));
               }
             }
             // num4 must grow only after the span above is evaluated, because it holds the start
@@ -174,23 +174,23 @@ namespace SolverM
                 xList = Functions.MatrixTransformation(lineRelease.rotation.AddAdditionalRotation(xList));
               }
             }
-            nhVar.data.contact_1d.transformation_matrix.Add(new FilePKON.TransformationMatrix(xList));
+            releaseMerge.data.contact_1d.transformation_matrix.Add(new FilePKON.TransformationMatrix(xList));
             // The matrix index is the position of the entry just added, so the Add above must stay
             // before this line.
-            nhVar.data.contact_1d.contact1d.Add(new FilePKON.Contact1D.Contact1DData(key, firstElem, e1dcData.id, e1dcData.sberna, 0.0, release_id, 0, e1dcData.from, e1dcData.to, typ_pru, nhVar.data.contact_1d.transformation_matrix.Count - 1, contact_type_property));
+            releaseMerge.data.contact_1d.contact1d.Add(new FilePKON.Contact1D.Contact1DData(key, firstElem, e1dcData.id, e1dcData.sberna, 0.0, release_id, 0, e1dcData.from, e1dcData.to, typ_pru, releaseMerge.data.contact_1d.transformation_matrix.Count - 1, contact_type_property));
             ++firstElem;
           }
         }
         // Runs on the line macros marked old_merge and is then cleared, so the connection pass
         // starts with an empty set.
-        nhVar.cae(macro_1d_ids);
+        releaseMerge.MergeReleasesInIntersections(macro_1d_ids);
         macro_1d_ids.Clear();
         for (int index = 0; index < contacts.surface_release_type.Count; ++index)
         {
           SurfaceReleaseType surfaceReleaseType = contacts.surface_release_type[index];
           // Surface release types are keyed by id, but modif is looked up with ix + 1, so both
           // keys have to agree for the lookup to find the type.
-          nhVar.data.contact_2d.contact_2d_type.Add(surfaceReleaseType.id, new FilePKON.Contact2D.ReleaseType(surfaceReleaseType.components));
+          releaseMerge.data.contact_2d.contact_2d_type.Add(surfaceReleaseType.id, new FilePKON.Contact2D.ReleaseType(surfaceReleaseType.components));
         }
         for (int index1 = 0; index1 < contacts.surface_releases.Count; ++index1)
         {
@@ -212,7 +212,7 @@ namespace SolverM
             xList = Functions.MatrixTransformation(surfaceRelease.rotation.AddAdditionalRotation(xList));
           }
           int modif;
-          modif = nhVar.data.contact_2d.contact_2d_type.TryGetValue(surfaceRelease.release.ix + 1, out FilePKON.Contact2D.ReleaseType releaseType) ? releaseType.modif : 0;
+          modif = releaseMerge.data.contact_2d.contact_2d_type.TryGetValue(surfaceRelease.release.ix + 1, out FilePKON.Contact2D.ReleaseType releaseType) ? releaseType.modif : 0;
           for (int first1dElem = macro3d.first1dElem; first1dElem < macro3d.last1dElem + 1; ++first1dElem)
           {
             VelkaData.Mesh.E1dc.E1dcData e1dcData = mesh.elem0d.elements_0d_solid[first1dElem];
@@ -235,8 +235,8 @@ namespace SolverM
                 xList = Functions.MatrixTransformation(surfaceRelease.rotation.AddAdditionalRotation(xList));
               }
             }
-            nhVar.data.contact_2d.transformation_matrix.Add(new FilePKON.TransformationMatrix(xList));
-            nhVar.data.contact_2d.contact2d.Add(new FilePKON.Contact2D.Contact2DData(key, firstElem, e1dcData.id, e1dcData.sberna, surfaceRelease.release.ix, 0, e1dcData.from, e1dcData.to, typ_pru, contact_type_property));
+            releaseMerge.data.contact_2d.transformation_matrix.Add(new FilePKON.TransformationMatrix(xList));
+            releaseMerge.data.contact_2d.contact2d.Add(new FilePKON.Contact2D.Contact2DData(key, firstElem, e1dcData.id, e1dcData.sberna, surfaceRelease.release.ix, 0, e1dcData.from, e1dcData.to, typ_pru, contact_type_property));
             ++firstElem;
           }
         }
@@ -270,9 +270,9 @@ namespace SolverM
             }
             // Each connection appends its own 1D type with id count + 1, and the contact data is
             // given count, the value before the append.
-            int count = nhVar.data.contact_1d.contact_1d_type.Count;
+            int count = releaseMerge.data.contact_1d.contact_1d_type.Count;
             FilePKON.Contact1D.ReleaseType releaseType = new FilePKON.Contact1D.ReleaseType(connection.components, new LineReleaseType.Pile.PileDefinition?());
-            nhVar.data.contact_1d.contact_1d_type.Add(count + 1, new FilePKON.Contact1D.ReleaseType(connection.components, new LineReleaseType.Pile.PileDefinition?()));
+            releaseMerge.data.contact_1d.contact_1d_type.Add(count + 1, new FilePKON.Contact1D.ReleaseType(connection.components, new LineReleaseType.Pile.PileDefinition?()));
             int modif = releaseType.modif;
             double[] xList1 = (double[]) null;
             double[] xList2 = (double[]) null;
@@ -289,7 +289,7 @@ namespace SolverM
                 xList2 = e1dcData.TRY;
                 xList = FortranFunctions.TransB(e1dcData.TRX, null, null, coordinete_system.Global, 0.0, e1dcData.TRY, new double?(), coordinete_system.Global, FortranFunctions.e_rotation_def.Y_by_point).Item1;
               }
-              nhVar.data.contact_1d.transformation_matrix.Add(new FilePKON.TransformationMatrix(xList));
+              releaseMerge.data.contact_1d.transformation_matrix.Add(new FilePKON.TransformationMatrix(xList));
               int typ_pru;
               int release_id = -1;
               double[] numArray = VD.mesh.CalcVector(e1dcData.from, e1dcData.to, true);
@@ -317,15 +317,15 @@ namespace SolverM
               // An eccentricity is stored only when some component is non-zero; otherwise
               // release_id stays -1 and the contact is given 0.
               if (((IEnumerable<double>) source).Any<double>((Func<double, bool>) (x => x != 0.0)))
-                release_id = nhVar.data.contact_1d.AddEccentricity(source);
+                release_id = releaseMerge.data.contact_1d.AddEccentricity(source);
               element_2d.stiffness_type_id.TryGetValue(index2, out typ_pru);
               // A rigid element gets type -1; the other elements keep the connection's type.
               int type_id = e1dcData.IsRigid() ? -1 : count;
-              nhVar.data.contact_1d.contact1d.Add(new FilePKON.Contact1D.Contact1DData(key, index2, e1dcData.id, e1dcData.sberna, 0.0, type_id, release_id + 1, e1dcData.from, e1dcData.to, typ_pru, nhVar.data.contact_1d.transformation_matrix.Count - 1, modif));
+              releaseMerge.data.contact_1d.contact1d.Add(new FilePKON.Contact1D.Contact1DData(key, index2, e1dcData.id, e1dcData.sberna, 0.0, type_id, release_id + 1, e1dcData.from, e1dcData.to, typ_pru, releaseMerge.data.contact_1d.transformation_matrix.Count - 1, modif));
             }
           }
         }
-        nhVar.cae(macro_1d_ids);
+        releaseMerge.MergeReleasesInIntersections(macro_1d_ids);
         macro_1d_ids.Clear();
         for (int index8 = 0; index8 < contacts.contact_solid.Count; ++index8)
         {
@@ -361,9 +361,9 @@ namespace SolverM
             element_3d.stiffness_type_id.TryGetValue(firstElem, out typ_pru);
             if (e1dcData.IsRigid())
               typ_pru = 0;
-            nhVar.data.contact_3d.transformation_matrix.Add(new FilePKON.TransformationMatrix(xList));
+            releaseMerge.data.contact_3d.transformation_matrix.Add(new FilePKON.TransformationMatrix(xList));
             // The contact length is the distance between its two end nodes.
-            nhVar.data.contact_3d.contact3d.Add(new FilePKON.Contact3D.Contact3DData(key, first1dElem, e1dcData.id, e1dcData.sberna, mesh.CalcDistance(e1dcData.from, e1dcData.to, true, (double[]) null), e1dcData.from, e1dcData.to, typ_pru));
+            releaseMerge.data.contact_3d.contact3d.Add(new FilePKON.Contact3D.Contact3DData(key, first1dElem, e1dcData.id, e1dcData.sberna, mesh.CalcDistance(e1dcData.from, e1dcData.to, true, (double[]) null), e1dcData.from, e1dcData.to, typ_pru));
           }
         }
       }
@@ -372,7 +372,7 @@ namespace SolverM
       /// The contact data that the old merge of line releases and line connections in their
       /// intersections works on.
       /// </summary>
-      private sealed class nh
+      private sealed class IntersectionReleaseMerge
       {
         public BlockData data;
 
@@ -384,7 +384,7 @@ namespace SolverM
         /// the others add their directions in the order of the direction codes. Rigid contact
         /// elements (no release type) are left as they are.
         /// </summary>
-        public void cae(HashSet<int> macro_1d_ids)
+        public void MergeReleasesInIntersections(HashSet<int> macro_1d_ids)
         {
           if (macro_1d_ids.Count == 0)
             return;
