@@ -13,7 +13,7 @@ namespace SolverM
         {
             public partial class NodalLoadBase
             {
-                internal struct zu{
+                internal struct NodalLoadEntry{
                 public int node_id;
                 public int parameter;
                 public int system;
