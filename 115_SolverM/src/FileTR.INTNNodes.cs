@@ -14,7 +14,7 @@ namespace SolverM
         /// end angle. When both rot_vector vectors are given, the segments must be processed in
         /// order, because each one rotates the frame that the previous one left behind.
         /// </summary>
-        internal static double adk(Dictionary<int, FileTR.BTRI> ven, VelkaData.Mesh mesh, List<double> lenghts, int Macro_first_elem, int start, int end, int skip_ecc, double alfa, List<(double[] ecc_vector, VelkaData.coordinete_system ecc_coord)> eccentricity, FortranFunctions.e_rotation_def rotation_def, VelkaData.RotationByNode rotation_to_node, (double[] vector1, double[] vector2)? rot_vector, double[][] nodeFrames = null)
+        internal static double AddBtriOfElements(Dictionary<int, FileTR.BTRI> ven, VelkaData.Mesh mesh, List<double> lenghts, int Macro_first_elem, int start, int end, int skip_ecc, double alfa, List<(double[] ecc_vector, VelkaData.coordinete_system ecc_coord)> eccentricity, FortranFunctions.e_rotation_def rotation_def, VelkaData.RotationByNode rotation_to_node, (double[] vector1, double[] vector2)? rot_vector, double[][] nodeFrames = null)
         {
             double endAngle = 0.0;
             double[] prevAxis = null;
@@ -152,7 +152,7 @@ namespace SolverM
         /// Adds elem_id to the node's list and creates the list on first use; adding the same
         /// element twice gives a duplicate.
         /// </summary>
-        internal static void adq(Dictionary<int, List<int>> idx, int node, int elem_id)
+        internal static void AddElementToNode(Dictionary<int, List<int>> idx, int node, int elem_id)
         {
             List<int> ints;
             if (!idx.TryGetValue(node, out ints))
@@ -299,15 +299,15 @@ namespace SolverM
                     HashSet<int> sphregionNodes = VD.meshSettings.independent_mesh?.GetSphregionHashSet(VD.solids) ?? new HashSet<int>();
                     foreach (VelkaData.Member member in VD.members.member)
                     {
-                        FileTR.INTN.lf lf = new FileTR.INTN.lf();
-                        lf.mem = member;
-                        VelkaData.Member mem = lf.mem;
+                        FileTR.INTN.IntegratingMember integrating = new FileTR.INTN.IntegratingMember();
+                        integrating.mem = member;
+                        VelkaData.Member mem = integrating.mem;
                         if (mem.line != null)
                         {
                             HashSet<int> lineNodes = new HashSet<int>();
                             if (!doGinx)
                             {
-                                foreach (VelkaData.Member other in VD.members.member.Where<VelkaData.Member>(new Func<VelkaData.Member, bool>(lf.bvr)))
+                                foreach (VelkaData.Member other in VD.members.member.Where<VelkaData.Member>(new Func<VelkaData.Member, bool>(integrating.LiesOnIntegratedLine)))
                                     lineNodes.UnionWith((IEnumerable<int>)VD.mesh.GetMacro1dNodes(other.id, false));
                             }
                             lineNodes.UnionWith((IEnumerable<int>)mem.line.integrated_nodes_independent);
@@ -361,11 +361,11 @@ namespace SolverM
                             foreach (int surfaceId in surface.geometry.integrated_surfaces_independent)
                                 nodes.UnionWith((IEnumerable<int>)VD.mesh.GetMacro2dNodes(surfaceId));
                             {
-                                FileTR.INTN.lh lh = new FileTR.INTN.lh();
-                                lh.elems = VD.mesh.mto.GetMacro2d(surface.id).GetElements();
+                                FileTR.INTN.SurfaceElements surfaceElements = new FileTR.INTN.SurfaceElements();
+                                surfaceElements.elems = VD.mesh.mto.GetMacro2d(surface.id).GetElements();
                                 // Nodes already assigned to an element of this surface for any
                                 // dimension are also reconsidered as 2D candidates on the surface.
-                                nodes.UnionWith(data.Where<KeyValuePair<(int, int), (int, double, double, double, FileTR.INTN.e_creator, double[])>>(new Func<KeyValuePair<(int, int), (int, double, double, double, FileTR.INTN.e_creator, double[])>, bool>(lh.bvt)).Select<KeyValuePair<(int, int), (int, double, double, double, FileTR.INTN.e_creator, double[])>, int>(FileTR.INTN.le.bvg ?? (FileTR.INTN.le.bvg = new Func<KeyValuePair<(int, int), (int, double, double, double, FileTR.INTN.e_creator, double[])>, int>(FileTR.INTN.le.bvf.bvl))));
+                                nodes.UnionWith(data.Where<KeyValuePair<(int, int), (int, double, double, double, FileTR.INTN.e_creator, double[])>>(new Func<KeyValuePair<(int, int), (int, double, double, double, FileTR.INTN.e_creator, double[])>, bool>(surfaceElements.IsOnElements)).Select<KeyValuePair<(int, int), (int, double, double, double, FileTR.INTN.e_creator, double[])>, int>(FileTR.INTN.EntryNode.Selector ?? (FileTR.INTN.EntryNode.Selector = new Func<KeyValuePair<(int, int), (int, double, double, double, FileTR.INTN.e_creator, double[])>, int>(FileTR.INTN.EntryNode.Instance.GetNode))));
                                 foreach (int node in nodes)
                                 {
                                     (int, int) key = (node, 2);

@@ -91,10 +91,10 @@ namespace SolverM
                 public int last;
 
                 /// <summary>Builds the BTRI of every element of the macro between its 0D ends; ec holds a start and end offset per element.</summary>
-                public void aof(List<(double[] ecc, coordinete_system coord)> ec, double angle, RotationByNode rot_node, (double[], double[])? rot_vector,
+                public void AddBtriOfMacro(List<(double[] ecc, coordinete_system coord)> ec, double angle, RotationByNode rot_node, (double[], double[])? rot_vector,
                     FortranFunctions.e_rotation_def axis, double[][] nodeFrames, ref Dictionary<int, BTRI> ven, VelkaData.Mesh.Mto.Macro1d macro)
                 {
-                    adk(ven, mesh, lenghts, macro.firstElem, first, lenghts.Count - last, first, angle, ec, axis, rot_node, rot_vector, nodeFrames);
+                    AddBtriOfElements(ven, mesh, lenghts, macro.firstElem, first, lenghts.Count - last, first, angle, ec, axis, rot_node, rot_vector, nodeFrames);
                 }
             }
         }

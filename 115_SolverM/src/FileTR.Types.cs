@@ -8,31 +8,31 @@ namespace SolverM
             public enum e_creator { sm, external, sphere_regions }
 
             /// <summary>A member while its integrated nodes are gathered.</summary>
-            internal sealed class lf
+            internal sealed class IntegratingMember
             {
                 public VelkaData.Member mem;
 
                 /// <summary>Another member lying on one of the lines integrated into this member's line.</summary>
-                internal bool bvr(VelkaData.Member other)
+                internal bool LiesOnIntegratedLine(VelkaData.Member other)
                     => other.line != null && mem.line.integrated_lines_independent.Contains(other.line.id);
             }
 
             /// <summary>The elements of a surface while its integrated nodes are gathered.</summary>
-            internal sealed class lh
+            internal sealed class SurfaceElements
             {
                 public List<int> elems;
 
                 /// <summary>A node already placed on one of these elements.</summary>
-                internal bool bvt(KeyValuePair<(int, int), (int, double, double, double, e_creator, double[])> entry) => elems.Contains(entry.Value.Item1);
+                internal bool IsOnElements(KeyValuePair<(int, int), (int, double, double, double, e_creator, double[])> entry) => elems.Contains(entry.Value.Item1);
             }
 
-            internal sealed class le
+            internal sealed class EntryNode
             {
-                public static readonly le bvf = new le();
-                public static Func<KeyValuePair<(int, int), (int, double, double, double, e_creator, double[])>, int> bvg;
+                public static readonly EntryNode Instance = new EntryNode();
+                public static Func<KeyValuePair<(int, int), (int, double, double, double, e_creator, double[])>, int> Selector;
 
                 /// <summary>The node of an entry.</summary>
-                internal int bvl(KeyValuePair<(int, int), (int, double, double, double, e_creator, double[])> entry) => entry.Key.Item1;
+                internal int GetNode(KeyValuePair<(int, int), (int, double, double, double, e_creator, double[])> entry) => entry.Key.Item1;
             }
         }
     }

@@ -392,7 +392,7 @@ namespace SolverM
                             && same_nodes.Count == ec.Count && ec.Count == 2 * (el1d.lenghts.Count - el1d.first - el1d.last)
                             && ec.Count >= 4)
                         {
-                            // One slot per inner element. aof fills each slot with that element's
+                            // One slot per inner element. AddBtriOfMacro fills each slot with that element's
                             // frame; a slot it leaves null disables smoothing at both joints that
                             // touch it.
                             nodeFrames = new double[ec.Count / 2][];
@@ -400,7 +400,7 @@ namespace SolverM
                         // The first pass builds BTRI entries with the raw eccentricities and
                         // records the frames. If any joint is smoothed, a second pass overwrites
                         // them below.
-                        el1d.aof(ec, angle, rot_node, rot_vector, axis, nodeFrames, ref ven, macro);
+                        el1d.AddBtriOfMacro(ec, angle, rot_node, rot_vector, axis, nodeFrames, ref ven, macro);
                         if (nodeFrames is not null)
                         {
                             int nodeCount = ec.Count / 2;
@@ -483,7 +483,7 @@ namespace SolverM
                                 // nodeFrames is passed as null so the second pass does not record
                                 // frames again. It overwrites the BTRI entries of the same
                                 // elements in ven.
-                                el1d.aof(ec2, angle, rot_node, rot_vector, axis, null, ref ven, macro);
+                                el1d.AddBtriOfMacro(ec2, angle, rot_node, rot_vector, axis, null, ref ven, macro);
                             }
                         }
                     }
@@ -523,7 +523,7 @@ namespace SolverM
                     if (macro.first0dElem != 0)
                     {
                         // The 0D start element copies data from the first real element, firstElem
-                        // + 1, which must already be in ven from aof.
+                        // + 1, which must already be in ven from AddBtriOfMacro.
                         if (ven.TryGetValue(macro.firstElem + 1, out var eec_firstPrut))
                         {
                             if (hinge_st is not null)

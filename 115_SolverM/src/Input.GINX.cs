@@ -37,7 +37,7 @@ namespace SolverM
                     if (nodes != null && !nodes.Contains(node)) continue;
                     double[] d = Enumerable.Range(0, 6).Select(i => BitConverter.ToDouble(b, p + 12 + 8 * i)).ToArray();
                     data[(node, dim)] = (elem, d[0], d[1], d[2], FileTR.INTN.e_creator.external, new[] { d[3], d[4], d[5] });
-                    if (idx != null) FileTR.adq(idx, node, elem);
+                    if (idx != null) FileTR.AddElementToNode(idx, node, elem);
                 }
                 return true;
             }
