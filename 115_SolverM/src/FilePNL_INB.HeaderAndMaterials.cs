@@ -232,7 +232,7 @@ namespace SolverM
         /// position before any byte is written, so the recorded offset points at the start of this
         /// record.
         /// </summary>
-        static private void UlozMaterial(int mat_id, string mat_type, int mat_version, long offset_material_time_dependent_extension, [Optional] [DefaultParameterValue(0)] int material_subtype, ref bv file_data, ref bz writer)
+        static private void UlozMaterial(int mat_id, string mat_type, int mat_version, long offset_material_time_dependent_extension, [Optional] [DefaultParameterValue(0)] int material_subtype, ref MaterialRecordFile file_data, ref MaterialRecordWriter writer)
         {
             // This must come before the first Write. Moving it later would record an offset
             // somewhere inside the record.
@@ -243,7 +243,7 @@ namespace SolverM
             writer.sw.Write(material_subtype);
             writer.sw.Write(offset_material_time_dependent_extension);
         }
-        static private void UlozIzotropMaterial(double mat_temperature, double mat_E, double mat_G, double mat_mi, double mat_specific_weight, double mat_alfa, ref bz writer)
+        static private void UlozIzotropMaterial(double mat_temperature, double mat_E, double mat_G, double mat_mi, double mat_specific_weight, double mat_alfa, ref MaterialRecordWriter writer)
         {
             writer.sw.Write(mat_temperature);
             writer.sw.Write(mat_E);
@@ -257,7 +257,7 @@ namespace SolverM
         /// markers are always written as 4, whatever diagram_start and diagram_end hold on a
         /// Diagram object. An empty node list still writes the three ints.
         /// </summary>
-        static private void UlozDiagram(List<VelkaData.GraphNode> mat_nodes, ref bz writer)
+        static private void UlozDiagram(List<VelkaData.GraphNode> mat_nodes, ref MaterialRecordWriter writer)
         {
             writer.sw.Write(4);
             writer.sw.Write(4);
@@ -268,7 +268,7 @@ namespace SolverM
                 writer.sw.Write(mat_nodes[j].y);
             }
         }
-        static private void UlozTensStif(VelkaData.TensionStiffening ts, ref bz writer)
+        static private void UlozTensStif(VelkaData.TensionStiffening ts, ref MaterialRecordWriter writer)
         {
             // Writes the hash code of the type value as the int type code. This is the number a
             // reader must decode.
@@ -282,7 +282,7 @@ namespace SolverM
         /// Writes the values with no length prefix, so the reader must already know the array
         /// length from some other field.
         /// </summary>
-        static private void UlozLinArray(double[] array, ref bz writer)
+        static private void UlozLinArray(double[] array, ref MaterialRecordWriter writer)
         {
             for (int i = 0; i < array.Length; i++)
             {
@@ -294,7 +294,7 @@ namespace SolverM
         /// are padded with spaces; long names are cut after the warning. For example, with a width
         /// of 8, "CONCRETE_C30" is written as "CONCRETE".
         /// </summary>
-        static private void SaveMaterialType(string materials_type, ref bz writer)
+        static private void SaveMaterialType(string materials_type, ref MaterialRecordWriter writer)
         {
             if (writer.length_of_character_material - materials_type.Count() < 0)
             {
@@ -309,7 +309,7 @@ namespace SolverM
         /// Writes the six stiffness entries in the order 0, 3, 5, 1, 2, 4 instead of array order.
         /// The reader expects this permuted sequence, so the index list must not be sorted.
         /// </summary>
-        static private void UlozLaminMaterial(double temperature, double Gyz, double Gxz, double specific_weight, double thermal_coef_x, double thermal_coef_y, double[] matrix, ref bz writer)
+        static private void UlozLaminMaterial(double temperature, double Gyz, double Gxz, double specific_weight, double thermal_coef_x, double thermal_coef_y, double[] matrix, ref MaterialRecordWriter writer)
         {
             writer.sw.Write(temperature);
             writer.sw.Write(Gyz);
@@ -328,7 +328,7 @@ namespace SolverM
         /// Same fixed-width rule as material names, but it uses length_of_character_section.
         /// Over-long names are cut after the warning.
         /// </summary>
-        static private void UlozTypeTypevrstvy(string cross_section_type_name, ref bz writer)
+        static private void UlozTypeTypevrstvy(string cross_section_type_name, ref MaterialRecordWriter writer)
         {
             if (writer.length_of_character_section - cross_section_type_name.Count() < 0)
             {

@@ -174,8 +174,8 @@ namespace SolverM
 				long table_materials = memory.Position;
 				sw.Write(new byte[12 * mats.Count]);
 
-				bz writer = new bz { sw = sw, material_id_offset = new List<(int, long)>(), length_of_character_material = length_of_character_material, length_of_character_section = fileInb.sections.lenght_of_character };
-				bv file_data = new bv { stream = memory };
+				MaterialRecordWriter writer = new MaterialRecordWriter { sw = sw, material_id_offset = new List<(int, long)>(), length_of_character_material = length_of_character_material, length_of_character_section = fileInb.sections.lenght_of_character };
+				MaterialRecordFile file_data = new MaterialRecordFile { stream = memory };
 				foreach (var m in mats)
 				{
 					long offset_visco = 0;
@@ -343,7 +343,7 @@ namespace SolverM
 		}
 
 		/// <summary>Id, type name, local approach 0, then the one-layer or the laminated record.</summary>
-		static void WriteSection(Sections.SectionBase sec, ref bz writer)
+		static void WriteSection(Sections.SectionBase sec, ref MaterialRecordWriter writer)
 		{
 			BinaryWriter sw = writer.sw;
 			sw.Write(sec.section_id);
@@ -382,7 +382,7 @@ namespace SolverM
 		}
 
 		/// <summary>The creep block a material record points at: type name, then its parameters.</summary>
-		static void WriteVisco(VelkaData.Material_visco_parameter vis, ref bz writer)
+		static void WriteVisco(VelkaData.Material_visco_parameter vis, ref MaterialRecordWriter writer)
 		{
 			SaveMaterialType(vis.name.ToString(), ref writer);
 			switch (vis)
@@ -408,7 +408,7 @@ namespace SolverM
 		}
 
 		/// <summary>The body of a material record, in the order the reader's case of its type name reads it.</summary>
-		static void WriteMaterialBody(VelkaData.Material mat, ref bz writer)
+		static void WriteMaterialBody(VelkaData.Material mat, ref MaterialRecordWriter writer)
 		{
 			BinaryWriter sw = writer.sw;
 			switch (mat)
@@ -649,7 +649,7 @@ namespace SolverM
 		}
 
 		/// <summary>Membrane and linear flags (4 bytes each), behaviour code, the isotropic constants, then the diagram.</summary>
-		static void WritePlastic(VelkaData.Material_isotropic_base m, bool membrane, VelkaData.Material.e_nonlinear_behavior behavior, VelkaData.Function diagram, ref bz writer)
+		static void WritePlastic(VelkaData.Material_isotropic_base m, bool membrane, VelkaData.Material.e_nonlinear_behavior behavior, VelkaData.Function diagram, ref MaterialRecordWriter writer)
 		{
 			writer.sw.Write(membrane ? 1 : 0);
 			writer.sw.Write(m.linear_type == VelkaData.Material.e_linear_type.Linear ? 1 : 0);
@@ -659,7 +659,7 @@ namespace SolverM
 		}
 
 		/// <summary>Linear flag (4 bytes), the isotropic constants, the reference element size, the diagram, then the tension stiffening.</summary>
-		static void WriteDamage(VelkaData.Material_isotropic_base m, double ref_elem_size, VelkaData.Function diagram, VelkaData.TensionStiffening ts, ref bz writer)
+		static void WriteDamage(VelkaData.Material_isotropic_base m, double ref_elem_size, VelkaData.Function diagram, VelkaData.TensionStiffening ts, ref MaterialRecordWriter writer)
 		{
 			writer.sw.Write(m.linear_type == VelkaData.Material.e_linear_type.Linear ? 1 : 0);
 			UlozIzotropMaterial(m.temperature, m.E, m.G, m.mi, m.specific_weight, m.alfa, ref writer);
@@ -669,7 +669,7 @@ namespace SolverM
 		}
 
 		/// <summary>Linear flag (4 bytes), behaviour code, then the isotropic constants.</summary>
-		static void WriteGeotechnics(VelkaData.Material_isotropic_base m, VelkaData.Material.e_nonlinear_behavior behavior, ref bz writer)
+		static void WriteGeotechnics(VelkaData.Material_isotropic_base m, VelkaData.Material.e_nonlinear_behavior behavior, ref MaterialRecordWriter writer)
 		{
 			writer.sw.Write(m.linear_type == VelkaData.Material.e_linear_type.Linear ? 1 : 0);
 			writer.sw.Write(behavior == VelkaData.Material.e_nonlinear_behavior.Plastic ? 1 : 0);
@@ -693,14 +693,14 @@ namespace SolverM
 		}
 
 		/// <summary>Linear flag (4 bytes), then the isotropic constants.</summary>
-		static void WriteIsotropic(VelkaData.Material_isotropic_base m, ref bz writer)
+		static void WriteIsotropic(VelkaData.Material_isotropic_base m, ref MaterialRecordWriter writer)
 		{
 			writer.sw.Write(m.linear_type == VelkaData.Material.e_linear_type.Linear ? 1 : 0);
 			UlozIzotropMaterial(m.temperature, m.E, m.G, m.mi, m.specific_weight, m.alfa, ref writer);
 		}
 
 		/// <summary>Count of chain elements, then the viscosities and the moduli of the chain.</summary>
-		static void WriteChain(VelkaData.Function.FittingFunction ff, ref bz writer)
+		static void WriteChain(VelkaData.Function.FittingFunction ff, ref MaterialRecordWriter writer)
 		{
 			int n = ff?.number_chain_elements ?? 0;
 			writer.sw.Write(n);
@@ -709,7 +709,7 @@ namespace SolverM
 		}
 
 		/// <summary>Linear flag (4 bytes), the isotropic constants, then the diagram.</summary>
-		static void WriteNonlinearElastic(VelkaData.Material_isotropic_base m, VelkaData.Function diagram, ref bz writer)
+		static void WriteNonlinearElastic(VelkaData.Material_isotropic_base m, VelkaData.Function diagram, ref MaterialRecordWriter writer)
 		{
 			writer.sw.Write(m.linear_type == VelkaData.Material.e_linear_type.Linear ? 1 : 0);
 			UlozIzotropMaterial(m.temperature, m.E, m.G, m.mi, m.specific_weight, m.alfa, ref writer);

@@ -7,7 +7,7 @@ namespace SolverM
     public partial class FilePNL_INB
     {
         /// <summary>The writer of the material records: the stream writer, the offsets of the records by material, and the width of a material name.</summary>
-        internal struct bz
+        internal struct MaterialRecordWriter
         {
             public BinaryWriter sw;
             public List<(int, long)> material_id_offset;
@@ -16,7 +16,7 @@ namespace SolverM
         }
 
         /// <summary>The file the material records go to.</summary>
-        internal struct bv
+        internal struct MaterialRecordFile
         {
             public Stream stream;
         }
