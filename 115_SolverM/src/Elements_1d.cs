@@ -160,7 +160,7 @@ namespace SolverM
             /// <param name="mesh"></param>
             public static void AddEccentricitiesOld(List<VelkaData.MemberPart> parts, VelkaData.Mesh.Mto.Macro1d elem, List<VelkaData.Mesh.E1dc.E1dcData> e1dc, Dictionary<Eccentricity, int> element_1D_eccentricity, Dictionary<int, int> element_1D_eccentricity_type_id, double[] element_lenghts, Rotation1d rotation, FileTR fileTR, VelkaData.Mesh mesh)
             {
-                mj data;
+                MacroEccentricities data;
                 data.elem = elem;
                 data.element_1D_eccentricity = element_1D_eccentricity;
                 data.element_1D_eccentricity_type_id = element_1D_eccentricity_type_id;
@@ -516,7 +516,7 @@ namespace SolverM
                 return x;
             }
 
-            internal static void AddPartEccentricities(ref int j, double[] start_ecc, double[] end_ecc, double part_lenght, double[] element_lenghts,int first_elem_id, MemberEccentricity.HingeLocation hingeLocation_start, MemberEccentricity.HingeLocation hingeLocation_end, ref mj data)
+            internal static void AddPartEccentricities(ref int j, double[] start_ecc, double[] end_ecc, double part_lenght, double[] element_lenghts,int first_elem_id, MemberEccentricity.HingeLocation hingeLocation_start, MemberEccentricity.HingeLocation hingeLocation_end, ref MacroEccentricities data)
             {
                 double actualDistance = 0;
                 int n = element_lenghts.Length;

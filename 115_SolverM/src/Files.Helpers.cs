@@ -41,7 +41,7 @@ namespace SolverM
         public partial class Elements_1D
         {
             /// <summary>The member macro and the eccentricity tables its parts are added to.</summary>
-            internal struct mj
+            internal struct MacroEccentricities
             {
                 public VelkaData.Mesh.Mto.Macro1d elem;
                 public Dictionary<Eccentricity, int> element_1D_eccentricity;
