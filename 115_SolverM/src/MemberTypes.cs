@@ -51,16 +51,16 @@ namespace SolverM
         }
 
         /// <summary>What the rheological time texts are built from: the model, the entities' rheological times and the triplet lookup.</summary>
-        private sealed partial class ih
+        private sealed partial class RheologicalTimeTexts
         {
-            internal sealed class ik
+            internal sealed class ModelReference
             {
-                internal VelkaData bmr;
+                internal VelkaData velkaData;
             }
 
-            internal ik bmt;
+            internal ModelReference model;
             internal InputBinaryFile.BinaryFile.EntitiesRheologicalTime ert;
-            internal Func<int, List<(int, int, long)>> bmu;
+            internal Func<int, List<(int, int, long)>> getTriplets;
         }
     }
 }

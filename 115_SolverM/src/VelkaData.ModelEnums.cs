@@ -12,16 +12,16 @@ namespace SolverM
   /// </summary>
   public partial class VelkaData
   {
-    private sealed partial class ih
+    private sealed partial class RheologicalTimeTexts
     {
       /// <summary>
-      /// Joins the triplets from bmu as "a,b,c" items separated by ";". For example,
-      /// [(1,2,30),(4,5,60)] becomes "1,2,30;4,5,60". A null result from bmu gives an empty string,
+      /// Joins the triplets from getTriplets as "a,b,c" items separated by ";". For example,
+      /// [(1,2,30),(4,5,60)] becomes "1,2,30;4,5,60". A null result from getTriplets gives an empty string,
       /// and so does an empty list.
       /// </summary>
       internal string GetTripletsText(int id)
       {
-        List<(int, int, long)> triplets = bmu(id);
+        List<(int, int, long)> triplets = getTriplets(id);
         if (triplets != null)
         {
           return string.Join(";", triplets.Select(x => x.Item1.ToString() + "," + x.Item2.ToString() + "," + x.Item3.ToString()));
@@ -36,7 +36,7 @@ namespace SolverM
       /// </summary>
       internal List<(int, long)> GetMacro2dTimes(int id)
       {
-        if (!bmt.bmr.mesh.mto.macro2d.TryGetValue(id, out VelkaData.Mesh.Mto.Macro2d macro) || !ert.e2d.TryGetValue(macro.firstElem, out List<(int, long)> times))
+        if (!model.velkaData.mesh.mto.macro2d.TryGetValue(id, out VelkaData.Mesh.Mto.Macro2d macro) || !ert.e2d.TryGetValue(macro.firstElem, out List<(int, long)> times))
         {
           return null;
         }
