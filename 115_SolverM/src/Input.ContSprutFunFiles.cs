@@ -263,7 +263,7 @@ namespace SolverM
                         for (i = 0; i < n; i++)
                         {
                             sbyte dir = nm.Nodes[i].GetDirectionsInSbyte();
-                            aef(list, nm.Nodes[i].List, dir);
+                            AddNodeRuns(list, nm.Nodes[i].List, dir);
                         }
                     }
                     if (nm.Lines != null)
@@ -277,15 +277,15 @@ namespace SolverM
                             // Sorting before Distinct leaves an ascending list with no repeats,
                             // even when several lines share end nodes.
                             nodes.Sort(); nodes = nodes.Distinct().ToList();
-                            aef(list, nodes, dir);
+                            AddNodeRuns(list, nodes, dir);
                         }
                     }
 
                     // Writing the input into memory
-                    aee(bw, list, header, 0);
+                    WriteNodeRuns(bw, list, header, 0);
 
 
-                    // Each group gets a fresh list, so every aee call writes only its own group.
+                    // Each group gets a fresh list, so every WriteNodeRuns call writes only its own group.
                     // The last argument selects the group slot: 0 nodes/lines, 1 supports, 2
                     // members, 3 surfaces, 4 solids.
                     list = new List<(int Id, int DegOfFree, sbyte Directions)>();
@@ -298,7 +298,7 @@ namespace SolverM
                             for (i = 0; i < n; i++)
                             {
                                 sbyte dir = nm.Supports_at_nodes[i].GetDirectionsInSbyte();
-                                aef(list, nm.Supports_at_nodes[i].List, dir);
+                                AddNodeRuns(list, nm.Supports_at_nodes[i].List, dir);
                             }
                         }
                         if (nm.Supports_at_lines != null)
@@ -310,7 +310,7 @@ namespace SolverM
                                 List<int> nodes = new List<int>();
                                 foreach (var nl in nm.Supports_at_lines[i].List) nodes.AddRange(VD.mesh.lin.GetNodesOnLine(nl));
                                 nodes.Sort(); nodes = nodes.Distinct().ToList();
-                                aef(list, nodes, dir);
+                                AddNodeRuns(list, nodes, dir);
                             }
                         }
                         if (nm.Supports_at_surfaces != null)
@@ -322,12 +322,12 @@ namespace SolverM
                                 List<int> nodes = new List<int>();
                                 foreach (var nl in nm.Supports_at_surfaces[i].List) nodes.AddRange(VD.mesh.GetMacro2dNodes(nl));
                                 nodes.Sort(); nodes = nodes.Distinct().ToList();
-                                aef(list, nodes, dir);
+                                AddNodeRuns(list, nodes, dir);
                             }
                         }
 
                         // Writing the input into memory
-                        aee(bw, list, header, 1);
+                        WriteNodeRuns(bw, list, header, 1);
                     }
 
 
@@ -350,11 +350,11 @@ namespace SolverM
                                 for (; j1 <= n1; j1++) nodes.Add(j1);
                             }
                             nodes.Sort(); nodes = nodes.Distinct().ToList();
-                            aef(list, nodes, dir);
+                            AddNodeRuns(list, nodes, dir);
                         }
 
                         // Writing the input into memory
-                        aee(bw, list, header, 2);
+                        WriteNodeRuns(bw, list, header, 2);
                     }
 
                     // Surfaces
@@ -373,11 +373,11 @@ namespace SolverM
                                 for (; j1 <= n1; j1++) nodes.Add(j1);
                             }
                             nodes.Sort(); nodes = nodes.Distinct().ToList();
-                            aef(list, nodes, dir);
+                            AddNodeRuns(list, nodes, dir);
                         }
 
                         // Writing the input into memory
-                        aee(bw, list, header, 3);
+                        WriteNodeRuns(bw, list, header, 3);
                     }
 
                     // Solids
@@ -396,11 +396,11 @@ namespace SolverM
                                 for (; j1 <= n1; j1++) nodes.Add(j1);
                             }
                             nodes.Sort(); nodes = nodes.Distinct().ToList();
-                            aef(list, nodes, dir);
+                            AddNodeRuns(list, nodes, dir);
                         }
 
                         // Writing the input into memory
-                        aee(bw, list, header, 4);
+                        WriteNodeRuns(bw, list, header, 4);
                     }
 
                     // The section writers received the header array and recorded their data in it.

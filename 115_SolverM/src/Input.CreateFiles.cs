@@ -30,8 +30,8 @@ namespace SolverM
                         int errCode = 10100;
                         string errorText = "Error in the input data!" +
                             "\nNo results have been calculated: Some load/support is aplied to the node that is not part of any fem element.";
-                        SolverTaskError aew = new SolverTaskError(taskInfo.guid, errCode, new List<int>() { errCode }, errorText);
-                        taskInfo.actions.EnqueueMy(new NewCommunication.Message(aew));
+                        SolverTaskError error = new SolverTaskError(taskInfo.guid, errCode, new List<int>() { errCode }, errorText);
+                        taskInfo.actions.EnqueueMy(new NewCommunication.Message(error));
                         throw new Exception("Some load/support is aplied to the node that is not part of any fem element. -> Error!" + System.Environment.NewLine);
                     }
                 }
@@ -367,7 +367,7 @@ namespace SolverM
         /// tuple count in header[header_position]. For a null or empty list nothing is written and
         /// the header slot is left unchanged.
         /// </summary>
-        internal static void aee(BinaryWriter bw, List<(int, int, sbyte)> list_data, int[] header, int header_position)
+        internal static void WriteNodeRuns(BinaryWriter bw, List<(int, int, sbyte)> list_data, int[] header, int header_position)
         {
             if (list_data != null && list_data.Count > 0)
             {
@@ -392,7 +392,7 @@ namespace SolverM
         /// (9,0). The list is expected in ascending order, since only a step of exactly +1 extends
         /// a run.
         /// </summary>
-        internal static void aef(List<(int, int, sbyte)> list_data, List<int> list, sbyte ibitnul)
+        internal static void AddNodeRuns(List<(int, int, sbyte)> list_data, List<int> list, sbyte ibitnul)
         {
             if (list != null)
             {
