@@ -10,11 +10,11 @@ namespace SolverM
     {
         public static async Task<bool> Run(MinorTask.TaskInfo taskInfo, List<VelkaData.Task> tasks, VelkaData VD)
         {
-            bool rcb = false;
+            bool ok = false;
             Input fin = new Input();
             try
             {
-                rcb = await fin.CreateFiles(tasks, taskInfo, VD).ConfigureAwait(false);
+                ok = await fin.CreateFiles(tasks, taskInfo, VD).ConfigureAwait(false);
             }
             catch (Exception e)
             {
@@ -25,7 +25,7 @@ namespace SolverM
                 // failing step and its cause.
                 throw new Exception("Error in InputTask.Run()", e);
             }
-            return rcb;
+            return ok;
         }
     }
 }

@@ -1175,12 +1175,12 @@ namespace SolverM
 
         private int Merged_Tasks_Get()
         {
-            int ivm = 0;
+            int count = 0;
             lock (merged_tasks_lock)
             {
-                ivm = merged_tasks;
+                count = merged_tasks;
             }
-            return ivm;
+            return count;
         }
 
         /// <summary>
@@ -2021,8 +2021,8 @@ namespace SolverM
                                                 t.Add(mit);
                                                 foreach (Guid gActualyRuned in taskGuids)
                                                 {
-                                                    if (TryGetMinorTask(gActualyRuned, out var eac))
-                                                        eac.ReverseMerging();
+                                                    if (TryGetMinorTask(gActualyRuned, out var mergedTask))
+                                                        mergedTask.ReverseMerging();
                                                 }
                                                 taskGuids.Remove(mit.Task.guid);
                                                 foreach (Guid gNotRun in taskGuids)
