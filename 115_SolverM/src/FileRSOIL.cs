@@ -109,7 +109,7 @@ namespace SolverM
                     // Sublayer points of this layer are appended after the boundary entry, so the
                     // layers list grows in depth order and layers.Last().H is always the depth
                     // reached so far.
-                    acd(z_up, z_dn, mat, heigth_layer_max, posledni_vrstva: i_layer == n_layer - 1);
+                    AddSublayers(z_up, z_dn, mat, heigth_layer_max, posledni_vrstva: i_layer == n_layer - 1);
                 }
                 double def_h = layers.Last().H;
                 if (fileISB.pasternak_deformation_type == e_type.InputDepth)
@@ -132,7 +132,7 @@ namespace SolverM
                 // Splits one geotechnical layer into sublayers between bod_h and bod_d and adds
                 // them to the current probe's layers, carrying the running original stress
                 // Sigma_or_s on.
-                void acd(double bod_h, double bod_d, FileISB.Material_data mat, double max_h_layer, bool posledni_vrstva = false)
+                void AddSublayers(double bod_h, double bod_d, FileISB.Material_data mat, double max_h_layer, bool posledni_vrstva = false)
                 {
                     //výwpoèet vrstev
 
