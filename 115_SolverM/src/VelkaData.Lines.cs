@@ -366,7 +366,7 @@ namespace SolverM
                                     // Each directed node pair may get only one frame; the same
                                     // pair met again, e.g. when two listed lines share a segment,
                                     // throws.
-                                    void bid((int n1,int n2) nodes, Quaternion q)
+                                    void AddTransformation((int n1,int n2) nodes, Quaternion q)
                                     {
                                         if (nodesWithTransformations.TryGetValue(nodes, out Quaternion q2))
                                             throw new Exception("MovingLoad polygon error!");
@@ -374,7 +374,7 @@ namespace SolverM
                                             nodesWithTransformations.Add(nodes, q);
 
                                     }
-                                    bid((sNodes[index1], sNodes[index2]), m);
+                                    AddTransformation((sNodes[index1], sNodes[index2]), m);
                                 }
                             }
                         }

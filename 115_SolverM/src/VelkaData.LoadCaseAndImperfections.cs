@@ -304,10 +304,10 @@ namespace SolverM
 
 
             /// <summary>
-            /// Adds two values, treating NaN as "no value". bit(NaN, 2) = 2, bit(1, 2) = 3,
-            /// bit(NaN, NaN) = NaN.
+            /// Adds two values, treating NaN as "no value". AddIgnoringNaN(NaN, 2) = 2, AddIgnoringNaN(1, 2) = 3,
+            /// AddIgnoringNaN(NaN, NaN) = NaN.
             /// </summary>
-            internal static double bit(double d1, double d2)
+            internal static double AddIgnoringNaN(double d1, double d2)
             {
                 double res = double.NaN;
                 if (!(double.IsNaN(d1) && double.IsNaN(d2)))

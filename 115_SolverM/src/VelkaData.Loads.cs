@@ -1000,7 +1000,7 @@ namespace SolverM
                 // fails on the first pass.
                 for (int i = 0; i < ml?.Length; i++)
                 {
-                    moving_load.Add(new MovingLoad(ConvertUint(ml[i].id), ml[i].sequence.Select(s.ect).ToList(), MovingLoad.Convert(ml[i].load_on_target), ConvertUintArrayToList(ml[i].surfaces_for_2d_load, true)));
+                    moving_load.Add(new MovingLoad(ConvertUint(ml[i].id), ml[i].sequence.Select(s.ReadSequence).ToList(), MovingLoad.Convert(ml[i].load_on_target), ConvertUintArrayToList(ml[i].surfaces_for_2d_load, true)));
                 }
                 // All given load cases are kept in sets, so moving load sequences can resolve
                 // their load cases by id.

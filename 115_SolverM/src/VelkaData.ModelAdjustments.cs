@@ -47,7 +47,7 @@ namespace SolverM
         /// nodes (the intermediate nodes are the pulleys). Cables of the old pulley type are
         /// reported through members.pulley_old and are not matched again.
         /// </summary>
-        bool aeo(Member m)
+        bool IsPulleyCable(Member m)
             => m is Member_Cable
                && m.line?.GetNodes().Count() > 2
                && members.pulley_old?.Contains(m.id) != true;

@@ -148,7 +148,7 @@ namespace SolverM
                 /// layout of the generated sequences (moving_load_sequence), so it is read the
                 /// same way.
                 /// </summary>
-                public MovingLoadSequence ect(SolverMi.XML.moving_loadSequence x) => FromInput(x, VD);
+                public MovingLoadSequence ReadSequence(SolverMi.XML.moving_loadSequence x) => FromInput(x, VD);
             }
         }
     }

@@ -339,7 +339,7 @@ namespace SolverM
 
         /// <summary>
         /// Checks the model only for nonlinear time analyses and returns true for anything else.
-        /// Every unsupported feature is reported through aeq rather than stopping at the first, so
+        /// Every unsupported feature is reported through CommunicationMessagesError rather than stopping at the first, so
         /// one call lists all problems.
         /// </summary>
         public bool ControlNTHA(AnalysisSettings set, MinorTask.TaskInfo taskInfo)
@@ -372,7 +372,7 @@ namespace SolverM
                     success = false;
                 }
 
-                int[] pulley_id = members.member.Where(aeo).Select(x => x.id).ToArray();
+                int[] pulley_id = members.member.Where(IsPulleyCable).Select(x => x.id).ToArray();
                 if (pulley_id != null && pulley_id.Length > 0)
                 {
                     CommunicationMessagesError(taskInfo, 10795, null, null, pulley_id, null, null, null, null);
