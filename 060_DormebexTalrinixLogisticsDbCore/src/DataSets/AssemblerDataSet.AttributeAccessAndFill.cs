@@ -18,23 +18,23 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
         IAttribPhaseElementDataSource
 	{
 	#region AttributeChangedEvent
-	private AttributeChangedEventHandler vu;
+	private AttributeChangedEventHandler dataSourceChanged;
 
 	public event AttributeChangedEventHandler DataSourceChanged
 	{
-		add { vu += value; }
-		remove { vu -= value; }
+		add { dataSourceChanged += value; }
+		remove { dataSourceChanged -= value; }
 	}
 
     public void RaiseDataSourceChangedEvent(object sender, Guid objectID, string tableName, string changedValueName)
 	{
 		// The handler is invoked only when at least one listener is attached; with none, no event
 		// args are created.
-		if (vu != null)
+		if (dataSourceChanged != null)
 		{
 			AttributeChangedEventArgs e = new AttributeChangedEventArgs(
 				objectID, tableName, changedValueName);
-			vu(sender, e);
+			dataSourceChanged(sender, e);
 		}
 	}
 	#endregion
@@ -487,16 +487,16 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
     }
     #endregion
     #region SomeDataSetEvents
-    private EventHandler vv;
+    private EventHandler elementProgressChanged;
     public event EventHandler ElementProgressChanged
     {
-        add { vv += value; }
-        remove { vv -= value; }
+        add { elementProgressChanged += value; }
+        remove { elementProgressChanged -= value; }
     }
     public void RaiseElementProgressChangedEvent()
     {
         // Raised with this data set as sender, regardless of who made the change.
-        if (vv != null) vv(this, EventArgs.Empty);
+        if (elementProgressChanged != null) elementProgressChanged(this, EventArgs.Empty);
     }
     #endregion
         public AssemblerDataSet(CDatabase database, Guid projectID) : base(database) 
