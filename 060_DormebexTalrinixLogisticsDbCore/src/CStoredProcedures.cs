@@ -4159,13 +4159,13 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         CObjectSet objectSet = new CObjectSet(Database, command);
         objectSet.Populate();
         // Each row is read as ObjectID, DivisionID, using the column order of the SELECT above.
-        var ids = objectSet.DataSet.Tables[0].AsEnumerable().Select(strings => new hs<Guid, Guid>(CDbTools.GetSafeGuid(strings[0]), CDbTools.GetSafeGuid(strings[1])));
+        var ids = objectSet.DataSet.Tables[0].AsEnumerable().Select(strings => new ElementDivision<Guid, Guid>(CDbTools.GetSafeGuid(strings[0]), CDbTools.GetSafeGuid(strings[1])));
         var dict = new Dictionary<Guid, Guid>(ids.Count());
-        foreach (hs<Guid, Guid> ho in ids)
+        foreach (ElementDivision<Guid, Guid> elementDivision in ids)
         {
           // Dictionary.Add throws on a repeated ObjectID. A duplicate in the result therefore
           // makes the method return null.
-          dict.Add(ho.elem, ho.divi);
+          dict.Add(elementDivision.elem, elementDivision.divi);
         }
         return dict;
 
@@ -4181,12 +4181,12 @@ namespace Dormebex.Talrinix.Logistics.DbCore
   }
 
   /// <summary>An element id with its division id, as GetDivisionIDsForElements reads them.</summary>
-  internal class hs<TElement, TDivision>
+  internal class ElementDivision<TElement, TDivision>
   {
     public TElement elem;
     public TDivision divi;
 
-    public hs(TElement elem, TDivision divi)
+    public ElementDivision(TElement elem, TDivision divi)
     {
       this.elem = elem;
       this.divi = divi;
