@@ -9,7 +9,7 @@ namespace User  //Project, OutputPage classes
     using System.Xml;
     using Equations4;
     using Tortetra.ALRILIX.Framework.Protection;
-    using ZIP;
+    using Ionic.Zip;
 
     public class TProjectSettings
     {

@@ -8,7 +8,7 @@ namespace User
     using System.Xml;
     using ControlsLibrary;
     using Equations4;
-    using ZIP;
+    using Ionic.Zip;
 
     public class TProjectItem
     {

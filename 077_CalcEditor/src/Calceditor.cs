@@ -10,7 +10,7 @@ using System.Windows.Forms;
 using Equations4;
 using System.Xml ;
 using Parser;
-using ZIP;
+using Ionic.Zip;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.CodeDom.Compiler;

@@ -7,7 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
-using ZIP;
+using Ionic.Zip;
 using TextBox = System.Windows.Controls.TextBox;
 using System.Text.RegularExpressions;
 

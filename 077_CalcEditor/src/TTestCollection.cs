@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Xml;
-using ZIP;
+using Ionic.Zip;
 using System.Collections;
 using Equations4;
 

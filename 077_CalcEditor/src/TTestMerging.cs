@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Linq;
-using ZIP;
+using Ionic.Zip;
 
 namespace CalcEditor
 {
