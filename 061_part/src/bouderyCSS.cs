@@ -1,5 +1,4 @@
 using System;
-using _float = System.Single;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using _ulong = System.UInt64;
 using JalteRex.EmdDirectory.Interface;
 
 public class SDM_Filler_EC : SDM_Filler_Base

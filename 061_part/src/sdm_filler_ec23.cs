@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using JalteRex.EmdData.Interface;
-using _ulong = System.UInt64;
 using JalteRex.EmdDirectory.Interface;
 
 public class SDM_Filler_EC23 : SDM_Filler_Base
