@@ -9,7 +9,7 @@ using static Dormebex.Tests.DbCoreTests;
 
 namespace Dormebex.Tests
 {
-    public class DbCoreMendsBTests
+    public class DbCoreDatabaseAndSetsTests
     {
         [Fact]
         public void A_failed_database_creation_points_the_database_back_at_its_own_name()

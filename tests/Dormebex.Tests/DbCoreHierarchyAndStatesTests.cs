@@ -12,7 +12,7 @@ using static Dormebex.Tests.DbCoreTests;
 
 namespace Dormebex.Tests
 {
-    public class DbCoreMendsCTests
+    public class DbCoreHierarchyAndStatesTests
     {
         // No SQL server here: a data set built on a database without a session loads nothing, and the tables are filled by hand.
         static CDatabase OfflineDatabase()

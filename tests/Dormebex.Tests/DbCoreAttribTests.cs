@@ -7,7 +7,7 @@ using static Dormebex.Tests.DbCoreTests;
 
 namespace Dormebex.Tests
 {
-    public class DbCoreMendsATests
+    public class DbCoreAttribTests
     {
         // Every data source of the program loads its view in its constructor; this one only holds the column table given.
         class ColumnsOnlyDataSource : BaseObjectDataSource
