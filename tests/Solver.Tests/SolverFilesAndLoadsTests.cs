@@ -5,7 +5,7 @@ using static SolverMi.XML;
 namespace Solver.Tests
 {
     /// <summary>The solver files the manager writes and reads back, and the model's loads and settings.</summary>
-    public class SolverMendsTests
+    public class SolverFilesAndLoadsTests
     {
         [Fact]
         public void MembraneEccentricitiesReadBackAsWritten()
