@@ -1068,12 +1068,12 @@ internal partial class Module1 {
    }
 
    /// <summary>
-   /// The count limit keeps _Count * 2 from overflowing 64 bits; a larger count goes to awt before
+   /// The count limit keeps _Count * 2 from overflowing 64 bits; a larger count goes to ThrowBadArrayNewLength before
    /// the multiply.
    /// </summary>
    internal static unsafe char* AllocateWideChars(std.ew* _This, ulong _Count) {
       if (_Count > 9223372036854775807L) {
-         awt();
+         ThrowBadArrayNewLength();
       }
 
       var num2 = _Count * 2;
@@ -1083,7 +1083,7 @@ internal partial class Module1 {
       if (num2 == 0) {
          ptr = null;
       } else if (num2 >= 4096) {
-         ptr = bcq(num2);
+         ptr = AllocateLargeBlock(num2);
       } else {
          ptr = @new(num2);
       }
@@ -1375,17 +1375,17 @@ internal partial class Module1 {
       // 461168601842738790 is the largest count for which _Count * 40 stays within the signed
       // 64-bit range, so the byte size cannot overflow.
       if (_Count > 461168601842738790L) {
-         awt();
+         ThrowBadArrayNewLength();
       }
 
       // Each SResultLine takes 40 bytes. Example: 100 lines need 4000 bytes, which is below 4096
-      // and goes to @new; 103 lines need 4120 bytes and go to bcq.
+      // and goes to @new; 103 lines need 4120 bytes and go to AllocateLargeBlock.
       var num2 = _Count * 40;
       void* ptr;
       if (num2 == 0) {
          ptr = null;
       } else if (num2 >= 4096) {
-         ptr = bcq(num2);
+         ptr = AllocateLargeBlock(num2);
       } else {
          ptr = @new(num2);
       }
@@ -1395,17 +1395,17 @@ internal partial class Module1 {
    }
 
    /// <summary>
-   /// The byte size passed to bck is _Count * 112, so _Count must be the same element count used
+   /// The byte size passed to DeallocateBytes is _Count * 112, so _Count must be the same element count used
    /// when the block was allocated.
    /// </summary>
    internal static unsafe void DeallocateBlocks(std.oh* _Al, std.px* _Ptr, ulong _Count) {
-      bck(_Ptr, _Count * 112);
+      DeallocateBytes(_Ptr, _Count * 112);
    }
 
    internal static unsafe double* AllocateDoubles(std.ok* _This, ulong _Count) {
       // 2305843009213693951 is (2^63-1)/8, so the multiply by 8 below cannot overflow.
       if (_Count > 2305843009213693951L) {
-         awt();
+         ThrowBadArrayNewLength();
       }
 
       var num2 = _Count * 8;
@@ -1413,7 +1413,7 @@ internal partial class Module1 {
       if (num2 == 0) {
          ptr = null;
       } else if (num2 >= 4096) {
-         ptr = bcq(num2);
+         ptr = AllocateLargeBlock(num2);
       } else {
          ptr = @new(num2);
       }
@@ -1425,7 +1425,7 @@ internal partial class Module1 {
    internal static unsafe std.mb* AllocateNodePairs(std.pc* _This, ulong _Count) {
       // The bound is (2^63-1)/16, matching the 16-byte element size.
       if (_Count > 1152921504606846975L) {
-         awt();
+         ThrowBadArrayNewLength();
       }
 
       var num2 = _Count * 16;
@@ -1433,7 +1433,7 @@ internal partial class Module1 {
       if (num2 == 0) {
          ptr = null;
       } else if (num2 >= 4096) {
-         ptr = bcq(num2);
+         ptr = AllocateLargeBlock(num2);
       } else {
          ptr = @new(num2);
       }
@@ -1457,9 +1457,9 @@ internal partial class Module1 {
 
    internal static unsafe std.jp* AllocateTriples(std.qm* _This, ulong _Count) {
       // The bound is (2^63-1)/24, matching the 24-byte element size. Example: 171 elements need
-      // 4104 bytes and take the bcq path.
+      // 4104 bytes and take the AllocateLargeBlock path.
       if (_Count > 768614336404564650L) {
-         awt();
+         ThrowBadArrayNewLength();
       }
 
       var num2 = _Count * 24;
@@ -1467,7 +1467,7 @@ internal partial class Module1 {
       if (num2 == 0) {
          ptr = null;
       } else if (num2 >= 4096) {
-         ptr = bcq(num2);
+         ptr = AllocateLargeBlock(num2);
       } else {
          ptr = @new(num2);
       }
@@ -1479,7 +1479,7 @@ internal partial class Module1 {
    internal static unsafe std.mc* AllocateNodeEntries(std.pd* _This, ulong _Count) {
       // Same 16-byte rule as AllocateNodePairs.
       if (_Count > 1152921504606846975L) {
-         awt();
+         ThrowBadArrayNewLength();
       }
 
       var num2 = _Count * 16;
@@ -1487,7 +1487,7 @@ internal partial class Module1 {
       if (num2 == 0) {
          ptr = null;
       } else if (num2 >= 4096) {
-         ptr = bcq(num2);
+         ptr = AllocateLargeBlock(num2);
       } else {
          ptr = @new(num2);
       }
@@ -1710,7 +1710,7 @@ internal partial class Module1 {
    internal static unsafe std.lf* AllocateRecords(std.pf* _This, ulong _Count) {
       // The same 40-byte bound as AllocateResultLines.
       if (_Count > 461168601842738790L) {
-         awt();
+         ThrowBadArrayNewLength();
       }
 
       var num2 = _Count * 40;
@@ -1718,7 +1718,7 @@ internal partial class Module1 {
       if (num2 == 0) {
          result = null;
       } else if (num2 >= 4096) {
-         result = (std.lf*)bcq(num2);
+         result = (std.lf*)AllocateLargeBlock(num2);
       } else {
          result = (std.lf*)@new(num2);
       }
@@ -1729,7 +1729,7 @@ internal partial class Module1 {
    internal static unsafe ulong* AllocateIndices(std.mw* _This, ulong _Count) {
       // The same 8-byte bound as AllocateDoubles.
       if (_Count > 2305843009213693951L) {
-         awt();
+         ThrowBadArrayNewLength();
       }
 
       var num2 = _Count * 8;
@@ -1737,7 +1737,7 @@ internal partial class Module1 {
       if (num2 == 0) {
          result = null;
       } else if (num2 >= 4096) {
-         result = (ulong*)bcq(num2);
+         result = (ulong*)AllocateLargeBlock(num2);
       } else {
          result = (ulong*)@new(num2);
       }
@@ -1882,9 +1882,9 @@ internal partial class Module1 {
       // The exchange lets only the first unload event run the callbacks; later events see the flag
       // already at 1 and do nothing. If ExitCallbackCount is zero, nothing runs.
       if (ExitCallbackCount != 0 && Interlocked.Exchange(ref Module1.ExitCallbackFlag, 1) == 0) {
-         // The decrement of ava is taken before the callbacks run, so that only the last domain
+         // The decrement of LoadedDomainCount is taken before the callbacks run, so that only the last domain
          // reaching zero calls cgn.
-         bool isLast = Interlocked.Decrement(ref Module1.ava) == 0;
+         bool isLast = Interlocked.Decrement(ref Module1.LoadedDomainCount) == 0;
          RunAppExitCallback();
          if (isLast) {
             cgn();
@@ -1899,7 +1899,7 @@ internal partial class Module1 {
       // A failure during cleanup is rethrown together with the original load failure, so neither
       // exception is lost.
       try {
-         bool isLast = Interlocked.Decrement(ref Module1.ava) == 0;
+         bool isLast = Interlocked.Decrement(ref Module1.LoadedDomainCount) == 0;
          RunAppExitCallback();
          if (isLast) {
             cgn();
@@ -1928,7 +1928,7 @@ internal partial class Module1 {
    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
    internal static unsafe void InitializeLanguageSupport(LanguageSupport* _This) {
       var flag = false;
-      // The increment of ava sits in a finally block inside a constrained region, so it cannot be
+      // The increment of LoadedDomainCount sits in a finally block inside a constrained region, so it cannot be
       // cut off part way through; flag records whether it happened.
       RuntimeHelpers.PrepareConstrainedRegions();
       try {
@@ -1936,14 +1936,14 @@ internal partial class Module1 {
          RuntimeHelpers.PrepareConstrainedRegions();
          try {
          } finally {
-            Interlocked.Increment(ref Module1.ava);
+            Interlocked.Increment(ref Module1.LoadedDomainCount);
             flag = true;
          }
 
          cgk(_This);
       } catch (Exception ex) {
          // Cleanup runs only when the counter was raised, which keeps the increments and
-         // decrements of ava balanced.
+         // decrements of LoadedDomainCount balanced.
          if (flag) {
             CleanupAfterFailure(_This, ex);
          }
@@ -2102,11 +2102,11 @@ internal partial class Module1 {
          // 256 bytes hold 32 eight-byte function pointers, which is the capacity stored as 32. The
          // pointer is stored encoded and must be decoded before use.
          var intPtr = Marshal.AllocHGlobal(256);
-         avr = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+         __onexitbegin_m = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
          // An end equal to the start means the exit list is empty.
-         avv = avr;
+         __onexitend_m = __onexitbegin_m;
          const ulong num2 = 32uL;
-         avs = num2;
+         __exit_list_size = num2;
          return 1;
       }
 
