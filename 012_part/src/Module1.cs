@@ -12,17 +12,17 @@ internal partial class Module1 {
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static int UnloadStarted;
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress ManagedStartupProgress;
+    internal static CrtImplementationDetails.Progress ManagedStartupProgress;
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress ThreadInitProgress;
+    internal static CrtImplementationDetails.Progress ThreadInitProgress;
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static int IsUnloadRegistered;
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static bool LoaderFlag;
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress ExitProgress;
+    internal static CrtImplementationDetails.Progress ExitProgress;
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress DomainUnloadProgress;
+    internal static CrtImplementationDetails.Progress DomainUnloadProgress;
     [System.Runtime.InteropServices.DllImport("KERNEL32.dll", EntryPoint = "DecodePointer")]
     [System.Security.SecurityCritical]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -2011,16 +2011,16 @@ internal partial class Module1 {
         return 1;
     }
     internal static void ThrowNestedLoadFailure(System.Exception innerException, System.Exception nestedException) {
-        throw new b.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+        throw new CrtImplementationDetails.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
     }
     internal static void ThrowModuleLoadFailure(string errorMessage) {
-        throw new b.ModuleLoadException(errorMessage);
+        throw new CrtImplementationDetails.ModuleLoadException(errorMessage);
     }
     internal static void ThrowModuleLoadFailureWithInner(string errorMessage, System.Exception innerException) {
-        throw new b.ModuleLoadException(errorMessage, innerException);
+        throw new CrtImplementationDetails.ModuleLoadException(errorMessage, innerException);
     }
     internal static void RegisterUnloadHandler(System.EventHandler handler) {
-        b.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+        CrtImplementationDetails.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool __scrt_is_safe_for_managed_code() {
@@ -2060,25 +2060,25 @@ internal partial class Module1 {
         LoaderFlag = false;
     }
     internal static void ResetExitProgress() {
-        ExitProgress = (b.Progress)0;
+        ExitProgress = (CrtImplementationDetails.Progress)0;
     }
     internal static void ResetManagedStartupProgress() {
-        ManagedStartupProgress = (b.Progress)0;
+        ManagedStartupProgress = (CrtImplementationDetails.Progress)0;
     }
     internal static void ResetDomainUnloadProgress() {
-        DomainUnloadProgress = (b.Progress)0;
+        DomainUnloadProgress = (CrtImplementationDetails.Progress)0;
     }
     internal static void ResetThreadInitProgress() {
-        ThreadInitProgress = (b.Progress)0;
+        ThreadInitProgress = (CrtImplementationDetails.Progress)0;
     }
     [System.Security.SecuritySafeCritical]
-    internal static unsafe void InitializeDefaultAppDomain(b.LanguageSupport* support) {
+    internal static unsafe void InitializeDefaultAppDomain(CrtImplementationDetails.LanguageSupport* support) {
         SetLoadErrorMessage((LoadErrorHolder*)support, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
         bip();
     }
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void RegisterUnloadEvents(b.LanguageSupport* support) {
+    internal static unsafe void RegisterUnloadEvents(CrtImplementationDetails.LanguageSupport* support) {
         SetLoadErrorMessage((LoadErrorHolder*)support, "The C++ module failed to load during registration for the unload events.\n");
         RegisterUnloadHandler(new System.EventHandler(OnProcessUnload));
     }
@@ -2120,7 +2120,7 @@ internal partial class Module1 {
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void ReleaseOnLoadFailure(b.LanguageSupport* support, System.Exception innerException) {
+    internal static unsafe void ReleaseOnLoadFailure(CrtImplementationDetails.LanguageSupport* support, System.Exception innerException) {
         // Any failure during the cleanup after a load failure is wrapped together with the
         // original error, so the first cause is not lost.
         try {
@@ -2136,18 +2136,18 @@ internal partial class Module1 {
         }
     }
     [System.Security.SecurityCritical]
-    internal static unsafe b.LanguageSupport* AllocLanguageSupport(b.LanguageSupport* support) {
+    internal static unsafe CrtImplementationDetails.LanguageSupport* AllocLanguageSupport(CrtImplementationDetails.LanguageSupport* support) {
         AllocLoadErrorMessage((LoadErrorHolder*)support);
         return support;
     }
     [System.Security.SecurityCritical]
-    internal static unsafe void ReleaseLanguageSupport(b.LanguageSupport* support) {
+    internal static unsafe void ReleaseLanguageSupport(CrtImplementationDetails.LanguageSupport* support) {
         FreeLoadErrorMessage((LoadErrorHolder*)support);
     }
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
-    internal static unsafe void InitializeNativeModule(b.LanguageSupport* support) {
+    internal static unsafe void InitializeNativeModule(CrtImplementationDetails.LanguageSupport* support) {
         bool referenceTaken = false;
         System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
         try {
@@ -2208,7 +2208,7 @@ internal partial class Module1 {
     }
     [System.Diagnostics.DebuggerStepThrough]
     internal static System.ModuleHandle GetThisModuleHandle() {
-        return typeof(b.ThisModule).Module.ModuleHandle;
+        return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
     }
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]

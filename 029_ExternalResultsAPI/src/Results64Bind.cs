@@ -1291,7 +1291,7 @@ namespace ExternalResultsAPI
 	}
 }
 
-namespace b
+namespace CrtImplementationDetails
 
 {
 

@@ -12,10 +12,10 @@ internal partial class Module1
 	internal static int UnloadInProgress;
 
 	[FixedAddressValueType]
-	internal static b.Progress InitializeProgress;
+	internal static CrtImplementationDetails.Progress InitializeProgress;
 
 	[FixedAddressValueType]
-	internal static b.Progress RegisterProgress;
+	internal static CrtImplementationDetails.Progress RegisterProgress;
 
 	[FixedAddressValueType]
 	internal static int UnloadEnabled;
@@ -24,10 +24,10 @@ internal partial class Module1
 	internal static bool ExitCallbackPending;
 
 	[FixedAddressValueType]
-	internal static b.Progress ExitProgress;
+	internal static CrtImplementationDetails.Progress ExitProgress;
 
 	[FixedAddressValueType]
-	internal static b.Progress ThreadProgress;
+	internal static CrtImplementationDetails.Progress ThreadProgress;
 
 	[FixedAddressValueType]
 	internal unsafe static delegate*<void>* __onexitend_app_domain;
@@ -1402,22 +1402,22 @@ internal partial class Module1
 
 	internal static void ThrowNestedLoadFailure(Exception innerException, Exception nestedException)
 	{
-	    throw new b.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+	    throw new CrtImplementationDetails.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
 	}
 
 	internal static void ThrowLoadFailure(string errorMessage)
 	{
-	    throw new b.ModuleLoadException(errorMessage);
+	    throw new CrtImplementationDetails.ModuleLoadException(errorMessage);
 	}
 
 	internal static void ThrowLoadFailureWithCause(string errorMessage, Exception innerException)
 	{
-	    throw new b.ModuleLoadException(errorMessage, innerException);
+	    throw new CrtImplementationDetails.ModuleLoadException(errorMessage, innerException);
 	}
 
 	internal static void RegisterUninitializeHandler(EventHandler handler)
 	{
-	    b.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+	    CrtImplementationDetails.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -1469,26 +1469,26 @@ internal partial class Module1
 
 	internal static void ResetExitProgress()
 	{
-	    ExitProgress = b.Progress.NotStarted;
+	    ExitProgress = CrtImplementationDetails.Progress.NotStarted;
 	}
 
 	internal static void ResetInitializeProgress()
 	{
-	    InitializeProgress = b.Progress.NotStarted;
+	    InitializeProgress = CrtImplementationDetails.Progress.NotStarted;
 	}
 
 	internal static void ResetThreadProgress()
 	{
-	    ThreadProgress = b.Progress.NotStarted;
+	    ThreadProgress = CrtImplementationDetails.Progress.NotStarted;
 	}
 
 	internal static void ResetRegisterProgress()
 	{
-	    RegisterProgress = b.Progress.NotStarted;
+	    RegisterProgress = CrtImplementationDetails.Progress.NotStarted;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static void ReportDefaultDomainLoadFailure(b.LanguageSupport* e)
+	internal unsafe static void ReportDefaultDomainLoadFailure(CrtImplementationDetails.LanguageSupport* e)
 	{
 	    SetHandleMessage((ManagedHandle*)e, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
 	    zc();
@@ -1496,7 +1496,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void ReportUnloadRegistrationFailure(b.LanguageSupport* e)
+	internal unsafe static void ReportUnloadRegistrationFailure(CrtImplementationDetails.LanguageSupport* e)
 	{
 	    SetHandleMessage((ManagedHandle*)e, "The C++ module failed to load during registration for the unload events.\n");
 	    RegisterUninitializeHandler(new EventHandler(OnModuleUnload));
@@ -1542,7 +1542,7 @@ internal partial class Module1
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void ReleaseAfterFailure(b.LanguageSupport* e, Exception innerException)
+	internal unsafe static void ReleaseAfterFailure(CrtImplementationDetails.LanguageSupport* e, Exception innerException)
 	{
 	    try
 	    {
@@ -1564,14 +1564,14 @@ internal partial class Module1
 	}
 
 	[SecurityCritical]
-	internal unsafe static b.LanguageSupport* CreateManagedHandle(b.LanguageSupport* e)
+	internal unsafe static CrtImplementationDetails.LanguageSupport* CreateManagedHandle(CrtImplementationDetails.LanguageSupport* e)
 	{
 	    AllocHandle((ManagedHandle*)e);
 	    return e;
 	}
 
 	[SecurityCritical]
-	internal unsafe static void FreeManagedHandle(b.LanguageSupport* e)
+	internal unsafe static void FreeManagedHandle(CrtImplementationDetails.LanguageSupport* e)
 	{
 	    FreeHandle((ManagedHandle*)e);
 	}
@@ -1579,7 +1579,7 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[SecurityCritical]
-	internal unsafe static void LoadManagedModule(b.LanguageSupport* e)
+	internal unsafe static void LoadManagedModule(CrtImplementationDetails.LanguageSupport* e)
 	{
 	    bool flag = false;
 	    RuntimeHelpers.PrepareConstrainedRegions();
@@ -1800,7 +1800,7 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static ModuleHandle GetThisModuleHandle()
 	{
-	    return typeof(b.ThisModule).Module.ModuleHandle;
+	    return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
 	}
 
 	[DebuggerStepThrough]

@@ -12,10 +12,10 @@ internal partial class Module1
     internal static int UnloadGuard;
 
     [FixedAddressValueType]
-    internal static d.Progress StartupProgress;
+    internal static CrtImplementationDetails.Progress StartupProgress;
 
     [FixedAddressValueType]
-    internal static d.Progress ExitProgress;
+    internal static CrtImplementationDetails.Progress ExitProgress;
 
     [FixedAddressValueType]
     internal static int UnloadEnabledState;
@@ -24,10 +24,10 @@ internal partial class Module1
     internal static bool InitializedFlag;
 
     [FixedAddressValueType]
-    internal static d.Progress LoadProgress;
+    internal static CrtImplementationDetails.Progress LoadProgress;
 
     [FixedAddressValueType]
-    internal static d.Progress ShutdownProgress;
+    internal static CrtImplementationDetails.Progress ShutdownProgress;
 
     [FixedAddressValueType]
     internal unsafe static delegate*<void>* __onexitend_app_domain;
@@ -3370,22 +3370,22 @@ internal partial class Module1
 
     internal static void ThrowNestedLoadFailure(System.Exception innerException, System.Exception nestedException)
     {
-        throw new d.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+        throw new CrtImplementationDetails.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
     }
 
     internal static void ThrowModuleLoadFailure(string errorMessage)
     {
-        throw new d.ModuleLoadException(errorMessage);
+        throw new CrtImplementationDetails.ModuleLoadException(errorMessage);
     }
 
     internal static void ThrowModuleLoadFailureWithCause(string errorMessage, System.Exception innerException)
     {
-        throw new d.ModuleLoadException(errorMessage, innerException);
+        throw new CrtImplementationDetails.ModuleLoadException(errorMessage, innerException);
     }
 
     internal static void RegisterUnloadHandler(System.EventHandler handler)
     {
-        d.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+        CrtImplementationDetails.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -3454,26 +3454,26 @@ internal partial class Module1
 
     internal static void ResetLoadProgress()
     {
-        LoadProgress = d.Progress.None;
+        LoadProgress = CrtImplementationDetails.Progress.None;
     }
 
     internal static void ResetStartupProgress()
     {
-        StartupProgress = d.Progress.None;
+        StartupProgress = CrtImplementationDetails.Progress.None;
     }
 
     internal static void ResetShutdownProgress()
     {
-        ShutdownProgress = d.Progress.None;
+        ShutdownProgress = CrtImplementationDetails.Progress.None;
     }
 
     internal static void ResetExitProgress()
     {
-        ExitProgress = d.Progress.None;
+        ExitProgress = CrtImplementationDetails.Progress.None;
     }
 
     [SecuritySafeCritical]
-    internal unsafe static void InitializeDefaultAppDomain(d.LanguageSupport* self)
+    internal unsafe static void InitializeDefaultAppDomain(CrtImplementationDetails.LanguageSupport* self)
     {
         // The message is recorded first so a failure in alt reports this step.
         SetLoadFailureMessage((es*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
@@ -3482,7 +3482,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static void RegisterUnloadEvents(d.LanguageSupport* self)
+    internal unsafe static void RegisterUnloadEvents(CrtImplementationDetails.LanguageSupport* self)
     {
         SetLoadFailureMessage((es*)self, "The C++ module failed to load during registration for the unload events.\n");
         // OnProcessUnload runs the exit callbacks when the module uninitializer fires.
@@ -3536,7 +3536,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     [SecurityCritical]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-    internal unsafe static void ReleaseAfterLoadFailure(d.LanguageSupport* self, Exception innerException)
+    internal unsafe static void ReleaseAfterLoadFailure(CrtImplementationDetails.LanguageSupport* self, Exception innerException)
     {
         // This runs while a load failure is already being handled. Any exception thrown during
         // cleanup is wrapped together with the original exception rather than replacing it.
@@ -3561,14 +3561,14 @@ internal partial class Module1
     }
 
     [SecurityCritical]
-    internal unsafe static d.LanguageSupport* InitLanguageSupport(d.LanguageSupport* self)
+    internal unsafe static CrtImplementationDetails.LanguageSupport* InitLanguageSupport(CrtImplementationDetails.LanguageSupport* self)
     {
         AllocNativeHandle((es*)self);
         return self;
     }
 
     [SecurityCritical]
-    internal unsafe static void DestroyLanguageSupport(d.LanguageSupport* self)
+    internal unsafe static void DestroyLanguageSupport(CrtImplementationDetails.LanguageSupport* self)
     {
         FreeNativeHandle((es*)self);
     }
@@ -3576,7 +3576,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     [SecurityCritical]
-    internal unsafe static void LoadNativeModule(d.LanguageSupport* self)
+    internal unsafe static void LoadNativeModule(CrtImplementationDetails.LanguageSupport* self)
     {
         // Set only after the increment of nf has run, so the catch blocks undo the reference count
         // only when it was actually taken. If it were set before the increment, a failure ahead of
@@ -3831,7 +3831,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static ModuleHandle GetThisModuleHandle()
     {
-        return typeof(d.ThisModule).Module.ModuleHandle;
+        return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
     }
 
     [DebuggerStepThrough]

@@ -4,7 +4,7 @@ using System.Security;
 using System.Runtime.ConstrainedExecution;
 using System.Runtime.CompilerServices;
 
-namespace b
+namespace CrtImplementationDetails
 {
 	/// <summary>
 	/// Thrown when the mixed-mode module fails to load; serialization keeps it intact across

@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-namespace d
+namespace CrtImplementationDetails
 {
    using System;
    using System.Collections;
