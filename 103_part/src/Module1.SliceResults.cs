@@ -126,7 +126,7 @@ unsafe partial class Module1
         return 0;
     }
 
-    internal static unsafe string akt(CAlrilixSwccDataXchanger* t, ATL.ak* message)
+    internal static unsafe string ToManagedString(CAlrilixSwccDataXchanger* t, ATL.ak* message)
     {
         // Converts the native string through aqm into a new managed string, so the result does not
         // refer to the native buffer.
@@ -163,20 +163,21 @@ unsafe partial class Module1
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe DesInt.ICadsDesigner aky(dn* s)
+    internal static unsafe DesInt.ICadsDesigner GetDesignerFromHandle(dn* s)
     {
         // Reads the GCHandle stored as a 64-bit value in the first 8 bytes of s and returns its
-        // target. The slot must have been set up by alc and not yet released by alb.
+        // target. The slot must have been set up by AllocDesignerHandle and not yet released by
+        // FreeDesignerHandle.
         System.IntPtr ptr = new IntPtr(*(long*)s);
         System.Runtime.InteropServices.GCHandle gchTemp = (System.Runtime.InteropServices.GCHandle)ptr;
         return (DesInt.ICadsDesigner)gchTemp.Target;
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe DesInt.ICadsDesigner akz(dn* s)
+    internal static unsafe DesInt.ICadsDesigner GetDesignerFromHandleCopy(dn* s)
     {
-        // Same lookup as aky. Both cast the target to ICadsDesigner, so a handle holding any other
-        // object type throws InvalidCastException.
+        // Same lookup as GetDesignerFromHandle. Both cast the target to ICadsDesigner, so a handle
+        // holding any other object type throws InvalidCastException.
         System.IntPtr ptr = new IntPtr(*(long*)s);
         System.Runtime.InteropServices.GCHandle gchTemp = (System.Runtime.InteropServices.GCHandle)ptr;
         return (DesInt.ICadsDesigner)gchTemp.Target;
@@ -184,7 +185,7 @@ unsafe partial class Module1
 
     [DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe dn* ala(dn* s, DesInt.ICadsDesigner t)
+    internal static unsafe dn* SetDesignerInHandle(dn* s, DesInt.ICadsDesigner t)
     {
         // Replaces the target of the existing handle in place rather than allocating a new one.
         // The slot keeps the same handle value, so anything already holding it sees the new
@@ -197,11 +198,11 @@ unsafe partial class Module1
 
     [DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe void alb(dn* s)
+    internal static unsafe void FreeDesignerHandle(dn* s)
     {
-        // Frees the handle and then zeroes the slot. Calling aky, akz or ala on this slot
-        // afterwards is invalid until alc runs again, and freeing twice is not allowed by
-        // GCHandle.
+        // Frees the handle and then zeroes the slot. Calling GetDesignerFromHandle,
+        // GetDesignerFromHandleCopy or SetDesignerInHandle on this slot afterwards is invalid until
+        // AllocDesignerHandle runs again, and freeing twice is not allowed by GCHandle.
         System.IntPtr ptr = new IntPtr(*(long*)s);
         System.Runtime.InteropServices.GCHandle gchTemp = (System.Runtime.InteropServices.GCHandle)ptr;
         gchTemp.Free();
@@ -210,30 +211,30 @@ unsafe partial class Module1
 
     [DebuggerStepThrough]
     [System.Security.SecuritySafeCritical]
-    internal static unsafe dn* alc(dn* s)
+    internal static unsafe dn* AllocDesignerHandle(dn* s)
     {
         // Allocates a normal (non-pinned) handle with a null target, so the designer is kept alive
-        // only once ala assigns it. The handle value is stored as 64 bits whatever the process
-        // bitness.
+        // only once SetDesignerInHandle assigns it. The handle value is stored as 64 bits whatever
+        // the process bitness.
         System.IntPtr ptr = (System.IntPtr)GCHandle.Alloc(null);
         *(long*)s = ptr.ToInt64();
         return s;
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe MI.Model ald(dp* s)
+    internal static unsafe MI.Model GetModelFromHandle(dp* s)
     {
-        // Same pattern as aky, but for the model slot dp. It requires a live handle created by
-        // alh.
+        // Same pattern as GetDesignerFromHandle, but for the model slot dp. It requires a live
+        // handle created by AllocModelHandle.
         System.IntPtr ptr = new IntPtr(*(long*)s);
         System.Runtime.InteropServices.GCHandle gchTemp = (System.Runtime.InteropServices.GCHandle)ptr;
         return (MI.Model)gchTemp.Target;
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe MI.Model ale(dp* s)
+    internal static unsafe MI.Model GetModelFromHandleCopy(dp* s)
     {
-        // Same lookup as ald. The cast requires the target to be an MI.Model or null.
+        // Same lookup as GetModelFromHandle. The cast requires the target to be an MI.Model or null.
         System.IntPtr ptr = new IntPtr(*(long*)s);
         System.Runtime.InteropServices.GCHandle gchTemp = (System.Runtime.InteropServices.GCHandle)ptr;
         return (MI.Model)gchTemp.Target;
@@ -241,7 +242,7 @@ unsafe partial class Module1
 
     [DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe dp* alf(dp* s, MI.Model t)
+    internal static unsafe dp* SetModelInHandle(dp* s, MI.Model t)
     {
         // Swaps the model referenced by the existing handle, and the slot value stays unchanged.
         System.IntPtr ptr = new IntPtr(*(long*)s);
@@ -252,10 +253,10 @@ unsafe partial class Module1
 
     [DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe void alg(dp* s)
+    internal static unsafe void FreeModelHandle(dp* s)
     {
-        // Frees the model handle and zeroes the slot, so the slot must be re-created by alh before
-        // reuse.
+        // Frees the model handle and zeroes the slot, so the slot must be re-created by
+        // AllocModelHandle before reuse.
         System.IntPtr ptr = new IntPtr(*(long*)s);
         System.Runtime.InteropServices.GCHandle gchTemp = (System.Runtime.InteropServices.GCHandle)ptr;
         gchTemp.Free();
@@ -264,15 +265,15 @@ unsafe partial class Module1
 
     [DebuggerStepThrough]
     [System.Security.SecuritySafeCritical]
-    internal static unsafe dp* alh(dp* s)
+    internal static unsafe dp* AllocModelHandle(dp* s)
     {
-        // Allocates an empty handle for the model slot. A model is attached later through alf.
+        // Allocates an empty handle for the model slot. A model is attached later through SetModelInHandle.
         System.IntPtr ptr = (System.IntPtr)GCHandle.Alloc(null);
         *(long*)s = ptr.ToInt64();
         return s;
     }
 
-    internal static unsafe MO.SteelLocalCapacityResults alj(CAlrilixSwccDataXchanger* s, MO.UltimateDesignResults ultDesRes, double dSlicePos)
+    internal static unsafe MO.SteelLocalCapacityResults GetLocalCapacityResults(CAlrilixSwccDataXchanger* s, MO.UltimateDesignResults ultDesRes, double dSlicePos)
     {
         MO.SteelStrengthSliceResults tSteelStrengthSliceResults = null;
         MO.StrengthSegmentResults tStrengthSegmentResults = null;
@@ -319,7 +320,7 @@ unsafe partial class Module1
         return steelLocalCapacityResults;
     }
 
-    internal static unsafe MO.SteelShearBuckResults alk(CAlrilixSwccDataXchanger* s, MO.UltimateDesignResults ultDesRes, double dSlicePos)
+    internal static unsafe MO.SteelShearBuckResults GetShearBucklingResults(CAlrilixSwccDataXchanger* s, MO.UltimateDesignResults ultDesRes, double dSlicePos)
     {
         MO.SteelStrengthSliceResults tSteelStrengthSliceResults = null;
         MO.StrengthSegmentResults tStrengthSegmentResults = null;
@@ -346,8 +347,8 @@ unsafe partial class Module1
                         tSegmentSliceResults = tSegmentSliceResultsItem;
                         tSteelStrengthSliceResults = tSegmentSliceResultsItem as MO.SteelStrengthSliceResults;
 
-                        // Exact position match, the same as in alj. The first hit across all
-                        // strength segments is returned.
+                        // Exact position match, the same as in GetLocalCapacityResults. The first
+                        // hit across all strength segments is returned.
                         if (tSteelStrengthSliceResults.SlicePosition.Equals(dSlicePos))
                         {
                             return tSteelStrengthSliceResults.ShearBuckResults;
@@ -361,7 +362,7 @@ unsafe partial class Module1
 
     }
 
-    internal static unsafe MO.SteelCombinedLocalResults all(CAlrilixSwccDataXchanger* s, MO.UltimateDesignResults ultDesRes, double dSlicePos)
+    internal static unsafe MO.SteelCombinedLocalResults GetCombinedLocalResults(CAlrilixSwccDataXchanger* s, MO.UltimateDesignResults ultDesRes, double dSlicePos)
     {
         MO.SteelStrengthSliceResults tSteelStrengthSliceResults = null;
         MO.StrengthSegmentResults tStrengthSegmentResults = null;
@@ -388,7 +389,8 @@ unsafe partial class Module1
                         tSegmentSliceResults = tSegmentSliceResultsItem;
                         tSteelStrengthSliceResults = tSegmentSliceResultsItem as MO.SteelStrengthSliceResults;
 
-                        // Exact position match, the same as in alj and alk.
+                        // Exact position match, the same as in GetLocalCapacityResults and
+                        // GetShearBucklingResults.
                         if (tSteelStrengthSliceResults.SlicePosition.Equals(dSlicePos))
                         {
                             return tSteelStrengthSliceResults.CombinedLocalResults;
@@ -403,7 +405,7 @@ unsafe partial class Module1
         return steelCombinedLocalResults;
     }
 
-    internal static unsafe MO.SteelUltimateDesignSliceResults alm(CAlrilixSwccDataXchanger* s, MO.UltimateDesignResults ultDesRes, double dSlicePos)
+    internal static unsafe MO.SteelUltimateDesignSliceResults GetOpeningDesignSliceResults(CAlrilixSwccDataXchanger* s, MO.UltimateDesignResults ultDesRes, double dSlicePos)
     {
         MO.SteelUltimateOpeningSliceResults tSteelUltimateOpeningSliceResults = null;
         MO.SteelUltimateDesignSliceResults steelUltimateDesignSliceResults = null;
@@ -419,8 +421,9 @@ unsafe partial class Module1
                 // Every value is cast directly to SteelUltimateOpeningSliceResults, so a value of
                 // any other type throws InvalidCastException.
                 tSteelUltimateOpeningSliceResults = (MO.SteelUltimateOpeningSliceResults)tSteelUltimateOpeningSliceResultsItem;
-                // This method compares against the position of DesignSliceResults. aln and alo
-                // compare against the position of SteelStrengthSliceResults instead.
+                // This method compares against the position of DesignSliceResults.
+                // GetOpeningStrengthSliceResults and GetWebOpeningResults compare against the
+                // position of SteelStrengthSliceResults instead.
                 if (Math.Abs(dSlicePos - tSteelUltimateOpeningSliceResults.DesignSliceResults.SlicePosition) <= 0.01)
                 { steelUltimateDesignSliceResults = (MO.SteelUltimateDesignSliceResults)tSteelUltimateOpeningSliceResults.DesignSliceResults; break; }
             }
@@ -430,7 +433,7 @@ unsafe partial class Module1
 
     }
 
-    internal static unsafe MO.SteelStrengthSliceResults aln(CAlrilixSwccDataXchanger* s, MO.UltimateDesignResults ultDesRes, double dSlicePos)
+    internal static unsafe MO.SteelStrengthSliceResults GetOpeningStrengthSliceResults(CAlrilixSwccDataXchanger* s, MO.UltimateDesignResults ultDesRes, double dSlicePos)
     {
         MO.SteelUltimateOpeningSliceResults tSteelUltimateOpeningSliceResults = null;
         MO.SteelStrengthSliceResults steelStrengthSliceResults = null;
@@ -451,7 +454,7 @@ unsafe partial class Module1
 
     }
 
-    internal static unsafe MO.SteelWebOpeningResults alo(CAlrilixSwccDataXchanger* s, MO.UltimateDesignResults ultDesRes, double dSlicePos)
+    internal static unsafe MO.SteelWebOpeningResults GetWebOpeningResults(CAlrilixSwccDataXchanger* s, MO.UltimateDesignResults ultDesRes, double dSlicePos)
     {
         MO.SteelUltimateOpeningSliceResults tSteelUltimateOpeningSliceResults = null;
         MO.SteelWebOpeningResults steelWebOpeningResults = null;
@@ -462,8 +465,9 @@ unsafe partial class Module1
             foreach (var tSteelUltimateOpeningSliceResultsItem in ultDesRes.OpeningSliceResultsList.Values)
             {
                 tSteelUltimateOpeningSliceResults = (MO.SteelUltimateOpeningSliceResults)tSteelUltimateOpeningSliceResultsItem;
-                // The opening is found by its strength slice position, the same as in aln, so both
-                // methods pick the same opening for the same dSlicePos.
+                // The opening is found by its strength slice position, the same as in
+                // GetOpeningStrengthSliceResults, so both methods pick the same opening for the
+                // same dSlicePos.
                 if (Math.Abs(dSlicePos - tSteelUltimateOpeningSliceResults.SteelStrengthSliceResults.SlicePosition) <= 0.01)
                 { steelWebOpeningResults = tSteelUltimateOpeningSliceResults.WebOpeningResults; break; }
             }
@@ -473,7 +477,7 @@ unsafe partial class Module1
 
     }
 
-    internal static unsafe MO.SteelWebPostResults alp(CAlrilixSwccDataXchanger* s, MO.UltimateDesignResults ultDesRes, double dSlicePos)
+    internal static unsafe MO.SteelWebPostResults GetWebPostResults(CAlrilixSwccDataXchanger* s, MO.UltimateDesignResults ultDesRes, double dSlicePos)
     {
         MO.SteelWebPostResults tStrengthResults = null;
         MO.SteelWebPostResults steelWebPostResults = null;
@@ -495,9 +499,9 @@ unsafe partial class Module1
                 dNext = tStrengthResults.SlicePositionNext;
 
                 // A web post is chosen by the range between its previous and next slice positions,
-                // tested by ajx, and not by a single position. The first post that ajx accepts is
-                // returned.
-                if (ajx(s, dSlicePos, dPrev, dNext) != 0)
+                // tested by IsPositionInRange, and not by a single position. The first post that
+                // IsPositionInRange accepts is returned.
+                if (IsPositionInRange(s, dSlicePos, dPrev, dNext) != 0)
                 {
                     steelWebPostResults = tStrengthResults; break;
                 }
@@ -508,7 +512,7 @@ unsafe partial class Module1
 
     }
 
-    internal static unsafe MO.SteelStabilitySegmentResults alq(CAlrilixSwccDataXchanger* s, MO.UltimateDesignResults ultDesRes, double dSlicePos)
+    internal static unsafe MO.SteelStabilitySegmentResults GetCompressionFlangeStabilitySegment(CAlrilixSwccDataXchanger* s, MO.UltimateDesignResults ultDesRes, double dSlicePos)
     {
         MO.SteelStabilitySegmentResults tSegResults = null;
         MO.SteelStabilitySegmentResults steelCompressionFlangeLatTorSegmentResults = null;
@@ -525,14 +529,14 @@ unsafe partial class Module1
                 if (tSegResults != null)
                 {
                     // Segments are picked by a case-sensitive substring of Name, and the first
-                    // segment that contains "Nor" and whose start–end range ajx accepts wins. A
+                    // segment that contains "Nor" and whose start–end range IsPositionInRange accepts wins. A
                     // null Name throws NullReferenceException.
                     if (tSegResults.Name.Contains("Nor"))
                     {
                         double dPositionEnd = tSegResults.PositionEnd;
                         double dPositionStart = tSegResults.PositionStart;
-                        // The range is passed to ajx as start then end.
-                        if (ajx(s, dSlicePos, dPositionStart, dPositionEnd) != 0)
+                        // The range is passed to IsPositionInRange as start then end.
+                        if (IsPositionInRange(s, dSlicePos, dPositionStart, dPositionEnd) != 0)
                         {
                             steelCompressionFlangeLatTorSegmentResults = tSegResults; break;
                         }
@@ -544,7 +548,7 @@ unsafe partial class Module1
 
     }
 
-    internal static unsafe MO.SteelStabilitySegmentResults alr(CAlrilixSwccDataXchanger* s, MO.UltimateDesignResults ultDesRes, double dSlicePos)
+    internal static unsafe MO.SteelStabilitySegmentResults GetTensionFlangeStabilitySegment(CAlrilixSwccDataXchanger* s, MO.UltimateDesignResults ultDesRes, double dSlicePos)
     {
         MO.SteelStabilitySegmentResults tSegResults = null;
         MO.SteelStabilitySegmentResults steelTensionFlangeLatTorSegmentResults = null;
@@ -560,13 +564,14 @@ unsafe partial class Module1
                 tSegResults = tSegmentResultsItem as MO.SteelStabilitySegmentResults;
                 if (tSegResults != null)
                 {
-                    // Same selection as alq, but on names containing "Tor". Any name holding that
-                    // substring qualifies, whatever else it contains.
+                    // Same selection as GetCompressionFlangeStabilitySegment, but on names
+                    // containing "Tor". Any name holding that substring qualifies, whatever else it
+                    // contains.
                     if (tSegResults.Name.Contains("Tor"))
                     {
                         double dPositionEnd = tSegResults.PositionEnd;
                         double dPositionStart = tSegResults.PositionStart;
-                        if (ajx(s, dSlicePos, dPositionStart, dPositionEnd) != 0)
+                        if (IsPositionInRange(s, dSlicePos, dPositionStart, dPositionEnd) != 0)
                         {
                             steelTensionFlangeLatTorSegmentResults = tSegResults; break;
                         }
@@ -578,7 +583,7 @@ unsafe partial class Module1
 
     }
 
-    internal static unsafe MO.SteelStabilitySegmentResults als(CAlrilixSwccDataXchanger* s, MO.UltimateDesignResults ultDesRes, double dSlicePos)
+    internal static unsafe MO.SteelStabilitySegmentResults GetLateralStabilitySegment(CAlrilixSwccDataXchanger* s, MO.UltimateDesignResults ultDesRes, double dSlicePos)
     {
         MO.SteelStabilitySegmentResults tSegResults = null;
         MO.SteelStabilitySegmentResults steelLateralSegmentResults = null;
@@ -594,12 +599,12 @@ unsafe partial class Module1
                 tSegResults = tSegmentResultsItem as MO.SteelStabilitySegmentResults;
                 if (tSegResults != null)
                 {
-                    // Same selection as alq, but on names containing "Lat".
+                    // Same selection as GetCompressionFlangeStabilitySegment, but on names containing "Lat".
                     if (tSegResults.Name.Contains("Lat"))
                     {
                         double dPositionEnd = tSegResults.PositionEnd;
                         double dPositionStart = tSegResults.PositionStart;
-                        if (ajx(s, dSlicePos, dPositionStart, dPositionEnd) != 0)
+                        if (IsPositionInRange(s, dSlicePos, dPositionStart, dPositionEnd) != 0)
                         {
                             steelLateralSegmentResults = tSegResults; break;
                         }
@@ -611,7 +616,7 @@ unsafe partial class Module1
 
     }
 
-    internal static unsafe MO.SteelStabilitySliceResults alt(CAlrilixSwccDataXchanger* s, MO.SteelStabilitySegmentResults normalStabilitySegRes, double dSlicePos)
+    internal static unsafe MO.SteelStabilitySliceResults GetStabilitySlice(CAlrilixSwccDataXchanger* s, MO.SteelStabilitySegmentResults normalStabilitySegRes, double dSlicePos)
     {
         MO.SteelStabilitySliceResults tSlice = null;
         MO.SteelStabilitySliceResults normalStabilitySliceRes;

@@ -300,7 +300,7 @@ internal partial class Module1
     /// Result of the designer availability probe. Only a FileNotFoundException gives 0; any other
     /// exception still gives 1.
     /// </summary>
-    internal static int agc()
+    internal static int IsDesignerAvailable()
     {
       int localReturn;
       System.Exception exception3;
@@ -308,7 +308,7 @@ internal partial class Module1
       exception3 = null;
       try
       {
-        localReturn = agd();
+        localReturn = CanCreateDesignerModel();
       }
       catch (System.IO.FileNotFoundException ex1)
       {
@@ -330,7 +330,7 @@ internal partial class Module1
     /// only when a FileNotFoundException escapes; other failures are treated as available and give
     /// 1.
     /// </summary>
-    internal static int agd()
+    internal static int CanCreateDesignerModel()
     {
       int localReturn;
       System.Exception exception3;
@@ -466,7 +466,7 @@ internal partial class Module1
     /// <summary>
     /// Maps the strut curve type. Any value not listed keeps the Linear default.
     /// </summary>
-    internal static unsafe CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.StrutCurveType ail(CEsaSwccDataXchanger* s, eStructCurve EsaStructCurve)
+    internal static unsafe CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.StrutCurveType GetStrutCurveType(CEsaSwccDataXchanger* s, eStructCurve EsaStructCurve)
     {
       CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.StrutCurveType localReturn = CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.StrutCurveType.Linear;
       CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.StrutCurveType strutCurveType;
@@ -493,7 +493,7 @@ internal partial class Module1
     /// Sets the fabrication type from the section. Any other value leaves sectInfo.FabricationType
     /// as it was.
     /// </summary>
-    internal static unsafe void aim(CEsaSwccDataXchanger* s, CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.Input.SteelSectionInfo sectInfo, CCrossSection* EsaCss)
+    internal static unsafe void SetFabricationType(CEsaSwccDataXchanger* s, CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.Input.SteelSectionInfo sectInfo, CCrossSection* EsaCss)
     {
       eFabricationType fabricationType = avy(EsaCss);
       switch (fabricationType)
@@ -513,7 +513,7 @@ internal partial class Module1
     /// Only the semi-rigid hinge type is kept; every other value, including unknown ones, becomes
     /// no hinge.
     /// </summary>
-    internal static unsafe eHingeType ait(CEsaSwccDataXchanger* s, eHingeType* tHinge)
+    internal static unsafe eHingeType GetHingeType(CEsaSwccDataXchanger* s, eHingeType* tHinge)
     {
       eHingeType localReturn;
       switch (*tHinge)
@@ -536,7 +536,7 @@ internal partial class Module1
     /// equal to 1 takes its first line type; any other count is treated as straight. An unmatched
     /// line type returns null.
     /// </summary>
-    internal static unsafe Geometry aiu(CEsaSwccDataXchanger* s, CMember1D* Member1d)
+    internal static unsafe Geometry CreateGeometry(CEsaSwccDataXchanger* s, CMember1D* Member1d)
     {
       eLineType eLineType1 = eLineType.eLTLine;
       CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.Input.Line line = null;
@@ -591,7 +591,7 @@ internal partial class Module1
     /// Builds one rigid, centre-aligned segment covering the whole member. The start and end
     /// section names are the same, so the segment is prismatic.
     /// </summary>
-    internal static unsafe ProfileSegment aiw(CEsaSwccDataXchanger* s, CMember1D* Member1D)
+    internal static unsafe ProfileSegment CreateProfileSegment(CEsaSwccDataXchanger* s, CMember1D* Member1D)
     {
       ProfileSegment profileSegment = null;
       profileSegment = new CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.Input.ProfileSegment();
@@ -617,7 +617,7 @@ internal partial class Module1
     /// Returns a new restraint with each field copied, so later edits do not reach memRestraint.
     /// Any field added to the restraint type must be copied here too.
     /// </summary>
-    internal static unsafe CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.Input.MemberRestraint ajb(CEsaSwccDataXchanger* s, CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.Input.MemberRestraint memRestraint)
+    internal static unsafe CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.Input.MemberRestraint CopyMemberRestraint(CEsaSwccDataXchanger* s, CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.Input.MemberRestraint memRestraint)
     {
       CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.Input.MemberRestraint memberRestraint = null;
       memberRestraint = new CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.Input.MemberRestraint();
@@ -641,7 +641,7 @@ internal partial class Module1
     /// Maps a grade name, in any letter case, to SteelGrade. Only S275, S355 and S460 are parsed;
     /// every other name gives Other. A null grade throws at ToUpper.
     /// </summary>
-    internal static unsafe SteelGrade aje(CEsaSwccDataXchanger* s, string grade)
+    internal static unsafe SteelGrade GetSteelGrade(CEsaSwccDataXchanger* s, string grade)
     {
       SteelGrade localReturn = SteelGrade.Other;
       grade = grade.ToUpper();
@@ -673,7 +673,7 @@ internal partial class Module1
     /// <summary>
     /// Each call creates a new designer interface. Callers do not share one instance.
     /// </summary>
-    internal static unsafe ICadsDesigner ajo(CEsaSwccDataXchanger* s)
+    internal static unsafe ICadsDesigner CreateDesigner(CEsaSwccDataXchanger* s)
     {
       ICadsDesigner cadsDesigner = null;
       cadsDesigner = (ICadsDesigner) new CADS.StructuralDesigners.SteelMemberDesigner.DesignInterface.CadsDesignInterface();
@@ -711,10 +711,10 @@ internal partial class Module1
    
     /// <summary>
     /// Gathers strength, web opening and web post results into one list. Groups that are null are
-    /// skipped, and null entries inside a group are dropped by ajw. The result is null when nothing
-    /// qualifies.
+    /// skipped, and null entries inside a group are dropped by GetGoverningResult. The result is
+    /// null when nothing qualifies.
     /// </summary>
-    internal static unsafe CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.Output.CriticalResults aju(CEsaSwccDataXchanger* s, CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.Output.SteelSliceSummaryResults steelSliceSummaryResults)
+    internal static unsafe CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.Output.CriticalResults GetGoverningStrengthResult(CEsaSwccDataXchanger* s, CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.Output.SteelSliceSummaryResults steelSliceSummaryResults)
     {
       List<CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.Output.CriticalResults> localList = null;
       SteelCriticalStrengthResults criticalStrengthResults = null;
@@ -752,15 +752,15 @@ internal partial class Module1
         localList.Add(criticalWebPostResults.Strength);
       }
       if (localList.Count > 0)
-        criticalResults = ajw(s, localList);
+        criticalResults = GetGoverningResult(s, localList);
       CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.Output.CriticalResults criticalResults1 = criticalResults;
       return criticalResults1;
     }
    
     /// <summary>
-    /// Stability counterpart of aju, with the same null handling.
+    /// Stability counterpart of GetGoverningStrengthResult, with the same null handling.
     /// </summary>
-    internal static unsafe CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.Output.CriticalResults ajv(CEsaSwccDataXchanger* s, CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.Output.SteelSliceSummaryResults steelSliceSummaryResults)
+    internal static unsafe CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.Output.CriticalResults GetGoverningStabilityResult(CEsaSwccDataXchanger* s, CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.Output.SteelSliceSummaryResults steelSliceSummaryResults)
     {
       List<CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.Output.CriticalResults> localList = null;
       SteelCriticalStabilityResults criticalStabilityResults = null;
@@ -778,7 +778,7 @@ internal partial class Module1
         localList.Add(criticalStabilityResults.TorBuck);
       }
       if (localList.Count > 0)
-        criticalResults = ajw(s, localList);
+        criticalResults = GetGoverningResult(s, localList);
       CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.Output.CriticalResults criticalResults1 = criticalResults;
       return criticalResults1;
     }
@@ -788,7 +788,7 @@ internal partial class Module1
     /// Picks the governing entry from a list of candidate results. Null entries are skipped, and
     /// the result is null if no entry was picked.
     /// </summary>
-    internal static unsafe CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.Output.CriticalResults ajw(CEsaSwccDataXchanger* s, List<CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.Output.CriticalResults> ciritcalResultsList)
+    internal static unsafe CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.Output.CriticalResults GetGoverningResult(CEsaSwccDataXchanger* s, List<CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.Output.CriticalResults> ciritcalResultsList)
     {
       CADS.StructuralDesigners.SteelMemberDesigner.StructuralModel.Output.CriticalResults criticalResults1;
       double num1;
@@ -827,7 +827,7 @@ internal partial class Module1
     /// otherwise. For example, startPos 2.0 accepts pos 1.99995 but rejects 1.9998. The range is
     /// not reordered, so startPos must not exceed endPos.
     /// </summary>
-    internal static unsafe int ajx(CEsaSwccDataXchanger* s, double pos, double startPos, double endPos)
+    internal static unsafe int IsPositionInRange(CEsaSwccDataXchanger* s, double pos, double startPos, double endPos)
     {
       int localReturn;
       double num = 0.0001;
