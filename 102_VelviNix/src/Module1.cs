@@ -17,7 +17,7 @@ internal partial class Module1
 	/// Finds the major-axis stability segment that owns a slice at exactly dSlicePos; xchanger is
 	/// not read. Null ultDesRes gives null.
 	/// </summary>
-	internal static unsafe CompColStabilitySegmentResults awf(CEsaCcdDataXchanger* xchanger, UltimateDesignResults ultDesRes, double dSlicePos)
+	internal static unsafe CompColStabilitySegmentResults GetMajorAxisStabilitySegment(CEsaCcdDataXchanger* xchanger, UltimateDesignResults ultDesRes, double dSlicePos)
 	{
 		CompColStabilitySegmentResults compColStabilitySegmentResults = null;
 		CompColStabilitySliceResults compColStabilitySliceResults = null;
@@ -32,7 +32,7 @@ internal partial class Module1
 					{
 						compColStabilitySliceResults = (segmentSliceResults as CompColStabilitySliceResults);
 						// Exact double equality: a position differing by rounding will not match,
-						// unlike the tolerant check in awp.
+						// unlike the tolerant check in IsPositionInRange.
 						if (compColStabilitySliceResults != null && ((SegmentSliceResults)compColStabilitySliceResults).SlicePosition.Equals(dSlicePos))
 						{
 							return compColStabilitySegmentResults;
@@ -49,7 +49,7 @@ internal partial class Module1
 	/// Finds the strength slice at exactly dSlicePos across all strength segments; the first match
 	/// in list order wins.
 	/// </summary>
-	internal static unsafe CompColStrengthSliceResults awg(CEsaCcdDataXchanger* xchanger, UltimateDesignResults ultDesRes, double dSlicePos)
+	internal static unsafe CompColStrengthSliceResults GetStrengthSlice(CEsaCcdDataXchanger* xchanger, UltimateDesignResults ultDesRes, double dSlicePos)
 	{
 		CompColStrengthSliceResults compColStrengthSliceResults = null;
 		StrengthSegmentResults strengthSegmentResults = null;
@@ -78,9 +78,9 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Same search as awf but on the minor-axis segment, returning the slice itself.
+	/// Same search as GetMajorAxisStabilitySegment but on the minor-axis segment, returning the slice itself.
 	/// </summary>
-	internal static unsafe CompColStabilitySliceResults awh(CEsaCcdDataXchanger* xchanger, UltimateDesignResults ultDesRes, double dSlicePos)
+	internal static unsafe CompColStabilitySliceResults GetMinorAxisStabilitySlice(CEsaCcdDataXchanger* xchanger, UltimateDesignResults ultDesRes, double dSlicePos)
 	{
 		CompColStabilitySliceResults compColStabilitySliceResults = null;
 		CompColStabilitySegmentResults compColStabilitySegmentResults = null;
@@ -107,9 +107,9 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Minor-axis counterpart of awf, returning the owning segment.
+	/// Minor-axis counterpart of GetMajorAxisStabilitySegment, returning the owning segment.
 	/// </summary>
-	internal static unsafe CompColStabilitySegmentResults awi(CEsaCcdDataXchanger* xchanger, UltimateDesignResults ultDesRes, double dSlicePos)
+	internal static unsafe CompColStabilitySegmentResults GetMinorAxisStabilitySegment(CEsaCcdDataXchanger* xchanger, UltimateDesignResults ultDesRes, double dSlicePos)
 	{
 		CompColStabilitySegmentResults compColStabilitySegmentResults = null;
 		CompColStabilitySliceResults compColStabilitySliceResults = null;
@@ -131,7 +131,7 @@ internal partial class Module1
 				}
 			}
 		}
-		// As in awf, a failed search returns null.
+		// As in GetMajorAxisStabilitySegment, a failed search returns null.
 		return null;
 	}
 
@@ -139,7 +139,7 @@ internal partial class Module1
 	/// Searches every shear-connector segment for a slice at exactly dSlicePos; like the
 	/// stability lookups it returns null when nothing matches.
 	/// </summary>
-	internal static unsafe CompColShearConnectorSliceResults awj(CEsaCcdDataXchanger* xchanger, CompositeUltimateDesignResults ultDesRes, double dSlicePos)
+	internal static unsafe CompColShearConnectorSliceResults GetShearConnectorSlice(CEsaCcdDataXchanger* xchanger, CompositeUltimateDesignResults ultDesRes, double dSlicePos)
 	{
 		CompColShearConnectorSliceResults compColShearConnectorSliceResults = null;
 		CompColShearConnectorSegmentResults compColShearConnectorSegmentResults = null;
@@ -170,7 +170,7 @@ internal partial class Module1
 	/// Returns the first non-null shear-connector segment in dictionary value order, or null if
 	/// there is none.
 	/// </summary>
-	internal static unsafe CompColShearConnectorSegmentResults awk(CEsaCcdDataXchanger* xchanger, CompositeUltimateDesignResults ultDesRes)
+	internal static unsafe CompColShearConnectorSegmentResults GetFirstShearConnectorSegment(CEsaCcdDataXchanger* xchanger, CompositeUltimateDesignResults ultDesRes)
 	{
 		CompColShearConnectorSegmentResults compColShearConnectorSegmentResults = null;
 		if (ultDesRes != null)
@@ -191,7 +191,7 @@ internal partial class Module1
 	/// Returns 1 when pos lies within [startPos, endPos] widened by 0.001 at each end, else 0.
 	/// Example: startPos 0, endPos 2, pos 2.0005 gives 1; pos 2.002 gives 0.
 	/// </summary>
-	internal static unsafe int awp(CEsaCcdDataXchanger* xchanger, double pos, double startPos, double endPos)
+	internal static unsafe int IsPositionInRange(CEsaCcdDataXchanger* xchanger, double pos, double startPos, double endPos)
 	{
 		// Tolerance absorbs rounding in slice positions; the comparison is in whatever length unit
 		// the caller passes.
@@ -202,10 +202,10 @@ internal partial class Module1
 
 	/// <summary>
 	/// Reads the GCHandle stored as a 64-bit value at root and returns its target as the designer;
-	/// root must have been set up by axb and not freed by axa.
+	/// root must have been set up by AllocDesignerHandle and not freed by FreeDesignerHandle.
 	/// </summary>
 	[SecuritySafeCritical]
-	internal static unsafe ICadsDesigner awx(eh* root)
+	internal static unsafe ICadsDesigner GetDesignerFromHandle(eh* root)
 	{
 		// The handle is read as a long, so the slot must hold a full 64-bit handle value.
 		IntPtr intPtr = new IntPtr(*(long*)root);
@@ -214,10 +214,10 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Same as awx.
+	/// Same as GetDesignerFromHandle.
 	/// </summary>
 	[SecuritySafeCritical]
-	internal static unsafe ICadsDesigner awy(eh* root)
+	internal static unsafe ICadsDesigner GetDesignerFromHandleCopy(eh* root)
 	{
 		IntPtr intPtr = new IntPtr(*(long*)root);
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -229,7 +229,7 @@ internal partial class Module1
 	/// </summary>
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe eh* awz(eh* root, ICadsDesigner t)
+	internal static unsafe eh* SetDesignerInHandle(eh* root, ICadsDesigner t)
 	{
 		IntPtr intPtr = new IntPtr(*(long*)root);
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -243,7 +243,7 @@ internal partial class Module1
 	/// </summary>
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void axa(eh* root)
+	internal static unsafe void FreeDesignerHandle(eh* root)
 	{
 		IntPtr intPtr = new IntPtr(*(long*)root);
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -253,11 +253,11 @@ internal partial class Module1
 
 	/// <summary>
 	/// Allocates an empty normal handle and stores it in the slot; it keeps the target alive until
-	/// axa frees it, and each call without a matching axa leaks a handle.
+	/// FreeDesignerHandle frees it, and each call without a matching FreeDesignerHandle leaks a handle.
 	/// </summary>
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe eh* axb(eh* root)
+	internal static unsafe eh* AllocDesignerHandle(eh* root)
 	{
 		*(long*)root = ((IntPtr)GCHandle.Alloc(null)).ToInt64();
 		return root;
@@ -267,7 +267,7 @@ internal partial class Module1
 	/// Model counterparts of the designer handle helpers, with the same rules for ei slots.
 	/// </summary>
 	[SecuritySafeCritical]
-	internal static unsafe Model axc(ei* root)
+	internal static unsafe Model GetModelFromHandle(ei* root)
 	{
 		IntPtr intPtr = new IntPtr(*(long*)root);
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -275,7 +275,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe Model axd(ei* root)
+	internal static unsafe Model GetModelFromHandleCopy(ei* root)
 	{
 		IntPtr intPtr = new IntPtr(*(long*)root);
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -284,7 +284,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe ei* axe(ei* root, Model t)
+	internal static unsafe ei* SetModelInHandle(ei* root, Model t)
 	{
 		IntPtr intPtr = new IntPtr(*(long*)root);
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -294,7 +294,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void axf(ei* root)
+	internal static unsafe void FreeModelHandle(ei* root)
 	{
 		IntPtr intPtr = new IntPtr(*(long*)root);
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -303,11 +303,11 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Allocates the Model handle slot; pair every call with axf.
+	/// Allocates the Model handle slot; pair every call with FreeModelHandle.
 	/// </summary>
 	[SecuritySafeCritical]
 	[DebuggerStepThrough]
-	internal static unsafe ei* axg(ei* root)
+	internal static unsafe ei* AllocModelHandle(ei* root)
 	{
 		*(long*)root = ((IntPtr)GCHandle.Alloc(null)).ToInt64();
 		return root;
@@ -381,7 +381,7 @@ internal partial class Module1
 	/// keys are used, not the values. The text comes from ayp ids, with id 1416 as the prefix. Null
 	/// dictionary appends nothing, not even the trailing newline.
 	/// </summary>
-	internal static unsafe void ayq(CEsaCcdDataXchanger* xchanger, StringBuilder sIpFileGeneralMsg, Dictionary<string, string> msgDictionary)
+	internal static unsafe void AppendGeneralMessages(CEsaCcdDataXchanger* xchanger, StringBuilder sIpFileGeneralMsg, Dictionary<string, string> msgDictionary)
 	{
 		if (msgDictionary != null)
 		{
@@ -416,7 +416,7 @@ internal partial class Module1
 	/// Warning messages in fixed order W1001 to W1003, W0001 to W0003, W1004 to W1006, W0014,
 	/// W0015; the order of the output follows these checks, not the dictionary.
 	/// </summary>
-	internal static unsafe void ayr(CEsaCcdDataXchanger* xchanger, StringBuilder sIpFileWarningMsg, Dictionary<string, string> msgDictionary)
+	internal static unsafe void AppendWarningMessages(CEsaCcdDataXchanger* xchanger, StringBuilder sIpFileWarningMsg, Dictionary<string, string> msgDictionary)
 	{
 		if (msgDictionary != null)
 		{
@@ -496,7 +496,7 @@ internal partial class Module1
 	/// <summary>
 	/// Buckling messages W0016 to W0021, each with the 1416 prefix and a space.
 	/// </summary>
-	internal static unsafe void ays(CEsaCcdDataXchanger* xchanger, StringBuilder sIpFileBucklingMsg, Dictionary<string, string> msgDictionary)
+	internal static unsafe void AppendBucklingMessages(CEsaCcdDataXchanger* xchanger, StringBuilder sIpFileBucklingMsg, Dictionary<string, string> msgDictionary)
 	{
 		if (msgDictionary != null)
 		{
@@ -544,7 +544,7 @@ internal partial class Module1
 	/// <summary>
 	/// Strength message W0027; ends with two newlines, unlike the general and warning blocks.
 	/// </summary>
-	internal static unsafe void ayt(CEsaCcdDataXchanger* xchanger, StringBuilder sIpFileStrengthMsg, Dictionary<string, string> msgDictionary)
+	internal static unsafe void AppendStrengthMessages(CEsaCcdDataXchanger* xchanger, StringBuilder sIpFileStrengthMsg, Dictionary<string, string> msgDictionary)
 	{
 		if (msgDictionary != null)
 		{
@@ -562,7 +562,7 @@ internal partial class Module1
 	/// <summary>
 	/// Imperfection moment message W0028, also ending with a blank line.
 	/// </summary>
-	internal static unsafe void ayu(CEsaCcdDataXchanger* xchanger, StringBuilder sIpFileImperfectionMomentMsg, Dictionary<string, string> msgDictionary)
+	internal static unsafe void AppendImperfectionMomentMessages(CEsaCcdDataXchanger* xchanger, StringBuilder sIpFileImperfectionMomentMsg, Dictionary<string, string> msgDictionary)
 	{
 		if (msgDictionary != null)
 		{
@@ -580,7 +580,7 @@ internal partial class Module1
 	/// <summary>
 	/// Stability messages W0022 to W0026 in code order.
 	/// </summary>
-	internal static unsafe void ayv(CEsaCcdDataXchanger* xchanger, StringBuilder sIpFileStabilityMsg, Dictionary<string, string> msgDictionary)
+	internal static unsafe void AppendStabilityMessages(CEsaCcdDataXchanger* xchanger, StringBuilder sIpFileStabilityMsg, Dictionary<string, string> msgDictionary)
 	{
 		if (msgDictionary != null)
 		{
@@ -623,7 +623,7 @@ internal partial class Module1
 	/// General strength messages G0004 to G0006; note the text ids are not in code order (1411,
 	/// 1446, 1412).
 	/// </summary>
-	internal static unsafe void ayw(CEsaCcdDataXchanger* xchanger, StringBuilder sIpFileStrengthMsg, Dictionary<string, string> msgDictionary)
+	internal static unsafe void AppendGeneralStrengthMessages(CEsaCcdDataXchanger* xchanger, StringBuilder sIpFileStrengthMsg, Dictionary<string, string> msgDictionary)
 	{
 		if (msgDictionary != null)
 		{
