@@ -7,7 +7,7 @@ internal static partial class Module1
 {
     private static readonly ModuleState State = new ModuleState();
 
-    internal static ModuleState apn() => State;
+    internal static ModuleState GetModuleState() => State;
 
     /// <summary>
     /// Whether the main program is still starting, when no information box may be shown; a program that is running

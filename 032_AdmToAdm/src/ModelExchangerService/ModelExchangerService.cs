@@ -39,17 +39,17 @@ namespace ModelExchangerService
 
         public bool AreFEMResults(ulong dataServer)
         {
-            return ModelExchangerServiceCallHelper.AreFEMResults(Module1.apn().TortetraDsDataReader, dataServer);
+            return ModelExchangerServiceCallHelper.AreFEMResults(Module1.GetModuleState().TortetraDsDataReader, dataServer);
         }
 
         public NordevanDataServer ReadLoadElements(ulong dataServer)
         {
-            return ModelExchangerServiceCallHelper.ReadLoadElements(Module1.apn().TortetraDsDataReader, dataServer);
+            return ModelExchangerServiceCallHelper.ReadLoadElements(Module1.GetModuleState().TortetraDsDataReader, dataServer);
         }
 
         public NordevanDataServer GetDataServerForElements(ulong dataServer, params Guid[] guids)
         {
-            return ModelExchangerServiceCallHelper.GetDataServerForElements(Module1.apn().TortetraDsDataReader, dataServer, guids);
+            return ModelExchangerServiceCallHelper.GetDataServerForElements(Module1.GetModuleState().TortetraDsDataReader, dataServer, guids);
         }
 
         public bool ReleaseAdmIdConnections(ulong dataServer)
