@@ -19,7 +19,7 @@ public struct NativeValue8
 	[SpecialName]
 	public static unsafe void ConstructNative(NativeValue8* self)
 	{
-		Module1.awf(self);
+		Module1.ConstructNativeValue8(self);
 	}
 }
 
@@ -32,7 +32,7 @@ internal struct NativeValueSmall
 	[SpecialName]
 	public static unsafe void ConstructNative(NativeValueSmall* self)
 	{
-		Module1.awl(self);
+		Module1.ConstructNativeValueSmall(self);
 	}
 }
 
@@ -46,7 +46,7 @@ internal struct NativeValue32
 	[SpecialName]
 	public static unsafe void ConstructNative(NativeValue32* self)
 	{
-		Module1.akc(self);
+		Module1.ConstructNativeValue32(self);
 	}
 }
 
@@ -66,7 +66,7 @@ namespace ExternalResultsAPI
 			void* ptr;
 			if (pspType != null)
 			{
-				ptr = Module1.asd(pspType, 1u);
+				ptr = Module1.ReleaseResultTypeRef(pspType, 1u);
 			}
 			else
 			{
@@ -81,7 +81,7 @@ namespace ExternalResultsAPI
 			// released twice.
 			if (m_pspType != null)
 			{
-				Module1.asd(m_pspType, 1u);
+				Module1.ReleaseResultTypeRef(m_pspType, 1u);
 			}
 			m_pspType = null;
 		}
@@ -122,7 +122,7 @@ namespace ExternalResultsAPI
 				// The native type is reached through a shared reference. The GC.KeepAlive in the
 				// finally block keeps this wrapper, and so its pointer, alive until the native
 				// call returns.
-				result = Module1.bad(Module1.amr(this.m_pspType));
+				result = Module1.AreResultValuesOnlyDoubles(Module1.GetResultTypeFromRef(this.m_pspType));
 			}
 			finally
 			{
@@ -152,7 +152,7 @@ namespace ExternalResultsAPI
 			{
 				// The unsigned version is passed on as int. Values above int.MaxValue wrap around
 				// to negative numbers; for example, 0x80000000 becomes -2147483648.
-				Module1.axi(m_dynResultType, (int)nCalcVersion);
+				Module1.SetCalcVersion(m_dynResultType, (int)nCalcVersion);
 			}
 			finally
 			{
@@ -225,7 +225,7 @@ namespace ExternalResultsAPI
 				void* ptr2;
 				if (ptr != null)
 				{
-					ptr2 = Module1.amn(ptr, 1u);
+					ptr2 = Module1.ReleaseCombiKey(ptr, 1u);
 				}
 				else
 				{
@@ -241,7 +241,7 @@ namespace ExternalResultsAPI
 			{
 				return;
 			}
-			Module1.amn(this.m_pCombiKey, 1u);
+			Module1.ReleaseCombiKey(this.m_pCombiKey, 1u);
 			this.m_pCombiKey = null;
 		}
 
@@ -305,7 +305,7 @@ namespace ExternalResultsAPI
 			{
 				// The FEM key is read through its base key type, so location, dimension and
 				// magnitude share their storage with CXEP_ResultKey.
-				result = (uint)Module1.axo((CEP_BaseResultKey*)m_pResultKey);
+				result = (uint)Module1.GetLocation((CEP_BaseResultKey*)m_pResultKey);
 			}
 			finally
 			{
@@ -319,7 +319,7 @@ namespace ExternalResultsAPI
 			uint result;
 			try
 			{
-				result = Module1.ayi(this.m_pResultKey);
+				result = Module1.GetCaseNumber(this.m_pResultKey);
 			}
 			finally
 			{
@@ -333,7 +333,7 @@ namespace ExternalResultsAPI
 			byte result;
 			try
 			{
-				result = Module1.axq((CEP_BaseResultKey*)this.m_pResultKey);
+				result = Module1.GetMagnitude((CEP_BaseResultKey*)this.m_pResultKey);
 			}
 			finally
 			{
@@ -347,7 +347,7 @@ namespace ExternalResultsAPI
 			uint result;
 			try
 			{
-				result = Module1.ayh(this.m_pResultKey);
+				result = Module1.GetMacroID(this.m_pResultKey);
 			}
 			finally
 			{
@@ -361,7 +361,7 @@ namespace ExternalResultsAPI
 			uint result;
 			try
 			{
-				result = (uint)Module1.axs((CEP_BaseResultKey*)m_pResultKey);
+				result = (uint)Module1.GetDimension((CEP_BaseResultKey*)m_pResultKey);
 			}
 			finally
 			{
@@ -375,7 +375,7 @@ namespace ExternalResultsAPI
 			uint result;
 			try
 			{
-				result = (uint)Module1.ayj(this.m_pResultKey);
+				result = (uint)Module1.GetCaseType(this.m_pResultKey);
 			}
 			finally
 			{
@@ -388,7 +388,7 @@ namespace ExternalResultsAPI
 		{
 			try
 			{
-				Module1.axr((CEP_BaseResultKey*)m_pResultKey, value);
+				Module1.SetMagnitude((CEP_BaseResultKey*)m_pResultKey, value);
 			}
 			finally
 			{
@@ -402,7 +402,7 @@ namespace ExternalResultsAPI
 			{
 				// The raw unsigned value is cast straight to the native enum without a range
 				// check. Passing an undefined number stores it unchanged.
-				Module1.aym(this.m_pResultKey, (Results64Enums.eCaseType)value);
+				Module1.SetCaseType(this.m_pResultKey, (Results64Enums.eCaseType)value);
 			}
 			finally
 			{
@@ -415,7 +415,7 @@ namespace ExternalResultsAPI
 			try
 			{
 				// The value is already uint, so this cast has no effect.
-				Module1.ayl(this.m_pResultKey, (uint)value);
+				Module1.SetCaseNumber(this.m_pResultKey, (uint)value);
 			}
 			finally
 			{
@@ -428,7 +428,7 @@ namespace ExternalResultsAPI
 			try
 			{
 				// No range check happens here; the caller must pass a defined dimension value.
-				Module1.axt((CEP_BaseResultKey*)m_pResultKey, (Results64Enums.eDimension)value);
+				Module1.SetDimension((CEP_BaseResultKey*)m_pResultKey, (Results64Enums.eDimension)value);
 			}
 			finally
 			{
@@ -440,7 +440,7 @@ namespace ExternalResultsAPI
 		{
 			try
 			{
-				Module1.ayk(this.m_pResultKey, (uint)value);
+				Module1.SetMacroID(this.m_pResultKey, (uint)value);
 			}
 			finally
 			{
@@ -452,7 +452,7 @@ namespace ExternalResultsAPI
 		{
 			try
 			{
-				Module1.axn((CEP_BaseResultKey*)m_pResultKey, (Results64Enums.eCoordSystem)value);
+				Module1.SetCoordSystem((CEP_BaseResultKey*)m_pResultKey, (Results64Enums.eCoordSystem)value);
 			}
 			finally
 			{
@@ -464,7 +464,7 @@ namespace ExternalResultsAPI
 		{
 			try
 			{
-				Module1.axp((CEP_BaseResultKey*)m_pResultKey, (Results64Enums.eResLocation)value);
+				Module1.SetLocation((CEP_BaseResultKey*)m_pResultKey, (Results64Enums.eResLocation)value);
 			}
 			finally
 			{
@@ -514,7 +514,7 @@ namespace ExternalResultsAPI
 		{
 			try
 			{
-				Module1.axp((CEP_BaseResultKey*)m_pResultKey, (Results64Enums.eResLocation)value);
+				Module1.SetLocation((CEP_BaseResultKey*)m_pResultKey, (Results64Enums.eResLocation)value);
 			}
 			finally
 			{
@@ -527,7 +527,7 @@ namespace ExternalResultsAPI
 			int result;
 			try
 			{
-				result = (int)Module1.axo((CEP_BaseResultKey*)m_pResultKey);
+				result = (int)Module1.GetLocation((CEP_BaseResultKey*)m_pResultKey);
 			}
 			finally
 			{
@@ -540,7 +540,7 @@ namespace ExternalResultsAPI
 		{
 			try
 			{
-				Module1.axt((CEP_BaseResultKey*)m_pResultKey, (Results64Enums.eDimension)value);
+				Module1.SetDimension((CEP_BaseResultKey*)m_pResultKey, (Results64Enums.eDimension)value);
 			}
 			finally
 			{
@@ -553,7 +553,7 @@ namespace ExternalResultsAPI
 			int result;
 			try
 			{
-				result = (int)Module1.axs((CEP_BaseResultKey*)m_pResultKey);
+				result = (int)Module1.GetDimension((CEP_BaseResultKey*)m_pResultKey);
 			}
 			finally
 			{
@@ -566,7 +566,7 @@ namespace ExternalResultsAPI
 		{
 			try
 			{
-				Module1.axn((CEP_BaseResultKey*)m_pResultKey, (Results64Enums.eCoordSystem)value);
+				Module1.SetCoordSystem((CEP_BaseResultKey*)m_pResultKey, (Results64Enums.eCoordSystem)value);
 			}
 			finally
 			{
@@ -579,7 +579,7 @@ namespace ExternalResultsAPI
 			int result;
 			try
 			{
-				result = (int)Module1.ayq((CEP_BaseResultKey*)m_pResultKey);
+				result = (int)Module1.GetCoordSystem((CEP_BaseResultKey*)m_pResultKey);
 			}
 			finally
 			{
@@ -597,7 +597,7 @@ namespace ExternalResultsAPI
 				// The dynamic type is passed as a pointer to its base type. Keeping this object
 				// alive does not keep dynamicResultType alive, so the caller must hold it until
 				// this call returns.
-				Module1.axm((CEP_BaseResultKey*)ptr, ptr2);
+				Module1.SetResultType((CEP_BaseResultKey*)ptr, ptr2);
 			}
 			finally
 			{
@@ -612,8 +612,8 @@ namespace ExternalResultsAPI
 				CEP_ResultKey* ptr = this.m_pResultKey;
 				// Unwraps the shared reference to a raw pointer. The key does not take ownership
 				// of it, so resultType must outlive any use of this key.
-				CEP_ResultType* ptr2 = Module1.amr(resultType.GetResultTypeSP());
-				Module1.axm((CEP_BaseResultKey*)ptr, ptr2);
+				CEP_ResultType* ptr2 = Module1.GetResultTypeFromRef(resultType.GetResultTypeSP());
+				Module1.SetResultType((CEP_BaseResultKey*)ptr, ptr2);
 			}
 			finally
 			{
@@ -626,7 +626,7 @@ namespace ExternalResultsAPI
 			try
 			{
 				// This overload picks the type by enum number instead of by object.
-				Module1.axm((CEP_BaseResultKey*)m_pResultKey, (Results64Enums.eResultType)nResultType);
+				Module1.SetResultType((CEP_BaseResultKey*)m_pResultKey, (Results64Enums.eResultType)nResultType);
 			}
 			finally
 			{
@@ -639,7 +639,7 @@ namespace ExternalResultsAPI
 			byte result;
 			try
 			{
-				result = Module1.axq((CEP_BaseResultKey*)this.m_pResultKey);
+				result = Module1.GetMagnitude((CEP_BaseResultKey*)this.m_pResultKey);
 			}
 			finally
 			{
@@ -652,7 +652,7 @@ namespace ExternalResultsAPI
 		{
 			try
 			{
-				Module1.axr((CEP_BaseResultKey*)m_pResultKey, nValue);
+				Module1.SetMagnitude((CEP_BaseResultKey*)m_pResultKey, nValue);
 			}
 			finally
 			{
@@ -667,7 +667,7 @@ namespace ExternalResultsAPI
 			{
 				// Both the entity ID and the entity type come from the key's entity part, which is
 				// read again on every call.
-				result = (uint)Module1.ayu(Module1.ayx(this.m_pResultKey));
+				result = (uint)Module1.GetEntityID(Module1.GetKeyEntity(this.m_pResultKey));
 			}
 			finally
 			{
@@ -682,7 +682,7 @@ namespace ExternalResultsAPI
 			{
 				// Like the other members, this call keeps the wrapper alive until the native call
 				// returns.
-				Module1.ayr((CEP_BaseResultKey*)m_pResultKey, (Results64Enums.eRibRecalculationType)nValue);
+				Module1.SetRibRecalculationType((CEP_BaseResultKey*)m_pResultKey, (Results64Enums.eRibRecalculationType)nValue);
 			}
 			finally
 			{
@@ -695,7 +695,7 @@ namespace ExternalResultsAPI
 			int result;
 			try
 			{
-				result = (int)Module1.ays((CEP_BaseResultKey*)m_pResultKey);
+				result = (int)Module1.GetRibRecalculationType((CEP_BaseResultKey*)m_pResultKey);
 			}
 			finally
 			{
@@ -709,7 +709,7 @@ namespace ExternalResultsAPI
 			uint result;
 			try
 			{
-				result = (uint)Module1.ayv(Module1.ayx(this.m_pResultKey));
+				result = (uint)Module1.GetEntityType(Module1.GetKeyEntity(this.m_pResultKey));
 			}
 			finally
 			{
@@ -757,7 +757,7 @@ namespace ExternalResultsAPI
 			int result;
 			try
 			{
-				result = (int)Module1.axy(this.m_pResult);
+				result = (int)Module1.GetMagnitudeCount(this.m_pResult);
 			}
 			finally
 			{
@@ -771,7 +771,7 @@ namespace ExternalResultsAPI
 			double result;
 			try
 			{
-				result = Module1.ayf(this.m_pResult);
+				result = Module1.GetBeamLength(this.m_pResult);
 			}
 			finally
 			{
@@ -787,7 +787,7 @@ namespace ExternalResultsAPI
 			{
 				// The section index goes straight to the native code. Only the native side checks
 				// its range.
-				result = Module1.aye(this.m_pResult, nSection);
+				result = Module1.GetSectionPosX(this.m_pResult, nSection);
 			}
 			finally
 			{
@@ -803,7 +803,7 @@ namespace ExternalResultsAPI
 			{
 				// Each call makes a new CXEP_ResultKey around the pointer the result holds.
 				// Several disposable wrappers can therefore refer to the same native key.
-				result = new CXEP_ResultKey(Module1.axz(this.m_pResult));
+				result = new CXEP_ResultKey(Module1.GetResultKey(this.m_pResult));
 			}
 			finally
 			{
@@ -819,7 +819,7 @@ namespace ExternalResultsAPI
 			{
 				// The layer count is read from the result's layer list. It is zero when the result
 				// has no layers.
-				result = Module1.ams(Module1.aya(this.m_pResult));
+				result = Module1.GetLayerCount(Module1.GetLayerList(this.m_pResult));
 			}
 			finally
 			{
@@ -833,7 +833,7 @@ namespace ExternalResultsAPI
 			int result;
 			try
 			{
-				result = Module1.ayb(this.m_pResult);
+				result = Module1.GetActualLayer(this.m_pResult);
 			}
 			finally
 			{
@@ -849,7 +849,7 @@ namespace ExternalResultsAPI
 			try
 			{
 				// A nonzero native return value means the layer was accepted.
-				result = (Module1.ayc(this.m_pResult, iActualLayer) != 0);
+				result = (Module1.SetActualLayer(this.m_pResult, iActualLayer) != 0);
 			}
 			finally
 			{
@@ -978,7 +978,7 @@ namespace ExternalResultsAPI
 				CEP_FemResultKey* resultKey2 = resultKey.GetResultKey();
 				// The native return code is passed on unchanged. Its meaning is not interpreted
 				// here.
-				result = Module1.aze(ptr, resultKey2);
+				result = Module1.RemoveResult(ptr, resultKey2);
 			}
 			finally
 			{
@@ -997,7 +997,7 @@ namespace ExternalResultsAPI
 			{
 				// The API pointer is cast to its FEM-specific type. This assumes it was created as
 				// one.
-				result = Module1.azq((CEP_FemResultsAPI*)this.m_pAPI);
+				result = Module1.GetSlabCount((CEP_FemResultsAPI*)this.m_pAPI);
 			}
 			finally
 			{
@@ -1016,7 +1016,7 @@ namespace ExternalResultsAPI
 			{
 				// Builds a new managed copy on each call, so later changes to the model do not
 				// appear in dictionaries that were already returned.
-				result = this.CreateDictionaryFromMap(Module1.azs(Module1.azi(this.m_pAPI)));
+				result = this.CreateDictionaryFromMap(Module1.GetNodeNameMap(Module1.GetModelDocument(this.m_pAPI)));
 			}
 			finally
 			{
@@ -1033,7 +1033,7 @@ namespace ExternalResultsAPI
 			Dictionary<uint, string> result;
 			try
 			{
-				result = this.CreateDictionaryFromMap(Module1.azu(Module1.azi(this.m_pAPI)));
+				result = this.CreateDictionaryFromMap(Module1.GetBeamNameMap(Module1.GetModelDocument(this.m_pAPI)));
 			}
 			finally
 			{
@@ -1050,7 +1050,7 @@ namespace ExternalResultsAPI
 			Dictionary<uint, string> result;
 			try
 			{
-				result = this.CreateDictionaryFromMap(Module1.azw(Module1.azi(this.m_pAPI)));
+				result = this.CreateDictionaryFromMap(Module1.GetSlabNameMap(Module1.GetModelDocument(this.m_pAPI)));
 			}
 			finally
 			{
@@ -1068,7 +1068,7 @@ namespace ExternalResultsAPI
 			try
 			{
 				// Keys are index IDs and values are node IDs, both as uint.
-				result = this.CreateDictionaryFromMap(Module1.azt(Module1.azi(this.m_pAPI)));
+				result = this.CreateDictionaryFromMap(Module1.GetNodeIDMap(Module1.GetModelDocument(this.m_pAPI)));
 			}
 			finally
 			{

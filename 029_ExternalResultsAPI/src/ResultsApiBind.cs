@@ -18,27 +18,27 @@ namespace ExternalResultsAPI
 			m_pspType = Module1.CreateResultTypeRef(pType);
 		}
 
-		public unsafe int GetFemResultType() => Module1.GetFemResultType(Module1.amr(m_pspType));
+		public unsafe int GetFemResultType() => Module1.GetFemResultType(Module1.GetResultTypeFromRef(m_pspType));
 
-		public unsafe Guid GetID() => Module1.GetResultTypeID(Module1.amr(m_pspType));
+		public unsafe Guid GetID() => Module1.GetResultTypeID(Module1.GetResultTypeFromRef(m_pspType));
 
-		public unsafe string GetResultName() => Module1.GetResultName(Module1.amr(m_pspType));
+		public unsafe string GetResultName() => Module1.GetResultName(Module1.GetResultTypeFromRef(m_pspType));
 
-		public unsafe int GetMagnitudesCount() => Module1.GetMagnitudeNames(Module1.amr(m_pspType)).Length;
+		public unsafe int GetMagnitudesCount() => Module1.GetMagnitudeNames(Module1.GetResultTypeFromRef(m_pspType)).Length;
 
-		public unsafe string GetMagnitudeName(int index) => Module1.GetMagnitudeNames(Module1.amr(m_pspType))[index];
+		public unsafe string GetMagnitudeName(int index) => Module1.GetMagnitudeNames(Module1.GetResultTypeFromRef(m_pspType))[index];
 
 		/// <summary>
 		/// 0 for a value held as a number, 1 for one held as text (see eValueType).
 		/// </summary>
-		public unsafe int GetMagnitudeValueType(int index) => Module1.GetMagnitudeValueType(Module1.amr(m_pspType), index);
+		public unsafe int GetMagnitudeValueType(int index) => Module1.GetMagnitudeValueType(Module1.GetResultTypeFromRef(m_pspType), index);
 
 		/// <summary>
 		/// The magnitude of the same meaning in the result type it is read from (each magnitude is its own here).
 		/// </summary>
 		public int GetConnectedMagnitude(int index) => index;
 
-		public unsafe bool IsFEMResult() => Module1.GetFemResultType(Module1.amr(m_pspType)) > 0;
+		public unsafe bool IsFEMResult() => Module1.GetFemResultType(Module1.GetResultTypeFromRef(m_pspType)) > 0;
 	}
 
 	public partial class CXEP_DynamicResultType
@@ -77,9 +77,9 @@ namespace ExternalResultsAPI
 			m_pResultKey = pResultKey;
 		}
 
-		public unsafe void SetEntityType(uint value) => Module1.SetEntityType(Module1.ayx(m_pResultKey), value);
+		public unsafe void SetEntityType(uint value) => Module1.SetEntityType(Module1.GetKeyEntity(m_pResultKey), value);
 
-		public unsafe void SetEntityID(uint value) => Module1.SetEntityID(Module1.ayx(m_pResultKey), value);
+		public unsafe void SetEntityID(uint value) => Module1.SetEntityID(Module1.GetKeyEntity(m_pResultKey), value);
 
 		/// <summary>
 		/// The case is an entity kind (3 is a load case) and its number.
@@ -174,7 +174,7 @@ namespace ExternalResultsAPI
 		/// returns a dictionary of all load case names and numbers of the loaded model document
 		/// </summary>
 		public unsafe Dictionary<string, uint> GetLoadCasesDict() =>
-			CreateDictionaryFromMap(Module1.GetLoadCaseMap(Module1.azi(m_pAPI)));
+			CreateDictionaryFromMap(Module1.GetLoadCaseMap(Module1.GetModelDocument(m_pAPI)));
 
 		/// <summary>
 		/// Returns null when the results hold nothing for the key.

@@ -129,61 +129,61 @@ public static unsafe class Module1
     public static void Release(void* handle) => s_objects.TryRemove((long)handle, out _);
 
     // Native value constructors: zero the storage.
-    public static void awf(void* self) => new Span<byte>(self, 8).Clear();
-    public static void awl(void* self) => new Span<byte>(self, 8).Clear();
-    public static void akc(void* self) => new Span<byte>(self, 32).Clear();
+    public static void ConstructNativeValue8(void* self) => new Span<byte>(self, 8).Clear();
+    public static void ConstructNativeValueSmall(void* self) => new Span<byte>(self, 8).Clear();
+    public static void ConstructNativeValue32(void* self) => new Span<byte>(self, 32).Clear();
 
     // Result types.
     public static NativeResultTypeRef* CreateResultTypeRef(CEP_ResultType* type) => (NativeResultTypeRef*)Add((long)type);
-    public static CEP_ResultType* amr(NativeResultTypeRef* typeRef) => (CEP_ResultType*)Get<long>(typeRef);
-    public static void* asd(NativeResultTypeRef* typeRef, uint flags) { Release(typeRef); return typeRef; }
-    public static bool bad(CEP_ResultType* type) => true;
-    public static void axi(CEP_DynamicResultType* type, int calcVersion) => Get<ResultTypeData>(type).CalcVersion = calcVersion;
-    public static void* amn(CCombiKey* combiKey, uint flags) { Release(combiKey); return combiKey; }
+    public static CEP_ResultType* GetResultTypeFromRef(NativeResultTypeRef* typeRef) => (CEP_ResultType*)Get<long>(typeRef);
+    public static void* ReleaseResultTypeRef(NativeResultTypeRef* typeRef, uint flags) { Release(typeRef); return typeRef; }
+    public static bool AreResultValuesOnlyDoubles(CEP_ResultType* type) => true;
+    public static void SetCalcVersion(CEP_DynamicResultType* type, int calcVersion) => Get<ResultTypeData>(type).CalcVersion = calcVersion;
+    public static void* ReleaseCombiKey(CCombiKey* combiKey, uint flags) { Release(combiKey); return combiKey; }
 
     // Result keys.
     public static CEP_ResultKey* CreateResultKey() => (CEP_ResultKey*)Add(new ResultKeyData());
-    public static int axo(CEP_BaseResultKey* key) => Key(key).Location;
-    public static void axp(CEP_BaseResultKey* key, Enum value) => Key(key).Location = Convert.ToInt32(value);
-    public static byte axq(CEP_BaseResultKey* key) => Key(key).Magnitude;
-    public static void axr(CEP_BaseResultKey* key, byte value) => Key(key).Magnitude = value;
-    public static int axs(CEP_BaseResultKey* key) => Key(key).Dimension;
-    public static void axt(CEP_BaseResultKey* key, Enum value) => Key(key).Dimension = Convert.ToInt32(value);
-    public static int ayq(CEP_BaseResultKey* key) => Key(key).CoordSystem;
-    public static void axn(CEP_BaseResultKey* key, Enum value) => Key(key).CoordSystem = Convert.ToInt32(value);
-    public static int ays(CEP_BaseResultKey* key) => Key(key).RibRecalculation;
-    public static void ayr(CEP_BaseResultKey* key, Enum value) => Key(key).RibRecalculation = Convert.ToInt32(value);
-    public static void axm(CEP_BaseResultKey* key, Enum value) => Key(key).ResultType = Convert.ToInt32(value);
-    public static void axm(CEP_BaseResultKey* key, CEP_ResultType* type) => Key(key).ResultType = Get<ResultTypeData>(type).FemResultType;
-    public static uint ayi(CEP_FemResultKey* key) => Key(key).CaseNumber;
-    public static void ayl(CEP_FemResultKey* key, uint value) => Key(key).CaseNumber = value;
-    public static int ayj(CEP_FemResultKey* key) => Key(key).CaseType;
-    public static void aym(CEP_FemResultKey* key, Enum value) => Key(key).CaseType = Convert.ToInt32(value);
-    public static uint ayh(CEP_FemResultKey* key) => Key(key).MacroId;
-    public static void ayk(CEP_FemResultKey* key, uint value) => Key(key).MacroId = value;
+    public static int GetLocation(CEP_BaseResultKey* key) => Key(key).Location;
+    public static void SetLocation(CEP_BaseResultKey* key, Enum value) => Key(key).Location = Convert.ToInt32(value);
+    public static byte GetMagnitude(CEP_BaseResultKey* key) => Key(key).Magnitude;
+    public static void SetMagnitude(CEP_BaseResultKey* key, byte value) => Key(key).Magnitude = value;
+    public static int GetDimension(CEP_BaseResultKey* key) => Key(key).Dimension;
+    public static void SetDimension(CEP_BaseResultKey* key, Enum value) => Key(key).Dimension = Convert.ToInt32(value);
+    public static int GetCoordSystem(CEP_BaseResultKey* key) => Key(key).CoordSystem;
+    public static void SetCoordSystem(CEP_BaseResultKey* key, Enum value) => Key(key).CoordSystem = Convert.ToInt32(value);
+    public static int GetRibRecalculationType(CEP_BaseResultKey* key) => Key(key).RibRecalculation;
+    public static void SetRibRecalculationType(CEP_BaseResultKey* key, Enum value) => Key(key).RibRecalculation = Convert.ToInt32(value);
+    public static void SetResultType(CEP_BaseResultKey* key, Enum value) => Key(key).ResultType = Convert.ToInt32(value);
+    public static void SetResultType(CEP_BaseResultKey* key, CEP_ResultType* type) => Key(key).ResultType = Get<ResultTypeData>(type).FemResultType;
+    public static uint GetCaseNumber(CEP_FemResultKey* key) => Key(key).CaseNumber;
+    public static void SetCaseNumber(CEP_FemResultKey* key, uint value) => Key(key).CaseNumber = value;
+    public static int GetCaseType(CEP_FemResultKey* key) => Key(key).CaseType;
+    public static void SetCaseType(CEP_FemResultKey* key, Enum value) => Key(key).CaseType = Convert.ToInt32(value);
+    public static uint GetMacroID(CEP_FemResultKey* key) => Key(key).MacroId;
+    public static void SetMacroID(CEP_FemResultKey* key, uint value) => Key(key).MacroId = value;
     public static void SetCase(CEP_ResultKey* key, uint caseType, uint caseNumber)
     {
         Key(key).CaseType = (int)caseType;
         Key(key).CaseNumber = caseNumber;
     }
     /// <summary>The entity part lives inside the key, so it shares the key's handle.</summary>
-    public static CEP_ResultEntity* ayx(CEP_ResultKey* key) => (CEP_ResultEntity*)key;
-    public static uint ayu(CEP_ResultEntity* entity) => Key(entity).EntityId;
-    public static uint ayv(CEP_ResultEntity* entity) => Key(entity).EntityType;
+    public static CEP_ResultEntity* GetKeyEntity(CEP_ResultKey* key) => (CEP_ResultEntity*)key;
+    public static uint GetEntityID(CEP_ResultEntity* entity) => Key(entity).EntityId;
+    public static uint GetEntityType(CEP_ResultEntity* entity) => Key(entity).EntityType;
     public static void SetEntityID(CEP_ResultEntity* entity, uint value) => Key(entity).EntityId = value;
     public static void SetEntityType(CEP_ResultEntity* entity, uint value) => Key(entity).EntityType = value;
 
     // Results.
-    public static uint axy(CEP_Result* result) => (uint)(Result(result).Rows.FirstOrDefault()?.Length ?? 0);
-    public static double ayf(CEP_Result* result) => Result(result).BeamLength;
-    public static double aye(CEP_Result* result, uint section) => Result(result).SectionPositions[section];
+    public static uint GetMagnitudeCount(CEP_Result* result) => (uint)(Result(result).Rows.FirstOrDefault()?.Length ?? 0);
+    public static double GetBeamLength(CEP_Result* result) => Result(result).BeamLength;
+    public static double GetSectionPosX(CEP_Result* result, uint section) => Result(result).SectionPositions[section];
     /// <summary>Each call hands out a new handle to the result's key, so every wrapper frees its own.</summary>
-    public static CEP_ResultKey* axz(CEP_Result* result) => (CEP_ResultKey*)Add(Result(result).Key);
+    public static CEP_ResultKey* GetResultKey(CEP_Result* result) => (CEP_ResultKey*)Add(Result(result).Key);
     /// <summary>A result has one layer, layer 0: the list is the result itself.</summary>
-    public static CEP_LayerList* aya(CEP_Result* result) => (CEP_LayerList*)result;
-    public static int ams(CEP_LayerList* layers) => 1;
-    public static int ayb(CEP_Result* result) => 0;
-    public static int ayc(CEP_Result* result, int layer) => layer >= 0 && layer < ams(aya(result)) ? 1 : 0;
+    public static CEP_LayerList* GetLayerList(CEP_Result* result) => (CEP_LayerList*)result;
+    public static int GetLayerCount(CEP_LayerList* layers) => 1;
+    public static int GetActualLayer(CEP_Result* result) => 0;
+    public static int SetActualLayer(CEP_Result* result, int layer) => layer >= 0 && layer < GetLayerCount(GetLayerList(result)) ? 1 : 0;
     public static double GetValue(CEP_Result* result, uint magnitude, uint index) => Result(result).Rows[(int)index][magnitude];
     public static uint GetSectionCount(CEP_Result* result) => Result(result).Key.EntityType == 1 ? (uint)Result(result).Rows.Count : 0;
     public static uint GetMeshElementCount(CEP_Result* result) => Result(result).Key.EntityType == 2 ? (uint)Result(result).Rows.Count : 0;
@@ -211,7 +211,7 @@ public static unsafe class Module1
     /// <summary>With one layer a magnitude that the result holds is in layer 0 alone.</summary>
     public static bool FindMinMaxLayers(CEP_Result* result, uint magnitude, ref int layerMin, ref int layerMax)
     {
-        if (magnitude >= axy(result) || Result(result).Rows.Count == 0)
+        if (magnitude >= GetMagnitudeCount(result) || Result(result).Rows.Count == 0)
             return false;
         layerMin = layerMax = 0;
         return true;
@@ -223,7 +223,7 @@ public static unsafe class Module1
     {
         var data = Result(result);
         var text = new System.Text.StringBuilder(KeyText(data.Key)).AppendLine();
-        var names = MagnitudeNames(data.Key.ResultType, (int)axy(result));
+        var names = MagnitudeNames(data.Key.ResultType, (int)GetMagnitudeCount(result));
         text.AppendLine(string.Join("\t", new[] { "#" }.Concat(names)));
         for (int row = 0; row < data.Rows.Count; row++)
             text.AppendLine(string.Join("\t", new[] { row.ToString(CultureInfo.InvariantCulture) }
@@ -252,7 +252,7 @@ public static unsafe class Module1
         "ResultType={0} EntityType={1} EntityId={2} CaseType={3} Case={4} Dimension={5} CoordSystem={6}",
         key.ResultType, key.EntityType, key.EntityId, key.CaseType, key.CaseNumber, key.Dimension, key.CoordSystem);
 
-    public static string GetMagnitudeName(CEP_Result* result, uint magnitude) => MagnitudeNames(Result(result).Key.ResultType, (int)axy(result))[magnitude];
+    public static string GetMagnitudeName(CEP_Result* result, uint magnitude) => MagnitudeNames(Result(result).Key.ResultType, (int)GetMagnitudeCount(result))[magnitude];
     public static CEP_ResultType* CreateResultType() => (CEP_ResultType*)Add(new ResultTypeData());
     public static CEP_Result* CreateEmptyResult() => (CEP_Result*)Add(new ResultData { Key = new ResultKeyData() });
     public static int GetFemResultType(CEP_ResultType* type) => Get<ResultTypeData>(type).FemResultType;
@@ -304,12 +304,12 @@ public static unsafe class Module1
         Release(api);
     }
 
-    public static uint azq(CEP_FemResultsAPI* api) => (uint)Folder(api).Slabs.Count;
-    public static CEP_ModelDocument* azi(CEP_ResultsAPI* api) => (CEP_ModelDocument*)api;
-    public static CEP_NameMap* azs(CEP_ModelDocument* doc) => (CEP_NameMap*)Get<ResultsApiData>(doc).NodeNames;
-    public static CEP_NameMap* azu(CEP_ModelDocument* doc) => (CEP_NameMap*)Get<ResultsApiData>(doc).BeamNames;
-    public static CEP_NameMap* azw(CEP_ModelDocument* doc) => (CEP_NameMap*)Get<ResultsApiData>(doc).SlabNames;
-    public static CEP_IdMap* azt(CEP_ModelDocument* doc) => (CEP_IdMap*)Get<ResultsApiData>(doc).NodeIds;
+    public static uint GetSlabCount(CEP_FemResultsAPI* api) => (uint)Folder(api).Slabs.Count;
+    public static CEP_ModelDocument* GetModelDocument(CEP_ResultsAPI* api) => (CEP_ModelDocument*)api;
+    public static CEP_NameMap* GetNodeNameMap(CEP_ModelDocument* doc) => (CEP_NameMap*)Get<ResultsApiData>(doc).NodeNames;
+    public static CEP_NameMap* GetBeamNameMap(CEP_ModelDocument* doc) => (CEP_NameMap*)Get<ResultsApiData>(doc).BeamNames;
+    public static CEP_NameMap* GetSlabNameMap(CEP_ModelDocument* doc) => (CEP_NameMap*)Get<ResultsApiData>(doc).SlabNames;
+    public static CEP_IdMap* GetNodeIDMap(CEP_ModelDocument* doc) => (CEP_IdMap*)Get<ResultsApiData>(doc).NodeIds;
     public static CEP_LoadCaseMap* GetLoadCaseMap(CEP_ModelDocument* doc) => (CEP_LoadCaseMap*)Get<ResultsApiData>(doc).LoadCases;
     public static IEnumerable<KeyValuePair<uint, string>> MapEntries(CEP_NameMap* map) => Get<IEnumerable<KeyValuePair<uint, string>>>(map);
     public static IEnumerable<KeyValuePair<uint, uint>> MapEntries(CEP_IdMap* map) => Get<IEnumerable<KeyValuePair<uint, uint>>>(map);
@@ -341,7 +341,7 @@ public static unsafe class Module1
         return 1;
     }
 
-    public static int aze(CEP_ResultsAPI* api, CEP_FemResultKey* key) => Folder(api).Results.Remove(Key(key).StoreKey) ? 1 : 0;
+    public static int RemoveResult(CEP_ResultsAPI* api, CEP_FemResultKey* key) => Folder(api).Results.Remove(Key(key).StoreKey) ? 1 : 0;
 
     public static bool GetMeshElementPosition(CEP_ResultsAPI* api, CEP_Result* result, uint element, double* x, double* y, double* z)
     {
