@@ -414,8 +414,7 @@ namespace ExternalResultsAPI
 		{
 			try
 			{
-				// The value is already uint, so this cast has no effect.
-				Module1.SetCaseNumber(this.m_pResultKey, (uint)value);
+				Module1.SetCaseNumber(this.m_pResultKey, value);
 			}
 			finally
 			{
@@ -440,7 +439,7 @@ namespace ExternalResultsAPI
 		{
 			try
 			{
-				Module1.SetMacroID(this.m_pResultKey, (uint)value);
+				Module1.SetMacroID(this.m_pResultKey, value);
 			}
 			finally
 			{
