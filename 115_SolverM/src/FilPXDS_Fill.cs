@@ -31,8 +31,8 @@ namespace SolverM
         if (contacts.node_releases.Count > 0)
         {
           FilPXDS.Elements_1D.Stiffness releaseD0Stiffness = FilPXDS.Elements_1D.Stiffness.GetRelease0dStiffness();
-          int num1 = element_1d.stiffness.Count + 1;
-          element_1d.stiffness.Add(releaseD0Stiffness, num1);
+          int releaseStiffnessId = element_1d.stiffness.Count + 1;
+          element_1d.stiffness.Add(releaseD0Stiffness, releaseStiffnessId);
           int count = releaseMerge.data.contact_0d.contact_0d_type_end.Count;
           for (int index = 0; index < contacts.node_releases.Count; ++index)
           {
@@ -47,37 +47,37 @@ namespace SolverM
             if (release_id == 0)
               throw new Exception("Missing contact element in the mesh. (1d element " + firstElem.ToString() + ")");
             double[] withoutEcc = fileTR.GetTrMatrixOf1dElementWithoutEcc(firstElem);
-            element_1d.stiffness_type_id.Add(firstElem, num1);
+            element_1d.stiffness_type_id.Add(firstElem, releaseStiffnessId);
             releaseMerge.data.contact_0d.transformation_matrix.Add(new FilePKON.TransformationMatrix(withoutEcc));
             // Eccentricity is written only when at least one component is non-zero, so end_index
             // stays 0 for a missing or all-zero vector.
             if (contacts.node_releases[index].ecc != null && ((IEnumerable<double>) contacts.node_releases[index].ecc).Any<double>((Func<double, bool>) (x => x != 0.0)))
             {
-              double[] numArray1 = contacts.node_releases[index].ecc;
+              double[] ecc = contacts.node_releases[index].ecc;
               // The same offset is stored for both ends: an input of {a, b, c} becomes {a, b, c,
               // a, b, c}.
-              double[] numArray2 = new double[numArray1.Length * 2];
-              for (int index1 = 0; index1 < numArray1.Length; ++index1)
+              double[] eccBothEnds = new double[ecc.Length * 2];
+              for (int index1 = 0; index1 < ecc.Length; ++index1)
               {
-                numArray2[index1] = numArray1[index1];
-                numArray2[index1 + numArray1.Length] = numArray1[index1];
+                eccBothEnds[index1] = ecc[index1];
+                eccBothEnds[index1 + ecc.Length] = ecc[index1];
               }
-              end_index = releaseMerge.data.contact_0d.AddEccentricity(numArray2);
+              end_index = releaseMerge.data.contact_0d.AddEccentricity(eccBothEnds);
             }
             // Equal release types share one type id, and a new id is the current count plus one,
             // so ids run from 1 without gaps.
             FilePKON.Contact0D.ReleaseType releaseType = new FilePKON.Contact0D.ReleaseType(contacts.node_releases[index].release.components, 1);
-            int num2;
-            if (!releaseMerge.data.contact_0d.contact_0d_type.TryGetValue(releaseType, out num2))
+            int releaseTypeId;
+            if (!releaseMerge.data.contact_0d.contact_0d_type.TryGetValue(releaseType, out releaseTypeId))
             {
-              num2 = releaseMerge.data.contact_0d.contact_0d_type.Count + 1;
-              releaseMerge.data.contact_0d.contact_0d_type.Add(releaseType, num2);
+              releaseTypeId = releaseMerge.data.contact_0d.contact_0d_type.Count + 1;
+              releaseMerge.data.contact_0d.contact_0d_type.Add(releaseType, releaseTypeId);
             }
             VelkaData.Mesh.E1dc.E1dcData e1dcData;
             // The release index is shifted by the number of end types that existed before this
             // pass, so the new ids follow on after them.
             if (mesh.elem0d.elements_0d_member.TryGetValue(release_id, out e1dcData))
-              releaseMerge.data.contact_0d.contact0d.Add(new FilePKON.Contact0D.Contact0dData(key, firstElem, release_id, num2, count + contacts.node_releases[index].release.ix, end_index, e1dcData.from, e1dcData.to, element_1d.stiffness_type_id[firstElem], contacts.node_releases[index].release.components.Count, FilePKON.Contact0D.Contact0dData.e_type.release, releaseType.modif));
+              releaseMerge.data.contact_0d.contact0d.Add(new FilePKON.Contact0D.Contact0dData(key, firstElem, release_id, releaseTypeId, count + contacts.node_releases[index].release.ix, end_index, e1dcData.from, e1dcData.to, element_1d.stiffness_type_id[firstElem], contacts.node_releases[index].release.components.Count, FilePKON.Contact0D.Contact0dData.e_type.release, releaseType.modif));
             else
               throw new Exception("Not find 0d contact id:\"" + release_id.ToString() + "\".");
           }
@@ -92,7 +92,7 @@ namespace SolverM
         HashSet<int> macro_1d_ids = new HashSet<int>();
         // Pile releases get new type ids by counting up from the last declared ix, so ids for
         // generated pile types come after all declared types.
-        int num3 = contacts.line_release_type.Count > 0 ? contacts.line_release_type.Last<LineReleaseType>().ix : 0;
+        int lastTypeIx = contacts.line_release_type.Count > 0 ? contacts.line_release_type.Last<LineReleaseType>().ix : 0;
         for (int index1 = 0; index1 < contacts.line_releases.Count; ++index1)
         {
           int key;
@@ -122,12 +122,12 @@ namespace SolverM
           }
           int modif;
           modif = releaseMerge.data.contact_1d.contact_1d_type.TryGetValue(lineRelease.release.ix + 1, out FilePKON.Contact1D.ReleaseType releaseType) ? releaseType.modif : 0;
-          double num4 = 0.0;
-          double num5 = 0.0;
+          double startDistance = 0.0;
+          double totalLength = 0.0;
           // Total length of the line, needed to turn relative pile distances into fractions of the
           // whole line.
           for (int first1dElem = macro2d.first1dElem; first1dElem < macro2d.last1dElem + 1; ++first1dElem)
-            num5 += mesh.elem0d.elements_0d_surface[first1dElem].sberna;
+            totalLength += mesh.elem0d.elements_0d_surface[first1dElem].sberna;
           for (int first1dElem = macro2d.first1dElem; first1dElem < macro2d.last1dElem + 1; ++first1dElem)
           {
             VelkaData.Mesh.E1dc.E1dcData e1dcData = mesh.elem0d.elements_0d_surface[first1dElem];
@@ -149,18 +149,18 @@ namespace SolverM
               contact_type_property = modif;
               if (lineRelease.release.pile != null)
               {
-                // Pile values are integrated over this element's span, from start distance num4 to
-                // num4 + length, and divided by the total length when the distance type is not
+                // Pile values are integrated over this element's span, from startDistance to
+                // startDistance + length, and divided by totalLength when the distance type is not
                 // meters; for example, the span 2 to 3 on a 10 m line becomes 0.2 to 0.3.
-                LineReleaseType.Pile.PileDefinition pileDefinition = lineRelease.release.pile.GetIntegratedValues(lineRelease.release.pile.distance_type == distance_type.Meters ? num4 : num4 / num5, lineRelease.release.pile.distance_type == distance_type.Meters ? num4 + e1dcData.sberna : (num4 + e1dcData.sberna) / num5);
-                ++num3;
-                release_id = num3;
+                LineReleaseType.Pile.PileDefinition pileDefinition = lineRelease.release.pile.GetIntegratedValues(lineRelease.release.pile.distance_type == distance_type.Meters ? startDistance : startDistance / totalLength, lineRelease.release.pile.distance_type == distance_type.Meters ? startDistance + e1dcData.sberna : (startDistance + e1dcData.sberna) / totalLength);
+                ++lastTypeIx;
+                release_id = lastTypeIx;
                 releaseMerge.data.contact_1d.contact_1d_type.Add(release_id + 1, new FilePKON.Contact1D.ReleaseType(lineRelease.release.components, new LineReleaseType.Pile.PileDefinition?(pileDefinition)));
               }
             }
-            // num4 must grow only after the span above is evaluated, because it holds the start
-            // distance of the current element.
-            num4 += e1dcData.sberna;
+            // startDistance must grow only after the span above is evaluated, because it holds the
+            // start distance of the current element.
+            startDistance += e1dcData.sberna;
             // The matrix is rebuilt only when TRX or TRY differs from the previous element's;
             // otherwise the previous matrix is written again.
             if (!flag && (!Functions.SequenceEqual(ref vc, e1dcData.TRX, 0.0) || !Functions.SequenceEqual(ref vc2, e1dcData.TRY, 0.0)))
@@ -245,8 +245,8 @@ namespace SolverM
           int key;
           // The eccentricity buffer holds one vector per end, each with as many components as the
           // mesh has dimensions.
-          int num6 = (int) VD.mesh.dimension;
-          double[] source = new double[num6 * 2];
+          int dimension = (int) VD.mesh.dimension;
+          double[] source = new double[dimension * 2];
           if (contacts.connection[index] is LineConnection)
           {
             LineConnection connection = (LineConnection) contacts.connection[index];
@@ -274,54 +274,54 @@ namespace SolverM
             FilePKON.Contact1D.ReleaseType releaseType = new FilePKON.Contact1D.ReleaseType(connection.components, new LineReleaseType.Pile.PileDefinition?());
             releaseMerge.data.contact_1d.contact_1d_type.Add(count + 1, new FilePKON.Contact1D.ReleaseType(connection.components, new LineReleaseType.Pile.PileDefinition?()));
             int modif = releaseType.modif;
-            double[] xList1 = (double[]) null;
-            double[] xList2 = (double[]) null;
+            double[] prevTrx = (double[]) null;
+            double[] prevTry = (double[]) null;
             double[] xList = (double[]) null;
-            int num7 = macro2d.last1dElem - macro2d.first1dElem + 1;
-            for (int index1 = 0; index1 < num7; ++index1)
+            int contactCount = macro2d.last1dElem - macro2d.first1dElem + 1;
+            for (int index1 = 0; index1 < contactCount; ++index1)
             {
-              int index2 = Math.Min(macro2d.firstElem + index1, macro2d.lastElem);
-              int index3 = macro2d.first1dElem + index1;
-              VelkaData.Mesh.E1dc.E1dcData e1dcData = mesh.elem0d.elements_0d_surface[index3];
-              if (!Functions.SequenceEqual(ref xList1, e1dcData.TRX, 0.0) || !Functions.SequenceEqual(ref xList2, e1dcData.TRY, 0.0))
+              int surfaceElem = Math.Min(macro2d.firstElem + index1, macro2d.lastElem);
+              int contactElem = macro2d.first1dElem + index1;
+              VelkaData.Mesh.E1dc.E1dcData e1dcData = mesh.elem0d.elements_0d_surface[contactElem];
+              if (!Functions.SequenceEqual(ref prevTrx, e1dcData.TRX, 0.0) || !Functions.SequenceEqual(ref prevTry, e1dcData.TRY, 0.0))
               {
-                xList1 = e1dcData.TRX;
-                xList2 = e1dcData.TRY;
+                prevTrx = e1dcData.TRX;
+                prevTry = e1dcData.TRY;
                 xList = FortranFunctions.TransB(e1dcData.TRX, null, null, coordinete_system.Global, 0.0, e1dcData.TRY, new double?(), coordinete_system.Global, FortranFunctions.e_rotation_def.Y_by_point).Item1;
               }
               releaseMerge.data.contact_1d.transformation_matrix.Add(new FilePKON.TransformationMatrix(xList));
               int typ_pru;
               int release_id = -1;
-              double[] numArray = VD.mesh.CalcVector(e1dcData.from, e1dcData.to, true);
+              double[] elementVector = VD.mesh.CalcVector(e1dcData.from, e1dcData.to, true);
               // With an explicit eccentricity, the first end gets it turned by the local matrix,
               // and the second end gets the same vector minus the element vector from 'from' to
               // 'to'.
               if (connection.ecc != null)
               {
-                double[] vector2 = Functions.MatrixXVector(xList, connection.ecc);
-                for (int index4 = 0; index4 < num6; ++index4)
-                  source[index4] = vector2[index4];
-                for (int index5 = 0; index5 < num6; ++index5)
-                  source[index5 + num6] = vector2[index5] - numArray[index5];
+                double[] rotatedEcc = Functions.MatrixXVector(xList, connection.ecc);
+                for (int index4 = 0; index4 < dimension; ++index4)
+                  source[index4] = rotatedEcc[index4];
+                for (int index5 = 0; index5 < dimension; ++index5)
+                  source[index5 + dimension] = rotatedEcc[index5] - elementVector[index5];
               }
               else
               {
                 // Without an explicit eccentricity, each end is shifted along the element vector
                 // by its factor from eccentricity_distribution, which must hold at least two
                 // entries.
-                for (int index6 = 0; index6 < num6; ++index6)
-                  source[index6] = numArray[index6] * connection.eccentricity_distribution[0];
-                for (int index7 = 0; index7 < num6; ++index7)
-                  source[index7 + num6] = numArray[index7] * connection.eccentricity_distribution[1];
+                for (int index6 = 0; index6 < dimension; ++index6)
+                  source[index6] = elementVector[index6] * connection.eccentricity_distribution[0];
+                for (int index7 = 0; index7 < dimension; ++index7)
+                  source[index7 + dimension] = elementVector[index7] * connection.eccentricity_distribution[1];
               }
               // An eccentricity is stored only when some component is non-zero; otherwise
               // release_id stays -1 and the contact is given 0.
               if (((IEnumerable<double>) source).Any<double>((Func<double, bool>) (x => x != 0.0)))
                 release_id = releaseMerge.data.contact_1d.AddEccentricity(source);
-              element_2d.stiffness_type_id.TryGetValue(index2, out typ_pru);
+              element_2d.stiffness_type_id.TryGetValue(surfaceElem, out typ_pru);
               // A rigid element gets type -1; the other elements keep the connection's type.
               int type_id = e1dcData.IsRigid() ? -1 : count;
-              releaseMerge.data.contact_1d.contact1d.Add(new FilePKON.Contact1D.Contact1DData(key, index2, e1dcData.id, e1dcData.sberna, 0.0, type_id, release_id + 1, e1dcData.from, e1dcData.to, typ_pru, releaseMerge.data.contact_1d.transformation_matrix.Count - 1, modif));
+              releaseMerge.data.contact_1d.contact1d.Add(new FilePKON.Contact1D.Contact1DData(key, surfaceElem, e1dcData.id, e1dcData.sberna, 0.0, type_id, release_id + 1, e1dcData.from, e1dcData.to, typ_pru, releaseMerge.data.contact_1d.transformation_matrix.Count - 1, modif));
             }
           }
         }
@@ -333,11 +333,11 @@ namespace SolverM
           // Any contact of another kind leaves key at 0 and reads macro 0.
           switch (contacts.contact_solid[index8])
           {
-            case ContactSolidBySurfaces contactSolidBySurfaces1:
-              key = contactSolidBySurfaces1.solid.id;
+            case ContactSolidBySurfaces contactSolidBySurfaces:
+              key = contactSolidBySurfaces.solid.id;
               break;
-            case ContactSolidBySolid contactSolidBySolid2:
-              key = contactSolidBySolid2.solid.id;
+            case ContactSolidBySolid contactSolidBySolid:
+              key = contactSolidBySolid.solid.id;
               break;
           }
           VelkaData.Mesh.Mto.Macro3d macro3d = (VelkaData.Mesh.Mto.Macro3d) null;
