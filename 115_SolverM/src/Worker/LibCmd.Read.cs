@@ -106,49 +106,49 @@ namespace SolverM.Worker
 
         public eCaller GetTypeOfCalculation()
         {
-            var list = new List<string>();
-            list.Add("CZ");
-            list.Add("ES");
-            list.Add("FR");
-            list.Add("GR");
-            list.Add("NL");
-            list.Add("PL");
-            list.Add("RO");
-            list.Add("RU");
-            list.Add("SK");
-            list.Add("US");
-            list.Add("CR");
-            list.Add("EL");
-            list.Add("PR");
-            list.Add("RS");
-            // ESA codes are tested first, so an argument list that holds both a two-letter and a
+            var esaLangCodes = new List<string>();
+            esaLangCodes.Add("CZ");
+            esaLangCodes.Add("ES");
+            esaLangCodes.Add("FR");
+            esaLangCodes.Add("GR");
+            esaLangCodes.Add("NL");
+            esaLangCodes.Add("PL");
+            esaLangCodes.Add("RO");
+            esaLangCodes.Add("RU");
+            esaLangCodes.Add("SK");
+            esaLangCodes.Add("US");
+            esaLangCodes.Add("CR");
+            esaLangCodes.Add("EL");
+            esaLangCodes.Add("PR");
+            esaLangCodes.Add("RS");
+            // ESA codes are tested first, so an argument esaLangCodes that holds both a two-letter and a
             // three-letter code counts as ESA.
-            if (FindLang(list, ARGS_puvodni))
+            if (FindLang(esaLangCodes, ARGS_puvodni))
             {
                 caller = eCaller.ESA;
                 system = eSystem.ESA;
                 return eCaller.ESA;
             }
 
-            var list2 = new List<string>();
-            list2.Add("ENG");
-            list2.Add("ENU");
-            list2.Add("CHS");
-            list2.Add("CSY");
-            list2.Add("DEU");
-            list2.Add("ELL");
-            list2.Add("ESP");
-            list2.Add("FRA");
-            list2.Add("HUN");
-            list2.Add("ITA");
-            list2.Add("NLD");
-            list2.Add("PLK");
-            list2.Add("PTG");
-            list2.Add("RUS");
-            list2.Add("SVK");
-            list2.Add("ROM");
-            list2.Add("SRM");
-            if (FindLang(list2, ARGS_puvodni))
+            var rfemLangCodes = new List<string>();
+            rfemLangCodes.Add("ENG");
+            rfemLangCodes.Add("ENU");
+            rfemLangCodes.Add("CHS");
+            rfemLangCodes.Add("CSY");
+            rfemLangCodes.Add("DEU");
+            rfemLangCodes.Add("ELL");
+            rfemLangCodes.Add("ESP");
+            rfemLangCodes.Add("FRA");
+            rfemLangCodes.Add("HUN");
+            rfemLangCodes.Add("ITA");
+            rfemLangCodes.Add("NLD");
+            rfemLangCodes.Add("PLK");
+            rfemLangCodes.Add("PTG");
+            rfemLangCodes.Add("RUS");
+            rfemLangCodes.Add("SVK");
+            rfemLangCodes.Add("ROM");
+            rfemLangCodes.Add("SRM");
+            if (FindLang(rfemLangCodes, ARGS_puvodni))
             {
                 caller = eCaller.RFEM;
                 system = eSystem.RFEM;
