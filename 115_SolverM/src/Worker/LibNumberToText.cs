@@ -660,24 +660,24 @@ namespace SolverM.Worker
             string T = "";
 
             string strKrizek;                                                      // double ve tvaru vhodném pro tisk
-            string str1 = text;                                                    // kopie vstupního textu
+            string paddedText = text;                                              // kopie vstupního textu
             // Only the first '#' is replaced on each call; callers with several placeholders call
             // again.
-            int index = str1.IndexOf('#');                                         // pozice znaku '#' v textu
+            int index = paddedText.IndexOf('#');                                   // pozice znaku '#' v textu
             // pokud není nalezen znak '#', nedělej nic
             if (index == -1)
             {
                 return;
             }
             // pokud je '#' na posledním místě řádku, pak doplň na konec ještě dvě mezery
-            if (index == (str1.Length - 1))
+            if (index == (paddedText.Length - 1))
             {
-                str1 += "  ";
+                paddedText += "  ";
             }
             // pokud je '#' na předposledním místě řádku, pak doplň na konec ještě mezera
-            if (index == (str1.Length - 2))
+            if (index == (paddedText.Length - 2))
             {
-                str1 += " ";
+                paddedText += " ";
             }
             // vytvoř double ve tvaru vhodném pro tisk
             // format (0.000)
@@ -685,7 +685,7 @@ namespace SolverM.Worker
             strKrizek = string.Format("{0:0.000}", value);
             strKrizek = strKrizek.Replace(',', '.');
             // nahraď '#' parametrem v double
-            T = NahradKrizek(str1, strKrizek, 1);
+            T = NahradKrizek(paddedText, strKrizek, 1);
 
             text = T;
             status = 1;
@@ -704,29 +704,29 @@ namespace SolverM.Worker
             string T = "";
             int i;
             string strKrizek;                                                      // int ve tvaru vhodném pro tisk
-            string str1 = text;
-            int index = str1.IndexOf('#');                                         // pozice znaku '#' v textu
+            string paddedText = text;
+            int index = paddedText.IndexOf('#');                                   // pozice znaku '#' v textu
             // pokud není nalezen znak '#', nedělej nic
             if (index == -1)
             {
                 return;
             }
             // pokud je '#' na posledním místě řádku, pak doplň na konec ještě dvě mezery
-            if (index == (str1.Length - 1))
+            if (index == (paddedText.Length - 1))
             {
-                str1 += "  ";
+                paddedText += "  ";
             }
             // pokud je '#' na předposledním místě řádku, pak doplň na konec ještě jednu mezeru
-            if (index == (str1.Length - 2))
+            if (index == (paddedText.Length - 2))
             {
-                str1 += " ";
+                paddedText += " ";
             }
             // dvě číslice za '#' určují druh náhrady
-            LibMyConvert.atoi(str1.Substring(index + 1, 2), out i);
+            LibMyConvert.atoi(paddedText.Substring(index + 1, 2), out i);
             if (i == 0)
             {
                 // nahraď '#' parametrem v int
-                text = NahradKrizek(str1, value.ToString(), 1);
+                text = NahradKrizek(paddedText, value.ToString(), 1);
                 status = 1;
                 return;
             }
@@ -830,7 +830,7 @@ namespace SolverM.Worker
 
 
             // Three characters are replaced, which removes '#' and both mode digits.
-            T = NahradKrizek(str1, strKrizek, 3);
+            T = NahradKrizek(paddedText, strKrizek, 3);
 
             text = T;
             status = 1;
