@@ -74,9 +74,9 @@ namespace SolverM.Worker
                 }
                 array = LibMyConvert.AfterSplit(FileVersionInfo.GetVersionInfo(fileName).FileVersion.Split(' '));
                 text = "";
-                foreach (string text2 in array)
+                foreach (string part in array)
                 {
-                    text += text2;
+                    text += part;
                 }
                 text = text.Replace(',', '.');
             }
@@ -96,7 +96,7 @@ namespace SolverM.Worker
             string text = "";
             try
             {
-                string text2;
+                string line;
                 string fileName = Path.Combine(ProgPath, name_Modul);
                 if (!File.Exists(fileName))
                 {
@@ -106,24 +106,24 @@ namespace SolverM.Worker
                     }
                     // The missing-module line has no date column, so it is shorter than the
                     // found-module lines.
-                    text2 = $"  {min_len_name_left(name_Modul, 20)} ... {"Modul wasn't found"}";
-                    f.WriteLine(text2);
+                    line = $"  {min_len_name_left(name_Modul, 20)} ... {"Modul wasn't found"}";
+                    f.WriteLine(line);
                     return text;
                 }
                 string[] array = LibMyConvert.AfterSplit(FileVersionInfo.GetVersionInfo(fileName).FileVersion.Split(' '));
-                foreach (string text3 in array)
+                foreach (string part in array)
                 {
-                    text += text3;
+                    text += part;
                 }
                 text = text.Replace(',', '.');
                 DateTime lastWriteTime = File.GetLastWriteTime(fileName);
-                text2 = "  ";
-                text2 += min_len_name_left(name_Modul, 20);
-                text2 += " ... ";
-                text2 += min_len_name_right(lastWriteTime.ToString(), 19);
-                text2 += " ... ";
-                text2 += text;
-                f.WriteLine(text2);
+                line = "  ";
+                line += min_len_name_left(name_Modul, 20);
+                line += " ... ";
+                line += min_len_name_right(lastWriteTime.ToString(), 19);
+                line += " ... ";
+                line += text;
+                f.WriteLine(line);
             }
             catch
             {
