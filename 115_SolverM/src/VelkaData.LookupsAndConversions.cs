@@ -68,10 +68,10 @@ namespace SolverM
                 // as null otherwise, so the spring cannot tell an unset field from a default
                 // value. The material ids are cast from their enum to int.
                 double? nullable3 = stiffnessDiagram.valueSpecified ? new double?(stiffnessDiagram.value) : new double?();
-                int num1 = stiffnessDiagram.rigid ? 1 : 0;
+                int rigid = stiffnessDiagram.rigid ? 1 : 0;
                 int? nullable4 = stiffnessDiagram.materialSpecified ? new int?((int)stiffnessDiagram.material) : new int?();
                 int? nullable5 = stiffnessDiagram.material_visco_parameterSpecified ? new int?((int)stiffnessDiagram.material_visco_parameter) : new int?();
-                springBase = new Spring_function_stiffness_diagram(springConstDiagram, direction1, dependentOn, eachForceWithSameCoeff, VD1, nullable3, num1 != 0, nullable4, nullable5);
+                springBase = new Spring_function_stiffness_diagram(springConstDiagram, direction1, dependentOn, eachForceWithSameCoeff, VD1, nullable3, rigid != 0, nullable4, nullable5);
             }
             else if (springDiagram1 != null)
             {
@@ -84,10 +84,10 @@ namespace SolverM
                 bool? eachForceWithSameCoeff = nullable7;
                 VelkaData VD2 = VD;
                 double? nullable8 = springDiagram1.valueSpecified ? new double?(springDiagram1.value) : new double?();
-                int num2 = springDiagram1.rigid ? 1 : 0;
+                int rigid = springDiagram1.rigid ? 1 : 0;
                 int? nullable9 = springDiagram1.materialSpecified ? new int?((int)springDiagram1.material) : new int?();
                 int? nullable10 = springDiagram1.material_visco_parameterSpecified ? new int?((int)springDiagram1.material_visco_parameter) : new int?();
-                springBase = new Spring_function(springDiagram2, direction2, dependentOn, eachForceWithSameCoeff, VD2, nullable8, num2 != 0, nullable9, nullable10);
+                springBase = new Spring_function(springDiagram2, direction2, dependentOn, eachForceWithSameCoeff, VD2, nullable8, rigid != 0, nullable9, nullable10);
             }
             else if (springDiagramCoupled != null)
             {
@@ -102,10 +102,10 @@ namespace SolverM
                 bool? eachForceWithSameCoeff = nullable12;
                 VelkaData VD3 = VD;
                 double? nullable13 = springDiagramCoupled.valueSpecified ? new double?(springDiagramCoupled.value) : new double?();
-                int num3 = springDiagramCoupled.rigid ? 1 : 0;
+                int rigid = springDiagramCoupled.rigid ? 1 : 0;
                 int? nullable14 = springDiagramCoupled.materialSpecified ? new int?((int)springDiagramCoupled.material) : new int?();
                 int? nullable15 = springDiagramCoupled.material_visco_parameterSpecified ? new int?((int)springDiagramCoupled.material_visco_parameter) : new int?();
-                springBase = new Spring_function(springDiagram, direction3, dependentOn, eachForceWithSameCoeff, VD3, nullable13, num3 != 0, nullable14, nullable15);
+                springBase = new Spring_function(springDiagram, direction3, dependentOn, eachForceWithSameCoeff, VD3, nullable13, rigid != 0, nullable14, nullable15);
             }
             else if (plasticRcHinge != null)
             {
@@ -144,27 +144,27 @@ namespace SolverM
                 graphNodeList2.Add(new VelkaData.GraphNode(9.0, 1.0));
                 graphNodeList2.Add(new VelkaData.GraphNode(10.0, 1.0));
                 graphNodeList2.Add(new VelkaData.GraphNode(11.0, 1.0));
-                int index1 = 0;
-                int index2 = 0;
+                int negativeFunctionIndex = 0;
+                int positiveFunctionIndex = 0;
                 // AddFunction writes the position of the stored function into the ref argument.
                 // The two calls run in this order, so the first table backs the negative-moment id
                 // and the second backs the positive-moment id.
-                VD.functions.AddFunction(new VelkaData.Function(graphNodeList1, true), ref index1);
-                VD.functions.AddFunction(new VelkaData.Function(graphNodeList2, true), ref index2);
+                VD.functions.AddFunction(new VelkaData.Function(graphNodeList1, true), ref negativeFunctionIndex);
+                VD.functions.AddFunction(new VelkaData.Function(graphNodeList2, true), ref positiveFunctionIndex);
                 VelkaData.direction direction4 = direction;
                 bool rigid = plasticRcHinge.rigid;
                 double? nullable16 = plasticRcHinge.valueSpecified ? new double?(plasticRcHinge.value) : new double?();
                 // The spring takes ids that are one greater than the returned positions. For
                 // example, positions 4 and 5 are passed as ids 5 and 6.
-                int idMomentNegativeFunctionGraphNode = index1 + 1;
-                int idMomentPositiveFunctionGraphNode = index2 + 1;
+                int idMomentNegativeFunctionGraphNode = negativeFunctionIndex + 1;
+                int idMomentPositiveFunctionGraphNode = positiveFunctionIndex + 1;
                 springBase = new Spring_plastic_rc_hinge(direction4, rigid, nullable16, idMomentNegativeFunctionGraphNode, idMomentPositiveFunctionGraphNode);
             }
             else if (momentDiagram != null)
             {
                 VelkaData.direction direction5 = direction;
                 double? nullable17 = momentDiagram.valueSpecified ? new double?(momentDiagram.value) : new double?();
-                int num4 = momentDiagram.rigid ? 1 : 0;
+                int rigid = momentDiagram.rigid ? 1 : 0;
                 // Unlike the stiffness diagram, dependent_on_force is always converted here and is
                 // never treated as optional.
                 VelkaData.direction? constraintForce = new VelkaData.direction?(VelkaData.ConvertDirection(momentDiagram.dependent_on_force));
@@ -176,7 +176,7 @@ namespace SolverM
                 VelkaData VD4 = VD;
                 int? nullable18 = momentDiagram.materialSpecified ? new int?((int)momentDiagram.material) : new int?();
                 int? nullable19 = momentDiagram.material_visco_parameterSpecified ? new int?((int)momentDiagram.material_visco_parameter) : new int?();
-                springBase = new Spring_2functions(direction5, nullable17, num4 != 0, constraintForce, momentPosDiagram, momentNegDiagram, VD4, nullable18, nullable19);
+                springBase = new Spring_2functions(direction5, nullable17, rigid != 0, constraintForce, momentPosDiagram, momentNegDiagram, VD4, nullable18, nullable19);
             }
             else if (inefficacyFriction != null)
                 springBase = new Spring_inefficacy_subsoil_friction(inefficacyFriction, direction, VD);
