@@ -186,19 +186,19 @@ namespace SolverM
                     }
                     string text = x;
                     sdc.data_type = data_type;
-                    string text2 = Path.Combine(folder, name + "." + text);
-                    if (!File.Exists(text2) || (!Mlink.IsSymbolic(text2) && new FileInfo(text2).Length == 0))
+                    string path = Path.Combine(folder, name + "." + text);
+                    if (!File.Exists(path) || (!Mlink.IsSymbolic(path) && new FileInfo(path).Length == 0))
                     {
                         return null;
                     }
                     try
                     {
-                        using BinaryReader br = new BinaryReader((Stream)new FileStream(text2, FileMode.Open, FileAccess.Read, FileShare.Read));
+                        using BinaryReader br = new BinaryReader((Stream)new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read));
                         sdc.Load(br);
                     }
                     catch (Exception ex)
                     {
-                        throw new Exception("Unable to read file " + text2 + "\n" + ex.ToString() + "\n");
+                        throw new Exception("Unable to read file " + path + "\n" + ex.ToString() + "\n");
                     }
                     return sdc;
                 }
@@ -219,9 +219,9 @@ namespace SolverM
                             case 1:
                                 {
                                     id = br.ReadInt32();
-                                    int num = br.ReadInt32();
-                                    macros.Capacity = num;
-                                    for (int i = 0; i < num; i++)
+                                    int macroCount = br.ReadInt32();
+                                    macros.Capacity = macroCount;
+                                    for (int i = 0; i < macroCount; i++)
                                     {
                                         int id = br.ReadInt32();
                                         // Lengths are stored as single-precision floats and
@@ -242,12 +242,12 @@ namespace SolverM
                             case 2:
                                 {
                                     id = br.ReadInt32();
-                                    int num2 = br.ReadInt32();
-                                    macros.Capacity = num2;
+                                    int macroCount = br.ReadInt32();
+                                    macros.Capacity = macroCount;
                                     // Version 2 stores the in_water flag explicitly, right after
                                     // the macro count.
                                     in_water = br.ReadBoolean();
-                                    for (int j = 0; j < num2; j++)
+                                    for (int j = 0; j < macroCount; j++)
                                     {
                                         int id2 = br.ReadInt32();
                                         double lenght2 = (double)br.ReadSingle();
@@ -350,19 +350,19 @@ namespace SolverM
                     }
                     string text = x;
                     sds.data_type = data_type;
-                    string text2 = Path.Combine(folder, name + "." + text);
-                    if (!File.Exists(text2) || (!Mlink.IsSymbolic(text2) && new FileInfo(text2).Length == 0))
+                    string path = Path.Combine(folder, name + "." + text);
+                    if (!File.Exists(path) || (!Mlink.IsSymbolic(path) && new FileInfo(path).Length == 0))
                     {
                         return null;
                     }
                     try
                     {
-                        using BinaryReader br = new BinaryReader((Stream)new FileStream(text2, FileMode.Open, FileAccess.Read, FileShare.Read));
+                        using BinaryReader br = new BinaryReader((Stream)new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read));
                         sds.Load(br);
                     }
                     catch (Exception ex)
                     {
-                        throw new Exception("Unable to read file " + text2 + "\n" + ex.ToString() + "\n");
+                        throw new Exception("Unable to read file " + path + "\n" + ex.ToString() + "\n");
                     }
                     return sds;
                 }
