@@ -30,9 +30,9 @@ namespace SolverM
                 {
                     // The stream position is taken before any record is written and becomes the
                     // table offset stored in the header.
-                    long num = br.BaseStream.Position;
+                    long tableOffset = br.BaseStream.Position;
                     int count = element_1D_rotation?.Count ?? 0;
-                    int num2 = 0;
+                    int recordSize = 0;
                     if (element_1D_rotation != null && count > 0)
                     {
                         foreach (Rotation key in element_1D_rotation.Keys)
@@ -47,7 +47,7 @@ namespace SolverM
                             // 56 is the byte size of one rotation record as the header reports it.
                             // It must stay equal to what the loop body writes: two ints, alfa, the
                             // coordinate point and two reserve doubles.
-                            num2 = 56;
+                            recordSize = 56;
                             br.Write(key.type_int);
                             br.Write(key.reserve_int);
                             br.Write(key.alfa);
@@ -59,10 +59,10 @@ namespace SolverM
                         // This header block is written only when at least one rotation was
                         // written, so an empty or null dictionary leaves the three header entries
                         // as they were.
-                        header_array[Header.e_ix.PX_1D_ROT_BYTE.GetHashCode()] = num2;
+                        header_array[Header.e_ix.PX_1D_ROT_BYTE.GetHashCode()] = recordSize;
                         // The checked cast throws OverflowException once the table starts beyond
                         // int.MaxValue bytes, instead of storing a wrapped offset.
-                        header_array[Header.e_ix.PX_1D_ROT_TAB.GetHashCode()] = checked((int)num);
+                        header_array[Header.e_ix.PX_1D_ROT_TAB.GetHashCode()] = checked((int)tableOffset);
                         header_array[Header.e_ix.PX_1D_ROT_POC.GetHashCode()] = count;
                     }
                 }
@@ -73,9 +73,9 @@ namespace SolverM
                 /// </summary>
                 public static void Write(BinaryWriter br, ref int[] header_array, List<Rotation> rotation, VelkaData.model_type model_type)
                 {
-                    long num = br.BaseStream.Position;
+                    long tableOffset = br.BaseStream.Position;
                     int count = rotation?.Count ?? 0;
-                    int num2 = 0;
+                    int recordSize = 0;
                     if (rotation != null && count > 0)
                     {
                         for (int i = 0; i < count; i++)
@@ -85,7 +85,7 @@ namespace SolverM
                                 throw new Exception("Unknown model type:\"" + model_type.GetType().ToString() + "\".");
                             }
 
-                            num2 = 56;
+                            recordSize = 56;
                             br.Write(rotation[i].type_int);
                             br.Write(rotation[i].reserve_int);
                             br.Write(rotation[i].alfa);
@@ -94,10 +94,10 @@ namespace SolverM
                             br.Write(rotation[i].reserve_double);
                         }
 
-                        header_array[Header.e_ix.PX_1D_ROT_BYTE.GetHashCode()] = num2;
+                        header_array[Header.e_ix.PX_1D_ROT_BYTE.GetHashCode()] = recordSize;
                         // A table offset above int.MaxValue throws OverflowException here rather
                         // than being truncated.
-                        header_array[Header.e_ix.PX_1D_ROT_TAB.GetHashCode()] = checked((int)num);
+                        header_array[Header.e_ix.PX_1D_ROT_TAB.GetHashCode()] = checked((int)tableOffset);
                         header_array[Header.e_ix.PX_1D_ROT_POC.GetHashCode()] = count;
                     }
                 }
@@ -134,9 +134,9 @@ namespace SolverM
                 obj.coordinate_point[1],
                 obj.coordinate_point[2]
             };
-                        int num = 17;
-                        int num2 = 31;
-                        return items.CombineHashes(num, num2);
+                        int seed = 17;
+                        int factor = 31;
+                        return items.CombineHashes(seed, factor);
                     }
                 }
             }
