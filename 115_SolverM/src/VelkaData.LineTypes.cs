@@ -265,7 +265,7 @@ namespace SolverM
                         }
                         break;
                     case Conical_line l7:
-                        string str2 = string.Empty;
+                        string insList = string.Empty;
                         str += "CNCS";
                         switch (l7.type)
                         {
@@ -291,10 +291,10 @@ namespace SolverM
                         if (Math.Abs(Math.Abs(l7.parameters.Last() - l7.parameters.First()) - 2 * Math.PI) < 1e-3)
                         {
                             str += l7.node.First().GetId();
-                            str2 = "    INS";
+                            insList = "    INS";
                             for (int n = 1; n < l7.node.Count; n++)
                             {
-                                str2 += "    " + l7.node[n].GetId();
+                                insList += "    " + l7.node[n].GetId();
                             }
                         }
                         else
@@ -302,14 +302,14 @@ namespace SolverM
                         for (int n = 0; n < l7.addnodes.Count; n++)
                             str += "    " + l7.addnodes[n];
                         str += Environment.NewLine;
-                        // str2 is empty unless the conic is closed, so for an open conic this adds
-                        // nothing after the line break.
-                        str += str2;
+                        // insList is empty unless the conic is closed, so for an open conic this
+                        // adds nothing after the line break.
+                        str += insList;
                         if (l7.node_on_line.Count > 0)
                         {
-                            // For a closed conic the INS keyword was already written through str2,
-                            // so node_on_line ids just continue that list.
-                            if (str2 == string.Empty)
+                            // For a closed conic the INS keyword was already written through
+                            // insList, so node_on_line ids just continue that list.
+                            if (insList == string.Empty)
                                 str += "    INS";
                             for (int n = 0; n < l7.node_on_line.Count; n++)
                                 str += "    " + l7.node_on_line[n].GetId();
