@@ -294,12 +294,12 @@ namespace SolverM
                             coords_r = null;
                             localCoord = null;
 
-                            int index1 = j;
-                            int index2 = j + 1;
+                            int startIndex = j;
+                            int endIndex = j + 1;
 
-                            if (sNodes[index1] != 0 && sNodes[index2] != 0)
+                            if (sNodes[startIndex] != 0 && sNodes[endIndex] != 0)
                             {
-                                vector = mesh.CalcVector(sNodes[index1], sNodes[index2], true);
+                                vector = mesh.CalcVector(sNodes[startIndex], sNodes[endIndex], true);
 
 
                                 double length = SolverMc.Functions.CalcLenghtOfVector(vector);
@@ -314,7 +314,7 @@ namespace SolverM
                                             // Local z points from the first node of the segment
                                             // toward the help point, and is then optionally turned
                                             // about the segment direction by the given angle.
-                                            double[] localZ_n = CreateVectorAB(mesh.GetNodeCoordinate(sNodes[index1]), r.coordinates);
+                                            double[] localZ_n = CreateVectorAB(mesh.GetNodeCoordinate(sNodes[startIndex]), r.coordinates);
 
                                             if (r.rotation_angle.HasValue)
                                             {
@@ -374,7 +374,7 @@ namespace SolverM
                                             nodesWithTransformations.Add(nodes, q);
 
                                     }
-                                    AddTransformation((sNodes[index1], sNodes[index2]), m);
+                                    AddTransformation((sNodes[startIndex], sNodes[endIndex]), m);
                                 }
                             }
                         }
