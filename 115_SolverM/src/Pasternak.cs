@@ -55,16 +55,16 @@ namespace SolverM
                 {
                     // Elements are paired by their position in each dictionary's enumeration
                     // order, not by key.
-                    List<FileSP0.Data> list = [.. fileSP0.elem_stiffness_soil.Values];
-                    List<FileSP0.Data> list2 = [.. fileSPcompare.elem_stiffness_soil.Values];
+                    List<FileSP0.Data> current = [.. fileSP0.elem_stiffness_soil.Values];
+                    List<FileSP0.Data> previous = [.. fileSPcompare.elem_stiffness_soil.Values];
 
                     double val = 0.02;
 
                     // The band is strict on both sides. For example, a previous C1 of 100 accepts
                     // only values between 98 and 102, with neither end included. Only C1 and C2x
                     // are compared.
-                    if (!(list[i].C1 < (1f + val) * list2[i].C1) || !(list[i].C1 > (1f - val) * list2[i].C1)
-                        || !(list[i].C2x < (1f + val) * list2[i].C2x) || !(list[i].C2x > (1f - val) * list2[i].C2x)
+                    if (!(current[i].C1 < (1f + val) * previous[i].C1) || !(current[i].C1 > (1f - val) * previous[i].C1)
+                        || !(current[i].C2x < (1f + val) * previous[i].C2x) || !(current[i].C2x > (1f - val) * previous[i].C2x)
                         )
                     {
                         end_calc = false;
