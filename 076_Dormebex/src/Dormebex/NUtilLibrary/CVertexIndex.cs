@@ -620,18 +620,18 @@ namespace Dormebex.NUtilLibrary
 
         public override object Clone()
         {
-            int index1;
-            int index4;
+            int indexEntry;
+            int edgeOrFaceIndex;
             CElementPolyeder elementPolyeder1 = new CElementPolyeder();
             elementPolyeder1.point.Capacity = this.point.Count;
-            for (int index3 = 0; index3 < this.point.Count; ++index3)
-                elementPolyeder1.point.Add((CElementPoint)this.point[index3].Clone());
+            for (int pointIndex = 0; pointIndex < this.point.Count; ++pointIndex)
+                elementPolyeder1.point.Add((CElementPoint)this.point[pointIndex].Clone());
             elementPolyeder1.edge.Capacity = this.edge.Count;
-            for (index4 = 0; index4 < this.edge.Count; ++index4)
-                elementPolyeder1.edge.Add((CElementEdge)this.edge[index4].Clone());
+            for (edgeOrFaceIndex = 0; edgeOrFaceIndex < this.edge.Count; ++edgeOrFaceIndex)
+                elementPolyeder1.edge.Add((CElementEdge)this.edge[edgeOrFaceIndex].Clone());
             elementPolyeder1.face.Capacity = this.face.Count;
-            for (index4 = 0; index4 < this.face.Count; ++index4)
-                elementPolyeder1.face.Add((CElementFace)this.face[index4].Clone());
+            for (edgeOrFaceIndex = 0; edgeOrFaceIndex < this.face.Count; ++edgeOrFaceIndex)
+                elementPolyeder1.face.Add((CElementFace)this.face[edgeOrFaceIndex].Clone());
             elementPolyeder1.type = this.type;
             elementPolyeder1.color = this.color;
             elementPolyeder1.specialColor = this.specialColor;
@@ -651,10 +651,10 @@ namespace Dormebex.NUtilLibrary
             if (vertexIndex != null)
             {
                 elementPolyeder1.vertexIndex = new CVertexIndex(vertexIndex.vertex.Length, vertexIndex.index.Length);
-                for (int index3 = 0; index3 < vertexIndex.vertex.Length; ++index3)
-                    elementPolyeder1.vertexIndex.vertex[index3].Position = vertexIndex.vertex[index3].Position;
-                for (index1 = 0; index1 < vertexIndex.index.Length; ++index1)
-                    elementPolyeder1.vertexIndex.index[index1] = vertexIndex.index[index1];
+                for (int vertexNumber = 0; vertexNumber < vertexIndex.vertex.Length; ++vertexNumber)
+                    elementPolyeder1.vertexIndex.vertex[vertexNumber].Position = vertexIndex.vertex[vertexNumber].Position;
+                for (indexEntry = 0; indexEntry < vertexIndex.index.Length; ++indexEntry)
+                    elementPolyeder1.vertexIndex.index[indexEntry] = vertexIndex.index[indexEntry];
             }
             else
                 elementPolyeder1.vertexIndex = (CVertexIndex)null;
@@ -747,27 +747,27 @@ namespace Dormebex.NUtilLibrary
         {
             if (values == null)
                 return;
-            double num1 = values[0];
-            double num2 = values[1];
-            double num3 = values[2];
-            double num4 = values[3];
-            double num5 = values[4];
-            double num6 = values[5];
-            double num7 = values[6];
-            double num8 = values[7];
-            double num9 = values[8];
-            double num10 = values[9];
-            double num11 = values[10];
-            double num12 = values[11];
+            double m11 = values[0];
+            double m12 = values[1];
+            double m13 = values[2];
+            double m14 = values[3];
+            double m21 = values[4];
+            double m22 = values[5];
+            double m23 = values[6];
+            double m24 = values[7];
+            double m31 = values[8];
+            double m32 = values[9];
+            double m33 = values[10];
+            double m34 = values[11];
             for (int index = 0; index < this.point.Count; ++index)
             {
                 CElementPoint point = this.point[index];
                 double x = point.X;
                 double y = point.Y;
                 double z = point.Z;
-                point.X = y * num2 + x * num1 + z * num3 + num4;
-                point.Y = y * num6 + x * num5 + z * num7 + num8;
-                point.Z = y * num10 + x * num9 + z * num11 + num12;
+                point.X = y * m12 + x * m11 + z * m13 + m14;
+                point.Y = y * m22 + x * m21 + z * m23 + m24;
+                point.Z = y * m32 + x * m31 + z * m33 + m34;
             }
             CVertexIndex vertexIndex = this.vertexIndex;
             if (vertexIndex != null)
@@ -780,9 +780,9 @@ namespace Dormebex.NUtilLibrary
                     double x = (double)position.X;
                     double y = (double)position.Y;
                     double z = (double)position.Z;
-                    position.X = (float)(y * num2 + x * num1 + z * num3 + num4);
-                    position.Y = (float)(y * num6 + x * num5 + z * num7 + num8);
-                    position.Z = (float)(y * num10 + x * num9 + z * num11 + num12);
+                    position.X = (float)(y * m12 + x * m11 + z * m13 + m14);
+                    position.Y = (float)(y * m22 + x * m21 + z * m23 + m24);
+                    position.Z = (float)(y * m32 + x * m31 + z * m33 + m34);
                     vertexIndex.vertex[index].Position = position;
                 }
             }
