@@ -326,8 +326,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         public CViewActionSet GetViewActionSet(Guid mandantID)
         {
             // Only valid actions of the given client, ordered by Sequence and then Name.
-            string text1 = "SELECT ObjectID, [Name], [Description], [Sequence], [ExecutionMode], [SFunction], [Image], [IsObjectValid], [MandantID] " + "FROM viewAction " + "WHERE (IsObjectValid = 1) AND (MandantID = '" + mandantID.ToString() + "') " + "ORDER BY Sequence, Name ";
-            CViewActionSet set = new CViewActionSet(this, text1);
+            string sqlQuery = "SELECT ObjectID, [Name], [Description], [Sequence], [ExecutionMode], [SFunction], [Image], [IsObjectValid], [MandantID] " + "FROM viewAction " + "WHERE (IsObjectValid = 1) AND (MandantID = '" + mandantID.ToString() + "') " + "ORDER BY Sequence, Name ";
+            CViewActionSet set = new CViewActionSet(this, sqlQuery);
             set.Populate();
             return set;
         }
@@ -431,8 +431,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         /// </summary>
         public CAttribRelationPlanningLevelProductType GetAttribRelationPlanningLevelProductType(Guid relationID)
         {
-            string text1 = "SELECT * FROM " + "tabAttribRelationPlanningLevelProductType" + " WHERE RelationID='" + relationID.ToString() + "'";
-            CAttribRelationPlanningLevelProductTypeSet set = new CAttribRelationPlanningLevelProductTypeSet(this, text1);
+            string sqlQuery = "SELECT * FROM " + "tabAttribRelationPlanningLevelProductType" + " WHERE RelationID='" + relationID.ToString() + "'";
+            CAttribRelationPlanningLevelProductTypeSet set = new CAttribRelationPlanningLevelProductTypeSet(this, sqlQuery);
             set.Populate();
             if (set.Count == 1)
             {
@@ -445,8 +445,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         {
             // Only attribute rows of "PlanningLevel-ProductType" relations that start at the given
             // level.
-            string text1 = "SELECT tabAttribRelationPlanningLevelProductType.* FROM " + "tabAttribRelationPlanningLevelProductType INNER JOIN tabRelation " + "ON tabAttribRelationPlanningLevelProductType.RelationID = tabRelation.RelationID" + " WHERE tabRelation.ObjectID = '" + planningLevelID.ToString() + "'" + " AND tabRelation.RelationName='" + "PlanningLevel-ProductType" + "'";
-            CAttribRelationPlanningLevelProductTypeSet set = new CAttribRelationPlanningLevelProductTypeSet(this, text1);
+            string sqlQuery = "SELECT tabAttribRelationPlanningLevelProductType.* FROM " + "tabAttribRelationPlanningLevelProductType INNER JOIN tabRelation " + "ON tabAttribRelationPlanningLevelProductType.RelationID = tabRelation.RelationID" + " WHERE tabRelation.ObjectID = '" + planningLevelID.ToString() + "'" + " AND tabRelation.RelationName='" + "PlanningLevel-ProductType" + "'";
+            CAttribRelationPlanningLevelProductTypeSet set = new CAttribRelationPlanningLevelProductTypeSet(this, sqlQuery);
             set.Populate();
             return set;
         }
@@ -610,8 +610,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 
         public CAttribRelationRoleInstanceElement GetAttribRelationRoleInstanceElement(Guid relationID)
         {
-            string text1 = "SELECT * FROM " + "tabAttribRelationRoleInstanceElement" + " WHERE RelationID='" + relationID.ToString() + "'";
-            CAttribRelationRoleInstanceElementSet set = new CAttribRelationRoleInstanceElementSet(this, text1);
+            string sqlQuery = "SELECT * FROM " + "tabAttribRelationRoleInstanceElement" + " WHERE RelationID='" + relationID.ToString() + "'";
+            CAttribRelationRoleInstanceElementSet set = new CAttribRelationRoleInstanceElementSet(this, sqlQuery);
             set.Populate();
             if (set.Count == 1)
             {
@@ -622,8 +622,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 
         public CAttribRelationRoleInstanceElementSet GetAttribRelationRoleInstanceElementSet(Guid roleInstanceID)
         {
-            string text1 = "SELECT tabAttribRelationRoleInstanceElement.* FROM " + "tabAttribRelationRoleInstanceElement INNER JOIN tabRelation " + "ON tabAttribRelationRoleInstanceElement.RelationID = tabRelation.RelationID" + " WHERE tabRelation.ObjectID = '" + roleInstanceID.ToString() + "'" + " AND tabRelation.RelationName='" + "RoleInstance-Element" + "'";
-            CAttribRelationRoleInstanceElementSet set = new CAttribRelationRoleInstanceElementSet(this, text1);
+            string sqlQuery = "SELECT tabAttribRelationRoleInstanceElement.* FROM " + "tabAttribRelationRoleInstanceElement INNER JOIN tabRelation " + "ON tabAttribRelationRoleInstanceElement.RelationID = tabRelation.RelationID" + " WHERE tabRelation.ObjectID = '" + roleInstanceID.ToString() + "'" + " AND tabRelation.RelationName='" + "RoleInstance-Element" + "'";
+            CAttribRelationRoleInstanceElementSet set = new CAttribRelationRoleInstanceElementSet(this, sqlQuery);
             set.Populate();
             return set;
         }
@@ -633,8 +633,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         /// </summary>
         public CAttribRelationRoleInstanceElement GetAttribRelationRoleInstanceElement(Guid roleInstanceID, Guid elementID)
         {
-            string text1 = "SELECT tabAttribRelationRoleInstanceElement.* FROM " + "tabAttribRelationRoleInstanceElement INNER JOIN tabRelation " + "ON tabAttribRelationRoleInstanceElement.RelationID = tabRelation.RelationID" + " WHERE tabRelation.ObjectID = '" + roleInstanceID.ToString() + "'" + " AND tabRelation.RelationObjectID = '" + elementID.ToString() + "'" + " AND tabRelation.RelationName='" + "RoleInstance-Element" + "'";
-            CAttribRelationRoleInstanceElementSet set = new CAttribRelationRoleInstanceElementSet(this, text1);
+            string sqlQuery = "SELECT tabAttribRelationRoleInstanceElement.* FROM " + "tabAttribRelationRoleInstanceElement INNER JOIN tabRelation " + "ON tabAttribRelationRoleInstanceElement.RelationID = tabRelation.RelationID" + " WHERE tabRelation.ObjectID = '" + roleInstanceID.ToString() + "'" + " AND tabRelation.RelationObjectID = '" + elementID.ToString() + "'" + " AND tabRelation.RelationName='" + "RoleInstance-Element" + "'";
+            CAttribRelationRoleInstanceElementSet set = new CAttribRelationRoleInstanceElementSet(this, sqlQuery);
             set.Populate();
             if (set.Count == 1)
             {
@@ -645,8 +645,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 
         public CAttribRelationResourceInstanceElement GetAttribRelationResourceInstanceElement(Guid relationID)
         {
-            string text1 = "SELECT * FROM " + "tabAttribRelationResourceInstanceElement" + " WHERE RelationID='" + relationID.ToString() + "'";
-            CAttribRelationResourceInstanceElementSet set = new CAttribRelationResourceInstanceElementSet(this, text1);
+            string sqlQuery = "SELECT * FROM " + "tabAttribRelationResourceInstanceElement" + " WHERE RelationID='" + relationID.ToString() + "'";
+            CAttribRelationResourceInstanceElementSet set = new CAttribRelationResourceInstanceElementSet(this, sqlQuery);
             set.Populate();
             if (set.Count == 1)
             {
@@ -657,8 +657,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 
         public CAttribRelationResourceInstanceElementSet GetAttribRelationResourceInstanceElementSet(Guid ResourceInstanceID)
         {
-            string text1 = "SELECT tabAttribRelationResourceInstanceElement.* FROM " + "tabAttribRelationResourceInstanceElement INNER JOIN tabRelation " + "ON tabAttribRelationResourceInstanceElement.RelationID = tabRelation.RelationID" + " WHERE tabRelation.ObjectID = '" + ResourceInstanceID.ToString() + "'" + " AND tabRelation.RelationName='" + "ResourceInstance-Element" + "'";
-            CAttribRelationResourceInstanceElementSet set = new CAttribRelationResourceInstanceElementSet(this, text1);
+            string sqlQuery = "SELECT tabAttribRelationResourceInstanceElement.* FROM " + "tabAttribRelationResourceInstanceElement INNER JOIN tabRelation " + "ON tabAttribRelationResourceInstanceElement.RelationID = tabRelation.RelationID" + " WHERE tabRelation.ObjectID = '" + ResourceInstanceID.ToString() + "'" + " AND tabRelation.RelationName='" + "ResourceInstance-Element" + "'";
+            CAttribRelationResourceInstanceElementSet set = new CAttribRelationResourceInstanceElementSet(this, sqlQuery);
             set.Populate();
             return set;
         }
@@ -668,8 +668,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         /// </summary>
         public CAttribRelationResourceInstanceElement GetAttribRelationResourceInstanceElement(Guid ResourceInstanceID, Guid elementID)
         {
-            string text1 = "SELECT tabAttribRelationResourceInstanceElement.* FROM " + "tabAttribRelationResourceInstanceElement INNER JOIN tabRelation " + "ON tabAttribRelationResourceInstanceElement.RelationID = tabRelation.RelationID" + " WHERE tabRelation.ObjectID = '" + ResourceInstanceID.ToString() + "'" + " AND tabRelation.RelationObjectID = '" + elementID.ToString() + "'" + " AND tabRelation.RelationName='" + "ResourceInstance-Element" + "'";
-            CAttribRelationResourceInstanceElementSet set = new CAttribRelationResourceInstanceElementSet(this, text1);
+            string sqlQuery = "SELECT tabAttribRelationResourceInstanceElement.* FROM " + "tabAttribRelationResourceInstanceElement INNER JOIN tabRelation " + "ON tabAttribRelationResourceInstanceElement.RelationID = tabRelation.RelationID" + " WHERE tabRelation.ObjectID = '" + ResourceInstanceID.ToString() + "'" + " AND tabRelation.RelationObjectID = '" + elementID.ToString() + "'" + " AND tabRelation.RelationName='" + "ResourceInstance-Element" + "'";
+            CAttribRelationResourceInstanceElementSet set = new CAttribRelationResourceInstanceElementSet(this, sqlQuery);
             set.Populate();
             if (set.Count == 1)
             {
@@ -680,8 +680,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 
         public CAttribRelationProductTypeElement GetAttribRelationProductTypeElement(Guid relationID)
         {
-            string text1 = "SELECT * FROM " + "tabAttribRelationProductTypeElement" + " WHERE RelationID='" + relationID.ToString() + "'";
-            CAttribRelationProductTypeElementSet set = new CAttribRelationProductTypeElementSet(this, text1);
+            string sqlQuery = "SELECT * FROM " + "tabAttribRelationProductTypeElement" + " WHERE RelationID='" + relationID.ToString() + "'";
+            CAttribRelationProductTypeElementSet set = new CAttribRelationProductTypeElementSet(this, sqlQuery);
             set.Populate();
             if (set.Count == 1)
             {
@@ -692,8 +692,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 
         public CAttribRelationProductTypeElementSet GetAttribRelationProductTypeElementSet(Guid productTypeID)
         {
-            string text1 = "SELECT tabAttribRelationProductTypeElement.* FROM " + "tabAttribRelationProductTypeElement INNER JOIN tabRelation " + "ON tabAttribRelationProductTypeElement.RelationID = tabRelation.RelationID" + " WHERE tabRelation.ObjectID = '" + productTypeID.ToString() + "'" + " AND tabRelation.RelationName='" + "ProductType-Element" + "'";
-            CAttribRelationProductTypeElementSet set = new CAttribRelationProductTypeElementSet(this, text1);
+            string sqlQuery = "SELECT tabAttribRelationProductTypeElement.* FROM " + "tabAttribRelationProductTypeElement INNER JOIN tabRelation " + "ON tabAttribRelationProductTypeElement.RelationID = tabRelation.RelationID" + " WHERE tabRelation.ObjectID = '" + productTypeID.ToString() + "'" + " AND tabRelation.RelationName='" + "ProductType-Element" + "'";
+            CAttribRelationProductTypeElementSet set = new CAttribRelationProductTypeElementSet(this, sqlQuery);
             set.Populate();
             return set;
         }
@@ -703,8 +703,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         /// </summary>
         public CAttribRelationProductTypeElement GetAttribRelationProductTypeElement(Guid productTypeID, Guid elementID)
         {
-            string text1 = "SELECT tabAttribRelationProductTypeElement.* FROM " + "tabAttribRelationProductTypeElement INNER JOIN tabRelation " + "ON tabAttribRelationProductTypeElement.RelationID = tabRelation.RelationID" + " WHERE tabRelation.ObjectID = '" + productTypeID.ToString() + "'" + " AND tabRelation.RelationObjectID = '" + elementID.ToString() + "'" + " AND tabRelation.RelationName='" + "ProductType-Element" + "'";
-            CAttribRelationProductTypeElementSet set = new CAttribRelationProductTypeElementSet(this, text1);
+            string sqlQuery = "SELECT tabAttribRelationProductTypeElement.* FROM " + "tabAttribRelationProductTypeElement INNER JOIN tabRelation " + "ON tabAttribRelationProductTypeElement.RelationID = tabRelation.RelationID" + " WHERE tabRelation.ObjectID = '" + productTypeID.ToString() + "'" + " AND tabRelation.RelationObjectID = '" + elementID.ToString() + "'" + " AND tabRelation.RelationName='" + "ProductType-Element" + "'";
+            CAttribRelationProductTypeElementSet set = new CAttribRelationProductTypeElementSet(this, sqlQuery);
             set.Populate();
             if (set.Count == 1)
             {
@@ -718,8 +718,8 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         /// </summary>
         public CAttribUnitDef GetAttribUnitDef(Guid objectID, Guid attribUnitNameID)
         {
-            string text1 = "SELECT * FROM " + "tabAttribUnitDef" + " WHERE ObjectID='" + objectID.ToString() + "'" + " AND AttribUnitNameID='" + attribUnitNameID.ToString() + "'";
-            CAttribUnitDefSet set = new CAttribUnitDefSet(this, text1);
+            string sqlQuery = "SELECT * FROM " + "tabAttribUnitDef" + " WHERE ObjectID='" + objectID.ToString() + "'" + " AND AttribUnitNameID='" + attribUnitNameID.ToString() + "'";
+            CAttribUnitDefSet set = new CAttribUnitDefSet(this, sqlQuery);
             set.Populate();
             if (set.Count == 1)
             {
