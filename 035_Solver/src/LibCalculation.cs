@@ -800,50 +800,50 @@ namespace Solver
             string message = $"ShowErrWarnC : text = {text}\n";
             file_log_err.WriteTextToLOG(message);
             kill = 0;
-            string text2 = text;
+            string errorText = text;
             // A message containing "W:" is asked as a yes/no question, and the answer becomes
             // kill. The first two characters are removed, which assumes the marker stands at the
             // start.
-            if (text2.IndexOf("W:") != -1)
+            if (errorText.IndexOf("W:") != -1)
             {
-                text2 = text2.Remove(0, 2);
-                kill = LibGlob.ShowErrorYesNo(text2);
+                errorText = errorText.Remove(0, 2);
+                kill = LibGlob.ShowErrorYesNo(errorText);
             }
             else
             {
                 // For "123@text" the number before '@' is used as the message id. The '@' must be
                 // within the first five characters; otherwise the whole text is shown with id 0.
                 // If the prefix does not parse, the id falls back to 40000.
-                int num = text2.IndexOf('@');
+                int num = errorText.IndexOf('@');
                 if (num != -1 && num < 6)
                 {
                     int val = 40000;
-                    if (!LibMyConvert.atoi(text2.Substring(0, num), out val))
+                    if (!LibMyConvert.atoi(errorText.Substring(0, num), out val))
                     {
                         val = 40000;
                     }
 
-                    string text3 = "";
+                    string warningText = "";
                     try
                     {
-                        text3 = text2.Substring(num + 1);
+                        warningText = errorText.Substring(num + 1);
                         // Double newlines are kept as paragraph breaks and single newlines become
                         // spaces. For example, "a\nb\n\nc" becomes "a b\n\nc". A run of four tabs
                         // already in the text would also turn into "\n\n".
-                        text3 = text3.Replace("\n\n", "\t\t\t\t");
-                        text3 = text3.Replace("\n", " ");
-                        text3 = text3.Replace("\t\t\t\t", "\n\n");
+                        warningText = warningText.Replace("\n\n", "\t\t\t\t");
+                        warningText = warningText.Replace("\n", " ");
+                        warningText = warningText.Replace("\t\t\t\t", "\n\n");
                     }
                     catch
                     {
-                        text3 = "";
+                        warningText = "";
                     }
 
-                    LibGlob.MessageBoxShowWarning(text3, val);
+                    LibGlob.MessageBoxShowWarning(warningText, val);
                 }
                 else
                 {
-                    LibGlob.MessageBoxShowWarning(text2, 0);
+                    LibGlob.MessageBoxShowWarning(errorText, 0);
                 }
 
                 // Apart from the "W:" question, every error shown here tells the module to break.
