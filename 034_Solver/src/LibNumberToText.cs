@@ -581,11 +581,11 @@ namespace Solver
             //pozice prvniho znaku zamenit v text
             int iKrizek = text.IndexOf(zamenit);
             //levy retezec bez zamenit
-            string str1 = text.Substring(0, iKrizek);
+            string sLeft = text.Substring(0, iKrizek);
             //prava strana od zamenit
-            string str2 = text.Substring(iKrizek + zamenit.Length);
+            string sRight = text.Substring(iKrizek + zamenit.Length);
             //slepeni
-            return str1 + value + str2;
+            return sLeft + value + sRight;
         }
 
         public void test()
