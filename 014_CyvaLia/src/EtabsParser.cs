@@ -1203,10 +1203,10 @@ namespace CyvaLia
                     tmpBeam.type = convStrToBeamType(lineParser.Data[2]);
                     
                     //readLocalAxis
-                    int index1 = entiteParser.findPropertyIndex ("ANG");
-                    if (index1 != -1)
+                    int angleIndex = entiteParser.findPropertyIndex ("ANG");
+                    if (angleIndex != -1)
                     {
-                        double localAngle = parseDoubleString(entiteParser.Data[index1 + 1]);
+                        double localAngle = parseDoubleString(entiteParser.Data[angleIndex + 1]);
                         // ANG is in degrees in the file and is stored in radians. For example, 90
                         // becomes π/2.
                         tmpBeam.lcsRotation = (localAngle * System.Math.PI) / 180.0;
@@ -1563,10 +1563,10 @@ namespace CyvaLia
                     UInt32 pCount = Convert.ToUInt32(areaParser.Data[3]);
                     for (int index = 4; index < (pCount + 4); ++index)
                     {
-                        int index1 = m_cachedData.IndexOf(areaParser.Data[index]);
-                        if (index1 != -1)
+                        int pointIndex = m_cachedData.IndexOf(areaParser.Data[index]);
+                        if (pointIndex != -1)
                         {
-                            CachedPointData tmpPoint = m_cachedData[index1] as CachedPointData;
+                            CachedPointData tmpPoint = m_cachedData[pointIndex] as CachedPointData;
                             CacheDoubleData tmpStorey = null;
 
                             // A vertex flag of "1" takes the next cached storey after the one
@@ -1734,10 +1734,10 @@ namespace CyvaLia
                     UInt32 pCount = Convert.ToUInt32(areaParser.Data[3]);
                     for (int index = 4; index < (pCount + 4); ++index)
                     {
-                        int index1 = m_cachedData.IndexOf(areaParser.Data[index]);
-                        if (index1 != -1)
+                        int pointIndex = m_cachedData.IndexOf(areaParser.Data[index]);
+                        if (pointIndex != -1)
                         {
-                            CachedPointData tmpPoint = m_cachedData[index1] as CachedPointData;
+                            CachedPointData tmpPoint = m_cachedData[pointIndex] as CachedPointData;
                             CacheDoubleData tmpStorey = null;
 
                             if (areaParser.Data[index + (int)pCount] == "1")
@@ -2962,12 +2962,12 @@ namespace CyvaLia
                 Node p2 = item.geometry.endPoint as Node;
 
                 //find CachedPointData 
-                int index = m_cachedData.IndexOf(Lang.RemoveDiacritics (item.name) + "_" + Lang.RemoveDiacritics (p1.name));
-                int index1 = m_cachedData.IndexOf(Lang.RemoveDiacritics (item.name) + "_" + Lang.RemoveDiacritics(p2.name));
-                if (index != -1 && index1 != -1)
+                int beginIndex = m_cachedData.IndexOf(Lang.RemoveDiacritics (item.name) + "_" + Lang.RemoveDiacritics (p1.name));
+                int endIndex = m_cachedData.IndexOf(Lang.RemoveDiacritics (item.name) + "_" + Lang.RemoveDiacritics(p2.name));
+                if (beginIndex != -1 && endIndex != -1)
                 {
-                    CachedPointData cp1 = m_cachedData[index] as CachedPointData;
-                    CachedPointData cp2 = m_cachedData[index1] as CachedPointData;
+                    CachedPointData cp1 = m_cachedData[beginIndex] as CachedPointData;
+                    CachedPointData cp2 = m_cachedData[endIndex] as CachedPointData;
                     _tw.WriteLine("  LINE  \"" +
                         Lang.RemoveDiacritics(item.name) +
                         "\"  " +
