@@ -249,14 +249,14 @@ namespace DataModelConversion
         /// </summary>
         protected unsafe List<NordevanResultBase> ReadResultType(Results64Enums.eResultType resultType, ResultExportDataTortetraToNordevan contextData, IEP_DsElement* pTortetraElem, INordevanObject nordevanElem)
         {
-            List<NordevanResultBase> list1 = null;
+            List<NordevanResultBase> results = null;
             NordevanResultBase result1 = null;
-            list1 = null;
+            results = null;
             result1 = null;
             switch (resultType)
             {
                 case Results64Enums.eResultType.eRT_NodeDisplacements:
-                    list1 = ReadNodeDisplacement0D(contextData, pTortetraElem, nordevanElem);
+                    results = ReadNodeDisplacement0D(contextData, pTortetraElem, nordevanElem);
                     break;
                 case Results64Enums.eResultType.eRT_Deformation_1D:
                     result1 = ReadDeformation1D(contextData, pTortetraElem, nordevanElem);
@@ -267,21 +267,21 @@ namespace DataModelConversion
                 default:
                     throw new ArgumentOutOfRangeException("Invalid argument");
             }
-            if (result1 == null && list1 == null)
+            if (result1 == null && results == null)
             {
                 return null;
             }
 
-            if (list1 != null)
+            if (results != null)
             {
-                return list1;
+                return results;
             }
 
-            list1 = new List<NordevanResultBase>();
-            list1.Add(result1);
+            results = new List<NordevanResultBase>();
+            results.Add(result1);
 
             GC.KeepAlive(this);
-            return list1;
+            return results;
         }
 
     }
