@@ -287,11 +287,11 @@ namespace MelnoVex
                 .OrderBy(c => c.Y).FirstOrDefault();
             if (p0 != null)
             {
-                VALTETIAStringNumber num1 = new VALTETIAStringNumber(
+                VALTETIAStringNumber thetaText = new VALTETIAStringNumber(
                     new DocumentDoubleValueHtml(variables.Variable(EnumVariable.theta),
                         interactionResultVM.Theta), EPresentedStrings.Value);
                 // The arc goes from the crack direction to the X axis and labels Theta.
-                scene1.CreateAngularDimension(num1, new Arc(p0, trajecVector, new Vector(1, 0)),
+                scene1.CreateAngularDimension(thetaText, new Arc(p0, trajecVector, new Vector(1, 0)),
                     new SvgClassSettingsLabel(ClassValue.dimensionLine, ClassValue.dimensionText, outlinePen, 0.2f), false, true);
             }
 
@@ -315,19 +315,19 @@ namespace MelnoVex
                 scene1.CreateArrow(v1, vectorSlip, (float)modulusArrow, new SvgClassSettingsLine(ClassValue.localAxis,
                     variableColor, 1), EArrowTypes.IncludeArrowLine);
                 Point2D posLabel = new Point2D(v1.X + lengthArrow * vectorSlip.X, v1.Y + lengthArrow * vectorSlip.Y);
-                VALTETIAStringNumber num2 = new VALTETIAStringNumber(
+                VALTETIAStringNumber forceText = new VALTETIAStringNumber(
                     new DocumentDoubleValueHtml(variables.Variable(EnumVariable.F_x),
                         interactionResultVM.F1), EPresentedStrings.Value);
-                scene1.CreateISvgText(num2, posLabel, new TextProperties(new SvgClassSettingsText(ClassValue.localAxis,
+                scene1.CreateISvgText(forceText, posLabel, new TextProperties(new SvgClassSettingsText(ClassValue.localAxis,
                     0.2f, variableColor), SvgCustomText.ETextAlignments.MiddleVertical, false, 0, 0), true);
 
                 //разложенеи по у
                 scene1.CreateArrow(v1, normVectorSlip, (float)modulusArrow, new SvgClassSettingsLine(ClassValue.localAxis,
                     variableColor, 1), EArrowTypes.IncludeArrowLine);
                 posLabel = new Point2D(v1.X + lengthArrow * normVectorSlip.X, v1.Y + lengthArrow * normVectorSlip.Y);
-                num2 = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Fy),
+                forceText = new VALTETIAStringNumber(new DocumentDoubleValueHtml(variables.Variable(EnumVariable.Fy),
                     interactionResultVM.F2), EPresentedStrings.Value);
-                scene1.CreateISvgText(num2, posLabel, new TextProperties(new SvgClassSettingsText(ClassValue.localAxis,
+                scene1.CreateISvgText(forceText, posLabel, new TextProperties(new SvgClassSettingsText(ClassValue.localAxis,
                     0.2f, variableColor), SvgCustomText.ETextAlignments.MiddleVertical, false, 0, 0), true);
             }
 
@@ -377,10 +377,10 @@ namespace MelnoVex
                     variableColor, 1), EArrowTypes.IncludeArrowLine);
                 scene1.CreateArrow(p2, new Vector(0, -1), (float)modulusArrow, new SvgClassSettingsLine(ClassValue.localAxis,
                     variableColor, 1), EArrowTypes.IncludeArrowLine);
-                VALTETIAStringNumber num2 = new VALTETIAStringNumber(
+                VALTETIAStringNumber forceText = new VALTETIAStringNumber(
                     new DocumentDoubleValueHtml(variables.Variable(EnumVariable.F_v),
                         interactionResultVM.Fv), EPresentedStrings.Value);
-                scene1.CreateISvgText(num2, p1, new TextProperties(new SvgClassSettingsText(ClassValue.localAxis,
+                scene1.CreateISvgText(forceText, p1, new TextProperties(new SvgClassSettingsText(ClassValue.localAxis,
                     0.2f, variableColor), SvgCustomText.ETextAlignments.MiddleHorizontal | SvgCustomText.ETextAlignments.Bottom,
                     true, 0.2f, 0), true);
             }

@@ -25,10 +25,10 @@ namespace MelnoVex.Document
 
             if (DetailingRulesResultVM.Results.Exists(c=>c is BridgeMinLongReinfDiameterECVM))
             { 
-                var list1 = new List<IHtmlDocumentItem>();
-                list1.AddRange(Ec_9_2_1_1_5_Paragraph());
-                list1.AddRange(Ec_NEN_9_2_1_1_5_Equation());
-                list.AddRange(list1);
+                var minDiameterItems = new List<IHtmlDocumentItem>();
+                minDiameterItems.AddRange(Ec_9_2_1_1_5_Paragraph());
+                minDiameterItems.AddRange(Ec_NEN_9_2_1_1_5_Equation());
+                list.AddRange(minDiameterItems);
             }
 
             return list.ToArray();

@@ -111,23 +111,23 @@ namespace MelnoVex.Document
         private IHtmlDocumentItem[] LateralStabilitySafetyFactorTables()
         {
             var vmLateralStabilityResult = baseCheckResultVM as LateralStabilityVM;
-            var list1 = vmLateralStabilityResult.ExtremeResultAgainstFailure.Result == null ? null :
+            var failureTables = vmLateralStabilityResult.ExtremeResultAgainstFailure.Result == null ? null :
                 new List<IHtmlDocumentItem>()
                 {
                     new LateralStabilitySafetyFactorTable(DocumentSettings, Variables, new VALTETIAStringTranslate("GUI_LateralStability_SafetyFactorFailure"),
                         vmLateralStabilityResult.ExtremeResultAgainstFailure.Result)
                 };
-            var list2 = vmLateralStabilityResult.ExtremeResultAgainstCracking.Result == null ? null:
+            var crackingTables = vmLateralStabilityResult.ExtremeResultAgainstCracking.Result == null ? null:
                 new List<IHtmlDocumentItem>()
                 {
                     new LateralStabilitySafetyFactorTable(DocumentSettings, Variables, new VALTETIAStringTranslate("GUI_LateralStability_SafetyFactorCracking"),
                         vmLateralStabilityResult.ExtremeResultAgainstCracking.Result)
                 };
             var listToParse = new List<IHtmlDocumentItem>();
-            if (list1 != null)
-                listToParse.AddRange(list1);
-            if (list2 != null)
-                listToParse.AddRange(list2);
+            if (failureTables != null)
+                listToParse.AddRange(failureTables);
+            if (crackingTables != null)
+                listToParse.AddRange(crackingTables);
             if (!listToParse.Any())
                 return new IHtmlDocumentItem[] { };
             return listToParse.ToArray();
