@@ -137,16 +137,16 @@ namespace GALVENO.Services.Concrete.ServicePoint.Tests
         {
             IMaterial material = calculationsECEN.MaterialFactory.CreateMatReinforcement(4);
             double width = 0.9;
-            double num1 = Math.Floor(width / lowerDistance) + 1.0;
-            double num2 = Math.PI * profile / 2.0 * profile / 2.0;
-            double num4 = 1.0 / lowerDistance * num2;
-            double num6 = num4 / (num2 * num1);
-            double num3 = -width / 2.0;
-            for (int index = 0; (double) index < num1; index++)
+            double numberBarsTwoWay = Math.Floor(width / lowerDistance) + 1.0;
+            double barArea = Math.PI * profile / 2.0 * profile / 2.0;
+            double areaOneMeter = 1.0 / lowerDistance * barArea;
+            double areaCoeff = areaOneMeter / (barArea * numberBarsTwoWay);
+            double startCoordination = -width / 2.0;
+            for (int index = 0; (double) index < numberBarsTwoWay; index++)
             {
-                double x = num3 + (double) index * lowerDistance;
+                double x = startCoordination + (double) index * lowerDistance;
                 calculationsECEN.LongReinfCreator.AddNewSingleBarLayer(x, z_coordination, profile, material as IMatReinforcement, reinforcedSectionCom, true, -1);
-                ((IEnumerable<IReinfBarBase>) ((IEnumerable<IReinfBarsGroupBase>) reinforcedSectionCom.LongReinf.Groups).Last<IReinfBarsGroupBase>().Bars).First<IReinfBarBase>().AreaCoeff = num6;
+                ((IEnumerable<IReinfBarBase>) ((IEnumerable<IReinfBarsGroupBase>) reinforcedSectionCom.LongReinf.Groups).Last<IReinfBarsGroupBase>().Bars).First<IReinfBarBase>().AreaCoeff = areaCoeff;
             }
         }
 

@@ -54,10 +54,10 @@ namespace GALVENO.Services.Concrete.ServicePoint.Tests
             LongReinfLayerCreator longReinfLayerCreator = new LongReinfLayerCreator((IContainerStorage) null);
             double num = 0.016;
             double Y = -0.051000000000000004;
-            double num2 = 22.6 / 100.0;
+            double barSpacing = 22.6 / 100.0;
             for (int index = 0; index <= 10; ++index)
             {
-                double X = -1.18 + num2 * (double) index;
+                double X = -1.18 + barSpacing * (double) index;
                 longReinfLayerCreator.AddNewSingleBarLayer(X + 0.05, Y, num, matBars, this.reinforcedSection, true, -1);
             }
             InternalForce internalForce = new InternalForce();
