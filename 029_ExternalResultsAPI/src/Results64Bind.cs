@@ -1359,32 +1359,32 @@ namespace CrtImplementationDetails
 
 		public override string ToString()
 		{
-			string text;
+			string primaryText;
 			if (this.InnerException != null)
 			{
-				text = this.InnerException.ToString();
+				primaryText = this.InnerException.ToString();
 			}
 			else
 			{
 				// Missing primary or nested exceptions appear as empty sections rather than being
 				// left out.
-				text = string.Empty;
+				primaryText = string.Empty;
 			}
-			string text2;
+			string nestedText;
 			if (this.NestedException != null)
 			{
-				text2 = this.NestedException.ToString();
+				nestedText = this.NestedException.ToString();
 			}
 			else
 			{
-				text2 = string.Empty;
+				nestedText = string.Empty;
 			}
 			string result = string.Format("\n{0}: {1}\n--- Start of primary exception ---\n{2}\n--- End of primary exception ---\n\n--- Start of nested exception ---\n{3}\n--- End of nested exception ---\n", new object[]
 			{
 				base.GetType(),
 				(this.Message != null) ? this.Message : string.Empty,
-				(text != null) ? text : string.Empty,
-				(text2 != null) ? text2 : string.Empty
+				(primaryText != null) ? primaryText : string.Empty,
+				(nestedText != null) ? nestedText : string.Empty
 			});
 			GC.KeepAlive(this);
 			return result;
@@ -1459,12 +1459,12 @@ namespace CrtImplementationDetails
 		[SecurityCritical]
 		private void SingletonDomainUnload(object source, EventArgs arguments)
 		{
-			bool flag2 = false;
+			bool lockTaken = false;
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
 				RuntimeHelpers.PrepareConstrainedRegions();
-				Monitor.Enter(@lock, ref flag2);
+				Monitor.Enter(@lock, ref lockTaken);
 				IEnumerator enumerator = this.GetEnumerator();
 				try
 				{
@@ -1486,7 +1486,7 @@ namespace CrtImplementationDetails
 			}
 			finally
 			{
-				if (flag2)
+				if (lockTaken)
 				{
 					Monitor.Exit(@lock);
 				}
