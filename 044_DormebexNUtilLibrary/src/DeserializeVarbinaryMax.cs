@@ -81,7 +81,7 @@ namespace Dormebex.NUtilLibrary
 
 		public static CBaseElementPolyeder DeserializePolyeder(Byte[] picture, BinaryCompress decompress)
 		{
-			BinaryFormatter formatter = new BinaryFormatter();
+			BinaryFormatter formatter = new BinaryFormatter { Binder = new StoredGeometryBinder() };
 			MemoryStream serialStream = null;
 			CBaseElementPolyeder polyeder = null;
 

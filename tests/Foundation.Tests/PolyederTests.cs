@@ -152,6 +152,14 @@ namespace Foundation.Tests
         }
 
         [Fact]
+        public void A_blob_holding_a_foreign_type_is_refused()
+        {
+            var stream = new System.IO.MemoryStream();
+            new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(stream, new System.Collections.Hashtable { { "a", 1 } });
+            Assert.Throws<System.Runtime.Serialization.SerializationException>(() => DeserializeVarbinaryMax.DeserializePolyeder(stream.ToArray(), BinaryCompress.Default));
+        }
+
+        [Fact]
         public void Byte_mode_zero_is_refused()
         {
             byte[] bytes = DeserializeVarbinaryMax.SerializePolyeder(Cube(1), BinaryCompress.Default);
