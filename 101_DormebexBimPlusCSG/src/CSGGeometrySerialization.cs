@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Runtime.Serialization.Formatters.Binary;
+using Dormebex.NUtilLibrary;
 
 namespace Dormebex.BimPlus.CSG
 {
@@ -62,7 +63,7 @@ namespace Dormebex.BimPlus.CSG
 
     public static CCSG_Geometry DeserializeCSGGeometry(Byte[] picture)
     {
-      BinaryFormatter formatter = new BinaryFormatter();
+      BinaryFormatter formatter = new BinaryFormatter { Binder = new StoredGeometryBinder(typeof(CSGGeometrySerialization).Assembly) };
       MemoryStream memstream = null;
       CCSG_Geometry csggeomattr = null;
       try
@@ -179,7 +180,7 @@ namespace Dormebex.BimPlus.CSG
 
     public static CCSG_ParametrizedGeometry DeserializeParamCSGGeometry(Byte[] picture)
     {
-      BinaryFormatter formatter = new BinaryFormatter();
+      BinaryFormatter formatter = new BinaryFormatter { Binder = new StoredGeometryBinder(typeof(CSGGeometrySerialization).Assembly) };
       MemoryStream memstream = null;
       CCSG_ParametrizedGeometry csggeomattr = null;
       try

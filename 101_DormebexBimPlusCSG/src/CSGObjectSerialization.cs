@@ -101,7 +101,7 @@ namespace Dormebex.BimPlus.CSG
             else if (compress == BinaryCompress.ProtoBuf)
                 throw new NotSupportedException();
 
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            BinaryFormatter binaryFormatter = new BinaryFormatter { Binder = new StoredGeometryBinder(typeof(CSGObjectSerialization).Assembly) };
             MemoryStream stream = null;
             CBaseCSG_Union_Object csgobjectunion = null;
             try

@@ -67,6 +67,17 @@ namespace Foundation.Tests
         }
 
         [Fact]
+        public void Union_blob_holding_a_foreign_type_is_refused()
+        {
+            var stream = new System.IO.MemoryStream();
+            stream.Write(BitConverter.GetBytes(1), 0, 4);
+            stream.Write(BitConverter.GetBytes(1), 0, 4);
+            new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(stream, new System.Collections.Hashtable { { "a", 1 } });
+            var ex = Assert.Throws<CSGObjectSerialization.CSGObjectSerializationException>(() => CSGObjectSerialization.DeserializeCSGObject(stream.ToArray(), BinaryCompress.Default));
+            Assert.IsType<System.Runtime.Serialization.SerializationException>(ex.InnerException);
+        }
+
+        [Fact]
         public void Single_geometry_is_stored_as_a_union_object()
         {
             byte[] bytes = CSGObjectSerialization.SerializeCSGObjectAsCSG_Geometry(Square(), BinaryCompress.GZipStream);
