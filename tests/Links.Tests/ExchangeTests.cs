@@ -101,6 +101,7 @@ namespace Links.Tests
             Node n3 = project.addNode(new Point(6, 5, 3));
             Node n4 = project.addNode(new Point(0, 5, 3));
             project.slabs.Add(new Slab("S1", SlabType.plate, concrete, 0.2, new Loop(project.nodes[0], project.nodes[1], n3, n4)));
+            project.loadCases[0].specification = LoadSpecification.Temperature;
             Tekla.HostExchangeFile.Write(project, file);
 
             ProjectInfo read = null;
@@ -119,6 +120,7 @@ namespace Links.Tests
             Assert.Equal("LG1", Assert.Single(read.loadgroups).name);
             LoadCase live = Assert.Single(read.loadCases);
             Assert.Equal("LC1", live.name);
+            Assert.Equal(LoadSpecification.Temperature, live.specification);
             PointForcePoint force = Assert.Single(read.loadPFP);
             Assert.Equal(-10000, force.value, 6);
             Assert.Equal(Direction.Z, force.direction);

@@ -97,11 +97,9 @@ namespace WELBENEX.Export
                         {
                             loadCase.description = element.GetAttribute("v");
                         }
-                        else if (prop.id == TortetraSymbolsDef.P_ESA_LOADTYPE_PROP)
+                        else if (prop.id == TortetraSymbolsDef.P_SPECIFICATIOIN_PROP)
                         {
-                            // The load type property is read twice: in the first pass it gives the
-                            // constructor's LoadType, here the same byte sets the specification as
-                            // a LoadSpecification. The two enums share one stored value.
+                            // Written for variable load cases only; the others keep Standard.
                             loadCase.specification = (LoadSpecification)Convert.ToByte(element.GetAttribute("v"));
                         }
                         else if (prop.id == TortetraSymbolsDef.P_DURATION_PROP)
