@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using WELBENEX.Geometry;
 using WELBENEX.Tools.Logger;
 using WELBENEX.Tools.Units;
 using Xunit;
@@ -19,6 +21,13 @@ namespace Links.Tests
             Assert.Equal(12.5, kN.convDef2User(12500), 9);
             // A compound unit picks its defaults (m, N) from the sets.
             Assert.Equal(2.0, new ExUnit_m__N().convDef2User(2.0), 9);
+        }
+
+        [Fact]
+        public void CurveLengthSumsTheSegmentsThroughItsPoints()
+        {
+            Point a = new Point(0, 0, 0), b = new Point(3, 0, 0), c = new Point(3, 4, 0);
+            Assert.Equal(7.0, Curve.createBy(Curve.CurveType.Linestrip, new List<Point> { a, b, c }).getLenght(), 9);
         }
 
         [Fact]

@@ -130,9 +130,9 @@ namespace WELBENEX.Geometry {
         case CurveType.Bezier:
         case CurveType.Spline:
         case CurveType.Linestrip:
-          // used interpolation point
-          vect.subtraction(new Vector(m_points[m_points.Count - 1]));
-          length += vect.length();
+          // used interpolation point: the segments from each point to the next
+          for (int i = 1; i < m_points.Count; ++i)
+            length += new Vector(m_points[i] - m_points[i - 1]).length();
           break;
 
         case CurveType.Line:
