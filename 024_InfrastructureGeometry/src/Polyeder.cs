@@ -31,9 +31,18 @@ namespace Infrastructure.Geometry
             vertices = new Dictionary<Point, int>();
             var vertexIndexRemapping = RemapIndexes(existingVertices, vertices);
             faces = new Dictionary<Face, int>();
-            // The faces are changed in place by ReplaceVertices before being hashed into the
-            // dictionary, so the Face instances passed in are altered as well.
-            RemapIndexes(existingFaces, faces, face =>
+            // Copies of the faces are changed by ReplaceVertices before being hashed into the
+            // dictionary, so the Face instances passed in stay as they are.
+            RemapIndexes(existingFaces.Select(existingFace =>
+            {
+                var copy = new Face(existingFace.Loops[0]);
+                foreach (var loop in existingFace.Loops.Skip(1))
+                {
+                    copy.AddLoop(loop);
+                }
+
+                return copy;
+            }).ToList(), faces, face =>
             {
                 for (var loopIndex = 0; loopIndex < face.Loops.Count; loopIndex++)
                 {
@@ -210,9 +219,8 @@ namespace Infrastructure.Geometry
         }
 
         /// <summary>
-        /// Returns a new mesh; the original is left as it is apart from its Face objects, which the
-        /// constructor rewrites in place. Shifted points that become equal are merged, and the
-        /// faces are remapped to match.
+        /// Returns a new mesh; the original is left as it is. Shifted points that become equal are
+        /// merged, and the faces are remapped to match.
         /// </summary>
         public static Polyeder AddOffSet(Polyeder originalPolyeder, Vector offset)
         {

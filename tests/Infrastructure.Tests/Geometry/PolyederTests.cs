@@ -59,6 +59,20 @@ namespace Infrastructure.Tests.Geometry
         }
 
         [Fact]
+        public void MeshBuiltOnAnotherMeshsFacesLeavesThoseFacesAndTheirLookupAsTheyWere()
+        {
+            var mesh = new Polyeder(0);
+            mesh.AddVertex(new Point(0, 0, 0), new Point(1, 0, 0), new Point(0, 1, 0), new Point(1, 1, 0));
+            mesh.AddFace(new[] { 1, 3, 2 });
+
+            var rebuilt = new Polyeder(0, new[] { new Point(0, 0, 0), new Point(0, 0, 0), new Point(1, 0, 0), new Point(0, 1, 0) }, mesh.Faces);
+
+            Assert.Equal(new[] { 0, 2, 1 }, rebuilt.Faces.Single().VertexIndexes);
+            Assert.Equal(new[] { 1, 3, 2 }, mesh.Faces.Single().VertexIndexes);
+            Assert.Equal(0, mesh.AddFace(new[] { 1, 3, 2 }));
+        }
+
+        [Fact]
         public void CircularLoopNormalIsTheAreaOfItsSixteenSidedApproximation()
         {
             var loop = new Loop(new Circle3Points(new[] { new Point(1, 0, 0), new Point(0, 1, 0), new Point(-1, 0, 0) }));
