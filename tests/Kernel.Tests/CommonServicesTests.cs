@@ -161,6 +161,21 @@ namespace Kernel.Tests
         }
 
         [Fact]
+        public void EventBusRunsEveryHandlerAndGathersEachErrorWhenOneThrows()
+        {
+            var callBacks = container.Resolve<IApplicationCallBacks>();
+            var ran = new List<string>();
+            callBacks.RegisterCallBack(payload => throw new InvalidOperationException("first"), typeof(ApplicationProgressMessageEventPayload));
+            callBacks.RegisterCallBack(payload => throw new InvalidOperationException("second"), typeof(ApplicationProgressMessageEventPayload));
+            callBacks.RegisterCallBack(payload => ran.Add("third"), typeof(ApplicationProgressMessageEventPayload));
+
+            var error = Assert.Throws<AggregateException>(() => callBacks.ApplyCallBacks(new ApplicationProgressMessageEventPayload { Message = "one" }));
+
+            Assert.Equal(2, error.Flatten().InnerExceptions.Count);
+            Assert.Equal(new[] { "third" }, ran);
+        }
+
+        [Fact]
         public void ConsoleAppLogsIntoNLogFile()
         {
             var file = Path.Combine(KernelTestFolder.Create(), "app.log");

@@ -91,9 +91,9 @@ namespace DraneNia.Kernel.Common.Implementation.CallBacks
                         {
                             exceptions.Add(exception);
                         }
-
-                    if (exceptions.Any()) throw new AggregateException(exceptions);
                 }
+
+                if (exceptions.Any()) throw new AggregateException(exceptions);
             }
 
             return result;
