@@ -211,8 +211,12 @@ namespace Infrastructure.Geometry
             for (var faceIndex = 0; faceIndex < mergeWith.FacesCount; faceIndex++)
             {
                 var face = mergeWith.Faces[faceIndex];
-                var remappedFace = new Face(face.VertexIndexes
+                var remappedFace = new Face(face.Loops[0]
                     .Select(vertexIndex => vertexIndexRemapping[vertexIndex]).ToList());
+                foreach (var loop in face.Loops.Skip(1))
+                {
+                    remappedFace.AddLoop(loop.Select(vertexIndex => vertexIndexRemapping[vertexIndex]).ToArray());
+                }
 
                 AddFace(remappedFace);
             }

@@ -73,6 +73,26 @@ namespace Infrastructure.Tests.Geometry
         }
 
         [Fact]
+        public void MergedFaceKeepsItsHoleAsAnInnerLoop()
+        {
+            var slab = new Polyeder(0);
+            slab.AddVertex(new Point(0, 0, 0), new Point(4, 0, 0), new Point(4, 4, 0), new Point(0, 4, 0),
+                new Point(1, 1, 0), new Point(2, 1, 0), new Point(2, 2, 0));
+            var face = new Face(new[] { 0, 1, 2, 3 });
+            face.AddLoop(4, 5, 6);
+            slab.AddFace(face);
+            var merged = new Polyeder(0);
+            merged.AddVertex(new Point(4, 0, 0));
+
+            merged.Merge(slab);
+
+            var loops = merged.Faces.Single().Loops;
+            Assert.Equal(2, loops.Count);
+            Assert.Equal(new[] { 1, 0, 2, 3 }, loops[0]);
+            Assert.Equal(new[] { 4, 5, 6 }, loops[1]);
+        }
+
+        [Fact]
         public void CircularLoopNormalIsTheAreaOfItsSixteenSidedApproximation()
         {
             var loop = new Loop(new Circle3Points(new[] { new Point(1, 0, 0), new Point(0, 1, 0), new Point(-1, 0, 0) }));
