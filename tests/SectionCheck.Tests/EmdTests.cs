@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
+using JalteRex.EmdData.Interface;
 using JalteRex.General.Impl;
 using JalteRex.General.Interface;
 using JalteRex.EmdDirectory.Interface;
@@ -94,6 +95,25 @@ namespace SectionCheck.Tests
             Assert.Equal(2003, back.CrossSectionFile.GetFormCode());
             Assert.Equal(4, back.CrossSectionFile.GetShape().Count);
             Assert.Equal("B500B", back.MaterialEmdFile.GetMaterialName4MaterialIDOrName(back.MaterialEmdFile.GetBaseMaterial("eRsteel")));
+        }
+
+        [Fact]
+        public void InternalForces_WrittenAsElements_KeepTheirSubCombinations()
+        {
+            var document = new XEP_EmdDocument();
+            document.Load(new MemoryStream(Encoding.UTF8.GetBytes(
+                "(:InternalForces :ID 1 :N -100 :Vy 0 :Vz 12 :Mx 0 :My 35 :Mz 0 )\n  (:LongTerm :N -80 :My 28 :Mz 0 :Mx 0 :Vy 0 :Vz 9 )\n"
+                + "(:Char :N -90 :My 30 :Mz 0 :Mx 0 :Vy 0 :Vz 10 :CombiKey \"C1\" )\n  (:LongTerm :N -70 :My 25 :Mz 0 :Mx 0 :Vy 0 :Vz 8 )\n")));
+            IXEP_EmdInternalForcesData[] read = { XEP_EmdFactory.CreateEmdInternalForcesData(), XEP_EmdFactory.CreateEmdSLSInternalForcesData(0) };
+            IXEP_EmdInternalForcesData[] back = { XEP_EmdFactory.CreateEmdInternalForcesData(), XEP_EmdFactory.CreateEmdSLSInternalForcesData(0) };
+            for (int i = 0; i < read.Length; i++)
+            {
+                read[i].CreateFromEmdElement(document.Root.Elements[i]);
+                back[i].CreateFromEmdElement(read[i].CreateEmdElement());
+            }
+
+            Assert.Equal(new[] { "LongTerm -80", "LongTerm -70" },
+                back.Select(f => f.InternalForceSubCombiData.Single(s => s.IsValid)).Select(s => s.Name + " " + s.N));
         }
 
         [Fact]

@@ -142,9 +142,13 @@ namespace JalteRex.EmdData.Impl
             element.AddAttribute(XEP_EmdFactory.CreateEmdAttribute("Vz", this.Vz.ToString()));
             element.AddAttribute(XEP_EmdFactory.CreateEmdAttribute("CombiKey", this.CombiKey));
 
+            // Each sub-combination that was read (IsValid) is written as a child named after it.
             foreach (IXEP_EmdInternalForcesSubCombiData item in this.InternalForceSubCombiData)
             {
-                item.CreateEmdElement();
+                if (item.IsValid)
+                {
+                    element.Elements.Add(item.CreateEmdElement());
+                }
             }
 
             return element;

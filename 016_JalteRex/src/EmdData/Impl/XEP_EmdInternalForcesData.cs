@@ -69,6 +69,13 @@ namespace JalteRex.EmdData.Impl
             elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(OBVOLOR_EmdNames.c_keyInternalForcesMy, My.ToString()));
             elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(OBVOLOR_EmdNames.c_keyInternalForcesMz, Mz.ToString()));
             elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(OBVOLOR_EmdNames.c_keyInternalForcesIsCritical, IsCritical.ToString()));
+            foreach (IXEP_EmdInternalForcesSubCombiData item in InternalForceSubCombiData)
+            {
+                if (item.IsValid)
+                {
+                    elem.Elements.Add(item.CreateEmdElement());
+                }
+            }
             return elem;
         }
 

@@ -60,7 +60,7 @@ namespace JalteRex.EmdData.Impl
         public IXEP_EmdElement CreateEmdElement()
         {
             IXEP_EmdElement element = XEP_EmdFactory.CreateEmdElement();
-            element.Name = "ULS";
+            element.Name = this.Name;
             // double.ToString() uses the current culture, so the decimal separator in the file
             // follows it.
             element.AddAttribute(XEP_EmdFactory.CreateEmdAttribute("N", this.N.ToString()));
@@ -87,8 +87,7 @@ namespace JalteRex.EmdData.Impl
                 return;
             }
 
-            // Name comes from the element, so an element written by CreateEmdElement reads back
-            // with Name "ULS", not the name passed to the constructor.
+            // Name comes from the element; one written by CreateEmdElement carries this Name.
             this.Name = elem.Name;
             this.N = elem.GetAttribute("N").GetDoubleValue();
             this.My = elem.GetAttribute("My").GetDoubleValue();
