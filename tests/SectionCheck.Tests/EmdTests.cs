@@ -117,6 +117,27 @@ namespace SectionCheck.Tests
         }
 
         [Fact]
+        public void Deformations_WrittenAsElements_KeepTheirSubCombinations()
+        {
+            var document = new XEP_EmdDocument();
+            document.Load(new MemoryStream(Encoding.UTF8.GetBytes(
+                "(:Deformations :ID 1 :ux 0 :uy 0 :uz -0.02 :fix 0 :fiy 0 :fiz 0 )\n  (:OnlyPermanent :ux 0 :uy 0 :uz -0.01 :fix 0 :fiy 0 :fiz 0 :rel_uz -0.004 )\n"
+                + "(:Char :ux 0 :uy 0 :uz -0.03 :fix 0 :fiy 0 :fiz 0 :CombiKey \"C1\" )\n  (:LongtermPart :ux 0 :uy 0 :uz -0.015 :fix 0 :fiy 0 :fiz 0 :rel_uz -0.005 )\n")));
+            IXEP_EmdDeformationsData uls = XEP_EmdFactory.CreateEmdDeformationsData();
+            IXEP_EmdSLSDeformationsData sls = XEP_EmdFactory.CreateEmdSLSDeformationsData();
+            uls.CreateFromEmdElement(document.Root.Elements[0]);
+            sls.CreateFromEmdElement(document.Root.Elements[1]);
+            IXEP_EmdDeformationsData ulsBack = XEP_EmdFactory.CreateEmdDeformationsData();
+            IXEP_EmdSLSDeformationsData slsBack = XEP_EmdFactory.CreateEmdSLSDeformationsData();
+            ulsBack.CreateFromEmdElement(uls.CreateEmdElement());
+            slsBack.CreateFromEmdElement(sls.CreateEmdElement());
+
+            Assert.Equal(new[] { "OnlyPermanent -0.01 -0.004", "LongtermPart -0.015 -0.005" },
+                new[] { ulsBack.DeformationSubCombiData, slsBack.DeformationSubCombiData }
+                    .Select(list => list.Single(s => s.IsValid)).Select(s => s.Name + " " + s.uz + " " + s.rel_uz));
+        }
+
+        [Fact]
         public void MemberDataFromSetup_FindsTheConcreteDataUnderEachOfItsNames()
         {
             IXEP_MemberDataFromSetupEmdFile file = XEP_EmdFactory.CreateMemberDataFromSetupEmdFile();

@@ -335,7 +335,10 @@ namespace JalteRex.EmdData.Impl
 
             foreach (IXEP_EmdDeformationsSubCombiData item in this.DeformationSubCombiData)
             {
-                item.CreateEmdElement();
+                if (item.IsValid)
+                {
+                    element.Elements.Add(item.CreateEmdElement());
+                }
             }
 
             return element;

@@ -141,7 +141,10 @@ namespace JalteRex.EmdData.Impl
             // Fill sub elements.
             foreach (IXEP_EmdDeformationsSubCombiData item in this.DeformationSubCombiData)
             {
-                item.CreateEmdElement();
+                if (item.IsValid)
+                {
+                    element.Elements.Add(item.CreateEmdElement());
+                }
             }
 
             return element;

@@ -68,8 +68,7 @@ namespace JalteRex.EmdData.Impl
         }
 
         /// <summary>
-        /// Writes the six attributes the checker treats as essential. rel_uy and rel_uz are not
-        /// written.
+        /// Writes the six attributes the checker treats as essential, then rel_uy and rel_uz.
         /// </summary>
         public IXEP_EmdElement CreateEmdElement()
         {
@@ -82,6 +81,8 @@ namespace JalteRex.EmdData.Impl
             elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute("fix", fix.ToString()));
             elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute("fiy", fiy.ToString()));
             elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute("fiz", fiz.ToString()));
+            elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute("rel_uy", rel_uy.ToString()));
+            elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute("rel_uz", rel_uz.ToString()));
 
             return elem;
         }
