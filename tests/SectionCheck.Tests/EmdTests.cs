@@ -138,6 +138,19 @@ namespace SectionCheck.Tests
         }
 
         [Fact]
+        public void SectionCharacteristics_WrittenAsElement_ReadBackEqual()
+        {
+            var document = new XEP_EmdDocument();
+            document.Load(new MemoryStream(Encoding.UTF8.GetBytes("(:Chars :dy 0.01 :dz -0.02 :cYUCS 0.15 :cZUCS 0.25 :alpha 30 )\n")));
+            IXEP_EmdCharsData chars = XEP_EmdFactory.CreateEmdCharsData();
+            chars.CreateFromEmdElement(document.Root);
+            IXEP_EmdCharsData back = XEP_EmdFactory.CreateEmdCharsData();
+            back.CreateFromEmdElement(chars.CreateEmdElement());
+
+            Assert.Equal(new[] { 0.01, -0.02, 0.15, 0.25, 30 }, new[] { back.dy, back.dz, back.cYUCS, back.cZUCS, back.alpha });
+        }
+
+        [Fact]
         public void MemberDataFromSetup_FindsTheConcreteDataUnderEachOfItsNames()
         {
             IXEP_MemberDataFromSetupEmdFile file = XEP_EmdFactory.CreateMemberDataFromSetupEmdFile();

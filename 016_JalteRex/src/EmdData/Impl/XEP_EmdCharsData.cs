@@ -25,6 +25,11 @@ namespace JalteRex.EmdData.Impl
         {
              IXEP_EmdElement _elem = XEP_EmdFactory.CreateEmdElement();
             _elem.Name = "Chars";
+            _elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute("dy", dy.ToString()));
+            _elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute("dz", dz.ToString()));
+            _elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute("cYUCS", cYUCS.ToString()));
+            _elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute("cZUCS", cZUCS.ToString()));
+            _elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute("alpha", alpha.ToString()));
             return _elem;
         }
         
