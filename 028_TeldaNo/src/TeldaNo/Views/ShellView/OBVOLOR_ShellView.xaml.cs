@@ -121,6 +121,15 @@ namespace TeldaNo.Views.ShellView
         private void ReloadEmd()
         {
             m_logger.Log("OBVOLOR_ShellView ReloadEmd call!");
+            // Prestart ends only in the action that Window_Loaded queues on this thread, so before
+            // the window has loaded the reload waits for its Loaded event instead of for the flag.
+            if (m_appPrestart && !IsLoaded)
+            {
+                RoutedEventHandler reloadWhenLoaded = null;
+                reloadWhenLoaded = (sender, e) => { Loaded -= reloadWhenLoaded; ReloadEmd(); };
+                Loaded += reloadWhenLoaded;
+                return;
+            }
             // Both items are queued at ApplicationIdle, so they run in queue order. The reload
             // runs before the calculation, and the calculation works on the reloaded data.
             Dispatcher.BeginInvoke(new Action(() =>
