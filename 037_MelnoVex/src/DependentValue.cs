@@ -126,9 +126,9 @@ namespace MelnoVex
         public VALTETIAStringTranslate Explanation { get => _explanation; }
         public UnitSystem UnitSystem { get => Unit?.UnitSystem ?? UnitSystem.NONE; }
         /// <summary>
-        /// This also needs a non-null Unit.
+        /// Without a Unit this is the invariant culture, as for a unit without settings.
         /// </summary>
-        public CultureInfo DocumentCultureInfo => Unit.DocumentCultureInfo;
+        public CultureInfo DocumentCultureInfo => Unit?.DocumentCultureInfo ?? CultureInfo.InvariantCulture;
 
         /// <summary>
         /// Закрытая сущность (только для Html output)

@@ -59,5 +59,13 @@ namespace Report.Tests
             var us = new Variables(UnitSystem.IMPERIAL, Code.AASHTO).Variable(EnumVariable.Fck);
             Assert.Equal("ksi", new DocumentDoubleValue(us, 30e6).TeXUnitAbbrevitation);
         }
+
+        [Fact]
+        public void A_constant_on_a_symbol_without_unit_is_written_with_its_digits()
+        {
+            var constant = new DocumentConstantValue(new DependentValue(new VALTETIAStringDoesNotTranslate("k")), 0.5, 2);
+
+            Assert.EndsWith("\n0.50", constant.Value);
+        }
     }
 }
