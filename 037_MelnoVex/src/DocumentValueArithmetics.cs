@@ -519,7 +519,7 @@ namespace MelnoVex
         }
         public bool CompareValues(double value, double precission)
         {
-            return ConvertedValue < value || ConvertedValue - value < precission;
+            return ConvertedValue > value || value - ConvertedValue < precission;
         }
     }
     /// <summary>
