@@ -125,8 +125,11 @@ namespace CalcExe
         internal void LoadFromDisk(TDataCache DataCache)
         {
             // The member is cleared first so the places read from the file are not appended to
-            // places already in memory.
+            // places already in memory. Its usage count is kept, as it counts the callers of
+            // StartUsing and not what is in memory.
+            int Count = this.UsageCount;
             this.ClearMember();
+            this.UsageCount = Count;
 
             // The read order must match the write order in SwapToDisk exactly: place count,
             // places, type byte, results, then remaining structure. Any change there must be made

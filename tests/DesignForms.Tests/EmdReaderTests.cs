@@ -91,6 +91,34 @@ namespace DesignForms.Tests
             Assert.Equal(2, (Member["Load"] as IList).Count);
         }
 
+        /// <summary>The beam of LoadBeam, with its combination keys set so that it can be written, swapped to disk.</summary>
+        static TMember SwappedBeam(TDataCache DataCache)
+        {
+            TMember Member = LoadBeam(DataCache);
+            foreach (TPlace Place in Member.Places)
+                foreach (TInternalForces IF in Place.InternalForces.Values)
+                {
+                    IF.CombiKey = "CO1";
+                    if (IF.SubCombi != null) foreach (TInternalForces Sub in IF.SubCombi.Values) Sub.CombiKey = "CO1";
+                }
+            string Folder = Path.Combine(Path.GetTempPath(), "calcexe-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(Folder);
+            Member.SwapToDisk(Folder);
+            return Member;
+        }
+
+        [Fact]
+        public void StartUsing_OfASwappedMember_CountsTheUse()
+        {
+            TDataCache DataCache = new TDataCache();
+            TMember Member = SwappedBeam(DataCache);
+
+            Member.StartUsing(DataCache);
+
+            Assert.Equal(1, Member.UsageCount);
+            Assert.Equal(2, Member.Places.Count);
+        }
+
         [Fact]
         public void SwapToDisk_FailedWrite_KeepsMemberInMemory()
         {
