@@ -12,7 +12,8 @@ namespace CalcExe
     {
         /// <summary>
         /// A member counts as swapped only while MemberFile holds a path; SwapToDisk sets it back
-        /// to null when writing fails, so a failed swap leaves the member in memory.
+        /// to null when writing fails, so a failed swap leaves the member in memory, and
+        /// LoadFromDisk once the member is read back.
         /// </summary>
         internal bool IsSwappedOnDisk { get { return !String.IsNullOrEmpty(MemberFile); } }
 
@@ -141,6 +142,7 @@ namespace CalcExe
             this._Results = DiskCache.LoadObjectFromStream(Reader, DataCache, this) as TStructure;         // this = TMember
             DiskCache.LoadStructure(Reader, DataCache, this, this);
             Reader.Close();
+            this.MemberFile = null;
         }
         internal void SwapToDisk(string CacheTempFolder)
         {

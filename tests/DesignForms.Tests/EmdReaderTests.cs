@@ -120,6 +120,19 @@ namespace DesignForms.Tests
         }
 
         [Fact]
+        public void StartUsing_Again_KeepsTheResultsOfTheReloadedMember()
+        {
+            TDataCache DataCache = new TDataCache();
+            TMember Member = SwappedBeam(DataCache);
+            Member.StartUsing(DataCache);
+            Member.Results["Done"] = 1.0;
+
+            Member.StartUsing(DataCache);
+
+            Assert.True(Member.Results.ContainsKey("Done"));
+        }
+
+        [Fact]
         public void SwapToDisk_FailedWrite_KeepsMemberInMemory()
         {
             TMember Member = LoadBeam(new TDataCache());   // CombiKey is null, which BinaryWriter refuses
