@@ -58,13 +58,13 @@ namespace CalcExe
             if (Socket.Connected)
                 Socket.Close();
 
+            LogSessionErrors();
             Clear();
 
             SessionControl.Invoke(new Action(delegate () { SessionControl.Dispose(); }));
 
             IsClosed = true;
 
-            LogSessionErrors();
             SaveReport();
         }
         //==============================================================================================

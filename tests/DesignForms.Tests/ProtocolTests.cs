@@ -63,6 +63,21 @@ namespace DesignForms.Tests
         }
 
         [Fact]
+        public void Close_WritesTheSessionsErrorsToTheReport()
+        {
+            string Error = "ERROR: " + Guid.NewGuid().ToString("N");
+            Func<bool> Reported = () => Directory.GetFiles(Equations4.Constants.UserDataFolder, "*CalcExe_ErrorLog_*", SearchOption.AllDirectories)
+                .Any(F => File.ReadAllText(F).Contains(Error));
+            using (var C = new CalcExeConnection(Server.Port))
+            {
+                Server.SessionOf(C.EndPoint).Errors.Add(Error);
+                C.Send("000000001 CLOSE");
+                for (int Try = 0; Try < 100 && !Reported(); Try++) System.Threading.Thread.Sleep(100);
+            }
+            Assert.True(Reported());
+        }
+
+        [Fact]
         public void FailedRequests_AnswerError()
         {
             using (var C = new CalcExeConnection(Server.Port))
