@@ -104,6 +104,22 @@ namespace Dormebex.Tests
             Assert.Equal(2, statuses.GetElementsCount(produced));
         }
 
+        [Fact]
+        public void The_elements_of_phase_elements_leave_out_their_phases()
+        {
+            var assembler = new AssemblerDataSet(OfflineDatabase(), Guid.Empty);
+            var relations = Table(assembler.DataSet, "tabRelation", "RelationID", "ObjectID", "RelationObjectID");
+            relations.Columns.Add("RelationName", typeof(string));
+            Guid phase = Guid.NewGuid(), phaseElement = Guid.NewGuid(), element = Guid.NewGuid();
+            relations.Rows.Add(Guid.NewGuid(), phaseElement, phase, "PhaseElement-Phase");
+            relations.Rows.Add(Guid.NewGuid(), phaseElement, element, "PhaseElement-Element");
+            var elementIDs = new List<Guid>();
+
+            assembler.GetPhaseElementsElementIDs(new List<Guid> { phaseElement }, elementIDs);
+
+            Assert.Equal(new[] { element }, elementIDs);
+        }
+
         // The conditions are written to the database elsewhere; here they stay in memory.
         class OfflineStateManager : CommunicationStateManager
         {

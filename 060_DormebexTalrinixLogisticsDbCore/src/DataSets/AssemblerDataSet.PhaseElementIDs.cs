@@ -134,10 +134,10 @@ namespace Dormebex.Talrinix.Logistics.DbCore.DataSets
 
         public void GetPhaseElementsElementIDs(List<Guid> phaseElementIDs, List<Guid> elementIDs)
         {
-            // This has no RelationName filter, so the parent of every relation of each given
-            // object is returned, whatever its kind.
+            // Only "PhaseElement-Element" relations count, so the phase of each phase element is
+            // not returned with its element.
             IEnumerable<Guid> elementIDsEnumerable = phaseElementIDs.Cast<Guid>().Join(
-                DataSet.Tables["tabRelation"].AsEnumerable(),
+                DataSet.Tables["tabRelation"].AsEnumerable().Where(relation => relation.Field<string>("RelationName") == "PhaseElement-Element"),
                 objectID => objectID,
                 relation => relation.Field<Guid>("ObjectID"),
                 (objectID, relation) => relation.Field<Guid>("RelationObjectID"));
