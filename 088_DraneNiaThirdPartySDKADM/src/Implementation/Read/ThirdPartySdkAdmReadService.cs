@@ -108,12 +108,12 @@ namespace DraneNia.ThirdParty.SDK.ADM.Implementation.Read
             // change nothing.
             if (cmd.CommandId == this.runningCommandId)
             {
-                // The handle is set before status and message are stored, so the woken reader
-                // could briefly see the earlier values.
-                this.waitForRunningCommandEvent.Set();
+                // Status and message are stored before the handle is set, so the woken reader
+                // sees this reply's values.
                 this.runningCommandId = null;
                 this.runningCommandStatus = cmd.Status;
                 this.runningCommandMessage = cmd.Message;
+                this.waitForRunningCommandEvent.Set();
             }
         }
     }
