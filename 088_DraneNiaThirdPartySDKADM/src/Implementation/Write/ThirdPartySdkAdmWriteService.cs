@@ -128,11 +128,11 @@ namespace DraneNia.ThirdParty.SDK.ADM.Implementation.Write
             // release a newer wait.
             if (cmd.CommandId == this.runningCommandId)
             {
-                // The handle is set before the status is stored, so a waiter woken at once could
-                // read the previous status.
-                this.waitForRunningCommandEvent.Set();
+                // The status is stored before the handle is set, so the woken waiter reads this
+                // command's status.
                 this.runningCommandId = null;
                 this.runningCommandStatus = cmd.Status;
+                this.waitForRunningCommandEvent.Set();
             }
         }
 
