@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -9,6 +10,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using DraneNia.Kernel.Common.Contracts.CallBacks;
 using DraneNia.Kernel.Common.Contracts.Communication;
+using DraneNia.Kernel.Common.Contracts.Extensions;
 using DraneNia.Kernel.Common.Contracts.Files;
 using DraneNia.Kernel.Common.Contracts.Http;
 using DraneNia.Kernel.Common.Contracts.Ioc;
@@ -189,6 +191,16 @@ namespace Kernel.Tests
             LogManager.Flush();
 
             Assert.Contains("Error:written to file", File.ReadAllText(file));
+        }
+
+        [Fact]
+        public void SplitTextIsWholeAgainWhenItsPiecesAreJoined()
+        {
+            var text = string.Concat(Enumerable.Range(0, 1501).Select(i => (char)('a' + i % 26)));
+            var split = container.Resolve<IStringExtensions>();
+
+            Assert.Equal(text, string.Concat(split.Split(text, 500)));
+            Assert.Equal(new[] { 501 }, split.Split(text.Substring(0, 501), 500).Select(piece => piece.Length));
         }
 
         [Fact]

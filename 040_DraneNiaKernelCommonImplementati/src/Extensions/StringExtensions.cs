@@ -16,7 +16,8 @@ namespace DraneNia.Kernel.Common.Implementation.Extensions
             // length 1050 with chunkSize 500 gives rest 50 ≥ 10, so chunks of 500, 500 and 50.
             int rest = stringForSplit.Length % chunkSize;
 
-            if (rest < chunkSize * 0.02) chunkSize += rest;
+            // A smaller one enlarges every chunk instead; what the enlarged chunks leave becomes the final chunk.
+            if (rest < chunkSize * 0.02) rest = stringForSplit.Length % (chunkSize += rest);
 
             IList<string> result = SplitString(stringForSplit, chunkSize);
 
