@@ -79,6 +79,12 @@ namespace OpenApi.Tests
                 var reaction = results.LoadResult(Key(eDsElementType.eDsElementType_PointSupportPoint, "Sn1", eResultType.eResultTypeReactionsSupport0D, loadCase));
                 Assert.Equal(9000.0, reaction.GetValue(2, 0));
 
+                // Slab stresses of a combination are asked of the application as slab stresses.
+                var stress = Key(eDsElementType.eDsElementType_Slab, "S1", eResultType.belveNixStress, loadCase);
+                stress.CaseType = eDsElementType.eDsElementType_Combination;
+                results.LoadResult(stress);
+                Assert.DoesNotContain(environment.ErrorRepository.Errors, error => error.Contains("Undefined result type"));
+
                 Assert.Null(results.LoadResult(Key(eDsElementType.eDsElementType_Beam, "B9", eResultType.belveNixBeamInnerForces, loadCase)));
                 Assert.Contains(environment.ErrorRepository.Errors, error => error.Contains("B9"));
             }

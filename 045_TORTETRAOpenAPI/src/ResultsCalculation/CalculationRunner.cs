@@ -91,6 +91,7 @@ namespace TORTETRA.OpenAPI.ResultsCalculation
                         return new ResultPaletteItem(new Guid("{09909ED4-CD36-45BA-B008-19309D3CC1F2}"), Guid.Empty, -1, false); //SLABS - forces
                     }
                 case eResultType.belveNixStress:
+                case eResultType.eResultTypeSlabStress:
                 case eResultType.belveNixStrains:
                     {
                         return new ResultPaletteItem(new Guid("{E02B1559-E5A6-4C2A-8623-817F73B5477A}"), Guid.Empty, -1, false); //SLABS - stress/strain
