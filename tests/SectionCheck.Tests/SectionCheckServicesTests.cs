@@ -17,6 +17,8 @@ using XEP_EmdReadWrite.Interfaces;
 using XEP_Prism.Interfaces;
 using XEP_Prism.Module;
 using XEP_SDFCalculationProvider;
+using XEP_SDFCalculationProvider.Infrastructure;
+using XEP_SDFCalculationProvider.Interfaces;
 using XEP_SectionCheckInterfaces;
 using XEP_SectionCheckInterfaces.Events.Sdf;
 using XEP_SectionCheckInterfaces.Infrastructure;
@@ -172,6 +174,34 @@ namespace SectionCheck.Tests
                 Assert.Equal(0.3525, result.CheckValue, 6);
                 Assert.Equal(string.Empty, result.Error);
                 Assert.NotEmpty(result.Pars);
+            }
+        }
+
+        /// <summary>
+        /// A calculation run on the caller's thread ends as a background one does: its end is
+        /// published and the worker is free for the next run.
+        /// </summary>
+        [Fact]
+        public void Calculation_RunOnTheCallersThread_PublishesItsEndAndFreesTheWorker()
+        {
+            using (var start = new SectionCheckStart())
+            {
+                new XEP_SDFCalculationProviderModule(start.Container).Initialize();
+                var ends = new List<XEP_EndSdfCalculationEventPayload>();
+                start.Container.Resolve<IXEP_EventResolver<XEP_EndSdfCalculationEvent>>().Resolve().Subscribe(ends.Add);
+                var readWrite = start.Container.Resolve<IXEP_EmdReadWriteService>();
+                Assert.True(readWrite.ReadMemberData(), readWrite.Error);
+                var context = start.Container.Resolve<IXEP_SDFCalculationContext>();
+                context.ChecksSettings = start.Container.Resolve<IXEP_SDFCalcCheckSettings>();
+                context.EmdData = readWrite.EmdData;
+                var worker = start.Container.Resolve<IXEP_SDFCalculationWorker>();
+                worker.RunWorkerAsAsync = false;
+                worker.CalculationMethod = XEP_eSdfCalculationType.eRunAll_Serial_FastUpdate;
+                worker.Attach(context);
+                worker.Run();
+
+                Assert.Null(Assert.Single(ends).CatchedException);
+                Assert.False(worker.IsBackgroundCalcRunning);
             }
         }
 

@@ -172,13 +172,14 @@ namespace XEP_SDFCalculationProvider.Implementation
                     {
                     // NOTE:force serial execution
                     var arrrgs  = new DoWorkEventArgs(OBVOLOR_CommonLibFactory.CreateWorkerProgressChange<IXEP_SDFCalcResults>());
-                    // Inline mode never raises OnRunWorkerCompleted, so IsBackgroundCalcRunning
-                    // stays true after this call returns.
+                    // Inline mode ends as the background run does, through OnRunWorkerCompleted.
                     OnDoWork(arrrgs);
+                    OnRunWorkerCompleted(new RunWorkerCompletedEventArgs(arrrgs.Result, null, arrrgs.Cancel));
                     }
                 }
             catch(Exception e)
                 {
+                IsBackgroundCalcRunning         = false;
                 PublishEndOfCalculationAndFinish(e);
                 }
             }
