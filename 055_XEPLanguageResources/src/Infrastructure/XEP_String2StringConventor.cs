@@ -16,8 +16,7 @@ namespace XEP_LanguageResources.Infrastructure
     public class XEP_String2StringConventor : IValueConverter
     {
             /// <summary>
-            /// Convert never reads this value; whatever is set, the first letter is always raised
-            /// to upper case.
+            /// How Convert changes the text; the default eNoModification leaves it as it is.
             /// </summary>
             public XEP_eTextModification ModificationType { get; set; }
 
@@ -32,9 +31,18 @@ namespace XEP_LanguageResources.Infrastructure
                     return null;
                 }
 
-                // Only the first character changes case; an empty string comes back as
+                // eNoModification gives the text as it is. The other modes raise only the first
+                // character, the last one after lowering the rest; an empty string comes back as
                 // String.Empty.
-                return XEP_String2StringConventorMulti.UppercaseFirst(s);
+                switch (ModificationType)
+                {
+                    case XEP_eTextModification.eNoModification:
+                        return s;
+                    case XEP_eTextModification.eFirstLetterInFirstWordCapitalRestLower:
+                        return XEP_String2StringConventorMulti.UppercaseFirst(s.ToLower());
+                    default:
+                        return XEP_String2StringConventorMulti.UppercaseFirst(s);
+                }
             }
 
     

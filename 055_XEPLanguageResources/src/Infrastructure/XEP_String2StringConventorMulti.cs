@@ -16,7 +16,7 @@ namespace XEP_LanguageResources.Infrastructure
         #region Fields 
 
         /// <summary>
-        /// A space is appended after every part, including the last, so "a" and "b" give "A B "
+        /// A space is appended after every part, including the last, so "a" and "b" give "A b "
         /// with a trailing space.
         /// </summary>
         const String c_space = " ";
@@ -24,7 +24,7 @@ namespace XEP_LanguageResources.Infrastructure
         readonly XEP_String2StringConventor m_oneConFirst = new XEP_String2StringConventor();
         /// <summary>
         /// Its ModificationType is never set by this class, so it keeps the enum default
-        /// eNoModification; the output is the same either way, because Convert ignores the mode.
+        /// eNoModification and later values are not changed.
         /// </summary>
         readonly XEP_String2StringConventor m_oneConRest = new XEP_String2StringConventor();
         /// <summary>
@@ -99,8 +99,7 @@ namespace XEP_LanguageResources.Infrastructure
             m_builder.Append(m_oneConFirst.Convert(values[0], targetType, parameter, culture));
             m_builder.Append(c_space);
 
-            // Every later value is also capitalized, because the converter for the rest shares the
-            // same code path.
+            // Every later value goes through the converter for the rest, which leaves it as it is.
             for (Int32 i = 1; i < values.Count(); i++)
             {
                 m_builder.Append(m_oneConRest.Convert(values[i], targetType, parameter, culture));

@@ -1,7 +1,7 @@
 namespace XEP_LanguageResources.Infrastructure
 {
     /// <summary>
-    /// The converters store this mode but never branch on it.
+    /// How the string converters change a text.
     /// </summary>
     public enum XEP_eTextModification
     {
