@@ -82,5 +82,18 @@ namespace Report.Tests
 
             Assert.Same(forces, result.PrincipalTotalResultantForces.Single());
         }
+
+        private static DocumentSettings Settings(Code code, UnitSystem unitSystem) =>
+            new DocumentSettings(new CalculationInputData(code, unitSystem, Path.GetTempPath(), string.Empty, "equation"));
+
+        [Fact]
+        public void The_minimum_transverse_reinforcement_equation_in_SI_units_shows_the_constant_for_f_c_in_MPa()
+        {
+            var vm = new MinTransvReinfAreaAASHTOVM(2e-4, 1e-4, 0.5, 1, 1, 0.3, 420e6, 25e6, null);
+
+            var html = new AASHTO_5_7_2_5_Equation(vm, Settings(Code.AASHTO, UnitSystem.METRIC), new Variables(UnitSystem.METRIC, Code.AASHTO)).HtmlString;
+
+            Assert.Contains(@"\dfrac{0.0830 \lambda", html);
+        }
     }
 }

@@ -27,19 +27,19 @@ namespace MelnoVex.Document.Checks
         private void PresentEquation(Results.MinTransvReinfAreaAASHTOVM vm)
         {
             IDocumentValue constant;
-            // The constant depends on the unit system: 0.0316 in one, 0.082975 in English units,
-            // which also get the extra "10" factor below.
+            // The constant depends on the unit system: 0.082975 for f'c in MPa, 0.0316 for f'c in
+            // ksi in English units, which also get the extra "10" factor below.
             if (_equationUnitSystem == UnitSystem.IMPERIAL)
             { 
-                constant = new DocumentConstantValue(Variables.Variable(EnumVariable.K_Factor), 0.082975, 4);
+                constant = new DocumentConstantValue(Variables.Variable(EnumVariable.K_Factor), 0.0316, 4);
             }
             else
             {
-                constant = new DocumentConstantValue(Variables.Variable(EnumVariable.K_Factor), 0.0316, 4);
+                constant = new DocumentConstantValue(Variables.Variable(EnumVariable.K_Factor), 0.082975, 4);
             }
 
-            // Worked example with k = 0.0316, λ = 1, f'c = 25, bv = 300, fy = 420: 0.0316·5·0.714
-            // = 0.113; over Av = 0.2 gives 56 %.
+            // Worked example with k = 0.082975, λ = 1, f'c = 25, bv = 300, fy = 420:
+            // 0.082975·5·0.714 = 0.296; over Av = 0.6 gives 49 %.
             IDocumentValue documentValue = new DocumentLaTeXfraction(
                         new DocumentLaTeXTimes(constant,
                         new DocumentDoubleValue(Variables.Variable(EnumVariable.Lambda), vm.Lambda),
