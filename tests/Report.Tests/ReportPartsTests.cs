@@ -95,5 +95,16 @@ namespace Report.Tests
 
             Assert.Contains(@"\dfrac{0.0830 \lambda", html);
         }
+
+        [Fact]
+        public void The_AASHTO_concrete_tensile_stress_limit_in_SI_units_converts_the_ksi_cap_and_root_term()
+        {
+            var line = new StressLimitationConcreteTensResultsLineAASHTOVM("ULS1", "Max", "M", EStressLimitCheckTypeAAs.e5_9_2_3_2b, new InternalForcesVM(),
+                1e6, 2e6, 0.5, 1, 0, 0, null) { Fc = 30e6, Lambda = 1 };
+
+            var html = new ConcreteTensileEquationAASHTO(line, Settings(Code.AASHTO, UnitSystem.METRIC), new Variables(UnitSystem.METRIC, Code.AASHTO)).HtmlString;
+
+            Assert.Contains(@"min \lbrace 0.0948 \lambda \sqrt{{f'_{c}} \times 6.895};\;0.3 \times 6.895 \rbrace", html);
+        }
     }
 }

@@ -62,10 +62,10 @@ namespace MelnoVex.Document.Checks
                 IDocumentValue LaTeXSqrtValue = null;
                 // The cap term follows the same flag: 0.6 with C1, otherwise 0.3.
                 double normalValue = (resultLine.ExposureClass & Results.ESegmentExposureClassAAs.C1) != 0 ? 0.6 : 0.3;
-                // In imperial output both the cap and the strength under the root are shown
+                // In SI output both the cap and the strength under the root are shown
                 // multiplied by 6.8947572931783, printed to 3 decimals. For example, a cap of 0.3
                 // appears as 0.3 × 6.895.
-                if (_equationUnitSystem == UnitSystem.IMPERIAL)
+                if (_equationUnitSystem == UnitSystem.METRIC)
                 {
                     LaTeXSecondConstant = new DocumentLaTeXTimesTwoConstants(new DocumentConstantValue(Variables.Variable(EnumVariable.TypeConstant), normalValue, 1),
                         new DocumentConstantValue(Variables.Variable(EnumVariable.TypeConstant), 6.8947572931783, 3));
