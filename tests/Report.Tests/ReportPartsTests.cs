@@ -106,5 +106,16 @@ namespace Report.Tests
 
             Assert.Contains(@"min \lbrace 0.0948 \lambda \sqrt{{f'_{c}} \times 6.895};\;0.3 \times 6.895 \rbrace", html);
         }
+
+        [Fact]
+        public void A_reinforcement_ratio_that_passes_the_AASHTO_minimum_of_0_015_is_shown_at_or_above_it()
+        {
+            var result = new SecondOrderEffectResultAASHTOVM { As = 0.002, Ag = 0.1, Ratio_5642_1_4 = 0.02, Check_5642_1 = true, Provide_Check_5642_4 = true, Check_5642_4 = true };
+
+            var html = new AsMinEquation5_6_4_2_1_4(result, Settings(Code.AASHTO, UnitSystem.METRIC), new Variables(UnitSystem.METRIC, Code.AASHTO)).HtmlString;
+
+            Assert.Contains(@"\geqslant", html);
+            Assert.DoesNotContain(@"\leqslant", html);
+        }
     }
 }

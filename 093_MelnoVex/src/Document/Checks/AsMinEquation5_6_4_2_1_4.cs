@@ -67,9 +67,9 @@ namespace MelnoVex.Document.Checks
             bool isInequationConditionForProvides = secondOrderEffectResultAASHTOVM.Check_5642_1;
             string equationString = "5.6.4.2-1";
 
-            // When -4 applies, the limit is 0.015, shown to 3 decimals, and -4 is cited. Otherwise
-            // the limit is 0.08, shown to 2 decimals, and -1 is cited. For example, a ratio of
-            // 0.012 that passes is displayed as 0.012 ≤ 0.015.
+            // When -4 applies, the limit is the minimum 0.015, shown to 3 decimals, and -4 is cited.
+            // Otherwise the limit is the maximum 0.08, shown to 2 decimals, and -1 is cited. For
+            // example, a ratio of 0.018 that passes -4 is displayed as 0.018 ≥ 0.015.
             if(secondOrderEffectResultAASHTOVM.Provide_Check_5642_4 == true)
             {
                 documentConstantValueRight = new DocumentConstantValue(
@@ -86,20 +86,20 @@ namespace MelnoVex.Document.Checks
             }
 
             DocumentInequationInLine documentInequationInLine;
-            // A passing check is written with ≤ and a failing one with >, so the sign follows the
-            // stored flag and not the two numbers shown.
+            // A passing check is written with ≤ and a failing one with > (≥ and < for the minimum of
+            // -4), so the sign follows the stored flag and not the two numbers shown.
             if(isInequationConditionForProvides)
             {
                 documentInequationInLine = new DocumentInequationInLine(
                     documentEquationInLineLeft,
-                    new DocumentLaTeXLessThanOrEqualTo(),
+                    secondOrderEffectResultAASHTOVM.Provide_Check_5642_4 ? (IDocumentOperator)new DocumentLaTeXGreaterThanOrEqualTo() : new DocumentLaTeXLessThanOrEqualTo(),
                     documentConstantValueRight);
             }
             else
             {
                 documentInequationInLine = new DocumentInequationInLine(
                     documentEquationInLineLeft,
-                    new DocumentLaTeXGreater(),
+                    secondOrderEffectResultAASHTOVM.Provide_Check_5642_4 ? (IDocumentOperator)new DocumentLaTeXLess() : new DocumentLaTeXGreater(),
                     documentConstantValueRight);
             }
 
