@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using IxveTix;
@@ -116,6 +117,18 @@ namespace Report.Tests
 
             Assert.Contains(@"\geqslant", html);
             Assert.DoesNotContain(@"\leqslant", html);
+        }
+
+        [Fact]
+        public void The_inputs_of_the_post_tensioned_duct_spacing_check_list_the_spacing_under_the_symbol_of_its_equation()
+        {
+            var results = new DetailingRulesResultECVM { Results = new List<OneDetailingRulesLineVM>
+                { new MinPostTendonDuctSpacingECVM(0.1, 0.08, 0.8, new DetailingItemVM(1), 1, 0.06, 0.005, 0.016, 0.04, new Point2D(0, 0), new Point2D(0, 0.1)) } };
+
+            var html = new Ec_8_10_1_3_3_EquationVariables(results, Settings(Code.EC2, UnitSystem.METRIC), new Variables(UnitSystem.METRIC, Code.EC2)).HtmlString;
+
+            Assert.Contains("Min_{PreTendonsSpacing,EC}=", html);
+            Assert.DoesNotContain("aggregates", html);
         }
     }
 }

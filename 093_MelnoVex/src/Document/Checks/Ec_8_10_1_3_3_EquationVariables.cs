@@ -43,7 +43,7 @@ namespace MelnoVex.Document.Checks
                 }
                
 
-                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.g_Diameter_of_coarsest_aggregates), equationVM.Value ));
+                equation = new DocumentExpressValue(new DocumentDoubleValue(Variables.Variable(EnumVariable.MinPreTendonsSpacing_EC), equationVM.Value ));
                 AddEquation(equation);
             }
             
