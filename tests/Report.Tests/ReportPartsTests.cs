@@ -130,5 +130,16 @@ namespace Report.Tests
             Assert.Contains("Min_{PreTendonsSpacing,EC}=", html);
             Assert.DoesNotContain("aggregates", html);
         }
+
+        [Fact]
+        public void The_Spanish_joint_core_minimum_reinforcement_inputs_print_nothing_when_there_is_nothing_to_list()
+        {
+            var results = new DetailingRulesResultECVM { Results = new List<OneDetailingRulesLineVM>
+                { new MinReinfAreaEC_UNE_VM(0, 0, 2, 1, 3e6, 435e6, 0.3, 0.5, null, new InternalForcesVM(), new InternalForcesVM(), null) } };
+
+            var variables = new Ec_UNE_9_2_1_1_1_EquationVariables(results, false, Settings(Code.EC2, UnitSystem.METRIC), new Variables(UnitSystem.METRIC, Code.EC2));
+
+            Assert.Null(variables.HtmlString);
+        }
     }
 }

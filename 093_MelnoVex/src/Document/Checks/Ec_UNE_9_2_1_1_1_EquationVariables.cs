@@ -6,7 +6,7 @@ namespace MelnoVex.Document.Checks
 {
     /// <summary>
     /// Lists the input values for the minimum reinforcement check in joint cores. GetStringEquation
-    /// reads exactly six entries, so the constructor must add all six, in this order.
+    /// reads exactly six entries, so the constructor must add all six, in this order, or none.
     /// </summary>
     public class Ec_UNE_9_2_1_1_1_EquationVariables: HtmlEquation
     {
@@ -66,6 +66,11 @@ namespace MelnoVex.Document.Checks
 
         public override string GetStringEquation()
         {
+            // The constructor lists nothing when there is no result or nothing to list.
+            if (equations.Count == 0)
+            {
+                return string.Empty;
+            }
 
             var result = new StringBuilder();
 
