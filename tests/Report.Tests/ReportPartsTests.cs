@@ -141,5 +141,18 @@ namespace Report.Tests
 
             Assert.Null(variables.HtmlString);
         }
+
+        [Fact]
+        public void The_EC2_2023_imperfection_eccentricity_of_a_model_with_Z_up_is_shown_in_a_metric_report()
+        {
+            var result = new SecondOrderEffectResultEC23VM(true, 4, ECoordinateSystem.eRightZUp)
+                { Eires = 0.02, SecondOrder_AlphaMRes = 0.5, Forces = new InternalForcesVM(-1e6, 50e3, 30e3, new VALTETIAStringDoesNotTranslate("Max")) };
+            result.DirY.Ei = 0.01;
+
+            var html = new EiEquationEc23(result, SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Y, Settings(Code.EC23, UnitSystem.METRIC),
+                new Variables(UnitSystem.METRIC, Code.EC23)).HtmlString;
+
+            Assert.Contains("cos", html);
+        }
     }
 }

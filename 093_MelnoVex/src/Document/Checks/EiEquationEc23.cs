@@ -132,7 +132,7 @@ namespace MelnoVex.Document.Checks
                         new DocumentLaTeXTimes(
                             new DocumentDoubleValue(Variables.Variable(EnumVariable.Ei), eiRes),
                             direction == SecondOrderEffectResultDirectionVM.SecondOrderEffectDirection.Y ? cos : sin),
-                        UnitSystem.IMPERIAL
+                        UnitSystem.NONE
                         );
                     AddEquation(equation);
                     break;
