@@ -1,7 +1,9 @@
 using System;
 using System.Linq;
 using GarveNor.Helpers;
+using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.Tortetra.DataAccess.DataBuilders;
+using ModelExchanger.Tortetra.DataAccess.DataBuilders.Loads;
 using ModelExchanger.Tortetra.DataAccess.Models.Interfaces;
 using ModelExchanger.Tortetra.DataAccess.Models.Libraries;
 using ModelExchanger.Tortetra.DataAccess.Models.Loads;
@@ -34,6 +36,14 @@ namespace ModelExchange.Tests
             Assert.True(order.IndexOf(typeof(NordevanStructuralCurveMember)) < order.IndexOf(typeof(NordevanStructuralCurveActionOnBeam)));
             Assert.True(order.IndexOf(typeof(NordevanStructuralLoadCase)) < order.IndexOf(typeof(NordevanStructuralCurveActionOnBeam)));
             Assert.True(order.IndexOf(typeof(NordevanStructuralSurfaceMemberRegion)) < order.IndexOf(typeof(NordevanStructuralSurfaceAction)));
+        }
+
+        [Fact]
+        public void Combination_built_with_a_category_carries_that_category()
+        {
+            var combination = NordevanStructuralLoadCombinationBuilder.Setup().WithCategory(LoadCaseCombinationCategory.Ultimate).Build();
+
+            Assert.Equal(LoadCaseCombinationCategory.Ultimate, combination.Category);
         }
     }
 }

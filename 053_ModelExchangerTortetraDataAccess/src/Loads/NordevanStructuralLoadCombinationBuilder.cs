@@ -30,6 +30,7 @@ namespace ModelExchanger.Tortetra.DataAccess.DataBuilders.Loads
         protected override NordevanStructuralLoadCombination CreateModel() => new NordevanStructuralLoadCombination
         {
             Description = description,
+            Category = category,
             NationalStandard = standard,
             Type = type,
             Name = Name,
@@ -60,7 +61,7 @@ namespace ModelExchanger.Tortetra.DataAccess.DataBuilders.Loads
         }
 
         /// <summary>
-        /// Stores a category. CreateModel does not assign it to the model.
+        /// Stores a category, which CreateModel assigns to the model.
         /// </summary>
         public NordevanStructuralLoadCombinationBuilder WithCategory(LoadCaseCombinationCategory value)
         {
