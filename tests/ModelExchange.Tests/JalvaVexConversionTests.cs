@@ -44,6 +44,22 @@ namespace ModelExchange.Tests
         }
 
         [Fact]
+        public void Analysis_model_whose_Nordevan_export_result_is_missing_is_reported_and_not_written_to_json()
+        {
+            MainProgramThread.Run(() =>
+            {
+                var nordevan = new NordevanModelBuilder().CreateModel(addModelInfo: true);
+                var adm = JalvaVexConversionIntegrationService.Instance().GetConversionService<IExchangeNordevanToAdm>().Exchange(new ExchangeNordevanToCoreContext(nordevan));
+                Assert.True(adm.Status == AdmChangeStatus.Ok, adm.Exception?.Message);
+                var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+
+                Assert.False(ExportSAFDataHelp.CreateJsonFromNordevanToCore(adm, path));
+                Assert.False(adm.Info.IsOk);
+                Assert.False(File.Exists(path));
+            });
+        }
+
+        [Fact]
         public void Update_of_a_stored_model_lists_the_changed_member_for_update_the_missing_one_for_delete_and_the_new_one_for_create()
         {
             MainProgramThread.Run(() =>

@@ -23,7 +23,7 @@ namespace DataModelConversion.ConversionUtils.AdmChange
                 return false;
             }
             nordevanCoreResult.Info = PrepareInfo(nordevanCoreResult);
-             if (nordevanCoreResult.Status != AdmChangeStatus.Ok)
+             if (!nordevanCoreResult.Info.IsOk)
              {
                  return false;
              }
