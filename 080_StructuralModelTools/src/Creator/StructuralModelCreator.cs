@@ -171,17 +171,14 @@ namespace StructuralModelTools.Creator
       OpenObject openModelObj = anyObj as OpenObject;
       OpenElementId openId = openModelObj as OpenElementId;
 
-      // The cache is keyed by the exchanged element; an entry holding null does not count, and the
-      // object is built again.
+      // The cache is keyed by the exchanged element; an entry holding null (a counterpart that is
+      // no IModelItem) counts too, so the object is not built and registered again.
       if (openId != null)
       {
         IModelItem smObj;
         if (refMap.TryGetValue(openId, out smObj))
         {
-          if (smObj != null)
-          {
-            return smObj;
-          }
+          return smObj;
         }
       }
 
@@ -226,7 +223,7 @@ namespace StructuralModelTools.Creator
                 // still match the source numbering.
                 structCont.AddWithId(structModelObj, tt);
                 // Dictionary.Add throws if the same element is registered twice. The cache lookup
-                // above prevents this for non-null entries.
+                // above prevents this.
                 refMap.Add(openId, structModelObj as IModelItem);
               } 
               else
