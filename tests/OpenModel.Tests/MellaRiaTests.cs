@@ -105,6 +105,51 @@ namespace OpenModel.Tests
                 Directory.Delete(root, true);
             }
         }
+
+        [Fact]
+        public void TheTendonStressRowOfACharacteristicCombinationTakesTheForcesOfItsCharacteristicResult()
+        {
+            string root = EmdFolder.Copy();
+            try
+            {
+                string load = Path.Combine(root, "B1", "Load.emd");
+                File.WriteAllText(load, File.ReadAllText(load).Replace(":CombiKey \"CO2\" :LoadName \"CO2\" :CombiType 2", ":CombiKey \"CO2\" :LoadName \"CO2\" :CombiType 8"));
+                File.WriteAllText(Path.Combine(root, "B1", "Tendons.emd"), "(:Section :ID 1 )\n  (:TendonBar :X 0 :Y -0.2 :&Tendon \"Tendon1\" :TendonSectionID 1 )\n");
+                string tendon = Directory.CreateDirectory(Path.Combine(root, "Tendon1_B1")).FullName;
+                foreach (string file in new[] { "Materials.emd", "Places.emd", "Load.emd", "MemberInfo.emd" })
+                {
+                    File.Copy(Path.Combine(root, "B1", file), Path.Combine(tendon, file));
+                }
+
+                File.WriteAllText(Path.Combine(tendon, "BeamMapping.emd"), "(:Section :ID 1 )\n  (:BeamInSection :&Beam \"B1\" :BeamSectionID 1 )\n");
+                File.WriteAllText(Path.Combine(tendon, "TendonGeom.emd"), "(:TendonGeom :DuctDiam 0.05 :NumElemnsInTendon 1 :NumTendonsInGroup 1 :@Material \"Y1860\" :DuctMaterial 0 :TendonType 0 )\n");
+                File.WriteAllText(Path.Combine(tendon, "TendonStresses.emd"), "(:Section :ID 1 )\n  (:TendonStress :ID 2 :FinalStress 1.1e9 :SAT 1.3e9 :LED 0 :IsValid 1 )\n");
+                File.WriteAllText(Path.Combine(tendon, "TendonLosses.emd"), "(:Section :ID 1 )\n  (:TendonLosses :ID 2 :FrictionalLoss 0 :AnchorageSetLoss 0 :ShortTermRelax 0 :SAT 1.3e9 :RelaxationPassed 0 :RelaxationToBePassed 0 :IsValid 1 )\n");
+                // The member's linked folders are found by its backslash path.
+                XEP_EmdDir.Instance.Create(root + "\\B1");
+                IXEP_EmdLoadCombiData combi = XEP_EmdDir.GetData().LoadFile.GetLoad().First(c => c.ID == 2);
+                var section = XEP_EmdDir.GetPlaceFile().GetSectionsData().First(s => s.ID == 1);
+                var stress = new ConcreteCheckResult { ResultType = CheckResultType.StressLimitationEc2 };
+                foreach (var (type, n) in new[] { (CombinationType.Ultimate, -1e6), (CombinationType.ServiceabilityRare, -2e6) })
+                {
+                    stress.CheckResults.Add(new ConcreteSLSCheckResultStressLimitationEc2
+                    {
+                        CombiType = type, TypeCheck = TypeSLSLimitStressCheck.maximum_stress_in_tendons_EN_1992_1_1_7_2_5_NA,
+                        Stress = 1.2e9, LimitStress = 1.4e9, InternalForces = new SyneLin.OpenModel.Result.ResultOfInternalForces { N = n },
+                    });
+                }
+
+                var results = new List<ConcreteCheckResults> { new ConcreteCheckResults { CheckResults = { stress } } };
+                SectionResult row = new XEP_StressLimitTendonCheckResults().CalculateResultForSectionCombi(section, combi, results);
+                // N of the combination and N of the characteristic combination
+                Assert.Equal(-2e6, row.doubleValues[1]);
+                Assert.Equal(-2e6, row.doubleValues[11]);
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+        }
     }
 }
 

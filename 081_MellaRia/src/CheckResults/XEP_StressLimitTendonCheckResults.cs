@@ -119,23 +119,23 @@ namespace MellaRia.CheckResults
             switch (combiType)
             {
                 case (int)NordevanCombiTypeBase.c_eEnvelopeUls:
-                case (int)NordevanCombiTypeBase.c_eEnvelopeSls:
                 case (int)NordevanCombiTypeBase.c_eLinearUls:
                 case (int)NordevanCombiType.eTC_ECEN_ULS_STR_GEO_SetB:
                 case (int)NordevanCombiType.eTC_ECEN_ULS_STR_GEO_SetC:
-                    return CombinationType.Characteristic_Combination;
+                    return CombinationType.ULS_Combination;
                 case (int)NordevanCombiType.eTC_ECEN_ULS_Accidental_Psi_1:
                 case (int)NordevanCombiType.eTC_ECEN_ULS_Accidental_Psi_2:
                 case (int)NordevanCombiType.eTC_ECEN_ULS_Seismic:
-                    return CombinationType.Frequent_Combination;
+                    return CombinationType.Accidental_Combination_1;
                 case -1:
+                case (int)NordevanCombiTypeBase.c_eEnvelopeSls:
                 case (int)NordevanCombiTypeBase.c_eLinearSls:
                 case (int)NordevanCombiType.eTC_ECEN_SLS_Characteristic:
-                    return CombinationType.ULS_Combination;
+                    return CombinationType.Characteristic_Combination;
                 case (int)NordevanCombiType.eTC_ECEN_SLS_Frequent:
-                    return CombinationType.Accidental_Combination_1;
+                    return CombinationType.Frequent_Combination;
                 case (int)NordevanCombiType.eTC_ECEN_SLS_Quasi_permanent:
-                    return CombinationType.Accidental_Combination_2;
+                    return CombinationType.QuasiPermanent;
                 // Any type not listed, including unknown ints, falls back to raw values.
                 default:
                     return CombinationType.Raw_Value;
