@@ -153,10 +153,11 @@ namespace SolverM
 
                                         new_section.SetIdIx(ss.id, member_sections_table.sections.Keys.Max() + 1, member_sections.Count);
 
-                                        // This changes the materials of the source section ss, not
-                                        // of the copy, before the new material id is read from it.
-                                        ss.physical_properties.Modify(modification.material_change?.Select(x => ValueTuple.Create(x.Item2, x.Item3, x.Item4)).ToList());
-                                        var new_material_id = GetMaterialId(ss.physical_properties.GetMaterialId(), materials, modification);
+                                        // The material change goes to the copy, so the source
+                                        // section ss keeps its materials for the members that
+                                        // still use it; the new material id is read from the copy.
+                                        new_section.physical_properties.Modify(modification.material_change?.Select(x => ValueTuple.Create(x.Item2, x.Item3, x.Item4)).ToList());
+                                        var new_material_id = GetMaterialId(new_section.physical_properties.GetMaterialId(), materials, modification);
 
                                         new_section.Modify(StructureModification.MemberModification.MergeMemberModificationsWithoutSwap(m.mod), new_material_id);
                                         resultSection = new_section;
@@ -181,13 +182,13 @@ namespace SolverM
                                         var new_section = DeepClone(sm);
                                         new_section.SetIdIx(sm.id, member_sections_table.sections.Keys.Max() + 1, member_sections.Count);
 
-                                        sm.physical_properties.Modify(modification.material_change?.Select(x => ValueTuple.Create(x.Item2, x.Item3, x.Item4)).ToList());
-                                        var new_material_id = GetMaterialId(sm.physical_properties.GetMaterialId(), materials, modification);
+                                        new_section.physical_properties.Modify(modification.material_change?.Select(x => ValueTuple.Create(x.Item2, x.Item3, x.Item4)).ToList());
+                                        var new_material_id = GetMaterialId(new_section.physical_properties.GetMaterialId(), materials, modification);
 
-                                        // The material id passed here is read from the source
+                                        // The material id passed here is read from the copy
                                         // after its material change, and new_material_id is not
                                         // used.
-                                        new_section.Modify(StructureModification.MemberModification.MergeMemberModificationsWithoutSwap(m.mod), material_id: sm.physical_properties.GetMaterialId());
+                                        new_section.Modify(StructureModification.MemberModification.MergeMemberModificationsWithoutSwap(m.mod), material_id: new_section.physical_properties.GetMaterialId());
                                         resultSection = new_section;
 
                                         AddMemberSection(resultSection);

@@ -35,5 +35,19 @@ namespace Solver.Tests
             Assert.Equal("Wrong XML file.", e.Message);
             Assert.Equal("Node with ID=\"9\" was not found!", e.InnerException.Message);
         }
+
+        [Fact]
+        public void MaterialChangeOfAStiffnessSectionLeavesTheSharedSectionItsMaterial()
+        {
+            var sections = new VelkaData.Sections();
+            var shared = new VelkaData.Section_stiffness(null, null, 0, 1, 0, 1);
+            sections.AddMemberSection(shared);
+            var change = new VelkaData.StructureModification.MemberModification(new List<int> { 1 }, material_change: new() { (null, 2, null, null, null) });
+
+            var modified = (VelkaData.Section_stiffness)sections.ModifySection(new VelkaData.Sections.ModCreatedMemberSecsKey(null, change, null), shared);
+
+            Assert.Equal(2, modified.physical_properties.GetMaterialId());
+            Assert.Equal(1, shared.physical_properties.GetMaterialId());
+        }
     }
 }
