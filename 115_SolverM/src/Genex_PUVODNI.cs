@@ -351,7 +351,7 @@ namespace SolverM
             return pProc != IntPtr.Zero;
         }
 
-        public static bool CallCreateCut(string ProgramDirectory)
+        public static bool CallCreateCut(string ProgramDirectory, string FilePath)
         {
             bool isDllLoaded = false;
             bool isDllProcFound = false;
@@ -388,6 +388,7 @@ namespace SolverM
                 if (isDllProcFound)
                 {
                     CreateCut crack = ((CreateCut)Marshal.GetDelegateForFunctionPointer(pProcTest, typeof(CreateCut)));
+                    b = crack(FilePath) == 0;
 
                     if (!b)
                         throw new Exception("Error during "+ procName + ".");
