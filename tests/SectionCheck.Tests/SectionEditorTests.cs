@@ -22,6 +22,7 @@ using ZalraVan.Model.Abstract.CrossSection;
 using ZalraVan.Model.Abstract.Shared;
 using ZalraVan.Model.Module;
 using ZalraVan.UI.Module;
+using ZalraVanProperties.Model.Abstract.FreeBars;
 using ZalraVanProperties.Model.Abstract.LayoutRepository;
 using ZalraVanProperties.Model.Concrete.Recognizer.Helpers;
 using ZalraVanProperties.Model.Module;
@@ -90,6 +91,21 @@ namespace SectionCheck.Tests
             copy.ShearLayoutName = string.Empty;
             Assert.True(copy.IsFreeLayout());
             Assert.Throws<ArgumentException>(() => copy.ReadXmlElement(new XElement("Key")));
+        }
+
+        [Fact]
+        public void FreeBars_WrittenAndReadBack_KeepTheirIdsAndNames()
+        {
+            UnityContainer container = CreateEditorContainer();
+            var bars = container.Resolve<IXEP_FreeBarsPropertiesManager>();
+            bars.AddBar(0, "B500B", false);
+            bars.AddBar(0, "B500B", true);
+
+            var copy = container.Resolve<IXEP_FreeBarsPropertiesManager>();
+            copy.ReadXmlElement(bars.CreateXmlElement());
+
+            Assert.Equal(new[] { 0, 1 }, copy.Items[0].Items.Keys.OrderBy(id => id));
+            Assert.Equal(new[] { "B0", "B1" }, copy.Items[0].Items.Values.Select(bar => bar.Name).OrderBy(name => name));
         }
 
         /// <summary>

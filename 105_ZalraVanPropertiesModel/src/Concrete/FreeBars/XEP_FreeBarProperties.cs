@@ -170,7 +170,7 @@ namespace ZalraVanProperties.Model.Concrete.FreeBars
         /// <returns>OUTPUT对像Xml element</returns>
         public XElement CreateXmlElement()
         {
-            // Writes the five attributes that ReadXmlElement reads back after the base attributes.
+            // Writes the five attributes and the base attributes that ReadXmlElement reads back.
             var elemRet = new XElement(c_xmlElemName,
                                        new XAttribute(c_xmlAttPositionY, PositionY.ToString()),
                                        new XAttribute(c_xmlAttPositionZ, PositionZ.ToString()),
@@ -178,6 +178,7 @@ namespace ZalraVanProperties.Model.Concrete.FreeBars
                                        new XAttribute(c_xmlAttDetailing, Detailing),
                                        new XAttribute(c_xmlAttMaterial, Material)
                                        );
+            this.BaseCreateAttributes(elemRet);
             return elemRet;
         }
     }
