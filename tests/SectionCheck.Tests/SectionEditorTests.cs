@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel.Composition.Hosting;
 using System.Linq;
 using System.Xml.Linq;
@@ -19,10 +20,12 @@ using XEP_Prism.Implementation;
 using XEP_Prism.Module;
 using XEP_SectionCheckInterfaces.Infrastructure;
 using ZalraVan.Model.Abstract.CrossSection;
+using ZalraVan.Model.Abstract.Reiforcement4Layout;
 using ZalraVan.Model.Abstract.Shared;
 using ZalraVan.Model.Module;
 using ZalraVan.UI.Module;
 using ZalraVanProperties.Model.Abstract.FreeBars;
+using ZalraVanProperties.Model.Abstract.FreeStirrups;
 using ZalraVanProperties.Model.Abstract.LayoutRepository;
 using ZalraVanProperties.Model.Concrete.Recognizer.Helpers;
 using ZalraVanProperties.Model.Module;
@@ -106,6 +109,21 @@ namespace SectionCheck.Tests
 
             Assert.Equal(new[] { 0, 1 }, copy.Items[0].Items.Keys.OrderBy(id => id));
             Assert.Equal(new[] { "B0", "B1" }, copy.Items[0].Items.Values.Select(bar => bar.Name).OrderBy(name => name));
+        }
+
+        [Fact]
+        public void FreeStirrups_WrittenAndReadBack_KeepTheirIdsAndNames()
+        {
+            UnityContainer container = CreateEditorContainer();
+            var stirrups = container.Resolve<IXEP_FreeStirrupsPropertiesManager>();
+            stirrups.AddStirrup(0, "B500B", 90, new List<IXEP_StirrupBranch>());
+            stirrups.AddStirrup(0, "B500B", 45, new List<IXEP_StirrupBranch>());
+
+            var copy = container.Resolve<IXEP_FreeStirrupsPropertiesManager>();
+            copy.ReadXmlElement(stirrups.CreateXmlElement());
+
+            Assert.Equal(new[] { 0, 1 }, copy.Items[0].Items.Keys.OrderBy(id => id));
+            Assert.Equal(new[] { "S0", "S1" }, copy.Items[0].Items.Values.Select(stirrup => stirrup.Name).OrderBy(name => name));
         }
 
         /// <summary>

@@ -122,9 +122,10 @@ namespace ZalraVanProperties.Model.Concrete.FreeStirrups
         public XElement CreateXmlElement()
         {
             XElement xElem;
-            // The ID and name are not written here, even though ReadXmlElement reads them through
+            // The ID and name are written as the attributes that ReadXmlElement reads through
             // BaseReadAttributes.
             xElem = new XElement(c_xmlElemName);
+            BaseCreateAttributes(xElem);
             xElem.Add(StirrupData.CreateXmlElement());
             // Branches are written as sibling children after the stirrup, matching how
             // ReadXmlElement reads them back.
