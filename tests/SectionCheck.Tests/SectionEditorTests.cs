@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition.Hosting;
+using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using BeldaNia.Entity4Draw.Module;
@@ -11,6 +12,7 @@ using PrideLor.Services;
 using RalviFen.Section.Module;
 using StartUpScreen.ViewModel;
 using Unity;
+using Unity.Resolution;
 using XEP_DrawFramework.Canvas.Module;
 using XEP_DrawFramework.Shared.Module;
 using XEP_GeometryUtils.Implementation.ShapeRecognition;
@@ -26,7 +28,10 @@ using ZalraVan.Model.Module;
 using ZalraVan.UI.Module;
 using ZalraVanProperties.Model.Abstract.FreeBars;
 using ZalraVanProperties.Model.Abstract.FreeStirrups;
+using ZalraVanProperties.Model.Abstract.LayoutData.ShearReinf;
 using ZalraVanProperties.Model.Abstract.LayoutRepository;
+using ZalraVanProperties.Model.Abstract.Layouts;
+using ZalraVanProperties.Model.Abstract.Serialization;
 using ZalraVanProperties.Model.Concrete.Recognizer.Helpers;
 using ZalraVanProperties.Model.Module;
 using Xunit;
@@ -124,6 +129,33 @@ namespace SectionCheck.Tests
 
             Assert.Equal(new[] { 0, 1 }, copy.Items[0].Items.Keys.OrderBy(id => id));
             Assert.Equal(new[] { "S0", "S1" }, copy.Items[0].Items.Values.Select(stirrup => stirrup.Name).OrderBy(name => name));
+        }
+
+        /// <summary>
+        /// A layout whose longitudinal part is a free layout keeps only its shear part; it is saved
+        /// with an empty longitudinal part.
+        /// </summary>
+        [Fact]
+        public void ReinfLayout_WithOnlyAShearPart_IsSavedAndLoaded()
+        {
+            UnityContainer container = CreateEditorContainer();
+            // The position calculator works on WPF points, which Mono lacks; saving does not use it.
+            var noCalculator = new ParameterOverride("positionCalculator", null);
+            var layout = container.Resolve<IXEP_ReinforcementLayout>(noCalculator);
+            layout.Key = container.Resolve<IXEP_LayoutKey>();
+            layout.ShearData4Layout = container.Resolve<IXEP_ShearReinforcementLayoutData>();
+            var serializer = container.Resolve<IXEP_ReinfLayoutSerializer>();
+            string file = Path.GetTempFileName();
+            try
+            {
+                serializer.Save(layout, file);
+
+                Assert.True(serializer.Load(container.Resolve<IXEP_ReinforcementLayout>(noCalculator), file));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
 
         /// <summary>

@@ -63,13 +63,13 @@ namespace ZalraVanProperties.Model.Concrete.Serialization
             string fileName)
         {
             XEP_Exceptions.CheckNull<ArgumentException>(layout, fileName);
-            // Both parts are filled only when both are missing, so a layout with just one part set
-            // still reaches the writes below with the other null.
-            if (layout.LongData4Layout == null &&
+            // A missing part is filled with an empty one, so the writes below never meet a null
+            // part; a part that is set is kept.
+            if (layout.LongData4Layout == null ||
                 layout.ShearData4Layout == null)
             {
-                layout.LongData4Layout = m_longRes.Resolve();
-                layout.ShearData4Layout = m_shearRes.Resolve();
+                layout.LongData4Layout = layout.LongData4Layout ?? m_longRes.Resolve();
+                layout.ShearData4Layout = layout.ShearData4Layout ?? m_shearRes.Resolve();
             }
             XDocument document = new XDocument(new XDeclaration("1.0", "UTF-8", "yes"));
             XElement root = new XElement(c_xmlElemName);
