@@ -3,9 +3,13 @@ using System.Collections;
 using System.IO;
 using System.Linq;
 using BimPlusNORDEVANSettings;
+using ModelExchanger.AnalysisDataModel;
+using ModelExchanger.AnalysisDataModel.Enums;
+using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.Models;
 using ModelExchanger.AnalysisDataModel.Results.OneD;
 using ModelExchanger.AnalysisDataModel.Results.OneD.Magnitudes;
+using ModelExchanger.AnalysisDataModel.Services;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using Results64Enums;
 using Tortetra.OpenApiRunner.Core.Contracts.ApplicationsIO;
@@ -128,6 +132,26 @@ namespace OpenApi.Tests
             var end = (InternalForcesMagnitude1D)forces.Sections[1].Magnitude;
             Assert.Equal(new[] { -10.0, -1, -2, -3, -4, -5 }, new[] { end.N, end.Vy, end.Vz, end.Mx, end.My, end.Mz });
             Assert.Empty(reader.ReadResults(new ResultConfigJson { IsBeamInnerForcesOn = false }, null, model).GetAll());
+        }
+
+        [Fact]
+        public void BeamInternalForcesReaderAsksForTheForcesOfACombinationAsACombination()
+        {
+            var modelFile = new TortetraFileGetter().PrepareJsonTestModelFile(folder);
+            var project = environment.OpenProject(TestFiles.Project(folder, "frame.esa", ("adm_model.json", File.ReadAllText(modelFile)), ("results.txt", string.Join("\n",
+                "beam 1 B1 6 0 6", "loadcase 1 LC1"))));
+            var model = DraleZoIntegratorService.Instance().GetJsonToCoreFileService().ReadJson(modelFile).Model;
+            var loadCase = model.OfType<StructuralLoadCase>().Single();
+            new AnalysisModelService().AddItemsToModel(model, new IAnalysisObject[]
+            {
+                new StructuralLoadCombination(Guid.NewGuid(), "CO1", LoadCaseCombinationCategory.Ultimate, new[] { new StructuralLoadCombinationData(loadCase, 1.35, 1) })
+            });
+
+            using (var results = project.Model.InitializeResultsAPI())
+            {
+                var forces = new BeamInternalForcesReader().ReadResults(new ResultConfigJson(), results, model).GetResult("BeamForces_B1_CO1");
+                Assert.Equal(eDsElementType.eDsElementType_Combination, forces.ResultKey.CaseType);
+            }
         }
 
         [Fact]

@@ -61,7 +61,7 @@ namespace Tortetra.OpenApiRunner.Core.Implementation.Results
                         {
                             EntityType = Results64Enums.eDsElementType.eDsElementType_Beam,
                             EntityName = member.Name,
-                            CaseType = Results64Enums.eDsElementType.eDsElementType_LoadCase,
+                            CaseType = Results64Enums.eDsElementType.eDsElementType_Combination,
                             CaseId = loadCase.Id,
                             Dimension = Results64Enums.eDimension.eDim_1D,
                             ResultType = Results64Enums.eResultType.eResultTypeLocInternForce,
