@@ -350,72 +350,72 @@ namespace SolverM
                                     // Any other component type aborts the whole integration.
                                     throw new Exception("Unsupported load in combination of moving loads with influance lines!");
                                 }
-                                var leng_memb = mesh.GetMacro1dLenghts(memb.id);
-                                var this_memb = mesh.mto.GetMacro1d(memb.id);
-                                var beg_memb = 0d;
-                                var memb_lx_ecc_mom = new List<FileLX.MemberLoad.MemberLoadBase>(); // pre-calculate moments on eccentricities
-                                AddMemberMoment(memb_lx.member_load_ecc, mesh, fileTR, memb.id, memb_lx_ecc_mom);
-                                // firstElem..lastElem is an inclusive range, hence the +1.
-                                // leng_memb must have at least one entry per element.
-                                for (int m = 0; m < (this_memb.lastElem - this_memb.firstElem + 1); m++)
+                            }
+                            var leng_memb = mesh.GetMacro1dLenghts(memb.id);
+                            var this_memb = mesh.mto.GetMacro1d(memb.id);
+                            var beg_memb = 0d;
+                            var memb_lx_ecc_mom = new List<FileLX.MemberLoad.MemberLoadBase>(); // pre-calculate moments on eccentricities
+                            AddMemberMoment(memb_lx.member_load_ecc, mesh, fileTR, memb.id, memb_lx_ecc_mom);
+                            // firstElem..lastElem is an inclusive range, hence the +1.
+                            // leng_memb must have at least one entry per element.
+                            for (int m = 0; m < (this_memb.lastElem - this_memb.firstElem + 1); m++)
+                            {
+                                var idelem = this_memb.firstElem + m;
+                                // Three passes over each element: the direct loads, the
+                                // eccentric loads, and the moments precomputed from
+                                // eccentricity. Only the last pass uses the flag false.
+                                // beg_memb accumulates element lengths, so each element sees
+                                // its start position along the member.
+                                CalcMemberLoads(idelem, inflm_pos, inflm_neg, memb_lx.member_load, true, lx_min.member_load, lx_max.member_load, beg_memb, leng_memb[m], memb_xord, memb_def, memb_frce, ref ret);
+                                CalcMemberLoads(idelem, inflm_pos, inflm_neg, memb_lx.member_load_ecc, true, lx_min.member_load_ecc, lx_max.member_load_ecc, beg_memb, leng_memb[m], memb_xord, memb_def, memb_frce, ref ret);
+                                CalcMemberLoads(idelem, inflm_pos, inflm_neg, memb_lx_ecc_mom, false, lx_min.member_load, lx_max.member_load, beg_memb, leng_memb[m], memb_xord, memb_def, memb_frce, ref ret);
+                                beg_memb += leng_memb[m];
+                            }
+                            // Moving forces that end up as nodal loads are combined with nodal
+                            // displacements. The deformation file is read only when such loads
+                            // exist.
+                            if (memb_lx.nodal_load_force?.Count > 0) // displacement
+                            {
+                                var d = SolverMc.FemBase.ReadDeformation(folder, name, analysisId, femBaseType, step, false, 0, 6, false, fbR);
+                                foreach (var f in memb_lx.nodal_load_force)
                                 {
-                                    var idelem = this_memb.firstElem + m;
-                                    // Three passes over each element: the direct loads, the
-                                    // eccentric loads, and the moments precomputed from
-                                    // eccentricity. Only the last pass uses the flag false.
-                                    // beg_memb accumulates element lengths, so each element sees
-                                    // its start position along the member.
-                                    CalcMemberLoads(idelem, inflm_pos, inflm_neg, memb_lx.member_load, true, lx_min.member_load, lx_max.member_load, beg_memb, leng_memb[m], memb_xord, memb_def, memb_frce, ref ret);
-                                    CalcMemberLoads(idelem, inflm_pos, inflm_neg, memb_lx.member_load_ecc, true, lx_min.member_load_ecc, lx_max.member_load_ecc, beg_memb, leng_memb[m], memb_xord, memb_def, memb_frce, ref ret);
-                                    CalcMemberLoads(idelem, inflm_pos, inflm_neg, memb_lx_ecc_mom, false, lx_min.member_load, lx_max.member_load, beg_memb, leng_memb[m], memb_xord, memb_def, memb_frce, ref ret);
-                                    beg_memb += leng_memb[m];
-                                }
-                                // Moving forces that end up as nodal loads are combined with nodal
-                                // displacements. The deformation file is read only when such loads
-                                // exist.
-                                if (memb_lx.nodal_load_force?.Count > 0) // displacement
-                                {
-                                    var d = SolverMc.FemBase.ReadDeformation(folder, name, analysisId, femBaseType, step, false, 0, 6, false, fbR);
-                                    foreach (var f in memb_lx.nodal_load_force)
+                                    // Node ids are 1-based while the deformation array rows
+                                    // are 0-based. Item2 selects the degree of freedom column.
+                                    var disp = d[(f.Key.Item1 - 1), f.Key.Item2];
+                                    // A zero displacement contributes nothing and records no
+                                    // load. Dictionary.Add throws if the same node and DOF key
+                                    // appears twice.
+                                    if (disp != 0)
                                     {
-                                        // Node ids are 1-based while the deformation array rows
-                                        // are 0-based. Item2 selects the degree of freedom column.
-                                        var disp = d[(f.Key.Item1 - 1), f.Key.Item2];
-                                        // A zero displacement contributes nothing and records no
-                                        // load. Dictionary.Add throws if the same node and DOF key
-                                        // appears twice.
-                                        if (disp != 0)
+                                        var calc_disp = disp * f.Value;
+                                        // A positive product of displacement and nodal force
+                                        // raises the response. It is scaled by the positive
+                                        // multiplier for max and by the negative multiplier
+                                        // for min; a negative product swaps the two. Example:
+                                        // disp 0.01 and force 100 give 1; with multipliers 1.2
+                                        // and 0.8, max adds 1.2 and min adds 0.8.
+                                        if (calc_disp > 0)
                                         {
-                                            var calc_disp = disp * f.Value;
-                                            // A positive product of displacement and nodal force
-                                            // raises the response. It is scaled by the positive
-                                            // multiplier for max and by the negative multiplier
-                                            // for min; a negative product swaps the two. Example:
-                                            // disp 0.01 and force 100 give 1; with multipliers 1.2
-                                            // and 0.8, max adds 1.2 and min adds 0.8.
-                                            if (calc_disp > 0)
-                                            {
-                                                ret.min += calc_disp * inflm_neg;
-                                                ret.max += calc_disp * inflm_pos;
-                                                // The loads stored for max take inflm_neg and those
-                                                // for min take inflm_pos, the opposite of the
-                                                // response sums above. Any change here must keep the
-                                                // response sums and the stored loads in step.
-                                                lx_max.nodal_load_force.Add(f.Key, f.Value * inflm_neg);
-                                                lx_min.nodal_load_force.Add(f.Key, f.Value * inflm_pos);
-                                            }
-                                            else if (calc_disp < 0)
-                                            {
-                                                ret.min += calc_disp * inflm_pos;
-                                                ret.max += calc_disp * inflm_neg;
-                                                lx_max.nodal_load_force.Add(f.Key, f.Value * inflm_pos);
-                                                lx_min.nodal_load_force.Add(f.Key, f.Value * inflm_neg);
-                                            }
-                                            else
-                                            {
-                                                lx_max.nodal_load_force.Add(f.Key, f.Value);
-                                                lx_min.nodal_load_force.Add(f.Key, f.Value);
-                                            }
+                                            ret.min += calc_disp * inflm_neg;
+                                            ret.max += calc_disp * inflm_pos;
+                                            // The loads stored for max take inflm_neg and those
+                                            // for min take inflm_pos, the opposite of the
+                                            // response sums above. Any change here must keep the
+                                            // response sums and the stored loads in step.
+                                            lx_max.nodal_load_force.Add(f.Key, f.Value * inflm_neg);
+                                            lx_min.nodal_load_force.Add(f.Key, f.Value * inflm_pos);
+                                        }
+                                        else if (calc_disp < 0)
+                                        {
+                                            ret.min += calc_disp * inflm_pos;
+                                            ret.max += calc_disp * inflm_neg;
+                                            lx_max.nodal_load_force.Add(f.Key, f.Value * inflm_pos);
+                                            lx_min.nodal_load_force.Add(f.Key, f.Value * inflm_neg);
+                                        }
+                                        else
+                                        {
+                                            lx_max.nodal_load_force.Add(f.Key, f.Value);
+                                            lx_min.nodal_load_force.Add(f.Key, f.Value);
                                         }
                                     }
                                 }
