@@ -78,10 +78,7 @@ namespace SolverM
                         case load_type.MassLoad:
                             {
                                 FileLX.NodalLoad.WriteNodalLoad(writer, ref lx.header_array, Header.e_ix.ZX_0S_TAB.GetHashCode(), Header.e_ix.ZX_0S_POC.GetHashCode(), lx.nodal_load_mass, true, lx.model_type);
-                                // The damper table passes CX_0_TAB for both the table index and
-                                // the count index. Every other section passes a separate *_POC
-                                // index here.
-                                FileLX.NodalLoad.WriteNodalLoad(writer, ref lx.header_array, Header.e_ix.CX_0_TAB.GetHashCode(), Header.e_ix.CX_0_TAB.GetHashCode(), lx.nodal_load_damper, true, lx.model_type);
+                                FileLX.NodalLoad.WriteNodalLoad(writer, ref lx.header_array, Header.e_ix.CX_0_TAB.GetHashCode(), Header.e_ix.CX_0_POC.GetHashCode(), lx.nodal_load_damper, true, lx.model_type);
                                 FileLX.MassLoad.LoadMassBase.WriteMass(writer, ref lx.header_array, Header.e_ix.ZX_1_TAB.GetHashCode(), Header.e_ix.ZX_1_POC.GetHashCode(), lx.member_mass);
                                 FileLX.MassLoad.LoadMassCompoment.WriteMass(writer, ref lx.header_array, Header.e_ix.ZX_0HEAT_TAB.GetHashCode(), Header.e_ix.ZX_0HEAT_POC.GetHashCode(), lx.member_mass_component);
                                 FileLX.MassLoad.LoadMassBase.WriteMass(writer, ref lx.header_array, Header.e_ix.CX_1_TAB.GetHashCode(), Header.e_ix.CX_1_POC.GetHashCode(), lx.member_damper);

@@ -181,5 +181,21 @@ namespace Solver.Tests
             Assert.Equal(2, Assert.Single(Assert.Single(vd.contacts.hanging_nodes_svar).slave_lines).Item1);
         }
     
+
+        [Fact]
+        public void NodalDampersOfAMassFileReadBackAsWritten()
+        {
+            var lx = new FileLX { type_load = FileLX.load_type.MassLoad };
+            lx.header_array[FileLX.Header.e_ix.ZX_VERZIA.GetHashCode()] = 572;
+            lx.header_array[FileLX.Header.e_ix.ZX_MODEL.GetHashCode()] = (int)VelkaData.model_type.SHELL;
+            lx.nodal_load_mass.Add(Tuple.Create(1, 3), 100);
+            lx.nodal_load_damper.Add(Tuple.Create(2, 3), 50);
+            string file = Path.Combine(Model.NewFolder(), "m.LXD000000");
+
+            FileLX.TryWrite(lx, file, 0, null);
+            FileLX.TryRead(file, out FileLX read);
+
+            Assert.Equal(50, Assert.Single(read.nodal_load_damper).Value);
+        }
     }
 }
