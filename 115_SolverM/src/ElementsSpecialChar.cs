@@ -424,8 +424,8 @@ namespace SolverM
         /// The temperature at the solid element's centre of gravity is values_x[0] + gradient *
         /// offset. The gradient is (values_x[1] - values_x[0]) divided by the distance between the
         /// two nodes along lin_dir. For example, values 10 and 30 over a span of 4 give a gradient
-        /// of 5, so a centre 1 past the first node gets 15. lc_factor is passed in but not applied
-        /// to the value.
+        /// of 5, so a centre 1 past the first node gets 15. The value is then multiplied by
+        /// lc_factor, as for surfaces.
         /// </summary>
         private static void FillSolidLoadVar(double[] values_x, double lc_factor, int[] nodes, direction? lin_dir,
             Dictionary<int, (double, bool)> solid_load, double reference_temperature, VelkaData.Mesh mesh, List<Solid> solid)
@@ -479,7 +479,7 @@ namespace SolverM
                             }
                         }
                     }
-                    AddValue(element_id, values_x[0] + gradient * help1, reference_temperature, solid_load);
+                    AddValue(element_id, (values_x[0] + gradient * help1) * lc_factor, reference_temperature, solid_load);
                 }
             }
         }

@@ -377,5 +377,28 @@ namespace Solver.Tests
             Assert.Equal(new[] { 50, 100 }, progress);
             cts.Cancel();
         }
+
+        [Fact]
+        public void SolidTemperatureLoadIsTimesTheFactorOfItsLoadCaseInTheAnalysis()
+        {
+            var model = Model.Create();
+            model.structure.solids = new solids { solid = new solid_base[] { new solid_type_standard { id = 1, material = 1, definition_surfaces = new uint[] { 1 } } } };
+            model.loading.load_case[0].solid_load = new solid_load_base_all[]
+            {
+                new solid_temperature { id = 1, solids = new uint[] { 1 }, uniform_temperature = new[] { new solid_load_uniform_temperature { value = 10 } } },
+            };
+            (model.analyses[0] as analysis_static).load_case[0].multiplier = 2;
+            (model.analyses[0] as analysis_static).load_case[0].multiplierSpecified = true;
+            string folder = Model.NewFolder();
+            SolverM.AnalysesInfo.WriteVersion("m", folder);
+            Assert.True(VelkaData.TryCreate(new NewCommunication.MyQueue<NewCommunication.Action>(), Model.Write(folder, "m", model), folder, folder, 0, out VelkaData vd));
+            // The solid's mesh: its elements 1 and 2.
+            File.WriteAllLines(Path.Combine(folder, "m.MTO"), new[] { "1 1 1 1 2 D" });
+            var temperatures = new ElementsSpecialChar();
+
+            ElementsSpecialChar.FillData(temperatures, vd.referenceTemperatures, null, vd.analyses.analysis[0].loads, VelkaData.Mesh.LoadMesh(folder, "m"), null, null, vd.solids.solid);
+
+            Assert.Equal(vd.referenceTemperatures.global_temp + 20, temperatures.solid_temperature_water[2].temperature);
+        }
     }
 }
