@@ -154,5 +154,15 @@ namespace Report.Tests
 
             Assert.Contains("cos", html);
         }
+
+        [Fact]
+        public void The_EC2_2023_crack_spacing_of_a_result_with_no_spacing_cap_is_the_computed_spacing()
+        {
+            var result = new CrackWidthOneResultEC23VM { S_r_m_cal = 0.25, S_r_m_cal_max = 0 };
+
+            var html = new SrMaxEquationEc23(result, Settings(Code.EC23, UnitSystem.METRIC), new Variables(UnitSystem.METRIC, Code.EC23)).HtmlString;
+
+            Assert.Contains("250", html);
+        }
     }
 }

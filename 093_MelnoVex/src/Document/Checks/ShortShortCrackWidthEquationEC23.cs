@@ -72,7 +72,7 @@ namespace MelnoVex.Document.Checks
                          new DocumentDoubleValue(Variables.Variable(EnumVariable.X), crackWidthResultVM.X))));
             //minFormula
             DocumentEquationInLine sr_m_cal_max = new DocumentEquationInLine(
-                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Sr_m_cal), System.Math.Min(crackWidthResultVM.S_r_m_cal, crackWidthResultVM.S_r_m_cal_max)),// s_r_max
+                    new DocumentDoubleValue(Variables.Variable(EnumVariable.Sr_m_cal), crackWidthResultVM.S_r_m_cal_max > 0 ? System.Math.Min(crackWidthResultVM.S_r_m_cal, crackWidthResultVM.S_r_m_cal_max) : crackWidthResultVM.S_r_m_cal),// s_r_max
                     new DocumentLaTeXMin(firstMinFormulaPart, secondMinFormulaPart), UnitSystem.NONE);
             AddEquation(sr_m_cal_max);
             AddReference("", "9.15");
