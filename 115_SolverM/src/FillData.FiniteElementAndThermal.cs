@@ -526,10 +526,7 @@ namespace SolverM
                                 fluid_id_1 = filePXDS.thermal.fluid_data_1.Count + 1;
                                 filePXDS.thermal.fluid_data_1.Add(fluid_data_1, fluid_id_1);
                             }
-                            // Fluid 1D ids go into thermal_type_id_1, the same map the heat pass
-                            // fills. With thermal and fluid analysis both enabled, the second Add
-                            // for the same element throws.
-                            filePXDS.thermal.thermal_type_id_1.Add(element1d_id, fluid_id_1);
+                            filePXDS.thermal.fluid_type_id_1.Add(element1d_id, fluid_id_1);
                         }
                     }
 
@@ -559,7 +556,6 @@ namespace SolverM
                                 fluid_id_2 = filePXDS.thermal.fluid_data_2.Count + 1;
                                 filePXDS.thermal.fluid_data_2.Add(fluid_data_2, fluid_id_2);
                             }
-                            // From 2D on, fluid ids go into their own fluid_type_id maps.
                             filePXDS.thermal.fluid_type_id_2.Add(element2d_id, fluid_id_2);
                         }
                     }

@@ -197,5 +197,22 @@ namespace Solver.Tests
 
             Assert.Equal(50, Assert.Single(read.nodal_load_damper).Value);
         }
+
+        [Fact]
+        public void FluidTypesOfMemberElementsGoIntoTheirOwnTableBesideTheThermalOnes()
+        {
+            VelkaData vd = Load(Model.Create());
+            // Member 1 meshed as element 1.
+            string folder = Model.NewFolder();
+            File.WriteAllText(Path.Combine(folder, "m.MTO"), "1 1 1 1 1 B\n");
+            var pxds = new FilPXDS();
+            pxds.element_1D.stiffness.Add(new FilPXDS.Elements_1D.Stiffness(), 1);
+            pxds.element_1D.stiffness_type_id.Add(1, 1);
+
+            FilPXDS.FillData.ThermalData(VelkaData.Mesh.LoadMesh(folder, "m"), vd.materials, null, vd, pxds, true, true, false);
+
+            Assert.Equal(1, Assert.Single(pxds.thermal.thermal_type_id_1).Key);
+            Assert.Equal(1, Assert.Single(pxds.thermal.fluid_type_id_1).Key);
+        }
     }
 }
