@@ -7,11 +7,11 @@ namespace MelnoVex
         public const double EPSILON6 = 0.000001;
 
         /// <summary>
-        /// Null gives false, so only a present value within precision counts as zero.
+        /// Null gives true, as does a present value within precision of zero.
         /// </summary>
         public static bool IsNullOrZero(double? value, double precision = 0.000001) 
         {
-            if (!value.HasValue) return false;
+            if (!value.HasValue) return true;
             return Math.Abs(value.Value) <= precision;
         }
         public static bool IsZero(double value, double precision = 0.000001) { return Math.Abs(value) <= precision; }

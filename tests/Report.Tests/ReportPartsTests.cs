@@ -164,5 +164,11 @@ namespace Report.Tests
 
             Assert.Contains("250", html);
         }
+
+        [Fact]
+        public void A_missing_value_counts_as_null_or_zero()
+        {
+            Assert.True(Numeric.IsNullOrZero(null));
+        }
     }
 }
