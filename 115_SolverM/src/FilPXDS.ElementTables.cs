@@ -437,15 +437,13 @@ namespace SolverM
                 }
             }
 
+            public Dictionary<int, int> release_type_id { get; private set; } = new Dictionary<int, int>();
             public void ReadRelease_type_id(int[] header_array, byte[] array, int pozition_table, int pozition_number)
             {
                 int pozition_release_type_id = header_array[pozition_table];
                 int number_release_type_id = header_array[pozition_number];
-                // The result is stored in eccentricity_type_id, not in a release table, so
-                // whichever of this method and ReadEccentricity_type_id runs last decides that
-                // map.
                 if (pozition_release_type_id > 0)
-                    eccentricity_type_id = Functions.ConvertByteToDictionaryIntInt((array.Skip(pozition_release_type_id).Take(number_release_type_id * sizeof(int) * 2)).ToArray());
+                    release_type_id = Functions.ConvertByteToDictionaryIntInt((array.Skip(pozition_release_type_id).Take(number_release_type_id * sizeof(int) * 2)).ToArray());
             }
 
             #endregion Release 

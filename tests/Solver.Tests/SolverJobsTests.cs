@@ -400,5 +400,22 @@ namespace Solver.Tests
 
             Assert.Equal(vd.referenceTemperatures.global_temp + 20, temperatures.solid_temperature_water[2].temperature);
         }
+
+        [Fact]
+        public void ReleaseTypeIdsOfTwoDimensionalElementsLeaveTheirEccentricityTypeIdsAsRead()
+        {
+            // Element 1 takes eccentricity 1 (the pair at byte 1024) and release 2 (the pair at byte 1032).
+            var header = new int[256];
+            (header[(int)FilPXDS.Header.e_ix.PX_2D_EXC_TYP_TAB], header[(int)FilPXDS.Header.e_ix.PX_2D_EXC_TYP_POC]) = (1024, 1);
+            (header[(int)FilPXDS.Header.e_ix.PX_2D_REL_TYP_TAB], header[(int)FilPXDS.Header.e_ix.PX_2D_REL_TYP_POC]) = (1032, 1);
+            byte[] file = new byte[1024].Concat(new[] { 1, 1, 1, 2 }.SelectMany(BitConverter.GetBytes)).ToArray();
+            var elements = new FilPXDS().element_2D;
+
+            elements.ReadEccentricity_type_id(header, file, (int)FilPXDS.Header.e_ix.PX_2D_EXC_TYP_TAB, (int)FilPXDS.Header.e_ix.PX_2D_EXC_TYP_POC);
+            elements.ReadRelease_type_id(header, file, (int)FilPXDS.Header.e_ix.PX_2D_REL_TYP_TAB, (int)FilPXDS.Header.e_ix.PX_2D_REL_TYP_POC);
+
+            Assert.Equal(1, elements.eccentricity_type_id[1]);
+            Assert.Equal(2, elements.release_type_id[1]);
+        }
     }
 }
