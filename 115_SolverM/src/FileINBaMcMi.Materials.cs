@@ -47,6 +47,7 @@ public partial class FilePNL_INB
                 this.shear_fracture_energy_yz = shear_fracture_energy_yz;
                 this.shear_fracture_energy_xz = shear_fracture_energy_xz;
                 this.shear_fracture_energy_xy = shear_fracture_energy_xy;
+                this.linear = linear;
             }
 
             /// <summary>

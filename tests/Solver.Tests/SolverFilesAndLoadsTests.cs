@@ -214,5 +214,14 @@ namespace Solver.Tests
             Assert.Equal(1, Assert.Single(pxds.thermal.thermal_type_id_1).Key);
             Assert.Equal(1, Assert.Single(pxds.thermal.fluid_type_id_1).Key);
         }
+
+        [Fact]
+        public void DamageMaterialsThatDifferOnlyInBeingLinearAreNotTheSame()
+        {
+            FilePNL_INB.Materials.material_orthotropic_damage_sandhaas Sandhaas(bool linear) => new(1, 0, 20, linear, 11000, 370, 370, 690, 690, 690,
+                0.4, 0.4, 0.4, 5, 5e-6, 5e-6, 5e-6, 0, 0, 0, 20, 5, 5, 14, 0.4, 0.4, 3, 3, 3, 0.6, 0.3, 0.3, 1.2, 1.2, 1.2);
+
+            Assert.False(Sandhaas(true).Equals(Sandhaas(false)));
+        }
     }
 }
