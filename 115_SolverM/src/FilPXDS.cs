@@ -393,6 +393,7 @@ namespace SolverM
 				}
 				for (int i = 0; i < reduction.surfaces.Count; i++)
 				{
+					elements_surfaces.UnionWith(mesh.mto.GetMacro2d(reduction.surfaces[i]).GetElements());
 					nodes_new.UnionWith(mesh.GetMacro2dNodes(reduction.surfaces[i]));
 				}
 				for (int i = 0; i < reduction.solids.Count; i++)

@@ -417,5 +417,19 @@ namespace Solver.Tests
             Assert.Equal(1, elements.eccentricity_type_id[1]);
             Assert.Equal(2, elements.release_type_id[1]);
         }
+
+        [Fact]
+        public void MassReductionOfASurfaceCollectsTheElementsOfTheSurface()
+        {
+            // Surface 1 meshed into the quadrilaterals 1 (nodes 1, 2, 5, 4) and 2 (nodes 2, 3, 6, 5).
+            string folder = Model.NewFolder();
+            File.WriteAllBytes(Path.Combine(folder, "m.E2D"), new[] { 1, 2, 5, 4, 2, 3, 6, 5 }.SelectMany(BitConverter.GetBytes).ToArray());
+            File.WriteAllLines(Path.Combine(folder, "m.MTO"), new[] { "1 1 1 1 2 G 0" });
+            var reduction = new VelkaData.ReductionMassToNode.Data_base(new reduction_mass_to_node { node_id_result = 7, surfaces = new uint[] { 1 } });
+
+            var masses = new FilPXDS.ReductionMasstoNode(reduction, VelkaData.Mesh.LoadMesh(folder, "m"));
+
+            Assert.Equal(new[] { 1, 2 }, masses.elements_surfaces.Order());
+        }
     }
 }
