@@ -529,14 +529,15 @@ namespace SolverM
                                         else
                                         {
                                             // The sign of direction is dropped here, and only its
-                                            // axis index 1..3 is used.
+                                            // axis index 1..3 is used. Without a conversion the
+                                            // whole mass is taken.
                                             int direction_1 = Math.Abs(direction);
                                             double[] value_1_D = new double[3];
                                             double[] value_2_D = new double[3];
                                             value_1_D[direction_1 - 1] = value_value;
                                             value_2_D[direction_1 - 1] = valA[g] - value_value;
-                                            double value1 = MassLoad.LoadMassBase.MassLocalConvertion(value_1_D, mass_conversion.Value, global_axis_down.Value, true);
-                                            double value2 = MassLoad.LoadMassBase.MassLocalConvertion(value_2_D, mass_conversion.Value, global_axis_down.Value, true);
+                                            double value1 = MassLoad.LoadMassBase.MassLocalConvertion(value_1_D, mass_conversion ?? load_mass_conversion.AllLoadsToMass, global_axis_down.GetValueOrDefault(), true);
+                                            double value2 = MassLoad.LoadMassBase.MassLocalConvertion(value_2_D, mass_conversion ?? load_mass_conversion.AllLoadsToMass, global_axis_down.GetValueOrDefault(), true);
                                             NodalLoad.NodalLoadBase.NodalMassAddToNodes(elem, [value1, value2], lx.nodal_load_mass, mesh.elem1d);
                                         }
                                     }

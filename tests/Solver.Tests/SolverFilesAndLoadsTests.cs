@@ -223,5 +223,24 @@ namespace Solver.Tests
 
             Assert.False(Sandhaas(true).Equals(Sandhaas(false)));
         }
+
+        [Fact]
+        public void MassVaryingAlongXWithoutAConversionGoesHalfToEachEndOfTheBeam()
+        {
+            VelkaData vd = Load(Model.Create());
+            // Member 1 meshed as element 1 from node 1 at x = 0 to node 2 at x = 4.
+            string folder = Model.NewFolder();
+            File.WriteAllBytes(Path.Combine(folder, "m.XYZ"), new double[] { 0, 0, 0, 4, 0, 0 }.SelectMany(BitConverter.GetBytes).ToArray());
+            File.WriteAllBytes(Path.Combine(folder, "m.E1D"), new[] { 1, 2 }.SelectMany(BitConverter.GetBytes).ToArray());
+            File.WriteAllText(Path.Combine(folder, "m.MTO"), "1 1 1 1 1 B\n");
+            var lx = new FileLX();
+
+            // 10 per metre in global z from x = 4 down to x = 0.
+            FileLX.MemberLoad.FillMemberLoadVariableInDirection(VelkaData.direction.x, null, null, null, null, 0, 0, -3, 3, new double[] { 10, 10 }, new double[] { 4, 0 },
+                false, new FilPXDS(), new FileTR(), null, null, VelkaData.Mesh.LoadMesh(folder, "m"), vd.members.member, FileLX.LoadType.Mass, null, lx);
+
+            Assert.Equal(20, lx.nodal_load_mass[Tuple.Create(1, 3)]);
+            Assert.Equal(20, lx.nodal_load_mass[Tuple.Create(2, 3)]);
+        }
     }
 }
