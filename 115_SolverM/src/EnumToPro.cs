@@ -37,15 +37,19 @@ internal static class EnumToPro
 		};
 	}
 
+    /// <summary>
+    /// The keywords by which the .PRO file sets each method; Picard's iteration count is left
+    /// out.
+    /// </summary>
     public static string GetString(this VelkaData.nonlinear_method s)
     {
         return s switch
         {
-            VelkaData.nonlinear_method.Newton=> "DIRECT",
-            VelkaData.nonlinear_method.Picard => "DIRECT, UNSYM",
-            VelkaData.nonlinear_method.NewtonPicard => "ITERATIVE",
-            VelkaData.nonlinear_method.ModifiedNewton => "LANCZOS",
-            VelkaData.nonlinear_method.TunedNewton => "POLYNOME",
+            VelkaData.nonlinear_method.Newton=> "NEWTON",
+            VelkaData.nonlinear_method.Picard => "PICARD",
+            VelkaData.nonlinear_method.NewtonPicard => "NEWTON, PICARD",
+            VelkaData.nonlinear_method.ModifiedNewton => "NEWTON, NROPT[1]",
+            VelkaData.nonlinear_method.TunedNewton => "NEWTON, NRMODI",
             VelkaData.nonlinear_method.DynamicRelaxation => "DYNRELAX",
             _ => throw new Exception("Unknown numerical solver type!!! " + Newtonsoft.Json.JsonConvert.SerializeObject(s))
         };

@@ -431,5 +431,13 @@ namespace Solver.Tests
 
             Assert.Equal(new[] { 1, 2 }, masses.elements_surfaces.Order());
         }
+
+        [Fact]
+        public void NonlinearMethodsGiveTheirOwnKeywordsOfTheProFile()
+        {
+            var methods = new[] { VelkaData.nonlinear_method.Newton, VelkaData.nonlinear_method.Picard, VelkaData.nonlinear_method.NewtonPicard, VelkaData.nonlinear_method.ModifiedNewton, VelkaData.nonlinear_method.TunedNewton };
+
+            Assert.Equal(new[] { "NEWTON", "PICARD", "NEWTON, PICARD", "NEWTON, NROPT[1]", "NEWTON, NRMODI" }, methods.Select(m => m.GetString()));
+        }
     }
 }
