@@ -188,7 +188,7 @@ namespace MelnoVex
             return svgCreator.Create();
         }
 
-        public void CreateDetailigRulesColumnMaxLongReinfDistanceImage(ReinforcedCrossSectionVM reinforcedCrossSectionVM, SvgCreatorSetting svgCreatorSetting, MaxColumnLongReinfDistanceECVM maxLongDistVM, double widthHeightRatio)
+        public string CreateDetailigRulesColumnMaxLongReinfDistanceImage(ReinforcedCrossSectionVM reinforcedCrossSectionVM, SvgCreatorSetting svgCreatorSetting, MaxColumnLongReinfDistanceECVM maxLongDistVM, double widthHeightRatio)
         {
             // A zero or negative value passes null dimension points, so the shared image shows
             // bars without a dimension line or zoom.
@@ -202,8 +202,7 @@ namespace MelnoVex
                     bars.Add(new KeyValuePair<Point2D, double>(point, maxLongDistVM.BarDiameter));
                 }
             }
-            // The shared spacing image returns a string, but this method discards it.
-            this.CreateDetailigRulesLongReinfSpacingImage(reinforcedCrossSectionVM, svgCreatorSetting, bars, dimPoints, widthHeightRatio, EnumVariable.VariableDesignDistance);
+            return this.CreateDetailigRulesLongReinfSpacingImage(reinforcedCrossSectionVM, svgCreatorSetting, bars, dimPoints, widthHeightRatio, EnumVariable.VariableDesignDistance);
         }
 
         private bool GetCutOutData(IList<Point2D> points, double widthHeightRatio, ref Point2D middlePoint, ref double cutOutWidth)

@@ -170,5 +170,18 @@ namespace Report.Tests
         {
             Assert.True(Numeric.IsNullOrZero(null));
         }
+
+        [Fact]
+        public void The_column_maximum_longitudinal_bar_spacing_picture_is_handed_back_to_its_caller()
+        {
+            var creator = new ResultSceneCreator(Settings(Code.EC2, UnitSystem.METRIC), new Variables(UnitSystem.METRIC, Code.EC2), new Logger(), new PictureHandler(),
+                ResultSceneCreator.EChapter.DetailingRulesChapter);
+            var spacing = new MaxColumnLongReinfDistanceECVM(0, 0.3, 0, 0.016, new DetailingItemVM(1), new List<Point2D> { new Point2D(-0.1, -0.2), new Point2D(0.1, -0.2) });
+
+            var svg = creator.CreateDetailigRulesColumnMaxLongReinfDistanceImage(ReportDocumentTests.RectangularSection(0.3, 0.5),
+                new SvgCreatorSetting(string.Empty, 220, 160, EPictureTypes.SVG), spacing, 220.0 / 160);
+
+            Assert.Contains("<svg", svg);
+        }
     }
 }
