@@ -293,8 +293,8 @@ namespace Tortetra.OpenApiRunner.Core.Implementation
         }
 
         /// <summary>
-        /// An IOException, for example while the tool holds the file, yields a new default object
-        /// instead of failing the poll.
+        /// An IOException, for example while the tool holds the file, or an empty file, read while
+        /// the tool rewrites it, yields a new default object instead of failing the poll.
         /// </summary>
         private OpenApiRunnerOutputJsonCore ReadJson(int sleepTime)
         {
@@ -302,7 +302,7 @@ namespace Tortetra.OpenApiRunner.Core.Implementation
             try
             {
                 System.Threading.Thread.Sleep(sleepTime);
-                data = jsonMaker.ReadJson(GetOutputJsonFilePath());
+                data = jsonMaker.ReadJson(GetOutputJsonFilePath()) ?? data;
             }
             catch (IOException)
             {
