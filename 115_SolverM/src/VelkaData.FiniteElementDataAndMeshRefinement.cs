@@ -349,10 +349,10 @@ namespace SolverM
                 // The clone gets its own times, type and function, so the template passed in keeps
                 // its state.
                 TimeDependent clone = DeepClone(td, false);
-                clone.AddTimes(time_start, time_end);
-                clone.typ = linear ? e_type.linear : e_type.nonlinear;
                 // A zero-length time span is treated as a single calculation at the start time.
                 clone.only_calculation_at_t_start = only_calculation_at_t_start || time_start == time_end;
+                clone.AddTimes(time_start, time_end);
+                clone.typ = linear ? e_type.linear : e_type.nonlinear;
                 return clone;
             }
             public double GetAnalysisTime()
