@@ -283,10 +283,8 @@ namespace SolverM
                 if (nodeIds.Count > 0)
                 {
                     idd = nodeIds.Keys.Max() + 1;
+                    ixd = nodeIds.Values.Max() + 1;
                 }
-                // Only Keys.Max is guarded for an empty map; Values.Max on an empty nodeIds
-                // throws, so this overload needs at least one node already registered.
-                ixd = nodeIds.Values.Max() + 1;
                 if (!node_YZ)
                 {
                     node.Add(new Node(idd, ixd, point));
@@ -309,11 +307,11 @@ namespace SolverM
                 if (nodes.nodeIds.Count > 0)
                 {
                     idd = nodes.nodeIds.Keys.Max() + 1;
+                    // Ids and indices are taken from the passed collection but the node is added to
+                    // this one, so the two may differ; when they differ, ix can point past the end of
+                    // this list.
+                    ixd = nodes.nodeIds.Values.Max() + 1;
                 }
-                // Ids and indices are taken from the passed collection but the node is added to
-                // this one, so the two may differ; when they differ, ix can point past the end of
-                // this list.
-                ixd = nodes.nodeIds.Values.Max() + 1;
 
                 node.Add(new Node(idd, ixd, point));
                 nodeIds.Add(idd, ixd);
@@ -326,10 +324,10 @@ namespace SolverM
                 if (VDSG.nodes.nodeIds.Count > 0)
                 {
                     idd = VDSG.nodes.nodeIds.Keys.Max() + 1;
+                    // The numbering comes from the section geometry's node set, and the node is stored
+                    // with 2D (y, z) coordinates only.
+                    ixd = VDSG.nodes.nodeIds.Values.Max() + 1;
                 }
-                // The numbering comes from the section geometry's node set, and the node is stored
-                // with 2D (y, z) coordinates only.
-                ixd = VDSG.nodes.nodeIds.Values.Max() + 1;
                 node.Add(new Node(idd, ixd, point.y, point.z));
                 nodeIds.Add(idd, ixd);
                 return idd;
@@ -342,10 +340,8 @@ namespace SolverM
                 if (nodes.nodeIds.Count > 0)
                 {
                     idd = nodes.nodeIds.Keys.Max() + 1;
+                    ixd = nodes.nodeIds.Values.Max() + 1;
                 }
-                // Values.Max throws if the source collection has no nodes, even though the id is
-                // guarded by the Count check.
-                ixd = nodes.nodeIds.Values.Max() + 1;
 
                 node.Add(new Node(idd, ixd, point.x, point.y, point.z));
                 nodeIds.Add(idd, ixd);
@@ -366,8 +362,8 @@ namespace SolverM
                 if (VD.nodes.nodeIds.Count > 0)
                 {
                     idd = VD.nodes.nodeIds.Keys.Max() + 1;
+                    ixd = VD.nodes.nodeIds.Values.Max() + 1;
                 }
-                ixd = VD.nodes.nodeIds.Values.Max() + 1;
                 // An explicit id replaces the computed one while the index is still computed; a
                 // defId already present makes Dictionary.Add throw.
                 if (defId != null && defId.HasValue)
@@ -392,8 +388,8 @@ namespace SolverM
                 if (VD.nodes.nodeIds.Count > 0)
                 {
                     newId = VD.nodes.nodeIds.Keys.Max() + 1;
+                    newIx = VD.nodes.nodeIds.Values.Max() + 1;
                 }
-                newIx = VD.nodes.nodeIds.Values.Max() + 1;
                 result = new Node(newId, newIx);
                 node.Add(result);
                 nodeIds.Add(newId, newIx);

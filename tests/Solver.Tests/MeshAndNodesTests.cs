@@ -15,5 +15,14 @@ namespace Solver.Tests
 
             Assert.All(td.function.nodes, n => Assert.Equal(2, n.y, 5));
         }
+
+        [Fact]
+        public void FirstNodeAddedByPointToEmptyNodesGetsIdOne()
+        {
+            var nodes = new VelkaData.Nodes();
+
+            Assert.Equal(1, nodes.AddNode(new point_3d { x = 1, y = 2, z = 3 }));
+            Assert.Equal(new[] { 1.0, 2, 3 }, Assert.Single(nodes.node).coordinate);
+        }
     }
 }
