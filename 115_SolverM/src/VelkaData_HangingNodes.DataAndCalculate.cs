@@ -113,38 +113,36 @@ public partial class VelkaData
                         // A single shared instance is used for every non-hanging position; it must
                         // not be mutated, because all placeholders point at it.
                         Data.OneLine emptyNode = new Data.OneLine();
-                        // Solids come first, so any key removal for deactivated surfaces happens
-                        // before the surface, release and member passes of this group use the set.
-                        foreach (var z1 in vd.solids.solid)
+                        // With weights enabled, hanging nodes on 2D masters whose
+                        // approximation region touches a surface that exists in the mesh but
+                        // not in the active surface list are dropped, so they are not tied to
+                        // a removed surface.
+                        if (fileTr.integrated_nodes.weights && dataGroup == 2)
                         {
-                            // With weights enabled, hanging nodes on 2D masters whose
-                            // approximation region touches a surface that exists in the mesh but
-                            // not in the active surface list are dropped, so they are not tied to
-                            // a removed surface.
-                            if (fileTr.integrated_nodes.weights && dataGroup == 2)
+                            List<int> deactivatedMacro = mesh.mto.macro2d.Keys.Except(vd.surfaces.surface.Select(x => x.id)).ToList();
+                            if (deactivatedMacro.Count > 0)
                             {
-                                List<int> deactivatedMacro = mesh.mto.macro2d.Keys.Except(vd.surfaces.surface.Select(x => x.id)).ToList();
-                                if (deactivatedMacro.Count > 0)
+                                // Runs backwards so removing the element at index i does not
+                                // shift the indices still to be visited.
+                                for (int i = slaveNodesKeys.Count - 1; i > -1; i--)
                                 {
-                                    // Runs backwards so removing the element at index i does not
-                                    // shift the indices still to be visited.
-                                    for (int i = slaveNodesKeys.Count - 1; i > -1; i--)
+                                    // First() throws if a hanging node has no
+                                    // approximation-region entry, so every 2D key is expected
+                                    // to have one when weights are on.
+                                    var approx = fileTr.integrated_nodes.vahove_fce.Where(x => x.Key == slaveNodesKeys.ElementAt(i)).First();
+                                    foreach (int deactSurf in deactivatedMacro)
                                     {
-                                        // First() throws if a hanging node has no
-                                        // approximation-region entry, so every 2D key is expected
-                                        // to have one when weights are on.
-                                        var approx = fileTr.integrated_nodes.vahove_fce.Where(x => x.Key == slaveNodesKeys.ElementAt(i)).First();
-                                        foreach (int deactSurf in deactivatedMacro)
+                                        if(approx.Value.Any(x=>vd.mesh.GetMacro2dNodes(deactSurf).Contains(x.node)))
                                         {
-                                            if(approx.Value.Any(x=>vd.mesh.GetMacro2dNodes(deactSurf).Contains(x.node)))
-                                            {
-                                                slaveNodesKeys.Remove(slaveNodesKeys.ElementAt(i));
-                                                break;
-                                            }
+                                            slaveNodesKeys.Remove(slaveNodesKeys.ElementAt(i));
+                                            break;
                                         }
                                     }
                                 }
                             }
+                        }
+                        foreach (var z1 in vd.solids.solid)
+                        {
                             // Returns only the elements of this solid that contain at least one
                             // remaining hanging node; a solid with none gets no record.
                             List<int> elemList = mesh.GetMacro3dElementsContainingNodes(z1.id, slaveNodesKeys);
