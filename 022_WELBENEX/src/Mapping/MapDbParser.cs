@@ -168,14 +168,14 @@ namespace WELBENEX.Mapping
 		                XmlElement aplElem = node as XmlElement ;
 		                
 		                app = node.InnerText ;
-		                // Convert throws FormatException, not InvalidCastException, for bad text;
-		                // that falls through to the outer catch and the result is null.
+		                // A missing or non-numeric version throws FormatException; both versions
+		                // then fall back to 0.0.
 		                try
 		                {
 		                    appMajV = Convert.ToDouble (aplElem.GetAttribute ("majorVersion"), m_numFormat );
 		                    appMinV = Convert.ToDouble (aplElem.GetAttribute ("minorVersion"), m_numFormat ) ;
 		                }
-		                catch (InvalidCastException e)
+		                catch (FormatException e)
 		                {
 		                    m_looger.Error ("Conversion failed", e) ;
 		                    appMajV = 0.0 ;
