@@ -879,8 +879,7 @@ namespace WELBENEX.Export {
                     }
                     else if (TortetraSymbolsDef.P_HEAD_HEIGHT_PROP == colDef.id)
                     {
-                        // The head height column is filled from headDiameter.
-                        data.SetAttribute("v", bolt.headDiameter.ToString());
+                        data.SetAttribute("v", bolt.headHeight.ToString());
                     }
                     else if (TortetraSymbolsDef.P_GROSS_CROSSSECTION_AREA_PROP == colDef.id)
                     {
