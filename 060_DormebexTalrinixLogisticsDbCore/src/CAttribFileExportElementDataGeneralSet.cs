@@ -45,21 +45,23 @@ namespace Dormebex.Talrinix.Logistics.DbCore {
 		}
 
         /// <summary>
-        /// When IsNewTable is true, each row is marked unpopulated, which leads Update to write it
-        /// as new. Otherwise each row is marked changed and rewritten. Each indexer call builds a
-        /// fresh wrapper, so all changes go through the variable Row.
+        /// When IsNewTable is true, or the row was added since loading, it is marked unpopulated,
+        /// which leads Update to write it as new. Otherwise each row is marked changed and
+        /// rewritten. Each indexer call builds a fresh wrapper, so all changes go through the
+        /// variable Row.
         /// </summary>
         public void Update(bool IsNewTable)
         {
             for(int i = 0; i < Count; i++)
             {
                 var Row = this[i];
-                if(IsNewTable)
+                if(IsNewTable || GetDataRow(Row).RowState == DataRowState.Added)
                     Row.IsPopulated = false;
                 else
                     Row.SetChangedStatus(true);
                 Row.Update();
             }
+            DataSet.AcceptChanges();
         }
 
         /// <summary>

@@ -49,20 +49,21 @@ namespace Dormebex.Talrinix.Logistics.DbCore {
 		}
 
         /// <summary>
-        /// If IsNewTable is true, each row is flagged unpopulated so it is written as new.
-        /// Otherwise each row is flagged changed and updated in place.
+        /// If IsNewTable is true, or the row was added since loading, it is flagged unpopulated so
+        /// it is written as new. Otherwise each row is flagged changed and updated in place.
         /// </summary>
         public void Update(bool IsNewTable)
         {
            for(int i = 0; i < Count; i++)
             {
                 var Row = this[i];
-                if(IsNewTable)
+                if(IsNewTable || GetDataRow(Row).RowState == DataRowState.Added)
                     Row.IsPopulated = false;
                 else
                     Row.SetChangedStatus(true);
                 Row.Update();
            }
+           DataSet.AcceptChanges();
         }
 
         /// <summary>

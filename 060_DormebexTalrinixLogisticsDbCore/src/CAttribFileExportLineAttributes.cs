@@ -274,8 +274,9 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 			TableName = "tabAttribFileExportLineAttributes";
 		}
 		/// <summary>
-		/// IsNewTable makes every row be treated as unsaved, which presumably leads to an insert;
-		/// otherwise each row is marked changed and written as an update keyed by ObjectID.
+		/// IsNewTable makes every row be treated as unsaved, which leads to an insert, as does a
+		/// row added since loading; otherwise each row is marked changed and written as an update
+		/// keyed by ObjectID.
 		/// </summary>
 		public void Update(bool IsNewTable)
 		{
@@ -283,11 +284,12 @@ namespace Dormebex.Talrinix.Logistics.DbCore
 			{
 				// Sets sql command with objectID as primary key to determine the row which is going to be updated.
 				CAttribFileExportLineAttributes AttribFileExportLineAttributes = this[i];
-				if (IsNewTable)
+				if (IsNewTable || GetDataRow(AttribFileExportLineAttributes).RowState == DataRowState.Added)
 					AttribFileExportLineAttributes.IsPopulated = false;
 				else AttribFileExportLineAttributes.SetChangedStatus(true);
 				AttribFileExportLineAttributes.Update();
 			}
+			DataSet.AcceptChanges();
 		}
 
 		public string GetName(Guid objectID)

@@ -76,9 +76,9 @@ namespace Dormebex.Talrinix.Logistics.DbCore
             for (int i = 0; i < Count; ++i)
             {
                 CAttribFileExportWallPanel obj = this[i];
-                // Unlike the sorting sets, the row state is not checked here: when IsNewTable is
-                // false, every row, even an added one, is marked changed and written as an update.
-                if (IsNewTable)
+                // As in the sorting sets, a row added since loading is written as new even when
+                // IsNewTable is false.
+                if (IsNewTable || GetDataRow(obj).RowState == DataRowState.Added)
                 {
                     obj.IsPopulated = false;
                 }
@@ -86,10 +86,9 @@ namespace Dormebex.Talrinix.Logistics.DbCore
                 {
                     obj.SetChangedStatus(true);
                 }
-                // No AcceptChanges follows the loop, so the DataRow states are left as they were
-                // after saving.
                 obj.Update();
             }
+            DataSet.AcceptChanges();
         }
 
         public string GetName(Guid objectID)
