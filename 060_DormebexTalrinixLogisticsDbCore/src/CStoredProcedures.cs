@@ -3069,7 +3069,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         command.CommandText = "dbo.tortetra_proc_getSubFamilySet";
         command.Parameters.Add(CDbConnection.NewSqlParameter("@ParentID", SqlDbType.UniqueIdentifier, materialFamilyID));
 
-        CViewMaterialElementSet viewMaterialSet = new CViewMaterialElementSet(Database, command.CommandText);
+        CViewMaterialElementSet viewMaterialSet = new CViewMaterialElementSet(Database, command);
         viewMaterialSet.Populate();
         return viewMaterialSet;
       }
