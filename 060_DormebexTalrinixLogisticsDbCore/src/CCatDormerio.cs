@@ -61,6 +61,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
         protected override void Init()
         {
           base.Init();
+          TableName = "tabCatDormerioLine";
           AddAttrib(new CDbAttrib("ObjectID", SqlDbType.UniqueIdentifier, CDbAttrib.PKEY, false));
           AddAttrib(new CDbAttrib("Name", SqlDbType.NVarChar, CDbAttrib.ATTRIB, false));
           AddAttrib(new CDbAttrib("Description", SqlDbType.NVarChar, CDbAttrib.ATTRIB, false));

@@ -51,5 +51,13 @@ namespace Dormebex.Tests
 
             Assert.StartsWith("INSERT INTO tabAttribFileExportLineAttributes", Trace(() => set.Update(false)).Split('\n')[1]);
         }
+
+        [Fact]
+        public void A_catalogue_line_is_inserted_into_its_table()
+        {
+            var line = new CCatDormerio(new ClosedDatabase(), Guid.NewGuid()) { Name = "Line 1" };
+
+            Assert.StartsWith("INSERT INTO tabCatDormerioLine", Trace(line.Update).Split('\n')[1]);
+        }
     }
 }
