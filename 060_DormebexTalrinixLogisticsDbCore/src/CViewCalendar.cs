@@ -96,7 +96,7 @@ namespace Dormebex.Talrinix.Logistics.DbCore
             TableName = "viewCalendar";
 
             AddAttrib(new CDbAttrib("IsBase", SqlDbType.TinyInt, CDbAttrib.ATTRIB, false));
-            AddAttrib(new CDbAttrib("ObjectID", SqlDbType.UniqueIdentifier, CDbAttrib.ATTRIB, false));
+            AddAttrib(new CDbAttrib("ObjectID", SqlDbType.UniqueIdentifier, CDbAttrib.PKEY, false));
             AddAttrib(new CDbAttrib("Name", SqlDbType.NVarChar, CDbAttrib.ATTRIB, false));
             AddAttrib(new CDbAttrib("Description", SqlDbType.NVarChar, CDbAttrib.ATTRIB, false));
             AddAttrib(new CDbAttrib("UserRoleID", SqlDbType.UniqueIdentifier, CDbAttrib.ATTRIB, false));

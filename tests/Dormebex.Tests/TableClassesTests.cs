@@ -59,5 +59,13 @@ namespace Dormebex.Tests
 
             Assert.StartsWith("INSERT INTO tabCatDormerioLine", Trace(line.Update).Split('\n')[1]);
         }
+
+        [Fact]
+        public void A_calendar_is_read_by_its_ObjectID()
+        {
+            var calendar = new CViewCalendar(new ClosedDatabase(), Guid.NewGuid());
+
+            Assert.Contains("SELECT * FROM viewCalendar WHERE (ObjectID=@ObjectID)", Trace(calendar.Populate));
+        }
     }
 }
