@@ -35,7 +35,7 @@ namespace MelnoVex.Document.Checks
             // instead of a fraction with a zero denominator.
             if (Numeric.IsZero(standardVm.Value) && Numeric.IsZero(standardVm.LimitValue) && Numeric.IsMore(standardVm.CheckValue, 1.0))
             {
-                Ec_9_2_1_1_1_Equation.AddZeroCheckValueFormula(standardVm, Variables);
+                AddEquation(Ec_9_2_1_1_1_Equation.AddZeroCheckValueFormula(standardVm, Variables));
             }
             else
             {
