@@ -22,5 +22,15 @@ namespace Report.Tests
 
             Assert.Contains("K_{app}=", html);
         }
+
+        [Fact]
+        public void The_effective_tension_depth_takes_a_third_of_h_minus_x()
+        {
+            var vm = new CrackWidthResultEc2VM { H = 0.5, D = 0.45, X = 0.15, Hc_eff = 0.35 / 3 };
+
+            var html = new HceffEquation(vm, Settings(Code.EC2, UnitSystem.METRIC), new Variables(UnitSystem.METRIC, Code.EC2)).HtmlString;
+
+            Assert.DoesNotContain("color:", html);
+        }
     }
 }

@@ -76,8 +76,8 @@ namespace MelnoVex.Document.Checks
     }
 
     /// <summary>
-    /// Presents the effective tension depth as the minimum of 2.5(h−d), h−x/3 and h/2. For example,
-    /// with h=500, d=450 and x=150, the terms are 125, 450 and 250, giving 125.
+    /// Presents the effective tension depth as the minimum of 2.5(h−d), (h−x)/3 and h/2. For example,
+    /// with h=500, d=450 and x=150, the terms are 125, 116.7 and 250, giving 116.7.
     /// </summary>
     public class HceffEquation : HtmlEquation
     {
@@ -93,13 +93,13 @@ namespace MelnoVex.Document.Checks
                                 new DocumentDoubleValue(Variables.Variable(EnumVariable.H), crackWidthResultVM.H),
                                 new DocumentDoubleValue(Variables.Variable(EnumVariable.D), crackWidthResultVM.D)))
                         ),
-                    new DocumentLaTeXparen(
-                        new DocumentLaTeXMinus(
-                            new DocumentDoubleValue(Variables.Variable(EnumVariable.H), crackWidthResultVM.H),
-                            new DocumentLaTeXDivide(
-                                new DocumentDoubleValue(Variables.Variable(EnumVariable.X), crackWidthResultVM.X),
-                                new DocumentConstantValue(Variables.Variable(EnumVariable.Const), 3, 0)
-                                ))),
+                    new DocumentLaTeXDivide(
+                        new DocumentLaTeXparen(
+                            new DocumentLaTeXMinus(
+                                new DocumentDoubleValue(Variables.Variable(EnumVariable.H), crackWidthResultVM.H),
+                                new DocumentDoubleValue(Variables.Variable(EnumVariable.X), crackWidthResultVM.X))),
+                        new DocumentConstantValue(Variables.Variable(EnumVariable.Const), 3, 0)
+                        ),
                     new DocumentLaTeXparen(
                         new DocumentLaTeXDivide(
                         new DocumentDoubleValue(Variables.Variable(EnumVariable.H), crackWidthResultVM.H),
