@@ -456,6 +456,9 @@ namespace DraneNia.Kernel.Common.Integration.Integration
             {
                 KillWorkingProcess();
                 pipeServer.Dispose();
+                // A disposed server cannot start again, so a fresh one is resolved for the next
+                // Start.
+                pipeServer = this.Container.Resolve<IPipeServer>();
             }
             catch (Exception e)
             {
@@ -468,9 +471,6 @@ namespace DraneNia.Kernel.Common.Integration.Integration
         private void Restart()
         {
             Stop();
-            // The old server was disposed in Stop, so a fresh one is resolved before Start creates
-            // the pipe.
-            pipeServer = this.Container.Resolve<IPipeServer>();
             var outputJsonFilePath = GetOutputFilePath();
             var output = new TOutput();
             output.ApplicationState = ApplicationState.NotRunning;

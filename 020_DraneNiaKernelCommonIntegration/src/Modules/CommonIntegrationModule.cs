@@ -77,7 +77,7 @@ namespace DraneNia.Kernel.Common.Integration.Modules
             IocContainer.RegisterType(typeof(IFileShareCommunicator<>), typeof(FileShareCommunicator<>));
             IocContainer.RegisterType<IAccessTokenService, AccessTokenService>();
             IocContainer.RegisterType<IHttpClientWrapper, HttpClientWrapper>();
-            // Transient, so a Restart that resolves IPipeServer again gets a new server instead of
+            // Transient, so a Stop that resolves IPipeServer again gets a new server instead of
             // the disposed one.
             IocContainer.RegisterType<IPipeServer, PipeServer>();
             IocContainer.RegisterType<IPipeString, PipeString>();
