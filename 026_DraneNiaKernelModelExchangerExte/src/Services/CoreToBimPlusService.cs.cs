@@ -124,8 +124,7 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Implementation.Services
                 bimPlusApiConnectionInfo.RevisionNumber = backUp; // Restore the original value.
             }
 
-            // Ok is returned whenever no exception escapes. That includes the case where the
-            // revision export failed with a ModelExchangerException and no retry ran.
+            // Ok is returned whenever no exception escapes.
             return new ExchangeResult { Status = AdmChangeStatus.Ok };
         }
 
@@ -142,9 +141,11 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Implementation.Services
             }
             catch (ModelExchangerException e)
             {
-                // Only a message containing "400 - empty model" triggers the retry. Any other
-                // ModelExchangerException is swallowed here and the method simply returns.
+                // Only a message containing "400 - empty model" triggers the retry, and only with a
+                // division id. Any other ModelExchangerException goes on to the caller.
                 isExportForEmptyModel = e.Message.Contains("400 - empty model");
+                if (!isExportForEmptyModel || !connection.DivisionId.HasValue)
+                    throw;
             }
 
             // The retry needs a division id so that FixRevisionAfterExportAsync can rename the
