@@ -118,11 +118,11 @@ namespace DraneNia.SafExchange.Core.Implementation.Application
     {
       if (!isInitializeContextAsyncRun)
       {
-        //here because safScene exist.
-        await applicationCommunicator.StartAsync();
-
         //protect to start twice due to IsActive and OnActivated both are called and starts context.
         isInitializeContextAsyncRun = true;
+
+        //here because safScene exist.
+        await applicationCommunicator.StartAsync();
       }
 
       return storeService.Context;
