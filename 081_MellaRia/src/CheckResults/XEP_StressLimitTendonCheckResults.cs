@@ -236,6 +236,8 @@ namespace MellaRia.CheckResults
                     // combination is used.
                     IXEP_EmdTendonStressData stress = (from t in tendonDirectory.TendonStressesFile.GetTendonStresses() where t.SectionID == tendonSectionID && t.LcID == combi.ID select t).ToList().FirstOrDefault();
                     IXEP_EmdTendonLossesData losses = (from t in tendonDirectory.TendonLossesFile.GetTendonLosses() where t.SectionID == tendonSectionID && t.LcID == combi.ID select t).ToList().FirstOrDefault();
+                    // A tendon without a stress or losses record for this combination is left out.
+                    if (stress == null || losses == null) continue;
 
                     // geometry - read material
                     IXEP_EmdTendonGeomData geometry = tendonDirectory.TendonGeomFile.GetTendonData();
