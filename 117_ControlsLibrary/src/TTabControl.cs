@@ -308,6 +308,8 @@ namespace ControlsLibrary
             // TabCtrl
             // 
             this.TabCtrl.Dock = DockStyle.Fill;
+            // The tabs get their own font: the component shows its font through them.
+            this.TabCtrl.Font = DefaultFont;
             this.TabCtrl.Location = new System.Drawing.Point(0, 0);
             this.TabCtrl.Name = "TabCtrl";
             this.TabCtrl.SelectedIndex = 0;
