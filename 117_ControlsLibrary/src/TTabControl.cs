@@ -266,9 +266,10 @@ namespace ControlsLibrary
 
         internal override void SetLanguage(int NewLanguage)
         {
-            // Parts needs at least one entry per page. "A|B" with three pages throws on the third.
+            // Math.Min tolerates a language with fewer parts than pages (a page added since it was
+            // translated). Pages without a part keep their current caption.
             string[] Parts = Texts[NewLanguage].Split(new string[] { "|" }, StringSplitOptions.None);
-            for (int i=0; i < TabCtrl.TabPages.Count; i++)
+            for (int i=0; i < Math.Min(TabCtrl.TabPages.Count, Parts.Length); i++)
             {
                 TabCtrl.TabPages[i].Text = Parts[i];
             }
