@@ -94,8 +94,8 @@ internal sealed class BimcloudApplicationContextService : IBimcloudApplicationCo
         // context.
         if (!this.isInitializeContextAsyncRun)
         {
-            await applicationCommunicator.StartAsync();
             isInitializeContextAsyncRun = true;
+            await applicationCommunicator.StartAsync();
         }
 
         return this.query.Context;
