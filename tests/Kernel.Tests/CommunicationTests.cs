@@ -62,14 +62,21 @@ namespace Kernel.Tests
                 WorkingDirectoryShared = Path.Combine(folder, "shared"),
                 ModelFullPath = "model.xlsx",
             };
-            var userActionRan = false;
+            var userActionRuns = 0;
+            var userAction = new UserWaitAction { Message = "child-user-action", Action = () => userActionRuns++ };
 
             var started = integrator.Start();
-            var output = integrator.WaitForMessageWithContextSwitch(new UserWaitAction { Message = "child-user-action", Action = () => userActionRan = true });
+            var output = integrator.WaitForMessageWithContextSwitch(userAction);
+            integrator.Stop();
+            // Started again after a stop, the child still talks over the pipe.
+            var startedAgain = integrator.Start();
+            var answeredAgain = Task.Run(() => integrator.WaitForMessageWithContextSwitch(userAction)).Wait(TimeSpan.FromSeconds(20));
             integrator.Stop();
 
             Assert.Equal(ApplicationState.Initializing, started.ApplicationState);
-            Assert.True(userActionRan);
+            Assert.Equal(ApplicationState.Initializing, startedAgain.ApplicationState);
+            Assert.True(answeredAgain);
+            Assert.Equal(2, userActionRuns);
             Assert.Equal("model.xlsx.child", output.ModelFullPath);
             Assert.False(integrator.IsExecutingProcessWorking());
             Assert.Contains("Logging started", File.ReadAllText(Path.Combine(folder, "shared", "ProcessIntegratorService.log")));
